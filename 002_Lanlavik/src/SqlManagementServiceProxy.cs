@@ -1,0 +1,9 @@
+using Lanlavik.ServiceModel;
+
+namespace Lanlavik {
+    /// <summary>
+    /// The SQL management WCF service proxy
+    /// </summary>
+    public class SqlManagementServiceProxy : ServiceProviderHelper<ISqlManagementService> {
+    }
+}

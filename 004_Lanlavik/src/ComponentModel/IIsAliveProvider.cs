@@ -1,0 +1,7 @@
+namespace Lanlavik.ComponentModel
+{
+    public interface IIsAliveProvider
+    {
+        bool IsAlive { get; }
+    }
+}

@@ -1,0 +1,11 @@
+namespace Lanlavik.ComponentModel
+{
+    /// <summary>
+    /// Interface qui defini un propriètaire de provider;
+    /// </summary>
+    public interface IObjectProviderOwner : IObjectProvider
+    {
+        // Propriétés
+        ObjectContext Context{ get;}
+    }
+}

@@ -1,0 +1,13 @@
+namespace Lanlavik
+{
+    public enum DateComparisonType
+    {
+        /// <summary>
+        /// Values are explicit, so stored or passed numbers keep their meaning if members are
+        /// reordered.
+        /// </summary>
+        DateAndTime = 0,
+        DateOnly = 1,
+        TimeOnly = 2
+    }
+}

@@ -1,0 +1,26 @@
+using System;
+
+namespace Lanlavik.Diagnostics
+{
+    /// <summary>
+    /// Marks the start of an indented block; the description is always "-", and the indent level is
+    /// passed through unchanged to the base item.
+    /// </summary>
+    public class TraceItemBeginIndentedBloc : TraceItemBase
+    {
+        public TraceItemBeginIndentedBloc(int num, TimeSpan ts, int currentIndentLevel, TraceItemBase previousItem) 
+            : base (num, ts, "-", currentIndentLevel, previousItem)
+        { }
+    }
+
+    /// <summary>
+    /// Marks the end of an indented block, built like the begin marker with the fixed description
+    /// "-".
+    /// </summary>
+    public class TraceItemEndIndentedBloc : TraceItemBase
+    {
+        public TraceItemEndIndentedBloc(int num, TimeSpan ts, int currentIndentLevel, TraceItemBase previousItem)
+            : base(num, ts, "-", currentIndentLevel, previousItem)
+        { }
+    }
+}

@@ -1,0 +1,21 @@
+namespace Lanlavik.Diagnostics
+{
+    /// <summary>
+    /// Spécifie la verbosité à partir de laquelle un message de trace est émis.
+    /// </summary>
+    public enum TraceLevel
+    {
+        /// <summary>
+        /// Error 1
+        /// </summary>
+        Error = 0,
+        /// <summary>
+        /// Error + Warning 2
+        /// </summary>
+        Warning = 1,
+        /// <summary>
+        /// Error + Warning + verbose 3
+        /// </summary>
+        Verbose = 2
+    }
+}

@@ -1,0 +1,62 @@
+using System;
+using System.Diagnostics.CodeAnalysis;
+
+namespace Lanlavik
+{
+    public interface IWaitService
+    {
+        //Methodes
+        void Start(WaitOptions options, int maximumStep, string title, object firstStatus);
+        /// <summary>
+        /// This overload also takes the display mode. The other overload leaves the mode to the
+        /// implementation.
+        /// </summary>
+        void Start(WaitDialogMode displayMode, WaitOptions options, int maximumStep, string title, object firstStatus);
+        /// <summary>
+        /// CA1716 is suppressed because Stop and Step match keywords in other .NET languages.
+        /// </summary>
+        [SuppressMessage("Microsoft.Naming", "CA1716:IdentifiersShouldNotMatchKeywords", MessageId = "Stop")]
+        void Stop();
+        [SuppressMessage("Microsoft.Naming", "CA1716:IdentifiersShouldNotMatchKeywords", MessageId = "Step")]
+        void Progress(int step);
+        void ProgressOne();
+        [SuppressMessage("Microsoft.Naming", "CA1716:IdentifiersShouldNotMatchKeywords", MessageId = "Step")]
+        void ProgressTo(int step);
+        bool CheckCancel();
+        void DisableCancel();
+
+        //Propriétés
+        object Status { get; set; }
+        string Title { get; set; }
+        int MaximumStep { get; }
+        int Position { get; set; }
+        WaitOptions Options { get; }
+        int Deep { get; }
+        bool Active { get; }
+
+        void EnableWaitStatus();
+        void DisableWaitStatus();
+        void ShowWaitStatus();
+    }
+
+    /// <summary>
+    /// Jauge is 0, so it is the default mode.
+    /// </summary>
+    public enum WaitDialogMode
+    {
+        Jauge = 0,
+        Message = 1,
+        Animate = 2
+    }
+
+    /// <summary>
+    /// Flags enum. None means no option, and later options must use distinct bits to combine with
+    /// Cancelable.
+    /// </summary>
+    [Flags]
+    public enum WaitOptions
+    {
+        None = 0,
+        Cancelable = 1
+    }
+}

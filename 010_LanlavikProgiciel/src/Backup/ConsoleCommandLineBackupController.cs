@@ -1,0 +1,8 @@
+using Lanlavik.Data;
+
+namespace Lanlavik.Progiciel.Backup
+{
+    public class ConsoleCommandLineBackupController : CommandLineBackupController
+    {
+    }
+}

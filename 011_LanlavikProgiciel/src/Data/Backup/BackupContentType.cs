@@ -1,0 +1,18 @@
+using System.Runtime.Serialization;
+using Lanlavik.Data;
+using Lanlavik.Resources;
+
+namespace Lanlavik.Progiciel.Data.Backup
+{
+	[DataContract]
+	[EnumDescription("Backup.Common")]
+	public enum BackupContentType
+	{
+		/// <summary>
+		/// Only one content type exists; the label key is looked up in the "Backup.Common" group.
+		/// </summary>
+		[EnumMember]
+		[EnumValueDescription("Domain", ResourcesSource.Framework)]
+		Domain = 0
+	}
+}

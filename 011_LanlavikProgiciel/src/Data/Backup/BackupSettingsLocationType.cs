@@ -1,0 +1,21 @@
+namespace Lanlavik.Progiciel.Data.Backup
+{
+	/// <summary>
+	/// l'emplacement des paramètres configurés
+	/// </summary>
+	public enum BackupSettingsLocationType
+	{
+		/// <summary>
+		/// les paramètres se trouvent dans la configuration de l'application
+		/// </summary>
+		Server = 0x0000,
+		/// <summary>
+		/// les paramètres se trouvent dans la configuration de l'utilisateur
+		/// </summary>
+		User = 0x0001,
+		/// <summary>
+		/// les paramètres se trouvent dans le domaine en cours
+		/// </summary>
+		EndDomain = 0x0002,
+	}
+}

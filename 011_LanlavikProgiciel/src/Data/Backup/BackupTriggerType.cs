@@ -1,0 +1,30 @@
+using System;
+using System.Runtime.Serialization;
+using Lanlavik.Data;
+using Lanlavik.Resources;
+
+namespace Lanlavik.Progiciel.Data.Backup
+{
+	/// <summary>
+	/// A flags enum, so triggers combine. Bit 0x0001 is unused and the values do not match
+	/// BackupSettingsLocationType.
+	/// </summary>
+	[DataContract]
+	[Flags]
+	[EnumDescription("Backup.Common")]
+	public enum BackupTriggerType
+	{
+		[EnumMember]
+		[EnumValueDescription("User", ResourcesSource.Framework)]
+		User = 0x0002,
+		[EnumMember]
+		[EnumValueDescription("EndDomain", ResourcesSource.Framework)]
+		EndDomain = 0x0004,
+		[EnumMember]
+		[EnumValueDescription("Application", ResourcesSource.Framework)]
+		Application = 0x0008,
+		[EnumMember]
+		[EnumValueDescription("CommandLine", ResourcesSource.Framework)]
+		CommandLine = 0x0010
+	}
+}

@@ -1,0 +1,17 @@
+using Lanlavik.Data;
+
+namespace Lanlavik.Progiciel.Data.Domain
+{
+	public enum HostingType
+	{
+		/// <summary>
+		/// The description has a null first argument and the member name as its second.
+		/// </summary>
+		[EnumValueDescription(null, "Default")]
+		Default = 0,
+		[EnumValueDescription(null, "Shared")]
+		Shared = 1,
+		[EnumValueDescription(null, "Dedicated")]
+		Dedicated = 2
+	}
+}

@@ -1,0 +1,21 @@
+using Lanlavik.Data;
+using Lanlavik.Resources;
+
+namespace Lanlavik.Progiciel.Data.Licence
+{
+	/// <summary>
+	/// Labels come from the "Licence.ClientKind" resource group.
+	/// </summary>
+	[EnumDescription("Licence.ClientKind")]
+	public enum ClientKind
+	{
+		[EnumValueDescription("Lanlavik", ResourcesSource.Framework)] 
+		Lanlavik = 0,
+		[EnumValueDescription("Provider", ResourcesSource.Framework)]
+		Provider = 1,
+		[EnumValueDescription("Individual", ResourcesSource.Framework)]
+		Individual = 2,
+		[EnumValueDescription("School", ResourcesSource.Framework)]
+		School = 3
+	}
+}

@@ -1,0 +1,7 @@
+namespace Lanlavik.Progiciel.Data.Licence
+{
+    public class KeyEntry
+    {
+        public GetKeyFunc GetKey { get; set; }
+    }
+}

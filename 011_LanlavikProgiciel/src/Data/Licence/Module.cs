@@ -1,0 +1,9 @@
+namespace Lanlavik.Progiciel.Data.Licence
+{
+    /// <summary>
+    /// Structure de module
+    /// </summary>
+    public class Module : NamedValue
+    {
+    }
+}

@@ -1,0 +1,28 @@
+using Lanlavik.Data;
+
+namespace Lanlavik.Progiciel.Deployment
+{
+	/// <summary>
+	/// Protocol with which a file is sent.
+	/// </summary>
+	public enum FileTransferProtocol
+	{
+		/// <summary>
+		/// The file is sent by copying it into the targeted directory.
+		/// </summary>
+		File,
+		/// <summary>
+		/// The targetted station will get the file from the specified location. If the location
+		/// is an extranet documentation URL, the station will first try to get it from the intranet documentation location.
+		/// </summary>
+		Redirect,
+		/// <summary>
+		/// The file is sent by copying its content into the targeted file.
+		/// </summary>
+		Stream,
+		/// <summary>
+		/// The file is downloaded from a http resource
+		/// </summary>
+		FileByHttp
+	}
+}

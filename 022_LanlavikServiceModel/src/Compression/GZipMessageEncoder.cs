@@ -1,0 +1,178 @@
+using System;
+using System.IO;
+using System.IO.Compression;
+using System.ServiceModel.Channels;
+using Lanlavik.IO;
+using Lanlavik.ServiceModel.Dispatcher;
+using Lanlavik.ServiceModel.Configuration;
+using Lanlavik.ServiceModel.Runtime;
+
+namespace Lanlavik.ServiceModel.Compression
+{
+    class GZipMessageEncoder : MessageEncoderBase
+    {
+        const string _gZipContentType = "application/x-gzip";
+
+        private long _sizeRequest;
+
+        public override string ContentType
+        {
+            get
+            {
+                return _gZipContentType;
+            }
+        }
+
+        public override string MediaType
+        {
+            get
+            {
+                return _gZipContentType;
+            }
+        }
+
+        public override MessageVersion MessageVersion
+        {
+            get
+            {
+                return _innerEncoder.MessageVersion;
+            }
+        }
+
+        public override bool IsContentTypeSupported(string contentType)
+        {
+            return _innerEncoder.IsContentTypeSupported(contentType) || base.IsContentTypeSupported(contentType);
+        }
+
+
+        private static ArraySegment<byte> CompressBuffer(ArraySegment<byte> buffer, BufferManager bufferManager, int messageOffset, out long sizeRequest)
+        {
+            MemoryStream memoryStream = new MemoryStream();
+            memoryStream.Write(buffer.Array, 0, messageOffset);
+            using (GZipStream gzStream = new GZipStream(memoryStream, CompressionMode.Compress, true))
+            {
+                gzStream.Write(buffer.Array, messageOffset, buffer.Count);
+            }
+            byte[] compressedBytes = memoryStream.ToArray();
+            sizeRequest = compressedBytes.Length;
+            byte[] bufferedBytes = bufferManager.TakeBuffer(compressedBytes.Length);
+            Array.Copy(compressedBytes, 0, bufferedBytes, 0, compressedBytes.Length);
+
+            bufferManager.ReturnBuffer(buffer.Array);
+            return new ArraySegment<byte>(bufferedBytes, messageOffset, compressedBytes.Length - messageOffset);
+        }
+
+        private static ArraySegment<byte> DecompressBuffer(ArraySegment<byte> buffer, BufferManager bufferManager)
+        {
+            MemoryStream memoryStream = new MemoryStream(buffer.Array, buffer.Offset, buffer.Count - buffer.Offset);
+            MemoryStream decompressedStream = new MemoryStream();
+            int totalRead = 0;
+            int blockSize = 1024;
+            byte[] tempBuffer = bufferManager.TakeBuffer(blockSize);
+            using (GZipStream gzStream = new GZipStream(memoryStream, CompressionMode.Decompress))
+            {
+                while (true)
+                {
+                    int bytesRead = gzStream.Read(tempBuffer, 0, blockSize);
+                    if (bytesRead == 0)
+                        break;
+                    decompressedStream.Write(tempBuffer, 0, bytesRead);
+                    totalRead += bytesRead;
+                }
+            }
+            bufferManager.ReturnBuffer(tempBuffer);
+
+            byte[] decompressedBytes = decompressedStream.ToArray();
+            byte[] bufferManagerBuffer = bufferManager.TakeBuffer(decompressedBytes.Length + buffer.Offset);
+            Array.Copy(buffer.Array, 0, bufferManagerBuffer, 0, buffer.Offset);
+            Array.Copy(decompressedBytes, 0, bufferManagerBuffer, buffer.Offset, decompressedBytes.Length);
+
+            ArraySegment<byte> byteArray = new ArraySegment<byte>(bufferManagerBuffer, buffer.Offset, decompressedBytes.Length);
+            bufferManager.ReturnBuffer(buffer.Array);
+            return byteArray;
+        }
+
+        public override Message ReadMessage(ArraySegment<byte> buffer, BufferManager bufferManager, string contentType)
+        {
+            ArraySegment<byte> decompressedBuffer = DecompressBuffer(buffer, bufferManager);
+            Message message = _innerEncoder.ReadMessage(decompressedBuffer, bufferManager);
+            message.Properties.Encoder = this;
+
+            if (_serviceProvider != null)
+            {
+                _serviceProvider._sizeRequest = _sizeRequest;
+                _serviceProvider._sizeResponse = buffer.Count;
+            }
+
+            if (ServiceProvider.EnableLimiter && ServiceParametersBase.Parameters.Side == Side.Client)
+            {
+                MessageUtils.WaitForLimiter(_sizeRequest, buffer.Count);
+            }
+            return message;
+        }
+
+        public override ArraySegment<byte> WriteMessage(Message message, int maxMessageSize, BufferManager bufferManager, int messageOffset)
+        {
+            return CompressBuffer(_innerEncoder.WriteMessage(message, maxMessageSize, bufferManager, messageOffset), bufferManager, messageOffset, out _sizeRequest);
+        }
+
+        public override Message ReadMessage(Stream stream, int maxSizeOfHeaders, string contentType)
+        {
+            if (ServiceParametersBase.Parameters.Side == Side.Client && (_serviceProvider != null && _serviceProvider._existCallingEvents || ServiceProvider.EnableLimiter))
+            {
+                FileStream fs = new FileStream(FileUtils.GetUniqueFileName(Path.GetTempPath(), Guid.NewGuid()), FileMode.Create, FileAccess.ReadWrite, FileShare.Delete, 8192, FileOptions.DeleteOnClose);
+                StreamHelper.CopyStream(stream, fs);
+                long length = fs.Position;
+                fs.Position = 0;
+
+                GZipStream decompressedStream = new GZipStream(fs, CompressionMode.Decompress, false);
+                Message message = _innerEncoder.ReadMessage(decompressedStream, maxSizeOfHeaders);
+                if (ServiceProvider.EnableLimiter)
+                {
+                    MessageUtils.WaitForLimiter(_sizeRequest, length);
+                }
+
+                if (_serviceProvider != null)
+                {
+                    _serviceProvider._sizeRequest = _sizeRequest;
+                    _serviceProvider._sizeResponse = length;
+                }
+
+                return message;
+            }
+            else
+            {
+                GZipStream decompressedStream = new GZipStream(stream, CompressionMode.Decompress, false);
+                return _innerEncoder.ReadMessage(decompressedStream, maxSizeOfHeaders);
+            }
+        }
+
+        [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA2202:Do not dispose objects multiple times")]
+        public override void WriteMessage(Message message, Stream stream)
+        {
+            if (ServiceParametersBase.Parameters.Side == Side.Client && (_serviceProvider != null && _serviceProvider._existCallingEvents || ServiceProvider.EnableLimiter))
+            {
+                using (FileStream fs = new FileStream(FileUtils.GetUniqueFileName(Path.GetTempPath(), Guid.NewGuid()), FileMode.Create, FileAccess.ReadWrite, FileShare.Delete, 8192, FileOptions.DeleteOnClose))
+                {
+                    using (GZipStream compressedStream = new GZipStream(fs, CompressionMode.Compress, true))
+                    {
+                        _innerEncoder.WriteMessage(message, compressedStream);
+                    }
+                    fs.Flush();
+                    _sizeRequest = fs.Length;
+                    fs.Position = 0;
+                    StreamHelper.CopyStream(fs, stream);
+                }
+            }
+            else
+            {
+                using (GZipStream compressedStream = new GZipStream(stream, CompressionMode.Compress, true))
+                {
+                    _innerEncoder.WriteMessage(message, compressedStream);
+                }
+            }
+
+            stream.Flush();
+        }
+    }
+}

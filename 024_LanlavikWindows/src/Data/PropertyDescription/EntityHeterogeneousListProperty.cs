@@ -1,0 +1,28 @@
+using System.Diagnostics.CodeAnalysis;
+using Lanlavik.Windows.Data.Internal;
+
+namespace Lanlavik.Windows.Data.PropertyDescription
+{
+    /// <summary>
+    /// Propriété liste d'entités hétérogènes
+    /// </summary>
+    /// <typeparam name="TEntity"></typeparam>
+    /// <typeparam name="TEntityView"></typeparam>
+    [SuppressMessage("Microsoft.Design", "CA1005:AvoidExcessiveParametersOnGenericTypes")]
+    public class EntityHeterogeneousListProperty<TEntity, TEntityView, TPropertyListEntity, TPropertyListEntityView>
+          : EntityListPropertyBase<TEntity, TEntityView, TPropertyListEntity, TPropertyListEntityView, IListView>
+        where TEntity : class
+        where TEntityView : ViewBase<TEntity>
+        where TPropertyListEntity : class
+        where TPropertyListEntityView : IViewBase<TPropertyListEntity>
+    {
+        /// <summary>
+        /// Binds child views through IListView, so the items in the list need not share one view
+        /// type.
+        /// </summary>
+        public EntityHeterogeneousListProperty(string name)
+            : base(name)
+        {
+        }
+    }
+}

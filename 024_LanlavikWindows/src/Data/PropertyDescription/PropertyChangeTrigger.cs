@@ -1,0 +1,11 @@
+namespace Lanlavik.Windows.Data.PropertyDescription
+{
+  /// <summary>
+  /// Where a change came from: the user interface or the view.
+  /// </summary>
+  public enum PropertyChangeTrigger
+  {
+    ByUI,
+    ByView
+  }
+}

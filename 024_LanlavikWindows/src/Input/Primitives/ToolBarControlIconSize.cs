@@ -1,0 +1,21 @@
+using Lanlavik.Resources;
+using Lanlavik.Data;
+
+namespace Lanlavik.Windows.Input.Primitives
+{
+  /// <summary>
+  /// Taille des icones du ToolBarControl.
+  /// </summary>
+  public enum ToolBarControlIconSize
+  {
+    /// <summary>
+    /// Icones de taille normale.
+    /// </summary>
+    Small,
+
+    /// <summary>
+    /// Icones de taille large.
+    /// </summary>
+    Large
+  }
+}

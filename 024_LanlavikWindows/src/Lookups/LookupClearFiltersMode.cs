@@ -1,0 +1,11 @@
+namespace Lanlavik.Windows.Lookups
+{
+  /// <summary>
+  /// What clearing filters does: empty them or restore the previous ones.
+  /// </summary>
+  public enum LookupClearFiltersMode
+  {
+    Clear = 0,
+    Restore = 1
+  }
+}

@@ -1,0 +1,13 @@
+using Lanlavik.Data.Messaging;
+using Lanlavik.Data.Messaging.Internal;
+using Lanlavik.Windows.Data;
+
+namespace Lanlavik.Windows.Messaging
+{
+	/// <summary>
+	/// <see cref="EntityViewBase"/>
+	/// </summary>
+	internal class MessageUserBaseView<T> : EntityViewBase<T> where T : MessageUserBase
+	{
+	}
+}

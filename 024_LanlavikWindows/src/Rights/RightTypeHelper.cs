@@ -1,0 +1,71 @@
+using System.Windows;
+
+namespace Lanlavik.Windows.Rights
+{
+    /// <summary>
+    /// Helper of object
+    /// </summary>
+    public static class RightTypeHelper
+    {
+        #region Methods
+
+        /// <summary>
+        /// VisibilityToRightType
+        /// </summary>
+        /// <param name="visibility">visibility</param>
+        /// <returns>RightType</returns>
+        public static Lanlavik.Rights.RightType VisibilityToRightType(Visibility visibility)
+        {
+            // Only Visible counts as allowed; Hidden and Collapsed both map to NotAllowed.
+            return VisibilityToRightType(visibility.Equals(Visibility.Visible));
+        }
+
+        /// <summary>
+        /// VisibilityToRightType
+        /// </summary>
+        /// <param name="visibility">visibility</param>
+        /// <returns>RightType</returns>
+        public static Lanlavik.Rights.RightType VisibilityToRightType(bool visibility)
+        {
+            // False maps to NotAllowed, never to ReadOnly; visibility alone cannot express a
+            // read-only state.
+            if (!visibility) return Lanlavik.Rights.RightType.NotAllowed;
+            else return Lanlavik.Rights.RightType.Allowed;
+        }
+
+        /// <summary>
+        /// ReadOnlyToRightType
+        /// </summary>
+        /// <param name="isReadOnly">isReadOnly</param>
+        /// <returns>RightType</returns>
+        public static Lanlavik.Rights.RightType ReadOnlyToRightType(bool isReadOnly)
+        {
+            // Counterpart of the visibility mapping: this never yields NotAllowed, only Allowed or
+            // ReadOnly.
+            if (!isReadOnly) return Lanlavik.Rights.RightType.Allowed;
+            else return Lanlavik.Rights.RightType.ReadOnly;
+        }
+
+        /// <summary>
+        /// GetMoreRestritive
+        /// </summary>
+        /// <param name="right1">right1</param>
+        /// <param name="right2">right2</param>
+        /// <returns>RightType</returns>
+        public static Lanlavik.Rights.RightType GetMoreRestritive(Lanlavik.Rights.RightType right1, Lanlavik.Rights.RightType right2)
+        {
+            // Order matters: NotAllowed outranks ReadOnly, which outranks Allowed. Checking
+            // ReadOnly first would let a hidden item come back as read-only.
+            if (right1 == Lanlavik.Rights.RightType.NotAllowed || right2 == Lanlavik.Rights.RightType.NotAllowed)
+                return Lanlavik.Rights.RightType.NotAllowed;
+            if (right1 == Lanlavik.Rights.RightType.ReadOnly || right2 == Lanlavik.Rights.RightType.ReadOnly)
+                return Lanlavik.Rights.RightType.ReadOnly;
+            // Only reached when neither input is NotAllowed or ReadOnly, so the result is
+            // symmetric in its arguments.
+            return Lanlavik.Rights.RightType.Allowed;
+        }
+
+        #endregion
+
+    }
+}

@@ -1,0 +1,21 @@
+using System.Windows;
+using System.Windows.Controls;
+
+namespace Lanlavik.Windows.Themes
+{
+  /// <summary>
+  /// Whether a single theme or a set of themes stays loaded as resources.
+  /// </summary>
+  public enum ThemeMode
+  {
+    /// <summary>
+    /// Un seul thème résident.
+    /// </summary>
+    Unique,
+
+    /// <summary>
+    /// Ensemble de thèmes résidents.
+    /// </summary>
+    Multiple,
+  }
+}

@@ -1,0 +1,56 @@
+using Lanlavik.Transformer.Base;
+using Lanlavik.Transformer.Paml;
+using System.Windows.Controls;
+using System.Xml;
+using Lanlavik.Windows.Controls;
+
+namespace Lanlavik.Windows.Transformer.Paml
+{
+    /// <summary>
+    /// Same as the text setting, but marks the text box or column as holding a Double, with no
+    /// wrapping or return options.
+    /// </summary>
+    public class DoubleInputSettingTemplate : TextBaseInputSettingTemplate
+    {
+        protected override bool Match(XmlNode node)
+        {
+            return node.Name == "DoubleInputSetting";
+        }
+
+        protected override void TransformToInput(XmlNode node, XmlNode parentNode, XmlNode valueNode)
+        {
+            PamlHelper.WriteStartElement<ExtendedTextBox>(Transformer, "i");
+            PamlHelper.WriteControlProperties(Transformer, parentNode);
+            this.WriteInputProperties(node);
+            // Written after the input properties; TextType is fixed and never read from the
+            // markup.
+            PamlHelper.WriteProperty(Transformer, "TextType", "Double");
+
+            var valuePropertyName = new ValuePropertyName(TextBox.TextProperty.Name)
+            {
+                MaxLengthPropertyName = TextBox.MaxLengthProperty.Name
+            };
+            PamlHelper.WriteValueProperty(Transformer, valuePropertyName, valueNode);
+
+            PamlHelper.SetPamlPathProperty(Transformer, parentNode);
+            PamlHelper.WriteContextMenu<ExtendedTextBox>(Transformer, parentNode, "i");
+
+            PamlHelper.WriteEndElement(Transformer);
+        }
+
+        protected override void TransformToInputColumn(XmlNode node, XmlNode parentNode, XmlNode valueNode)
+        {
+            PamlHelper.WriteStartElement<ExtendedDataGridTextColumn>(Transformer, "i");
+            this.WriteColumnProperties(parentNode, valueNode);
+            this.WriteInputColumnProperties(node, parentNode);
+            PamlHelper.WriteProperty(Transformer, "TextType", "Double");
+            var valuePropertyName = new ValuePropertyName("Binding")
+            {
+                MaxLengthPropertyName = ExtendedDataGridTextColumn.MaxLengthProperty.Name
+            };
+            PamlHelper.WriteValueProperty(Transformer, valuePropertyName, valueNode);
+            PamlHelper.WriteEndElement(Transformer);
+
+        }
+    }
+}

@@ -1,0 +1,22 @@
+/*
+This class has been generated, do not modify!
+Do not create another file with the same class name and namespace in the sam project
+*/
+using Lanlavik.Windows;
+using System.Windows.Controls;
+
+namespace Lanlavik.Porc.Core.Health.Inputs.PigletHealthTreatments
+{
+    /// <summary>
+    /// Classe qui représente la classe générique du formulaire Lanlavik.Porc.Core.Health.Inputs.PigletHealthTreatments.InputPigletHealthTreatmentForm.
+    /// </summary>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.VisualStudio.CodeGenerator.UIFormProxy.CustomTools.Windows.UserControl.ProxyReferenceCodeGeneratorCodeDom", "14.0.2.0")]
+    public class InputPigletHealthTreatmentFormProxy : UIFormProxy<InputPigletHealthTreatmentFormProxy>
+    {
+        /// <summary>
+        /// Constructeur par défaut.
+        /// </summary>
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.VisualStudio.CodeGenerator.UIFormProxy.CustomTools.Windows.UserControl.ProxyReferenceCodeGeneratorCodeDom", "14.0.2.0")]
+        public InputPigletHealthTreatmentFormProxy() : base("PO.Core.UI", "Lanlavik.Porc.Core.Health.Inputs.PigletHealthTreatments.InputPigletHealthTreatmentForm") { }
+    }
+}

@@ -1,0 +1,66 @@
+using System;
+using System.Diagnostics.CodeAnalysis;
+
+namespace Lanlavik.Porc.Core.Administration
+{
+    /// <summary>
+    /// Permet de gérer l'utilisateur 
+    /// </summary>
+    [SuppressMessage("Microsoft.Design", "CA1008:EnumsShouldHaveZeroValue", Justification = "None signifie rien. Hors on retourne forcément quelque chose. D'où le Default.")]
+    [Flags]
+    public enum POUserPart
+    {
+        /// <summary>
+        /// Valeur par défaut
+        /// </summary>
+        Default = 0,
+
+        /// <summary>
+        /// Utilisateur annuaire
+        /// </summary>
+        Directory = 1,
+
+        /// <summary>
+        /// Tous les objets
+        /// </summary>
+        All = Directory,
+    }
+}
+
+namespace Lanlavik.Porc.Core
+{
+    /// <summary>
+    /// Niveau des applications porc
+    /// </summary>
+    public enum AppLevel
+    {
+        /// <summary>
+        /// The integer values run from 0 to 3, from the widest level to the narrowest. Code that
+        /// compares levels by number depends on this order.
+        /// </summary>
+        [Lanlavik.Data.EnumValueDescription("", "Domain")]
+        Domain = 0,
+        [Lanlavik.Data.EnumValueDescription("", "FarmGroup")]
+        FarmGroup = 1,
+        [Lanlavik.Data.EnumValueDescription("", "Farm")]
+        Farm = 2,
+        [Lanlavik.Data.EnumValueDescription("", "ProductionUnit")]
+        ProductionUnit = 3,
+    }
+
+    /// <summary>
+    /// Niveau d'enregistrement des données
+    /// </summary>
+    public enum SaveLevel
+    {
+        /// <summary>
+        /// SaveLevel is shifted by one from AppLevel, for example SaveLevel.Farm = 3 while
+        /// AppLevel.Farm = 2. Casting one enum directly to the other gives the wrong level.
+        /// </summary>
+        OutsideDomain = 0,
+        Domain = 1,
+        FarmGroup = 2,
+        Farm = 3,
+        ProductionUnit = 4,
+    }
+}

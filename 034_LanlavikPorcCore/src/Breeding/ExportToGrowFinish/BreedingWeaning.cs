@@ -1,0 +1,39 @@
+using System;
+
+namespace Lanlavik.Porc.Core.Breeding.ExportToGrowFinish
+{
+  #region BreedingWeaning
+  //-------------------------------------------------------------------------------------------------------------------------------
+  /// <summary>
+  /// Classe BreedingWeaning
+  /// </summary>
+  //-------------------------------------------------------------------------------------------------------------------------------
+  public class BreedingWeaning
+  {
+    /// <summary>
+    /// Unité de production
+    /// </summary>
+    public Guid ProductionUnitId { get; set; }
+
+    /// <summary>
+    /// Identifiant de l'événement de reproduction
+    /// </summary>
+    public Guid BreedingEventId { get; set; }
+
+    /// <summary>
+    /// Nombre de sevrés
+    /// </summary>
+    public int WeanedBy { get; set; }
+
+    /// <summary>
+    /// Poids total des sevrés
+    /// </summary>
+    public decimal? WeanedTotalWeight { get; set; }
+
+    /// <summary>
+    /// Identifiant du local de placement des sevrés
+    /// </summary>
+    public Guid? PigletsLocalizationId { get; set; }
+  }
+  #endregion
+}

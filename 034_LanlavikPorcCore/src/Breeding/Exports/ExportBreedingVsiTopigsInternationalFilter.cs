@@ -1,0 +1,24 @@
+using Lanlavik.Porc.Core.Common.ExportDatas;
+using System;
+
+namespace Lanlavik.Porc.Core.Breeding.Exports
+{
+    /// <summary>
+    /// Filtre d'export
+    /// </summary>
+    public class ExportBreedingVsiTopigsInternationalFilter : ExportDataFilter
+    {
+        /// <summary>
+        /// Envoi de toutes les reproductrices
+        /// </summary>
+        public bool SendAllBreeder { get; set; }
+        /// <summary>
+        /// Envoi de toutes les données à partir de...
+        /// </summary>
+        public bool SendAllDataSince { get; set; }
+        /// <summary>
+        /// Date à partir de laquelle...
+        /// </summary>
+        public DateTime? DataSinceDate { get; set; }
+    }
+}

@@ -1,0 +1,34 @@
+using System;
+using System.Diagnostics.CodeAnalysis;
+
+using Lanlavik.Data;
+
+namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries {
+  /// <summary>
+  /// Source de l'animal.
+  /// </summary>
+  [Serializable]
+  [EnumDescription("Core.Breeding.Lookup")]
+  public enum BreedingEntrySource : int {
+    /// <summary>
+    /// Tatouage
+    /// </summary>
+    [EnumValueDescription("Tattooing", "T")]
+    Tattooing = 0,
+    /// <summary>
+    /// Troupeau temporaire
+    /// </summary>
+    [EnumValueDescription("TempHerd", "H")]
+    TempHerd = 1,
+    /// <summary>
+    /// Tatouage et Troupeau temporaire
+    /// </summary>
+    [EnumValueDescription("TattooingTempHerd", "A")]
+    TattooingTempHerd = 2,
+    /// <summary>
+    /// Saisie libre
+    /// </summary>
+    [EnumValueDescription("Free", "F")]
+    Free = 3,
+  }
+}

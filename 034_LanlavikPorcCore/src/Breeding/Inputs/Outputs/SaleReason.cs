@@ -1,0 +1,26 @@
+using System;
+using System.Diagnostics.CodeAnalysis;
+
+using Lanlavik.Data;
+
+namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
+{
+  /// <summary>
+  /// Vente vif/carcasse.
+  /// </summary>
+  [Serializable]
+  [EnumDescription("Core.Breeding.Inputs.Outputs.SaleReason")]
+  public enum SaleReason
+  {    
+    /// <summary>
+    /// Vente vif.
+    /// </summary>
+    [EnumValueDescription("Live", "L")]
+    Live,
+    /// <summary>
+    /// Vente Carcasse.
+    /// </summary>
+    [EnumValueDescription("Carcase", "C")]
+    Carcase,
+  }
+}

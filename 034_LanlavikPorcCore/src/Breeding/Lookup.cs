@@ -1,0 +1,680 @@
+using System;
+using System.Linq;
+using System.Security.Cryptography;
+using Lanlavik.Porc.Core.Breeding;
+using Lanlavik.Data;
+using System.ServiceModel;
+
+namespace Lanlavik.Porc.Core.Breeding
+{
+    /// <summary>
+    /// Sexe
+    /// </summary>
+    [EnumDescription("Core.Breeding.Sex")]
+    public enum Sex
+    {
+        /// <summary>
+        /// Femelle
+        /// </summary>
+        [EnumValueDescription("Female", "F")]
+        Female,
+
+        /// <summary>
+        /// Mâle
+        /// </summary>
+        [EnumValueDescription("Male", "M")]
+        Male,
+    }
+
+    /// <summary>
+    /// Stade physiologique d'une femelle ou truie
+    /// </summary>
+    [EnumDescription("Core.Breeding.PhysiologicalHerd")]
+    public enum PhysiologicalHerd
+    {
+        /// <summary>
+        /// Truie à saillir
+        /// </summary>
+        [EnumValueDescription("ToCover", "W")]
+        ToCover,
+
+        /// <summary>
+        /// Truie pleine
+        /// </summary>
+        [EnumValueDescription("Pregnant", "P")]
+        Pregnant,
+
+        /// <summary>
+        /// Truie en lactation
+        /// </summary>
+        [EnumValueDescription("Nursing", "S")]
+        Nursing,
+
+        /// <summary>
+        /// Stade physiologique à calculer
+        /// </summary>
+        [EnumValueDescription("", "X", VisibleInLookup = false)]
+        ToCalculate,
+
+        /// <summary>
+        /// Stade physiologique à recupérer sur la truie mère
+        /// </summary>
+        [EnumValueDescription("", "C", VisibleInLookup = false)]
+        ToCopy,
+    }
+
+    /// <summary>
+    /// Etat d'une cyclée en attente de saillie
+    /// </summary>
+    [EnumDescription("Core.Breeding.GiltStatus")]
+    public enum GiltStatus
+    {
+        /// <summary>
+        /// Aucun etat
+        /// </summary>
+        [EnumValueDescription("None")]
+        None,
+
+        /// <summary>
+        /// Cyclée
+        /// </summary>
+        [EnumValueDescription("Cycled", "E")]
+        Cycled,
+
+        /// <summary>
+        /// Pas encore cyclée
+        /// </summary>
+        [EnumValueDescription("NotCycled", "U")]
+        NotCycled,
+    }
+
+    /// <summary>
+    /// Caractérise le degré de présence dans le cheptel
+    /// </summary>
+    [EnumDescription("Core.Breeding.Lookup")]
+    public enum Utilization
+    {
+        /// <summary>
+        /// Tous les animaux ou femelles
+        /// </summary>
+        [EnumValueDescription("All", "A")]
+        All,
+
+        /// <summary>
+        /// Animaux ou femelles qui sont vifs
+        /// </summary>
+        [EnumValueDescription("Used", "U")]
+        Used,
+
+        /// <summary>
+        /// Animaux ou femelles qui sont morts,partis, vendus, recyclés
+        /// </summary>
+        [EnumValueDescription("NotUsed", "N")]
+        NotUsed,
+    }
+
+    /// <summary>
+    /// Caractérise le degré de disponibilité pour la saillie en ce qui concerne les verrats 
+    /// </summary>
+    [EnumDescription("Core.Breeding.Lookup")]
+    public enum Availability
+    {
+        /// <summary>
+        /// Tous les verrats
+        /// </summary>
+        [EnumValueDescription("All")]
+        All,
+
+        /// <summary>
+        /// Les verrats disponibles pour la saillie
+        /// </summary>
+        [EnumValueDescription("Available")]
+        Available,
+
+        /// <summary>
+        /// Les verrats non disponibles pour la saillie
+        /// </summary>
+        [EnumValueDescription("Unavailable")]
+        Unavailable,
+    }
+
+    /// <summary>
+    /// Catégories de verrat, en ferme de saillie J, à l'insémination artificielle I
+    /// </summary>
+    [EnumDescription("Core.Breeding.BoarPresence")]
+    public enum BoarPresence
+    {
+        /// <summary>
+        /// Tous les verrats
+        /// </summary>  
+        [EnumValueDescription("All")]
+        All,
+        /// <summary>
+        /// Les reproducteurs en tant que tel (avec ou sans fonction)
+        /// </summary>
+        
+        [EnumValueDescription("Present")]
+        Present,
+
+        /// <summary>
+        /// Les donneurs ou porteurs qui ont été réformés
+        /// </summary>
+        [EnumValueDescription("Culled")]
+        Culled,
+    }
+
+    /// <summary>
+    /// Filtre utilisé pour les requêtes de truies
+    /// </summary>
+    [EnumDescription("Core.Breeding.SowFilterPresence")]
+    public enum SowFilterPresence
+    {
+        /// <summary>
+        /// Le filtre est non renseigné
+        /// </summary>
+        [EnumValueDescription("All")]
+        All,
+
+        /// <summary>
+        /// Toutes les truies ou cyclées présentes, donc manquantes plus vivantes
+        /// </summary>
+        [EnumValueDescription("PresentSow")]
+        Present,
+
+        /// <summary>
+        /// Toutes les truies ou cyclées ayant jamais fait l'objet d'une activité dans l'unité courante, à savoir potentiellement toutes les femelles apparues,
+        /// et qui n'y sont plus présentes
+        /// </summary>
+        [EnumValueDescription("CulledSow")]
+        Culled,
+
+        /// <summary>
+        /// Toutes les cyclées en attente de saillie
+        /// </summary>
+        [EnumValueDescription("Gilt")]
+        Gilt
+    }
+
+    /// <summary>
+    /// Filtre utilisé pour les requêtes de truies sur le type d'identification
+    /// </summary>
+    [EnumDescription("Core.Breeding.SowFilterIdentificationType")]
+    public enum SowFilterIdentificationType
+    {
+        /// <summary>
+        /// Le filtre est non renseigné
+        /// </summary>
+        [EnumValueDescription("None")]
+        None,
+
+        /// <summary>
+        /// Numéro gras 
+        /// </summary>
+        [EnumValueDescription("RegisterNo")]
+        RegisterNo,
+
+        /// <summary>
+        /// Numéro de boucle ou complément de numéor gras
+        /// </summary>
+        [EnumValueDescription("AdditionalNo")]
+        AdditionalNo,
+
+        /// <summary>
+        /// Numéro du transpondeur
+        /// </summary>
+        [EnumValueDescription("TransponderNo")]
+        TransponderNo,
+
+        /// <summary>
+        /// Numéro du tatouage
+        /// </summary>
+        [EnumValueDescription("TatooNo")]
+        TatooNo,
+    }
+
+    /// <summary>
+    /// Filtre utilisé pour les requêtes de truies sur la provenance des truies
+    /// </summary>
+    [EnumDescription("Core.Breeding.SowFilterOrigin")]
+    public enum SowFilterOrigin
+    {
+        /// <summary>
+        /// Le filtre est non renseigné
+        /// </summary>
+        [EnumValueDescription("None")]
+        None,
+
+        /// <summary>
+        /// Filtre sur la provenance de ferme de naissance
+        /// </summary>
+        [EnumValueDescription("BirthStockFarm")]
+        BirthStockFarm,
+
+        /// <summary>
+        /// Filtre sur la provenance de ferme partenaire au cycle de reproduction de la ferme
+        /// </summary>
+        [EnumValueDescription("Partner")]
+        Partner,
+
+    }
+
+    /// <summary>
+    /// Filtre utilisé pour les requêtes de truies sur les parents
+    /// </summary>
+    [EnumDescription("Core.Breeding.SowFilterParentKind")]
+    public enum SowFilterParentKind
+    {
+        /// <summary>
+        /// Le filtre est non renseigné
+        /// </summary>
+        [EnumValueDescription("None")]
+        None,
+
+        /// <summary>
+        /// Filtre sur le père
+        /// </summary>
+        [EnumValueDescription("Sire")]
+        Sire,
+
+        /// <summary>
+        /// Filtre sur la mère
+        /// </summary>
+        [EnumValueDescription("Dam")]
+        Dam,
+    }
+
+    /// <summary>
+    /// Type de verrat : de la ferme ou de centre d'insémination artificielle
+    /// </summary>
+    [EnumDescription("Core.Breeding.BoarKind")]
+    public enum BoarKind
+    {
+        /// <summary>
+        /// The empty description code marks an unset boar kind. None is the zero value, so it is
+        /// also the default of an uninitialised field.
+        /// </summary>
+        [EnumValueDescription("")]
+        None,
+
+        /// <summary>
+        /// A boar kept on the farm.
+        /// </summary>
+        [EnumValueDescription("Farm")]
+        Farm,
+
+        /// <summary>
+        /// A boar from an artificial insemination centre.
+        /// </summary>
+        [EnumValueDescription("AICenter")]
+        AICenter,
+    }
+
+    /// <summary>
+    /// Moment de mesure de l'épaisseur de lard dorsal
+    /// </summary>
+    [EnumDescription("Core.Breeding.BackfatThicknessKind")]
+    public enum BackfatThicknessKind
+    {
+        /// <summary>
+        /// Mesure à la saillie
+        /// </summary>
+        [EnumValueDescription("BackfatThicknessCovering", "S")]
+        BackfatThicknessCovering,
+
+        /// <summary>
+        /// Mesure à l'échographie
+        /// </summary>
+        [EnumValueDescription("BackfatThicknessUltrasonography", "E")]
+        BackfatThicknessUltrasonography,
+
+        /// <summary>
+        /// Mesure à la mise-bas
+        /// </summary>
+        [EnumValueDescription("BackfatThicknessFarrowing", "K")]
+        BackfatThicknessFarrowing,
+
+        /// <summary>
+        /// Mesure au sevrage
+        /// </summary>
+        [EnumValueDescription("BackfatThicknessWeaning", "M")]
+        BackfatThicknessWeaning,
+    }
+
+    /// <summary>
+    /// Nature d'un événement de reproduction
+    /// </summary>
+    [EnumDescription("Core.Breeding.BreedingEventNature")]
+    public enum BreedingEventNature
+    {
+        /// <summary>
+        /// Aucune
+        /// </summary>
+        [EnumValueDescription("None", "0")]
+        None,
+
+        /// <summary>
+        /// Entrée standard
+        /// </summary>
+        [EnumValueDescription("EntryStandard", "A")]
+        EntryStandard,
+
+        /// <summary>
+        /// Entrée tranfert
+        /// </summary>
+        [EnumValueDescription("EntryTransfer", "B")]
+        EntryTransfer,
+
+        /// <summary>
+        /// Échographie positive
+        /// </summary>
+        [EnumValueDescription("UltrasonographyPositive", "C")]
+        UltrasonographyPositive,
+
+        /// <summary>
+        /// Échographie douteuse
+        /// </summary>
+        [EnumValueDescription("UltrasonographyDoubtful", "D")]
+        UltrasonographyDoubtful,
+
+        /// <summary>
+        /// Échographie négative
+        /// </summary>
+        [EnumValueDescription("UltrasonographyNegative", "E")]
+        UltrasonographyNegative,
+
+        /// <summary>
+        /// Sevrage partiel
+        /// </summary>
+        [EnumValueDescription("WeaningPartial", "F")]
+        WeaningPartial,
+
+        /// <summary>
+        /// Sevrage standard
+        /// </summary>
+        [EnumValueDescription("WeaningStandard", "G")]
+        WeaningStandard,
+
+        /// <summary>
+        /// Sevrage adoptif
+        /// </summary>
+        [EnumValueDescription("WeaningAdoptif", "H")]
+        WeaningAdoptif,
+
+        /// <summary>
+        /// Saillie. Standard ?
+        /// </summary>
+        [EnumValueDescription("CoveringStandard", "I")]
+        CoveringStandard,
+
+        /// <summary>
+        /// Saillie. Entrée ?
+        /// </summary>
+        [EnumValueDescription("CoveringEntry", "J")]
+        CoveringEntry,
+
+        /// <summary>
+        /// Sortie standard
+        /// </summary>
+        [EnumValueDescription("OutputStandard", "K")]
+        OutputStandard,
+
+        /// <summary>
+        /// Sortie transfer
+        /// </summary>
+        [EnumValueDescription("OutputTransfer", "L")]
+        OutputTransfer,
+
+        /// <summary>
+        /// Avortement prématuré
+        /// </summary>
+        [EnumValueDescription("AbortionPremature", "M", VisibleInLookup=false)]
+        AbortionPremature,
+
+        /// <summary>
+        /// Avortement tardif
+        /// </summary>
+        [EnumValueDescription("AbortionLate", "N", VisibleInLookup = false)]
+        AbortionLate,
+
+        /// <summary>
+        /// Avortement adoptif
+        /// </summary>
+        [EnumValueDescription("AbortionAdoptive", "O", VisibleInLookup = false)]
+        AbortionAdoptive,
+
+        /// <summary>
+        /// Nature à calculer
+        /// </summary>
+        [EnumValueDescription("ToCalculate", "X", VisibleInLookup=false)]
+        ToCalculate,
+
+        /// <summary>
+        /// Nature à saisir
+        /// </summary>
+        [EnumValueDescription("ToInput", "Y", VisibleInLookup=false)]
+        ToInput,
+    }
+
+    /// <summary>
+    /// Etat de gestation
+    /// </summary>
+    [EnumDescription("Core.Breeding.PregnancyState")]
+    public enum PregnancyState
+    {
+        /// <summary>
+        /// Non défini
+        /// </summary>
+        [EnumValueDescription("None", VisibleInLookup=false)]
+        None,
+
+        /// <summary>
+        /// Inconnu
+        /// </summary>
+        [EnumValueDescription("Unknown", "U")]
+        Unknown,
+
+        /// <summary>
+        /// Vide
+        /// </summary>
+        [EnumValueDescription("Empty", "E")]
+        Empty,
+
+        /// <summary>
+        /// Pleine
+        /// </summary>
+        [EnumValueDescription("Full", "F")]
+        Full,
+    }
+
+    /// <summary>
+    /// Mode d'identification
+    /// </summary>
+    [Lanlavik.Data.EnumDescription("Core.Breeding.IdentificationKind")]
+    public enum IdentificationKind
+    {
+        /// <summary>
+        /// Non défini
+        /// </summary>
+        [EnumValueDescription("None", 0, VisibleInLookup = false)]
+        None,
+
+        /// <summary>
+        /// Identification à la française
+        /// </summary>
+        [EnumValueDescription("French", 1)]
+        French,
+
+        /// <summary>
+        /// Identification libre
+        /// </summary>
+        [EnumValueDescription("Free", 2)]
+        Free,
+    }
+
+    /// <summary>
+    /// Mode de sortie
+    /// </summary>
+    [Lanlavik.Data.EnumDescription("Core.Breeding.LeavingMode")]
+    public enum LeavingMode
+    {
+        /// <summary>
+        /// Non défini
+        /// </summary>
+        [EnumValueDescription("None", 0, VisibleInLookup = false)]
+        None,
+
+        /// <summary>
+        /// Vente
+        /// </summary>
+        [EnumValueDescription("Sale", 1)]
+        Sale,
+
+        /// <summary>
+        /// Mort naturelle
+        /// </summary>
+        [EnumValueDescription("Death", 2)]
+        Death,
+
+        /// <summary>
+        /// Euthanasie
+        /// </summary>
+        [EnumValueDescription("Euthanasia", 3)]
+        Euthanasia,
+
+        /// <summary>
+        /// Vente en tant que reproducteur
+        /// </summary>
+        [EnumValueDescription("SaleAsBreeder", 4)]
+        SaleAsBreeder,
+    }
+
+    /// <summary>
+    /// Sélection des événements à partir de la date d'un événement
+    /// </summary>
+    public enum BreedingEventSort
+    {
+        /// <summary>
+        /// Par date calendaire
+        /// </summary>
+        ByDate,
+
+        /// <summary>
+        /// Par parité
+        /// </summary>
+        ByParity,
+    }
+
+    /// <summary>
+    /// Etat de l'événement, réel ou théorique
+    /// </summary>
+    [Lanlavik.Data.EnumDescription("Core.Breeding.BreedingEventStatus")]
+    public enum BreedingEventStatus
+    {
+        /// <summary>
+        /// Aucun
+        /// </summary>
+        [EnumValueDescription("None", VisibleInLookup=false)]
+        None,
+        /// <summary>
+        /// L'événement est réel (présent dans la base)
+        /// </summary>
+        [EnumValueDescription("Real", "R")]
+        Real,
+
+        /// <summary>
+        /// L'événement est théorique, il a été calculé
+        /// </summary>
+        [EnumValueDescription("Theorical", "T")]
+        Theorical,
+    }
+
+    /// <summary>
+    /// L'événement de reproduction
+    /// </summary>
+    [Lanlavik.Data.EnumDescription("Core.Breeding.Event")]
+    public enum BreedingEventKind
+    {
+        /// <summary>
+        /// Aucun
+        /// </summary>
+        [EnumValueDescription("None", "A", VisibleInLookup = false)]
+        None,
+        /// <summary>
+        /// Entrée
+        /// </summary>
+        [EnumValueDescription("Entry", "C")]
+        Entry,
+
+        /// <summary>
+        /// Écographie
+        /// </summary>
+        [EnumValueDescription("Ultrasonography", "E")]
+        Ultrasonography,
+
+        /// <summary>
+        /// Avortement
+        /// </summary>
+        [EnumValueDescription("Abortion", "G")]
+        Abortion,
+
+        /// <summary>
+        /// Récupération d'embryon(s)
+        /// </summary>
+        [EnumValueDescription("HarvestingOfEmbryons", "I")]
+        HarvestOfEmbryos,
+
+        /// <summary>
+        /// Mise-bas
+        /// </summary>
+        [EnumValueDescription("Farrowing", "K")]
+        Farrowing,
+
+        /// <summary>
+        /// Sevrage
+        /// </summary>
+        [EnumValueDescription("Weaning", "M")]
+        Weaning,
+
+        /// <summary>
+        /// Traitement hormonal
+        /// </summary>
+        [EnumValueDescription("Regumate", "O")]
+        Regumate,
+
+        /// <summary>
+        /// Chaleurs
+        /// </summary>
+        [EnumValueDescription("Heat", "Q")]
+        Heat,
+
+        /// <summary>
+        /// Saillie
+        /// </summary>
+        [EnumValueDescription("Covering", "S")]
+        Covering,
+
+        /// <summary>
+        /// Transfer d'embryon(s)
+        /// </summary>
+        [EnumValueDescription("EmbryoTransplant", "U")]
+        EmbryoTransplant,
+
+        /// <summary>
+        /// Sortie
+        /// </summary>
+        [EnumValueDescription("Output", "W")]
+        Output,
+
+        /// <summary>
+        /// Dernier événement
+        /// </summary>
+        [EnumValueDescription("LastEvent", "X", VisibleInLookup = false)]
+        LastEvent,
+
+        /// <summary>
+        /// Dernière mise-bas ou fin de gestation
+        /// </summary>
+        [EnumValueDescription("LastPregnancyEnd", "Y", VisibleInLookup = false)]
+        LastPregnancyEnd,
+    }
+}

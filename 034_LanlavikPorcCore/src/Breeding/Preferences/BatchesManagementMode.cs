@@ -1,0 +1,39 @@
+using System;
+using System.Diagnostics.CodeAnalysis;
+
+using Lanlavik.Data;
+
+namespace Lanlavik.Porc.Core.Breeding.Preferences
+{
+  /// <summary>
+  /// Mode de gestion des lots.
+  /// </summary>
+  [Serializable]
+  [EnumDescription("Core.Breeding.Preferences.BatchesManagementMode")]  
+  public enum BatchesManagementMode
+  {
+    /// <summary>
+    /// Aucune
+    /// </summary>
+    [EnumValueDescription("None", 0)]
+    None = 0,
+
+    /// <summary>
+    /// Planning des lots sevrés.
+    /// </summary>
+    [EnumValueDescription("WeanedBatchSchedule", 1)]
+    WeanedBatchSchedule = 1,
+
+    /// <summary>
+    /// Planning des lots de saillie.
+    /// </summary>
+    [EnumValueDescription("CoveringBatchSchedule", 2)]
+    CoveringBatchSchedule = 2,
+
+    /// <summary>
+    /// Planning des lots de mis-bas.
+    /// </summary>
+    [EnumValueDescription("FarrowingBatchSchedule", 3)]
+    FarrowingBatchSchedule = 3,
+  }
+}

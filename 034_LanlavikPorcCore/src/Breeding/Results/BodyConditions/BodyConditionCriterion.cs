@@ -1,0 +1,70 @@
+using System;
+using System.Diagnostics.CodeAnalysis;
+
+using Lanlavik.Data;
+
+namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions {
+  /// <summary>
+  /// Critères des états corporels.
+  /// </summary>
+  [Serializable]
+  [EnumDescription("Core.Breeding.Results.BodyConditions.BodyConditionCriterion")]
+  public enum BodyConditionCriterion
+  {
+    /// <summary>
+    /// Nombre nés vifs par mise-bas.
+    /// </summary>
+    [EnumValueDescription("NumberLiveBornPerFarrowing", "1")]
+    NumberLiveBornPerFarrowing = 0,
+    /// <summary>
+    /// Nombre nés morts par mise-bas.
+    /// </summary>
+    [EnumValueDescription("NumberStillBornPerFarrowing", "2")]
+    NumberStillBornPerFarrowing = 1,
+    /// <summary>
+    /// Nombre total sevrés par mise-bas.
+    /// </summary>
+    [EnumValueDescription("NumberTotalWeanedByPerFarrowing", "3")]
+    NumberTotalWeanedByPerFarrowing = 2,
+    /// <summary>
+    /// Sevrages au poids moyen.
+    /// </summary>
+    [EnumValueDescription("TotalWeanedByWeight", "4")]
+    TotalWeanedByWeight = 3,
+    /// <summary>
+    /// Taux de pertes sur nés totaux.
+    /// </summary>
+    [EnumValueDescription("LossPercentageOnTotalBorn", "5")]
+    LossPercentageOnTotalBorn = 4,
+    /// <summary>
+    /// Taux de pertes sur nés vifs.
+    /// </summary>
+    [EnumValueDescription("LossPercentageOnLiveBorn", "6")]
+    LossPercentageOnLiveBorn = 5,
+    /// <summary>
+    /// Nb de sevrés par mise bas avec ref sevrage.
+    /// </summary>
+    [EnumValueDescription("NumberTotalWeanedByPerFarrowingWeaning", "7")]
+    NumberTotalWeanedByPerFarrowingWeaning = 6,
+    /// <summary>
+    /// Nb de sevrés par mise bas avec ref sevrage precedent.
+    /// </summary>
+    [EnumValueDescription("NumberTotalWeanedByPerFarrowingPreviousWeaning", "8")]
+    NumberTotalWeanedByPerFarrowingPreviousWeaning = 7,
+    /// <summary>
+    /// Nb de sevrés par mise bas avec ref sevrage lactation.
+    /// </summary>
+    [EnumValueDescription("NumberTotalWeanedByPerFarrowingLactation", "9")]
+    NumberTotalWeanedByPerFarrowingLactation = 8,
+    /// <summary>
+    /// Taux de saillie fécondante par sevrage.
+    /// </summary>
+    [EnumValueDescription("WeaningFertilizingCoveringRate", "10")]
+    WeaningFertilizingCoveringRate = 9,
+    /// <summary>
+    /// Taux de saillie fécondante par saillie.
+    /// </summary>
+    [EnumValueDescription("CoveringFertilizingCoveringRate", "11")]
+    CoveringFertilizingCoveringRate = 10,
+  }
+}

@@ -1,0 +1,45 @@
+using System;
+using System.Diagnostics.CodeAnalysis;
+
+using Lanlavik.Data;
+
+namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions {
+  /// <summary>
+  /// Evenements des états corporels.
+  /// </summary>
+  [Serializable]
+  [EnumDescription("Core.Breeding.Results.BodyConditions.BodyConditionEvent")]
+  public enum BodyConditionEvent
+  {
+    /// <summary>
+    /// Entrée.
+    /// </summary>
+    [EnumValueDescription("Entry", "C")]
+    Entry = 0,
+    /// <summary>
+    /// Saillie
+    /// </summary>
+    [EnumValueDescription("Covering", "S")]
+    Covering = 1,
+    /// <summary>
+    /// Gestation précoce
+    /// </summary>
+    [EnumValueDescription("EarlyPregnancy", "E")]
+    EarlyPregnancy = 2,
+    /// <summary>
+    /// Gestation
+    /// </summary>
+    [EnumValueDescription("Pregnancy", "F")]
+    Pregnancy = 3,
+    /// <summary>
+    /// Mise-bas.
+    /// </summary>
+    [EnumValueDescription("Farrowing", "K")]
+    Farrowing = 4,
+    /// <summary>
+    /// Sevrage.
+    /// </summary>
+    [EnumValueDescription("Weaning", "M")]
+    Weaning = 5,
+  }
+}

@@ -1,0 +1,35 @@
+using System;
+using System.Diagnostics.CodeAnalysis;
+
+using Lanlavik.Data;
+
+namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions {
+  /// <summary>
+  /// Indicateurs des états corporels.
+  /// </summary>
+  [Serializable]
+  [EnumDescription("Core.Breeding.Results.BodyConditions.BodyConditionKind")]
+  public enum BodyConditionKind
+  {
+    /// <summary>
+    /// Epaisseur lard dorsal.
+    /// </summary>
+    [EnumValueDescription("BackfatThickness", "B")]
+    BackfatThickness = 0,
+    /// <summary>
+    /// Epaisseur muscle.
+    /// </summary>
+    [EnumValueDescription("MuscleThickness", "M")]
+    MuscleThickness = 1,
+    /// <summary>
+    /// Note.
+    /// </summary>
+    [EnumValueDescription("Note", "N")]
+    Note = 2,
+    /// <summary>
+    /// Poids.
+    /// </summary>
+    [EnumValueDescription("Weight", "W")]
+    Weight = 3,
+  }
+}

@@ -1,0 +1,47 @@
+using System.Runtime.Serialization;
+
+namespace Lanlavik.Porc.Core.Breeding.Results
+{
+    /// <summary>
+    /// Evènement de sevrage adoptif
+    /// </summary>
+    [DataContract]
+    public class SowCareerResultBreedingAdoptiveWeaning: SowCareerResultBreedingEvent
+    {
+        /// <summary>
+        /// Nombre adopté
+        /// </summary>
+        [DataMember]
+        public int AdoptedNumber { get; set; }
+
+        /// <summary>
+        /// Nombre sorti
+        /// </summary>
+        [DataMember]
+        public int RemovedNumber { get; set; }
+
+        /// <summary>
+        /// Nombre mort
+        /// </summary>
+        [DataMember]
+        public int DeadNumber { get; set; }
+
+        /// <summary>
+        /// Nombre sevré
+        /// </summary>
+        [DataMember]
+        public int WeanedByNumber { get; set; }
+
+        /// <summary>
+        /// Age moyen
+        /// </summary>
+        [DataMember]
+        public int? WeanedAverageAge { get; set; }
+
+        /// <summary>
+        /// Poids total sevré
+        /// </summary>
+        [DataMember]
+        public decimal? WeanedTotalWeight { get; set; }
+    }
+}

@@ -1,0 +1,34 @@
+namespace Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions
+{
+    #region using directives
+
+    using Lanlavik.Data;
+
+    #endregion using directives
+
+    /// <summary>
+    /// <para>Represents the state of breeding output which are taken into account
+    /// for the reinitialization of the sow career.</para>
+    /// </summary>
+    [EnumDescription("Core.Breeding.Lookup")]
+    public enum OutputState
+    {
+        /// <summary>
+        /// Represents all outputs.
+        /// </summary>
+        [EnumValueDescription("All", "A")]
+        All,
+
+        /// <summary>
+        /// Represents only the outputs of culling type.
+        /// </summary>
+        [EnumValueDescription("Culling", "C")]
+        Culling,
+
+        /// <summary>
+        /// Represents only the outputs of non-culling type.
+        /// </summary>
+        [EnumValueDescription("NotCulling", "N")]
+        NotCulling
+    }
+}

@@ -1,0 +1,50 @@
+namespace Lanlavik.Porc.Core.Common.Cockpits
+{
+    #region Using Directives
+
+    using Lanlavik.Data;
+
+    #endregion Using Directives
+
+    /// <summary>
+    /// Offered choice period to configure a cockpit.
+    /// </summary> 
+    public enum CockpitPeriod
+    {
+        /// <summary>
+        /// The last week.
+        /// </summary>
+        [EnumValueDescription("", 7)]
+        LastWeek,
+
+        /// <summary>
+        /// The last month (includes the last 28 days).
+        /// </summary>
+        [EnumValueDescription("", 28)]
+        LastMonth,
+
+        /// <summary>
+        /// The 3 last monthes (contains the 84 last days).
+        /// </summary>
+        [EnumValueDescription("", 84)]
+        Last3Monthes,
+
+        /// <summary>
+        /// The 6 last monthes (contains the 183 last days).
+        /// </summary>
+        [EnumValueDescription("", 183)]
+        Last6Monthes,
+
+        /// <summary>
+        /// The last year (contains the 365 last days).
+        /// </summary>
+        [EnumValueDescription("", 365)]
+        LastYear,
+
+        /// <summary>
+        /// The 2 last years (contains the 730 last days).
+        /// </summary>
+        [EnumValueDescription("", 730)]
+        Last2Years        
+    }
+}

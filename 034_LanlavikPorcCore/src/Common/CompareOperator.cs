@@ -1,0 +1,75 @@
+namespace Lanlavik.Porc.Core.Common
+{
+    #region using directives
+
+    using Lanlavik.Data;
+
+    #endregion using directives
+
+    /// <summary>
+    /// Kind of database bound.
+    /// </summary>
+    [EnumDescription("Core.Common.CompareOperator")]
+    public enum CompareOperator
+    {
+        /// <summary>
+        /// None.
+        /// </summary>
+        [EnumValueDescription("None", 0, VisibleInLookup = false)]
+        None,
+
+        /// <summary>
+        /// Different.
+        /// </summary>
+        [EnumValueDescription("Different", 1)]
+        Different,
+
+        /// <summary>
+        /// Equal.
+        /// </summary>
+        [EnumValueDescription("Equal", 2)]
+        Equal,
+
+        /// <summary>
+        /// LowerOrEqual.
+        /// </summary>
+        [EnumValueDescription("LowerOrEqual", 3)]
+        LowerOrEqual,
+
+        /// <summary>
+        /// Lower.
+        /// </summary>
+        [EnumValueDescription("Lower", 4)]
+        Lower,
+
+        /// <summary>
+        /// HigherOrEqual.
+        /// </summary>
+        [EnumValueDescription("HigherOrEqual", 5)]
+        HigherOrEqual,
+
+        /// <summary>
+        /// Higher.
+        /// </summary>
+        [EnumValueDescription("Higher", 6)]
+        Higher,
+
+        /// <summary>
+        /// Between.
+        /// </summary>
+        [EnumValueDescription("Between", 7)]
+        Between,
+
+        /// <summary>
+        /// StartsWith.
+        /// </summary>
+        [EnumValueDescription("StartsWith", 8)]
+        StartsWith,
+
+        /// <summary>
+        /// Contains.
+        /// </summary>
+        [EnumValueDescription("Contains", 9)]
+        Contains
+    }
+}

@@ -1,0 +1,44 @@
+namespace Lanlavik.Porc.Core.Common.Localizations
+{
+    #region using directives
+
+    using Lanlavik.Data;
+
+    #endregion using directives
+
+    /// <summary>
+    /// Kind of building location.
+    /// </summary>
+    public enum BuildingLocationType
+    {
+        /// <summary>
+        /// None.
+        /// </summary>
+        [EnumValueDescription("", "0")]
+        None,
+
+        /// <summary>
+        /// Stage.
+        /// </summary>
+        [EnumValueDescription("", "A")]
+        Stage,
+
+        /// <summary>
+        /// Barn.
+        /// </summary>
+        [EnumValueDescription("", "B")]
+        Barn,
+
+        /// <summary>
+        /// Room.
+        /// </summary>
+        [EnumValueDescription("", "C")]
+        Room,
+
+        /// <summary>
+        /// Pen.
+        /// </summary>
+        [EnumValueDescription("", "D")]
+        Pen
+    }
+}

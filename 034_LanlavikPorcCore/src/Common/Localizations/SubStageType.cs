@@ -1,0 +1,93 @@
+namespace Lanlavik.Porc.Core.Common.Localizations
+{
+    #region using directives
+
+    using Lanlavik.Data;
+
+    #endregion using directives
+
+    /// <summary>
+    /// Represents a sub stage type.
+    /// </summary>
+    [EnumDescription("Core.Common.Localizations.SubStageType")]
+    public enum SubStageType
+    {
+        /// <summary>
+        /// None.
+        /// </summary>
+        [EnumValueDescription("None", "0")]
+        None,
+
+        /// <summary>
+        /// Breeder - General.
+        /// </summary>
+        [EnumValueDescription("BreederGeneral", "A")]
+        BreederGeneral,
+
+        /// <summary>
+        /// Breeder - Quarantine.
+        /// </summary>
+        [EnumValueDescription("BreederQuarantine", "B")]
+        BreederQuarantine,
+
+        /// <summary>
+        /// Breeder - Waiting covering.
+        /// </summary>
+        [EnumValueDescription("BreederWaitingCovering", "C")]
+        BreederWaitingCovering,
+
+        /// <summary>
+        /// Breeder - Pregnant.
+        /// </summary>
+        [EnumValueDescription("BreederPregnant", "D")]
+        BreederPregnant,
+
+        /// <summary>
+        /// Breeder - Maternity.
+        /// </summary>
+        [EnumValueDescription("BreederMaternity", "E")]
+        BreederMaternity,
+
+        /// <summary>
+        /// Post Weaning - General.
+        /// </summary>
+        [EnumValueDescription("PostWeaningGeneral", "F")]
+        PostWeaningGeneral,
+
+        /// <summary>
+        /// Post Weaning - Nursery.
+        /// </summary>
+        [EnumValueDescription("PostWeaningNursery", "G")]
+        PostWeaningNursery,
+
+        /// <summary>
+        /// Post Weaning - Standard.
+        /// </summary>
+        [EnumValueDescription("PostWeaningStandard", "H")]
+        PostWeaningStandard,
+
+        /// <summary>
+        /// Fattening - General.
+        /// </summary>
+        [EnumValueDescription("FatteningGeneral", "I")]
+        FatteningGeneral,
+
+        /// <summary>
+        /// Fattening - Pre Fattening.
+        /// </summary>
+        [EnumValueDescription("FatteningPreFattening", "J")]
+        FatteningPreFattening,
+
+        /// <summary>
+        /// Fattening - Growth.
+        /// </summary>
+        [EnumValueDescription("FatteningGrowth", "K")]
+        FatteningGrowth,
+
+        /// <summary>
+        /// Fattening - Finish.
+        /// </summary>
+        [EnumValueDescription("FatteningFinish", "L")]
+        FatteningFinish
+    }
+}

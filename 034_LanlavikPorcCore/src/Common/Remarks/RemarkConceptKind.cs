@@ -1,0 +1,47 @@
+using Lanlavik.Data;
+
+namespace Lanlavik.Porc.Core.Common.Remarks
+{
+    /// <summary>
+    /// Catégorie d'événements auquels la remarque s'applique
+    /// </summary>
+    [EnumDescription("Core.Common.Remarks.RemarkConceptKind")]
+    public enum RemarkConceptKind
+    {
+        /// <summary>
+        /// None
+        /// </summary>
+        [EnumValueDescription("None", "0", VisibleInLookup = false)]
+        None = 0,
+        /// <summary>
+        /// Ferme
+        /// </summary>
+        [EnumValueDescription("Farm", "F")]
+        Farm = 1,
+        /// <summary>
+        /// Unité de production
+        /// </summary>
+        [EnumValueDescription("ProductionUnit", "U")]
+        ProductionUnit = 2,
+        /// <summary>
+        /// Un événement : NT ou saillie...
+        /// </summary>
+        [EnumValueDescription("Event", "E")]
+        Event = 3,
+        /// <summary>
+        /// Pour Noté l'état des animaux.
+        /// </summary>
+        [EnumValueDescription("Piglets", "P")]
+        Piglets = 4,
+        /// <summary>
+        /// Reproducteur
+        /// </summary>
+        [EnumValueDescription("Breeder", "B")]
+        Breeder = 5,
+        /// <summary>
+        /// Tatouage
+        /// </summary>
+        [EnumValueDescription("Tattooing", "T")]
+        Tattooing = 6
+    }
+}

@@ -1,0 +1,47 @@
+using Lanlavik.Data;
+
+namespace Lanlavik.Porc.Core.Common.Remarks
+{
+    /// <summary>
+    /// Types de valeurs possibles pour les valeurs de la remarque
+    /// </summary>
+    [EnumDescription("Core.Common.Remarks.RemarkKind")]
+    public enum RemarkKind
+    {
+        /// <summary>
+        /// Simple
+        /// </summary>
+        [EnumValueDescription("Simple", "S")]
+        Simple = 0,
+        /// <summary>
+        /// Numeric
+        /// </summary>
+        [EnumValueDescription("Numeric", "N")]
+        Numeric = 1,
+        /// <summary>
+        /// List
+        /// </summary>
+        [EnumValueDescription("List", "L")]
+        List = 2,
+        /// <summary>
+        /// Date
+        /// </summary>
+        [EnumValueDescription("Date", "D")]
+        Date = 3,
+        /// <summary>
+        /// Hour
+        /// </summary>
+        [EnumValueDescription("Hour", "H")]
+        Hour = 4,
+        /// <summary>
+        /// Text
+        /// </summary>
+        [EnumValueDescription("Text", "T")]
+        Text = 5,
+        /// <summary>
+        /// Boolean
+        /// </summary>
+        [EnumValueDescription("Boolean", "B")]
+        Boolean = 6
+    }
+}

@@ -1,0 +1,76 @@
+using Lanlavik.Data;
+
+namespace Lanlavik.Porc.Core.Common.Remarks
+{
+    /// <summary>
+    /// Sous-catégories des remarques aux événements
+    /// </summary>
+    [EnumDescription("Core.Common.Remarks.RemarkSubConceptKind")]
+    public enum RemarkSubConceptKind
+    {
+        /// <summary>
+        /// Aucun
+        /// </summary>
+        [EnumValueDescription("None", "0")]
+        None = 0,
+        /// <summary>
+        /// Entrée
+        /// </summary>
+        [EnumValueDescription("Entry", "C")]
+        Entry = 1,
+        /// <summary>
+        /// Saillie
+        /// </summary>
+        [EnumValueDescription("Covering", "S")]
+        Covering = 2,
+        /// <summary>
+        /// Echographie
+        /// </summary>
+        [EnumValueDescription("Ultrason", "E")]
+        Ultrason = 3,
+        /// <summary>
+        /// Avortement
+        /// </summary>
+        [EnumValueDescription("Abortion", "G")]
+        Abortion = 4,
+        /// <summary>
+        /// Mise bas
+        /// </summary>
+        [EnumValueDescription("Forrowing", "K")]
+        Farrowing = 5,
+        /// <summary>
+        /// Sevrage
+        /// </summary>
+        [EnumValueDescription("Weaning", "M")]
+        Weaning = 6,
+        /// <summary>
+        /// Réforme
+        /// </summary>
+        [EnumValueDescription("Culling", "W")]
+        Culling = 7,
+        /// <summary>
+        /// Chaleur
+        /// </summary>
+        [EnumValueDescription("Heat", "Q")]
+        Heat = 8,
+        /// <summary>
+        /// Truie
+        /// </summary>
+        [EnumValueDescription("Sow", "1")]
+        Sow = 9,
+        /// <summary>
+        /// Verrat
+        /// </summary>
+        [EnumValueDescription("Boar", "2")]
+        Boar = 10,
+        /// <summary>
+        /// Truies et verrats confondues.
+        /// </summary>
+        [EnumValueDescription("SowOrBoar", "3")]
+        SowOrBoar = 11,
+        /// <summary>
+        /// Sevrage adoptif
+        /// </summary>
+        AdoptiveWeaning = 12
+    }
+}

@@ -1,0 +1,56 @@
+using Lanlavik.Data;
+
+namespace Lanlavik.Porc.Core.Common.Remarks
+{
+    /// <summary>
+    /// Chaine qui correspond au types de quantités utilisé pour les bornes des catégories de remarques (Text)
+    /// </summary>
+    /// <remarks>
+    /// Donne le nom du caractère à utiliser pour préfixer un nombre pour identifier le type de contrôle dans la catégorie de remarque
+    /// </remarks>
+    [EnumDescription("Core.Common.Remarks.RemarksCategoryControlField")]
+    public enum RemarksCategoryControlField
+    {
+        /// <summary>
+        /// Nés vivant
+        /// </summary>
+        [EnumValueDescription("Liveborn", "L")]
+        Liveborn = 0,
+
+        /// <summary>
+        /// Mortné
+        /// </summary>
+        [EnumValueDescription("Stillborns", "S")]
+        Stillborns = 1,
+
+        /// <summary>
+        /// Momifié
+        /// </summary>
+        [EnumValueDescription("Mummified", "M")]
+        Mummified = 2,
+
+        /// <summary>
+        /// Mortalité
+        /// </summary>
+        [EnumValueDescription("Dead", "D")]
+        Dead = 3,
+
+        /// <summary>
+        /// Adoptés
+        /// </summary>
+        [EnumValueDescription("Adopted", "A")]
+        Adopted = 4,
+
+        /// <summary>
+        /// Retirés
+        /// </summary>
+        [EnumValueDescription("Removed", "R")]
+        Removed = 5,
+
+        /// <summary>
+        /// Sevrés
+        /// </summary>
+        [EnumValueDescription("Weaned", "W")]
+        Weaned = 6
+    }
+}

@@ -1,0 +1,57 @@
+using Lanlavik.Data;
+
+namespace Lanlavik.Porc.Core.Common.Repositories
+{
+    /// <summary>
+    /// Référentiels pouvant être partagées entre les élevages.
+    /// </summary>
+    [EnumDescription("Core.Common.Repositories.RepositoryKind")]
+    public enum RepositoryKind
+    {
+        /// <summary>
+        /// Race
+        /// </summary>
+        [EnumValueDescription("Breed", "A")]
+        Breed = 0,
+        /// <summary>
+        /// TypeSaillie
+        /// </summary>
+        [EnumValueDescription("CoveringType", "B")]
+        CoveringType = 1,
+        /// <summary>
+        /// CauseRéforme
+        /// </summary>
+        [EnumValueDescription("CullingCause", "C")]
+        CullingCause = 2,
+        /// <summary>
+        /// Tiers
+        /// </summary>
+        [EnumValueDescription("Third", "D")]
+        Third = 3,
+        /// <summary>
+        /// Remarque aux événements
+        /// </summary>
+        [EnumValueDescription("Remark", "E")]
+        Remark = 4,
+        /// <summary>
+        /// Mortalités d'élevage
+        /// </summary>
+        [EnumValueDescription("PigletMortality", "F")]
+        PigletMortality = 5,
+        /// <summary>
+        /// Export
+        /// </summary>
+        [EnumValueDescription("ExportData", "G")]
+        ExportData = 6,
+        /// <summary>
+        /// VeterinaryProduct
+        /// </summary>
+        [EnumValueDescription("VeterinaryProduct", "H")]
+        VeterinaryProduct = 7,
+        /// <summary>
+        /// HealthReason
+        /// </summary>
+        [EnumValueDescription("HealthReason", "I")]
+        HealthReason = 8
+    }
+}

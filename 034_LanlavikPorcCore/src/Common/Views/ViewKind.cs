@@ -1,0 +1,27 @@
+namespace Lanlavik.Porc.Core.Common.Views
+{
+    using Lanlavik.Data;
+
+    /// <summary>
+    /// Types de vues.
+    /// </summary>
+    [EnumDescription("Core.Common.Views.ViewKind")]
+    public enum ViewKind
+    {
+        /// <summary>Usine</summary>
+        [EnumValueDescription("Factory")]
+        Factory,
+
+        /// <summary>Domaine</summary>
+        [EnumValueDescription("Domain")]
+        Domain,
+
+        /// <summary>Groupe</summary>
+        [EnumValueDescription("FarmGroup")]
+        FarmGroup,
+
+        /// <summary>Utilisateurs</summary>
+        [EnumValueDescription("User")]
+        User,
+    }
+}

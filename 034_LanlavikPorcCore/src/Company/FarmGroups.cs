@@ -1,0 +1,67 @@
+namespace Lanlavik.Porc.Core.Company
+{
+    using Lanlavik.Data;
+
+    /// <summary>
+    /// Activité de l'exploitation.
+    /// </summary>
+    [EnumDescription("Core.Company.FarmActivity")]
+    public enum FarmActivity
+    {
+        /// <summary>Aucun.</summary>
+        [EnumValueDescription("None", 0, VisibleInLookup = false)]
+        None = 0,
+
+        /// <summary>"Naisseur engraisseur".</summary>
+        [EnumValueDescription("FarrowToFeederUnit", 1)]
+        FarrowToFeederUnit = 1,
+
+        /// <summary>"Engraisseur".</summary>
+        [EnumValueDescription("FatteningUnit", 2)]
+        FatteningUnit = 2,
+
+        /// <summary>"Poste naisseur engraisseur déporté".</summary>
+        [EnumValueDescription("FarrowToFinishUnit", 3)]
+        FarrowToFinishUnit = 3,
+
+        /// <summary>"Post-Sevrage".</summary>
+        [EnumValueDescription("PostWeaningUnit", 4)]
+        PostWeaningUnit = 4,
+
+        /// <summary>"Poste sevrage engraissement déporté".</summary>
+        [EnumValueDescription("WeaningToFinishUnit", 5)]
+        WeaningToFinishUnit = 5,
+
+        /// <summary>"Naisseur".</summary>
+        [EnumValueDescription("FarrowToWeanUnit", 6)]
+        FarrowToWeanUnit = 6,
+
+        /// <summary>"Naisseur Polyvalent".</summary>
+        [EnumValueDescription("MixedFarrowUnit", 7)]
+        MixedFarrowUnit = 7,
+
+        /// <summary>"Engraisseur Polyvalent".</summary>
+        [EnumValueDescription("MixedFatteningUnit", 8)]
+        MixedFatteningUnit = 8,
+    }
+
+    /// <summary>Les types possibles pour les "Groupes d'animaux".</summary>
+    public enum FarmGroupType
+    {
+        /// <summary>Intégré</summary>
+        [EnumValueDescription("//Core.Company.FarmGroupType.Integrated", 1)]
+        Integrated = 0,
+
+        /// <summary>Associé</summary>
+        [EnumValueDescription("//Core.Company.FarmGroupType.Partner", 2)]
+        Partner = 1,
+
+        /// <summary>Individuelle</summary>
+        [EnumValueDescription("//Core.Company.FarmGroupType.Individual", 3)]
+        Individual = 2,
+
+        /// <summary>Non équippé</summary>
+        [EnumValueDescription("//Core.Company.FarmGroupType.NotEquipped", 4)]
+        NotEquipped = 3,
+    }
+}

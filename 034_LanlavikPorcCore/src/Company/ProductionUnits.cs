@@ -1,0 +1,86 @@
+namespace Lanlavik.Porc.Core.Company
+{
+    using System;
+    using Lanlavik.Data;
+
+    /// <summary>Les activités possibles sur les bâtiments.</summary>
+    [EnumDescription("Core.Company.ProductionUnitActivity")]
+    [Flags]
+    public enum ProductionUnitActivity
+    {
+        /// <summary>Aucun.</summary>
+        [EnumValueDescription("None", VisibleInLookup = false)]
+        None = 0,
+
+        /// <summary>Naisseur.</summary>
+        [EnumValueDescription("FarrowToFeederUnit")]
+        FarrowToFeederUnit = 1,
+
+        /// <summary>Engraisseur.</summary>
+        [EnumValueDescription("FatteningUnit")]
+        FatteningUnit = 2,
+
+        /// <summary>Post-sevrage.</summary>
+        [EnumValueDescription("PostWeaningUnit")]
+        PostWeaningUnit = 4,
+    }
+
+    /// <summary>
+    /// Type des parties d'une unité de production.
+    /// </summary>
+    [Flags]
+    [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1008:EnumsShouldHaveZeroValue", Justification = "None signifie rien. Hors on retourne forcément quelque chose. D'où le Default.")]
+    public enum ProductionUnitPart
+    {
+        /// <summary>Partie par défaut.</summary>
+        Default = 0,
+
+        /// <summary>Partie contenant l'adresse.</summary>
+        Address = 1 << 0,
+
+        /// <summary>Toutes les parties.</summary>
+        All = Address,
+    }
+
+    /// <summary>
+    /// Spécialisations.
+    /// </summary>
+    [EnumDescription("Core.Company.ProductionUnitSpecialization")]
+    public enum ProductionUnitSpecialization
+    {
+        /// <summary>Conventionelle</summary>
+        [EnumValueDescription("Conventional", 1)]
+        Conventional = 0,
+
+        /// <summary>Bio</summary>
+        [EnumValueDescription("Breeder", 2)]
+        Breeder = 1,
+
+        /// <summary>Bête Noire</summary>
+        [EnumValueDescription("AnimalsBreeder", 3)]
+        AnimalsBreeder = 2,
+
+        /// <summary>Autres animaux</summary>
+        [EnumValueDescription("Other", 0)]
+        Other = 3,
+    }
+
+    /// <summary>
+    /// Types de bâtiments.
+    /// </summary>
+    [EnumDescription("Core.Company.ProductionUnitType")]
+    public enum ProductionUnitType
+    {
+        /// <summary>Aucun.</summary>
+        [EnumValueDescription("None", 0, VisibleInLookup = false)]
+        None = 0,
+
+        /// <summary>Propriété</summary>
+        [EnumValueDescription("Property", 1)]
+        Property = 1,
+
+        /// <summary>Externe.</summary>
+        [EnumValueDescription("External", 2)]
+        External = 2,
+    }
+}

@@ -1,0 +1,74 @@
+namespace Lanlavik.Porc.Core.Genetic.Lists
+{
+    using Lanlavik.Data;
+
+    /// <summary>
+    /// Mode de mise à la reproduction en saillie.
+    /// </summary>
+    [EnumDescription("Core.Genetic.Lists.CoveringCondition")]
+    public enum CoveringCondition
+    {
+        /// <summary>
+        /// Un seul verrat.
+        /// </summary>
+        [EnumValueDescription("OneBoar", "O")]
+        OneBoar,
+
+        /// <summary>
+        /// Plusieurs verrats.
+        /// </summary>
+        [EnumValueDescription("Boars", "S")]
+        Boars,
+
+        /// <summary>
+        /// Remontée d'une race.
+        /// </summary>
+        [EnumValueDescription("Breed", "B")]
+        Breed,
+    }
+
+    /// <summary>
+    /// Mode de tatouage.
+    /// </summary>
+    [EnumDescription("Core.Genetic.Lists.TattooingKind")]
+    public enum TattooingKind
+    {
+        /// <summary>
+        /// Libre.
+        /// </summary>
+        [EnumValueDescription("Free", "F")]
+        Free,
+
+        /// <summary>
+        /// Semi Automatique.
+        /// </summary>
+        [EnumValueDescription("SemiAutomatic", "S")]
+        SemiAutomatic,
+
+        /// <summary>
+        /// Automatique.
+        /// </summary>
+        [EnumValueDescription("Automatic", "A")]
+        Automatic,
+    }
+
+    /// <summary>
+    /// Ordre de tatouage.
+    /// </summary>
+    [EnumDescription("Core.Genetic.Lists.TattooingOrder")]
+    public enum TattooingOrder
+    {
+        /// <summary>
+        /// Mâle Femelle.
+        /// </summary>
+
+        [EnumValueDescription("MaleFemale", "M")]
+        MaleFemale,
+
+        /// <summary>
+        /// Femelle Mâle.
+        /// </summary>
+        [EnumValueDescription("FemaleMale", "F")]
+        FemaleMale
+    }
+}

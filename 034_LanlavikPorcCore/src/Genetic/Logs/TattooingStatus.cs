@@ -1,0 +1,33 @@
+namespace Lanlavik.Porc.Core.Genetic.Logs
+{
+    using Lanlavik.Data;
+
+    /// <summary>
+    /// Statut du tatouage.
+    /// </summary>
+    [EnumDescription("Core.Genetic.Logs.TattooingStatus")]
+    public enum TattooingStatus
+    {
+        /// <summary>Aucun.</summary>
+        [EnumValueDescription("None", "0", VisibleInLookup = false)]
+        None,
+
+        /// <summary>
+        /// Vendu en tant que reproducteur
+        /// </summary>
+        [EnumValueDescription("SoldAsBreeder", "S")]
+        SoldAsBreeder,
+
+        /// <summary>
+        /// Renouvellment
+        /// </summary>
+        [EnumValueDescription("Renewal", "R")]
+        Renewal,
+
+        /// <summary>
+        /// Mort
+        /// </summary>
+        [EnumValueDescription("Dead", "D")]
+        Dead,
+    }
+}

@@ -1,0 +1,5 @@
+using Lanlavik.Data;
+
+namespace Lanlavik.Porc.Core.Genetic.Reports.Entrances
+{
+}

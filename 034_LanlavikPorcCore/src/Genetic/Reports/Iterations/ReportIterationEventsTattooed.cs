@@ -1,0 +1,7 @@
+using Lanlavik.Data;
+using Lanlavik.Porc.Core.Common;
+using Lanlavik.Porc.Core.Common.Remarks;
+
+namespace Lanlavik.Porc.Core.Genetic.Reports.Iterations
+{
+}

@@ -1,0 +1,3 @@
+namespace Lanlavik.Porc.Core.Genetic.Reports.Overviews
+{
+}

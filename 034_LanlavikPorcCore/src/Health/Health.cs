@@ -1,0 +1,88 @@
+namespace Lanlavik.Porc.Core.Health
+{
+    using System;
+    using Lanlavik.Data;
+
+    /// <summary>
+    /// Kinds of health input.
+    /// </summary>
+    public enum HealthInputKind
+    {
+        /// <summary>
+        /// No health input.
+        /// </summary>
+        [EnumValueDescription("", 0)]
+        None = 0,
+
+        /// <summary>
+        /// Optional health input.
+        /// </summary>
+        [EnumValueDescription("", 1)]
+        Optional = 1,
+
+        /// <summary>
+        /// Mandatory health input.
+        /// </summary>
+        [EnumValueDescription("", 2)]
+        Mandatory = 2,
+    }
+
+    /// <summary>
+    /// Argument type for classe de traitement thérapeutiques.
+    /// </summary>
+    [Flags]
+    [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1008:EnumsShouldHaveZeroValue", Justification = "None pas assez parlant")]
+    public enum TherapeuticClassPart
+    {
+        /// <summary>Partie par default.</summary>
+        Default = 0,
+
+        /// <summary>Partie contenant le referential.</summary>
+        Repository = 1 << 0,
+
+        /// <summary>Toutes les parties.</summary>
+        All = Repository
+    }
+
+    /// <summary>
+    /// Type de traitement.
+    /// </summary>
+    [EnumDescription("Core.Health.TreatmentKind")]
+    public enum TreatmentKind
+    {
+        /// <summary>Aucun.</summary>
+        [EnumValueDescription("None", "0", VisibleInLookup = false)]
+        None,
+
+        /// <summary>Vaccination</summary>
+        [EnumValueDescription("Vaccine", "V")]
+        Vaccine,
+
+        /// <summary>Préventif</summary>
+        [EnumValueDescription("Preventive", "P")]
+        Preventive,
+
+        /// <summary>Curatif</summary>
+        [EnumValueDescription("Curative", "C")]
+        Curative,
+    }
+
+    /// <summary>
+    /// Traitement individuel / collectif.
+    /// </summary>
+    [EnumDescription("Core.Health.TreatmentNature")]
+    public enum TreatmentNature
+    {
+        /// <summary>Aucun.</summary>
+        [EnumValueDescription("None", "0", VisibleInLookup = false)]
+        None,
+
+        /// <summary>Individuel.</summary>
+        [EnumValueDescription("Individual", "I")]
+        Individual,
+
+        /// <summary>Collectif.</summary>
+        [EnumValueDescription("Collective", "C")]
+        Collective,
+    }
+}

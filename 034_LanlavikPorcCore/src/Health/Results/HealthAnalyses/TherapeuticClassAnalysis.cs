@@ -1,0 +1,45 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace Lanlavik.Porc.Core.Health.Results.HealthAnalyses
+{
+  /// <summary>
+  /// Therapeutic Class Analysis
+  /// </summary>
+  [DataContract]
+  public class TherapeuticClassAnalysis
+  {
+    /// <summary>
+    /// Production Unit ID
+    /// </summary>
+    [DataMember]
+    public Guid ProductionUnitId { get; set; }
+
+    /// <summary>
+    /// Therapeutic Class Id
+    /// </summary>
+    [DataMember]
+    public string TherapeuticClassId { get; set; }
+    /// <summary>
+    /// Treatment Start Date
+    /// </summary>
+    [DataMember]
+    public DateTime TreatmentStartDate { get; set; }
+    /// <summary>
+    /// Number of Treatment
+    /// </summary>
+    [DataMember]
+    public int TreatmentNumber { get; set; }
+
+    /// <summary>
+    /// Number of Breeder's Treatment
+    /// </summary>
+    [DataMember]
+    public int TreatmentBreederNumber { get; set; }
+    /// <summary>
+    /// Number of Piglet's Treatment 
+    /// </summary>
+    [DataMember]
+    public int TreatmentPigletNumber { get; set; }
+  }
+}

@@ -1,0 +1,89 @@
+namespace Lanlavik.Porc.Core.Mobility
+{
+    using System.Diagnostics.CodeAnalysis;
+    using Lanlavik.Data;
+
+    /// <summary>
+    /// Authentication mode.
+    /// </summary>
+    public enum MobileAuthenticationMode
+    {
+        /// <summary>
+        /// No authentication.
+        /// </summary>
+        None = 0,
+
+        /// <summary>
+        /// Login only.
+        /// </summary>
+        [SuppressMessage("Microsoft.Naming", "CA1726:UsePreferredTerms", MessageId = "Login", Justification = "Acceptable")]
+        LoginOnly = 1,
+
+        /// <summary>
+        /// Password only.
+        /// </summary>
+        PasswordOnly = 2,
+
+        /// <summary>
+        /// Login and password.
+        /// </summary>
+        [SuppressMessage("Microsoft.Naming", "CA1726:UsePreferredTerms", MessageId = "Login", Justification = "Acceptable")]
+        LoginAndPassword = 3,
+    }
+
+    /// <summary>
+    /// Type of data = kind
+    /// </summary>
+    public enum MobileDataKind
+    {
+        /// <summary>
+        /// The stored codes are single letters, and the display key is empty.
+        /// </summary>
+        [EnumValueDescription("", "T")]
+        Tattooing,
+
+        [EnumValueDescription("", "S")]
+        Specific,
+    }
+
+    /// <summary>
+    /// MobileEventUpdateKind
+    /// </summary>
+    public enum MobileEventUpdateKind
+    {
+        /// <summary>
+        /// None has no description attribute, so unlike the others it carries no stored letter
+        /// code; its value is 0.
+        /// </summary>
+        None,
+
+        /// <summary>
+        /// The letters U, B and C are stored codes. The enum values follow declaration order, 1 to
+        /// 3.
+        /// </summary>
+        [EnumValueDescription("", "U")]
+        Update,
+
+        [EnumValueDescription("", "B")]
+        Blank,
+
+        [EnumValueDescription("", "C")]
+        Copy,
+    }
+
+    /// <summary>
+    /// Type of data to send to the mobile.
+    /// </summary>
+    public enum MobileInputKind
+    {
+        /// <summary>
+        /// There are no attributes, so only the implicit values 0, 1 and 2 identify these members;
+        /// keep the order.
+        /// </summary>
+        None,
+
+        Mandatory,
+
+        Optional,
+    }
+}

@@ -1,0 +1,199 @@
+using System;
+using System.Linq;
+
+namespace Lanlavik.Porc.Core.Thirds
+{
+  /// <summary>
+  /// Type de tiers
+  /// </summary>
+  [Lanlavik.Data.EnumDescription("Core.Thirds.InputThirdForm")]
+  public enum ThirdType
+  {
+    #region Enum values
+
+    /// <summary>
+    /// Aucun
+    /// </summary>
+    [Lanlavik.Data.EnumValueDescription("None", 0)]
+    None = 0,
+    /// <summary>
+    /// Personne morale (raison sociale obligatoire)
+    /// </summary>
+    [Lanlavik.Data.EnumValueDescription("Company", 1)]
+    Company = 1,
+    /// <summary>
+    /// Personne physique (civilité obligatoire)
+    /// </summary>
+    [Lanlavik.Data.EnumValueDescription("Operator", 2)]
+    Operator = 2,
+    /// <summary>
+    /// Salarié
+    /// </summary>
+    [Lanlavik.Data.EnumValueDescription("Labour", 3)]
+    Labour = 3
+
+    #endregion Enum values
+  }
+
+  /// <summary>
+  /// Fonction d'un tiers, NE PAS MODIFIER CET ORDRE, UTILISE COMME ID DANS LA BD
+  /// </summary>
+  [Lanlavik.Data.EnumDescription("Core.Thirds.InputThirdForm")]
+  public enum ThirdFunction
+  {
+    #region Enum values
+
+    /// <summary>
+    /// Centre IA
+    /// </summary>
+    [Lanlavik.Data.EnumValueDescription("IACenter", 1)]
+    IACenter,
+    /// <summary>
+    /// Exploitation
+    /// </summary>
+    [Lanlavik.Data.EnumValueDescription("Farm", 2)]
+    Farm,
+    /// <summary>
+    /// Autre client
+    /// </summary>
+    [Lanlavik.Data.EnumValueDescription("OtherCustomer", 3)]
+    OtherCustomer,
+    /// <summary>
+    /// Fournisseur aliment
+    /// </summary>
+    [Lanlavik.Data.EnumValueDescription("FeedSupplier", 4)]
+    FeedSupplier,
+    /// <summary>
+    /// Fournisseur véto
+    /// </summary>
+    [Lanlavik.Data.EnumValueDescription("VeterinarySupplier", 5)]
+    VeterinarySupplier,
+    /// <summary>
+    /// Abattoir
+    /// </summary>
+    [Lanlavik.Data.EnumValueDescription("Slaughterhouse", 6)]
+    Slaughterhouse,
+    /// <summary>
+    /// Groupement d’éleveurs
+    /// </summary>
+    [Lanlavik.Data.EnumValueDescription("ProducerGroup", 7)]
+    ProducerGroup,
+    /// <summary>
+    /// Laboratoire
+    /// </summary>
+    [Lanlavik.Data.EnumValueDescription("Laboratory", 8)]
+    Laboratory,
+    /// <summary>
+    /// Institut
+    /// </summary>
+    [Lanlavik.Data.EnumValueDescription("Institut", 9)]
+    Institut,
+    /// <summary>
+    /// Transporteur
+    /// </summary>
+    [Lanlavik.Data.EnumValueDescription("Carrier", 10)]
+    Carrier,
+    /// <summary>
+    /// Equarrissage
+    /// </summary>
+    [Lanlavik.Data.EnumValueDescription("Rendering", 11)]
+    Rendering,
+    /// <summary>
+    /// Autre partenaire
+    /// </summary>
+    [Lanlavik.Data.EnumValueDescription("OtherPartner", 12)]
+    OtherPartner,
+    /// <summary>
+    /// Technicien
+    /// </summary>
+    [Lanlavik.Data.EnumValueDescription("Technician", 13)]
+    Technician,
+    /// <summary>
+    /// Vétérinaire
+    /// </summary>
+    [Lanlavik.Data.EnumValueDescription("Veterinary", 14)]
+    Veterinary,
+    /// <summary>
+    /// Autre acteur
+    /// </summary>
+    [Lanlavik.Data.EnumValueDescription("OtherOperator", 15)]
+    OtherOperator,
+
+    #endregion Enum values
+  }
+
+  /// <summary>
+  /// Parties concernées par une opération métier sur un tiers
+  /// </summary>
+  [Flags()]
+  public enum ThirdPart
+  {
+    #region Business enum values
+
+    /// <summary>
+    /// Aucune
+    /// </summary>
+    None = 0,
+    /// <summary>
+    /// Fonctions
+    /// </summary>
+    Function = 1,
+    /// <summary>
+    /// Inscriptions
+    /// </summary>
+    Registration = 2,
+    /// <summary>
+    /// Conducteurs
+    /// </summary>
+    Driver = 4,
+    /// <summary>
+    /// Utilisation
+    /// </summary>
+    Used = 8,
+    /// <summary>
+    /// Adresses
+    /// </summary>
+    Address = 16,
+    /// <summary>
+    /// Informations Insémination (pour les fermes IA seulement)
+    /// </summary>
+    FarmAI = 32,
+    /// <summary>
+    /// Dépôts (pour les fermes IA seulement)
+    /// </summary>
+    Repository = 64,
+    /// <summary>
+    /// Toutes
+    /// </summary>
+    All = Function | Registration | Driver | Used | Address | FarmAI | Repository,
+
+    #endregion Business enum values
+  }
+
+  /// <summary>
+  /// Critère de filtre d’utilisation d’un tiers
+  /// </summary>
+  [Lanlavik.Data.EnumDescription("Core.Thirds.Lookup")]
+  public enum ThirdUtilization
+  {
+    #region Enum values
+
+    /// <summary>
+    /// Tout
+    /// </summary>
+    [Lanlavik.Data.EnumValueDescription("All", "A")]
+    All,
+    /// <summary>
+    /// Utilisé
+    /// </summary>
+    [Lanlavik.Data.EnumValueDescription("Used", "U")]
+    Used,
+    /// <summary>
+    /// Non utilisé
+    /// </summary>
+    [Lanlavik.Data.EnumValueDescription("NotUsed", "N")]
+    NotUsed,
+
+    #endregion Enum values
+  }
+}

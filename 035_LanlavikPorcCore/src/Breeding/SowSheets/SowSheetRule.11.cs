@@ -1,0 +1,6 @@
+namespace Lanlavik.Porc.Core.Breeding.SowSheets
+{
+  public static partial class SowSheetRule
+  {
+  }
+}

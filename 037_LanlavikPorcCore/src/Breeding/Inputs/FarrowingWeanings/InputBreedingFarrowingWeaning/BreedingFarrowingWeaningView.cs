@@ -1,0 +1,312 @@
+using System;
+using Lanlavik.Windows.Data;
+using Lanlavik.Windows.Data.PropertyDescription;
+using Lanlavik.Windows.Input;
+using Lanlavik.Porc.Core.Administration;
+using Lanlavik.Porc.Core.Breeding;
+using Lanlavik.Porc.Core.Breeding.Inputs.Farrowings;
+using Lanlavik.Porc.Core.Client.Breeding.Inputs.FarrowingWeanings;
+using Lanlavik.Porc.Core.Common.Remarks;
+using Lanlavik.Porc.Core.Company.Navigations;
+using Lanlavik.Porc.Core.Enterprises;
+using Lanlavik.Windows;
+using Lanlavik.Porc.Core.Genetic.Inputs.Tattooings;
+using Lanlavik.Windows.Host;
+using System.Collections.Generic;
+using System.Linq;
+using Lanlavik.Porc.Core.Breeding.PigletMortalityValues;
+using Lanlavik.ServiceModel;
+
+namespace Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning
+{
+
+    public partial class BreedingFarrowingWeaningView : EntityViewBase<BreedingFarrowingWeaning>
+    {
+
+        #region Public Contants
+
+		/// <summary>
+        /// Command for the tattooing's function
+        /// </summary>
+        public static readonly new ViewCommandProperty<BreedingFarrowingWeaningView> TattooingCommandProperty = CreateNewViewCommandProperty<BreedingFarrowingWeaningView>(Constants.COMMANDIDTATTOOING);
+
+		#endregion
+
+        #region Private Fields
+        private System.Nullable<System.DateTime> _farrowingDateInitFake;
+        private System.Nullable<System.DateTime> _weaningDateInitFake;
+        #endregion
+
+        #region STEP-55_Exposition de l'identifiant de l'élevage
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
+        public static readonly EntityInstanceProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView> BreedingFarrowingWeaningViewInstance = new EntityInstanceProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView>(Lanlavik.Porc.Core.Client.Breeding.Inputs.FarrowingWeanings.Constants.PARENTVIEWPROPERTY);
+
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Guid> FarrowingIdProperty = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Guid>(Lanlavik.Porc.Core.Client.Breeding.Inputs.FarrowingWeanings.Constants.FARROWINGID, PropertyFlags.CanRead | PropertyFlags.CanWrite);
+
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Guid> SowIdProperty = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Guid>(Lanlavik.Porc.Core.Client.Breeding.Inputs.FarrowingWeanings.Constants.SOWID, PropertyFlags.CanRead | PropertyFlags.CanWrite);
+
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<System.Guid>> BatchIdProperty = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<System.Guid>>(Lanlavik.Porc.Core.Client.Breeding.Inputs.FarrowingWeanings.Constants.BATCHID, PropertyFlags.Nullable | PropertyFlags.CanRead | PropertyFlags.CanWrite);
+
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
+        public static readonly EntityListPrimitiveProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Guid> SowsGroupIdsProperty = new EntityListPrimitiveProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Guid>(Lanlavik.Porc.Core.Client.Breeding.Inputs.FarrowingWeanings.Constants.SOWSGROUPIDS, PropertyFlags.CanRead);
+
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<int>> LivebornNumberProperty = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<int>>(Lanlavik.Porc.Core.Client.Breeding.Inputs.FarrowingWeanings.Constants.LIVEBORNNUMBER, PropertyFlags.Nullable | PropertyFlags.CanRead | PropertyFlags.CanWrite);
+
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<int>> StillbornNumberProperty = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<int>>(Lanlavik.Porc.Core.Client.Breeding.Inputs.FarrowingWeanings.Constants.STILLBORNNUMBER, PropertyFlags.Nullable | PropertyFlags.CanRead | PropertyFlags.CanWrite);
+
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<int>> TotalBornNumberProperty = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<int>>(Lanlavik.Porc.Core.Client.Breeding.Inputs.FarrowingWeanings.Constants.TOTALBORNNUMBER, PropertyFlags.Nullable | PropertyFlags.CanRead | PropertyFlags.CanWrite);
+
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<int>> MummifiedNumberProperty = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<int>>(Lanlavik.Porc.Core.Client.Breeding.Inputs.FarrowingWeanings.Constants.MUMMIFIEDNUMBER, PropertyFlags.Nullable | PropertyFlags.CanRead | PropertyFlags.CanWrite);
+
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<int>> MaleLivebornNumberProperty = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<int>>(Lanlavik.Porc.Core.Client.Breeding.Inputs.FarrowingWeanings.Constants.MALELIVEBORNNUMBER, PropertyFlags.Nullable | PropertyFlags.CanRead | PropertyFlags.CanWrite);
+
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<int>> FemaleLivebornNumberProperty = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<int>>(Lanlavik.Porc.Core.Client.Breeding.Inputs.FarrowingWeanings.Constants.FEMALELIVEBORNNUMBER, PropertyFlags.Nullable | PropertyFlags.CanRead | PropertyFlags.CanWrite);
+
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<int>> AdoptedNumberProperty = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<int>>(Lanlavik.Porc.Core.Client.Breeding.Inputs.FarrowingWeanings.Constants.ADOPTEDNUMBER, PropertyFlags.Nullable | PropertyFlags.CanRead | PropertyFlags.CanWrite);
+
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<int>> RemovedNumberProperty = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<int>>(Lanlavik.Porc.Core.Client.Breeding.Inputs.FarrowingWeanings.Constants.REMOVEDNUMBER, PropertyFlags.Nullable | PropertyFlags.CanRead | PropertyFlags.CanWrite);
+
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<int>> DeadNumberProperty = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<int>>(Lanlavik.Porc.Core.Client.Breeding.Inputs.FarrowingWeanings.Constants.DEADNUMBER, PropertyFlags.Nullable | PropertyFlags.CanRead | PropertyFlags.CanWrite);
+
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<int>> KeptNumberProperty = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<int>>(Lanlavik.Porc.Core.Client.Breeding.Inputs.FarrowingWeanings.Constants.KEPTNUMBER, PropertyFlags.Nullable | PropertyFlags.CanRead | PropertyFlags.CanWrite);
+
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<decimal>> LivebornTotalWeightProperty = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<decimal>>(Lanlavik.Porc.Core.Client.Breeding.Inputs.FarrowingWeanings.Constants.LIVEBORNTOTALWEIGHT, PropertyFlags.Nullable | PropertyFlags.CanRead | PropertyFlags.CanWrite);
+
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<System.Guid>> FarrowingOperatorIdProperty = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<System.Guid>>(Lanlavik.Porc.Core.Client.Breeding.Inputs.FarrowingWeanings.Constants.FARROWINGOPERATORID, PropertyFlags.Nullable | PropertyFlags.CanRead | PropertyFlags.CanWrite);
+
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
+        public static readonly EntityReferenceProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, Lanlavik.Porc.Core.Common.Remarks.RemarkValues, Lanlavik.Porc.Core.Common.Remarks.RemarkValuesView> FarrowingRemarkValuesProperty = new EntityReferenceProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, Lanlavik.Porc.Core.Common.Remarks.RemarkValues, Lanlavik.Porc.Core.Common.Remarks.RemarkValuesView>(Lanlavik.Porc.Core.Client.Breeding.Inputs.FarrowingWeanings.Constants.FARROWINGREMARKVALUES, PropertyFlags.CanRead);
+
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
+        public static readonly EntityReferenceProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, Lanlavik.Porc.Core.Common.Remarks.RemarkValues, Lanlavik.Porc.Core.Common.Remarks.RemarkValuesView> PigletsRemarkValuesProperty = new EntityReferenceProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, Lanlavik.Porc.Core.Common.Remarks.RemarkValues, Lanlavik.Porc.Core.Common.Remarks.RemarkValuesView>(Lanlavik.Porc.Core.Client.Breeding.Inputs.FarrowingWeanings.Constants.PIGLETSREMARKVALUES, PropertyFlags.CanRead);
+
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
+        public static readonly EntityListProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, Lanlavik.Porc.Core.Breeding.PigletMortalityValues.PigletMortalityValue, Lanlavik.Porc.Core.Breeding.PigletMortalityValues.PigletMortalityValueView> PigletMortalityValuesProperty = new EntityListProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, Lanlavik.Porc.Core.Breeding.PigletMortalityValues.PigletMortalityValue, Lanlavik.Porc.Core.Breeding.PigletMortalityValues.PigletMortalityValueView>(Lanlavik.Porc.Core.Client.Breeding.Inputs.FarrowingWeanings.Constants.PIGLETMORTALITYVALUES, PropertyFlags.CanRead);
+         #endregion
+
+        #region Step-59_3633_Calcul du résultat tatouage MTD
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<bool>> ExistBreederTattooingProperty = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<bool>>(Lanlavik.Porc.Core.Client.Breeding.Inputs.FarrowingWeanings.Constants.EXISTBREEDERTATTOOING, PropertyFlags.Nullable | PropertyFlags.CanRead | PropertyFlags.CanWrite);
+
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<int>> FemalesTattooingNumberProperty = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<int>>(Lanlavik.Porc.Core.Client.Breeding.Inputs.FarrowingWeanings.Constants.FEMALESTATTOOINGNUMBER, PropertyFlags.Nullable | PropertyFlags.CanRead | PropertyFlags.CanWrite);
+
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<int>> MalesTattooingNumberProperty = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<int>>(Lanlavik.Porc.Core.Client.Breeding.Inputs.FarrowingWeanings.Constants.MALESTATTOOINGNUMBER, PropertyFlags.Nullable | PropertyFlags.CanRead | PropertyFlags.CanWrite);
+
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<int>> StillbornsTattooingNumberProperty = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<int>>(Lanlavik.Porc.Core.Client.Breeding.Inputs.FarrowingWeanings.Constants.STILLBORNTATTOOINGNUMBER, PropertyFlags.Nullable | PropertyFlags.CanRead | PropertyFlags.CanWrite);
+
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<System.DateTime>> TattooingsMortalityMinDateProperty = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<System.DateTime>>(Lanlavik.Porc.Core.Client.Breeding.Inputs.FarrowingWeanings.Constants.TATTOOINGSMORTALITYMINDATE, PropertyFlags.Nullable | PropertyFlags.CanRead | PropertyFlags.CanWrite);
+        #endregion
+
+        #region Public Methods
+
+		/// <summary>
+        /// Get the Command for the tattooings
+        /// </summary>
+        public ViewCommand TattooingCommand
+        {
+            get { 
+                return base.GetValue(TattooingCommandProperty); 
+            }
+        }
+
+		#endregion
+
+		#region Private Methods
+
+        private static void TattooingCommandProperty_CanExecute(object sender, ViewCommandCanExecuteEventArgs<BreedingFarrowingWeaningView> e)
+        {
+            e.CanExecute = !e.EntityView.IsReadOnly;
+        }
+
+        /// <summary>
+        /// Callback method when the command Tattooing is executing
+        /// </summary>
+        /// <param name="sender">sender</param>
+        /// <param name="e">event arguments</param>
+        private static void TattooingCommandProperty_Execute(object sender, ViewCommandExecutedEventArgs<BreedingFarrowingWeaningView> e)
+        {
+            if (!e.EntityView.FarrowingId.IsNullOrEmpty())
+            {
+                if (e.EntityView.LivebornNumber > 0)
+                {
+                    // Save
+                    if (((InputBreedingFarrowingWeaningModule)e.EntityView.ParentView).Manager.SaveExecutedDefault(sender))
+                    {
+                        Wait.ShowWaitStatus();
+
+                        #region STEP-59_3633_Calcul du résultat tatouage MTD
+                        if (InputTattooingFarrowingFormProxy.Instance.HasInstance())
+                        {
+                            InputTattooingFarrowingForm form = InputTattooingFarrowingFormProxy.Instance.GetInstance() as InputTattooingFarrowingForm;
+                            if (form != null && UIManager.Instance.IsShowing(form))
+                            {
+                                form.Close();
+                            }
+                        }
+
+                        // Call the proxy form
+                        InputTattooingFarrowingFormProxy.Instance.ShowDialog(new InputTattooingFarrowingFormParameter() { BreedingEventId = e.EntityView.FarrowingId, ObjectProvider = e.EntityView.Module });
+
+                        // Initialize the return of the result
+                        BreedingFarrowing breedingFarrowing = new BreedingFarrowing();
+
+                        // Call the service of client
+                        var result = ServiceProviderHelper<ITattooingService>.Instance.LoadTattooingFarrowing(
+                            UserContext.Current.Specification.Id,
+                            e.EntityView.CurrentNavigationContext.FarmId.GetValueOrDefault(),
+                            e.EntityView.CurrentNavigationContext.ProductionUnitId.GetValueOrDefault(),
+                            e.EntityView.FarrowingId);
+
+                        // Get the result of the request from the server
+                        if (result.IsSuccess && result.Value != null)
+                        {
+                            // Browse the list of tattooing
+                            foreach (Tattooing tattooing in result.Value.FemalesTattooings.Union(result.Value.MalesTattooings))
+                            {
+                                // Done the calcul for the number of tattoo for the category stillborn
+                                if (tattooing.IsStillborn)
+                                {
+                                    breedingFarrowing.StillbornsTattooingNumber++;
+                                }
+                                else if (tattooing.Sex == Sex.Male)  // Done the calcul for the number of tattoo for the male category
+                                {
+                                    breedingFarrowing.MalesTattooingNumber++;
+                                }
+                                else // Done the calcul for the number of tattoo for the female category
+                                {
+                                    breedingFarrowing.FemalesTattooingNumber++;
+                                }
+
+                                // IT41_8893 - Calcul des mortalités
+                                if (tattooing.PigletMortalityDate.HasValue)
+                                {
+                                    if (tattooing.PigletMortalityDate.Value.IsLessThan(breedingFarrowing.TattooingsMortalityMinDate ?? DateTime.MaxValue, DateComparisonType.DateOnly))
+                                    {
+                                        breedingFarrowing.TattooingsMortalityMinDate = tattooing.PigletMortalityDate.Value;
+                                    }
+                                }
+
+                                #region STEP-90_3654_Calcul des tatouages d'étriquage
+                                //  Step-90_3654_Changer le calcul du nb porcelet avec Tatouage d'élevage
+                                if (tattooing.IsSold || tattooing.IsRenewal)
+                                {
+                                    breedingFarrowing.ExistBreederTattooing = true;
+                                }
+                                #endregion
+                            }
+                        }
+
+                        // Initialize the output value
+                        e.EntityView.SetValueWithoutEdit(StillbornsTattooingNumberProperty, breedingFarrowing.StillbornsTattooingNumber);
+                        e.EntityView.SetValueWithoutEdit(MalesTattooingNumberProperty, breedingFarrowing.MalesTattooingNumber);
+                        e.EntityView.SetValueWithoutEdit(FemalesTattooingNumberProperty, breedingFarrowing.FemalesTattooingNumber);
+
+                        e.EntityView.SetValueWithoutEdit(TattooingsMortalityMinDateProperty, breedingFarrowing.TattooingsMortalityMinDate);
+
+                        e.EntityView.SetValueWithoutEdit(ExistBreederTattooingProperty, breedingFarrowing.ExistBreederTattooing);
+
+                        #endregion Step-59_3633_Calcul du résultat tatouage MTD
+                    }
+                }
+            }
+        }
+        #endregion
+        #region Step-96_3680
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<System.Guid>> ChildBreedIdProperty = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<System.Guid>>(Lanlavik.Porc.Core.Client.Breeding.Inputs.FarrowingWeanings.Constants.CHILDBREEDID, PropertyFlags.Nullable | PropertyFlags.CanRead | PropertyFlags.CanWrite);
+
+        #endregion
+
+        #region STEP-97_3674_Ajout du nb et du pds des porcelets vendus
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<int>> PigletsAgeProperty = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<int>>(Lanlavik.Porc.Core.Client.Breeding.Inputs.FarrowingWeanings.Constants.PIGLETSAGE, PropertyFlags.Nullable | PropertyFlags.CanRead | PropertyFlags.CanWrite);
+        #endregion
+
+        #region STEP-102_3693_Création des sevrages
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<bool>> ToCullProperty = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<bool>>(Lanlavik.Porc.Core.Client.Breeding.Inputs.FarrowingWeanings.Constants.TOCULL, PropertyFlags.Nullable | PropertyFlags.CanRead | PropertyFlags.CanWrite);
+        #endregion
+
+        #region [INNOV] saisie des sevrages
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Guid> WeaningIdProperty = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Guid>(Lanlavik.Porc.Core.Client.Breeding.Inputs.FarrowingWeanings.Constants.WEANINGID, PropertyFlags.CanRead | PropertyFlags.CanWrite);
+
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<System.DateTime>> WeaningDateProperty = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<System.DateTime>>(Lanlavik.Porc.Core.Client.Breeding.Inputs.FarrowingWeanings.Constants.WEANINGDATE, PropertyFlags.Nullable | PropertyFlags.CanRead | PropertyFlags.CanWrite);
+
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<int>> WeanedByNumberProperty = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<int>>(Lanlavik.Porc.Core.Client.Breeding.Inputs.FarrowingWeanings.Constants.WEANEDBYNUMBER, PropertyFlags.Nullable | PropertyFlags.CanRead | PropertyFlags.CanWrite);
+
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<int>> WeanedOfNumberProperty = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<int>>(Lanlavik.Porc.Core.Client.Breeding.Inputs.FarrowingWeanings.Constants.WEANEDOFNUMBER, PropertyFlags.Nullable | PropertyFlags.CanRead);
+
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<decimal>> WeanedTotalWeightProperty = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<decimal>>(Lanlavik.Porc.Core.Client.Breeding.Inputs.FarrowingWeanings.Constants.WEANEDTOTALWEIGHT, PropertyFlags.Nullable | PropertyFlags.CanRead | PropertyFlags.CanWrite);
+
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<int>> PartialWeanedByNumberProperty = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<int>>(Lanlavik.Porc.Core.Client.Breeding.Inputs.FarrowingWeanings.Constants.PARTIALWEANEDBYNUMBER, PropertyFlags.Nullable | PropertyFlags.CanRead | PropertyFlags.CanWrite);
+
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<System.Guid>> WeaningOperatorIdProperty = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<System.Guid>>(Lanlavik.Porc.Core.Client.Breeding.Inputs.FarrowingWeanings.Constants.WEANINGOPERATORID, PropertyFlags.Nullable | PropertyFlags.CanRead | PropertyFlags.CanWrite);
+
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
+        public static readonly EntityReferenceProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, Lanlavik.Porc.Core.Common.Remarks.RemarkValues, Lanlavik.Porc.Core.Common.Remarks.RemarkValuesView> WeaningRemarkValuesProperty = new EntityReferenceProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, Lanlavik.Porc.Core.Common.Remarks.RemarkValues, Lanlavik.Porc.Core.Common.Remarks.RemarkValuesView>(Lanlavik.Porc.Core.Client.Breeding.Inputs.FarrowingWeanings.Constants.WEANINGREMARKVALUES, PropertyFlags.CanRead);
+
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<System.Guid>> WeaningLocalizationIdProperty = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<System.Guid>>(Lanlavik.Porc.Core.Client.Breeding.Inputs.FarrowingWeanings.Constants.WEANINGLOCALIZATIONID, PropertyFlags.Nullable | PropertyFlags.CanRead | PropertyFlags.CanWrite);
+
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<bool>> ForceCoveringCreationProperty = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<bool>>(Lanlavik.Porc.Core.Client.Breeding.Inputs.FarrowingWeanings.Constants.FORCECOVERINGCREATION, PropertyFlags.Nullable | PropertyFlags.CanRead | PropertyFlags.CanWrite);
+        #endregion
+
+        #region STEP-127_3845_Affichage de l'âge de la truie au moment dela mise bas
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<int>> ParityProperty = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<int>>(Lanlavik.Porc.Core.Client.Breeding.Inputs.FarrowingWeanings.Constants.PARITY, PropertyFlags.Nullable | PropertyFlags.CanRead | PropertyFlags.CanWrite);
+        #endregion
+
+        #region STEP-133_3865_Prise en compte des fausses saisies
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<System.DateTime>> FarrowingDateProperty = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<System.DateTime>>(Lanlavik.Porc.Core.Client.Breeding.Inputs.FarrowingWeanings.Constants.FARROWINGDATE, PropertyFlags.Nullable | PropertyFlags.CanRead | PropertyFlags.CanWrite);
+        #endregion
+
+        #region STEP-136_3869_Affichage des erreurs de surlignage
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<bool>> ExistChildProperty = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<bool>>(Lanlavik.Porc.Core.Client.Breeding.Inputs.FarrowingWeanings.Constants.EXISTCHILD, PropertyFlags.Nullable | PropertyFlags.CanRead);
+        #endregion
+
+        #region [Git-Innov] Proposition d'un élevage d'accueil pour les veilles
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<System.Guid>> FarrowingLocalizationIdProperty = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<System.Guid>>(Lanlavik.Porc.Core.Client.Breeding.Inputs.FarrowingWeanings.Constants.FARROWINGLOCALIZATIONID, PropertyFlags.Nullable | PropertyFlags.CanRead | PropertyFlags.CanWrite);
+        #endregion
+
+        #region [IT119_MN362] Soins quotidiens
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<System.DateTime>> MinPigletHealthTreatmentDateProperty = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<System.DateTime>>(Lanlavik.Porc.Core.Client.Breeding.Inputs.FarrowingWeanings.Constants.MINPIGLETHEALTHTREATMENTDATE, PropertyFlags.Nullable | PropertyFlags.CanRead | PropertyFlags.CanWrite);
+
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<System.DateTime>> MaxPigletHealthTreatmentDateProperty = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<System.DateTime>>(Lanlavik.Porc.Core.Client.Breeding.Inputs.FarrowingWeanings.Constants.MAXPIGLETHEALTHTREATMENTDATE, PropertyFlags.Nullable | PropertyFlags.CanRead | PropertyFlags.CanWrite);
+
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
+        public static readonly EntityListProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.FarrowingWeaningPigletHealthTreatment, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.FarrowingWeaningPigletHealthTreatmentView> PigletHealthTreatmentsProperty = new EntityListProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.FarrowingWeaningPigletHealthTreatment, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.FarrowingWeaningPigletHealthTreatmentView>(Lanlavik.Porc.Core.Client.Breeding.Inputs.FarrowingWeanings.Constants.PIGLETHEALTHTREATMENTS, PropertyFlags.CanRead);
+        #endregion
+    }
+}

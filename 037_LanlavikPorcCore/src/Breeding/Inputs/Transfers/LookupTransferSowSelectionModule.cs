@@ -1,0 +1,132 @@
+namespace Lanlavik.Porc.Core.Breeding.Inputs.Transfers
+{
+  using System;
+  using System.Collections.Generic;
+  using Lanlavik.Rights;
+  using Lanlavik.Windows.Data;
+  using Lanlavik.Windows.Lookups;
+  using Lanlavik.Windows.Rights;
+  using Lanlavik.Porc.Core.Administration;
+  using Lanlavik.Porc.Core.Breeding.Controls;
+  using Lanlavik.Porc.Core.Common;
+  using Lanlavik.Porc.Core.Common.Localizations;
+  using Lanlavik.Porc.Core.Common.Modules;
+  using Lanlavik.Porc.Core.Company;
+  using Lanlavik.Porc.Core.Company.Navigations;
+  using Lanlavik.Porc.Core.Company.Productions;
+  using Lanlavik.Porc.Core.Company.Productions.Batches;
+  using Lanlavik.Porc.Core.Breeding.Preferences;
+  using Lanlavik.Windows;
+  using Lanlavik.Porc.Core.PedigreeAndTracability;
+
+  /// <summary>
+  /// Lookup module for <see cref="SowFilter"/>.
+  /// </summary>
+  public class LookupTransferSowSelectionModule : POCustomLookupModule<LookupTransferSowSelectionModule, TransferBreeder, InputBreedingTransfer.TransferBreederView, Guid, SowFilter, SowFilterView>
+  {
+    protected override TransferBreeder KeyToEntity(Guid key)
+    {
+      POContext poContext = this.InstanceFor<NavigationDataProvider>(NavigationDataProvider.Description).CurrentNavigationContext.POContext;
+      // GetValueOrDefault passes Guid.Empty when no unit is selected, rather than throwing as
+      // LoadEntities does.
+      return this.InstanceFor<TransferBreederDataProvider>(TransferBreederDataProvider.Description).LoadBreeder(poContext.ProductionUnitId.GetValueOrDefault(), key);
+    }
+
+    protected override System.Collections.Generic.IEnumerable<TransferBreeder> LoadEntities()
+    {
+      POContext poContext = this.InstanceFor<NavigationDataProvider>(NavigationDataProvider.Description).CurrentNavigationContext.POContext;
+      // The unit chosen in the sow filter wins; the navigation unit is used only when the filter
+      // leaves it empty, and then it must be set.
+      Guid productionUnitId = this.Params.UpdatingEntity.ProductionUnitId.HasValue ? this.Params.UpdatingEntity.ProductionUnitId.Value : poContext.ProductionUnitId.Value;
+
+      // An unset farm is passed as Guid.Empty; the whole filter entity goes to the service as
+      // search criteria.
+      var result = this.InstanceFor<TransferBreederDataProvider>(TransferBreederDataProvider.Description).LoadSows(poContext.FarmId.GetValueOrDefault(), productionUnitId, this.Params.UpdatingEntity);
+      this.CheckBusinessResult(result);
+      return result.Value;
+    }
+
+    /// <summary>
+    /// Gets a value indicating whether to show the BirthDate column.
+    /// </summary>
+    public bool ShowBirthDate
+    {
+      get
+      {
+        return this.Params.Entity.ShowBirthDate;
+      }
+    }
+
+    /// <summary>
+    /// Gets a value indicating whether to show the EntryDate column.
+    /// </summary>
+    public bool ShowEntryDate
+    {
+      get
+      {
+        return this.Params.Entity.ShowEntryDate;
+      }
+    }
+
+    /// <summary>
+    /// Gets a value indicating whether to show the Age column.
+    /// </summary>
+    public bool ShowAge
+    {
+      get
+      {
+        return this.Params.Entity.ShowAge;
+      }
+    }
+
+    /// <summary>
+    /// Gets a value indicating the right on Batch.
+    /// </summary>
+    public RightType BatchRightType
+    {
+      get
+      {
+        // The same unit fallback as LoadEntities, so the batch right follows the unit the sows are
+        // loaded from.
+        Guid productionUnitId = this.Params.UpdatingEntity.ProductionUnitId.HasValue ? this.Params.UpdatingEntity.ProductionUnitId.Value : this.InstanceFor<NavigationDataProvider>(NavigationDataProvider.Description).CurrentNavigationContext.POContext.ProductionUnitId.Value;
+        // Any batches management mode other than zero makes the batch column visible; zero hides
+        // it.
+        return RightTypeHelper.VisibilityToRightType((uint)BreedingPreferenceContext.DefaultContext.GetPreferenceBatchesManagement(productionUnitId).BatchesManagementMode != 0);
+      }
+    }
+
+    /// <summary>
+    /// Gets a value indicating whether the Localization selection is visible.
+    /// </summary>
+    public bool LocalizationVisible
+    {
+      get
+      {
+        Guid productionUnitId = this.Params.UpdatingEntity.ProductionUnitId.HasValue ? this.Params.UpdatingEntity.ProductionUnitId.Value : this.InstanceFor<NavigationDataProvider>(NavigationDataProvider.Description).CurrentNavigationContext.POContext.ProductionUnitId.Value;
+        // Localization filtering is offered only when the input preferences of the effective unit
+        // enable it.
+        return BreedingPreferenceContext.DefaultContext.GetPreferenceInputProductionUnit(productionUnitId).IsInputLocalization;
+      }
+    }
+
+    /// <summary>
+    /// Initializes a new instance of the <see cref="LookupTransferSowSelectionModule"/> class.
+    /// </summary>
+    public LookupTransferSowSelectionModule()
+    {
+      // Registered in the constructor on a shared static event table, so every module instance
+      // adds its own handler for the localization lookup.
+      LookupHierarchicalLocalizationModule.LookupEvents[SowFilterView.LocalizationIdsProperty].Initialize += LookupHierarchicalLocalizationModule_Initialize;
+    }
+
+    private void LookupHierarchicalLocalizationModule_Initialize(object sender, InitializeLookupModuleEventArgs<HierarchicalLocalizationParams> e)
+    {
+      // The localization picker uses the navigation unit, not the unit chosen in the filter, and
+      // throws when no unit is selected.
+      e.Params.ProductionUnitId = this.InstanceFor<NavigationDataProvider>(NavigationDataProvider.Description).CurrentNavigationContext.ProductionUnitId.Value;
+      // Restricts the localization tree to the PriceStage sub-stage type.
+      e.Params.SubStageTypes = new List<SubStageType>() { SubStageType.PriceStage };
+    }
+
+  }
+}

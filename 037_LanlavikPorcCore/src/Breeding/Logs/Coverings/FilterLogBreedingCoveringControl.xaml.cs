@@ -1,0 +1,32 @@
+using Lanlavik.Client.ServiceFactory;
+using Lanlavik.Porc.Common.Entities;
+using Lanlavik.Porc.Core.Client;
+using Lanlavik.Porc.Core.Client.UIEntities;
+using Lanlavik.Porc.Core.Contracts.Common;
+using Lanlavik.Porc.Core.Entities.Common;
+using Lanlavik.Porc.Core.Entities.HierarchyLevels;
+using Lanlavik.Porc.Core.UI.Common;
+using Lanlavik.Porc.Core.UIEntities.Breeding.Logs;
+using Lanlavik.Windows;
+using ValidationResult = Lanlavik.Windows.Validation.ValidationResult;
+
+
+namespace Lanlavik.Porc.Core.Breeding.Logs.Coverings
+{
+    /// <summary>
+    /// Logique d'interaction pour FilterLogBreedingCoveringControl.xaml
+    /// </summary>
+    public partial class FilterLogBreedingCoveringControl : UIControl
+    {
+        /// <summary>
+        /// Initializes a new instance of the <see cref="FilterLogBreedingCoveringControl"/> class.
+        /// </summary>
+        public FilterLogBreedingCoveringControl()
+        {
+            // Builds the visual tree declared in the XAML and assigns the named fields such as
+            // xProductionUnitIds and xFilterLogCommandControl, so no code may touch those controls
+            // before this call.
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,26 @@
+namespace Lanlavik.Porc.Core.Breeding.Logs.Entries {
+    using Customers;
+    using Lanlavik.Porc.Core.Common.Controls;
+    using Lanlavik.Porc.Core.Contracts.Breeding.Queries;
+    using Lanlavik.Porc.Core.Contracts.Common.Queries;
+    using Evaluation;
+    using Lanlavik.Porc.Core.Contracts.Evaluation.Queries;
+    using Lanlavik.Porc.Core.Entities.Breeding.Filters;
+    using Genetic;
+    using MaleBreeds;
+    using SortTypes;
+
+    /// <summary>
+    /// Filter panel for the breeding entry log.
+    /// </summary>
+    public partial class FilterLogBreedingEntryControl : Lanlavik.Windows.UIControl {
+        /// <summary>
+        /// Default constructor.
+        /// </summary>
+        public FilterLogBreedingEntryControl() {
+            // Loads the XAML layout and assigns the named fields such as xDateFrom and
+            // xSowsGroups; without this call they stay null and any access to them throws.
+            this.InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Lanlavik.Porc.Core.Breeding.Results.LivestockInventory.ResultLivestockInventory
+{
+	public partial class EntityLivestockInventoryView
+	{
+	}
+}

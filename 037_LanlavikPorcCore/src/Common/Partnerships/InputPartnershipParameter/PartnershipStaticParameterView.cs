@@ -1,0 +1,40 @@
+using System;
+using System.CodeDom.Compiler;
+using IW.Data.Server;
+using IW.Data.Server.Rules;
+using IW.Data.Server.Security;
+using IW.Windows;
+using IW.Windows.Controls;
+using Lanlavik.Data;
+using Lanlavik.ComponentModel;
+using Lanlavik.Windows;
+using Lanlavik.Windows.Data;
+using Lanlavik.Windows.Data.Internal;
+using Lanlavik.Windows.Data.PropertyDescription;
+using Lanlavik.Windows.Input;
+using Lanlavik.Windows.Lookups;
+using Lanlavik.Windows.Presentation;
+using Lanlavik.Windows.Scripting;
+using Lanlavik.Windows.Services;
+using Lanlavik.Serialization;
+
+using Lanlavik.Porc.Core.Common.Partnerships;
+using Lanlavik.Porc.Common.UI;
+using Lanlavik.Porc.Core.Common;
+using Lanlavik.Porc.Core.Common.Partnerships.Navigations.InputParameterPartnership;
+using Lanlavik.Porc.Core.UI;
+
+namespace Lanlavik.Porc.Core.Common.Partnerships.InputPartnershipParameter
+{
+	[EntityDescription(typeof (PartnershipStaticParameterEntityDataDesc), ExternalAdapterTypes = new[] { typeof (IPartnershipStaticParameterView) })]
+	public class PartnershipStaticParameterView<T> : EntityViewBase<T>, IPartnershipStaticParameterView where T : PartnershipStaticParameter
+	{
+		public Type CurrentType => GetType();
+
+		public override bool IsReadOnly => true;
+
+		[GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
+		[EntityInstanceAdapterDataDesc(typeof (PartnershipStaticParameterEntityDataDesc), typeof (FuncAdapter), "PartnershipStaticParameter")]
+		public static readonly EntityInstanceProperty<T, PartnershipStaticParameterView<T>> PartnershipStaticParameterViewInstance = new EntityInstanceProperty<T, PartnershipStaticParameterView<T>>();
+	}
+}

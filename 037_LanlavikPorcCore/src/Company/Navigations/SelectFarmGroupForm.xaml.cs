@@ -1,0 +1,109 @@
+using System.Diagnostics.CodeAnalysis;
+using System.Windows.Input;
+using Lanlavik.Progiciel.Windows;
+using Lanlavik.Windows.Controls;
+using Lanlavik.Windows.Data;
+
+namespace Lanlavik.Porc.Core.Company.Navigations
+{
+    /// <summary>
+    /// This form allows you to select one or more farm groups
+    /// </summary>
+    public partial class SelectFarmGroupForm : UIForm
+    {
+        /// <summary>
+        /// These fields mirror the named elements of the XAML and may never be read in code, hence
+        /// the suppressed unused-field warning.
+        /// </summary>
+        [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
+        internal SelectFarmGroupForm xSelectFarmGroupForm;
+        [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
+        internal DisplayDataControl xDdc;
+        [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
+        internal Lanlavik.Porc.Core.Company.Navigations.Filters.FilterFarmControl xFilterControl;
+        [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
+        internal DisplayDataControl xContentDDC;
+        [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
+        internal ExtendedDataGrid xMasterGrid;
+        [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
+        internal ExtendedDataGridTextColumn xFarmGroupName;
+        [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
+        internal ExtendedDataGrid xSlaveGrid;
+        [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
+        internal ExtendedDataGridTextColumn xName;
+        [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
+        internal ExtendedDataGridTextColumn xMainSite;
+        [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
+        internal ExtendedDataGridTextColumn xMainSiteName;
+        [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
+        internal ExtendedDataGridTextColumn xMemberNumber;
+        [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
+        internal ExtendedDataGridTextColumn xCityId;
+        [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
+        internal ExtendedDataGridTextColumn xPostalCodeCityId;
+        [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
+        internal ExtendedDataGridLookupColumn xActivity;
+        [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
+        internal ExtendedDataGridTextColumn xComment;
+
+        private void InitializeModule()
+        {
+            this.InternalModule = UIModuleFactory.CreateModule<SelectFarmGroupModule>();
+        }
+        #region Properties
+        /// <summary>
+        /// Module
+        /// </summary>
+        public SelectFarmGroupModule Module
+        {
+            // The cast throws if InternalModule was set to a module of another type.
+            get { return (SelectFarmGroupModule)this.InternalModule; }
+            set { this.InternalModule = value; }
+        }
+        /// <summary>
+        /// The form manages its own scrolling inside the grids instead of using the default scroll
+        /// container.
+        /// </summary>
+        public override bool IsScrollableDefault
+        {
+            get { return false; }
+        }
+        #endregion
+
+
+        /// <summary>
+        /// Constructor
+        /// </summary>
+        public SelectFarmGroupForm()
+        {
+            this.InitializeComponent();
+            // InitializeComponent runs first, so the named controls exist before the module is
+            // created and bound.
+            InitializeModule();
+
+            // The filter control gets the module's FilterModule as its data context, so this must
+            // run after InitializeModule has created the module.
+            xFilterControl.DataContext = this.Module.FilterModule;
+
+            //since we have a ControlTemplate, we can not use a Keybinding
+            xContentDDC.PreviewKeyDown += SelectFarmGroupForm_PreviewKeyDown;
+        }
+
+        /// <summary>
+        /// Handled on the content control's preview (tunnelling) pass, so Enter is caught before
+        /// child controls such as the grids receive it.
+        /// </summary>
+        void SelectFarmGroupForm_PreviewKeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.Key == Key.Return)
+            {
+                // Enter confirms the selection through the same OkCommand the form's OK action
+                // uses.
+                this.Module.OkCommand.Execute();
+                // Marking the event handled stops the grids from also processing Enter, for
+                // example by moving to the next row.
+                e.Handled = true;
+            }
+        }
+    }
+}

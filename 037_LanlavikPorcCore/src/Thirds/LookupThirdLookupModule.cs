@@ -1,0 +1,207 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Lanlavik.ComponentModel;
+using Lanlavik.Data;
+using Lanlavik.Porc.Core.Common;
+using Lanlavik.Porc.Core.Common.Repositories;
+using Lanlavik.Porc.Core.Company.Navigations;
+using Lanlavik.Porc.Core.Thirds.InputThird;
+using Lanlavik.Windows.Controls;
+using Lanlavik.Windows.Data;
+using Lanlavik.Windows.Lookups;
+
+namespace Lanlavik.Porc.Core.Thirds
+{
+	public class LookupThirdLookupModule : UICustomLookupModule<LookupThirdLookupModule, ThirdLookup, EntityViewBase<ThirdLookup>, ThirdLookupKey, ThirdLookupParams, ThirdLookupParamsView>
+	{
+		public NavigationContext CurrentNavigationContext
+		{
+			get
+			{
+				return this.InstanceFor<NavigationDataProvider>(NavigationDataProvider.Description).CurrentNavigationContext;
+			}
+		}
+
+		protected override ThirdLookup KeyToEntity(ThirdLookupKey key)
+		{
+			ThirdLookup thirdLookup = new ThirdLookup();
+			// The key says which store owns the entry: the shared repository, found by its concept
+			// key, or the farm's own thirds, found by ThirdId.
+			if (key.IsRepositorySource)
+			{
+				RepositoryThird repositoryThird = this.InstanceFor<RepositoryThirdDataProvider>(RepositoryThirdDataProvider.Description).KeyToEntity(key.RepositoryConceptKey);
+				thirdLookup.Key = key;
+				thirdLookup.ThirdType = repositoryThird.ThirdType;
+				thirdLookup.Name = repositoryThird.Name;
+				thirdLookup.FirstName = repositoryThird.FirstName;
+				thirdLookup.ThirdFunctions = repositoryThird.ThirdFunctions;
+				thirdLookup.PostalCode = repositoryThird.Address.PostalCode;
+				thirdLookup.CityName = repositoryThird.Address.CityName;
+			}
+			else
+			{
+				Third third = this.InstanceFor<ThirdDataProvider>(ThirdDataProvider.Description).KeyToEntity(key.ThirdId);
+				thirdLookup.Key = key;
+				thirdLookup.ThirdType = third.ThirdType;
+				thirdLookup.Name = third.Name;
+				thirdLookup.FirstName = third.FirstName;
+				thirdLookup.ThirdFunctions = third.ThirdFunctions;
+				thirdLookup.PostalCode = third.Address.PostalCode;
+				thirdLookup.CityName = third.Address.CityName;
+			}
+			return thirdLookup;
+		}
+
+		protected override IEnumerable<ThirdLookup> LoadEntities()
+		{
+			List<ThirdLookup> list = new List<ThirdLookup>();
+			// With no source key, the lookup stays empty; OnInitialize sets the key only when
+			// exactly one source exists.
+			if (base.Params.UpdatingEntity.Key.HasValue)
+			{
+				if (base.Params.UpdatingEntity.Key.Value.IsRepositorySource)
+				{
+					RepositoryThirdParams target = new RepositoryThirdParams
+					{
+						RepositoryId = base.Params.UpdatingEntity.Key.Value.RepositoryId
+					};
+					BusinessResult value;
+					IEnumerable<RepositoryThird> entities = this.InstanceFor<RepositoryThirdDataProvider>(RepositoryThirdDataProvider.Description).GetEntities(target, out value);
+					if (entities != null)
+					{
+						// Repository filters apply in memory: a null or None type means any type,
+						// the postal code matches by prefix, the city by substring, functions
+						// match if any one is shared, and Utilization picks all, used or new.
+						entities = from item in entities
+						where (base.Params.UpdatingEntity.ThirdType == null || base.Params.UpdatingEntity.ThirdType == ThirdType.None || item.ThirdType == base.Params.UpdatingEntity.ThirdType.GetValueOrDefault()) && (string.IsNullOrEmpty(base.Params.UpdatingEntity.PostalCode) || POStringHelper.StartWith(item.Address.PostalCode, base.Params.UpdatingEntity.PostalCode)) && (string.IsNullOrEmpty(base.Params.UpdatingEntity.CityName) || POStringHelper.Contains(item.Address.CityName, base.Params.UpdatingEntity.CityName)) && (base.Params.UpdatingEntity.ThirdFunctions == null || item.ThirdFunctions.Exists((ThirdFunction function) => base.Params.UpdatingEntity.ThirdFunctions.Contains(function))) && (base.Params.UpdatingEntity.Utilization == ThirdUtilization.All || (base.Params.UpdatingEntity.Utilization == ThirdUtilization.Used && this.IsUsed(item)) || (base.Params.UpdatingEntity.Utilization == ThirdUtilization.New && !this.IsUsed(item)))
+						select item;
+					}
+					foreach (RepositoryThird current in entities)
+					{
+						ThirdLookup item2 = new ThirdLookup
+						{
+							Key = new ThirdLookupKey
+							{
+								RepositoryConceptKey = current.Key,
+								IsRepositorySource = true
+							},
+							ThirdType = current.ThirdType,
+							Name = current.Name,
+							FirstName = current.FirstName,
+							ThirdFunctions = current.ThirdFunctions
+						};
+						// Address may be null here, so postal code and city stay unset instead of
+						// being read.
+						if (current.Address != null)
+						{
+							item2.PostalCode = current.Address.PostalCode;
+							item2.CityName = current.Address.CityName;
+						}
+						list.Add(item2);
+					}
+				}
+				else
+				{
+					ThirdParam target2 = new ThirdParam
+					{
+						FarmId = base.Params.UpdatingEntity.Key.Value.FarmId
+					};
+					// A None type means no type restriction, so it is not added to ThirdTypes.
+					if (base.Params.UpdatingEntity.ThirdType != null && base.Params.UpdatingEntity.ThirdType != ThirdType.None)
+					{
+						ICollection<ThirdType> thirdTypes = target2.ThirdTypes;
+						thirdTypes.Add(base.Params.UpdatingEntity.ThirdType.Value);
+					}
+					target2.ThirdFunctions = base.Params.UpdatingEntity.ThirdFunctions;
+					BusinessResult value3;
+					IEnumerable<Third> entities2 = this.InstanceFor<ThirdDataProvider>(ThirdDataProvider.Description).GetEntities(target2, out value3);
+					if (entities2 != null)
+					{
+						// Farm entries get type and functions filtered by the data provider
+						// through ThirdParam, so only postal code, city and utilization are
+						// checked here; the city here must be equal, not merely contained.
+						entities2 = from third in entities2
+						where (string.IsNullOrEmpty(base.Params.UpdatingEntity.PostalCode) || POStringHelper.StartWith(third.Address.PostalCode, base.Params.UpdatingEntity.PostalCode)) && (string.IsNullOrEmpty(base.Params.UpdatingEntity.CityName) || third.Address.CityName == base.Params.UpdatingEntity.CityName) && (base.Params.UpdatingEntity.Utilization == ThirdUtilization.All || (base.Params.UpdatingEntity.Utilization == ThirdUtilization.Used && this.IsUsed(third)) || (base.Params.UpdatingEntity.Utilization == ThirdUtilization.New && !this.IsUsed(third)))
+						select third;
+					}
+					foreach (Third current2 in entities2)
+					{
+						ThirdLookup item3 = new ThirdLookup
+						{
+							Key = new ThirdLookupKey
+							{
+								ThirdId = current2.Id,
+								IsRepositorySource = false
+							},
+							ThirdType = current2.ThirdType,
+							Name = current2.Name,
+							FirstName = current2.FirstName,
+							ThirdFunctions = current2.ThirdFunctions
+						};
+						if (current2.Address != null)
+						{
+							item3.PostalCode = current2.Address.PostalCode;
+							item3.CityName = current2.Address.CityName;
+						}
+						list.Add(item3);
+					}
+				}
+			}
+			return list;
+		}
+
+		private bool IsUsed(Third third)
+		{
+			BusinessResult businessResult;
+			ThirdParam target = new ThirdParam
+			{
+				FarmId = this.CurrentNavigationContext.FarmId.Value
+			};
+			// This reloads every third of the farm for each candidate, so the Used and New filters
+			// cost one load per listed entry.
+			IEnumerable<Third> entities = this.InstanceFor<ThirdDataProvider>(ThirdDataProvider.Description).GetEntities(target, out businessResult);
+			// An entry counts as used when the current farm holds one with the same name and the
+			// same first name (both empty, or equal), or with the same non-empty company number. A
+			// failed load counts as not used.
+			return businessResult.IsSuccess && entities.Any((Third item) => POStringHelper.AreEqual(item.Name, third.Name) && ((string.IsNullOrEmpty(third.FirstName) && string.IsNullOrEmpty(item.FirstName)) || (!string.IsNullOrEmpty(item.FirstName) && POStringHelper.AreEqual(item.FirstName, third.FirstName))) || (!string.IsNullOrEmpty(third.CompanyNumber) && item.CompanyNumber == third.CompanyNumber));
+		}
+
+		private bool IsUsed(RepositoryThird repositoryThird)
+		{
+			BusinessResult businessResult;
+			ThirdParam target = new ThirdParam
+			{
+				FarmId = this.CurrentNavigationContext.FarmId.Value
+			};
+			IEnumerable<Third> entities = this.InstanceFor<ThirdDataProvider>(ThirdDataProvider.Description).GetEntities(target, out businessResult);
+			// Same matching rule as the Third overload, applied to a repository entry against the
+			// farm's own thirds.
+			return businessResult.IsSuccess && entities.Any((Third third) => POStringHelper.AreEqual(third.Name, repositoryThird.Name) && ((string.IsNullOrEmpty(repositoryThird.FirstName) && string.IsNullOrEmpty(third.FirstName)) || (!string.IsNullOrEmpty(third.FirstName) && POStringHelper.AreEqual(third.FirstName, repositoryThird.FirstName))) || (!string.IsNullOrEmpty(repositoryThird.CompanyNumber) && third.CompanyNumber == repositoryThird.CompanyNumber));
+		}
+
+		protected override string ViewToText(EntityViewBase<ThirdLookup> view)
+		{
+			if (view == null)
+			{
+				throw new ArgumentNullException("view");
+			}
+			return view.Entity.Name;
+		}
+
+		protected override void OnInitialize(InitializeTrigger trigger, ref object param)
+		{
+			ThirdLookupParams thirdLookupParams = (ThirdLookupParams)param;
+			BusinessResult<List<ThirdSource>> businessResult = this.InstanceFor<ThirdSourceDataProvider>(ThirdSourceDataProvider.Description).LoadThirdSources(this.CurrentNavigationContext.POContext);
+			// A source is preselected only when it is the single choice; with several, or on
+			// failure, the user must pick one.
+			if (businessResult.IsSuccess && businessResult.Value.Count == 1)
+			{
+				thirdLookupParams.Key = new ThirdSourceKey?(businessResult.Value[0].Key);
+			}
+			// The lookup opens on entries not yet used by the farm, whatever Utilization the
+			// caller passed.
+			thirdLookupParams.Utilization = ThirdUtilization.New;
+		}
+	}
+}
