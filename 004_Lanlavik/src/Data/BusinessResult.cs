@@ -1,0 +1,155 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Linq.Expressions;
+using System.Runtime.Serialization;
+using Lanlavik.Data.Internal;
+
+namespace Lanlavik.Data
+{
+    /// <summary>
+    /// The outcome of a business operation: the violations it raised. It succeeds while it holds no error.
+    /// </summary>
+    [Serializable]
+    [DataContract(Namespace = "http://schemas.lanlavik.com/Data")]
+    public class BusinessResult
+    {
+        [DataMember]
+        private BusinessViolationCollection _violations;
+
+        /// <summary>
+        /// Gets the violations of the result.
+        /// </summary>
+        public BusinessViolationCollection Violations
+        {
+            get { return _violations ?? (_violations = new BusinessViolationCollection()); }
+        }
+
+        /// <summary>
+        /// Gets whether the result holds no error (warnings and information do not fail it).
+        /// </summary>
+        public bool IsSuccess
+        {
+            get { return _violations == null || _violations.All(v => v.Level != BusinessViolationLevel.Error); }
+        }
+
+        /// <summary>
+        /// Gets whether the result holds any violation, whatever its level.
+        /// </summary>
+        public bool HasViolations
+        {
+            get { return _violations != null && _violations.Count > 0; }
+        }
+
+        /// <summary>
+        /// Enumerates all the violations of the result.
+        /// </summary>
+        public IEnumerable<BusinessViolation> AllViolations()
+        {
+            return Violations.ToList();
+        }
+
+        /// <summary>
+        /// Gets the messages of all violations, one a line.
+        /// </summary>
+        public string GetAllViolationMessages()
+        {
+            return string.Join(Environment.NewLine, Violations.Select(v => v.Message));
+        }
+
+        /// <summary>
+        /// Adds the violations of another result to this one (a null or the same result adds nothing).
+        /// </summary>
+        public void Merge(BusinessResult businessResult)
+        {
+            if (businessResult == null || ReferenceEquals(businessResult, this) || !businessResult.HasViolations)
+            {
+                return;
+            }
+            foreach (BusinessViolation violation in businessResult.Violations.ToList())
+            {
+                Violations.Add(violation);
+            }
+        }
+
+        /// <summary>
+        /// Adds a violation.
+        /// </summary>
+        public void Add(BusinessViolation violation)
+        {
+            if (violation == null)
+            {
+                throw new ArgumentNullException("violation");
+            }
+            Violations.Add(violation);
+        }
+
+        /// <summary>
+        /// Adds an error whose message is read from the application resources.
+        /// </summary>
+        public BusinessViolation AddError(int errorKind, string messageKey, params object[] parameters)
+        {
+            return AddViolation(errorKind, BusinessViolationLevel.Error, ResourceTypes.Application, messageKey, parameters, null);
+        }
+
+        /// <summary>
+        /// Adds an error whose message is read from the given resources.
+        /// </summary>
+        public BusinessViolation AddError(int errorKind, ResourceTypes resourceType, string messageKey, params object[] parameters)
+        {
+            return AddViolation(errorKind, BusinessViolationLevel.Error, resourceType, messageKey, parameters, null);
+        }
+
+        /// <summary>
+        /// Adds an error on the property the expression reads (e.g. <c>() => entity.Name</c>).
+        /// </summary>
+        public BusinessViolation AddError<T>(Expression<Func<T>> expression, int errorKind, string messageKey, params object[] parameters)
+        {
+            return AddViolation(errorKind, BusinessViolationLevel.Error, ResourceTypes.Application, messageKey, parameters, GetPropertyName(expression));
+        }
+
+        /// <summary>
+        /// Adds a warning whose message is read from the application resources.
+        /// </summary>
+        public BusinessViolation AddWarning(int errorKind, string messageKey, params object[] parameters)
+        {
+            return AddViolation(errorKind, BusinessViolationLevel.Warning, ResourceTypes.Application, messageKey, parameters, null);
+        }
+
+        /// <summary>
+        /// Adds a warning whose message is read from the given resources.
+        /// </summary>
+        public BusinessViolation AddWarning(int errorKind, ResourceTypes resourceType, string messageKey, params object[] parameters)
+        {
+            return AddViolation(errorKind, BusinessViolationLevel.Warning, resourceType, messageKey, parameters, null);
+        }
+
+        /// <summary>
+        /// Adds a warning on the property the expression reads.
+        /// </summary>
+        public BusinessViolation AddWarning<T>(Expression<Func<T>> expression, int errorKind, string messageKey, params object[] parameters)
+        {
+            return AddViolation(errorKind, BusinessViolationLevel.Warning, ResourceTypes.Application, messageKey, parameters, GetPropertyName(expression));
+        }
+
+        private BusinessViolation AddViolation(int errorKind, BusinessViolationLevel level, ResourceTypes resourceType, string messageKey, object[] parameters, string propertyName)
+        {
+            var violation = new BusinessViolation(errorKind, level, resourceType, messageKey, parameters) { PropertyName = propertyName };
+            Violations.Add(violation);
+            return violation;
+        }
+
+        /// <summary>
+        /// The name of the property an expression such as <c>() => entity.Name</c> reads.
+        /// </summary>
+        private static string GetPropertyName(LambdaExpression expression)
+        {
+            Expression body = expression.Body;
+            if (body is UnaryExpression unary && (unary.NodeType == ExpressionType.Convert || unary.NodeType == ExpressionType.ConvertChecked))
+            {
+                body = unary.Operand;
+            }
+            return body is MemberExpression member ? member.Member.Name : null;
+        }
+    }
+}

@@ -1,0 +1,15 @@
+namespace Lanlavik.Rights
+{
+    /// <summary>
+    /// Right granted on a function; a lower value is more restrictive.
+    /// </summary>
+    public enum RightType
+    {
+        /// <summary>No right: the function is not available.</summary>
+        None = 0,
+        /// <summary>Read only.</summary>
+        ReadOnly = 1,
+        /// <summary>All rights.</summary>
+        All = 2,
+    }
+}
