@@ -23,7 +23,7 @@ namespace Lanlavik.Diagnostics
 			{
 				// StartTime is local time, so it is turned into UTC before subtracting to stay
 				// right across time zone changes.
-				Tracing.Trace.TrackMetric(traceMetricName,(DateTime.UtcNow - process.StartTime.ToUniversalTime()).TotalSeconds);
+				Trace.TrackMetric(traceMetricName,(DateTime.UtcNow - process.StartTime.ToUniversalTime()).TotalSeconds);
 			}
 		}
 
@@ -218,7 +218,7 @@ namespace Lanlavik.Diagnostics
 					traceMetricName = traceParameters.Namespace + "." + traceMetricName;
 				}
 
-				Tracing.Trace.TrackMetric(traceMetricName, stopWatch.Elapsed.TotalSeconds, traceParameters);
+				Trace.TrackMetric(traceMetricName, stopWatch.Elapsed.TotalSeconds, traceParameters);
 			}
 
         }

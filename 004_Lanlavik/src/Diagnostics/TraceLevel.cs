@@ -6,6 +6,10 @@ namespace Lanlavik.Diagnostics
     public enum TraceLevel
     {
         /// <summary>
+        /// No level: a message traced without parameters
+        /// </summary>
+        Off = -1,
+        /// <summary>
         /// Error 1
         /// </summary>
         Error = 0,

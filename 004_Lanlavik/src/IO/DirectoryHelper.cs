@@ -7,7 +7,7 @@ namespace Lanlavik.IO {
 	using System.Text;
 
 	using Lanlavik.Diagnostics;
-	using Lanlavik.Win32.UnmanagedLibrary;
+	using Lanlavik.Win32;
 
 	/// <summary>
 	/// Static helpers for temporary, shared and numbered folders and for comparing or deleting

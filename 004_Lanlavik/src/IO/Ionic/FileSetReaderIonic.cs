@@ -4,7 +4,7 @@ using System.IO;
 using System.Threading;
 using System.Text;
 
-using Lanlavik.IO.Ionic.Zip;
+using Ionic.Zip;
 
 namespace Lanlavik.IO.Ionic
 {

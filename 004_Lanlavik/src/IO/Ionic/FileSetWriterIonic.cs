@@ -3,8 +3,9 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using System.Threading;
-using Lanlavik.IO.Ionic.Zip;
-using Lanlavik.IO.Ionic.Zlib;
+using Ionic.Zip;
+using Zip = Ionic.Zip;
+using Zlib = Ionic.Zlib;
 
 namespace Lanlavik.IO.Ionic
 {

@@ -1,6 +1,6 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
-using Lanlavik.IO.Ionic.Zip;
+using Ionic.Zip;
 using System.Diagnostics;
 
 namespace Lanlavik.IO.Ionic

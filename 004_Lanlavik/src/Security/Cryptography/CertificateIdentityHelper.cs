@@ -1,5 +1,4 @@
 #region Namespaces
-using Lanlavik.Security.Cryptography.Properties;
 using System;
 #endregion
 

@@ -1,6 +1,5 @@
 #region Namespaces
 using Lanlavik.Diagnostics;
-using Lanlavik.Security.Cryptography.Properties;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;

@@ -57,7 +57,7 @@ namespace Lanlavik.Security.Cryptography.Providers
             try
             {
                 result.ContentType = providerContext.ContentType;
-                ArrayList sigNames = pdfReaderITS.AcroFields.GetSignatureNames();
+                IList<string> sigNames = pdfReaderITS.AcroFields.GetSignatureNames();
                 result.IsSigned = sigNames.Count > 0;
                 result.PageCount = pdfReaderITS.NumberOfPages;
                 for (int i = 1; i <= result.PageCount; i++) {
@@ -141,7 +141,7 @@ namespace Lanlavik.Security.Cryptography.Providers
                                 appearanceITS.Image = imageITS;
                                 UpdateAppearance(readerITS, appearanceITS, providerContext.DigitalSignatureContent);
 
-                                PdfSignature dic = new PdfSignature(PdfName.ADOBE_PPKLITE, PdfName.ADBE_PKCS7_DETACHED);
+                                PdfSignature dic = new PdfSignature(PdfName.AdobePpklite, PdfName.AdbePkcs7Detached);
                                 dic.Reason = appearanceITS.Reason;
                                 dic.Contact = appearanceITS.Contact;
                                 dic.Location = appearanceITS.Location;
@@ -152,11 +152,11 @@ namespace Lanlavik.Security.Cryptography.Providers
                                     estimatedSignatureSpace = initialEstimate;
                                 }
 
-                                Hashtable exc = new Hashtable();
-                                exc.Add(PdfName.CONTENTS, estimatedSignatureSpace * 2 + 2);
+                                var exc = new System.util.NullValueDictionary<PdfName, int>();
+                                exc.Add(PdfName.Contents, estimatedSignatureSpace * 2 + 2);
                                 appearanceITS.PreClose(exc);
 
-                                PdfPKCS7 sgnITS = new PdfPKCS7(
+                                PdfPkcs7 sgnITS = new PdfPkcs7(
                                                             null,
                                                             chain.ToArray(),
                                                             null,
@@ -175,7 +175,7 @@ namespace Lanlavik.Security.Cryptography.Providers
                                 messageDigestITS.DoFinal(messageDigestValue, 0);
 
                                 DateTime timeStamp = DateHelper.GetGMTDateTime(DateTime.Now);
-                                byte[] attributesITS = sgnITS.GetAuthenticatedAttributeBytes(messageDigestValue, timeStamp, null);
+                                byte[] attributesITS = PdfPkcs7.GetAuthenticatedAttributeBytes(messageDigestValue, timeStamp, null);
 
                                 RSACryptoServiceProvider preferedCertProvider = providerContext.PreferedAsymmetricAlgorithm as RSACryptoServiceProvider;
                                 if (preferedCertProvider == null) {
@@ -192,7 +192,7 @@ namespace Lanlavik.Security.Cryptography.Providers
 
                                 sgnITS.SetExternalDigest(signedDataITS, null, "RSA");
 
-                                byte[] encodedPKCS7 = sgnITS.GetEncodedPKCS7(messageDigestValue, timeStamp, null, null);
+                                byte[] encodedPKCS7 = sgnITS.GetEncodedPkcs7(messageDigestValue, timeStamp, null, null);
 
                                 if (estimatedSignatureSpace + 2 < encodedPKCS7.Length) {
                                     throw new CertificateException("IO.Security.Certificate.SignErrorNotEnoughSpace");
@@ -206,7 +206,7 @@ namespace Lanlavik.Security.Cryptography.Providers
                                 byte[] myBuff = new byte[initialEstimate];
                                 System.Array.Copy(encodedPKCS7, 0, myBuff, 0, encodedPKCS7.Length);
                                 dataITS = new PdfDictionary();
-                                dataITS.Put(PdfName.CONTENTS, new PdfString(myBuff).SetHexWriting(true));
+                                dataITS.Put(PdfName.Contents, new PdfString(myBuff).SetHexWriting(true));
                                 retainTmpITS = true;
                             } finally {
                                 if (dataITS != null && retainTmpITS) {
@@ -303,7 +303,7 @@ namespace Lanlavik.Security.Cryptography.Providers
                         DigitalSignatureContent = content
                     };
                                         
-                    PdfPKCS7 pkcs7 = imageITS.VerifySignature(name);
+                    PdfPkcs7 pkcs7 = imageITS.VerifySignature(name);
                     content.AlgorithmId = LoadHashAlgorithm(pkcs7.GetHashAlgorithm());
                     content.Applicant = pkcs7.Location;
                     content.Reason = pkcs7.Reason;
@@ -376,7 +376,7 @@ namespace Lanlavik.Security.Cryptography.Providers
                 if (appearanceITS.CertChain != null && appearanceITS.CertChain.Length > 0)
                 {
                     #pragma warning disable 136
-                    text.Append(PdfPKCS7.GetSubjectFields(appearanceITS.CertChain[0]).GetField("CN"));
+                    text.Append(PdfPkcs7.GetSubjectFields(appearanceITS.CertChain[0]).GetField("CN"));
                     #pragma warning restore 136
                 }
                 else
