@@ -33,9 +33,9 @@ namespace Lanlavik.Progiciel.Deployment.Patch.Utils.PatchLogger
             {
                 // Si l'item n'a pas de chemin associé, il est destiné à toutes les applications
                 // On doit disposer au préalable d'au moins 1 chemin de log.
-                if (errorItem.ErrorType == PatchErrorType.UNDEFINED_APP)
+                if (errorItem.ErrorType == PatchErrorType.Generic)
                 {
-                    // UNDEFINED_APP items are copied into every directory's list; when no
+                    // Generic items are copied into every directory's list; when no
                     // directory is known they are dropped.
                     foreach (var applicationPath in logGrouping.Keys.ToList())
                     {
