@@ -1,4 +1,3 @@
-using Lanlavik.Porc.Common.Administration;
 using Lanlavik.Porc.Core.Administration.Delegations;
 using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Progiciel.Data.Licence;

@@ -3,9 +3,6 @@ using System.Linq.Expressions;
 using Lanlavik.Data;
 using Lanlavik;
 using Lanlavik.Progiciel.Data;
-using Lanlavik.Progiciel.Data.FrameworkBusinessErrorKinds;
-using Lanlavik.Porc.Core.Security;
-using Lanlavik.Porc.Core.Infrastructure.Rules;
 using Lanlavik.Data.Internal;
 
 namespace Lanlavik.Porc.Core.Administration

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Lanlavik.Porc.Common.Administration;
 using Lanlavik.Porc.Core.Administration.Delegations;
 using Lanlavik.Progiciel.Data.Licence;
 

@@ -18,7 +18,6 @@ using Lanlavik.Progiciel.SSOExtranet;
 using Lanlavik.Progiciel.Startup;
 using Lanlavik.Rights;
 using Lanlavik.ServiceModel.Configuration;
-using Lanlavik.Porc.Common.Administration;
 
 namespace Lanlavik.Porc.Core.Administration
 {

@@ -5,7 +5,6 @@ using Lanlavik.Data;
 using Lanlavik.Data.Internal;
 using Lanlavik.Porc.Core.Administration.Delegations;
 using Lanlavik.Progiciel.Data.Domain;
-using Lanlavik.Progiciel.Data.FrameworkBusinessErrorKinds;
 
 namespace Lanlavik.Porc.Core.Administration
 {

@@ -1,6 +1,4 @@
-using Lanlavik.IW.Business.Entities;
 using Lanlavik.Porc.Core.Breeding.PigletMortalityValues;
-using Lanlavik.Porc.Core.Health.Treatments;
 using System;
 using System.Collections.Generic;
 using System.Linq;

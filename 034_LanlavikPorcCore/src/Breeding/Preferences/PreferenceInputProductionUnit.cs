@@ -1,6 +1,5 @@
 using System.Runtime.Serialization;
 using Lanlavik.Porc.Core.Common;
-using Lanlavik.Porc.Core.Entities;
 using Lanlavik.Data;
 
 namespace Lanlavik.Porc.Core.Breeding.Preferences

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 using System.Diagnostics.CodeAnalysis;
-using Lanlavik.Porc.Core.Breeding.Events;
 
 namespace Lanlavik.Porc.Core.Breeding.Results
 {

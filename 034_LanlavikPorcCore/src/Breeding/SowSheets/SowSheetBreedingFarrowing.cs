@@ -1,4 +1,3 @@
-using Lanlavik.Data.Utils;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;

@@ -4,26 +4,6 @@ using System.Runtime.Serialization;
 
 namespace Lanlavik.Porc.Core.Breeding.SowsGroups
 {
-    #region Enums
-    /// <summary>
-    /// Types de groupes de surveillance
-    /// </summary>
-    public enum SowsGroupType
-    {
-
-        /// <summary>
-        /// Groupe statique
-        /// </summary>
-        Static,
-
-        /// <summary>
-        /// Groupe dynamique
-        /// </summary>
-        Dynamic
-    }
-
-    #endregion
-
     #region SowsGroup
 
     /// <summary>

@@ -3,7 +3,6 @@ using System;
 using Lanlavik.Porc.Core.Breeding;
 using System.Collections.Generic;
 using Lanlavik.Porc.Core.Breeding.Boars.Results;
-using Lanlavik.Porc.Core.Breeding.Sows;
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.Serialization;
 

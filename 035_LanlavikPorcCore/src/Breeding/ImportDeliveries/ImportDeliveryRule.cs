@@ -7,7 +7,6 @@ using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Porc.Core.Common.Imports;
 using Lanlavik.Porc.Core.Thirds;
-using Lanlavik.Porc.Core.Thirds.PostalAddress;
 using Lanlavik.Resources;
 using Direction = System.ComponentModel.ListSortDirection;
 using Val = Lanlavik.Porc.Core.Common.Constants;

@@ -3,9 +3,6 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
     using System;
     using System.Linq.Expressions;
     using Lanlavik.Data;
-    using Lanlavik.Porc.Common.Entities;
-    using Lanlavik.Porc.Common.Rules;
-    using Lanlavik.Porc.Core.Breeding.BatchPhysicalResults;
     using Lanlavik.Porc.Core.Breeding.Batches;
     using Math = Lanlavik.Math;
     using RoundKind = Lanlavik.Math.RoundKind;

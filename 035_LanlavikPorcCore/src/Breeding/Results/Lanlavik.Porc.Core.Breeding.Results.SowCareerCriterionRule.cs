@@ -13,7 +13,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results
     /// its own row. The events must be in chronological order, because every decision below looks
     /// only at the state left by earlier events.
     /// </summary>
-    public static class SowCareerCriterionRule
+    public static partial class SowCareerCriterionRule
     {
         #region CalculationCareerCriteriaCounters
         /// <summary>

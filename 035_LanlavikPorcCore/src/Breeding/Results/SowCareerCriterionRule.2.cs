@@ -5,24 +5,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results {
   using System.Linq;
   using System.ComponentModel.Composition;
   using Lanlavik.Data;
-  using Lanlavik.Libra.Entities;
-  using Lanlavik.Libra.Entities.Atom;
-  using Lanlavik.Libra.Entities.Atom.Enums;
-  using Lanlavik.Libra.Extensions;
-  using Lanlavik.Porc.Core.Breeding.Rules;
-  using Lanlavik.Porc.Core.Entities;
-  using Lanlavik.Porc.Core.Entities.Atom.Enums;
-  using Lanlavik.Porc.Core.Entities.Exceptions;
-  using Lanlavik.Porc.Core.Entities.Imports.FileExports;
-  using Lanlavik.Porc.Core.Entities.Results;
-  using Lanlavik.Porc.Core.Extensions;
-  using Lanlavik.Porc.Core.Productions.Indicators.Rules;
-  using Lanlavik.Porc.Core.Entities.Atom;
   using System.Diagnostics.CodeAnalysis;
-  using Lanlavik.Porc.Core.Entities.Atom.Entities;
-  using Lanlavik.Porc.Core.Entities.Animals;
-  using Lanlavik.Porc.Core.Entities.BreedingSite;
-  using Lanlavik.Porc.Core.Entities.ExtendedTypes.Classifications;
 
   /// <summary>
   /// Implémentation de la règle métier portant sur les carrières truies.

@@ -2,10 +2,6 @@ using System;
 using System.Collections.Generic;
 using Lanlavik.Porc.Common;
 using Lanlavik.Porc.Core.Common;
-using Lanlavik.Porc.Core.Entities;
-using Lanlavik.Porc.Data.Breeding;
-using Lanlavik.Porc.Data.Contracts.Reporting;
-using Lanlavik.Porc.Entities;
 
 namespace Lanlavik.Porc.Core.Breeding.Results
 {
@@ -15,7 +11,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results
 	/// the "Average..." and "...ByParity" figures, while other parities get the plain per-parity
 	/// figures and have those set to null.
 	/// </summary>
-	public static class SowCareerCriterionRule
+	public static partial class SowCareerCriterionRule
 	{
 		#region CalculationCareerResults
 		/// <summary>

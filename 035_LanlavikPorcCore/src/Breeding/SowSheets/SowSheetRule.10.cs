@@ -13,7 +13,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
 	/// <summary>
 	/// Classe de règles génériques concernant la fiche truie.
 	/// </summary>
-	public static class SowSheetRule
+	public static partial class SowSheetRule
 	{
 		/// <summary>
 		/// Recalcule la date de saillie à partir de la mise-bas.

@@ -8,8 +8,6 @@ using Lanlavik.Data;
 using Lanlavik.Data.Resources;
 using PO = Lanlavik.Porc.Core;
 using Lanlavik.Porc.Core.Common;
-using Lanlavik.Porc.Core.CoreServices;
-using Lanlavik.Porc.Core.CoreData.CoreDataDAL;
 using Lanlavik.Porc.Core.Breeding.Inputs.Outputs;
 using BreedingEvent = Lanlavik.Porc.Core.Breeding.Events.BreedingEvent;
 

@@ -3,26 +3,14 @@ using Lanlavik.Data;
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Breeding.Batches;
 using Lanlavik.Porc.Core.Breeding.Preferences;
-using Lanlavik.Porc.Core.Herds;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 using Lanlavik.Porc.Core.Breeding.Boars;
-using Lanlavik.EntityFramework;
 using System.Data.Entity;
-using Lanlavik.Porc.Core.FarmSetups.ProductiveSites;
-using Lanlavik.Porc.Core.FarmSetups;
 using System.Data;
 using Lanlavik.Porc.Core.Breeding.SowSheets;
-using Lanlavik.Porc.Core.Breeding.Moves;
-using Lanlavik.Porc.Core.Breeding.Nursings;
-using Lanlavik.Porc.Core.Breeding.Ultrasounds;
-using Lanlavik.Porc.Core.Breeding.Movements;
-using Lanlavik.Porc.Core.Breeding.PerformanceLogs;
-using Lanlavik.Porc.Core.Commons.Utilities;
-using Lanlavik.Porc.Core.ProductionAnimals.Movements;
-using Lanlavik.Porc.Core.Commons.References;
 
 namespace Lanlavik.Porc.Core.Breeding.SowSheets
 {

@@ -4,7 +4,6 @@ using Lanlavik.Porc.Core.Breeding.Batches;
 using Lanlavik.Porc.Core.Breeding.Lists;
 using Lanlavik.Porc.Core.Breeding.SowSheets;
 using Lanlavik.Porc.Core.Common;
-using Lanlavik.Porc.Core.Techno.Animals;
 using System;
 using System.Collections.Generic;
 
@@ -97,8 +96,8 @@ namespace Lanlavik.Porc.Core.Breeding.SowsGroups
         businessResult.AddError(expression: () => sowsGroup.ProductionUnitId, errorKind: BusinessErrorKindsCore.ProductionUnitNull, messageKey: "Core.Company.Errors.ProductionUnitNull");
       }
 
-      // Only automatic groups must have criteria.
-      if ((sowsGroup.SowsGroupType == SowsGroupType.Automatic) && (String.IsNullOrEmpty(sowsGroup.Criteria)))
+      // Only dynamic groups must have criteria.
+      if ((sowsGroup.SowsGroupType == SowsGroupType.Dynamic) && (String.IsNullOrEmpty(sowsGroup.Criteria)))
       {
         businessResult.AddError(expression: () => sowsGroup.Criteria, errorKind: BusinessErrorKindsCore.SowsGroupCriteriaNull, messageKey: "Core.Breeding.Errors.SowsGroupCriteriaNull");
       }

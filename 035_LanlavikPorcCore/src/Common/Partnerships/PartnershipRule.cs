@@ -3,7 +3,6 @@ namespace Lanlavik.Porc.Core.Common.Partnerships
     using System;
     using System.Collections.Generic;
     using System.Globalization;
-    using Lanlavik.Porc.Core.Entities.Partnerships;
 
     /// <summary>
     /// Les règles applicables aux échanges et partages d'informations entre partenaires.

@@ -8,8 +8,6 @@ using Lanlavik.Porc.Common;
 using Lanlavik.Porc.Core;
 using Lanlavik;
 using Lanlavik.Porc.Core.Common;
-using Lanlavik.Porc.Common.BOModel;
-using Lanlavik.Porc.Core.Common.BOModel;
 
 
 namespace Lanlavik.Porc.Core.Common.Remarks

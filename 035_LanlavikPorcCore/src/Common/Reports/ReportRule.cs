@@ -7,9 +7,6 @@ namespace Lanlavik.Porc.Core.Common.Reports
     using System.Linq;
 
     using Lanlavik.Data;
-    using Lanlavik.Data.BusinessValidation;
-    using Lanlavik.Data.Utils;
-    using Lanlavik.Porc.Common.Administration;
     using Lanlavik.Progiciel.Data.Licence;
     using Lanlavik.Reporting.Data.NativeReport;
 

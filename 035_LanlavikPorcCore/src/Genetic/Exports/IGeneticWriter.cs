@@ -1,6 +1,5 @@
 using System.IO;
 using Lanlavik.Data;
-using Lanlavik.Porc.Core.Common.Exports;
 using Lanlavik.Progiciel.Data.Treatment;
 
 namespace Lanlavik.Porc.Core.Genetic.Exports

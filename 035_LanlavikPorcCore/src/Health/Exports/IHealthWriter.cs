@@ -1,5 +1,4 @@
 using System.IO;
-using Lanlavik.Porc.Core.Common.Exports;
 
 namespace Lanlavik.Porc.Core.Health.Exports
 {

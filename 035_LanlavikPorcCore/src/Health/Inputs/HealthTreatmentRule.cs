@@ -2,15 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Lanlavik.Data;
-using Lanlavik.Porc.Core.BixtelX;
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Breeding.Results.LivestockInventory;
-using Lanlavik.Porc.Core.Breeding.Setups;
 using Lanlavik.Porc.Core.Common;
-using Lanlavik.Porc.Core.File;
-using Lanlavik.Porc.Core.Genetic.Results.Specifications;
 using Lanlavik.Porc.Core.Health.Lists;
-using Lanlavik.Porc.Core.Health.Specifications;
 using Lanlavik.Porc.Core.Thirds;
 
 namespace Lanlavik.Porc.Core.Health.Inputs

@@ -5,7 +5,6 @@ using System.Linq;
 using Lanlavik.Data;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Common.Repositories;
-using Lanlavik.Porc.Core.Databases.Tasks;
 using Lanlavik.Porc.Core.Health;
 
 namespace Lanlavik.Porc.Core.Health.Lists

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 using Lanlavik.Data;
-using Lanlavik.Porc.Core.BusinessErrorKindsCore;
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Breeding.Inputs.Weanings;
 using Lanlavik.Porc.Core.Common.Remarks;
@@ -12,6 +11,16 @@ using Lanlavik.Porc.Core.Mobility.ReceiveFromMobile.Breeding;
 using Lanlavik.Porc.Core.Mobility.SendToMobile;
 using Lanlavik.Porc.Core.Mobility.SendToMobile.Breeding;
 using Lanlavik.Porc.Common;
+using MobileBreedingEvent = Lanlavik.Porc.Core.Mobility.ReceiveFromMobile.Breeding.MobileBreedingEvent;
+using MobileBreedingCovering = Lanlavik.Porc.Core.Mobility.ReceiveFromMobile.Breeding.MobileBreedingCovering;
+using MobileBreedingCoveringBoar = Lanlavik.Porc.Core.Mobility.ReceiveFromMobile.Breeding.MobileBreedingCoveringBoar;
+using MobileBreedingFarrowing = Lanlavik.Porc.Core.Mobility.ReceiveFromMobile.Breeding.MobileBreedingFarrowing;
+using MobileBreedingWeaning = Lanlavik.Porc.Core.Mobility.ReceiveFromMobile.Breeding.MobileBreedingWeaning;
+using MobileBreedingOutput = Lanlavik.Porc.Core.Mobility.ReceiveFromMobile.Breeding.MobileBreedingOutput;
+using MobileBreedingAdoptiveWeaning = Lanlavik.Porc.Core.Mobility.ReceiveFromMobile.Breeding.MobileBreedingAdoptiveWeaning;
+using MobileBreedingEventPigletMortalityValue = Lanlavik.Porc.Core.Mobility.ReceiveFromMobile.Breeding.MobileBreedingEventPigletMortalityValue;
+using MobileBreedingEventRemarkValue = Lanlavik.Porc.Core.Mobility.ReceiveFromMobile.Breeding.MobileBreedingEventRemarkValue;
+using MobileLivestock = Lanlavik.Porc.Core.Mobility.SendToMobile.Breeding.MobileLivestock;
 
 namespace Lanlavik.Porc.Core.Mobility.Breeding
 {

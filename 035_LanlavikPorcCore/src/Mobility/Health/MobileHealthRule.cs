@@ -12,6 +12,7 @@ using Lanlavik.Porc.Core.Health.Inputs.BreederHealthTreatments;
 using Lanlavik.Porc.Core.Health.Inputs.PigletHealthTreatments;
 using Lanlavik.Porc.Core.Mobility.ReceiveFromMobile.Health;
 using Lanlavik.Porc.Core.Mobility.SendToMobile.Health;
+using MobileBreedingHealthTreatment = Lanlavik.Porc.Core.Mobility.ReceiveFromMobile.Health.MobileBreedingHealthTreatment;
 
 #endregion
 

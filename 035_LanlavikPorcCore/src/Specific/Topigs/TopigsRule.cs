@@ -9,8 +9,6 @@ using Lanlavik.Porc.Core.Common.Tasks;
 using Lanlavik.Porc.Core.Company;
 using Lanlavik.Porc.Core.Genetic.Inputs.Deliveries;
 using Lanlavik.Porc.Core.Genetic.Reports.Deliveries;
-using Lanlavik.Porc.Core.OlapColumns;
-using Lanlavik.Porc.Core.Plannings;
 using Lanlavik.Porc.Core.Thirds;
 using Lanlavik.Reporting.Data;
 using Lanlavik.Reporting.Data.Behaviors.Request;

@@ -1,9 +1,6 @@
 using Lanlavik.Data.Task;
-using Lanlavik.ServiceModel.Errors;
-using Lanlavik.ServiceModel.Errors.Parameters;
 using System;
 using System.Diagnostics.CodeAnalysis;
-using Lanlavik.Porc.Core.Company.Tasks;
 
 namespace Lanlavik.Porc.Core.Breeding.Boars.Exports
 {

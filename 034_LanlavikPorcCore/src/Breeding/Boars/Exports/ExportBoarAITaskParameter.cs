@@ -1,7 +1,5 @@
 using System;
 using System.Runtime.Serialization;
-using Lanlavik.ServiceModel.Errors.Parameters;
-using Lanlavik.ServiceModel.Errors;
 using Lanlavik.Porc.Core.Common.Repositories;
 
 namespace Lanlavik.Porc.Core.Breeding.Boars.Exports

@@ -7,7 +7,6 @@ using Lanlavik.Porc.Core.Breeding.Inputs.Outputs;
 using Lanlavik.Porc.Core.Breeding.Logs.Coverings;
 using Lanlavik.Porc.Core.Breeding.Logs.Farrowings;
 using Lanlavik.Porc.Core.Breeding.Logs.Weanings;
-using Lanlavik.Porc.Core.Breeding.Results.RepartitionMondays;
 
 namespace Lanlavik.Porc.Core.Breeding.Inputs.CareerInit{ 
   /// <summary>

@@ -4,7 +4,6 @@ using System.Runtime.Serialization;
 using System.Diagnostics.CodeAnalysis;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Data;
-using Lanlavik.Porc.Core.Referentials.Common;
 
 namespace Lanlavik.Porc.Core.Breeding.Inputs.Coverings
 {

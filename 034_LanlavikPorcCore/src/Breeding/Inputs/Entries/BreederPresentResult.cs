@@ -4,8 +4,6 @@ using Lanlavik.Data;
 using Lanlavik.Porc.Core.Breeding.Inputs.CareerInit;
 using Lanlavik.Porc.Core.Breeding.Inputs.Farrowings;
 using Lanlavik.Porc.Core.Breeding.Inputs.Outputs;
-using Lanlavik.Porc.Core.Breeding.Logs.Actions;
-using Lanlavik.Porc.Core.Breeding.Logs.Posts;
 using Lanlavik.Porc.Core.Breeding.Logs.Weanings;
 
 namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.Serialization;
 using System.ServiceModel;
-using Lanlavik.Porc.Core.Breeding.Outputs;
 
 namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.Serialization;
-using Lanlavik.Porc.Core.Breeding.Outputs;
 
 namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
 {

@@ -2,7 +2,6 @@ using System.ServiceModel;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.Serialization;
-using Lanlavik.Porc.Core.Breeding.Transfers;
 
 namespace Lanlavik.Porc.Core.Breeding.Inputs.Transfers
 {

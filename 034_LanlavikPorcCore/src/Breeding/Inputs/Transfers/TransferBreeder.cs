@@ -1,5 +1,4 @@
 using System;
-using Lanlavik.Porc.Core.Remanent;
 using System.ServiceModel;
 using System.Runtime.Serialization;
 using Lanlavik.Data;

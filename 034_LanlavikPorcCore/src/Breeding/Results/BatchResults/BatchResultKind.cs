@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 
 using Lanlavik.Data;
-using Lanlavik.Porc.Core.Core;
 
 namespace Lanlavik.Porc.Core.Breeding.Results.BatchResults
 {

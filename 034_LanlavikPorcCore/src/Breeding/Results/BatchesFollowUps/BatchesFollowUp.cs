@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
-using Lanlavik.Porc.Core.Breeding.Boars.Filters;
 using Lanlavik.Porc.Core.Breeding.Boars.Results;
 using Lanlavik.Porc.Core.Breeding.Results.BatchResults;
 

@@ -1,5 +1,4 @@
 using System;
-using Lanlavik.Porc.Core.Breeding.Results.CareerResults;
 using System.Runtime.Serialization;
 using Lanlavik.Porc.Core.Common;
 

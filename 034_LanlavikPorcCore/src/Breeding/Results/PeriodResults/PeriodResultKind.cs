@@ -1,7 +1,6 @@
 using System;
 
 using Lanlavik.Data;
-using Lanlavik.Porc.Core.Core;
 
 namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
 {

@@ -1,5 +1,4 @@
 using System;
-using Lanlavik.Porc.Core.Miscs;
 using System.Runtime.Serialization;
 
 namespace Lanlavik.Porc.Core.Breeding.Utils.CareerIntegrities

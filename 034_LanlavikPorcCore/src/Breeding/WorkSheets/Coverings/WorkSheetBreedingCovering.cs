@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.Serialization;
 using Lanlavik.Porc.Core.Common;
-using Lanlavik.Porc.Core.Chronicles;
 using Lanlavik.Porc.Core.Common.Remarks;
 using Lanlavik.Data;
 using Lanlavik.Porc.Core.Breeding.Results;

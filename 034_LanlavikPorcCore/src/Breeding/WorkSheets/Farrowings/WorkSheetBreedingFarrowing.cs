@@ -4,7 +4,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Runtime.Serialization;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Common.Remarks;
-using Lanlavik.Porc.Core.Chronicles;
 using Lanlavik.Data;
 using Lanlavik.Porc.Core.Breeding.Results;
 

@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.Serialization;
-using Lanlavik.Porc.Core.Chronicles;
 
 namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Gilts
 {

@@ -5,10 +5,7 @@ using System.Xml;
 using System.Text;
 using Lanlavik;
 using Lanlavik.Data;
-using Lanlavik.Porc.Data.Common;
-using Lanlavik.Porc.Core.Common.Exports;
 using Lanlavik.Porc.Core.Breeding.Exports;
-using Lanlavik.Porc.Data.Common.Adapters;
 
 namespace Lanlavik.Porc.Core.Breeding.Boars.Exports
 {

@@ -8,17 +8,10 @@ using Lanlavik.Data;
 using Lanlavik.Data.Internal;
 using Lanlavik.IO;
 using Lanlavik.Porc.Core;
-using Lanlavik.Porc.Core.Infrastructure;
 using Lanlavik.Porc.Core.Company;
-using Lanlavik.Porc.Core.Company.Rules;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Common.ExportDatas;
-using Lanlavik.Porc.Core.Common.Exports;
-using Lanlavik.Porc.Core.Common.Rules;
-using Lanlavik.Porc.Core.Common.Reporting;
-using Lanlavik.Porc.Data.Common;
 using Lanlavik.Progiciel.Data;
-using Lanlavik.Progiciel.Data.System;
 using Lanlavik.Progiciel.Data.Treatment;
 
 namespace Lanlavik.Porc.Core.Breeding.Boars.Exports

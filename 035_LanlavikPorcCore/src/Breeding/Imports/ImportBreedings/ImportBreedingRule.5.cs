@@ -14,7 +14,7 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings
     /// <summary>
     ///     La règle sur les paternités.
     /// </summary>
-    public static class ImportBreedingRule
+    public static partial class ImportBreedingRule
     {
         /// <summary>
         ///     The control and update paternity.

@@ -11,7 +11,7 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings
     /// <summary>
     /// Règle d'import des reproductions
     /// </summary>
-    public static class ImportBreedingRule
+    public static partial class ImportBreedingRule
     {
         /// <summary>
         /// Génère la chaîne de caractère contenant les info d'import des mises bas dont la race est identifiée par le code femelle

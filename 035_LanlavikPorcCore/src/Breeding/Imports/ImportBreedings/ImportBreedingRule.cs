@@ -8,7 +8,7 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings
     /// <summary>
     /// Règle métier sur les imports des troupeaux
     /// </summary>
-    public static class ImportBreedingRule
+    public static partial class ImportBreedingRule
     {
         /// <summary>
         /// Renumérotation des mâles ou femelles reformés

@@ -8,9 +8,7 @@ using Lanlavik.Porc.Core.Breeding.Inputs.Coverings;
 using Lanlavik.Porc.Core.Breeding.Inputs.Farrowings;
 using Lanlavik.Porc.Core.Breeding.Lists;
 using Lanlavik.Porc.Core.Breeding.Preferences;
-using Lanlavik.Porc.Core.Breeding.Sites;
 using Lanlavik.Porc.Core.Common;
-using Lanlavik.Porc.Core.Print;
 using Lanlavik.Progiciel.Data.PostalAddress;
 
 namespace Lanlavik.Porc.Core.Breeding.Inputs.CareerInit

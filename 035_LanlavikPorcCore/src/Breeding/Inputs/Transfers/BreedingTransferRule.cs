@@ -6,7 +6,6 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Transfers
     using Lanlavik.Data;
     using Lanlavik.Porc.Core.Common;
     using Lanlavik.Porc.Core.Breeding.Inputs.Outputs;
-    using Lanlavik.Porc.Core.Breeding.Params;
 
     /// <summary>Métier lié à l'entité <see cref="BreedingTransfer" />.</summary>
     public static class BreedingTransferRule

@@ -9,10 +9,6 @@ using Lanlavik.Porc.Core.Breeding.Results;
 
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Common.Cockpits;
-using Lanlavik.Porc.Core.Exceptions;
-using Lanlavik.Porc.Core.Planning.Groups;
-using Lanlavik.Porc.Data.Breeding;
-using Lanlavik.Porc.Data.Method;
 
 using Lanlavik.Porc.Core.Breeding.Results.SowInputDelays;
 

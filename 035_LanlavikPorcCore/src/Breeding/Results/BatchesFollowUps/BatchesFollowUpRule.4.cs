@@ -17,7 +17,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
     /// counters, optional per-cycle detail rows (SowBatchCriterion) and, when cockpitResults is
     /// set, dashboard planning and overdue counts.
     /// </summary>
-    public static class BatchesFollowUpRule
+    public static partial class BatchesFollowUpRule
     {
         #region Methods
 

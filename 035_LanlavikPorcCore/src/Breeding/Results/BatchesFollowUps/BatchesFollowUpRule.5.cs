@@ -3,10 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 
-using Lanlavik.Porc.DataAccess.Porc;
-using Lanlavik.Porc.ServiceModel.Porc;
-using Lanlavik.Porc.Entities.Porc;
-using Lanlavik.Porc.Entities.Porc.Criterion;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Common;
 

@@ -7,7 +7,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
     /// <summary>
     /// The batches follow up rule.
     /// </summary>
-    public static class BatchesFollowUpRule
+    public static partial class BatchesFollowUpRule
     {
         #region Methods
 

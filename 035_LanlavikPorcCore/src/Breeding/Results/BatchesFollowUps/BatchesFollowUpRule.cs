@@ -7,7 +7,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
 	/// <summary>
 	/// Contain the business rule for BatchesFollowUp
 	/// </summary>
-	public static class BatchesFollowUpRule
+	public static partial class BatchesFollowUpRule
 	{
 		#region Check rules Methods
 

@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using Lanlavik.Porc.Core.Breeding.Results;
-using Lanlavik.Porc.Core.Entities;
-using Lanlavik.Porc.Core.Entities.SowCareerResults;
 
 namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions
 {

@@ -7,17 +7,13 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions
     using System.Text;
     using Lanlavik;
     using Lanlavik.Data;
-    using Lanlavik.Data.QueryOptions;
     using Lanlavik.Porc.Core;
     using Lanlavik.Porc.Core.Breeding;
     using Lanlavik.Porc.Core.Breeding.Batches;
-    using Lanlavik.Porc.Core.Breeding.Logs.Animals;
     using Lanlavik.Porc.Core.Breeding.Results;
     using Lanlavik.Porc.Core.Common;
     using Lanlavik.Porc.Core.Common.Preferences;
     using Lanlavik.Porc.Core.Common.Remarks;
-    using Lanlavik.Porc.Core.Common.Shared;
-    using Lanlavik.Porc.Core.Common.Sows;
 
     public static partial class BodyConditionRule
     {

@@ -14,9 +14,6 @@ using System.Linq;
 using Lanlavik.Porc.Core;
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Common;
-using Lanlavik.Porc.Core.Equipment;
-using Lanlavik.Porc.Core.Common.Rules;
-using Lanlavik.Porc.Core.Production;
 using Lanlavik.Porc.Core.Breeding.Results.SowInputDelays;
 using Lanlavik.Porc.Core.Breeding.Preferences;
 #endregion

@@ -9,7 +9,6 @@ namespace Lanlavik.Porc.Core.Breeding.Results.FertilityAnalyses
 	using System.Diagnostics.CodeAnalysis;
 	using System.Collections.Generic;
 	using Lanlavik.Porc.Core.Common;
-	using Lanlavik.Porc.Core.Breeding.Sows;
 	using Lanlavik.Porc.Core.Breeding.Batches;
 	using Lanlavik.Porc.Common;
 

@@ -9,7 +9,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.FertilityAnalyses
 	/// <summary>
 	/// Rules around <see cref="FertilityAnalysisDetail"/> entity.
 	/// </summary>
-	public static class FertilityAnalysisRule
+	public static partial class FertilityAnalysisRule
 	{
 		#region Methods
 		/// <summary>

@@ -4,7 +4,6 @@ using System.Linq;
 using Lanlavik;
 using Lanlavik.Data;
 using Lanlavik.Porc.Common;
-using Lanlavik.Porc.Core.BusinessErrorKindsCore;
 using Lanlavik.Porc.Core.Common.Localizations;
 
 namespace Lanlavik.Porc.Core.Breeding.Results.LocalizationFollowUps

@@ -1,5 +1,3 @@
-using Lanlavik.Porc.Core.Entities.Breeding.Results;
-using Lanlavik.Porc.Core.Data.Breeding.Results;
 using System;
 using System.Collections.Generic;
 using System.Linq;

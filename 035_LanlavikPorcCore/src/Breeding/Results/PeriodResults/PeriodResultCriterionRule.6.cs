@@ -2,15 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using Lanlavik.Porc.Core.Common.Results;
-using Lanlavik.Porc.Core.Entities;
-using Lanlavik.Porc.Core.Sows;
 
 namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
 {
     /// <summary>
     /// Rules applied to a computed period result criterion before it is shown.
     /// </summary>
-    public static class PeriodResultCriterionRule
+    public static partial class PeriodResultCriterionRule
     {
         #region UpdatePeriodResultCriterionWithStatus
         /// <summary>

@@ -6,12 +6,10 @@ using System.Linq.Expressions;
 using System.Globalization;
 using Lanlavik.Data;
 using Lanlavik.Data.AdvancedFilter;
-using Lanlavik.Porc.Core.BusinessErrorKindsCore;
 using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Common.Results;
 using Lanlavik.Reflection;
-using Lanlavik.Porc.Core.Sows;
 
 namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
 {

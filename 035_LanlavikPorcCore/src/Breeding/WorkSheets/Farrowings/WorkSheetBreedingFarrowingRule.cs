@@ -4,17 +4,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Lanlavik.Data;
-using Lanlavik.Data.Linq.Queries;
 using Lanlavik.Porc.Common;
-using Lanlavik.Porc.Core.Breeding.Sows;
-using Lanlavik.Porc.Core.Breeding.Sows.Locations;
 using Lanlavik.Porc.Core.Breeding.WorkSheets.Farrowings;
-using Lanlavik.Porc.Core.Breeding.WorkSheets.Inseminations;
-using Lanlavik.Porc.Core.Breeding.WorkSheets.Parturitions;
 using Lanlavik.Porc.Core.Breeding.WorkSheets.Weanings;
-using Lanlavik.Porc.Core.Common.Common;
-using Lanlavik.Porc.Core.Common.Netics;
-using Lanlavik.Porc.Common.Rules;
 
 #endregion
 

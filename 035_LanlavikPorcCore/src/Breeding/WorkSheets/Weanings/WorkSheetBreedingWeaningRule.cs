@@ -4,19 +4,9 @@ using System.Linq;
 using System.Linq.Expressions;
 
 using Lanlavik.Data;
-using Lanlavik.DataTypes;
-using Lanlavik.Extended.Orm;
-using Lanlavik.Extended.Security;
-using Lanlavik.Porc.Core.Batchs;
 using Lanlavik.Porc.Core.Breeding;
-using Lanlavik.Porc.Core.Breeding.Batchs;
-using Lanlavik.Porc.Core.Breeding.Farrowings;
 using Lanlavik.Porc.Core.Breeding.WorkSheets.Farrowings;
-using Lanlavik.Porc.Core.Breeding.WorkSheets.Pregnancies;
 using Lanlavik.Porc.Core.Breeding.WorkSheets.Weanings;
-using Lanlavik.Porc.Core.Catalog.Batchs;
-using Lanlavik.Porc.Core.Stocks;
-using Lanlavik.Porc.Core.Stocks.Categories;
 
 namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Weanings
 {

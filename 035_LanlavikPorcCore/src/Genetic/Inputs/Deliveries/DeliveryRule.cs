@@ -7,12 +7,10 @@ using Lanlavik.Data;
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Genetic;
-using Lanlavik.Porc.Core.Genetic.Batches;
 using Lanlavik.Porc.Core.Genetic.Inputs;
 using Lanlavik.Porc.Core.Genetic.Inputs.Deliveries;
 using Lanlavik.Porc.Core.Genetic.Inputs.Deliveries.Filters;
 using Lanlavik.Porc.Core.Genetic.Inputs.Tattooings;
-using Lanlavik.Porc.Core.Genetic.MatingsRules;
 using Lanlavik.Porc.Core.Thirds;
 
 #endregion

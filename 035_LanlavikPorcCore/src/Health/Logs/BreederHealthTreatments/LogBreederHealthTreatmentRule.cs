@@ -1,5 +1,4 @@
 using Lanlavik.Data;
-using Lanlavik.Porc.Core.Health.Events;
 using Lanlavik;
 
 namespace Lanlavik.Porc.Core.Health.Logs.BreederHealthTreatments

@@ -1,5 +1,4 @@
 using Lanlavik.Data;
-using Lanlavik.IW.Business.Entities;
 using Lanlavik.Porc.Core;
 using System.Linq.Expressions;
 

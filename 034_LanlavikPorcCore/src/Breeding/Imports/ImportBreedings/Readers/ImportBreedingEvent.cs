@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.Serialization;
 
-using Lanlavik.Porc.Framework;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Breeding.Inputs.Outputs;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.Serialization;
 
-using Lanlavik.Porc.Framework;
 
 namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings.Readers
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.Serialization;
 
-using Lanlavik.Porc.Framework;
 using Lanlavik.Porc.Core.Common;
 
 namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings.Readers

@@ -2,7 +2,6 @@ using System;
 using System.Runtime.Serialization;
 
 using Lanlavik.Porc.Core.Company;
-using Lanlavik.Porc.Framework;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Breeding.Inputs.Outputs;
 

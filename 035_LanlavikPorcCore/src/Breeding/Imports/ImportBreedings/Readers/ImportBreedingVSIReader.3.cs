@@ -4,8 +4,6 @@ using System.Globalization;
 using System.Xml.Schema;
 using Lanlavik.Data;
 using Lanlavik.Porc.Core.Breeding;
-using Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings.Facades;
-using Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings.Facades.Dao;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Common.DataExchange;
 using Lanlavik.Porc.Core.Company;

@@ -2,19 +2,12 @@ using System.Collections.Generic;
 using System;
 using System.Globalization;
 using Lanlavik.Data;
-using Lanlavik.Data.ComponentModel;
-using Lanlavik.Porc.Core.Common.Rules;
-using Lanlavik.Porc.Core.Production.Rules;
-using Lanlavik.Porc.Core.Rules;
 using Lanlavik.Porc.Core.Breeding;
-using Lanlavik.Porc.Core.Breeding.Rules;
 using Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Common.DataExchange;
 using Lanlavik.Porc.Core.Genetic;
-using Lanlavik.Porc.Core.Genetic.Rules;
 using Lanlavik.Porc.Core.Genetic.Lists;
-using Lanlavik.Porc.Core.Production;
 
 namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings.Readers
 {

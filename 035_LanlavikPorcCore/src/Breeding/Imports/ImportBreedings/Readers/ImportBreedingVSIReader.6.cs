@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using System.Globalization;
 using Lanlavik;
 using Lanlavik.Data;
-using Lanlavik.Framework;
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings;
 using Lanlavik.Porc.Core.Common;
-using Lanlavik.Porc.Core.Common.Helpers;
 
 namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings.Readers
 {

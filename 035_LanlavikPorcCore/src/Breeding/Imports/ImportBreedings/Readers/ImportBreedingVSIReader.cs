@@ -1,6 +1,4 @@
 using Lanlavik.Data;
-using Lanlavik.Porc.Core.Breeding.Entities;
-using Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings.Exceptions;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Common.DataExchange;
 using System;

@@ -1,0 +1,16 @@
+namespace Lanlavik.Porc.Common
+{
+    /// <summary>
+    /// Outils numériques des calculs Porc.
+    /// </summary>
+    public static class PONumericHelper
+    {
+        /// <summary>
+        /// Valeur donnée, ou la valeur de remplacement si elle est nulle.
+        /// </summary>
+        public static T Nvl<T>(T? value, T replacement) where T : struct
+        {
+            return value ?? replacement;
+        }
+    }
+}
