@@ -97,7 +97,7 @@ namespace Lanlavik.Tests.Patch
                         Assert.Equal(isForcedMode, Patcher.Patch(true, site.Config, isForcedMode: isForcedMode));
 
                         Assert.Equal(isForcedMode ? "new core" : "old core", site.Read("Core.dll"));
-                        Assert.Equal(isForcedMode, running.WaitForExit(5000));
+                        Assert.Equal(isForcedMode, running.HasExited);
                     }
                     finally
                     {
