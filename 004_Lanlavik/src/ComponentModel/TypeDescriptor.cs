@@ -9,7 +9,6 @@ namespace Lanlavik.ComponentModel
 	using System.Reflection;
 
 	using Lanlavik.ComponentModel.Exceptions;
-	using Lanlavik.StringUtils;
 
 	/// <summary>
 	/// Classe permettant de décrire un type pour l'accesseur associé

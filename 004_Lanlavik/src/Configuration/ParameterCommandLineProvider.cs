@@ -27,6 +27,9 @@ namespace Lanlavik.Configuration
 
                 // Init
                 SettingsPropertyValue newValue = new SettingsPropertyValue(property);
+                // Explicitly unset: Mono's SettingsPropertyValue otherwise serializes the type's default,
+                // where .NET Framework gives null.
+                newValue.SerializedValue = null;
 
                 object result = CommandLineHelper.GetValueFlag(cfmParameterName, null);
                 if (result != null)

@@ -60,6 +60,9 @@ namespace Lanlavik.Configuration
 
                     // Init
                     SettingsPropertyValue newValue = new SettingsPropertyValue(property);
+                    // Explicitly unset: Mono's SettingsPropertyValue otherwise serializes the type's default,
+                    // where .NET Framework gives null.
+                    newValue.SerializedValue = null;
 
                     // Properties missing from the file are still added, with a null
                     // SerializedValue, so the result lines up with the requested collection.

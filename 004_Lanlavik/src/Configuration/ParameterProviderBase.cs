@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Specialized;
 using System.Configuration;
 using System.Globalization;
@@ -25,14 +26,20 @@ namespace Lanlavik.Configuration
     /// <exception cref="T:System.Configuration.SettingsPropertyNotFoundException">The <paramref name="property" /> could not be found.</exception>
     /// <exception cref="T:System.Configuration.SettingsPropertyWrongTypeException">The <paramref name="property" /> is the wrong type.</exception>
     [PermissionSet(SecurityAction.LinkDemand, Name = "FullTrust")]
-    public abstract SettingsPropertyValue GetPreviousVersion(SettingsContext context, SettingsProperty property);
+    public virtual SettingsPropertyValue GetPreviousVersion(SettingsContext context, SettingsProperty property)
+    {
+      throw new NotSupportedException();
+    }
 
     /// <summary>
     /// Resets the application settings to their default values for the specified application instance.
     /// </summary>
     /// <param name="context">A <see cref="T:System.Configuration.SettingsContext" /> containing context data to be used while performing the reset.</param>
     [PermissionSet(SecurityAction.LinkDemand, Name = "FullTrust")]
-    public abstract void Reset(SettingsContext context);               
+    public virtual void Reset(SettingsContext context)
+    {
+      throw new NotSupportedException();
+    }
 
     /// <summary>
     /// Updates a previous version of user-scoped application settings to the current version.
@@ -40,7 +47,19 @@ namespace Lanlavik.Configuration
     /// <param name="context">A <see cref="T:System.Configuration.SettingsContext" /> containing context data to be used while performing the upgrade.</param>
     /// <param name="properties">A <see cref="T:System.Configuration.SettingsPropertyCollection" /> containing properties to copy from a previous version of the application.</param>
     [PermissionSet(SecurityAction.LinkDemand, Name = "FullTrust")]
-    public abstract void Upgrade(SettingsContext context, SettingsPropertyCollection properties);
+    public virtual void Upgrade(SettingsContext context, SettingsPropertyCollection properties)
+    {
+      throw new NotSupportedException();
+    }
+
+    /// <summary>
+    /// Read-only providers (command line, ini file) keep nothing: the values are left as they are.
+    /// </summary>
+    /// <param name="context">A <see cref="T:System.Configuration.SettingsContext" /> describing the current application usage.</param>
+    /// <param name="collection">The <see cref="T:System.Configuration.SettingsPropertyValue" /> objects to store.</param>
+    public override void SetPropertyValues(SettingsContext context, SettingsPropertyValueCollection collection)
+    {
+    }
     
     /// <summary>
     /// Initializes a new instance of the provider, and sets the name of the provider if it is not empty.

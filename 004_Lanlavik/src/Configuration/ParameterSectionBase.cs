@@ -74,6 +74,14 @@ namespace Lanlavik.Configuration
       // Runs before derived constructors, so the context already holds this when a provider first
       // reads the section.
       Context[ParameterClassContext] = this;
+
+      // The providers expect the group named by SettingsGroupNameAttribute, as .NET Framework
+      // gives it; Mono's ApplicationSettingsBase gives the type's full name instead.
+      SettingsGroupNameAttribute groupName = (SettingsGroupNameAttribute)System.Attribute.GetCustomAttribute(GetType(), typeof(SettingsGroupNameAttribute));
+      if (groupName != null)
+      {
+        Context["GroupName"] = groupName.GroupName;
+      }
     }
 
     protected ParameterSectionBase(ParameterSectionBase owner) : this()
