@@ -33,15 +33,16 @@ namespace Lanlavik.Progiciel
         /// </summary>
         public static string UserComputerFilePath
         {
-            get { return Path.Combine(UserComputerDirectoryPath, "UserInformations.config"); }
+            get { return Path.Combine(Directory.CreateDirectory(UserComputerDirectoryPath).FullName, "UserInformations.config"); }
         }
 
         /// <summary>
-        /// Répertoire de l'utilisateur pour l'application.
+        /// Répertoire de l'utilisateur pour l'application, créé s'il n'existe pas (the settings
+        /// store does not create it).
         /// </summary>
         public static string UserComputerApplicationDirectoryPath
         {
-            get { return Path.Combine(UserComputerDirectoryPath, RadicalApplication ?? string.Empty); }
+            get { return Directory.CreateDirectory(Path.Combine(UserComputerDirectoryPath, RadicalApplication ?? string.Empty)).FullName; }
         }
 
         /// <summary>
