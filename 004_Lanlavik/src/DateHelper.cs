@@ -227,7 +227,7 @@ namespace Lanlavik
         /// <param name="date2">date to compare</param>
         /// <param name="comparisonType">optional comparison type : see ComparesDates to have details</param>
         /// <returns>Check if the date1 is greater than a date2</returns>
-        public static bool IsGreaterThan(this DateTime date1, DateTime? date2, DateComparisonType comparisonType)
+        public static bool IsGreaterThan(this DateTime date1, DateTime? date2, DateComparisonType comparisonType = DateComparisonType.DateAndTime)
         {
             return IsGreaterThan((DateTime?)date1, date2, comparisonType);
         }
@@ -239,7 +239,7 @@ namespace Lanlavik
         /// <param name="date2">date to compare</param>
         /// <param name="comparisonType">optional comparison type : see ComparesDates to have details</param>
         /// <returns>Check if the date1 is greater than a date2</returns>
-        public static bool IsGreaterThan(this DateTime? date1, DateTime? date2, DateComparisonType comparisonType)
+        public static bool IsGreaterThan(this DateTime? date1, DateTime? date2, DateComparisonType comparisonType = DateComparisonType.DateAndTime)
         {
             // Either date being null gives false, never an exception.
             if (date1 != null && date2 != null)
@@ -276,7 +276,7 @@ namespace Lanlavik
         /// <param name="date2">date to compare</param>
         /// <param name="comparisonType">optional comparison type : see ComparesDates to have details</param>
         /// <returns>Check if the date1 is greater than or equal to date2</returns>
-        public static bool IsGreaterThanOrEqualTo(this DateTime date1, DateTime? date2, DateComparisonType comparisonType)
+        public static bool IsGreaterThanOrEqualTo(this DateTime date1, DateTime? date2, DateComparisonType comparisonType = DateComparisonType.DateAndTime)
         {
             return IsGreaterThanOrEqualTo((DateTime?)date1, date2, comparisonType);
         }
@@ -288,7 +288,7 @@ namespace Lanlavik
         /// <param name="date2">date to compare</param>
         /// <param name="comparisonType">optional comparison type : see ComparesDates to have details</param>
         /// <returns>Check if the date1 is greater than or equal to date2</returns>
-        public static bool IsGreaterThanOrEqualTo(this DateTime? date1, DateTime? date2, DateComparisonType comparisonType)
+        public static bool IsGreaterThanOrEqualTo(this DateTime? date1, DateTime? date2, DateComparisonType comparisonType = DateComparisonType.DateAndTime)
         {
             if (date1 != null && date2 != null)
             {
@@ -320,7 +320,7 @@ namespace Lanlavik
         /// <param name="date2">date to compare</param>
         /// <param name="comparisonType">optional comparison type : see ComparesDates to have details</param>
         /// <returns>Check if the date1 is less than date2</returns>
-        public static bool IsLessThan(this DateTime date1, DateTime? date2, DateComparisonType comparisonType)
+        public static bool IsLessThan(this DateTime date1, DateTime? date2, DateComparisonType comparisonType = DateComparisonType.DateAndTime)
         {
             return IsLessThan(new DateTime?(date1), date2, comparisonType);
         }
@@ -332,7 +332,7 @@ namespace Lanlavik
         /// <param name="date2">date to compare</param>
         /// <param name="comparisonType">optional comparison type : see ComparesDates to have details</param>
         /// <returns>Check if the date1 is less than date2</returns>
-        public static bool IsLessThan(this DateTime? date1, DateTime? date2, DateComparisonType comparisonType)
+        public static bool IsLessThan(this DateTime? date1, DateTime? date2, DateComparisonType comparisonType = DateComparisonType.DateAndTime)
         {
             if (date1 != null && date2 != null)
             {
@@ -364,7 +364,7 @@ namespace Lanlavik
         /// <param name="date2">date 2 to compare</param>
         /// <param name="comparisonType">optional comparisonType default DateComparisonType.DateAndTime</param>
         /// <returns>return true if date1 is less than or equal to date2</returns>
-        public static bool IsLessThanOrEqualTo(this DateTime date1, DateTime? date2, DateComparisonType comparisonType)
+        public static bool IsLessThanOrEqualTo(this DateTime date1, DateTime? date2, DateComparisonType comparisonType = DateComparisonType.DateAndTime)
         {
             return IsLessThanOrEqualTo((DateTime?)date1, date2, comparisonType);
         }
@@ -376,7 +376,7 @@ namespace Lanlavik
         /// <param name="date2">date 2 to compare</param>
         /// <param name="comparisonType">optional comparisonType default DateComparisonType.DateAndTime</param>
         /// <returns>return true if date1 is less than or equal to date2</returns>
-        public static bool IsLessThanOrEqualTo(this DateTime? date1, DateTime? date2, DateComparisonType comparisonType)
+        public static bool IsLessThanOrEqualTo(this DateTime? date1, DateTime? date2, DateComparisonType comparisonType = DateComparisonType.DateAndTime)
         {
             if (date1 != null && date2 != null)
             {
@@ -408,7 +408,7 @@ namespace Lanlavik
         /// <param name="date2">date 2 to compare</param>
         /// <param name="comparisonType">optional comparisonType default DateComparisonType.DateAndTime</param>
         /// <returns>return true if date1 is equal to date2</returns>
-        public static bool IsEqualTo(this DateTime date1, DateTime? date2, DateComparisonType comparisonType)
+        public static bool IsEqualTo(this DateTime date1, DateTime? date2, DateComparisonType comparisonType = DateComparisonType.DateAndTime)
         {
             return IsEqualTo((DateTime?)date1, date2, comparisonType);
         }
@@ -420,7 +420,7 @@ namespace Lanlavik
         /// <param name="date2">date 2 to compare</param>
         /// <param name="comparisonType">optional comparisonType default DateComparisonType.DateAndTime</param>
         /// <returns>return true if date1 is equal to date2</returns>
-        public static bool IsEqualTo(this DateTime? date1, DateTime? date2, DateComparisonType comparisonType)
+        public static bool IsEqualTo(this DateTime? date1, DateTime? date2, DateComparisonType comparisonType = DateComparisonType.DateAndTime)
         {
             if (date1 != null && date2 != null)
             {
@@ -458,7 +458,7 @@ namespace Lanlavik
         /// <param name="date2">date2 at least a date is equal to dateToCompare, then this function return true</param>
         /// <param name="comparisonType">optional comparisonType default DateComparisonType.DateAndTime</param>
         /// <returns>return true if dateToCompare is between date1 and date2</returns>
-        public static bool IsBetween(this DateTime dateToCompare, DateTime? date1, DateTime? date2, DateComparisonType comparisonType)
+        public static bool IsBetween(this DateTime dateToCompare, DateTime? date1, DateTime? date2, DateComparisonType comparisonType = DateComparisonType.DateAndTime)
         {
             return IsBetween((DateTime?)dateToCompare, date1, date2, comparisonType);
         }
@@ -471,7 +471,7 @@ namespace Lanlavik
         /// <param name="date2">date2 at least a date is equal to dateToCompare, then this function return true</param>
         /// <param name="comparisonType">optional comparisonType default DateComparisonType.DateAndTime</param>
         /// <returns>return true if dateToCompare is between date1 and date2</returns>
-        public static bool IsBetween(this DateTime? dateToCompare, DateTime? date1, DateTime? date2, DateComparisonType comparisonType)
+        public static bool IsBetween(this DateTime? dateToCompare, DateTime? date1, DateTime? date2, DateComparisonType comparisonType = DateComparisonType.DateAndTime)
         {
             if (date1 != null && date2 != null && dateToCompare != null)
             {
@@ -567,7 +567,7 @@ namespace Lanlavik
         /// <param name="date2">The second date to compare</param>
         /// <param name="comparisonType">The comparison type to use instead of default type</param>
         /// <returns>An integer between -1 / 0 / 1</returns>
-        public static int ComparesDates(this DateTime date1, DateTime? date2, DateComparisonType comparisonType)
+        public static int ComparesDates(this DateTime date1, DateTime? date2, DateComparisonType comparisonType = DateComparisonType.DateAndTime)
         {
             return ComparesDates((DateTime?)date1, date2, comparisonType);
         }
@@ -580,7 +580,7 @@ namespace Lanlavik
         /// <param name="date2">The second date to compare</param>
         /// <param name="comparisonType">The comparison type to use instead of default type</param>
         /// <returns>An integer between -1 / 0 / 1</returns>
-        public static int ComparesDates(this DateTime? date1, DateTime? date2, DateComparisonType comparisonType)
+        public static int ComparesDates(this DateTime? date1, DateTime? date2, DateComparisonType comparisonType = DateComparisonType.DateAndTime)
         {
 
             if (date1 == null)
