@@ -1,6 +1,7 @@
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
+using Lanlavik.Data.Internal;
 
 namespace Lanlavik.Data
 {
@@ -16,6 +17,24 @@ namespace Lanlavik.Data
         public int GetViolationsCount(BusinessViolationLevel level)
         {
             return this.Count(v => v.Level == level);
+        }
+
+        /// <summary>
+        /// Adds a violation whose message is read from the application resources.
+        /// </summary>
+        public BusinessViolation Add(int errorKind, BusinessViolationLevel level, string messageKey, params object[] parameters)
+        {
+            return Add(errorKind, level, ResourceTypes.Application, messageKey, parameters);
+        }
+
+        /// <summary>
+        /// Adds a violation whose message is read from the given resources.
+        /// </summary>
+        public BusinessViolation Add(int errorKind, BusinessViolationLevel level, ResourceTypes resourceType, string messageKey, params object[] parameters)
+        {
+            var violation = new BusinessViolation(errorKind, level, resourceType, messageKey, parameters);
+            Add(violation);
+            return violation;
         }
     }
 }

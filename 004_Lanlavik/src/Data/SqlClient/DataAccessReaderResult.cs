@@ -1,0 +1,155 @@
+using System;
+using System.Data;
+using System.Globalization;
+
+namespace Lanlavik.Data.SqlClient
+{
+    /// <summary>
+    /// The rows read by a command, read by column name. A command that failed gives an empty result
+    /// (its error is in the business result of the session).
+    /// </summary>
+    public class DataAccessReaderResult : IDisposable
+    {
+        private IDataReader _reader;
+
+        /// <summary>
+        /// Initializes the result over a data reader (null for no rows).
+        /// </summary>
+        public DataAccessReaderResult(IDataReader reader)
+        {
+            _reader = reader;
+        }
+
+        /// <summary>
+        /// Gets the data reader read, or null when the command failed.
+        /// </summary>
+        public IDataReader Reader
+        {
+            get { return _reader; }
+        }
+
+        /// <summary>
+        /// Gets whether the reader is closed (a failed command's result always is).
+        /// </summary>
+        public bool IsClosed
+        {
+            get { return _reader == null || _reader.IsClosed; }
+        }
+
+        /// <summary>
+        /// Gets the raw value of a column of the current row (DBNull for null).
+        /// </summary>
+        public object this[string name]
+        {
+            get { return _reader[name]; }
+        }
+
+        /// <summary>
+        /// Moves to the next row; false when there is none.
+        /// </summary>
+        public bool Read()
+        {
+            return _reader != null && !_reader.IsClosed && _reader.Read();
+        }
+
+        /// <summary>
+        /// Moves to the next result set; false when there is none.
+        /// </summary>
+        public bool NextResult()
+        {
+            return _reader != null && !_reader.IsClosed && _reader.NextResult();
+        }
+
+        /// <summary>
+        /// Gets whether a column of the current row is null.
+        /// </summary>
+        public bool IsDBNull(string name)
+        {
+            return _reader.IsDBNull(_reader.GetOrdinal(name));
+        }
+
+        /// <summary>
+        /// Gets a string column; null for a null value.
+        /// </summary>
+        public string GetStringValue(string name)
+        {
+            object value = _reader[name];
+            return value == null || value is DBNull ? null : System.Convert.ToString(value, CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
+        /// Gets a uniqueidentifier column; it must not be null.
+        /// </summary>
+        public Guid GetGuidValue(string name)
+        {
+            return GetValue<Guid>(name);
+        }
+
+        /// <summary>
+        /// Gets a column that must not be null, converted to T (numbers are widened or narrowed,
+        /// enums are read from their number).
+        /// </summary>
+        public T GetValue<T>(string name)
+        {
+            object value = _reader[name];
+            if (value == null || value is DBNull)
+            {
+                throw new InvalidCastException(string.Format(CultureInfo.InvariantCulture, "Column '{0}' is null and cannot be read as {1}.", name, typeof(T).Name));
+            }
+            return Convert<T>(value);
+        }
+
+        /// <summary>
+        /// Gets a column that may be null, converted to T.
+        /// </summary>
+        public T? GetNullableValue<T>(string name) where T : struct
+        {
+            object value = _reader[name];
+            return value == null || value is DBNull ? (T?)null : Convert<T>(value);
+        }
+
+        /// <summary>
+        /// Gets the schema of the current result set.
+        /// </summary>
+        public DataTable GetSchemaTable()
+        {
+            return _reader.GetSchemaTable();
+        }
+
+        /// <summary>
+        /// Closes the reader.
+        /// </summary>
+        public void Close()
+        {
+            if (_reader != null)
+            {
+                _reader.Close();
+            }
+        }
+
+        /// <summary>
+        /// Closes and releases the reader.
+        /// </summary>
+        public void Dispose()
+        {
+            if (_reader != null)
+            {
+                _reader.Dispose();
+                _reader = null;
+            }
+        }
+
+        private static T Convert<T>(object value)
+        {
+            if (value is T)
+            {
+                return (T)value;
+            }
+            if (typeof(T).IsEnum)
+            {
+                return (T)Enum.ToObject(typeof(T), value);
+            }
+            return (T)System.Convert.ChangeType(value, typeof(T), CultureInfo.InvariantCulture);
+        }
+    }
+}

@@ -1,0 +1,15 @@
+namespace Lanlavik.Data.SqlClient
+{
+    /// <summary>
+    /// The kind of an error raised by SQL Server, as far as the data access tells them apart.
+    /// </summary>
+    public enum SqlExceptionKind
+    {
+        /// <summary>Any other error.</summary>
+        Unknown = 0,
+        /// <summary>A foreign key (reference) constraint was broken (error 547).</summary>
+        ReferentialIntegrity = 1,
+        /// <summary>A unique key or unique index was broken (errors 2627, 2601).</summary>
+        DuplicateKey = 2,
+    }
+}
