@@ -86,14 +86,6 @@ namespace Lanlavik.Data
         }
 
         /// <summary>
-        /// Gets the enum value (of T, which may be nullable) stored in data as <paramref name="numericValue"/>; null gives null.
-        /// </summary>
-        public static T GetValueOfEnum<T>(int? numericValue)
-        {
-            return numericValue.HasValue ? GetValueOfEnum<T>(numericValue.Value) : default(T);
-        }
-
-        /// <summary>
         /// Tries to read the enum value stored in data as <paramref name="dataValue"/>.
         /// </summary>
         public static bool Parse<T>(string dataValue, out T value)

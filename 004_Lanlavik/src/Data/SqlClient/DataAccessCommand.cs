@@ -8,7 +8,8 @@ using System.IO;
 namespace Lanlavik.Data.SqlClient
 {
     /// <summary>
-    /// A SQL command of a data access session. An SQL Server error met while it runs does not throw:
+    /// A SQL command of a data access session; its connection is opened when it first runs. An SQL
+    /// Server error met while it opens or runs does not throw:
     /// it goes into the business result (through the session's exception handler) and the command gives
     /// an empty result.
     /// </summary>
@@ -194,6 +195,10 @@ namespace Lanlavik.Data.SqlClient
         {
             try
             {
+                if (_command.Connection != null && _command.Connection.State == ConnectionState.Closed)
+                {
+                    _command.Connection.Open();
+                }
                 return execute(_command);
             }
             catch (SqlException exception)

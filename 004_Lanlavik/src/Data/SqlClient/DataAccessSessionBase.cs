@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Data.SqlClient;
 using System.Transactions;
 
 namespace Lanlavik.Data.SqlClient
@@ -72,12 +73,14 @@ namespace Lanlavik.Data.SqlClient
         }
 
         /// <summary>
-        /// Creates a text command, opening the connection in the session's transaction if needed.
+        /// Creates a text command on the session's connection (opened, in the session's transaction,
+        /// when a command first runs).
         /// </summary>
         public DataAccessCommand CreateSqlCommand(string commandText)
         {
-            ConnectBase connection = Connection;
-            return new DataAccessCommand(connection.CreateSqlCommand(commandText), _businessResult, ExceptionHandler);
+            SqlCommand command = Connection.CurrentConnection.CreateCommand();
+            command.CommandText = commandText;
+            return new DataAccessCommand(command, _businessResult, ExceptionHandler);
         }
 
         /// <summary>

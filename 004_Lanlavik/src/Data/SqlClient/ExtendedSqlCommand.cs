@@ -7,7 +7,7 @@ namespace Lanlavik.Data.SqlClient
     public class ExtendedSqlCommand : DataAccessCommand
     {
         /// <summary>
-        /// Creates a command on the connection (opened if needed); SQL errors are thrown.
+        /// Creates a command on the connection (opened when it runs); SQL errors are thrown.
         /// </summary>
         public ExtendedSqlCommand(ConnectBase connection)
             : this(connection, null)
@@ -15,10 +15,10 @@ namespace Lanlavik.Data.SqlClient
         }
 
         /// <summary>
-        /// Creates a command on the connection (opened if needed); SQL errors go into <paramref name="br"/>.
+        /// Creates a command on the connection (opened when it runs); SQL errors go into <paramref name="br"/>.
         /// </summary>
         public ExtendedSqlCommand(ConnectBase connection, BusinessResult br)
-            : base(connection.CreateSqlCommand(string.Empty), br, null)
+            : base(connection.CurrentConnection.CreateCommand(), br, null)
         {
         }
     }
