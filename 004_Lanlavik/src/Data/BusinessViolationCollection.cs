@@ -20,6 +20,14 @@ namespace Lanlavik.Data
         }
 
         /// <summary>
+        /// Adds a violation with no message.
+        /// </summary>
+        public BusinessViolation Add(int errorKind, BusinessViolationLevel level)
+        {
+            return Add(errorKind, level, ResourceTypes.Application, null);
+        }
+
+        /// <summary>
         /// Adds a violation whose message is read from the application resources.
         /// </summary>
         public BusinessViolation Add(int errorKind, BusinessViolationLevel level, string messageKey, params object[] parameters)
