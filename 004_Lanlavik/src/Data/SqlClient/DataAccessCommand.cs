@@ -111,6 +111,16 @@ namespace Lanlavik.Data.SqlClient
         /// <summary>Sets a table-valued parameter of a SQL table type.</summary>
         public void SetParam(string name, DataTable value, string sqlDataTableTypeName) { Parameters.Add(SqlParameterHelper.GetParameter(name, value, sqlDataTableTypeName)); }
 
+        /// <summary>Sets the parameter of a described field (null is sent as DBNull).</summary>
+        public void SetParam(IDataAccessDBParameterDescription field, object value)
+        {
+            if (field == null)
+            {
+                throw new ArgumentNullException("field");
+            }
+            Parameters.Add(SqlParameterHelper.GetParameter(field.ParameterName, value));
+        }
+
         /// <summary>Sets a table-valued parameter.</summary>
         public void SetParam(DataAccessTableParameterBase param)
         {

@@ -108,6 +108,30 @@ namespace Lanlavik.Data.SqlClient
             return value == null || value is DBNull ? (T?)null : Convert<T>(value);
         }
 
+        /// <summary>Gets a string column of a described field; null for a null value.</summary>
+        public string GetStringValue(DataAccessFieldDescription field)
+        {
+            return GetStringValue(field.Name);
+        }
+
+        /// <summary>Gets a uniqueidentifier column of a described field; it must not be null.</summary>
+        public Guid GetGuidValue(DataAccessFieldDescription field)
+        {
+            return GetGuidValue(field.Name);
+        }
+
+        /// <summary>Gets a column of a described field that must not be null.</summary>
+        public T GetValue<T>(DataAccessFieldDescription field)
+        {
+            return GetValue<T>(field.Name);
+        }
+
+        /// <summary>Gets a column of a described field that may be null.</summary>
+        public T? GetNullableValue<T>(DataAccessFieldDescription field) where T : struct
+        {
+            return GetNullableValue<T>(field.Name);
+        }
+
         /// <summary>
         /// Gets the schema of the current result set.
         /// </summary>

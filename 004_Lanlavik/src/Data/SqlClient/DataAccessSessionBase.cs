@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Globalization;
 using System.Data.SqlClient;
 using System.Transactions;
 
@@ -81,6 +82,14 @@ namespace Lanlavik.Data.SqlClient
             SqlCommand command = Connection.CurrentConnection.CreateCommand();
             command.CommandText = commandText;
             return new DataAccessCommand(command, _businessResult, ExceptionHandler);
+        }
+
+        /// <summary>
+        /// Creates a text command from a format and its arguments (names of described elements).
+        /// </summary>
+        public DataAccessCommand CreateSqlCommand(string commandTextFormat, params object[] args)
+        {
+            return CreateSqlCommand(string.Format(CultureInfo.InvariantCulture, commandTextFormat, args));
         }
 
         /// <summary>
