@@ -90,7 +90,7 @@ namespace Lanlavik.Data
                 if (_namesById == null)
                 {
                     var names = new Dictionary<int, string>();
-                    IEnumerable<Type> roots = typeof(BusinessErrorKinds).Assembly.GetTypes().Where(t => typeof(BusinessErrorKinds).IsAssignableFrom(t));
+                    IEnumerable<Type> roots = LoadableTypes().Where(t => typeof(BusinessErrorKinds).IsAssignableFrom(t));
                     foreach (Type root in roots.OrderBy(t => t == typeof(BusinessErrorKinds) ? 0 : 1))
                     {
                         AddNames(root, root.Name, names);
@@ -98,6 +98,21 @@ namespace Lanlavik.Data
                     _namesById = names;
                 }
                 return _namesById;
+            }
+        }
+
+        /// <summary>
+        /// The types of this assembly that can be loaded (those depending on a missing assembly are skipped).
+        /// </summary>
+        private static IEnumerable<Type> LoadableTypes()
+        {
+            try
+            {
+                return typeof(BusinessErrorKinds).Assembly.GetTypes();
+            }
+            catch (ReflectionTypeLoadException exception)
+            {
+                return exception.Types.Where(t => t != null);
             }
         }
 

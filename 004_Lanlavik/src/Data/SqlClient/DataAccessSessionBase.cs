@@ -1,5 +1,7 @@
 using System;
 using System.Data;
+using System.Globalization;
+using System.Data.SqlClient;
 using System.Transactions;
 
 namespace Lanlavik.Data.SqlClient
@@ -72,12 +74,22 @@ namespace Lanlavik.Data.SqlClient
         }
 
         /// <summary>
-        /// Creates a text command, opening the connection in the session's transaction if needed.
+        /// Creates a text command on the session's connection (opened, in the session's transaction,
+        /// when a command first runs).
         /// </summary>
         public DataAccessCommand CreateSqlCommand(string commandText)
         {
-            ConnectBase connection = Connection;
-            return new DataAccessCommand(connection.CreateSqlCommand(commandText), _businessResult, ExceptionHandler);
+            SqlCommand command = Connection.CurrentConnection.CreateCommand();
+            command.CommandText = commandText;
+            return new DataAccessCommand(command, _businessResult, ExceptionHandler);
+        }
+
+        /// <summary>
+        /// Creates a text command from a format and its arguments (names of described elements).
+        /// </summary>
+        public DataAccessCommand CreateSqlCommand(string commandTextFormat, params object[] args)
+        {
+            return CreateSqlCommand(string.Format(CultureInfo.InvariantCulture, commandTextFormat, args));
         }
 
         /// <summary>
