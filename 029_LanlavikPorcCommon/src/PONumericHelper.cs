@@ -12,5 +12,13 @@ namespace Lanlavik.Porc.Common
         {
             return value ?? replacement;
         }
+
+        /// <summary>
+        /// Valeur décimale donnée, ou la valeur de remplacement si elle est nulle.
+        /// </summary>
+        public static decimal Nvl(decimal? value, decimal replacement)
+        {
+            return value ?? replacement;
+        }
     }
 }

@@ -1,0 +1,35 @@
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Lanlavik.Data
+{
+    /// <summary>
+    /// Emptiness tests on sequences (lists, arrays, dictionaries, strings).
+    /// </summary>
+    public static class EnumerableHelper
+    {
+        /// <summary>
+        /// True when the sequence is null or has no item.
+        /// </summary>
+        public static bool IsNullOrEmpty<T>(this IEnumerable<T> source)
+        {
+            return source == null || !source.Any();
+        }
+
+        /// <summary>
+        /// True when the sequence is not null and has at least one item.
+        /// </summary>
+        public static bool IsNotNullOrEmpty<T>(this IEnumerable<T> source)
+        {
+            return !IsNullOrEmpty(source);
+        }
+
+        /// <summary>
+        /// True when the (non-null) sequence has no item.
+        /// </summary>
+        public static bool IsEmpty<T>(this IEnumerable<T> source)
+        {
+            return !source.Any();
+        }
+    }
+}
