@@ -6,13 +6,14 @@ using Lanlavik.Data.SqlClient;
 namespace Lanlavik.Data
 {
     /// <summary>
-    /// A database connection whose connection string comes from the current
+    /// A database connection whose connection string comes from the current (by default the setup
+    /// parameters')
     /// <see cref="ConnectionStringRuleBase"/> (by <see cref="ConnectionType"/>), optionally pointed at another
     /// server or database. The connection itself is created on first use and opened by <see cref="Open"/>.
     /// </summary>
     public class ConnectBase : IDisposable
     {
-        private static ConnectionStringRuleBase _connectionStringRule;
+        private static ConnectionStringRuleBase _connectionStringRule = new SetupParametersConnectionStringRule();
         private readonly string _connectionString;
         private SqlConnection _connection;
 
