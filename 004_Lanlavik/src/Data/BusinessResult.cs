@@ -42,11 +42,27 @@ namespace Lanlavik.Data
         }
 
         /// <summary>
-        /// Enumerates all the violations of the result.
+        /// Gets all the violations of the result (a copy).
         /// </summary>
-        public IEnumerable<BusinessViolation> AllViolations()
+        public IList<BusinessViolation> AllViolations()
         {
             return Violations.ToList();
+        }
+
+        /// <summary>
+        /// Gets the errors of the result.
+        /// </summary>
+        public IList<BusinessViolation> AllErrors()
+        {
+            return Violations.Where(v => v.Level == BusinessViolationLevel.Error).ToList();
+        }
+
+        /// <summary>
+        /// Gets the warnings of the result.
+        /// </summary>
+        public IList<BusinessViolation> AllWarnings()
+        {
+            return Violations.Where(v => v.Level == BusinessViolationLevel.Warning).ToList();
         }
 
         /// <summary>

@@ -11,7 +11,7 @@ namespace Lanlavik.Data
     /// </summary>
     [Serializable]
     [DataContract(Namespace = "http://schemas.lanlavik.com/Data")]
-    public class BusinessViolation
+    public class BusinessViolation : IBusinessViolation
     {
         /// <summary>
         /// Initializes a new violation; the message is read from the resources at once.
@@ -22,6 +22,7 @@ namespace Lanlavik.Data
             Level = level;
             ResourceType = resourceType;
             MessageKey = messageKey;
+            Parameters = parameters ?? new object[0];
             Message = FormatMessage(resourceType, messageKey, parameters);
         }
 
@@ -50,6 +51,11 @@ namespace Lanlavik.Data
         public string MessageKey { get; private set; }
 
         /// <summary>
+        /// Gets the parameters of the message.
+        /// </summary>
+        public object[] Parameters { get; private set; }
+
+        /// <summary>
         /// Gets the message.
         /// </summary>
         [DataMember]
@@ -60,6 +66,17 @@ namespace Lanlavik.Data
         /// </summary>
         [DataMember]
         public string PropertyName { get; set; }
+
+        /// <summary>
+        /// Gets how the violation is shown (visually by default).
+        /// </summary>
+        [DataMember]
+        public ShowTypes ShowType { get; private set; }
+
+        void IBusinessViolation.SetUIViolationRender(ShowTypes showType)
+        {
+            ShowType = showType;
+        }
 
         /// <summary>
         /// Returns the message.
