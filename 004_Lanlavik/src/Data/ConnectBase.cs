@@ -1,6 +1,8 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
+using System.IO;
+using System.Text.RegularExpressions;
 using Lanlavik.Data.SqlClient;
 
 namespace Lanlavik.Data
@@ -13,9 +15,18 @@ namespace Lanlavik.Data
     /// </summary>
     public class ConnectBase : IDisposable
     {
+        private static readonly Regex GoSeparator = new Regex(@"^\s*GO\s*$", RegexOptions.Multiline | RegexOptions.IgnoreCase | RegexOptions.CultureInvariant);
         private static ConnectionStringRuleBase _connectionStringRule = new SetupParametersConnectionStringRule();
+        private readonly string _dataSource;
+        private readonly string _baseName;
+        private readonly string _loginName;
+        private readonly string _passWord;
         private readonly string _connectionString;
-        private SqlConnection _connection;
+
+        /// <summary>
+        /// The connection, created on first use by <see cref="CreateNewConnection"/>.
+        /// </summary>
+        protected SqlConnection _connection;
 
         /// <summary>
         /// Initializes a connection to the application database.
@@ -29,7 +40,7 @@ namespace Lanlavik.Data
         /// Initializes a connection of the given type.
         /// </summary>
         public ConnectBase(ConnectionType connectionType)
-            : this(connectionType, GetRuleConnectionString(connectionType))
+            : this(null, null, null, null, connectionType)
         {
         }
 
@@ -39,7 +50,7 @@ namespace Lanlavik.Data
         public ConnectBase(ConnectionType connectionType, string connectionString)
         {
             ConnectionType = connectionType;
-            _connectionString = ApplyType(connectionType, connectionString);
+            _connectionString = connectionString;
         }
 
         /// <summary>
@@ -73,22 +84,10 @@ namespace Lanlavik.Data
         public ConnectBase(string dataSource, string baseName, string loginName, string passWord, ConnectionType connectionType)
         {
             ConnectionType = connectionType;
-            var builder = new SqlConnectionStringBuilder(GetRuleConnectionString(connectionType) ?? string.Empty);
-            if (!string.IsNullOrEmpty(dataSource))
-            {
-                builder.DataSource = dataSource;
-            }
-            if (!string.IsNullOrEmpty(baseName))
-            {
-                builder.InitialCatalog = baseName;
-            }
-            if (!string.IsNullOrEmpty(loginName))
-            {
-                builder.IntegratedSecurity = false;
-                builder.UserID = loginName;
-                builder.Password = passWord ?? string.Empty;
-            }
-            _connectionString = ApplyType(connectionType, builder.ConnectionString);
+            _dataSource = dataSource;
+            _baseName = baseName;
+            _loginName = loginName;
+            _passWord = passWord;
         }
 
         /// <summary>
@@ -140,11 +139,49 @@ namespace Lanlavik.Data
         public ConnectionType ConnectionType { get; private set; }
 
         /// <summary>
-        /// Gets the connection string.
+        /// Gets or sets the rule of this connection only, used instead of <see cref="ConnectionStringRule"/>.
+        /// </summary>
+        protected ConnectionStringRuleBase LocalConnectionStringRule { get; set; }
+
+        /// <summary>
+        /// Gets the connection string: the one given, else the rule's for the type, pointed at the server,
+        /// database and login given.
         /// </summary>
         public string ConnectionString
         {
-            get { return _connectionString; }
+            get
+            {
+                string connectionString = _connectionString;
+                if (connectionString == null)
+                {
+                    ConnectionStringRuleBase rule = LocalConnectionStringRule ?? ConnectionStringRule;
+                    if (rule == null)
+                    {
+                        throw new InvalidOperationException("No connection string rule is set (ConnectBase.ConnectionStringRule).");
+                    }
+                    var builder = new SqlConnectionStringBuilder(rule.GetConnectionString(ConnectionType) ?? string.Empty);
+                    if (!string.IsNullOrEmpty(_dataSource))
+                    {
+                        builder.DataSource = _dataSource;
+                    }
+                    if (!string.IsNullOrEmpty(_baseName))
+                    {
+                        builder.InitialCatalog = _baseName;
+                    }
+                    if (!string.IsNullOrEmpty(_loginName))
+                    {
+                        builder.IntegratedSecurity = false;
+                        builder.UserID = _loginName;
+                        builder.Password = _passWord ?? string.Empty;
+                    }
+                    connectionString = builder.ConnectionString;
+                }
+                if (ConnectionType == ConnectionType.Unpooled && !string.IsNullOrEmpty(connectionString))
+                {
+                    connectionString = new SqlConnectionStringBuilder(connectionString) { Pooling = false }.ConnectionString;
+                }
+                return connectionString;
+            }
         }
 
         /// <summary>
@@ -152,15 +189,7 @@ namespace Lanlavik.Data
         /// </summary>
         public SqlConnection CurrentConnection
         {
-            get
-            {
-                if (_connection == null)
-                {
-                    _connection = (SqlConnection)DataAccessProvider.Factory.CreateConnection();
-                    _connection.ConnectionString = _connectionString;
-                }
-                return _connection;
-            }
+            get { return _connection ?? (_connection = CreateNewConnection()); }
         }
 
         /// <summary>
@@ -172,7 +201,7 @@ namespace Lanlavik.Data
             {
                 return _connection != null && _connection.State == ConnectionState.Open
                     ? _connection.Database
-                    : new SqlConnectionStringBuilder(_connectionString).InitialCatalog;
+                    : new SqlConnectionStringBuilder(ConnectionString).InitialCatalog;
             }
         }
 
@@ -181,7 +210,7 @@ namespace Lanlavik.Data
         /// </summary>
         public string DataSource
         {
-            get { return new SqlConnectionStringBuilder(_connectionString).DataSource; }
+            get { return new SqlConnectionStringBuilder(ConnectionString).DataSource; }
         }
 
         /// <summary>
@@ -219,10 +248,48 @@ namespace Lanlavik.Data
         /// </summary>
         public SqlCommand CreateSqlCommand(string commandText)
         {
-            Open();
-            SqlCommand command = CurrentConnection.CreateCommand();
+            SqlCommand command = CreateCommand();
             command.CommandText = commandText;
             return command;
+        }
+
+        /// <summary>
+        /// Creates a command on the connection, opening it if needed.
+        /// </summary>
+        public SqlCommand CreateCommand()
+        {
+            Open();
+            return CurrentConnection.CreateCommand();
+        }
+
+        /// <summary>
+        /// Runs a SQL script read from <paramref name="script"/>, batch by batch (batches are separated by
+        /// GO lines), each with a copy of the parameters.
+        /// </summary>
+        public void ExecuteScriptStream(TextReader script, params SqlParameter[] parameters)
+        {
+            if (script == null)
+            {
+                throw new ArgumentNullException("script");
+            }
+            foreach (string batch in GoSeparator.Split(script.ReadToEnd()))
+            {
+                if (string.IsNullOrWhiteSpace(batch))
+                {
+                    continue;
+                }
+                using (SqlCommand command = CreateSqlCommand(batch))
+                {
+                    if (parameters != null)
+                    {
+                        foreach (SqlParameter parameter in parameters)
+                        {
+                            command.Parameters.Add(((ICloneable)parameter).Clone());
+                        }
+                    }
+                    command.ExecuteNonQuery();
+                }
+            }
         }
 
         /// <summary>
@@ -243,6 +310,16 @@ namespace Lanlavik.Data
         }
 
         /// <summary>
+        /// Creates a new connection on <see cref="ConnectionString"/> through the data access provider.
+        /// </summary>
+        protected SqlConnection CreateNewConnection()
+        {
+            var connection = (SqlConnection)DataAccessProvider.Factory.CreateConnection();
+            connection.ConnectionString = ConnectionString;
+            return connection;
+        }
+
+        /// <summary>
         /// Releases the connection.
         /// </summary>
         protected virtual void Dispose(bool disposing)
@@ -252,25 +329,6 @@ namespace Lanlavik.Data
                 _connection.Dispose();
                 _connection = null;
             }
-        }
-
-        private static string GetRuleConnectionString(ConnectionType connectionType)
-        {
-            ConnectionStringRuleBase rule = ConnectionStringRule;
-            if (rule == null)
-            {
-                throw new InvalidOperationException("No connection string rule is set (ConnectBase.ConnectionStringRule).");
-            }
-            return rule.GetConnectionString(connectionType);
-        }
-
-        private static string ApplyType(ConnectionType connectionType, string connectionString)
-        {
-            if (connectionType != ConnectionType.Unpooled || string.IsNullOrEmpty(connectionString))
-            {
-                return connectionString;
-            }
-            return new SqlConnectionStringBuilder(connectionString) { Pooling = false }.ConnectionString;
         }
     }
 }
