@@ -5,6 +5,11 @@ using Xunit;
 
 namespace Lanlavik.Tests.Core
 {
+    /// <summary>
+    /// Changes the shared setup parameters, so it runs alone.
+    /// </summary>
+    [CollectionDefinition(nameof(ConnectBaseTests), DisableParallelization = true)]
+    [Collection(nameof(ConnectBaseTests))]
     public class ConnectBaseTests
     {
         [Fact]
