@@ -49,7 +49,7 @@ namespace Lanlavik.Porc.Core.Health
 
       // Equality goes through the helpers rather than the built-in comparison, and both fields
       // must match.
-      return GuidHelper.IsEqual(target.SowId, SowId) && DateHelper.IsEqualTo(target.TreatmentDate, TreatmentDate);
+      return GuidHelper.IsEqual(target.SowId, SowId) && DateHelper.IsEqualTo(target.TreatmentDate, TreatmentDate, DateComparisonType.DateOnly);
 
     }
 

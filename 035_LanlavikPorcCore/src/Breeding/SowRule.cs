@@ -182,7 +182,7 @@ namespace Lanlavik.Porc.Core.Breeding {
 					newCalculatedParity = entryParity + 1; //Récupérer parity d'entrée + 1
 				}
 				else if((lastEventLastParityKind == BreedingEventKind.Weaning1stCovering && (lastEventLastParityNature == BreedingEventNature.ObservedHeat || lastEventLastParityNature == BreedingEventNature.SowWeaning))
-					|| (lastEventLastParityKind == BreedingEventKind.Abortion0 && lastCoveringDate.HasValue && DateHelper.IsGreaterThan(lastCoveringDate.Value.AddDays(intervalCoveringAbortionChangeParity), lastEventLastParityDate, DateComparisonType.Date))) {
+					|| (lastEventLastParityKind == BreedingEventKind.Abortion0 && lastCoveringDate.HasValue && DateHelper.IsGreaterThan(lastCoveringDate.Value.AddDays(intervalCoveringAbortionChangeParity), lastEventLastParityDate, DateComparisonType.DateOnly))) {
 					// The parity goes up when the previous event closed a cycle: a weaning to
 					// first covering of an observed heat or sow weaning nature, or an abortion
 					// whose covering plus the interval falls after the abortion date.
@@ -199,7 +199,7 @@ namespace Lanlavik.Porc.Core.Breeding {
 					newCalculatedParity = entryParity + 1; //Récupérer parity d'entrée + 1
 				}
 				else if(lastEventLastParityKind == BreedingEventKind.OtherEvents || lastEventLastParityKind == BreedingEventKind.Weaning || lastEventLastParityKind == BreedingEventKind.OtherCover
-					|| (lastEventLastParityKind == BreedingEventKind.Abortion0 && lastCoveringDate.HasValue && DateHelper.IsGreaterThan(lastCoveringDate.Value.AddDays(intervalCoveringAbortionChangeParity), lastEventLastParityDate, DateComparisonType.Date))) {
+					|| (lastEventLastParityKind == BreedingEventKind.Abortion0 && lastCoveringDate.HasValue && DateHelper.IsGreaterThan(lastCoveringDate.Value.AddDays(intervalCoveringAbortionChangeParity), lastEventLastParityDate, DateComparisonType.DateOnly))) {
 					// Events that already belong to the current cycle, or a late abortion, keep
 					// the parity unchanged.
 					newCalculatedParity = lastEventLastParityParity.Value;
@@ -483,7 +483,7 @@ namespace Lanlavik.Porc.Core.Breeding {
 			foreach(BreedingEvent item in events) {
 				// When a status date is given, events after it are ignored, except for the sow
 				// weaning case handled below.
-				if(statusDate == null || DateHelper.IsLessThanOrEqualTo(item.EventDate, statusDate.Value, DateComparisonType.Date)) {
+				if(statusDate == null || DateHelper.IsLessThanOrEqualTo(item.EventDate, statusDate.Value, DateComparisonType.DateOnly)) {
 					switch(item.Kind) {
 						case BreedingEventKind.Cycled:
 							// A cycling event makes the sow active only if no covering is pending.
@@ -596,7 +596,7 @@ namespace Lanlavik.Porc.Core.Breeding {
 				currentParity = lastEventParity.GetValueOrDefault(entryParity);
 			}
 			// Cas de l'événement le plus récent
-			else if(lastEventDate != null && DateHelper.IsGreaterThanOrEqualTo(lastEventDate.Value, entryDate, DateComparisonType.Date)) {
+			else if(lastEventDate != null && DateHelper.IsGreaterThanOrEqualTo(lastEventDate.Value, entryDate, DateComparisonType.DateOnly)) {
 				eventKind = lastEventKind.Value;
 				eventNature = lastEventNature.Value;
 				eventDate = lastEventDate.Value;
@@ -647,7 +647,7 @@ namespace Lanlavik.Porc.Core.Breeding {
 			// The last event parity is used only when that event comes strictly after the entry
 			// date; an event on the entry day itself keeps the entry parity.
 			if(lastEventDate != null && lastEventParity != null
-				&& (DateHelper.IsGreaterThan(lastEventDate.Value, entryDate, DateComparisonType.Date))) {
+				&& (DateHelper.IsGreaterThan(lastEventDate.Value, entryDate, DateComparisonType.DateOnly))) {
 				return lastEventParity.Value;
 			}
 			return entryParity;

@@ -67,7 +67,7 @@ namespace Lanlavik.Porc.Core.Health
             int pigletNumber = liveBornNumber.GetValueOrDefault() + adoptedNumber;
 
             // Effectif à la date donnée
-            if (treatmentDate.IsGreaterThanOrEqualTo(partialWeaningDate, DateComparisonType.Day))
+            if (treatmentDate.IsGreaterThanOrEqualTo(partialWeaningDate, DateComparisonType.DateOnly))
             {
                 // The partial weaning is subtracted only when the treatment falls on or after its
                 // day; a missing weaned count subtracts nothing.
@@ -78,7 +78,7 @@ namespace Lanlavik.Porc.Core.Health
             {
                 // Comparison is by day, so deaths recorded on the treatment day itself are already
                 // removed from the balance.
-                if (!treatmentDate.IsGreaterThanOrEqualTo(pigletMortalityValue.Date, DateComparisonType.Day))
+                if (!treatmentDate.IsGreaterThanOrEqualTo(pigletMortalityValue.Date, DateComparisonType.DateOnly))
                 {
                     break;
                 }

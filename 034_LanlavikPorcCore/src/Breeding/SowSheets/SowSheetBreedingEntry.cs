@@ -33,10 +33,10 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
         public decimal? PurchasePrice { get; set; }
 
         /// <summary>
-        /// None marks an entry whose source has not been given.
+        /// Source of the entry.
         /// </summary>
         [DataMember]
-        public BreedingEntrySource Source { get; set; } = BreedingEntrySource.None;
+        public BreedingEntrySource Source { get; set; }
 
         #endregion
 

@@ -47,30 +47,30 @@ namespace Lanlavik.Porc.Core.Breeding.Batches
                         {
                             // Allowed windows are used here, so several batches can match; the
                             // result is sorted by event date.
-                            result = batchSchedule.Batches.Where(item => DateHelper.IsGreaterThanOrEqualTo(batchBreedingEventParams.FarrowingDate, item.FarrowingAllowedDateMin, DateComparisonType.Date) && (DateHelper.IsLessThanOrEqualTo(batchBreedingEventParams.FarrowingDate, item.FarrowingAllowedDateMax, DateComparisonType.Date))).OrderBy(item => item.EventDate).ToList();
+                            result = batchSchedule.Batches.Where(item => DateHelper.IsGreaterThanOrEqualTo(batchBreedingEventParams.FarrowingDate, item.FarrowingAllowedDateMin, DateComparisonType.DateOnly) && (DateHelper.IsLessThanOrEqualTo(batchBreedingEventParams.FarrowingDate, item.FarrowingAllowedDateMax, DateComparisonType.DateOnly))).OrderBy(item => item.EventDate).ToList();
                         }
                         else if (batchBreedingEventParams.WeaningDate != null)
                         {
-                            result = batchSchedule.Batches.Where(item => DateHelper.IsGreaterThanOrEqualTo(batchBreedingEventParams.WeaningDate, item.WeaningAllowedDateMin, DateComparisonType.Date) && (DateHelper.IsLessThanOrEqualTo(batchBreedingEventParams.WeaningDate, item.WeaningAllowedDateMax, DateComparisonType.Date))).OrderBy(item => item.EventDate).ToList();
+                            result = batchSchedule.Batches.Where(item => DateHelper.IsGreaterThanOrEqualTo(batchBreedingEventParams.WeaningDate, item.WeaningAllowedDateMin, DateComparisonType.DateOnly) && (DateHelper.IsLessThanOrEqualTo(batchBreedingEventParams.WeaningDate, item.WeaningAllowedDateMax, DateComparisonType.DateOnly))).OrderBy(item => item.EventDate).ToList();
                         }
                         else if (batchBreedingEventParams.CoveringDate != null)
                         {
-                            result = batchSchedule.Batches.Where(item => DateHelper.IsGreaterThanOrEqualTo(batchBreedingEventParams.CoveringDate, item.CoveringAllowedDateMin, DateComparisonType.Date) && (DateHelper.IsLessThanOrEqualTo(batchBreedingEventParams.CoveringDate, item.CoveringAllowedDateMax, DateComparisonType.Date))).OrderBy(item => item.EventDate).ToList();
+                            result = batchSchedule.Batches.Where(item => DateHelper.IsGreaterThanOrEqualTo(batchBreedingEventParams.CoveringDate, item.CoveringAllowedDateMin, DateComparisonType.DateOnly) && (DateHelper.IsLessThanOrEqualTo(batchBreedingEventParams.CoveringDate, item.CoveringAllowedDateMax, DateComparisonType.DateOnly))).OrderBy(item => item.EventDate).ToList();
                         }
 
                         break;
                     case BatchesManagementMode.CoveringDate:
                         if (batchBreedingEventParams.CoveringDate != null)
                         {
-                            result = batchSchedule.Batches.Where(item => DateHelper.IsGreaterThanOrEqualTo(batchBreedingEventParams.CoveringDate, item.CoveringAllowedDateMin, DateComparisonType.Date) && (DateHelper.IsLessThanOrEqualTo(batchBreedingEventParams.CoveringDate, item.CoveringAllowedDateMax, DateComparisonType.Date))).OrderBy(item => item.EventDate).ToList();
+                            result = batchSchedule.Batches.Where(item => DateHelper.IsGreaterThanOrEqualTo(batchBreedingEventParams.CoveringDate, item.CoveringAllowedDateMin, DateComparisonType.DateOnly) && (DateHelper.IsLessThanOrEqualTo(batchBreedingEventParams.CoveringDate, item.CoveringAllowedDateMax, DateComparisonType.DateOnly))).OrderBy(item => item.EventDate).ToList();
                         }
                         else if (batchBreedingEventParams.FarrowingDate != null)
                         {
-                            result = batchSchedule.Batches.Where(item => DateHelper.IsGreaterThanOrEqualTo(batchBreedingEventParams.FarrowingDate, item.FarrowingAllowedDateMin, DateComparisonType.Date) && (DateHelper.IsLessThanOrEqualTo(batchBreedingEventParams.FarrowingDate, item.FarrowingAllowedDateMax, DateComparisonType.Date))).OrderBy(item => item.EventDate).ToList();
+                            result = batchSchedule.Batches.Where(item => DateHelper.IsGreaterThanOrEqualTo(batchBreedingEventParams.FarrowingDate, item.FarrowingAllowedDateMin, DateComparisonType.DateOnly) && (DateHelper.IsLessThanOrEqualTo(batchBreedingEventParams.FarrowingDate, item.FarrowingAllowedDateMax, DateComparisonType.DateOnly))).OrderBy(item => item.EventDate).ToList();
                         }
                         else if (batchBreedingEventParams.WeaningDate != null)
                         {
-                            result = batchSchedule.Batches.Where(item => DateHelper.IsGreaterThanOrEqualTo(batchBreedingEventParams.WeaningDate, item.WeaningAllowedDateMin, DateComparisonType.Date) && (DateHelper.IsLessThanOrEqualTo(batchBreedingEventParams.WeaningDate, item.WeaningAllowedDateMax, DateComparisonType.Date))).OrderBy(item => item.EventDate).ToList();
+                            result = batchSchedule.Batches.Where(item => DateHelper.IsGreaterThanOrEqualTo(batchBreedingEventParams.WeaningDate, item.WeaningAllowedDateMin, DateComparisonType.DateOnly) && (DateHelper.IsLessThanOrEqualTo(batchBreedingEventParams.WeaningDate, item.WeaningAllowedDateMax, DateComparisonType.DateOnly))).OrderBy(item => item.EventDate).ToList();
                         }
 
                         break;
@@ -78,15 +78,15 @@ namespace Lanlavik.Porc.Core.Breeding.Batches
                     case BatchesManagementMode.WeaningDate:
                         if (batchBreedingEventParams.WeaningDate != null)
                         {
-                            result = batchSchedule.Batches.Where(item => DateHelper.IsGreaterThanOrEqualTo(batchBreedingEventParams.WeaningDate, item.WeaningAllowedDateMin, DateComparisonType.Date) && (DateHelper.IsLessThanOrEqualTo(batchBreedingEventParams.WeaningDate, item.WeaningAllowedDateMax, DateComparisonType.Date))).OrderBy(item => item.EventDate).ToList();
+                            result = batchSchedule.Batches.Where(item => DateHelper.IsGreaterThanOrEqualTo(batchBreedingEventParams.WeaningDate, item.WeaningAllowedDateMin, DateComparisonType.DateOnly) && (DateHelper.IsLessThanOrEqualTo(batchBreedingEventParams.WeaningDate, item.WeaningAllowedDateMax, DateComparisonType.DateOnly))).OrderBy(item => item.EventDate).ToList();
                         }
                         else if (batchBreedingEventParams.FarrowingDate != null)
                         {
-                            result = batchSchedule.Batches.Where(item => DateHelper.IsGreaterThanOrEqualTo(batchBreedingEventParams.FarrowingDate, item.FarrowingAllowedDateMin, DateComparisonType.Date) && (DateHelper.IsLessThanOrEqualTo(batchBreedingEventParams.FarrowingDate, item.FarrowingAllowedDateMax, DateComparisonType.Date))).OrderBy(item => item.EventDate).ToList();
+                            result = batchSchedule.Batches.Where(item => DateHelper.IsGreaterThanOrEqualTo(batchBreedingEventParams.FarrowingDate, item.FarrowingAllowedDateMin, DateComparisonType.DateOnly) && (DateHelper.IsLessThanOrEqualTo(batchBreedingEventParams.FarrowingDate, item.FarrowingAllowedDateMax, DateComparisonType.DateOnly))).OrderBy(item => item.EventDate).ToList();
                         }
                         else if (batchBreedingEventParams.CoveringDate != null)
                         {
-                            result = batchSchedule.Batches.Where(item => DateHelper.IsGreaterThanOrEqualTo(batchBreedingEventParams.CoveringDate, item.CoveringAllowedDateMin, DateComparisonType.Date) && (DateHelper.IsLessThanOrEqualTo(batchBreedingEventParams.CoveringDate, item.CoveringAllowedDateMax, DateComparisonType.Date))).OrderBy(item => item.EventDate).ToList();
+                            result = batchSchedule.Batches.Where(item => DateHelper.IsGreaterThanOrEqualTo(batchBreedingEventParams.CoveringDate, item.CoveringAllowedDateMin, DateComparisonType.DateOnly) && (DateHelper.IsLessThanOrEqualTo(batchBreedingEventParams.CoveringDate, item.CoveringAllowedDateMax, DateComparisonType.DateOnly))).OrderBy(item => item.EventDate).ToList();
                         }
 
                         break;
@@ -117,13 +117,13 @@ namespace Lanlavik.Porc.Core.Breeding.Batches
                 // Critère #1 : Première date
                 if (batchResultParams.FirstDate != null)
                 {
-                    batches = batches.Where(item => DateHelper.IsGreaterThanOrEqualTo(item.EventDate, batchResultParams.FirstDate, DateComparisonType.Date)).ToList();
+                    batches = batches.Where(item => DateHelper.IsGreaterThanOrEqualTo(item.EventDate, batchResultParams.FirstDate, DateComparisonType.DateOnly)).ToList();
                 }
 
                 // Critère #2 : Dernière date
                 if (batchResultParams.LastDate != null)
                 {
-                    batches = batches.Where(item => DateHelper.IsLessThanOrEqualTo(item.EventDate, batchResultParams.LastDate, DateComparisonType.Date)).ToList();
+                    batches = batches.Where(item => DateHelper.IsLessThanOrEqualTo(item.EventDate, batchResultParams.LastDate, DateComparisonType.DateOnly)).ToList();
                 }
 
                 // Critère #3 : Lots utilisés uniquement
@@ -242,17 +242,17 @@ namespace Lanlavik.Porc.Core.Breeding.Batches
                                 if (batch != null)
                                 {
                                     // Suivant le DateTime de covering, on va vérifier que le lot correspond au breedingEvent
-                                    if (DateHelper.IsGreaterThanOrEqualTo(breedingEventParams.CoveringDate.GetValueOrDefault(DateTime.MinValue), batch.CoveringAllowedDateMin, DateComparisonType.Date) && DateHelper.IsLessThanOrEqualTo(breedingEventParams.CoveringDate.GetValueOrDefault(DateTime.MinValue), batch.CoveringAllowedDateMax, DateComparisonType.Date))
+                                    if (DateHelper.IsGreaterThanOrEqualTo(breedingEventParams.CoveringDate.GetValueOrDefault(DateTime.MinValue), batch.CoveringAllowedDateMin, DateComparisonType.DateOnly) && DateHelper.IsLessThanOrEqualTo(breedingEventParams.CoveringDate.GetValueOrDefault(DateTime.MinValue), batch.CoveringAllowedDateMax, DateComparisonType.DateOnly))
                                     {
                                         continue;
                                     }
 
-                                    if (DateHelper.IsGreaterThanOrEqualTo(breedingEventParams.FarrowingDate.GetValueOrDefault(DateTime.MinValue), batch.FarrowingAllowedDateMin, DateComparisonType.Date) && DateHelper.IsLessThanOrEqualTo(breedingEventParams.FarrowingDate.GetValueOrDefault(DateTime.MinValue), batch.FarrowingAllowedDateMax, DateComparisonType.Date))
+                                    if (DateHelper.IsGreaterThanOrEqualTo(breedingEventParams.FarrowingDate.GetValueOrDefault(DateTime.MinValue), batch.FarrowingAllowedDateMin, DateComparisonType.DateOnly) && DateHelper.IsLessThanOrEqualTo(breedingEventParams.FarrowingDate.GetValueOrDefault(DateTime.MinValue), batch.FarrowingAllowedDateMax, DateComparisonType.DateOnly))
                                     {
                                         continue;
                                     }
 
-                                    if (DateHelper.IsGreaterThanOrEqualTo(breedingEventParams.WeaningDate.GetValueOrDefault(DateTime.MinValue), batch.WeaningAllowedDateMin, DateComparisonType.Date) && DateHelper.IsLessThanOrEqualTo(breedingEventParams.WeaningDate.GetValueOrDefault(DateTime.MinValue), batch.WeaningAllowedDateMax, DateComparisonType.Date))
+                                    if (DateHelper.IsGreaterThanOrEqualTo(breedingEventParams.WeaningDate.GetValueOrDefault(DateTime.MinValue), batch.WeaningAllowedDateMin, DateComparisonType.DateOnly) && DateHelper.IsLessThanOrEqualTo(breedingEventParams.WeaningDate.GetValueOrDefault(DateTime.MinValue), batch.WeaningAllowedDateMax, DateComparisonType.DateOnly))
                                     {
                                         continue;
                                     }
@@ -308,30 +308,30 @@ namespace Lanlavik.Porc.Core.Breeding.Batches
                             // Expected windows are used here, unlike the allowed ones in
                             // LoadPossibleBatchesBreedingEvent, so only one logical batch is
                             // normally found.
-                            batch = batchSchedule.Batches.FirstOrDefault(item => DateHelper.IsGreaterThanOrEqualTo(batchBreedingEventParams.FarrowingDate, item.FarrowingExpectedDateMin, DateComparisonType.Date) && (DateHelper.IsLessThanOrEqualTo(batchBreedingEventParams.FarrowingDate, item.FarrowingExpectedDateMax, DateComparisonType.Date)));
+                            batch = batchSchedule.Batches.FirstOrDefault(item => DateHelper.IsGreaterThanOrEqualTo(batchBreedingEventParams.FarrowingDate, item.FarrowingExpectedDateMin, DateComparisonType.DateOnly) && (DateHelper.IsLessThanOrEqualTo(batchBreedingEventParams.FarrowingDate, item.FarrowingExpectedDateMax, DateComparisonType.DateOnly)));
                         }
                         else if (batchBreedingEventParams.WeaningDate != null)
                         {
-                            batch = batchSchedule.Batches.FirstOrDefault(item => DateHelper.IsGreaterThanOrEqualTo(batchBreedingEventParams.WeaningDate, item.WeaningExpectedDateMin, DateComparisonType.Date) && (DateHelper.IsLessThanOrEqualTo(batchBreedingEventParams.WeaningDate, item.WeaningExpectedDateMax, DateComparisonType.Date)));
+                            batch = batchSchedule.Batches.FirstOrDefault(item => DateHelper.IsGreaterThanOrEqualTo(batchBreedingEventParams.WeaningDate, item.WeaningExpectedDateMin, DateComparisonType.DateOnly) && (DateHelper.IsLessThanOrEqualTo(batchBreedingEventParams.WeaningDate, item.WeaningExpectedDateMax, DateComparisonType.DateOnly)));
                         }
                         else if (batchBreedingEventParams.CoveringDate != null)
                         {
-                            batch = batchSchedule.Batches.FirstOrDefault(item => DateHelper.IsGreaterThanOrEqualTo(batchBreedingEventParams.CoveringDate, item.CoveringExpectedDateMin, DateComparisonType.Date) && (DateHelper.IsLessThanOrEqualTo(batchBreedingEventParams.CoveringDate, item.CoveringExpectedDateMax, DateComparisonType.Date)));
+                            batch = batchSchedule.Batches.FirstOrDefault(item => DateHelper.IsGreaterThanOrEqualTo(batchBreedingEventParams.CoveringDate, item.CoveringExpectedDateMin, DateComparisonType.DateOnly) && (DateHelper.IsLessThanOrEqualTo(batchBreedingEventParams.CoveringDate, item.CoveringExpectedDateMax, DateComparisonType.DateOnly)));
                         }
 
                         break;
                     case BatchesManagementMode.CoveringDate:
                         if (batchBreedingEventParams.CoveringDate != null)
                         {
-                            batch = batchSchedule.Batches.FirstOrDefault(item => DateHelper.IsGreaterThanOrEqualTo(batchBreedingEventParams.CoveringDate, item.CoveringExpectedDateMin, DateComparisonType.Date) && (DateHelper.IsLessThanOrEqualTo(batchBreedingEventParams.CoveringDate, item.CoveringExpectedDateMax, DateComparisonType.Date)));
+                            batch = batchSchedule.Batches.FirstOrDefault(item => DateHelper.IsGreaterThanOrEqualTo(batchBreedingEventParams.CoveringDate, item.CoveringExpectedDateMin, DateComparisonType.DateOnly) && (DateHelper.IsLessThanOrEqualTo(batchBreedingEventParams.CoveringDate, item.CoveringExpectedDateMax, DateComparisonType.DateOnly)));
                         }
                         else if (batchBreedingEventParams.FarrowingDate != null)
                         {
-                            batch = batchSchedule.Batches.FirstOrDefault(item => DateHelper.IsGreaterThanOrEqualTo(batchBreedingEventParams.FarrowingDate, item.FarrowingExpectedDateMin, DateComparisonType.Date) && (DateHelper.IsLessThanOrEqualTo(batchBreedingEventParams.FarrowingDate, item.FarrowingExpectedDateMax, DateComparisonType.Date)));
+                            batch = batchSchedule.Batches.FirstOrDefault(item => DateHelper.IsGreaterThanOrEqualTo(batchBreedingEventParams.FarrowingDate, item.FarrowingExpectedDateMin, DateComparisonType.DateOnly) && (DateHelper.IsLessThanOrEqualTo(batchBreedingEventParams.FarrowingDate, item.FarrowingExpectedDateMax, DateComparisonType.DateOnly)));
                         }
                         else if (batchBreedingEventParams.WeaningDate != null)
                         {
-                            batch = batchSchedule.Batches.FirstOrDefault(item => DateHelper.IsGreaterThanOrEqualTo(batchBreedingEventParams.WeaningDate, item.WeaningExpectedDateMin, DateComparisonType.Date) && (DateHelper.IsLessThanOrEqualTo(batchBreedingEventParams.WeaningDate, item.WeaningExpectedDateMax, DateComparisonType.Date)));
+                            batch = batchSchedule.Batches.FirstOrDefault(item => DateHelper.IsGreaterThanOrEqualTo(batchBreedingEventParams.WeaningDate, item.WeaningExpectedDateMin, DateComparisonType.DateOnly) && (DateHelper.IsLessThanOrEqualTo(batchBreedingEventParams.WeaningDate, item.WeaningExpectedDateMax, DateComparisonType.DateOnly)));
                         }
 
                         break;
@@ -339,15 +339,15 @@ namespace Lanlavik.Porc.Core.Breeding.Batches
                     case BatchesManagementMode.WeaningDate:
                         if (batchBreedingEventParams.WeaningDate != null)
                         {
-                            batch = batchSchedule.Batches.FirstOrDefault(item => DateHelper.IsGreaterThanOrEqualTo(batchBreedingEventParams.WeaningDate, item.WeaningExpectedDateMin, DateComparisonType.Date) && (DateHelper.IsLessThanOrEqualTo(batchBreedingEventParams.WeaningDate, item.WeaningExpectedDateMax, DateComparisonType.Date)));
+                            batch = batchSchedule.Batches.FirstOrDefault(item => DateHelper.IsGreaterThanOrEqualTo(batchBreedingEventParams.WeaningDate, item.WeaningExpectedDateMin, DateComparisonType.DateOnly) && (DateHelper.IsLessThanOrEqualTo(batchBreedingEventParams.WeaningDate, item.WeaningExpectedDateMax, DateComparisonType.DateOnly)));
                         }
                         else if (batchBreedingEventParams.FarrowingDate != null)
                         {
-                            batch = batchSchedule.Batches.FirstOrDefault(item => DateHelper.IsGreaterThanOrEqualTo(batchBreedingEventParams.FarrowingDate, item.FarrowingExpectedDateMin, DateComparisonType.Date) && (DateHelper.IsLessThanOrEqualTo(batchBreedingEventParams.FarrowingDate, item.FarrowingExpectedDateMax, DateComparisonType.Date)));
+                            batch = batchSchedule.Batches.FirstOrDefault(item => DateHelper.IsGreaterThanOrEqualTo(batchBreedingEventParams.FarrowingDate, item.FarrowingExpectedDateMin, DateComparisonType.DateOnly) && (DateHelper.IsLessThanOrEqualTo(batchBreedingEventParams.FarrowingDate, item.FarrowingExpectedDateMax, DateComparisonType.DateOnly)));
                         }
                         else if (batchBreedingEventParams.CoveringDate != null)
                         {
-                            batch = batchSchedule.Batches.FirstOrDefault(item => DateHelper.IsGreaterThanOrEqualTo(batchBreedingEventParams.CoveringDate, item.CoveringExpectedDateMin, DateComparisonType.Date) && (DateHelper.IsLessThanOrEqualTo(batchBreedingEventParams.CoveringDate, item.CoveringExpectedDateMax, DateComparisonType.Date)));
+                            batch = batchSchedule.Batches.FirstOrDefault(item => DateHelper.IsGreaterThanOrEqualTo(batchBreedingEventParams.CoveringDate, item.CoveringExpectedDateMin, DateComparisonType.DateOnly) && (DateHelper.IsLessThanOrEqualTo(batchBreedingEventParams.CoveringDate, item.CoveringExpectedDateMax, DateComparisonType.DateOnly)));
                         }
 
                         break;
@@ -434,14 +434,14 @@ namespace Lanlavik.Porc.Core.Breeding.Batches
                 if (result.Value.IsNullOrEmpty())
                 {
                     // An event before the first batch makes the batch optional rather than wrong.
-                    if (DateHelper.IsLessThanOrEqualTo(eventDate, firstBatchDate, DateComparisonType.Date))
+                    if (DateHelper.IsLessThanOrEqualTo(eventDate, firstBatchDate, DateComparisonType.DateOnly))
                     {
                         result.AddError(BusinessErrorKindsCore.OptionalBatch, string.Empty);
                     }
 
                     // An event after the last batch asks for the schedule to be extended when
                     // allowed, otherwise to be opened.
-                    if (DateHelper.IsGreaterThanOrEqualTo(eventDate, lastBatchDate, DateComparisonType.Date))
+                    if (DateHelper.IsGreaterThanOrEqualTo(eventDate, lastBatchDate, DateComparisonType.DateOnly))
                     {
                         // #60322 - Ajout de l'appel à CheckBatchSchedule pour vérifier qu'il n'y a pas de problème à l'extérieur du module pour afficher le bon message
                         if (EnumHelper.GetValueOfEnum<BatchFormatField>(batchSchedule.BatchFormat.Substring(0, 1)) != BatchFormatField.SowNumber)
@@ -465,12 +465,12 @@ namespace Lanlavik.Porc.Core.Breeding.Batches
             }
             else
             {
-                if (DateHelper.IsLessThanOrEqualTo(eventDate, firstBatchDate, DateComparisonType.Date))
+                if (DateHelper.IsLessThanOrEqualTo(eventDate, firstBatchDate, DateComparisonType.DateOnly))
                 {
                     result.AddError(BusinessErrorKindsCore.OptionalBatch, string.Empty);
                 }
 
-                if (DateHelper.IsGreaterThanOrEqualTo(eventDate, lastBatchDate, DateComparisonType.Date) && DateHelper.IsGreaterThanOrEqualTo(eventDate, lastBatchDate, DateComparisonType.Date))
+                if (DateHelper.IsGreaterThanOrEqualTo(eventDate, lastBatchDate, DateComparisonType.DateOnly) && DateHelper.IsGreaterThanOrEqualTo(eventDate, lastBatchDate, DateComparisonType.DateOnly))
                 {
                     // #60322 - Ajout de l'appel à CheckBatchSchedule pour vérifier qu'il n'y a pas de problème à l'extérieur du module pour afficher le bon message
                     if (EnumHelper.GetValueOfEnum<BatchFormatField>(batchSchedule.BatchFormat.Substring(0, 1)) != BatchFormatField.SowNumber)
@@ -509,7 +509,7 @@ namespace Lanlavik.Porc.Core.Breeding.Batches
             BusinessResult<List<Batch>> firstLogBatches = new BusinessResult<List<Batch>>();
 
             // MinValue means "no bound"; the latest log date finds batches by covering date.
-            if (!DateHelper.IsEqualTo(logLastDate, DateTime.MinValue, DateComparisonType.Date))
+            if (!DateHelper.IsEqualTo(logLastDate, DateTime.MinValue, DateComparisonType.DateOnly))
             {
                 lastLogBatches.Value = BatchRule.LoadPossibleBatchesBreedingEvent(
                     new BatchBreedingEventParams()
@@ -524,7 +524,7 @@ namespace Lanlavik.Porc.Core.Breeding.Batches
 
             // The first log date finds batches by weaning date, so the range covers whole batch
             // cycles.
-            if (result.IsSuccess && !DateHelper.IsEqualTo(logFirstDate, DateTime.MinValue, DateComparisonType.Date))
+            if (result.IsSuccess && !DateHelper.IsEqualTo(logFirstDate, DateTime.MinValue, DateComparisonType.DateOnly))
             {
                 firstLogBatches.Value = BatchRule.LoadPossibleBatchesBreedingEvent(
                     new BatchBreedingEventParams()
@@ -542,10 +542,10 @@ namespace Lanlavik.Porc.Core.Breeding.Batches
             {
                 // The bound widens to the furthest matching batch event, falls back to the raw
                 // date when nothing matches, and is open when unset.
-                DateTime dateMax = DateHelper.IsEqualTo(logLastDate, DateTime.MinValue, DateComparisonType.Date) ? DateTime.MaxValue : lastLogBatches.Value.IsNullOrEmpty() ? logLastDate : lastLogBatches.Value.Max(item => item.EventDate);
-                DateTime dateMin = DateHelper.IsEqualTo(logFirstDate, DateTime.MinValue, DateComparisonType.Date) ? DateTime.MinValue : firstLogBatches.Value.IsNullOrEmpty() ? logFirstDate : firstLogBatches.Value.Min(item => item.EventDate);
+                DateTime dateMax = DateHelper.IsEqualTo(logLastDate, DateTime.MinValue, DateComparisonType.DateOnly) ? DateTime.MaxValue : lastLogBatches.Value.IsNullOrEmpty() ? logLastDate : lastLogBatches.Value.Max(item => item.EventDate);
+                DateTime dateMin = DateHelper.IsEqualTo(logFirstDate, DateTime.MinValue, DateComparisonType.DateOnly) ? DateTime.MinValue : firstLogBatches.Value.IsNullOrEmpty() ? logFirstDate : firstLogBatches.Value.Min(item => item.EventDate);
                 // Only used batches, with coverings or weanings, are returned, newest first.
-                result.Value = batchSchedule.Batches.Where(item => DateHelper.IsLessThanOrEqualTo(item.EventDate.Date, dateMax.Date, DateComparisonType.Date) && DateHelper.IsGreaterThanOrEqualTo(item.EventDate, dateMin.Date, DateComparisonType.Date) && (item.CoveredSow > 0 || item.WeanedSow > 0)).OrderByDescending(item => item.EventDate).ToList();
+                result.Value = batchSchedule.Batches.Where(item => DateHelper.IsLessThanOrEqualTo(item.EventDate.Date, dateMax.Date, DateComparisonType.DateOnly) && DateHelper.IsGreaterThanOrEqualTo(item.EventDate, dateMin.Date, DateComparisonType.DateOnly) && (item.CoveredSow > 0 || item.WeanedSow > 0)).OrderByDescending(item => item.EventDate).ToList();
             }
 
             return result;

@@ -2424,7 +2424,7 @@ namespace Lanlavik.Porc.Core.Breeding.Batches
                         {
                             BatchAllocate item = orderedBatches[j];
 
-                            if (DateHelper.IsLessThanOrEqualTo(item.MinCoveringDate, sequence.ReferenceEventDate, DateComparisonType.Date) && DateHelper.IsGreaterThanOrEqualTo(item.MaxCoveringDate, sequence.ReferenceEventDate, DateComparisonType.Date))
+                            if (DateHelper.IsLessThanOrEqualTo(item.MinCoveringDate, sequence.ReferenceEventDate, DateComparisonType.DateOnly) && DateHelper.IsGreaterThanOrEqualTo(item.MaxCoveringDate, sequence.ReferenceEventDate, DateComparisonType.DateOnly))
                             {
                                 sequence.Batch = item;
 
@@ -2438,7 +2438,7 @@ namespace Lanlavik.Porc.Core.Breeding.Batches
                         {
                             BatchAllocate item = orderedBatches[j];
 
-                            if (DateHelper.IsLessThanOrEqualTo(item.MinFarrowingDate, sequence.ReferenceEventDate, DateComparisonType.Date) && DateHelper.IsGreaterThanOrEqualTo(item.MaxFarrowingDate, sequence.ReferenceEventDate, DateComparisonType.Date))
+                            if (DateHelper.IsLessThanOrEqualTo(item.MinFarrowingDate, sequence.ReferenceEventDate, DateComparisonType.DateOnly) && DateHelper.IsGreaterThanOrEqualTo(item.MaxFarrowingDate, sequence.ReferenceEventDate, DateComparisonType.DateOnly))
                             {
                                 sequence.Batch = item;
 
@@ -2457,7 +2457,7 @@ namespace Lanlavik.Porc.Core.Breeding.Batches
                         {
                             BatchAllocate item = orderedBatches[j];
 
-                            if (DateHelper.IsLessThanOrEqualTo(item.MinWeaningDate, sequence.ReferenceEventDate, DateComparisonType.Date) && DateHelper.IsGreaterThanOrEqualTo(item.MaxWeaningDate, sequence.ReferenceEventDate, DateComparisonType.Date))
+                            if (DateHelper.IsLessThanOrEqualTo(item.MinWeaningDate, sequence.ReferenceEventDate, DateComparisonType.DateOnly) && DateHelper.IsGreaterThanOrEqualTo(item.MaxWeaningDate, sequence.ReferenceEventDate, DateComparisonType.DateOnly))
                             {
                                 sequence.Batch = item;
 
@@ -2522,7 +2522,7 @@ namespace Lanlavik.Porc.Core.Breeding.Batches
             foreach (ArtificialWeaning artificialWeaning in artificialWeanings)
             {
                 // Recherche du premier batch dont l'intervalle de sevrage contient la date de sevrage de l'artificial weaning
-                currentBatch = batches.FirstOrDefault(item => DateHelper.IsLessThanOrEqualTo(item.MinWeaningDate, artificialWeaning.WeaningDate, DateComparisonType.Date) && DateHelper.IsGreaterThanOrEqualTo(item.MaxWeaningDate, artificialWeaning.WeaningDate, DateComparisonType.Date));
+                currentBatch = batches.FirstOrDefault(item => DateHelper.IsLessThanOrEqualTo(item.MinWeaningDate, artificialWeaning.WeaningDate, DateComparisonType.DateOnly) && DateHelper.IsGreaterThanOrEqualTo(item.MaxWeaningDate, artificialWeaning.WeaningDate, DateComparisonType.DateOnly));
                 if (currentBatch != null)
                 {
                     artificialWeaning.BatchId = currentBatch.Id;
@@ -2550,7 +2550,7 @@ namespace Lanlavik.Porc.Core.Breeding.Batches
             {
                 if (filterEntity.DateTo != null)
                 {
-                    if (DateHelper.IsGreaterThan(filterEntity.DateFrom, filterEntity.DateTo, DateComparisonType.Date))
+                    if (DateHelper.IsGreaterThan(filterEntity.DateFrom, filterEntity.DateTo, DateComparisonType.DateOnly))
                     {
                         result.AddError<DateTime?>(() => filterEntity.DateTo, BusinessErrorKindsCore.BatchSchedulePeriodInvalid, @"Core.Breeding.Batches.InputBatchScheduleFilterPeriodForm.DateToGreaterThanDateFrom");
                     }
@@ -2558,13 +2558,13 @@ namespace Lanlavik.Porc.Core.Breeding.Batches
             }
 
             // UAT292
-            if (DateHelper.IsLessThan(filterEntity.DateFrom, filterEntity.DateFromMin, DateComparisonType.Date))
+            if (DateHelper.IsLessThan(filterEntity.DateFrom, filterEntity.DateFromMin, DateComparisonType.DateOnly))
             {
                 result.AddError<DateTime?>(() => filterEntity.DateFrom, BusinessErrorKindsCore.BatchSchedulePeriodInvalid, @"Core.Breeding.Batches.InputBatchScheduleFilterPeriodForm.DateFromGreaterThanDateFromMin");
             }
 
             // UAT292
-            if (DateHelper.IsGreaterThan(filterEntity.DateTo, filterEntity.DateToMax, DateComparisonType.Date))
+            if (DateHelper.IsGreaterThan(filterEntity.DateTo, filterEntity.DateToMax, DateComparisonType.DateOnly))
             {
                 result.AddError<DateTime?>(() => filterEntity.DateTo, BusinessErrorKindsCore.BatchSchedulePeriodInvalid, @"Core.Breeding.Batches.InputBatchScheduleFilterPeriodForm.DateToLessThanDateToMax");
             }

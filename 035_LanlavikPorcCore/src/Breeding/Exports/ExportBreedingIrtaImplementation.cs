@@ -229,7 +229,7 @@ namespace Lanlavik.Porc.Core.Breeding.Exports
                             if (
                                 !eventThis.IsExclude &&
                                 breeder.Entry.Nature == BreedingEventNature.Lead &&
-                                DateHelper.IsLessThan(eventThis.EventDate, breeder.Entry.EventDate, DateComparisonType.Date)
+                                DateHelper.IsLessThan(eventThis.EventDate, breeder.Entry.EventDate, DateComparisonType.DateOnly)
                             )
                             {
                                 // Coverings before the entry are held back rather than excluded at

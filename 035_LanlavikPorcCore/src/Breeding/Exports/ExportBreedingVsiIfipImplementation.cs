@@ -179,7 +179,7 @@ namespace Lanlavik.Porc.Core.Breeding.Exports
                         // Double S/F, S/F En double
                         if (!currentEvent.IsExclude &&
                             breeder.Entry.Nature == BreedingEventNature.C &&
-                            DateHelper.IsLessThan(currentEvent.EventDate, breeder.Entry.EventDate, DateComparisonType.Day))
+                            DateHelper.IsLessThan(currentEvent.EventDate, breeder.Entry.EventDate, DateComparisonType.DateOnly))
                         {
                             if (currentEvent.Kind == BreedingEventKind.M)
                             {

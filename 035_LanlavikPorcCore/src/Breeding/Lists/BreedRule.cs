@@ -37,7 +37,7 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
 
             return POStringHelper.AreEqual(breed.Code, repositoryBreed.Code)
                 && POStringHelper.AreEqual(breed.Name, repositoryBreed.Name)
-                && DateHelper.IsEqualTo(breed.EndOfUse, repositoryBreed.EndOfUse, Lanlavik.DateComparisonType.Day);
+                && DateHelper.IsEqualTo(breed.EndOfUse, repositoryBreed.EndOfUse, Lanlavik.DateComparisonType.DateOnly);
         }
 
         [SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", Justification = "Code en prévision")]

@@ -101,11 +101,11 @@ namespace Lanlavik.Porc.Core.Breeding.Results
                 {
                     // Entries by purchase are ignored. The sow's segment is opened by whatever
                     // event comes next.
-                    if (!(sowCareerResultBreedingEvent.Kind == BreedingEventKind.Entry && sowCareerResultBreedingEvent.Nature == BreedingEventNature.EntryByPurchase))
+                    if (!(sowCareerResultBreedingEvent.Kind == BreedingEventKind.Entry && sowCareerResultBreedingEvent.Nature == BreedingEventNature.EntryTransfer))
                     {
                         // Outputs by handling are ignored entirely. They neither close a segment
                         // nor set dateOutput.
-                        if (!(sowCareerResultBreedingEvent.Kind == BreedingEventKind.Output && sowCareerResultBreedingEvent.Nature == BreedingEventNature.OutputByHandling))
+                        if (!(sowCareerResultBreedingEvent.Kind == BreedingEventKind.Output && sowCareerResultBreedingEvent.Nature == BreedingEventNature.OutputTransfer))
                         {
                             // The parity or segment boundary is reached when the unit or breeder
                             // changes, or when the parity goes up. Events within the same parity
@@ -129,7 +129,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results
                                         // A Maiden event after the covering counts as decided but
                                         // not fertile. Nothing is added to the counters, and no
                                         // covering is removed from the qualified count.
-                                        if (previousKind == BreedingEventKind.Maiden)
+                                        if (previousKind == BreedingEventKind.Heat)
                                             coveringFertilizing = true;
                                         //Last covering followed by an abortion
                                         else if (previousKind == BreedingEventKind.Abortion)
@@ -155,7 +155,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results
                                                     // waiting period. Example: the waiting period starts
                                                     // on day 0 and the fertile covering is on day 21, so
                                                     // 21 days are added.
-                                                    if (DateHelper.IsGreaterThan(PODateHelper.Max(datePreviousInsemination ?? DateTime.MinValue, dateEntry ?? DateTime.MinValue), PODateHelper.Max(dateLastCovering ?? DateTime.MinValue, dateEntry ?? DateTime.MinValue), DateComparisonType.Date))
+                                                    if (DateHelper.IsGreaterThan(PODateHelper.Max(datePreviousInsemination ?? DateTime.MinValue, dateEntry ?? DateTime.MinValue), PODateHelper.Max(dateLastCovering ?? DateTime.MinValue, dateEntry ?? DateTime.MinValue), DateComparisonType.DateOnly))
                                                     {
                                                         sowCareerResultSemiElaboratedCriteriaBreedingEvent.PeriodBeforeFertilizingCoveringDays = sowCareerResultSemiElaboratedCriteriaBreedingEvent.PeriodBeforeFertilizingCoveringDays.GetValueOrDefault() + PODateHelper.Max(datePreviousInsemination ?? DateTime.MinValue, dateEntry ?? DateTime.MinValue).Subtract(PODateHelper.Max(dateLastCovering ?? DateTime.MinValue, dateEntry ?? DateTime.MinValue)).Days;
                                                         if (parityCounters)
@@ -183,12 +183,12 @@ namespace Lanlavik.Porc.Core.Breeding.Results
                                             // in priority order, and the first match wins. When
                                             // the output state and the last pregnancy control
                                             // agree, that settles it.
-                                            if (outputPregnancyState == PregnancyState.Farrowed && previousKind == BreedingEventKind.PregnancyControl && previousNature == BreedingEventNature.ControlPositive)
+                                            if (outputPregnancyState == PregnancyState.Full && previousKind == BreedingEventKind.Ultrasonography && previousNature == BreedingEventNature.UltrasonographyPositive)
                                             {
                                                 coveringFertilizing = true;
                                                 fertilizedCovering = true;
                                             }
-                                            else if (outputPregnancyState == PregnancyState.NotFarrowed && previousKind == BreedingEventKind.PregnancyControl && previousNature == BreedingEventNature.ControlNegative)
+                                            else if (outputPregnancyState == PregnancyState.Empty && previousKind == BreedingEventKind.Ultrasonography && previousNature == BreedingEventNature.UltrasonographyNegative)
                                             {
                                                 coveringFertilizing = true;
                                                 fertilizedCovering = false;
@@ -198,12 +198,12 @@ namespace Lanlavik.Porc.Core.Breeding.Results
                                                 coveringFertilizing = true;
                                                 fertilizedCovering = false;
                                             }
-                                            else if (outputPregnancyState == PregnancyState.Farrowed || (outputPregnancyState == PregnancyState.NK && ((previousKind == BreedingEventKind.PregnancyControl && previousNature == BreedingEventNature.ControlPositive) || ((previousKind == BreedingEventKind.Covering || (previousKind == BreedingEventKind.PregnancyControl && previousNature == BreedingEventNature.ControlChallenged)) && dateOutput.Value.Subtract(datePreviousInsemination.Value).Days >= numberOfDaysToSowConsideredPregnantMin))))
+                                            else if (outputPregnancyState == PregnancyState.Full || (outputPregnancyState == PregnancyState.Unknown && ((previousKind == BreedingEventKind.Ultrasonography && previousNature == BreedingEventNature.UltrasonographyPositive) || ((previousKind == BreedingEventKind.Covering || (previousKind == BreedingEventKind.Ultrasonography && previousNature == BreedingEventNature.UltrasonographyDoubtful)) && dateOutput.Value.Subtract(datePreviousInsemination.Value).Days >= numberOfDaysToSowConsideredPregnantMin))))
                                             {
                                                 coveringFertilizing = true;
                                                 fertilizedCovering = true;
                                             }
-                                            else if (outputPregnancyState == PregnancyState.NotFarrowed || (previousKind == BreedingEventKind.PregnancyControl && previousNature == BreedingEventNature.ControlNegative))
+                                            else if (outputPregnancyState == PregnancyState.Empty || (previousKind == BreedingEventKind.Ultrasonography && previousNature == BreedingEventNature.UltrasonographyNegative))
                                             {
                                                 coveringFertilizing = true;
                                                 fertilizedCovering = false;
@@ -249,7 +249,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results
                                         {
                                             // A negative pregnancy control after the covering
                                             // makes it decided and infertile.
-                                            if (previousKind == BreedingEventKind.PregnancyControl && previousNature == BreedingEventNature.ControlNegative)
+                                            if (previousKind == BreedingEventKind.Ultrasonography && previousNature == BreedingEventNature.UltrasonographyNegative)
                                             {
                                                 coveringFertilizing = true;
                                                 fertilizedCovering = false;
@@ -257,11 +257,11 @@ namespace Lanlavik.Porc.Core.Breeding.Results
                                             // A positive control makes the covering fertile. The
                                             // pregnancy days then run up to the control date,
                                             // because nothing later is known in this segment.
-                                            if (previousKind == BreedingEventKind.PregnancyControl && previousNature == BreedingEventNature.ControlPositive)
+                                            if (previousKind == BreedingEventKind.Ultrasonography && previousNature == BreedingEventNature.UltrasonographyPositive)
                                             {
                                                 coveringFertilizing = true;
                                                 fertilizedCovering = true;
-                                                if (DateHelper.IsGreaterThan(PODateHelper.Max(datePreviousInsemination ?? DateTime.MinValue, dateEntry ?? DateTime.MinValue), PODateHelper.Max(dateLastCovering ?? DateTime.MinValue, dateEntry ?? DateTime.MinValue), DateComparisonType.Date))
+                                                if (DateHelper.IsGreaterThan(PODateHelper.Max(datePreviousInsemination ?? DateTime.MinValue, dateEntry ?? DateTime.MinValue), PODateHelper.Max(dateLastCovering ?? DateTime.MinValue, dateEntry ?? DateTime.MinValue), DateComparisonType.DateOnly))
                                                 {
                                                     sowCareerResultSemiElaboratedCriteriaBreedingEvent.PeriodBeforeFertilizingCoveringDays = sowCareerResultSemiElaboratedCriteriaBreedingEvent.PeriodBeforeFertilizingCoveringDays.GetValueOrDefault() + PODateHelper.Max(datePreviousInsemination ?? DateTime.MinValue, dateEntry ?? DateTime.MinValue).Subtract(PODateHelper.Max(dateLastCovering ?? DateTime.MinValue, dateEntry ?? DateTime.MinValue)).Days;
                                                     if (parityCounters)
@@ -279,7 +279,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results
                                             // minimum of 35, a covering 40 days before dateToDay
                                             // counts as fertile. The end of the period is clamped
                                             // to the entry date.
-                                            if ((previousKind == BreedingEventKind.Covering || (previousKind == BreedingEventKind.PregnancyControl && previousNature == BreedingEventNature.ControlChallenged)) && dateToDay.Subtract(datePreviousInsemination.Value).Days >= numberOfDaysToSowConsideredPregnantMin)
+                                            if ((previousKind == BreedingEventKind.Covering || (previousKind == BreedingEventKind.Ultrasonography && previousNature == BreedingEventNature.UltrasonographyDoubtful)) && dateToDay.Subtract(datePreviousInsemination.Value).Days >= numberOfDaysToSowConsideredPregnantMin)
                                             {
                                                 coveringFertilizing = true;
                                                 fertilizedCovering = true;
@@ -335,12 +335,12 @@ namespace Lanlavik.Porc.Core.Breeding.Results
                                         // The segment ended while the sow was open or unconfirmed.
                                         // A positive control is excluded because its period was
                                         // already counted as pregnancy.
-                                        if (previousKind == BreedingEventKind.Maiden || previousKind == BreedingEventKind.Covering || (previousKind == BreedingEventKind.PregnancyControl && previousNature != BreedingEventNature.ControlPositive))
+                                        if (previousKind == BreedingEventKind.Heat || previousKind == BreedingEventKind.Covering || (previousKind == BreedingEventKind.Ultrasonography && previousNature != BreedingEventNature.UltrasonographyPositive))
                                         {
                                             // A maiden that was never covered ends the segment
                                             // still counting time before the first covering,
                                             // measured from entry to the maiden event.
-                                            if (previousKind == BreedingEventKind.Maiden && !dateFirstCovering.HasValue)
+                                            if (previousKind == BreedingEventKind.Heat && !dateFirstCovering.HasValue)
                                             {
                                                 sowCareerResultSemiElaboratedCriteriaBreedingEvent.PeriodBeforeFirstCoveringDays = sowCareerResultSemiElaboratedCriteriaBreedingEvent.PeriodBeforeFirstCoveringDays.GetValueOrDefault() + datePreviousPosition.Value.Subtract(dateEntry.Value).Days;
                                                 if (parityCounters)
@@ -348,7 +348,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results
                                             }
                                             else if (fertilizedCovering)
                                             {
-                                                if (DateHelper.IsGreaterThan(PODateHelper.Max(datePreviousInsemination ?? DateTime.MinValue, dateEntry ?? DateTime.MinValue), PODateHelper.Max(dateLastCovering ?? DateTime.MinValue, dateEntry ?? DateTime.MinValue), DateComparisonType.Date))
+                                                if (DateHelper.IsGreaterThan(PODateHelper.Max(datePreviousInsemination ?? DateTime.MinValue, dateEntry ?? DateTime.MinValue), PODateHelper.Max(dateLastCovering ?? DateTime.MinValue, dateEntry ?? DateTime.MinValue), DateComparisonType.DateOnly))
                                                 {
                                                     sowCareerResultSemiElaboratedCriteriaBreedingEvent.PeriodBeforeFertilizingCoveringDays = sowCareerResultSemiElaboratedCriteriaBreedingEvent.PeriodBeforeFertilizingCoveringDays.GetValueOrDefault() + PODateHelper.Max(datePreviousInsemination ?? DateTime.MinValue, dateEntry ?? DateTime.MinValue).Subtract(PODateHelper.Max(dateLastCovering ?? DateTime.MinValue, dateEntry ?? DateTime.MinValue)).Days;
                                                     if (parityCounters)
@@ -499,7 +499,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results
                                         // The time before the first covering is counted here only
                                         // when the entry falls on an earlier calendar day than the
                                         // covering.
-                                        if (dateEntry != null && DateHelper.IsLessThan(dateEntry, dateFirstCovering, DateComparisonType.Date))
+                                        if (dateEntry != null && DateHelper.IsLessThan(dateEntry, dateFirstCovering, DateComparisonType.DateOnly))
                                         {
                                             sowCareerResultSemiElaboratedCriteriaBreedingEvent.PeriodBeforeFirstCoveringDays = sowCareerResultSemiElaboratedCriteriaBreedingEvent.PeriodBeforeFirstCoveringDays.GetValueOrDefault() + dateFirstCovering.Value.Subtract(dateEntry.Value).Days;
                                             if (parityCounters)
@@ -579,10 +579,10 @@ namespace Lanlavik.Porc.Core.Breeding.Results
                                     // breeder and parity and is a maiden or covering event. The
                                     // sow is then simply re-covered, and this counts as an early
                                     // abortion.
-                                    isSamePU = nextBreedingEvent != null && GuidHelper.IsEqual(nextBreedingEvent.ProductionUnitId, lastWeaningProductionUnitId) && GuidHelper.IsEqual(nextBreedingEvent.BreederId, lastWeaningBreederId) && nextBreedingEvent.Parity == lastWeaningParity && (nextBreedingEvent.Kind == BreedingEventKind.Maiden || nextBreedingEvent.Kind == BreedingEventKind.Covering);
+                                    isSamePU = nextBreedingEvent != null && GuidHelper.IsEqual(nextBreedingEvent.ProductionUnitId, lastWeaningProductionUnitId) && GuidHelper.IsEqual(nextBreedingEvent.BreederId, lastWeaningBreederId) && nextBreedingEvent.Parity == lastWeaningParity && (nextBreedingEvent.Kind == BreedingEventKind.Heat || nextBreedingEvent.Kind == BreedingEventKind.Covering);
                                     // isNextParity is true when the next event moves to the
                                     // following parity in the same unit and breeder.
-                                    isNextParity = nextBreedingEvent != null && GuidHelper.IsEqual(nextBreedingEvent.ProductionUnitId, lastWeaningProductionUnitId) && GuidHelper.IsEqual(nextBreedingEvent.BreederId, lastWeaningBreederId) && (nextBreedingEvent.Parity == lastWeaningParity + 1 || (nextBreedingEvent.Kind == BreedingEventKind.Weaning && sowCareerResultBreedingEvent.Nature == BreedingEventNature.AdoptiveWeaning));
+                                    isNextParity = nextBreedingEvent != null && GuidHelper.IsEqual(nextBreedingEvent.ProductionUnitId, lastWeaningProductionUnitId) && GuidHelper.IsEqual(nextBreedingEvent.BreederId, lastWeaningBreederId) && (nextBreedingEvent.Parity == lastWeaningParity + 1 || (nextBreedingEvent.Kind == BreedingEventKind.Weaning && sowCareerResultBreedingEvent.Nature == BreedingEventNature.WeaningAdoptif));
 
                                     //Late abortion
                                     if (!isSamePU)
@@ -626,7 +626,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results
                                             if (parityCounters)
                                                 sowCareerResultSemiElaboratedCriteriaParity.ParityTMBNumber = sowCareerResultSemiElaboratedCriteriaParity.ParityTMBNumber.GetValueOrDefault() + 1;
 
-                                            if (DateHelper.IsGreaterThan(PODateHelper.Max(datePreviousInsemination ?? DateTime.MinValue, dateEntry ?? DateTime.MinValue), PODateHelper.Max(dateLastCovering ?? DateTime.MinValue, dateEntry ?? DateTime.MinValue), DateComparisonType.Date))
+                                            if (DateHelper.IsGreaterThan(PODateHelper.Max(datePreviousInsemination ?? DateTime.MinValue, dateEntry ?? DateTime.MinValue), PODateHelper.Max(dateLastCovering ?? DateTime.MinValue, dateEntry ?? DateTime.MinValue), DateComparisonType.DateOnly))
                                             {
                                                 sowCareerResultSemiElaboratedCriteriaBreedingEvent.PeriodBeforeFertilizingCoveringDays = sowCareerResultSemiElaboratedCriteriaBreedingEvent.PeriodBeforeFertilizingCoveringDays.GetValueOrDefault() + PODateHelper.Max(datePreviousInsemination ?? DateTime.MinValue, dateEntry ?? DateTime.MinValue).Subtract(PODateHelper.Max(dateLastCovering ?? DateTime.MinValue, dateEntry ?? DateTime.MinValue)).Days;
                                                 if (parityCounters)
@@ -838,7 +838,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results
                                         sowCareerResultSemiElaboratedCriteriaParity.IntervalFirstCoveringLastFarrowingDays = sowCareerResultSemiElaboratedCriteriaBreedingEvent.IntervalFirstCoveringLastFarrowingDays;
                                     }
 
-                                    if (DateHelper.IsGreaterThan(PODateHelper.Max(datePreviousInsemination ?? DateTime.MinValue, dateEntry ?? DateTime.MinValue), PODateHelper.Max(dateLastCovering ?? DateTime.MinValue, dateEntry ?? DateTime.MinValue), DateComparisonType.Date))
+                                    if (DateHelper.IsGreaterThan(PODateHelper.Max(datePreviousInsemination ?? DateTime.MinValue, dateEntry ?? DateTime.MinValue), PODateHelper.Max(dateLastCovering ?? DateTime.MinValue, dateEntry ?? DateTime.MinValue), DateComparisonType.DateOnly))
                                     {
                                         sowCareerResultSemiElaboratedCriteriaBreedingEvent.PeriodBeforeFertilizingCoveringDays = sowCareerResultSemiElaboratedCriteriaBreedingEvent.PeriodBeforeFertilizingCoveringDays.GetValueOrDefault() + PODateHelper.Max(datePreviousInsemination ?? DateTime.MinValue, dateEntry ?? DateTime.MinValue).Subtract(PODateHelper.Max(dateLastCovering ?? DateTime.MinValue, dateEntry ?? DateTime.MinValue)).Days;
                                         if (parityCounters)
@@ -862,7 +862,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results
                                 //Weaning
                                 case BreedingEventKind.Weaning:
                                     //Partial weaning
-                                    if (sowCareerResultBreedingEvent.Nature == BreedingEventNature.PartialWeaning)
+                                    if (sowCareerResultBreedingEvent.Nature == BreedingEventNature.WeaningPartial)
                                     {
                                         // A partial weaning only stores its numbers. They are
                                         // added to the counters together with the following total
@@ -874,7 +874,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results
                                         partialWeaningAge = sowCareerResultBreedingEventPartialWeaning.EventDate.Subtract(dateLastFarrowing.Value).Days;
                                         partialWeanedTotalWeight = PONumericHelper.Nvl(sowCareerResultBreedingEventPartialWeaning.WeanedTotalWeight, 0m);
                                     }
-                                    else if (sowCareerResultBreedingEvent.Nature == BreedingEventNature.TotalWeaning)
+                                    else if (sowCareerResultBreedingEvent.Nature == BreedingEventNature.WeaningStandard)
                                     {
                                         SowCareerResultBreedingWeaning sowCareerResultBreedingEventWeaning = sowCareerResultBreedingEvent as SowCareerResultBreedingWeaning;
 
@@ -955,7 +955,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results
                                         sowCareerResultSemiElaboratedCriteriaBreedingEvent.LastWeanedLitterParity = sowCareerResultBreedingEventWeaning.Parity;
                                     }
                                     //Adoptive Weaning
-                                    else if (sowCareerResultBreedingEvent.Nature == BreedingEventNature.AdoptiveWeaning)
+                                    else if (sowCareerResultBreedingEvent.Nature == BreedingEventNature.WeaningAdoptif)
                                     {
                                         SowCareerResultBreedingAdoptiveWeaning sowCareerResultBreedingAdoptiveWeaning = sowCareerResultBreedingEvent as SowCareerResultBreedingAdoptiveWeaning;
 
@@ -1076,7 +1076,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results
             bool coveringFertilized = false, fertilizedCovering1 = false;
             if (datePreviousInsemination.HasValue)
             {
-                if (previousKind == BreedingEventKind.Maiden)
+                if (previousKind == BreedingEventKind.Heat)
                     coveringFertilized = true;
                 //Last covering followed by an abortion
                 else if (previousKind == BreedingEventKind.Abortion)
@@ -1088,7 +1088,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results
                         // from the insemination to the abortion.
                         if (datePreviousPosition.Value.Subtract(datePreviousInsemination.Value).Days < coveringAbortionNewParityIntervalMin)
                         {
-                            if (DateHelper.IsGreaterThan(PODateHelper.Max(datePreviousInsemination ?? DateTime.MinValue, dateEntry ?? DateTime.MinValue), PODateHelper.Max(dateLastCovering ?? DateTime.MinValue, dateEntry ?? DateTime.MinValue), DateComparisonType.Date))
+                            if (DateHelper.IsGreaterThan(PODateHelper.Max(datePreviousInsemination ?? DateTime.MinValue, dateEntry ?? DateTime.MinValue), PODateHelper.Max(dateLastCovering ?? DateTime.MinValue, dateEntry ?? DateTime.MinValue), DateComparisonType.DateOnly))
                             {
                                 sowCareerResultSemiElaboratedCriteriaBreedingEvent.PeriodBeforeFertilizingCoveringDays = sowCareerResultSemiElaboratedCriteriaBreedingEvent.PeriodBeforeFertilizingCoveringDays.GetValueOrDefault() + PODateHelper.Max(datePreviousInsemination ?? DateTime.MinValue, dateEntry ?? DateTime.MinValue).Subtract(PODateHelper.Max(dateLastCovering ?? DateTime.MinValue, dateEntry ?? DateTime.MinValue)).Days;
                                 if (parityCounters)
@@ -1106,12 +1106,12 @@ namespace Lanlavik.Porc.Core.Breeding.Results
                 //Sow gone out after the last covering
                 else if (dateOutput.HasValue)
                 {
-                    if (outputPregnancyState == PregnancyState.Farrowed && previousKind == BreedingEventKind.PregnancyControl && previousNature == BreedingEventNature.ControlPositive)
+                    if (outputPregnancyState == PregnancyState.Full && previousKind == BreedingEventKind.Ultrasonography && previousNature == BreedingEventNature.UltrasonographyPositive)
                     {
                         coveringFertilized = true;
                         fertilizedCovering1 = true;
                     }
-                    else if (outputPregnancyState == PregnancyState.NotFarrowed && previousKind == BreedingEventKind.PregnancyControl && previousNature == BreedingEventNature.ControlNegative)
+                    else if (outputPregnancyState == PregnancyState.Empty && previousKind == BreedingEventKind.Ultrasonography && previousNature == BreedingEventNature.UltrasonographyNegative)
                     {
                         coveringFertilized = true;
                         fertilizedCovering1 = false;
@@ -1121,12 +1121,12 @@ namespace Lanlavik.Porc.Core.Breeding.Results
                         coveringFertilized = true;
                         fertilizedCovering1 = false;
                     }
-                    else if (outputPregnancyState == PregnancyState.Farrowed || (outputPregnancyState == PregnancyState.NK && ((previousKind == BreedingEventKind.PregnancyControl && previousNature == BreedingEventNature.ControlPositive) || ((previousKind == BreedingEventKind.Covering || (previousKind == BreedingEventKind.PregnancyControl && previousNature == BreedingEventNature.ControlChallenged)) && dateOutput.Value.Subtract(datePreviousInsemination.Value).Days >= numberOfDaysToSowConsideredPregnantMin))))
+                    else if (outputPregnancyState == PregnancyState.Full || (outputPregnancyState == PregnancyState.Unknown && ((previousKind == BreedingEventKind.Ultrasonography && previousNature == BreedingEventNature.UltrasonographyPositive) || ((previousKind == BreedingEventKind.Covering || (previousKind == BreedingEventKind.Ultrasonography && previousNature == BreedingEventNature.UltrasonographyDoubtful)) && dateOutput.Value.Subtract(datePreviousInsemination.Value).Days >= numberOfDaysToSowConsideredPregnantMin))))
                     {
                         coveringFertilized = true;
                         fertilizedCovering1 = true;
                     }
-                    else if (outputPregnancyState == PregnancyState.NotFarrowed || (previousKind == BreedingEventKind.PregnancyControl && previousNature == BreedingEventNature.ControlNegative))
+                    else if (outputPregnancyState == PregnancyState.Empty || (previousKind == BreedingEventKind.Ultrasonography && previousNature == BreedingEventNature.UltrasonographyNegative))
                     {
                         coveringFertilized = true;
                         fertilizedCovering1 = false;
@@ -1164,16 +1164,16 @@ namespace Lanlavik.Porc.Core.Breeding.Results
                 //Sow still present
                 else
                 {
-                    if (previousKind == BreedingEventKind.PregnancyControl && previousNature == BreedingEventNature.ControlNegative)
+                    if (previousKind == BreedingEventKind.Ultrasonography && previousNature == BreedingEventNature.UltrasonographyNegative)
                     {
                         coveringFertilized = true;
                         fertilizedCovering1 = false;
                     }
-                    if (previousKind == BreedingEventKind.PregnancyControl && previousNature == BreedingEventNature.ControlPositive)
+                    if (previousKind == BreedingEventKind.Ultrasonography && previousNature == BreedingEventNature.UltrasonographyPositive)
                     {
                         coveringFertilized = true;
                         fertilizedCovering1 = true;
-                        if (DateHelper.IsGreaterThan(PODateHelper.Max(datePreviousInsemination ?? DateTime.MinValue, dateEntry ?? DateTime.MinValue), PODateHelper.Max(dateLastCovering ?? DateTime.MinValue, dateEntry ?? DateTime.MinValue), DateComparisonType.Date))
+                        if (DateHelper.IsGreaterThan(PODateHelper.Max(datePreviousInsemination ?? DateTime.MinValue, dateEntry ?? DateTime.MinValue), PODateHelper.Max(dateLastCovering ?? DateTime.MinValue, dateEntry ?? DateTime.MinValue), DateComparisonType.DateOnly))
                         {
                             sowCareerResultSemiElaboratedCriteriaBreedingEvent.PeriodBeforeFertilizingCoveringDays = sowCareerResultSemiElaboratedCriteriaBreedingEvent.PeriodBeforeFertilizingCoveringDays.GetValueOrDefault() + PODateHelper.Max(datePreviousInsemination ?? DateTime.MinValue, dateEntry ?? DateTime.MinValue).Subtract(PODateHelper.Max(dateLastCovering ?? DateTime.MinValue, dateEntry ?? DateTime.MinValue)).Days;
                             if (parityCounters)
@@ -1188,7 +1188,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results
                     // Example: with a minimum of 35 and dateToDay 40 days after the covering, it
                     // counts as fertile. The pregnancy days then run up to the covering date,
                     // clamped to entry.
-                    if ((previousKind == BreedingEventKind.Covering || (previousKind == BreedingEventKind.PregnancyControl && previousNature == BreedingEventNature.ControlChallenged)) && dateToDay.Subtract(datePreviousInsemination.Value).Days >= numberOfDaysToSowConsideredPregnantMin)
+                    if ((previousKind == BreedingEventKind.Covering || (previousKind == BreedingEventKind.Ultrasonography && previousNature == BreedingEventNature.UltrasonographyDoubtful)) && dateToDay.Subtract(datePreviousInsemination.Value).Days >= numberOfDaysToSowConsideredPregnantMin)
                     {
                         coveringFertilized = true;
                         fertilizedCovering1 = true;
@@ -1239,10 +1239,10 @@ namespace Lanlavik.Porc.Core.Breeding.Results
             // event.
             if (!dateOutput.HasValue)
             {
-                if (previousKind == BreedingEventKind.Maiden || previousKind == BreedingEventKind.Covering || (previousKind == BreedingEventKind.PregnancyControl && previousNature != BreedingEventNature.ControlPositive))
+                if (previousKind == BreedingEventKind.Heat || previousKind == BreedingEventKind.Covering || (previousKind == BreedingEventKind.Ultrasonography && previousNature != BreedingEventNature.UltrasonographyPositive))
                 {
                     // A maiden never covered counts her days from entry to the maiden event.
-                    if (previousKind == BreedingEventKind.Maiden && !dateFirstCovering.HasValue)
+                    if (previousKind == BreedingEventKind.Heat && !dateFirstCovering.HasValue)
                     {
                         sowCareerResultSemiElaboratedCriteriaBreedingEvent.PeriodBeforeFirstCoveringDays = sowCareerResultSemiElaboratedCriteriaBreedingEvent.PeriodBeforeFirstCoveringDays.GetValueOrDefault() + datePreviousPosition.Value.Subtract(dateEntry.Value).Days;
                         if (parityCounters)
@@ -1250,7 +1250,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results
                     }
                     else if (fertilizedCovering1)
                     {
-                        if (DateHelper.IsGreaterThan(PODateHelper.Max(datePreviousInsemination ?? DateTime.MinValue, dateEntry ?? DateTime.MinValue), PODateHelper.Max(dateLastCovering ?? DateTime.MinValue, dateEntry ?? DateTime.MinValue), DateComparisonType.Date))
+                        if (DateHelper.IsGreaterThan(PODateHelper.Max(datePreviousInsemination ?? DateTime.MinValue, dateEntry ?? DateTime.MinValue), PODateHelper.Max(dateLastCovering ?? DateTime.MinValue, dateEntry ?? DateTime.MinValue), DateComparisonType.DateOnly))
                         {
                             sowCareerResultSemiElaboratedCriteriaBreedingEvent.PeriodBeforeFertilizingCoveringDays = sowCareerResultSemiElaboratedCriteriaBreedingEvent.PeriodBeforeFertilizingCoveringDays.GetValueOrDefault() + PODateHelper.Max(datePreviousInsemination ?? DateTime.MinValue, dateEntry ?? DateTime.MinValue).Subtract(PODateHelper.Max(dateLastCovering ?? DateTime.MinValue, dateEntry ?? DateTime.MinValue)).Days;
                             if (parityCounters)

@@ -42,7 +42,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results
                 Adds sow identity breeding event.
              */
 
-            SowSheetProductionUnitIdentity sowSheetProductionUnitIdentity = productionUnitIdentities.FirstOrDefault(item => item.Entry.Nature == BreedingEventNature.MatingInsemination);
+            SowSheetProductionUnitIdentity sowSheetProductionUnitIdentity = productionUnitIdentities.FirstOrDefault(item => item.Entry.Nature == BreedingEventNature.EntryStandard);
             // The entry is the first identity whose entry nature is MatingInsemination. If none
             // matches, FirstOrDefault returns null and reading its Entry throws
             // NullReferenceException, so at least one such identity is required.
@@ -63,7 +63,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results
             // Only the first identity with a dated Emptiness output is taken, so at most one exit
             // event is added. Identities whose Output is not a SowSheetBreedingEvent make the "as"
             // cast yield null and throw when Nature is read.
-            SowSheetProductionUnitIdentity sheetProductionUnitIdentity = productionUnitIdentities.FirstOrDefault(item => (item.Output as SowSheetBreedingEvent).Nature == BreedingEventNature.Emptiness && (item.Output as SowSheetBreedingEvent).EventDate.HasValue);
+            SowSheetProductionUnitIdentity sheetProductionUnitIdentity = productionUnitIdentities.FirstOrDefault(item => (item.Output as SowSheetBreedingEvent).Nature == BreedingEventNature.OutputStandard && (item.Output as SowSheetBreedingEvent).EventDate.HasValue);
             // The exit is optional: with no dated Emptiness output the list holds only the entry
             // plus the breeding events.
             if (sheetProductionUnitIdentity != null)
@@ -146,7 +146,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results
                             // Weanings split on Nature: adoptive weanings carry adopted, removed
                             // and dead counts and an average age, while ordinary weanings carry
                             // WeanedOfNumber instead.
-                            if (sowSheetBreedingEvent.Nature == BreedingEventNature.AdoptiveWeaning)
+                            if (sowSheetBreedingEvent.Nature == BreedingEventNature.WeaningAdoptif)
                             {
                                 var breedingWeaning = sowSheetBreedingEvent as SowSheetBreedingAdoptiveWeaning;
                                 results.Add(new SowCareerResultBreedingAdoptiveWeaning

@@ -141,7 +141,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
             // The transfer must fall strictly after the entry day. A transfer on the entry day
             // itself is rejected because the test is "less than or equal", compared by date only.
             if (result.IsSuccess &&
-                transfer.EventDate.IsLessThanOrEqualTo(entryDate, DateComparisonType.Date))
+                transfer.EventDate.IsLessThanOrEqualTo(entryDate, DateComparisonType.DateOnly))
             {
                 result.AddError(() => transfer.EventDate, BusinessErrorKindsCore.SowSheet.EventDateInvalid, "Core.Breeding.SowSheets.Errors.TransferDateBeforeEntryDate", entryDate);
             }
@@ -151,7 +151,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
             // that exit day stays free for the output.
             if (result.IsSuccess &&
                 outputDate.HasValue &&
-                transfer.EventDate.IsGreaterThanOrEqualTo(outputDate.Value, DateComparisonType.Date))
+                transfer.EventDate.IsGreaterThanOrEqualTo(outputDate.Value, DateComparisonType.DateOnly))
             {
                 result.AddError(() => transfer.EventDate, BusinessErrorKindsCore.SowSheet.EventDateInvalid, "Core.Breeding.SowSheets.Errors.TransferDateAfterOutputDate", outputDate);
             }
@@ -170,7 +170,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
             if (result.IsSuccess)
             {
                 //Récuperation dernier évenement avant la sortie de reproducteur
-                var itemEvent = breedingEvents.LastOrDefault(item => item.EventDate.IsLessThan(transfer.EventDate, DateComparisonType.Date));
+                var itemEvent = breedingEvents.LastOrDefault(item => item.EventDate.IsLessThan(transfer.EventDate, DateComparisonType.DateOnly));
                 // Takes the last matching element in list order, so this is the latest event
                 // before the transfer only if breedingEvents is already sorted by date; the list
                 // is not sorted here.
@@ -254,19 +254,19 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
                 // The entry rule depends on the entry nature. For a first farrow suckled, the
                 // output may be on the entry day. For a transfer entry, it must be a later day.
                 if (entry.Nature == BreedingEventNature.FirstFarrowSuckled &&
-                       output.EventDate.IsLessThan(entry.EventDate, DateComparisonType.Date))
+                       output.EventDate.IsLessThan(entry.EventDate, DateComparisonType.DateOnly))
                 {
                     result.AddError(() => output.EventDate, BusinessErrorKindsCore.SowSheet.EventDateInvalid, "Core.Breeding.SowSheets.Errors.OutputDateBeforeEntryDate");
                 }
                 if (entry.Nature == BreedingEventNature.TransferEntry &&
-                    output.EventDate.IsLessThanOrEqualTo(entry.EventDate, DateComparisonType.Date))
+                    output.EventDate.IsLessThanOrEqualTo(entry.EventDate, DateComparisonType.DateOnly))
                 {
                     result.AddError(() => output.EventDate, BusinessErrorKindsCore.SowSheet.EventDateInvalid, "Core.Breeding.SowSheets.Errors.OutputDateBeforeTransferEntryDate", entry.EventDate);
                 }
 
                 // The output may share the last event's day but not come before it. The message
                 // shows the localized event kind and its date.
-                if (lastEvent != null && output.EventDate.IsLessThan(lastEvent.EventDate, DateComparisonType.Date))
+                if (lastEvent != null && output.EventDate.IsLessThan(lastEvent.EventDate, DateComparisonType.DateOnly))
                 {
                     result.AddError(() => output.EventDate, BusinessErrorKindsCore.SowSheet.EventDateInvalid,
                                     "Core.Breeding.SowSheets.Errors.OutputDateBeforeLastEventDate",

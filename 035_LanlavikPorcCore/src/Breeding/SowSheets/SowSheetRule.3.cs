@@ -159,7 +159,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
             // Starts as the newest event but is replaced by the entry when the entry is later by
             // day, or when there are no events, so a sow with no history is judged on its entry.
             SowSheetBreedingEvent lastEventWithoutGestating = eventByParityDescending.FirstOrDefault();
-            if (lastEventWithoutGestating == null || DateHelper.IsLessThan(lastEventWithoutGestating.EventDate, entry.EventDate, DateComparisonType.Day))
+            if (lastEventWithoutGestating == null || DateHelper.IsLessThan(lastEventWithoutGestating.EventDate, entry.EventDate, DateComparisonType.DateOnly))
             {
                 lastEventWithoutGestating = entry;
             }
@@ -256,7 +256,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
             {
                 // When a date is given, only events before that day are used, so the event at that
                 // date, such as the abortion itself, does not shift the status.
-                physiologicalHerd = SowRule.GetPhysiologicalHerd(breedingEvents.Where(item => item.Parity == parity && DateHelper.IsLessThan(item.EventDate, eventDate, DateComparisonType.Day)).Select(item => ConvertSowSheetBreedingEventToBreedingEvent(item)).ToList());
+                physiologicalHerd = SowRule.GetPhysiologicalHerd(breedingEvents.Where(item => item.Parity == parity && DateHelper.IsLessThan(item.EventDate, eventDate, DateComparisonType.DateOnly)).Select(item => ConvertSowSheetBreedingEventToBreedingEvent(item)).ToList());
             }
             else
             {
@@ -274,7 +274,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
                      physiologicalHerd.ReferenceEvent.Kind == BreedingEventKind.Ultrasonography && 
                      physiologicalHerd.ReferenceEvent.Nature == BreedingEventNature.PregnancyAbnormality)
             {
-                result = breedingEvents.OrderByDescending(item => item.EventDate).FirstOrDefault(item => item.Kind == BreedingEventKind.Covering && DateHelper.IsLessThan(item.EventDate, physiologicalHerd.ReferenceEvent.EventDate, DateComparisonType.Day));
+                result = breedingEvents.OrderByDescending(item => item.EventDate).FirstOrDefault(item => item.Kind == BreedingEventKind.Covering && DateHelper.IsLessThan(item.EventDate, physiologicalHerd.ReferenceEvent.EventDate, DateComparisonType.DateOnly));
             }
             return result;
         }

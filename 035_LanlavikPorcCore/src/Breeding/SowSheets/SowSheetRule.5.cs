@@ -465,7 +465,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
             // by itself.
             foreach (SowSheetBreedingEvent item in breedingEvents)
                 if (item.Parity == (parity - 1) || (item.Parity == parity && (item.Kind == BreedingEventKind.Covering || item.Kind == BreedingEventKind.Decision || item.Kind == BreedingEventKind.Weaning || item.Kind == BreedingEventKind.Farrowing)))
-                    if (!lastEventDate.HasValue || DateHelper.IsGreaterThan(item.EventDate, lastEventDate, DateComparisonType.ByDay) || (DateHelper.IsEqualTo(item.EventDate, lastEventDate, DateComparisonType.ByDay) && item.Kind > lastEventKind))
+                    if (!lastEventDate.HasValue || DateHelper.IsGreaterThan(item.EventDate, lastEventDate, DateComparisonType.DateOnly) || (DateHelper.IsEqualTo(item.EventDate, lastEventDate, DateComparisonType.DateOnly) && item.Kind > lastEventKind))
                     {
                         lastEventDate = item.EventDate;
                         lastEventKind = item.Kind;
@@ -511,7 +511,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
             // ultrasound, MinValue is used so any covering qualifies. For example, a covering on
             // day 10 with an interval of 28 suggests day 38. With no average set, the interval is
             // 0 and the covering date itself is suggested. Otherwise the suggestion stays today.
-            if (lastCoveringDate.HasValue && DateHelper.IsGreaterThanOrEqualTo(lastCoveringDate, lastUltrasonographyDate.GetValueOrDefault(DateTime.MinValue), DateComparisonType.ByDay))
+            if (lastCoveringDate.HasValue && DateHelper.IsGreaterThanOrEqualTo(lastCoveringDate, lastUltrasonographyDate.GetValueOrDefault(DateTime.MinValue), DateComparisonType.DateOnly))
                 ultrasonographyDate = lastCoveringDate.Value.AddDays(coveringUltrasonIntervalAverageValue.GetValueOrDefault());
 
             // Si l'entrée est une entrée atelier le jour même on ne peut pas avoir de date d'échographie antérieure à la date d'entrée

@@ -129,7 +129,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
 
             // Only same-parity events strictly before the farrowing count: earlier days, or the
             // same day with a lower kind.
-            PhysiologicalHerdResult physiologicalHerdResult = SowRule.GetPhysiologicalHerd(resultEvents.Where(item => item.Parity == farrowing.Parity && (DateHelper.IsLessThan(item.EventDate, farrowing.EventDate, DateComparisonType.CalendarDays) || (DateHelper.IsEqualTo(item.EventDate, farrowing.EventDate, DateComparisonType.CalendarDays) && item.Kind < farrowing.Kind))).Select(item => ConvertSowSheetBreedingEventToBreedingEvent(item)).ToList<BreedingEvent>());
+            PhysiologicalHerdResult physiologicalHerdResult = SowRule.GetPhysiologicalHerd(resultEvents.Where(item => item.Parity == farrowing.Parity && (DateHelper.IsLessThan(item.EventDate, farrowing.EventDate, DateComparisonType.DateOnly) || (DateHelper.IsEqualTo(item.EventDate, farrowing.EventDate, DateComparisonType.DateOnly) && item.Kind < farrowing.Kind))).Select(item => ConvertSowSheetBreedingEventToBreedingEvent(item)).ToList<BreedingEvent>());
             // The index is -1 when the farrowing is not in the list, and in that case no previous
             // event is taken.
             int farrowingIndex = resultEvents.FindIndex((item => GuidHelper.IsEqual(item.Id, farrowing.Id)));
@@ -144,7 +144,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
 
             // This is the latest service of the parity on a strictly earlier day, whether real or
             // fictive. Same-day services are ignored.
-            SowSheetBreedingEvent previousFictiveCovering = resultEvents.LastOrDefault(item => item.Kind == BreedingEventKind.Service && item.Parity == farrowing.Parity && DateHelper.IsLessThan(item.EventDate, farrowing.EventDate, DateComparisonType.CalendarDays));
+            SowSheetBreedingEvent previousFictiveCovering = resultEvents.LastOrDefault(item => item.Kind == BreedingEventKind.Service && item.Parity == farrowing.Parity && DateHelper.IsLessThan(item.EventDate, farrowing.EventDate, DateComparisonType.DateOnly));
 
             // A sow already in a herd state, or one whose reference event is a culling flag marked
             // as a mistake, gets no fictive covering unless her last service is too far from the
@@ -160,7 +160,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
                 }
             }
 
-            if (result.IsSuccess && previousEvent != null && previousEvent.Kind != BreedingEventKind.ExitOnCompulsoryCulling && DateHelper.IsGreaterThan(previousEvent.EventDate, fictiveCoveringDate, DateComparisonType.CalendarDays))
+            if (result.IsSuccess && previousEvent != null && previousEvent.Kind != BreedingEventKind.ExitOnCompulsoryCulling && DateHelper.IsGreaterThan(previousEvent.EventDate, fictiveCoveringDate, DateComparisonType.DateOnly))
             {
                 // On ne peut pas créer le fictif car l'événement précédent se trouve après la date du fictif.
                 result.AddError<System.DateTime?>(() => farrowing.EventDate, BusinessErrorKindsCore.SowSheet.EventDateInvalid, "Core.Breeding.SowSheets.Errors.CantCreateFictiveCovering");
@@ -203,9 +203,9 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
             // still open. If several units match, list order decides which one is used.
             operatingProductionUnitIdentity = productionUnitIdentities.FirstOrDefault((item) =>
             {
-                if (DateHelper.IsLessThanOrEqualTo(item.Entry.EventDate, fictiveCoveringDate, DateComparisonType.CalendarDays) &&
-                    (item.Output == null || item.Output.EventDate == null || DateHelper.IsGreaterThanOrEqualTo(item.Output.EventDate, fictiveCoveringDate, DateComparisonType.CalendarDays)) &&
-                    (item.TransferOutput == null || item.TransferOutput.EventDate == null || DateHelper.IsGreaterThanOrEqualTo(item.TransferOutput.EventDate, fictiveCoveringDate, DateComparisonType.CalendarDays)))
+                if (DateHelper.IsLessThanOrEqualTo(item.Entry.EventDate, fictiveCoveringDate, DateComparisonType.DateOnly) &&
+                    (item.Output == null || item.Output.EventDate == null || DateHelper.IsGreaterThanOrEqualTo(item.Output.EventDate, fictiveCoveringDate, DateComparisonType.DateOnly)) &&
+                    (item.TransferOutput == null || item.TransferOutput.EventDate == null || DateHelper.IsGreaterThanOrEqualTo(item.TransferOutput.EventDate, fictiveCoveringDate, DateComparisonType.DateOnly)))
                 {
                     return true;
                 }

@@ -77,8 +77,8 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
             // the sow was in when she aborted.
             PhysiologicalHerdResult physiologicalHerd = SowRule.GetPhysiologicalHerd(
                 breedingEventsTmp.Where(item => item.Parity == abortion.Parity
-                               && (DateHelper.IsLessThan(item.EventDate, abortion.EventDate, DateComparisonType.ByDate)
-                                   || (DateHelper.IsEqualTo(item.EventDate, abortion.EventDate, DateComparisonType.ByDate) && item.Kind < abortion.Kind)))
+                               && (DateHelper.IsLessThan(item.EventDate, abortion.EventDate, DateComparisonType.DateOnly)
+                                   || (DateHelper.IsEqualTo(item.EventDate, abortion.EventDate, DateComparisonType.DateOnly) && item.Kind < abortion.Kind)))
                 .Select(item => ConvertSowSheetBreedingEventToBreedingEvent(item)).ToList());
 
             int sheetIndex = breedingEventsTmp.FindIndex(item => GuidHelper.IsEqual(item.Id, abortion.Id));
@@ -89,7 +89,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
             {
                 eventFound = breedingEventsTmp[sheetIndex - 1];
             }
-            SowSheetBreedingEvent farrowingPartGiltBefore = breedingEventsTmp.LastOrDefault(item => item.Kind == BreedingEventKind.FarrowingPartGilt && DateHelper.IsLessThan(item.EventDate, abortion.EventDate, DateComparisonType.ByDate));
+            SowSheetBreedingEvent farrowingPartGiltBefore = breedingEventsTmp.LastOrDefault(item => item.Kind == BreedingEventKind.FarrowingPartGilt && DateHelper.IsLessThan(item.EventDate, abortion.EventDate, DateComparisonType.DateOnly));
             SowSheetBreedingEvent fictiveCovering;
 
             // The fictive covering starts CoveringAbortionIntervalMax days before the abortion;
@@ -121,7 +121,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
 
             fictiveCovering = breedingEventsTmp.LastOrDefault(item => item.Kind == BreedingEventKind.Covering
                                 && item.Parity == abortion.Parity
-                                && DateHelper.IsLessThan(item.EventDate, abortion.EventDate, DateComparisonType.ByDate));
+                                && DateHelper.IsLessThan(item.EventDate, abortion.EventDate, DateComparisonType.DateOnly));
 
             // A fictive covering is only built when the sow is in a physiological herd, or when
             // her reference event is an abortion-nature covering. An earlier covering of the same
@@ -138,7 +138,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
                 if (result.IsSuccess
                     && eventFound != null
                     && eventFound.Kind != BreedingEventKind.FarrowingPartGilt
-                    && DateHelper.IsGreaterThan(eventFound.EventDate, fictiveCoveringDate, DateComparisonType.ByDate))
+                    && DateHelper.IsGreaterThan(eventFound.EventDate, fictiveCoveringDate, DateComparisonType.DateOnly))
                 {
                     result.AddError(() => abortion.EventDate, BusinessErrorKindsCore.SowSheet.EventDateInvalid, "Core.Breeding.SowSheets.Errors.CantCreateFictiveCovering");
                 }
@@ -189,12 +189,12 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
                 // date. Entry must be on or before it. Any dated output or transfer output must be
                 // on or after it. The list order decides when stays overlap.
                 productionUnitIdentity = productionUnitIdentities.FirstOrDefault(
-                    item => DateHelper.IsLessThanOrEqualTo(item.Entry.EventDate, fictiveCoveringDate, DateComparisonType.ByDate)
+                    item => DateHelper.IsLessThanOrEqualTo(item.Entry.EventDate, fictiveCoveringDate, DateComparisonType.DateOnly)
                         && (item.Output == null || !item.Output.EventDate.HasValue
-                            || DateHelper.IsGreaterThanOrEqualTo(item.Output.EventDate, fictiveCoveringDate, DateComparisonType.ByDate))
+                            || DateHelper.IsGreaterThanOrEqualTo(item.Output.EventDate, fictiveCoveringDate, DateComparisonType.DateOnly))
                         && (item.TransferOutput == null
                             || !item.TransferOutput.EventDate.HasValue
-                            || DateHelper.IsGreaterThanOrEqualTo(item.TransferOutput.EventDate, fictiveCoveringDate, DateComparisonType.ByDate)));
+                            || DateHelper.IsGreaterThanOrEqualTo(item.TransferOutput.EventDate, fictiveCoveringDate, DateComparisonType.DateOnly)));
 
                 if (result.IsSuccess
                         && productionUnitIdentity == null)

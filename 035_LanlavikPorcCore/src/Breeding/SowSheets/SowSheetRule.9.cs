@@ -442,9 +442,9 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
             {
                 if (productionUnitIdentity == null ||
                     productionUnitIdentity.Entry == null ||
-                    eventDate.IsLessThan(productionUnitIdentity.Entry.EventDate, DateComparisonType.ExcludingDayMinAndMax) ||
-                    (productionUnitIdentity.Output != null && eventDate.IsGreaterThan(productionUnitIdentity.Output.EventDate, DateComparisonType.ExcludingDayMinAndMax)) ||
-                    (productionUnitIdentity.TransferOutput != null && eventDate.IsGreaterThan(productionUnitIdentity.TransferOutput.EventDate, DateComparisonType.ExcludingDayMinAndMax)))
+                    eventDate.IsLessThan(productionUnitIdentity.Entry.EventDate, DateComparisonType.DateOnly) ||
+                    (productionUnitIdentity.Output != null && eventDate.IsGreaterThan(productionUnitIdentity.Output.EventDate, DateComparisonType.DateOnly)) ||
+                    (productionUnitIdentity.TransferOutput != null && eventDate.IsGreaterThan(productionUnitIdentity.TransferOutput.EventDate, DateComparisonType.DateOnly)))
                 {
                     result.AddError(BusinessErrorKindsCore.SowSheet.EventDateInvalid, "Core.Breeding.SowSheets.Errors.SowNotPresent", eventDate);
                 }
@@ -456,7 +456,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
             {
                 if (productionUnitIdentity == null ||
                     productionUnitIdentity.Entry == null ||
-                    eventDate.IsGreaterThanOrEqualTo(productionUnitIdentity.Entry.EventDate, DateComparisonType.ExcludingDayMinAndMax))
+                    eventDate.IsGreaterThanOrEqualTo(productionUnitIdentity.Entry.EventDate, DateComparisonType.DateOnly))
                 {
                     result.AddError(BusinessErrorKindsCore.SowSheet.EventDateInvalid, "Core.Breeding.SowSheets.Errors.CoveringBeforeEntryDateInvalid", productionUnitIdentity.Entry.EventDate.Value);
                 }
@@ -491,7 +491,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
                     {
                         breedingEvent.BatchId = batchParams.BatchId;
                     }
-                    else if (breedingEvent.EventDate.IsLessThan(productionUnitEntry.EventDate, DateComparisonType.ExcludingDayMinAndMax))
+                    else if (breedingEvent.EventDate.IsLessThan(productionUnitEntry.EventDate, DateComparisonType.DateOnly))
                     {
                         breedingEvent.TransferBatchId = batchParams.BatchId;
                     }

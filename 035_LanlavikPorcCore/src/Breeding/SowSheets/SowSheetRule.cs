@@ -355,7 +355,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
                     // The transfer must fall strictly after the farm entry date and strictly
                     // before any output date. A transfer on the entry day or the output day is
                     // rejected.
-                    if (transfer.EventDate.IsLessThanOrEqualTo(entryDate, DateComparisonType.Day))
+                    if (transfer.EventDate.IsLessThanOrEqualTo(entryDate, DateComparisonType.DateOnly))
                     {
                         businessResult.AddError(
                             () => transfer.EventDate, Core.BusinessErrorKindsCore.SowSheet.EventDateInvalid,
@@ -368,7 +368,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
                 {
                     if (outputDate.HasValue)
                     {
-                        if (transfer.EventDate.IsGreaterThanOrEqualTo(outputDate, DateComparisonType.Day))
+                        if (transfer.EventDate.IsGreaterThanOrEqualTo(outputDate, DateComparisonType.DateOnly))
                         {
                             businessResult.AddError(
                                 () => transfer.EventDate, Core.BusinessErrorKindsCore.SowSheet.EventDateInvalid,
@@ -450,7 +450,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
             // Takes the last event in list order that belongs to this production unit. The list is
             // not sorted here, so its order decides which event counts as previous.
             var previousEvent = breedingEvents.LastOrDefault(item => item.ProductionUnitId.IsEqual(productionUnitId));
-            if ((previousEvent != null) && transferDate.IsLessThan(previousEvent.EventDate, DateComparisonType.Day))
+            if ((previousEvent != null) && transferDate.IsLessThan(previousEvent.EventDate, DateComparisonType.DateOnly))
             {
                 // La date doit être supérieure à la date de l'événement précédent
                 businessResult.AddError(
@@ -464,7 +464,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
                 // Takes the first event in list order that belongs to another unit. The
                 // transfer-out date must not fall after it.
                 var nextEvent = breedingEvents.FirstOrDefault(item => !item.ProductionUnitId.IsEqual(productionUnitId));
-                if (nextEvent != null && transferDate.IsGreaterThan(nextEvent.EventDate, DateComparisonType.Day))
+                if (nextEvent != null && transferDate.IsGreaterThan(nextEvent.EventDate, DateComparisonType.DateOnly))
                 {
                     // La date doit être inférieure à la date de l'événement suivant
                     businessResult.AddError(
@@ -489,7 +489,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
                 {
                     // This tracks the latest treatment on this unit, since the sow must leave only
                     // after her last treatment here.
-                    if (treatment.TreatmentDate.Value.IsGreaterThan(maximum, DateComparisonType.Day))
+                    if (treatment.TreatmentDate.Value.IsGreaterThan(maximum, DateComparisonType.DateOnly))
                     {
                         maximum = treatment.TreatmentDate.Value;
                     }
@@ -499,7 +499,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
                 {
                     // This tracks the earliest treatment on other units, since the sow must have
                     // left before any treatment elsewhere.
-                    if (treatment.TreatmentDate.Value.IsLessThan(minimum, DateComparisonType.Day))
+                    if (treatment.TreatmentDate.Value.IsLessThan(minimum, DateComparisonType.DateOnly))
                     {
                         minimum = treatment.TreatmentDate.Value;
                     }
@@ -507,7 +507,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
             }
 
             // La date doit être supérieure à la date de l'événement de la date maximum de traitement sanitaire efféctué sur la truie
-            if (transferDate.IsLessThan(maximum, DateComparisonType.Day))
+            if (transferDate.IsLessThan(maximum, DateComparisonType.DateOnly))
             {
                 businessResult.AddError(
                     Core.BusinessErrorKindsCore.SowSheet.EventDateInvalid, "Core.Breeding.Inputs.Transfers.InputBreedingTransferForm.TransferSanitarySup",
@@ -515,7 +515,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
             }
 
             // La date doit être inférieure à la date de l'événement de la date minimum de traitement sanitaire efféctué sur la truie
-            if (transferDate.IsGreaterThan(minimum, DateComparisonType.Day))
+            if (transferDate.IsGreaterThan(minimum, DateComparisonType.DateOnly))
             {
                 businessResult.AddError(
                     Core.BusinessErrorKindsCore.SowSheet.EventDateInvalid, "Core.Breeding.Inputs.Transfers.InputBreedingTransferForm.TransferSanitaryInf",
@@ -550,7 +550,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
             // unit, and "next" is the first event on this unit, both in list order.
             var previousEvent = breedingEvents.LastOrDefault(item => !item.ProductionUnitId.IsEqual(productionUnitId));
 
-            if ((previousEvent != null) && transferDate.IsLessThan(previousEvent.EventDate, DateComparisonType.Day))
+            if ((previousEvent != null) && transferDate.IsLessThan(previousEvent.EventDate, DateComparisonType.DateOnly))
             {
                 // La date doit être supérieure à la date de l'événement précédent
                 businessResult.AddError(
@@ -562,7 +562,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
             if (businessResult.IsSuccess)
             {
                 var nextEvent = breedingEvents.FirstOrDefault(item => item.ProductionUnitId.IsEqual(productionUnitId));
-                if (nextEvent != null && transferDate.IsGreaterThan(nextEvent.EventDate, DateComparisonType.Day))
+                if (nextEvent != null && transferDate.IsGreaterThan(nextEvent.EventDate, DateComparisonType.DateOnly))
                 {
                     // La date doit être inférieure à la date de l'événement suivant
                     businessResult.AddError(
@@ -587,7 +587,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
                         // must not follow, and the latest treatment elsewhere, which the entry
                         // date must not precede. Comparison is by day, so a treatment on the
                         // transfer day is accepted.
-                        if (treatment.TreatmentDate.Value.IsLessThan(minimum, DateComparisonType.Day))
+                        if (treatment.TreatmentDate.Value.IsLessThan(minimum, DateComparisonType.DateOnly))
                         {
                             minimum = treatment.TreatmentDate.Value;
                         }
@@ -595,7 +595,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
 
                     if (!treatment.ProductionUnitId.IsEqual(productionUnitId))
                     {
-                        if (treatment.TreatmentDate.Value.IsGreaterThan(maximum, DateComparisonType.Day))
+                        if (treatment.TreatmentDate.Value.IsGreaterThan(maximum, DateComparisonType.DateOnly))
                         {
                             maximum = treatment.TreatmentDate.Value;
                         }
@@ -603,7 +603,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
                 }
                 
                 // La date doit être inférieure à la date de l'événement de la date minimum de traitement sanitaire efféctué sur la truie
-                if (transferDate.IsGreaterThan(minimum, DateComparisonType.Day))
+                if (transferDate.IsGreaterThan(minimum, DateComparisonType.DateOnly))
                 {
                     businessResult.AddError(
                         Core.BusinessErrorKindsCore.SowSheet.EventDateInvalid, "Core.Breeding.Inputs.Transfers.InputBreedingTransferForm.TransferSanitarySup",
@@ -611,7 +611,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
                 }
 
                 // La date doit être supérieure à la date de l'événement de la date maximum de traitement sanitaire efféctué sur la truie
-                if (transferDate.IsLessThan(maximum, DateComparisonType.Day))
+                if (transferDate.IsLessThan(maximum, DateComparisonType.DateOnly))
                 {
                     businessResult.AddError(
                         Core.BusinessErrorKindsCore.SowSheet.EventDateInvalid, "Core.Breeding.Inputs.Transfers.InputBreedingTransferForm.TransferSanitaryInf",
@@ -659,9 +659,9 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
                 // The entry date must not be later than any non-entry breeding event or any sow or
                 // piglet treatment. Comparison is by day, so an event on the entry day itself is
                 // accepted.
-                if (sowSheet.BreedingEvents.Any(item => item.Nature != BreedingEventNature.Entry && item.EventDate.IsLessThan(entry.EventDate, DateComparisonType.Day)) ||
-                    sowSheet.BreederHealthTreatments.Any(item => item.TreatmentDate.IsLessThan(entry.EventDate, DateComparisonType.Day)) ||
-                    sowSheet.PigletHealthTreatments.Any(item => item.TreatmentDate.IsLessThan(entry.EventDate, DateComparisonType.Day)))
+                if (sowSheet.BreedingEvents.Any(item => item.Nature != BreedingEventNature.Entry && item.EventDate.IsLessThan(entry.EventDate, DateComparisonType.DateOnly)) ||
+                    sowSheet.BreederHealthTreatments.Any(item => item.TreatmentDate.IsLessThan(entry.EventDate, DateComparisonType.DateOnly)) ||
+                    sowSheet.PigletHealthTreatments.Any(item => item.TreatmentDate.IsLessThan(entry.EventDate, DateComparisonType.DateOnly)))
                 {
                     // La date d'entrée doit être inférieure à la date des événements de reproduction ou santé.
                     businessResult.AddError(
@@ -676,7 +676,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
                     // rejected.
                     var previousEvent = sowSheet.BreedingEvents.FirstOrDefault(item => item.Nature == BreedingEventNature.Entry);
                     if ((previousEvent != null) &&
-                        previousEvent.EventDate.IsGreaterThanOrEqualTo(entry.EventDate, DateComparisonType.Day))
+                        previousEvent.EventDate.IsGreaterThanOrEqualTo(entry.EventDate, DateComparisonType.DateOnly))
                     {
                         // La date d'entrée doit être supérieure à la date de l'entrée existante
                         businessResult.AddError(
@@ -696,7 +696,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
                     // information is being entered. Otherwise the value is set to null on the
                     // entry itself, and the save continues without an error. The same day as entry
                     // is allowed.
-                    if (entry.DeliveryDate.Value.IsGreaterThan(entry.EventDate, DateComparisonType.Day))
+                    if (entry.DeliveryDate.Value.IsGreaterThan(entry.EventDate, DateComparisonType.DateOnly))
                     {
                         if (preferenceInputProductionUnit.IsInputDeliveryInformation)
                         {

@@ -87,19 +87,19 @@ namespace Lanlavik.Porc.Core.Health.Inputs
             }
 
             // si la date du mvt de l'animal est inférieure à la date min, on ne retient pas
-            if (filter.LastEventMin != null && DateHelper.IsLessThan(livestockInventoryBreeder.EventDate, filter.LastEventMin, DateComparisonType.Date))
+            if (filter.LastEventMin != null && DateHelper.IsLessThan(livestockInventoryBreeder.EventDate, filter.LastEventMin, DateComparisonType.DateOnly))
             {
                 return false;
             }
 
             // si la date du mvt de animal est supérieure à la date max, on ne retient pas                                   
-            if (filter.LastEventMax != null && DateHelper.IsGreaterThan(livestockInventoryBreeder.EventDate, filter.LastEventMax, DateComparisonType.Date))
+            if (filter.LastEventMax != null && DateHelper.IsGreaterThan(livestockInventoryBreeder.EventDate, filter.LastEventMax, DateComparisonType.DateOnly))
             {
                 return false;
             }
 
             // Si les jours depuis le dernier mouvement ont été saisis ET que la carrière de l'animal, décalée de ces jours, est postérieure à la date d'application du traitement, alors on ne retient pas l'animal.                                    
-            if (filter.LastEventDays != null && DateHelper.IsGreaterThan(livestockInventoryBreeder.EventDate.Value.AddDays(filter.LastEventDays.Value), filter.TreatmentDate, DateComparisonType.Date))
+            if (filter.LastEventDays != null && DateHelper.IsGreaterThan(livestockInventoryBreeder.EventDate.Value.AddDays(filter.LastEventDays.Value), filter.TreatmentDate, DateComparisonType.DateOnly))
             {
                 return false;
             }

@@ -1108,7 +1108,7 @@ namespace Lanlavik.Porc.Core.Health.Lists
                                     treatment.ProposedAgain = true;
                                 }
                             }
-                            else if (!previousTreatment.IsReal && DateHelper.IsLessThan(previousTreatment.SaveDate, treatment.SaveDate, DateComparisonType.SecondPrecise))
+                            else if (!previousTreatment.IsReal && DateHelper.IsLessThan(previousTreatment.SaveDate, treatment.SaveDate, DateComparisonType.DateAndTime))
                             {
                                 // The predecessor saved earlier is dropped.
                                 breederHealthTreatments.Remove(previousTreatment.Key);
@@ -2416,7 +2416,7 @@ namespace Lanlavik.Porc.Core.Health.Lists
                 {
                     breederHealthTreatment.ProposedAgain = true;
                 }
-                else if (DateHelper.IsGreaterThan(protocol.SaveDate, breederHealthTreatment.SaveDate, DateComparisonType.SecondPrecise))
+                else if (DateHelper.IsGreaterThan(protocol.SaveDate, breederHealthTreatment.SaveDate, DateComparisonType.DateAndTime))
                 {
                     // The newer protocol's data replaces the stored data.
                     breederHealthTreatment.HealthProtocolId = protocol.Id;

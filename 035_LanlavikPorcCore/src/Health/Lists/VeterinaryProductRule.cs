@@ -188,7 +188,7 @@ namespace Lanlavik.Porc.Core.Health.Lists
             BusinessResult businessResult = new BusinessResult();
             // The comparison ignores the time of day, so a start and end on the same day are
             // accepted. If either date is missing, no error is raised.
-            if (startUseDate.HasValue && endUseDate.HasValue && startUseDate.IsGreaterThan(endUseDate, DateComparisonType.DayMonthYear))
+            if (startUseDate.HasValue && endUseDate.HasValue && startUseDate.IsGreaterThan(endUseDate, DateComparisonType.DateOnly))
             {
                 businessResult.AddError(BusinessErrorKindsCore.Health.VeterinaryProductUseDateError, "Core.Health.Lists.InputVeterinaryProductForm.VeterinaryProductUseDateError");
             }

@@ -106,13 +106,13 @@ namespace Lanlavik.Porc.Core.Mobility.Breeding
                     MobileBoarProductionRange boarProductionRange = boarProductionRanges.FirstOrDefault(delegate(MobileBoarProductionRange item)
                     {
                         if (GuidHelper.IsEqual(item.BoarId, coveringBoar.BoarId)
-                            && DateHelper.IsLessThanOrEqualTo(item.ProductionStartDate, breedingEvent.EventDate, DateComparisonType.Date))
+                            && DateHelper.IsLessThanOrEqualTo(item.ProductionStartDate, breedingEvent.EventDate, DateComparisonType.DateOnly))
                         {
                             // When the covering type uses frozen semen, or no type is known,
                             // AI-center boars are bounded by FreezingEndDate. Otherwise they are
                             // bounded by ProductionEndDate. A null end date means the range is
                             // open, so it is treated as DateTime.MaxValue.
-                            if (DateHelper.IsGreaterThanOrEqualTo((item.AiCenter && (coveringType == null || coveringType.FrozenSemen) ? item.FreezingEndDate : item.ProductionEndDate) ?? DateTime.MaxValue, breedingEvent.EventDate, DateComparisonType.Date))
+                            if (DateHelper.IsGreaterThanOrEqualTo((item.AiCenter && (coveringType == null || coveringType.FrozenSemen) ? item.FreezingEndDate : item.ProductionEndDate) ?? DateTime.MaxValue, breedingEvent.EventDate, DateComparisonType.DateOnly))
                             {
                                 return (item.AiCenter && (coveringType == null || coveringType.AiCenterOrigin)) || (!item.AiCenter && (coveringType == null || coveringType.ProductionUnitOrigin));
                             }
@@ -244,7 +244,7 @@ namespace Lanlavik.Porc.Core.Mobility.Breeding
             if (weaningRule.NoWeanedByErrorId != MobileMessage.None)
             {
                 // A weaning dated on the farrowing day must have WeanedBy equal to 0.
-                if (DateHelper.IsEqualTo(mobileBreedingEventFarrowing.EventDate, mobileBreedingEventWeaning.EventDate, DateComparisonType.Date) && mobileWeaning.WeanedBy != 0)
+                if (DateHelper.IsEqualTo(mobileBreedingEventFarrowing.EventDate, mobileBreedingEventWeaning.EventDate, DateComparisonType.DateOnly) && mobileWeaning.WeanedBy != 0)
                 {
                     br.AddError(() => mobileBreedingEventWeaning.EventDate, ErrorMobility.EventDateInvalid, EnumHelper.GetResourceString(weaningRule.NoWeanedByErrorId));
                 }
@@ -278,7 +278,7 @@ namespace Lanlavik.Porc.Core.Mobility.Breeding
                 {
                     // A partial weaning is subtracted once, at the first mortality row dated on or
                     // after it. The parameter is then nulled so it is not subtracted again.
-                    if (partialWeaningWeanedBy != null && partialWeaningDate != null && DateHelper.IsLessThanOrEqualTo(partialWeaningDate.Value, item.Date, DateComparisonType.Date))
+                    if (partialWeaningWeanedBy != null && partialWeaningDate != null && DateHelper.IsLessThanOrEqualTo(partialWeaningDate.Value, item.Date, DateComparisonType.DateOnly))
                     {
                         // Because of precedence, ?? applies to the whole subtraction and not only
                         // to partialWeaningWeanedBy.
@@ -338,7 +338,7 @@ namespace Lanlavik.Porc.Core.Mobility.Breeding
                 foreach (MobileBreedingEventPigletMortalityValue item in pigletMortalityValues)
                 {
                     // Date comparisons ignore the time of day, so both bounds are inclusive.
-                    if (DateHelper.IsLessThan(item.Date, minDate, DateComparisonType.Date) || DateHelper.IsGreaterThan(item.Date, maxDate, DateComparisonType.Date))
+                    if (DateHelper.IsLessThan(item.Date, minDate, DateComparisonType.DateOnly) || DateHelper.IsGreaterThan(item.Date, maxDate, DateComparisonType.DateOnly))
                     {
                         br.AddWarning(ErrorMobility.PigletMortalityDateInvalid, EnumHelper.GetResourceString(dateErrorId), minDate, maxDate);
                         if (item.PigletMortalityId != null)
@@ -406,7 +406,7 @@ namespace Lanlavik.Porc.Core.Mobility.Breeding
             {
                 if (pcLivestock.LastSanitoryTreatmentDate != null)
                 {
-                    if (DateHelper.IsLessThan(breedingEvent.EventDate, pcLivestock.LastSanitoryTreatmentDate.Value, DateComparisonType.Date))
+                    if (DateHelper.IsLessThan(breedingEvent.EventDate, pcLivestock.LastSanitoryTreatmentDate.Value, DateComparisonType.DateOnly))
                     {
                         br.AddError(() => breedingEvent.EventDate, ErrorMobility.EventDateInvalid, EnumHelper.GetResourceString(outputRule.SanitoryTreatmentErrorId), pcLivestock.LastSanitoryTreatmentDate.Value);
                     }
@@ -531,22 +531,22 @@ namespace Lanlavik.Porc.Core.Mobility.Breeding
                 switch (EnumHelper.GetValueOfEnum<BreedingEventKind>(breedingEvent.EventKind.ToString(System.Globalization.CultureInfo.InvariantCulture)))
                 {
                     case BreedingEventKind.Covering:
-                        if (DateHelper.IsLessThan(breedingEvent.EventDate, pcBatch.CoveringAllowedDateMin, DateComparisonType.Date) ||
-                            DateHelper.IsGreaterThan(breedingEvent.EventDate, pcBatch.CoveringAllowedDateMax, DateComparisonType.Date))
+                        if (DateHelper.IsLessThan(breedingEvent.EventDate, pcBatch.CoveringAllowedDateMin, DateComparisonType.DateOnly) ||
+                            DateHelper.IsGreaterThan(breedingEvent.EventDate, pcBatch.CoveringAllowedDateMax, DateComparisonType.DateOnly))
                         {
                             br.AddWarning(() => breedingEvent.BatchId, ErrorMobility.BatchInvalid, EnumHelper.GetResourceId(productionUnit.AllowedBatchErrorId), pcBatch.Name);
                         }
                         break;
                     case BreedingEventKind.Farrowing:
-                        if (DateHelper.IsLessThan(breedingEvent.EventDate, pcBatch.FarrowingAllowedDateMin, DateComparisonType.Date) ||
-                            DateHelper.IsGreaterThan(breedingEvent.EventDate, pcBatch.FarrowingAllowedDateMax, DateComparisonType.Date))
+                        if (DateHelper.IsLessThan(breedingEvent.EventDate, pcBatch.FarrowingAllowedDateMin, DateComparisonType.DateOnly) ||
+                            DateHelper.IsGreaterThan(breedingEvent.EventDate, pcBatch.FarrowingAllowedDateMax, DateComparisonType.DateOnly))
                         {
                             br.AddWarning(() => breedingEvent.BatchId, ErrorMobility.BatchInvalid, EnumHelper.GetResourceId(productionUnit.AllowedBatchErrorId), pcBatch.Name);
                         }
                         break;
                     case BreedingEventKind.Weaning:
-                        if (DateHelper.IsLessThan(breedingEvent.EventDate, pcBatch.WeaningAllowedDateMin, DateComparisonType.Date) ||
-                            DateHelper.IsGreaterThan(breedingEvent.EventDate, pcBatch.WeaningAllowedDateMax, DateComparisonType.Date))
+                        if (DateHelper.IsLessThan(breedingEvent.EventDate, pcBatch.WeaningAllowedDateMin, DateComparisonType.DateOnly) ||
+                            DateHelper.IsGreaterThan(breedingEvent.EventDate, pcBatch.WeaningAllowedDateMax, DateComparisonType.DateOnly))
                         {
                             br.AddWarning(() => breedingEvent.BatchId, ErrorMobility.BatchInvalid, EnumHelper.GetResourceId(productionUnit.AllowedBatchErrorId), pcBatch.Name);
                         }

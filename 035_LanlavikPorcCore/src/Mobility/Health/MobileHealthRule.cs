@@ -89,7 +89,7 @@ namespace Lanlavik.Porc.Core.Mobility.Health
             }
 
             // Vérifie que la date de traitement soit supérieur à la date limite de saisie
-            if (DateHelper.IsGreaterThan(healthTreatment.TreatmentDate, today.AddDays(healthRule.DDayControl), DateComparisonType.Strict) &&
+            if (DateHelper.IsGreaterThan(healthTreatment.TreatmentDate, today.AddDays(healthRule.DDayControl), DateComparisonType.DateOnly) &&
                 healthRule.DDayControlErrorId != MobileMessage.NoError)
             {
                 // The deadline is today shifted by DDayControl days; with today on the 10th and
@@ -103,7 +103,7 @@ namespace Lanlavik.Porc.Core.Mobility.Health
             // A missing entry date becomes DateTime.MaxValue, so every treatment date is strictly
             // earlier and the check fails; a missing output date also becomes MaxValue, which
             // removes the upper bound.
-            if (DateHelper.IsLessThan(healthTreatment.TreatmentDate, entryDate ?? DateTime.MaxValue, DateComparisonType.Strict) || DateHelper.IsGreaterThan(healthTreatment.TreatmentDate, outputDate ?? DateTime.MaxValue, DateComparisonType.Strict))
+            if (DateHelper.IsLessThan(healthTreatment.TreatmentDate, entryDate ?? DateTime.MaxValue, DateComparisonType.DateOnly) || DateHelper.IsGreaterThan(healthTreatment.TreatmentDate, outputDate ?? DateTime.MaxValue, DateComparisonType.DateOnly))
             {
                 // With no output date only the lower bound can apply, so the message names the
                 // entry date alone.
@@ -192,7 +192,7 @@ namespace Lanlavik.Porc.Core.Mobility.Health
             }
 
             // Vérifie que la date de traitement soit supérieur à la date limite de saisie
-            if (result.Value && DateHelper.IsGreaterThan(healthTreatment.TreatmentDate, today.AddDays(healthRule.DDayControl), DateComparisonType.Strict) &&
+            if (result.Value && DateHelper.IsGreaterThan(healthTreatment.TreatmentDate, today.AddDays(healthRule.DDayControl), DateComparisonType.DateOnly) &&
                 healthRule.DDayControlErrorId != MobileMessage.NoError)
             {
                 reportComment.AppendLine(ApplicationResources.Instance.GetString("Core.Mobility.Errors.HealthTreatmentDDayControl", registerNo,

@@ -65,7 +65,7 @@ namespace Lanlavik.Porc.Core.Health.Inputs.ScheduledHealthTreatments
             // Dates are compared through DateHelper.IsEqualTo and ids through GuidHelper rather
             // than with ==. The hash must stay consistent with whatever those helpers treat as
             // equal.
-            return (DateHelper.IsEqualTo(this.ScheduledDate, key.ScheduledDate) && GuidHelper.IsEqual(key.VeterinaryProductId, this.VeterinaryProductId) && GuidHelper.IsEqual(key.BatchId, this.BatchId) && GuidHelper.IsEqual(key.ProtocolId, this.ProtocolId));
+            return (DateHelper.IsEqualTo(this.ScheduledDate, key.ScheduledDate, DateComparisonType.DateOnly) && GuidHelper.IsEqual(key.VeterinaryProductId, this.VeterinaryProductId) && GuidHelper.IsEqual(key.BatchId, this.BatchId) && GuidHelper.IsEqual(key.ProtocolId, this.ProtocolId));
         }
 
         /// <summary>

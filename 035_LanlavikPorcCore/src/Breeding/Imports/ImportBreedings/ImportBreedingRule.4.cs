@@ -344,7 +344,7 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings
 										// it is marked DeducedBeforeEntry and the entry event
 										// takes this parity. indEntryEvent is 0 when no purchase
 										// entry was seen for this sow.
-										if (DateHelper.IsLessThan(deducedCovering.EventDate, entryEventDate, DateComparisonType.Date))
+										if (DateHelper.IsLessThan(deducedCovering.EventDate, entryEventDate, DateComparisonType.DateOnly))
 										{
 											deducedCovering.EventNature = BreedingEventNature.DeducedBeforeEntry;
 											// This writes back into an event that has already been
@@ -352,7 +352,7 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings
 											// found later at the farrowing or abortion.
 											imports[indEntryEvent].EventParity = currentProcessingEventParity;
 										}
-										else if (currentProcessingEventParity > 1 && currentProcessingEventParity == weaningParity + 1 && DateHelper.IsGreaterThanOrEqualTo(deducedCovering.EventDate, weanedFarrowingDate, DateComparisonType.Date) && DateHelper.IsLessThanOrEqualTo(deducedCovering.EventDate, weaningDate, DateComparisonType.Date))
+										else if (currentProcessingEventParity > 1 && currentProcessingEventParity == weaningParity + 1 && DateHelper.IsGreaterThanOrEqualTo(deducedCovering.EventDate, weanedFarrowingDate, DateComparisonType.DateOnly) && DateHelper.IsLessThanOrEqualTo(deducedCovering.EventDate, weaningDate, DateComparisonType.DateOnly))
 										{
 											deducedCovering.EventNature = BreedingEventNature.Deduced;
 											isCoveringDuringLactation = true;
@@ -367,7 +367,7 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings
 											// With no covering in the cycle, the deduced date is
 											// clamped so it is not earlier than the previous
 											// event.
-											deducedCovering.EventDate = DateHelper.IsGreaterThan(deducedCovering.EventDate, refEventDate, DateComparisonType.Date) ? deducedCovering.EventDate : refEventDate;
+											deducedCovering.EventDate = DateHelper.IsGreaterThan(deducedCovering.EventDate, refEventDate, DateComparisonType.DateOnly) ? deducedCovering.EventDate : refEventDate;
 										}
 										deducedCovering.BreedingEventId = Guid.NewGuid();
 										deducedCovering.FarmId = item.FarmId;
@@ -445,12 +445,12 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings
 										ImportBreedingEvent deducedCovering = new ImportBreedingEvent();
 										deducedCovering.EventKind = BreedingEventKind.Covering;
 										deducedCovering.EventDate = currentProcessingEventDate.Value.AddDays(-114);
-										if (DateHelper.IsLessThan(deducedCovering.EventDate, entryEventDate, DateComparisonType.Date))
+										if (DateHelper.IsLessThan(deducedCovering.EventDate, entryEventDate, DateComparisonType.DateOnly))
 										{
 											deducedCovering.EventNature = BreedingEventNature.DeducedBeforeEntry;
 											imports[indEntryEvent].EventParity = currentProcessingEventParity;
 										}
-										else if (currentProcessingEventParity > 1 && currentProcessingEventParity == weaningParity + 1 && DateHelper.IsGreaterThanOrEqualTo(deducedCovering.EventDate, weanedFarrowingDate, DateComparisonType.Date) && DateHelper.IsLessThanOrEqualTo(deducedCovering.EventDate, weaningDate, DateComparisonType.Date))
+										else if (currentProcessingEventParity > 1 && currentProcessingEventParity == weaningParity + 1 && DateHelper.IsGreaterThanOrEqualTo(deducedCovering.EventDate, weanedFarrowingDate, DateComparisonType.DateOnly) && DateHelper.IsLessThanOrEqualTo(deducedCovering.EventDate, weaningDate, DateComparisonType.DateOnly))
 										{
 											// Here the nature is DeducedBeforeEntry, while the
 											// abortion branch uses Deduced for the same case.
@@ -464,7 +464,7 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings
 										else
 										{
 											deducedCovering.EventNature = BreedingEventNature.Deduced;
-											deducedCovering.EventDate = DateHelper.IsGreaterThan(deducedCovering.EventDate, refEventDate, DateComparisonType.Date) ? deducedCovering.EventDate : refEventDate;
+											deducedCovering.EventDate = DateHelper.IsGreaterThan(deducedCovering.EventDate, refEventDate, DateComparisonType.DateOnly) ? deducedCovering.EventDate : refEventDate;
 										}
 										deducedCovering.BreedingEventId = Guid.NewGuid();
 										deducedCovering.FarmId = item.FarmId;

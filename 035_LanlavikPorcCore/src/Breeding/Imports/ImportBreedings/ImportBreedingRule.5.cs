@@ -470,8 +470,8 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings
                                     // date only moves earlier, or later for LastCoveringDate. For
                                     // example, a first date of the 10th and a covering on the 5th
                                     // gives the 5th. The comparison uses the date only.
-                                    males[key].FirstCoveringDate = DateHelper.IsLessThanOrEqualTo(coveringDate, males[key].FirstCoveringDate.GetValueOrDefault(coveringDate.Value), DateComparisonType.Date) ? coveringDate : males[key].FirstCoveringDate;
-                                    males[key].LastCoveringDate = DateHelper.IsGreaterThanOrEqualTo(coveringDate, males[key].LastCoveringDate.GetValueOrDefault(coveringDate.Value), DateComparisonType.Date) ? coveringDate : males[key].LastCoveringDate;
+                                    males[key].FirstCoveringDate = DateHelper.IsLessThanOrEqualTo(coveringDate, males[key].FirstCoveringDate.GetValueOrDefault(coveringDate.Value), DateComparisonType.DateOnly) ? coveringDate : males[key].FirstCoveringDate;
+                                    males[key].LastCoveringDate = DateHelper.IsGreaterThanOrEqualTo(coveringDate, males[key].LastCoveringDate.GetValueOrDefault(coveringDate.Value), DateComparisonType.DateOnly) ? coveringDate : males[key].LastCoveringDate;
                                     males[key].CoveringNumber = males[key].CoveringNumber + 1;
                                     // A boar gaining a service here that is not marked as an entry
                                     // is flagged as an AI boar.
@@ -524,7 +524,7 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings
                             // The child code is replaced only by a strictly later birth date, so
                             // the most recent litter decides the code. Equal dates keep the
                             // existing one.
-                            if (DateHelper.IsGreaterThan(tattooing.BirthDate, crossBreed.CreationDate, DateComparisonType.Date))
+                            if (DateHelper.IsGreaterThan(tattooing.BirthDate, crossBreed.CreationDate, DateComparisonType.DateOnly))
                             {
                                 crossBreed.ChildBreedCode = breedCode;
                                 crossBreed.CreationDate = tattooing.BirthDate;

@@ -225,7 +225,7 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings
 
                                             // On recupère la date de naissance de la plus vieille de ces 
                                             //  femmelles
-                                            if (!males[parentIndex].ChildBirthDate.HasValue || childBirthDate.IsLessThan(males[parentIndex].ChildBirthDate, DateComparisonType.Day))
+                                            if (!males[parentIndex].ChildBirthDate.HasValue || childBirthDate.IsLessThan(males[parentIndex].ChildBirthDate, DateComparisonType.DateOnly))
                                             {
                                                 males[parentIndex].ChildBirthDate = childBirthDate;
                                             }
@@ -318,7 +318,7 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings
 
                                             // On recupère la date de naissance de la plus vieille de ces 
                                             //  enfants
-                                            if (!males[parentIndex].ChildBirthDate.HasValue || childBirthDate.IsLessThan(males[parentIndex].ChildBirthDate, DateComparisonType.Day))
+                                            if (!males[parentIndex].ChildBirthDate.HasValue || childBirthDate.IsLessThan(males[parentIndex].ChildBirthDate, DateComparisonType.DateOnly))
                                             {
                                                 males[parentIndex].ChildBirthDate = childBirthDate;
                                             }
@@ -398,7 +398,7 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings
                             // age. With the default of 130 days, a boar first used on day D is
                             // taken as born on day D-130.
                             DateTime minBirthdate = dateRef.AddDays(-1 * (boarFirstCoveringAgeMin ?? 130));
-                            if (isFrance && dateRef.IsLessThan(DateTime.MaxValue, DateComparisonType.Day))
+                            if (isFrance && dateRef.IsLessThan(DateTime.MaxValue, DateComparisonType.DateOnly))
                             {
                                 // Int32.Parse throws FormatException if the year part of the
                                 // number is not numeric. The parsed value is used as a calendar

@@ -112,7 +112,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.ArtificialWeanings
                 // Dates are compared on their date part only. An adoption on the weaning day
                 // itself is accepted.
                 if (artificialWeaning.AdoptionDate != null
-                    && DateHelper.IsGreaterThan(artificialWeaning.AdoptionDate, artificialWeaning.WeaningDate, DateComparisonType.Date))
+                    && DateHelper.IsGreaterThan(artificialWeaning.AdoptionDate, artificialWeaning.WeaningDate, DateComparisonType.DateOnly))
                 {
                     result.AddError(() => artificialWeaning.WeaningDate,
                         BusinessErrorKindsCore.ArtificialWeaning.WeaningDateInvalid,
@@ -170,7 +170,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.ArtificialWeanings
                             if (item.AdoptionDate == null &&
                                 artificialWeaning.AdoptionDate == null)
                             {
-                                if (DateHelper.IsEqualTo(artificialWeaning.WeaningDate, item.WeaningDate, DateComparisonType.Date))
+                                if (DateHelper.IsEqualTo(artificialWeaning.WeaningDate, item.WeaningDate, DateComparisonType.DateOnly))
                                 {
                                     result.AddError(() => artificialWeaning.WeaningDate,
                                         BusinessErrorKindsCore.ArtificialWeaning.WeaningDateOverlap,
@@ -186,9 +186,9 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.ArtificialWeanings
                                 // The other record has only a weaning date. It clashes when that
                                 // date is after this adoption and on or before this weaning.
                                 if (DateHelper.IsLessThan(
-                                    artificialWeaning.AdoptionDate, item.WeaningDate, DateComparisonType.Date)
+                                    artificialWeaning.AdoptionDate, item.WeaningDate, DateComparisonType.DateOnly)
                                         && DateHelper.IsLessThanOrEqualTo(
-                                    item.WeaningDate, artificialWeaning.WeaningDate, DateComparisonType.Date))
+                                    item.WeaningDate, artificialWeaning.WeaningDate, DateComparisonType.DateOnly))
                                 {
                                     result.AddError(() => artificialWeaning.AdoptionDate,
                                         BusinessErrorKindsCore.ArtificialWeaning.WeaningDateOverlap,
@@ -203,8 +203,8 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.ArtificialWeanings
                                 // (inclusive) to its weaning (exclusive).
                                 if (artificialWeaning.AdoptionDate != null
                                     && DateHelper.IsLessThanOrEqualTo(
-                                    item.AdoptionDate, artificialWeaning.AdoptionDate, DateComparisonType.Date)
-                                        && DateHelper.IsLessThan(artificialWeaning.AdoptionDate, item.WeaningDate, DateComparisonType.Date))
+                                    item.AdoptionDate, artificialWeaning.AdoptionDate, DateComparisonType.DateOnly)
+                                        && DateHelper.IsLessThan(artificialWeaning.AdoptionDate, item.WeaningDate, DateComparisonType.DateOnly))
                                 {
                                     result.AddError(() => artificialWeaning.AdoptionDate,
                                         BusinessErrorKindsCore.ArtificialWeaning.WeaningDateOverlap,
@@ -212,8 +212,8 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.ArtificialWeanings
                                         item.WeaningDate);
                                     break;
                                 }
-                                else if (DateHelper.IsLessThan(item.AdoptionDate, artificialWeaning.WeaningDate, DateComparisonType.Date)
-                                        && DateHelper.IsLessThanOrEqualTo(artificialWeaning.WeaningDate, item.WeaningDate, DateComparisonType.Date))
+                                else if (DateHelper.IsLessThan(item.AdoptionDate, artificialWeaning.WeaningDate, DateComparisonType.DateOnly)
+                                        && DateHelper.IsLessThanOrEqualTo(artificialWeaning.WeaningDate, item.WeaningDate, DateComparisonType.DateOnly))
                                 {
                                     result.AddError(() => artificialWeaning.WeaningDate,
                                         BusinessErrorKindsCore.ArtificialWeaning.WeaningDateOverlap,
@@ -222,8 +222,8 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.ArtificialWeanings
                                     break;
                                 }
                                 else if (artificialWeaning.AdoptionDate != null
-                                    && DateHelper.IsLessThan(artificialWeaning.AdoptionDate, item.AdoptionDate, DateComparisonType.Date)
-                                        && DateHelper.IsLessThanOrEqualTo(item.WeaningDate, artificialWeaning.WeaningDate, DateComparisonType.Date))
+                                    && DateHelper.IsLessThan(artificialWeaning.AdoptionDate, item.AdoptionDate, DateComparisonType.DateOnly)
+                                        && DateHelper.IsLessThanOrEqualTo(item.WeaningDate, artificialWeaning.WeaningDate, DateComparisonType.DateOnly))
                                 {
                                     result.AddError(() => artificialWeaning.WeaningDate,
                                         BusinessErrorKindsCore.ArtificialWeaning.WeaningDateOverlap,

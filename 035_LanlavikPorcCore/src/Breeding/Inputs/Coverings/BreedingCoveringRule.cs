@@ -410,8 +410,8 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Coverings
 							|| boarOrigin == CoveringTypeBoarOrigin.Unknown)
 						&& boar.IsBoarAI
 						&& boar.EntryDate.HasValue
-						&& !(coveringDate.IsGreaterThanOrEqualTo(boar.EntryDate, DateComparisonType.IgnoreTimes) && coveringDate.IsLessThan(boar.OutputDate.GetValueOrDefault(DateTime.MaxValue), DateComparisonType.IgnoreTimes))
-						&& !(coveringDate.IsGreaterThanOrEqualTo(boar.StartProductionDate.GetValueOrDefault(DateTime.MinValue), DateComparisonType.IgnoreTimes) && coveringDate.IsLessThan(boar.EndProductionDate.HasValue ? boar.EndProductionDate.Value.AddMonths(Constants.BoarAIFrozenMonthInterval) : DateTime.MaxValue, DateComparisonType.IgnoreTimes)))
+						&& !(coveringDate.IsGreaterThanOrEqualTo(boar.EntryDate, DateComparisonType.DateOnly) && coveringDate.IsLessThan(boar.OutputDate.GetValueOrDefault(DateTime.MaxValue), DateComparisonType.DateOnly))
+						&& !(coveringDate.IsGreaterThanOrEqualTo(boar.StartProductionDate.GetValueOrDefault(DateTime.MinValue), DateComparisonType.DateOnly) && coveringDate.IsLessThan(boar.EndProductionDate.HasValue ? boar.EndProductionDate.Value.AddMonths(Constants.BoarAIFrozenMonthInterval) : DateTime.MaxValue, DateComparisonType.DateOnly)))
 					{
 						result.AddError(BusinessErrorKindsCore.CoveringBoarNotPresent, "Core.Breeding.Inputs.Coverings.Errors.CoveringBoarNotPresent", boar.Name.IsNullOrEmpty() ? boar.AdditionalNo : boar.Name);
 					}
@@ -443,8 +443,8 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Coverings
 				if (boarOrigin == CoveringTypeBoarOrigin.IndoorUnit || boarOrigin == CoveringTypeBoarOrigin.Spoteane
 					|| ((boarOrigin == CoveringTypeBoarOrigin.DiscBoar || boarOrigin == CoveringTypeBoarOrigin.Unknown || boarOrigin == null) && boar.IsBoarAI == false))
 				{
-					if (coveringDate.IsLessThan(boar.EntryDate.GetValueOrDefault(DateTime.MinValue), DateComparisonType.IgnoreTimes)
-						|| coveringDate.IsGreaterThan(boar.OutputDate.GetValueOrDefault(DateTime.MaxValue), DateComparisonType.IgnoreTimes))
+					if (coveringDate.IsLessThan(boar.EntryDate.GetValueOrDefault(DateTime.MinValue), DateComparisonType.DateOnly)
+						|| coveringDate.IsGreaterThan(boar.OutputDate.GetValueOrDefault(DateTime.MaxValue), DateComparisonType.DateOnly))
 					{
 						result.AddError(BusinessErrorKindsCore.CoveringBoarFarmNotPresent, "Core.Breeding.Inputs.Coverings.Errors.CoveringBoarFarmNotPresentWithNo", boar.RegisterNo);
 					}
@@ -474,7 +474,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Coverings
 					if ((boarOrigin == CoveringTypeBoarOrigin.NuclearCenter || boarOrigin == CoveringTypeBoarOrigin.Production)
 						|| ((boarOrigin == CoveringTypeBoarOrigin.DiscBoar || boarOrigin == CoveringTypeBoarOrigin.Unknown || boarOrigin == null) && boar.EntryDate.HasValue == false))
 					{
-						if (coveringDate.IsLessThan(boar.StartProductionDate.GetValueOrDefault(DateTime.MinValue), DateComparisonType.IgnoreTimes))
+						if (coveringDate.IsLessThan(boar.StartProductionDate.GetValueOrDefault(DateTime.MinValue), DateComparisonType.DateOnly))
 						{
 							result.AddError(BusinessErrorKindsCore.CoveringBoarAIDateMin, "Core.Breeding.Inputs.Coverings.Errors.CoveringBoarAIDateMinWithNo", boar.Name.IsNullOrEmpty() ? boar.AdditionalNo : boar.Name);
 						}

@@ -193,7 +193,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries
           {
                BusinessResult result = new BusinessResult();
                // Si (DateSaillie + valeur moyennes R.8.10 < dateentrée ) Error.EntryDateExpectedFarrowingDateInvalid
-               if (DateHelper.IsLessThan(coveringDate.Value.AddDays(coveringFarrowingAverageValue.Value), entryDate, DateComparisonType.Date))
+               if (DateHelper.IsLessThan(coveringDate.Value.AddDays(coveringFarrowingAverageValue.Value), entryDate, DateComparisonType.DateOnly))
                {
 
                     result.AddError(BusinessErrorKindsCore.EntryDateExpectedFarrowingDateInvalid, "Core.Breeding.Inputs.Entries.Errors.EntryDateExpectedFarrowingDateInvalid");
@@ -208,7 +208,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries
                {
                     // An entry on the same day as the covering is rejected too. The covering has
                     // to fall strictly before the entry day, and only the date part is compared.
-                    if (DateHelper.IsGreaterThanOrEqualTo(coveringDate, entryDate, DateComparisonType.Date))
+                    if (DateHelper.IsGreaterThanOrEqualTo(coveringDate, entryDate, DateComparisonType.DateOnly))
                     {
                          result.AddError(BusinessErrorKindsCore.EntryDateCoveringDateInvalid, "Core.Breeding.Inputs.Entries.Errors.EntryDateCoveringDateInvalid");
                     }
@@ -223,7 +223,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries
                {
                     // A delivery on the same day as the entry is accepted. Only a delivery date
                     // later than the entry date is an error.
-                    if (DateHelper.IsGreaterThan(deliveryDate, entryDate, DateComparisonType.Date))
+                    if (DateHelper.IsGreaterThan(deliveryDate, entryDate, DateComparisonType.DateOnly))
                     {
                          result.AddError(BusinessErrorKindsCore.EntryDateDeliveryDateInvalid, "Core.Breeding.Inputs.Entries.Errors.EntryDateDeliveryDateInvalid");
                     }

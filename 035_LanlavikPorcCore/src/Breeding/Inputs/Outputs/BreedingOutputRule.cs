@@ -88,12 +88,12 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
 						BusinessResult result = new BusinessResult();
 
 						// The exit may not fall on a day before entry, compared by day only.
-						if (DateHelper.IsGreaterThan(breeder.EntryDate, outputDate, DateComparisonType.Day))
+						if (DateHelper.IsGreaterThan(breeder.EntryDate, outputDate, DateComparisonType.DateOnly))
 						{
 								result.AddError(BusinessErrorKindsCore.OutputDateInvalid,
 										"Core.Breeding.Inputs.Outputs.Errors.OutputDateBeforeEntry");
 						}
-						else if (DateHelper.IsEqualTo(breeder.EntryDate, outputDate, DateComparisonType.Day) &&
+						else if (DateHelper.IsEqualTo(breeder.EntryDate, outputDate, DateComparisonType.DateOnly) &&
 							breeder.EntryNature == BreedingEventNature.Output4)
 						{
 								result.AddError(BusinessErrorKindsCore.OutputDateInvalid, "Core.Breeding.Inputs.Outputs.Errors.OuputDateGreaterThanTransfertDate",
@@ -105,7 +105,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
 								// exit. LastEventKind must have a value whenever LastEventDate
 								// does.
 								if (breeder.LastEventDate.HasValue &&
-										DateHelper.IsGreaterThan(breeder.LastEventDate, outputDate, DateComparisonType.Day))
+										DateHelper.IsGreaterThan(breeder.LastEventDate, outputDate, DateComparisonType.DateOnly))
 								{
 										result.AddError(BusinessErrorKindsCore.NextEventAllreadyExists,
 												"Core.Breeding.Inputs.Outputs.Errors.NextEventAllreadyExistError", breeder.LastEventKind.Value.GetResourceString(), breeder.LastEventDate.Value);
@@ -132,16 +132,16 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
 
 						// The first warning covers an exit falling within the last treatment
 						// period, from its start day up to, but not including, its end day.
-						if (lastTreatmentDate.HasValue && DateHelper.IsGreaterThanOrEqualTo(outputDate, lastTreatmentDate, DateComparisonType.Day) 
-							&& endLastTreatmentDate.HasValue && DateHelper.IsLessThan(outputDate, endLastTreatmentDate, DateComparisonType.Day))
+						if (lastTreatmentDate.HasValue && DateHelper.IsGreaterThanOrEqualTo(outputDate, lastTreatmentDate, DateComparisonType.DateOnly) 
+							&& endLastTreatmentDate.HasValue && DateHelper.IsLessThan(outputDate, endLastTreatmentDate, DateComparisonType.DateOnly))
 						{
 								result.AddWarning(BusinessErrorKindsCore.Health.TreatmentDateOutputDateWarning, "Core.Breeding.Inputs.Outputs.Errors.TreatmentDateOutputDateWarning1");
 						}
-					else if (slaughterDateMin.HasValue && DateHelper.IsLessThan (outputDate, slaughterDateMin, DateComparisonType.Day))
+					else if (slaughterDateMin.HasValue && DateHelper.IsLessThan (outputDate, slaughterDateMin, DateComparisonType.DateOnly))
 					{
 						result.AddWarning (BusinessErrorKindsCore.Health.TreatmentDateOutputDateWarning, "Core.Breeding.Inputs.Outputs.Errors.TreatmentDateOutputDateWarning2", slaughterDateMin.Value);
 					}
-					else if (chineSlaughterDateMin.HasValue && DateHelper.IsLessThan (outputDate, chineSlaughterDateMin, DateComparisonType.Day))
+					else if (chineSlaughterDateMin.HasValue && DateHelper.IsLessThan (outputDate, chineSlaughterDateMin, DateComparisonType.DateOnly))
 					{
 						result.AddWarning (BusinessErrorKindsCore.Health.TreatmentDateOutputDateWarning, "Core.Breeding.Inputs.Outputs.Errors.TreatmentDateOutputDateWarning3", chineSlaughterDateMin.Value);
 					}
@@ -469,12 +469,12 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
 								// A natural insemination after the exit is an error. Another kind
 								// of insemination after the exit only raises a warning, and it is
 								// checked only when the natural one passes.
-								if (lastNaturalInseminationDate.HasValue && DateHelper.IsLessThan(outputDate, lastNaturalInseminationDate, DateComparisonType.Day))
+								if (lastNaturalInseminationDate.HasValue && DateHelper.IsLessThan(outputDate, lastNaturalInseminationDate, DateComparisonType.DateOnly))
 								{
 										result.AddError(BusinessErrorKindsCore.LastInseminationDateError,
 												"Core.Breeding.Inputs.Outputs.Errors.NaturalInseminationAfterOutputDate", lastNaturalInseminationDate.Value);
 								}
-								else if (lastOtherInseminationDate.HasValue && DateHelper.IsLessThan(outputDate, lastOtherInseminationDate, DateComparisonType.Day))
+								else if (lastOtherInseminationDate.HasValue && DateHelper.IsLessThan(outputDate, lastOtherInseminationDate, DateComparisonType.DateOnly))
 								{
 										result.AddWarning(BusinessErrorKindsCore.LastInseminationDateWarning,
 												"Core.Breeding.Inputs.Outputs.Errors.CoveringAfterOutputdate", lastOtherInseminationDate.Value);

@@ -72,7 +72,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Weanings
 					}
 
 					// Compared at day precision, so a weaning on the abortion day is accepted.
-					if (weaning.AbortionDate != null && Lanlavik.DateHelper.IsGreaterThan(weaning.AbortionDate, weaning.WeaningDate.Value, Lanlavik.DateComparisonType.Day))
+					if (weaning.AbortionDate != null && Lanlavik.DateHelper.IsGreaterThan(weaning.AbortionDate, weaning.WeaningDate.Value, Lanlavik.DateComparisonType.DateOnly))
 					{
 						ret.AddError<DateTime?>(() => weaning.WeaningDate, Core.BusinessErrorKindsCore.Weaning.WeaningDateInvalid, "Core.Breeding.Inputs.Weanings.Errors.WeaningDateBeforeAbortionDate");
 					}
@@ -564,7 +564,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Weanings
 			{
 				// Compared at day precision, so weaning on the farrowing day is valid. Adoptive
 				// weanings skip this check because their piglets come from another sow.
-				if (farrowingDate != null && weaningDate != null && Lanlavik.DateHelper.IsGreaterThan(farrowingDate.Value, weaningDate.Value, Lanlavik.DateComparisonType.Day))
+				if (farrowingDate != null && weaningDate != null && Lanlavik.DateHelper.IsGreaterThan(farrowingDate.Value, weaningDate.Value, Lanlavik.DateComparisonType.DateOnly))
 				{
 					ret.AddError(Core.BusinessErrorKindsCore.Weaning.WeaningDateFarrowingInvalide, "Core.Breeding.Inputs.Weanings.Errors.WeaningDateFarrowingInvalide");
 				}

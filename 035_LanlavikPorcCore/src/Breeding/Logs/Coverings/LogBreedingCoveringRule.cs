@@ -20,7 +20,7 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Coverings
             if (br.IsSuccess)
             {
                 if (filter.DateFrom.HasValue && filter.DateTo.HasValue
-                    && DateHelper.IsLessThan(filter.DateTo.Value, filter.DateFrom.Value, DateComparisonType.Day))
+                    && DateHelper.IsLessThan(filter.DateTo.Value, filter.DateFrom.Value, DateComparisonType.DateOnly))
                     br.AddError(() => filter.DateTo, BusinessErrorKindsCore.FilterPeriodDateInvalid,"//Core.Breeding.Filters.FilterPeriod.InvalidDateTo");
             }
             return br;

@@ -99,7 +99,7 @@ namespace Lanlavik.Porc.Core.Breeding.Reports.Lookups
 					// With the delay on, this replaces the batch match for that sow. Example:
 					// today = 10 March and DelayExceedingTo = 7 keep sows expected on or after 3
 					// March. Only the day part is compared.
-					inBatch = DateHelper.IsGreaterThanOrEqualTo(sow.ExpectedDate, today.AddDays(-(int)filter.DelayExceedingTo), DateComparisonType.Day);
+					inBatch = DateHelper.IsGreaterThanOrEqualTo(sow.ExpectedDate, today.AddDays(-(int)filter.DelayExceedingTo), DateComparisonType.DateOnly);
 				}
 			}
 			
@@ -136,7 +136,7 @@ namespace Lanlavik.Porc.Core.Breeding.Reports.Lookups
 					// The cut-off counts back from the first day of the current week, and that day
 					// depends on CountryCode. Example: the week starts on 8 March and the delay is
 					// 7, so sows expected from 1 March are kept.
-					inWeek = DateHelper.IsGreaterThanOrEqualTo(sow.ExpectedDate, PODateHelper.GetFirstDayOfWeek(today, filter.CountryCode).AddDays(-(int)filter.DelayExceedingTo), DateComparisonType.Day);
+					inWeek = DateHelper.IsGreaterThanOrEqualTo(sow.ExpectedDate, PODateHelper.GetFirstDayOfWeek(today, filter.CountryCode).AddDays(-(int)filter.DelayExceedingTo), DateComparisonType.DateOnly);
 				}
 			}
 			
@@ -168,12 +168,12 @@ namespace Lanlavik.Porc.Core.Breeding.Reports.Lookups
 			if (filter.ExcludedDelay && filter.DelayExceedingTo != null)
 			{
 				// On prend tous les écarts en compte
-				inPeriod = DateHelper.IsGreaterThanOrEqualTo(coveringFarrowingDateFrom, ((DateTime)filter.DateFrom).AddDays(-(int)filter.DelayExceedingTo), DateComparisonType.Day) && DateHelper.IsLessThanOrEqualTo(coveringFarrowingDateFrom, filter.DateTo, DateComparisonType.Day);
+				inPeriod = DateHelper.IsGreaterThanOrEqualTo(coveringFarrowingDateFrom, ((DateTime)filter.DateFrom).AddDays(-(int)filter.DelayExceedingTo), DateComparisonType.DateOnly) && DateHelper.IsLessThanOrEqualTo(coveringFarrowingDateFrom, filter.DateTo, DateComparisonType.DateOnly);
 			}
 			else
 			{
 				// On ne prend pas les écart en compte
-				inPeriod = DateHelper.IsLessThanOrEqualTo(coveringFarrowingDateFrom, filter.DateTo, DateComparisonType.Day);
+				inPeriod = DateHelper.IsLessThanOrEqualTo(coveringFarrowingDateFrom, filter.DateTo, DateComparisonType.DateOnly);
 			}
 			
 			
@@ -244,13 +244,13 @@ namespace Lanlavik.Porc.Core.Breeding.Reports.Lookups
 			if (filter.IsBatchSelected)
 			{
 				// Same cut-off as BatchFiltered: today minus DelayExceedingTo, compared by day.
-				result = result.Where(item => DateHelper.IsGreaterThanOrEqualTo(item.ExpectedDate, today.AddDays(-(int)filter.DelayExceedingTo), DateComparisonType.Day)).ToList();
+				result = result.Where(item => DateHelper.IsGreaterThanOrEqualTo(item.ExpectedDate, today.AddDays(-(int)filter.DelayExceedingTo), DateComparisonType.DateOnly)).ToList();
 			}
 			else if (filter.IsWeekSelected) // En mode "Semaine" seules les truies devant mettres bas à partir du début de la semaine courante et jusqu'à une plage de la date du jour + valeur de l'écart maximum en jour sont considérées.
 			{
 				// The first day of the week is worked out again for each sow. The result is the
 				// same every time, since it depends only on today and CountryCode.
-				result = result.Where(item => DateHelper.IsGreaterThanOrEqualTo(item.ExpectedDate, PODateHelper.GetFirstDayOfWeek(today, filter.CountryCode).AddDays(-(int)filter.DelayExceedingTo), DateComparisonType.Day)).ToList();
+				result = result.Where(item => DateHelper.IsGreaterThanOrEqualTo(item.ExpectedDate, PODateHelper.GetFirstDayOfWeek(today, filter.CountryCode).AddDays(-(int)filter.DelayExceedingTo), DateComparisonType.DateOnly)).ToList();
 			}
 			
 			return result;
@@ -283,7 +283,7 @@ namespace Lanlavik.Porc.Core.Breeding.Reports.Lookups
 			    {
 				    // The order is checked only when both dates are given. Equal days are
 				    // accepted.
-				    if (filter.DateTo != null && DateHelper.IsGreaterThan(filter.DateFrom, filter.DateTo, DateComparisonType.Day))
+				    if (filter.DateTo != null && DateHelper.IsGreaterThan(filter.DateFrom, filter.DateTo, DateComparisonType.DateOnly))
 				    {
 					    result.AddError(() => filter.DateTo, BusinessErrorKindsCore.BreedingWorkSheet.DateError, "Core.Breeding.WorkSheets.Farrowings.FilterWorkSheetBreedingFarrowingControl.DateError");
 				    }

@@ -592,8 +592,8 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
                                                 // compared by date only.
                                                 if (nextCoveringDate != null)
                                                 {
-                                                    Guid? foundBatchId = coveringBatches.Where(item => Lanlavik.DateHelper.IsGreaterThanOrEqualTo(nextCoveringDate, item.CoveringExpectedDateMin, Lanlavik.DateComparisonType.Date)
-                                                                                                    && Lanlavik.DateHelper.IsLessThanOrEqualTo(nextCoveringDate, item.CoveringExpectedDateMax, Lanlavik.DateComparisonType.Date))
+                                                    Guid? foundBatchId = coveringBatches.Where(item => Lanlavik.DateHelper.IsGreaterThanOrEqualTo(nextCoveringDate, item.CoveringExpectedDateMin, Lanlavik.DateComparisonType.DateOnly)
+                                                                                                    && Lanlavik.DateHelper.IsLessThanOrEqualTo(nextCoveringDate, item.CoveringExpectedDateMax, Lanlavik.DateComparisonType.DateOnly))
                                                                                         .Select(item => item.BatchId)
                                                                                         .FirstOrDefault();
 
@@ -655,8 +655,8 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
 
                                                 if (nextCoveringDate != null)
                                                 {
-                                                    Guid? foundBatchId = coveringBatches.Where(item => Lanlavik.DateHelper.IsGreaterThanOrEqualTo(nextCoveringDate, item.CoveringExpectedDateMin, Lanlavik.DateComparisonType.Date)
-                                                                                                    && Lanlavik.DateHelper.IsLessThanOrEqualTo(nextCoveringDate, item.CoveringExpectedDateMax, Lanlavik.DateComparisonType.Date))
+                                                    Guid? foundBatchId = coveringBatches.Where(item => Lanlavik.DateHelper.IsGreaterThanOrEqualTo(nextCoveringDate, item.CoveringExpectedDateMin, Lanlavik.DateComparisonType.DateOnly)
+                                                                                                    && Lanlavik.DateHelper.IsLessThanOrEqualTo(nextCoveringDate, item.CoveringExpectedDateMax, Lanlavik.DateComparisonType.DateOnly))
                                                                                         .Select(item => item.BatchId)
                                                                                         .FirstOrDefault();
 
@@ -743,8 +743,8 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
                                                 // covering-to-scan interval.
                                                 if (lastEventKind == BreedingEventKind.Covering)
                                                 {
-                                                    if (Lanlavik.DateHelper.IsGreaterThanOrEqualTo(lastEventDate.Value.AddDays(coveringUltrasonIntervalAverageValue), startPeriod, Lanlavik.DateComparisonType.Date)
-                                                        && Lanlavik.DateHelper.IsLessThanOrEqualTo(lastEventDate.Value.AddDays(coveringUltrasonIntervalAverageValue), endPeriod, Lanlavik.DateComparisonType.Date))
+                                                    if (Lanlavik.DateHelper.IsGreaterThanOrEqualTo(lastEventDate.Value.AddDays(coveringUltrasonIntervalAverageValue), startPeriod, Lanlavik.DateComparisonType.DateOnly)
+                                                        && Lanlavik.DateHelper.IsLessThanOrEqualTo(lastEventDate.Value.AddDays(coveringUltrasonIntervalAverageValue), endPeriod, Lanlavik.DateComparisonType.DateOnly))
                                                     {
                                                         diff = System.Math.Abs((lastEventDate.Value.AddDays(coveringUltrasonIntervalAverageValue) - startPeriod.Value).Days / 7);
                                                         planningEventsPeriod[diff].SowsToUltrasonographyNumber = planningEventsPeriod[diff].SowsToUltrasonographyNumber + 1;
@@ -886,7 +886,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
                         // batch. Only kinds already keyed in lastEventDatas are tracked.
                         if (cockpitResults && breedingEvent.EventInUP)
                         {
-                            if (lastEventDatas.ContainsKey(breedingEvent.Kind) && Lanlavik.DateHelper.IsGreaterThan(breedingEvent.EventDate, lastEventDatas[breedingEvent.Kind].EventDateMax, Lanlavik.DateComparisonType.Date))
+                            if (lastEventDatas.ContainsKey(breedingEvent.Kind) && Lanlavik.DateHelper.IsGreaterThan(breedingEvent.EventDate, lastEventDatas[breedingEvent.Kind].EventDateMax, Lanlavik.DateComparisonType.DateOnly))
                             {
                                 lastEventDatas[breedingEvent.Kind].EventDateMax = breedingEvent.EventDate;
                                 lastEventDatas[breedingEvent.Kind].BatchId = breedingEvent.BatchId;
@@ -1160,8 +1160,8 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
                                         batchIdisFound = false;
                                         if (!nextSkip)
                                         {
-                                            period = periods.FirstOrDefault(item => Lanlavik.DateHelper.IsGreaterThanOrEqualTo(breedingEvent.EventDate, item.Key, Lanlavik.DateComparisonType.Date)
-                                                                                 && Lanlavik.DateHelper.IsLessThanOrEqualTo(breedingEvent.EventDate, item.Value, Lanlavik.DateComparisonType.Date));
+                                            period = periods.FirstOrDefault(item => Lanlavik.DateHelper.IsGreaterThanOrEqualTo(breedingEvent.EventDate, item.Key, Lanlavik.DateComparisonType.DateOnly)
+                                                                                 && Lanlavik.DateHelper.IsLessThanOrEqualTo(breedingEvent.EventDate, item.Value, Lanlavik.DateComparisonType.DateOnly));
                                             batchIdisFound = (period.Key != null);
                                         }
                                     }
@@ -1188,7 +1188,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
                                         }
                                         else
                                         {
-                                            batchResultSemiElaboratedCriterion = ret.BatchSemiElaboratedCriteria.Find(item => Lanlavik.DateHelper.IsEqualTo(item.StartDate, period.Key, Lanlavik.DateComparisonType.Date));
+                                            batchResultSemiElaboratedCriterion = ret.BatchSemiElaboratedCriteria.Find(item => Lanlavik.DateHelper.IsEqualTo(item.StartDate, period.Key, Lanlavik.DateComparisonType.DateOnly));
                                         }
 
                                         if (batchResultSemiElaboratedCriterion == null)
@@ -1727,8 +1727,8 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
                                                         // to an implied covering date: weaning - gestation -
                                                         // average weaning age. Example: gestation 115 and
                                                         // age 28 go back 143 days.
-                                                        period = periods.FirstOrDefault(item => Lanlavik.DateHelper.IsGreaterThanOrEqualTo(breedingEvent.EventDate.AddDays(-coveringFarrowingAverageValue - sowCareerResultBreedingAdoptiveWeaning.WeanedAverageAge.GetValueOrDefault()), item.Key, Lanlavik.DateComparisonType.Date)
-                                                                                             && Lanlavik.DateHelper.IsLessThanOrEqualTo(breedingEvent.EventDate.AddDays(-coveringFarrowingAverageValue - sowCareerResultBreedingAdoptiveWeaning.WeanedAverageAge.GetValueOrDefault()), item.Value, Lanlavik.DateComparisonType.Date));
+                                                        period = periods.FirstOrDefault(item => Lanlavik.DateHelper.IsGreaterThanOrEqualTo(breedingEvent.EventDate.AddDays(-coveringFarrowingAverageValue - sowCareerResultBreedingAdoptiveWeaning.WeanedAverageAge.GetValueOrDefault()), item.Key, Lanlavik.DateComparisonType.DateOnly)
+                                                                                             && Lanlavik.DateHelper.IsLessThanOrEqualTo(breedingEvent.EventDate.AddDays(-coveringFarrowingAverageValue - sowCareerResultBreedingAdoptiveWeaning.WeanedAverageAge.GetValueOrDefault()), item.Value, Lanlavik.DateComparisonType.DateOnly));
                                                         batchIdisFound = (period.Key != null);
                                                     }
 
@@ -1751,7 +1751,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
                                                         }
                                                         else
                                                         {
-                                                            bdcResult = ret.BatchSemiElaboratedCriteria.Find(item => Lanlavik.DateHelper.IsEqualTo(item.StartDate, period.Key, Lanlavik.DateComparisonType.Date));
+                                                            bdcResult = ret.BatchSemiElaboratedCriteria.Find(item => Lanlavik.DateHelper.IsEqualTo(item.StartDate, period.Key, Lanlavik.DateComparisonType.DateOnly));
                                                         }
 
                                                         if (bdcResult == null)
@@ -2434,8 +2434,8 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
 
                             if (nextCoveringDate != null)
                             {
-                                Guid? foundBatchId = coveringBatches.Where(item => Lanlavik.DateHelper.IsGreaterThanOrEqualTo(nextCoveringDate, item.CoveringExpectedDateMin, Lanlavik.DateComparisonType.Date)
-                                                                                && Lanlavik.DateHelper.IsLessThanOrEqualTo(nextCoveringDate, item.CoveringExpectedDateMax, Lanlavik.DateComparisonType.Date))
+                                Guid? foundBatchId = coveringBatches.Where(item => Lanlavik.DateHelper.IsGreaterThanOrEqualTo(nextCoveringDate, item.CoveringExpectedDateMin, Lanlavik.DateComparisonType.DateOnly)
+                                                                                && Lanlavik.DateHelper.IsLessThanOrEqualTo(nextCoveringDate, item.CoveringExpectedDateMax, Lanlavik.DateComparisonType.DateOnly))
                                                                     .Select(item => item.BatchId)
                                                                     .FirstOrDefault();
 
@@ -2492,8 +2492,8 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
 
                             if (nextCoveringDate != null)
                             {
-                                Guid? foundBatchId = coveringBatches.Where(item => Lanlavik.DateHelper.IsGreaterThanOrEqualTo(nextCoveringDate, item.CoveringExpectedDateMin, Lanlavik.DateComparisonType.Date)
-                                                                                && Lanlavik.DateHelper.IsLessThanOrEqualTo(nextCoveringDate, item.CoveringExpectedDateMax, Lanlavik.DateComparisonType.Date))
+                                Guid? foundBatchId = coveringBatches.Where(item => Lanlavik.DateHelper.IsGreaterThanOrEqualTo(nextCoveringDate, item.CoveringExpectedDateMin, Lanlavik.DateComparisonType.DateOnly)
+                                                                                && Lanlavik.DateHelper.IsLessThanOrEqualTo(nextCoveringDate, item.CoveringExpectedDateMax, Lanlavik.DateComparisonType.DateOnly))
                                                                     .Select(item => item.BatchId)
                                                                     .FirstOrDefault();
 
@@ -2572,8 +2572,8 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
 
                             if (lastEventKind == BreedingEventKind.Covering)
                             {
-                                if (Lanlavik.DateHelper.IsGreaterThanOrEqualTo(lastEventDate.Value.AddDays(coveringUltrasonIntervalAverageValue), startPeriod, Lanlavik.DateComparisonType.Date)
-                                    && Lanlavik.DateHelper.IsLessThanOrEqualTo(lastEventDate.Value.AddDays(coveringUltrasonIntervalAverageValue), endPeriod, Lanlavik.DateComparisonType.Date))
+                                if (Lanlavik.DateHelper.IsGreaterThanOrEqualTo(lastEventDate.Value.AddDays(coveringUltrasonIntervalAverageValue), startPeriod, Lanlavik.DateComparisonType.DateOnly)
+                                    && Lanlavik.DateHelper.IsLessThanOrEqualTo(lastEventDate.Value.AddDays(coveringUltrasonIntervalAverageValue), endPeriod, Lanlavik.DateComparisonType.DateOnly))
                                 {
                                     diff = System.Math.Abs((lastEventDate.Value.AddDays(coveringUltrasonIntervalAverageValue) - startPeriod.Value).Days / 7);
                                     planningEventsPeriod[diff].SowsToUltrasonographyNumber = planningEventsPeriod[diff].SowsToUltrasonographyNumber + 1;

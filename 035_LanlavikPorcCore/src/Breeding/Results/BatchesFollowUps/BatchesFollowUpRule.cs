@@ -62,7 +62,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
 					}
 
 					if (filter.IsWeanedSelected && filter.FirstDate != null && filter.LastDate != null
-					    && filter.FirstDate.IsGreaterThan(filter.LastDate, DateComparisonType.OnlyDate))
+					    && filter.FirstDate.IsGreaterThan(filter.LastDate, DateComparisonType.DateOnly))
 					{
 						result.AddError(() => filter.LastDate,
 										BusinessErrorKindsCore.BatchesFollowUp.FirstLastDateError,

@@ -46,7 +46,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions
 					lastDate = firstDate.AddDays(-1);
 					i++;
 				}
-				while (((filter.FirstDate == null) || firstDate.IsGreaterThan(filter.FirstDate, DateComparisonType.OnlyDate)) && i < nbMax);
+				while (((filter.FirstDate == null) || firstDate.IsGreaterThan(filter.FirstDate, DateComparisonType.DateOnly)) && i < nbMax);
 			}
 			else if (filter.IsPeriodSelected)
 			{
@@ -408,7 +408,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions
 								// With an event date, only the first record's date is compared, by
 								// day. If it differs, null is returned, even when a later record
 								// would match the date.
-								if (bodyConditionValue.EventDate != default(DateTime) && bodyConditionValue.EventDate.IsEqualTo(eventDate, DateComparisonType.OnlyDate))
+								if (bodyConditionValue.EventDate != default(DateTime) && bodyConditionValue.EventDate.IsEqualTo(eventDate, DateComparisonType.DateOnly))
 								{
 									value = bodyConditionValue.Value;
 								}

@@ -187,7 +187,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults
             // Walks back one week at a time from the week holding endDate, and keeps a week while
             // its last day (start + 6) is not before startDate. The week that contains startDate
             // is therefore included.
-            while (DateHelper.IsGreaterThan(firstDayOfEndWeek.AddDays(7), startDate, DateComparisonType.Date))
+            while (DateHelper.IsGreaterThan(firstDayOfEndWeek.AddDays(7), startDate, DateComparisonType.DateOnly))
             {
                 // The week number text is read as four year characters followed by the week; both
                 // parts feed the label.
@@ -222,7 +222,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults
             DateTime firstDayOfEndMonth = PODateHelper.GetFirstDayOfMonth(endDate);
             int number = 0;
             // A month is kept while its last day lies after startDate.
-            while (DateHelper.IsGreaterThan(firstDayOfEndMonth.AddMonths(1).AddDays(-1), startDate, DateComparisonType.Date))
+            while (DateHelper.IsGreaterThan(firstDayOfEndMonth.AddMonths(1).AddDays(-1), startDate, DateComparisonType.DateOnly))
             {
                 periods.Add(new CollectivePeriodResultSelect()
                 {
@@ -258,7 +258,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults
             int number = 0;
             int quater = 0;
             // End of quarter = start + 3 months - 1 day. Example: 1 Apr gives 30 Jun.
-            while (DateHelper.IsGreaterThan(firstDayOfEndQuater.AddMonths(3).AddDays(-1), startDate, DateComparisonType.Date))
+            while (DateHelper.IsGreaterThan(firstDayOfEndQuater.AddMonths(3).AddDays(-1), startDate, DateComparisonType.DateOnly))
             {
                 // Quarter number 1-4 for the label, derived from the start month.
                 quater = firstDayOfEndQuater.Month == 1 ? 1 :
@@ -292,7 +292,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults
             DateTime firstDayOfEndSemester = endDate.Month >= 7 ? new DateTime(endDate.Year, 7, 1) : new DateTime(endDate.Year, 1, 1);
             int number = 0;
             int semester = 0;
-            while (DateHelper.IsGreaterThan(firstDayOfEndSemester.AddMonths(6).AddDays(-1), startDate, DateComparisonType.Date))
+            while (DateHelper.IsGreaterThan(firstDayOfEndSemester.AddMonths(6).AddDays(-1), startDate, DateComparisonType.DateOnly))
             {
                 semester = firstDayOfEndSemester.Month == 1 ? 1 : 2;
                 periods.Add(new CollectivePeriodResultSelect()
@@ -322,7 +322,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults
             // The year label is the four-digit year alone, with no resource text.
             DateTime firstDayOfEndYear = new DateTime(endDate.Year, 1, 1);
             int number = 0;
-            while (DateHelper.IsGreaterThan(firstDayOfEndYear.AddYears(1).AddDays(-1), startDate, DateComparisonType.Date))
+            while (DateHelper.IsGreaterThan(firstDayOfEndYear.AddYears(1).AddDays(-1), startDate, DateComparisonType.DateOnly))
             {
                 periods.Add(new CollectivePeriodResultSelect()
                 {

@@ -379,7 +379,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.FertilityAnalyses
 			}
 			// An event date on the DateTime.MinValue day is treated as no date, and the result
 			// stays today.
-			if (!DateHelper.IsEqualTo(dateTemp, DateTime.MinValue, DateComparisonType.Date))
+			if (!DateHelper.IsEqualTo(dateTemp, DateTime.MinValue, DateComparisonType.DateOnly))
 			{
 				switch (periodDuration)
 				{

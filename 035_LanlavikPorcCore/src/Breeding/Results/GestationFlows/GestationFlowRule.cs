@@ -332,7 +332,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows
                             // taken into a period again.
                             if (PODateHelper.Between(item.EventDate, startDate.Value, endDate.Value) && !isLastOutput)
                             {
-                                gfcTempDataRow = gestationFlowSemiElabored.SemiElaboredCriteria.FirstOrDefault(gfc => DateHelper.IsGreaterThanOrEqualTo(item.EventDate, gfc.CoveringStartDate, DateComparisonType.Date) && DateHelper.IsLessThanOrEqualTo(item.EventDate, gfc.CoveringEndDate, DateComparisonType.Date));
+                                gfcTempDataRow = gestationFlowSemiElabored.SemiElaboredCriteria.FirstOrDefault(gfc => DateHelper.IsGreaterThanOrEqualTo(item.EventDate, gfc.CoveringStartDate, DateComparisonType.DateOnly) && DateHelper.IsLessThanOrEqualTo(item.EventDate, gfc.CoveringEndDate, DateComparisonType.DateOnly));
                             }
                             criteriaSelected = gfcTempDataRow != null;
                             gfcDataRow = gfcTempDataRow;
@@ -509,8 +509,8 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows
                                         // covering on day 57.
                                         if (PODateHelper.Between(item.EventDate.AddDays((Double)(-preferenceAverageValue.CoveringFarrowingAverageValue.GetValueOrDefault() - adoptiveWeaning.WeanedAverageAge.Value)), startDate.Value, endDate.Value))
                                         {
-                                            gfcWeaningDataRow = gestationFlowSemiElabored.SemiElaboredCriteria.FirstOrDefault(gfc => DateHelper.IsGreaterThanOrEqualTo(item.EventDate.AddDays((Double)(-preferenceAverageValue.CoveringFarrowingAverageValue.GetValueOrDefault() - adoptiveWeaning.WeanedAverageAge.Value)), gfc.CoveringStartDate, DateComparisonType.Date)
-                                                && DateHelper.IsLessThanOrEqualTo(item.EventDate.AddDays((Double)(-preferenceAverageValue.CoveringFarrowingAverageValue.GetValueOrDefault() - adoptiveWeaning.WeanedAverageAge.Value)), gfc.CoveringEndDate, DateComparisonType.Date));
+                                            gfcWeaningDataRow = gestationFlowSemiElabored.SemiElaboredCriteria.FirstOrDefault(gfc => DateHelper.IsGreaterThanOrEqualTo(item.EventDate.AddDays((Double)(-preferenceAverageValue.CoveringFarrowingAverageValue.GetValueOrDefault() - adoptiveWeaning.WeanedAverageAge.Value)), gfc.CoveringStartDate, DateComparisonType.DateOnly)
+                                                && DateHelper.IsLessThanOrEqualTo(item.EventDate.AddDays((Double)(-preferenceAverageValue.CoveringFarrowingAverageValue.GetValueOrDefault() - adoptiveWeaning.WeanedAverageAge.Value)), gfc.CoveringEndDate, DateComparisonType.DateOnly));
                                         }
                                         criteriaSelected = gfcWeaningDataRow != null;
                                         gfcDataRow = gfcWeaningDataRow;
@@ -1457,7 +1457,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows
                 // of day.
                 return criterion.GroupId == this.GroupId
                        && GuidHelper.IsEqual(criterion.BreederId, this.BreederId)
-                       && DateHelper.IsEqualTo(criterion.BatchEntryDate, this.BatchEntryDate, DateComparisonType.Date);
+                       && DateHelper.IsEqualTo(criterion.BatchEntryDate, this.BatchEntryDate, DateComparisonType.DateOnly);
             }
 
             /// <summary>

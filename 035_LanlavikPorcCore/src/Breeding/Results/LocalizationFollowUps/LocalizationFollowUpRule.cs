@@ -29,7 +29,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.LocalizationFollowUps
             {
                 // Only checked when both bounds are set. An open-ended range on either side is
                 // accepted, and equal dates pass since only "greater than" is rejected.
-                if (filter.DateTo.HasValue && filter.DateFrom.IsGreaterThan(filter.DateTo, DateComparisonType.FullDate))
+                if (filter.DateTo.HasValue && filter.DateFrom.IsGreaterThan(filter.DateTo, DateComparisonType.DateAndTime))
                 {
                     result.AddError(() => filter.DateTo, LocalizationFollowUp.FilterPeriodDateInvalid, "Core.Breeding.Filters.FilterPeriod.InvalidDateTo");
                 }

@@ -192,16 +192,16 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                         // marks it fertile.
                         if (coveringNumber == 1)
                         {
-                            if (previousBreedingEventKind == BreedingEventKind.ReturnToHeat)
+                            if (previousBreedingEventKind == BreedingEventKind.Heat)
                                 coveringQualified = true;
                             else if (previousBreedingEventKind == BreedingEventKind.Abortion)
                             {
                                 coveringQualified = true;
                                 coveringFertile = true;
                             }
-                            else if (previousBreedingEventKind == BreedingEventKind.PregnancyDiagnosis && previousBreedingEventNature == BreedingEventNature.NegativeDiagnosis)
+                            else if (previousBreedingEventKind == BreedingEventKind.Ultrasonography && previousBreedingEventNature == BreedingEventNature.UltrasonographyNegative)
                                 coveringQualified = true;
-                            else if (previousBreedingEventKind == BreedingEventKind.PregnancyDiagnosis && previousBreedingEventNature == BreedingEventNature.PositiveDiagnosis)
+                            else if (previousBreedingEventKind == BreedingEventKind.Ultrasonography && previousBreedingEventNature == BreedingEventNature.UltrasonographyPositive)
                             {
                                 coveringQualified = true;
                                 coveringFertile = true;
@@ -211,16 +211,16 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                                 coveringQualified = true;
                                 coveringFertile = true;
                             }
-                            else if ((previousBreedingEventKind == BreedingEventKind.Covering || previousBreedingEventKind == BreedingEventKind.PregnancyDiagnosis) && pregnancyStateDate.HasValue)
+                            else if ((previousBreedingEventKind == BreedingEventKind.Covering || previousBreedingEventKind == BreedingEventKind.Ultrasonography) && pregnancyStateDate.HasValue)
                             {
                                 // Cycle terminé par une sortie avec état de gestation
-                                if (previousPregnancyState == PregnancyState.Pregnant && (pregnancyStateDate.Value - lastCoveringDate.Value).Days <= coveringAbortionBackwardInterval)
+                                if (previousPregnancyState == PregnancyState.Full && (pregnancyStateDate.Value - lastCoveringDate.Value).Days <= coveringAbortionBackwardInterval)
                                 {
                                     coveringQualified = true;
                                     coveringFertile = true;
                                 }
 
-                                if (previousPregnancyState == PregnancyState.NotPregnant || (pregnancyStateDate.Value - lastCoveringDate.Value).Days > coveringAbortionBackwardInterval)
+                                if (previousPregnancyState == PregnancyState.Empty || (pregnancyStateDate.Value - lastCoveringDate.Value).Days > coveringAbortionBackwardInterval)
                                     coveringQualified = true;
                             }
                         }
@@ -252,14 +252,14 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                         // Fin de carrière en UP : comptabiliser la dernière saillie sans résultat connu
                         if (previousBreedingEventSex == Sex.Female && !previousBreedingEventOutputDate.HasValue)
                         {
-                            bool lastEventIsCoveringOrDiagnosis = previousBreedingEventKind == BreedingEventKind.Covering || previousBreedingEventKind == BreedingEventKind.PregnancyDiagnosis;
+                            bool lastEventIsCoveringOrDiagnosis = previousBreedingEventKind == BreedingEventKind.Covering || previousBreedingEventKind == BreedingEventKind.Ultrasonography;
 
                             if (lastEventIsCoveringOrDiagnosis && lastCoveringInUP && lastCoveringIsReal &&
-                                DateHelper.IsGreaterThanOrEqualTo(lastCoveringDate, startDate.AddDays(-CoveringWithLactationWithoutResultMaxDays), DateComparisonType.Date) &&
-                                DateHelper.IsLessThanOrEqualTo(lastCoveringDate, endDate.AddDays(-CoveringWithLactationWithoutResultMaxDays), DateComparisonType.Date))
+                                DateHelper.IsGreaterThanOrEqualTo(lastCoveringDate, startDate.AddDays(-CoveringWithLactationWithoutResultMaxDays), DateComparisonType.DateOnly) &&
+                                DateHelper.IsLessThanOrEqualTo(lastCoveringDate, endDate.AddDays(-CoveringWithLactationWithoutResultMaxDays), DateComparisonType.DateOnly))
                             {
                                 // Diagnostic de gestation positif
-                                if (previousBreedingEventKind == BreedingEventKind.PregnancyDiagnosis && previousBreedingEventNature == BreedingEventNature.PositiveDiagnosis)
+                                if (previousBreedingEventKind == BreedingEventKind.Ultrasonography && previousBreedingEventNature == BreedingEventNature.UltrasonographyPositive)
                                 {
                                     criteria[periodSemiElaboratedPosition].CoveringInUPRealQualifiedNumber = PONumericHelper.Nvl(criteria[periodSemiElaboratedPosition].CoveringInUPRealQualifiedNumber, 0) + 1;
                                     criteria[periodSemiElaboratedPosition].CoveringInUPRealFertilizingNumber = PONumericHelper.Nvl(criteria[periodSemiElaboratedPosition].CoveringInUPRealFertilizingNumber, 0) + 1;
@@ -271,7 +271,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                                 }
 
                                 // Diagnostic de gestation négatif : saillie valuée mais non fécondante
-                                if (previousBreedingEventKind == BreedingEventKind.PregnancyDiagnosis && previousBreedingEventNature == BreedingEventNature.NegativeDiagnosis)
+                                if (previousBreedingEventKind == BreedingEventKind.Ultrasonography && previousBreedingEventNature == BreedingEventNature.UltrasonographyNegative)
                                 {
                                     criteria[periodSemiElaboratedPosition].CoveringInUPRealQualifiedNumber = PONumericHelper.Nvl(criteria[periodSemiElaboratedPosition].CoveringInUPRealQualifiedNumber, 0) + 1;
                                     // This adds 0 but still turns a null fertile counter into 0,
@@ -287,7 +287,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
 
                                 // Saillie ou diagnostic incertain : truie considérée pleine après un nombre de jours minimum
                                 if (previousBreedingEventKind == BreedingEventKind.Covering ||
-                                    (previousBreedingEventKind == BreedingEventKind.PregnancyDiagnosis && previousBreedingEventNature == BreedingEventNature.UncertainDiagnosis))
+                                    (previousBreedingEventKind == BreedingEventKind.Ultrasonography && previousBreedingEventNature == BreedingEventNature.UltrasonographyDoubtful))
                                 {
                                     // With no diagnosis, or an uncertain one, the sow counts as
                                     // pregnant once dateToDay is at least
@@ -311,15 +311,15 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                         {
                             // Saillie suivie d'un diagnostic négatif en fin de carrière
                             bool isNegativeDiagnosis = previousBreedingEventSex == Sex.Female && !previousBreedingEventOutputDate.HasValue &&
-                                previousBreedingEventKind == BreedingEventKind.PregnancyDiagnosis && previousBreedingEventNature == BreedingEventNature.NegativeDiagnosis;
+                                previousBreedingEventKind == BreedingEventKind.Ultrasonography && previousBreedingEventNature == BreedingEventNature.UltrasonographyNegative;
 
                             if (isNegativeDiagnosis && lastCoveringInUP && lastCoveringIsReal && PODateHelper.Between(lastCoveringDate.Value, startDate.AddDays(-CoveringFollowingCareerEventWithPaddingDays), endDate) && !GuidHelper.IsNullOrEmpty(lastCoveringBatchId))
                                 UpdateBatchCounters(lastCoveringBatchId.Value, isParityMaxFilled, lastCoveringParity, parityMax, false, 3, batches);
                         }
 
                         // Calculer les jours de présence productive des reproductrices
-                        if (previousBreedingEventSex == Sex.Female && DateHelper.IsLessThanOrEqualTo(entryDate, endDate, DateComparisonType.Date) &&
-                            DateHelper.IsGreaterThanOrEqualTo(previousBreedingEventOutputDate.GetValueOrDefault(previousBreedingEventDate.GetValueOrDefault()), startDate, DateComparisonType.Date))
+                        if (previousBreedingEventSex == Sex.Female && DateHelper.IsLessThanOrEqualTo(entryDate, endDate, DateComparisonType.DateOnly) &&
+                            DateHelper.IsGreaterThanOrEqualTo(previousBreedingEventOutputDate.GetValueOrDefault(previousBreedingEventDate.GetValueOrDefault()), startDate, DateComparisonType.DateOnly))
                         {
                             DateTime presenceEndDate = previousBreedingEventOutputDate.GetValueOrDefault(previousBreedingEventDate.GetValueOrDefault().AddDays(1));
 
@@ -328,13 +328,13 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                             // inclusively. Example: with a period from Jan 1 to Jan 31, an entry
                             // on Jan 11 and no exit, the count is (30 + 1) - 10 = 21.
                             criteria[periodSemiElaboratedPosition].DaysFemaleProductivePresenceNumber = PONumericHelper.Nvl(criteria[periodSemiElaboratedPosition].DaysFemaleProductivePresenceNumber, 0) +
-                                (DateHelper.IsGreaterThan(presenceEndDate, endDate, DateComparisonType.Date) ? (endDate - startDate).Days + 1 : (presenceEndDate - startDate).Days) -
-                                (DateHelper.IsLessThan(entryDate, startDate, DateComparisonType.Date) ? 0 : (entryDate.Value - startDate).Days);
+                                (DateHelper.IsGreaterThan(presenceEndDate, endDate, DateComparisonType.DateOnly) ? (endDate - startDate).Days + 1 : (presenceEndDate - startDate).Days) -
+                                (DateHelper.IsLessThan(entryDate, startDate, DateComparisonType.DateOnly) ? 0 : (entryDate.Value - startDate).Days);
 
                             // Calculer le nombre de jours de gestation si la truie est restée pleine
-                            if (!pregnancyStateDate.HasValue && previousBreedingEventKind == BreedingEventKind.PregnancyDiagnosis &&
-                                (previousBreedingEventNature == BreedingEventNature.PositiveDiagnosis ||
-                                 previousBreedingEventNature == BreedingEventNature.UncertainDiagnosis && (dateToDay - lastCoveringDate.Value).Days >= numberOfDaysToSowConsideredPregnantMin))
+                            if (!pregnancyStateDate.HasValue && previousBreedingEventKind == BreedingEventKind.Ultrasonography &&
+                                (previousBreedingEventNature == BreedingEventNature.UltrasonographyPositive ||
+                                 previousBreedingEventNature == BreedingEventNature.UltrasonographyDoubtful && (dateToDay - lastCoveringDate.Value).Days >= numberOfDaysToSowConsideredPregnantMin))
                             {
                                 // Gestation starts at the latest of entry, last covering, weaning
                                 // and period start. It ends at the earliest of output, last event
@@ -343,10 +343,10 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                                 DateTime pregnancyDateMax = PODateHelper.Max(new[] { entryDate.GetValueOrDefault(), lastCoveringDate.GetValueOrDefault(), weaningDate.GetValueOrDefault(), startDate });
                                 DateTime pregnancyDateMin = PODateHelper.Min(new[] { previousBreedingEventOutputDate.GetValueOrDefault(DateTime.MaxValue), previousBreedingEventDate.GetValueOrDefault(), endDate });
 
-                                if (DateHelper.IsLessThanOrEqualTo(pregnancyDateMax, pregnancyDateMin, DateComparisonType.Date))
+                                if (DateHelper.IsLessThanOrEqualTo(pregnancyDateMax, pregnancyDateMin, DateComparisonType.DateOnly))
                                 {
                                     criteria[periodSemiElaboratedPosition].DaysPregnancyNumber = criteria[periodSemiElaboratedPosition].DaysPregnancyNumber.GetValueOrDefault() + (pregnancyDateMin - pregnancyDateMax).Days +
-                                        (DateHelper.IsGreaterThan(PODateHelper.Min(previousBreedingEventOutputDate.GetValueOrDefault(DateTime.MaxValue), previousBreedingEventDate.GetValueOrDefault()), endDate, DateComparisonType.Date) ? 1 : 0);
+                                        (DateHelper.IsGreaterThan(PODateHelper.Min(previousBreedingEventOutputDate.GetValueOrDefault(DateTime.MaxValue), previousBreedingEventDate.GetValueOrDefault()), endDate, DateComparisonType.DateOnly) ? 1 : 0);
                                 }
                             }
                         }
@@ -516,14 +516,14 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                         // counted before it reaches that age.
                         entryDate = PODateHelper.Max(new[] { sowCareerResultBreedingEvent.BirthDate.Value.AddDays(breederEntryAgeMin), sowCareerResultBreedingEvent.EventDate });
 
-                        if (DateHelper.IsLessThanOrEqualTo(entryDate, sowCareerResultBreedingEvent.OutputDate.GetValueOrDefault(DateTime.MaxValue), DateComparisonType.Date) &&
-                            DateHelper.IsLessThanOrEqualTo(entryDate, endDate, DateComparisonType.Date))
+                        if (DateHelper.IsLessThanOrEqualTo(entryDate, sowCareerResultBreedingEvent.OutputDate.GetValueOrDefault(DateTime.MaxValue), DateComparisonType.DateOnly) &&
+                            DateHelper.IsLessThanOrEqualTo(entryDate, endDate, DateComparisonType.DateOnly))
                         {
-                            if (DateHelper.IsGreaterThanOrEqualTo(sowCareerResultBreedingEvent.OutputDate.GetValueOrDefault(DateTime.MaxValue), startDate, DateComparisonType.Date))
+                            if (DateHelper.IsGreaterThanOrEqualTo(sowCareerResultBreedingEvent.OutputDate.GetValueOrDefault(DateTime.MaxValue), startDate, DateComparisonType.DateOnly))
                             {
                                 if (sowCareerResultBreedingEvent.Sex == Sex.Female)
                                 {
-                                    if (DateHelper.IsGreaterThanOrEqualTo(entryDate, startDate, DateComparisonType.Date))
+                                    if (DateHelper.IsGreaterThanOrEqualTo(entryDate, startDate, DateComparisonType.DateOnly))
                                     {
                                         criteria[periodSemiElaboratedPosition].EntryFemaleNumber = PONumericHelper.Nvl(criteria[periodSemiElaboratedPosition].EntryFemaleNumber, 0) + 1;
 
@@ -535,8 +535,8 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                                     // productive presence. Here the end is the event's own output
                                     // date.
                                     criteria[periodSemiElaboratedPosition].DaysPresentFemaleNumber = PONumericHelper.Nvl(criteria[periodSemiElaboratedPosition].DaysPresentFemaleNumber, 0) +
-                                        (DateHelper.IsGreaterThan(sowCareerResultBreedingEvent.OutputDate.GetValueOrDefault(DateTime.MaxValue), endDate, DateComparisonType.Date) ? (endDate - startDate).Days + 1 : (sowCareerResultBreedingEvent.OutputDate.Value - startDate).Days) -
-                                        (DateHelper.IsLessThan(entryDate, startDate, DateComparisonType.Date) ? 0 : (entryDate.Value - startDate).Days);
+                                        (DateHelper.IsGreaterThan(sowCareerResultBreedingEvent.OutputDate.GetValueOrDefault(DateTime.MaxValue), endDate, DateComparisonType.DateOnly) ? (endDate - startDate).Days + 1 : (sowCareerResultBreedingEvent.OutputDate.Value - startDate).Days) -
+                                        (DateHelper.IsLessThan(entryDate, startDate, DateComparisonType.DateOnly) ? 0 : (entryDate.Value - startDate).Days);
 
                                     // A female entering with parity above 0 is counted as a sow
                                     // from her entry. A gilt's sow days are added later, from her
@@ -544,18 +544,18 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                                     if (sowCareerResultBreedingEvent.Parity > 0)
                                     {
                                         criteria[periodSemiElaboratedPosition].DaysPresentSowNumber = PONumericHelper.Nvl(criteria[periodSemiElaboratedPosition].DaysPresentSowNumber, 0) +
-                                            (DateHelper.IsGreaterThan(sowCareerResultBreedingEvent.OutputDate.GetValueOrDefault(DateTime.MaxValue), endDate, DateComparisonType.Date) ? (endDate - startDate).Days + 1 : (sowCareerResultBreedingEvent.OutputDate.Value - startDate).Days) -
-                                            (DateHelper.IsLessThan(entryDate, startDate, DateComparisonType.Date) ? 0 : (entryDate.Value - startDate).Days);
+                                            (DateHelper.IsGreaterThan(sowCareerResultBreedingEvent.OutputDate.GetValueOrDefault(DateTime.MaxValue), endDate, DateComparisonType.DateOnly) ? (endDate - startDate).Days + 1 : (sowCareerResultBreedingEvent.OutputDate.Value - startDate).Days) -
+                                            (DateHelper.IsLessThan(entryDate, startDate, DateComparisonType.DateOnly) ? 0 : (entryDate.Value - startDate).Days);
                                     }
                                 }
                                 else
                                 {
-                                    if (DateHelper.IsGreaterThanOrEqualTo(entryDate, startDate, DateComparisonType.Date))
+                                    if (DateHelper.IsGreaterThanOrEqualTo(entryDate, startDate, DateComparisonType.DateOnly))
                                         criteria[periodSemiElaboratedPosition].EntryMaleNumber = PONumericHelper.Nvl(criteria[periodSemiElaboratedPosition].EntryMaleNumber, 0) + 1;
 
                                     criteria[periodSemiElaboratedPosition].DaysPresentMaleNumber = PONumericHelper.Nvl(criteria[periodSemiElaboratedPosition].DaysPresentMaleNumber, 0) +
-                                        (DateHelper.IsGreaterThan(sowCareerResultBreedingEvent.OutputDate.GetValueOrDefault(DateTime.MaxValue), endDate, DateComparisonType.Date) ? (endDate - startDate).Days + 1 : (sowCareerResultBreedingEvent.OutputDate.Value - startDate).Days) -
-                                        (DateHelper.IsLessThan(entryDate, startDate, DateComparisonType.Date) ? 0 : (entryDate.Value - startDate).Days);
+                                        (DateHelper.IsGreaterThan(sowCareerResultBreedingEvent.OutputDate.GetValueOrDefault(DateTime.MaxValue), endDate, DateComparisonType.DateOnly) ? (endDate - startDate).Days + 1 : (sowCareerResultBreedingEvent.OutputDate.Value - startDate).Days) -
+                                        (DateHelper.IsLessThan(entryDate, startDate, DateComparisonType.DateOnly) ? 0 : (entryDate.Value - startDate).Days);
                                 }
                             }
                         }
@@ -563,12 +563,12 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
 
                     entryParity = sowCareerResultBreedingEvent.Parity;
                 }
-                else if (sowCareerResultBreedingEvent.Kind == BreedingEventKind.ReturnToHeat)
+                else if (sowCareerResultBreedingEvent.Kind == BreedingEventKind.Heat)
                 {
                     isPregnant = false;
 
                     // Saillie précédente valuée par le retour en chaleurs
-                    if ((previousBreedingEventKind == BreedingEventKind.Covering || previousBreedingEventKind == BreedingEventKind.PregnancyDiagnosis) && lastCoveringInUP && lastCoveringIsReal &&
+                    if ((previousBreedingEventKind == BreedingEventKind.Covering || previousBreedingEventKind == BreedingEventKind.Ultrasonography) && lastCoveringInUP && lastCoveringIsReal &&
                         PODateHelper.Between(lastCoveringDate.Value, startDate.AddDays(-CoveringWithLactationWithoutResultMaxDays), endDate.AddDays(CoveringWithLactationWithoutResultMaxDays)))
                     {
                         criteria[periodSemiElaboratedPosition].CoveringInUPRealQualifiedNumber = PONumericHelper.Nvl(criteria[periodSemiElaboratedPosition].CoveringInUPRealQualifiedNumber, 0) + 1;
@@ -578,7 +578,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
 
                     if (batchesManagementMode != BatchesManagementMode.None && sowCareerResultBreedingEvent.EventInUP)
                     {
-                        if ((previousBreedingEventKind == BreedingEventKind.Covering || previousBreedingEventKind == BreedingEventKind.PregnancyDiagnosis) && lastCoveringInUP && lastCoveringIsReal &&
+                        if ((previousBreedingEventKind == BreedingEventKind.Covering || previousBreedingEventKind == BreedingEventKind.Ultrasonography) && lastCoveringInUP && lastCoveringIsReal &&
                             PODateHelper.Between(lastCoveringDate.Value, startDate.AddDays(-CoveringFollowingCareerEventWithPaddingDays), endDate) && !GuidHelper.IsNullOrEmpty(lastCoveringBatchId))
                             UpdateBatchCounters(lastCoveringBatchId.Value, isParityMaxFilled, lastCoveringParity, parityMax, false, 3, batches);
                     }
@@ -590,7 +590,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                     coveringNumber++;
 
                     // Saillie précédente valuée par la nouvelle saillie
-                    if ((previousBreedingEventKind == BreedingEventKind.Covering || previousBreedingEventKind == BreedingEventKind.PregnancyDiagnosis) && lastCoveringInUP && lastCoveringIsReal &&
+                    if ((previousBreedingEventKind == BreedingEventKind.Covering || previousBreedingEventKind == BreedingEventKind.Ultrasonography) && lastCoveringInUP && lastCoveringIsReal &&
                         PODateHelper.Between(lastCoveringDate.Value, startDate.AddDays(-CoveringWithLactationWithoutResultMaxDays), endDate.AddDays(-CoveringWithLactationWithoutResultMaxDays)))
                     {
                         criteria[periodSemiElaboratedPosition].CoveringInUPRealQualifiedNumber = PONumericHelper.Nvl(criteria[periodSemiElaboratedPosition].CoveringInUPRealQualifiedNumber, 0) + 1;
@@ -605,7 +605,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                         if (sowCareerResultBreedingEvent.EventInUP && sowCareerResultBreedingEvent.IsReal && PODateHelper.Between(sowCareerResultBreedingEvent.EventDate, startDate.AddDays(-CoveringFollowingCareerEventWithPaddingDays), endDate) && !GuidHelper.IsNullOrEmpty(sowCareerResultBreedingEvent.BatchId))
                             UpdateBatchCounters(sowCareerResultBreedingEvent.BatchId.Value, isParityMaxFilled, sowCareerResultBreedingEvent.Parity, parityMax, true, 2, batches);
 
-                        if ((previousBreedingEventKind == BreedingEventKind.Covering || previousBreedingEventKind == BreedingEventKind.PregnancyDiagnosis) && lastCoveringInUP && lastCoveringIsReal &&
+                        if ((previousBreedingEventKind == BreedingEventKind.Covering || previousBreedingEventKind == BreedingEventKind.Ultrasonography) && lastCoveringInUP && lastCoveringIsReal &&
                             PODateHelper.Between(lastCoveringDate.Value, startDate.AddDays(-CoveringFollowingCareerEventWithPaddingDays), endDate) && !GuidHelper.IsNullOrEmpty(lastCoveringBatchId) && sowCareerResultBreedingEvent.EventInUP)
                             UpdateBatchCounters(lastCoveringBatchId.Value, isParityMaxFilled, lastCoveringParity, parityMax, false, 3, batches);
                     }
@@ -641,14 +641,14 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                             {
                                 sowPresenceStartDate = sowCareerResultBreedingEvent.Parity != 1 ? entryDate.GetValueOrDefault().AddDays(50) : sowCareerResultBreedingEvent.EventDate;
 
-                                if (DateHelper.IsLessThanOrEqualTo(sowPresenceStartDate, sowCareerResultBreedingEvent.OutputDate.GetValueOrDefault(DateTime.MaxValue), DateComparisonType.Date) &&
-                                    DateHelper.IsLessThanOrEqualTo(sowPresenceStartDate, endDate, DateComparisonType.Date))
+                                if (DateHelper.IsLessThanOrEqualTo(sowPresenceStartDate, sowCareerResultBreedingEvent.OutputDate.GetValueOrDefault(DateTime.MaxValue), DateComparisonType.DateOnly) &&
+                                    DateHelper.IsLessThanOrEqualTo(sowPresenceStartDate, endDate, DateComparisonType.DateOnly))
                                 {
-                                    if (DateHelper.IsGreaterThanOrEqualTo(sowCareerResultBreedingEvent.OutputDate.GetValueOrDefault(DateTime.MaxValue), startDate, DateComparisonType.Date))
+                                    if (DateHelper.IsGreaterThanOrEqualTo(sowCareerResultBreedingEvent.OutputDate.GetValueOrDefault(DateTime.MaxValue), startDate, DateComparisonType.DateOnly))
                                     {
                                         criteria[periodSemiElaboratedPosition].DaysPresentSowNumber = PONumericHelper.Nvl(criteria[periodSemiElaboratedPosition].DaysPresentSowNumber, 0) +
-                                            (DateHelper.IsGreaterThan(sowCareerResultBreedingEvent.OutputDate.GetValueOrDefault(DateTime.MaxValue), endDate, DateComparisonType.Date) ? (endDate - startDate).Days + 1 : (sowCareerResultBreedingEvent.OutputDate.Value - startDate).Days) -
-                                            (DateHelper.IsLessThan(sowPresenceStartDate, startDate, DateComparisonType.Date) ? 0 : (sowPresenceStartDate.Value - startDate).Days);
+                                            (DateHelper.IsGreaterThan(sowCareerResultBreedingEvent.OutputDate.GetValueOrDefault(DateTime.MaxValue), endDate, DateComparisonType.DateOnly) ? (endDate - startDate).Days + 1 : (sowCareerResultBreedingEvent.OutputDate.Value - startDate).Days) -
+                                            (DateHelper.IsLessThan(sowPresenceStartDate, startDate, DateComparisonType.DateOnly) ? 0 : (sowPresenceStartDate.Value - startDate).Days);
                                     }
                                 }
                             }
@@ -672,9 +672,9 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                     // elsewhere never reach the batch counters.
                     lastCoveringBatchId = lastCoveringInUP ? sowCareerResultBreedingEvent.BatchId : null;
                 } // Saillies
-                else if (sowCareerResultBreedingEvent.Kind == BreedingEventKind.PregnancyDiagnosis)
+                else if (sowCareerResultBreedingEvent.Kind == BreedingEventKind.Ultrasonography)
                 {
-                    isPregnant = sowCareerResultBreedingEvent.Nature == BreedingEventNature.PositiveDiagnosis || sowCareerResultBreedingEvent.Nature == BreedingEventNature.UncertainDiagnosis;
+                    isPregnant = sowCareerResultBreedingEvent.Nature == BreedingEventNature.UltrasonographyPositive || sowCareerResultBreedingEvent.Nature == BreedingEventNature.UltrasonographyDoubtful;
                 }
                 else if (sowCareerResultBreedingEvent.Kind == BreedingEventKind.Abortion)
                 {
@@ -693,11 +693,11 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
 
                     // Avortement suivi d'un retour en chaleurs ou d'une saillie sur le même rang
                     bool isFollowedByReturnToHeat = nextEvent != null && GuidHelper.IsEqual(nextEvent.ProductionUnitId, abortionProductionUnitId) && GuidHelper.IsEqual(nextEvent.BreederId, abortionBreederId) &&
-                        nextEvent.Parity == abortionEventParity && (nextEvent.Kind == BreedingEventKind.ReturnToHeat || nextEvent.Kind == BreedingEventKind.Covering);
+                        nextEvent.Parity == abortionEventParity && (nextEvent.Kind == BreedingEventKind.Heat || nextEvent.Kind == BreedingEventKind.Covering);
 
                     // Avortement suivi d'un nouveau rang
                     bool isFollowedByNewParity = nextEvent != null && GuidHelper.IsEqual(nextEvent.ProductionUnitId, abortionProductionUnitId) && GuidHelper.IsEqual(nextEvent.BreederId, abortionBreederId) &&
-                        (nextEvent.Parity == abortionEventParity + 1 || nextEvent.Kind == BreedingEventKind.Weaning && sowCareerResultBreedingEvent.Nature == BreedingEventNature.AdoptiveWeaning);
+                        (nextEvent.Parity == abortionEventParity + 1 || nextEvent.Kind == BreedingEventKind.Weaning && sowCareerResultBreedingEvent.Nature == BreedingEventNature.WeaningAdoptif);
 
                     // An abortion marks the last covering qualified and fertile, since the sow was
                     // pregnant.
@@ -908,10 +908,10 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                         DateTime pregnancyDateMax = PODateHelper.Max(new[] { entryDate.GetValueOrDefault(), lastCoveringDate.GetValueOrDefault(), weaningDate.GetValueOrDefault(), startDate });
                         DateTime pregnancyDateMin = PODateHelper.Min(new[] { sowCareerResultBreedingEvent.OutputDate.GetValueOrDefault(DateTime.MaxValue), sowCareerResultBreedingEvent.EventDate, endDate });
 
-                        if (DateHelper.IsLessThanOrEqualTo(pregnancyDateMax, pregnancyDateMin, DateComparisonType.Date))
+                        if (DateHelper.IsLessThanOrEqualTo(pregnancyDateMax, pregnancyDateMin, DateComparisonType.DateOnly))
                         {
                             criteria[periodSemiElaboratedPosition].DaysPregnancyNumber = PONumericHelper.Nvl(criteria[periodSemiElaboratedPosition].DaysPregnancyNumber, 0) + (pregnancyDateMin - pregnancyDateMax).Days +
-                                (DateHelper.IsGreaterThan(PODateHelper.Min(sowCareerResultBreedingEvent.OutputDate.GetValueOrDefault(DateTime.MaxValue), farrowing.EventDate), endDate, DateComparisonType.Date) ? 1 : 0);
+                                (DateHelper.IsGreaterThan(PODateHelper.Min(sowCareerResultBreedingEvent.OutputDate.GetValueOrDefault(DateTime.MaxValue), farrowing.EventDate), endDate, DateComparisonType.DateOnly) ? 1 : 0);
                         }
                     }
 
@@ -953,7 +953,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                             criteria[periodSemiElaboratedPosition].ArtificialWeaningWeanedByAgeSum = PONumericHelper.Nvl(criteria[periodSemiElaboratedPosition].ArtificialWeaningWeanedByAgeSum, 0) + (artificialWeaning.WeanedByNumber * artificialWeaning.WeanedAverageAge);
                         }
                     }
-                    else if (sowCareerResultBreedingEvent.Nature == BreedingEventNature.PartialWeaning)
+                    else if (sowCareerResultBreedingEvent.Nature == BreedingEventNature.WeaningPartial)
                     {
                         // Mémoriser le sevrage partiel pour le cumuler au sevrage total
                         SowCareerResultBreedingWeaning partialWeaning = sowCareerResultBreedingEvent as SowCareerResultBreedingWeaning;
@@ -964,7 +964,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                         partialWeanedByAge = (partialWeaning.EventDate - farrowingDate.Value).Days;
                         partialWeanedByWeight = PONumericHelper.Nvl(partialWeaning.WeanedTotalWeight, decimal.Zero);
                     }
-                    else if (sowCareerResultBreedingEvent.Nature == BreedingEventNature.TotalWeaning)
+                    else if (sowCareerResultBreedingEvent.Nature == BreedingEventNature.WeaningStandard)
                     {
                         // Litter results are booked at the total weaning, not at farrowing, so a
                         // litter counts in the period of its weaning.
@@ -1253,24 +1253,24 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                         }
 
                         // Jours d'allaitement sur la période
-                        if (sowCareerResultBreedingEvent.EventInUP && DateHelper.IsGreaterThan(weaning.EventDate, startDate, DateComparisonType.Date) && DateHelper.IsLessThanOrEqualTo(farrowingDate, endDate, DateComparisonType.Date))
+                        if (sowCareerResultBreedingEvent.EventInUP && DateHelper.IsGreaterThan(weaning.EventDate, startDate, DateComparisonType.DateOnly) && DateHelper.IsLessThanOrEqualTo(farrowingDate, endDate, DateComparisonType.DateOnly))
                         {
                             criteria[periodSemiElaboratedPosition].DaysFeedingNumber = PONumericHelper.Nvl(criteria[periodSemiElaboratedPosition].DaysFeedingNumber, 0) +
                                 (PODateHelper.Min(weaning.EventDate, endDate) - PODateHelper.Max(new[] { farrowingDate.GetValueOrDefault(), startDate })).Days +
-                                (DateHelper.IsGreaterThan(weaning.EventDate, endDate, DateComparisonType.Date) ? 1 : 0);
+                                (DateHelper.IsGreaterThan(weaning.EventDate, endDate, DateComparisonType.DateOnly) ? 1 : 0);
                         }
                     }
-                    else if (sowCareerResultBreedingEvent.Kind == BreedingEventKind.Weaning && sowCareerResultBreedingEvent.Nature == BreedingEventNature.AdoptiveWeaning)
+                    else if (sowCareerResultBreedingEvent.Kind == BreedingEventKind.Weaning && sowCareerResultBreedingEvent.Nature == BreedingEventNature.WeaningAdoptif)
                     {
                         // Sevrages des truies adoptives
                         SowCareerResultBreedingAdoptiveWeaning adoptiveWeaning = sowCareerResultBreedingEvent as SowCareerResultBreedingAdoptiveWeaning;
 
-                        if (sowCareerResultBreedingEvent.EventInUP && DateHelper.IsGreaterThan(adoptiveWeaning.EventDate, startDate, DateComparisonType.Date) &&
-                            DateHelper.IsLessThanOrEqualTo(PODateHelper.Max(new[] { weaningDate.GetValueOrDefault(), abortionDate.GetValueOrDefault() }), endDate, DateComparisonType.Date))
+                        if (sowCareerResultBreedingEvent.EventInUP && DateHelper.IsGreaterThan(adoptiveWeaning.EventDate, startDate, DateComparisonType.DateOnly) &&
+                            DateHelper.IsLessThanOrEqualTo(PODateHelper.Max(new[] { weaningDate.GetValueOrDefault(), abortionDate.GetValueOrDefault() }), endDate, DateComparisonType.DateOnly))
                         {
                             criteria[periodSemiElaboratedPosition].DaysFeedingNumber = PONumericHelper.Nvl(criteria[periodSemiElaboratedPosition].DaysFeedingNumber, 0) +
                                 (PODateHelper.Min(adoptiveWeaning.EventDate, endDate) - PODateHelper.Max(new[] { weaningDate.GetValueOrDefault(), abortionDate.GetValueOrDefault(), startDate })).Days +
-                                (DateHelper.IsGreaterThan(adoptiveWeaning.EventDate, endDate, DateComparisonType.Date) ? 1 : 0);
+                                (DateHelper.IsGreaterThan(adoptiveWeaning.EventDate, endDate, DateComparisonType.DateOnly) ? 1 : 0);
                         }
 
                         if (adoptiveWeaning.EventInUP && PODateHelper.Between(adoptiveWeaning.EventDate, startDate, endDate))
@@ -1308,7 +1308,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                     }
 
                     // Mémoriser le dernier sevrage de la truie, hors sevrage partiel
-                    if (sowCareerResultBreedingEvent.Sex.HasValue && sowCareerResultBreedingEvent.Nature != BreedingEventNature.PartialWeaning)
+                    if (sowCareerResultBreedingEvent.Sex.HasValue && sowCareerResultBreedingEvent.Nature != BreedingEventNature.WeaningPartial)
                     {
                         isSuckling = false;
                         weaningDate = sowCareerResultBreedingEvent.EventDate;
@@ -1323,7 +1323,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                     if (output.Sex == Sex.Female)
                     {
                         // Mémoriser l'état de gestation à la sortie
-                        if (output.Nature == BreedingEventNature.OutputWithPregnancyState)
+                        if (output.Nature == BreedingEventNature.OutputStandard)
                         {
                             pregnancyStateDate = output.EventDate;
                             previousPregnancyState = output.PregnancyState;
@@ -1335,8 +1335,8 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                         {
                             if (previousBreedingEventParity > 0 && lastCoveringParity == previousBreedingEventParity)
                             {
-                                bool isOutputAfterCovering = output.Nature == BreedingEventNature.OutputWithPregnancyState &&
-                                    (previousBreedingEventKind == BreedingEventKind.Covering || previousBreedingEventKind == BreedingEventKind.PregnancyDiagnosis);
+                                bool isOutputAfterCovering = output.Nature == BreedingEventNature.OutputStandard &&
+                                    (previousBreedingEventKind == BreedingEventKind.Covering || previousBreedingEventKind == BreedingEventKind.Ultrasonography);
 
                                 if (isOutputAfterCovering && lastCoveringInUP && lastCoveringIsReal)
                                 {
@@ -1344,19 +1344,19 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                                     int outputFertilizingCoveringNumber;
 
                                     // Truie considérée pleine à la sortie
-                                    bool isPregnantOnOutput = output.PregnancyState == PregnancyState.Pregnant ||
+                                    bool isPregnantOnOutput = output.PregnancyState == PregnancyState.Full ||
                                         output.PregnancyState == PregnancyState.Unknown &&
-                                        (previousBreedingEventKind == BreedingEventKind.PregnancyDiagnosis && previousBreedingEventNature == BreedingEventNature.PositiveDiagnosis ||
-                                         (previousBreedingEventKind == BreedingEventKind.Covering || previousBreedingEventKind == BreedingEventKind.PregnancyDiagnosis && previousBreedingEventNature == BreedingEventNature.UncertainDiagnosis) &&
+                                        (previousBreedingEventKind == BreedingEventKind.Ultrasonography && previousBreedingEventNature == BreedingEventNature.UltrasonographyPositive ||
+                                         (previousBreedingEventKind == BreedingEventKind.Covering || previousBreedingEventKind == BreedingEventKind.Ultrasonography && previousBreedingEventNature == BreedingEventNature.UltrasonographyDoubtful) &&
                                          (output.EventDate - lastCoveringDate.Value).Days >= numberOfDaysToSowConsideredPregnantMin);
 
                                     // Qualifier la dernière saillie d'après l'état de gestation à la sortie
-                                    if (output.PregnancyState == PregnancyState.Pregnant && previousBreedingEventKind == BreedingEventKind.PregnancyDiagnosis && previousBreedingEventNature == BreedingEventNature.PositiveDiagnosis)
+                                    if (output.PregnancyState == PregnancyState.Full && previousBreedingEventKind == BreedingEventKind.Ultrasonography && previousBreedingEventNature == BreedingEventNature.UltrasonographyPositive)
                                     {
                                         outputQualifiedCoveringNumber = 1;
                                         outputFertilizingCoveringNumber = 1;
                                     }
-                                    else if (output.PregnancyState == PregnancyState.NotPregnant && previousBreedingEventKind == BreedingEventKind.PregnancyDiagnosis && previousBreedingEventNature == BreedingEventNature.NegativeDiagnosis)
+                                    else if (output.PregnancyState == PregnancyState.Empty && previousBreedingEventKind == BreedingEventKind.Ultrasonography && previousBreedingEventNature == BreedingEventNature.UltrasonographyNegative)
                                     {
                                         outputQualifiedCoveringNumber = 1;
                                         outputFertilizingCoveringNumber = 0;
@@ -1371,8 +1371,8 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                                         outputQualifiedCoveringNumber = 1;
                                         outputFertilizingCoveringNumber = 1;
                                     }
-                                    else if (output.PregnancyState == PregnancyState.NotPregnant ||
-                                        previousBreedingEventKind == BreedingEventKind.PregnancyDiagnosis && previousBreedingEventNature == BreedingEventNature.NegativeDiagnosis)
+                                    else if (output.PregnancyState == PregnancyState.Empty ||
+                                        previousBreedingEventKind == BreedingEventKind.Ultrasonography && previousBreedingEventNature == BreedingEventNature.UltrasonographyNegative)
                                     {
                                         outputQualifiedCoveringNumber = 1;
                                         outputFertilizingCoveringNumber = 0;
@@ -1491,7 +1491,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                                 if (batchesManagementMode != BatchesManagementMode.None)
                                 {
                                     bool isOutputAfterCoveringInUP = output.EventInUP &&
-                                        (previousBreedingEventKind == BreedingEventKind.Covering || previousBreedingEventKind == BreedingEventKind.PregnancyDiagnosis);
+                                        (previousBreedingEventKind == BreedingEventKind.Covering || previousBreedingEventKind == BreedingEventKind.Ultrasonography);
 
                                     if (isOutputAfterCoveringInUP && lastCoveringInUP && lastCoveringIsReal &&
                                         PODateHelper.Between(lastCoveringDate.Value, startDate.AddDays(-CoveringFollowingCareerEventWithPaddingDays), endDate) && !GuidHelper.IsNullOrEmpty(lastCoveringBatchId))
@@ -1588,7 +1588,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                             }
                         }
                     } // Traiter les sorties des truies
-                    else if (output.EventInUP && DateHelper.IsGreaterThanOrEqualTo(output.EventDate, startDate, DateComparisonType.Date) && DateHelper.IsLessThanOrEqualTo(output.EventDate, endDate, DateComparisonType.Date))
+                    else if (output.EventInUP && DateHelper.IsGreaterThanOrEqualTo(output.EventDate, startDate, DateComparisonType.DateOnly) && DateHelper.IsLessThanOrEqualTo(output.EventDate, endDate, DateComparisonType.DateOnly))
                     {
                         // Sorties des mâles en UP
                         criteria[periodSemiElaboratedPosition].OutputMaleNumber = PONumericHelper.Nvl(criteria[periodSemiElaboratedPosition].OutputMaleNumber, 0) + 1;
@@ -1604,7 +1604,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                     estimatedWFSIType = charW;
 
                 // Mémoriser le dernier événement déterminant le stade de la femelle
-                if (sowCareerResultBreedingEvent.Kind != BreedingEventKind.ReturnToHeat && sowCareerResultBreedingEvent.Kind != BreedingEventKind.PregnancyDiagnosis && sowCareerResultBreedingEvent.Kind != BreedingEventKind.Output)
+                if (sowCareerResultBreedingEvent.Kind != BreedingEventKind.Heat && sowCareerResultBreedingEvent.Kind != BreedingEventKind.Ultrasonography && sowCareerResultBreedingEvent.Kind != BreedingEventKind.Output)
                     lastStatusEventKind = sowCareerResultBreedingEvent.Kind;
 
                 // Mettre à jour les informations sur le précédent événement s'il ne s'agit ni d'une entrée ni d'une sortie
@@ -1643,16 +1643,16 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                 coveringFertile = false;
                 if (coveringNumber == 1)
                 {
-                    if (previousBreedingEventKind == BreedingEventKind.ReturnToHeat)
+                    if (previousBreedingEventKind == BreedingEventKind.Heat)
                         coveringQualified = true;
                     else if (previousBreedingEventKind == BreedingEventKind.Abortion)
                     {
                         coveringQualified = true;
                         coveringFertile = true;
                     }
-                    else if (previousBreedingEventKind == BreedingEventKind.PregnancyDiagnosis && previousBreedingEventNature == BreedingEventNature.NegativeDiagnosis)
+                    else if (previousBreedingEventKind == BreedingEventKind.Ultrasonography && previousBreedingEventNature == BreedingEventNature.UltrasonographyNegative)
                         coveringQualified = true;
-                    else if (previousBreedingEventKind == BreedingEventKind.PregnancyDiagnosis && previousBreedingEventNature == BreedingEventNature.PositiveDiagnosis)
+                    else if (previousBreedingEventKind == BreedingEventKind.Ultrasonography && previousBreedingEventNature == BreedingEventNature.UltrasonographyPositive)
                     {
                         coveringQualified = true;
                         coveringFertile = true;
@@ -1662,15 +1662,15 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                         coveringQualified = true;
                         coveringFertile = true;
                     }
-                    else if ((previousBreedingEventKind == BreedingEventKind.Covering || previousBreedingEventKind == BreedingEventKind.PregnancyDiagnosis) && pregnancyStateDate.HasValue)
+                    else if ((previousBreedingEventKind == BreedingEventKind.Covering || previousBreedingEventKind == BreedingEventKind.Ultrasonography) && pregnancyStateDate.HasValue)
                     {
-                        if (previousPregnancyState == PregnancyState.Pregnant && (pregnancyStateDate.Value - lastCoveringDate.Value).Days <= coveringAbortionBackwardInterval)
+                        if (previousPregnancyState == PregnancyState.Full && (pregnancyStateDate.Value - lastCoveringDate.Value).Days <= coveringAbortionBackwardInterval)
                         {
                             coveringQualified = true;
                             coveringFertile = true;
                         }
 
-                        if (previousPregnancyState == PregnancyState.NotPregnant || (pregnancyStateDate.Value - lastCoveringDate.Value).Days > coveringAbortionBackwardInterval)
+                        if (previousPregnancyState == PregnancyState.Empty || (pregnancyStateDate.Value - lastCoveringDate.Value).Days > coveringAbortionBackwardInterval)
                             coveringQualified = true;
                     }
                 }
@@ -1692,12 +1692,12 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
             // Comptabiliser la dernière saillie sans résultat connu
             if (previousBreedingEventSex == Sex.Female && !pregnancyStateDate.HasValue)
             {
-                bool lastEventIsCoveringOrDiagnosis = previousBreedingEventKind == BreedingEventKind.Covering || previousBreedingEventKind == BreedingEventKind.PregnancyDiagnosis;
+                bool lastEventIsCoveringOrDiagnosis = previousBreedingEventKind == BreedingEventKind.Covering || previousBreedingEventKind == BreedingEventKind.Ultrasonography;
 
                 if (lastEventIsCoveringOrDiagnosis && lastCoveringInUP && lastCoveringIsReal &&
                     PODateHelper.Between(lastCoveringDate.Value, startDate.AddDays(-CoveringWithLactationWithoutResultMaxDays), endDate.AddDays(-CoveringWithLactationWithoutResultMaxDays)))
                 {
-                    if (previousBreedingEventKind == BreedingEventKind.PregnancyDiagnosis && previousBreedingEventNature == BreedingEventNature.PositiveDiagnosis)
+                    if (previousBreedingEventKind == BreedingEventKind.Ultrasonography && previousBreedingEventNature == BreedingEventNature.UltrasonographyPositive)
                     {
                         criteria[periodSemiElaboratedPosition].CoveringInUPRealQualifiedNumber = PONumericHelper.Nvl(criteria[periodSemiElaboratedPosition].CoveringInUPRealQualifiedNumber, 0) + 1;
                         criteria[periodSemiElaboratedPosition].CoveringInUPRealFertilizingNumber = PONumericHelper.Nvl(criteria[periodSemiElaboratedPosition].CoveringInUPRealFertilizingNumber, 0) + 1;
@@ -1708,7 +1708,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                         }
                     }
 
-                    if (previousBreedingEventKind == BreedingEventKind.PregnancyDiagnosis && previousBreedingEventNature == BreedingEventNature.NegativeDiagnosis)
+                    if (previousBreedingEventKind == BreedingEventKind.Ultrasonography && previousBreedingEventNature == BreedingEventNature.UltrasonographyNegative)
                     {
                         criteria[periodSemiElaboratedPosition].CoveringInUPRealQualifiedNumber = PONumericHelper.Nvl(criteria[periodSemiElaboratedPosition].CoveringInUPRealQualifiedNumber, 0) + 1;
                         criteria[periodSemiElaboratedPosition].CoveringInUPRealFertilizingNumber = PONumericHelper.Nvl(criteria[periodSemiElaboratedPosition].CoveringInUPRealFertilizingNumber, 0);
@@ -1720,7 +1720,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                     }
 
                     if (previousBreedingEventKind == BreedingEventKind.Covering ||
-                        (previousBreedingEventKind == BreedingEventKind.PregnancyDiagnosis && previousBreedingEventNature == BreedingEventNature.UncertainDiagnosis))
+                        (previousBreedingEventKind == BreedingEventKind.Ultrasonography && previousBreedingEventNature == BreedingEventNature.UltrasonographyDoubtful))
                     {
                         if ((dateToDay - lastCoveringDate.Value).Days >= numberOfDaysToSowConsideredPregnantMin)
                         {
@@ -1741,7 +1741,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
             if (batchesManagementMode != BatchesManagementMode.None && batches.Count > 0)
             {
                 bool isNegativeDiagnosis = previousBreedingEventSex == Sex.Female && !previousBreedingEventOutputDate.HasValue &&
-                    previousBreedingEventKind == BreedingEventKind.PregnancyDiagnosis && previousBreedingEventNature == BreedingEventNature.NegativeDiagnosis;
+                    previousBreedingEventKind == BreedingEventKind.Ultrasonography && previousBreedingEventNature == BreedingEventNature.UltrasonographyNegative;
 
                 if (isNegativeDiagnosis && lastCoveringInUP && lastCoveringIsReal && PODateHelper.Between(lastCoveringDate.Value, startDate.AddDays(-CoveringFollowingCareerEventWithPaddingDays), endDate) && !GuidHelper.IsNullOrEmpty(lastCoveringBatchId))
                     UpdateBatchCounters(lastCoveringBatchId.Value, isParityMaxFilled, lastCoveringParity, parityMax, false, 3, batches);
@@ -1774,27 +1774,27 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
             }
 
             // Jours de présence productive de la dernière reproductrice lue
-            if (previousBreedingEventSex == Sex.Female && DateHelper.IsLessThanOrEqualTo(entryDate, endDate, DateComparisonType.Date) &&
-                DateHelper.IsGreaterThanOrEqualTo(previousBreedingEventOutputDate.GetValueOrDefault(previousBreedingEventDate.GetValueOrDefault()), startDate, DateComparisonType.Date))
+            if (previousBreedingEventSex == Sex.Female && DateHelper.IsLessThanOrEqualTo(entryDate, endDate, DateComparisonType.DateOnly) &&
+                DateHelper.IsGreaterThanOrEqualTo(previousBreedingEventOutputDate.GetValueOrDefault(previousBreedingEventDate.GetValueOrDefault()), startDate, DateComparisonType.DateOnly))
             {
                 DateTime presenceEndDate = previousBreedingEventOutputDate.GetValueOrDefault(previousBreedingEventDate.GetValueOrDefault().AddDays(1));
 
                 criteria[periodSemiElaboratedPosition].FemaleProductivePresenceNumber = PONumericHelper.Nvl(criteria[periodSemiElaboratedPosition].FemaleProductivePresenceNumber, 0) + 1;
                 criteria[periodSemiElaboratedPosition].DaysFemaleProductivePresenceNumber = PONumericHelper.Nvl(criteria[periodSemiElaboratedPosition].DaysFemaleProductivePresenceNumber, 0) +
-                    (DateHelper.IsGreaterThan(presenceEndDate, endDate, DateComparisonType.Date) ? (endDate - startDate).Days + 1 : (presenceEndDate - startDate).Days) -
-                    (DateHelper.IsLessThan(entryDate, startDate, DateComparisonType.Date) ? 0 : (entryDate.Value - startDate).Days);
+                    (DateHelper.IsGreaterThan(presenceEndDate, endDate, DateComparisonType.DateOnly) ? (endDate - startDate).Days + 1 : (presenceEndDate - startDate).Days) -
+                    (DateHelper.IsLessThan(entryDate, startDate, DateComparisonType.DateOnly) ? 0 : (entryDate.Value - startDate).Days);
 
-                if (!pregnancyStateDate.HasValue && previousBreedingEventKind == BreedingEventKind.PregnancyDiagnosis &&
-                    (previousBreedingEventNature == BreedingEventNature.PositiveDiagnosis ||
-                     previousBreedingEventNature == BreedingEventNature.UncertainDiagnosis && (dateToDay - lastCoveringDate.Value).Days >= numberOfDaysToSowConsideredPregnantMin))
+                if (!pregnancyStateDate.HasValue && previousBreedingEventKind == BreedingEventKind.Ultrasonography &&
+                    (previousBreedingEventNature == BreedingEventNature.UltrasonographyPositive ||
+                     previousBreedingEventNature == BreedingEventNature.UltrasonographyDoubtful && (dateToDay - lastCoveringDate.Value).Days >= numberOfDaysToSowConsideredPregnantMin))
                 {
                     DateTime pregnancyDateMax = PODateHelper.Max(new[] { entryDate.GetValueOrDefault(), lastCoveringDate.GetValueOrDefault(), weaningDate.GetValueOrDefault(), startDate });
                     DateTime pregnancyDateMin = PODateHelper.Min(new[] { previousBreedingEventOutputDate.GetValueOrDefault(DateTime.MaxValue), previousBreedingEventDate.GetValueOrDefault(), endDate });
 
-                    if (DateHelper.IsLessThanOrEqualTo(pregnancyDateMax, pregnancyDateMin, DateComparisonType.Date))
+                    if (DateHelper.IsLessThanOrEqualTo(pregnancyDateMax, pregnancyDateMin, DateComparisonType.DateOnly))
                     {
                         criteria[periodSemiElaboratedPosition].DaysPregnancyNumber = criteria[periodSemiElaboratedPosition].DaysPregnancyNumber.GetValueOrDefault() + (pregnancyDateMin - pregnancyDateMax).Days +
-                            (DateHelper.IsGreaterThan(PODateHelper.Min(previousBreedingEventOutputDate.GetValueOrDefault(DateTime.MaxValue), previousBreedingEventDate.GetValueOrDefault()), endDate, DateComparisonType.Date) ? 1 : 0);
+                            (DateHelper.IsGreaterThan(PODateHelper.Min(previousBreedingEventOutputDate.GetValueOrDefault(DateTime.MaxValue), previousBreedingEventDate.GetValueOrDefault()), endDate, DateComparisonType.DateOnly) ? 1 : 0);
                     }
                 }
             }

@@ -177,14 +177,14 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                         // Saillie en cours de la femelle precedente
                         if ((previousSex == Sex.Female) && !cullingDate.HasValue)
                         {
-                            var isLastEventCoveringOrControl = (lastKind == BreedingEventKind.Mating) || (lastKind == BreedingEventKind.MatingControl);
+                            var isLastEventCoveringOrControl = (lastKind == BreedingEventKind.Covering) || (lastKind == BreedingEventKind.Ultrasonography);
                             if (isLastEventCoveringOrControl && coveringInUP && coveringIsReal
-                                && DateHelper.IsGreaterThanOrEqualTo(coveringDate, startDate, DateComparisonType.Date)
-                                && DateHelper.IsLessThanOrEqualTo(coveringDate, endDate, DateComparisonType.Date))
+                                && DateHelper.IsGreaterThanOrEqualTo(coveringDate, startDate, DateComparisonType.DateOnly)
+                                && DateHelper.IsLessThanOrEqualTo(coveringDate, endDate, DateComparisonType.DateOnly))
                             {
                                 // A positive real control counts the mating as qualified and
                                 // fertilizing.
-                                if ((lastKind == BreedingEventKind.MatingControl) && (lastNature == BreedingEventNature.MatingControlPositiveReal))
+                                if ((lastKind == BreedingEventKind.Ultrasonography) && (lastNature == BreedingEventNature.UltrasonographyPositive))
                                 {
                                     c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].CoveringInUPRealQualifiedNumber = PONumericHelper.Nvl(c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].CoveringInUPRealQualifiedNumber, 0) + 1;
                                     c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].CoveringInUPRealFertilizingNumber = PONumericHelper.Nvl(c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].CoveringInUPRealFertilizingNumber, 0) + 1;
@@ -198,7 +198,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                                 // A suspect positive control counts the mating as qualified but
                                 // not fertilizing. The fertilizing counter is only initialised
                                 // from null.
-                                if ((lastKind == BreedingEventKind.MatingControl) && (lastNature == BreedingEventNature.MatingControlPositiveSuspect))
+                                if ((lastKind == BreedingEventKind.Ultrasonography) && (lastNature == BreedingEventNature.UltrasonographyDoubtful))
                                 {
                                     c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].CoveringInUPRealQualifiedNumber = PONumericHelper.Nvl(c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].CoveringInUPRealQualifiedNumber, 0) + 1;
                                     c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].CoveringInUPRealFertilizingNumber = PONumericHelper.Nvl(c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].CoveringInUPRealFertilizingNumber, 0);
@@ -212,7 +212,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                                 // An unconfirmed mating, or one with a plain control, counts as
                                 // fertilizing only once dateToDay is at least
                                 // numberOfDaysToSowConsideredPregnantMin days after it.
-                                if (((lastKind == BreedingEventKind.Mating) || ((lastKind == BreedingEventKind.MatingControl) && (lastNature == BreedingEventNature.Control)))
+                                if (((lastKind == BreedingEventKind.Covering) || ((lastKind == BreedingEventKind.Ultrasonography) && (lastNature == BreedingEventNature.UltrasonographyDoubtful)))
                                     && (dateToDay.Subtract(coveringDate.Value).Days >= numberOfDaysToSowConsideredPregnantMin))
                                 {
                                     c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].CoveringInUPRealQualifiedNumber = PONumericHelper.Nvl(c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].CoveringInUPRealQualifiedNumber, 0) + 1;
@@ -226,8 +226,8 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                             }
 
                             // Saillie fecondante : intervalles ISSF et entrée - saillie fécondante
-                            if (((lastKind == BreedingEventKind.MatingControl) && (lastNature == BreedingEventNature.MatingControlPositiveReal))
-                                || (((lastKind == BreedingEventKind.Mating) || ((lastKind == BreedingEventKind.MatingControl) && (lastNature == BreedingEventNature.Control)))
+                            if (((lastKind == BreedingEventKind.Ultrasonography) && (lastNature == BreedingEventNature.UltrasonographyPositive))
+                                || (((lastKind == BreedingEventKind.Covering) || ((lastKind == BreedingEventKind.Ultrasonography) && (lastNature == BreedingEventNature.UltrasonographyDoubtful)))
                                     && (dateToDay.Subtract(coveringDate.Value).Days >= numberOfDaysToSowConsideredPregnantMin)))
                             {
                                 if (coveringInUP && coveringIsReal && PODateHelper.Between(coveringDate.Value, startDate, endDate))
@@ -274,29 +274,29 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
 
                         // Presence productive de la femelle precedente
                         if ((previousSex == Sex.Female)
-                            && DateHelper.IsLessThanOrEqualTo(productionEntryDate, endDate, DateComparisonType.Date)
-                            && DateHelper.IsGreaterThanOrEqualTo(previousOutputDate.GetValueOrDefault(lastEventDate.GetValueOrDefault()), startDate, DateComparisonType.Date))
+                            && DateHelper.IsLessThanOrEqualTo(productionEntryDate, endDate, DateComparisonType.DateOnly)
+                            && DateHelper.IsGreaterThanOrEqualTo(previousOutputDate.GetValueOrDefault(lastEventDate.GetValueOrDefault()), startDate, DateComparisonType.DateOnly))
                         {
                             c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].FemaleProductivePresenceNumber = PONumericHelper.Nvl(c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].FemaleProductivePresenceNumber, 0) + 1;
                             c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].DaysFemaleProductivePresenceNumber = PONumericHelper.Nvl(c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].DaysFemaleProductivePresenceNumber, 0)
-                                + (DateHelper.IsGreaterThan(previousOutputDate.GetValueOrDefault(lastEventDate.GetValueOrDefault().AddDays(1)), endDate, DateComparisonType.Date) ? endDate.Subtract(startDate).Days + 1 : previousOutputDate.GetValueOrDefault(lastEventDate.GetValueOrDefault().AddDays(1)).Subtract(startDate).Days)
-                                - (DateHelper.IsLessThan(productionEntryDate, startDate, DateComparisonType.Date) ? 0 : productionEntryDate.Value.Subtract(startDate).Days);
+                                + (DateHelper.IsGreaterThan(previousOutputDate.GetValueOrDefault(lastEventDate.GetValueOrDefault().AddDays(1)), endDate, DateComparisonType.DateOnly) ? endDate.Subtract(startDate).Days + 1 : previousOutputDate.GetValueOrDefault(lastEventDate.GetValueOrDefault().AddDays(1)).Subtract(startDate).Days)
+                                - (DateHelper.IsLessThan(productionEntryDate, startDate, DateComparisonType.DateOnly) ? 0 : productionEntryDate.Value.Subtract(startDate).Days);
 
                             // A female whose last event is a positive or old-enough control is
                             // still pregnant at the end. Her pregnant days run from the latest of
                             // entry, mating, weaning and startDate to the earliest of output, last
                             // event and endDate.
-                            if (!cullingDate.HasValue && (lastKind == BreedingEventKind.MatingControl)
-                                && ((lastNature == BreedingEventNature.MatingControlPositiveReal)
-                                    || ((lastNature == BreedingEventNature.Control) && (dateToDay.Subtract(coveringDate.Value).Days >= numberOfDaysToSowConsideredPregnantMin))))
+                            if (!cullingDate.HasValue && (lastKind == BreedingEventKind.Ultrasonography)
+                                && ((lastNature == BreedingEventNature.UltrasonographyPositive)
+                                    || ((lastNature == BreedingEventNature.UltrasonographyDoubtful) && (dateToDay.Subtract(coveringDate.Value).Days >= numberOfDaysToSowConsideredPregnantMin))))
                             {
                                 var pregnancyStartDate = PODateHelper.Max(new[] { productionEntryDate.GetValueOrDefault(), coveringDate.GetValueOrDefault(), weaningDate.GetValueOrDefault(), startDate });
                                 var pregnancyEndDate = PODateHelper.Min(new[] { previousOutputDate.GetValueOrDefault(DateTime.MaxValue), lastEventDate.GetValueOrDefault(), endDate });
-                                if (DateHelper.IsLessThanOrEqualTo(pregnancyStartDate, pregnancyEndDate, DateComparisonType.Date))
+                                if (DateHelper.IsLessThanOrEqualTo(pregnancyStartDate, pregnancyEndDate, DateComparisonType.DateOnly))
                                 {
                                     c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].DaysPregnancyNumber = PONumericHelper.Nvl(c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].DaysPregnancyNumber, 0)
                                         + pregnancyEndDate.Subtract(pregnancyStartDate).Days
-                                        + (DateHelper.IsGreaterThan(PODateHelper.Min(previousOutputDate.GetValueOrDefault(DateTime.MaxValue), lastEventDate.GetValueOrDefault()), endDate, DateComparisonType.Date) ? 1 : 0);
+                                        + (DateHelper.IsGreaterThan(PODateHelper.Min(previousOutputDate.GetValueOrDefault(DateTime.MaxValue), lastEventDate.GetValueOrDefault()), endDate, DateComparisonType.DateOnly) ? 1 : 0);
                                 }
                             }
                         }
@@ -387,7 +387,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                 }
 
                 // Evenement entrée en production
-                if (sowCareerResultBreedingEvent.Kind == BreedingEventKind.Input)
+                if (sowCareerResultBreedingEvent.Kind == BreedingEventKind.Entry)
                 {
                     c_inputTotalNumber = c_inputTotalNumber + 1;
                     // An animal whose first entry already has a parity above 0 enters as a sow,
@@ -400,15 +400,15 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                         productionEntryDate = PODateHelper.Max(new[] { sowCareerResultBreedingEvent.BirthDate.Value.AddDays(breederEntryAgeMin), sowCareerResultBreedingEvent.EventDate });
                         // Only animals that start production before both their output and endDate,
                         // and leave on or after startDate, add entries and presence days.
-                        if (DateHelper.IsLessThanOrEqualTo(productionEntryDate, sowCareerResultBreedingEvent.OutputDate.GetValueOrDefault(DateTime.MaxValue), DateComparisonType.Date)
-                            && DateHelper.IsLessThanOrEqualTo(productionEntryDate, endDate, DateComparisonType.Date))
+                        if (DateHelper.IsLessThanOrEqualTo(productionEntryDate, sowCareerResultBreedingEvent.OutputDate.GetValueOrDefault(DateTime.MaxValue), DateComparisonType.DateOnly)
+                            && DateHelper.IsLessThanOrEqualTo(productionEntryDate, endDate, DateComparisonType.DateOnly))
                         {
-                            if (DateHelper.IsGreaterThanOrEqualTo(sowCareerResultBreedingEvent.OutputDate.GetValueOrDefault(DateTime.MaxValue), startDate, DateComparisonType.Date))
+                            if (DateHelper.IsGreaterThanOrEqualTo(sowCareerResultBreedingEvent.OutputDate.GetValueOrDefault(DateTime.MaxValue), startDate, DateComparisonType.DateOnly))
                             {
-                                var presenceEndDays = DateHelper.IsGreaterThan(sowCareerResultBreedingEvent.OutputDate.GetValueOrDefault(DateTime.MaxValue), endDate, DateComparisonType.Date);
+                                var presenceEndDays = DateHelper.IsGreaterThan(sowCareerResultBreedingEvent.OutputDate.GetValueOrDefault(DateTime.MaxValue), endDate, DateComparisonType.DateOnly);
                                 if (sowCareerResultBreedingEvent.Sex == Sex.Female)
                                 {
-                                    if (DateHelper.IsGreaterThanOrEqualTo(productionEntryDate, startDate, DateComparisonType.Date))
+                                    if (DateHelper.IsGreaterThanOrEqualTo(productionEntryDate, startDate, DateComparisonType.DateOnly))
                                     {
                                         c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].EntryFemaleNumber = PONumericHelper.Nvl(c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].EntryFemaleNumber, 0) + 1;
                                         if (c_sowEnteringProductionBoolean)
@@ -421,7 +421,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                                     // after it.
                                     c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].DaysPresentFemaleNumber = PONumericHelper.Nvl(c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].DaysPresentFemaleNumber, 0)
                                         + (presenceEndDays ? endDate.Subtract(startDate).Days + 1 : sowCareerResultBreedingEvent.OutputDate.Value.Subtract(startDate).Days)
-                                        - (DateHelper.IsLessThan(productionEntryDate, startDate, DateComparisonType.Date) ? 0 : productionEntryDate.Value.Subtract(startDate).Days);
+                                        - (DateHelper.IsLessThan(productionEntryDate, startDate, DateComparisonType.DateOnly) ? 0 : productionEntryDate.Value.Subtract(startDate).Days);
                                     // Females entering with a parity above 0 count as sows from
                                     // entry. Gilts get sow days only from their first mating,
                                     // further below.
@@ -429,18 +429,18 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                                     {
                                         c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].DaysPresentSowNumber = PONumericHelper.Nvl(c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].DaysPresentSowNumber, 0)
                                             + (presenceEndDays ? endDate.Subtract(startDate).Days + 1 : sowCareerResultBreedingEvent.OutputDate.Value.Subtract(startDate).Days)
-                                            - (DateHelper.IsLessThan(productionEntryDate, startDate, DateComparisonType.Date) ? 0 : productionEntryDate.Value.Subtract(startDate).Days);
+                                            - (DateHelper.IsLessThan(productionEntryDate, startDate, DateComparisonType.DateOnly) ? 0 : productionEntryDate.Value.Subtract(startDate).Days);
                                     }
                                 }
                                 else
                                 {
-                                    if (DateHelper.IsGreaterThanOrEqualTo(productionEntryDate, startDate, DateComparisonType.Date))
+                                    if (DateHelper.IsGreaterThanOrEqualTo(productionEntryDate, startDate, DateComparisonType.DateOnly))
                                     {
                                         c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].EntryMaleNumber = PONumericHelper.Nvl(c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].EntryMaleNumber, 0) + 1;
                                     }
                                     c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].DaysPresentMaleNumber = PONumericHelper.Nvl(c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].DaysPresentMaleNumber, 0)
                                         + (presenceEndDays ? endDate.Subtract(startDate).Days + 1 : sowCareerResultBreedingEvent.OutputDate.Value.Subtract(startDate).Days)
-                                        - (DateHelper.IsLessThan(productionEntryDate, startDate, DateComparisonType.Date) ? 0 : productionEntryDate.Value.Subtract(startDate).Days);
+                                        - (DateHelper.IsLessThan(productionEntryDate, startDate, DateComparisonType.DateOnly) ? 0 : productionEntryDate.Value.Subtract(startDate).Days);
                                 }
                             }
                         }
@@ -451,11 +451,11 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                     inputParity = sowCareerResultBreedingEvent.Parity;
                 }
                 // Evenement retour en chaleur
-                else if (sowCareerResultBreedingEvent.Kind == BreedingEventKind.ReMating)
+                else if (sowCareerResultBreedingEvent.Kind == BreedingEventKind.Covering)
                 {
                     // A return to heat after a real in-period mating makes that mating qualified
                     // but not fertilizing.
-                    if (((lastKind == BreedingEventKind.Mating) || (lastKind == BreedingEventKind.MatingControl)) && coveringInUP && coveringIsReal && PODateHelper.Between(coveringDate.Value, startDate, endDate))
+                    if (((lastKind == BreedingEventKind.Covering) || (lastKind == BreedingEventKind.Ultrasonography)) && coveringInUP && coveringIsReal && PODateHelper.Between(coveringDate.Value, startDate, endDate))
                     {
                         c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].CoveringInUPRealQualifiedNumber = PONumericHelper.Nvl(c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].CoveringInUPRealQualifiedNumber, 0) + 1;
                         if (useParityMax)
@@ -465,7 +465,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                     }
                 }
                 // Evenement saillie
-                else if (sowCareerResultBreedingEvent.Kind == BreedingEventKind.Mating)
+                else if (sowCareerResultBreedingEvent.Kind == BreedingEventKind.Covering)
                 {
                     // Any mating ends gilt status for the output counters.
                     c_sowEnteringProductionBoolean = false;
@@ -473,7 +473,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
 
                     // A new mating following an unresolved mating or control settles the earlier
                     // one as qualified but not fertilizing.
-                    if (((lastKind == BreedingEventKind.Mating) || (lastKind == BreedingEventKind.MatingControl)) && coveringInUP && coveringIsReal && PODateHelper.Between(coveringDate.Value, startDate, endDate))
+                    if (((lastKind == BreedingEventKind.Covering) || (lastKind == BreedingEventKind.Ultrasonography)) && coveringInUP && coveringIsReal && PODateHelper.Between(coveringDate.Value, startDate, endDate))
                     {
                         c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].CoveringInUPRealQualifiedNumber = PONumericHelper.Nvl(c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].CoveringInUPRealQualifiedNumber, 0) + 1;
                         if (useParityMax)
@@ -548,14 +548,14 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                             if (coveringNumber == 1)
                             {
                                 sowEntryDate = (sowCareerResultBreedingEvent.Parity != 1) ? productionEntryDate.GetValueOrDefault().AddDays(50) : sowCareerResultBreedingEvent.EventDate;
-                                if (DateHelper.IsLessThanOrEqualTo(sowEntryDate, sowCareerResultBreedingEvent.OutputDate.GetValueOrDefault(DateTime.MaxValue), DateComparisonType.Date)
-                                    && DateHelper.IsLessThanOrEqualTo(sowEntryDate, endDate, DateComparisonType.Date))
+                                if (DateHelper.IsLessThanOrEqualTo(sowEntryDate, sowCareerResultBreedingEvent.OutputDate.GetValueOrDefault(DateTime.MaxValue), DateComparisonType.DateOnly)
+                                    && DateHelper.IsLessThanOrEqualTo(sowEntryDate, endDate, DateComparisonType.DateOnly))
                                 {
-                                    if (DateHelper.IsGreaterThanOrEqualTo(sowCareerResultBreedingEvent.OutputDate.GetValueOrDefault(DateTime.MaxValue), startDate, DateComparisonType.Date))
+                                    if (DateHelper.IsGreaterThanOrEqualTo(sowCareerResultBreedingEvent.OutputDate.GetValueOrDefault(DateTime.MaxValue), startDate, DateComparisonType.DateOnly))
                                     {
                                         c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].DaysPresentSowNumber = PONumericHelper.Nvl(c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].DaysPresentSowNumber, 0)
-                                            + (DateHelper.IsGreaterThan(sowCareerResultBreedingEvent.OutputDate.GetValueOrDefault(DateTime.MaxValue), endDate, DateComparisonType.Date) ? endDate.Subtract(startDate).Days + 1 : sowCareerResultBreedingEvent.OutputDate.Value.Subtract(startDate).Days)
-                                            - (DateHelper.IsLessThan(sowEntryDate, startDate, DateComparisonType.Date) ? 0 : sowEntryDate.Value.Subtract(startDate).Days);
+                                            + (DateHelper.IsGreaterThan(sowCareerResultBreedingEvent.OutputDate.GetValueOrDefault(DateTime.MaxValue), endDate, DateComparisonType.DateOnly) ? endDate.Subtract(startDate).Days + 1 : sowCareerResultBreedingEvent.OutputDate.Value.Subtract(startDate).Days)
+                                            - (DateHelper.IsLessThan(sowEntryDate, startDate, DateComparisonType.DateOnly) ? 0 : sowEntryDate.Value.Subtract(startDate).Days);
                                     }
                                 }
                             }
@@ -585,9 +585,9 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                         eventOffset = sowCareerResultBreedingEvents[eventIndex + 1];
                     }
                     var isFollowedBySameParityCovering = (eventOffset != null) && GuidHelper.IsEqual(eventOffset.ProductionUnitId, uPProductionUnitId) && GuidHelper.IsEqual(eventOffset.BreederId, uPBreederId)
-                        && (eventOffset.Parity == uPParity) && (eventOffset.Kind == BreedingEventKind.ReMating || eventOffset.Kind == BreedingEventKind.Mating);
+                        && (eventOffset.Parity == uPParity) && (eventOffset.Kind == BreedingEventKind.Covering || eventOffset.Kind == BreedingEventKind.Covering);
                     var isFollowedByNewParity = (eventOffset != null) && GuidHelper.IsEqual(eventOffset.ProductionUnitId, uPProductionUnitId) && GuidHelper.IsEqual(eventOffset.BreederId, uPBreederId)
-                        && (eventOffset.Parity == uPParity + 1 || (eventOffset.Kind == BreedingEventKind.Weaning && sowCareerResultBreedingEvent.Nature == BreedingEventNature.AdoptiveWeaning));
+                        && (eventOffset.Parity == uPParity + 1 || (eventOffset.Kind == BreedingEventKind.Weaning && sowCareerResultBreedingEvent.Nature == BreedingEventNature.WeaningAdoptif));
 
                     // An abortion proves the open mating was fertilizing, whatever the interval.
                     if (coveringInUP && coveringIsReal && PODateHelper.Between(coveringDate.Value, startDate, endDate))
@@ -873,11 +873,11 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                     {
                         var pregnancyStartDate = PODateHelper.Max(new[] { productionEntryDate.GetValueOrDefault(), coveringDate.GetValueOrDefault(), weaningDate.GetValueOrDefault(), startDate });
                         var pregnancyEndDate = PODateHelper.Min(new[] { sowCareerResultBreedingEvent.OutputDate.GetValueOrDefault(DateTime.MaxValue), sowCareerResultBreedingEvent.EventDate, endDate });
-                        if (DateHelper.IsLessThanOrEqualTo(pregnancyStartDate, pregnancyEndDate, DateComparisonType.Date))
+                        if (DateHelper.IsLessThanOrEqualTo(pregnancyStartDate, pregnancyEndDate, DateComparisonType.DateOnly))
                         {
                             c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].DaysPregnancyNumber = PONumericHelper.Nvl(c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].DaysPregnancyNumber, 0)
                                 + pregnancyEndDate.Subtract(pregnancyStartDate).Days
-                                + (DateHelper.IsGreaterThan(PODateHelper.Min(sowCareerResultBreedingEvent.OutputDate.GetValueOrDefault(DateTime.MaxValue), farrowingBreedingEvent.EventDate), endDate, DateComparisonType.Date) ? 1 : 0);
+                                + (DateHelper.IsGreaterThan(PODateHelper.Min(sowCareerResultBreedingEvent.OutputDate.GetValueOrDefault(DateTime.MaxValue), farrowingBreedingEvent.EventDate), endDate, DateComparisonType.DateOnly) ? 1 : 0);
                         }
                     }
 
@@ -915,7 +915,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                             c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].ArtificialWeaningWeanedByAgeSum = PONumericHelper.Nvl(c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].ArtificialWeaningWeanedByAgeSum, 0) + adoptiveWeaningBreedingEvent.WeanedByNumber * adoptiveWeaningBreedingEvent.WeanedAverageAge;
                         }
                     }
-                    else if (sowCareerResultBreedingEvent.Nature == BreedingEventNature.PartialWeaning)
+                    else if (sowCareerResultBreedingEvent.Nature == BreedingEventNature.WeaningPartial)
                     {
                         // Sevrage partiel conservé pour le sevrage de la portée
                         var partialWeaningBreedingEvent = sowCareerResultBreedingEvent as SowCareerResultBreedingWeaning;
@@ -925,7 +925,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                         partialWeaningAge = partialWeaningBreedingEvent.EventDate.Subtract(farrowingDate.Value).Days;
                         partialWeanedTotalWeight = PONumericHelper.Nvl(partialWeaningBreedingEvent.WeanedTotalWeight, 0m);
                     }
-                    else if (sowCareerResultBreedingEvent.Nature == BreedingEventNature.Weaning)
+                    else if (sowCareerResultBreedingEvent.Nature == BreedingEventNature.WeaningStandard)
                     {
                         var windowWeaning = sowCareerResultBreedingEvent as SowCareerResultBreedingWeaning;
                         if (windowWeaning.EventInUP && PODateHelper.Between(windowWeaning.EventDate, startDate, endDate))
@@ -1011,26 +1011,26 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                         }
 
                         // Jours allaitants
-                        if (sowCareerResultBreedingEvent.EventInUP && DateHelper.IsGreaterThan(windowWeaning.EventDate, startDate, DateComparisonType.Date)
-                            && DateHelper.IsLessThanOrEqualTo(farrowingDate.GetValueOrDefault(), endDate, DateComparisonType.Date))
+                        if (sowCareerResultBreedingEvent.EventInUP && DateHelper.IsGreaterThan(windowWeaning.EventDate, startDate, DateComparisonType.DateOnly)
+                            && DateHelper.IsLessThanOrEqualTo(farrowingDate.GetValueOrDefault(), endDate, DateComparisonType.DateOnly))
                         {
                             c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].DaysFeedingNumber = PONumericHelper.Nvl(c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].DaysFeedingNumber, 0)
                                 + PODateHelper.Min(windowWeaning.EventDate, endDate).Subtract(PODateHelper.Max(new[] { farrowingDate.GetValueOrDefault(), startDate })).Days
-                                + (DateHelper.IsGreaterThan(windowWeaning.EventDate, endDate, DateComparisonType.Date) ? 1 : 0);
+                                + (DateHelper.IsGreaterThan(windowWeaning.EventDate, endDate, DateComparisonType.DateOnly) ? 1 : 0);
                         }
                     }
-                    else if (sowCareerResultBreedingEvent.Nature == BreedingEventNature.AdoptiveWeaning)
+                    else if (sowCareerResultBreedingEvent.Nature == BreedingEventNature.WeaningAdoptif)
                     {
                         // Sevrage d'une truie adoptive
                         var adoptiveWeaningBreedingEvent = sowCareerResultBreedingEvent as SowCareerResultBreedingAdoptiveWeaning;
                         // An adoptive sow nurses from her previous weaning or abortion until this
                         // adoptive weaning. The same clipping to the period applies.
-                        if (sowCareerResultBreedingEvent.EventInUP && DateHelper.IsGreaterThan(adoptiveWeaningBreedingEvent.EventDate, startDate, DateComparisonType.Date)
-                            && DateHelper.IsLessThanOrEqualTo(PODateHelper.Max(new[] { weaningDate.GetValueOrDefault(), abortionDate.GetValueOrDefault() }), endDate, DateComparisonType.Date))
+                        if (sowCareerResultBreedingEvent.EventInUP && DateHelper.IsGreaterThan(adoptiveWeaningBreedingEvent.EventDate, startDate, DateComparisonType.DateOnly)
+                            && DateHelper.IsLessThanOrEqualTo(PODateHelper.Max(new[] { weaningDate.GetValueOrDefault(), abortionDate.GetValueOrDefault() }), endDate, DateComparisonType.DateOnly))
                         {
                             c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].DaysFeedingNumber = PONumericHelper.Nvl(c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].DaysFeedingNumber, 0)
                                 + PODateHelper.Min(adoptiveWeaningBreedingEvent.EventDate, endDate).Subtract(PODateHelper.Max(new[] { weaningDate.GetValueOrDefault(), abortionDate.GetValueOrDefault(), startDate })).Days
-                                + (DateHelper.IsGreaterThan(adoptiveWeaningBreedingEvent.EventDate, endDate, DateComparisonType.Date) ? 1 : 0);
+                                + (DateHelper.IsGreaterThan(adoptiveWeaningBreedingEvent.EventDate, endDate, DateComparisonType.DateOnly) ? 1 : 0);
                         }
 
                         if (adoptiveWeaningBreedingEvent.EventInUP && PODateHelper.Between(adoptiveWeaningBreedingEvent.EventDate, startDate, endDate))
@@ -1065,7 +1065,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                     }
 
                     // Date du dernier sevrage de la truie
-                    if (sowCareerResultBreedingEvent.Sex.HasValue && sowCareerResultBreedingEvent.Nature != BreedingEventNature.PartialWeaning)
+                    if (sowCareerResultBreedingEvent.Sex.HasValue && sowCareerResultBreedingEvent.Nature != BreedingEventNature.WeaningPartial)
                     {
                         weaningDate = sowCareerResultBreedingEvent.EventDate;
                         weaningParity = sowCareerResultBreedingEvent.Parity;
@@ -1078,7 +1078,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                     var outputBreedingEvent = sowCareerResultBreedingEvent as SowCareerResultBreedingOutput;
                     if (outputBreedingEvent.Sex == Sex.Female)
                     {
-                        if (outputBreedingEvent.Nature == BreedingEventNature.Culling)
+                        if (outputBreedingEvent.Nature == BreedingEventNature.OutputStandard)
                         {
                             // A set cullingDate stops the end-of-animal flush from counting the
                             // open mating again.
@@ -1092,20 +1092,20 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                             // Saillie en cours de la femelle sortie
                             if (lastParity > 0 && coveringParity == lastParity)
                             {
-                                var isCullingAfterCovering = (outputBreedingEvent.Nature == BreedingEventNature.Culling)
-                                    && ((lastKind == BreedingEventKind.Mating) || (lastKind == BreedingEventKind.MatingControl));
+                                var isCullingAfterCovering = (outputBreedingEvent.Nature == BreedingEventNature.OutputStandard)
+                                    && ((lastKind == BreedingEventKind.Covering) || (lastKind == BreedingEventKind.Ultrasonography));
                                 if (isCullingAfterCovering && coveringInUP && coveringIsReal && PODateHelper.Between(coveringDate.Value, startDate, endDate))
                                 {
                                     int intCoveringInUPRealQualifiedNumber;
                                     int intCoveringInUPRealFertilizingNumber;
-                                    if ((outputBreedingEvent.PregnancyState == PregnancyState.Positive)
-                                        && (lastKind == BreedingEventKind.MatingControl) && (lastNature == BreedingEventNature.MatingControlPositiveReal))
+                                    if ((outputBreedingEvent.PregnancyState == PregnancyState.Full)
+                                        && (lastKind == BreedingEventKind.Ultrasonography) && (lastNature == BreedingEventNature.UltrasonographyPositive))
                                     {
                                         intCoveringInUPRealQualifiedNumber = 1;
                                         intCoveringInUPRealFertilizingNumber = 1;
                                     }
-                                    else if ((outputBreedingEvent.PregnancyState == PregnancyState.Suspect)
-                                        && (lastKind == BreedingEventKind.MatingControl) && (lastNature == BreedingEventNature.MatingControlPositiveSuspect))
+                                    else if ((outputBreedingEvent.PregnancyState == PregnancyState.Unknown)
+                                        && (lastKind == BreedingEventKind.Ultrasonography) && (lastNature == BreedingEventNature.UltrasonographyDoubtful))
                                     {
                                         intCoveringInUPRealQualifiedNumber = 1;
                                         intCoveringInUPRealFertilizingNumber = 0;
@@ -1115,17 +1115,17 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                                         intCoveringInUPRealQualifiedNumber = 1;
                                         intCoveringInUPRealFertilizingNumber = 0;
                                     }
-                                    else if ((outputBreedingEvent.PregnancyState == PregnancyState.Positive)
+                                    else if ((outputBreedingEvent.PregnancyState == PregnancyState.Full)
                                         || ((outputBreedingEvent.PregnancyState == PregnancyState.Unknown)
-                                            && (((lastKind == BreedingEventKind.MatingControl) && (lastNature == BreedingEventNature.MatingControlPositiveReal))
-                                                || (((lastKind == BreedingEventKind.Mating) || ((lastKind == BreedingEventKind.MatingControl) && (lastNature == BreedingEventNature.Control)))
+                                            && (((lastKind == BreedingEventKind.Ultrasonography) && (lastNature == BreedingEventNature.UltrasonographyPositive))
+                                                || (((lastKind == BreedingEventKind.Covering) || ((lastKind == BreedingEventKind.Ultrasonography) && (lastNature == BreedingEventNature.UltrasonographyDoubtful)))
                                                     && (outputBreedingEvent.EventDate.Subtract(coveringDate.Value).Days >= numberOfDaysToSowConsideredPregnantMin)))))
                                     {
                                         intCoveringInUPRealQualifiedNumber = 1;
                                         intCoveringInUPRealFertilizingNumber = 1;
                                     }
-                                    else if ((outputBreedingEvent.PregnancyState == PregnancyState.Suspect)
-                                        || ((lastKind == BreedingEventKind.MatingControl) && (lastNature == BreedingEventNature.MatingControlPositiveSuspect)))
+                                    else if ((outputBreedingEvent.PregnancyState == PregnancyState.Unknown)
+                                        || ((lastKind == BreedingEventKind.Ultrasonography) && (lastNature == BreedingEventNature.UltrasonographyDoubtful)))
                                     {
                                         intCoveringInUPRealQualifiedNumber = 1;
                                         intCoveringInUPRealFertilizingNumber = 0;
@@ -1222,7 +1222,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                                         c_PeriodResultSemiElaboratedCriterionList[majorParity].OutputGiltNumber = PONumericHelper.Nvl(c_PeriodResultSemiElaboratedCriterionList[majorParity].OutputGiltNumber, 0) + 1;
                                         c_PeriodResultSemiElaboratedCriterionList[majorParity].OutputGiltAgeSum = PONumericHelper.Nvl(c_PeriodResultSemiElaboratedCriterionList[majorParity].OutputGiltAgeSum, 0) + outputBreedingEvent.EventDate.Subtract(outputBreedingEvent.BirthDate.Value).Days;
                                     }
-                                    if ((outputBreedingEvent.LeavingReason == LeavingMode.UnplannedCulling) || (outputBreedingEvent.LeavingReason == LeavingMode.Dead))
+                                    if ((outputBreedingEvent.LeavingReason == LeavingMode.Euthanasia) || (outputBreedingEvent.LeavingReason == LeavingMode.Death))
                                     {
                                         c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].OutputGiltDeadNumber = PONumericHelper.Nvl(c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].OutputGiltDeadNumber, 0) + 1;
                                         if (useParityMax)
@@ -1240,7 +1240,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                                         c_PeriodResultSemiElaboratedCriterionList[majorParity].OutputSowNumber = PONumericHelper.Nvl(c_PeriodResultSemiElaboratedCriterionList[majorParity].OutputSowNumber, 0) + 1;
                                         c_PeriodResultSemiElaboratedCriterionList[majorParity].OutputSowAgeSum = PONumericHelper.Nvl(c_PeriodResultSemiElaboratedCriterionList[majorParity].OutputSowAgeSum, 0) + outputBreedingEvent.EventDate.Subtract(outputBreedingEvent.BirthDate.Value).Days;
                                     }
-                                    if ((outputBreedingEvent.LeavingReason == LeavingMode.UnplannedCulling) || (outputBreedingEvent.LeavingReason == LeavingMode.Dead))
+                                    if ((outputBreedingEvent.LeavingReason == LeavingMode.Euthanasia) || (outputBreedingEvent.LeavingReason == LeavingMode.Death))
                                     {
                                         c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].OutputSowDeadNumber = PONumericHelper.Nvl(c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].OutputSowDeadNumber, 0) + 1;
                                         if (useParityMax)
@@ -1253,7 +1253,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                                 // The stage at exit is the last event other than a return to heat,
                                 // control or output, so a control after a mating still counts as
                                 // leaving on a mating.
-                                if (lastKindBeforeOutput == BreedingEventKind.Input)
+                                if (lastKindBeforeOutput == BreedingEventKind.Entry)
                                 {
                                     c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].OutputFemaleOnEntryNumber = PONumericHelper.Nvl(c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].OutputFemaleOnEntryNumber, 0) + 1;
                                     if (useParityMax)
@@ -1261,7 +1261,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                                         c_PeriodResultSemiElaboratedCriterionList[majorParity].OutputFemaleOnEntryNumber = PONumericHelper.Nvl(c_PeriodResultSemiElaboratedCriterionList[majorParity].OutputFemaleOnEntryNumber, 0) + 1;
                                     }
                                 }
-                                else if (lastKindBeforeOutput == BreedingEventKind.Mating)
+                                else if (lastKindBeforeOutput == BreedingEventKind.Covering)
                                 {
                                     c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].OutputFemaleOnCoveringNumber = PONumericHelper.Nvl(c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].OutputFemaleOnCoveringNumber, 0) + 1;
                                     if (useParityMax)
@@ -1289,22 +1289,22 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                         }
                     }
                     else if (outputBreedingEvent.EventInUP
-                        && DateHelper.IsGreaterThanOrEqualTo(outputBreedingEvent.EventDate, startDate, DateComparisonType.Date)
-                        && DateHelper.IsLessThanOrEqualTo(outputBreedingEvent.EventDate, endDate, DateComparisonType.Date))
+                        && DateHelper.IsGreaterThanOrEqualTo(outputBreedingEvent.EventDate, startDate, DateComparisonType.DateOnly)
+                        && DateHelper.IsLessThanOrEqualTo(outputBreedingEvent.EventDate, endDate, DateComparisonType.DateOnly))
                     {
                         c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].OutputMaleNumber = PONumericHelper.Nvl(c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].OutputMaleNumber, 0) + 1;
                     }
                 }
 
                 // Dernier événement avant la sortie
-                if ((sowCareerResultBreedingEvent.Kind != BreedingEventKind.ReMating) && (sowCareerResultBreedingEvent.Kind != BreedingEventKind.MatingControl)
+                if ((sowCareerResultBreedingEvent.Kind != BreedingEventKind.Covering) && (sowCareerResultBreedingEvent.Kind != BreedingEventKind.Ultrasonography)
                     && (sowCareerResultBreedingEvent.Kind != BreedingEventKind.Output))
                 {
                     lastKindBeforeOutput = sowCareerResultBreedingEvent.Kind;
                 }
 
                 // Dernier événement de reproduction
-                if ((sowCareerResultBreedingEvent.Kind != BreedingEventKind.Input) && (sowCareerResultBreedingEvent.Kind != BreedingEventKind.Output))
+                if ((sowCareerResultBreedingEvent.Kind != BreedingEventKind.Entry) && (sowCareerResultBreedingEvent.Kind != BreedingEventKind.Output))
                 {
                     lastKind = sowCareerResultBreedingEvent.Kind;
                     lastNature = sowCareerResultBreedingEvent.Nature;
@@ -1323,10 +1323,10 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
             // Saillie en cours de la derniere femelle
             if ((previousSex == Sex.Female) && !cullingDate.HasValue)
             {
-                var isLastEventCoveringOrControl = (lastKind == BreedingEventKind.Mating) || (lastKind == BreedingEventKind.MatingControl);
+                var isLastEventCoveringOrControl = (lastKind == BreedingEventKind.Covering) || (lastKind == BreedingEventKind.Ultrasonography);
                 if (isLastEventCoveringOrControl && coveringInUP && coveringIsReal && PODateHelper.Between(coveringDate.Value, startDate, endDate))
                 {
-                    if ((lastKind == BreedingEventKind.MatingControl) && (lastNature == BreedingEventNature.MatingControlPositiveReal))
+                    if ((lastKind == BreedingEventKind.Ultrasonography) && (lastNature == BreedingEventNature.UltrasonographyPositive))
                     {
                         c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].CoveringInUPRealQualifiedNumber = PONumericHelper.Nvl(c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].CoveringInUPRealQualifiedNumber, 0) + 1;
                         c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].CoveringInUPRealFertilizingNumber = PONumericHelper.Nvl(c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].CoveringInUPRealFertilizingNumber, 0) + 1;
@@ -1337,7 +1337,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                         }
                     }
 
-                    if ((lastKind == BreedingEventKind.MatingControl) && (lastNature == BreedingEventNature.MatingControlPositiveSuspect))
+                    if ((lastKind == BreedingEventKind.Ultrasonography) && (lastNature == BreedingEventNature.UltrasonographyDoubtful))
                     {
                         c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].CoveringInUPRealQualifiedNumber = PONumericHelper.Nvl(c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].CoveringInUPRealQualifiedNumber, 0) + 1;
                         c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].CoveringInUPRealFertilizingNumber = PONumericHelper.Nvl(c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].CoveringInUPRealFertilizingNumber, 0);
@@ -1348,7 +1348,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                         }
                     }
 
-                    if (((lastKind == BreedingEventKind.Mating) || ((lastKind == BreedingEventKind.MatingControl) && (lastNature == BreedingEventNature.Control)))
+                    if (((lastKind == BreedingEventKind.Covering) || ((lastKind == BreedingEventKind.Ultrasonography) && (lastNature == BreedingEventNature.UltrasonographyDoubtful)))
                         && (dateToDay.Subtract(coveringDate.Value).Days >= numberOfDaysToSowConsideredPregnantMin))
                     {
                         c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].CoveringInUPRealQualifiedNumber = PONumericHelper.Nvl(c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].CoveringInUPRealQualifiedNumber, 0) + 1;
@@ -1361,8 +1361,8 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                     }
                 }
 
-                if (((lastKind == BreedingEventKind.MatingControl) && (lastNature == BreedingEventNature.MatingControlPositiveReal))
-                    || (((lastKind == BreedingEventKind.Mating) || ((lastKind == BreedingEventKind.MatingControl) && (lastNature == BreedingEventNature.Control)))
+                if (((lastKind == BreedingEventKind.Ultrasonography) && (lastNature == BreedingEventNature.UltrasonographyPositive))
+                    || (((lastKind == BreedingEventKind.Covering) || ((lastKind == BreedingEventKind.Ultrasonography) && (lastNature == BreedingEventNature.UltrasonographyDoubtful)))
                         && (dateToDay.Subtract(coveringDate.Value).Days >= numberOfDaysToSowConsideredPregnantMin)))
                 {
                     if (coveringInUP && coveringIsReal && PODateHelper.Between(coveringDate.Value, startDate, endDate))
@@ -1401,25 +1401,25 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
 
             // Presence productive de la derniere femelle
             if ((previousSex == Sex.Female)
-                && DateHelper.IsLessThanOrEqualTo(productionEntryDate.GetValueOrDefault(DateTime.MaxValue), endDate, DateComparisonType.Date)
-                && DateHelper.IsGreaterThanOrEqualTo(previousOutputDate.GetValueOrDefault(lastEventDate.GetValueOrDefault()), startDate, DateComparisonType.Date))
+                && DateHelper.IsLessThanOrEqualTo(productionEntryDate.GetValueOrDefault(DateTime.MaxValue), endDate, DateComparisonType.DateOnly)
+                && DateHelper.IsGreaterThanOrEqualTo(previousOutputDate.GetValueOrDefault(lastEventDate.GetValueOrDefault()), startDate, DateComparisonType.DateOnly))
             {
                 c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].FemaleProductivePresenceNumber = PONumericHelper.Nvl(c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].FemaleProductivePresenceNumber, 0) + 1;
                 c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].DaysFemaleProductivePresenceNumber = PONumericHelper.Nvl(c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].DaysFemaleProductivePresenceNumber, 0)
-                    + (DateHelper.IsGreaterThan(previousOutputDate.GetValueOrDefault(lastEventDate.GetValueOrDefault().AddDays(1)), endDate, DateComparisonType.Date) ? endDate.Subtract(startDate).Days + 1 : previousOutputDate.GetValueOrDefault(lastEventDate.GetValueOrDefault().AddDays(1)).Subtract(startDate).Days)
-                    - (DateHelper.IsLessThan(productionEntryDate, startDate, DateComparisonType.Date) ? 0 : productionEntryDate.Value.Subtract(startDate).Days);
+                    + (DateHelper.IsGreaterThan(previousOutputDate.GetValueOrDefault(lastEventDate.GetValueOrDefault().AddDays(1)), endDate, DateComparisonType.DateOnly) ? endDate.Subtract(startDate).Days + 1 : previousOutputDate.GetValueOrDefault(lastEventDate.GetValueOrDefault().AddDays(1)).Subtract(startDate).Days)
+                    - (DateHelper.IsLessThan(productionEntryDate, startDate, DateComparisonType.DateOnly) ? 0 : productionEntryDate.Value.Subtract(startDate).Days);
 
-                if (!cullingDate.HasValue && (lastKind == BreedingEventKind.MatingControl)
-                    && ((lastNature == BreedingEventNature.MatingControlPositiveReal)
-                        || ((lastNature == BreedingEventNature.Control) && (dateToDay.Subtract(coveringDate.Value).Days >= numberOfDaysToSowConsideredPregnantMin))))
+                if (!cullingDate.HasValue && (lastKind == BreedingEventKind.Ultrasonography)
+                    && ((lastNature == BreedingEventNature.UltrasonographyPositive)
+                        || ((lastNature == BreedingEventNature.UltrasonographyDoubtful) && (dateToDay.Subtract(coveringDate.Value).Days >= numberOfDaysToSowConsideredPregnantMin))))
                 {
                     var pregnancyStartDate = PODateHelper.Max(new[] { productionEntryDate.GetValueOrDefault(), coveringDate.GetValueOrDefault(), weaningDate.GetValueOrDefault(), startDate });
                     var pregnancyEndDate = PODateHelper.Min(new[] { previousOutputDate.GetValueOrDefault(DateTime.MaxValue), lastEventDate.GetValueOrDefault(), endDate });
-                    if (DateHelper.IsLessThanOrEqualTo(pregnancyStartDate, pregnancyEndDate, DateComparisonType.Date))
+                    if (DateHelper.IsLessThanOrEqualTo(pregnancyStartDate, pregnancyEndDate, DateComparisonType.DateOnly))
                     {
                         c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].DaysPregnancyNumber = PONumericHelper.Nvl(c_PeriodResultSemiElaboratedCriterionList[c_UPResultNumber].DaysPregnancyNumber, 0)
                             + pregnancyEndDate.Subtract(pregnancyStartDate).Days
-                            + (DateHelper.IsGreaterThan(PODateHelper.Min(previousOutputDate.GetValueOrDefault(DateTime.MaxValue), lastEventDate.GetValueOrDefault()), endDate, DateComparisonType.Date) ? 1 : 0);
+                            + (DateHelper.IsGreaterThan(PODateHelper.Min(previousOutputDate.GetValueOrDefault(DateTime.MaxValue), lastEventDate.GetValueOrDefault()), endDate, DateComparisonType.DateOnly) ? 1 : 0);
                     }
                 }
             }

@@ -149,7 +149,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                 foreach (var item in periodResultSemiElaboratedCriterionList)
                 {
                     if (!Lanlavik.GuidHelper.IsEqual(currentProductionUnitId, item.ProductionUnitId)
-                        && !Lanlavik.DateHelper.IsEqualTo(currentMonth, item.EndDate, Lanlavik.DateComparisonType.Month))
+                        && !Lanlavik.DateHelper.IsEqualTo(currentMonth, item.EndDate, Lanlavik.DateComparisonType.DateOnly))
                     {
                         pourEgort = false;
                         break;

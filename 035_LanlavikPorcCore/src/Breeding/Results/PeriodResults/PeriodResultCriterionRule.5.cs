@@ -404,7 +404,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                     // In SupervisionA29 mode, early abortions are added to late abortions. In
                     // every other mode only late abortions count. A missing count is taken as 0,
                     // so this total is never null for classes other than "00".
-                    elaboratedCriterion.NumberAbortions = (s.AbortionParityNumber ?? 0) + ((specification.BreedingCalculation == BreedingCalculationKind.SupervisionA29) ? (s.EarlyAbortionParityNumber ?? 0) : 0);
+                    elaboratedCriterion.NumberAbortions = (s.AbortionParityNumber ?? 0) + ((specification.BreedingCalculation == BreedingCalculationKind.Export) ? (s.EarlyAbortionParityNumber ?? 0) : 0);
                     if (s.AbortionWithRuntNumber != null
                         ||
                         s.EarlyAbortionWithRuntNumber != null)
@@ -414,10 +414,10 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                         // included or both left out. For example, in A29 mode with 6 and 4 runts
                         // over 2 and 1 abortions with runts, the result is 10 / 3.
                         elaboratedCriterion.NumberRuntsPerAbortion
-                            = (decimal)((s.AbortionRuntNumber ?? 0) + ((specification.BreedingCalculation == BreedingCalculationKind.SupervisionA29) ? (s.EarlyAbortionRuntNumber ?? 0) : 0))
+                            = (decimal)((s.AbortionRuntNumber ?? 0) + ((specification.BreedingCalculation == BreedingCalculationKind.Export) ? (s.EarlyAbortionRuntNumber ?? 0) : 0))
                               /
                               PONumericHelper.Nvl(
-                                  (s.AbortionWithRuntNumber ?? 0) + ((specification.BreedingCalculation == BreedingCalculationKind.SupervisionA29) ? (s.EarlyAbortionWithRuntNumber ?? 0) : 0),
+                                  (s.AbortionWithRuntNumber ?? 0) + ((specification.BreedingCalculation == BreedingCalculationKind.Export) ? (s.EarlyAbortionWithRuntNumber ?? 0) : 0),
                                   1);
                     }
                     elaboratedCriterion.NumberFarrowings = s.FarrowingParityNumber;
@@ -1254,7 +1254,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                                 100M >= (decimal)specification.RegistrationRateCoveringMin.Value
                               : true;
                     // The covering count is exposed only in SupervisionA29 mode.
-                    elaboratedCriterion.NumberCoveringInUP = specification.BreedingCalculation == BreedingCalculationKind.SupervisionA29 ? s.CoveringInUPNumber : null;
+                    elaboratedCriterion.NumberCoveringInUP = specification.BreedingCalculation == BreedingCalculationKind.Export ? s.CoveringInUPNumber : null;
                     elaboratedCriterion.NumberCoveringInUPRealQualified =
                         s.CoveringInUPRealQualifiedNumber;
                     if (s.CoveringInUPRealQualifiedNumber != null

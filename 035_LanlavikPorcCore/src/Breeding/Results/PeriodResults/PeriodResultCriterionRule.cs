@@ -46,7 +46,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
         {
             // Only the Ifip and Export kinds are handled. Each branch returns straight away, so at
             // most one routine runs and the checks' order does not matter.
-            if (calculationKind == BreedingCalculationKind.Ifip)
+            if (calculationKind == BreedingCalculationKind.IFIP)
             {
                 // The same twelve arguments go to both routines in the same order, with only the
                 // calculation kind left out. A parameter added to one routine must be threaded

@@ -114,7 +114,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PigletMortalityAnalyses
             if (filter.FirstDate != null)
             {
                 // The error is attached to LastDate so the form flags the end of the range.
-                if (filter.LastDate != null && DateHelper.IsGreaterThan(filter.FirstDate, filter.LastDate, DateComparisonType.DayOnlyComparison))
+                if (filter.LastDate != null && DateHelper.IsGreaterThan(filter.FirstDate, filter.LastDate, DateComparisonType.DateOnly))
                 {
                     result.AddError(() => filter.LastDate,
                          BusinessErrorKindsCore.PigletMortalityAnalysis.FirstLastDateError, "Core.Breeding.Results.PigletMortalityAnalyses.FilterPigletMortalityAnalysisControl.FirstLastDateError");

@@ -208,7 +208,7 @@ namespace Lanlavik.Porc.Core.Breeding.Utils.CareerIntegrities
             else if (eventParity > 0 && breedingEvent.Parity > eventParity)
             {
               // New parity
-              isErrorOverlapLitter = DateHelper.IsLessThan(breedingEvent.EventDate, eventDate, DateComparisonType.Date) && !DateHelper.IsBetween(breedingEvent.EventDate, litterStartDate, litterEndDate, DateComparisonType.Date);
+              isErrorOverlapLitter = DateHelper.IsLessThan(breedingEvent.EventDate, eventDate, DateComparisonType.DateOnly) && !DateHelper.IsBetween(breedingEvent.EventDate, litterStartDate, litterEndDate, DateComparisonType.DateOnly);
               // A jump of two or more parities is accepted only right after an entry that is not a
               // paro entry, since a sow can enter the herd at any parity; for example parity 2
               // followed by parity 4 after a covering is flagged.
@@ -345,7 +345,7 @@ namespace Lanlavik.Porc.Core.Breeding.Utils.CareerIntegrities
 
           // Two same events on the same date
           if (eventKind == previousEventKind)
-            isErrorTwoSameEventsOnSameDate = DateHelper.IsEqualTo(eventDate, previousEventDate, DateComparisonType.Date);
+            isErrorTwoSameEventsOnSameDate = DateHelper.IsEqualTo(eventDate, previousEventDate, DateComparisonType.DateOnly);
 
           switch (eventKind)
           {
@@ -529,7 +529,7 @@ namespace Lanlavik.Porc.Core.Breeding.Utils.CareerIntegrities
                   // for example a weaning on day 40 with an average age of 21 days implies day 19,
                   // flagged if the previous event was later than day 19.
                   if (weanedAverageAge.HasValue)
-                    isErrorLactationBreaking = adoptiveWeanedNumber > 0 && DateHelper.IsGreaterThan(eventDate.Value.AddDays(-weanedAverageAge.Value), previousEventDate, DateComparisonType.Date);
+                    isErrorLactationBreaking = adoptiveWeanedNumber > 0 && DateHelper.IsGreaterThan(eventDate.Value.AddDays(-weanedAverageAge.Value), previousEventDate, DateComparisonType.DateOnly);
                   isErrorPigletsUnvalidBalance = adoptiveWeaning.AdoptedNumber - adoptiveWeaning.RemovedNumber - adoptiveWeaning.DeadNumber - adoptiveWeanedNumber != 0;
                   break;
               }

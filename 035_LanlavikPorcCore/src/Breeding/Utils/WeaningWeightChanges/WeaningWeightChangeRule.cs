@@ -60,7 +60,7 @@ namespace Lanlavik.Porc.Core.Breeding.Utils.WeaningWeightChanges
       {
         // Compares by day only, so a start later on the same day as the end is accepted; a missing
         // end date skips the check.
-        if (weaningWeightChange.DateEnd.HasValue && DateHelper.IsGreaterThan(weaningWeightChange.DateStart, weaningWeightChange.DateEnd, DateComparisonType.Day))
+        if (weaningWeightChange.DateEnd.HasValue && DateHelper.IsGreaterThan(weaningWeightChange.DateStart, weaningWeightChange.DateEnd, DateComparisonType.DateOnly))
         {
           businessResult.AddError(expression: () => weaningWeightChange.DateEnd, errorKind: BusinessErrorKindsCore.EndDateStartDateInvalid, messageKey: "Core.Breeding.Utils.WeaningWeightChanges.Errors.EndDateStartDateInvalid");
         }

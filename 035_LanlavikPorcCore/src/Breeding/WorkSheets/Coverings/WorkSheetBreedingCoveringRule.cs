@@ -135,7 +135,7 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Coverings
 				// whenever the kind is Weaning.
 				if (covering.LastEventKind == BreedingEventKind.Weaning)
 				{
-					result = DateHelper.IsGreaterThanOrEqualTo(covering.LastEventDate.Value.AddDays(filter.WeanedSowsFrom.GetValueOrDefault()), filter.DateFrom.Value.AddDays(-filter.DelayExceedingTo.Value), DateComparisonType.Date) && DateHelper.IsLessThanOrEqualTo(covering.LastEventDate.Value.AddDays(filter.WeanedSowsFrom.GetValueOrDefault()), filter.DateTo, DateComparisonType.Date);
+					result = DateHelper.IsGreaterThanOrEqualTo(covering.LastEventDate.Value.AddDays(filter.WeanedSowsFrom.GetValueOrDefault()), filter.DateFrom.Value.AddDays(-filter.DelayExceedingTo.Value), DateComparisonType.DateOnly) && DateHelper.IsLessThanOrEqualTo(covering.LastEventDate.Value.AddDays(filter.WeanedSowsFrom.GetValueOrDefault()), filter.DateTo, DateComparisonType.DateOnly);
 				}
 				else
 					result = ((covering.LastEventDate.HasValue ? covering.LastEventDate : covering.EntryDate) >= (filter.DateFrom.Value.AddDays(-filter.DelayExceedingTo.Value)) && (covering.LastEventDate.HasValue ? covering.LastEventDate : covering.EntryDate) <= filter.DateTo);
@@ -146,7 +146,7 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Coverings
 				// is kept.
 				if (covering.LastEventKind == BreedingEventKind.Weaning)
 				{
-					result = DateHelper.IsLessThanOrEqualTo(covering.LastEventDate.Value.AddDays(filter.WeanedSowsFrom.GetValueOrDefault()), filter.DateTo, DateComparisonType.Date);
+					result = DateHelper.IsLessThanOrEqualTo(covering.LastEventDate.Value.AddDays(filter.WeanedSowsFrom.GetValueOrDefault()), filter.DateTo, DateComparisonType.DateOnly);
 				}
 				else
 					result = ((covering.LastEventDate.HasValue ? covering.LastEventDate : covering.EntryDate) <= filter.DateTo);
@@ -180,7 +180,7 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Coverings
 				{
 					// The delay window is counted back from the first day of the current week,
 					// with the week start taken from the country code, not from today.
-					result = DateHelper.IsGreaterThanOrEqualTo(covering.ExpectedDate, PODateHelper.GetFirstDayOfWeek(filter.Today, filter.CountryCode).AddDays(-filter.DelayExceedingTo.Value), DateComparisonType.Date);
+					result = DateHelper.IsGreaterThanOrEqualTo(covering.ExpectedDate, PODateHelper.GetFirstDayOfWeek(filter.Today, filter.CountryCode).AddDays(-filter.DelayExceedingTo.Value), DateComparisonType.DateOnly);
 				}
 			}
 
@@ -219,7 +219,7 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Coverings
 				{
 					// Batch mode counts the delay back from today itself; e.g. a delay of 7 keeps
 					// coverings expected no more than 7 days ago.
-					result = DateHelper.IsGreaterThanOrEqualTo(covering.ExpectedDate, filter.Today.AddDays(-filter.DelayExceedingTo.Value), DateComparisonType.Date);
+					result = DateHelper.IsGreaterThanOrEqualTo(covering.ExpectedDate, filter.Today.AddDays(-filter.DelayExceedingTo.Value), DateComparisonType.DateOnly);
 				}
 			}
 
@@ -315,7 +315,7 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Coverings
 				(
 					delegate(WorkSheetBreedingCovering item)
 					{
-						return DateHelper.IsGreaterThanOrEqualTo(item.ExpectedDate, filter.Today.AddDays(-filter.DelayExceedingTo.Value), DateComparisonType.Date);
+						return DateHelper.IsGreaterThanOrEqualTo(item.ExpectedDate, filter.Today.AddDays(-filter.DelayExceedingTo.Value), DateComparisonType.DateOnly);
 					}
 				)
 				.ToList();
@@ -326,7 +326,7 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Coverings
 				(
 					delegate(WorkSheetBreedingCovering item)
 					{
-						return DateHelper.IsGreaterThanOrEqualTo(item.ExpectedDate, PODateHelper.GetFirstDayOfWeek(filter.Today, filter.CountryCode).AddDays(-filter.DelayExceedingTo.Value), DateComparisonType.Date);
+						return DateHelper.IsGreaterThanOrEqualTo(item.ExpectedDate, PODateHelper.GetFirstDayOfWeek(filter.Today, filter.CountryCode).AddDays(-filter.DelayExceedingTo.Value), DateComparisonType.DateOnly);
 					}
 				)
 				.ToList();
@@ -435,7 +435,7 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Coverings
 				{
 					// Dates are compared by day only, so the same day with different times is
 					// valid.
-					if (filterEntity.DateTo.HasValue && DateHelper.IsGreaterThan(filterEntity.DateFrom, filterEntity.DateTo, DateComparisonType.Date))
+					if (filterEntity.DateTo.HasValue && DateHelper.IsGreaterThan(filterEntity.DateFrom, filterEntity.DateTo, DateComparisonType.DateOnly))
 					{
 						result.AddError<DateTime?>(() => filterEntity.DateTo, BusinessErrorKindsCore.BreedingWorkSheet.DateError, "Core.Breeding.WorkSheets.Coverings.FilterWorkSheetBreedingCoveringControl.DateError");
 					}

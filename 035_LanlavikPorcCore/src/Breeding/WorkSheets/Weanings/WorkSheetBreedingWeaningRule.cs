@@ -98,7 +98,7 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Weanings
             // Only the date part is compared.
             if (isBatchFiltered && filter.ExcludedDelay && filter.DelayExceedingTo != null)
             {
-                isBatchFiltered = weaning.ExpectedDate.IsGreaterThanOrEqualTo(filter.Today.AddDays(-(int)filter.DelayExceedingTo), DateComparisonType.DateCompare);
+                isBatchFiltered = weaning.ExpectedDate.IsGreaterThanOrEqualTo(filter.Today.AddDays(-(int)filter.DelayExceedingTo), DateComparisonType.DateOnly);
             }
             return isBatchFiltered;
         }
@@ -129,7 +129,7 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Weanings
                 // depends on the country. With weeks starting Monday the 18th and a delay of 3,
                 // the cutoff is the 15th, so week mode keeps slightly older entries than batch
                 // mode.
-                isWeekFiltered = weaning.ExpectedDate.IsGreaterThanOrEqualTo(Common.PODateHelper.GetFirstDayOfWeek(filter.Today, filter.CountryCode).AddDays(-(int)filter.DelayExceedingTo), DateComparisonType.DateCompare);
+                isWeekFiltered = weaning.ExpectedDate.IsGreaterThanOrEqualTo(Common.PODateHelper.GetFirstDayOfWeek(filter.Today, filter.CountryCode).AddDays(-(int)filter.DelayExceedingTo), DateComparisonType.DateOnly);
             }
             return isWeekFiltered;
         }
@@ -162,11 +162,11 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Weanings
                 {
                     // With delay exclusion, DateFrom is pushed back by the delay. Without it there
                     // is no lower bound at all, so every overdue entry up to DateTo stays.
-                    isPeriodFiltered = expectedPeriodDate.IsGreaterThanOrEqualTo(((DateTime)filter.DateFrom).AddDays(-(int)filter.DelayExceedingTo), DateComparisonType.DateCompare) && expectedPeriodDate.IsLessThanOrEqualTo(filter.DateTo, DateComparisonType.DateCompare);
+                    isPeriodFiltered = expectedPeriodDate.IsGreaterThanOrEqualTo(((DateTime)filter.DateFrom).AddDays(-(int)filter.DelayExceedingTo), DateComparisonType.DateOnly) && expectedPeriodDate.IsLessThanOrEqualTo(filter.DateTo, DateComparisonType.DateOnly);
                 }
                 else
                 {
-                    isPeriodFiltered = expectedPeriodDate.IsLessThanOrEqualTo(filter.DateTo, DateComparisonType.DateCompare);
+                    isPeriodFiltered = expectedPeriodDate.IsLessThanOrEqualTo(filter.DateTo, DateComparisonType.DateOnly);
                 }
             }
             return isPeriodFiltered;
@@ -258,11 +258,11 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Weanings
             {
                 // The cast does not fail here because the caller only calls this method when
                 // DelayExceedingTo is set.
-                workSheetWeaners = workSheetWeaners.Where(item => item.ExpectedDate.IsGreaterThanOrEqualTo(filter.Today.AddDays(-(int)filter.DelayExceedingTo), DateComparisonType.DateCompare)).ToList();
+                workSheetWeaners = workSheetWeaners.Where(item => item.ExpectedDate.IsGreaterThanOrEqualTo(filter.Today.AddDays(-(int)filter.DelayExceedingTo), DateComparisonType.DateOnly)).ToList();
             }
             else if (filter.IsWeekSelected)
             {
-                workSheetWeaners = workSheetWeaners.Where(item => item.ExpectedDate.IsGreaterThanOrEqualTo(Common.PODateHelper.GetFirstDayOfWeek(filter.Today, filter.CountryCode).AddDays(-(int)filter.DelayExceedingTo), DateComparisonType.DateCompare)).ToList();
+                workSheetWeaners = workSheetWeaners.Where(item => item.ExpectedDate.IsGreaterThanOrEqualTo(Common.PODateHelper.GetFirstDayOfWeek(filter.Today, filter.CountryCode).AddDays(-(int)filter.DelayExceedingTo), DateComparisonType.DateOnly)).ToList();
             }
             return workSheetWeaners;
         }
@@ -295,7 +295,7 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Weanings
                 {
                     // The dates are compared by date only, so equal days are allowed. The error is
                     // attached to DateTo.
-                    if (filter.DateTo != null && ((DateTime)filter.DateFrom).IsGreaterThan((DateTime)filter.DateTo, DateComparisonType.DateCompare))
+                    if (filter.DateTo != null && ((DateTime)filter.DateFrom).IsGreaterThan((DateTime)filter.DateTo, DateComparisonType.DateOnly))
                     {
                         // <!> La date de début dépasse la date de fin.
                         result.AddError(() => filter.DateTo, BusinessErrorKindsCore.BreedingWorkSheet.DateError, "Core.Breeding.WorkSheets.Weanings.FilterWorkSheetBreedingWeaningControl.DateError");

@@ -34,7 +34,7 @@ namespace Lanlavik.Porc.Core.Genetic.Logs.Tattooings
                 {
                     if (filter.DateTo != null)
                     {
-                        if (DateHelper.IsLessThan(filter.DateTo.Value, filter.DateFrom.Value, DateComparisonType.OnlyDate))
+                        if (DateHelper.IsLessThan(filter.DateTo.Value, filter.DateFrom.Value, DateComparisonType.DateOnly))
                         {
                             result.AddError(() => filter.DateTo, BusinessErrorKindsCore.FilterPeriodDateInvalid, "//Core.Breeding.Filters.FilterPeriod.InvalidDateTo");
                         }

@@ -43,7 +43,7 @@ namespace Lanlavik.Porc.Core.Health.Results.HealthAnalyses
 				{
 					// A start later than the end is reported against DateTo. The 12-month check
 					// below still runs, so an inverted period can carry both errors.
-					if (DateHelper.IsGreaterThan(filter.DateFrom, filter.DateTo, DateComparisonType.DateTime))
+					if (DateHelper.IsGreaterThan(filter.DateFrom, filter.DateTo, DateComparisonType.DateAndTime))
 					{
 						businessResult.AddError(() => filter.DateTo, BusinessErrorKindsCore.Health.FilterPeriodDateInvalid, "Core.Health.Results.HealthAnalyses.Errors.DateFromDateToInvalid");
 					}
@@ -52,7 +52,7 @@ namespace Lanlavik.Porc.Core.Health.Results.HealthAnalyses
 					// with -12 gives the year-earlier dates in the calculations below. For
 					// example, DateTo 30/06/2014 becomes 30/06/2013, so DateFrom 01/06/2013 is
 					// rejected while DateFrom 30/06/2013 is accepted.
-					if (DateHelper.IsGreaterThan(PODateHelper.GetDatePreviousMonths(filter.DateTo.Value, -12), filter.DateFrom.Value, DateComparisonType.DateTime))
+					if (DateHelper.IsGreaterThan(PODateHelper.GetDatePreviousMonths(filter.DateTo.Value, -12), filter.DateFrom.Value, DateComparisonType.DateAndTime))
 					{
 						// The period-length error is attached to DateFrom, because that is the
 						// bound the user would move to shorten the period.

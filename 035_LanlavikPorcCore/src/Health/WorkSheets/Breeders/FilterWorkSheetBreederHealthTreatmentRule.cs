@@ -52,7 +52,7 @@ namespace Lanlavik.Porc.Core.Health.WorkSheets.Breeders
                 {
                     // Comparison is by day, so equal days with different times are accepted as a
                     // one-day period.
-                    if (filter.DateFrom.Value.IsGreaterThan(filter.DateTo.Value, DateComparisonType.Day))
+                    if (filter.DateFrom.Value.IsGreaterThan(filter.DateTo.Value, DateComparisonType.DateOnly))
                     {
                         // The error is attached to the upper bound, so the user is pointed at the
                         // "to" date to correct.
@@ -66,7 +66,7 @@ namespace Lanlavik.Porc.Core.Health.WorkSheets.Breeders
             {
                 if (filter.EntryDateTo.HasValue)
                 {
-                    if (filter.EntryDateFrom.Value.IsGreaterThan(filter.EntryDateTo.Value, DateComparisonType.Day))
+                    if (filter.EntryDateFrom.Value.IsGreaterThan(filter.EntryDateTo.Value, DateComparisonType.DateOnly))
                     {
                         result.AddError(() => filter.EntryDateTo, BusinessErrorKindsCore.Health.FilterPeriodDateInvalid, Constants.InvalidDateTo);
                     }

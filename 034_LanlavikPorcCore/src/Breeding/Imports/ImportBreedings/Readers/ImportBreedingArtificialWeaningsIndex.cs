@@ -36,10 +36,10 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings.Readers
                 return false;
 
             ImportBreedingArtificialWeaningsIndex boarStatementDayIndex = (ImportBreedingArtificialWeaningsIndex)obj;
-            // The date is compared at day level through DateComparisonType.JOURNEE.
+            // The date is compared at day level through DateComparisonType.DateOnly.
             return GuidHelper.IsEqual(boarStatementDayIndex.ProductionUnitId, ProductionUnitId)
                 && boarStatementDayIndex.NursingRobot.Equals(NursingRobot)
-                && DateHelper.IsEqualTo(boarStatementDayIndex.EventDate, EventDate, DateComparisonType.JOURNEE);
+                && DateHelper.IsEqualTo(boarStatementDayIndex.EventDate, EventDate, DateComparisonType.DateOnly);
         }
     }
 }

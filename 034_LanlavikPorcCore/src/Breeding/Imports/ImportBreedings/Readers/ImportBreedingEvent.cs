@@ -478,7 +478,7 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings.Readers
             // "other".
             ImportBreedingEventIndex other = (ImportBreedingEventIndex)obj;
             // Two events match when they have the same farm, the same animal and the same kind on
-            // the same calendar day. DateComparisonType.Date compares the date part only, so 08:00
+            // the same calendar day. DateComparisonType.DateOnly compares the date part only, so 08:00
             // and 17:00 on one day count as one event. Because of this, two events of the same
             // kind for one animal on the same day collapse into a single key. Unlike the other
             // index structs in this folder, this one has no DataMember on its properties, so
@@ -486,7 +486,7 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings.Readers
             return 
                 GuidHelper.IsEqual(other.FarmId, this.FarmId)
                 && GuidHelper.IsEqual(other.BreederId, this.BreederId)
-                && DateHelper.IsEqualTo(other.EventDate, this.EventDate, DateComparisonType.Date)
+                && DateHelper.IsEqualTo(other.EventDate, this.EventDate, DateComparisonType.DateOnly)
                 && other.Kind == this.Kind;
         }
     }

@@ -62,7 +62,7 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings.Readers
             // Only the calendar day is compared, so two records of the same kind and nature on one
             // day are equal whatever their time of day. Equality ignores reference identity; two
             // separate instances with these values match.
-            return DateHelper.IsEqualTo(other.EventDate, this.EventDate, DateComparisonType.Date) && 
+            return DateHelper.IsEqualTo(other.EventDate, this.EventDate, DateComparisonType.DateOnly) && 
                 other.Kind == this.Kind &&
                 other.Nature == this.Nature;
         }

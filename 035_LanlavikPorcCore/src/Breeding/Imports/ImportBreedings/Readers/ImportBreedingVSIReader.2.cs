@@ -314,7 +314,7 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings.Readers
                             if (outputDate != DateTime.MinValue &&
                                 result.Value.ProductionUnitBreeders[index].PresenceRangeEndDate != null &&
                                 result.Value.ProductionUnitBreeders[index].PresenceRangeEndDate != DateTime.MinValue &&
-                                !result.Value.ProductionUnitBreeders[index].PresenceRangeEndDate.IsGreaterThan(outputDate, DateComparisonType.Day))
+                                !result.Value.ProductionUnitBreeders[index].PresenceRangeEndDate.IsGreaterThan(outputDate, DateComparisonType.DateOnly))
                             {
                                 continue;
                             }
@@ -907,7 +907,7 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings.Readers
                                 var datePesesDate = new DateTime();
                                 if (datePeses.IsNotNullOrEmpty() && DateTime.TryParse(datePeses, out datePesesDate))
                                 {
-                                    if (datePesesDate.IsEqualTo(femaleEvent.EventDate, DateComparisonType.Day))
+                                    if (datePesesDate.IsEqualTo(femaleEvent.EventDate, DateComparisonType.DateOnly))
                                     {
                                         // GetAttribute returns null when TypePeses is absent, and
                                         // Equals is called on that value.
@@ -1027,7 +1027,7 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings.Readers
                                 farrowingAddEventsItems.Any(item => item.EventDate.Equals(datePesesDate)) &&
                                 _xmlReader.GetAttribute("TypePeses").Equals("NV"))
                             {
-                                var dateEvent = farrowingAddEventsItems.OrderBy(item => item.EventDate).ThenBy(item => item.Kind).FirstOrDefault(item => item.EventDate.IsEqualTo(datePesesDate, DateComparisonType.Day));
+                                var dateEvent = farrowingAddEventsItems.OrderBy(item => item.EventDate).ThenBy(item => item.Kind).FirstOrDefault(item => item.EventDate.IsEqualTo(datePesesDate, DateComparisonType.DateOnly));
                                 var breedingEventKind = dateEvent.Kind;
                                 var eventKey = new ImportBreedingEventIndex
                                 {

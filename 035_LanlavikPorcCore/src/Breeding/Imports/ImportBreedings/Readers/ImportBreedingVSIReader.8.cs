@@ -51,8 +51,8 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings.Readers
                 // The date must fall within the breeder's presence range at the unit, compared by
                 // day only. With no presence end date, eventDateMax caps the range instead, so an
                 // open-ended presence still rejects dates after that limit.
-                if (!dtDate.Equals(new DateTime()) && DateHelper.IsGreaterThanOrEqualTo(dtDate, productionUnitBreeder.PresenceRangeStartDate, DateComparisonType.Day)
-                    && DateHelper.IsLessThanOrEqualTo(dtDate, productionUnitBreeder.PresenceRangeEndDate ?? eventDateMax, DateComparisonType.Day))
+                if (!dtDate.Equals(new DateTime()) && DateHelper.IsGreaterThanOrEqualTo(dtDate, productionUnitBreeder.PresenceRangeStartDate, DateComparisonType.DateOnly)
+                    && DateHelper.IsLessThanOrEqualTo(dtDate, productionUnitBreeder.PresenceRangeEndDate ?? eventDateMax, DateComparisonType.DateOnly))
                 {
                     ImportBreedingEvent evt = new ImportBreedingEvent();
                     evt.FarmId = pu.FarmId;
