@@ -552,7 +552,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results
 
 					if (semiElaboratedCriterion.AllWeaningsWeanedByWeightSum.HasValue)
 					{
-						if (semiElaboratedCriterion.AllWeaningsWeanedByWithWeightNumber.HasValue)
+						if (semiElaboratedCriterion.AllWeaningsWeanedByWithWeightNumber > 0)
 						{
 							// Mean weaning weight divides by weaned piglets that have a weight,
 							// not by all weaned piglets.

@@ -1,0 +1,33 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Lanlavik.Porc.Core.Breeding.Preferences;
+using Lanlavik.Porc.Core.Breeding.Results;
+using Lanlavik.Porc.Core.Breeding.Results.PeriodResults;
+using Lanlavik.Porc.Core.Common.Specifications;
+using Xunit;
+
+namespace Lanlavik.Tests.Porc
+{
+    public class PeriodResultCriterionRuleTests
+    {
+        // As the period result service chains it: semi-elaborated criteria, their sums, then the G3T results.
+        [Fact]
+        public void PeriodResultsOfOneLitter()
+        {
+            DateTime today = SowLitter.Entry.AddDays(250);
+            var semiElaborated = PeriodResultCriterionRule.CalculationOfSemiElaboratedG3TCriteria(
+                new Dictionary<Guid, DateTime?> { { SowLitter.ProductionUnitId, today } }, SowLitter.Events(), today, SowLitter.Entry, today.AddDays(-1),
+                BreedingCalculationKind.IFIP, null, 35, 150, 100, 35, new Dictionary<Guid, int>(), new Dictionary<Guid, BatchesManagementMode>());
+            var sums = PeriodResultCriterionRule.CalculationOfSumSemiElaboratedG3TCriteria(semiElaborated);
+            var result = PeriodResultCriterionRule.CalculationG3TPeriodResults(sums, new Specification { BreedingCalculation = BreedingCalculationKind.IFIP }).Single();
+
+            Assert.Equal(1, result.NumberFarrowings);
+            Assert.Equal(12m, result.NumberLiveBornPerFarrowing);
+            Assert.Equal(115m, result.AveragePregnancyDuration);
+            Assert.Equal(28m, result.AverageLactationDuration);
+            Assert.Equal(11m, result.NumberWeaningWeanedByPerWeaning);
+            Assert.Equal(8.33m, decimal.Round(result.LossPercentageOnLiveBorn.Value, 2));
+        }
+    }
+}

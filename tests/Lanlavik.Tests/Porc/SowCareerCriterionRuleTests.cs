@@ -1,0 +1,36 @@
+using System.Linq;
+using Lanlavik.Porc.Core.Breeding.Results;
+using Xunit;
+
+namespace Lanlavik.Tests.Porc
+{
+    public class SowCareerCriterionRuleTests
+    {
+        // As the work sheet services call it: counters of the sow's events, then career results.
+        [Fact]
+        public void CareerResultsOfOneLitter()
+        {
+            var counters = SowCareerCriterionRule.CalculationCareerCriteriaCounters(SowLitter.Events(), SowLitter.Entry.AddDays(250), 125, 35, 35, true);
+            var career = SowCareerCriterionRule.CalculationCareerResults(counters).Values.Single(item => item.Parity == 0);
+
+            Assert.Equal(115m, career.AveragePregnancyDuration);
+            Assert.Equal(28m, career.AverageLactationDuration);
+            Assert.Equal(5m, career.AverageIntervalWeaningFirstCovering);
+            Assert.Equal(12m, career.LivebornByParity);
+            Assert.Equal(11m, career.WeanedByByParity);
+            Assert.Equal(8.33m, decimal.Round(career.LossRateOnLiveBorn.Value, 2));
+        }
+
+        // A weaning recorded without weight must not break the results (it gave a division by zero).
+        [Theory]
+        [InlineData(null, null)]
+        [InlineData(66.0, 6.0)]
+        public void WeaningWeightAverageOnlyOverWeighedPiglets(double? weanedTotalWeight, double? expectedAverage)
+        {
+            var counters = SowCareerCriterionRule.CalculationCareerCriteriaCounters(SowLitter.Events((decimal?)weanedTotalWeight), SowLitter.Entry.AddDays(250), 125, 35, 35, false);
+            var career = SowCareerCriterionRule.CalculationCareerResults(counters).Values.Single();
+
+            Assert.Equal((decimal?)expectedAverage, career.WeanedByWeightAverageValue);
+        }
+    }
+}

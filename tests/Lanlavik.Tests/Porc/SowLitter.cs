@@ -1,0 +1,44 @@
+using System;
+using System.Collections.Generic;
+using Lanlavik.Porc.Core.Breeding;
+using Lanlavik.Porc.Core.Breeding.Results;
+
+namespace Lanlavik.Tests.Porc
+{
+    /// <summary>
+    /// One gilt's career as the services load it: entry, covering 30 days later, farrowing after
+    /// 115 days of pregnancy (12 live born, 1 still born), weaning of 11 piglets at 28 days and a
+    /// new covering 5 days after weaning.
+    /// </summary>
+    internal static class SowLitter
+    {
+        public static readonly Guid ProductionUnitId = Guid.NewGuid();
+        public static readonly DateTime Entry = new DateTime(2024, 1, 1);
+
+        public static List<SowCareerResultBreedingEvent> Events(decimal? weanedTotalWeight = null)
+        {
+            Guid sowId = Guid.NewGuid();
+            Func<SowCareerResultBreedingEvent, int, BreedingEventKind, BreedingEventNature, int, SowCareerResultBreedingEvent> set = (e, day, kind, nature, parity) =>
+            {
+                e.ProductionUnitId = ProductionUnitId;
+                e.BreederId = sowId;
+                e.Sex = Sex.Female;
+                e.EventInUP = true;
+                e.BirthDate = Entry.AddDays(-200);
+                e.EventDate = Entry.AddDays(day);
+                e.Kind = kind;
+                e.Nature = nature;
+                e.Parity = parity;
+                return e;
+            };
+            return new List<SowCareerResultBreedingEvent>
+            {
+                set(new SowCareerResultBreedingEvent(), 0, BreedingEventKind.Entry, BreedingEventNature.EntryStandard, 1),
+                set(new SowCareerResultBreedingCovering(), 30, BreedingEventKind.Covering, BreedingEventNature.CoveringStandard, 1),
+                set(new SowCareerResultBreedingFarrowing { LivebornNumber = 12, StillbornNumber = 1, TotalBornNumber = 13 }, 145, BreedingEventKind.Farrowing, BreedingEventNature.None, 1),
+                set(new SowCareerResultBreedingWeaning { WeanedByNumber = 11, WeanedTotalWeight = weanedTotalWeight }, 173, BreedingEventKind.Weaning, BreedingEventNature.WeaningStandard, 1),
+                set(new SowCareerResultBreedingCovering(), 178, BreedingEventKind.Covering, BreedingEventNature.CoveringStandard, 2),
+            };
+        }
+    }
+}
