@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using System.Linq;
-using Lanlavik.Resources;
 
 namespace Lanlavik.Porc.Common
 {
@@ -69,7 +68,7 @@ namespace Lanlavik.Porc.Common
         /// <summary>
         /// Premier jour (lundi) de la semaine de la date. Les semaines des pays gérés suivent la norme ISO 8601.
         /// </summary>
-        public static DateTime GetFirstDayOfWeek(DateTime date, CountryCode countryCode)
+        public static DateTime GetFirstDayOfWeek(DateTime date, string countryCode)
         {
             int offset = ((int)date.DayOfWeek + 6) % 7;
             return date.Date.AddDays(-offset);
@@ -78,7 +77,7 @@ namespace Lanlavik.Porc.Common
         /// <summary>
         /// Dernier jour (dimanche) de la semaine de la date.
         /// </summary>
-        public static DateTime GetLastDayOfWeek(DateTime date, CountryCode countryCode)
+        public static DateTime GetLastDayOfWeek(DateTime date, string countryCode)
         {
             return GetFirstDayOfWeek(date, countryCode).AddDays(6);
         }
@@ -86,7 +85,7 @@ namespace Lanlavik.Porc.Common
         /// <summary>
         /// Numéro de semaine ISO 8601 de la date, sous la forme "aaaass" (année de la semaine puis semaine sur deux chiffres).
         /// </summary>
-        public static string GetWeekNumber(DateTime date, CountryCode countryCode)
+        public static string GetWeekNumber(DateTime date, string countryCode)
         {
             // The week belongs to the year of its Thursday.
             DateTime thursday = GetFirstDayOfWeek(date, countryCode).AddDays(3);
