@@ -20,6 +20,10 @@ namespace Lanlavik.Diagnostics
         /// <summary>
         /// Error + Warning + verbose 3
         /// </summary>
-        Verbose = 2
+        Verbose = 2,
+        /// <summary>
+        /// Information, traced with the verbose messages
+        /// </summary>
+        Info = Verbose
     }
 }

@@ -181,7 +181,7 @@ namespace Lanlavik.Progiciel.Licence
                     {
                         // Refusing the terms is treated as expired access, and the caller receives
                         // null with the RefusedTermsOfUse error in br.
-                        licence.Validity = LicenceValidity.ExpiredAccess;
+                        licence.Validity = LicenceValidity.None;
                         if (br == null)
                         {
                             throw new ArgumentNullException("br");
@@ -262,7 +262,7 @@ namespace Lanlavik.Progiciel.Licence
                     }
                 }
 
-                if (licence.Validity == LicenceValidity.ValidAccess || licence.Validity == LicenceValidity.ValidLockedAccess)
+                if (licence.Validity == LicenceValidity.ReadWrite || licence.Validity == LicenceValidity.ReadOnly)
                 {
                     return licence;
                 }
@@ -331,8 +331,8 @@ namespace Lanlavik.Progiciel.Licence
             checkLicenceAndActivationData.ActivationRequired = ml_activationRequired;
 
             //// licence sur le point d'expirer ou expirée : encore une chance pour se connecter au serveur
-            if (ml_activationRequired == ActivationRequired.TimeoutReached
-                        || ml_activationRequired == ActivationRequired.TrialPeriodEnded)
+            if (ml_activationRequired == ActivationRequired.Mandatory
+                        || ml_activationRequired == ActivationRequired.Optional)
             {
                 ActivationProcessCore ml_activationProcessCore = new ActivationProcessCore(checkLicenceAndActivationData);
                 ml_activationProcessCore.ActivateLicence();

@@ -483,7 +483,7 @@ namespace Lanlavik.Progiciel.Startup {
                     // Without a restart, a missing or invalid licence ends startup. Only
                     // ClientIdNotFound returns Nok; every other case cancels.
                     if (restartMode == ForcingMode.None) {
-                        if ((installedLicence == null) || (installedLicence.Validity == CheckValidity.LicenceValidity.Invalid)) {
+                        if ((installedLicence == null) || (installedLicence.Validity == CheckValidity.LicenceValidity.None)) {
                             if (startupBr.HasViolations(FrameworkBusinessErrorKinds.DomainRef.ClientIdNotFound)) {
                                 // On retourne Nok pour ne pas renvoyer sur le client autoinstallé (violation gérée ou non)
                                 return StartedResult.Nok;

@@ -1,8 +1,8 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
-using System.IdentityModel.Protocols.WSTrust;
-using System.IdentityModel.Tokens;
+using System.IdentityModel.Tokens.Jwt;
+using Microsoft.IdentityModel.Tokens;
 using System.Security.Claims;
 using Lanlavik.Progiciel.Data.Domain;
 
@@ -17,7 +17,7 @@ namespace Lanlavik.Progiciel.IdentityModel
             var symmetricKey = Convert.FromBase64String(Secret);
 
             var signingCredentials = new SigningCredentials(
-                new InMemorySymmetricSecurityKey(symmetricKey),
+                new SymmetricSecurityKey(symmetricKey),
                 "http://www.w3.org/2001/04/xmldsig-more#hmac-sha256",
                 "http://www.w3.org/2001/04/xmlenc#sha256");
 
@@ -60,11 +60,13 @@ namespace Lanlavik.Progiciel.IdentityModel
             var now = DateTime.UtcNow;
             SecurityTokenDescriptor tokenDescriptor = new SecurityTokenDescriptor
             {
-                AppliesToAddress = "http://my.website.com",
-                TokenIssuerName = "http://my.tokenissuer.com",
+                Audience = "http://my.website.com",
+                Issuer = "http://my.tokenissuer.com",
                 Subject = claimsIdentity,
                 SigningCredentials = signingCredentials,
-                Lifetime = new Lifetime(now, now.AddMinutes(Convert.ToInt32(expireMinutes))),
+                IssuedAt = now,
+                NotBefore = now,
+                Expires = now.AddMinutes(Convert.ToInt32(expireMinutes)),
             };
 
             var tokenHandler = new JwtSecurityTokenHandler();
@@ -91,7 +93,7 @@ namespace Lanlavik.Progiciel.IdentityModel
                     RequireExpirationTime = true,
                     ValidateIssuer = false,
                     ValidateAudience = false,
-                    IssuerSigningKey = new InMemorySymmetricSecurityKey(symmetricKey)
+                    IssuerSigningKey = new SymmetricSecurityKey(symmetricKey)
                 };
 
                 SecurityToken securityToken;

@@ -329,7 +329,7 @@ namespace Lanlavik.Progiciel.Data.Licence
 
             // The stream is rewound because the caller may have read it already.
             licenceStream.Seek(0, SeekOrigin.Begin);
-            Data.Licence.InstalledLicence licence = InstalledLicence.GetInstalledLicenceFromStream(licenceStream);
+            Data.Licence.InstalledLicence licence = GetInstalledLicenceFromStream(licenceStream);
             // The value is set even when null, so callers must check the violations.
             br.Value = licence;
 

@@ -78,7 +78,7 @@ namespace Lanlavik.Progiciel.Data.Licence.ActivationProcess
         bool LastActivationTooOld(InstalledLicence licence)
         {
             return Lanlavik.DateHelper.IsLessThan(licence.LastActivation.Date.AddDays(DelayBeforeOptionalActivation),
-                                                Data.SystemDate, Lanlavik.DateComparisonType.Date);
+                                                Data.SystemDate, Lanlavik.DateComparisonType.DateOnly);
         }
 
         #endregion // Private Methods

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using Lanlavik.Progiciel.Data.Licence.Cryptography;
 using Lanlavik.Progiciel.Data.Licence.IO.BinaryBlock;
 
 namespace Lanlavik.Progiciel.Data.Licence.CheckVolumes

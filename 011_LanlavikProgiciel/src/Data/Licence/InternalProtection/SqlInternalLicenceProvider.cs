@@ -8,7 +8,6 @@ using Lanlavik.Data.Internal;
 using Lanlavik.Data.SqlClient;
 using Lanlavik.Progiciel.Data.Licence.IO;
 using Lanlavik.Progiciel.Data.Licence.IO.BinaryBlock;
-using Lanlavik.Progiciel.Data.Licence.Properties;
 
 namespace Lanlavik.Progiciel.Data.Licence.InternalProtection
 {
