@@ -10,7 +10,7 @@ namespace Lanlavik
         /// <summary>
         /// True when the value is null or empty.
         /// </summary>
-        public static bool IsNullOrEmpty(string value)
+        public static bool IsNullOrEmpty(this string value)
         {
             return String.IsNullOrEmpty(value);
         }

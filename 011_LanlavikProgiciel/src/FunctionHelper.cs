@@ -12,7 +12,7 @@ namespace Lanlavik.Progiciel
         /// <param name="label">Étiquette.</param>
         /// <param name="right">Droit.</param>
         /// <returns>La fonction.</returns>
-        internal static Lanlavik.Rights.Function CreateFunction(string id, string label, Lanlavik.Rights.RightType right)
+        internal static Lanlavik.Rights.Function CreateFunction(string id, string label, Lanlavik.Rights.RightType right = Lanlavik.Rights.RightType.None)
         {
             // Only copies the three arguments into a new Function; null or empty values are kept
             // as given.

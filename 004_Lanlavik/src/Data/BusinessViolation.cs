@@ -53,7 +53,7 @@ namespace Lanlavik.Data
         /// Gets the message.
         /// </summary>
         [DataMember]
-        public string Message { get; private set; }
+        public string Message { get; set; }
 
         /// <summary>
         /// Gets or sets the path of the property in violation, or null.

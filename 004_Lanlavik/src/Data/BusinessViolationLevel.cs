@@ -11,5 +11,9 @@ namespace Lanlavik.Data
         Warning = 1,
         /// <summary>Error: the operation failed.</summary>
         Error = 2,
+        /// <summary>Error (IP name).</summary>
+        ERROR = Error,
+        /// <summary>Critical error: the operation failed.</summary>
+        Critical = Error,
     }
 }

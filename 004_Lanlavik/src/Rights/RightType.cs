@@ -11,5 +11,13 @@ namespace Lanlavik.Rights
         ReadOnly = 1,
         /// <summary>All rights.</summary>
         All = 2,
+        /// <summary>
+        /// Administration function.
+        /// </summary>
+        Admin = 3,
+        /// <summary>
+        /// Function called through the API.
+        /// </summary>
+        ApiRight = 4,
     }
 }

@@ -9,5 +9,11 @@ namespace Lanlavik.Data.Internal
         Application = 0,
         /// <summary>The framework resources (FrameworkResources).</summary>
         Framework = 1,
+        /// <summary>The framework resources (IP name).</summary>
+        FrameworkResource = Framework,
+        /// <summary>A message key of the application resources, given as is when no resource holds it.</summary>
+        StaticMessage = 2,
+        /// <summary>The application's business-result messages.</summary>
+        BusinessResult = 3,
     }
 }

@@ -320,7 +320,7 @@ namespace Lanlavik.Progiciel.Data.Licence.CheckValidity
 		{
 			internal VolumeViolation(int violationError, BusinessViolationLevel level, ResourceTypes rt,
 			                         UsedVolumeCollection usedVolumes, string idResource, params object[] arguments)
-				: base(violationError, idResource, null, String.Empty, level, rt, arguments)
+				: base(violationError, level, rt, idResource, arguments)
 			{
 				if (usedVolumes != null)
 					this.ExhaustedUsedVolumes = usedVolumes;

@@ -51,20 +51,20 @@ namespace Lanlavik.Progiciel.Data.Licence.IO.BinaryBlock
 
         internal virtual void Write(int value)
         {
-            _internalWriter.Write((int)Lanlavik.Progiciel.Data.Licence.IO.BinaryBlock.ValueType.Int32);
+            _internalWriter.Write((int)BinaryBlockKind.Int32);
             _internalWriter.Write(value);
         }
 
         internal virtual void Write(string value)
         {
-            _internalWriter.Write((int)Lanlavik.Progiciel.Data.Licence.IO.BinaryBlock.ValueType.String);
+            _internalWriter.Write((int)BinaryBlockKind.String);
             _internalWriter.Write(value);
 
         }
 
         internal virtual void Write(byte[] value)
         {
-            _internalWriter.Write((int)Lanlavik.Progiciel.Data.Licence.IO.BinaryBlock.ValueType.ByteArray);
+            _internalWriter.Write((int)BinaryBlockKind.ByteArray);
 
             if(value != null)
             {
@@ -78,7 +78,7 @@ namespace Lanlavik.Progiciel.Data.Licence.IO.BinaryBlock
         internal virtual void Write(bool value)
         {
 
-            _internalWriter.Write((int)Lanlavik.Progiciel.Data.Licence.IO.BinaryBlock.ValueType.Bool);
+            _internalWriter.Write((int)BinaryBlockKind.Bool);
             _internalWriter.Write(value);
 
         }
@@ -87,7 +87,7 @@ namespace Lanlavik.Progiciel.Data.Licence.IO.BinaryBlock
         {
 
 
-            _internalWriter.Write((int)Lanlavik.Progiciel.Data.Licence.IO.BinaryBlock.ValueType.DateTime);
+            _internalWriter.Write((int)BinaryBlockKind.DateTime);
             _internalWriter.Write(value.Ticks);
             _internalWriter.Write((int)value.Kind);
 
@@ -96,7 +96,7 @@ namespace Lanlavik.Progiciel.Data.Licence.IO.BinaryBlock
 
         internal virtual void Write(DateTime? value)
         {
-            _internalWriter.Write((int)Lanlavik.Progiciel.Data.Licence.IO.BinaryBlock.ValueType.NullableDateTime);
+            _internalWriter.Write((int)BinaryBlockKind.NullableDateTime);
             DateTime DateTimeValue;
             if(value.HasValue)
             {
@@ -113,25 +113,25 @@ namespace Lanlavik.Progiciel.Data.Licence.IO.BinaryBlock
 
         internal virtual void Write(double value)
         {
-            _internalWriter.Write((int)Lanlavik.Progiciel.Data.Licence.IO.BinaryBlock.ValueType.Double);
+            _internalWriter.Write((int)BinaryBlockKind.Double);
             _internalWriter.Write(value);
         }
 
         internal virtual void Write(long value)
         {
-            _internalWriter.Write((int)Lanlavik.Progiciel.Data.Licence.IO.BinaryBlock.ValueType.Int64);
+            _internalWriter.Write((int)BinaryBlockKind.Int64);
             _internalWriter.Write(value);
         }
 
         internal virtual void Write(decimal value)
         {
-            _internalWriter.Write((int)Lanlavik.Progiciel.Data.Licence.IO.BinaryBlock.ValueType.Decimal);
+            _internalWriter.Write((int)BinaryBlockKind.Decimal);
             _internalWriter.Write(value);
         }
 
         internal virtual void Write(bool? value)
         {
-            _internalWriter.Write((int)Lanlavik.Progiciel.Data.Licence.IO.BinaryBlock.ValueType.NullableBool);
+            _internalWriter.Write((int)BinaryBlockKind.NullableBool);
             _internalWriter.Write(value.HasValue);
             if (value.HasValue)
                 _internalWriter.Write(value.Value);
@@ -142,7 +142,7 @@ namespace Lanlavik.Progiciel.Data.Licence.IO.BinaryBlock
 
         internal virtual void Write(int? value)
         {
-            _internalWriter.Write((int)Lanlavik.Progiciel.Data.Licence.IO.BinaryBlock.ValueType.NullableInt32);
+            _internalWriter.Write((int)BinaryBlockKind.NullableInt32);
             _internalWriter.Write(value.HasValue);
             if (value.HasValue)
                 _internalWriter.Write(value.Value);
@@ -152,7 +152,7 @@ namespace Lanlavik.Progiciel.Data.Licence.IO.BinaryBlock
 
         internal virtual void Write(double? value)
         {
-            _internalWriter.Write((int)Lanlavik.Progiciel.Data.Licence.IO.BinaryBlock.ValueType.NullableDouble);
+            _internalWriter.Write((int)BinaryBlockKind.NullableDouble);
             _internalWriter.Write(value.HasValue);
             if (value.HasValue)
                 _internalWriter.Write(value.Value);
@@ -162,7 +162,7 @@ namespace Lanlavik.Progiciel.Data.Licence.IO.BinaryBlock
 
         internal virtual void Write(long? value)
         {
-            _internalWriter.Write((int)Lanlavik.Progiciel.Data.Licence.IO.BinaryBlock.ValueType.NullableInt64);
+            _internalWriter.Write((int)BinaryBlockKind.NullableInt64);
             _internalWriter.Write(value.HasValue);
             if (value.HasValue)
                 _internalWriter.Write(value.Value);
@@ -172,7 +172,7 @@ namespace Lanlavik.Progiciel.Data.Licence.IO.BinaryBlock
 
         internal virtual void Write(decimal? value)
         {
-            _internalWriter.Write((int)Lanlavik.Progiciel.Data.Licence.IO.BinaryBlock.ValueType.NullableDecimal);
+            _internalWriter.Write((int)BinaryBlockKind.NullableDecimal);
             _internalWriter.Write(value.HasValue);
             if (value.HasValue)
                 _internalWriter.Write(value.Value);
@@ -182,7 +182,7 @@ namespace Lanlavik.Progiciel.Data.Licence.IO.BinaryBlock
 
         internal virtual void Write()
         {
-            _internalWriter.Write((int)Lanlavik.Progiciel.Data.Licence.IO.BinaryBlock.ValueType.Unknown);
+            _internalWriter.Write((int)BinaryBlockKind.Unknown);
         }
 
         protected override void DisposeManagedResources()

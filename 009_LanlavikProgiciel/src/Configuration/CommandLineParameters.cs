@@ -1,0 +1,95 @@
+using System.Configuration;
+using Lanlavik.Configuration;
+
+namespace Lanlavik.Progiciel.Configuration
+{
+    /// <summary>
+    /// Paramètres de la ligne de commande des applications IP : sections IW de la base, plus les sections "Default.IP.*".
+    /// </summary>
+    [SettingsGroupName("Default")]
+    public class CommandLineParameters : CommandLineParametersBase
+    {
+        [global::System.ThreadStatic()]
+        private static CommandLineParameters defaultInstance;
+
+        private TestSection _test;
+        private BackupSection _backup;
+        private RestoreBackupSection _restoreBackup;
+        private DomainInitializationSection _domainInitialization;
+
+        /// <summary>
+        /// Instance par défaut (une par thread).
+        /// </summary>
+        public static new CommandLineParameters Default
+        {
+            get
+            {
+                if (defaultInstance == null)
+                {
+                    defaultInstance = (CommandLineParameters)SettingsBase.Synchronized(new CommandLineParameters());
+                }
+                return defaultInstance;
+            }
+        }
+
+        /// <summary>
+        /// Section "Default.IP.Test".
+        /// </summary>
+        public TestSection Test
+        {
+            get
+            {
+                if (_test == null)
+                {
+                    _test = new TestSection(this);
+                }
+                return _test;
+            }
+        }
+
+        /// <summary>
+        /// Section "Default.IP.Backup".
+        /// </summary>
+        public BackupSection Backup
+        {
+            get
+            {
+                if (_backup == null)
+                {
+                    _backup = new BackupSection(this);
+                }
+                return _backup;
+            }
+        }
+
+        /// <summary>
+        /// Section "Default.IP.RestoreBackup".
+        /// </summary>
+        public RestoreBackupSection RestoreBackup
+        {
+            get
+            {
+                if (_restoreBackup == null)
+                {
+                    _restoreBackup = new RestoreBackupSection(this);
+                }
+                return _restoreBackup;
+            }
+        }
+
+        /// <summary>
+        /// Section "Default.IP.DomainInitialization".
+        /// </summary>
+        public DomainInitializationSection DomainInitialization
+        {
+            get
+            {
+                if (_domainInitialization == null)
+                {
+                    _domainInitialization = new DomainInitializationSection(this);
+                }
+                return _domainInitialization;
+            }
+        }
+    }
+}
