@@ -1,0 +1,255 @@
+// Stand-in for the WPF Toolkit's DataGrid (Microsoft.Windows.Controls, WPFToolkit.dll, in the IW.WPFToolkit build
+// that made some internals public). It hands on to .NET 4.8's System.Windows.Controls.DataGrid, which grew out of it.
+using System.Windows;
+using System.Windows.Media;
+
+namespace Microsoft.Windows.Controls
+{
+    /// <summary>The toolkit DataGrid: .NET's own, giving out the toolkit's rows.</summary>
+    public class DataGrid : System.Windows.Controls.DataGrid
+    {
+        /// <summary>The horizontal offset of the cells panel (internal in .NET, public in the toolkit build).</summary>
+        public static readonly DependencyProperty CellsPanelHorizontalOffsetProperty =
+            DependencyProperty.Register("CellsPanelHorizontalOffset", typeof(double), typeof(DataGrid), new FrameworkPropertyMetadata(0d));
+
+        /// <summary>The rows are the toolkit's rows.</summary>
+        protected override DependencyObject GetContainerForItemOverride()
+        {
+            return new DataGridRow();
+        }
+
+        /// <summary>Whether the item is a row of this grid.</summary>
+        protected override bool IsItemItsOwnContainerOverride(object item)
+        {
+            return item is System.Windows.Controls.DataGridRow;
+        }
+
+        /// <summary>Raised when a row is prepared, with the toolkit's row.</summary>
+        public new event System.EventHandler<DataGridRowEventArgs> LoadingRow;
+
+        /// <summary>Raised when the grid generates a column.</summary>
+        public new event System.EventHandler<DataGridAutoGeneratingColumnEventArgs> AutoGeneratingColumn;
+
+        /// <summary>Raised before a column moves.</summary>
+        public new event System.EventHandler<DataGridColumnReorderingEventArgs> ColumnReordering;
+
+        /// <summary>Raised after a column moved.</summary>
+        public new event System.EventHandler<DataGridColumnEventArgs> ColumnReordered;
+
+        /// <summary>Commits the edit of the unit (toolkit's enum).</summary>
+        public bool CommitEdit(DataGridEditingUnit editingUnit, bool exitEditingMode)
+        {
+            return base.CommitEdit((System.Windows.Controls.DataGridEditingUnit)(int)editingUnit, exitEditingMode);
+        }
+
+        /// <summary>Cancels the edit of the unit (toolkit's enum).</summary>
+        public bool CancelEdit(DataGridEditingUnit editingUnit)
+        {
+            return base.CancelEdit((System.Windows.Controls.DataGridEditingUnit)(int)editingUnit);
+        }
+
+        /// <summary>How many items can be selected (toolkit's enum).</summary>
+        public new DataGridSelectionMode SelectionMode
+        {
+            get { return (DataGridSelectionMode)(int)base.SelectionMode; }
+            set { base.SelectionMode = (System.Windows.Controls.DataGridSelectionMode)(int)value; }
+        }
+
+        /// <summary>Which headers are shown (toolkit's enum).</summary>
+        public new DataGridHeadersVisibility HeadersVisibility
+        {
+            get { return (DataGridHeadersVisibility)(int)base.HeadersVisibility; }
+            set { base.HeadersVisibility = (System.Windows.Controls.DataGridHeadersVisibility)(int)value; }
+        }
+
+        /// <summary>When row details show (toolkit's enum).</summary>
+        public new DataGridRowDetailsVisibilityMode RowDetailsVisibilityMode
+        {
+            get { return (DataGridRowDetailsVisibilityMode)(int)base.RowDetailsVisibilityMode; }
+            set { base.RowDetailsVisibilityMode = (System.Windows.Controls.DataGridRowDetailsVisibilityMode)(int)value; }
+        }
+
+        /// <summary>The current cell (toolkit's struct).</summary>
+        public new DataGridCellInfo CurrentCell
+        {
+            get { return base.CurrentCell; }
+            set { base.CurrentCell = value; }
+        }
+
+        protected sealed override void OnLoadingRow(System.Windows.Controls.DataGridRowEventArgs e)
+        {
+            base.OnLoadingRow(e);
+            OnLoadingRow(new DataGridRowEventArgs(e.Row));
+        }
+
+        /// <summary>Raises <see cref="LoadingRow"/>.</summary>
+        protected virtual void OnLoadingRow(DataGridRowEventArgs e)
+        {
+            LoadingRow?.Invoke(this, e);
+        }
+
+        protected sealed override void OnAutoGeneratingColumn(System.Windows.Controls.DataGridAutoGeneratingColumnEventArgs e)
+        {
+            base.OnAutoGeneratingColumn(e);
+            var args = new DataGridAutoGeneratingColumnEventArgs(e);
+            OnAutoGeneratingColumn(args);
+            e.Cancel = args.Cancel;
+            e.Column = args.Column;
+        }
+
+        /// <summary>Raises <see cref="AutoGeneratingColumn"/>.</summary>
+        protected virtual void OnAutoGeneratingColumn(DataGridAutoGeneratingColumnEventArgs e)
+        {
+            AutoGeneratingColumn?.Invoke(this, e);
+        }
+
+        protected sealed override void OnColumnReordering(System.Windows.Controls.DataGridColumnReorderingEventArgs e)
+        {
+            base.OnColumnReordering(e);
+            var args = new DataGridColumnReorderingEventArgs(e.Column) { Cancel = e.Cancel };
+            OnColumnReordering(args);
+            e.Cancel = args.Cancel;
+        }
+
+        /// <summary>Raises <see cref="ColumnReordering"/>.</summary>
+        protected virtual void OnColumnReordering(DataGridColumnReorderingEventArgs e)
+        {
+            ColumnReordering?.Invoke(this, e);
+        }
+
+        protected sealed override void OnColumnReordered(System.Windows.Controls.DataGridColumnEventArgs e)
+        {
+            base.OnColumnReordered(e);
+            OnColumnReordered(new DataGridColumnEventArgs(e.Column));
+        }
+
+        /// <summary>Raises <see cref="ColumnReordered"/>.</summary>
+        protected virtual void OnColumnReordered(DataGridColumnEventArgs e)
+        {
+            ColumnReordered?.Invoke(this, e);
+        }
+
+        protected sealed override void OnColumnDisplayIndexChanged(System.Windows.Controls.DataGridColumnEventArgs e)
+        {
+            base.OnColumnDisplayIndexChanged(e);
+            OnColumnDisplayIndexChanged(new DataGridColumnEventArgs(e.Column));
+        }
+
+        /// <summary>Called when a column's display index changed.</summary>
+        protected virtual void OnColumnDisplayIndexChanged(DataGridColumnEventArgs e)
+        {
+        }
+
+        protected sealed override void OnCopyingRowClipboardContent(System.Windows.Controls.DataGridRowClipboardEventArgs args)
+        {
+            base.OnCopyingRowClipboardContent(args);
+            OnCopyingRowClipboardContent(new DataGridRowClipboardEventArgs(args));
+        }
+
+        /// <summary>Called when a row is copied to the clipboard.</summary>
+        protected virtual void OnCopyingRowClipboardContent(DataGridRowClipboardEventArgs args)
+        {
+        }
+
+        protected sealed override void OnLoadingRowDetails(System.Windows.Controls.DataGridRowDetailsEventArgs e)
+        {
+            base.OnLoadingRowDetails(e);
+            OnLoadingRowDetails(new DataGridRowDetailsEventArgs(e.Row, e.DetailsElement));
+        }
+
+        /// <summary>Called when a row's details are prepared.</summary>
+        protected virtual void OnLoadingRowDetails(DataGridRowDetailsEventArgs e)
+        {
+        }
+
+        protected sealed override void OnUnloadingRowDetails(System.Windows.Controls.DataGridRowDetailsEventArgs e)
+        {
+            base.OnUnloadingRowDetails(e);
+            OnUnloadingRowDetails(new DataGridRowDetailsEventArgs(e.Row, e.DetailsElement));
+        }
+
+        /// <summary>Called when a row's details are released.</summary>
+        protected virtual void OnUnloadingRowDetails(DataGridRowDetailsEventArgs e)
+        {
+        }
+
+        /// <summary>Tells the parts named by <paramref name="target"/> that a property of the grid changed.</summary>
+        public virtual void NotifyPropertyChanged(DependencyObject d, string propertyName, DependencyPropertyChangedEventArgs e, NotificationTarget target)
+        {
+            if ((target & NotificationTarget.ColumnCollection) != 0 && d is DataGridColumn column)
+            {
+                column.InvalidateProperty(e.Property);
+            }
+            if ((target & NotificationTarget.CellsPresenter) != 0 || (target & NotificationTarget.Cells) != 0)
+            {
+                foreach (var row in DataGridHelper.FindVisualChildren<System.Windows.Controls.DataGridRow>(this))
+                {
+                    row.InvalidateMeasure();
+                }
+            }
+            if ((target & NotificationTarget.ColumnHeadersPresenter) != 0 || (target & NotificationTarget.ColumnHeaders) != 0)
+            {
+                foreach (var header in DataGridHelper.FindVisualChildren<System.Windows.Controls.Primitives.DataGridColumnHeader>(this))
+                {
+                    header.InvalidateMeasure();
+                }
+            }
+        }
+    }
+
+    /// <summary>The parts of a grid a property change is told to.</summary>
+    [System.Flags]
+    public enum NotificationTarget
+    {
+        None = 0x00,
+        Cells = 0x01,
+        CellsPresenter = 0x02,
+        Columns = 0x04,
+        ColumnCollection = 0x08,
+        ColumnHeaders = 0x10,
+        ColumnHeadersPresenter = 0x20,
+        DataGrid = 0x40,
+        DetailsPresenter = 0x80,
+        RefreshCellContent = 0x100,
+        RowHeaders = 0x200,
+        Rows = 0x400,
+        All = 0x0FFF,
+    }
+
+    /// <summary>Helpers the toolkit kept on its grid.</summary>
+    public static class DataGridHelper
+    {
+        /// <summary>All visual descendants of <paramref name="parent"/> of type <typeparamref name="T"/>.</summary>
+        public static System.Collections.Generic.IEnumerable<T> FindVisualChildren<T>(DependencyObject parent) where T : DependencyObject
+        {
+            if (parent == null)
+            {
+                yield break;
+            }
+            int count = VisualTreeHelper.GetChildrenCount(parent);
+            for (int i = 0; i < count; i++)
+            {
+                DependencyObject child = VisualTreeHelper.GetChild(parent, i);
+                if (child is T found)
+                {
+                    yield return found;
+                }
+                foreach (T descendant in FindVisualChildren<T>(child))
+                {
+                    yield return descendant;
+                }
+            }
+        }
+
+        /// <summary>The nearest visual ancestor of type <typeparamref name="T"/>, or null.</summary>
+        public static T FindVisualParent<T>(DependencyObject element) where T : DependencyObject
+        {
+            DependencyObject current = element == null ? null : VisualTreeHelper.GetParent(element);
+            while (current != null && !(current is T))
+            {
+                current = VisualTreeHelper.GetParent(current);
+            }
+            return current as T;
+        }
+    }
+}

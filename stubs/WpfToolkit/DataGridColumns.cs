@@ -1,0 +1,168 @@
+// Stand-in for the WPF Toolkit's DataGrid columns (Microsoft.Windows.Controls, WPFToolkit.dll), handing on to .NET 4.8's
+// System.Windows.Controls.DataGridColumn; the toolkit's own hierarchy is kept so that its columns stay toolkit columns.
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Data;
+
+namespace Microsoft.Windows.Controls
+{
+    /// <summary>The toolkit column: .NET's column, its owner grid given out publicly.</summary>
+    public abstract class DataGridColumn : System.Windows.Controls.DataGridColumn
+    {
+        /// <summary>The grid the column belongs to (internal in .NET).</summary>
+        public DataGrid DataGridOwner
+        {
+            get { return DataGridOwnerOf(this) as DataGrid; }
+        }
+
+        /// <summary>The grid that holds <paramref name="column"/>, read through .NET's internal owner.</summary>
+        internal static System.Windows.Controls.DataGrid DataGridOwnerOf(System.Windows.Controls.DataGridColumn column)
+        {
+            var property = typeof(System.Windows.Controls.DataGridColumn).GetProperty("DataGridOwner",
+                System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            return (System.Windows.Controls.DataGrid)property.GetValue(column, null);
+        }
+    }
+
+    /// <summary>The toolkit column bound to one value of the row's item.</summary>
+    public abstract class DataGridBoundColumn : DataGridColumn
+    {
+        private BindingBase _binding;
+
+        /// <summary>The style of the element shown when not editing.</summary>
+        public static readonly DependencyProperty ElementStyleProperty =
+            DependencyProperty.Register("ElementStyle", typeof(Style), typeof(DataGridBoundColumn), new FrameworkPropertyMetadata(null));
+
+        /// <summary>The style of the element shown when editing.</summary>
+        public static readonly DependencyProperty EditingElementStyleProperty =
+            DependencyProperty.Register("EditingElementStyle", typeof(Style), typeof(DataGridBoundColumn), new FrameworkPropertyMetadata(null));
+
+        /// <summary>The binding of the cells' content to the row's item.</summary>
+        public virtual BindingBase Binding
+        {
+            get { return _binding; }
+            set
+            {
+                if (_binding != value)
+                {
+                    BindingBase oldBinding = _binding;
+                    _binding = value;
+                    if (ClipboardContentBinding == null || ClipboardContentBinding == oldBinding)
+                    {
+                        ClipboardContentBinding = value;
+                    }
+                    OnBindingChanged(oldBinding, value);
+                }
+            }
+        }
+
+        /// <summary>Style of the element shown when not editing.</summary>
+        public Style ElementStyle
+        {
+            get { return (Style)GetValue(ElementStyleProperty); }
+            set { SetValue(ElementStyleProperty, value); }
+        }
+
+        /// <summary>Style of the element shown when editing.</summary>
+        public Style EditingElementStyle
+        {
+            get { return (Style)GetValue(EditingElementStyleProperty); }
+            set { SetValue(EditingElementStyleProperty, value); }
+        }
+
+        /// <summary>Called when the binding changed.</summary>
+        protected virtual void OnBindingChanged(BindingBase oldBinding, BindingBase newBinding)
+        {
+            NotifyPropertyChanged("Binding");
+        }
+
+        /// <summary>Puts the column's binding on the target property of the element.</summary>
+        internal void ApplyBinding(DependencyObject target, DependencyProperty property)
+        {
+            if (_binding != null)
+            {
+                BindingOperations.SetBinding(target, property, _binding);
+            }
+            else
+            {
+                BindingOperations.ClearBinding(target, property);
+            }
+        }
+
+        /// <summary>Puts the style on the element, or clears it.</summary>
+        internal static void ApplyStyle(FrameworkElement element, Style style)
+        {
+            if (style != null)
+            {
+                element.Style = style;
+            }
+            else
+            {
+                element.ClearValue(FrameworkElement.StyleProperty);
+            }
+        }
+    }
+
+    /// <summary>The toolkit text column: a text block shown, a text box when editing.</summary>
+    public class DataGridTextColumn : DataGridBoundColumn
+    {
+        /// <summary>A text block bound to the value.</summary>
+        protected override FrameworkElement GenerateElement(System.Windows.Controls.DataGridCell cell, object dataItem)
+        {
+            var textBlock = new TextBlock();
+            ApplyStyle(textBlock, ElementStyle);
+            ApplyBinding(textBlock, TextBlock.TextProperty);
+            return textBlock;
+        }
+
+        /// <summary>A text box bound to the value.</summary>
+        protected override FrameworkElement GenerateEditingElement(System.Windows.Controls.DataGridCell cell, object dataItem)
+        {
+            var textBox = new TextBox();
+            ApplyStyle(textBox, EditingElementStyle);
+            ApplyBinding(textBox, TextBox.TextProperty);
+            return textBox;
+        }
+
+        /// <summary>Selects the text box's text when editing starts.</summary>
+        protected override object PrepareCellForEdit(FrameworkElement editingElement, RoutedEventArgs editingEventArgs)
+        {
+            var textBox = editingElement as TextBox;
+            if (textBox == null)
+            {
+                return null;
+            }
+            textBox.Focus();
+            string originalValue = textBox.Text;
+            textBox.SelectAll();
+            return originalValue;
+        }
+
+        /// <summary>Puts the text back when editing is cancelled.</summary>
+        protected override void CancelCellEdit(FrameworkElement editingElement, object uneditedValue)
+        {
+            var textBox = editingElement as TextBox;
+            if (textBox != null)
+            {
+                textBox.Text = uneditedValue as string;
+            }
+        }
+
+        /// <summary>Pushes the text box's value to the source.</summary>
+        protected override bool CommitCellEdit(FrameworkElement editingElement)
+        {
+            var textBox = editingElement as TextBox;
+            if (textBox == null)
+            {
+                return true;
+            }
+            BindingExpression expression = textBox.GetBindingExpression(TextBox.TextProperty);
+            if (expression != null)
+            {
+                expression.UpdateSource();
+                return !Validation.GetHasError(textBox);
+            }
+            return true;
+        }
+    }
+}

@@ -1,0 +1,261 @@
+// Stand-in for the WPF Ribbon of the RibbonControlsLibrary (Microsoft.Windows.Controls.Ribbon), handing on to .NET 4.8's
+// System.Windows.Controls.Ribbon; the library's command model (RibbonCommand) and tab collections are kept over it.
+using System.Collections.ObjectModel;
+using System.Collections.Specialized;
+using System.Linq;
+using System.Windows;
+using System.Windows.Input;
+using System.Windows.Media;
+
+namespace Microsoft.Windows.Controls.Ribbon
+{
+    /// <summary>A routed command carrying the label, images and tooltip the ribbon shows for it.</summary>
+    public class RibbonCommand : RoutedUICommand
+    {
+        private readonly CommandBinding _binding;
+
+        /// <summary>A ribbon command; its handlers are those of its own command binding.</summary>
+        public RibbonCommand()
+        {
+            _binding = new CommandBinding(this);
+            _binding.CanExecute += (s, e) => CanExecute?.Invoke(s, e);
+            _binding.Executed += (s, e) => Executed?.Invoke(s, e);
+            _binding.PreviewCanExecute += (s, e) => PreviewCanExecute?.Invoke(s, e);
+            _binding.PreviewExecuted += (s, e) => PreviewExecuted?.Invoke(s, e);
+            CommandManager.RegisterClassCommandBinding(typeof(UIElement), _binding);
+        }
+
+        /// <summary>Raised to ask whether the command can run.</summary>
+        public event CanExecuteRoutedEventHandler CanExecute;
+
+        /// <summary>Raised when the command runs.</summary>
+        public event ExecutedRoutedEventHandler Executed;
+
+        /// <summary>Raised before <see cref="CanExecute"/>.</summary>
+        public event CanExecuteRoutedEventHandler PreviewCanExecute;
+
+        /// <summary>Raised before <see cref="Executed"/>.</summary>
+        public event ExecutedRoutedEventHandler PreviewExecuted;
+
+        /// <summary>Label shown.</summary>
+        public string LabelTitle { get; set; }
+
+        /// <summary>Longer label shown in menus.</summary>
+        public string LabelDescription { get; set; }
+
+        /// <summary>Small (16x16) image.</summary>
+        public ImageSource SmallImageSource { get; set; }
+
+        /// <summary>Large (32x32) image.</summary>
+        public ImageSource LargeImageSource { get; set; }
+
+        /// <summary>Tooltip title.</summary>
+        public string ToolTipTitle { get; set; }
+
+        /// <summary>Tooltip text.</summary>
+        public string ToolTipDescription { get; set; }
+
+        /// <summary>Tooltip image.</summary>
+        public ImageSource ToolTipImageSource { get; set; }
+    }
+
+    /// <summary>The ribbon: .NET's, with the library's contextual tab groups kept in step with it.</summary>
+    public class Ribbon : System.Windows.Controls.Ribbon.Ribbon
+    {
+        /// <summary>Whether the quick access toolbar is shown above the ribbon.</summary>
+        public static readonly DependencyProperty ShowQuickAccessToolbarOnTopProperty =
+            DependencyProperty.Register("ShowQuickAccessToolbarOnTop", typeof(bool), typeof(Ribbon), new FrameworkPropertyMetadata(true, OnShowQuickAccessToolbarOnTopChanged));
+
+        private readonly ObservableCollection<RibbonContextualTabGroup> _contextualTabGroups = new ObservableCollection<RibbonContextualTabGroup>();
+
+        /// <summary>A ribbon whose contextual groups are handed on to .NET's.</summary>
+        public Ribbon()
+        {
+            _contextualTabGroups.CollectionChanged += ContextualTabGroupsChanged;
+        }
+
+        /// <summary>The contextual tab groups.</summary>
+        public new ObservableCollection<RibbonContextualTabGroup> ContextualTabGroups
+        {
+            get { return _contextualTabGroups; }
+        }
+
+        /// <summary>The ribbon's tabs.</summary>
+        public ReadOnlyCollection<RibbonTab> Tabs
+        {
+            get { return new ReadOnlyCollection<RibbonTab>(Items.OfType<RibbonTab>().ToList()); }
+        }
+
+        /// <summary>The selected tab.</summary>
+        public RibbonTab SelectedTab
+        {
+            get { return SelectedItem as RibbonTab ?? ItemContainerGenerator.ContainerFromItem(SelectedItem) as RibbonTab; }
+            set { SelectedItem = value; }
+        }
+
+        /// <summary>Whether the quick access toolbar is shown above the ribbon.</summary>
+        public bool ShowQuickAccessToolbarOnTop
+        {
+            get { return (bool)GetValue(ShowQuickAccessToolbarOnTopProperty); }
+            set { SetValue(ShowQuickAccessToolbarOnTopProperty, value); }
+        }
+
+        private static void OnShowQuickAccessToolbarOnTopChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            ((Ribbon)d).ShowQuickAccessToolBarOnTop = (bool)e.NewValue;
+        }
+
+        private void ContextualTabGroupsChanged(object sender, NotifyCollectionChangedEventArgs e)
+        {
+            base.ContextualTabGroups.Clear();
+            foreach (RibbonContextualTabGroup group in _contextualTabGroups)
+            {
+                base.ContextualTabGroups.Add(group);
+            }
+        }
+    }
+
+    /// <summary>A group of contextual tabs; its tabs are tied to it by its header.</summary>
+    public class RibbonContextualTabGroup : System.Windows.Controls.Ribbon.RibbonContextualTabGroup
+    {
+        /// <summary>The group's label (the header .NET shows).</summary>
+        public static readonly DependencyProperty LabelProperty =
+            DependencyProperty.Register("Label", typeof(string), typeof(RibbonContextualTabGroup), new FrameworkPropertyMetadata(null, OnLabelChanged));
+
+        /// <summary>Whether the group is shown.</summary>
+        public static readonly DependencyProperty IsActiveProperty =
+            DependencyProperty.Register("IsActive", typeof(bool), typeof(RibbonContextualTabGroup), new FrameworkPropertyMetadata(false, OnIsActiveChanged));
+
+        private readonly ObservableCollection<RibbonTab> _tabs = new ObservableCollection<RibbonTab>();
+
+        /// <summary>A group whose tabs take its header.</summary>
+        public RibbonContextualTabGroup()
+        {
+            _tabs.CollectionChanged += TabsChanged;
+            Visibility = Visibility.Collapsed;
+        }
+
+        /// <summary>The group's tabs.</summary>
+        public ObservableCollection<RibbonTab> Tabs
+        {
+            get { return _tabs; }
+        }
+
+        /// <summary>The group's label.</summary>
+        public string Label
+        {
+            get { return (string)GetValue(LabelProperty); }
+            set { SetValue(LabelProperty, value); }
+        }
+
+        /// <summary>Whether the group is shown.</summary>
+        public bool IsActive
+        {
+            get { return (bool)GetValue(IsActiveProperty); }
+            set { SetValue(IsActiveProperty, value); }
+        }
+
+        private static void OnLabelChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            var group = (RibbonContextualTabGroup)d;
+            group.Header = e.NewValue;
+            foreach (RibbonTab tab in group._tabs)
+            {
+                tab.ContextualTabGroupHeader = e.NewValue;
+            }
+        }
+
+        private static void OnIsActiveChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            ((RibbonContextualTabGroup)d).Visibility = (bool)e.NewValue ? Visibility.Visible : Visibility.Collapsed;
+        }
+
+        private void TabsChanged(object sender, NotifyCollectionChangedEventArgs e)
+        {
+            if (e.NewItems != null)
+            {
+                foreach (RibbonTab tab in e.NewItems)
+                {
+                    tab.ContextualTabGroupHeader = Header;
+                }
+            }
+            if (e.OldItems != null)
+            {
+                foreach (RibbonTab tab in e.OldItems)
+                {
+                    tab.ClearValue(System.Windows.Controls.Ribbon.RibbonTab.ContextualTabGroupHeaderProperty);
+                }
+            }
+        }
+    }
+
+    /// <summary>A ribbon tab.</summary>
+    public class RibbonTab : System.Windows.Controls.Ribbon.RibbonTab
+    {
+    }
+
+    /// <summary>A group of controls on a tab.</summary>
+    public class RibbonGroup : System.Windows.Controls.Ribbon.RibbonGroup
+    {
+    }
+
+    /// <summary>A ribbon button.</summary>
+    public class RibbonButton : System.Windows.Controls.Ribbon.RibbonButton
+    {
+    }
+
+    /// <summary>A ribbon toggle button.</summary>
+    public class RibbonToggleButton : System.Windows.Controls.Ribbon.RibbonToggleButton
+    {
+    }
+
+    /// <summary>A ribbon button opening a menu (.NET's menu button).</summary>
+    public class RibbonDropDownButton : System.Windows.Controls.Ribbon.RibbonMenuButton
+    {
+    }
+
+    /// <summary>A ribbon split button.</summary>
+    public class RibbonSplitButton : System.Windows.Controls.Ribbon.RibbonSplitButton
+    {
+    }
+
+    /// <summary>A ribbon combo box.</summary>
+    public class RibbonComboBox : System.Windows.Controls.Ribbon.RibbonComboBox
+    {
+    }
+
+    /// <summary>An item of a ribbon combo box (.NET's gallery item).</summary>
+    public class RibbonComboBoxItem : System.Windows.Controls.Ribbon.RibbonGalleryItem
+    {
+    }
+
+    /// <summary>A ribbon menu item.</summary>
+    public class RibbonMenuItem : System.Windows.Controls.Ribbon.RibbonMenuItem
+    {
+    }
+
+    /// <summary>The quick access toolbar.</summary>
+    public class RibbonQuickAccessToolBar : System.Windows.Controls.Ribbon.RibbonQuickAccessToolBar
+    {
+    }
+
+    /// <summary>The application menu.</summary>
+    public class RibbonApplicationMenu : System.Windows.Controls.Ribbon.RibbonApplicationMenu
+    {
+    }
+
+    /// <summary>A ribbon tooltip.</summary>
+    public class RibbonToolTip : System.Windows.Controls.Ribbon.RibbonToolTip
+    {
+    }
+
+    /// <summary>A ribbon separator.</summary>
+    public class RibbonSeparator : System.Windows.Controls.Ribbon.RibbonSeparator
+    {
+    }
+
+    /// <summary>A group of ribbon controls shown together.</summary>
+    public class RibbonControlGroup : System.Windows.Controls.Ribbon.RibbonControlGroup
+    {
+    }
+}
