@@ -90,7 +90,7 @@ namespace Lanlavik.Data
                 if (_namesById == null)
                 {
                     var names = new Dictionary<int, string>();
-                    IEnumerable<Type> roots = LoadableTypes().Where(t => typeof(BusinessErrorKinds).IsAssignableFrom(t));
+                    IEnumerable<Type> roots = LoadableTypes().Where(IsErrorKindsClass).ToList();
                     foreach (Type root in roots.OrderBy(t => t == typeof(BusinessErrorKinds) ? 0 : 1))
                     {
                         AddNames(root, root.Name, names);
@@ -113,6 +113,21 @@ namespace Lanlavik.Data
             catch (ReflectionTypeLoadException exception)
             {
                 return exception.Types.Where(t => t != null);
+            }
+        }
+
+        /// <summary>
+        /// Whether <paramref name="type"/> is a class of error ids; a type whose fields cannot load (a missing assembly) is not.
+        /// </summary>
+        private static bool IsErrorKindsClass(Type type)
+        {
+            try
+            {
+                return typeof(BusinessErrorKinds).IsAssignableFrom(type);
+            }
+            catch (TypeLoadException)
+            {
+                return false;
             }
         }
 
