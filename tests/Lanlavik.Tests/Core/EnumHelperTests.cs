@@ -46,7 +46,7 @@ namespace Lanlavik.Tests.Core
         public void NullableNullGivesNullAndUnknownDataFails()
         {
             Assert.Null(EnumHelper.GetDataValue<Kind?>(null));
-            Assert.Null(EnumHelper.GetNumericValue<Kind?>(null));
+            Assert.Null(EnumHelper.GetNumericValue((Kind?)null));
             Assert.Null(EnumHelper.GetValueOfEnum<Kind?>((string)null));
             Assert.Null(EnumHelper.GetValueOfEnum<Kind?>(string.Empty));
             Assert.Equal(Kind.Text, EnumHelper.GetValueOfEnum<Kind?>("T"));
