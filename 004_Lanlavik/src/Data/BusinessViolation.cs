@@ -11,6 +11,7 @@ namespace Lanlavik.Data
     /// </summary>
     [Serializable]
     [DataContract(Namespace = "http://schemas.lanlavik.com/Data")]
+    [KnownType(typeof(SqlClient.SqlBusinessViolation))]
     public class BusinessViolation : IBusinessViolation
     {
         /// <summary>

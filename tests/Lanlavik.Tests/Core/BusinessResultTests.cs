@@ -1,4 +1,7 @@
+using System.IO;
+using System.Runtime.Serialization;
 using Lanlavik.Data;
+using Lanlavik.Data.SqlClient;
 using Xunit;
 
 namespace Lanlavik.Tests.Core
@@ -55,6 +58,26 @@ namespace Lanlavik.Tests.Core
             Assert.Equal("BusinessErrorKinds.DatabaseRef.SqlExecutionError", name);
             Assert.Equal(id, BusinessErrorKinds.GetIdOfName(name));
             Assert.Equal(BusinessErrorKinds.Empty, BusinessErrorKinds.GetIdOfName("No.Such.Name"));
+        }
+
+        [Fact]
+        public void AResultCrossesTheServiceBoundaryWithItsViolations()
+        {
+            var result = new PaginatedBusinessResult<int?, int> { Value = 5, NextKey = 9 };
+            result.AddWarning(2, "Late");
+            result.Add(new SqlBusinessViolation(new DataAccessViolation(547, "conflicted with the FOREIGN KEY constraint \"FK_A\"")));
+
+            var serializer = new DataContractSerializer(result.GetType());
+            var stream = new MemoryStream();
+            serializer.WriteObject(stream, result);
+            stream.Position = 0;
+            var copy = (PaginatedBusinessResult<int?, int>)serializer.ReadObject(stream);
+
+            Assert.False(copy.IsSuccess);
+            Assert.Equal(5, copy.Value);
+            Assert.Equal(9, copy.NextKey);
+            Assert.Equal("Late", copy.Violations[0].Message);
+            Assert.Equal("FK_A", Assert.IsType<SqlBusinessViolation>(copy.Violations[1]).ConstraintName);
         }
 
         private class Entity
