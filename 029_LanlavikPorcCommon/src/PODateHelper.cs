@@ -94,11 +94,11 @@ namespace Lanlavik.Porc.Common
         }
 
         /// <summary>
-        /// Valeur de regroupement d'une date ("aaaaMMjj", triable).
+        /// Valeur de regroupement d'une date, entière et triable (aaaaMMjj).
         /// </summary>
-        public static string ConvertValue(DateTime date)
+        public static int ConvertValue(DateTime date)
         {
-            return date.ToString("yyyyMMdd", CultureInfo.InvariantCulture);
+            return date.Year * 10000 + date.Month * 100 + date.Day;
         }
     }
 }

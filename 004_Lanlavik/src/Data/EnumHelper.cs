@@ -44,19 +44,12 @@ namespace Lanlavik.Data
         }
 
         /// <summary>
-        /// Gets the number stored in data for an enum value.
+        /// Gets the number stored in data for an enum value or a nullable one (null gives null).
         /// </summary>
-        public static int GetNumericValue<T>(T value) where T : struct
+        public static int? GetNumericValue<T>(T value)
         {
-            return GetNumericValue((Enum)(object)value);
-        }
-
-        /// <summary>
-        /// Gets the number stored in data for a nullable enum value (null gives null).
-        /// </summary>
-        public static int? GetNumericValue<T>(T? value) where T : struct
-        {
-            return value.HasValue ? GetNumericValue((Enum)(object)value.Value) : (int?)null;
+            Enum enumValue = value as Enum;
+            return enumValue == null ? (int?)null : GetNumericValue(enumValue);
         }
 
         /// <summary>

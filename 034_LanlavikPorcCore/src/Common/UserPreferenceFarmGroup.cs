@@ -23,7 +23,7 @@ namespace Lanlavik.Porc.Core.Common
 		{
 			set
 			{
-				FormAutomaticLaunchValue = EnumHelper.GetNumericValue(value);
+				FormAutomaticLaunchValue = value.GetNumericValue();
 			}
 			get
 			{

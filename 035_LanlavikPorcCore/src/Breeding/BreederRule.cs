@@ -978,7 +978,7 @@ namespace Lanlavik.Porc.Core.Breeding
         public static decimal GetMonthsFromDays(decimal days, int decimals)
         {
             // Months use 12 divided by the days in a year, rounded away from zero.
-            return global::Lanlavik.Math.Round(global::Lanlavik.Math.RoundKind.AwayFromZero, days * 12 / Constants.NbDayInYear, decimals);
+            return global::Lanlavik.Math.Round(global::Lanlavik.Math.RoundKind.Near, days * 12 / Constants.NbDayInYear, decimals);
         }
 
         /// <summary>GetLastEventKind</summary>

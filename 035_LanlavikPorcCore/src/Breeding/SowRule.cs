@@ -119,7 +119,7 @@ namespace Lanlavik.Porc.Core.Breeding {
 						else {
 							// The average interval is rounded arithmetically to whole days before
 							// it is added, so 5.5 becomes 6 days.
-							estimatedDate = lastEventLastParityDate.Value.AddDays((int)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Arithmetic, preferenceAverageValue.Weaning1stCoveringIntervalAverageValue.Value, 0));
+							estimatedDate = lastEventLastParityDate.Value.AddDays((int)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, preferenceAverageValue.Weaning1stCoveringIntervalAverageValue.Value, 0));
 						}
 						break;
 					case BreedingEventKind.Farrowing:
@@ -131,7 +131,7 @@ namespace Lanlavik.Porc.Core.Breeding {
 						estimatedDate = lastEventLastParityDate;
 						break;
 					case BreedingEventKind.Weaning1stCovering:
-						estimatedDate = lastEventLastParityDate.Value.AddDays((int)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Arithmetic, preferenceAverageValue.Weaning1stCoveringIntervalAverageValue.Value, 0));
+						estimatedDate = lastEventLastParityDate.Value.AddDays((int)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, preferenceAverageValue.Weaning1stCoveringIntervalAverageValue.Value, 0));
 						break;
 					default:
 						estimatedDate = null;

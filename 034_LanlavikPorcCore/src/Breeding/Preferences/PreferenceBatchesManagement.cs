@@ -21,7 +21,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
         public BatchesManagementMode BatchesManagementMode
         {
             get { return EnumHelper.GetValueOfEnum<BatchesManagementMode>(BatchesManagementModeValue); }
-            set { BatchesManagementModeValue = EnumHelper.GetNumericValue(value); }
+            set { BatchesManagementModeValue = value.GetNumericValue(); }
         }
     }
 }

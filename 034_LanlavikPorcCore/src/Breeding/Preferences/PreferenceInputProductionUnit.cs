@@ -28,7 +28,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
         public RegisterNoCreationMode RegisterNoCreationMode
         {
             get { return EnumHelper.GetValueOfEnum<RegisterNoCreationMode>(RegisterNoCreationModeValue); }
-            set { RegisterNoCreationModeValue = EnumHelper.GetNumericValue<RegisterNoCreationMode>(value); }
+            set { RegisterNoCreationModeValue = value.GetNumericValue(); }
         }
 
         /// <summary>
@@ -265,7 +265,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
         public AdoptedRemovedDeadInputMode AdoptedRemovedDeadInputMode
         {
             get { return EnumHelper.GetValueOfEnum<AdoptedRemovedDeadInputMode>(AdoptedRemovedDeadInputModeValue); }
-            set { AdoptedRemovedDeadInputModeValue = EnumHelper.GetNumericValue<AdoptedRemovedDeadInputMode>(value); }
+            set { AdoptedRemovedDeadInputModeValue = value.GetNumericValue(); }
         }
 
         [DataMember]

@@ -65,7 +65,7 @@ namespace Lanlavik.Porc.Core.Health.Preferences
             get { return EnumHelper.GetValueOfEnum<Lists.HealthProtocolTreatmentDay>(VaccineDayValue); }
             // Setting the enum writes only the int. Both members are DataMembers, so both go over
             // the wire, and on deserialization they are applied one after the other.
-            set { VaccineDayValue = EnumHelper.GetNumericValue<Lists.HealthProtocolTreatmentDay>(value); }
+            set { VaccineDayValue = value.GetNumericValue(); }
         }
     }
 }

@@ -931,7 +931,7 @@ namespace Lanlavik.Porc.Core.Breeding.Batches
 
             // The real week gap is stored after alignment, rounded: for example, a 2-week step
             // that also gained 5 days of alignment gives 19 / 7 ≈ 2.7, which rounds to 3.
-            newBatch.Interval = (int)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.DefaultRound, (newBatch.EventDate - batch.EventDate).Days / 7.0, 0);
+            newBatch.Interval = (int)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, (newBatch.EventDate - batch.EventDate).Days / 7.0, 0);
 
             newBatch.GroupNo = batch.GroupNo >= batchSchedule.GroupNumber ? (byte)1 : (byte)(batch.GroupNo + 1);
             // The generation number only goes up when the group wraps to 1.

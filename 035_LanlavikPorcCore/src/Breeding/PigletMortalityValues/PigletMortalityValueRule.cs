@@ -433,7 +433,7 @@ namespace Lanlavik.Porc.Core.Breeding.PigletMortalityValues
 
 			// The average is rounded to one decimal before comparing. For example, 7.5 kg for 3
 			// piglets gives 2.5 kg.
-			decimal pigletMortalityAverageWeight = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.ToHalf, pigletMortalityValue.Weight.Value / pigletMortalityValue.Number.Value, 1);
+			decimal pigletMortalityAverageWeight = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, pigletMortalityValue.Weight.Value / pigletMortalityValue.Number.Value, 1);
 
 			// A null limit means no maximum.
 			if (weanedWeightMax.HasValue && pigletMortalityAverageWeight > weanedWeightMax)

@@ -37,8 +37,8 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
             }
             
             // For example, 11.5 weaned per litter * 20 farrowings = 230. Fractional products are
-            // rounded to a whole number with RoundKind.UpValue.
-            return (int)Math.Round(RoundKind.UpValue, careerWeanedPigletsNumberByLitterTarget.GetValueOrDefault() * batchFarrowingNumberTarget.GetValueOrDefault(), decimals: 0);
+            // rounded to a whole number with RoundKind.Up.
+            return (int)Math.Round(RoundKind.Up, careerWeanedPigletsNumberByLitterTarget.GetValueOrDefault() * batchFarrowingNumberTarget.GetValueOrDefault(), decimals: 0);
         }
 
         /// <summary>
@@ -53,7 +53,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
             
             // This is the live-born count for the group from the per-litter rate and the farrowing
             // number.
-            return (int)Math.Round(RoundKind.UpValue, careerLivebornNumberByLitterTarget.GetValueOrDefault() * batchFarrowingNumberTarget.GetValueOrDefault(), decimals: 0);
+            return (int)Math.Round(RoundKind.Up, careerLivebornNumberByLitterTarget.GetValueOrDefault() * batchFarrowingNumberTarget.GetValueOrDefault(), decimals: 0);
         }
 
         /// <summary>
@@ -71,7 +71,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
             
             // For example, (11.5 live + 0.8 still) * 20 farrowings = 246 before rounding to a
             // whole number.
-            return (int)Math.Round(RoundKind.UpValue, (careerLivebornNumberByLitterTarget.GetValueOrDefault(0.0M) + careerStillbornNumberByLitterTarget.GetValueOrDefault(0.0M)) * batchFarrowingNumberTarget.GetValueOrDefault(), decimals: 0);
+            return (int)Math.Round(RoundKind.Up, (careerLivebornNumberByLitterTarget.GetValueOrDefault(0.0M) + careerStillbornNumberByLitterTarget.GetValueOrDefault(0.0M)) * batchFarrowingNumberTarget.GetValueOrDefault(), decimals: 0);
         }
 
         /// <summary>
@@ -101,8 +101,8 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
                 return null;
             }
 
-            // The rate is rounded with RoundKind.UpValue to one decimal place.
-            return Math.Round(RoundKind.UpValue, result.Value, decimals: 1);
+            // The rate is rounded with RoundKind.Up to one decimal place.
+            return Math.Round(RoundKind.Up, result.Value, decimals: 1);
         }
 
         /// <summary>
@@ -130,7 +130,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
                 return null;
             }
 
-            return Math.Round(RoundKind.UpValue, result.Value, decimals: 1);
+            return Math.Round(RoundKind.Up, result.Value, decimals: 1);
         }
 
         /// <summary>
@@ -158,7 +158,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
                 return null;
             }
 
-            return Math.Round(RoundKind.UpValue, result.Value, decimals: 1);
+            return Math.Round(RoundKind.Up, result.Value, decimals: 1);
         }
 
         /// <summary>
@@ -186,7 +186,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
                 return null;
             }
 
-            return Math.Round(RoundKind.UpValue, result.Value, decimals: 1);
+            return Math.Round(RoundKind.Up, result.Value, decimals: 1);
         }
 
         /// <summary>
@@ -214,7 +214,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
                 return null;
             }
 
-            return Math.Round(RoundKind.UpValue, result.Value, decimals: 1);
+            return Math.Round(RoundKind.Up, result.Value, decimals: 1);
         }
 
         /// <summary>
@@ -243,7 +243,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
                 return null;
             }
 
-            return Math.Round(RoundKind.UpValue, result.Value, decimals: 1);
+            return Math.Round(RoundKind.Up, result.Value, decimals: 1);
         }
 
         /// <summary>
@@ -270,7 +270,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
                 return null;
             }
 
-            return Math.Round(RoundKind.UpValue, result.Value, decimals: 1);
+            return Math.Round(RoundKind.Up, result.Value, decimals: 1);
         }
 
         /// <summary>
@@ -298,7 +298,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
                 return null;
             }
 
-            return Math.Round(RoundKind.UpValue, result.Value, decimals: 1);
+            return Math.Round(RoundKind.Up, result.Value, decimals: 1);
         }
 
         /// <summary>
@@ -326,7 +326,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
                 return null;
             }
 
-            return Math.Round(RoundKind.UpValue, result.Value, decimals: 1);
+            return Math.Round(RoundKind.Up, result.Value, decimals: 1);
         }
 
         /// <summary>
@@ -344,7 +344,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
                 return null;
             }
 
-            return (int)Math.Round(RoundKind.UpValue, res.Value, decimals: 0);
+            return (int)Math.Round(RoundKind.Up, res.Value, decimals: 0);
         }
 
         /// <summary>
@@ -362,7 +362,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
                 return null;
             }
 
-            return (int)Math.Round(RoundKind.UpValue, res.Value, decimals: 0);
+            return (int)Math.Round(RoundKind.Up, res.Value, decimals: 0);
         }
 
         /// <summary>
@@ -378,7 +378,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
             // This divides 52 by the batch period and rounds to two decimals. A period of 3 gives
             // 17.333..., which is rounded to two places. Zero is guarded because it would
             // otherwise throw DivideByZeroException.
-            return Math.Round(RoundKind.UpValue, 52 / ((decimal)batchPeriodNumber.Value), decimals: 2);
+            return Math.Round(RoundKind.Up, 52 / ((decimal)batchPeriodNumber.Value), decimals: 2);
         }
 
         /// <summary>
@@ -507,7 +507,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
                 return null;
             }
 
-            return Math.Round(RoundKind.UpValue, res.Value, decimals: 1);
+            return Math.Round(RoundKind.Up, res.Value, decimals: 1);
         }
 
         /// <summary>
@@ -529,7 +529,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
                 return null;
             }
 
-            return Math.Round(RoundKind.UpValue, res.Value, decimals: 1);
+            return Math.Round(RoundKind.Up, res.Value, decimals: 1);
         }
 
         /// <summary>
@@ -548,7 +548,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
                 return null;
             }
 
-            return Math.Round(RoundKind.UpValue, res.Value, decimals: 1);
+            return Math.Round(RoundKind.Up, res.Value, decimals: 1);
         }
 
         /// <summary>
@@ -567,7 +567,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
                 return null;
             }
 
-            return Math.Round(RoundKind.UpValue, res.Value, decimals: 1);
+            return Math.Round(RoundKind.Up, res.Value, decimals: 1);
         }
 
         /// <summary>
@@ -582,7 +582,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
             // The guard ensures the nullable arithmetic has a value, so .Value cannot throw here.
             // For example, 12.0 live and 10.8 weaned gives 10.0.
             return careerLivebornNumberByLitterTarget == null || careerWeanedPigletsNumberByLitterTarget == null || careerLivebornNumberByLitterTarget == 0 ? (decimal?)null
-                : Math.Round(RoundKind.UpValue, (((decimal)total) * (careerLivebornNumberByLitterTarget - careerWeanedPigletsNumberByLitterTarget) / careerLivebornNumberByLitterTarget).Value, decimals: 1);
+                : Math.Round(RoundKind.Up, (((decimal)total) * (careerLivebornNumberByLitterTarget - careerWeanedPigletsNumberByLitterTarget) / careerLivebornNumberByLitterTarget).Value, decimals: 1);
         }
 
         /// <summary>
@@ -593,7 +593,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
             var total = 100;
             // This is the alert counterpart of the target rate. A zero live-born value gives null.
             return careerLivebornNumberByLitterAlert == null || careerWeanedPigletsNumberByLitterAlert == null || careerLivebornNumberByLitterAlert == 0 ? (decimal?)null
-                : Math.Round(RoundKind.UpValue, (((decimal)total) * (careerLivebornNumberByLitterAlert - careerWeanedPigletsNumberByLitterAlert) / careerLivebornNumberByLitterAlert).Value, decimals: 1);
+                : Math.Round(RoundKind.Up, (((decimal)total) * (careerLivebornNumberByLitterAlert - careerWeanedPigletsNumberByLitterAlert) / careerLivebornNumberByLitterAlert).Value, decimals: 1);
         }
 
         /// <summary>
@@ -605,7 +605,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
             // For example, 13.0 total and 10.8 weaned gives 100 * 2.2 / 13 = 16.92... before
             // rounding.
             return careerTotalBornNumberByLitterTarget == null || careerWeanedPigletsNumberByLitterTarget == null || careerTotalBornNumberByLitterTarget == 0 ? (decimal?)null
-                : Math.Round(RoundKind.UpValue, (((decimal)total) * (careerTotalBornNumberByLitterTarget - careerWeanedPigletsNumberByLitterTarget) / careerTotalBornNumberByLitterTarget).Value, decimals: 1);
+                : Math.Round(RoundKind.Up, (((decimal)total) * (careerTotalBornNumberByLitterTarget - careerWeanedPigletsNumberByLitterTarget) / careerTotalBornNumberByLitterTarget).Value, decimals: 1);
         }
 
         /// <summary>
@@ -616,7 +616,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
             var total = 100;
             // This is the alert counterpart measured on total born. A zero total gives null.
             return careerTotalBornNumberByLitterAlert == null || careerWeanedPigletsNumberByLitterAlert == null || careerTotalBornNumberByLitterAlert == 0 ? (decimal?)null
-                : Math.Round(RoundKind.UpValue, (((decimal)total) * (careerTotalBornNumberByLitterAlert - careerWeanedPigletsNumberByLitterAlert) / careerTotalBornNumberByLitterAlert).Value, decimals: 1);
+                : Math.Round(RoundKind.Up, (((decimal)total) * (careerTotalBornNumberByLitterAlert - careerWeanedPigletsNumberByLitterAlert) / careerTotalBornNumberByLitterAlert).Value, decimals: 1);
         }
     }
 }

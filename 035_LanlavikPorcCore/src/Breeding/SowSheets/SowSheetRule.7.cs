@@ -115,7 +115,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
                 // days. preferenceAverageValues must contain the abortion's production unit, or
                 // the indexer throws KeyNotFoundException.
                 fictiveCoveringDate = PODateHelper.Max(fictiveCoveringDate, farrowingPartGiltBefore.EventDate.Value.AddDays((int)Math.Round
-                                                                       (Math.RoundKind.ToLower
+                                                                       (Math.RoundKind.ToInferior
                                                                        , preferenceAverageValues[abortion.ProductionUnitId].Weaning1stCoveringIntervalAverageValue.GetValueOrDefault(), 0)));
             }
 

@@ -485,7 +485,7 @@ namespace Lanlavik.Porc.Core.Common.Cockpits
                             // against the raw decimal, so a later value can replace it only when
                             // it is strictly lower than that integer. With 7.4 then 7.2, the
                             // minimum stays 7 because 7 is not greater than 7.2.
-                            minimumValue = (int)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Down, currentValue.Value, 0);
+                            minimumValue = (int)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.ToInferior, currentValue.Value, 0);
                         }
                     }
                 }

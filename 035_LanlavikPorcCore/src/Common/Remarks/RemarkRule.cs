@@ -496,7 +496,7 @@ namespace Lanlavik.Porc.Core.Common.Remarks
                     if (remark.MinValue.HasValue &&
                         remark.MaxValue.HasValue &&
                         remark.MinValue > remark.MaxValue)
-                        result.AddError(() => remark.MinValue, BusinessErrorKindsCore.RemarkMinSupMax, @"//Core.Common.Errors.RemarkMinSupMax", Math.Round(Math.RoundKind.MathRound, remark.MinValue.Value, remark.FormatText.NbDecimalInFormat()), Math.Round(Math.RoundKind.MathRound, remark.MaxValue.Value, remark.FormatText.NbDecimalInFormat()));
+                        result.AddError(() => remark.MinValue, BusinessErrorKindsCore.RemarkMinSupMax, @"//Core.Common.Errors.RemarkMinSupMax", Math.Round(Math.RoundKind.Near, remark.MinValue.Value, remark.FormatText.NbDecimalInFormat()), Math.Round(Math.RoundKind.Near, remark.MaxValue.Value, remark.FormatText.NbDecimalInFormat()));
                 }
                 else
                     result.AddError(() => remark.FormatText, BusinessErrorKindsCore.RemarkFormatTextIncorrect, @"//Core.Common.Errors.RemarkFormatTextIncorrect");

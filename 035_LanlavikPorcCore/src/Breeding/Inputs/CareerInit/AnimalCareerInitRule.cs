@@ -627,7 +627,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.CareerInit
                 // Use the same cycle length as IsValidPreviousCoveringDate. If the two differ, the
                 // loop condition and the date it moves to no longer describe the same earlier
                 // covering.
-                lastCoveringDate = lastCoveringDate.AddDays(-((int)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Down, weaningFertCoveringIntervalTarget, 0) + averageAgeInTheWeaning + coveringFarrowingAverageValue));
+                lastCoveringDate = lastCoveringDate.AddDays(-((int)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.ToInferior, weaningFertCoveringIntervalTarget, 0) + averageAgeInTheWeaning + coveringFarrowingAverageValue));
                 if (DateHelper.IsLessThan(lastCoveringDate, entryDate))
                 {
                     break;
@@ -678,7 +678,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.CareerInit
             bool firstCondition = lastParity > 0;
             if (firstCondition)
             {
-                var calculatedCoveringDate = coveringDate.AddDays(-((int)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Down, weaningFertCoveringInterval, 0) + averageAgeInTheWeaning + coveringFarrowingIntervalMoy));
+                var calculatedCoveringDate = coveringDate.AddDays(-((int)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.ToInferior, weaningFertCoveringInterval, 0) + averageAgeInTheWeaning + coveringFarrowingIntervalMoy));
                 if (firstCondition)
                 {
                     return calculatedCoveringDate.Subtract(birthDate).Days >= giltFirstCoveringAgeMin;

@@ -1567,7 +1567,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps
                 {
                     // Average days from weaning to first covering, rounded to one decimal with the
                     // Superior kind. Example: 23 days over 4 coverings gives 5.75 before rounding.
-                    activityFollowUpCriterion.AverageIntervalWeaningFirstCovering = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Superior, (decimal)criterion.IntervalISS1Sum / (decimal)criterion.IntervalISS1Number, 1);
+                    activityFollowUpCriterion.AverageIntervalWeaningFirstCovering = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Up, (decimal)criterion.IntervalISS1Sum / (decimal)criterion.IntervalISS1Number, 1);
                 }
 
                 activityFollowUpCriterion.CoveringOnCoveringNumber = criterion.CoveringOnCoveringNumber != null ? new decimal?((decimal)criterion.CoveringOnCoveringNumber) : null;
@@ -1575,7 +1575,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps
                 {
                     // Fertilizing coverings as a percentage of qualified coverings. Example: 45 /
                     // 50 × 100 = 90.0. It stays null when no covering was qualified.
-                    activityFollowUpCriterion.FertilizingCoveringRate = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Superior, (decimal)criterion.FertilizingCoveringNumber / (decimal)criterion.QualifiedCoveringNumber * 100, 1);
+                    activityFollowUpCriterion.FertilizingCoveringRate = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Up, (decimal)criterion.FertilizingCoveringNumber / (decimal)criterion.QualifiedCoveringNumber * 100, 1);
                 }
 
                 activityFollowUpCriterion.AbortionNumber = criterion.AbortionNumber != null ? new decimal?((decimal)criterion.AbortionNumber) : null;
@@ -1586,25 +1586,25 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps
                 activityFollowUpCriterion.TotalBornNumber = criterion.LiveBornNumber != null && criterion.StillBornNumber != null ? new decimal?((decimal)(criterion.LiveBornNumber + criterion.StillBornNumber)) : null;
                 if ((criterion.LiveBornNumber != null || criterion.StillBornNumber != null) && criterion.FarrowingNumber != null && criterion.FarrowingNumber > 0)
                 {
-                    activityFollowUpCriterion.TotalBornByParity = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Superior, (decimal)(criterion.LiveBornNumber + criterion.StillBornNumber) / (decimal)criterion.FarrowingNumber, 1);
+                    activityFollowUpCriterion.TotalBornByParity = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Up, (decimal)(criterion.LiveBornNumber + criterion.StillBornNumber) / (decimal)criterion.FarrowingNumber, 1);
                 }
 
                 activityFollowUpCriterion.LiveBornNumber = criterion.LiveBornNumber != null ? new decimal?((decimal)criterion.LiveBornNumber) : null;
                 if (criterion.LiveBornNumber != null && criterion.FarrowingNumber != null && criterion.FarrowingNumber > 0)
                 {
-                    activityFollowUpCriterion.LiveBornByParity = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Superior, (decimal)criterion.LiveBornNumber / (decimal)criterion.FarrowingNumber, 1);
+                    activityFollowUpCriterion.LiveBornByParity = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Up, (decimal)criterion.LiveBornNumber / (decimal)criterion.FarrowingNumber, 1);
                 }
 
                 activityFollowUpCriterion.StillBornNumber = criterion.StillBornNumber != null ? new decimal?((decimal)criterion.StillBornNumber) : null;
                 if (criterion.StillBornNumber != null && criterion.FarrowingNumber != null && criterion.FarrowingNumber > 0)
                 {
-                    activityFollowUpCriterion.StillBornByParity = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Superior, (decimal)criterion.StillBornNumber / (decimal)criterion.FarrowingNumber, 1);
+                    activityFollowUpCriterion.StillBornByParity = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Up, (decimal)criterion.StillBornNumber / (decimal)criterion.FarrowingNumber, 1);
                 }
 
                 if (criterion.StillBornNumber != null && (criterion.LiveBornNumber ?? 0) + (criterion.StillBornNumber ?? 0) > 0)
                 {
                     // Still born as a percentage of all born. Example: 3 / (27 + 3) × 100 = 10.0.
-                    activityFollowUpCriterion.StillBornOnTotalBornRate = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Superior, (decimal)criterion.StillBornNumber / ((criterion.LiveBornNumber ?? 0) + (criterion.StillBornNumber ?? 0)) * 100, 1);
+                    activityFollowUpCriterion.StillBornOnTotalBornRate = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Up, (decimal)criterion.StillBornNumber / ((criterion.LiveBornNumber ?? 0) + (criterion.StillBornNumber ?? 0)) * 100, 1);
                 }
 
                 activityFollowUpCriterion.MummifiedNumber = criterion.MummifiedNumber != null ? new decimal?((decimal)criterion.MummifiedNumber) : null;
@@ -1612,13 +1612,13 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps
                 {
                     // The divisor counts only farrowings where mummified piglets were entered, not
                     // all farrowings.
-                    activityFollowUpCriterion.MummifiedByParity = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Superior, (decimal)criterion.MummifiedNumber / (decimal)criterion.FarrowingWithMummifiedNumber, 1);
+                    activityFollowUpCriterion.MummifiedByParity = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Up, (decimal)criterion.MummifiedNumber / (decimal)criterion.FarrowingWithMummifiedNumber, 1);
                 }
 
                 activityFollowUpCriterion.KeptNumber = criterion.KeptNumber != null ? new decimal?((decimal)criterion.KeptNumber) : null;
                 if (criterion.KeptNumber != null && criterion.FarrowingWithKeptNumber != null && criterion.FarrowingWithKeptNumber > 0)
                 {
-                    activityFollowUpCriterion.KeptByParity = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Superior, (decimal)criterion.KeptNumber / (decimal)criterion.FarrowingWithKeptNumber, 1);
+                    activityFollowUpCriterion.KeptByParity = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Up, (decimal)criterion.KeptNumber / (decimal)criterion.FarrowingWithKeptNumber, 1);
                 }
 
                 activityFollowUpCriterion.PigletMortalityNumber = criterion.PigletMortalityNumber != null ? new decimal?((decimal)criterion.PigletMortalityNumber) : null;
@@ -1651,7 +1651,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps
                 // only. It needs at least one outside weaning.
                 if ((criterion.WeaningWeanedByNumber != null || criterion.AdoptiveWeaningWeanedByNumber != null || criterion.ArtificialWeaningWeanedByNumber != null) && criterion.WeaningNumber != null)
                 {
-                    activityFollowUpCriterion.TotalWeanedByByParity = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Superior, (decimal)((criterion.WeaningWeanedByNumber ?? 0) + (criterion.AdoptiveWeaningWeanedByNumber ?? 0) + (criterion.ArtificialWeaningWeanedByNumber ?? 0)) / (decimal)criterion.WeaningNumber, 1);
+                    activityFollowUpCriterion.TotalWeanedByByParity = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Up, (decimal)((criterion.WeaningWeanedByNumber ?? 0) + (criterion.AdoptiveWeaningWeanedByNumber ?? 0) + (criterion.ArtificialWeaningWeanedByNumber ?? 0)) / (decimal)criterion.WeaningNumber, 1);
                 }
 
                 // Piglets to wean are litter live born plus all adopted piglets, minus all removed
@@ -1664,7 +1664,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps
                 numberLoss = criterion.WeaningLiveBornNumber + (criterion.WeaningAdoptedNumber ?? 0) + (criterion.AdoptiveWeaningAdoptedNumber ?? 0) + (criterion.ArtificialWeaningAdoptedNumber ?? 0) - ((criterion.WeaningRemovedNumber ?? 0) + (criterion.AdoptiveWeaningRemovedNumber ?? 0) + (criterion.ArtificialWeaningRemovedNumber ?? 0)) - (criterion.WeaningWeanedByNumber + (criterion.AdoptiveWeaningWeanedByNumber ?? 0) + (criterion.ArtificialWeaningWeanedByNumber ?? 0));
                 if (numberLoss.HasValue && numberLiveBorn > 0)
                 {
-                    activityFollowUpCriterion.LossRateOnLiveBorn = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Superior, (decimal)numberLoss.Value / (decimal)numberLiveBorn * 100, 1);
+                    activityFollowUpCriterion.LossRateOnLiveBorn = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Up, (decimal)numberLoss.Value / (decimal)numberLiveBorn * 100, 1);
                 }
 
                 activityFollowUpCriterion.CumulativeWeanedByNumber = criterion.CumulativeWeanedByNumber;

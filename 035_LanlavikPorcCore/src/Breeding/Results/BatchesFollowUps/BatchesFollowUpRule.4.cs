@@ -449,7 +449,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
                                             WeanedAverageAge = insideBreederWeanedAverageAge,
                                             WeanedTotalWeight = insideBreederWeanedTotalWeight,
                                             WeanedAverageWeight = insideBreederWeanedAverageWeight.HasValue
-                                                ? Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Nearest, insideBreederWeanedAverageWeight.Value, 2)
+                                                ? Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, insideBreederWeanedAverageWeight.Value, 2)
                                                 : insideBreederWeanedAverageWeight
                                         };
 
@@ -539,7 +539,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
                                                 dateTmp = lastEventDate;
                                             else if (lastEventKind == BreedingEventKind.Abortion
                                                 || (lastEventKind == BreedingEventKind.Weaning && lastEventNature != BreedingEventNature.PartialWeaning))
-                                                dateTmp = lastEventDate.Value.AddDays((int)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Nearest, weaning1stCoveringIntervalAverageValue, 0));
+                                                dateTmp = lastEventDate.Value.AddDays((int)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, weaning1stCoveringIntervalAverageValue, 0));
 
                                             if (dateTmp != null)
                                                 dateTmp = PODateHelper.Max(new[] {
@@ -585,7 +585,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
                                                     || (lastEventKind == BreedingEventKind.Ultrasonography && lastEventNature == BreedingEventNature.EmptyUltrasonography))
                                                     nextCoveringDate = lastEventDate;
                                                 else if (lastEventKind == BreedingEventKind.Weaning && lastEventNature != BreedingEventNature.PartialWeaning)
-                                                    nextCoveringDate = lastEventDate.Value.AddDays((double)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Nearest, weaning1stCoveringIntervalAverageValue, 0));
+                                                    nextCoveringDate = lastEventDate.Value.AddDays((double)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, weaning1stCoveringIntervalAverageValue, 0));
 
                                                 // The expected covering date is matched to the first
                                                 // covering batch whose expected window contains it,
@@ -651,7 +651,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
                                                     || (lastEventKind == BreedingEventKind.Ultrasonography && lastEventNature == BreedingEventNature.EmptyUltrasonography))
                                                     nextCoveringDate = lastEventDate;
                                                 else if (lastEventKind == BreedingEventKind.Weaning && lastEventNature != BreedingEventNature.PartialWeaning)
-                                                    nextCoveringDate = lastEventDate.Value.AddDays((double)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Nearest, weaning1stCoveringIntervalAverageValue, 0));
+                                                    nextCoveringDate = lastEventDate.Value.AddDays((double)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, weaning1stCoveringIntervalAverageValue, 0));
 
                                                 if (nextCoveringDate != null)
                                                 {
@@ -731,7 +731,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
                                                     || (lastEventKind == BreedingEventKind.Ultrasonography && lastEventNature == BreedingEventNature.EmptyUltrasonography))
                                                     nextCoveringDate = lastEventDate;
                                                 else if (lastEventKind == BreedingEventKind.Weaning && lastEventNature != BreedingEventNature.PartialWeaning)
-                                                    nextCoveringDate = lastEventDate.Value.AddDays((double)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Nearest, weaning1stCoveringIntervalAverageValue, 0));
+                                                    nextCoveringDate = lastEventDate.Value.AddDays((double)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, weaning1stCoveringIntervalAverageValue, 0));
 
                                                 if (nextCoveringDate != null && PODateHelper.Between(nextCoveringDate.Value, startPeriod.Value, endPeriod.Value))
                                                 {
@@ -784,7 +784,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
                                                     || (lastEventKind == BreedingEventKind.Ultrasonography && lastEventNature == BreedingEventNature.EmptyUltrasonography))
                                                     nextFarrowingDate = lastEventDate.Value.AddDays(coveringFarrowingAverageValue);
                                                 else if (lastEventKind == BreedingEventKind.Weaning && lastEventNature != BreedingEventNature.PartialWeaning)
-                                                    nextFarrowingDate = lastEventDate.Value.AddDays((double)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Nearest, weaning1stCoveringIntervalAverageValue, 0)).AddDays(coveringFarrowingAverageValue);
+                                                    nextFarrowingDate = lastEventDate.Value.AddDays((double)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, weaning1stCoveringIntervalAverageValue, 0)).AddDays(coveringFarrowingAverageValue);
                                             }
 
                                             if (nextFarrowingDate != null && PODateHelper.Between(nextFarrowingDate.Value, startPeriod.Value, endPeriod.Value))
@@ -2391,7 +2391,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
                             dateTmp = lastEventDate;
                         else if (lastEventKind == BreedingEventKind.Abortion
                             || (lastEventKind == BreedingEventKind.Weaning && lastEventNature != BreedingEventNature.PartialWeaning))
-                            dateTmp = lastEventDate.Value.AddDays((int)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Nearest, weaning1stCoveringIntervalAverageValue, 0));
+                            dateTmp = lastEventDate.Value.AddDays((int)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, weaning1stCoveringIntervalAverageValue, 0));
 
                         if (dateTmp != null)
                             dateTmp = PODateHelper.Max(new[] {
@@ -2430,7 +2430,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
                                 || (lastEventKind == BreedingEventKind.Ultrasonography && lastEventNature == BreedingEventNature.EmptyUltrasonography))
                                 nextCoveringDate = lastEventDate;
                             else if (lastEventKind == BreedingEventKind.Weaning && lastEventNature != BreedingEventNature.PartialWeaning)
-                                nextCoveringDate = lastEventDate.Value.AddDays((double)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Nearest, weaning1stCoveringIntervalAverageValue, 0));
+                                nextCoveringDate = lastEventDate.Value.AddDays((double)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, weaning1stCoveringIntervalAverageValue, 0));
 
                             if (nextCoveringDate != null)
                             {
@@ -2488,7 +2488,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
                                 || (lastEventKind == BreedingEventKind.Ultrasonography && lastEventNature == BreedingEventNature.EmptyUltrasonography))
                                 nextCoveringDate = lastEventDate;
                             else if (lastEventKind == BreedingEventKind.Weaning && lastEventNature != BreedingEventNature.PartialWeaning)
-                                nextCoveringDate = lastEventDate.Value.AddDays((double)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Nearest, weaning1stCoveringIntervalAverageValue, 0));
+                                nextCoveringDate = lastEventDate.Value.AddDays((double)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, weaning1stCoveringIntervalAverageValue, 0));
 
                             if (nextCoveringDate != null)
                             {
@@ -2562,7 +2562,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
                                 || (lastEventKind == BreedingEventKind.Ultrasonography && lastEventNature == BreedingEventNature.EmptyUltrasonography))
                                 nextCoveringDate = lastEventDate;
                             else if (lastEventKind == BreedingEventKind.Weaning && lastEventNature != BreedingEventNature.PartialWeaning)
-                                nextCoveringDate = lastEventDate.Value.AddDays((double)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Nearest, weaning1stCoveringIntervalAverageValue, 0));
+                                nextCoveringDate = lastEventDate.Value.AddDays((double)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, weaning1stCoveringIntervalAverageValue, 0));
 
                             if (nextCoveringDate != null && PODateHelper.Between(nextCoveringDate.Value, startPeriod.Value, endPeriod.Value))
                             {
@@ -2610,7 +2610,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
                                 || (lastEventKind == BreedingEventKind.Ultrasonography && lastEventNature == BreedingEventNature.EmptyUltrasonography))
                                 nextFarrowingDate = lastEventDate.Value.AddDays(coveringFarrowingAverageValue);
                             else if (lastEventKind == BreedingEventKind.Weaning && lastEventNature != BreedingEventNature.PartialWeaning)
-                                nextFarrowingDate = lastEventDate.Value.AddDays((double)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Nearest, weaning1stCoveringIntervalAverageValue, 0)).AddDays(coveringFarrowingAverageValue);
+                                nextFarrowingDate = lastEventDate.Value.AddDays((double)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, weaning1stCoveringIntervalAverageValue, 0)).AddDays(coveringFarrowingAverageValue);
                         }
 
                         if (nextFarrowingDate != null && PODateHelper.Between(nextFarrowingDate.Value, startPeriod.Value, endPeriod.Value))

@@ -345,12 +345,12 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions
                         // has been counted, so Number is at least 1 once the counters have run.
                         if (summaryPercent.Number > 0)
                         {
-                            bodyConditionSummary.Rate = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Round,
+                            bodyConditionSummary.Rate = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near,
                                                                           bodyConditionSummary.Number.Value / (decimal)summaryPercent.Number.Value * 100, 1);
                             // This is recomputed for each row sharing the key. The result is the
                             // same every time, total over count rounded to one decimal. For
                             // example, a total of 132 over 40 scores gives 3.3.
-                            summaryPercent.Average = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Round, summaryPercent.Total.Value / (decimal)summaryPercent.Number.Value, 1);
+                            summaryPercent.Average = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, summaryPercent.Total.Value / (decimal)summaryPercent.Number.Value, 1);
                         }
                     }
                 }
@@ -466,7 +466,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions
             {
                 if (bodyConditionValue.Number > 0)
                 {
-                    bodyConditionValue.Average = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Round, bodyConditionValue.Total.Value / (decimal)bodyConditionValue.Number.Value, 1);
+                    bodyConditionValue.Average = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, bodyConditionValue.Total.Value / (decimal)bodyConditionValue.Number.Value, 1);
                 }
             }
         }

@@ -64,12 +64,12 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions
                         // which rounds up to 13 and becomes "013".
                         if (bodyConditionValue.BodyConditionKey.BodyConditionKind == BodyConditionKind.Backfat)
                         {
-                            value = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.ToPlusInfinity, bodyConditionValue.Value / 10, 0);
+                            value = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Up, bodyConditionValue.Value / 10, 0);
                             idValue = value.ToString("000", CultureInfo.InvariantCulture);
                         }
                         else
                         {
-                            value = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.ToPlusInfinity, bodyConditionValue.Value, 0);
+                            value = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Up, bodyConditionValue.Value, 0);
                             idValue = value.ToString("000", CultureInfo.InvariantCulture);
                         }
 
@@ -150,11 +150,11 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions
 
                                 if (bodyConditionValue.BodyConditionKey.BodyConditionKind == BodyConditionKind.Backfat)
                                 {
-                                    idValueN1 = (Lanlavik.Math.Round(Lanlavik.Math.RoundKind.ToPlusInfinity, nParityBodyConditionValue.Value / 10, 0)).ToString("000", CultureInfo.InvariantCulture);
+                                    idValueN1 = (Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Up, nParityBodyConditionValue.Value / 10, 0)).ToString("000", CultureInfo.InvariantCulture);
                                 }
                                 else
                                 {
-                                    idValueN1 = (Lanlavik.Math.Round(Lanlavik.Math.RoundKind.ToPlusInfinity, nParityBodyConditionValue.Value, 0)).ToString("000", CultureInfo.InvariantCulture);
+                                    idValueN1 = (Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Up, nParityBodyConditionValue.Value, 0)).ToString("000", CultureInfo.InvariantCulture);
                                 }
 
                                 if (idValueN1.Equals(id))
@@ -183,11 +183,11 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions
                                         // backfat 180 at farrowing and 150 elaborated, the
                                         // difference is 30, which gives 3, plus 500 gives "503".
                                         // The title builder takes 500 back off to show the value.
-                                        idValueN1 = (Lanlavik.Math.Round(Lanlavik.Math.RoundKind.ToPlusInfinity, dValue / 10, 0) + 500).ToString("000", CultureInfo.InvariantCulture);
+                                        idValueN1 = (Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Up, dValue / 10, 0) + 500).ToString("000", CultureInfo.InvariantCulture);
                                     }
                                     else
                                     {
-                                        idValueN1 = (Lanlavik.Math.Round(Lanlavik.Math.RoundKind.ToPlusInfinity, dValue, 0) + 500).ToString("000", CultureInfo.InvariantCulture);
+                                        idValueN1 = (Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Up, dValue, 0) + 500).ToString("000", CultureInfo.InvariantCulture);
                                     }
 
                                     if (idValueN1.Equals(id))

@@ -717,15 +717,15 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions
                 // 140. The first two branches are the same calculation.
                 if (minValue < maxLine)
                 {
-                    minScale = (int)Lanlavik.Math.Round((Lanlavik.Math.RoundKind.Down), Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Down, (decimal)minValue / 2, 0) * 2, 0);
+                    minScale = (int)Lanlavik.Math.Round((Lanlavik.Math.RoundKind.ToInferior), Lanlavik.Math.Round(Lanlavik.Math.RoundKind.ToInferior, (decimal)minValue / 2, 0) * 2, 0);
                 }
                 else if (minValue < maxScale2)
                 {
-                    minScale = (int)Lanlavik.Math.Round((Lanlavik.Math.RoundKind.Down), Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Down, (decimal)minValue / 2, 0) * 2, 0);
+                    minScale = (int)Lanlavik.Math.Round((Lanlavik.Math.RoundKind.ToInferior), Lanlavik.Math.Round(Lanlavik.Math.RoundKind.ToInferior, (decimal)minValue / 2, 0) * 2, 0);
                 }
                 else
                 {
-                    minScale = (int)Lanlavik.Math.Round((Lanlavik.Math.RoundKind.Down), Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Down, (decimal)minValue / 10, 0) * 10, 0);
+                    minScale = (int)Lanlavik.Math.Round((Lanlavik.Math.RoundKind.ToInferior), Lanlavik.Math.Round(Lanlavik.Math.RoundKind.ToInferior, (decimal)minValue / 10, 0) * 10, 0);
                 }
             }
             return minScale;
@@ -763,7 +763,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions
                 // For ranges up to 26 that are not a multiple of 5, the step is half the range, so
                 // usually 2 steps. An odd range truncates in the integer division, so 7 gives a
                 // step of 4 and 7/4 = 1.
-                axisInterval = (int)Lanlavik.Math.Round((Lanlavik.Math.RoundKind.None), (decimal)validInterval / 2, 0);
+                axisInterval = (int)Lanlavik.Math.Round((Lanlavik.Math.RoundKind.Near), (decimal)validInterval / 2, 0);
             }
             else if (validInterval % 10 == 0)
             {

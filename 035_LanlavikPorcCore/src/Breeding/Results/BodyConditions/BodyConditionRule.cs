@@ -750,7 +750,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions
                     {
                         // The result is a percentage rounded to one decimal. Example: 3 of 8
                         // values gives 3 / 8 × 100 = 37.5.
-                        bodyConditionSummary.Rate = Math.Round(Math.RoundKind.Standard, bodyConditionSummary.Number.Value / averageClassClassSummary.Number.Value * 100, 1);
+                        bodyConditionSummary.Rate = Math.Round(Math.RoundKind.Near, bodyConditionSummary.Number.Value / averageClassClassSummary.Number.Value * 100, 1);
                     }
                 }
             }

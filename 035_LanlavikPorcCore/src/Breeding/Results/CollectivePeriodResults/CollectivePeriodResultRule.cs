@@ -90,11 +90,11 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults
             }
             else if (target >= (decimal)0.75 && target <= (decimal)10)
             {
-                result = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Floor, target, 0);
+                result = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.ToInferior, target, 0);
             }
             else
             {
-                result = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Floor, target / 10, 0) * 10;
+                result = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.ToInferior, target / 10, 0) * 10;
             }
 
             return result;

@@ -102,7 +102,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.FertilityAnalyses
                     // by whole weeks to the one nearest the event. Example: end date on day 56,
                     // window starts day 50; an event on day 10 gives 40/7 ≈ 5.71, rounded to 6, so
                     // the start is day 50 - 42 = day 8.
-                    return startDate.AddDays(-1 * (Math.Round(Math.RoundKind.Default, (startDate - eventDate).Days / 7.0, 0) * 7));
+                    return startDate.AddDays(-1 * (Math.Round(Math.RoundKind.Near, (startDate - eventDate).Days / 7.0, 0) * 7));
 
                 case FertilityAnalysisPeriodDuration.Month:
                     // Month, trimester and year periods are calendar-aligned and ignore
@@ -143,7 +143,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.FertilityAnalyses
                     // date on the same dayNumber grid anchored at the analysis end. Example:
                     // dayNumber 10, end day 100, window starts day 91; an event on day 64 gives
                     // 27/10 = 2.7, rounded to 3, so the start is day 61.
-                    return startDate.AddDays(-1 * (Math.Round(Math.RoundKind.Default, (((double)(startDate - eventDate).Days) / ((double)dayNumber.Value)), 0) * dayNumber.Value));
+                    return startDate.AddDays(-1 * (Math.Round(Math.RoundKind.Near, (((double)(startDate - eventDate).Days) / ((double)dayNumber.Value)), 0) * dayNumber.Value));
             }
         }
 

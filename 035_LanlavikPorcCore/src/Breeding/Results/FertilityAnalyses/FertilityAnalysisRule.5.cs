@@ -1106,11 +1106,11 @@ namespace Lanlavik.Porc.Core.Breeding.Results.FertilityAnalyses
                                             NoDivideByZero(coveringLast.LiveBornNumber + coveringLast.StillBornNumber + coveringLast.AdoptedNumber - coveringLast.RemovedNumber) * centi;
                                         if (coveringLast.LossRateOnLiveBorn.HasValue)
                                         {
-                                            coveringLast.LossRateOnLiveBorn = Math.Round(Math.RoundKind.Round, coveringLast.LossRateOnLiveBorn.Value, 2);
+                                            coveringLast.LossRateOnLiveBorn = Math.Round(Math.RoundKind.Near, coveringLast.LossRateOnLiveBorn.Value, 2);
                                         }
                                         if (coveringLast.LossRateOnTotalBorn.HasValue)
                                         {
-                                            coveringLast.LossRateOnTotalBorn = Math.Round(Math.RoundKind.Round, coveringLast.LossRateOnTotalBorn.Value, 2);
+                                            coveringLast.LossRateOnTotalBorn = Math.Round(Math.RoundKind.Near, coveringLast.LossRateOnTotalBorn.Value, 2);
                                         }
                                     }
                                     coveringInProgress = false;

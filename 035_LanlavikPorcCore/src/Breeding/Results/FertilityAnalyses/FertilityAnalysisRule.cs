@@ -200,7 +200,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.FertilityAnalyses
 
             // Midpoints round away from zero: 2.345 with 2 decimals gives 2.35, and -2.345 gives
             // -2.35.
-            return Math.Round(Math.RoundKind.AwayFromZero, value.Value, (int)decimalNumber);
+            return Math.Round(Math.RoundKind.Near, value.Value, (int)decimalNumber);
         }
 
 		/// <summary>

@@ -132,7 +132,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows
                             // currentCoveringNumber == 0 means the covering was already added to
                             // the group, so the empty scan is booked as an exit in the week of the
                             // scan. When the count is still pending, no exit is booked.
-                            if (lastEventKind == BreedingEventKind.Pregnancy && lastEventNature == BreedingEventNature.Empty && currentCoveringNumber == 0)
+                            if (lastEventKind == BreedingEventKind.Ultrasonography && lastEventNature == BreedingEventNature.UltrasonographyNegative && currentCoveringNumber == 0)
                             {
                                 // Gestation week of the exit, counted from the covering: whole
                                 // days divided by 7 with integer division, plus 1, capped at 17.
@@ -154,7 +154,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows
                             // A sow still confirmed pregnant has not exited. Without the detail
                             // list, her held covering is added now, and her expected farrowing
                             // date feeds the group's earliest farrowing date.
-                            if (lastEventKind == BreedingEventKind.Pregnancy && lastEventNature == BreedingEventNature.Gestation)
+                            if (lastEventKind == BreedingEventKind.Ultrasonography && lastEventNature == BreedingEventNature.UltrasonographyPositive)
                             {
                                 if (isDetailBreeder)
                                 {
@@ -187,7 +187,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows
                             // A plain covering, or a doubtful scan, with nothing after it is
                             // treated like a gestation still in progress, measured up to the
                             // observation date.
-                            if (lastEventKind == BreedingEventKind.Covering || (lastEventKind == BreedingEventKind.Pregnancy && lastEventNature == BreedingEventNature.Doubtful))
+                            if (lastEventKind == BreedingEventKind.Covering || (lastEventKind == BreedingEventKind.Ultrasonography && lastEventNature == BreedingEventNature.UltrasonographyDoubtful))
                             {
                                 if (isDetailBreeder)
                                 {
@@ -245,7 +245,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows
                                 farrowingEventNature = item.Nature;
                                 // When an empty scan came before this heat, the exit is dated and
                                 // classified by the scan rather than by the heat.
-                                if (lastEventKind == BreedingEventKind.Pregnancy && lastEventNature == BreedingEventNature.Empty)
+                                if (lastEventKind == BreedingEventKind.Ultrasonography && lastEventNature == BreedingEventNature.UltrasonographyNegative)
                                 {
                                     farrowingEventDate = lastEventDate;
                                     farrowingEventKind = lastEventKind;
@@ -279,7 +279,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows
                                 farrowingEventDate = item.EventDate;
                                 farrowingEventKind = item.Kind;
                                 farrowingEventNature = item.Nature;
-                                if (lastEventKind == BreedingEventKind.Pregnancy && lastEventNature == BreedingEventNature.Empty)
+                                if (lastEventKind == BreedingEventKind.Ultrasonography && lastEventNature == BreedingEventNature.UltrasonographyNegative)
                                 {
                                     farrowingEventDate = lastEventDate;
                                     farrowingEventKind = lastEventKind;
@@ -450,13 +450,13 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows
                             {
                                 // Self-weaning only records the piglets weaned by this sow. They
                                 // are added to the total at the real weaning that follows.
-                                case BreedingEventNature.SelfWeaning:
+                                case BreedingEventNature.WeaningPartial:
                                     if (isExitPending)
                                     {
                                         currentAdoptedByPiglets = weaningData.WeanedByNumber;                                           
                                     }
                                     break;
-                                case BreedingEventNature.Weaning:
+                                case BreedingEventNature.WeaningStandard:
                                     // isExitPending is still true here after a farrowing, because
                                     // the farrowing branch does not clear it. The weaning is what
                                     // ends the cycle.
@@ -476,7 +476,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows
                                         isExitPending = false;
                                     }
                                     break;
-                                case BreedingEventNature.PeriodicalWeaning:
+                                case BreedingEventNature.WeaningAdoptif:
                                     // A periodical weaning is grouped on its own event, not on the
                                     // sow's current covering, and it reads WeanedAverageAge.Value,
                                     // which must be set.
@@ -561,7 +561,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows
                         SowCareerResultBreedingOutput outputData = item as SowCareerResultBreedingOutput;
                         // Remembered across events so that a later covering of a sow that already
                         // left the unit is not taken into a period.
-                        isLastOutput = item.Nature == BreedingEventNature.Outputing && item.EventInUP;
+                        isLastOutput = item.Nature == BreedingEventNature.OutputStandard && item.EventInUP;
                         if (isExitPending)
                         {
                             if (currentCoveringNumber == 0)
@@ -570,7 +570,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows
                                 farrowingEventKind = item.Kind;
                                 farrowingEventNature = item.Nature;
                                 farrowingEventLeavingMode = outputData.LeavingReason;
-                                Boolean isLastEmpty = lastEventKind == BreedingEventKind.Pregnancy && lastEventNature == BreedingEventNature.Empty;
+                                Boolean isLastEmpty = lastEventKind == BreedingEventKind.Ultrasonography && lastEventNature == BreedingEventNature.UltrasonographyNegative;
                                 // An exit after an empty scan is booked as the scan when the sow
                                 // left empty, or when the time since covering exceeds the maximum
                                 // covering-to-farrowing interval. The week is then counted up to
@@ -591,7 +591,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows
                                     // Otherwise the week is counted up to the output date, but an
                                     // earlier empty scan still gives the exit kind unless the sow
                                     // left productive.
-                                    if (isLastEmpty && outputData.PregnancyState != PregnancyState.Productive)
+                                    if (isLastEmpty && outputData.PregnancyState != PregnancyState.Full)
                                     {
                                         farrowingEventDate = lastEventDate;
                                         farrowingEventKind = lastEventKind;
@@ -621,10 +621,10 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows
                 lastEarTagNo = item.EarTagNo;
                 lastBreedId = item.BreedId;
                 lastToCull = item.ToCull;
-                // NullEvent and Output do not become the sow's last event. An empty scan before an
+                // None and Output do not become the sow's last event. An empty scan before an
                 // output therefore stays visible to the end-of-list checks, and currentParity is
                 // not moved by them.
-                if (!(item.Kind == BreedingEventKind.NullEvent || item.Kind == BreedingEventKind.Output))
+                if (!(item.Kind == BreedingEventKind.None || item.Kind == BreedingEventKind.Output))
                 {
                     lastEventKind = item.Kind;
                     lastEventNature = item.Nature;
@@ -644,7 +644,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows
             // here with the same rules as in the loop.
             if (isExitPending)
             {
-                if (lastEventKind == BreedingEventKind.Pregnancy && lastEventNature == BreedingEventNature.Empty && currentCoveringNumber == 0)
+                if (lastEventKind == BreedingEventKind.Ultrasonography && lastEventNature == BreedingEventNature.UltrasonographyNegative && currentCoveringNumber == 0)
                 {
                     currentWeekOrder = System.Math.Min(System.Math.Abs(lastEventDate.Value.Subtract(coveringDate.Value).Days / 7) + 1, 17);
                     if (isDetailBreeder)
@@ -657,7 +657,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows
                         UpdateOutputWeekOrder(gfcDataRow, dicoGestationFlowWeek, currentWeekOrder, lastEventKind.Value, null, null, currentParity, dicoGestationFlowParity);
                     }
                 }
-                if (lastEventKind == BreedingEventKind.Pregnancy && lastEventNature == BreedingEventNature.Gestation)
+                if (lastEventKind == BreedingEventKind.Ultrasonography && lastEventNature == BreedingEventNature.UltrasonographyPositive)
                 {
                     if (isDetailBreeder)
                     {
@@ -678,7 +678,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows
                     }
                 }
 
-                if (lastEventKind == BreedingEventKind.Covering || (lastEventKind == BreedingEventKind.Pregnancy && lastEventNature == BreedingEventNature.Doubtful))
+                if (lastEventKind == BreedingEventKind.Covering || (lastEventKind == BreedingEventKind.Ultrasonography && lastEventNature == BreedingEventNature.UltrasonographyDoubtful))
                 {
                     if (isDetailBreeder)
                     {
@@ -765,8 +765,8 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows
                     case BreedingEventKind.Heat:
                         batchExit = BatchExitKind.Heat;
                         break;
-                    case BreedingEventKind.Pregnancy:
-                        batchExit = BatchExitKind.EmptyUltrasonography;
+                    case BreedingEventKind.Ultrasonography:
+                        batchExit = BatchExitKind.EmptyUltrasonographie;
                         break;
                     case BreedingEventKind.Abortion:
                         batchExit = BatchExitKind.Abortion;
@@ -776,22 +776,22 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows
                     case BreedingEventKind.Output:
                         if (pregnancy == PregnancyState.Empty)
                         {
-                            batchExit = BatchExitKind.EmptyReformed;
+                            batchExit = BatchExitKind.EmptyReformedFemale;
                         } else
                         {
-                            if (leavingReason == LeavingMode.Deceased)
+                            if (leavingReason == LeavingMode.Death)
                             {
-                                batchExit = BatchExitKind.Dead;
+                                batchExit = BatchExitKind.DeadFemale;
                             }
                             else
                             {
-                                if (leavingReason == LeavingMode.Euthanized)
+                                if (leavingReason == LeavingMode.Euthanasia)
                                 {
-                                    batchExit = BatchExitKind.Euthanized;
+                                    batchExit = BatchExitKind.EuthanizedFemale;
                                 }
                                 else
                                 {
-                                    batchExit = BatchExitKind.ReformedOther;
+                                    batchExit = BatchExitKind.ReformedOtherFemale;
                                 }
                             }
                         }
@@ -868,7 +868,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows
                         // Average covering date: the observation date minus the rounded average of
                         // covering days. For example, 3 coverings totalling 31 days give 10.33,
                         // which rounds to 10 days back.
-                        dataRow.CoveringDate = observationDate.AddDays((Double)(-Math.Round(Math.RoundKind.RoundTradi, (Decimal)semiElaboratedCriterion.CoveringDays.Value / (Decimal)PONumericHelper.Nvl(semiElaboratedCriterion.CoveringNumber, 1), 0)));
+                        dataRow.CoveringDate = observationDate.AddDays((Double)(-Math.Round(Math.RoundKind.Near, (Decimal)semiElaboratedCriterion.CoveringDays.Value / (Decimal)PONumericHelper.Nvl(semiElaboratedCriterion.CoveringNumber, 1), 0)));
                     }
                     dataRow.CoveringNumber = semiElaboratedCriterion.CoveringNumber;
                     // Negative when fewer coverings than the target were made. It stays null when
@@ -904,7 +904,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows
                         dataRow.FarrowingTargetGapNumber = dataRow.FarrowingNumber - batchFarrowingNumberTarget;
                         // Farrowing rate in percent, with one decimal. For example, 28 / 32 * 100
                         // gives 87.5.
-                        dataRow.FarrowingRate = Math.Round(Math.RoundKind.RoundTradi, (Decimal)dataRow.FarrowingNumber.Value / (Decimal)PONumericHelper.Nvl(dataRow.CoveringNumber, 1) * 100, 1);
+                        dataRow.FarrowingRate = Math.Round(Math.RoundKind.Near, (Decimal)dataRow.FarrowingNumber.Value / (Decimal)PONumericHelper.Nvl(dataRow.CoveringNumber, 1) * 100, 1);
                     }
                     else
                     {                        
@@ -912,22 +912,22 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows
                         // (coverings × rate, rounded), capped by the sows still pregnant, and
                         // never below the farrowings already made. For example, 32 × 0.875 = 28
                         // and 26 still pregnant gives 26; with 27 already farrowed it gives 27.
-                        dataRow.FarrowingExpectedNumber = (Int32)System.Math.Max(System.Math.Min(Math.Round(Math.RoundKind.RoundTradi, (Decimal)dataRow.CoveringNumber * batchFarrowingRateTarget, 0), (Decimal)dataRow.FarrowingExpectedNumber), (Decimal)PONumericHelper.Nvl(dataRow.FarrowingNumber, 0));                        
+                        dataRow.FarrowingExpectedNumber = (Int32)System.Math.Max(System.Math.Min(Math.Round(Math.RoundKind.Near, (Decimal)dataRow.CoveringNumber * batchFarrowingRateTarget, 0), (Decimal)dataRow.FarrowingExpectedNumber), (Decimal)PONumericHelper.Nvl(dataRow.FarrowingNumber, 0));                        
                         // Expected live-born piglets: the actual count plus each farrowing still
                         // expected times the target live-born per litter. For example, 300 + 2 ×
                         // 14 = 328.
-                        dataRow.LiveBornExpectedNumber = (Int32)Math.Round(Math.RoundKind.RoundTradi, (Decimal)dataRow.LiveBornNumber.GetValueOrDefault() + (Decimal)(dataRow.FarrowingExpectedNumber - dataRow.FarrowingNumber.GetValueOrDefault()) * calcDenom, 0);
+                        dataRow.LiveBornExpectedNumber = (Int32)Math.Round(Math.RoundKind.Near, (Decimal)dataRow.LiveBornNumber.GetValueOrDefault() + (Decimal)(dataRow.FarrowingExpectedNumber - dataRow.FarrowingNumber.GetValueOrDefault()) * calcDenom, 0);
                         // The real rate and target gap are left null while the group is open, and
                         // the sum and average steps skip them.
                         dataRow.FarrowingTargetGapNumber = null;
                         dataRow.FarrowingRate = null;
                     }                      
                     dataRow.FarrowingExpectedTargetGapNumber = dataRow.FarrowingExpectedNumber - batchFarrowingNumberTarget;
-                    dataRow.FarrowingExpectedRate = Math.Round(Math.RoundKind.RoundTradi, (Decimal)dataRow.FarrowingExpectedNumber / (Decimal)PONumericHelper.Nvl(dataRow.CoveringNumber, 1) * 100, 1);                    
+                    dataRow.FarrowingExpectedRate = Math.Round(Math.RoundKind.Near, (Decimal)dataRow.FarrowingExpectedNumber / (Decimal)PONumericHelper.Nvl(dataRow.CoveringNumber, 1) * 100, 1);                    
                     // Expected weaned piglets: those already weaned, plus the live-born not yet
                     // weaned, plus those from farrowings still expected, with the last two reduced
                     // by the target loss share.
-                    dataRow.TotalWeanedByExpectedNumber = (Int32)Math.Round(Math.RoundKind.RoundTradi, (Decimal)dataRow.TotalWeanedByNumber.GetValueOrDefault() + (Decimal)(dataRow.LiveBornNumber.GetValueOrDefault() - semiElaboratedCriterion.WeaningLiveBornNumber.GetValueOrDefault()) * (Decimal.One - weaningPigletsGapNumberByLitterTarget) + (Decimal)(dataRow.FarrowingExpectedNumber - dataRow.FarrowingNumber.GetValueOrDefault()) * calcDenom * (Decimal.One - weaningPigletsGapNumberByLitterTarget), 0);
+                    dataRow.TotalWeanedByExpectedNumber = (Int32)Math.Round(Math.RoundKind.Near, (Decimal)dataRow.TotalWeanedByNumber.GetValueOrDefault() + (Decimal)(dataRow.LiveBornNumber.GetValueOrDefault() - semiElaboratedCriterion.WeaningLiveBornNumber.GetValueOrDefault()) * (Decimal.One - weaningPigletsGapNumberByLitterTarget) + (Decimal)(dataRow.FarrowingExpectedNumber - dataRow.FarrowingNumber.GetValueOrDefault()) * calcDenom * (Decimal.One - weaningPigletsGapNumberByLitterTarget), 0);
 
                     result.Add(dataRow);
                 }
@@ -1136,22 +1136,22 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows
                     tempResult.GestationFlowWeeks[s].CoveringOnCoveringNumber = tempResult.GestationFlowWeeks[s].CoveringOnCoveringNumber.GetValueOrDefault() + (criteria[r].GestationFlowWeeks[s].PregnancyNumber == null ? 0 : 1);
                 }
             }
-            result.CoveringNumber = (Int32)Math.Round(Math.RoundKind.RoundTradi, (Decimal)totalCoveringNumber / (Decimal)PONumericHelper.Nvl(countRow, 1), 0);
-            result.CoveringTargetGapNumber = (Int32)Math.Round(Math.RoundKind.RoundTradi, (Decimal)totalCoveringTargetGapNumber / (Decimal)PONumericHelper.Nvl(countRow, 1), 0);
-            result.CoveringGiltNumber = (Int32)Math.Round(Math.RoundKind.RoundTradi, (Decimal)totalCoveringGiltNumber / (Decimal)PONumericHelper.Nvl(countRow, 1), 0);
-            result.FarrowingNumber = (Int32)Math.Round(Math.RoundKind.RoundTradi, (Decimal)totalFarrowingNumber / (Decimal)PONumericHelper.Nvl(countWeekFarrowing, 1), 0);
-            result.FarrowingExpectedNumber = (Int32)Math.Round(Math.RoundKind.RoundTradi, (Decimal)totalFarrowingExpectedNumber / (Decimal)PONumericHelper.Nvl(countRow, 1), 0);
-            result.FarrowingTargetGapNumber = (Int32)Math.Round(Math.RoundKind.RoundTradi, (Decimal)totalFarrowingTargetGapNumber / (Decimal)PONumericHelper.Nvl(countWeekFarrowing, 1), 0);
-            result.FarrowingExpectedTargetGapNumber = (Int32)Math.Round(Math.RoundKind.RoundTradi, (Decimal)totalFarrowingExpectedTargetGapNumber / (Decimal)PONumericHelper.Nvl(countRow, 1), 0);
+            result.CoveringNumber = (Int32)Math.Round(Math.RoundKind.Near, (Decimal)totalCoveringNumber / (Decimal)PONumericHelper.Nvl(countRow, 1), 0);
+            result.CoveringTargetGapNumber = (Int32)Math.Round(Math.RoundKind.Near, (Decimal)totalCoveringTargetGapNumber / (Decimal)PONumericHelper.Nvl(countRow, 1), 0);
+            result.CoveringGiltNumber = (Int32)Math.Round(Math.RoundKind.Near, (Decimal)totalCoveringGiltNumber / (Decimal)PONumericHelper.Nvl(countRow, 1), 0);
+            result.FarrowingNumber = (Int32)Math.Round(Math.RoundKind.Near, (Decimal)totalFarrowingNumber / (Decimal)PONumericHelper.Nvl(countWeekFarrowing, 1), 0);
+            result.FarrowingExpectedNumber = (Int32)Math.Round(Math.RoundKind.Near, (Decimal)totalFarrowingExpectedNumber / (Decimal)PONumericHelper.Nvl(countRow, 1), 0);
+            result.FarrowingTargetGapNumber = (Int32)Math.Round(Math.RoundKind.Near, (Decimal)totalFarrowingTargetGapNumber / (Decimal)PONumericHelper.Nvl(countWeekFarrowing, 1), 0);
+            result.FarrowingExpectedTargetGapNumber = (Int32)Math.Round(Math.RoundKind.Near, (Decimal)totalFarrowingExpectedTargetGapNumber / (Decimal)PONumericHelper.Nvl(countRow, 1), 0);
             // The average rate is pooled: total farrowings over total coverings of completed
             // groups, not the mean of each group's rate. For example, 28/32 and 20/20 give 48/52 =
             // 92.3 %.
-            result.FarrowingRate = Math.Round(Math.RoundKind.RoundTradi, (Decimal)totalFarrowingNumber / (Decimal)PONumericHelper.Nvl(totalCoveringFarrowingNumber, 1) * 100, 1);
-            result.FarrowingExpectedRate = Math.Round(Math.RoundKind.RoundTradi, (Decimal)totalFarrowingExpectedNumber / (Decimal)PONumericHelper.Nvl(totalCoveringNumber, 1) * 100, 1);
-            result.LiveBornNumber = (Int32)Math.Round(Math.RoundKind.RoundTradi, (Decimal)totalLiveBornNumber / (Decimal)PONumericHelper.Nvl(countWeekFarrowing, 1), 0);
-            result.LiveBornExpectedNumber = (Int32)Math.Round(Math.RoundKind.RoundTradi, (Decimal)totalLiveBornExpectedNumber / (Decimal)PONumericHelper.Nvl(countRow, 1), 0);
-            result.TotalWeanedByNumber = (Int32)Math.Round(Math.RoundKind.RoundTradi, (Decimal)totalTotalWeanedByNumber / (Decimal)PONumericHelper.Nvl(countWeaning, 1), 0);
-            result.TotalWeanedByExpectedNumber = (Int32)Math.Round(Math.RoundKind.RoundTradi, (Decimal)totalTotalWeanedByExpectedNumber / (Decimal)PONumericHelper.Nvl(countRow, 1), 0);            
+            result.FarrowingRate = Math.Round(Math.RoundKind.Near, (Decimal)totalFarrowingNumber / (Decimal)PONumericHelper.Nvl(totalCoveringFarrowingNumber, 1) * 100, 1);
+            result.FarrowingExpectedRate = Math.Round(Math.RoundKind.Near, (Decimal)totalFarrowingExpectedNumber / (Decimal)PONumericHelper.Nvl(totalCoveringNumber, 1) * 100, 1);
+            result.LiveBornNumber = (Int32)Math.Round(Math.RoundKind.Near, (Decimal)totalLiveBornNumber / (Decimal)PONumericHelper.Nvl(countWeekFarrowing, 1), 0);
+            result.LiveBornExpectedNumber = (Int32)Math.Round(Math.RoundKind.Near, (Decimal)totalLiveBornExpectedNumber / (Decimal)PONumericHelper.Nvl(countRow, 1), 0);
+            result.TotalWeanedByNumber = (Int32)Math.Round(Math.RoundKind.Near, (Decimal)totalTotalWeanedByNumber / (Decimal)PONumericHelper.Nvl(countWeaning, 1), 0);
+            result.TotalWeanedByExpectedNumber = (Int32)Math.Round(Math.RoundKind.Near, (Decimal)totalTotalWeanedByExpectedNumber / (Decimal)PONumericHelper.Nvl(countRow, 1), 0);            
             for (Int32 s = 0; s < 17; s++)
             {
                 result.GestationFlowWeeks.Add(new GestationFlowDetailWeek());
@@ -1160,11 +1160,11 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows
                 {
                     // The divisor is at least 1 here, because the pregnant sum is set only when a
                     // row had a count.
-                    result.GestationFlowWeeks[s].PregnancyNumber = (Int32)Math.Round(Math.RoundKind.RoundTradi, (Decimal)tempResult.GestationFlowWeeks[s].PregnancyNumber.Value / (Decimal)tempResult.GestationFlowWeeks[s].CoveringOnCoveringNumber.Value, 0);
+                    result.GestationFlowWeeks[s].PregnancyNumber = (Int32)Math.Round(Math.RoundKind.Near, (Decimal)tempResult.GestationFlowWeeks[s].PregnancyNumber.Value / (Decimal)tempResult.GestationFlowWeeks[s].CoveringOnCoveringNumber.Value, 0);
                 }
                 // The expected counts are averaged over every row passed in, including rows
                 // without coverings.
-                result.GestationFlowWeeks[s].PregnancyExpectedNumber = (Int32)Math.Round(Math.RoundKind.RoundTradi, (Decimal)tempResult.GestationFlowWeeks[s].PregnancyExpectedNumber / (Decimal)criteria.Count, 0);
+                result.GestationFlowWeeks[s].PregnancyExpectedNumber = (Int32)Math.Round(Math.RoundKind.Near, (Decimal)tempResult.GestationFlowWeeks[s].PregnancyExpectedNumber / (Decimal)criteria.Count, 0);
             }
             return result;
         }
@@ -1188,7 +1188,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows
             Decimal farrowingRate = (preferenceTarget.BatchCoveringNumberTarget.GetValueOrDefault() > 0 && preferenceTarget.BatchFarrowingNumberTarget.GetValueOrDefault() > 0 ? (Decimal)preferenceTarget.BatchFarrowingNumberTarget.GetValueOrDefault() / (Decimal)preferenceTarget.BatchCoveringNumberTarget.GetValueOrDefault() : 0);
 
             // This target rate is rounded to two decimals, where the computed rates use one.
-            result.FarrowingRate = Math.Round(Math.RoundKind.RoundTradi, farrowingRate * 100, 2);
+            result.FarrowingRate = Math.Round(Math.RoundKind.Near, farrowingRate * 100, 2);
             
             decimal calcDenom = preferenceTarget.CareerLivebornNumberByLitterTarget.GetValueOrDefault();
             decimal weaningPigletsNumberByLitterTarget = preferenceTarget.CareerWeanedPigletsNumberByLitterTarget.GetValueOrDefault();
@@ -1198,8 +1198,8 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows
             // example, 28 farrowings × 14 gives 392 live-born, and × (1 − 2/14) gives 336 weaned.
             if (preferenceTarget.BatchFarrowingNumberTarget != null)
             {
-                result.LiveBornNumber = (Int32)Math.Round(Math.RoundKind.RoundTradi, (calcDenom * preferenceTarget.BatchFarrowingNumberTarget).Value, 0);
-                result.TotalWeanedByNumber = (Int32)Math.Round(Math.RoundKind.RoundTradi, (calcDenom * preferenceTarget.BatchFarrowingNumberTarget * (Decimal.One - weaningPigletsGapNumberByLitterTarget)).Value, 0);
+                result.LiveBornNumber = (Int32)Math.Round(Math.RoundKind.Near, (calcDenom * preferenceTarget.BatchFarrowingNumberTarget).Value, 0);
+                result.TotalWeanedByNumber = (Int32)Math.Round(Math.RoundKind.Near, (calcDenom * preferenceTarget.BatchFarrowingNumberTarget * (Decimal.One - weaningPigletsGapNumberByLitterTarget)).Value, 0);
             }
             return result;
         }
@@ -1244,9 +1244,9 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows
                     draftData.HeatNumber = draftData.HeatNumber.GetValueOrDefault() + 1;
                     exitKind = BatchExitKind.Heat;
                     break;
-                case BreedingEventKind.Pregnancy:
+                case BreedingEventKind.Ultrasonography:
                     draftData.EmptyUltrasonographyNumber = draftData.EmptyUltrasonographyNumber.GetValueOrDefault() + 1;
-                    exitKind = BatchExitKind.EmptyUltrasonography;
+                    exitKind = BatchExitKind.EmptyUltrasonographie;
                     break;
                 case BreedingEventKind.Abortion:
                     draftData.AbortionNumber = draftData.AbortionNumber.GetValueOrDefault() + 1;
@@ -1258,26 +1258,26 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows
                     if (pregnancy == PregnancyState.Empty)
                     {
                         draftData.EmptyReformedFemaleNumber = draftData.EmptyReformedFemaleNumber.GetValueOrDefault() + 1;
-                        exitKind = BatchExitKind.EmptyReformed;
+                        exitKind = BatchExitKind.EmptyReformedFemale;
                     }
                     else
                     {
-                        if (batchExitLeavingReason == LeavingMode.Deceased)
+                        if (batchExitLeavingReason == LeavingMode.Death)
                         {
                             draftData.DeadFemaleNumber = draftData.DeadFemaleNumber.GetValueOrDefault() + 1;
-                            exitKind = BatchExitKind.Dead;
+                            exitKind = BatchExitKind.DeadFemale;
                         }
                         else
                         {                            
-                            if (batchExitLeavingReason == LeavingMode.Euthanized)
+                            if (batchExitLeavingReason == LeavingMode.Euthanasia)
                             {
                                 draftData.EuthanizedFemaleNumber = draftData.EuthanizedFemaleNumber.GetValueOrDefault() + 1;
-                                exitKind = BatchExitKind.Euthanized;
+                                exitKind = BatchExitKind.EuthanizedFemale;
                             }
                             else
                             {
                                 draftData.ReformedOtherFemaleNumber = draftData.ReformedOtherFemaleNumber.GetValueOrDefault() + 1;
-                                exitKind = BatchExitKind.ReformedOther;
+                                exitKind = BatchExitKind.ReformedOtherFemale;
                             }
                         }
                     }
@@ -1309,7 +1309,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows
         {
             BusinessResult result = new BusinessResult();
 
-            if (batchesManagementMode == BatchesManagementMode.Period)
+            if (batchesManagementMode == BatchesManagementMode.None)
             {
                 if (filter.LastCoveringDate == null)
                 {
@@ -1356,10 +1356,10 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows
             {
                 switch (kind)
                 {
-                    case GestationFlowKind.Gestating:
+                    case GestationFlowKind.GestationFlow:
                         result = weeks[index].PregnancyNumber;
                         break;
-                    case GestationFlowKind.Reformed:
+                    case GestationFlowKind.NotFertilizingCovering:
                         // Reformed sums empty scans, heats, returns to service and empty reformed
                         // sows. It stays null when none of them is set, so a week without data
                         // differs from a week with 0.
@@ -1374,14 +1374,14 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows
                     case GestationFlowKind.Abortion:
                         result = weeks[index].AbortionNumber;
                         break;
-                    case GestationFlowKind.Hospitalized:
+                    case GestationFlowKind.Mortality:
                         if (weeks[index].DeadFemaleNumber != null || weeks[index].EuthanizedFemaleNumber != null)
                         {
                             result = weeks[index].DeadFemaleNumber.GetValueOrDefault() +
                                      weeks[index].EuthanizedFemaleNumber.GetValueOrDefault();
                         }
                         break;
-                    case GestationFlowKind.ExitNumber:
+                    case GestationFlowKind.Prevision:
                         result = weeks[index].PregnancyExpectedNumber;
                         break;
                 }
@@ -1404,10 +1404,10 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows
             }
             switch (kind)
             {
-                case GestationFlowKind.Gestating:
-                // Gestating and ExitNumber both return the total exits of the week here, and null
+                case GestationFlowKind.GestationFlow:
+                // GestationFlow and Prevision both return the total exits of the week here, and null
                 // when there are none, instead of the pregnant or expected counts.
-                case GestationFlowKind.ExitNumber:
+                case GestationFlowKind.Prevision:
                     Int32 totalExitNumber = weeks[index].EmptyUltrasonographyNumber.GetValueOrDefault() +
                                             weeks[index].HeatNumber.GetValueOrDefault() +
                                             weeks[index].CoveringOnCoveringNumber.GetValueOrDefault() +

@@ -371,7 +371,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.LivestockInventory
                         // For example 12 females in a parity out of 48 females gives 25.0 percent.
                         // Parity rows made without totals keep a null FemaleTotal and get no rate;
                         // the TotalFemales > 0 check above rules out a division by zero.
-                        pLine.FemaleRate = Math.Round(Math.RoundKind.Round1, (decimal)pLine.FemaleTotal.Value / inventory.TotalFemales * 100, 1);
+                        pLine.FemaleRate = Math.Round(Math.RoundKind.Near, (decimal)pLine.FemaleTotal.Value / inventory.TotalFemales * 100, 1);
                     }
                 }
             }

@@ -815,7 +815,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PigletMortalityAnalyses
                 }
                 else
                 {
-                    if (increment == PigletMortalityPeriodIncrement.Mensual)
+                    if (increment == PigletMortalityPeriodIncrement.ByMonth)
                     {
                         int periodGroup = 0;
                         string periodGroupName = string.Empty;
@@ -862,7 +862,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PigletMortalityAnalyses
                             change[key].PigletMortalityNumber += animal.PigletMortalityNumber;
                         }
                     }
-                    else if (increment == PigletMortalityPeriodIncrement.Weekly)
+                    else if (increment == PigletMortalityPeriodIncrement.ByWeek)
                     {
                         int periodGroup = 0;
                         string periodGroupName = string.Empty;
@@ -946,7 +946,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PigletMortalityAnalyses
                 }
                 else
                 {
-                    if (increment == PigletMortalityPeriodIncrement.Mensual)
+                    if (increment == PigletMortalityPeriodIncrement.ByMonth)
                     {
                         string periodGroup = string.Empty;
 
@@ -979,7 +979,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PigletMortalityAnalyses
                             changeLiveborn[key].TotalLiveBorn += animal.TotalLiveBorn;
                         }
                     }
-                    else if (increment == PigletMortalityPeriodIncrement.Weekly)
+                    else if (increment == PigletMortalityPeriodIncrement.ByWeek)
                     {
                         string periodGroup = string.Empty;
 

@@ -915,15 +915,15 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ReturnAnalyses
             for (int parity = 1; parity <= nbFingerTableau; parity++)
             {
                 // Nb de chaleurs analysées
-                CoveringAnalysisParityResult coveringAnalysisDetailParityResult = new CoveringAnalysisParityResult() { CriteriaType = ResultAnalysisCriteriaType.Parity, CriteriaId = Result.NumberOfCoveringAnalyzed, ParityId = parity, Number = !coveringAnalysisDetails.IsEmpty() ? (decimal?)tabCalculation[NoOfCoveringAnalyzedKind, parity] : null, Rate = tabCalculation[NoOfCoveringAnalyzedKind, 0] != 0 ? (decimal?)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Round, (decimal)tabCalculation[NoOfCoveringAnalyzedKind, parity] / (decimal)tabCalculation[NoOfCoveringAnalyzedKind, 0] * 100, 0) : null };
+                CoveringAnalysisParityResult coveringAnalysisDetailParityResult = new CoveringAnalysisParityResult() { CriteriaType = ResultAnalysisCriteriaType.Parity, CriteriaId = Result.NumberOfCoveringAnalyzed, ParityId = parity, Number = !coveringAnalysisDetails.IsEmpty() ? (decimal?)tabCalculation[NoOfCoveringAnalyzedKind, parity] : null, Rate = tabCalculation[NoOfCoveringAnalyzedKind, 0] != 0 ? (decimal?)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, (decimal)tabCalculation[NoOfCoveringAnalyzedKind, parity] / (decimal)tabCalculation[NoOfCoveringAnalyzedKind, 0] * 100, 0) : null };
                 coveringAnalysisDetailParityResults.Add(coveringAnalysisDetailParityResult);
 
                 // Nombre de chaleurs analysées sur la période
-                coveringAnalysisDetailParityResult = new CoveringAnalysisParityResult() { CriteriaType = ResultAnalysisCriteriaType.Parity, CriteriaId = Result.NumberOfQualifiedCovering, ParityId = parity, Number = !coveringAnalysisDetails.IsEmpty() ? (decimal?)tabCalculation[NoOfQualifiedCoveringKind, parity] : null, Rate = tabCalculation[NoOfQualifiedCoveringKind, 0] != 0 ? (decimal?)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Round, (decimal)tabCalculation[NoOfQualifiedCoveringKind, parity] / (decimal)tabCalculation[NoOfQualifiedCoveringKind, 0] * 100, 0) : null };
+                coveringAnalysisDetailParityResult = new CoveringAnalysisParityResult() { CriteriaType = ResultAnalysisCriteriaType.Parity, CriteriaId = Result.NumberOfQualifiedCovering, ParityId = parity, Number = !coveringAnalysisDetails.IsEmpty() ? (decimal?)tabCalculation[NoOfQualifiedCoveringKind, parity] : null, Rate = tabCalculation[NoOfQualifiedCoveringKind, 0] != 0 ? (decimal?)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, (decimal)tabCalculation[NoOfQualifiedCoveringKind, parity] / (decimal)tabCalculation[NoOfQualifiedCoveringKind, 0] * 100, 0) : null };
                 coveringAnalysisDetailParityResults.Add(coveringAnalysisDetailParityResult);
 
                 // Chaleurs sur chaleurs
-                coveringAnalysisDetailParityResult = new CoveringAnalysisParityResult() { CriteriaType = ResultAnalysisCriteriaType.Parity, CriteriaId = Result.NumberOfCoveringOnCovering, ParityId = parity, Number = !coveringAnalysisDetails.IsEmpty() ? (decimal?)tabCalculation[NoOfCoveringOnCoveringKind, parity] : null, Rate = tabCalculation[NoOfCoveringOnCoveringKind, 0] != 0 ? (decimal?)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Round, (decimal)tabCalculation[NoOfCoveringOnCoveringKind, parity] / (decimal)tabCalculation[NoOfCoveringOnCoveringKind, 0] * 100, 0) : null };
+                coveringAnalysisDetailParityResult = new CoveringAnalysisParityResult() { CriteriaType = ResultAnalysisCriteriaType.Parity, CriteriaId = Result.NumberOfCoveringOnCovering, ParityId = parity, Number = !coveringAnalysisDetails.IsEmpty() ? (decimal?)tabCalculation[NoOfCoveringOnCoveringKind, parity] : null, Rate = tabCalculation[NoOfCoveringOnCoveringKind, 0] != 0 ? (decimal?)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, (decimal)tabCalculation[NoOfCoveringOnCoveringKind, parity] / (decimal)tabCalculation[NoOfCoveringOnCoveringKind, 0] * 100, 0) : null };
                 coveringAnalysisDetailParityResults.Add(coveringAnalysisDetailParityResult);
 
                 // Taux (anciens) 1006 si période 0
@@ -932,7 +932,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ReturnAnalyses
                     // In the by-date mode, the return rate divides returns by qualified coverings,
                     // to one decimal. Example: 4 returns over 30 qualified give 13.3. It is null
                     // when the parity has no qualified covering.
-                    coveringAnalysisDetailParityResult = new CoveringAnalysisParityResult() { CriteriaType = ResultAnalysisCriteriaType.Parity, CriteriaId = Result.RateOfReturnOnCoveringByParityAndByElevageByDate, ParityId = parity, Rate = tabCalculation[NoOfQualifiedCoveringKind, parity] != 0 ? (decimal?)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Round, (decimal)tabCalculation[NoOfCoveringOnCoveringKind, parity] / (decimal)tabCalculation[NoOfQualifiedCoveringKind, parity] * 100, 1) : null };
+                    coveringAnalysisDetailParityResult = new CoveringAnalysisParityResult() { CriteriaType = ResultAnalysisCriteriaType.Parity, CriteriaId = Result.RateOfReturnOnCoveringByParityAndByElevageByDate, ParityId = parity, Rate = tabCalculation[NoOfQualifiedCoveringKind, parity] != 0 ? (decimal?)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, (decimal)tabCalculation[NoOfCoveringOnCoveringKind, parity] / (decimal)tabCalculation[NoOfQualifiedCoveringKind, parity] * 100, 1) : null };
                     coveringAnalysisDetailParityResults.Add(coveringAnalysisDetailParityResult);
                 }
 
@@ -941,7 +941,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ReturnAnalyses
                 {
                     // In the by-event mode, the rate divides returns by all analyzed coverings of
                     // the parity instead.
-                    coveringAnalysisDetailParityResult = new CoveringAnalysisParityResult() { CriteriaType = ResultAnalysisCriteriaType.Parity, CriteriaId = Result.RateOfReturnOnCoveringByParityAndByBreedEvent, ParityId = parity, Rate = tabCalculation[NoOfCoveringAnalyzedKind, parity] != 0 ? (decimal?)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Round, (decimal)tabCalculation[NoOfCoveringOnCoveringKind, parity] / (decimal)tabCalculation[NoOfCoveringAnalyzedKind, parity] * 100, 1) : null };
+                    coveringAnalysisDetailParityResult = new CoveringAnalysisParityResult() { CriteriaType = ResultAnalysisCriteriaType.Parity, CriteriaId = Result.RateOfReturnOnCoveringByParityAndByBreedEvent, ParityId = parity, Rate = tabCalculation[NoOfCoveringAnalyzedKind, parity] != 0 ? (decimal?)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, (decimal)tabCalculation[NoOfCoveringOnCoveringKind, parity] / (decimal)tabCalculation[NoOfCoveringAnalyzedKind, parity] * 100, 1) : null };
                     coveringAnalysisDetailParityResults.Add(coveringAnalysisDetailParityResult);
                 }
 
@@ -957,24 +957,24 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ReturnAnalyses
                     }
                     else
                     {
-                        coveringAnalysisDetailParityResult = new CoveringAnalysisParityResult() { CriteriaType = ResultAnalysisCriteriaType.Parity, CriteriaId = Result.IntervalBetweenCoveringOnCovering, SubCriterionIndex = i - 1, ParityId = parity, Number = !coveringAnalysisDetails.IsEmpty() ? (decimal?)tabCalculation[IQCOCKind + i, parity] : null, Rate = tabCalculation[NoOfCoveringOnCoveringKind, parity] != 0 ? (decimal?)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Round, (decimal)tabCalculation[IQCOCKind + i, parity] / (decimal)tabCalculation[NoOfCoveringOnCoveringKind, parity] * 100, 0) : null };
+                        coveringAnalysisDetailParityResult = new CoveringAnalysisParityResult() { CriteriaType = ResultAnalysisCriteriaType.Parity, CriteriaId = Result.IntervalBetweenCoveringOnCovering, SubCriterionIndex = i - 1, ParityId = parity, Number = !coveringAnalysisDetails.IsEmpty() ? (decimal?)tabCalculation[IQCOCKind + i, parity] : null, Rate = tabCalculation[NoOfCoveringOnCoveringKind, parity] != 0 ? (decimal?)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, (decimal)tabCalculation[IQCOCKind + i, parity] / (decimal)tabCalculation[NoOfCoveringOnCoveringKind, parity] * 100, 0) : null };
                     }
                     coveringAnalysisDetailParityResults.Add(coveringAnalysisDetailParityResult);
                 }
 
                 // Intervalle moyen
-                coveringAnalysisDetailParityResult = new CoveringAnalysisParityResult() { CriteriaType = ResultAnalysisCriteriaType.Parity, CriteriaId = Result.AverageIntervalBetweenCoveringOnCovering, ParityId = parity, Number = tabCalculation[NoOfCoveringOnCoveringKind, parity] != 0 ? (decimal?)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Round, (decimal)tabCalculation[SumOfCoveringIntervalKind, parity] / (decimal)tabCalculation[NoOfCoveringOnCoveringKind, parity], 1) : null };
+                coveringAnalysisDetailParityResult = new CoveringAnalysisParityResult() { CriteriaType = ResultAnalysisCriteriaType.Parity, CriteriaId = Result.AverageIntervalBetweenCoveringOnCovering, ParityId = parity, Number = tabCalculation[NoOfCoveringOnCoveringKind, parity] != 0 ? (decimal?)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, (decimal)tabCalculation[SumOfCoveringIntervalKind, parity] / (decimal)tabCalculation[NoOfCoveringOnCoveringKind, parity], 1) : null };
                 coveringAnalysisDetailParityResults.Add(coveringAnalysisDetailParityResult);
 
                 // The ratio of regular to irregular returns is (regular 21 + regular 42) /
                 // irregular. Example: (5 + 2) / 3 gives 2.3. It is null when no return is
                 // irregular.
-                coveringAnalysisDetailParityResult = new CoveringAnalysisParityResult() { CriteriaType = ResultAnalysisCriteriaType.Parity, CriteriaId = Result.RatioOfRegularOnIrregularCoveringOnCovering, ParityId = parity, Number = tabCalculation[NoOfCoveringOnCoveringIrregularKind, parity] != 0 ? (decimal?)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Round, (decimal)(tabCalculation[NoOfCoveringOnCoveringRegular21Kind, parity] + tabCalculation[NoOfCoveringOnCoveringRegular42Kind, parity]) / (decimal)tabCalculation[NoOfCoveringOnCoveringIrregularKind, parity], 1) : null };
+                coveringAnalysisDetailParityResult = new CoveringAnalysisParityResult() { CriteriaType = ResultAnalysisCriteriaType.Parity, CriteriaId = Result.RatioOfRegularOnIrregularCoveringOnCovering, ParityId = parity, Number = tabCalculation[NoOfCoveringOnCoveringIrregularKind, parity] != 0 ? (decimal?)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, (decimal)(tabCalculation[NoOfCoveringOnCoveringRegular21Kind, parity] + tabCalculation[NoOfCoveringOnCoveringRegular42Kind, parity]) / (decimal)tabCalculation[NoOfCoveringOnCoveringIrregularKind, parity], 1) : null };
                 coveringAnalysisDetailParityResults.Add(coveringAnalysisDetailParityResult);
 
                 // The ratio of regular-21 to regular-42 returns, null when no regular-42 return
                 // exists.
-                coveringAnalysisDetailParityResult = new CoveringAnalysisParityResult() { CriteriaType = ResultAnalysisCriteriaType.Parity, CriteriaId = Result.RatioOfRegular21OnRegular42CoveringOnCovering, ParityId = parity, Number = tabCalculation[NoOfCoveringOnCoveringRegular42Kind, parity] != 0 ? (decimal?)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Round, (decimal)tabCalculation[NoOfCoveringOnCoveringRegular21Kind, parity] / (decimal)tabCalculation[NoOfCoveringOnCoveringRegular42Kind, parity], 1) : null };
+                coveringAnalysisDetailParityResult = new CoveringAnalysisParityResult() { CriteriaType = ResultAnalysisCriteriaType.Parity, CriteriaId = Result.RatioOfRegular21OnRegular42CoveringOnCovering, ParityId = parity, Number = tabCalculation[NoOfCoveringOnCoveringRegular42Kind, parity] != 0 ? (decimal?)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, (decimal)tabCalculation[NoOfCoveringOnCoveringRegular21Kind, parity] / (decimal)tabCalculation[NoOfCoveringOnCoveringRegular42Kind, parity], 1) : null };
                 coveringAnalysisDetailParityResults.Add(coveringAnalysisDetailParityResult);
             }
 
@@ -1002,7 +1002,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ReturnAnalyses
             // Anciens taux 1006 si période 0
             if (filter.PeriodKind == ReturnAnalysisPeriodKind.ByElevageByDate)
             {
-                coveringAnalysisDetailResult = new CoveringAnalysisResult() { CriteriaType = ResultAnalysisCriteriaType.Parity, SortNo = 4, CriteriaId = Result.RateOfReturnOnCoveringByParityAndByElevageByDate, Rate = tabCalculation[NoOfQualifiedCoveringKind, 0] != 0 ? (decimal?)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Round, (decimal)tabCalculation[NoOfCoveringOnCoveringKind, 0] / (decimal)tabCalculation[NoOfQualifiedCoveringKind, 0] * 100, 1) : null };
+                coveringAnalysisDetailResult = new CoveringAnalysisResult() { CriteriaType = ResultAnalysisCriteriaType.Parity, SortNo = 4, CriteriaId = Result.RateOfReturnOnCoveringByParityAndByElevageByDate, Rate = tabCalculation[NoOfQualifiedCoveringKind, 0] != 0 ? (decimal?)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, (decimal)tabCalculation[NoOfCoveringOnCoveringKind, 0] / (decimal)tabCalculation[NoOfQualifiedCoveringKind, 0] * 100, 1) : null };
                 coveringAnalysisDetailResult.CoveringAnalysisParityResults = coveringAnalysisDetailParityResults.Where(item => item.CriteriaType == ResultAnalysisCriteriaType.Parity && item.CriteriaId == Result.RateOfReturnOnCoveringByParityAndByElevageByDate).ToList();
                 coveringAnalysisResults.Add(coveringAnalysisDetailResult);
             }
@@ -1010,7 +1010,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ReturnAnalyses
             // Taux 1006 si période 1
             if (filter.PeriodKind == ReturnAnalysisPeriodKind.ByBreedEvent)
             {
-                coveringAnalysisDetailResult = new CoveringAnalysisResult() { CriteriaType = ResultAnalysisCriteriaType.Parity, SortNo = 5, CriteriaId = Result.RateOfReturnOnCoveringByParityAndByBreedEvent, Rate = tabCalculation[NoOfCoveringAnalyzedKind, 0] != 0 ? (decimal?)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Round, (decimal)tabCalculation[NoOfCoveringOnCoveringKind, 0] / (decimal)tabCalculation[NoOfCoveringAnalyzedKind, 0] * 100, 1) : null };
+                coveringAnalysisDetailResult = new CoveringAnalysisResult() { CriteriaType = ResultAnalysisCriteriaType.Parity, SortNo = 5, CriteriaId = Result.RateOfReturnOnCoveringByParityAndByBreedEvent, Rate = tabCalculation[NoOfCoveringAnalyzedKind, 0] != 0 ? (decimal?)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, (decimal)tabCalculation[NoOfCoveringOnCoveringKind, 0] / (decimal)tabCalculation[NoOfCoveringAnalyzedKind, 0] * 100, 1) : null };
                 coveringAnalysisDetailResult.CoveringAnalysisParityResults = coveringAnalysisDetailParityResults.Where(item => item.CriteriaType == ResultAnalysisCriteriaType.Parity && item.CriteriaId == Result.RateOfReturnOnCoveringByParityAndByBreedEvent).ToList();
                 coveringAnalysisResults.Add(coveringAnalysisDetailResult);
             }
@@ -1026,29 +1026,29 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ReturnAnalyses
                 }
                 else
                 {
-                    coveringAnalysisDetailResult = new CoveringAnalysisResult() { CriteriaType = ResultAnalysisCriteriaType.Parity, SortNo = 6 + i, CriteriaId = Result.IntervalBetweenCoveringOnCovering, SubCriterionIndex = i - 1, Number = !coveringAnalysisDetails.IsEmpty() ? (decimal?)tabCalculation[IQCOCKind + i, 0] : null, Rate = tabCalculation[NoOfCoveringOnCoveringKind, 0] != 0 ? (decimal?)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Round, (decimal)tabCalculation[IQCOCKind + i, 0] / (decimal)tabCalculation[NoOfCoveringOnCoveringKind, 0] * 100, 0) : null };
+                    coveringAnalysisDetailResult = new CoveringAnalysisResult() { CriteriaType = ResultAnalysisCriteriaType.Parity, SortNo = 6 + i, CriteriaId = Result.IntervalBetweenCoveringOnCovering, SubCriterionIndex = i - 1, Number = !coveringAnalysisDetails.IsEmpty() ? (decimal?)tabCalculation[IQCOCKind + i, 0] : null, Rate = tabCalculation[NoOfCoveringOnCoveringKind, 0] != 0 ? (decimal?)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, (decimal)tabCalculation[IQCOCKind + i, 0] / (decimal)tabCalculation[NoOfCoveringOnCoveringKind, 0] * 100, 0) : null };
                     coveringAnalysisDetailResult.CoveringAnalysisParityResults = coveringAnalysisDetailParityResults.Where(item => item.CriteriaType == ResultAnalysisCriteriaType.Parity && item.CriteriaId == Result.IntervalBetweenCoveringOnCovering && item.SubCriterionIndex == i - 1).ToList();
                 }
                 coveringAnalysisResults.Add(coveringAnalysisDetailResult);
             }
 
             // Intervalle moyen
-            coveringAnalysisDetailResult = new CoveringAnalysisResult() { CriteriaType = ResultAnalysisCriteriaType.Parity, SortNo = 6 + nbClassCoveringOnCovering + 1, CriteriaId = Result.AverageIntervalBetweenCoveringOnCovering, Number = tabCalculation[NoOfCoveringOnCoveringKind, 0] != 0 ? (decimal?)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Round, (decimal)tabCalculation[SumOfCoveringIntervalKind, 0] / (decimal)tabCalculation[NoOfCoveringOnCoveringKind, 0], 1) : null };
+            coveringAnalysisDetailResult = new CoveringAnalysisResult() { CriteriaType = ResultAnalysisCriteriaType.Parity, SortNo = 6 + nbClassCoveringOnCovering + 1, CriteriaId = Result.AverageIntervalBetweenCoveringOnCovering, Number = tabCalculation[NoOfCoveringOnCoveringKind, 0] != 0 ? (decimal?)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, (decimal)tabCalculation[SumOfCoveringIntervalKind, 0] / (decimal)tabCalculation[NoOfCoveringOnCoveringKind, 0], 1) : null };
             coveringAnalysisDetailResult.CoveringAnalysisParityResults = coveringAnalysisDetailParityResults.Where(item => item.CriteriaType == ResultAnalysisCriteriaType.Parity && item.CriteriaId == Result.AverageIntervalBetweenCoveringOnCovering).ToList();
             coveringAnalysisResults.Add(coveringAnalysisDetailResult);
 
-            coveringAnalysisDetailResult = new CoveringAnalysisResult() { CriteriaType = ResultAnalysisCriteriaType.Parity, SortNo = 6 + nbClassCoveringOnCovering + 2, CriteriaId = Result.RatioOfRegularOnIrregularCoveringOnCovering, Number = tabCalculation[NoOfCoveringOnCoveringIrregularKind, 0] != 0 ? (decimal?)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Round, (decimal)(tabCalculation[NoOfCoveringOnCoveringRegular21Kind, 0] + tabCalculation[NoOfCoveringOnCoveringRegular42Kind, 0]) / (decimal)tabCalculation[NoOfCoveringOnCoveringIrregularKind, 0], 1) : null };
+            coveringAnalysisDetailResult = new CoveringAnalysisResult() { CriteriaType = ResultAnalysisCriteriaType.Parity, SortNo = 6 + nbClassCoveringOnCovering + 2, CriteriaId = Result.RatioOfRegularOnIrregularCoveringOnCovering, Number = tabCalculation[NoOfCoveringOnCoveringIrregularKind, 0] != 0 ? (decimal?)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, (decimal)(tabCalculation[NoOfCoveringOnCoveringRegular21Kind, 0] + tabCalculation[NoOfCoveringOnCoveringRegular42Kind, 0]) / (decimal)tabCalculation[NoOfCoveringOnCoveringIrregularKind, 0], 1) : null };
             coveringAnalysisDetailResult.CoveringAnalysisParityResults = coveringAnalysisDetailParityResults.Where(item => item.CriteriaType == ResultAnalysisCriteriaType.Parity && item.CriteriaId == Result.RatioOfRegularOnIrregularCoveringOnCovering).ToList();
             coveringAnalysisResults.Add(coveringAnalysisDetailResult);
 
-            coveringAnalysisDetailResult = new CoveringAnalysisResult() { CriteriaType = ResultAnalysisCriteriaType.Parity, SortNo = 6 + nbClassCoveringOnCovering + 3, CriteriaId = Result.RatioOfRegular21OnRegular42CoveringOnCovering, Number = tabCalculation[NoOfCoveringOnCoveringRegular42Kind, 0] != 0 ? (decimal?)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Round, (decimal)tabCalculation[NoOfCoveringOnCoveringRegular21Kind, 0] / (decimal)tabCalculation[NoOfCoveringOnCoveringRegular42Kind, 0], 1) : null };
+            coveringAnalysisDetailResult = new CoveringAnalysisResult() { CriteriaType = ResultAnalysisCriteriaType.Parity, SortNo = 6 + nbClassCoveringOnCovering + 3, CriteriaId = Result.RatioOfRegular21OnRegular42CoveringOnCovering, Number = tabCalculation[NoOfCoveringOnCoveringRegular42Kind, 0] != 0 ? (decimal?)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, (decimal)tabCalculation[NoOfCoveringOnCoveringRegular21Kind, 0] / (decimal)tabCalculation[NoOfCoveringOnCoveringRegular42Kind, 0], 1) : null };
             coveringAnalysisDetailResult.CoveringAnalysisParityResults = coveringAnalysisDetailParityResults.Where(item => item.CriteriaType == ResultAnalysisCriteriaType.Parity && item.CriteriaId == Result.RatioOfRegular21OnRegular42CoveringOnCovering).ToList();
             coveringAnalysisResults.Add(coveringAnalysisDetailResult);
 
             // ISS 1006-1012
             for (int parity = 1; parity <= nbFingerTableau; parity++)
             {
-                CoveringAnalysisParityResult coveringAnalysisDetailParityResult2 = new CoveringAnalysisParityResult() { CriteriaType = ResultAnalysisCriteriaType.FarrowingOrderKind, CriteriaId = Result.NumberOfFollowUpToCoveringOnCovering, ParityId = parity, Number = !coveringAnalysisDetails.IsEmpty() ? (decimal?)tabDetail[NoOfFollowUpToCoveringOnCoveringKind, parity] : null, Rate = tabDetail[NoOfFollowUpToCoveringOnCoveringKind, 0] != 0 ? (decimal?)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Round, (decimal)tabDetail[NoOfFollowUpToCoveringOnCoveringKind, parity] / (decimal)tabDetail[NoOfFollowUpToCoveringOnCoveringKind, 0] * 100, 0) : null };
+                CoveringAnalysisParityResult coveringAnalysisDetailParityResult2 = new CoveringAnalysisParityResult() { CriteriaType = ResultAnalysisCriteriaType.FarrowingOrderKind, CriteriaId = Result.NumberOfFollowUpToCoveringOnCovering, ParityId = parity, Number = !coveringAnalysisDetails.IsEmpty() ? (decimal?)tabDetail[NoOfFollowUpToCoveringOnCoveringKind, parity] : null, Rate = tabDetail[NoOfFollowUpToCoveringOnCoveringKind, 0] != 0 ? (decimal?)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, (decimal)tabDetail[NoOfFollowUpToCoveringOnCoveringKind, parity] / (decimal)tabDetail[NoOfFollowUpToCoveringOnCoveringKind, 0] * 100, 0) : null };
                 coveringAnalysisDetailParityResults.Add(coveringAnalysisDetailParityResult2);
 
                 for (int i = 0; i <= ISS; i++)
@@ -1059,14 +1059,14 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ReturnAnalyses
                     }
                     else
                     {
-                        coveringAnalysisDetailParityResult2 = new CoveringAnalysisParityResult() { CriteriaType = ResultAnalysisCriteriaType.FarrowingOrderKind, CriteriaId = Result.NumberOfFollowUpToCoveringOnCoveringKnowIntervalWeaningFirstCovering, SubCriterionIndex = i - 1, ParityId = parity, Number = !coveringAnalysisDetails.IsEmpty() ? (decimal?)tabDetail[IQIPISSXKind + i, parity] : null, Rate = tabDetail[NoOfFollowUpToCoveringOnCoveringKnowIntervalWeaningFirstCoveringKind, parity] != 0 ? (decimal?)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Round, (decimal)tabDetail[IQIPISSXKind + i, parity] / (decimal)tabDetail[NoOfFollowUpToCoveringOnCoveringKnowIntervalWeaningFirstCoveringKind, parity] * 100, 0) : null };
+                        coveringAnalysisDetailParityResult2 = new CoveringAnalysisParityResult() { CriteriaType = ResultAnalysisCriteriaType.FarrowingOrderKind, CriteriaId = Result.NumberOfFollowUpToCoveringOnCoveringKnowIntervalWeaningFirstCovering, SubCriterionIndex = i - 1, ParityId = parity, Number = !coveringAnalysisDetails.IsEmpty() ? (decimal?)tabDetail[IQIPISSXKind + i, parity] : null, Rate = tabDetail[NoOfFollowUpToCoveringOnCoveringKnowIntervalWeaningFirstCoveringKind, parity] != 0 ? (decimal?)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, (decimal)tabDetail[IQIPISSXKind + i, parity] / (decimal)tabDetail[NoOfFollowUpToCoveringOnCoveringKnowIntervalWeaningFirstCoveringKind, parity] * 100, 0) : null };
                     }
                     coveringAnalysisDetailParityResults.Add(coveringAnalysisDetailParityResult2);
                 }
 
                 // The mean weaning-to-first-covering interval is computed only over returns whose
                 // interval is known.
-                coveringAnalysisDetailParityResult2 = new CoveringAnalysisParityResult() { CriteriaType = ResultAnalysisCriteriaType.FarrowingOrderKind, CriteriaId = Result.AverageInterval, ParityId = parity, Number = tabDetail[NoOfFollowUpToCoveringOnCoveringKnowIntervalWeaningFirstCoveringKind, parity] != 0 ? (decimal?)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Round, (decimal)tabDetail[SumOfCoveringIntervalWeaningFirstCoveringKnowKind, parity] / (decimal)tabDetail[NoOfFollowUpToCoveringOnCoveringKnowIntervalWeaningFirstCoveringKind, parity], 1) : null };
+                coveringAnalysisDetailParityResult2 = new CoveringAnalysisParityResult() { CriteriaType = ResultAnalysisCriteriaType.FarrowingOrderKind, CriteriaId = Result.AverageInterval, ParityId = parity, Number = tabDetail[NoOfFollowUpToCoveringOnCoveringKnowIntervalWeaningFirstCoveringKind, parity] != 0 ? (decimal?)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, (decimal)tabDetail[SumOfCoveringIntervalWeaningFirstCoveringKnowKind, parity] / (decimal)tabDetail[NoOfFollowUpToCoveringOnCoveringKnowIntervalWeaningFirstCoveringKind, parity], 1) : null };
                 coveringAnalysisDetailParityResults.Add(coveringAnalysisDetailParityResult2);
             }
 
@@ -1083,14 +1083,14 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ReturnAnalyses
                 }
                 else
                 {
-                    coveringAnalysisDetailResult = new CoveringAnalysisResult() { CriteriaType = ResultAnalysisCriteriaType.FarrowingOrderKind, SortNo = 2 + i, CriteriaId = Result.NumberOfFollowUpToCoveringOnCoveringKnowIntervalWeaningFirstCovering, SubCriterionIndex = i - 1, Number = !coveringAnalysisDetails.IsEmpty() ? (decimal?)tabDetail[IQIPISSXKind + i, 0] : null, Rate = tabDetail[NoOfFollowUpToCoveringOnCoveringKnowIntervalWeaningFirstCoveringKind, 0] != 0 ? (decimal?)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Round, (decimal)tabDetail[IQIPISSXKind + i, 0] / (decimal)tabDetail[NoOfFollowUpToCoveringOnCoveringKnowIntervalWeaningFirstCoveringKind, 0] * 100, 0) : null };
+                    coveringAnalysisDetailResult = new CoveringAnalysisResult() { CriteriaType = ResultAnalysisCriteriaType.FarrowingOrderKind, SortNo = 2 + i, CriteriaId = Result.NumberOfFollowUpToCoveringOnCoveringKnowIntervalWeaningFirstCovering, SubCriterionIndex = i - 1, Number = !coveringAnalysisDetails.IsEmpty() ? (decimal?)tabDetail[IQIPISSXKind + i, 0] : null, Rate = tabDetail[NoOfFollowUpToCoveringOnCoveringKnowIntervalWeaningFirstCoveringKind, 0] != 0 ? (decimal?)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, (decimal)tabDetail[IQIPISSXKind + i, 0] / (decimal)tabDetail[NoOfFollowUpToCoveringOnCoveringKnowIntervalWeaningFirstCoveringKind, 0] * 100, 0) : null };
                     coveringAnalysisDetailResult.CoveringAnalysisParityResults = coveringAnalysisDetailParityResults.Where(item => item.CriteriaType == ResultAnalysisCriteriaType.FarrowingOrderKind && item.CriteriaId == Result.NumberOfFollowUpToCoveringOnCoveringKnowIntervalWeaningFirstCovering && item.SubCriterionIndex == i - 1).ToList();
                 }
                 coveringAnalysisResults.Add(coveringAnalysisDetailResult);
             }
 
             // The mean comes right after the heading and the ISS class rows.
-            coveringAnalysisDetailResult = new CoveringAnalysisResult() { CriteriaType = ResultAnalysisCriteriaType.FarrowingOrderKind, SortNo = 2 + ISS + 1, CriteriaId = Result.AverageInterval, Number = tabDetail[NoOfFollowUpToCoveringOnCoveringKnowIntervalWeaningFirstCoveringKind, 0] != 0 ? (decimal?)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Round, (decimal)tabDetail[SumOfCoveringIntervalWeaningFirstCoveringKnowKind, 0] / (decimal)tabDetail[NoOfFollowUpToCoveringOnCoveringKnowIntervalWeaningFirstCoveringKind, 0], 1) : null };
+            coveringAnalysisDetailResult = new CoveringAnalysisResult() { CriteriaType = ResultAnalysisCriteriaType.FarrowingOrderKind, SortNo = 2 + ISS + 1, CriteriaId = Result.AverageInterval, Number = tabDetail[NoOfFollowUpToCoveringOnCoveringKnowIntervalWeaningFirstCoveringKind, 0] != 0 ? (decimal?)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, (decimal)tabDetail[SumOfCoveringIntervalWeaningFirstCoveringKnowKind, 0] / (decimal)tabDetail[NoOfFollowUpToCoveringOnCoveringKnowIntervalWeaningFirstCoveringKind, 0], 1) : null };
             coveringAnalysisDetailResult.CoveringAnalysisParityResults = coveringAnalysisDetailParityResults.Where(item => item.CriteriaType == ResultAnalysisCriteriaType.FarrowingOrderKind && item.CriteriaId == Result.AverageInterval).ToList();
             coveringAnalysisResults.Add(coveringAnalysisDetailResult);
 
@@ -1466,9 +1466,9 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ReturnAnalyses
                                                                                   maxGroup3,
                                                                                   maxGroup4),
                     Number = item.Number,
-                    Rate = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Round, item.Rate.GetValueOrDefault(), 0),
+                    Rate = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, item.Rate.GetValueOrDefault(), 0),
 
-                    ToolTipText = ApplicationResources.Instance.GetString("Core.Breeding.Results.ReturnAnalyses.ResultReturnAnalysisForm.ToolTipTextGraph1", Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Round, item.Rate.GetValueOrDefault(), 0), item.Number)
+                    ToolTipText = ApplicationResources.Instance.GetString("Core.Breeding.Results.ReturnAnalyses.ResultReturnAnalysisForm.ToolTipTextGraph1", Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, item.Rate.GetValueOrDefault(), 0), item.Number)
                 });
             }
 
@@ -1511,9 +1511,9 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ReturnAnalyses
                                                                                   maxGroup8,
                                                                                   maxGroup9),
                     Number = item.Number,
-                    Rate = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Round, item.Rate.GetValueOrDefault(), 0),
+                    Rate = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, item.Rate.GetValueOrDefault(), 0),
 
-                    ToolTipText = ApplicationResources.Instance.GetString("Core.Breeding.Results.ReturnAnalyses.ResultReturnAnalysisForm.ToolTipTextGraph2", item.Number, Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Round, item.Rate.GetValueOrDefault(), 0))
+                    ToolTipText = ApplicationResources.Instance.GetString("Core.Breeding.Results.ReturnAnalyses.ResultReturnAnalysisForm.ToolTipTextGraph2", item.Number, Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, item.Rate.GetValueOrDefault(), 0))
                 });
             }
 
@@ -1560,9 +1560,9 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ReturnAnalyses
                                                                                       maxGroup3,
                                                                                       maxGroup4,
                                                                                       maxGroup5),
-                        Rate = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Round, item.Rate.GetValueOrDefault(), 1),
+                        Rate = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, item.Rate.GetValueOrDefault(), 1),
 
-                        ToolTipText = ApplicationResources.Instance.GetString("Core.Breeding.Results.ReturnAnalyses.ResultReturnAnalysisForm.ToolTipTextGraph3", Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Round, item.Rate.GetValueOrDefault(), 1))
+                        ToolTipText = ApplicationResources.Instance.GetString("Core.Breeding.Results.ReturnAnalyses.ResultReturnAnalysisForm.ToolTipTextGraph3", Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, item.Rate.GetValueOrDefault(), 1))
                     });
                 }
             }
@@ -1599,9 +1599,9 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ReturnAnalyses
                                                                                       maxGroup3,
                                                                                       maxGroup4,
                                                                                       maxGroup5),
-                        Number = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Round, item.Number.GetValueOrDefault(), 1),
+                        Number = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, item.Number.GetValueOrDefault(), 1),
 
-                        ToolTipText = ApplicationResources.Instance.GetString("Core.Breeding.Results.ReturnAnalyses.ResultReturnAnalysisForm.ToolTipTextGraph4", Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Round, item.Number.GetValueOrDefault(), 1))
+                        ToolTipText = ApplicationResources.Instance.GetString("Core.Breeding.Results.ReturnAnalyses.ResultReturnAnalysisForm.ToolTipTextGraph4", Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, item.Number.GetValueOrDefault(), 1))
                     });
                 }
             }

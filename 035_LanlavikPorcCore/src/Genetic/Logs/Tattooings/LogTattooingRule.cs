@@ -58,7 +58,7 @@ namespace Lanlavik.Porc.Core.Genetic.Logs.Tattooings
             {
                 // Rounded to a whole number, for example 12.5 / 10 = 1.25 gives 1, and 15 / 10 =
                 // 1.5 gives 2 when Arithmetic rounds halves up.
-                result = (int)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Arithmetic, totalWeight.Value / tattooedNumber.Value, 0);
+                result = (int)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, totalWeight.Value / tattooedNumber.Value, 0);
             }
 
             return result;
