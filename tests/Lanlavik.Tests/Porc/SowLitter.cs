@@ -17,6 +17,15 @@ namespace Lanlavik.Tests.Porc
 
         public static List<SowCareerResultBreedingEvent> Events(decimal? weanedTotalWeight = null)
         {
+            return Events(weanedTotalWeight, false);
+        }
+
+        /// <summary>
+        /// The same litter; with <paramref name="withEmptySow"/> a second gilt, covered on day 32,
+        /// is found empty by ultrasonography on day 60.
+        /// </summary>
+        public static List<SowCareerResultBreedingEvent> Events(decimal? weanedTotalWeight, bool withEmptySow)
+        {
             Guid sowId = Guid.NewGuid();
             Func<SowCareerResultBreedingEvent, int, BreedingEventKind, BreedingEventNature, int, SowCareerResultBreedingEvent> set = (e, day, kind, nature, parity) =>
             {
@@ -31,7 +40,7 @@ namespace Lanlavik.Tests.Porc
                 e.Parity = parity;
                 return e;
             };
-            return new List<SowCareerResultBreedingEvent>
+            var events = new List<SowCareerResultBreedingEvent>
             {
                 set(new SowCareerResultBreedingEvent(), 0, BreedingEventKind.Entry, BreedingEventNature.EntryStandard, 1),
                 set(new SowCareerResultBreedingCovering(), 30, BreedingEventKind.Covering, BreedingEventNature.CoveringStandard, 1),
@@ -39,6 +48,14 @@ namespace Lanlavik.Tests.Porc
                 set(new SowCareerResultBreedingWeaning { WeanedByNumber = 11, WeanedTotalWeight = weanedTotalWeight }, 173, BreedingEventKind.Weaning, BreedingEventNature.WeaningStandard, 1),
                 set(new SowCareerResultBreedingCovering(), 178, BreedingEventKind.Covering, BreedingEventNature.CoveringStandard, 2),
             };
+            if (withEmptySow)
+            {
+                sowId = Guid.NewGuid();
+                events.Add(set(new SowCareerResultBreedingEvent(), 0, BreedingEventKind.Entry, BreedingEventNature.EntryStandard, 1));
+                events.Add(set(new SowCareerResultBreedingCovering(), 32, BreedingEventKind.Covering, BreedingEventNature.CoveringStandard, 1));
+                events.Add(set(new SowCareerResultBreedingEvent(), 60, BreedingEventKind.Ultrasonography, BreedingEventNature.UltrasonographyNegative, 1));
+            }
+            return events;
         }
     }
 }
