@@ -10,7 +10,7 @@ using Lanlavik.Progiciel.ServiceModel;
 using Lanlavik.Progiciel.ServiceModel.Configuration;
 using Lanlavik.Progiciel.ServiceModel.Contract;
 using Lanlavik.ServiceModel.Cartography;
-using Lanlavik.ServiceModel.Configuration.ConfigDeployment;
+using static Lanlavik.ServiceModel.Configuration.ConfigDeployment;
 
 namespace Lanlavik.ServiceModel
 {
@@ -75,7 +75,7 @@ namespace Lanlavik.ServiceModel
                     {
                         foreach (Lanlavik.ServiceModel.ApplicationDirectory.AccessPointV1 point in hostInfo.PointsOfAccess)
                         {
-                            if (point.ConfigType == configType)
+                            if ((ConfigurationTypeV1)point.ConfigType == configType)
                             {
                                 returns.Add(point.Address);
                             }

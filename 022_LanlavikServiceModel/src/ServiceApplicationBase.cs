@@ -19,9 +19,8 @@ using Lanlavik.ServiceModel.Activation.Configuration;
 using Lanlavik.ServiceModel.ApplicationDirectory;
 using Lanlavik.ServiceModel.Configuration;
 using Lanlavik.ServiceModel.Configuration.Internal;
-using Lanlavik.ServiceModel.Configuration.Internal.ClientConfiguration;
+using static Lanlavik.ServiceModel.Configuration.Internal.ClientConfiguration;
 using Lanlavik.ServiceModel.Runtime;
-using Lanlavik.ServiceModel.Runtime.Diagnostics;
 using Lanlavik.ServiceModel.Runtime.Proxies;
 using Entity=Lanlavik.Runtime;
 using System.Security.AccessControl;
@@ -188,7 +187,7 @@ namespace Lanlavik.ServiceModel
             
             // The object context serves both application and service scope lookups for the
             // provider methods below.
-            _context = new ObjectContext(this, new ObjectScope[] { ObjectScope.Application, ObjectScope.Service });
+            _context = new ObjectContext(this, new ObjectScope[] { ObjectScope.Application, ObjectScope.Context });
         }
 
         private void InitializeApplicationTrace()
@@ -233,9 +232,8 @@ namespace Lanlavik.ServiceModel
 
             var logPath = Path.Combine(service.Service.ServicesParamsDirectoryPath, "ErrLogService.bellatro");
 
-            // An encoding is passed only when the service sets one; null lets the logger pick its
-            // default.
-            var logEncoding = service.Service.TraceEncoding == null ? null : service.EncodingInformations.Encoding;
+            // The service parameters carry no trace encoding setting: null lets the logger pick its default.
+            System.Text.Encoding logEncoding = null;
             // Nullable flags count as enabled only when explicitly true.
             var enableApplicationInformationsForTextLog = service.Service.EnableApplicationInformationsForTextLog == true;
             var enableRollingLog = service.Service.EnableRollingLog == true;
@@ -699,10 +697,10 @@ namespace Lanlavik.ServiceModel
                     ApplicationDirectoryServiceProxyMock.IsLogOnExceptionDisabled = true;
                 }
 
-                // External directory configurations get 30 attempts, every other type gets one;
-                // with the 10 s sleep after each failure, an External host keeps retrying for
+                // Internet (FAH) directory configurations get 30 attempts, every other type gets one;
+                // with the 10 s sleep after each failure, an Internet host keeps retrying for
                 // about five minutes before giving up.
-                int triesCount = ((configurationType == ConfigurationType.External)) ? 30 : 1;
+                int triesCount = ((configurationType == ConfigurationType.FAH)) ? 30 : 1;
 
                 for (var i = 1; i <= triesCount; i++)
                 {

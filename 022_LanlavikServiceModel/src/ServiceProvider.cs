@@ -23,7 +23,6 @@ using System.ServiceModel.Dispatcher;
 using System.Threading;
 using System.Web;
 using Lanlavik.Collections;
-using Lanlavik.Commands;
 using Lanlavik.Configuration;
 using Lanlavik.Data;
 using Lanlavik.Diagnostics;
@@ -32,7 +31,6 @@ using Lanlavik.ServiceModel.Configuration;
 using Lanlavik.ServiceModel.Configuration.Internal;
 using Lanlavik.ServiceModel.Description;
 using Lanlavik.ServiceModel.Runtime;
-using Lanlavik.Services;
 using Trace = Lanlavik.Diagnostics.Trace;
 using TraceLevel = Lanlavik.Diagnostics.TraceLevel;
 

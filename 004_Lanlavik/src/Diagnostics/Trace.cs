@@ -92,6 +92,33 @@ namespace Lanlavik.Diagnostics
             Instance.TrackException(exception, new TraceExceptionParameters(null, message, traceLevel));
         }
 
+        /// <summary>
+        /// Traces a service exception under its unique code, with the application informations of the context.
+        /// </summary>
+        public static void Write(TraceContext context, Exception exception, Guid uniqueCode)
+        {
+            Write(context, exception, uniqueCode, null);
+        }
+
+        /// <summary>
+        /// Traces a service exception under its unique code, with the application informations of the context
+        /// and an additional message.
+        /// </summary>
+        public static void Write(TraceContext context, Exception exception, Guid uniqueCode, string message)
+        {
+            if (exception == null || !IsTraced(TraceLevel.Error))
+            {
+                return;
+            }
+            string text = uniqueCode + " " + (string.IsNullOrEmpty(message) ? exception.ToString() : message + Environment.NewLine + exception);
+            if (context != null && !string.IsNullOrEmpty(context.OSVersion))
+            {
+                text += Environment.NewLine + "OS: " + context.OSVersion;
+            }
+            System.Diagnostics.Trace.WriteLine(text);
+            Instance.TrackException(exception, new TraceExceptionParameters(uniqueCode.ToString(), message, TraceLevel.Error));
+        }
+
         public static void TrackEvent(string traceEventName, TraceEventParameters traceEventParams = null)
         {
             Instance.TrackEvent(traceEventName, traceEventParams);

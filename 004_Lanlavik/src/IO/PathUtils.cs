@@ -16,5 +16,17 @@ namespace Lanlavik.IO
         {
             return Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
         }
+
+        /// <summary>
+        /// Chemin physique absolu d'un chemin (relatif, ou URI "file:").
+        /// </summary>
+        public static string GetPhysicalPath(string path)
+        {
+            if (Uri.TryCreate(path, UriKind.Absolute, out Uri uri) && uri.IsFile)
+            {
+                path = uri.LocalPath;
+            }
+            return Path.GetFullPath(path);
+        }
     }
 }

@@ -9,6 +9,14 @@ namespace Lanlavik.Platform
     public static class OSHelper
     {
         /// <summary>
+        /// The operating system's version text, e.g. "Microsoft Windows NT 6.1.7601 Service Pack 1".
+        /// </summary>
+        public static string OSVersion
+        {
+            get { return Environment.OSVersion.ToString(); }
+        }
+
+        /// <summary>
         /// The Windows version, told apart between workstation and server from the registry's installation type.
         /// </summary>
         public static OSEnum OS

@@ -201,10 +201,9 @@ namespace Lanlavik.ServiceModel.Configuration
 
             switch (_baseParameter.Binding.BindingType)
             {
-                case BindingType.NetNetworkToken:
-                case BindingType.NetPipeToken:
-                case BindingType.NetTcpToken:
-                case BindingType.WsHttpToken:
+                case BindingType.netNamedPipeBinding:
+                case BindingType.netTcpBinding:
+                case BindingType.basicHttpBinding:
                     // A value other than On or Off leaves the mode untouched.
                     if (SecurityModeValue == SecurityModeValue.On)
                     {

@@ -87,11 +87,11 @@ namespace Lanlavik.ServiceModel.Configuration
                     //protectionLevel
                     switch (_bindingType)
                     {
-                        case BindingType.NetNetwork:
+                        case BindingType.netTcpBinding:
                             XmlElement protectionLevel = (XmlElement)mode.SelectSingleNode(".//" + ConstClass.ItemTransport);
                             if (protectionLevel != null && protectionLevel.HasAttribute(ConstClass.AttributeProtectionLevel))
                             {
-                                // For NetNetwork bindings, a protection level already present on
+                                // For net.tcp bindings, a protection level already present on
                                 // transport is forced to EncryptAndSign; it is never added when
                                 // absent.
                                 protectionLevel.Attributes[ConstClass.AttributeProtectionLevel].Value = "EncryptAndSign";

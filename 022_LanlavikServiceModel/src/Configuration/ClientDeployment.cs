@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Xml;
-using Lanlavik.ExternalContracts;
-using Lanlavik.ExternalContracts.DataAccess;
 
 namespace Lanlavik.ServiceModel.Configuration
 {
@@ -34,7 +32,7 @@ namespace Lanlavik.ServiceModel.Configuration
         {
             // Endpoints are generated as client endpoints for the services host tools; the
             // deployment's own name, type, persistence flag and groups drive the list.
-            XmlNodeList endpointList = EndPointGenerator.GenerateEndpointList(serviceManagerAddressCollection, ConfigurationType, this.Name, this.ForcePersistentServices, xmlElement, DeploymentGroupCollection, applicationParameterCollection, null, null, TypeHost.ServicesHostTools, null, EndPointGeneratorType.Client, null, true, false);
+            List<XmlElement> endpointList = EndPointGenerator.GenerateEndpointList(serviceManagerAddressCollection, ConfigurationType, this.Name, this.ForcePersistentServices, xmlElement, DeploymentGroupCollection, applicationParameterCollection, null, null, TypeHost.ServicesHostTools, null, EndPointGeneratorType.Client, null, true, false);
             foreach (XmlElement currentEndoint in endpointList)
             {
                 //dans la mesure ou il s'agit d'une consommation passive, il ne peut pas y avoir de comportement de service

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Lanlavik.ExternalContracts;
-using Lanlavik.ExternalContracts.DataAccess;
 using Lanlavik.Configuration;
 
 namespace Lanlavik.ServiceModel.Configuration

@@ -268,7 +268,7 @@ namespace Lanlavik.ServiceModel.Description
         /// <summary>
         /// Replaces the destination contents, and every value is stored in its string form.
         /// </summary>
-        public void CopyToExternalContext(Lanlavik.ServiceModel.Runtime.ExternalContextBase destContext)
+        public void CopyToExternalContext(Lanlavik.ServiceModel.ExternalContextBase destContext)
         {
             destContext.Properties.Clear();
             foreach (string key in this.Properties.Keys)

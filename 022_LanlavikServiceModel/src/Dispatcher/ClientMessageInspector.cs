@@ -12,7 +12,6 @@ using System.ServiceModel.Dispatcher;
 using System.Text;
 using Lanlavik.Data;
 using Lanlavik.Diagnostics;
-using Lanlavik.Diagnostics.Properties;
 using Lanlavik.Diagnostics.Tracing;
 using Lanlavik.ServiceModel.Description;
 
@@ -91,7 +90,7 @@ namespace Lanlavik.ServiceModel.Dispatcher
             // The remaining count is decremented first so the ';' separator goes between pairs
             // only, e.g. a=1;b=2.
             int nbAlias = ApplicationResources.Instance._resourcesAliases.Count;
-            foreach (DictionaryEntry alias in ApplicationResources.Instance._resourcesAliases)
+            foreach (KeyValuePair<string, string> alias in ApplicationResources.Instance._resourcesAliases)
             {
                 nbAlias--;
                 resourcesAliasesSb.Append(alias.Key);

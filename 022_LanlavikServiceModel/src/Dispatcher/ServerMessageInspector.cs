@@ -9,7 +9,6 @@ using System.Threading;
 using Lanlavik.ServiceModel.Security;
 using Lanlavik.ServiceModel.Description;
 using Lanlavik.Diagnostics;
-using Lanlavik.Data.Sql;
 using Lanlavik.ServiceModel.Activation;
 
 namespace Lanlavik.ServiceModel.Dispatcher

@@ -8,8 +8,6 @@ using Lanlavik.ServiceModel.Configuration;
 using Lanlavik.Diagnostics;
 using Lanlavik.IO;
 using Lanlavik.Reflection;
-using Lanlavik.Data.Sql;
-using Lanlavik.Lib;
 using System.Linq;
 
 namespace Lanlavik.ServiceModel.Runtime

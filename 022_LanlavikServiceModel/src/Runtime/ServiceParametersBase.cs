@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using Lanlavik.ServiceModel.Configuration;
 using Lanlavik.Configuration;
 using System.Collections.Generic;
-using Lanlavik.Lib;
 
 namespace Lanlavik.ServiceModel.Runtime
 {

@@ -8,7 +8,6 @@ using System.ServiceModel.Channels;
 using System.ServiceModel.Web;
 using System.Text;
 using System.Web.Script.Serialization;
-using Lanlavik.Diagnostics.Properties;
 
 namespace Lanlavik.ServiceModel.Web
 {

@@ -4,7 +4,6 @@ using System.ServiceModel.Channels;
 using System.ServiceModel.Web;
 using Lanlavik.Data;
 using Lanlavik.Diagnostics;
-using Lanlavik.Diagnostics.Properties;
 
 namespace Lanlavik.ServiceModel.Web
 {

@@ -25,12 +25,12 @@ namespace Lanlavik.Backup
         /// Created lazily on first use through the virtual factory below, so a subclass can supply
         /// its own accessor. Access is not synchronized.
         /// </summary>
-        private Lanlavik.Process.ProcessStatusAccessor _processStatusAccessor;
+        private Lanlavik.Data.Process.ProcessStatusAccessor _processStatusAccessor;
 
         /// <summary>
-        /// Gets the <see cref="Lanlavik.Process.ProcessStatusAccessor"/>.
+        /// Gets the <see cref="Lanlavik.Data.Process.ProcessStatusAccessor"/>.
         /// </summary>
-        protected Lanlavik.Process.ProcessStatusAccessor ProcessStatusAccessor
+        protected Lanlavik.Data.Process.ProcessStatusAccessor ProcessStatusAccessor
         {
             get
             {
@@ -43,13 +43,13 @@ namespace Lanlavik.Backup
         }
 
         /// <summary>
-        /// Crée un <see cref="Lanlavik.Process.ProcessStatusAccessor"/>.
+        /// Crée un <see cref="Lanlavik.Data.Process.ProcessStatusAccessor"/>.
         /// </summary>
-        /// <returns>retourne un nouvelle instance de la classe <see cref="Lanlavik.Process.ProcessStatusAccessor"/>.</returns>
-        protected virtual Lanlavik.Process.ProcessStatusAccessor CreateProcessStatusAccessor()
+        /// <returns>retourne un nouvelle instance de la classe <see cref="Lanlavik.Data.Process.ProcessStatusAccessor"/>.</returns>
+        protected virtual Lanlavik.Data.Process.ProcessStatusAccessor CreateProcessStatusAccessor()
         {
             // Every instance created here is constructed with the name "IW.ProcessStatus".
-            return new Lanlavik.Process.ProcessStatusAccessor("IW.ProcessStatus");
+            return new Lanlavik.Data.Process.ProcessStatusAccessor("IW.ProcessStatus");
         }
         #region ResearchBackup
 

@@ -14,7 +14,6 @@ namespace Lanlavik.Backup
     using Lanlavik.Data.Process;
     using Lanlavik.IO;
     using Lanlavik.ServiceModel;
-    using Lanlavik.Process;
     using Lanlavik.Diagnostics;
 
     /// <summary>
@@ -173,7 +172,7 @@ namespace Lanlavik.Backup
                                     ResourceTypes.Global1,
                                     "Backup.ServerErrors.GenerateProviderError",
                                     pEx.Message);
-                                Trace.Write(pEx, TraceLevel.Fatal);
+                                Trace.Write(pEx, TraceLevel.Error);
                             }
                             catch (ArgumentNullException nEx)
                             {
@@ -183,7 +182,7 @@ namespace Lanlavik.Backup
                                     ResourceTypes.Global1,
                                     "Backup.ServerErrors.ProviderInformationError",
                                     nEx.Message);
-                                Trace.Write(nEx, TraceLevel.Fatal);
+                                Trace.Write(nEx, TraceLevel.Error);
                             }
                             catch (ArgumentException aEx)
                             {
@@ -193,7 +192,7 @@ namespace Lanlavik.Backup
                                     ResourceTypes.Global1,
                                     "Backup.ServerErrors.ProviderInformationError",
                                     aEx.Message);
-                                Trace.Write(aEx, TraceLevel.Fatal);
+                                Trace.Write(aEx, TraceLevel.Error);
                             }
                             finally
                             {
@@ -354,7 +353,7 @@ namespace Lanlavik.Backup
                                     ResourceTypes.Global1,
                                     "Backup.ServerErrors.RestoreProviderError",
                                     pEx.Message);
-                                Trace.Write(pEx, TraceLevel.Fatal);
+                                Trace.Write(pEx, TraceLevel.Error);
                             }
                             catch (ArgumentNullException nEx)
                             {
@@ -364,7 +363,7 @@ namespace Lanlavik.Backup
                                     ResourceTypes.Global1,
                                     "Backup.ServerErrors.RestoreProviderError",
                                     nEx.Message);
-                                Trace.Write(nEx, TraceLevel.Fatal);
+                                Trace.Write(nEx, TraceLevel.Error);
                             }
                             catch (ArgumentException aEx)
                             {
@@ -374,7 +373,7 @@ namespace Lanlavik.Backup
                                     ResourceTypes.Global1,
                                     "Backup.ServerErrors.RestoreProviderError",
                                     aEx.Message);
-                                Trace.Write(aEx, TraceLevel.Fatal);
+                                Trace.Write(aEx, TraceLevel.Error);
                             }
                         }
                     }
@@ -1481,7 +1480,7 @@ namespace Lanlavik.Backup
                 foreach (var violation in br.AllViolations())
                 {
                     // Written at Fatal level, one trace line per violation.
-                    Trace.WriteLine(string.Format(CultureInfo.CurrentCulture, "ViolationError : {0} => {1}", violation.ErrorKind, violation.Message), TraceLevel.Fatal);
+                    Trace.WriteLine(string.Format(CultureInfo.CurrentCulture, "ViolationError : {0} => {1}", violation.ErrorKind, violation.Message), TraceLevel.Error);
                 }
             }
         }
@@ -1494,7 +1493,7 @@ namespace Lanlavik.Backup
         {
             if (exception != null)
             {
-                Trace.Write(exception, TraceLevel.Fatal);
+                Trace.Write(exception, TraceLevel.Error);
             }
         }
     }

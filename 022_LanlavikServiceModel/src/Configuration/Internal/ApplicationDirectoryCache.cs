@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Text;
-using Lanlavik.UIContracts.External;
 
 namespace Lanlavik.ServiceModel.Configuration.Internal
 {

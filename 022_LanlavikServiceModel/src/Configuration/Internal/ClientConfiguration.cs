@@ -13,15 +13,11 @@ namespace Lanlavik.ServiceModel.Configuration.Internal
     using System.ServiceModel;
     using System.ServiceModel.Configuration;
     using System.Threading.Tasks;
-    using ZALNETRO;
     using Lanlavik.Data;
     using Lanlavik.Diagnostics;
     using Lanlavik.Progiciel.ServiceModel;
+    using Lanlavik.Progiciel.ServiceModel.Configuration;
     using Lanlavik.ServiceModel.ApplicationDirectory;
-    using Lanlavik.ServiceModel.Configuration.Cache;
-    using Lanlavik.ServiceModel.Configuration.Helper;
-    using Lanlavik.ServiceModel.Configuration.Manager;
-    using Lanlavik.ServiceModel.Integration.AuthTickets;
     using Lanlavik.ServiceModel.Runtime;
     using Lanlavik.ServiceModel.Runtime.Proxies;
 
@@ -218,7 +214,7 @@ namespace Lanlavik.ServiceModel.Configuration.Internal
                                 throw new ExternalCommunicationException(Lanlavik.FrameworkResources.Instance.GetString("Errors.ExtComNonConfiguredContract", typeof(IExternalServiceManagerV1).Name));
                             }
 
-                            var addressesResult = externaleServiceManager.GetAddressesOfTheThirdPartyApplication(applicationName, this._configurationType);
+                            var addressesResult = externaleServiceManager.GetAddressesOfTheThirdPartyApplication(applicationName, (ConfigurationTypeV1)this._configurationType);
                             if (!addressesResult.IsSuccess)
                             {
                                 var communicationErrorMessage = Lanlavik.FrameworkResources.Instance.GetString("Errors.ExtComExternalAppCommunicationError", addressesResult.ErrorId.ToString(CultureInfo.InvariantCulture), addressesResult.ErrorMessage);

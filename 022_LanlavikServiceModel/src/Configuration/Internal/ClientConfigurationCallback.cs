@@ -9,9 +9,7 @@ namespace Lanlavik.ServiceModel.Configuration.Internal
     using System.Linq;
     using System.ServiceModel;
     using System.ServiceModel.Configuration;
-    using Lanlavik.ServiceModel.Configuration.Helper;
     using Lanlavik.ServiceModel.Runtime;
-    using Lanlavik.ServiceModel.Runtime.Header;
 
     #endregion
 

@@ -10,8 +10,6 @@ namespace Lanlavik.ServiceModel.Configuration.Internal
     using System.Linq;
     using System.Reflection;
     using System.Threading;
-    using Lanlavik.ServiceModel.Configuration.Cache;
-    using Lanlavik.ServiceModel.Configuration.Helper;
 
     #endregion
 

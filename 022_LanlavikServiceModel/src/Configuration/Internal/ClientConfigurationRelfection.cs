@@ -10,7 +10,6 @@ namespace Lanlavik.ServiceModel.Configuration.Internal
     using System.Linq;
     using System.Reflection;
     using System.ServiceModel;
-    using Lanlavik.ServiceModel.Configuration.Helper;
     using Lanlavik.ServiceModel.Runtime;
     using Trace = Lanlavik.Diagnostics.Trace;
     using TraceLevel = Lanlavik.Diagnostics.TraceLevel;
@@ -109,7 +108,7 @@ namespace Lanlavik.ServiceModel.Configuration.Internal
                     "Temps de chargement de la configuration service : " +
                     sw.ElapsedMilliseconds.ToString(CultureInfo.InvariantCulture) +
                     " ms.",
-                    TraceLevel.Info);
+                    TraceLevel.Verbose);
             }
 
             // Tous les contrats trouvés correspondent à ceux de la configuration ?

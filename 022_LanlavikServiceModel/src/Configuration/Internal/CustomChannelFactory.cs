@@ -158,7 +158,7 @@ namespace Lanlavik.ServiceModel.Configuration.Internal
 
                         // Si on va utiliser la Messagerie Standard, on vérifie s'il faut
                         // remplacer le binding. Par défaut dans Custom Binding c'est la messagerie Binary.
-                        if (bindingConfig.MessageEncodingType != Lanlavik.ServiceModel.Configuration.MessageEncodingType.Standard)
+                        if (bindingConfig.MessageEncodingType != Lanlavik.ServiceModel.Configuration.MessageEncodingType.Default)
                         {
                             // The reader quotas are copied into the new encoder, so switching
                             // between text and binary keeps the configured message size limits.

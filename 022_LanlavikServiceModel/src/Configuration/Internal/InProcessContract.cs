@@ -6,7 +6,6 @@ namespace Lanlavik.ServiceModel.Configuration.Internal
     using System.ServiceModel;
     using System.ServiceModel.Channels;
     using System.ServiceModel.Description;
-    using ZALNETRO;
     using Lanlavik.ServiceModel.Configuration;
 
     #endregion

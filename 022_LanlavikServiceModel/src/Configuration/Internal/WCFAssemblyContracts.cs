@@ -3,7 +3,6 @@ using System.Globalization;
 using System.IO;
 using System.Reflection;
 
-using Lanlavik.Collections.Generic;
 using Lanlavik.Diagnostics;
 using Lanlavik.ServiceModel.Activation;
 using Lanlavik.ServiceModel.Runtime.Proxies;

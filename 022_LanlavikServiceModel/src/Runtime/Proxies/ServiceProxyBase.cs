@@ -8,7 +8,6 @@ using System.ServiceModel.Channels;
 using System.Configuration;
 using System.Diagnostics.CodeAnalysis;
 using Lanlavik.ServiceModel.Configuration.Internal;
-using Lanlavik.ServiceModel.Configuration.Model.External;
 using Lanlavik.ServiceModel.Dispatcher;
 using Lanlavik.ServiceModel.Runtime;
 

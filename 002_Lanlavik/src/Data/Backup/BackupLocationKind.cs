@@ -1,0 +1,9 @@
+namespace Lanlavik.Data.Backup
+{
+    /// <summary>
+    /// Type d'emplacement de sauvegarde.
+    /// </summary>
+    public enum BackupLocationKind
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using System.Runtime.Serialization;
+
+namespace Lanlavik.Data.Maintenance
+{
+    /// <summary>
+    /// Type d'une maintenance planifiée (valeur stockée en base).
+    /// </summary>
+    [DataContract]
+    public enum MaintenanceType
+    {
+    }
+}

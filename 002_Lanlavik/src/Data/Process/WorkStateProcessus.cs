@@ -1,0 +1,9 @@
+namespace Lanlavik.Data.Process
+{
+    /// <summary>
+    /// Etat de travail d'un processus.
+    /// </summary>
+    public enum WorkStateProcessus
+    {
+    }
+}

@@ -1,0 +1,45 @@
+namespace Lanlavik.Messaging {
+    using System.Runtime.Serialization;
+    
+    
+    /// <summary>
+    /// Request body of operation ExecEnvoi
+    /// </summary>
+    [System.Runtime.Serialization.DataContractAttribute(Namespace="http://www.lanlavik.fr/")]
+    public class ExecEnvoiRequestBody {
+        
+        [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=0)]
+        public string strIdent;
+
+        [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=1)]
+        public string strPwd;
+
+        [System.Runtime.Serialization.DataMemberAttribute(Order=2)]
+        public int intIdMailing;
+
+        [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=3)]
+        public string strDesacF;
+
+        [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=4)]
+        public string strDesacI;
+
+        [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=5)]
+        public string strDesacL;
+
+        [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=6)]
+        public string strDesacS;
+
+        public ExecEnvoiRequestBody() {
+        }
+        
+        public ExecEnvoiRequestBody(string strIdent, string strPwd, int intIdMailing, string strDesacF, string strDesacI, string strDesacL, string strDesacS) {
+            this.strIdent = strIdent;
+            this.strPwd = strPwd;
+            this.intIdMailing = intIdMailing;
+            this.strDesacF = strDesacF;
+            this.strDesacI = strDesacI;
+            this.strDesacL = strDesacL;
+            this.strDesacS = strDesacS;
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace Lanlavik.Data.Messaging
+{
+    /// <summary>
+    /// Liste de destinataires.
+    /// </summary>
+    public class ReceiverCollection
+    {
+    }
+}

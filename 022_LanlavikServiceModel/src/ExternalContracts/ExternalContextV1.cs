@@ -1,0 +1,30 @@
+using System.Globalization;
+using System.Runtime.Serialization;
+using Lanlavik.Progiciel.ServiceModel.Description;
+using Lanlavik.ServiceModel;
+
+namespace Lanlavik.Progiciel.ServiceModel
+{
+    /// <summary>
+    /// Contexte d'appel d'une application tierce : domaine et jeu de données, portés par les propriétés du contexte.
+    /// </summary>
+    [DataContract(Namespace = "http://schemas.lanlavik.fr/ZALNETRO/ServiceModel/2010/01")]
+    public class ExternalContextV1 : ExternalContextBase
+    {
+        public int DomainId
+        {
+            get
+            {
+                var value = GetValue(ContextNames.DomainId);
+                return string.IsNullOrEmpty(value) ? 0 : int.Parse(value, CultureInfo.InvariantCulture);
+            }
+            set { SetValue(ContextNames.DomainId, value.ToString(CultureInfo.InvariantCulture)); }
+        }
+
+        public string DataSetLabel
+        {
+            get { return GetValue(ContextNames.DataSetLabel); }
+            set { SetValue(ContextNames.DataSetLabel, value); }
+        }
+    }
+}
