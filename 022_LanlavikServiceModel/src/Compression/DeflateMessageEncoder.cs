@@ -59,7 +59,7 @@ namespace Lanlavik.ServiceModel.Compression
 
         private static ArraySegment<byte> DecompressBuffer(ArraySegment<byte> buffer, BufferManager bufferManager)
         {
-            MemoryStream memoryStream = new MemoryStream(buffer.Array, buffer.Offset, buffer.Count - buffer.Offset);
+            MemoryStream memoryStream = new MemoryStream(buffer.Array, buffer.Offset, buffer.Count);
             MemoryStream decompressedStream = new MemoryStream();
             int totalRead = 0;
             int blockSize = 1024;
