@@ -11,7 +11,6 @@ using Lanlavik.Data.SqlClient;
 using Lanlavik.Diagnostics;
 using Lanlavik.ServiceModel;
 using Lanlavik.ServiceModel.Description;
-using Lanlavik.Utilities;
 
 namespace Lanlavik
 {
@@ -45,7 +44,7 @@ namespace Lanlavik
 					br.Violations.Add(
 						BusinessErrorKinds.DatabaseRef.DatabaseExist,
 						BusinessViolationLevel.Error,
-						ResourceTypes.Lanlavik,
+						ResourceTypes.Framework,
 						"Errors.DatabaseExist",
 						logicalBaseName);
 
@@ -125,7 +124,7 @@ namespace Lanlavik
 				// string must be built before the context is disposed.
 				using (ConnectionStringRuleContext ctx = new (BuildTemporaryLocateDataSourceByBaseNameConnectionStringRule()))
 				{
-					ConnectBase db = new (ConnectionType.Normal);
+					ConnectBase db = new (ConnectionType.Default);
 					return db.ConnectionString;
 				}
 			}
@@ -143,7 +142,7 @@ namespace Lanlavik
 					br.Violations.Add(
 						BusinessErrorKinds.Rule.UnknownParameterName,
 						BusinessViolationLevel.Warning,
-						ResourceTypes.Lanlavik,
+						ResourceTypes.Framework,
 						"Errors.UnknownParameterName",
 						name);
 				}

@@ -1,5 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.Threading.Tasks;
+using Lanlavik.Diagnostics;
 
 namespace Lanlavik.Data.SqlClient
 {
@@ -75,6 +78,170 @@ namespace Lanlavik.Data.SqlClient
             }
 
             return bases;
+        }
+
+        /// <summary>
+        /// Les fichiers de chaque base sont rangés dans un sous-répertoire qui porte le chemin de la base.
+        /// </summary>
+        public static bool IsDedicatedServer { get; set; }
+
+        /// <summary>Répertoire par défaut des fichiers de données de l'instance.</summary>
+        public string DatabaseDirectoryPath
+        {
+            get { return (string)ExecuteScalar("master", "SELECT CAST(SERVERPROPERTY('InstanceDefaultDataPath') AS nvarchar(260))"); }
+        }
+
+        /// <summary>Répertoire par défaut des journaux de transactions de l'instance.</summary>
+        public string DatabaseDirectoryLogPath
+        {
+            get { return (string)ExecuteScalar("master", "SELECT CAST(SERVERPROPERTY('InstanceDefaultLogPath') AS nvarchar(260))"); }
+        }
+
+        /// <summary>Nom de la machine qui porte l'instance.</summary>
+        public string SqlServerMachineName
+        {
+            get { return (string)ExecuteScalar("master", "SELECT CAST(SERVERPROPERTY('MachineName') AS nvarchar(128))"); }
+        }
+
+        /// <summary>La base existe sur l'instance.</summary>
+        public bool ExistBase(string baseName)
+        {
+            return (int)ExecuteScalar("master", "SELECT COUNT(*) FROM sys.databases WHERE name = @baseName", new SqlParameter("@baseName", baseName)) > 0;
+        }
+
+        /// <summary>Crée un répertoire sur la machine du serveur.</summary>
+        public void CreateDirectory(string path)
+        {
+            ExecuteNonQuery("master", "EXEC master.dbo.xp_create_subdir @path", new SqlParameter("@path", path));
+        }
+
+        /// <summary>
+        /// Crée une base (taille initiale en Mo) sur les fichiers donnés ; la langue, quand c'est un classement
+        /// connu du serveur, devient le classement de la base.
+        /// </summary>
+        public void CreateBase(string baseName, string dataFile, string transactionLogFile, int baseSize, string baseLang)
+        {
+            ExecuteNonQuery(
+                "master",
+                "DECLARE @sql nvarchar(max) = N'CREATE DATABASE ' + QUOTENAME(@baseName)"
+                + " + N' ON PRIMARY (NAME = ' + QUOTENAME(@baseName) + N', FILENAME = ' + QUOTENAME(@dataFile, '''') + N', SIZE = ' + CAST(@baseSize AS nvarchar(12)) + N'MB)'"
+                + " + N' LOG ON (NAME = ' + QUOTENAME(@baseName + N'_log') + N', FILENAME = ' + QUOTENAME(@logFile, '''') + N')';"
+                + " IF EXISTS (SELECT 1 FROM sys.fn_helpcollations() WHERE name = @baseLang) SET @sql = @sql + N' COLLATE ' + @baseLang;"
+                + " EXEC (@sql);",
+                new SqlParameter("@baseName", baseName),
+                new SqlParameter("@dataFile", dataFile),
+                new SqlParameter("@logFile", transactionLogFile),
+                new SqlParameter("@baseSize", baseSize),
+                new SqlParameter("@baseLang", (object)baseLang ?? string.Empty));
+        }
+
+        /// <summary>Supprime une base.</summary>
+        public void DeleteBase(string baseName)
+        {
+            ExecuteNonQuery(
+                "master",
+                "IF DB_ID(@baseName) IS NOT NULL BEGIN DECLARE @sql nvarchar(max) = N'ALTER DATABASE ' + QUOTENAME(@baseName) + N' SET SINGLE_USER WITH ROLLBACK IMMEDIATE; DROP DATABASE ' + QUOTENAME(@baseName); EXEC (@sql); END",
+                new SqlParameter("@baseName", baseName));
+        }
+
+        /// <summary>Réorganise les index fragmentés à plus de 10 % et reconstruit ceux à plus de 30 %.</summary>
+        public void ManageIndex(string baseName)
+        {
+            ManageIndex(baseName, 10, 30);
+        }
+
+        /// <summary>
+        /// Réorganise les index dont la fragmentation dépasse le premier seuil et reconstruit ceux qui dépassent le second.
+        /// </summary>
+        public void ManageIndex(string baseName, int fragmentationLevel1, int fragmentationLevel2)
+        {
+            ExecuteNonQuery(
+                baseName,
+                "DECLARE @sql nvarchar(max) = N'';"
+                + " SELECT @sql = @sql + N'ALTER INDEX ' + QUOTENAME(i.name) + N' ON ' + QUOTENAME(SCHEMA_NAME(o.schema_id)) + N'.' + QUOTENAME(o.name)"
+                + " + CASE WHEN s.avg_fragmentation_in_percent > @level2 THEN N' REBUILD; ' ELSE N' REORGANIZE; ' END"
+                + " FROM sys.dm_db_index_physical_stats(DB_ID(), NULL, NULL, NULL, 'LIMITED') s"
+                + " INNER JOIN sys.indexes i ON i.object_id = s.object_id AND i.index_id = s.index_id"
+                + " INNER JOIN sys.objects o ON o.object_id = s.object_id"
+                + " WHERE i.name IS NOT NULL AND o.is_ms_shipped = 0 AND s.avg_fragmentation_in_percent > @level1;"
+                + " EXEC (@sql);",
+                new SqlParameter("@level1", fragmentationLevel1),
+                new SqlParameter("@level2", fragmentationLevel2));
+        }
+
+        /// <summary>Reconstruit tous les index des tables de la base.</summary>
+        public void RebuildIndex(string baseName)
+        {
+            ExecuteNonQuery(
+                baseName,
+                "DECLARE @sql nvarchar(max) = N'';"
+                + " SELECT @sql = @sql + N'ALTER INDEX ALL ON ' + QUOTENAME(SCHEMA_NAME(schema_id)) + N'.' + QUOTENAME(name) + N' REBUILD; '"
+                + " FROM sys.tables WHERE is_ms_shipped = 0;"
+                + " EXEC (@sql);");
+        }
+
+        /// <summary>Ecrit sur disque les pages modifiées de la base (aucune base : rien à faire).</summary>
+        public void CreateCheckpoint(string baseName)
+        {
+            if (!string.IsNullOrEmpty(baseName))
+            {
+                ExecuteNonQuery(baseName, "CHECKPOINT");
+            }
+        }
+
+        /// <summary>Lance en tâche de fond la maintenance des index de la base.</summary>
+        public void IndexRebuildWithTimer(string baseName)
+        {
+            Task.Run(() =>
+            {
+                try
+                {
+                    ManageIndex(baseName);
+                }
+                catch (SqlException ex)
+                {
+                    Trace.Write(ex, "IndexRebuildWithTimer", TraceLevel.Warning);
+                }
+            });
+        }
+
+        private object ExecuteScalar(string baseName, string commandText, params SqlParameter[] parameters)
+        {
+            using (var connection = new ConnectBase(_dataSource, baseName, ConnectionType.Admin))
+            {
+                Open(connection);
+                using (var command = connection.CreateSqlCommand(commandText))
+                {
+                    command.Parameters.AddRange(parameters);
+                    return command.ExecuteScalar();
+                }
+            }
+        }
+
+        private void ExecuteNonQuery(string baseName, string commandText, params SqlParameter[] parameters)
+        {
+            using (var connection = new ConnectBase(_dataSource, baseName, ConnectionType.Admin))
+            {
+                Open(connection);
+                using (var command = connection.CreateSqlCommand(commandText))
+                {
+                    command.CommandTimeout = 0;
+                    command.Parameters.AddRange(parameters);
+                    command.ExecuteNonQuery();
+                }
+            }
+        }
+
+        private static void Open(ConnectBase connection)
+        {
+            try
+            {
+                connection.Open();
+            }
+            catch (InvalidOperationException ex)
+            {
+                throw new SqlHelperException("Connection to the SQL server failed: " + ex.Message, ex);
+            }
         }
     }
 }
