@@ -44,12 +44,19 @@ namespace Lanlavik.Data
         }
 
         /// <summary>
-        /// Gets the number stored in data for an enum value or a nullable one (null gives null).
+        /// Gets the number stored in data for an enum value.
         /// </summary>
-        public static int? GetNumericValue<T>(T value)
+        public static int GetNumericValue<T>(T value) where T : struct
         {
-            Enum enumValue = value as Enum;
-            return enumValue == null ? (int?)null : GetNumericValue(enumValue);
+            return GetNumericValue((Enum)(object)value);
+        }
+
+        /// <summary>
+        /// Gets the number stored in data for a nullable enum value (null gives null).
+        /// </summary>
+        public static int? GetNumericValue<T>(T? value) where T : struct
+        {
+            return value.HasValue ? GetNumericValue((Enum)(object)value.Value) : (int?)null;
         }
 
         /// <summary>
@@ -83,14 +90,6 @@ namespace Lanlavik.Data
                 throw new ArgumentException(string.Format(CultureInfo.InvariantCulture, "{0} is not a numeric value of {1}.", numericValue, enumType.FullName), "numericValue");
             }
             return (T)value;
-        }
-
-        /// <summary>
-        /// Gets the enum value (of T, which may be nullable) stored in data as <paramref name="numericValue"/>; null gives null.
-        /// </summary>
-        public static T GetValueOfEnum<T>(int? numericValue)
-        {
-            return numericValue.HasValue ? GetValueOfEnum<T>(numericValue.Value) : default(T);
         }
 
         /// <summary>

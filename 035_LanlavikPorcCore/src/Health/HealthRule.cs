@@ -1,6 +1,4 @@
-using Lanlavik.IW.Business.Entities;
 using Lanlavik.Porc.Core.Breeding.PigletMortalityValues;
-using Lanlavik.Porc.Core.Health.Treatments;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -69,7 +67,7 @@ namespace Lanlavik.Porc.Core.Health
             int pigletNumber = liveBornNumber.GetValueOrDefault() + adoptedNumber;
 
             // Effectif à la date donnée
-            if (treatmentDate.IsGreaterThanOrEqualTo(partialWeaningDate, DateComparisonType.Day))
+            if (treatmentDate.IsGreaterThanOrEqualTo(partialWeaningDate, DateComparisonType.DateOnly))
             {
                 // The partial weaning is subtracted only when the treatment falls on or after its
                 // day; a missing weaned count subtracts nothing.
@@ -80,7 +78,7 @@ namespace Lanlavik.Porc.Core.Health
             {
                 // Comparison is by day, so deaths recorded on the treatment day itself are already
                 // removed from the balance.
-                if (!treatmentDate.IsGreaterThanOrEqualTo(pigletMortalityValue.Date, DateComparisonType.Day))
+                if (!treatmentDate.IsGreaterThanOrEqualTo(pigletMortalityValue.Date, DateComparisonType.DateOnly))
                 {
                     break;
                 }

@@ -7,7 +7,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
 	/// <summary>
 	/// Contain the business rule for BatchesFollowUp
 	/// </summary>
-	public static class BatchesFollowUpRule
+	public static partial class BatchesFollowUpRule
 	{
 		#region Check rules Methods
 
@@ -62,7 +62,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
 					}
 
 					if (filter.IsWeanedSelected && filter.FirstDate != null && filter.LastDate != null
-					    && filter.FirstDate.IsGreaterThan(filter.LastDate, DateComparisonType.OnlyDate))
+					    && filter.FirstDate.IsGreaterThan(filter.LastDate, DateComparisonType.DateOnly))
 					{
 						result.AddError(() => filter.LastDate,
 										BusinessErrorKindsCore.BatchesFollowUp.FirstLastDateError,

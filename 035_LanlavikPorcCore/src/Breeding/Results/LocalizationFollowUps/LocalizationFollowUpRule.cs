@@ -4,7 +4,6 @@ using System.Linq;
 using Lanlavik;
 using Lanlavik.Data;
 using Lanlavik.Porc.Common;
-using Lanlavik.Porc.Core.BusinessErrorKindsCore;
 using Lanlavik.Porc.Core.Common.Localizations;
 
 namespace Lanlavik.Porc.Core.Breeding.Results.LocalizationFollowUps
@@ -30,7 +29,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.LocalizationFollowUps
             {
                 // Only checked when both bounds are set. An open-ended range on either side is
                 // accepted, and equal dates pass since only "greater than" is rejected.
-                if (filter.DateTo.HasValue && filter.DateFrom.IsGreaterThan(filter.DateTo, DateComparisonType.FullDate))
+                if (filter.DateTo.HasValue && filter.DateFrom.IsGreaterThan(filter.DateTo, DateComparisonType.DateAndTime))
                 {
                     result.AddError(() => filter.DateTo, LocalizationFollowUp.FilterPeriodDateInvalid, "Core.Breeding.Filters.FilterPeriod.InvalidDateTo");
                 }

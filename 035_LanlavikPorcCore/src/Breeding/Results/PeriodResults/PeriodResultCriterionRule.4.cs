@@ -1,5 +1,3 @@
-using Lanlavik.Porc.Core.Entities.Breeding.Results;
-using Lanlavik.Porc.Core.Data.Breeding.Results;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -151,7 +149,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                 foreach (var item in periodResultSemiElaboratedCriterionList)
                 {
                     if (!Lanlavik.GuidHelper.IsEqual(currentProductionUnitId, item.ProductionUnitId)
-                        && !Lanlavik.DateHelper.IsEqualTo(currentMonth, item.EndDate, Lanlavik.DateComparisonType.Month))
+                        && !Lanlavik.DateHelper.IsEqualTo(currentMonth, item.EndDate, Lanlavik.DateComparisonType.DateOnly))
                     {
                         pourEgort = false;
                         break;
