@@ -16,26 +16,26 @@ namespace Lanlavik
         public static BusinessResult<List<MaintenancePlanning>> GetListMaintenancePlannings(string serverNameAndInstance, string baseName)
         {
             // The accessor opens and closes this connection itself.
-            var connection = new ConnectBase(serverNameAndInstance, baseName, String.Empty, String.Empty);
+            var connection = new ConnectBase(serverNameAndInstance, baseName, String.Empty, String.Empty, ConnectionType.Default);
             return MaintenancePlanningAccessor.GetListMaintenancePlannings(connection);
         }
 
         public static BusinessResult InsertMaintenancePlanning(string serverNameAndInstance, string baseName, MaintenancePlanning maintenancePlanning)
         {
-            var connection = new ConnectBase(serverNameAndInstance, baseName, String.Empty, String.Empty);
+            var connection = new ConnectBase(serverNameAndInstance, baseName, String.Empty, String.Empty, ConnectionType.Default);
             // Goes through the same insert-or-update procedure as UpdateMaintenancePlanning.
             return MaintenancePlanningAccessor.InsertMaintenancePlanning(connection, maintenancePlanning);
         }
 
         public static BusinessResult UpdateMaintenancePlanning(string serverNameAndInstance, string baseName, MaintenancePlanning maintenancePlanning)
         {
-            var connection = new ConnectBase(serverNameAndInstance, baseName, String.Empty, String.Empty);
+            var connection = new ConnectBase(serverNameAndInstance, baseName, String.Empty, String.Empty, ConnectionType.Default);
             return MaintenancePlanningAccessor.UpdateMaintenancePlanning(connection, maintenancePlanning);
         }
 
         public static BusinessResult<bool> IsMaintenanceSupported(string serverNameAndInstance, string baseName)
         {
-            var connection = new ConnectBase(serverNameAndInstance, baseName, String.Empty, String.Empty);
+            var connection = new ConnectBase(serverNameAndInstance, baseName, String.Empty, String.Empty, ConnectionType.Default);
 
             var result = new BusinessResult<bool>();
 

@@ -1,4 +1,3 @@
-using Lanlavik.Data.Anomaly;
 using Lanlavik.Data.Maintenance;
 using Lanlavik.Data.SqlClient;
 

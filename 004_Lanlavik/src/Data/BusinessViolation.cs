@@ -95,7 +95,7 @@ namespace Lanlavik.Data
                     ? string.Join(" ", Array.ConvertAll(parameters, p => Convert.ToString(p, CultureInfo.CurrentCulture)))
                     : string.Empty;
             }
-            Resources.ResourceHelper resources = resourceType == ResourceTypes.Framework ? FrameworkResources.Instance : ApplicationResources.Instance;
+            Lanlavik.Resources.ResourceHelper resources = resourceType == ResourceTypes.Framework ? FrameworkResources.Instance : ApplicationResources.Instance;
             return resources.GetString(messageKey, parameters ?? new object[0]);
         }
     }

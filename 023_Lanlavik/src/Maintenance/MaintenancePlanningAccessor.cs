@@ -24,7 +24,7 @@ namespace Lanlavik.Maintenance
             bool exist;
 
             // Définition d'un session d'accès aux données SQL
-            using (var session = new DataAccessInternalSession(connection, TransactionScopeOption.Required, result, ConnectionAccess.Read))
+            using (var session = new DataAccessInternalSession(connection, TransactionScopeOption.Required, result, ConnectionAccess.ReadOnly))
             {
                 // Création d'une commande
                 using (var cmd = session.CreateSqlCommand(@"SELECT * FROM INFORMATION_SCHEMA.TABLES 
@@ -70,7 +70,7 @@ namespace Lanlavik.Maintenance
         internal static BusinessResult UpdateMaintenanceState(Guid maintenancePlanningId, MaintenanceState state)
         {
             BusinessResult result = new BusinessResult();
-            using (var session = new DataAccessInternalSession(null, TransactionScopeOption.Required, result, ConnectionAccess.Read))
+            using (var session = new DataAccessInternalSession(null, TransactionScopeOption.Required, result, ConnectionAccess.ReadOnly))
             {
                 // A null connection lets the inner calls use the ambient session and transaction
                 // opened above.
@@ -114,7 +114,7 @@ namespace Lanlavik.Maintenance
             connection.Open();
 
             // Définition d'un session d'accès aux données SQL
-            using (var session = new DataAccessInternalSession(connection, TransactionScopeOption.Required, result, ConnectionAccess.Read))
+            using (var session = new DataAccessInternalSession(connection, TransactionScopeOption.Required, result, ConnectionAccess.ReadOnly))
             {
                 // Création de la commande
                 using (var command = session.CreateSqlCommand(@"SELECT {1},{2},{3},{4},{5},{6} FROM {0}"
@@ -163,7 +163,7 @@ namespace Lanlavik.Maintenance
                 connection.Open();
 
             // Définition d'un session d'accès aux données SQL
-            using (var session = new DataAccessInternalSession(connection, TransactionScopeOption.Required, result, ConnectionAccess.Read))
+            using (var session = new DataAccessInternalSession(connection, TransactionScopeOption.Required, result, ConnectionAccess.ReadOnly))
             {
                 // Created before the query so an unknown id still yields a non-null,
                 // default-filled object rather than null.
@@ -246,7 +246,7 @@ namespace Lanlavik.Maintenance
             BusinessResult result = new BusinessResult();
 
             // Définition d'un session d'accès aux données SQL
-            using (var session = new DataAccessInternalSession(connection, TransactionScopeOption.Required, result, ConnectionAccess.Read))
+            using (var session = new DataAccessInternalSession(connection, TransactionScopeOption.Required, result, ConnectionAccess.ReadOnly))
             {
                 // Création de la commande
                 using (var command = session.CreateStoredProcCommand("[IW].[PSMaintenancePlanningMAJ]"))
@@ -289,7 +289,7 @@ namespace Lanlavik.Maintenance
 
             MaintenancePlanning planning = null;
             // Définition d'un session d'accès aux données SQL
-            using (var session = new DataAccessInternalSession(null, TransactionScopeOption.Required, result, ConnectionAccess.Read))
+            using (var session = new DataAccessInternalSession(null, TransactionScopeOption.Required, result, ConnectionAccess.ReadOnly))
             {
 
                 // Création de la commande
