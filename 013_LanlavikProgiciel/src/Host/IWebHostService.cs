@@ -1,0 +1,24 @@
+using System.ServiceModel;
+using Lanlavik.Data;
+
+namespace Lanlavik.Progiciel.Host
+{
+    /// <summary>
+    /// Service d'hébergement local du serveur web.
+    /// </summary>
+    [ServiceContract]
+    public interface IWebHostService
+    {
+        /// <summary>
+        /// Monte/Démarre le serveur web
+        /// </summary>
+        [OperationContract]
+        BusinessResult MountWebServerLocally();
+
+        /// <summary>
+        /// Démonte/Arrête le serveur web
+        /// </summary>
+        [OperationContract]
+        BusinessResult UnmountWebServerLocally();
+    }
+}
