@@ -317,6 +317,7 @@ namespace Lanlavik.Progiciel.Licence {
 			// the stored one.
 			LicenceDataContainer.WriteUpdatedLicenceToStream(stream, licence, out tempStream);
 			DBLicenceProvider.InstallLicence(tempStream, out br);
+			response.Br.Merge(br);
 
 			if (response.Stream == null) {
 				response.Stream = new MemoryStream();

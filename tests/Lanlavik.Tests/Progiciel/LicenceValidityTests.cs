@@ -4,6 +4,7 @@ using System.Linq;
 using Lanlavik.Data;
 using Lanlavik.Progiciel.Data;
 using Lanlavik.Progiciel.Data.Licence;
+using Lanlavik.Progiciel.Data.Licence.ActivationProcess;
 using Lanlavik.Progiciel.Data.Licence.CheckValidity;
 using Lanlavik.Progiciel.Data.Licence.CheckVolumes;
 using Xunit;
@@ -25,7 +26,7 @@ namespace Lanlavik.Tests.Progiciel
             public InstalledLicence InstalledLicence { get; set; }
             public Guid MachineId { get { return Machine; } }
             public Version MinAuthorizedVersion { get { return new Version(1, 0, 0, 0); } }
-            public bool IsConnected { get { return false; } }
+            public bool IsConnected { get; set; }
             public DateTime SystemDate { get; set; }
             public bool IsFah { get { return false; } }
             public DateTime? LastUseDate { get; set; }
@@ -141,6 +142,34 @@ namespace Lanlavik.Tests.Progiciel
             data.LastUseDate = Today;
             Assert.Equal(LicenceValidity.ReadOnly, CheckLicenceValidity.CheckValidity(data, out br));
             Assert.Equal(FrameworkBusinessErrorKinds.ProtectionRef.LockingDateExceededAndGoodMachine, br.Violations.Single().ErrorKind);
+        }
+    
+        [Theory]
+        [InlineData("activated here", ActivationRequired.None)]
+        [InlineData("school licence", ActivationRequired.None)]
+        [InlineData("activated on another machine", ActivationRequired.Mandatory)]
+        [InlineData("never activated", ActivationRequired.Mandatory)]
+        [InlineData("activated with a version below the minimum", ActivationRequired.Mandatory)]
+        [InlineData("newer version installed, connected", ActivationRequired.Optional)]
+        [InlineData("newer version installed, offline", ActivationRequired.None)]
+        [InlineData("last activation too old, connected", ActivationRequired.Optional)]
+        public void ActivationRequiredFollowsMachineVersionAndAge(string situation, ActivationRequired expected)
+        {
+            Data data = ActivatedClientLicence();
+            InstalledLicence licence = data.InstalledLicence;
+            Version installed = new Version(2, 0);
+            switch (situation)
+            {
+                case "school licence": licence.ClientKind = ClientKind.School; licence.LastActivation = null; break;
+                case "activated on another machine": licence.LastActivation.MachineId = Guid.NewGuid(); break;
+                case "never activated": licence.LastActivation = null; break;
+                case "activated with a version below the minimum": licence.LastActivation.Version = new Version(0, 9); break;
+                case "newer version installed, connected": installed = new Version(2, 1); data.IsConnected = true; break;
+                case "newer version installed, offline": installed = new Version(2, 1); break;
+                case "last activation too old, connected": licence.LastActivation.Date = Today.AddDays(-31); data.IsConnected = true; break;
+            }
+
+            Assert.Equal(expected, new CheckActivationRequired(data, installed).IsActivationRequired());
         }
     }
 }
