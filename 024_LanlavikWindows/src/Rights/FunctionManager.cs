@@ -1,9 +1,7 @@
 using Lanlavik.Windows;
 using Lanlavik.ComponentModel;
 using Lanlavik.Rights;
-using Lanlavik.Utils;
 using Lanlavik.Windows.Data.Internal;
-using Lanlavik.Windows.Interop;
 using Lanlavik.Windows.Media;
 using Microsoft.Windows.Controls;
 using System;
@@ -17,6 +15,7 @@ using Decorator = System.Windows.Controls.Decorator;
 using ContentControl = System.Windows.Controls.ContentControl;
 using Brushes = System.Windows.Media.Brushes;
 using Point = System.Windows.Point;
+using RoutingStrategy = System.Windows.RoutingStrategy;
 using Size = System.Windows.Size;
 
 namespace Lanlavik.Windows.Rights

@@ -16,7 +16,7 @@ namespace Lanlavik.Windows.Rights
         /// <returns>RightType</returns>
         public static Lanlavik.Rights.RightType VisibilityToRightType(Visibility visibility)
         {
-            // Only Visible counts as allowed; Hidden and Collapsed both map to NotAllowed.
+            // Only Visible counts as allowed (All); Hidden and Collapsed both map to None.
             return VisibilityToRightType(visibility.Equals(Visibility.Visible));
         }
 
@@ -27,10 +27,10 @@ namespace Lanlavik.Windows.Rights
         /// <returns>RightType</returns>
         public static Lanlavik.Rights.RightType VisibilityToRightType(bool visibility)
         {
-            // False maps to NotAllowed, never to ReadOnly; visibility alone cannot express a
+            // False maps to None, never to ReadOnly; visibility alone cannot express a
             // read-only state.
-            if (!visibility) return Lanlavik.Rights.RightType.NotAllowed;
-            else return Lanlavik.Rights.RightType.Allowed;
+            if (!visibility) return Lanlavik.Rights.RightType.None;
+            else return Lanlavik.Rights.RightType.All;
         }
 
         /// <summary>
@@ -40,9 +40,9 @@ namespace Lanlavik.Windows.Rights
         /// <returns>RightType</returns>
         public static Lanlavik.Rights.RightType ReadOnlyToRightType(bool isReadOnly)
         {
-            // Counterpart of the visibility mapping: this never yields NotAllowed, only Allowed or
+            // Counterpart of the visibility mapping: this never yields None, only All or
             // ReadOnly.
-            if (!isReadOnly) return Lanlavik.Rights.RightType.Allowed;
+            if (!isReadOnly) return Lanlavik.Rights.RightType.All;
             else return Lanlavik.Rights.RightType.ReadOnly;
         }
 
@@ -54,15 +54,15 @@ namespace Lanlavik.Windows.Rights
         /// <returns>RightType</returns>
         public static Lanlavik.Rights.RightType GetMoreRestritive(Lanlavik.Rights.RightType right1, Lanlavik.Rights.RightType right2)
         {
-            // Order matters: NotAllowed outranks ReadOnly, which outranks Allowed. Checking
+            // Order matters: None outranks ReadOnly, which outranks All. Checking
             // ReadOnly first would let a hidden item come back as read-only.
-            if (right1 == Lanlavik.Rights.RightType.NotAllowed || right2 == Lanlavik.Rights.RightType.NotAllowed)
-                return Lanlavik.Rights.RightType.NotAllowed;
+            if (right1 == Lanlavik.Rights.RightType.None || right2 == Lanlavik.Rights.RightType.None)
+                return Lanlavik.Rights.RightType.None;
             if (right1 == Lanlavik.Rights.RightType.ReadOnly || right2 == Lanlavik.Rights.RightType.ReadOnly)
                 return Lanlavik.Rights.RightType.ReadOnly;
-            // Only reached when neither input is NotAllowed or ReadOnly, so the result is
+            // Only reached when neither input is None or ReadOnly, so the result is
             // symmetric in its arguments.
-            return Lanlavik.Rights.RightType.Allowed;
+            return Lanlavik.Rights.RightType.All;
         }
 
         #endregion

@@ -20,9 +20,9 @@ namespace Lanlavik.Windows.Transformer.Paml
             switch (accessibility)
             {
                 case "ReadWrite":
-                    return RightType.Write;
+                    return RightType.All;
                 case "ReadOnly":
-                    return RightType.Read;
+                    return RightType.ReadOnly;
                 default:
                     return RightType.None;
             }
