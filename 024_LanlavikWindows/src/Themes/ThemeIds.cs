@@ -4,6 +4,8 @@ using System.Diagnostics.CodeAnalysis;
 
 namespace Lanlavik.Windows.Themes
 {
+	using ResourcesSource = Lanlavik.Resources.ResourcesSource;
+
 	/// <summary>
 	/// The plural name is kept on purpose even though the enum is not a flags enum, so the analyzer
 	/// rule is suppressed. The values are stored as integers, so renumbering them changes which
