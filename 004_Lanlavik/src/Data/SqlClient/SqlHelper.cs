@@ -244,7 +244,7 @@ namespace Lanlavik.Data.SqlClient
         /// <summary>Lance en tâche de fond la maintenance des index de la base.</summary>
         public void IndexRebuildWithTimer(string baseName)
         {
-            Task.Run(() =>
+            System.Threading.Tasks.Task.Run(() =>
             {
                 try
                 {

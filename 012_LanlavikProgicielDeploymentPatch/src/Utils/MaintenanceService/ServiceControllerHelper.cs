@@ -1,5 +1,6 @@
-using Lanlavik.MaintenanceService;
-using Lanlavik.MaintenanceService.CopiedServiceModel;
+extern alias stubs;
+using stubs::Lanlavik.MaintenanceService;
+using stubs::Lanlavik.MaintenanceService.CopiedServiceModel;
 using System.Net.Security;
 using System.ServiceModel;
 using System.ServiceModel.Channels;

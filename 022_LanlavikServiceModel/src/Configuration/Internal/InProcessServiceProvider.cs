@@ -53,10 +53,23 @@ namespace Lanlavik.ServiceModel.Configuration.Internal
             candidates = candidates.Concat(AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic && !a.ReflectionOnly).SelectMany(LoadableTypes));
 
             return candidates.FirstOrDefault(t => t.IsClass && !t.IsAbstract && !t.ContainsGenericParameters
-                && contract.IsAssignableFrom(t)
+                && Implements(contract, t)
                 && !typeof(ProxyBase).IsAssignableFrom(t)
                 && !IsWcfClient(t)
                 && t.GetConstructor(Type.EmptyTypes) != null);
+        }
+
+        /// <summary>A type whose fields need an assembly that cannot load here (WPF under Mono) implements nothing.</summary>
+        private static bool Implements(Type contract, Type type)
+        {
+            try
+            {
+                return contract.IsAssignableFrom(type);
+            }
+            catch (TypeLoadException)
+            {
+                return false;
+            }
         }
 
         private static bool IsWcfClient(Type type)
