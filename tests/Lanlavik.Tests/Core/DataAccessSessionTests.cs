@@ -44,7 +44,7 @@ namespace Lanlavik.Tests.Core
             var br = new BusinessResult();
             var resource = new Resource();
             using (new ConnectionStringRuleContext(new SettableConnectionStringRule(UnreachableServer)))
-            using (var session = new DataAccessInternalSession(br))
+            using (var session = new Lanlavik.Progiciel.Data.SqlClient.DataAccessSession(br))
             {
                 Transaction.Current.EnlistVolatile(resource, EnlistmentOptions.None);
                 using (DataAccessCommand cmd = session.CreateSqlCommand("SELECT Id FROM PO.Farm WHERE Id = @id"))

@@ -1,58 +1,47 @@
 using System;
 using Lanlavik.Data;
-using Lanlavik.Resources;
+using Lanlavik.Porc.Core.Breeding;
+using Lanlavik.Porc.Core.Breeding.Preferences;
+using Lanlavik.Progiciel.Data.Treatment;
 using Xunit;
 
 namespace Lanlavik.Tests.Core
 {
     public class EnumHelperTests
     {
-        [EnumDescription("Tests.Kind")]
-        public enum Kind
+        [Fact]
+        public void DataValuesGoBothWays()
         {
-            [EnumValueDescription("Text", "T")]
-            Text = 0,
-            [EnumValueDescription("Number", 5)]
-            Number = 1,
-            [EnumValueDescription("EqualLabel", ResourcesSource.Framework, "2", VisibleInLookup = false)]
-            Framework = 2,
-            Bare = 3,
+            Assert.Equal("F", Sex.Female.GetDataValue());
+            Assert.Equal(Sex.Male, EnumHelper.GetValueOfEnum<Sex>("M"));
+            Assert.Equal("1", EnumHelper.GetDataValue(RegisterNoCreationMode.AdditionalNoExtract));
+            Assert.Equal(RegisterNoCreationMode.AdditionalNoExtract, EnumHelper.GetValueOfEnum<RegisterNoCreationMode>("1"));
+            Assert.Equal("Intervals", PreferenceLimitKind.Intervals.GetDataValue());
+            Assert.Equal(PreferenceLimitKind.None, EnumHelper.GetValueOfEnum<PreferenceLimitKind>("None"));
+            Sex parsed;
+            Assert.True(EnumHelper.Parse("F", out parsed));
+            Assert.Equal(Sex.Female, parsed);
         }
 
-        [Theory]
-        [InlineData(Kind.Text, "T")]
-        [InlineData(Kind.Number, "5")]
-        [InlineData(Kind.Framework, "2")]
-        [InlineData(Kind.Bare, "Bare")]
-        public void DataValuesGoBothWays(Kind value, string dataValue)
+        [Fact]
+        public void NumericValuesGoBothWays()
         {
-            Assert.Equal(dataValue, value.GetDataValue());
-            Assert.Equal(value, EnumHelper.GetValueOfEnum<Kind>(dataValue));
-            Kind parsed;
-            Assert.True(EnumHelper.Parse(dataValue, out parsed));
-            Assert.Equal(value, parsed);
-        }
-
-        [Theory]
-        [InlineData(Kind.Number, 5)]
-        [InlineData(Kind.Bare, 3)]
-        public void NumericValuesGoBothWays(Kind value, int number)
-        {
-            Assert.Equal(number, value.GetNumericValue());
-            Assert.Equal(value, EnumHelper.GetValueOfEnum<Kind>(number));
+            Assert.Equal(2, TreatmentState.KO.GetNumericValue());
+            Assert.Equal(TreatmentState.Warning, EnumHelper.GetValueOfEnum<TreatmentState>(4));
+            Assert.Equal(3, EnumHelper.GetNumericValue(PreferenceLimitKind.Ages));
         }
 
         [Fact]
         public void NullableNullGivesNullAndUnknownDataFails()
         {
-            Assert.Null(EnumHelper.GetDataValue<Kind?>(null));
-            Assert.Null(EnumHelper.GetNumericValue((Kind?)null));
-            Assert.Null(EnumHelper.GetValueOfEnum<Kind?>((string)null));
-            Assert.Null(EnumHelper.GetValueOfEnum<Kind?>(string.Empty));
-            Assert.Equal(Kind.Text, EnumHelper.GetValueOfEnum<Kind?>("T"));
-            Assert.Throws<ArgumentException>(() => EnumHelper.GetValueOfEnum<Kind>("nope"));
-            Kind parsed;
-            Assert.False(EnumHelper.Parse("nope", out parsed));
+            Assert.Null(EnumHelper.GetDataValue<Sex?>(null));
+            Assert.Null(EnumHelper.GetNumericValue((Sex?)null));
+            Assert.Null(EnumHelper.GetValueOfEnum<Sex?>((string)null));
+            Assert.Null(EnumHelper.GetValueOfEnum<Sex?>(string.Empty));
+            Assert.Equal(Sex.Female, EnumHelper.GetValueOfEnum<Sex?>("F"));
+            Assert.Throws<ArgumentException>(() => EnumHelper.GetValueOfEnum<Sex>("X"));
+            Sex parsed;
+            Assert.False(EnumHelper.Parse("X", out parsed));
         }
 
         [Fact]
@@ -60,13 +49,13 @@ namespace Lanlavik.Tests.Core
         {
             EnumValueDescriptionAttribute attribute;
 
-            Assert.Equal("Tests.Kind", EnumHelper.GetResourceContext<Kind>());
-            Assert.Equal("Tests.Kind.EqualLabel", Kind.Framework.GetResourceId());
-            Assert.Equal("Tests.Kind.Bare", Kind.Bare.GetResourceId());
-            Assert.True(EnumHelper.TryGetAttribute(Kind.Framework, out attribute));
+            Assert.Equal("Core.Breeding.Sex", EnumHelper.GetResourceContext<Sex>());
+            Assert.Equal("Core.Breeding.Sex.Female", Sex.Female.GetResourceId());
+            Assert.Equal("Core.Breeding.Preferences.PreferenceLimitKind.None", PreferenceLimitKind.None.GetResourceId());
+            Assert.True(EnumHelper.TryGetAttribute(AdoptedRemovedDeadInputMode.None, out attribute));
             Assert.False(attribute.VisibleInLookup);
-            Assert.False(EnumHelper.TryGetAttribute(Kind.Bare, out attribute));
-            Assert.Equal("Tests.Kind.Number", EnumHelper.GetResourceString(Kind.Number));
+            Assert.False(EnumHelper.TryGetAttribute(PreferenceLimitKind.None, out attribute));
+            Assert.Equal("ReferenceResources.IP.TreatmentState.2", EnumHelper.GetResourceString(TreatmentState.KO));
         }
     }
 }
