@@ -35,6 +35,8 @@ namespace Lanlavik.Tests.Core
                 Assert.Null(row.GetNullableValue<short>("Count"));
                 Assert.Throws<InvalidCastException>(() => row.GetValue<int>("Count"));
                 Assert.Throws<InvalidCastException>(() => row.GetGuidValue("Id"));
+                Assert.Equal(7, row.GetValue("Count", 7));
+                Assert.True(row.Reader.GetValue("Count", true));
                 Assert.False(row.Read());
             }
         }

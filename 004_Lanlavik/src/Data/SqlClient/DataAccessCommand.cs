@@ -9,151 +9,22 @@ namespace Lanlavik.Data.SqlClient
 {
     /// <summary>
     /// A SQL command of a data access session; its connection is opened when it first runs. An SQL
-    /// Server error met while it opens or runs does not throw:
-    /// it goes into the business result (through the session's exception handler) and the command gives
-    /// an empty result.
+    /// Server error met while it opens or runs does not throw: it goes into the business result (through
+    /// the session's exception handler) and the command gives an empty result.
     /// </summary>
-    public class DataAccessCommand : IDisposable
+    public class DataAccessCommand : DataAccessCommandBase
     {
         private readonly BusinessResult _businessResult;
         private readonly DataAccessExceptionHandlerBase _exceptionHandler;
-        private SqlCommand _command;
 
         /// <summary>
         /// Initializes a command over a SQL command; errors go into <paramref name="businessResult"/>.
         /// </summary>
         protected internal DataAccessCommand(SqlCommand command, BusinessResult businessResult, DataAccessExceptionHandlerBase exceptionHandler)
+            : base(command)
         {
-            if (command == null)
-            {
-                throw new ArgumentNullException("command");
-            }
-            _command = command;
             _businessResult = businessResult;
             _exceptionHandler = exceptionHandler;
-        }
-
-        /// <summary>Gets the SQL command.</summary>
-        public SqlCommand Command
-        {
-            get { return _command; }
-        }
-
-        /// <summary>Gets or sets the SQL text (or the stored procedure name).</summary>
-        public string CommandText
-        {
-            get { return _command.CommandText; }
-            set { _command.CommandText = value; }
-        }
-
-        /// <summary>Gets or sets how the text is read.</summary>
-        public CommandType CommandType
-        {
-            get { return _command.CommandType; }
-            set { _command.CommandType = value; }
-        }
-
-        /// <summary>Gets or sets the time out of the command, in seconds.</summary>
-        public int TimeOut
-        {
-            get { return _command.CommandTimeout; }
-            set { _command.CommandTimeout = value; }
-        }
-
-        /// <summary>Gets the parameters of the command.</summary>
-        public SqlParameterCollection Parameters
-        {
-            get { return _command.Parameters; }
-        }
-
-        /// <summary>Sets a parameter of any value (null is sent as DBNull).</summary>
-        public void SetParam(string name, object value) { Parameters.Add(SqlParameterHelper.GetParameter(name, value)); }
-
-        /// <summary>Sets a string parameter.</summary>
-        public void SetParam(string name, string value) { Parameters.Add(SqlParameterHelper.GetParameter(name, value)); }
-
-        /// <summary>Sets a boolean parameter.</summary>
-        public void SetParam(string name, bool? value) { Parameters.Add(SqlParameterHelper.GetParameter(name, value)); }
-
-        /// <summary>Sets an integer parameter.</summary>
-        public void SetParam(string name, int? value) { Parameters.Add(SqlParameterHelper.GetParameter(name, value)); }
-
-        /// <summary>Sets a short integer parameter.</summary>
-        public void SetParam(string name, short? value) { Parameters.Add(SqlParameterHelper.GetParameter(name, value)); }
-
-        /// <summary>Sets a long integer parameter.</summary>
-        public void SetParam(string name, long? value) { Parameters.Add(SqlParameterHelper.GetParameter(name, value)); }
-
-        /// <summary>Sets a byte parameter.</summary>
-        public void SetParam(string name, byte? value) { Parameters.Add(SqlParameterHelper.GetParameter(name, value)); }
-
-        /// <summary>Sets a floating parameter.</summary>
-        public void SetParam(string name, double? value) { Parameters.Add(SqlParameterHelper.GetParameter(name, value)); }
-
-        /// <summary>Sets a decimal parameter.</summary>
-        public void SetParam(string name, decimal? value) { Parameters.Add(SqlParameterHelper.GetParameter(name, value)); }
-
-        /// <summary>Sets a guid parameter.</summary>
-        public void SetParam(string name, Guid? value) { Parameters.Add(SqlParameterHelper.GetParameter(name, value)); }
-
-        /// <summary>Sets a date parameter.</summary>
-        public void SetParam(string name, DateTime? value) { Parameters.Add(SqlParameterHelper.GetParameter(name, value)); }
-
-        /// <summary>Sets a date parameter, as datetime2 when <paramref name="isDateTime2"/>.</summary>
-        public void SetParam(string name, DateTime? value, bool isDateTime2) { Parameters.Add(SqlParameterHelper.GetParameter(name, value, isDateTime2)); }
-
-        /// <summary>Sets a binary parameter.</summary>
-        public void SetParam(string name, byte[] value) { Parameters.Add(SqlParameterHelper.GetParameter(name, value)); }
-
-        /// <summary>Sets a binary parameter read from a stream.</summary>
-        public void SetParam(string name, Stream value) { Parameters.Add(SqlParameterHelper.GetParameter(name, value)); }
-
-        /// <summary>Sets a table-valued parameter of a SQL table type.</summary>
-        public void SetParam(string name, DataTable value, string sqlDataTableTypeName) { Parameters.Add(SqlParameterHelper.GetParameter(name, value, sqlDataTableTypeName)); }
-
-        /// <summary>Sets the parameter of a described field (null is sent as DBNull).</summary>
-        public void SetParam(IDataAccessDBParameterDescription field, object value)
-        {
-            if (field == null)
-            {
-                throw new ArgumentNullException("field");
-            }
-            Parameters.Add(SqlParameterHelper.GetParameter(field.ParameterName, value));
-        }
-
-        /// <summary>Sets a table-valued parameter.</summary>
-        public void SetParam(DataAccessTableParameterBase param)
-        {
-            if (param == null)
-            {
-                throw new ArgumentNullException("param");
-            }
-            Parameters.Add(param.CreateSqlParameter());
-        }
-
-        /// <summary>Sets a parameter to the data value of an enum value (null is sent as DBNull).</summary>
-        public void SetParamEnum<T>(string name, T value)
-        {
-            Parameters.Add(SqlParameterHelper.GetParameter(name, EnumHelper.GetDataValue(value)));
-        }
-
-        /// <summary>
-        /// Sets one parameter per value, named <paramref name="name"/>0, <paramref name="name"/>1, …, for an IN list.
-        /// </summary>
-        public void SetParamIn(string name, IEnumerable values)
-        {
-            int index = 0;
-            foreach (object value in values)
-            {
-                Parameters.Add(SqlParameterHelper.GetParameter(name + index.ToString(CultureInfo.InvariantCulture), value));
-                index++;
-            }
-        }
-
-        /// <summary>Removes all the parameters.</summary>
-        public void ClearParams()
-        {
-            Parameters.Clear();
         }
 
         /// <summary>
@@ -189,27 +60,12 @@ namespace Lanlavik.Data.SqlClient
             return new DataAccessScalarResult(Execute(c => c.ExecuteScalar(), _businessResult));
         }
 
-        /// <summary>
-        /// Releases the SQL command.
-        /// </summary>
-        public void Dispose()
-        {
-            if (_command != null)
-            {
-                _command.Dispose();
-                _command = null;
-            }
-        }
-
         private T Execute<T>(Func<SqlCommand, T> execute, BusinessResult br)
         {
             try
             {
-                if (_command.Connection != null && _command.Connection.State == ConnectionState.Closed)
-                {
-                    _command.Connection.Open();
-                }
-                return execute(_command);
+                OpenConnection();
+                return execute(Command);
             }
             catch (SqlException exception)
             {

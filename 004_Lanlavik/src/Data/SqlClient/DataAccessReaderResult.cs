@@ -61,6 +61,30 @@ namespace Lanlavik.Data.SqlClient
         }
 
         /// <summary>
+        /// Gets whether the column at <paramref name="ordinal"/> of the current row is null.
+        /// </summary>
+        public bool IsDBNull(int ordinal)
+        {
+            return _reader.IsDBNull(ordinal);
+        }
+
+        /// <summary>
+        /// Gets the string column at <paramref name="ordinal"/>.
+        /// </summary>
+        public string GetString(int ordinal)
+        {
+            return _reader.GetString(ordinal);
+        }
+
+        /// <summary>
+        /// Gets the uniqueidentifier column at <paramref name="ordinal"/>.
+        /// </summary>
+        public Guid GetGuid(int ordinal)
+        {
+            return _reader.GetGuid(ordinal);
+        }
+
+        /// <summary>
         /// Gets whether a column of the current row is null.
         /// </summary>
         public bool IsDBNull(string name)
@@ -73,8 +97,7 @@ namespace Lanlavik.Data.SqlClient
         /// </summary>
         public string GetStringValue(string name)
         {
-            object value = _reader[name];
-            return value == null || value is DBNull ? null : System.Convert.ToString(value, CultureInfo.InvariantCulture);
+            return _reader.GetStringValue(name);
         }
 
         /// <summary>
@@ -82,7 +105,7 @@ namespace Lanlavik.Data.SqlClient
         /// </summary>
         public Guid GetGuidValue(string name)
         {
-            return GetValue<Guid>(name);
+            return _reader.GetGuidValue(name);
         }
 
         /// <summary>
@@ -91,12 +114,15 @@ namespace Lanlavik.Data.SqlClient
         /// </summary>
         public T GetValue<T>(string name)
         {
-            object value = _reader[name];
-            if (value == null || value is DBNull)
-            {
-                throw new InvalidCastException(string.Format(CultureInfo.InvariantCulture, "Column '{0}' is null and cannot be read as {1}.", name, typeof(T).Name));
-            }
-            return Convert<T>(value);
+            return _reader.GetValue<T>(name);
+        }
+
+        /// <summary>
+        /// Gets a column converted to T, or <paramref name="defaultValue"/> when it is null.
+        /// </summary>
+        public T GetValue<T>(string name, T defaultValue)
+        {
+            return _reader.GetValue(name, defaultValue);
         }
 
         /// <summary>
@@ -104,8 +130,7 @@ namespace Lanlavik.Data.SqlClient
         /// </summary>
         public T? GetNullableValue<T>(string name) where T : struct
         {
-            object value = _reader[name];
-            return value == null || value is DBNull ? (T?)null : Convert<T>(value);
+            return _reader.GetNullableValue<T>(name);
         }
 
         /// <summary>Gets a string column of a described field; null for a null value.</summary>
@@ -124,6 +149,12 @@ namespace Lanlavik.Data.SqlClient
         public T GetValue<T>(DataAccessFieldDescription field)
         {
             return GetValue<T>(field.Name);
+        }
+
+        /// <summary>Gets a column of a described field, or <paramref name="defaultValue"/> when it is null.</summary>
+        public T GetValue<T>(DataAccessFieldDescription field, T defaultValue)
+        {
+            return GetValue(field.Name, defaultValue);
         }
 
         /// <summary>Gets a column of a described field that may be null.</summary>
@@ -163,17 +194,5 @@ namespace Lanlavik.Data.SqlClient
             }
         }
 
-        private static T Convert<T>(object value)
-        {
-            if (value is T)
-            {
-                return (T)value;
-            }
-            if (typeof(T).IsEnum)
-            {
-                return (T)Enum.ToObject(typeof(T), value);
-            }
-            return (T)System.Convert.ChangeType(value, typeof(T), CultureInfo.InvariantCulture);
-        }
     }
 }
