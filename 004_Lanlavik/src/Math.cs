@@ -59,6 +59,12 @@ namespace Lanlavik
         /// <summary>Plus grande des deux valeurs.</summary>
         public static decimal Max(decimal value1, decimal value2) { return System.Math.Max(value1, value2); }
 
+        /// <summary>Plus grande des valeurs.</summary>
+        public static int Max(params int[] values) { return System.Linq.Enumerable.Max(values); }
+
+        /// <summary>Plus petite des valeurs.</summary>
+        public static int Min(params int[] values) { return System.Linq.Enumerable.Min(values); }
+
         /// <summary>Plus petite des deux valeurs.</summary>
         public static int Min(int value1, int value2) { return System.Math.Min(value1, value2); }
         /// <summary>Plus petite des deux valeurs.</summary>

@@ -120,13 +120,13 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults
                 case CollectivePeriodResultKind.Month:
                     periods = CalculationCollectivePeriodSelectMonth(startDate, endDate);
                     break;
-                case CollectivePeriodResultKind.Quarter:
+                case CollectivePeriodResultKind.Quater:
                     periods = CalculationCollectivePeriodSelectQuater(startDate, endDate);
                     break;
                 case CollectivePeriodResultKind.Semester:
                     periods = CalculationCollectivePeriodSelectSemester(startDate, endDate);
                     break;
-                case CollectivePeriodResultKind.Years:
+                case CollectivePeriodResultKind.Year:
                     periods = CalculationCollectivePeriodSelectYear(startDate, endDate);
                     break;
             }
@@ -267,7 +267,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults
 
                 periods.Add(new CollectivePeriodResultSelect()
                 {
-                    Id = EnumHelper.GetDataValue<CollectivePeriodResultKind>(CollectivePeriodResultKind.Quarter) + number.ToString(CultureInfo.CurrentCulture),
+                    Id = EnumHelper.GetDataValue<CollectivePeriodResultKind>(CollectivePeriodResultKind.Quater) + number.ToString(CultureInfo.CurrentCulture),
                     Name = ApplicationResources.Instance.GetString("Core.Breeding.Results.CollectivePeriodResults.ResultCollectivePeriodResultForm.CollectivePeriodResultSelectQuater", quater.ToString("0", CultureInfo.CurrentCulture), firstDayOfEndQuater.ToString("yyyy", CultureInfo.CurrentCulture)),
                     StartDate = firstDayOfEndQuater,
                     EndDate = firstDayOfEndQuater.AddMonths(3).AddDays(-1)
@@ -326,7 +326,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults
             {
                 periods.Add(new CollectivePeriodResultSelect()
                 {
-                    Id = EnumHelper.GetDataValue<CollectivePeriodResultKind>(CollectivePeriodResultKind.Years) + number.ToString(CultureInfo.CurrentCulture),
+                    Id = EnumHelper.GetDataValue<CollectivePeriodResultKind>(CollectivePeriodResultKind.Year) + number.ToString(CultureInfo.CurrentCulture),
                     Name = firstDayOfEndYear.ToString("yyyy", CultureInfo.CurrentCulture),
                     StartDate = firstDayOfEndYear,
                     EndDate = firstDayOfEndYear.AddYears(1).AddDays(-1)
