@@ -12,7 +12,7 @@ namespace Lanlavik.Porc.Common
         /// <summary>
         /// Indique si une date est comprise dans une période, bornes incluses.
         /// </summary>
-        public static bool Between(DateTime date, DateTime startDate, DateTime endDate)
+        public static bool Between(this DateTime date, DateTime startDate, DateTime endDate)
         {
             return date >= startDate && date <= endDate;
         }

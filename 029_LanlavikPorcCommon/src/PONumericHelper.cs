@@ -14,6 +14,14 @@ namespace Lanlavik.Porc.Common
         }
 
         /// <summary>
+        /// Valeur donnée, ou zéro si elle est nulle.
+        /// </summary>
+        public static T Nvl<T>(T? value) where T : struct
+        {
+            return value ?? default(T);
+        }
+
+        /// <summary>
         /// Valeur décimale donnée, ou la valeur de remplacement si elle est nulle.
         /// </summary>
         public static decimal Nvl(decimal? value, decimal replacement)

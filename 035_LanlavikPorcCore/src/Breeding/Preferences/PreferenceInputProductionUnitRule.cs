@@ -36,11 +36,11 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
 		/// <returns>Libellé.</returns>
 		public static string GetAdoptedRemovedDeadInputModeLongString(AdoptedRemovedDeadInputMode mode)
 		{
-			// Values not listed here give an empty label. The key for InputNone is written in
+			// Values not listed here give an empty label. The key for None is written in
 			// lower case.
 			switch (mode)
 			{
-				case AdoptedRemovedDeadInputMode.InputNone:
+				case AdoptedRemovedDeadInputMode.None:
 					return ApplicationResources.Instance.GetString("Core.Breeding.Preferences.AdoptedRemovedDeadInputMode.none");
 				case AdoptedRemovedDeadInputMode.InputDead:
 					return ApplicationResources.Instance.GetString("Core.Breeding.Preferences.AdoptedRemovedDeadInputMode.InputDead");

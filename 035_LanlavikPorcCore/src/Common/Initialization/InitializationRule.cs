@@ -66,7 +66,7 @@ namespace Lanlavik.Porc.Core.Common.Initialization
                 res.AddError(() => updatingEntity.SiteId, BusinessErrorKindsCore.ProductionUnitMandatoryValue, "//Core.Company.Errors.ProductionUnitSiteMandatoryValue");
             }
 
-            if (updatingEntity.ProductionUnitType == ProductionUnitType.Unknown)
+            if (updatingEntity.ProductionUnitType == ProductionUnitType.None)
             {
                 res.AddError(() => updatingEntity.ProductionUnitType, BusinessErrorKindsCore.ProductionUnitMandatoryValue, "//Core.Company.Errors.ProductionUnitTypeMandatoryValue");
             }

@@ -73,8 +73,8 @@ namespace Lanlavik.Porc.Core.Common.Partnerships
         public static PartnershipLevel GetPartnershipLevel(Guid? farmGroupId, Guid? farmId, Guid? productionUnitId)
         {
             // The most specific identifier wins: production unit, then farm, then farm group. With
-            // none set, the level is Bank.
-            PartnershipLevel partnershipLevel = PartnershipLevel.Bank;
+            // none set, the level is Domain.
+            PartnershipLevel partnershipLevel = PartnershipLevel.Domain;
             if (productionUnitId.HasValue)
             {
                 partnershipLevel = PartnershipLevel.ProductionUnit;

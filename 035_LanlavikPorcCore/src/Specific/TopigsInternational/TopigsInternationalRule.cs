@@ -19,7 +19,7 @@ namespace Lanlavik.Porc.Core.Specific.TopigsInternational
 		/// </summary>
 		public Type GetPartnershipUserParameterType(PartnershipLevel userParameterLevel)
 		{
-			if (userParameterLevel == PartnershipLevel.Site)
+			if (userParameterLevel == PartnershipLevel.ProductionUnit)
 			{
 				return typeof(TopigsInternationalPartnershipUserParameter);
 			}

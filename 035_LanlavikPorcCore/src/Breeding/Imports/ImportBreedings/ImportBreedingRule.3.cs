@@ -10,7 +10,7 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings {
                 if (Lanlavik.Data.EnumerableHelper.IsNotNullOrEmpty<Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings.Readers.ImportBreedingEventRemarkValue>(remarkValues) || Lanlavik.Data.EnumerableHelper.IsNotNullOrEmpty<Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings.Readers.ImportBreedingEventPigletMortalityValue>(pigletMortalityValues)) {
                     // Remarks are cleared for exit, farrowing and weaning. Other event kinds keep
                     // all their values.
-                    if (eventKind == Lanlavik.Porc.Core.Breeding.BreedingEventKind.Exit || eventKind == Lanlavik.Porc.Core.Breeding.BreedingEventKind.Farrowing || eventKind == Lanlavik.Porc.Core.Breeding.BreedingEventKind.Weaning) {
+                    if (eventKind == Lanlavik.Porc.Core.Breeding.BreedingEventKind.Output || eventKind == Lanlavik.Porc.Core.Breeding.BreedingEventKind.Farrowing || eventKind == Lanlavik.Porc.Core.Breeding.BreedingEventKind.Weaning) {
                         if (Lanlavik.Data.EnumerableHelper.IsNotNullOrEmpty<Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings.Readers.ImportBreedingEventRemarkValue>(remarkValues)) {
                             remarkValues.RemoveAll(new System.Predicate<Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings.Readers.ImportBreedingEventRemarkValue>((Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings.Readers.ImportBreedingEventRemarkValue item) => {
                                 return Lanlavik.GuidHelper.IsEqual(item.BreedingEventId, breedingEventId);

@@ -274,7 +274,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.ArtificialWeanings
                 - weaning.WeanedByNumber;
             if (result_ != 0)
             {
-                if ((preferenceInput.AdoptedRemovedDeadInputMode == AdoptedRemovedDeadInputMode.Simplified)
+                if ((preferenceInput.AdoptedRemovedDeadInputMode == AdoptedRemovedDeadInputMode.InputAdoptedRemoved)
                     && ((weaning.WeanedByNumber + weaning.RemovedNumber) < weaning.AdoptedNumber))
                 {
                     // In simplified mode a shortfall is not an error: the missing piglets are

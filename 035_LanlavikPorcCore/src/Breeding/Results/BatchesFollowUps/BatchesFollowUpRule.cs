@@ -25,7 +25,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
 
 			switch (batchesManagementMode)
 			{
-				// Every mode other than CoveringGroup falls here, so a new BatchesManagementMode
+				// Every mode other than None falls here, so a new BatchesManagementMode
 				// value gets the batch checks unless it is given its own case.
 				default:
 
@@ -70,7 +70,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
 
 					}
 					break;
-				case BatchesManagementMode.CoveringGroup:
+				case BatchesManagementMode.None:
 
 					if (filter.LastCoveringDate == null)
 					{

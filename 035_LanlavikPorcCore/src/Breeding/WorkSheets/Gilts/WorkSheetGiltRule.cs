@@ -24,7 +24,7 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Gilts
                 throw new ArgumentNullException("filter");
             // NoStatus disables the status criterion. Otherwise the gilt's status is derived from
             // its entry and last-event parities and must equal the filter's status exactly.
-            result = filter.GiltStatus == GiltStatus.NoStatus || filter.GiltStatus == SowRule.GetGiltStatus(gilt.EntryParity, gilt.LastEventParity, false);
+            result = filter.GiltStatus == GiltStatus.None || filter.GiltStatus == SowRule.GetGiltStatus(gilt.EntryParity, gilt.LastEventParity, false);
             // Sow groups and locations are optional narrowing criteria evaluated only while the
             // result is still true; a gilt must share at least one group with the filter.
             if(result && !filter.SowsGroupIds.IsNullOrEmpty())

@@ -129,7 +129,7 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Weanings
                 // depends on the country. With weeks starting Monday the 18th and a delay of 3,
                 // the cutoff is the 15th, so week mode keeps slightly older entries than batch
                 // mode.
-                isWeekFiltered = weaning.ExpectedDate.IsGreaterThanOrEqualTo(Common.PODateHelper.GetFirstDayOfWeek(filter.Today, filter.CountryCode).AddDays(-(int)filter.DelayExceedingTo), DateComparisonType.DateOnly);
+                isWeekFiltered = weaning.ExpectedDate.IsGreaterThanOrEqualTo(Porc.Common.PODateHelper.GetFirstDayOfWeek(filter.Today, filter.CountryCode).AddDays(-(int)filter.DelayExceedingTo), DateComparisonType.DateOnly);
             }
             return isWeekFiltered;
         }
@@ -262,7 +262,7 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Weanings
             }
             else if (filter.IsWeekSelected)
             {
-                workSheetWeaners = workSheetWeaners.Where(item => item.ExpectedDate.IsGreaterThanOrEqualTo(Common.PODateHelper.GetFirstDayOfWeek(filter.Today, filter.CountryCode).AddDays(-(int)filter.DelayExceedingTo), DateComparisonType.DateOnly)).ToList();
+                workSheetWeaners = workSheetWeaners.Where(item => item.ExpectedDate.IsGreaterThanOrEqualTo(Porc.Common.PODateHelper.GetFirstDayOfWeek(filter.Today, filter.CountryCode).AddDays(-(int)filter.DelayExceedingTo), DateComparisonType.DateOnly)).ToList();
             }
             return workSheetWeaners;
         }
