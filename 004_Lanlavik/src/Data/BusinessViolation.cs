@@ -11,6 +11,7 @@ namespace Lanlavik.Data
     /// </summary>
     [Serializable]
     [DataContract(Namespace = "http://schemas.lanlavik.com/Data")]
+    [KnownType(typeof(SqlClient.SqlBusinessViolation))]
     public class BusinessViolation : IBusinessViolation
     {
         /// <summary>
@@ -94,7 +95,7 @@ namespace Lanlavik.Data
                     ? string.Join(" ", Array.ConvertAll(parameters, p => Convert.ToString(p, CultureInfo.CurrentCulture)))
                     : string.Empty;
             }
-            Resources.ResourceHelper resources = resourceType == ResourceTypes.Framework ? FrameworkResources.Instance : ApplicationResources.Instance;
+            Lanlavik.Resources.ResourceHelper resources = resourceType == ResourceTypes.Framework ? FrameworkResources.Instance : ApplicationResources.Instance;
             return resources.GetString(messageKey, parameters ?? new object[0]);
         }
     }
