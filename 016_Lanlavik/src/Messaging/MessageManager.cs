@@ -130,7 +130,7 @@ namespace Lanlavik.Messaging
 
 			// Any violation, warning or error, stops the send before a connection or client is
 			// started.
-			if (result.HasViolations())
+			if (result.HasViolations)
 			{
 				return result;
 			}
@@ -999,7 +999,7 @@ namespace Lanlavik.Messaging
 			}
 			else
 			{
-				var provider = new ServiceProvider("ConfigToolsMessaging", ServiceModel.Configuration.ConfigurationType.User, new ClientContextBase());
+				var provider = new ServiceProvider("ConfigToolsMessaging", ServiceModel.Configuration.ConfigurationType.FAH, new ClientContextBase());
 				result.Value = provider.GetService<IsafilNet_V2Soap>();
 			}
 

@@ -76,7 +76,7 @@ namespace Lanlavik.Messaging
 
 			// Only Outlook accounts are restricted: they may edit HTML only when the message
 			// manager allows HTML for that client, otherwise the right is just Acknowledge.
-			return currentMessagingAccountParameter.AccountType != AccountType.Outlook || MessageManager.IsHtmlAuthorizedWithClientToUse(currentMessagingAccountParameter) ? Lanlavik.Rights.RightType.Edit : Lanlavik.Rights.RightType.Acknowledge;
+			return currentMessagingAccountParameter.AccountType != AccountType.Outlook || MessageManager.IsHtmlAuthorizedWithClientToUse(currentMessagingAccountParameter) ? Lanlavik.Rights.RightType.All : Lanlavik.Rights.RightType.ReadOnly;
 		}
 
 		public static Lanlavik.Data.BusinessResult GetMessagingParameterByMessagingParameterId(Guid messagingParameterId, out MessagingParameter messagingParameter)
@@ -95,7 +95,7 @@ namespace Lanlavik.Messaging
 			{
 				// Any failure or a null value is reduced to one not-found error; the provider's
 				// own errors are not merged, and the out parameter stays null.
-				businessResults.AddError(Data.BusinessErrorKinds.Message.IdParameterNotFound, Lanlavik.Data.Internal.ResourceTypes.Resources, "Messaging.Common.IdParameterNotFound");
+				businessResults.AddError(Data.BusinessErrorKinds.Message.IdParameterNotFound, Lanlavik.Data.Internal.ResourceTypes.Framework, "Messaging.Common.IdParameterNotFound");
 			}
 			else
 			{

@@ -1,11 +1,13 @@
 using System;
+using System.Collections.ObjectModel;
 
 namespace Lanlavik.Data.Messaging
 {
     /// <summary>
     /// Liste de destinataires.
     /// </summary>
-    public class ReceiverCollection
+    [Serializable]
+    public class ReceiverCollection : Collection<Receiver>
     {
     }
 }
