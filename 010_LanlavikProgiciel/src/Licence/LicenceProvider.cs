@@ -198,7 +198,7 @@ namespace Lanlavik.Progiciel.Licence
                 licence.Validity = CheckLicenceValidity.CheckValidity(checkLicenceValidityData, out br);
                 if (br != null && br.Violations.Count > 0)
                 {
-                    RuleViolationCollection ml_ruleViolationCollection = new RuleViolationCollection();
+                    BusinessViolationCollection ml_ruleViolationCollection = new BusinessViolationCollection();
 
                     if (br == null)
                     {
@@ -310,7 +310,7 @@ namespace Lanlavik.Progiciel.Licence
             usedVolumes = getLicenceResponse.UsedVolumes;
 
             // si ya erreur ou acces vide, on renvoie null
-            if (getLicenceResponse.Br.HasViolations() || getLicenceResponse.Stream == null)
+            if (getLicenceResponse.Br.HasViolations || getLicenceResponse.Stream == null)
             {
                 br = getLicenceResponse.Br;
 

@@ -15,5 +15,7 @@ namespace Lanlavik.Data.Internal
         StaticMessage = 2,
         /// <summary>The application's business-result messages.</summary>
         BusinessResult = 3,
+        /// <summary>A message key of the application resources (generic messages).</summary>
+        Generic = 4,
     }
 }

@@ -14,7 +14,6 @@ using Lanlavik.Net;
 using Lanlavik.ServiceModel;
 using Lanlavik.ServiceModel.Description;
 using Lanlavik.Progiciel.Data.Domain;
-using Lanlavik.Progiciel.Data.Domain.Exploitation;
 using Lanlavik.Progiciel.Data.Licence;
 using Lanlavik.Progiciel.Data.Licence.ActivationProcess;
 using Lanlavik.Progiciel.Data.Licence.CheckValidity;

@@ -12,6 +12,10 @@ namespace Lanlavik.Progiciel.Data.Domain
 		[EnumValueDescription(null, "Shared")]
 		Shared = 1,
 		[EnumValueDescription(null, "Dedicated")]
-		Dedicated = 2
+		Dedicated = 2,
+		[EnumValueDescription(null, "Fah")]
+		Fah = 3,
+		[EnumValueDescription(null, "FahFree")]
+		FahFree = 4
 	}
 }

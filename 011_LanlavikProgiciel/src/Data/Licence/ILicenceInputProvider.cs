@@ -25,7 +25,7 @@ namespace Lanlavik.Progiciel.Data.Licence
 		/// Overload that also passes the access kind and the used volumes, for failures caused by
 		/// volume limits.
 		/// </summary>
-		void Failure(string message, string accessKind, UsedVolumeCollection usedVolumes);
+		void Failure(string message, string accessKind, UsedVolumeCollection usedVolumes = null);
 
 		/// <summary>
 		/// Demande d'activation à partir de la clef d'installation.

@@ -8,6 +8,7 @@ namespace Lanlavik.Progiciel.Data.Licence
 		Undefined = 0,
 		CheckingActivationRequired = 1,
 		Activating = 2,
-		Checking = 3
+		Checking = 3,
+		Deactivation = 4
 	}
 }
