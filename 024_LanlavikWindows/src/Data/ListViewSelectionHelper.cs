@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 
-using Lanlavik.Collections.Generic;
 using Lanlavik.Data;
 
 namespace Lanlavik.Windows.Data

@@ -1,9 +1,7 @@
 using System;
 using Lanlavik.Data;
-using Lanlavik.Data.IO;
 using Lanlavik.Diagnostics;
 using Lanlavik.Windows.Data;
-using Lanlavik.Windows.Data.DocumentManagement.Attachment;
 
 namespace Lanlavik.Windows.DocumentManagement.Attachment
 {

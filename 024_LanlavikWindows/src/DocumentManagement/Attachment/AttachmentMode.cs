@@ -1,6 +1,5 @@
 using Lanlavik.Data;
 using Lanlavik.Resources;
-using Lanlavik.Windows.DocumentManagement.Properties;
 using Lanlavik.Windows.IO;
 
 namespace Lanlavik.Windows.DocumentManagement.Attachment

@@ -21,7 +21,7 @@ namespace Lanlavik.Windows.DocumentManagement.Pdf
       Requires.NotNullOrEmpty(documentName, "documentName");      
        
       BusinessResult result = new BusinessResult();
-      result.AddError(BusinessErrorKinds.DocumentManagementRef.GDPicturePdfNotImplemented, ResourceTypes.Common, "DocumentManagement.GDPicturePdf.GDPicturePdfNotImplemented");                    
+      result.AddError(BusinessErrorKinds.DocumentManagementRef.GDPicturePdfNotImplemented, ResourceTypes.Framework, "DocumentManagement.GDPicturePdf.GDPicturePdfNotImplemented");                    
       return result;
     }    
     #endregion

@@ -36,7 +36,7 @@ namespace Lanlavik.Windows.DocumentManagement.Viewers
 			var nbPage = (int?)value;
 			if (nbPage.HasValue // En mode mono document, TotalPage = null
                 && nbPage.Value > 1) // en avoir plus d'une, c'est avoir la pagination
-                right = RightType.Right;
+                right = RightType.All;
 			return right;
 		}
 

@@ -1,4 +1,3 @@
-using Lanlavik.Windows.Core;
 using Lanlavik.Windows.Controls.Internal;
 
 namespace Lanlavik.Windows.Transformer.Paml.Designer

@@ -5,7 +5,6 @@ using System.Text;
 using System.Windows;
 using System.Windows.Data;
 using Lanlavik.Windows.Controls;
-using Lanlavik.Windows.Transformer.Paml.Designer.Model;
 
 namespace Lanlavik.Windows.Transformer.Paml.Designer {
 	/// <summary>
