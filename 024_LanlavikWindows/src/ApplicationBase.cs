@@ -27,7 +27,6 @@ using Lanlavik.Windows.Host;
 using Lanlavik.Windows.Input;
 using Lanlavik.Windows.Media;
 using Lanlavik.Windows.Themes;
-using Lanlavik.Windows.Win32;
 
 namespace Lanlavik.Windows
 {

@@ -21,7 +21,6 @@ using Lanlavik.Windows.Host;
 using Lanlavik.Windows.Input;
 using Lanlavik.Windows.Input.Primitives;
 using Lanlavik.Windows.Themes;
-using Lanlavik.Windows.Win32;
 using Lanlavik.Windows.Controls.Primitives;
 using System.Diagnostics.CodeAnalysis;
 using Microsoft.Windows.Controls.Ribbon;

@@ -7,6 +7,9 @@ using System.Windows.Input;
 using Windows7.Multitouch;
 using Windows7.Multitouch.Manipulation;
 using Windows7.Multitouch.WPF;
+using ManipulationStartedEventArgs = Windows7.Multitouch.Manipulation.ManipulationStartedEventArgs;
+using ManipulationDeltaEventArgs = Windows7.Multitouch.Manipulation.ManipulationDeltaEventArgs;
+using ManipulationCompletedEventArgs = Windows7.Multitouch.Manipulation.ManipulationCompletedEventArgs;
 using Lanlavik.Windows.Media;
 
 namespace Lanlavik.Windows.Touch

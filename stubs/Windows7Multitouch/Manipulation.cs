@@ -194,7 +194,7 @@ namespace Windows7.Multitouch.Manipulation
     }
 
     /// <summary>Follows the contacts' moves as translations, and goes on with inertia once they are lifted.</summary>
-    public class ManipulationInertiaProcessor
+    public class ManipulationInertiaProcessor : IDisposable
     {
         private readonly ProcessorManipulations _manipulations;
         private readonly IGUITimer _timer;
@@ -302,6 +302,14 @@ namespace Windows7.Multitouch.Manipulation
                 return;
             _inManipulation = false;
             ManipulationCompleted?.Invoke(this, new ManipulationCompletedEventArgs(_centre, _cumulative));
+        }
+
+        /// <summary>Stops the inertia and lets the timer go.</summary>
+        public void Dispose()
+        {
+            _timer.Stop();
+            _timer.Tick -= InertiaTick;
+            _contacts.Clear();
         }
 
         private void InertiaTick(object sender, EventArgs e)

@@ -3,6 +3,8 @@
 using System.Windows;
 using System.Windows.Media;
 
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Lanlavik")]
+
 namespace Microsoft.Windows.Controls
 {
     /// <summary>The toolkit DataGrid: .NET's own, giving out the toolkit's rows.</summary>
@@ -103,8 +105,11 @@ namespace Microsoft.Windows.Controls
             AutoGeneratingColumn?.Invoke(this, e);
         }
 
+        private int _draggedColumnIndex = -1;
+
         protected sealed override void OnColumnReordering(System.Windows.Controls.DataGridColumnReorderingEventArgs e)
         {
+            _draggedColumnIndex = e.Column.DisplayIndex;
             base.OnColumnReordering(e);
             var args = new DataGridColumnReorderingEventArgs(e.Column) { Cancel = e.Cancel };
             OnColumnReordering(args);
@@ -119,6 +124,16 @@ namespace Microsoft.Windows.Controls
 
         protected sealed override void OnColumnReordered(System.Windows.Controls.DataGridColumnEventArgs e)
         {
+            var column = e.Column as DataGridColumn;
+            if (column != null && _draggedColumnIndex >= 0)
+            {
+                int target = column.DisplayIndex;
+                if (!CheckIfDraggedDataGridColumnCanBeDropped(column, ref target))
+                    target = _draggedColumnIndex;
+                if (target != column.DisplayIndex)
+                    column.DisplayIndex = target;
+            }
+            _draggedColumnIndex = -1;
             base.OnColumnReordered(e);
             OnColumnReordered(new DataGridColumnEventArgs(e.Column));
         }
@@ -136,8 +151,38 @@ namespace Microsoft.Windows.Controls
         }
 
         /// <summary>Called when a column's display index changed.</summary>
-        protected virtual void OnColumnDisplayIndexChanged(DataGridColumnEventArgs e)
+        protected internal virtual void OnColumnDisplayIndexChanged(DataGridColumnEventArgs e)
         {
+        }
+
+        protected sealed override void OnUnloadingRow(System.Windows.Controls.DataGridRowEventArgs e)
+        {
+            base.OnUnloadingRow(e);
+            OnUnloadingRow(new DataGridRowEventArgs(e.Row));
+        }
+
+        /// <summary>Called when a row is released.</summary>
+        protected virtual void OnUnloadingRow(DataGridRowEventArgs e)
+        {
+        }
+
+        /// <summary>The display index of the first column the focus can go to (the first visible one), or -1.</summary>
+        protected virtual int GetIndexFirstFocusableColumn()
+        {
+            for (int index = 0; index < Columns.Count; index++)
+            {
+                System.Windows.Controls.DataGridColumn column = ColumnFromDisplayIndex(index);
+                if (column.Visibility == Visibility.Visible)
+                    return index;
+            }
+            return -1;
+        }
+
+        /// <summary>Whether a dragged column can be dropped at <paramref name="targetedDraggingColumnIndex"/>, which
+        /// may be moved to the index it is to take instead.</summary>
+        internal virtual bool CheckIfDraggedDataGridColumnCanBeDropped(DataGridColumn draggingColumn, ref int targetedDraggingColumnIndex)
+        {
+            return true;
         }
 
         protected sealed override void OnCopyingRowClipboardContent(System.Windows.Controls.DataGridRowClipboardEventArgs args)

@@ -259,3 +259,11 @@ namespace Microsoft.Windows.Controls.Ribbon
     {
     }
 }
+
+namespace Microsoft.Windows.Controls.Ribbon
+{
+    /// <summary>The panel of the ribbon's title bar.</summary>
+    public class RibbonTitlePanel : System.Windows.Controls.Ribbon.Primitives.RibbonTitlePanel
+    {
+    }
+}

@@ -1,4 +1,3 @@
-using Lanlavik.Windows.Annotations;
 
 using System.Windows;
 using System.Windows.Documents;

@@ -6,7 +6,6 @@ using System.Windows;
 using System.Windows.Threading;
 using System.Windows.Data;
 using Lanlavik.Rights;
-using Lanlavik.Windows.Native;
 using Lanlavik.Windows.Rights;
 
 namespace Lanlavik.Windows.Controls

@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using Lanlavik.Windows.Dashboard;
 using System.Windows.Input;
 using System.Windows.Navigation;
 using System.Diagnostics;

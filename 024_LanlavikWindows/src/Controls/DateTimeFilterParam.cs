@@ -1,6 +1,5 @@
 using System;
 using System.Windows;
-using Lanlavik.Windows.Properties;
 using Lanlavik.Data.AdvancedFilter;
 
 namespace Lanlavik.Windows.Controls

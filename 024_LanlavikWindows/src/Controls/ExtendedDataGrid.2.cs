@@ -14,7 +14,6 @@ namespace Lanlavik.Windows.Controls
     using System.Windows.Controls;
     using System.Windows.Controls.Primitives;
     using System.Windows.Input;
-    using System.Windows.Input.Internal;
     using System.Windows.Markup;
     using System.Windows.Media;
     using System.Windows.Threading;
@@ -25,7 +24,6 @@ namespace Lanlavik.Windows.Controls
     using Lanlavik.Windows.Data.Internal;
     using Lanlavik.Windows.Input;
     using Lanlavik.Windows.Rights;
-    using Xceed.Wpf.Toolkit.Core.Input;
     using System.Windows.Controls.Ribbon;
     using DataGrid = Microsoft.Windows.Controls.DataGrid;
     using DataGridCell = Microsoft.Windows.Controls.DataGridCell;

@@ -21,7 +21,6 @@ using Lanlavik.Windows.Data.Native;
 using Lanlavik.Windows.Input;
 using Lanlavik.Windows.Media;
 using Lanlavik.Windows.Rights;
-using Lanlavik.Windows.Utilities;
 using Microsoft.Windows.Controls;
 using MSControls = Microsoft.Windows.Controls;
 using DataGridCell = Microsoft.Windows.Controls.DataGridCell;

@@ -18,14 +18,12 @@ using Lanlavik.Reflection;
 using Lanlavik.Windows.Controls.Internal;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Input;
-using Lanlavik.Windows.Input.Converters;
 using Lanlavik.Windows.Input.Primitives;
 using Lanlavik.Windows.Rights;
 using Action = Lanlavik.Windows.Input.Action;
 
 using ResourcesIW = Lanlavik.Windows.Properties.Resources;
 
-using Lanlavik.Windows.Helpers;
 using IdleCallback = System.Action<System.Windows.Threading.Dispatcher>;
 using Image = System.Windows.Controls.Image;
 using DataGrid = Microsoft.Windows.Controls.DataGrid;

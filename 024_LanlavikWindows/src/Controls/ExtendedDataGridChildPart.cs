@@ -3,7 +3,8 @@ using System.Windows.Controls;
 using System.Windows;
 using Microsoft.Windows.Controls;
 using Microsoft.Windows.Controls.Primitives;
-using Lanlavik.Linq;using Lanlavik.Windows.Media;
+using DataGridColumn = Microsoft.Windows.Controls.DataGridColumn;
+using Lanlavik.Windows.Media;
 using Lanlavik.Windows.Controls.Internal;
 
 namespace Lanlavik.Windows.Controls

@@ -6,9 +6,6 @@ using Microsoft.Windows.Controls;
 using Lanlavik.Windows.Rights;
 using Lanlavik.Rights;
 using Lanlavik.Windows.Data;
-using Lanlavik.Windows.Controls.Interactivity;
-using Lanlavik.Windows.Utils;
-using Lanlavik.Windows.Resources;
 using System.Windows.Markup;
 using System.Collections.Specialized;
 

@@ -7,7 +7,6 @@ using System.Windows.Markup;
 using System.Windows;
 using Lanlavik.Windows.Rights;
 using Lanlavik.Rights;
-using Lanlavik.Windows.Utils;
 
 namespace Lanlavik.Windows.Controls
 {

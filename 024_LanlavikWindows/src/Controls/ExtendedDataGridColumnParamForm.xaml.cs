@@ -10,7 +10,6 @@ using System.Windows.Controls.Primitives;
 using System.Reflection;
 using Lanlavik.Windows.Scaling;
 using Lanlavik.Windows.Media;
-using Lanlavik.FrameworkSystem;
 using System.Diagnostics.CodeAnalysis;
 
 

@@ -11,7 +11,6 @@ namespace Lanlavik.Windows.Controls
     using System.Windows.Input;
     using System.Windows.Media;
     using Lanlavik.Windows.Data;
-    using Lanlavik.Windows.Resources;
     using Lanlavik.Windows.Themes;
     using Microsoft.Windows.Controls;
     using Xceed.Wpf.Toolkit;

@@ -10,7 +10,6 @@ namespace Lanlavik.Windows.Controls
     using System.Windows.Data;
     using System.Windows.Threading;
 
-    using Lanlavik.Windows.Controls.Primitives.Container;
     using Lanlavik.Windows.Data;
     using Lanlavik.Windows.Media;
     using Microsoft.Windows.Controls.Primitives;

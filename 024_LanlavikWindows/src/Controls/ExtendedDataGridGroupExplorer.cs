@@ -11,7 +11,6 @@ namespace Lanlavik.Windows.Controls
     using Lanlavik.Windows.Media;
     using Microsoft.Windows.Controls.Primitives;
     using System.Runtime.CompilerServices;
-    using Lanlavik.Windows.Controls.Primitives.Container;
     using System.Windows.Threading;
     using System.Diagnostics.CodeAnalysis;
 

@@ -1,10 +1,8 @@
   using System.ComponentModel;
   using System.Windows;
   using System.Windows.Controls;
-  using Lanlavik.Base;
   using Lanlavik.Data.Totalization;
   using Lanlavik.Windows.Automation.Peers;
-  using Lanlavik.Windows.Controls.Datagrid;
   using Lanlavik.Windows.Data;
   using Lanlavik.Windows.Data.Internal;
 

@@ -22,13 +22,11 @@ using Lanlavik.Rights;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Input;
-using Lanlavik.Windows.Input.Internal;
 using Lanlavik.Windows.Controls.Lookups;
 using Lanlavik.Windows.Lookups.LookupKinds;
 using Lanlavik.Windows.Lookups;
 using Lanlavik.Windows.Media;
 using Lanlavik.Windows.Rights;
-using Lanlavik.Windows.UserGuiding;
 
 using Base = Lanlavik.ComponentModel;
 using Data = Lanlavik.Data;

@@ -8,7 +8,6 @@ using System.Windows.Input;
 
 namespace Lanlavik.Windows.Controls
 {
-     using Lanlavik.Windows.Controls.Controls;
     using System.Diagnostics.CodeAnalysis;
 
     internal class ExtendedExpanderBindingBehavior : ControlBindingBehavior

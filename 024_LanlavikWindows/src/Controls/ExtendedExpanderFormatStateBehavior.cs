@@ -4,7 +4,6 @@ namespace Lanlavik.Windows.Controls
     using System.Windows;
 
     using Lanlavik.Data.FormatState;
-    using Lanlavik.Windows.Controls.Controls;
 
     /// <summary>
     /// Cette classe permet de sauvegarder et restaurer les états d'un ExtendedExpander.

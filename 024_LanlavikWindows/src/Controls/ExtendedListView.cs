@@ -12,7 +12,6 @@ namespace Lanlavik.Windows.Controls {
     using System.Windows.Media;
     using System.Windows.Threading;
     
-    using Lanlavik.Windows.ApplicationFramework;
     using Lanlavik.Windows.Data;
     using Lanlavik.Windows.Data.Internal;
 

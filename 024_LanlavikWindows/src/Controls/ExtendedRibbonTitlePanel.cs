@@ -8,11 +8,8 @@ using System.Linq;
 using System.Windows.Controls;
 using Lanlavik.Windows.Themes;
 using Lanlavik.Windows.Controls.Internal;
-using Lanlavik.Windows.Properties;
-using Lanlavik.Services.Local;
 using Lanlavik.Windows.Host;
 using Lanlavik.Windows.Controls;
-using Lanlavik.Windows.Events;
 
 namespace Lanlavik.Windows.Controls
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Windows;
-using Lanlavik.Windows.Behaviors;
 using Lanlavik.Windows.Data;
 
 namespace Lanlavik.Windows.Controls

@@ -1,8 +1,6 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using System.Windows.Controls;
-using Lanlavik.Windows.Collections;
-using Lanlavik.Mathematics;
 using System.Diagnostics.Contracts;
 
 namespace Lanlavik.Windows.Controls

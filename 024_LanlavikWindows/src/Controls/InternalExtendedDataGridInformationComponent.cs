@@ -3,7 +3,6 @@ using System.Windows;
 
 namespace Lanlavik.Windows.Controls
 {
-    using Lanlavik.Windows.Controls.Controls;
     using Lanlavik.Windows.Rights;
 
     /// <summary>

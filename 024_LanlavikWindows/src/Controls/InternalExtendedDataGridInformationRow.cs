@@ -3,7 +3,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 
-using Lanlavik.Windows.Controls.Controls;
 using Lanlavik.Windows.Rights;
 
 namespace Lanlavik.Windows.Controls

@@ -10,7 +10,6 @@ namespace Lanlavik.Windows.Controls
     using System.Windows.Data;
     using System.Windows.Media;
 
-    using Lanlavik.Windows.Controls.Controls;
     using Lanlavik.Windows.Themes;
     using Microsoft.Windows.Controls;
 

@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Input;
 using System.Text;
-using Lanlavik.Windows.Win32;
 
 namespace Lanlavik.Windows.Controls
 {

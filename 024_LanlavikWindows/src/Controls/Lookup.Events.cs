@@ -4,7 +4,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using System.Windows.Automation.Peers;
 using System.Windows.Controls;
-using Lanlavik.Windows.Controls.Query;
 using Lanlavik.Windows.Lookups;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.Internal;

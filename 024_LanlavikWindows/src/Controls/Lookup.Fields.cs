@@ -12,7 +12,6 @@ using System.Windows.Input;
 using Lanlavik.ComponentModel;
 using Lanlavik.Windows.Controls.Internal;
 using Lanlavik.Windows.Controls.Lookups.Internal;
-using Lanlavik.Windows.Controls.Query;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.Internal;
 using Lanlavik.Windows.Input;

@@ -13,7 +13,6 @@ using System.Windows.Input;
 using System.Windows.Media;
 using Lanlavik.Data;
 using Lanlavik.Data.Internal;
-using Lanlavik.Windows.Controls.Query;
 using Lanlavik.Windows.Lookups;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.Internal;

@@ -14,12 +14,7 @@ using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.Internal;
 using Lanlavik.Windows.Input;
 using Lanlavik.Windows.Media;
-using Lanlavik.Windows.Resources;
 using Lanlavik.Windows.Rights;
-using Lanlavik.Windows.Security.Permissions;
-using Lanlavik.Windows.Internal;
-using Lanlavik.Windows.Extensibility;
-using Lanlavik.Windows.Controls.Internal.Dialog;
 using Lanlavik.Windows.Data.Internal.ComponentModel;
 using Microsoft.Win32;
 

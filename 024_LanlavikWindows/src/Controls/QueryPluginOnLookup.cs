@@ -18,6 +18,7 @@ using Lanlavik.Windows.Controls.Internal;
 using Lanlavik.Windows.Lookups;
 using Lanlavik.Windows.Lookups.Internal;
 using Microsoft.Windows.Controls;
+using DataGridColumn = Microsoft.Windows.Controls.DataGridColumn;
 
 namespace Lanlavik.Windows.Controls
 {

@@ -8,16 +8,11 @@
   using System.Windows.Controls;
   using System.Windows.Data;
   using System.Windows.Resources;
-  using Lanlavik.Base;
   using Lanlavik.Data.FormatState;
-  using Lanlavik.Windows.Controls.Datagrid;
   using Lanlavik.Windows.Data;
   using Lanlavik.Windows.Data.Internal.EntityParameterModule;
   using Lanlavik.Windows.Data.Internal.EntityParameterModule.EntityFormFilterModule;
-  using Lanlavik.Windows.DragnDrop;
   using Lanlavik.Windows.Lookups;
-  using Lanlavik.Windows.Tools;
-  using Lanlavik.Windows.WindowsFoundation;
 
   namespace Lanlavik.Windows.Controls
   {

@@ -7,9 +7,7 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using Lanlavik.ComponentModel;
 using Lanlavik.Windows.Rights;
-using Lanlavik.Windows.ComponentModel;
 using Lanlavik.Windows.Data.Internal;
-using Lanlavik.Windows.Shapes;
 using System.Windows.Automation.Peers;
 using System.Windows.Controls.Primitives;
 

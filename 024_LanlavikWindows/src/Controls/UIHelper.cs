@@ -6,8 +6,6 @@ using System.Windows.Media;
 using IWinForms = System.Windows.Forms;
 using System.Runtime.InteropServices;
 using System.Windows.Controls.Primitives;
-using Lanlavik.Windows.Win32;
-using Lanlavik.Text;
 
 namespace Lanlavik.Windows.Controls
 {

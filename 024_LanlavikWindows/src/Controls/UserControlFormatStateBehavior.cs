@@ -1,5 +1,4 @@
 using System.Windows;
-using Lanlavik.Text;
 using Lanlavik.Windows.Input;
 
 namespace Lanlavik.Windows.Controls

@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Reflection;
 using System.Windows.Threading;
-using Lanlavik.Windows.Behavior;
 using System.Globalization;
-using Lanlavik.Windows.Theme;
 
 namespace Lanlavik.Windows.Host
 {

@@ -13,7 +13,6 @@ using System.Windows.Markup;
 using System.Windows.Threading;
 using Lanlavik.Windows.Automation;
 using Lanlavik.Windows.Controls;
-using Lanlavik.Windows.Help;
 using Lanlavik.Windows.Input;
 using Lanlavik.Windows.Rights;
 using Lanlavik.Windows.Scaling;

@@ -1,5 +1,4 @@
 using System.Windows;
-using Lanlavik.Windows.Properties;
 using System.Diagnostics.CodeAnalysis;
 using System.Security.Permissions;
 

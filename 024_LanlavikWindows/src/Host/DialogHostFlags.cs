@@ -1,5 +1,4 @@
 using System;
-using Lanlavik.Windows.Properties;
 using System.Diagnostics.CodeAnalysis;
 
 namespace Lanlavik.Windows.Host

@@ -10,7 +10,6 @@ namespace Lanlavik.Windows.Host
     using Lanlavik.Windows.Controls;
     using Lanlavik.Windows.Controls.Primitives;
     using System.Collections.ObjectModel;
-    using Lanlavik.Windows.Dialog;
     using Lanlavik.Windows.Themes;
 
 

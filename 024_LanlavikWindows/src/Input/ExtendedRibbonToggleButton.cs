@@ -1,7 +1,6 @@
 using Lanlavik.Windows.Commands;
 using Lanlavik.Windows.Input.Primitives;
 using Microsoft.Windows.Controls.Ribbon;
-using Lanlavik.Windows.Properties;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -9,7 +8,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Windows.Markup;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Controls;
-using Lanlavik.Windows.Documents;
 
 namespace Lanlavik.Windows.Input
 {

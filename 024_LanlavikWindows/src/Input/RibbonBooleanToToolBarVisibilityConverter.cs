@@ -1,4 +1,3 @@
-using Lanlavik.Windows.Properties;
 using Microsoft.Windows.Controls.Ribbon;
 using System;
 using System.Windows;

@@ -8,8 +8,6 @@ using Lanlavik.Windows.Input.Primitives;
 using Microsoft.Windows.Controls.Ribbon;
 using Lanlavik.Windows.Controls;
 using System.Windows.Data;
-using Lanlavik.Windows.Navigation;
-using Lanlavik.Windows.Input.Commands;
 using System.Collections.Specialized;
 using System.Windows.Markup;
 using System.ComponentModel;

@@ -1,11 +1,7 @@
 using System.Windows;
 using System.Windows.Data;
-using ZALNETRO.Windows.Controls;
 using System.Windows.Input;
 using System.Diagnostics.CodeAnalysis;
-using ZALNETRO.Commands;
-using ZALNETRO.Localization.Conversion;
-using ZALNETRO.Logging;
 
 namespace Lanlavik.Windows.Input
 {

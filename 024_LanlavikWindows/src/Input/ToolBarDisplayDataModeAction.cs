@@ -4,7 +4,6 @@ using System.Linq;
 using Lanlavik.Windows.Input;
 using Microsoft.Windows.Controls.Ribbon;
 using System.Windows.Data;
-using ZALNETRO.Windows.Controls;
 using Lanlavik.Windows.Host;
 
 namespace Lanlavik.Windows.Input

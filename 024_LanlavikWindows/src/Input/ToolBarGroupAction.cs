@@ -6,14 +6,11 @@ using System.Windows.Input;
 using System.Windows.Markup;
 using Microsoft.Windows.Controls.Ribbon;
 using System.Windows;
-using ZALNETRO.Localization.Conversion;
 using System.Collections.ObjectModel;
-using ZALNETRO.Windows.Controls;
 using System.Collections.Specialized;
 using System.Linq;
 using System.Windows.Data;
 using System.Windows.Controls.Primitives;
-using ZALNETRO.Commands;
 
 
 

@@ -8,7 +8,6 @@ using System.Windows.Input;
 using System.Windows.Controls;
 using Lanlavik.Windows.Commands;
 using Lanlavik.Windows.Controls;
-using Lanlavik.Windows.Primitives;
 using Lanlavik.Windows.Input.Primitives;
 using Lanlavik.Windows.Media;
 

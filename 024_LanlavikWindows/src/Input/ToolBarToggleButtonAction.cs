@@ -1,10 +1,7 @@
 using Lanlavik.Windows.Commands;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Data;
-using Lanlavik.Windows.Documents;
 using Lanlavik.Windows.Input.Primitives;
-using Lanlavik.Windows.Presentation;
-using Lanlavik.Windows.Xaml;
 using Microsoft.Windows.Controls.Ribbon;
 using System;
 using System.Collections.Generic;

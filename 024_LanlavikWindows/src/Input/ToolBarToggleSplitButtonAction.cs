@@ -7,7 +7,6 @@ using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Commands;
 using Lanlavik.Windows.Input.Primitives;
 using Lanlavik.Windows.Media;
-using Lanlavik.Windows.Primitives;
 
 namespace Lanlavik.Windows.Input
 {

@@ -5,7 +5,6 @@ using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Media;
 using System;
 using System.Windows.Input;
-using Lanlavik.Windows.Touch.Themes.Common.NumPadControl;
 
 namespace Lanlavik.Windows.Touch.Behavior
 {

@@ -15,7 +15,6 @@ using Lanlavik.Windows.Input;
 using Lanlavik.Windows.Lookups;
 using Lanlavik.Windows.Lookups.Internal;
 using Lanlavik.Windows.Lookups.LookupKinds;
-using Lanlavik.Workflows;
 
 namespace Lanlavik.Windows.Controls.AdvancedFilter
 {

@@ -5,7 +5,6 @@ namespace Lanlavik.Windows.Input.Primitives
     using System.Windows.Controls;
     using System.Windows.Controls.Primitives;
     using Lanlavik.Windows.Controls;
-    using Lanlavik.Windows.Markup;
     using System.Collections.Generic;
     using System.Reflection;
 
