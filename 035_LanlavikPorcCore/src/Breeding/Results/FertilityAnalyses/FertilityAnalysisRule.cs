@@ -200,7 +200,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.FertilityAnalyses
 
             // Midpoints round away from zero: 2.345 with 2 decimals gives 2.35, and -2.345 gives
             // -2.35.
-            return Math.Round(Math.RoundKind.AwayFromZero, value.Value, (int)decimalNumber);
+            return Math.Round(Math.RoundKind.Near, value.Value, (int)decimalNumber);
         }
 
 		/// <summary>
@@ -379,7 +379,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.FertilityAnalyses
 			}
 			// An event date on the DateTime.MinValue day is treated as no date, and the result
 			// stays today.
-			if (!DateHelper.IsEqualTo(dateTemp, DateTime.MinValue, DateComparisonType.Date))
+			if (!DateHelper.IsEqualTo(dateTemp, DateTime.MinValue, DateComparisonType.DateOnly))
 			{
 				switch (periodDuration)
 				{
