@@ -1,3 +1,5 @@
+using System;
+using System.Runtime.InteropServices;
 using System.Security;
 
 namespace Lanlavik.Security
@@ -19,6 +21,24 @@ namespace Lanlavik.Security
                 secure.AppendChar(c);
             secure.MakeReadOnly();
             return secure;
+        }
+
+        /// <summary>
+        /// Plain text of a SecureString (null gives an empty string).
+        /// </summary>
+        public static string ConvertToString(this SecureString value)
+        {
+            if (value == null)
+                return string.Empty;
+            IntPtr pointer = Marshal.SecureStringToGlobalAllocUnicode(value);
+            try
+            {
+                return Marshal.PtrToStringUni(pointer);
+            }
+            finally
+            {
+                Marshal.ZeroFreeGlobalAllocUnicode(pointer);
+            }
         }
     }
 }
