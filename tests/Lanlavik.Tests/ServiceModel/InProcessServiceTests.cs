@@ -6,6 +6,9 @@ using Xunit;
 
 namespace Lanlavik.Tests.ServiceModel
 {
+    /// <summary>The in-process provider is process-wide: these tests run alone.</summary>
+    [CollectionDefinition(nameof(InProcessServiceTests), DisableParallelization = true)]
+    [Collection(nameof(InProcessServiceTests))]
     public class InProcessServiceTests : System.IDisposable
     {
         public InProcessServiceTests()
