@@ -24,7 +24,7 @@ namespace Lanlavik.Porc.Core.Company
       {
         result.AddError(BusinessErrorKindsCore.SiteMandatoryValue, "Core.Common.Errors.MandatoryValue");
       }
-      else if (country == CountryCode.France)
+      else if (country == CountryCode.FR)
       {
         if (result.IsSuccess)
         {
@@ -166,7 +166,7 @@ namespace Lanlavik.Porc.Core.Company
       string label;
 
       // Only France has its own site label; every other country gets the generic one.
-      if (countryCode == Resources.CountryCode.France)
+      if (countryCode == Resources.CountryCode.FR)
       {
         label = ApplicationResources.Instance.GetString("Core.Common.Messages.SiteNumberFR");
       }
@@ -191,23 +191,23 @@ namespace Lanlavik.Porc.Core.Company
       // Countries without a case of their own get the generic company number label.
       switch (countryCode)
       {
-        case Resources.CountryCode.France:
+        case Resources.CountryCode.FR:
           label = ApplicationResources.Instance.GetString("Core.Common.Messages.CompanyNumberFR");
           break;
 
-        case Resources.CountryCode.Spain:
+        case Resources.CountryCode.ES:
           label = ApplicationResources.Instance.GetString("Core.Common.Messages.CompanyNumberES");
           break;
 
-        case Resources.CountryCode.Italy:
+        case Resources.CountryCode.IT:
           label = ApplicationResources.Instance.GetString("Core.Common.Messages.CompanyNumberIT");
           break;
 
-        case Resources.CountryCode.Portugal:
+        case Resources.CountryCode.PT:
           label = ApplicationResources.Instance.GetString("Core.Common.Messages.CompanyNumberPT");
           break;
 
-        case Resources.CountryCode.Germany:
+        case Resources.CountryCode.DE:
           label = ApplicationResources.Instance.GetString("Core.Common.Messages.CompanyNumberDE");
           break;
 
@@ -233,19 +233,19 @@ namespace Lanlavik.Porc.Core.Company
       // number label.
       switch (countryCode)
       {
-        case Resources.CountryCode.France:
+        case Resources.CountryCode.FR:
           label = ApplicationResources.Instance.GetString("Core.Common.Messages.LivestockNumberFR");
           break;
 
-        case Resources.CountryCode.Spain:
+        case Resources.CountryCode.ES:
           label = ApplicationResources.Instance.GetString("Core.Common.Messages.LivestockNumberES");
           break;
 
-        case Resources.CountryCode.Italy:
+        case Resources.CountryCode.IT:
           label = ApplicationResources.Instance.GetString("Core.Common.Messages.LivestockNumberIT");
           break;
 
-        case Resources.CountryCode.Portugal:
+        case Resources.CountryCode.PT:
           label = ApplicationResources.Instance.GetString("Core.Common.Messages.LivestockNumberPT");
           break;
 
@@ -269,23 +269,23 @@ namespace Lanlavik.Porc.Core.Company
       // France 14, Spain and Portugal 9, Germany 13, Italy 16, and 20 for any other country.
       switch (countryCode)
       {
-        case Resources.CountryCode.France:
+        case Resources.CountryCode.FR:
           coutryCode = 14;
           break;
 
-        case Resources.CountryCode.Spain:
+        case Resources.CountryCode.ES:
           coutryCode = 9;
           break;
 
-        case Resources.CountryCode.Portugal:
+        case Resources.CountryCode.PT:
           coutryCode = 9;
           break;
 
-        case Resources.CountryCode.Germany:
+        case Resources.CountryCode.DE:
           coutryCode = 13;
           break;
 
-        case Resources.CountryCode.Italy:
+        case Resources.CountryCode.IT:
           coutryCode = 16;
           break;
 
@@ -309,7 +309,7 @@ namespace Lanlavik.Porc.Core.Company
       // Only Portugal has its own character set; every other country uses the default one.
       switch (countryCode)
       {
-        case Resources.CountryCode.Portugal:
+        case Resources.CountryCode.PT:
           value = Constants.PortugalCompanyNumberAuthorizedFilterChar;
           break;
 
