@@ -23,6 +23,14 @@ namespace Lanlavik
         }
 
         /// <summary>
+        /// Retourne la version complète d'une version écrite en texte (null ou vide donne null).
+        /// </summary>
+        public static Version GetCompleteVersion(string version)
+        {
+            return string.IsNullOrEmpty(version) ? null : GetCompleteVersion(new Version(version));
+        }
+
+        /// <summary>
         /// Compare deux versions sur leur forme complète (1.2 = 1.2.0.0).
         /// </summary>
         public static int Compare(Version version1, Version version2)

@@ -53,7 +53,7 @@ namespace Lanlavik.Progiciel.Licence
             // GetLicence just after.
             if (CommandLineHelper.GetBooleanFlag("DebugInternalProtection", false))
             {
-                if (br != null && br.HasViolations())
+                if (br != null && br.HasViolations)
                 {
                     StringBuilder sb = new StringBuilder();
 
