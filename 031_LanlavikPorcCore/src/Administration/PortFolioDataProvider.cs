@@ -18,7 +18,7 @@ namespace Lanlavik.Porc.Core.Administration
         /// <summary>
         /// Description Statique du composant
         /// </summary>
-        public static readonly BusinessDataProviderDescription<PortFolioDataProvider> Description = new BusinessDataProviderDescription<PortFolioDataProvider>(ObjectScope.Program);
+        public static readonly BusinessDataProviderDescription<PortFolioDataProvider> Description = new BusinessDataProviderDescription<PortFolioDataProvider>(ObjectScope.Application);
 
         /// <summary>
         /// Comparer used for _portFolioCache.
@@ -58,7 +58,7 @@ namespace Lanlavik.Porc.Core.Administration
         /// <summary>
         /// PortFolio description
         /// </summary>
-        private static CacheDescription<POUserProfile, PortFolio> _portFolioCacheDescription = new CacheDescription<POUserProfile, PortFolio>(ObjectScope.Program, new POUserProfileComparer());
+        private static CacheDescription<POUserProfile, PortFolio> _portFolioCacheDescription = new CacheDescription<POUserProfile, PortFolio>(ObjectScope.Application, new POUserProfileComparer());
 
         /// <summary>
         /// Gets _portFolioCache.

@@ -17,12 +17,12 @@ namespace Lanlavik.Porc.Core.Common
   {
     #region Description
 
-    public static readonly BusinessDataProviderDescription<PreferenceDataProvider> Description = new BusinessDataProviderDescription<PreferenceDataProvider>(ObjectScope.Tenant);
+    public static readonly BusinessDataProviderDescription<PreferenceDataProvider> Description = new BusinessDataProviderDescription<PreferenceDataProvider>(ObjectScope.Application);
 
     #region PreferenceDefinition
 
     private static AsyncFullCacheDescription<Preference, PreferenceDefinition> _preferenceDefinitionCacheDescription
-      = new AsyncFullCacheDescription<Preference, PreferenceDefinition>(ObjectScope.Tenant, LoadPreferenceDefinitions);
+      = new AsyncFullCacheDescription<Preference, PreferenceDefinition>(ObjectScope.Application, LoadPreferenceDefinitions);
 
     private AsyncFullCache<Preference, PreferenceDefinition> PreferenceDefinitionCache
     {

@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using Lanlavik.ComponentModel;
-using Lanlavik.Core.Client;
 using Lanlavik.Data;
 using Lanlavik.Porc.Core.Administration;
 using Lanlavik.Porc.Core.Administration.Delegations;
@@ -25,13 +24,13 @@ namespace Lanlavik.Porc.Core.Company
         /// <summary>
         /// Description du <see cref="FarmDataProvider"/>
         /// </summary>
-        public static readonly BusinessDataProviderDescription<FarmDataProvider> Description = new BusinessDataProviderDescription<FarmDataProvider>(ObjectScope.Session);
+        public static readonly BusinessDataProviderDescription<FarmDataProvider> Description = new BusinessDataProviderDescription<FarmDataProvider>(ObjectScope.Application);
 
         private static CacheDescription<Guid, Farm> _farmCacheDescription // NOSONAR
-            = new CacheDescription<Guid, Farm>(ObjectScope.Session);
+            = new CacheDescription<Guid, Farm>(ObjectScope.Application);
 
         private static CacheDescription<Guid, ProductionUnit> _productionUnitCacheDescription // NOSONAR
-           = new CacheDescription<Guid, ProductionUnit>(ObjectScope.Session);
+           = new CacheDescription<Guid, ProductionUnit>(ObjectScope.Application);
 
         // de type BackgroundWorker
         private BackgroundWorker _statisticsBackgroundWorker;
@@ -172,7 +171,7 @@ namespace Lanlavik.Porc.Core.Company
             if (result.IsSuccess)
             {
                 //On met à jour le Cache
-                FarmCache.Add(farm);
+                FarmCache.Add(farm.Id, farm);
                 // Clear du Porfolio
                 InstanceFor<PortFolioDataProvider>(PortFolioDataProvider.Description).Clear();
             }
@@ -377,7 +376,7 @@ namespace Lanlavik.Porc.Core.Company
             if (result.IsSuccess)
             {
                 // Mise à jour du Cache des ProductionUnit
-                ProductionUnitCache.Add(productionUnit);
+                ProductionUnitCache.Add(productionUnit.Id, productionUnit);
 
                 // Mise à jour du Cache des élevages
                 if (FarmCache.ContainsByTechnicalKey(productionUnit.FarmId))

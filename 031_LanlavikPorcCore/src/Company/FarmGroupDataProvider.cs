@@ -5,10 +5,8 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using Lanlavik.ComponentModel;
-using Lanlavik.Core.Client;
 using Lanlavik.Data;
 using Lanlavik.Porc.Core.Common;
-using Lanlavik.Porc.Core.Entities.Common;
 using Lanlavik.ServiceModel;
 
 #endregion
@@ -24,10 +22,10 @@ namespace Lanlavik.Porc.Core.Company
         /// <summary>
         /// Description du <see cref="FarmGroupDataProvider"/>
         /// </summary>
-        public static readonly BusinessDataProviderDescription<FarmGroupDataProvider> Description = new BusinessDataProviderDescription<FarmGroupDataProvider>(ObjectScope.Session);
+        public static readonly BusinessDataProviderDescription<FarmGroupDataProvider> Description = new BusinessDataProviderDescription<FarmGroupDataProvider>(ObjectScope.Application);
 
         private static CacheDescription<Guid, FarmGroup> _farmGroupCacheDescription // NOSONAR
-            = new CacheDescription<Guid, FarmGroup>(ObjectScope.Session);
+            = new CacheDescription<Guid, FarmGroup>(ObjectScope.Application);
 
         #region Properties
 

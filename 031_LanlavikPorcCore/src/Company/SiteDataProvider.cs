@@ -17,10 +17,10 @@ namespace Lanlavik.Porc.Core.Company
   {
     #region Description
 
-    public static readonly BusinessDataProviderDescription<SiteDataProvider> Description = new BusinessDataProviderDescription<SiteDataProvider>(ObjectScope.Domain);
+    public static readonly BusinessDataProviderDescription<SiteDataProvider> Description = new BusinessDataProviderDescription<SiteDataProvider>(ObjectScope.Application);
 
-    private static CacheDescription<Guid, Site> _siteCacheDescription = new CacheDescription<Guid, Site>(ObjectScope.Domain);
-    private static CacheDescription<Guid, List<Guid>> _farmGroupSiteCacheDescription = new CacheDescription<Guid, List<Guid>>(ObjectScope.Domain);
+    private static CacheDescription<Guid, Site> _siteCacheDescription = new CacheDescription<Guid, Site>(ObjectScope.Application);
+    private static CacheDescription<Guid, List<Guid>> _farmGroupSiteCacheDescription = new CacheDescription<Guid, List<Guid>>(ObjectScope.Application);
 
     #endregion
 
@@ -155,7 +155,7 @@ namespace Lanlavik.Porc.Core.Company
       {
         throw new ArgumentNullException("site");
       }
-      SiteCache.Add(site);
+      SiteCache.Add(site.Id, site);
       // Sites par FarmGroup
       if (!GuidHelper.IsNullOrEmpty(farmGroupId))
       {

@@ -4,7 +4,6 @@ using System.Linq;
 using Lanlavik.Data;
 using Lanlavik.Progiciel.Data.PostalAddress;
 using Lanlavik.ServiceModel;
-using IW.ServiceModel.Contracts;
 using Lanlavik.Porc.Core.Common;
 
 namespace Lanlavik.Porc.Core.Thirds
@@ -20,7 +19,7 @@ namespace Lanlavik.Porc.Core.Thirds
         /// </summary>
         static CityDataProvider()
         {
-            Description.QueryCacheDescription = new QueryCacheDescription<string, City, LocationFilter>(Lanlavik.ComponentModel.ObjectScope.GlobalSingleton);
+            Description.QueryCacheDescription = new QueryCacheDescription<string, City, LocationFilter>(Lanlavik.ComponentModel.ObjectScope.Application);
             // Equality covers every filter field, but ConvertToCachedQuery keeps only
             // CountryCodeISO, so two cached queries differ only by country; other fields are null
             // on both sides.

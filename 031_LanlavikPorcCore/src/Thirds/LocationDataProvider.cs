@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Lanlavik.Data;
-using Lanlavik.ComponentModel.Events;
 using Lanlavik.Progiciel.Data.PostalAddress;
 using Lanlavik.Progiciel.PostalAddress;
 using Lanlavik.ServiceModel;
-using IW.ServiceModel.Contracts;
 using System.Globalization;
 
 namespace Lanlavik.Porc.Core.Thirds
@@ -16,15 +14,15 @@ namespace Lanlavik.Porc.Core.Thirds
     /// </summary>
     public class LocationDataProvider : LocationDataProviderBase
     {
-        public static readonly BusinessDataProviderDescription<LocationDataProvider> Description = new BusinessDataProviderDescription<LocationDataProvider>(Lanlavik.ComponentModel.ObjectScope.GlobalSingleton);
+        public static readonly BusinessDataProviderDescription<LocationDataProvider> Description = new BusinessDataProviderDescription<LocationDataProvider>(Lanlavik.ComponentModel.ObjectScope.Application);
 
         /// <summary>
         /// The custom caches are global singletons, so cities and regions added by one user are
         /// visible through every provider instance.
         /// </summary>
-        private static CacheDescription<string, City> _customCityCacheDescripton = new CacheDescription<string, City>(Lanlavik.ComponentModel.ObjectScope.GlobalSingleton);
-        private static CacheDescription<string, RegionLevel2> _customRegionLevel2CacheDescription = new CacheDescription<string, RegionLevel2>(Lanlavik.ComponentModel.ObjectScope.GlobalSingleton);
-        private static CacheDescription<string, Country> _countryCacheDescripton = new CacheDescription<string, Country>(Lanlavik.ComponentModel.ObjectScope.GlobalSingleton);
+        private static CacheDescription<string, City> _customCityCacheDescripton = new CacheDescription<string, City>(Lanlavik.ComponentModel.ObjectScope.Application);
+        private static CacheDescription<string, RegionLevel2> _customRegionLevel2CacheDescription = new CacheDescription<string, RegionLevel2>(Lanlavik.ComponentModel.ObjectScope.Application);
+        private static CacheDescription<string, Country> _countryCacheDescripton = new CacheDescription<string, Country>(Lanlavik.ComponentModel.ObjectScope.Application);
 
         private Cache<string, City> _customCityCache
         {

@@ -4,7 +4,6 @@ using System.Linq;
 using Lanlavik.Data;
 using Lanlavik.Progiciel.Data.PostalAddress;
 using Lanlavik.ServiceModel;
-using IW.ServiceModel.Contracts;
 
 namespace Lanlavik.Porc.Core.Thirds
 {
@@ -13,13 +12,13 @@ namespace Lanlavik.Porc.Core.Thirds
     /// </summary>
     public class RegionLevel2DataProvider : BusinessDataProviderBase
     {
-        public static readonly BusinessDataProviderDescription<RegionLevel2DataProvider> Description = new BusinessDataProviderDescription<RegionLevel2DataProvider>(Lanlavik.ComponentModel.ObjectScope.GlobalSingleton);
+        public static readonly BusinessDataProviderDescription<RegionLevel2DataProvider> Description = new BusinessDataProviderDescription<RegionLevel2DataProvider>(Lanlavik.ComponentModel.ObjectScope.Application);
 
         /// <summary>
         /// One dictionary of regions per country code, keyed by region code; shared globally by all
         /// instances.
         /// </summary>
-        private static readonly CacheDescription<string, Dictionary<string, RegionLevel2>> _regionLevel2CacheDescription = new CacheDescription<string, Dictionary<string, RegionLevel2>>(Lanlavik.ComponentModel.ObjectScope.GlobalSingleton);
+        private static readonly CacheDescription<string, Dictionary<string, RegionLevel2>> _regionLevel2CacheDescription = new CacheDescription<string, Dictionary<string, RegionLevel2>>(Lanlavik.ComponentModel.ObjectScope.Application);
 
         private Cache<string, Dictionary<string, RegionLevel2>> RegionLevel2Cache
         {

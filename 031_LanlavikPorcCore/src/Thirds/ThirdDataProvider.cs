@@ -19,7 +19,7 @@ namespace Lanlavik.Porc.Core.Thirds
         {
             // The cache lives for one request scope, so entries are dropped when the request ends
             // rather than shared across requests.
-            Description.QueryCacheDescription = new QueryCacheDescription<Guid, Third, ThirdParam>(Lanlavik.ComponentModel.ObjectScope.Request);
+            Description.QueryCacheDescription = new QueryCacheDescription<Guid, Third, ThirdParam>(Lanlavik.ComponentModel.ObjectScope.Application);
             Description.QueryCacheDescription.AreEqualsEvent += QueryCacheDescription_AreEqualsEvent;
         }
 

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.ServiceModel;
 using Lanlavik.ServiceModel;
+using Lanlavik.Porc.Core.Common;
 
 namespace Lanlavik.Porc.Core.Company
 {

@@ -12,9 +12,9 @@ namespace Lanlavik.Porc.Core.Breeding.Batches
     /// </summary>
     public class BatchBreederDataProvider : BusinessDataProviderBase
     {
-        public static readonly BusinessDataProviderDescription<BatchBreederDataProvider> Description = new BusinessDataProviderDescription<BatchBreederDataProvider>(ObjectScope.Session);
+        public static readonly BusinessDataProviderDescription<BatchBreederDataProvider> Description = new BusinessDataProviderDescription<BatchBreederDataProvider>(ObjectScope.Application);
 
-        private static CacheDescription<Guid, List<BatchBreeder>> _batchBreederCacheDescription = new CacheDescription<Guid, List<BatchBreeder>>(ObjectScope.Session);
+        private static CacheDescription<Guid, List<BatchBreeder>> _batchBreederCacheDescription = new CacheDescription<Guid, List<BatchBreeder>>(ObjectScope.Application);
 
         private Guid? _productionUnitId;
 

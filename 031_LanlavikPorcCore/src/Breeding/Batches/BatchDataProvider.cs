@@ -1,12 +1,7 @@
 #region Namespaces
 
 using Lanlavik.Data;
-using Lanlavik.Data.Entity;
 using Lanlavik.Porc.Core.Breeding;
-using Lanlavik.Porc.Core.Breeding.Contracts;
-using Lanlavik.Porc.Common.Rules.Breeding;
-using Lanlavik.Porc.Common.Entities.LotAnimal;
-using Lanlavik.Porc.Core.Common.DataProviders.Breeding;
 using Lanlavik.Porc.Core.Breeding.Preferences;
 using System;
 using System.Collections.Generic;
@@ -14,10 +9,7 @@ using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using Lanlavik.ComponentModel;
-using Lanlavik.Porc.Common.Rules;
-using Lanlavik.Porc.Common.Entities;
 using Lanlavik.ServiceModel;
-using Lanlavik.Data.Views;
 using Lanlavik.Porc.Core.Common;
 
 #endregion
@@ -34,10 +26,10 @@ namespace Lanlavik.Porc.Core.Breeding.Batches
     {
         #region Fields
 
-        public static readonly BusinessDataProviderDescription<BatchDataProvider> Description = new BusinessDataProviderDescription<BatchDataProvider>(ObjectScope.Session);
+        public static readonly BusinessDataProviderDescription<BatchDataProvider> Description = new BusinessDataProviderDescription<BatchDataProvider>(ObjectScope.Application);
 
-        private static CacheDescription<Guid, Batch> _batchCacheDescription = new CacheDescription<Guid, Batch>(ObjectScope.Session);
-        private static CacheDescription<Guid, BatchSchedule> _batchScheduleCacheDescription = new CacheDescription<Guid, BatchSchedule>(ObjectScope.Session);
+        private static CacheDescription<Guid, Batch> _batchCacheDescription = new CacheDescription<Guid, Batch>(ObjectScope.Application);
+        private static CacheDescription<Guid, BatchSchedule> _batchScheduleCacheDescription = new CacheDescription<Guid, BatchSchedule>(ObjectScope.Application);
         private Queue<Guid> _statisticsQueue = new Queue<Guid>();
         /// <summary>
         /// used to calculate statistics in background

@@ -19,7 +19,7 @@ namespace Lanlavik.Porc.Core.Breeding.Boars
         /// <summary>
         /// Description du fournisseur de données
         /// </summary>
-        public static readonly BusinessDataProviderDescription<BoarAILookupDataProvider> Description = new BusinessDataProviderDescription<BoarAILookupDataProvider>(ObjectScope.Farm);
+        public static readonly BusinessDataProviderDescription<BoarAILookupDataProvider> Description = new BusinessDataProviderDescription<BoarAILookupDataProvider>(ObjectScope.Application);
 
         /// <summary>
         /// Cache des verrats d'IA de la ferme  courante .
@@ -28,7 +28,7 @@ namespace Lanlavik.Porc.Core.Breeding.Boars
         /// </para>        
         /// </summary> 
         private static AsyncFullCacheDescription<Guid, BoarAILookup> _boarAICacheDescription =
-            new AsyncFullCacheDescription<Guid, BoarAILookup>(ObjectScope.Farm, LoadBoars);
+            new AsyncFullCacheDescription<Guid, BoarAILookup>(ObjectScope.Application, LoadBoars);
 
         /// <summary>
         /// Cache des verrats d'IA en cours

@@ -12,9 +12,9 @@ namespace Lanlavik.Porc.Core.Breeding.Boars
     /// </summary>
     public class BoarFarmLookupDataProvider : BusinessDataProviderBase
     {
-        public static readonly BusinessDataProviderDescription<BoarFarmLookupDataProvider> Description = new BusinessDataProviderDescription<BoarFarmLookupDataProvider>(ObjectScope.ProductionUnit);
+        public static readonly BusinessDataProviderDescription<BoarFarmLookupDataProvider> Description = new BusinessDataProviderDescription<BoarFarmLookupDataProvider>(ObjectScope.Application);
 
-        private static readonly CacheDescription<Guid, BoarFarmLookup> _boarCacheDescription = new CacheDescription<Guid, BoarFarmLookup>(ObjectScope.ProductionUnit);
+        private static readonly CacheDescription<Guid, BoarFarmLookup> _boarCacheDescription = new CacheDescription<Guid, BoarFarmLookup>(ObjectScope.Application);
 
         private Cache<Guid, BoarFarmLookup> BoarCache
         {

@@ -7,7 +7,7 @@ namespace Lanlavik.Porc.Core.Breeding.Boars
 {
     public class BoarLookupDataProvider : BusinessDataProviderBase
     {
-        public static readonly BusinessDataProviderDescription<BoarLookupDataProvider> Description = new BusinessDataProviderDescription<BoarLookupDataProvider>(ObjectScope.ProductionUnit);
+        public static readonly BusinessDataProviderDescription<BoarLookupDataProvider> Description = new BusinessDataProviderDescription<BoarLookupDataProvider>(ObjectScope.Application);
 
         /// <summary>
         /// Load a boar by his identifier

@@ -16,7 +16,7 @@ namespace Lanlavik.Porc.Core.Breeding.ChangeLocalizations
         /// <summary>
         /// Description du fournisseur de données liées à la truie pour la changement de localisation
         /// </summary>
-        public static readonly BusinessDataProviderDescription<ChangeLocalizationSowDataProvider> Description = new BusinessDataProviderDescription<ChangeLocalizationSowDataProvider>(ObjectScope.Global);
+        public static readonly BusinessDataProviderDescription<ChangeLocalizationSowDataProvider> Description = new BusinessDataProviderDescription<ChangeLocalizationSowDataProvider>(ObjectScope.Application);
 
         /// <summary>
         /// Cache des identifiants de la ferme courante.
@@ -24,7 +24,7 @@ namespace Lanlavik.Porc.Core.Breeding.ChangeLocalizations
         /// Ce cache est ACTIF POUR LA SESSION GLOBALE (SCOPE GLOBAL)
         /// </para>
         /// </summary>
-        private static readonly CacheDescription<Guid, ChangeLocalizationSow> _sowCacheDescription = new CacheDescription<Guid, ChangeLocalizationSow>(ObjectScope.Global);
+        private static readonly CacheDescription<Guid, ChangeLocalizationSow> _sowCacheDescription = new CacheDescription<Guid, ChangeLocalizationSow>(ObjectScope.Application);
 
         /// <summary>
         /// ProductionUnit en cours

@@ -18,13 +18,13 @@ public class SowsOtherSelectionDataProvider : BusinessDataProviderBase
         /// <summary>
         /// Description du data provider.
         /// </summary>
-        public static readonly BusinessDataProviderDescription<SowsOtherSelectionDataProvider> Description = new BusinessDataProviderDescription<SowsOtherSelectionDataProvider>(ObjectScope.Session);
+        public static readonly BusinessDataProviderDescription<SowsOtherSelectionDataProvider> Description = new BusinessDataProviderDescription<SowsOtherSelectionDataProvider>(ObjectScope.Application);
 
         /// <summary>
         /// The cache description is static and session-scoped, so every instance of this provider
         /// in a session resolves to the same cache.
         /// </summary>
-        private static CacheDescription<Guid, SowsGroupBreeder> _sowCacheDescription = new CacheDescription<Guid, SowsGroupBreeder>(ObjectScope.Session);
+        private static CacheDescription<Guid, SowsGroupBreeder> _sowCacheDescription = new CacheDescription<Guid, SowsGroupBreeder>(ObjectScope.Application);
 
         #endregion
 

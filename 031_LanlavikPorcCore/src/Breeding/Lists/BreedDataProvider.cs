@@ -6,10 +6,8 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
 	using System.ServiceModel;
 	using Lanlavik.ComponentModel;
 	using Lanlavik.Data;
-	using Lanlavik.Data.Exceptions;
 	using Lanlavik.Diagnostics;
 	using Lanlavik.Porc.Core.Common;
-	using Lanlavik.Porc.Core.Rules;
 	using Lanlavik.ServiceModel;
 
 	/// <summary>
@@ -30,10 +28,10 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
 		/// </summary>
 		static BreedDataProvider()
 		{
-			BreedDataProvider.Description = new BusinessDataProviderDescription<BreedDataProvider>(ObjectScope.Session);
+			BreedDataProvider.Description = new BusinessDataProviderDescription<BreedDataProvider>(ObjectScope.Application);
 			// The LoadBreeds callback fills the full cache on demand. It reads the farm id that
 			// was passed to PreloadAsync.
-			_breedCacheDescription = new AsyncFullCacheDescription<Guid, Breed>(ObjectScope.Session, LoadBreeds);
+			_breedCacheDescription = new AsyncFullCacheDescription<Guid, Breed>(ObjectScope.Application, LoadBreeds);
 		}
 
 		#region Fields

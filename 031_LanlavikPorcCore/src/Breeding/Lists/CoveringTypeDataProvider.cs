@@ -6,7 +6,6 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
 	using System.ServiceModel;
 	using Lanlavik.ComponentModel;
 	using Lanlavik.Data;
-	using Lanlavik.Data.Exceptions;
 	using Lanlavik.Diagnostics;
 	using Lanlavik.ServiceModel;
 
@@ -29,10 +28,10 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
 		/// </summary>
 		static CoveringTypeDataProvider()
 		{
-			CoveringTypeDataProvider.Description = new BusinessDataProviderDescription<CoveringTypeDataProvider>(ObjectScope.Session);
+			CoveringTypeDataProvider.Description = new BusinessDataProviderDescription<CoveringTypeDataProvider>(ObjectScope.Application);
 
 			// Description de l'objet de cache associé à l'object CoveringType.
-			_coveringTypeCacheDescription = new AsyncFullCacheDescription<Guid, CoveringType>(ObjectScope.Session, LoadCoveringTypes);
+			_coveringTypeCacheDescription = new AsyncFullCacheDescription<Guid, CoveringType>(ObjectScope.Application, LoadCoveringTypes);
 		}
 
 		#region Fields

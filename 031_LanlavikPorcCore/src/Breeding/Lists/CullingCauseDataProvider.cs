@@ -7,7 +7,6 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
 	using System.ServiceModel;
 	using Lanlavik.ComponentModel;
 	using Lanlavik.Data;
-	using Lanlavik.Data.Exceptions;
 	using Lanlavik.Diagnostics;
 	using Lanlavik.Porc.Core.Common;
 	using Lanlavik.ServiceModel;
@@ -30,10 +29,10 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
 		/// </summary>
 		static CullingCauseDataProvider()
 		{
-			Description = new BusinessDataProviderDescription<CullingCauseDataProvider>(ObjectScope.Session);
+			Description = new BusinessDataProviderDescription<CullingCauseDataProvider>(ObjectScope.Application);
 
 			// Description de l'objet de cache associé à l'object CullingCause.
-			_cullingCauseCacheDescription = new AsyncFullCacheDescription<Guid, CullingCause>(ObjectScope.Session, LoadCullingCauses);
+			_cullingCauseCacheDescription = new AsyncFullCacheDescription<Guid, CullingCause>(ObjectScope.Application, LoadCullingCauses);
 		}
 
 		#region Fields

@@ -6,7 +6,6 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
 	using System.Linq;
 	using Lanlavik.ComponentModel;
 	using Lanlavik.Data;
-	using Lanlavik.Data.Exceptions;
 	using Lanlavik.Diagnostics;
 	using Lanlavik.Porc.Core.Common;
 	using Lanlavik.ServiceModel;
@@ -22,10 +21,10 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
 		/// <summary>
 		/// Description associé.
 		/// </summary>
-		public static readonly BusinessDataProviderDescription<CullingCauseFamilyDataProvider> Description = new BusinessDataProviderDescription<CullingCauseFamilyDataProvider>(ObjectScope.Session);
+		public static readonly BusinessDataProviderDescription<CullingCauseFamilyDataProvider> Description = new BusinessDataProviderDescription<CullingCauseFamilyDataProvider>(ObjectScope.Application);
 
 		// Description de l'objet de cache associé à l'object CullingCauseFamily.
-		private static AsyncFullCacheDescription<Guid, CullingCauseFamily> _cullingCauseFamilyCacheDescription = new AsyncFullCacheDescription<Guid, CullingCauseFamily>(ObjectScope.Session, LoadCullingCauses);
+		private static AsyncFullCacheDescription<Guid, CullingCauseFamily> _cullingCauseFamilyCacheDescription = new AsyncFullCacheDescription<Guid, CullingCauseFamily>(ObjectScope.Application, LoadCullingCauses);
 
 		#region Members
 		/// <summary>

@@ -6,7 +6,6 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
 	using System.ServiceModel;
 	using Lanlavik.ComponentModel;
 	using Lanlavik.Data;
-	using Lanlavik.Data.Exceptions;
 	using Lanlavik.Diagnostics;
 	using Lanlavik.ServiceModel;
 
@@ -28,10 +27,10 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
 		/// </summary>
 		static PigletMortalityDataProvider()
 		{
-			Description = new BusinessDataProviderDescription<PigletMortalityDataProvider>(ObjectScope.Session);
+			Description = new BusinessDataProviderDescription<PigletMortalityDataProvider>(ObjectScope.Application);
 
 			// Description de l'objet de cache associé à l'object PigletMortality.
-			_pigletMortalityCacheDescription = new AsyncFullCacheDescription<Guid, PigletMortality>(ObjectScope.Session, LoadPigletMortalities);
+			_pigletMortalityCacheDescription = new AsyncFullCacheDescription<Guid, PigletMortality>(ObjectScope.Application, LoadPigletMortalities);
 		}
 
 		#region Fields

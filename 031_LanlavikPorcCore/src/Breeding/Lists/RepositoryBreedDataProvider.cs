@@ -7,7 +7,6 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
 	using System.ServiceModel;
 	using Lanlavik.ComponentModel;
 	using Lanlavik.Data;
-	using Lanlavik.Data.Exceptions;
 	using Lanlavik.Porc.Core.Common;
 	using Lanlavik.ServiceModel;
 
@@ -22,7 +21,7 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
 		/// </summary>
 		static RepositoryBreedDataProvider()
 		{
-			Description.QueryCacheDescription = new QueryCacheDescription<Common.Repositories.RepositoryConceptEntityKey, RepositoryBreed, RepositoryBreedsParams>(ObjectScope.Instance);
+			Description.QueryCacheDescription = new QueryCacheDescription<Common.Repositories.RepositoryConceptEntityKey, RepositoryBreed, RepositoryBreedsParams>(ObjectScope.Application);
 			// The equality handler decides whether a new query reuses a cached one.
 			Description.QueryCacheDescription.AreEqualsEvent += QueryCacheDescription_AreEqualsEvent;
 		}

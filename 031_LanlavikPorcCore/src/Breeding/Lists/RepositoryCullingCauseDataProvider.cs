@@ -18,7 +18,7 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
     {
         static RepositoryCullingCauseDataProvider()
         {
-            Description.QueryCacheDescription = new QueryCacheDescription<RepositoryConceptEntityKey, RepositoryCullingCause, RepositoryCullingCauseParams>(ObjectScope.Service);
+            Description.QueryCacheDescription = new QueryCacheDescription<RepositoryConceptEntityKey, RepositoryCullingCause, RepositoryCullingCauseParams>(ObjectScope.Application);
             Description.QueryCacheDescription.AreEqualsEvent += QueryCacheDescription_AreEqualsEvent;
         }
 

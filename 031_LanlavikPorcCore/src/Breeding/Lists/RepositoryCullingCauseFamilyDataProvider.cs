@@ -26,7 +26,7 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
         /// <summary>
         /// Description du cache en charge des familles de cause de réforme par dépôt.
         /// </summary>
-        private static CacheDescription<Guid, Dictionary<RepositoryConceptEntityKey, RepositoryCullingCauseFamily>> _repositoryCullingCauseFamilyCacheDescription = new CacheDescription<Guid, Dictionary<RepositoryConceptEntityKey, RepositoryCullingCauseFamily>>(ObjectScope.Service);
+        private static CacheDescription<Guid, Dictionary<RepositoryConceptEntityKey, RepositoryCullingCauseFamily>> _repositoryCullingCauseFamilyCacheDescription = new CacheDescription<Guid, Dictionary<RepositoryConceptEntityKey, RepositoryCullingCauseFamily>>(ObjectScope.Application);
 
         /// <summary>
         /// Gestionnaire du cycle de vie <see cref="RepositoryCullingCauseFamilyDataProvider"/>

@@ -7,7 +7,6 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
 	using System.ServiceModel;
 	using Lanlavik.ComponentModel;
 	using Lanlavik.Data;
-	using Lanlavik.Data.Exceptions;
 	using Lanlavik.Porc.Core.Common;
 	using Lanlavik.ServiceModel;
 
@@ -22,7 +21,7 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
 		/// </summary>
 		static RepositoryPigletMortalityDataProvider()
 		{
-			Description.QueryCacheDescription = new QueryCacheDescription<Common.Repositories.RepositoryConceptEntityKey, RepositoryPigletMortality, RepositoryPigletMortalitiesParams>(ObjectScope.Instance);
+			Description.QueryCacheDescription = new QueryCacheDescription<Common.Repositories.RepositoryConceptEntityKey, RepositoryPigletMortality, RepositoryPigletMortalitiesParams>(ObjectScope.Application);
 			// This handler decides whether a new query is answered from an existing cache entry.
 			// It compares the repository, code, name and both id lists.
 			Description.QueryCacheDescription.AreEqualsEvent += QueryCacheDescription_AreEqualsEvent;

@@ -5,8 +5,6 @@ using Lanlavik.Data;
 using Lanlavik.Diagnostics;
 using Lanlavik.Data.Internal;
 using Lanlavik.ComponentModel;
-using Lanlavik.Meta;
-using Lanlavik.Porc.Core.Data;
 
 namespace Lanlavik.Porc.Core.Breeding.SowsGroups
 {
@@ -18,7 +16,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowsGroups
 		/// <summary>
 		/// Agent scope, so each agent keeps its own breeder cache and production unit.
 		/// </summary>
-		public static readonly BusinessDataProviderDescription<SowsGroupBreederDataProvider> Description = new BusinessDataProviderDescription<SowsGroupBreederDataProvider>(ObjectScope.Agent);
+		public static readonly BusinessDataProviderDescription<SowsGroupBreederDataProvider> Description = new BusinessDataProviderDescription<SowsGroupBreederDataProvider>(ObjectScope.Application);
 
 		#region CacheDescription
 
@@ -27,7 +25,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowsGroups
 			get { return InstanceFor<Cache<Guid, SowsGroupBreeder>>(_breederCacheDescription); }
 		}
 
-		private static CacheDescription<Guid, SowsGroupBreeder> _breederCacheDescription = new CacheDescription<Guid, SowsGroupBreeder>(ObjectScope.Agent);
+		private static CacheDescription<Guid, SowsGroupBreeder> _breederCacheDescription = new CacheDescription<Guid, SowsGroupBreeder>(ObjectScope.Application);
 
 		#endregion CacheDescription
 

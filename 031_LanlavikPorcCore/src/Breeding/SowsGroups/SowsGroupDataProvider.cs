@@ -5,8 +5,6 @@ using Lanlavik.Data;
 using Lanlavik.Diagnostics;
 using Lanlavik.Data.Internal;
 using Lanlavik.ComponentModel;
-using Lanlavik.Meta;
-using Lanlavik.Porc.Core.Data;
 
 namespace Lanlavik.Porc.Core.Breeding.SowsGroups
 {
@@ -118,7 +116,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowsGroups
 			BusinessResult result = ServiceModel.ServiceProviderHelper<ISowsGroupService>.Instance.AddSowsGroup(sowsGroup);
 			if (result.IsSuccess)
 			{
-				_sowsGroupCache.Add(sowsGroup);
+				_sowsGroupCache.Add(sowsGroup.Id, sowsGroup);
 			}
 			return result;
 		}
@@ -135,7 +133,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowsGroups
 				// Removed before being added again, so the updated instance replaces the cached
 				// one under the same id.
 				_sowsGroupCache.RemoveByTechnicalKey(sowsGroup.Id);
-				_sowsGroupCache.Add(sowsGroup);
+				_sowsGroupCache.Add(sowsGroup.Id, sowsGroup);
 			}
 			return result;
 		}

@@ -5,12 +5,10 @@ using Lanlavik.Data;
 using Lanlavik.Diagnostics;
 using Lanlavik.Data.Internal;
 using Lanlavik.ComponentModel;
-using Lanlavik.Meta;
 using Lanlavik.Porc.Core;
 using Lanlavik.Porc.Core.Common.Partnerships;
 using Lanlavik.Porc.Core.Common.Repositories;
 using System.IO;
-using Lanlavik.Porc.Core.Data;
 using Lanlavik.Porc.Core.Common.Specifications;
 
 namespace Lanlavik.Porc.Core.Common.DataExchange

@@ -5,7 +5,6 @@ using Lanlavik.Data;
 using Lanlavik.Diagnostics;
 using Lanlavik.Data.Internal;
 using Lanlavik.ComponentModel;
-using Lanlavik.Meta;
 using Lanlavik.Porc.Core.Common.Repositories;
 
 namespace Lanlavik.Porc.Core.Common.ExportDatas

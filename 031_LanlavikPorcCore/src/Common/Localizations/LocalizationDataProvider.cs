@@ -7,9 +7,6 @@ using Lanlavik.ComponentModel;
 using Lanlavik.Data;
 using Lanlavik.Diagnostics;
 using Lanlavik.Porc.Common;
-using Lanlavik.Porc.Core.Common.Localizations.CacheExtensions;
-using Lanlavik.Porc.Core.Common.Localizations.Validation;
-using Lanlavik.Porc.Core.Contracts.Common;
 using Lanlavik.ServiceModel;
 
 namespace Lanlavik.Porc.Core.Common.Localizations
@@ -17,13 +14,13 @@ namespace Lanlavik.Porc.Core.Common.Localizations
     public class LocalizationDataProvider : BusinessDataProviderBase
     {
         #region Public methods
-        public static readonly BusinessDataProviderDescription<LocalizationDataProvider> Description = new BusinessDataProviderDescription<LocalizationDataProvider>(ObjectScope.Singleton);
+        public static readonly BusinessDataProviderDescription<LocalizationDataProvider> Description = new BusinessDataProviderDescription<LocalizationDataProvider>(ObjectScope.Application);
 
         /// <summary>
         /// A full cache for one farm. Its content is loaded through LoadLocalizations with the farm
         /// id given to PreloadAsync.
         /// </summary>
-        private static AsyncFullCacheDescription<Guid, Localization> _localizationCacheDescription = new AsyncFullCacheDescription<Guid, Localization>(ObjectScope.Singleton, LoadLocalizations);
+        private static AsyncFullCacheDescription<Guid, Localization> _localizationCacheDescription = new AsyncFullCacheDescription<Guid, Localization>(ObjectScope.Application, LoadLocalizations);
 
         private AsyncFullCache<Guid, Localization> _localizationCache { get { return InstanceFor(_localizationCacheDescription); } }
 

@@ -3,9 +3,6 @@
 using System.Collections.Generic;
 using Lanlavik.ComponentModel;
 using Lanlavik.Data;
-using Lanlavik.Porc.Core.Common.Partnerships.CacheExtensions;
-using Lanlavik.Porc.Core.Common.Partnerships.Validation;
-using Lanlavik.Porc.Core.Contracts.Common;
 using Lanlavik.ServiceModel;
 
 
@@ -21,9 +18,9 @@ namespace Lanlavik.Porc.Core.Common.Partnerships
     {
         #region Public methods
 
-        public static readonly BusinessDataProviderDescription<PartnershipDataProvider> Description = new BusinessDataProviderDescription<PartnershipDataProvider>(ObjectScope.Singleton);
+        public static readonly BusinessDataProviderDescription<PartnershipDataProvider> Description = new BusinessDataProviderDescription<PartnershipDataProvider>(ObjectScope.Application);
 
-        private static CacheDescription<System.Guid, Partnership> _partnershipCacheDescription = new CacheDescription<System.Guid, Partnership>(ObjectScope.Singleton);
+        private static CacheDescription<System.Guid, Partnership> _partnershipCacheDescription = new CacheDescription<System.Guid, Partnership>(ObjectScope.Application);
 
         private Cache<System.Guid, Partnership> PartnershipCache { get { return InstanceFor(_partnershipCacheDescription); } }
 

@@ -13,13 +13,13 @@ namespace Lanlavik.Porc.Core.Common.Remarks
     public class RemarkDataProvider : BusinessDataProviderBase
     {
         public static readonly BusinessDataProviderDescription<RemarkDataProvider> Description =
-            new BusinessDataProviderDescription<RemarkDataProvider>(Lanlavik.ComponentModel.ObjectScope.Session);
+            new BusinessDataProviderDescription<RemarkDataProvider>(Lanlavik.ComponentModel.ObjectScope.Application);
 
         /// <summary>
         /// One full cache per session, filled by LoadRemarks for the farm passed to PreloadAsync.
         /// </summary>
         private static AsyncFullCacheDescription<Guid, Remark> _remarkCacheDescription =
-            new AsyncFullCacheDescription<Guid, Remark>(Lanlavik.ComponentModel.ObjectScope.Session, LoadRemarks);
+            new AsyncFullCacheDescription<Guid, Remark>(Lanlavik.ComponentModel.ObjectScope.Application, LoadRemarks);
 
         private AsyncFullCache<Guid, Remark> RemarkCache
         {

@@ -13,14 +13,14 @@ namespace Lanlavik.Porc.Core.Common.Remarks
     public class RemarksCategoryDataProvider : BusinessDataProviderBase
     {
         public static readonly BusinessDataProviderDescription<RemarksCategoryDataProvider> Description =
-            new BusinessDataProviderDescription<RemarksCategoryDataProvider>(Lanlavik.ComponentModel.ObjectScope.Session);
+            new BusinessDataProviderDescription<RemarksCategoryDataProvider>(Lanlavik.ComponentModel.ObjectScope.Application);
 
         /// <summary>
         /// One full cache per session, filled by LoadRemarksCategories with the farm id passed to
         /// PreloadAsync.
         /// </summary>
         private static AsyncFullCacheDescription<Guid, RemarksCategory> _remarksCategoryCacheDescription =
-            new AsyncFullCacheDescription<Guid, RemarksCategory>(Lanlavik.ComponentModel.ObjectScope.Session,
+            new AsyncFullCacheDescription<Guid, RemarksCategory>(Lanlavik.ComponentModel.ObjectScope.Application,
                                                              LoadRemarksCategories);
 
         private AsyncFullCache<Guid, RemarksCategory> RemarksCategoryCache

@@ -16,7 +16,7 @@ namespace Lanlavik.Porc.Core.Common.Remarks
   {
     static RepositoryRemarkDataProvider()
     {
-      Description.QueryCacheDescription = new QueryCacheDescription<RepositoryConceptEntityKey, RepositoryRemark, RepositoryRemarkParams>(Lanlavik.ComponentModel.ObjectScope.Session);
+      Description.QueryCacheDescription = new QueryCacheDescription<RepositoryConceptEntityKey, RepositoryRemark, RepositoryRemarkParams>(Lanlavik.ComponentModel.ObjectScope.Application);
       // Query equality is checked field by field so that queries with the same criteria reuse a
       // cached public result.
       Description.QueryCacheDescription.AreEqualsEvent += QueryCacheDescription_AreEqualsEvent;

@@ -16,7 +16,7 @@ namespace Lanlavik.Porc.Core.Common.Remarks
   {
     static RepositoryRemarksCategoryDataProvider()
     {
-      Description.QueryCacheDescription = new QueryCacheDescription<RepositoryConceptEntityKey, RepositoryRemarksCategory, RepositoryRemarksCategoryParams>(Lanlavik.ComponentModel.ObjectScope.Session);
+      Description.QueryCacheDescription = new QueryCacheDescription<RepositoryConceptEntityKey, RepositoryRemarksCategory, RepositoryRemarksCategoryParams>(Lanlavik.ComponentModel.ObjectScope.Application);
       Description.QueryCacheDescription.AreEqualsEvent += QueryCacheDescription_AreEqualsEvent;
     }
 

@@ -20,12 +20,12 @@ namespace Lanlavik.Porc.Core.Common.Reports
   {
     #region Description
 
-    public static readonly BusinessDataProviderDescription<ReportDataProvider> Description = new BusinessDataProviderDescription<ReportDataProvider>(ObjectScope.Domain);
+    public static readonly BusinessDataProviderDescription<ReportDataProvider> Description = new BusinessDataProviderDescription<ReportDataProvider>(ObjectScope.Application);
 
     #region Report
 
-    private static CacheDescription<Guid, Report> _reportCacheDescription = new CacheDescription<Guid, Report>(ObjectScope.Domain);
-    private static CacheDescription<ReportFunctionalityId, List<Report>> _reportFunctionalityCacheDescription = new CacheDescription<ReportFunctionalityId, List<Report>>(ObjectScope.Domain);
+    private static CacheDescription<Guid, Report> _reportCacheDescription = new CacheDescription<Guid, Report>(ObjectScope.Application);
+    private static CacheDescription<ReportFunctionalityId, List<Report>> _reportFunctionalityCacheDescription = new CacheDescription<ReportFunctionalityId, List<Report>>(ObjectScope.Application);
     /// <summary>
     /// The context whose farm group, farm and production unit the cached reports belong to; it is
     /// set only after a load that returned reports.
@@ -128,7 +128,7 @@ namespace Lanlavik.Porc.Core.Common.Reports
 
     #region ReportContent
 
-    private static CacheDescription<Guid, ReportContent> _reportContentCacheDescription = new CacheDescription<Guid, ReportContent>(ObjectScope.Tenant);
+    private static CacheDescription<Guid, ReportContent> _reportContentCacheDescription = new CacheDescription<Guid, ReportContent>(ObjectScope.Application);
 
     private Cache<Guid, ReportContent> ReportContentCache
     {

@@ -3,11 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using Lanlavik.ComponentModel;
-using Lanlavik.ComponentModel.Memento;
 using Lanlavik.Data;
-using Lanlavik.Data.Clients;
-using Lanlavik.Data.Entities;
-using Lanlavik.Porc.Core.Common.Models;
 using Lanlavik.ServiceModel;
 
 
@@ -21,20 +17,20 @@ namespace Lanlavik.Porc.Core.Common.Repositories
         #region Fields
 
         public static readonly BusinessDataProviderDescription<RepositoryDataProvider> Description = new BusinessDataProviderDescription<RepositoryDataProvider>(
-            ObjectScope.ApplicationOnly);
+            ObjectScope.Application);
 
         /// <summary>
         /// Editors are cached for the whole application, keyed by their int id.
         /// </summary>
         private static AsyncFullCacheDescription<int, RepositoryEditor> _repositoryEditorCacheDescription = new AsyncFullCacheDescription<int, RepositoryEditor>(
-            ObjectScope.ApplicationOnly, LoadRepositoryEditors);
+            ObjectScope.Application, LoadRepositoryEditors);
 
         /// <summary>
         /// The repository cache is filled by LoadRepositories with the farm selection passed to
         /// PreloadAsync.
         /// </summary>
         private static AsyncFullCacheDescription<Guid, Repository> _repositoryCacheDescription = new AsyncFullCacheDescription<Guid, Repository>(
-            ObjectScope.ApplicationOnly, LoadRepositories);
+            ObjectScope.Application, LoadRepositories);
 
         #endregion
 

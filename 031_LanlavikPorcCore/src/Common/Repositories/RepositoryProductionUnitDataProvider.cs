@@ -2,11 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Lanlavik.ComponentModel;
-using Lanlavik.ComponentModel.Memento;
 using Lanlavik.Data;
-using Lanlavik.Data.Clients;
-using Lanlavik.Data.Entities;
-using Lanlavik.Porc.Core.Common.Models;
 using Lanlavik.ServiceModel;
 
 
@@ -24,10 +20,10 @@ namespace Lanlavik.Porc.Core.Common.Repositories
 		/// and its cache.
 		/// </summary>
 		public static readonly BusinessDataProviderDescription<RepositoryProductionUnitDataProvider> Description = new BusinessDataProviderDescription<RepositoryProductionUnitDataProvider>(
-			ObjectScope.ProductionUnitOnly);
+			ObjectScope.Application);
 
 		private static CacheDescription<Guid, Repository> _repositoryCacheDescription = new CacheDescription<Guid, Repository>(
-			 ObjectScope.ProductionUnitOnly);
+			 ObjectScope.Application);
 
 
 		/// <summary>

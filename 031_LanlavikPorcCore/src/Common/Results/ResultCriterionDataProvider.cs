@@ -2,9 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 using Lanlavik.ComponentModel;
-using Lanlavik.ComponentModel.Memento;
 using Lanlavik.Data;
-using Lanlavik.Data.Entities;
 using Lanlavik.ServiceModel;
 using Lanlavik.Diagnostics;
 
@@ -18,14 +16,14 @@ namespace Lanlavik.Porc.Core.Common.Results
         #region Fields
 
         public static readonly BusinessDataProviderDescription<ResultCriterionDataProvider> Description = new BusinessDataProviderDescription<ResultCriterionDataProvider>(
-            ObjectScope.ApplicationOnly);
+            ObjectScope.Application);
 
         /// <summary>
         /// Full cache keyed by Result, filled in one call by LoadCriterions when first read or
         /// preloaded.
         /// </summary>
         private static AsyncFullCacheDescription<Result, ResultCriterion> _resultCriterionCacheDescription = new AsyncFullCacheDescription<Result, ResultCriterion>(
-            ObjectScope.ApplicationOnly, LoadCriterions);
+            ObjectScope.Application, LoadCriterions);
 
         #endregion
 

@@ -2,9 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 using Lanlavik.ComponentModel;
-using Lanlavik.ComponentModel.Memento;
 using Lanlavik.Data;
-using Lanlavik.Data.Entities;
 using Lanlavik.ServiceModel;
 using Lanlavik.Diagnostics;
 
@@ -18,13 +16,13 @@ namespace Lanlavik.Porc.Core.Common.Results
         #region Fields
 
         public static readonly BusinessDataProviderDescription<ResultModelDataProvider> Description = new BusinessDataProviderDescription<ResultModelDataProvider>(
-            ObjectScope.ApplicationOnly);
+            ObjectScope.Application);
 
         /// <summary>
         /// Full cache keyed by int, filled in one call by LoadResultModels.
         /// </summary>
         private static AsyncFullCacheDescription<int, ResultModel> _ResultModelCacheDescription = new AsyncFullCacheDescription<int, ResultModel>(
-            ObjectScope.ApplicationOnly, LoadResultModels);
+            ObjectScope.Application, LoadResultModels);
 
         #endregion
 

@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 using Lanlavik.ComponentModel;
-using Lanlavik.ComponentModel.Memento;
 using Lanlavik.Data;
-using Lanlavik.Data.Entities;
 using Lanlavik.ServiceModel;
 
 namespace Lanlavik.Porc.Core.Common.Views
@@ -17,10 +15,10 @@ namespace Lanlavik.Porc.Core.Common.Views
     {
         #region Fields
 
-        public static readonly BusinessDataProviderDescription<ViewDataProvider> Description = new BusinessDataProviderDescription<ViewDataProvider>(ObjectScope.ApplicationOnly);
+        public static readonly BusinessDataProviderDescription<ViewDataProvider> Description = new BusinessDataProviderDescription<ViewDataProvider>(ObjectScope.Application);
 
         private static CacheDescription<Guid, View> _viewCacheDescription = new CacheDescription<Guid, View>(
-            ObjectScope.ApplicationOnly);
+            ObjectScope.Application);
 
         #endregion
 

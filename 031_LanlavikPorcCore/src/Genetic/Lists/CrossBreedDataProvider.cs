@@ -19,13 +19,13 @@ namespace Lanlavik.Porc.Core.Genetic.Lists
         /// Description du fournisseur de données client de la liste des croisements.
         /// </summary>
         public static readonly BusinessDataProviderDescription<CrossBreedDataProvider> Description =
-            new BusinessDataProviderDescription<CrossBreedDataProvider>(ObjectScope.PerApplication);
+            new BusinessDataProviderDescription<CrossBreedDataProvider>(ObjectScope.Application);
 
         /// <summary>
         /// Description du cache de données client de la liste des croisements.
         /// </summary>
         private static CacheDescription<Guid, Dictionary<Guid, CrossBreed>> _crossBreedCacheDescription =
-            new CacheDescription<Guid, Dictionary<Guid, CrossBreed>>(ObjectScope.PerApplication);
+            new CacheDescription<Guid, Dictionary<Guid, CrossBreed>>(ObjectScope.Application);
 
         /// <summary>
         /// Cache de données client de la liste des croisements.
@@ -49,7 +49,7 @@ namespace Lanlavik.Porc.Core.Genetic.Lists
         public void Clear(Guid productionUnitId)
         {
             // Log
-            Trace.WriteLine("Reset du cache des croisements", TraceLevel.Information);
+            Trace.WriteLine("Reset du cache des croisements", TraceLevel.Verbose);
 
             // Clears one production unit only; the application-wide cache keeps other units'
             // crossings.

@@ -22,7 +22,7 @@ namespace Lanlavik.Porc.Core.Genetic.Lists
         {
             // The query cache is set up once per type in the static constructor, before any
             // instance uses Description.
-            Description.QueryCacheDescription = new QueryCacheDescription<RepositoryConceptEntityKey, RepositoryCrossBreed, RepositoryCrossBreedParams>(ObjectScope.PerSession);
+            Description.QueryCacheDescription = new QueryCacheDescription<RepositoryConceptEntityKey, RepositoryCrossBreed, RepositoryCrossBreedParams>(ObjectScope.Application);
             Description.QueryCacheDescription.AreEqualsEvent += QueryCacheDescription_AreEqualsEvent;
         }
 

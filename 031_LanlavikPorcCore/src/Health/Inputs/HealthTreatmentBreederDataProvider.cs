@@ -19,13 +19,13 @@ namespace Lanlavik.Porc.Core.Health.Inputs
         /// Description du fournisseur de données des reproducteurs de traitement sanitaire.
         /// </summary>
         public static readonly BusinessDataProviderDescription<HealthTreatmentBreederDataProvider> Description =
-            new BusinessDataProviderDescription<HealthTreatmentBreederDataProvider>(ObjectScope.PerSession);
+            new BusinessDataProviderDescription<HealthTreatmentBreederDataProvider>(ObjectScope.Application);
 
         /// <summary>
         /// Description du cache des reproducteurs de traitement sanitaire.
         /// </summary>
         private static CacheDescription<Guid, HealthTreatmentBreeder> _healthTreatmentBreederCacheDescription =
-            new CacheDescription<Guid, HealthTreatmentBreeder>(ObjectScope.PerSession);
+            new CacheDescription<Guid, HealthTreatmentBreeder>(ObjectScope.Application);
 
         /// <summary>
         /// Cache contenant la liste des reproducteurs des traitements actifs.
@@ -110,7 +110,7 @@ namespace Lanlavik.Porc.Core.Health.Inputs
                                 !DateHelper.IsGreaterThanOrEqualTo(
                                     healthTreatmentBreeder.OutputDate,
                                     treatmentDate ?? DateTime.Today,
-                                    DateComparisonType.Date))
+                                    DateComparisonType.DateOnly))
                             {
                                 continue;
                             }

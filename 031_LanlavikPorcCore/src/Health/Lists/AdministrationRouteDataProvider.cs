@@ -18,12 +18,12 @@ namespace Lanlavik.Porc.Core.Health.Lists
         /// <summary>
         /// Description du cache.
         /// </summary>
-        public static readonly BusinessDataProviderDescription<AdministrationRouteDataProvider> Description = new BusinessDataProviderDescription<AdministrationRouteDataProvider>(Lanlavik.ComponentModel.ObjectScope.Request);
+        public static readonly BusinessDataProviderDescription<AdministrationRouteDataProvider> Description = new BusinessDataProviderDescription<AdministrationRouteDataProvider>(Lanlavik.ComponentModel.ObjectScope.Application);
 
         /// <summary>
         /// Description du cache.
         /// </summary>
-        private static AsyncFullCacheDescription<String, AdministrationRoute> _administrationRouteCacheDescription = new AsyncFullCacheDescription<String, AdministrationRoute>(Lanlavik.ComponentModel.ObjectScope.Request, LoadAdministrationRoutes);
+        private static AsyncFullCacheDescription<String, AdministrationRoute> _administrationRouteCacheDescription = new AsyncFullCacheDescription<String, AdministrationRoute>(Lanlavik.ComponentModel.ObjectScope.Application, LoadAdministrationRoutes);
 
         /// <summary>
         /// Cache.

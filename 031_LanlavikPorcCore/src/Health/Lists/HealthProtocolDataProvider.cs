@@ -15,12 +15,12 @@ namespace Lanlavik.Porc.Core.Health.Lists
         /// <summary>
         /// Description du cache.
         /// </summary>
-        public static readonly BusinessDataProviderDescription<HealthProtocolDataProvider> Description = new BusinessDataProviderDescription<HealthProtocolDataProvider>(Lanlavik.ComponentModel.ObjectScope.Request);
+        public static readonly BusinessDataProviderDescription<HealthProtocolDataProvider> Description = new BusinessDataProviderDescription<HealthProtocolDataProvider>(Lanlavik.ComponentModel.ObjectScope.Application);
 
         /// <summary>
         /// Description du cache principal.
         /// </summary>
-        static CacheDescription<Guid, HealthProtocol> _protocolCacheDescription = new CacheDescription<Guid, HealthProtocol>(Lanlavik.ComponentModel.ObjectScope.Request);
+        static CacheDescription<Guid, HealthProtocol> _protocolCacheDescription = new CacheDescription<Guid, HealthProtocol>(Lanlavik.ComponentModel.ObjectScope.Application);
         #endregion Description du cache
 
         /// <summary>

@@ -16,12 +16,12 @@ namespace Lanlavik.Porc.Core.Health.Lists
         /// <summary>
         /// Description du cache.
         /// </summary>
-        public static readonly BusinessDataProviderDescription<HealthReasonDataProvider> Description = new BusinessDataProviderDescription<HealthReasonDataProvider>(Lanlavik.ComponentModel.ObjectScope.Request);
+        public static readonly BusinessDataProviderDescription<HealthReasonDataProvider> Description = new BusinessDataProviderDescription<HealthReasonDataProvider>(Lanlavik.ComponentModel.ObjectScope.Application);
 
         /// <summary>
         /// Description du cache des raisons de soin.
         /// </summary>
-        private static AsyncFullCacheDescription<Guid, HealthReason> _healthReasonCacheDescription = new AsyncFullCacheDescription<Guid, HealthReason>(Lanlavik.ComponentModel.ObjectScope.Request, LoadHealthReasons);
+        private static AsyncFullCacheDescription<Guid, HealthReason> _healthReasonCacheDescription = new AsyncFullCacheDescription<Guid, HealthReason>(Lanlavik.ComponentModel.ObjectScope.Application, LoadHealthReasons);
 
         /// <summary>
         /// Cache des raisons de soin.

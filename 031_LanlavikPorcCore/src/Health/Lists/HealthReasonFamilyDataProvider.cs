@@ -20,13 +20,13 @@ namespace Lanlavik.Porc.Core.Health.Lists
         /// <summary>
         /// Description du cache "Familles de motifs sanitaires"
         /// </summary>
-        private static AsyncFullCacheDescription<string, HealthReasonFamily> _HealthReasonFamilyCacheDescription = new AsyncFullCacheDescription<string, HealthReasonFamily>(ObjectScope.Instance, LoadHealthReasonFamilies);
+        private static AsyncFullCacheDescription<string, HealthReasonFamily> _HealthReasonFamilyCacheDescription = new AsyncFullCacheDescription<string, HealthReasonFamily>(ObjectScope.Application, LoadHealthReasonFamilies);
 
         /// <summary>
         /// Description du fournisseur de données "Familles de motif sanitaire" ordonné.
         /// </summary>
         [SuppressMessage("Microsoft.Usage", "CA2211:NonConstantFieldsShouldNotBeVisible", Justification = "Ainsi avec les [], lors de la compilation")]
-        public static readonly BusinessDataProviderDescription<HealthReasonFamilyDataProvider> Description = new BusinessDataProviderDescription<HealthReasonFamilyDataProvider>(ObjectScope.Instance);
+        public static readonly BusinessDataProviderDescription<HealthReasonFamilyDataProvider> Description = new BusinessDataProviderDescription<HealthReasonFamilyDataProvider>(ObjectScope.Application);
 
         /// <summary>
         /// Cache des familles de motifs sanitaires

@@ -17,12 +17,12 @@ namespace Lanlavik.Porc.Core.Health.Lists
         /// <summary>
         /// Méthodes de mise en cache.
         /// </summary>
-        private static AsyncFullCacheDescription<int, HealthUnit> _healthUnitCacheDescription = new AsyncFullCacheDescription<int, HealthUnit>(ObjectScope.Session, LoadHealthUnits);
+        private static AsyncFullCacheDescription<int, HealthUnit> _healthUnitCacheDescription = new AsyncFullCacheDescription<int, HealthUnit>(ObjectScope.Application, LoadHealthUnits);
 
         /// <summary>
         /// Description du fournisseur de données.
         /// </summary>
-        public static readonly BusinessDataProviderDescription<HealthUnitDataProvider> Description = new BusinessDataProviderDescription<HealthUnitDataProvider>(ObjectScope.Session);
+        public static readonly BusinessDataProviderDescription<HealthUnitDataProvider> Description = new BusinessDataProviderDescription<HealthUnitDataProvider>(ObjectScope.Application);
 
         /// <summary>
         /// Obtient la mise en cache.

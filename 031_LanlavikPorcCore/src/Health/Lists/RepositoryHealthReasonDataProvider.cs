@@ -24,7 +24,7 @@ namespace Lanlavik.Porc.Core.Health.Lists
         {
             // Registered in the static constructor so the query cache is described before any
             // instance reads from it.
-            Description.QueryCacheDescription = new QueryCacheDescription<RepositoryConceptEntityKey, RepositoryHealthReason, RepositoryHealthReasonParams>(ObjectScope.Instance);
+            Description.QueryCacheDescription = new QueryCacheDescription<RepositoryConceptEntityKey, RepositoryHealthReason, RepositoryHealthReasonParams>(ObjectScope.Application);
             // Cached queries are matched by this comparison, so every filter field has to be
             // listed here or two different searches would share a result.
             Description.QueryCacheDescription.AreEqualsEvent += new QueryEqualsDelegate<RepositoryHealthReasonParams>(QueryCacheDescription_AreEqualsEvent);

@@ -21,13 +21,13 @@ namespace Lanlavik.Porc.Core.Health.Lists
         /// <summary>
         /// Description du cache "Familles de motifs sanitaires"
         /// </summary>
-        private static CacheDescription<RepositoryConceptEntityKey, RepositoryHealthReasonFamily> _repositoryHealthReasonFamilyCacheDescription = new CacheDescription<RepositoryConceptEntityKey, RepositoryHealthReasonFamily>(ObjectScope.Instance);
+        private static CacheDescription<RepositoryConceptEntityKey, RepositoryHealthReasonFamily> _repositoryHealthReasonFamilyCacheDescription = new CacheDescription<RepositoryConceptEntityKey, RepositoryHealthReasonFamily>(ObjectScope.Application);
 
         /// <summary>
         /// Description du fournisseur de données "Familles de motif sanitaire" ordonné.
         /// </summary>
         [SuppressMessage("Microsoft.Usage", "CA2211:NonConstantFieldsShouldNotBeVisible", Justification = "Ainsi avec les [], lors de la compilation")]
-        public static readonly BusinessDataProviderDescription<RepositoryHealthReasonFamilyDataProvider> Description = new BusinessDataProviderDescription<RepositoryHealthReasonFamilyDataProvider>(ObjectScope.Instance);
+        public static readonly BusinessDataProviderDescription<RepositoryHealthReasonFamilyDataProvider> Description = new BusinessDataProviderDescription<RepositoryHealthReasonFamilyDataProvider>(ObjectScope.Application);
 
         /// <summary>
         /// Cache des familles de motifs sanitaires

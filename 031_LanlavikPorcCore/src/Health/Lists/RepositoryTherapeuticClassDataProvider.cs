@@ -21,13 +21,13 @@ namespace Lanlavik.Porc.Core.Health.Lists
         /// <summary>
         /// Description du cache "Classes thérapeutiques"
         /// </summary>
-        private static CacheDescription<RepositoryConceptEntityKey, RepositoryTherapeuticClass> _repositoryTherapeuticClassCacheDescription = new CacheDescription<RepositoryConceptEntityKey, RepositoryTherapeuticClass>(ObjectScope.Instance);
+        private static CacheDescription<RepositoryConceptEntityKey, RepositoryTherapeuticClass> _repositoryTherapeuticClassCacheDescription = new CacheDescription<RepositoryConceptEntityKey, RepositoryTherapeuticClass>(ObjectScope.Application);
 
         /// <summary>
         /// Description du fournisseur de données "Classe thérapeutique" pour le centre.
         /// </summary>
         [SuppressMessage("Microsoft.Usage", "CA2211:NonConstantFieldsShouldNotBeVisible", Justification = "Ainsi avec les [], lors de la compilation")]
-        public static readonly BusinessDataProviderDescription<RepositoryTherapeuticClassDataProvider> Description = new BusinessDataProviderDescription<RepositoryTherapeuticClassDataProvider>(ObjectScope.Instance);
+        public static readonly BusinessDataProviderDescription<RepositoryTherapeuticClassDataProvider> Description = new BusinessDataProviderDescription<RepositoryTherapeuticClassDataProvider>(ObjectScope.Application);
 
         /// <summary>
         /// Cache des classe thérapeutiques.

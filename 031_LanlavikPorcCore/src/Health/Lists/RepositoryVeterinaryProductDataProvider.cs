@@ -25,7 +25,7 @@ namespace Lanlavik.Porc.Core.Health.Lists
         {
             // Cache entries are kept per session, so each user session keeps its own copy of the
             // loaded reference products.
-            Description.QueryCacheDescription = new QueryCacheDescription<RepositoryConceptEntityKey, RepositoryVeterinaryProduct, RepositoryVeterinaryProductParams>(ObjectScope.Session);
+            Description.QueryCacheDescription = new QueryCacheDescription<RepositoryConceptEntityKey, RepositoryVeterinaryProduct, RepositoryVeterinaryProductParams>(ObjectScope.Application);
             // This comparer decides whether a public query reuses a cached one; each parameter the
             // filter reads should also be compared here.
             Description.QueryCacheDescription.AreEqualsEvent += QueryCacheDescription_AreEqualsEvent;

@@ -18,12 +18,12 @@ namespace Lanlavik.Porc.Core.Health.Lists
         /// <summary>
         /// Méthodes de mise en cache.
         /// </summary>
-        private static AsyncFullCacheDescription<string, TherapeuticClass> _therapeuticClassCacheDescription = new AsyncFullCacheDescription<string, TherapeuticClass>(ObjectScope.Session, LoadTherapeuticClasses);
+        private static AsyncFullCacheDescription<string, TherapeuticClass> _therapeuticClassCacheDescription = new AsyncFullCacheDescription<string, TherapeuticClass>(ObjectScope.Application, LoadTherapeuticClasses);
 
         /// <summary>
         /// Description du fournisseur de données.
         /// </summary>
-        public static readonly BusinessDataProviderDescription<TherapeuticClassDataProvider> Description = new BusinessDataProviderDescription<TherapeuticClassDataProvider>(ObjectScope.Session);
+        public static readonly BusinessDataProviderDescription<TherapeuticClassDataProvider> Description = new BusinessDataProviderDescription<TherapeuticClassDataProvider>(ObjectScope.Application);
 
         /// <summary>
         /// Obtient la mise en cache.

@@ -19,13 +19,13 @@ namespace Lanlavik.Porc.Core.Health.Lists
         /// <summary>
         /// Description du cache "Diviseurs"
         /// </summary>
-        private static AsyncFullCacheDescription<int, UnitFactor> _UnitFactorCacheDescription = new AsyncFullCacheDescription<int, UnitFactor>(ObjectScope.Instance, LoadUnitFactors);
+        private static AsyncFullCacheDescription<int, UnitFactor> _UnitFactorCacheDescription = new AsyncFullCacheDescription<int, UnitFactor>(ObjectScope.Application, LoadUnitFactors);
 
         /// <summary>
         /// Description du fournisseur de données "Diviseurs" ordonné.
         /// </summary>
         [SuppressMessage("Microsoft.Usage", "CA2211:NonConstantFieldsShouldNotBeVisible", Justification = "Ainsi avec les [], lors de la compilation")]
-        public static readonly BusinessDataProviderDescription<UnitFactorDataProvider> Description = new BusinessDataProviderDescription<UnitFactorDataProvider>(ObjectScope.Instance);
+        public static readonly BusinessDataProviderDescription<UnitFactorDataProvider> Description = new BusinessDataProviderDescription<UnitFactorDataProvider>(ObjectScope.Application);
 
         /// <summary>
         /// Cache des diviseurs

@@ -19,12 +19,12 @@ namespace Lanlavik.Porc.Core.Health.Lists
         /// <summary>
         /// Description du fournisseur de données.
         /// </summary>
-        public static readonly BusinessDataProviderDescription<VeterinaryProductDataProvider> Description = new BusinessDataProviderDescription<VeterinaryProductDataProvider>(ObjectScope.Session);
+        public static readonly BusinessDataProviderDescription<VeterinaryProductDataProvider> Description = new BusinessDataProviderDescription<VeterinaryProductDataProvider>(ObjectScope.Application);
 
         /// <summary>
         /// Méthodes de mise en cache des produits.
         /// </summary>
-        private static AsyncFullCacheDescription<Guid, VeterinaryProduct> _veterinaryProductCacheDescription = new AsyncFullCacheDescription<Guid, VeterinaryProduct>(ObjectScope.Session, LoadVeterinaryProducts);
+        private static AsyncFullCacheDescription<Guid, VeterinaryProduct> _veterinaryProductCacheDescription = new AsyncFullCacheDescription<Guid, VeterinaryProduct>(ObjectScope.Application, LoadVeterinaryProducts);
 
         /// <summary>
         /// Obtient la mise en cache.

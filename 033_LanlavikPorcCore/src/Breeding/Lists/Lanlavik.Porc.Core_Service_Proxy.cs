@@ -1,24 +1,11 @@
 using Lanlavik.Porc.Core;
 using Lanlavik.Porc.Core.Breeding;
-using Lanlavik.Porc.Core.Breeding.Colorings;
-using Lanlavik.Porc.Core.Breeding.Deliveries;
 using Lanlavik.Porc.Core.Breeding.Inputs;
 using Lanlavik.Porc.Core.Breeding.Inputs.Farrowings;
 using Lanlavik.Porc.Core.Breeding.Inputs.Outputs;
-using Lanlavik.Porc.Core.Breeding.Inputs.Purchases;
 using Lanlavik.Porc.Core.Breeding.Inputs.Weanings;
 using Lanlavik.Porc.Core.Breeding.Lists;
-using Lanlavik.Porc.Core.Breeding.Outputs;
-using Lanlavik.Porc.Core.Breeding.Performances;
 using Lanlavik.Porc.Core.Common;
-using Lanlavik.Porc.Core.Common.Analytics;
-using Lanlavik.Porc.Core.Common.Catalogs;
-using Lanlavik.Porc.Core.Integration.Commands;
-using Lanlavik.Porc.Core.Organization;
-using Lanlavik.Porc.Core.Planning;
-using Lanlavik.Porc.Core.POH;
-using Lanlavik.Porc.Core.POST;
-using Lanlavik.Porc.Core.Purchases;
 using System;
 using System.Collections.Generic;
 

@@ -1,7 +1,5 @@
 using System;
-using IW.Data.Common;
 using Lanlavik.Data;
-using Lanlavik.Data.Common;
 using Lanlavik.ServiceModel.Runtime.Proxies;
 using Lanlavik.ServiceModel;
 using Lanlavik.Porc.Core.Common;

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using IW.Data.Common;
 using Lanlavik.Data;
-using Lanlavik.Data.Common;
 using Lanlavik.ServiceModel.Runtime.Proxies;
 using Lanlavik.ServiceModel;
 using Lanlavik.Porc.Core.Common;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ServiceModel;
 using Lanlavik.ServiceModel;
-using Lanlavik.ServiceModel.Attributes;
 using Lanlavik.ServiceModel.Runtime.Proxies;
 using Lanlavik.Data;
 using Lanlavik.Porc.Core;

@@ -1,7 +1,6 @@
 using System;
 using System.ServiceModel;
 using Lanlavik.ServiceModel;
-using Lanlavik.ServiceModel.Attributes;
 using Lanlavik.ServiceModel.Runtime.Proxies;
 using Lanlavik.Data;
 using Lanlavik.Porc.Core;

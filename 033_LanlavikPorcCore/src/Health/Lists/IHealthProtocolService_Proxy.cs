@@ -23,7 +23,7 @@ namespace Lanlavik.Porc.Core.Health.Lists
 	
 		#region IHealthProtocolService Membres
 		
-	   public virtual Lanlavik.Data.PaginatedBusinessResult<System.Nullable<System.Guid>,System.Collections.Generic.List<Lanlavik.Porc.Core.Health.HealthProtocol>> LoadHealthProtocols(System.Guid productionUnitId, int nbMax, System.Nullable<System.Guid> firstHealthProtocolId)
+	   public virtual Lanlavik.Data.PaginatedBusinessResult<System.Nullable<System.Guid>,System.Collections.Generic.List<Lanlavik.Porc.Core.Health.Lists.HealthProtocol>> LoadHealthProtocols(System.Guid productionUnitId, int nbMax, System.Nullable<System.Guid> firstHealthProtocolId)
 		{
 			// The name passed here must match the one given to AfterCall so the hooks pair up for
 			// the same operation.
@@ -77,7 +77,7 @@ namespace Lanlavik.Porc.Core.Health.Lists
 	   /// The BusinessResult from the service is returned unchanged; this proxy does not inspect
 	   /// it.
 	   /// </summary>
-	   public virtual Lanlavik.Data.BusinessResult AddHealthProtocol(System.Guid productionUnitId, int specificationId, Lanlavik.Porc.Core.Health.HealthProtocol healthProtocol)
+	   public virtual Lanlavik.Data.BusinessResult AddHealthProtocol(System.Guid productionUnitId, int specificationId, Lanlavik.Porc.Core.Health.Lists.HealthProtocol healthProtocol)
 		{
 			BeforeCall("AddHealthProtocol");
 			try
@@ -115,7 +115,7 @@ namespace Lanlavik.Porc.Core.Health.Lists
 		}
 		
 		
-	   public virtual Lanlavik.Data.BusinessResult UpdateHealthProtocol(System.Guid productionUnitId, int specificationId, Lanlavik.Porc.Core.Health.HealthProtocol healthProtocol)
+	   public virtual Lanlavik.Data.BusinessResult UpdateHealthProtocol(System.Guid productionUnitId, int specificationId, Lanlavik.Porc.Core.Health.Lists.HealthProtocol healthProtocol)
 		{
 			BeforeCall("UpdateHealthProtocol");
 			try

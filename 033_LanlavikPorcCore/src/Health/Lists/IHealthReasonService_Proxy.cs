@@ -23,7 +23,7 @@ namespace Lanlavik.Porc.Core.Health.Lists
 	
 		#region IHealthReasonService Membres
 		
-	   public virtual Lanlavik.Data.BusinessResult<System.Collections.Generic.List<Lanlavik.Porc.Core.Health.HealthReason>> LoadHealthReasons(System.Guid farmId)
+	   public virtual Lanlavik.Data.BusinessResult<System.Collections.Generic.List<Lanlavik.Porc.Core.Health.Lists.HealthReason>> LoadHealthReasons(System.Guid farmId)
 		{
 			BeforeCall("LoadHealthReasons");
 			try
@@ -65,7 +65,7 @@ namespace Lanlavik.Porc.Core.Health.Lists
 		}
 		
 		
-	   public virtual Lanlavik.Data.BusinessResult<Lanlavik.Porc.Core.Health.HealthReason> LoadHealthReason(System.Guid id)
+	   public virtual Lanlavik.Data.BusinessResult<Lanlavik.Porc.Core.Health.Lists.HealthReason> LoadHealthReason(System.Guid id)
 		{
 			BeforeCall("LoadHealthReason");
 			try
@@ -107,7 +107,7 @@ namespace Lanlavik.Porc.Core.Health.Lists
 	   /// Single add; AddHealthReasons is the batch form. A retry after a partial failure may send
 	   /// the item again.
 	   /// </summary>
-	   public virtual Lanlavik.Data.BusinessResult AddHealthReason(System.Guid farmId, Lanlavik.Porc.Core.Health.HealthReason healthReason)
+	   public virtual Lanlavik.Data.BusinessResult AddHealthReason(System.Guid farmId, Lanlavik.Porc.Core.Health.Lists.HealthReason healthReason)
 		{
 			BeforeCall("AddHealthReason");
 			try
@@ -149,7 +149,7 @@ namespace Lanlavik.Porc.Core.Health.Lists
 	   /// The whole list goes in one call, so a retry resends every item, including any the first
 	   /// attempt may already have stored.
 	   /// </summary>
-	   public virtual Lanlavik.Data.BusinessResult AddHealthReasons(System.Guid farmId, System.Collections.Generic.List<Lanlavik.Porc.Core.Health.HealthReason> healthReasons)
+	   public virtual Lanlavik.Data.BusinessResult AddHealthReasons(System.Guid farmId, System.Collections.Generic.List<Lanlavik.Porc.Core.Health.Lists.HealthReason> healthReasons)
 		{
 			BeforeCall("AddHealthReasons");
 			try
@@ -187,7 +187,7 @@ namespace Lanlavik.Porc.Core.Health.Lists
 		}
 		
 		
-	   public virtual Lanlavik.Data.BusinessResult UpdateHealthReason(System.Guid farmId, Lanlavik.Porc.Core.Health.HealthReason healthReason)
+	   public virtual Lanlavik.Data.BusinessResult UpdateHealthReason(System.Guid farmId, Lanlavik.Porc.Core.Health.Lists.HealthReason healthReason)
 		{
 			BeforeCall("UpdateHealthReason");
 			try
@@ -268,7 +268,7 @@ namespace Lanlavik.Porc.Core.Health.Lists
 		}
 		
 		
-	   public virtual Lanlavik.Data.BusinessResult<System.Collections.Generic.List<Lanlavik.Porc.Core.Health.RepositoryHealthReason>> LoadRepositoryHealthReasons(System.Guid repositoryId)
+	   public virtual Lanlavik.Data.BusinessResult<System.Collections.Generic.List<Lanlavik.Porc.Core.Health.Lists.RepositoryHealthReason>> LoadRepositoryHealthReasons(System.Guid repositoryId)
 		{
 			BeforeCall("LoadRepositoryHealthReasons");
 			try

@@ -16,7 +16,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Coverings
         /// <summary>
         /// Description du fournisseur de données liées à la truie pour la saillie
         /// </summary>
-        public static readonly BusinessDataProviderDescription<CoveringSowDataProvider> Description = new BusinessDataProviderDescription<CoveringSowDataProvider>(ObjectScope.Global);
+        public static readonly BusinessDataProviderDescription<CoveringSowDataProvider> Description = new BusinessDataProviderDescription<CoveringSowDataProvider>(ObjectScope.Application);
 
         /// <summary>
         /// Cache des identifiants de la ferme courante.
@@ -24,12 +24,12 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Coverings
         /// Ce cache est ACTIF POUR LA SESSION GLOBALE (SCOPE GLOBAL)
         /// </para>
         /// </summary>
-        private static readonly CacheDescription<Guid, CoveringSow> _sowCacheDescription = new CacheDescription<Guid, CoveringSow>(ObjectScope.Global);
+        private static readonly CacheDescription<Guid, CoveringSow> _sowCacheDescription = new CacheDescription<Guid, CoveringSow>(ObjectScope.Application);
 
         /// <summary>
         /// Cache des truies à saillir pour la session en cours
         /// </summary>
-        private static readonly CacheDescription<Guid, SowToCover> _sowToCoverCacheDescription = new CacheDescription<Guid, SowToCover>(ObjectScope.Global);
+        private static readonly CacheDescription<Guid, SowToCover> _sowToCoverCacheDescription = new CacheDescription<Guid, SowToCover>(ObjectScope.Application);
 
         /// <summary>
         /// ProductionUnit en cours

@@ -17,14 +17,14 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries
         /// <summary>
         /// Description du data provider.
         /// </summary>
-        public static readonly BusinessDataProviderDescription<EntryTempHerdDataProvider> Description = new BusinessDataProviderDescription<EntryTempHerdDataProvider>(ObjectScope.Session);
+        public static readonly BusinessDataProviderDescription<EntryTempHerdDataProvider> Description = new BusinessDataProviderDescription<EntryTempHerdDataProvider>(ObjectScope.Application);
 
         /// <summary>
         /// Items and parents are cached separately and are keyed by their own ids.
         /// </summary>
-        private static CacheDescription<Guid, EntryTempHerdItem> _cacheDescription = new CacheDescription<Guid, EntryTempHerdItem>(ObjectScope.Session);
+        private static CacheDescription<Guid, EntryTempHerdItem> _cacheDescription = new CacheDescription<Guid, EntryTempHerdItem>(ObjectScope.Application);
 
-        private static CacheDescription<Guid, EntryTempHerdParent> _parentCacheDescription = new CacheDescription<Guid, EntryTempHerdParent>(ObjectScope.Session);
+        private static CacheDescription<Guid, EntryTempHerdParent> _parentCacheDescription = new CacheDescription<Guid, EntryTempHerdParent>(ObjectScope.Application);
         #endregion
 
         #region Properties

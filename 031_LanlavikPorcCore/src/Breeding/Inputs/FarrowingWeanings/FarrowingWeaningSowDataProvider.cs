@@ -16,7 +16,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings
         /// <summary>
         /// Description du fournisseur de données liées à la truie pour la mise bas et sevrage
         /// </summary>
-        public static readonly BusinessDataProviderDescription<FarrowingWeaningSowDataProvider> Description = new BusinessDataProviderDescription<FarrowingWeaningSowDataProvider>(ObjectScope.Global);
+        public static readonly BusinessDataProviderDescription<FarrowingWeaningSowDataProvider> Description = new BusinessDataProviderDescription<FarrowingWeaningSowDataProvider>(ObjectScope.Application);
 
         /// <summary>
         /// Cache des truies pour la mise bas et sevrage.
@@ -24,7 +24,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings
         /// Ce cache est ACTIF POUR LA SESSION GLOBALE (SCOPE GLOBAL)
         /// </para>
         /// </summary>
-        private static readonly CacheDescription<Guid, FarrowingWeaningSow> _sowCacheDescription = new CacheDescription<Guid, FarrowingWeaningSow>(ObjectScope.Global);
+        private static readonly CacheDescription<Guid, FarrowingWeaningSow> _sowCacheDescription = new CacheDescription<Guid, FarrowingWeaningSow>(ObjectScope.Application);
 
         /// <summary>
         /// ProductionUnit en cours

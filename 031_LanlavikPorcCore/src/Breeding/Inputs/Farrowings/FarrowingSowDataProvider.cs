@@ -19,9 +19,9 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Farrowings
         /// <summary>
         /// Description du data provider.
         /// </summary>
-        public static readonly BusinessDataProviderDescription<FarrowingSowDataProvider> Description = new BusinessDataProviderDescription<FarrowingSowDataProvider>(ObjectScope.Session);
+        public static readonly BusinessDataProviderDescription<FarrowingSowDataProvider> Description = new BusinessDataProviderDescription<FarrowingSowDataProvider>(ObjectScope.Application);
 
-        private static CacheDescription<Guid, FarrowingSow> _sowCacheDescription = new CacheDescription<Guid, FarrowingSow>(ObjectScope.Session);
+        private static CacheDescription<Guid, FarrowingSow> _sowCacheDescription = new CacheDescription<Guid, FarrowingSow>(ObjectScope.Application);
         #endregion
 
         #region Properties

@@ -13,12 +13,12 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Farrowings
         /// <summary>
         /// Description du data provider.
         /// </summary>
-        public static readonly BusinessDataProviderDescription<SowToFarrowDataProvider> Description = new BusinessDataProviderDescription<SowToFarrowDataProvider>(ObjectScope.Session);
+        public static readonly BusinessDataProviderDescription<SowToFarrowDataProvider> Description = new BusinessDataProviderDescription<SowToFarrowDataProvider>(ObjectScope.Application);
 
         /// <summary>
         /// The cache is session-scoped and static, and is shared by all instances in the session.
         /// </summary>
-        private static CacheDescription<Guid, SowToFarrow> _sowCacheDescription = new CacheDescription<Guid, SowToFarrow>(ObjectScope.Session);
+        private static CacheDescription<Guid, SowToFarrow> _sowCacheDescription = new CacheDescription<Guid, SowToFarrow>(ObjectScope.Application);
 
         #endregion
 

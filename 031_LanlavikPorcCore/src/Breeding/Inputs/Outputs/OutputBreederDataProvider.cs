@@ -22,9 +22,9 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
         /// <summary>
         /// Description du data provider.
         /// </summary>
-        public static readonly BusinessDataProviderDescription<OutputBreederDataProvider> Description = new BusinessDataProviderDescription<OutputBreederDataProvider>(ObjectScope.Session);
+        public static readonly BusinessDataProviderDescription<OutputBreederDataProvider> Description = new BusinessDataProviderDescription<OutputBreederDataProvider>(ObjectScope.Application);
 
-        private static CacheDescription<Guid, OutputBreeder> _breederCacheDescription = new CacheDescription<Guid, OutputBreeder>(ObjectScope.Session);
+        private static CacheDescription<Guid, OutputBreeder> _breederCacheDescription = new CacheDescription<Guid, OutputBreeder>(ObjectScope.Application);
 
         #endregion
 

@@ -22,9 +22,9 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
         /// <summary>
         /// Description du data provider.
         /// </summary>
-        public static readonly BusinessDataProviderDescription<ToCullBreederDataProvider> Description = new BusinessDataProviderDescription<ToCullBreederDataProvider>(ObjectScope.Session);
+        public static readonly BusinessDataProviderDescription<ToCullBreederDataProvider> Description = new BusinessDataProviderDescription<ToCullBreederDataProvider>(ObjectScope.Application);
 
-        private static CacheDescription<Guid, ToCullBreeder> _breederCacheDescription = new CacheDescription<Guid, ToCullBreeder>(ObjectScope.Session);
+        private static CacheDescription<Guid, ToCullBreeder> _breederCacheDescription = new CacheDescription<Guid, ToCullBreeder>(ObjectScope.Application);
 
         #endregion
 

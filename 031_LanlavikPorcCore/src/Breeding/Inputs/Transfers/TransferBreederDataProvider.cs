@@ -17,7 +17,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Transfers
         /// <summary>
         /// Description du fournisseur de données liées aux reproducteurs de type transfert
         /// </summary>
-        public static readonly BusinessDataProviderDescription<TransferBreederDataProvider> Description = new BusinessDataProviderDescription<TransferBreederDataProvider>(Lanlavik.ComponentModel.ObjectScope.Global);
+        public static readonly BusinessDataProviderDescription<TransferBreederDataProvider> Description = new BusinessDataProviderDescription<TransferBreederDataProvider>(Lanlavik.ComponentModel.ObjectScope.Application);
 
         /// <summary>
         /// Cache des reproduteurs de transfert.
@@ -25,7 +25,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Transfers
         /// Ce cache est ACTIF POUR LA SESSION GLOBALE (SCOPE GLOBAL)
         /// </para>
         /// </summary>
-        private static readonly CacheDescription<Guid, TransferBreeder> _breederCacheDescription = new CacheDescription<Guid, TransferBreeder>(Lanlavik.ComponentModel.ObjectScope.Global);
+        private static readonly CacheDescription<Guid, TransferBreeder> _breederCacheDescription = new CacheDescription<Guid, TransferBreeder>(Lanlavik.ComponentModel.ObjectScope.Application);
 
         /// <summary>
         /// ProductionUnit en cours

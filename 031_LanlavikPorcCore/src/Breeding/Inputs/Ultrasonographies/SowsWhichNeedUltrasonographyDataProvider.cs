@@ -16,7 +16,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Ultrasonographies
        /// <summary>
        /// Description du fournisseur de données liées à la truie pour l'échographie
        /// </summary>
-       public static readonly BusinessDataProviderDescription<SowsWhichNeedUltrasonographyDataProvider> Description = new BusinessDataProviderDescription<SowsWhichNeedUltrasonographyDataProvider>(ObjectScope.Global);
+       public static readonly BusinessDataProviderDescription<SowsWhichNeedUltrasonographyDataProvider> Description = new BusinessDataProviderDescription<SowsWhichNeedUltrasonographyDataProvider>(ObjectScope.Application);
 
        /// <summary>
        /// Cache des identifiants de la ferme courante.
@@ -24,7 +24,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Ultrasonographies
        /// Ce cache est ACTIF POUR LA SESSION GLOBALE (SCOPE GLOBAL)
        /// </para>
        /// </summary>
-       private static readonly CacheDescription<Guid, UltrasonographySow> _sowCacheDescription = new CacheDescription<Guid, UltrasonographySow>(ObjectScope.Global);
+       private static readonly CacheDescription<Guid, UltrasonographySow> _sowCacheDescription = new CacheDescription<Guid, UltrasonographySow>(ObjectScope.Application);
          
        /// <summary>
        /// ProductionUnit en cours

@@ -16,7 +16,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Ultrasonographies
         /// <summary>
         /// Description du fournisseur de données liées à la truie pour l'échographie
         /// </summary>
-        public static readonly BusinessDataProviderDescription<UltrasonographySowDataProvider> Description = new BusinessDataProviderDescription<UltrasonographySowDataProvider>(ObjectScope.Global);
+        public static readonly BusinessDataProviderDescription<UltrasonographySowDataProvider> Description = new BusinessDataProviderDescription<UltrasonographySowDataProvider>(ObjectScope.Application);
 
         /// <summary>
         /// Cache des identifiants de la ferme courante.
@@ -24,7 +24,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Ultrasonographies
         /// Ce cache est ACTIF POUR LA SESSION GLOBALE (SCOPE GLOBAL)
         /// </para>
         /// </summary>
-        private static readonly CacheDescription<Guid, UltrasonographySow> _sowCacheDescription = new CacheDescription<Guid, UltrasonographySow>(ObjectScope.Global);
+        private static readonly CacheDescription<Guid, UltrasonographySow> _sowCacheDescription = new CacheDescription<Guid, UltrasonographySow>(ObjectScope.Application);
 
         /// <summary>
         /// ProductionUnit en cours
@@ -174,9 +174,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Ultrasonographies
                 this.SowCache.RemoveByTechnicalKey(sow.Id);
             }
 
-            // This add passes only the sow, so the key is taken by the cache itself rather than
-            // given as sow.Id.
-            this.SowCache.Add(sow);
+            this.SowCache.Add(sow.Id, sow);
 
             this._productionUnit = productionUnitId;
         }

@@ -14,12 +14,12 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Weanings
         /// <summary>
         /// Description du data provider.
         /// </summary>
-        public static readonly BusinessDataProviderDescription<SowToWeanDataProvider> Description = new BusinessDataProviderDescription<SowToWeanDataProvider>(ObjectScope.Session);
+        public static readonly BusinessDataProviderDescription<SowToWeanDataProvider> Description = new BusinessDataProviderDescription<SowToWeanDataProvider>(ObjectScope.Application);
 
         /// <summary>
         /// This cache is shared by every instance within the session.
         /// </summary>
-        private static CacheDescription<Guid, SowToWean> _sowCacheDescription = new CacheDescription<Guid, SowToWean>(ObjectScope.Session);
+        private static CacheDescription<Guid, SowToWean> _sowCacheDescription = new CacheDescription<Guid, SowToWean>(ObjectScope.Application);
         #endregion
 
         #region Properties

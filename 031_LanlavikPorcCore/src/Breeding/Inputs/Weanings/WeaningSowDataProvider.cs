@@ -19,9 +19,9 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Weanings
         /// <summary>
         /// Description du data provider.
         /// </summary>
-        public static readonly BusinessDataProviderDescription<WeaningSowDataProvider> Description = new BusinessDataProviderDescription<WeaningSowDataProvider>(ObjectScope.Session);
+        public static readonly BusinessDataProviderDescription<WeaningSowDataProvider> Description = new BusinessDataProviderDescription<WeaningSowDataProvider>(ObjectScope.Application);
 
-        private static CacheDescription<Guid, WeaningSow> _sowCacheDescription = new CacheDescription<Guid, WeaningSow>(ObjectScope.Session);
+        private static CacheDescription<Guid, WeaningSow> _sowCacheDescription = new CacheDescription<Guid, WeaningSow>(ObjectScope.Application);
 
         #endregion
 

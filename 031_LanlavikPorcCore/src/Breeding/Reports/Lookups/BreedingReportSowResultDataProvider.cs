@@ -19,14 +19,14 @@ namespace Lanlavik.Porc.Core.Breeding.Reports.Lookups
 		/// Description du fournisseur de données métier.
 		/// </summary>
 		public static readonly BusinessDataProviderDescription<BreedingReportSowResultDataProvider> Description =
-			new BusinessDataProviderDescription<BreedingReportSowResultDataProvider>(ObjectScope.Session);
+			new BusinessDataProviderDescription<BreedingReportSowResultDataProvider>(ObjectScope.Application);
 		
 		/// <summary>
 		/// The cache is keyed by sow id and only ever holds the sows of a single production unit,
 		/// the one recorded in _productionUnit.
 		/// </summary>
 		private static CacheDescription<Guid, SowResult> _sowCacheDescription =
-			new CacheDescription<Guid, SowResult>(ObjectScope.Session);
+			new CacheDescription<Guid, SowResult>(ObjectScope.Application);
 
 		#endregion
 

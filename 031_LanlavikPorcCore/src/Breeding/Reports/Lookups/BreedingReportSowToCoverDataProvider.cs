@@ -21,14 +21,14 @@ namespace Lanlavik.Porc.Core.Breeding.Reports.Lookups
 		/// Description du fournisseur de données métier.
 		/// </summary>
 		public static readonly BusinessDataProviderDescription<BreedingReportSowToCoverDataProvider> Description =
-			new BusinessDataProviderDescription<BreedingReportSowToCoverDataProvider>(ObjectScope.Session);
+			new BusinessDataProviderDescription<BreedingReportSowToCoverDataProvider>(ObjectScope.Application);
 
 		/// <summary>
 		/// The cache holds the sows to cover of a single production unit, recorded in
 		/// _productionUnit.
 		/// </summary>
 		private static CacheDescription<Guid, BreedingReportSowToCover> _sowCacheDescription =
-			new CacheDescription<Guid, BreedingReportSowToCover>(ObjectScope.Session);
+			new CacheDescription<Guid, BreedingReportSowToCover>(ObjectScope.Application);
 
 		#endregion
 

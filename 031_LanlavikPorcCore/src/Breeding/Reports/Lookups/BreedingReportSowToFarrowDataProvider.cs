@@ -22,14 +22,14 @@ namespace Lanlavik.Porc.Core.Breeding.Reports.Lookups
 		/// Description du fournisseur de données métier.
 		/// </summary>
 		public static readonly BusinessDataProviderDescription<BreedingReportSowToFarrowDataProvider> Description =
-			new BusinessDataProviderDescription<BreedingReportSowToFarrowDataProvider>(ObjectScope.Session);
+			new BusinessDataProviderDescription<BreedingReportSowToFarrowDataProvider>(ObjectScope.Application);
 
 		/// <summary>
 		/// The cache holds the sows to farrow of a single production unit, recorded in
 		/// _productionUnit.
 		/// </summary>
 		private static CacheDescription<Guid, BreedingReportSowToFarrow> _sowCacheDescription =
-			new CacheDescription<Guid, BreedingReportSowToFarrow>(ObjectScope.Session);
+			new CacheDescription<Guid, BreedingReportSowToFarrow>(ObjectScope.Application);
 
 		#endregion
 

@@ -16,12 +16,12 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Deliveries
         public static readonly BusinessDataProviderDescription<DeliveryTattooingSelectionDataProvider>
             Description =
                 new BusinessDataProviderDescription<DeliveryTattooingSelectionDataProvider>(
-                    Lanlavik.ComponentModel.ObjectScope.LongSession);
+                    Lanlavik.ComponentModel.ObjectScope.Application);
         #endregion
 
         #region Private Fields
         private static CacheDescription<System.Guid, DeliveryTattooing> _tattooingSelectionCacheDescription =
-            new CacheDescription<System.Guid, DeliveryTattooing>(Lanlavik.ComponentModel.ObjectScope.LongSession);
+            new CacheDescription<System.Guid, DeliveryTattooing>(Lanlavik.ComponentModel.ObjectScope.Application);
         #endregion
 
         #region Private Properties

@@ -17,12 +17,12 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Deliveries
     {
         #region Public Fields
         public static readonly BusinessDataProviderDescription<TattooingSelectionDataProvider> Description =
-             new BusinessDataProviderDescription<TattooingSelectionDataProvider>(Lanlavik.ComponentModel.ObjectScope.LongSession);
+             new BusinessDataProviderDescription<TattooingSelectionDataProvider>(Lanlavik.ComponentModel.ObjectScope.Application);
         #endregion
 
         #region Private Fields
         private static CacheDescription<Guid, TattooingSelection> _tattooedCacheDescription =
-            new CacheDescription<Guid, TattooingSelection>(Lanlavik.ComponentModel.ObjectScope.LongSession);
+            new CacheDescription<Guid, TattooingSelection>(Lanlavik.ComponentModel.ObjectScope.Application);
 
         /// <summary>
         /// Remembers the production unit the cache belongs to; a different unit empties the cache.

@@ -18,7 +18,7 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Tattooings
         /// Description du cache client de portées de marquage.
         /// </summary>
         private static CacheDescription<Guid, TattooingFarrowing> _tattooingFarrowingCacheDescription =
-            new CacheDescription<Guid, TattooingFarrowing>(ObjectScope.PerSession);
+            new CacheDescription<Guid, TattooingFarrowing>(ObjectScope.Application);
 
         /// <summary>
         /// Cache de données client de portées de marquage.
@@ -35,7 +35,7 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Tattooings
         /// Description du fournisseur de données client de portées de marquage.
         /// </summary>
         public static readonly BusinessDataProviderDescription<TattooingFarrowingDataProvider> Description =
-            new BusinessDataProviderDescription<TattooingFarrowingDataProvider>(ObjectScope.PerSession);
+            new BusinessDataProviderDescription<TattooingFarrowingDataProvider>(ObjectScope.Application);
 
         #endregion
 

@@ -19,11 +19,11 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Tattooings
     {
         #region Public Fields
         public static readonly BusinessDataProviderDescription<TattooingSowDataProvider> Description =
-            new BusinessDataProviderDescription<TattooingSowDataProvider>(Lanlavik.ComponentModel.ObjectScope.LongSession);
+            new BusinessDataProviderDescription<TattooingSowDataProvider>(Lanlavik.ComponentModel.ObjectScope.Application);
         #endregion
 
         #region Private Fields
-        private static CacheDescription<Guid, TattooingSow> _tattooingSowCacheDescription = new CacheDescription<Guid, TattooingSow>(Lanlavik.ComponentModel.ObjectScope.LongSession);
+        private static CacheDescription<Guid, TattooingSow> _tattooingSowCacheDescription = new CacheDescription<Guid, TattooingSow>(Lanlavik.ComponentModel.ObjectScope.Application);
         #endregion
 
         #region Private Properties
@@ -97,7 +97,7 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Tattooings
 
             foreach (var tattooingSow in tattooingSows)
             {
-                TattooingSowCache.Add(tattooingSow);
+                TattooingSowCache.Add(tattooingSow.BreedingEventId, tattooingSow);
             }
         }
 

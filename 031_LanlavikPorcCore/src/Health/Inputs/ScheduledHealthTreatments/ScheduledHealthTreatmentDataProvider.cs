@@ -17,7 +17,7 @@ namespace Lanlavik.Porc.Core.Health.Inputs.ScheduledHealthTreatments
         /// Description du cache des traitements sanitaires planifiés.
         /// </summary>
         private static CacheDescription<ScheduledHealthTreatmentKey, ScheduledHealthTreatment> _scheduledHealthTreatmentCacheDescription =
-            new CacheDescription<ScheduledHealthTreatmentKey, ScheduledHealthTreatment>(ObjectScope.PerSession);
+            new CacheDescription<ScheduledHealthTreatmentKey, ScheduledHealthTreatment>(ObjectScope.Application);
 
         /// <summary>
         /// Cache de données des traitements sanitaires planifiés.
@@ -34,7 +34,7 @@ namespace Lanlavik.Porc.Core.Health.Inputs.ScheduledHealthTreatments
         /// Description du fournisseur de données des traitements sanitaires planifiés.
         /// </summary>
         public static readonly BusinessDataProviderDescription<ScheduledHealthTreatmentDataProvider> Description =
-            new BusinessDataProviderDescription<ScheduledHealthTreatmentDataProvider>(ObjectScope.PerSession);
+            new BusinessDataProviderDescription<ScheduledHealthTreatmentDataProvider>(ObjectScope.Application);
 
         #endregion
 

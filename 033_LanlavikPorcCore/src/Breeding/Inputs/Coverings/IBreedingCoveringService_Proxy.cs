@@ -1,8 +1,5 @@
 using Lanlavik.ServiceModel;
-using Lanlavik.ServiceModel.Client;
 using Lanlavik.ServiceModel.Runtime;
-using Lanlavik.ServiceModel.Runtime.Behaviors.ServiceModel.Proxies.Interceptions;
-using Lanlavik.ServiceModel.Runtime.Channels;
 using Lanlavik.ServiceModel.Runtime.Proxies;
 using System;
 using System.Collections.Generic;
@@ -11,18 +8,11 @@ using System.Linq.Expressions;
 using System.Runtime.CompilerServices;
 using System.ServiceModel;
 using Lanlavik.Porc.Core.Breeding;
-using Lanlavik.Porc.Core.Breeding.Inputs.Exits;
 using Lanlavik.Porc.Core.Breeding.Filters;
 using Lanlavik.Porc.Core.Breeding.Inputs.Coverings;
-using Lanlavik.Porc.Core.Specifications;
 using Lanlavik.Porc.Core.Breeding.Inputs;
 using Lanlavik.Porc.Core.Breeding.Inputs.Entries;
 using Lanlavik.Data;
-using Lanlavik.Data.Decoders;
-using Lanlavik.Data.Encoders;
-using Lanlavik.ServiceModel.Demo.Behaviors;
-using Lanlavik.Porc.Core.Breeding.Inputs.InspectionExits;
-using Lanlavik.Porc.Core.ProductionLines;
 
 namespace Lanlavik.Porc.Core.Breeding.Inputs.Coverings
 {

@@ -1,8 +1,6 @@
 using System;
 using Lanlavik.ServiceModel.Runtime.Proxies;
-using Lanlavik.ServiceModel.Runtime.Behaviors;
 using Lanlavik.ServiceModel.Runtime;
-using Lanlavik.ServiceModel.Runtime.FakeContract.TypeBuilder;
 using Lanlavik.ServiceModel;
 
 

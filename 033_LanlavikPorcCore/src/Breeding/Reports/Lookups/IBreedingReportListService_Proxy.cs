@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.ServiceModel;
 using Lanlavik.Data;
 using Lanlavik.ServiceModel;
-using Lanlavik.ServiceModel.Data;
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Breeding.Reports;
 using Lanlavik.Porc.Core.Breeding.Reports.Lookups;

@@ -4,7 +4,6 @@
 using System.ServiceModel;
 using Lanlavik.Data;
 using Lanlavik.ServiceModel;
-using Lanlavik.ServiceModel.Data;
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps;
 namespace Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps

@@ -3,8 +3,6 @@ using System.AddIn;
 using System.Collections.Generic;
 using Lanlavik.ServiceModel;
 using Lanlavik.ServiceModel.Runtime.Proxies;
-using Lanlavik.ServiceModel.Contracts;
-using Lanlavik.ServiceModel.DataContracts;
 using Lanlavik.Data;
 using Lanlavik.Porc.Core.Breeding.Results;
 

@@ -2,8 +2,6 @@ using System;
 using System.AddIn;
 using Lanlavik.ServiceModel;
 using Lanlavik.ServiceModel.Runtime.Proxies;
-using Lanlavik.ServiceModel.Contracts;
-using Lanlavik.ServiceModel.DataContracts;
 using Lanlavik.Data;
 using Lanlavik.Porc.Core.Breeding.Results;
 

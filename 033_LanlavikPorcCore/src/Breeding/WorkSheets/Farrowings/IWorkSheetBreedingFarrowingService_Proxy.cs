@@ -1,4 +1,3 @@
-using Lanlavik.Porc.Core.Worksheets;
 
 namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Farrowings
 {
