@@ -4,6 +4,7 @@ using System.Linq;
 using Lanlavik;
 using Lanlavik.Data;
 using Lanlavik.Porc.Common;
+using static Lanlavik.Porc.Core.BusinessErrorKindsCore;
 using Lanlavik.Porc.Core.Common.Localizations;
 
 namespace Lanlavik.Porc.Core.Breeding.Results.LocalizationFollowUps

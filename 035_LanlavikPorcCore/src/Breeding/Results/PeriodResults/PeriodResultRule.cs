@@ -6,6 +6,7 @@ using System.Linq.Expressions;
 using System.Globalization;
 using Lanlavik.Data;
 using Lanlavik.Data.AdvancedFilter;
+using static Lanlavik.Porc.Core.BusinessErrorKindsCore;
 using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Common.Results;

@@ -6,6 +6,7 @@ using System.Linq;
 
 using Lanlavik;
 using Lanlavik.Data;
+using static Lanlavik.Porc.Core.BusinessErrorKindsCore;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Breeding.Lists;
