@@ -12,5 +12,21 @@ namespace Lanlavik.Porc.Common
         {
             return value ?? replacement;
         }
+
+        /// <summary>
+        /// Valeur donnée, ou zéro si elle est nulle.
+        /// </summary>
+        public static T Nvl<T>(T? value) where T : struct
+        {
+            return value ?? default(T);
+        }
+
+        /// <summary>
+        /// Valeur décimale donnée, ou la valeur de remplacement si elle est nulle.
+        /// </summary>
+        public static decimal Nvl(decimal? value, decimal replacement)
+        {
+            return value ?? replacement;
+        }
     }
 }

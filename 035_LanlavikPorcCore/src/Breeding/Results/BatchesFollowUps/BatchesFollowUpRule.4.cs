@@ -449,7 +449,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
                                             WeanedAverageAge = insideBreederWeanedAverageAge,
                                             WeanedTotalWeight = insideBreederWeanedTotalWeight,
                                             WeanedAverageWeight = insideBreederWeanedAverageWeight.HasValue
-                                                ? Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Nearest, insideBreederWeanedAverageWeight.Value, 2)
+                                                ? Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, insideBreederWeanedAverageWeight.Value, 2)
                                                 : insideBreederWeanedAverageWeight
                                         };
 
@@ -539,7 +539,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
                                                 dateTmp = lastEventDate;
                                             else if (lastEventKind == BreedingEventKind.Abortion
                                                 || (lastEventKind == BreedingEventKind.Weaning && lastEventNature != BreedingEventNature.PartialWeaning))
-                                                dateTmp = lastEventDate.Value.AddDays((int)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Nearest, weaning1stCoveringIntervalAverageValue, 0));
+                                                dateTmp = lastEventDate.Value.AddDays((int)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, weaning1stCoveringIntervalAverageValue, 0));
 
                                             if (dateTmp != null)
                                                 dateTmp = PODateHelper.Max(new[] {
@@ -585,15 +585,15 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
                                                     || (lastEventKind == BreedingEventKind.Ultrasonography && lastEventNature == BreedingEventNature.EmptyUltrasonography))
                                                     nextCoveringDate = lastEventDate;
                                                 else if (lastEventKind == BreedingEventKind.Weaning && lastEventNature != BreedingEventNature.PartialWeaning)
-                                                    nextCoveringDate = lastEventDate.Value.AddDays((double)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Nearest, weaning1stCoveringIntervalAverageValue, 0));
+                                                    nextCoveringDate = lastEventDate.Value.AddDays((double)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, weaning1stCoveringIntervalAverageValue, 0));
 
                                                 // The expected covering date is matched to the first
                                                 // covering batch whose expected window contains it,
                                                 // compared by date only.
                                                 if (nextCoveringDate != null)
                                                 {
-                                                    Guid? foundBatchId = coveringBatches.Where(item => Lanlavik.DateHelper.IsGreaterThanOrEqualTo(nextCoveringDate, item.CoveringExpectedDateMin, Lanlavik.DateComparisonType.Date)
-                                                                                                    && Lanlavik.DateHelper.IsLessThanOrEqualTo(nextCoveringDate, item.CoveringExpectedDateMax, Lanlavik.DateComparisonType.Date))
+                                                    Guid? foundBatchId = coveringBatches.Where(item => Lanlavik.DateHelper.IsGreaterThanOrEqualTo(nextCoveringDate, item.CoveringExpectedDateMin, Lanlavik.DateComparisonType.DateOnly)
+                                                                                                    && Lanlavik.DateHelper.IsLessThanOrEqualTo(nextCoveringDate, item.CoveringExpectedDateMax, Lanlavik.DateComparisonType.DateOnly))
                                                                                         .Select(item => item.BatchId)
                                                                                         .FirstOrDefault();
 
@@ -651,12 +651,12 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
                                                     || (lastEventKind == BreedingEventKind.Ultrasonography && lastEventNature == BreedingEventNature.EmptyUltrasonography))
                                                     nextCoveringDate = lastEventDate;
                                                 else if (lastEventKind == BreedingEventKind.Weaning && lastEventNature != BreedingEventNature.PartialWeaning)
-                                                    nextCoveringDate = lastEventDate.Value.AddDays((double)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Nearest, weaning1stCoveringIntervalAverageValue, 0));
+                                                    nextCoveringDate = lastEventDate.Value.AddDays((double)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, weaning1stCoveringIntervalAverageValue, 0));
 
                                                 if (nextCoveringDate != null)
                                                 {
-                                                    Guid? foundBatchId = coveringBatches.Where(item => Lanlavik.DateHelper.IsGreaterThanOrEqualTo(nextCoveringDate, item.CoveringExpectedDateMin, Lanlavik.DateComparisonType.Date)
-                                                                                                    && Lanlavik.DateHelper.IsLessThanOrEqualTo(nextCoveringDate, item.CoveringExpectedDateMax, Lanlavik.DateComparisonType.Date))
+                                                    Guid? foundBatchId = coveringBatches.Where(item => Lanlavik.DateHelper.IsGreaterThanOrEqualTo(nextCoveringDate, item.CoveringExpectedDateMin, Lanlavik.DateComparisonType.DateOnly)
+                                                                                                    && Lanlavik.DateHelper.IsLessThanOrEqualTo(nextCoveringDate, item.CoveringExpectedDateMax, Lanlavik.DateComparisonType.DateOnly))
                                                                                         .Select(item => item.BatchId)
                                                                                         .FirstOrDefault();
 
@@ -731,7 +731,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
                                                     || (lastEventKind == BreedingEventKind.Ultrasonography && lastEventNature == BreedingEventNature.EmptyUltrasonography))
                                                     nextCoveringDate = lastEventDate;
                                                 else if (lastEventKind == BreedingEventKind.Weaning && lastEventNature != BreedingEventNature.PartialWeaning)
-                                                    nextCoveringDate = lastEventDate.Value.AddDays((double)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Nearest, weaning1stCoveringIntervalAverageValue, 0));
+                                                    nextCoveringDate = lastEventDate.Value.AddDays((double)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, weaning1stCoveringIntervalAverageValue, 0));
 
                                                 if (nextCoveringDate != null && PODateHelper.Between(nextCoveringDate.Value, startPeriod.Value, endPeriod.Value))
                                                 {
@@ -743,8 +743,8 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
                                                 // covering-to-scan interval.
                                                 if (lastEventKind == BreedingEventKind.Covering)
                                                 {
-                                                    if (Lanlavik.DateHelper.IsGreaterThanOrEqualTo(lastEventDate.Value.AddDays(coveringUltrasonIntervalAverageValue), startPeriod, Lanlavik.DateComparisonType.Date)
-                                                        && Lanlavik.DateHelper.IsLessThanOrEqualTo(lastEventDate.Value.AddDays(coveringUltrasonIntervalAverageValue), endPeriod, Lanlavik.DateComparisonType.Date))
+                                                    if (Lanlavik.DateHelper.IsGreaterThanOrEqualTo(lastEventDate.Value.AddDays(coveringUltrasonIntervalAverageValue), startPeriod, Lanlavik.DateComparisonType.DateOnly)
+                                                        && Lanlavik.DateHelper.IsLessThanOrEqualTo(lastEventDate.Value.AddDays(coveringUltrasonIntervalAverageValue), endPeriod, Lanlavik.DateComparisonType.DateOnly))
                                                     {
                                                         diff = System.Math.Abs((lastEventDate.Value.AddDays(coveringUltrasonIntervalAverageValue) - startPeriod.Value).Days / 7);
                                                         planningEventsPeriod[diff].SowsToUltrasonographyNumber = planningEventsPeriod[diff].SowsToUltrasonographyNumber + 1;
@@ -784,7 +784,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
                                                     || (lastEventKind == BreedingEventKind.Ultrasonography && lastEventNature == BreedingEventNature.EmptyUltrasonography))
                                                     nextFarrowingDate = lastEventDate.Value.AddDays(coveringFarrowingAverageValue);
                                                 else if (lastEventKind == BreedingEventKind.Weaning && lastEventNature != BreedingEventNature.PartialWeaning)
-                                                    nextFarrowingDate = lastEventDate.Value.AddDays((double)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Nearest, weaning1stCoveringIntervalAverageValue, 0)).AddDays(coveringFarrowingAverageValue);
+                                                    nextFarrowingDate = lastEventDate.Value.AddDays((double)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, weaning1stCoveringIntervalAverageValue, 0)).AddDays(coveringFarrowingAverageValue);
                                             }
 
                                             if (nextFarrowingDate != null && PODateHelper.Between(nextFarrowingDate.Value, startPeriod.Value, endPeriod.Value))
@@ -886,7 +886,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
                         // batch. Only kinds already keyed in lastEventDatas are tracked.
                         if (cockpitResults && breedingEvent.EventInUP)
                         {
-                            if (lastEventDatas.ContainsKey(breedingEvent.Kind) && Lanlavik.DateHelper.IsGreaterThan(breedingEvent.EventDate, lastEventDatas[breedingEvent.Kind].EventDateMax, Lanlavik.DateComparisonType.Date))
+                            if (lastEventDatas.ContainsKey(breedingEvent.Kind) && Lanlavik.DateHelper.IsGreaterThan(breedingEvent.EventDate, lastEventDatas[breedingEvent.Kind].EventDateMax, Lanlavik.DateComparisonType.DateOnly))
                             {
                                 lastEventDatas[breedingEvent.Kind].EventDateMax = breedingEvent.EventDate;
                                 lastEventDatas[breedingEvent.Kind].BatchId = breedingEvent.BatchId;
@@ -1160,8 +1160,8 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
                                         batchIdisFound = false;
                                         if (!nextSkip)
                                         {
-                                            period = periods.FirstOrDefault(item => Lanlavik.DateHelper.IsGreaterThanOrEqualTo(breedingEvent.EventDate, item.Key, Lanlavik.DateComparisonType.Date)
-                                                                                 && Lanlavik.DateHelper.IsLessThanOrEqualTo(breedingEvent.EventDate, item.Value, Lanlavik.DateComparisonType.Date));
+                                            period = periods.FirstOrDefault(item => Lanlavik.DateHelper.IsGreaterThanOrEqualTo(breedingEvent.EventDate, item.Key, Lanlavik.DateComparisonType.DateOnly)
+                                                                                 && Lanlavik.DateHelper.IsLessThanOrEqualTo(breedingEvent.EventDate, item.Value, Lanlavik.DateComparisonType.DateOnly));
                                             batchIdisFound = (period.Key != null);
                                         }
                                     }
@@ -1188,7 +1188,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
                                         }
                                         else
                                         {
-                                            batchResultSemiElaboratedCriterion = ret.BatchSemiElaboratedCriteria.Find(item => Lanlavik.DateHelper.IsEqualTo(item.StartDate, period.Key, Lanlavik.DateComparisonType.Date));
+                                            batchResultSemiElaboratedCriterion = ret.BatchSemiElaboratedCriteria.Find(item => Lanlavik.DateHelper.IsEqualTo(item.StartDate, period.Key, Lanlavik.DateComparisonType.DateOnly));
                                         }
 
                                         if (batchResultSemiElaboratedCriterion == null)
@@ -1727,8 +1727,8 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
                                                         // to an implied covering date: weaning - gestation -
                                                         // average weaning age. Example: gestation 115 and
                                                         // age 28 go back 143 days.
-                                                        period = periods.FirstOrDefault(item => Lanlavik.DateHelper.IsGreaterThanOrEqualTo(breedingEvent.EventDate.AddDays(-coveringFarrowingAverageValue - sowCareerResultBreedingAdoptiveWeaning.WeanedAverageAge.GetValueOrDefault()), item.Key, Lanlavik.DateComparisonType.Date)
-                                                                                             && Lanlavik.DateHelper.IsLessThanOrEqualTo(breedingEvent.EventDate.AddDays(-coveringFarrowingAverageValue - sowCareerResultBreedingAdoptiveWeaning.WeanedAverageAge.GetValueOrDefault()), item.Value, Lanlavik.DateComparisonType.Date));
+                                                        period = periods.FirstOrDefault(item => Lanlavik.DateHelper.IsGreaterThanOrEqualTo(breedingEvent.EventDate.AddDays(-coveringFarrowingAverageValue - sowCareerResultBreedingAdoptiveWeaning.WeanedAverageAge.GetValueOrDefault()), item.Key, Lanlavik.DateComparisonType.DateOnly)
+                                                                                             && Lanlavik.DateHelper.IsLessThanOrEqualTo(breedingEvent.EventDate.AddDays(-coveringFarrowingAverageValue - sowCareerResultBreedingAdoptiveWeaning.WeanedAverageAge.GetValueOrDefault()), item.Value, Lanlavik.DateComparisonType.DateOnly));
                                                         batchIdisFound = (period.Key != null);
                                                     }
 
@@ -1751,7 +1751,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
                                                         }
                                                         else
                                                         {
-                                                            bdcResult = ret.BatchSemiElaboratedCriteria.Find(item => Lanlavik.DateHelper.IsEqualTo(item.StartDate, period.Key, Lanlavik.DateComparisonType.Date));
+                                                            bdcResult = ret.BatchSemiElaboratedCriteria.Find(item => Lanlavik.DateHelper.IsEqualTo(item.StartDate, period.Key, Lanlavik.DateComparisonType.DateOnly));
                                                         }
 
                                                         if (bdcResult == null)
@@ -2391,7 +2391,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
                             dateTmp = lastEventDate;
                         else if (lastEventKind == BreedingEventKind.Abortion
                             || (lastEventKind == BreedingEventKind.Weaning && lastEventNature != BreedingEventNature.PartialWeaning))
-                            dateTmp = lastEventDate.Value.AddDays((int)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Nearest, weaning1stCoveringIntervalAverageValue, 0));
+                            dateTmp = lastEventDate.Value.AddDays((int)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, weaning1stCoveringIntervalAverageValue, 0));
 
                         if (dateTmp != null)
                             dateTmp = PODateHelper.Max(new[] {
@@ -2430,12 +2430,12 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
                                 || (lastEventKind == BreedingEventKind.Ultrasonography && lastEventNature == BreedingEventNature.EmptyUltrasonography))
                                 nextCoveringDate = lastEventDate;
                             else if (lastEventKind == BreedingEventKind.Weaning && lastEventNature != BreedingEventNature.PartialWeaning)
-                                nextCoveringDate = lastEventDate.Value.AddDays((double)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Nearest, weaning1stCoveringIntervalAverageValue, 0));
+                                nextCoveringDate = lastEventDate.Value.AddDays((double)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, weaning1stCoveringIntervalAverageValue, 0));
 
                             if (nextCoveringDate != null)
                             {
-                                Guid? foundBatchId = coveringBatches.Where(item => Lanlavik.DateHelper.IsGreaterThanOrEqualTo(nextCoveringDate, item.CoveringExpectedDateMin, Lanlavik.DateComparisonType.Date)
-                                                                                && Lanlavik.DateHelper.IsLessThanOrEqualTo(nextCoveringDate, item.CoveringExpectedDateMax, Lanlavik.DateComparisonType.Date))
+                                Guid? foundBatchId = coveringBatches.Where(item => Lanlavik.DateHelper.IsGreaterThanOrEqualTo(nextCoveringDate, item.CoveringExpectedDateMin, Lanlavik.DateComparisonType.DateOnly)
+                                                                                && Lanlavik.DateHelper.IsLessThanOrEqualTo(nextCoveringDate, item.CoveringExpectedDateMax, Lanlavik.DateComparisonType.DateOnly))
                                                                     .Select(item => item.BatchId)
                                                                     .FirstOrDefault();
 
@@ -2488,12 +2488,12 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
                                 || (lastEventKind == BreedingEventKind.Ultrasonography && lastEventNature == BreedingEventNature.EmptyUltrasonography))
                                 nextCoveringDate = lastEventDate;
                             else if (lastEventKind == BreedingEventKind.Weaning && lastEventNature != BreedingEventNature.PartialWeaning)
-                                nextCoveringDate = lastEventDate.Value.AddDays((double)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Nearest, weaning1stCoveringIntervalAverageValue, 0));
+                                nextCoveringDate = lastEventDate.Value.AddDays((double)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, weaning1stCoveringIntervalAverageValue, 0));
 
                             if (nextCoveringDate != null)
                             {
-                                Guid? foundBatchId = coveringBatches.Where(item => Lanlavik.DateHelper.IsGreaterThanOrEqualTo(nextCoveringDate, item.CoveringExpectedDateMin, Lanlavik.DateComparisonType.Date)
-                                                                                && Lanlavik.DateHelper.IsLessThanOrEqualTo(nextCoveringDate, item.CoveringExpectedDateMax, Lanlavik.DateComparisonType.Date))
+                                Guid? foundBatchId = coveringBatches.Where(item => Lanlavik.DateHelper.IsGreaterThanOrEqualTo(nextCoveringDate, item.CoveringExpectedDateMin, Lanlavik.DateComparisonType.DateOnly)
+                                                                                && Lanlavik.DateHelper.IsLessThanOrEqualTo(nextCoveringDate, item.CoveringExpectedDateMax, Lanlavik.DateComparisonType.DateOnly))
                                                                     .Select(item => item.BatchId)
                                                                     .FirstOrDefault();
 
@@ -2562,7 +2562,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
                                 || (lastEventKind == BreedingEventKind.Ultrasonography && lastEventNature == BreedingEventNature.EmptyUltrasonography))
                                 nextCoveringDate = lastEventDate;
                             else if (lastEventKind == BreedingEventKind.Weaning && lastEventNature != BreedingEventNature.PartialWeaning)
-                                nextCoveringDate = lastEventDate.Value.AddDays((double)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Nearest, weaning1stCoveringIntervalAverageValue, 0));
+                                nextCoveringDate = lastEventDate.Value.AddDays((double)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, weaning1stCoveringIntervalAverageValue, 0));
 
                             if (nextCoveringDate != null && PODateHelper.Between(nextCoveringDate.Value, startPeriod.Value, endPeriod.Value))
                             {
@@ -2572,8 +2572,8 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
 
                             if (lastEventKind == BreedingEventKind.Covering)
                             {
-                                if (Lanlavik.DateHelper.IsGreaterThanOrEqualTo(lastEventDate.Value.AddDays(coveringUltrasonIntervalAverageValue), startPeriod, Lanlavik.DateComparisonType.Date)
-                                    && Lanlavik.DateHelper.IsLessThanOrEqualTo(lastEventDate.Value.AddDays(coveringUltrasonIntervalAverageValue), endPeriod, Lanlavik.DateComparisonType.Date))
+                                if (Lanlavik.DateHelper.IsGreaterThanOrEqualTo(lastEventDate.Value.AddDays(coveringUltrasonIntervalAverageValue), startPeriod, Lanlavik.DateComparisonType.DateOnly)
+                                    && Lanlavik.DateHelper.IsLessThanOrEqualTo(lastEventDate.Value.AddDays(coveringUltrasonIntervalAverageValue), endPeriod, Lanlavik.DateComparisonType.DateOnly))
                                 {
                                     diff = System.Math.Abs((lastEventDate.Value.AddDays(coveringUltrasonIntervalAverageValue) - startPeriod.Value).Days / 7);
                                     planningEventsPeriod[diff].SowsToUltrasonographyNumber = planningEventsPeriod[diff].SowsToUltrasonographyNumber + 1;
@@ -2610,7 +2610,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
                                 || (lastEventKind == BreedingEventKind.Ultrasonography && lastEventNature == BreedingEventNature.EmptyUltrasonography))
                                 nextFarrowingDate = lastEventDate.Value.AddDays(coveringFarrowingAverageValue);
                             else if (lastEventKind == BreedingEventKind.Weaning && lastEventNature != BreedingEventNature.PartialWeaning)
-                                nextFarrowingDate = lastEventDate.Value.AddDays((double)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Nearest, weaning1stCoveringIntervalAverageValue, 0)).AddDays(coveringFarrowingAverageValue);
+                                nextFarrowingDate = lastEventDate.Value.AddDays((double)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, weaning1stCoveringIntervalAverageValue, 0)).AddDays(coveringFarrowingAverageValue);
                         }
 
                         if (nextFarrowingDate != null && PODateHelper.Between(nextFarrowingDate.Value, startPeriod.Value, endPeriod.Value))

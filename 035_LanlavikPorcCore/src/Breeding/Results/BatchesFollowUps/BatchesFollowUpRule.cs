@@ -25,7 +25,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
 
 			switch (batchesManagementMode)
 			{
-				// Every mode other than CoveringGroup falls here, so a new BatchesManagementMode
+				// Every mode other than None falls here, so a new BatchesManagementMode
 				// value gets the batch checks unless it is given its own case.
 				default:
 
@@ -62,7 +62,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
 					}
 
 					if (filter.IsWeanedSelected && filter.FirstDate != null && filter.LastDate != null
-					    && filter.FirstDate.IsGreaterThan(filter.LastDate, DateComparisonType.OnlyDate))
+					    && filter.FirstDate.IsGreaterThan(filter.LastDate, DateComparisonType.DateOnly))
 					{
 						result.AddError(() => filter.LastDate,
 										BusinessErrorKindsCore.BatchesFollowUp.FirstLastDateError,
@@ -70,7 +70,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
 
 					}
 					break;
-				case BatchesManagementMode.CoveringGroup:
+				case BatchesManagementMode.None:
 
 					if (filter.LastCoveringDate == null)
 					{

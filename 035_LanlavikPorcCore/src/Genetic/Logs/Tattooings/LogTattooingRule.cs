@@ -34,7 +34,7 @@ namespace Lanlavik.Porc.Core.Genetic.Logs.Tattooings
                 {
                     if (filter.DateTo != null)
                     {
-                        if (DateHelper.IsLessThan(filter.DateTo.Value, filter.DateFrom.Value, DateComparisonType.OnlyDate))
+                        if (DateHelper.IsLessThan(filter.DateTo.Value, filter.DateFrom.Value, DateComparisonType.DateOnly))
                         {
                             result.AddError(() => filter.DateTo, BusinessErrorKindsCore.FilterPeriodDateInvalid, "//Core.Breeding.Filters.FilterPeriod.InvalidDateTo");
                         }
@@ -58,7 +58,7 @@ namespace Lanlavik.Porc.Core.Genetic.Logs.Tattooings
             {
                 // Rounded to a whole number, for example 12.5 / 10 = 1.25 gives 1, and 15 / 10 =
                 // 1.5 gives 2 when Arithmetic rounds halves up.
-                result = (int)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Arithmetic, totalWeight.Value / tattooedNumber.Value, 0);
+                result = (int)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, totalWeight.Value / tattooedNumber.Value, 0);
             }
 
             return result;
