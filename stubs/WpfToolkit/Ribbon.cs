@@ -93,6 +93,13 @@ namespace Microsoft.Windows.Controls.Ribbon
             set { SelectedItem = value; }
         }
 
+        /// <summary>Whether the minimized ribbon's tabs are dropped down (.NET's IsDropDownOpen).</summary>
+        public bool IsOpen
+        {
+            get { return IsDropDownOpen; }
+            set { IsDropDownOpen = value; }
+        }
+
         /// <summary>Whether the quick access toolbar is shown above the ribbon.</summary>
         public bool ShowQuickAccessToolbarOnTop
         {
