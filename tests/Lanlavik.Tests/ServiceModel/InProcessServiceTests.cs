@@ -6,6 +6,7 @@ using Xunit;
 
 namespace Lanlavik.Tests.ServiceModel
 {
+    [Collection(Lanlavik.Tests.PorcClient.PorcServicesCollection.Name)]
     public class InProcessServiceTests : System.IDisposable
     {
         public InProcessServiceTests()
