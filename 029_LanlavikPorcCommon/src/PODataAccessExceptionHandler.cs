@@ -32,7 +32,7 @@ namespace Lanlavik.Porc.Common
 
             switch (violation.Kind)
             {
-                case SqlExceptionKind.ForeignKeyError:
+                case SqlExceptionKind.ReferentialIntegrity:
                     br.AddError(BusinessErrorKindsCommon.ForeignKeyError, "Common.Messages.DatabaseForeignKeyError", 	violation.ConstraintName);
                     handled = true;
                     break;

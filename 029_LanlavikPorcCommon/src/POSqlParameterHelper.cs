@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Lanlavik.Porc.Common;
-using Lanlavik.Porc.Common.UserDirectories;
 using System;
 using Lanlavik.Data;
 using Lanlavik.Data.Internal;

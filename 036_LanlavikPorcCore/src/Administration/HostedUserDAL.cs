@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using Lanlavik.Data;
 using Lanlavik.Data.SqlClient;
 using Lanlavik.Porc.Common;
-using Lanlavik.Porc.Core.Rules;
 using Lanlavik.Progiciel.Data.Authentication;
 using Lanlavik.Progiciel.Data.Domain;
 

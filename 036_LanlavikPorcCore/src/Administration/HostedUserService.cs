@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using Lanlavik.Data;
 using Lanlavik.Porc.Common;
-using Lanlavik.Porc.Core.Rules;
 using Lanlavik.Progiciel.ServiceModel;
 
 namespace Lanlavik.Porc.Core.Administration

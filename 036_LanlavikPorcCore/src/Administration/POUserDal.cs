@@ -7,7 +7,6 @@ using Lanlavik.Data;
 using Lanlavik.Data.SqlClient;
 using Lanlavik.Progiciel.Data.Authentication;
 using Lanlavik.Porc.Common;
-using Lanlavik.Porc.Common.Enums;
 using Lanlavik.Porc.Common.DefaultValues;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Common.Views;

@@ -116,7 +116,7 @@ namespace Lanlavik.Porc.Core.Breeding
 
                     // Sows that became productive after the end of the period add nothing, and
                     // this also keeps the day count from going negative.
-                    if (realStartDate.IsLessThanOrEqualTo(v.EndDate, DateComparisonType.Date))
+                    if (realStartDate.IsLessThanOrEqualTo(v.EndDate, DateComparisonType.DateOnly))
                     {
                         // Days the sow counted in the period, from the later of StartDate and her
                         // real start to the earlier of EndDate and her exit date. One day is added
@@ -124,7 +124,7 @@ namespace Lanlavik.Porc.Core.Breeding
                         // sow with no exit date adds no extra day.
                         int days = PODateHelper.Min(v.EndDate, v.OutputDate.GetValueOrDefault(DateTime.MaxValue))
                             .Subtract(PODateHelper.Max(v.StartDate, realStartDate.GetValueOrDefault(DateTime.MinValue))).Days
-                            + (v.OutputDate.HasValue && v.OutputDate.IsGreaterThan(v.EndDate, DateComparisonType.Date) ? 1 : 0);
+                            + (v.OutputDate.HasValue && v.OutputDate.IsGreaterThan(v.EndDate, DateComparisonType.DateOnly) ? 1 : 0);
                         toReturnInt += days;
                     }
                 }

@@ -1,6 +1,5 @@
 using Lanlavik.Data;
 using Lanlavik.Porc.Core.Breeding.SowsGroups;
-using Lanlavik.Porc.Core.Contracts.Common;
 using Lanlavik.Progiciel.ServiceModel;
 using Lanlavik.ServiceModel;
 using System;

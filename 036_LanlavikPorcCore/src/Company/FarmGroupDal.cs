@@ -5,7 +5,6 @@ using Lanlavik.Data;
 using Lanlavik.Data.SqlClient;
 using Lanlavik.Porc.Common;
 using Lanlavik.Porc.Common.DefaultValues;
-using Lanlavik.Porc.Core.Company.Properties;
 using Lanlavik.Porc.Core.Administration.Delegations;
 using Lanlavik.Porc.Core.Common.Views;
 using Lanlavik.Porc.Core.Common.Reports;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Lanlavik.Data;
 using Lanlavik.Porc.Common;
 using Lanlavik.Porc.Core.Common;
-using Lanlavik.Porc.Core.Company.Properties;
 using Lanlavik.Progiciel.Data.Licence;
 using Lanlavik.Progiciel.ServiceModel;
 

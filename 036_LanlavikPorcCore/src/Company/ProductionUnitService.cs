@@ -6,11 +6,9 @@ using System.Xml.Serialization;
 using Lanlavik.Data;
 using Lanlavik.ServiceModel;
 using Lanlavik.Porc.Core.Common;
-using Lanlavik.Porc.Core.Enums;
 using Lanlavik.Porc.Common;
 using Lanlavik.Progiciel.ServiceModel;
 using Lanlavik.Porc.Core.Thirds;
-using Lanlavik.Porc.Core.Rules.Company;
 using Lanlavik.Porc.Core.Common.Preferences;
 
 namespace Lanlavik.Porc.Core.Company

@@ -4,10 +4,8 @@ using System.Linq;
 using Lanlavik.Data;
 using Lanlavik.Data.SqlClient;
 using Lanlavik.Porc.Common;
-using Lanlavik.Porc.Common.Entities;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Thirds;
-using Lanlavik.Porc.Core.Contracts.Thirds;
 
 namespace Lanlavik.Porc.Core.Company
 {

@@ -2,18 +2,13 @@ using System;
 using System.Collections.Generic;
 
 using Lanlavik.Data;
-using Lanlavik.Data.Access;
 using Lanlavik.Diagnostics;
 using Lanlavik.Progiciel;
 using Lanlavik.Progiciel.Data.Licence;
 using Lanlavik.Progiciel.ServiceModel;
 using Lanlavik.ServiceModel;
-using Lanlavik.ServiceModel.DataContracts;
-using Lanlavik.ServiceModel.FaultContracts;
 using Lanlavik.ServiceModel.Web;
 
-using Lanlavik.Porc.Common.Farms;
-using Lanlavik.Porc.Common.Networks;
 using Lanlavik.Porc.Core.BusinessErrorKindsCore;
 using Lanlavik.Porc.Core.Thirds;
 

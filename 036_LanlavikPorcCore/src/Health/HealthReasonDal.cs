@@ -7,7 +7,6 @@ using Lanlavik.Data;
 using Lanlavik.Data.SqlClient;
 using Lanlavik.Porc.Common;
 using Lanlavik.Porc.Core.Common.Repositories;
-using Lanlavik.Porc.Core.Common.Articles;
 
 namespace Lanlavik.Porc.Core.Health
 {

@@ -6,25 +6,16 @@ using System.Collections.Concurrent;
 using System.Globalization;
 
 using Lanlavik.Data;
-using Lanlavik.Data.Access;
 using Lanlavik.Diagnostics;
-using Lanlavik.Diagnostics.Settings;
 using Lanlavik.Progiciel;
 using Lanlavik.Progiciel.Data;
 using Lanlavik.Progiciel.Data.Treatment;
 using Lanlavik.Progiciel.ServiceModel;
 using Lanlavik.ServiceModel;
-using Lanlavik.ServiceModel.DataContracts;
-using Lanlavik.ServiceModel.FaultContracts;
 using Lanlavik.ServiceModel.Web;
 using Lanlavik.Porc.Core.BusinessErrorKindsCore;
 
-using Lanlavik.Porc.Common.SetCountryPO;
 using Lanlavik.Porc.Common;
-using Lanlavik.Porc.Common.Mobility;
-using Lanlavik.Porc.Common.JSON;
-using Lanlavik.Porc.Common.Networks;
-using Lanlavik.Porc.Common.SetSpecification;
 using Lanlavik.Porc.Common.Tasks;
 using Lanlavik.Porc.Core.Common.TreatmentReports;
 using Lanlavik.Porc.Core.Mobility.ReceiveFromMobile;
@@ -32,9 +23,6 @@ using Lanlavik.Progiciel.Task;
 
 
 using Lanlavik.Data.Task;
-using Lanlavik.Progiciel.Membership;
-using Lanlavik.Porc.Common.SetCalendarDay;
-using Lanlavik.Porc.Common.SetProductionUnit;
 
 
 namespace Lanlavik.Porc.Core.Mobility

@@ -2,9 +2,7 @@ namespace Lanlavik.Porc.Core.Mobility
 {
     using System;
     using System.Collections.Generic;
-    using Lanlavik.Porc.Core.Common.Outputs;
     using Lanlavik.Porc.Common;
-    using Lanlavik.Porc.Common.Cache;
     using IC = Lanlavik.Porc.Core.Contracts.Breeding.Covering;
     using B = Lanlavik.Porc.Core.Contracts.Breeding.Boars;
     using OLD_BF = Lanlavik.Porc.Core.Contracts.Breeding.Farrowing;
@@ -20,7 +18,6 @@ namespace Lanlavik.Porc.Core.Mobility
     using Lanlavik.Porc.Core.Common;
     using Lanlavik.Porc.Core.Mobility.SendToMobile.Breeding;
     using Lanlavik.Data;
-    using Localizations;
 
     internal static partial class MobileSyncDal
     {

@@ -8,7 +8,6 @@ namespace Lanlavik.Porc.Core.Mobility
     using Lanlavik.Data.SqlClient;
     using Lanlavik.Porc.Common;
     using Lanlavik.Porc.Core.Breeding;
-    using Lanlavik.Porc.Core.Breeding.Remarks;
     using Lanlavik.Porc.Core.Common;
     using Lanlavik.Porc.Core.Common.Remarks;
     using Lanlavik.Porc.Core.Mobility.SendToMobile.Breeding;

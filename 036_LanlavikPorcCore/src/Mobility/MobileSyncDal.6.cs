@@ -10,7 +10,6 @@ using Lanlavik.Data;
 using Lanlavik.Data.SqlClient;
 using Lanlavik.Porc.Common;
 using Lanlavik.Porc.Core.Company;
-using Lanlavik.Porc.Core.InternalContracts;
 using Lanlavik.Porc.Core.Mobility.ReceiveFromMobile.Breeding;
 using Lanlavik.Porc.Core.Mobility.ReceiveFromMobile.Genetic;
 using Lanlavik.Porc.Core.Mobility.SendToMobile.Genetic;

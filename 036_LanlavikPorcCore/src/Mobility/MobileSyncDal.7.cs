@@ -1,9 +1,7 @@
 using Lanlavik.Data;
-using Lanlavik.Data.Collections;
 using Lanlavik.Data.SqlClient;
 using Lanlavik.Porc.Common;
 using Lanlavik.Porc.Core.Breeding;
-using Lanlavik.Porc.Core.Mobility.ExchangeOperations;
 using Lanlavik.Porc.Core.Mobility.ReceiveFromMobile.Breeding;
 using Microsoft.SqlServer.Server;
 using System;

@@ -13,32 +13,18 @@ using Lanlavik.ServiceModel;
 using Lanlavik.Progiciel.Data.Licence;
 
 using Lanlavik.Porc.Common;
-using Lanlavik.Porc.Common.Administration;
-using Lanlavik.Porc.Common.Settings.Planning;
 using Lanlavik.Porc.Core.Administration;
-using Lanlavik.Porc.Core.AutomaticModules.Task;
 using Lanlavik.Porc.Core.Breeding;
-using Lanlavik.Porc.Core.Breeding.ProductionUnits;
-using Lanlavik.Porc.Core.Breeding.Settings;
-using Lanlavik.Porc.Core.CheckLists;
-using Lanlavik.Porc.Core.Common.Settings.Planning;
 using Lanlavik.Porc.Core.Health.Inputs.BreederHealthTreatments;
 using Lanlavik.Porc.Core.Health.Inputs.PigletHealthTreatments;
 using Lanlavik.Porc.Core.Company;
 using Lanlavik.Porc.Core.Mobility.SendToMobile.Breeding;
-using Lanlavik.Porc.Core.Planning;
-using Lanlavik.Porc.Core.ProductionRecovering;
 using Lanlavik.Porc;
-using Lanlavik.Porc.Core.Breeding.Livestock;
 
 using Lanlavik.Porc.Core.Mobility.ReceiveFromMobile;
 using Lanlavik.Porc.Core.Mobility.ReceiveFromMobile.Breeding;
-using Lanlavik.Porc.Core.Mobility.ReceiveFromMobile.PorcPro;
-using Lanlavik.Porc.Core.Mobility.SendToMobile.Metrics;
-using Lanlavik.Porc.Core.Routines;
 
 using SMM = Lanlavik.Porc.Core.Mobility.SendToMobile.Metrics;
-using Lanlavik.Porc.Core.Breeding.PhysicalCounting;
 
 
 using ReceiveMBBReceptionDeclaration = Lanlavik.Porc.Core.Mobility.ReceiveFromMobile.Breeding.MobileBreedingReceptionDeclaration;

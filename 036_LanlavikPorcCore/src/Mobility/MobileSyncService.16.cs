@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Lanlavik.Data;
 using Lanlavik.Porc.Common;
-using Lanlavik.Porc.Core.ExternalContracts;
 using Lanlavik.Porc.Core.Genetic.Inputs.Tattooings;
 using Lanlavik.Porc.Core.Mobility.ReceiveFromMobile;
 using Lanlavik.Porc.Core.Mobility.ReceiveFromMobile.Genetic;

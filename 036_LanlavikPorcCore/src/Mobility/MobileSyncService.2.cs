@@ -14,8 +14,6 @@ using Lanlavik.Data;
 using Lanlavik.Data.Internal;
 using Lanlavik.Diagnostics;
 using Lanlavik.Porc.Common;
-using Lanlavik.Porc.Common.Administration;
-using Lanlavik.Porc.Common.JSON;
 using Lanlavik.Porc.Core.Administration;
 using Lanlavik.Porc.Core.BusinessErrorKindsCore;
 using Lanlavik.Porc.Core.Breeding;
@@ -24,27 +22,14 @@ using Lanlavik.Porc.Core.Common.Preferences;
 using Lanlavik.Porc.Core.Common.Specifications;
 using Lanlavik.Porc.Core.Company;
 using Lanlavik.Porc.Core.Mobility.SendToMobile;
-using Lanlavik.Porc.Core.Mobility.SendToMobile.Barn;
 using Lanlavik.Porc.Core.Mobility.SendToMobile.Breeding;
-using Lanlavik.Porc.Core.Mobility.SendToMobile.Feed;
-using Lanlavik.Porc.Core.Mobility.SendToMobile.Feed.FeedCircuit;
-using Lanlavik.Porc.Core.Mobility.SendToMobile.Feed.FeedManagementAnimal;
-using Lanlavik.Porc.Core.Mobility.SendToMobile.Feed.FeedMonitoringM1;
-using Lanlavik.Porc.Core.Mobility.SendToMobile.Feed.FeedStock;
 using Lanlavik.Porc.Core.Mobility.SendToMobile.Genetic;
 using Lanlavik.Porc.Core.Mobility.SendToMobile.Health;
-using Lanlavik.Porc.Core.Rules.Mobility;
 using Lanlavik.Progiciel.Data.Domain;
 using Lanlavik.Progiciel.ServiceModel;
 using Lanlavik.ServiceModel;
 using Lanlavik.ServiceModel.Configuration;
-using Lanlavik.ServiceModel.Exceptions;
 using Lanlavik.ServiceModel.Web;  
-using Lanlavik.Porc.Core.Mobility.SendToMobile.PigFlow.PigFlowWorkPlan;
-using Lanlavik.Porc.Core.Mobility.SendToMobile.PigFlow.PigFlow;
-using Lanlavik.Porc.Core.Breeding.EventLabels;
-using Lanlavik.Porc.Core.Mobility.SendToMobile.StockBreeding;
-using Lanlavik.Porc.Core.Mobility.SendToMobile.ElectronicIdentification;
 
 #endregion
 

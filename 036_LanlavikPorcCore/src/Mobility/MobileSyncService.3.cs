@@ -8,13 +8,8 @@ using System.Net;
 using Lanlavik.Data;
 using Lanlavik.Data.Task;
 using Lanlavik.Diagnostics;
-using Lanlavik.Performance;
 using Lanlavik.Porc.Common;
-using Lanlavik.Porc.Common.Preferences;
-using Lanlavik.Porc.Common.Services;
 using Lanlavik.Porc.Common.Tasks;
-using Lanlavik.Porc.Core.Common.Breeders;
-using Lanlavik.Porc.Core.Common.Lists;
 using Lanlavik.Porc.Core.Common.Tasks;
 using Lanlavik.Porc.Core.Health.Lists;
 using Lanlavik.Porc.Core.Health.Preferences;
@@ -26,12 +21,8 @@ using Lanlavik.Progiciel.ServiceModel;
 using Lanlavik.ServiceModel;
 using Lanlavik.ServiceModel.Web;
 using System.Globalization;
-using Lanlavik.Porc.Core.Mobility.SendToMobile.Breeding.Lists;
 using Lanlavik.Porc.Core.Common.Preferences;
 using Lanlavik.Porc.Core.Mobility.Health;
-using Lanlavik.Porc.Core.Mobility.SendToMobile.Production.Lists;
-using Lanlavik.Porc.Core.Production.Lists;
-using Lanlavik.Porc.Core.Common.ThirdLists;
 using Lanlavik.Porc.Core.Health;
 using BreedingData = Lanlavik.Porc.Core.Mobility.SendToMobile.Breeding.BreedingData;
 using SendToMobile = Lanlavik.Porc.Core.Mobility.SendToMobile;
@@ -240,7 +231,7 @@ namespace Lanlavik.Porc.Core.Mobility
                     {
                         lastSanitoryTreatmentDates.Add(breedingHealthTreatment.LivestockId, breedingHealthTreatment.TreatmentDate);
                     }
-                    else if (DateHelper.IsLessThan(lastSanitoryTreatmentDate, breedingHealthTreatment.TreatmentDate, DateComparisonType.Date))
+                    else if (DateHelper.IsLessThan(lastSanitoryTreatmentDate, breedingHealthTreatment.TreatmentDate, DateComparisonType.DateOnly))
                     {
                         lastSanitoryTreatmentDates[breedingHealthTreatment.LivestockId] = breedingHealthTreatment.TreatmentDate;
                     }
@@ -258,7 +249,7 @@ namespace Lanlavik.Porc.Core.Mobility
                         {
                             sanitoryTreatmentEndDates.Add(breedingHealthTreatment.LivestockId, sanitoryTreatmentEndDate);
                         }
-                        else if (DateHelper.IsLessThan(currentSanitoryTreatmentEndDate, sanitoryTreatmentEndDate, DateComparisonType.Date))
+                        else if (DateHelper.IsLessThan(currentSanitoryTreatmentEndDate, sanitoryTreatmentEndDate, DateComparisonType.DateOnly))
                         {
                             sanitoryTreatmentEndDates[breedingHealthTreatment.LivestockId] = sanitoryTreatmentEndDate;
                         }

@@ -3,7 +3,6 @@ using Lanlavik.ServiceModel;
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Porc.Core.Mobility.SendToMobile.Breeding;
-using Lanlavik.Porc.Core.ExternalContracts;
 using System;
 using System.Collections.Generic;
 using System.Globalization;

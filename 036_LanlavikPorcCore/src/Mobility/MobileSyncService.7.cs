@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 
-using Lanlavik.Porc.Core.Common.Services;
 using Lanlavik.Porc.Core.Mobility.SendToMobile;
 
 namespace Lanlavik.Porc.Core.Mobility

@@ -10,9 +10,7 @@ using System.Web;
 using System.Web.Script.Serialization;
 using Lanlavik.Data;
 using Lanlavik.Data.Internal;
-using Lanlavik.Progiciel.Common.JSON;
 using Lanlavik.Progiciel.Data.Domain;
-using Lanlavik.Progiciel.Services.Authentication;
 using Lanlavik.Progiciel.Startup;
 using Lanlavik.ServiceModel;
 using Lanlavik.ServiceModel.Configuration;
@@ -20,7 +18,6 @@ using Lanlavik.ServiceModel.Web;
 using Lanlavik.Porc.Core.Administration;
 using Lanlavik.Diagnostics;
 using Lanlavik.Porc.Common;
-using Lanlavik.Porc.Common.JSON;
 using System.ServiceModel.Web;
 using System.Web.Hosting;
 

@@ -3,9 +3,7 @@ using System.Globalization;
 using System.Net;
 using System.ServiceModel.Web;
 using Lanlavik.Porc.Core.Thirds;
-using Lanlavik.Porc.Core.ExternalContracts;
 using Lanlavik.Porc.Core.Monitoring;
-using Lanlavik.Porc.Core.Monitoring.Contracts;
 using Lanlavik.Progiciel;
 using Lanlavik.Progiciel.ServiceModel;
 

@@ -7,9 +7,6 @@ using System.Linq;
 using Lanlavik.Data;
 using Lanlavik.Data.SqlClient;
 using Lanlavik.Porc.Common;
-using Lanlavik.Porc.Common.BusinessError;
-using Lanlavik.Porc.Common.BusinessProcess;
-using Lanlavik.Porc.Common.Internals;
 using Lanlavik.Porc.Core.Breeding.Inputs.ArtificialWeanings;
 using Microsoft.SqlServer.Server;
 

@@ -1,7 +1,6 @@
 using Lanlavik.Data;
 using Lanlavik.Data.SqlClient;
 using Lanlavik.Porc.Common;
-using Lanlavik.Porc.Common.JSON;
 using Lanlavik.Porc.Core.Administration;
 using Lanlavik.Porc.Core.Breeding.Batches;
 using Lanlavik.Porc.Core.Breeding.NursingRobots;
@@ -26,7 +25,6 @@ using System.Text;
 using System.Web.Script.Serialization;
 using System.Diagnostics.CodeAnalysis;
 using Lanlavik.Progiciel.ServiceModel;
-using Lanlavik.Porc.Core.Breeding.PigletValorization;
 using Lanlavik.Diagnostics;
 
 namespace Lanlavik.Porc.Core.Breeding.ExportToGrowFinish

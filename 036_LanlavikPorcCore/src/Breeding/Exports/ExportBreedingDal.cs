@@ -1198,8 +1198,8 @@ namespace Lanlavik.Porc.Core.Breeding.Exports
                                     // on or before MinOutputDate or DataSinceDate, compared by
                                     // day. Boars that served a sow are always kept.
                                     if ((parameter.OnlyPresentBreeder && breeder.Output != null) ||
-                                        (parameter.MinOutputDate.HasValue && breeder.Output != null && breeder.Output.EventDate.IsLessThanOrEqualTo(parameter.MinOutputDate.Value, DateComparisonType.Day)) ||
-                                        (parameter.DataSinceDate.HasValue && breeder.Output != null && breeder.Output.EventDate.IsLessThanOrEqualTo(parameter.DataSinceDate.Value, DateComparisonType.Day)))
+                                        (parameter.MinOutputDate.HasValue && breeder.Output != null && breeder.Output.EventDate.IsLessThanOrEqualTo(parameter.MinOutputDate.Value, DateComparisonType.DateOnly)) ||
+                                        (parameter.DataSinceDate.HasValue && breeder.Output != null && breeder.Output.EventDate.IsLessThanOrEqualTo(parameter.DataSinceDate.Value, DateComparisonType.DateOnly)))
                                     {
                                         result.Value.ProductionUnitBreeders[productionUnitId].Remove(breeder.Id);
                                     }

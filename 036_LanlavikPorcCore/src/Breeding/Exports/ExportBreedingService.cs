@@ -6,7 +6,6 @@ using Lanlavik.Data;
 using Lanlavik.Data.SqlClient;
 using Lanlavik.Data.Task;
 using Lanlavik.Diagnostics;
-using Lanlavik.IO.Ionic.Zlib;
 using Lanlavik.Porc.Common;
 using Lanlavik.Porc.Common.DefaultValues;
 using Lanlavik.Porc.Common.Tasks;

@@ -7,7 +7,6 @@ using Lanlavik.Progiciel.Data.PostalAddress;
 using Lanlavik.Progiciel.ServiceModel;
 using Lanlavik.Porc.Common.DefaultValues;
 using Lanlavik.Porc.Core.Breeding.Preferences;
-using Lanlavik.Porc.Core.Breeding.Referentials.Specifications;
 using Lanlavik.Porc.Core.Common.Preferences;
 using Lanlavik.Porc.Core.Thirds;
 using System.Globalization;

@@ -2,7 +2,6 @@
 
 using Lanlavik.Data;
 using Lanlavik.Porc.Common;
-using Lanlavik.Porc.Core.Business;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Common.Repositories;
 using Lanlavik.ServiceModel;

@@ -11,7 +11,6 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
     using System.Data.SqlClient;
     using System.Globalization;
     using System.Linq;
-    using IW.ServiceModel;
     using Data = global::Lanlavik.Data;
 
     #region Documentation

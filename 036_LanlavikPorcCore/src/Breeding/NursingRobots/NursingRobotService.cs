@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Lanlavik.Data;
-using Lanlavik.Porc.Common.Contracts;
 using Lanlavik.Porc.Core.Breeding.NursingRobots;
 using Lanlavik.Progiciel.ServiceModel;
 using Lanlavik.ServiceModel;

@@ -41,7 +41,7 @@ namespace Lanlavik.Porc.Core.Breeding.Repositories
             }
 
             // compare EndOfUse
-            if (DateHelper.ComparesDates(x.EndOfUse, y.EndOfUse, DateComparisonType.Day) != 0)
+            if (DateHelper.ComparesDates(x.EndOfUse, y.EndOfUse, DateComparisonType.DateOnly) != 0)
             {
                 result.IsEqual = false;
                 result.Differences.Add(new Difference() { PropertyName = "EndOfUse", OldValue = x.EndOfUse, NewValue = y.EndOfUse });

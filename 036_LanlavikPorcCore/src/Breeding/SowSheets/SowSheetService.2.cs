@@ -5,24 +5,18 @@ using Lanlavik.Data;
 using Lanlavik.Porc.Core.Breeding.Lists;
 using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Porc.Core.Company;
-using Lanlavik.Porc.Core.Company.Batches;
 using Lanlavik.Porc.Core.Health.Inputs.BreederHealthTreatments;
 using Lanlavik.Porc.Core.Health.Inputs.PigletHealthTreatments;
 using Lanlavik.Porc.Core.Thirds;
 using Lanlavik.Progiciel.ServiceModel;
 using Lanlavik.ServiceModel;
 using Lanlavik.Porc.Core.Breeding.SowsGroups;
-using Lanlavik.Porc.Core.Breeding.Careers;
-using Lanlavik.Porc.Core.Thirds.Lists;
 using Lanlavik.Reporting;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Common.Localizations;
 using Lanlavik.Porc.Common;
 using Lanlavik.Porc.Core.Common.Preferences;
 using Lanlavik.Porc.Core.Common.Remarks;
-using Lanlavik.Porc.Core.Breeding.Reporting;
-using Lanlavik.Porc.User.Preferences;
-using Lanlavik.Porc.Core.Breeding.Activities;
 
 
 

@@ -775,7 +775,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
                         // If a saved event of a later parity falls on or after the last event's
                         // date, that later cycle governs the sow's location and the pen is left
                         // unchanged.
-                        var futureEvent = sowsheet.BreedingEvents.FirstOrDefault(item => item.EventDate.IsGreaterThanOrEqualTo(lastEvent.EventDate, DateComparisonType.Date) && item.Parity > lastEvent.Parity);
+                        var futureEvent = sowsheet.BreedingEvents.FirstOrDefault(item => item.EventDate.IsGreaterThanOrEqualTo(lastEvent.EventDate, DateComparisonType.DateOnly) && item.Parity > lastEvent.Parity);
                         if (futureEvent == null)
                         {
                             productionUnitIdentity = sowsheet.ProductionUnitIdentities.FirstOrDefault(item => item.ProductionUnitId.IsEqual(lastEvent.ProductionUnitId));
@@ -967,8 +967,8 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
                             #region Vérifecation de la période de lactation
                             // A treatment outside its own period's dates, or whose period no
                             // longer exists, is reassigned to whichever period contains its date.
-                            if (activeLactationPeriod == null || healthTreatment.TreatmentDate.IsLessThan(activeLactationPeriod.StartDate, DateComparisonType.Date)
-                                                      || healthTreatment.TreatmentDate.IsGreaterThan(activeLactationPeriod.EndDate, DateComparisonType.Date))
+                            if (activeLactationPeriod == null || healthTreatment.TreatmentDate.IsLessThan(activeLactationPeriod.StartDate, DateComparisonType.DateOnly)
+                                                      || healthTreatment.TreatmentDate.IsGreaterThan(activeLactationPeriod.EndDate, DateComparisonType.DateOnly))
                             {
                                 DateTime treatmentDate = healthTreatment.TreatmentDate.Value;
 

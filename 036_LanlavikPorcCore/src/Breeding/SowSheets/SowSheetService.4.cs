@@ -1,13 +1,8 @@
 using Lanlavik;
 using Lanlavik.Data;
-using Lanlavik.Data.DataTable;
 using Lanlavik.Data.SqlClient;
 using Lanlavik.Porc.Common;
 using Lanlavik.Porc.Core.Breeding;
-using Lanlavik.Porc.Core.Breeding.FarrowingPathRules;
-using Lanlavik.Porc.Core.Breeding.PreWeanings;
-using Lanlavik.Porc.Core.Breeding.Sows;
-using Lanlavik.Porc.Core.Breeding.Weanings;
 using Lanlavik.Porc.Core.Health.Inputs.BreederHealthTreatments;
 using Lanlavik.Porc.Core.Health.Inputs.PigletHealthTreatments;
 using Lanlavik.Progiciel.ServiceModel;

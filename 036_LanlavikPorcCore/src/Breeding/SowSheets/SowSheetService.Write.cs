@@ -1,21 +1,17 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Lanlavik.Contracts;
 using Lanlavik.Data;
 using Lanlavik.Data.SqlClient;
 using Lanlavik.ServiceModel;
 using Lanlavik.Porc.Common;
 using Lanlavik.Porc.Core.Breeding;
-using Lanlavik.Porc.Core.Breeding.Alerts;
 using Lanlavik.Porc.Core.Breeding.Batches;
 using Lanlavik.Porc.Core.Breeding.Reports;
 using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Porc.Core.Breeding.Utils.CareerIntegrities;
 using Lanlavik.Porc.Core.Common;
-using Lanlavik.Porc.Core.Common.Entities.AccessRights;
 using Lanlavik.Porc.Core.Common.Preferences;
-using Lanlavik.Porc.Core.Companies;
 
 namespace Lanlavik.Porc.Core.Breeding.SowSheets
 {

@@ -7,32 +7,15 @@ using Lanlavik;
 using Lanlavik.Data;
 using Lanlavik.Resources;
 using Lanlavik.ServiceModel;
-using Lanlavik.ServiceModel.Behaviors;
-using Lanlavik.ServiceModel.Connection;
-using Lanlavik.ServiceModel.Events;
 using Lanlavik.Progiciel.ServiceModel;
 using Lanlavik.Porc.Core;
 using Lanlavik.Porc.Core.Breeding;
-using Lanlavik.Porc.Core.Breeding.BreedingUnits;
-using Lanlavik.Porc.Core.Breeding.BreedingUnits.Inputs;
 using Lanlavik.Porc.Core.Breeding.Inputs.Entries;
-using Lanlavik.Porc.Core.Breeding.Inputs.LocationProperties;
-using Lanlavik.Porc.Core.Breeding.Inputs.Replacements;
-using Lanlavik.Porc.Core.Breeding.PortFolios;
-using Lanlavik.Porc.Core.Breeding.Productions;
-using Lanlavik.Porc.Core.Breeding.Productions.Inputs;
 using Lanlavik.Porc.Core.Breeding.SowSheets;
-using Lanlavik.Porc.Core.Breeding.SowSheets.Spi;
 using Lanlavik.Porc.Core.Breeding.SowsGroups;
-using Lanlavik.Porc.Core.Common.RemarkModels;
-using Lanlavik.Porc.Core.Common.Listings;
-using Lanlavik.Porc.Core.Common.Listings.Descriptors;
 using Lanlavik.Porc.Core.Common.Remarks;
 using Lanlavik.Porc.Core.Genetic.Inputs.Tattooings;
-using Lanlavik.Porc.Core.Organization.Jobs;
 using Lanlavik.Porc.Core.Thirds;
-using Lanlavik.Porc.Core.Thirds.Addresses;
-using Lanlavik.Porc.Core.Thirds.Persons.Players;
 
 namespace Lanlavik.Porc.Core.Breeding.SowSheets
 {

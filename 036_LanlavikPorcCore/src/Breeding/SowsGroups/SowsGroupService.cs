@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using Lanlavik.Data;
 using Lanlavik.Porc.Common;
 using Lanlavik.Porc.Core.Breeding.Inputs.Entries;
-using Lanlavik.Porc.Core.Breeding.Outputs.Discards;
-using Lanlavik.Porc.Core.Sow;
 using Lanlavik.Progiciel.ServiceModel;
 using Lanlavik.ServiceModel;
 

@@ -11,9 +11,6 @@ namespace Lanlavik.Porc.Core.Common.Partnerships
     using Lanlavik.Porc.Common.Tasks;
     using Lanlavik.Porc.Core.Administration;
     using Lanlavik.Porc.Core.Company;
-    using Lanlavik.Porc.Core.Contracts;
-    using Lanlavik.Porc.Core.Entities;
-    using Lanlavik.Porc.Core.Rules;
     using Lanlavik.Progiciel.ServiceModel;
     using Lanlavik.Progiciel.Task;
     using Lanlavik.ServiceModel;

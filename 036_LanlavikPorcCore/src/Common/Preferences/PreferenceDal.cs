@@ -2,8 +2,6 @@ using Lanlavik.Data;
 using Lanlavik.Porc.Common;
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Breeding.Preferences;
-using Lanlavik.Porc.Core.Entities;
-using Lanlavik.Porc.Core.Rules;
 using Lanlavik.Porc.Core.Common;
 using System;
 using System.Collections.Generic;

@@ -4,9 +4,7 @@ using System.Linq;
 using System.ServiceModel;
 
 using Lanlavik.Data;
-using Lanlavik.Data.Extension;
 using Lanlavik.Porc.Common;
-using Lanlavik.Porc.Common.Administration;
 using Lanlavik.Porc.Core.Administration;
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Breeding.Batches;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using Lanlavik.Data;
-using Lanlavik.Data.Internal.Extension;
 using Lanlavik.Porc.Common.DefaultValues;
 using Lanlavik.Porc.Core.Common.Repositories;
 using Lanlavik.Progiciel.ServiceModel;

@@ -6,7 +6,6 @@ namespace Lanlavik.Porc.Core.Common.Remarks
 	using Lanlavik.Data;
 	using Lanlavik.Data.SqlClient;
 	using Lanlavik.Porc.Common;
-	using Lanlavik.Porc.Common.Resources;
 	using Lanlavik.Porc.Core.Common;
 	using Lanlavik.Porc.Core.Common.Repositories;
 

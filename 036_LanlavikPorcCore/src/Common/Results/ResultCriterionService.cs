@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.ServiceModel;
 using Lanlavik.Data;
-using Lanlavik.Data.Collections;
 using Lanlavik.ServiceModel;
 
 namespace Lanlavik.Porc.Core.Common.Results

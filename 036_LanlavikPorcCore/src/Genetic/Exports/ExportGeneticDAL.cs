@@ -2,7 +2,6 @@ using Lanlavik.Data;
 using Lanlavik.Data.SqlClient;
 using Lanlavik.Porc.Common;
 using Lanlavik.Porc.Core.Breeding;
-using Lanlavik.Porc.Core.ThirdActors;
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -6,13 +6,10 @@ namespace Lanlavik.Porc.Core.Genetic.Exports
     using Lanlavik.Data.Task;
     using Lanlavik.Diagnostics;
     using Lanlavik.IO;
-    using Lanlavik.IO.Ionic.Zlib;
     using Lanlavik.Porc;
     using Lanlavik.Porc.Common;
     using Lanlavik.Porc.Common.DefaultValues;
-    using Lanlavik.Porc.Common.ExportDatas;
     using Lanlavik.Porc.Common.Tasks;
-    using Lanlavik.Porc.Common.TreatmentReports;
     using Lanlavik.Porc.Core;
     using Lanlavik.Porc.Core.Breeding;
     using Lanlavik.Porc.Core.Breeding.Boars;
@@ -22,14 +19,12 @@ namespace Lanlavik.Porc.Core.Genetic.Exports
     using Lanlavik.Porc.Core.Common.TreatmentReports;
     using Lanlavik.Porc.Core.Company;
     using Lanlavik.Porc.Core.Thirds;
-    using Lanlavik.Porc.ExternalContracts.Common;
     using Lanlavik.Progiciel.Data;
     using Lanlavik.Progiciel.Data.Licence;
     using Lanlavik.Progiciel.Data.Treatment;
     using Lanlavik.Progiciel.ServiceModel;
     using Lanlavik.Progiciel.Task;
     using Lanlavik.Progiciel.Treatment;
-    using Lanlavik.Runtime.Serialization;
     using Lanlavik.ServiceModel;
     using Lanlavik.ServiceModel.Configuration;
     using Lanlavik.ServiceModel.Streaming;

@@ -6,18 +6,8 @@ using Lanlavik.Data;
 using Lanlavik.ServiceModel;
 using Lanlavik.Progiciel.ServiceModel;
 using Lanlavik.Porc.Core.Breeding.Lists;
-using Lanlavik.Porc.Core.Common.Lists;
-using Lanlavik.Porc.Common.Rules;
-using Lanlavik.Porc.Common.Rules.Lists;
-using Lanlavik.Porc.Core.Rules.Repositories;
-using Lanlavik.Porc.Core.Rules.Breeding.Lists;
-using Lanlavik.Porc.Core.Rules.Lists.CrossBreeds;
 using Lanlavik.Porc.Core.Common.Repositories;
-using Lanlavik.Porc.Common.Rules.Repositories;
-using Lanlavik.Porc.Core.Breeding.FeedingPlans;
-using Lanlavik.Porc.Core.Common.Rules;
 using Lanlavik.Porc.Core.Breeding.Preferences;
-using Lanlavik.Porc.Core.Rules.Breeding.Preferences;
 using Lanlavik.Porc.Core.Common.Preferences;
 
 #endregion

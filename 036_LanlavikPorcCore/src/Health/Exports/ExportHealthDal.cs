@@ -549,7 +549,7 @@ namespace Lanlavik.Porc.Core.Health.Exports
                         // Only deaths dated on or before the treatment day, compared by date and
                         // ignoring time, reduce the count. Deaths later that day still count, and
                         // deaths with no date or no number are ignored.
-                        if (mortality.Number.HasValue && DateHelper.IsLessThanOrEqualTo(mortality.Date, pigletTreatment.TreatmentDate, DateComparisonType.Date))
+                        if (mortality.Number.HasValue && DateHelper.IsLessThanOrEqualTo(mortality.Date, pigletTreatment.TreatmentDate, DateComparisonType.DateOnly))
                         {
                             pigletNumber -= mortality.Number.Value;
                         }
@@ -580,7 +580,7 @@ namespace Lanlavik.Porc.Core.Health.Exports
                 {
                     if (mortality.Date.HasValue)
                     {
-                        if (mortality.Number.HasValue && DateHelper.IsLessThanOrEqualTo(mortality.Date, pigletTreatment.TreatmentDate, DateComparisonType.Date))
+                        if (mortality.Number.HasValue && DateHelper.IsLessThanOrEqualTo(mortality.Date, pigletTreatment.TreatmentDate, DateComparisonType.DateOnly))
                         {
                             pigletNumber -= mortality.Number.Value;
                         }
@@ -593,7 +593,7 @@ namespace Lanlavik.Porc.Core.Health.Exports
             // 8.
             if (farrowing.PartialWeaningDate.HasValue)
             {
-                if (farrowing.PartialWeanedBy.HasValue && DateHelper.IsLessThanOrEqualTo(farrowing.PartialWeaningDate, pigletTreatment.TreatmentDate, DateComparisonType.Date))
+                if (farrowing.PartialWeanedBy.HasValue && DateHelper.IsLessThanOrEqualTo(farrowing.PartialWeaningDate, pigletTreatment.TreatmentDate, DateComparisonType.DateOnly))
                 {
                     pigletNumber -= farrowing.PartialWeanedBy.Value;
                 }

@@ -5,7 +5,6 @@ namespace Lanlavik.Porc.Core.Health.Lists
     using System.Linq;
     using System.ServiceModel;
     using Lanlavik.Data;
-    using Lanlavik.Data.Flow;
     using Lanlavik.Porc;
     using Lanlavik.Porc.Common;
     using Lanlavik.Porc.Core.Breeding;
@@ -17,14 +16,10 @@ namespace Lanlavik.Porc.Core.Health.Lists
     using Lanlavik.Porc.Core.Health.Inputs.BreederHealthTreatments;
     using Lanlavik.Porc.Core.Health.Inputs.PigletHealthTreatments;
     using Lanlavik.Porc.Core.Health.Projections;
-    using Lanlavik.Porc.Core.Health.Purchases;
-    using Lanlavik.Porc.Core.Health.Resources;
-    using Lanlavik.Porc.Core.Health.Resources.Contracts;
     using Lanlavik.Porc.Core.Breeding.Lists;
     using Lanlavik.Porc.Core.Breeding.PigletMortalityValues;
     using Lanlavik.Porc.Core.Breeding.SowsGroups;
     using Lanlavik.Porc.Core.Health.Inputs;
-    using Lanlavik.Porc.Core.Stocks.Resources;
     using Lanlavik.Progiciel.Data.Licence;
     
     

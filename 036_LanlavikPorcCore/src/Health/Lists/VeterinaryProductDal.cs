@@ -1,7 +1,6 @@
 using Lanlavik.Data;
 using Lanlavik.Porc.Core.BusinessErrorKindsCore;
 using Lanlavik.Porc.Core.Common.Repositories;
-using Lanlavik.Porc.Core.Rules.Health;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -1,11 +1,6 @@
 using System;
-using Lanlavik.Porc.Core.Entities.Common;
 using Lanlavik.Porc.Common;
-using Lanlavik.Porc.Core.Contracts;
-using Lanlavik.Porc.Core.ExternalContracts.Import;
-using Lanlavik.Porc.Common.Services;
 using System.Diagnostics.Contracts;
-using Lanlavik.Porc.Core.Entities.Repository;
 using Lanlavik.Porc.Core.Health.Repositories.Imports;
 namespace Lanlavik.Porc.Core.Health.Repositories
 {

@@ -101,14 +101,14 @@ namespace Lanlavik.Porc.Core.Health.Repositories
 				result.IsEqual = false;
 				result.Differences.Add(new Difference() { PropertyName = "MedicationInterval", OldValue =  x.MedicationInterval, NewValue = y.MedicationInterval });
 			}
-			// DateComparisonType.Date is passed so the helper's date-level rule applies rather
+			// DateComparisonType.DateOnly is passed so the helper's date-level rule applies rather
 			// than a plain equality test.
-			if (!DateHelper.IsEqualTo(x.StartUseDate, y.StartUseDate, DateComparisonType.Date))
+			if (!DateHelper.IsEqualTo(x.StartUseDate, y.StartUseDate, DateComparisonType.DateOnly))
 			{
 				result.IsEqual = false;
 				result.Differences.Add(new Difference() { PropertyName = "StartUseDate", OldValue =  x.StartUseDate, NewValue = y.StartUseDate });
 			}
-			if (!DateHelper.IsEqualTo(x.EndUseDate, y.EndUseDate, DateComparisonType.Date))
+			if (!DateHelper.IsEqualTo(x.EndUseDate, y.EndUseDate, DateComparisonType.DateOnly))
 			{
 				result.IsEqual = false;
 				result.Differences.Add(new Difference() { PropertyName = "EndUseDate", OldValue =  x.EndUseDate, NewValue = y.EndUseDate });

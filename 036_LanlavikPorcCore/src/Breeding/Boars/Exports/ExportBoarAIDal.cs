@@ -1,13 +1,10 @@
 using System;
 using System.Linq;
 using Lanlavik.Porc.Common;
-using Lanlavik.Porc.Core.Common.DefaultValues;
 using Lanlavik.Data;
 using Lanlavik.Data.SqlClient;
-using Lanlavik.IO.Ionic.Zlib;
 using Lanlavik.Progiciel.ServiceModel;
 using Lanlavik.ServiceModel;
-using Lanlavik.ServiceModel.Extensions.Caching;
 using Lanlavik.Porc.Core.Common.TreatmentReports;
 using Lanlavik.Porc.Core.Common.ExportDatas;
 using Lanlavik.Porc.Core.Common.Repositories;
@@ -21,7 +18,6 @@ using System.Collections.Generic;
 using Lanlavik.Porc.Core.Breeding.Exports;
 using Lanlavik.Porc.Core.Company;
 using Lanlavik.Progiciel.Treatment;
-using Lanlavik.Data.Sql;
 
 namespace Lanlavik.Porc.Core.Breeding.Boars.Exports
 {

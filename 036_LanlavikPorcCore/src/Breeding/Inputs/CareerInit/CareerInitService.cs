@@ -14,7 +14,6 @@ using Lanlavik.Porc.Core.Breeding.Lists;
 using Lanlavik.Porc.Core.Breeding.Inputs.Entries;
 using Lanlavik.Porc.Core.Breeding.Inputs.Farrowings;
 using Lanlavik.Porc.Core.Breeding.Inputs.Coverings;
-using Lanlavik.Porc.Core.Breeding.Inputs.QuickFarrowings;
 using Lanlavik.Porc.Core.Breeding.Inputs.Weanings;
 using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Porc.Core;

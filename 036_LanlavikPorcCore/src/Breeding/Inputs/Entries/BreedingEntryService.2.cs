@@ -568,7 +568,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries
 
                             //Vérification de la date de traitement de la truie par rapport à l'entrée en élevage
                             if (!entry.IsTreatmentToDelete && brLimitTreatment.Value != null && brLimitTreatment.Value.Count > 0 && brLimitTreatment.Value.ContainsKey(entry.Breeder.Id) &&
-                                (brLimitTreatment.Value[entry.Breeder.Id].FirstTreatmentDate).IsLessThan(entry.EntryDate, DateComparisonType.Date))
+                                (brLimitTreatment.Value[entry.Breeder.Id].FirstTreatmentDate).IsLessThan(entry.EntryDate, DateComparisonType.DateOnly))
                             {
                                 warningResult.AddError(() => entry.EntryDate, BusinessErrorKindsCore.Health.TreatmentDateEntryDateInvalid, "Core.Breeding.Inputs.Entries.Errors.TreatmentDateEntryDateInvalid",
                                     brLimitTreatment.Value[entry.Breeder.Id].FirstTreatmentDate.Value);

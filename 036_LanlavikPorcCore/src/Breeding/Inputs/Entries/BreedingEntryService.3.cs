@@ -13,18 +13,13 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries
     using Lanlavik.Porc.Core.Breeding.Boars;
     using Lanlavik.Porc.Core.Breeding.Inputs.Entries;
     using Lanlavik.Porc.Core.Breeding.Preferences;
-    using Lanlavik.Porc.Core.Breeding.Steps;
     using Lanlavik.Porc.Core.Company;
-    using Lanlavik.Porc.Core.Company.Preferences;
     using Lanlavik.Porc.Core.Common.Preferences;
     using Lanlavik.Porc.Core.Thirds;
     using Lanlavik.ServiceModel;
     using Lanlavik.Porc.Core;
     using Lanlavik.Progiciel.ServiceModel;
     using Lanlavik.Resources;
-    using Lanlavik.Porc.Core.Breeding.Traceabilities;
-    using Lanlavik.Porc.Core.Thirds.Traceabilities;
-    using Lanlavik.Porc.Core.Common.Traceabilities;
 
     public partial class BreedingEntryService : ServiceBase, IBreedingEntryService
     {

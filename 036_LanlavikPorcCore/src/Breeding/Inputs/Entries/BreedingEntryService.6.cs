@@ -2,7 +2,6 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries
 {
     using Lanlavik;
     using Lanlavik.Data;
-    using Lanlavik.Porc.Core.Breeding.ExternalReproduction.Negotiations;
     using Lanlavik.Porc.Core.Breeding.Inputs;
     using Lanlavik.Porc.Core.Breeding.Inputs.Coverings;
     using Lanlavik.Porc.Core.Breeding.Preferences;

@@ -3,28 +3,13 @@ using System.Collections.Generic;
 using System.Linq;
 using Lanlavik.Data;
 using Lanlavik.Progiciel.Data;
-using Lanlavik.Progiciel.Data.Barn;
-using Lanlavik.Progiciel.RuleSet;
 using Lanlavik.Progiciel.ServiceModel;
 using Lanlavik.ServiceModel;
 using Lanlavik.Porc.Core.Breeding.Lists;
 using Lanlavik.Porc.Core.Common.Repositories;
-using Lanlavik.Porc.Core.Breeding.Inputs.OutputEntries;
-using Lanlavik.Porc.Core.Breeding.Groups;
 using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Porc.Core.Thirds;
 using Lanlavik.Porc.Core.Common.Preferences;
-using Lanlavik.Porc.Core.Common.References;
-using Lanlavik.Porc.Core.Common.Preferences.Fields;
-using Lanlavik.Porc.Core.Resources;
-using Lanlavik.Porc.Core.Common.Preferences.Visibility;
-using Lanlavik.Porc.Core.Quality.Prices;
-using Lanlavik.Porc.Core.Resources.Values;
-using Lanlavik.Progiciel.Data.License;
-using Lanlavik.Porc.Core.Thirds.Phones;
-using Lanlavik.Porc.Common.ExternalAccess;
-using Lanlavik.Porc.Core.Batches.Inputs.Origin;
-using Lanlavik.Porc.Core.Batches.Inputs.Origin.Details;
 
 namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries {
     /// <summary>

@@ -5,21 +5,14 @@ using System.ServiceModel;
 using Lanlavik.Data;
 using Lanlavik.Progiciel.Data.PostalAddress;
 using Lanlavik.Progiciel.ServiceModel;
-using Lanlavik.Porc.Core.Breeding.BreedingResult;
-using Lanlavik.Porc.Core.Mouvements;
 using Lanlavik.Porc.Core.Breeding.Boars;
 using Lanlavik.Porc.Core.Breeding.Preferences;
-using Lanlavik.Porc.Core.Breeding.BoarResult;
 using Lanlavik.Porc.Core.Common.Preferences;
 using Lanlavik.Porc.Core.Thirds;
 using Lanlavik.Progiciel.Data.Licence;
 using System.Linq;
 using Rules = Lanlavik.Porc.Core.Rules;
 using Lanlavik.Porc.Core.Common;
-using Lanlavik.Porc.Core.Common.LargeMessages;
-using Lanlavik.Progiciel.ServiceModel.Services.LargeMessages;
-using Lanlavik.Porc.Core.Common.Loads;
-using Lanlavik.Porc.Core.Common.Performances;
 #endregion
 
 namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Lanlavik.Data;
-using Lanlavik.Porc.DataContract;
-using Lanlavik.Porc.Server.Breeding.Inputs.Entries;
 using Lanlavik.Progiciel.ServiceModel;
 using Lanlavik.ServiceModel;
 

@@ -1207,8 +1207,8 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings
                     if (!fertilizedCovering.IsReal) // S'il ne se trouve pas en fonction d'une date passé alors on rajoute une saillie non réel
                     {
                         // Trouver l'élevage où la truie se trouve à la date de saillie fécondante
-                        BreederRangePresence presence = sow.Presences.FirstOrDefault(item => DateHelper.IsLessThanOrEqualTo(item.EntryDate, fertilizedCovering.EventDate, DateComparisonType.Date) &&
-                            (!item.OutputDate.HasValue || DateHelper.IsGreaterThan(item.OutputDate.Value, fertilizedCovering.EventDate, DateComparisonType.Date)));
+                        BreederRangePresence presence = sow.Presences.FirstOrDefault(item => DateHelper.IsLessThanOrEqualTo(item.EntryDate, fertilizedCovering.EventDate, DateComparisonType.DateOnly) &&
+                            (!item.OutputDate.HasValue || DateHelper.IsGreaterThan(item.OutputDate.Value, fertilizedCovering.EventDate, DateComparisonType.DateOnly)));
                         if (presence != null)
                         {
                             if (!coverings.ContainsKey(presence.ProductionUnitId))

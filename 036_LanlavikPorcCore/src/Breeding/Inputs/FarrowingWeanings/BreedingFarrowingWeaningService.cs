@@ -152,7 +152,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings
                                     // A missing minimum counts as DateTime.MaxValue, so the first
                                     // mortality date always replaces it. Dates are compared by day
                                     // only.
-                                    if (tattooing.PigletMortalityDate.Value.IsLessThan(farrowing.TattooingsMortalityMinDate ?? DateTime.MaxValue, DateComparisonType.Day))
+                                    if (tattooing.PigletMortalityDate.Value.IsLessThan(farrowing.TattooingsMortalityMinDate ?? DateTime.MaxValue, DateComparisonType.DateOnly))
                                     {
                                         farrowing.TattooingsMortalityMinDate = tattooing.PigletMortalityDate.Value;
                                     }
@@ -186,12 +186,12 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings
 
                             // Min and max treatment dates start as null and widen by day. For
                             // treatments on the 3rd, 1st and 5th, they end as 1st and 5th.
-                            if (!farrowingWeaning.MinPigletHealthTreatmentDate.HasValue || pigletTreatment.TreatmentDate.IsLessThan(farrowingWeaning.MinPigletHealthTreatmentDate, DateComparisonType.Day))
+                            if (!farrowingWeaning.MinPigletHealthTreatmentDate.HasValue || pigletTreatment.TreatmentDate.IsLessThan(farrowingWeaning.MinPigletHealthTreatmentDate, DateComparisonType.DateOnly))
                             {
                                 farrowingWeaning.MinPigletHealthTreatmentDate = pigletTreatment.TreatmentDate;
                             }
 
-                            if (!farrowingWeaning.MaxPigletHealthTreatmentDate.HasValue || pigletTreatment.TreatmentDate.IsGreaterThan(farrowingWeaning.MaxPigletHealthTreatmentDate, DateComparisonType.Day))
+                            if (!farrowingWeaning.MaxPigletHealthTreatmentDate.HasValue || pigletTreatment.TreatmentDate.IsGreaterThan(farrowingWeaning.MaxPigletHealthTreatmentDate, DateComparisonType.DateOnly))
                             {
                                 farrowingWeaning.MaxPigletHealthTreatmentDate = pigletTreatment.TreatmentDate;
                             }
@@ -388,7 +388,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings
                                     farrowingWeaning.ChildBreedId = farrowingBeforeModif.ChildBreedId;
 
                                     // Interdiction de saisir une date de mise bas différente de la date de mise bas initiale s'il existe un tatouage évènementiel truie
-                                    if (farrowingBeforeModif.ExistBreederTattooing && !farrowingBeforeModif.FarrowingDate.IsEqualTo(farrowingWeaning.FarrowingDate, DateComparisonType.Day))
+                                    if (farrowingBeforeModif.ExistBreederTattooing && !farrowingBeforeModif.FarrowingDate.IsEqualTo(farrowingWeaning.FarrowingDate, DateComparisonType.DateOnly))
                                     {
                                         br.AddError(() => farrowingWeaning.FarrowingDate, BusinessErrorKindsCore.Farrowing.FarrowingDateInvalid, "Core.Breeding.Inputs.Farrowings.Errors.FarrowingDateUpdateError");
                                     }
@@ -443,11 +443,11 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings
                                     // weaning day no longer falls within the litter's period, so
                                     // its id is queued for deletion. The list holds treatment ids,
                                     // not farrowing ids.
-                                    if (farrowing.FarrowingDate.IsGreaterThan(healthTreatment.TreatmentDate, DateComparisonType.Day))
+                                    if (farrowing.FarrowingDate.IsGreaterThan(healthTreatment.TreatmentDate, DateComparisonType.DateOnly))
                                     {
                                         removedFarrowingsKeepingLocalizationIds.Add(healthTreatment.Id);
                                     }
-                                    else if (farrowing.WeaningDate.IsLessThan(healthTreatment.TreatmentDate, DateComparisonType.Day))
+                                    else if (farrowing.WeaningDate.IsLessThan(healthTreatment.TreatmentDate, DateComparisonType.DateOnly))
                                     {
                                         removedFarrowingsKeepingLocalizationIds.Add(healthTreatment.Id);
                                     }
@@ -567,8 +567,8 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings
                                         List<BreedingEvent> intermediateCoverings = sow.Events.Where(item => item.Kind == BreedingEventKind.Covering
                                                                                                   && item.ProductionUnitId.IsEqual(fertilizeCovering.ProductionUnitId)
                                                                                                   && item.Parity == farrowing.Parity
-                                                                                                  && item.EventDate.IsGreaterThan(fertilizeCovering.EventDate, DateComparisonType.Day)
-                                                                                                  && item.EventDate.IsLessThanOrEqualTo(beFarrowing.EventDate, DateComparisonType.Day)).ToList();
+                                                                                                  && item.EventDate.IsGreaterThan(fertilizeCovering.EventDate, DateComparisonType.DateOnly)
+                                                                                                  && item.EventDate.IsLessThanOrEqualTo(beFarrowing.EventDate, DateComparisonType.DateOnly)).ToList();
                                         if (EnumerableHelper.IsNotNullOrEmpty(intermediateCoverings))
                                         {
                                             upsdatedCoverings.AddRange(intermediateCoverings);

@@ -6,11 +6,9 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
     using System.Collections.Generic;
     using System.Linq;
     using Data;
-    using Entities;
     using ServiceModel;
     using Company;
     using Filters;
-    using Tasks.Commons;
     using Weanings;
     using Common;
     using Preferences;

@@ -57,7 +57,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
 
             if (result.IsSuccess)
             {
-                using (var session = new IP.Common.PODataAccessSession(result))
+                using (var session = new PODataAccessSession(result))
                 {
                     using (var cmd = session.CreateSqlCommand(string.Empty))
                     {
@@ -353,7 +353,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
             var listRecipientIds = entities.Where(entity => !GuidHelper.IsNullOrEmpty(entity.RecipientThirdId)).Select(entity => entity.RecipientThirdId.Value)
                 .Distinct().ToList();
 
-            using (var session = new IP.Common.PODataAccessSession(result))
+            using (var session = new PODataAccessSession(result))
             {
                 // Récupère Cause de reforme
                 var resultLoadCullingCauses = new BusinessResult<List<CullingCause>>();
@@ -397,7 +397,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
                             {
                                 // The comparison is by day: a treatment on the exit day itself is
                                 // allowed, one on a later day is an error.
-                                if (resultHealthTreatmentDateLimit.Value[breedingOutput.BreederId.Value].LastTreatmentDate.IsGreaterThan(breedingOutput.OutputDate, DateComparisonType.Day))
+                                if (resultHealthTreatmentDateLimit.Value[breedingOutput.BreederId.Value].LastTreatmentDate.IsGreaterThan(breedingOutput.OutputDate, DateComparisonType.DateOnly))
                                 {
                                     result.AddError(() => breedingOutput.OutputDate, BusinessErrorKindsCore.Health.TreatmentDateOutputDateInvalid, "Core.Breeding.Inputs.Outputs.Errors.TreatmentDateOutputDateInvalid"
                                         , (resultHealthTreatmentDateLimit.Value[breedingOutput.BreederId.Value].LastTreatmentDate.Value)
@@ -506,7 +506,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
             if (checkBreeder.EntryDate.HasValue)
             {
                 if (breedingOutput.OutputDate.HasValue
-                    && checkBreeder.EntryDate.IsGreaterThan(breedingOutput.OutputDate, DateComparisonType.Day))
+                    && checkBreeder.EntryDate.IsGreaterThan(breedingOutput.OutputDate, DateComparisonType.DateOnly))
                 {
                     result.AddError(() => breedingOutput.OutputDate, BusinessErrorKindsCore.OutputDateInvalid, "Core.Breeding.Inputs.Outputs.Errors.OutputDateBeforeEntry");
                 }
@@ -537,7 +537,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
             {
                 // Il ne doit pas exister d'evenement après date sortie entrée
                 if (checkBreeder.LastEventDate.HasValue
-                    && checkBreeder.LastEventDate.IsGreaterThan(breedingOutput.OutputDate, DateComparisonType.Day))
+                    && checkBreeder.LastEventDate.IsGreaterThan(breedingOutput.OutputDate, DateComparisonType.DateOnly))
                 {
                     result.AddError(() => breedingOutput.OutputDate, BusinessErrorKindsCore.NextEventAllreadyExists, "Core.Breeding.Inputs.Outputs.Errors.NextEventAllreadyExistError"
                         , EnumHelper.GetResourceString(checkBreeder.LastEventKind.Value), checkBreeder.LastEventDate.Value);
@@ -725,7 +725,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
                 throw new ArgumentNullException("poContext");
             }
 
-            using (var session = new IP.Common.PODataAccessSession(result))
+            using (var session = new PODataAccessSession(result))
             {
                 // Suppression des soins entre la nouvelle date de sortie et l'ancienne 
                 var deletesHealthTreatments = breedingOutputs.Where(output => output.IsTreatmentToDelete).ToDictionary(item => item.BreederId.Value, item => item.OutputDate.Value);
@@ -844,7 +844,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
             }
 
             var breedingEvents = new List<IPC.Breeding.BreedingEvent>();
-            using (var session = new IP.Common.PODataAccessSession(result))
+            using (var session = new PODataAccessSession(result))
             {
                 // Suppression des soins entre la nouvelle date de sortie et l'ancienne 
                 var deletesHealthTreatments = breedingOutputs.Where(output => output.IsTreatmentToDelete).ToDictionary(item => item.BreederId.Value, item => item.OutputDate.Value);
@@ -934,7 +934,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
         {
             var result = new BusinessResult<List<Guid>>();
 
-            using (var session = new IP.Common.PODataAccessSession(result))
+            using (var session = new PODataAccessSession(result))
             {
                 using (DataAccessCommand command = session.CreateSqlCommand(@"
                         DELETE bo 
@@ -987,7 +987,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
 
             if (result.IsSuccess)
             {
-                using (var session = new IP.Common.PODataAccessSession(result))
+                using (var session = new PODataAccessSession(result))
                 {
                     if (result.IsSuccess)
                     {
@@ -1101,7 +1101,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
 
             if (result.IsSuccess)
             {
-                using (var session = new IP.Common.PODataAccessSession(result))
+                using (var session = new PODataAccessSession(result))
                 {
                     using (var cmd = session.CreateSqlCommand(string.Empty))
                     {
@@ -1319,7 +1319,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
             
             if (result.IsSuccess)
             {
-                using (var session = new IP.Common.PODataAccessSession(result))
+                using (var session = new PODataAccessSession(result))
                 {
                     using (var cmd = session.CreateSqlCommand(string.Empty))
                     {
@@ -1469,7 +1469,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
 
             if (result.IsSuccess)
             {
-                using (var session = new IP.Common.PODataAccessSession(result))
+                using (var session = new PODataAccessSession(result))
                 {
                     if (result.IsSuccess)
                     {

@@ -9,7 +9,6 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Transfers
 
     using Lanlavik;
     using Lanlavik.Data;
-    using Lanlavik.Data.Common;
     using Lanlavik.Data.SqlClient;
     using Lanlavik.Porc.Common;
     using Lanlavik.Porc.Common.DefaultValues;
@@ -368,7 +367,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Transfers
                         // entry. The day comparison ignores time of day. For example, a transfer
                         // on the 3rd with a last event on the 5th cannot be deleted, but a last
                         // event later on the 3rd does not block it.
-                        if ((loadedTransferBreeder.LastEventDate.HasValue && DateHelper.IsLessThan(loadedTransfer.TransferDate, loadedTransferBreeder.LastEventDate, DateComparisonType.Day)) || loadedTransfer.FirstHealthTreatmentEntry.HasValue)
+                        if ((loadedTransferBreeder.LastEventDate.HasValue && DateHelper.IsLessThan(loadedTransfer.TransferDate, loadedTransferBreeder.LastEventDate, DateComparisonType.DateOnly)) || loadedTransfer.FirstHealthTreatmentEntry.HasValue)
                         {
                             businessResult.Value.NotDeletedIds.Add(transfer.BreedingEventOutputId);
                         }

@@ -8,7 +8,6 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Ultrasonographies
     using Lanlavik.Porc.Core.Breeding.Filters;
     using Lanlavik.Porc.Core.Breeding.Preferences;
     using Lanlavik.Porc.Core.Breeding.SowsGroups;
-    using Lanlavik.Porc.Core.Breeding.Sows;
     using Lanlavik.Porc.Core.Common.Localizations;
     using Lanlavik.Porc.Core.Common.Remarks;
     using Lanlavik.Porc.Core.Thirds;

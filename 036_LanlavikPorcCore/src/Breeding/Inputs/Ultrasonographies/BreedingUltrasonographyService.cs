@@ -9,17 +9,12 @@ using Lanlavik.Data;
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Breeding.Filters;
 using Lanlavik.Porc.Core.Breeding.Preferences;
-using Lanlavik.Porc.Core.Breeding.References;
-using Lanlavik.Porc.Core.Breeding.References.BreedingEvents;
-using Lanlavik.Porc.Core.Breeding.RulesManaging;
 using Lanlavik.Porc.Core.Common.Localizations;
 using Lanlavik.Porc.Core.Common.Preferences;
 using Lanlavik.Porc.Core.Company;
-using Lanlavik.Porc.Core.Finance.Taxes.Preferences;
 using Lanlavik.ServiceModel;
 using Lanlavik.Porc.Common;
 using Lanlavik.Porc.Common.DefaultValues;
-using Lanlavik.Porc.Common.Interfaces;
 using Lanlavik.Progiciel.ServiceModel;
 
 #endregion

@@ -10,10 +10,7 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Outputs
     using Lanlavik.Data.SqlClient;
     using Lanlavik.Porc.Common;    
     using Lanlavik.Porc.Core.Breeding.Inputs.Outputs;
-    using Lanlavik.Porc.Core.Common.CullingCauses;
     using Lanlavik.Porc.Core.Common.Remarks;
-    using Lanlavik.Porc.Core.Entities;
-    using Lanlavik.Porc.Core.Production.Inputs.Outputs;
 
     /// <summary>
     /// Dal de la sortie d'élevage.

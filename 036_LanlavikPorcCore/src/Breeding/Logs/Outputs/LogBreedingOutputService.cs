@@ -8,11 +8,9 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Outputs
     using Lanlavik.Porc.Common;
     using Lanlavik.Porc.Common.DefaultValues;
     using Lanlavik.Porc.Core.Common.Remarks;
-    using Lanlavik.Porc.Core.Entities;    
     using Lanlavik.Progiciel.ServiceModel;
     using Lanlavik.ServiceModel;
     using Lanlavik.Porc.Core.Breeding;
-    using Lanlavik.Porc.Core.Common.CullingCauses;
 
     /// <summary>
     /// Service des sorties d’élevage

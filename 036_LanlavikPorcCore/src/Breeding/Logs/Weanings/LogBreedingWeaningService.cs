@@ -100,7 +100,7 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Weanings
 			
 				// Si antérieur au dernier sevrage artificiel
 				if (!result.Value.DateTo.HasValue ||
-					DateHelper.IsLessThan(result.Value.DateTo.Value, lastDateOfLabelEventResult.Value, DateComparisonType.Day))
+					DateHelper.IsLessThan(result.Value.DateTo.Value, lastDateOfLabelEventResult.Value, DateComparisonType.DateOnly))
 				{
 					// Date du dernier sevrage artificiel
 					result.Value.DateTo = lastDateOfLabelEventResult.Value;

@@ -788,8 +788,8 @@ namespace Lanlavik.Porc.Core.Breeding.Reports.Lookups
                             keepEvent = filter.EventKind == null
                                         || filter.EventKind == BreedingEventKind.None
                                         || (sowEventTmp.Kind == filter.EventKind
-                                        && (!filter.EventDateMin.HasValue || DateHelper.IsGreaterThanOrEqualTo(sowEventTmp.EventDate, filter.EventDateMin, DateComparisonType.Date))
-                                        && (!filter.EventDateMax.HasValue || DateHelper.IsLessThanOrEqualTo(sowEventTmp.EventDate, filter.EventDateMax, DateComparisonType.Date)));
+                                        && (!filter.EventDateMin.HasValue || DateHelper.IsGreaterThanOrEqualTo(sowEventTmp.EventDate, filter.EventDateMin, DateComparisonType.DateOnly))
+                                        && (!filter.EventDateMax.HasValue || DateHelper.IsLessThanOrEqualTo(sowEventTmp.EventDate, filter.EventDateMax, DateComparisonType.DateOnly)));
                         }
                         breederIdTmp = dataReader.GetGuidValue("BreederId");
                         producitonUnitIdTmp = dataReader.GetGuidValue("ProductionUnitId");

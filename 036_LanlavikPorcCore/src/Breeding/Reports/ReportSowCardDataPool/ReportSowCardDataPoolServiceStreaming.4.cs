@@ -4,7 +4,6 @@ using System.Globalization;
 using System.Linq;
 using Lanlavik.Data;
 using Lanlavik.Porc.Core.Breeding;
-using Lanlavik.Porc.Core.Breeding.BreedingEvents;
 using Lanlavik.Porc.Core.Breeding.PigletMortalityValues;
 using Lanlavik.Porc.Core.Breeding.Reports;
 using Lanlavik.Porc.Core.Breeding.Reports.Iterations;

@@ -219,7 +219,7 @@ namespace Lanlavik.Porc.Core.Breeding.Reports.ReportSowCardDataPool
         // day share one row.
         var reportIterationMaternalMortalityItem = reportIterationMaternalMortalityItems.
           FirstOrDefault(item => item.Parity == parity &&
-                                 item.Date.IsEqualTo(pigletMortalityValue.Date ?? breedingEventDate, DateComparisonType.Date) &&
+                                 item.Date.IsEqualTo(pigletMortalityValue.Date ?? breedingEventDate, DateComparisonType.DateOnly) &&
                                  item.PigletMortalityId.IsEqual(pigletMortalityValue.PigletMortalityId));
 
         if (reportIterationMaternalMortalityItem == null)

@@ -6,7 +6,6 @@ using Lanlavik.Data.SqlClient;
 using Lanlavik.ServiceModel;
 using Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps;
 using Lanlavik.Porc.Common;
-using Lanlavik.Porc.Core.Breeding.Events;
 using Lanlavik.Porc.Core.Breeding.WorkSheets.Coverings;
 
 namespace Lanlavik.Porc.Core.Breeding.Results.BatchResults

@@ -5,16 +5,13 @@ using System.Collections.Generic;
 using System.Linq;
 using Lanlavik.Data;
 using Lanlavik.Data.SqlClient;
-using Lanlavik.Data.Work;
 using Lanlavik.Porc.Common;
-using Lanlavik.Porc.Common.Rules;
 using Lanlavik.Porc.Core.Breeding.Batches;
 using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps;
 using Lanlavik.Porc.Core.Breeding.Results.BatchResults;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Common.Preferences;
-using Lanlavik.Porc.Core.Common.Rules;
 using Lanlavik.Progiciel.ServiceModel;
 using Lanlavik.ServiceModel;
 

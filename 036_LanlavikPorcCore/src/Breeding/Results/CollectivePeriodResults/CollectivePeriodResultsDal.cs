@@ -4,11 +4,8 @@ using System.Data;
 using Lanlavik.Data;
 using Lanlavik.Data.SqlClient;
 using Lanlavik.Porc.Common;
-using Lanlavik.Porc.Core.Breeding.Analyses;
-using Lanlavik.Porc.Core.Breeding.Results.SummaryResults;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Company;
-using Lanlavik.Porc.DomainModel.Commands.BreedingCareerNew;
 
 namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults
 {

@@ -1,6 +1,4 @@
 using Lanlavik.Data;
-using Lanlavik.Porc.Core.Contracts.Breeding.Results.LiveStockLists;
-using Lanlavik.Porc.Core.ExternalContracts.Breeding.Results.LiveStockLists;
 using Lanlavik.Progiciel.ServiceModel;
 using Lanlavik.ServiceModel;
 using System;

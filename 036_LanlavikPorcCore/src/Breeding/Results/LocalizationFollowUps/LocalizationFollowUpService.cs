@@ -300,7 +300,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.LocalizationFollowUps
 																	  item.EventKind == LastEventKind.ReformingOut ||
 																	  item.EventKind == LastEventKind.Abortion).Max(item => item.EventDate);
 					// A MinValue date means no usable event, so today is kept as the end date.
-					if (!DateHelper.IsEqualTo(dateCalculDefaut, DateTime.MinValue, DateComparisonType.DayMonthYear))
+					if (!DateHelper.IsEqualTo(dateCalculDefaut, DateTime.MinValue, DateComparisonType.DateOnly))
 					{
 						outputFilterLocalizationFollowUp.DateTo = dateCalculDefaut;
 					}

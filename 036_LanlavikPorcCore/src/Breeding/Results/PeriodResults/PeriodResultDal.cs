@@ -10,7 +10,6 @@ using Lanlavik.Data;
 using Lanlavik.Data.SqlClient;
 using Lanlavik.Porc.Common;
 using Lanlavik.Porc.Core.Common;
-using Lanlavik.Porc.Core.Breeding.Results.PeriodResults.Rules;
 using Microsoft.SqlServer.Server;
 
 #region using IW
@@ -961,7 +960,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
 					// A nurse date replaces the livestock date only when it is later at day
 					// precision, so a same-day nurse weaning keeps the livestock value. It is also
 					// used when no livestock date exists.
-					if (observationNurseEventDico.ContainsKey(productionUnitId) && DateHelper.IsGreaterThan(observationNurseEventDico[productionUnitId], observationDate, DateComparisonType.AccurateToDay))
+					if (observationNurseEventDico.ContainsKey(productionUnitId) && DateHelper.IsGreaterThan(observationNurseEventDico[productionUnitId], observationDate, DateComparisonType.DateOnly))
 					{
 						observationDate = observationNurseEventDico[productionUnitId];
 					}

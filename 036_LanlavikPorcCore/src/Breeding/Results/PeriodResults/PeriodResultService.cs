@@ -6,15 +6,11 @@ using System.Transactions;
 using Lanlavik.ServiceModel;
 using Lanlavik.Data;
 using Lanlavik.Data.SqlClient;
-using Lanlavik.Porc.Common.Security;
-using Lanlavik.Porc.Core.Breeding.Results.Criterion;
 using Lanlavik.Porc.Common.DefaultValues;
 using Lanlavik.Porc.Common;
 using Lanlavik.Progiciel.ServiceModel;
 using Lanlavik.Porc.Core.Common.Preferences;
 using Lanlavik.Porc.Core.Common.Specifications;
-using Lanlavik.Porc.Core.Common.LocalAdministration;
-using Lanlavik.Porc.Core.Breeding.Results.PeriodResult.DAL;
 using Lanlavik.Porc.Core.Breeding.Results.BreedingResults;
 using Lanlavik.Porc.Core.Breeding.Preferences;
 
@@ -209,7 +205,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
             // still null, so the whole column yields nothing.
             if (brPeriodResult.IsSuccess && filterColumn.SowFilterResult.ProductionUnitIds.Count > 1)
             {
-                if (brObservationDate.Value.Keys.Any(item => DateHelper.IsLessThan(brObservationDate.Value[item], filterColumn.DateTo, DateComparisonType.OnlyDay)))
+                if (brObservationDate.Value.Keys.Any(item => DateHelper.IsLessThan(brObservationDate.Value[item], filterColumn.DateTo, DateComparisonType.DateOnly)))
                 {
                     return brPeriodResult;
                 }
@@ -219,7 +215,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                 // Only units observed on or after DateFrom are kept, comparing days only. This
                 // replaces ProductionUnitIds on the caller's filter column, so the caller sees the
                 // reduced list afterwards.
-                filterColumn.SowFilterResult.ProductionUnitIds = brObservationDate.Value.Keys.Where(item => DateHelper.IsGreaterThanOrEqualTo(brObservationDate.Value[item], filterColumn.DateFrom, DateComparisonType.OnlyDay)).ToList();
+                filterColumn.SowFilterResult.ProductionUnitIds = brObservationDate.Value.Keys.Where(item => DateHelper.IsGreaterThanOrEqualTo(brObservationDate.Value[item], filterColumn.DateFrom, DateComparisonType.DateOnly)).ToList();
             }
 
             // When no unit remains, the method returns with a null Value and without loading any

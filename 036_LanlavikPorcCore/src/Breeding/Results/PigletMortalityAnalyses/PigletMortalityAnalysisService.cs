@@ -3,14 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 
 using Lanlavik.Data;
-using Lanlavik.Payload.ExternalContracts;
 using Lanlavik.Porc.Common.DefaultValues;
-using Lanlavik.Porc.Core.Breeding.Results.AgeGroups;
 using Lanlavik.Porc.Core.Breeding.Results.BreedingResults;
 using Lanlavik.Porc.Core.Breeding.Results.LastInformations;
-using Lanlavik.Porc.Core.Breeding.Results.LastPerformances;
-using Lanlavik.Porc.Core.Data.Breeding.Results.PigletMortalityAnalyses;
-using Lanlavik.Porc.Core.ExternalContracts.Breeding.Results.PigletMortalityAnalyses;
 using Lanlavik.Progiciel.Data.Licence;
 using Lanlavik.Progiciel.ServiceModel;
 using Lanlavik.ServiceModel;

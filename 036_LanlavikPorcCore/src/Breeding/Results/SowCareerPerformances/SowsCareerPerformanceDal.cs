@@ -538,8 +538,8 @@ namespace Lanlavik.Porc.Core.Breeding.Results.SowCareerPerformances
                                 else
                                 {
                                     // Valeur ajouté tenant compte des conditions si nécessaire
-                                    if ((eventSow.Kind == filter.EventKind.Value && (filter.EventDateMin == null || eventSow.EventDate.IsGreaterThanOrEqualTo(filter.EventDateMin, DateComparisonType.Day)) && eventSow.ProductionUnitEventId.IsEqual(filter.ProductionUnitIds[0])) &&
-                                        (eventSow.Kind == filter.EventKind.Value && (filter.EventDateMax == null || eventSow.EventDate.IsLessThanOrEqualTo(filter.EventDateMax, DateComparisonType.Day)) && eventSow.ProductionUnitEventId.IsEqual(filter.ProductionUnitIds[0])))
+                                    if ((eventSow.Kind == filter.EventKind.Value && (filter.EventDateMin == null || eventSow.EventDate.IsGreaterThanOrEqualTo(filter.EventDateMin, DateComparisonType.DateOnly)) && eventSow.ProductionUnitEventId.IsEqual(filter.ProductionUnitIds[0])) &&
+                                        (eventSow.Kind == filter.EventKind.Value && (filter.EventDateMax == null || eventSow.EventDate.IsLessThanOrEqualTo(filter.EventDateMax, DateComparisonType.DateOnly)) && eventSow.ProductionUnitEventId.IsEqual(filter.ProductionUnitIds[0])))
                                     {
                                         filterValidForEventInUp = true;
                                     }

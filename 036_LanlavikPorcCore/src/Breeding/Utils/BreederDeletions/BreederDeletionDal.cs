@@ -8,8 +8,6 @@ using Lanlavik.Data.SqlClient;
 using Lanlavik.Porc.Common;
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Breeding.Inputs.Entries;
-using Lanlavik.Porc.Core.Price;
-using Lanlavik.Porc.Core.Rfid;
 using Lanlavik.Progiciel.ServiceModel;
 
 namespace Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions

@@ -2,10 +2,7 @@ using System;
 using System.Collections.Generic;
 using Lanlavik.Data;
 using Lanlavik.Porc.Common;
-using Lanlavik.Porc.Core.Animal;
 using Lanlavik.Porc.Core.Breeding.Inputs.Entries;
-using Lanlavik.Porc.Core.Breeding.Movements;
-using Lanlavik.Porc.Core.Rfid;
 using Lanlavik.Progiciel.ServiceModel;
 using Lanlavik.ServiceModel;
 

@@ -1,9 +1,6 @@
 using Lanlavik.Data;
 using Lanlavik.Porc.Common;
-using Lanlavik.Porc.Core.Animal;
 using Lanlavik.Porc.Core.Breeding.Inputs.Entries;
-using Lanlavik.Porc.Core.Breeding.Movements;
-using Lanlavik.Porc.Core.Rfid;
 using Lanlavik.Progiciel.ServiceModel;
 using Lanlavik.ServiceModel;
 

@@ -6,10 +6,7 @@ using Lanlavik.Data;
 using Lanlavik.Data.SqlClient;
 using Lanlavik.ServiceModel;
 using Lanlavik.Porc.Common;
-using Lanlavik.Porc.Common.Administration;
 using Lanlavik.Porc.Core.Administration;
-using Lanlavik.Porc.Core.Breeding.WorkSheets.BatchSows.Constants;
-using Lanlavik.Porc.Rules.Material.Tools;
 using Lanlavik.Progiciel.Data.Licence;
 using Lanlavik.Progiciel.ServiceModel;
 

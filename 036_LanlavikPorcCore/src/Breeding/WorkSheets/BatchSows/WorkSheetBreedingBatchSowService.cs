@@ -4,14 +4,8 @@ using Lanlavik.Data;
 using Lanlavik.Data.SqlClient;
 using Lanlavik.ServiceModel;
 using Lanlavik.Porc.Common;
-using Lanlavik.Porc.Common.DailyDate;
-using Lanlavik.Porc.Common.Preferences;
 using Lanlavik.Porc.Core.Breeding.Preferences;
-using Lanlavik.Porc.Core.Breeding.WorkSheets.BatchSows.Constants;
 using Lanlavik.Porc.Core.Common.Preferences;
-using Lanlavik.Porc.Log;
-using Lanlavik.Porc.Rules;
-using Lanlavik.Porc.Rules.Material.Tools;
 using Lanlavik.Progiciel.ServiceModel;
 
 namespace Lanlavik.Porc.Core.Breeding.WorkSheets.BatchSows

@@ -5,14 +5,12 @@ using System.Globalization;
 using Lanlavik.Data;
 using Lanlavik.Porc.Core;
 using Lanlavik.Porc.Common;
-using Lanlavik.Porc.Core.Breeding.WorkSheets.Breedings;
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Data.SqlClient;
 using Lanlavik.Porc.Core.Common.Remarks;
 using Lanlavik.Porc.Core.Breeding.Results;
 using Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps;
 using Lanlavik.Porc.Core.Breeding.Results.SowCareerPerformances;
-using Lanlavik.Porc.Core.Breeding.Results.Ultrasonographies;
 using Lanlavik.Porc.Core.Breeding.SowsGroups;
 
 namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Coverings

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Lanlavik.Data;
 using Lanlavik.ServiceModel;
 using Lanlavik.Porc.Common;
-using Lanlavik.Porc.Common.Preferences;
 using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Porc.Core.Breeding.Results;
 using Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps;

@@ -4,13 +4,8 @@ using System.Data;
 using System.Linq;
 using Lanlavik.Data.SqlClient;
 using Lanlavik.Data;
-using Lanlavik.BP.Common.Services;
-using Lanlavik.Porc.Core.Breeding.Contracts;
 using Lanlavik.Porc.Core.Breeding.SowsGroups;
-using Lanlavik.Porc.Governance.Contracts;
-using IW;
 using Lanlavik.Porc.Core.Common.Remarks;
-using Lanlavik.Porc.Core.Breeding.Domain;
 using Lanlavik.Porc.Common;
 
 namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Gilts

@@ -1,19 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.ServiceModel.Web;
-using Lanlavik.BP.Common.Contracts;
-using Lanlavik.BP.Governance.Contracts;
-using Lanlavik.BP.Governance.Services;
 using Lanlavik.Data;
-using Lanlavik.Porc.Core.Breeding.Contracts;
-using Lanlavik.Porc.Core.Breeding.Services;
-using Lanlavik.Porc.Core.External.Contracts;
-using Lanlavik.Porc.Governance.Contracts;
-using Lanlavik.Porc.Governance.Services;
 using Lanlavik.Progiciel.ServiceModel;
 using Lanlavik.ServiceModel;
-using IW;
-using IW.ServiceModel;
 using Lanlavik.Porc.Core.Breeding.SowsGroups;
 using Lanlavik.Porc.Common;
 

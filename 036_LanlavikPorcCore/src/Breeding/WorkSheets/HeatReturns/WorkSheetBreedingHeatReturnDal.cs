@@ -15,7 +15,6 @@ using Lanlavik.Data.SqlClient;
 using Lanlavik.Porc.Core.Breeding.Boars;
 using Lanlavik.Porc.Core.Breeding.Preferences;
 
-using Lanlavik.Porc.Core.Breeding.WorkSheets.LitterTransferTunnels;
 
 using Lanlavik.Porc.Core.Breeding;
 
@@ -29,7 +28,6 @@ using Lanlavik.Porc.Core.Common;
 
 using Lanlavik.Porc.Core.Breeding.SowsGroups;
 
-using Lanlavik.Porc.Core.Common.Parameters;
 
 namespace Lanlavik.Porc.Core.Breeding.WorkSheets.HeatReturns
 {

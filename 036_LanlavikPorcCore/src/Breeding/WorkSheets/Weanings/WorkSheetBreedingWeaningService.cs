@@ -12,7 +12,6 @@ using Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps;
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Breeding.WorkSheets.Coverings;
 using Lanlavik.Porc.Core.Breeding.Results;
-using Lanlavik.Data.Operators;
 
 namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Weanings
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Lanlavik.BackOfficePorc.Common.Exports;
 using System.ServiceModel;
 using Lanlavik.Diagnostics;
 using System.Globalization;
@@ -12,11 +11,9 @@ using Lanlavik.Porc.Common;
 using Lanlavik.Data.Task;
 using Lanlavik.Progiciel.ServiceModel;
 using Lanlavik.Porc.Common.Tasks;
-using Lanlavik.Progiciel.Task.Common;
 using Lanlavik.Progiciel.Task;
 using Lanlavik.Porc.Core.Common.Repositories.Imports;
 using Lanlavik.Porc.Core.Common.TreatmentReports;
-using Lanlavik.BackOfficePorc.Common;
 
 namespace Lanlavik.Porc.Core.Common.Repositories.Imports
 {

@@ -1,14 +1,11 @@
 using System;
 using System.IO;
 using Lanlavik.Data;
-using Lanlavik.Porc.Core.BusinessBehaviors;
-using Lanlavik.Porc.Core.BusinessBehaviors.Imports;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.ServiceModel;
 using Lanlavik.Diagnostics;
 using Lanlavik.ServiceModel.Streaming;
 using Lanlavik.ServiceModel.Web;
-using Lanlavik.ServiceModel.Web.JsonConverters;
 using Lanlavik.Porc.Core.Common.Repositories.Imports;
 
 namespace Lanlavik.Porc.Core.Common.Repositories.Imports

@@ -13,13 +13,10 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Tattooings
     using Lanlavik.Porc.Core.Breeding;
     using Lanlavik.Porc.Core.Breeding.Preferences;
     using Lanlavik.Porc.Core.Common;
-    using Lanlavik.Porc.Core.Common.Configurations;
-    using Lanlavik.Porc.Core.Common.Lists;
     using Lanlavik.Porc.Core.Common.Preferences;
     using Lanlavik.Porc.Core.Company;
     using Lanlavik.Porc.Core.Genetic.Lists;
     using Lanlavik.Porc.Core.Genetic.Preferences;
-    using Lanlavik.Porc.ServiceModel;
     using Lanlavik.Porc.Core.Common.Remarks;
 
     public class TattooingService : ServiceBase, ITattooingService

@@ -646,7 +646,7 @@ namespace Lanlavik.Porc.Core.Health.Inputs.PigletHealthTreatments
             string outputNature = dataReader.GetStringValue("OutputNature");
             // The comparison is on the date part only. An exit on the same day as the treatment
             // therefore counts as already out.
-            if (outputDate != null && DateHelper.IsLessThanOrEqualTo(outputDate, treatmentDate, DateComparisonType.Date))
+            if (outputDate != null && DateHelper.IsLessThanOrEqualTo(outputDate, treatmentDate, DateComparisonType.DateOnly))
             {
                 item.OutputDate = outputDate;
 

@@ -15,7 +15,6 @@ namespace Lanlavik.Porc.Core.Health.Inputs.PigletHealthTreatments
     using Lanlavik.Porc.Core.Common;
     using Lanlavik.Porc.Core.Common.Preferences;
     using Lanlavik.Porc.Core.Company;
-    using Lanlavik.Porc.Core.Entities;
     using Lanlavik.Porc.Core.Health.Lists;
     using Lanlavik.Porc.Core.Thirds;
     using Lanlavik.Progiciel;

@@ -8,7 +8,6 @@ namespace Lanlavik.Porc.Core.Health.Inputs.ScheduledHealthTreatments
     using Lanlavik.Porc.Core.Breeding;
     using Lanlavik.Porc.Core.Health.Lists;
     using Lanlavik.Porc.Core.Health.Projections;
-    using Lanlavik.Porc.Core.Health.Validations;
     using Lanlavik.Progiciel.ServiceModel;
     using Lanlavik.ServiceModel;
 

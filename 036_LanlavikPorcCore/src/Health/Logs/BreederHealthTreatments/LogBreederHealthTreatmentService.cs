@@ -5,10 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Lanlavik;
 using Lanlavik.Data;
-using Lanlavik.Porc.Core.Base;
-using Lanlavik.Porc.Core.Contracts;
-using Lanlavik.Porc.Core.Entities;
-using Lanlavik.Porc.Core.Health.Treatments;
 using Lanlavik.Porc.Core.Thirds;
 using Lanlavik.Progiciel.ServiceModel;
 using Lanlavik.ServiceModel;
@@ -134,7 +130,7 @@ namespace Lanlavik.Porc.Core.Health.Logs.BreederHealthTreatments
 						// A treatment joins the current group only if it matches it on the day and
 						// on every grouping field. Any difference closes the group and opens a new
 						// one.
-						if (logBreederHealthTreatmentGroup != null && treatment.TreatmentDate.IsEqualTo(logBreederHealthTreatmentGroup.TreatmentDate, DateComparisonType.ToDay) && treatment.VeterinaryProductId.IsEqual(logBreederHealthTreatmentGroup.VeterinaryProductId)
+						if (logBreederHealthTreatmentGroup != null && treatment.TreatmentDate.IsEqualTo(logBreederHealthTreatmentGroup.TreatmentDate, DateComparisonType.DateOnly) && treatment.VeterinaryProductId.IsEqual(logBreederHealthTreatmentGroup.VeterinaryProductId)
 							&& treatment.HealthReasonId.IsEqual(logBreederHealthTreatmentGroup.HealthReasonId) && treatment.BatchId.IsEqual(logBreederHealthTreatmentGroup.BatchId) && treatment.TreatmentKind == logBreederHealthTreatmentGroup.TreatmentKind && treatment.DoseLevel == logBreederHealthTreatmentGroup.DoseLevel && treatment.HealthUnitId == logBreederHealthTreatmentGroup.HealthUnitId
 							&& treatment.UnitFactorId == logBreederHealthTreatmentGroup.UnitFactorId && treatment.AdministrationRouteId == logBreederHealthTreatmentGroup.AdministrationRouteId && treatment.Duration == logBreederHealthTreatmentGroup.Duration && treatment.WithdrawalPeriod == logBreederHealthTreatmentGroup.WithdrawalPeriod && treatment.ChineWithdrawalPeriod == logBreederHealthTreatmentGroup.ChineWithdrawalPeriod && treatment.TreatmentNature == logBreederHealthTreatmentGroup.TreatmentNature)
 						{

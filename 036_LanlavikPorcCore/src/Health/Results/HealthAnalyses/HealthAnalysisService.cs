@@ -161,7 +161,7 @@ namespace Lanlavik.Porc.Core.Health.Results.HealthAnalyses
                     {
                         // A last treatment on the final day of its month ends the period on that
                         // date, since that month is complete.
-                        if (dateToResult.Value.Value.IsEqualTo(PODateHelper.GetLastDayOfMonth(dateToResult.Value.Value), DateComparisonType.Date))
+                        if (dateToResult.Value.Value.IsEqualTo(PODateHelper.GetLastDayOfMonth(dateToResult.Value.Value), DateComparisonType.DateOnly))
                         {
                             filter.DateTo = dateToResult.Value.Value;
                         }

@@ -3,11 +3,8 @@ using System.Collections.Generic;
 using Lanlavik.Data;
 using Lanlavik.Porc.Common;
 using Lanlavik.Porc.Core.Health.Projections;
-using Lanlavik.Porc.Core.Health.Inputs.ConfigurableTreatments.Breeders;
-using Lanlavik.Porc.Core.Health.Inputs.HealthTreatments;
 using Lanlavik.Porc.Core.Health.Inputs.ScheduledHealthTreatments;
 using Lanlavik.Porc.Core.Health.Lists;
-using Lanlavik.Porc.Core.Breeding.Inputs.Breedings;
 using static Lanlavik.Progiciel.ServiceModel.ServiceContext;
 
 namespace Lanlavik.Porc.Core.Health.WorkSheets.Breeders
