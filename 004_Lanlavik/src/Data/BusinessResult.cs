@@ -36,9 +36,25 @@ namespace Lanlavik.Data
         /// <summary>
         /// Gets whether the result holds any violation, whatever its level.
         /// </summary>
-        public bool HasViolations
+        public bool HasViolations()
         {
-            get { return _violations != null && _violations.Count > 0; }
+            return _violations != null && _violations.Count > 0;
+        }
+
+        /// <summary>
+        /// Gets whether the result holds a violation of the error kind.
+        /// </summary>
+        public bool HasViolations(int errorKind)
+        {
+            return _violations != null && _violations.Any(v => v.ErrorKind == errorKind);
+        }
+
+        /// <summary>
+        /// Gets whether the result holds a violation of the level.
+        /// </summary>
+        public bool HasViolations(BusinessViolationLevel level)
+        {
+            return _violations != null && _violations.Any(v => v.Level == level);
         }
 
         /// <summary>
@@ -78,7 +94,7 @@ namespace Lanlavik.Data
         /// </summary>
         public void Merge(BusinessResult businessResult)
         {
-            if (businessResult == null || ReferenceEquals(businessResult, this) || !businessResult.HasViolations)
+            if (businessResult == null || ReferenceEquals(businessResult, this) || !businessResult.HasViolations())
             {
                 return;
             }
@@ -105,7 +121,7 @@ namespace Lanlavik.Data
         /// </summary>
         public BusinessViolation AddError(int errorKind, string messageKey, params object[] parameters)
         {
-            return AddViolation(errorKind, BusinessViolationLevel.Error, ResourceTypes.Application, messageKey, parameters, null);
+            return AddViolation(errorKind, BusinessViolationLevel.Error, ResourceTypes.ApplicationResources, messageKey, parameters, null);
         }
 
         /// <summary>
@@ -121,7 +137,7 @@ namespace Lanlavik.Data
         /// </summary>
         public BusinessViolation AddError<T>(Expression<Func<T>> expression, int errorKind, string messageKey, params object[] parameters)
         {
-            return AddViolation(errorKind, BusinessViolationLevel.Error, ResourceTypes.Application, messageKey, parameters, GetPropertyName(expression));
+            return AddViolation(errorKind, BusinessViolationLevel.Error, ResourceTypes.ApplicationResources, messageKey, parameters, GetPropertyName(expression));
         }
 
         /// <summary>
@@ -129,7 +145,7 @@ namespace Lanlavik.Data
         /// </summary>
         public BusinessViolation AddWarning(int errorKind, string messageKey, params object[] parameters)
         {
-            return AddViolation(errorKind, BusinessViolationLevel.Warning, ResourceTypes.Application, messageKey, parameters, null);
+            return AddViolation(errorKind, BusinessViolationLevel.Warning, ResourceTypes.ApplicationResources, messageKey, parameters, null);
         }
 
         /// <summary>
@@ -145,7 +161,7 @@ namespace Lanlavik.Data
         /// </summary>
         public BusinessViolation AddWarning<T>(Expression<Func<T>> expression, int errorKind, string messageKey, params object[] parameters)
         {
-            return AddViolation(errorKind, BusinessViolationLevel.Warning, ResourceTypes.Application, messageKey, parameters, GetPropertyName(expression));
+            return AddViolation(errorKind, BusinessViolationLevel.Warning, ResourceTypes.ApplicationResources, messageKey, parameters, GetPropertyName(expression));
         }
 
         private BusinessViolation AddViolation(int errorKind, BusinessViolationLevel level, ResourceTypes resourceType, string messageKey, object[] parameters, string propertyName)

@@ -24,7 +24,7 @@ namespace Lanlavik.Data
         /// </summary>
         public BusinessViolation Add(int errorKind, BusinessViolationLevel level)
         {
-            return Add(errorKind, level, ResourceTypes.Application, null);
+            return Add(errorKind, level, ResourceTypes.ApplicationResources, null);
         }
 
         /// <summary>
@@ -32,7 +32,7 @@ namespace Lanlavik.Data
         /// </summary>
         public BusinessViolation Add(int errorKind, BusinessViolationLevel level, string messageKey, params object[] parameters)
         {
-            return Add(errorKind, level, ResourceTypes.Application, messageKey, parameters);
+            return Add(errorKind, level, ResourceTypes.ApplicationResources, messageKey, parameters);
         }
 
         /// <summary>

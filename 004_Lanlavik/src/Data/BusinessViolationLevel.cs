@@ -15,5 +15,15 @@ namespace Lanlavik.Data
         ERROR = Error,
         /// <summary>Critical error: the operation failed.</summary>
         Critical = Error,
+        /// <summary>Error: the operation failed (callers' names).</summary>
+        Major = Error,
+        /// <summary>Error: the operation failed.</summary>
+        Failure = Error,
+        /// <summary>Error: the operation failed.</summary>
+        SimpleError = Error,
+        /// <summary>Error with a localized message: the operation failed.</summary>
+        LocalizedError = Error,
+        /// <summary>Minor violation: the operation is done anyway (a warning).</summary>
+        Minor = Warning,
     }
 }

@@ -6,7 +6,7 @@ namespace Lanlavik.Data
     public enum ConnectionAccess
     {
         /// <summary>Read and write access on the application database.</summary>
-        Default = 0,
+        Sole = 0,
         /// <summary>Read-only access (the session only reads).</summary>
         ReadOnly = 1,
         /// <summary>Administration access (setting AdminIP_DBConnectionString).</summary>

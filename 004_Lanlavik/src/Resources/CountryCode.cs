@@ -27,5 +27,26 @@ namespace Lanlavik.Resources
         CA,
         /// <summary>United States.</summary>
         US,
+        // The callers' names of the codes above.
+        /// <summary>France.</summary>
+        France = FR,
+        /// <summary>France.</summary>
+        FRANCE = FR,
+        /// <summary>Spain.</summary>
+        Spain = ES,
+        /// <summary>Italy.</summary>
+        Italy = IT,
+        /// <summary>Portugal.</summary>
+        Portugal = PT,
+        /// <summary>Germany.</summary>
+        Germany = DE,
+        /// <summary>Switzerland.</summary>
+        Switzerland = CH,
+        /// <summary>Belgium.</summary>
+        Belgium = BE,
+        /// <summary>Netherlands.</summary>
+        NE = NL,
+        /// <summary>Canada.</summary>
+        CANADA = CA,
     }
 }

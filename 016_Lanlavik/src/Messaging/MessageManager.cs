@@ -130,7 +130,7 @@ namespace Lanlavik.Messaging
 
 			// Any violation, warning or error, stops the send before a connection or client is
 			// started.
-			if (result.HasViolations)
+			if (result.HasViolations())
 			{
 				return result;
 			}

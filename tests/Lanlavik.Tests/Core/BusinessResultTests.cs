@@ -20,7 +20,7 @@ namespace Lanlavik.Tests.Core
             outer.Merge(inner);
 
             Assert.Equal(success, outer.IsSuccess);
-            Assert.True(outer.HasViolations);
+            Assert.True(outer.HasViolations());
             Assert.Equal(7, Assert.Single(outer.Violations).ErrorKind);
         }
 

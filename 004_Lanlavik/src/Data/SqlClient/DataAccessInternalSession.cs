@@ -11,7 +11,7 @@ namespace Lanlavik.Data.SqlClient
         /// Opens a session on the application database, in the ambient transaction or a new one.
         /// </summary>
         public DataAccessInternalSession(BusinessResult br)
-            : this(null, TransactionScopeOption.Required, br, ConnectionAccess.Default)
+            : this(null, TransactionScopeOption.Required, br, ConnectionAccess.Sole)
         {
         }
 

@@ -25,7 +25,7 @@ namespace Lanlavik.Data.SqlClient
         /// Opens a session with read-committed isolation and default access.
         /// </summary>
         protected DataAccessSessionBase(ConnectBase connection, TransactionScopeOption scopeOption, BusinessResult br)
-            : this(connection, scopeOption, br, new TransactionOptions { IsolationLevel = System.Transactions.IsolationLevel.ReadCommitted }, ConnectionAccess.Default)
+            : this(connection, scopeOption, br, new TransactionOptions { IsolationLevel = System.Transactions.IsolationLevel.ReadCommitted }, ConnectionAccess.Sole)
         {
         }
 

@@ -11,5 +11,11 @@ namespace Lanlavik.Data.SqlClient
         ReferentialIntegrity = 1,
         /// <summary>A unique key or unique index was broken (errors 2627, 2601).</summary>
         DuplicateKey = 2,
+        /// <summary>A foreign key constraint was broken (caller name of <see cref="ReferentialIntegrity"/>).</summary>
+        ForeignKeyError = ReferentialIntegrity,
+        /// <summary>A row still referenced could not be changed (caller name of <see cref="ReferentialIntegrity"/>).</summary>
+        DependencyViolation = ReferentialIntegrity,
+        /// <summary>A unique constraint was broken (caller name of <see cref="DuplicateKey"/>).</summary>
+        UniquenessConstraint = DuplicateKey,
     }
 }
