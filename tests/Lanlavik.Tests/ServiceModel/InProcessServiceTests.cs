@@ -6,9 +6,6 @@ using Xunit;
 
 namespace Lanlavik.Tests.ServiceModel
 {
-    /// <summary>The in-process provider is process-wide: these tests run alone.</summary>
-    [CollectionDefinition(nameof(InProcessServiceTests), DisableParallelization = true)]
-    [Collection(nameof(InProcessServiceTests))]
     [Collection(Lanlavik.Tests.PorcClient.PorcServicesCollection.Name)]
     public class InProcessServiceTests : System.IDisposable
     {
