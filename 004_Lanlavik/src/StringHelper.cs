@@ -28,5 +28,22 @@ namespace Lanlavik
             string[] words = text.Split(new[] { separator }, StringSplitOptions.None);
             return position <= words.Length ? words[position - 1] : string.Empty;
         }
+
+        /// <summary>
+        /// Number of times the pattern occurs in the text (occurrences do not overlap; null text gives 0).
+        /// </summary>
+        public static int GetSearchedTextPatternCount(this string text, string pattern)
+        {
+            if (string.IsNullOrEmpty(text) || string.IsNullOrEmpty(pattern))
+            {
+                return 0;
+            }
+            int count = 0;
+            for (int index = text.IndexOf(pattern, StringComparison.Ordinal); index >= 0; index = text.IndexOf(pattern, index + pattern.Length, StringComparison.Ordinal))
+            {
+                count++;
+            }
+            return count;
+        }
     }
 }
