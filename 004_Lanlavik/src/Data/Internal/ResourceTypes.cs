@@ -17,5 +17,7 @@ namespace Lanlavik.Data.Internal
         BusinessResult = 3,
         /// <summary>A message key of the application resources (generic messages).</summary>
         Generic = 4,
+        /// <summary>A message key of the application resources (messages).</summary>
+        Message = 5,
     }
 }
