@@ -1353,7 +1353,7 @@ AND (tq.StatusId<>@StatusIdWait and tq.StatusId<>@StatusIdRun)
                     TreatmentReportComment = FrameworkResources.Instance.GetStringByLanguage("TaskManager.TaskTreatmentReport.ScheduledTask", CultureInfo.CurrentUICulture)
                 };
 
-                var br = AddTaskInQueue(task, TaskPriority.None, true, connect);
+                var br = AddTaskInQueue(task, task.Priority, true, connect);
                 mainBr.Merge(br);
             }
 

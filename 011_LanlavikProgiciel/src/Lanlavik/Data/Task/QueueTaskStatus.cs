@@ -1,0 +1,28 @@
+namespace Lanlavik.Data.Task
+{
+    /// <summary>
+    /// Statut d'une tâche de la file (enregistré par son nom). Une tâche ajoutée est Undefined (ou Suspended
+    /// si elle n'est pas lancée tout de suite) ; Undefined, Waiting et Running la gardent dans la file ;
+    /// elle finit Succeeded, ou Completed en cas d'échec.
+    /// </summary>
+    public enum QueueTaskStatus
+    {
+        /// <summary>Ajoutée, pas encore prise.</summary>
+        Undefined = 0,
+
+        /// <summary>En attente d'exécution.</summary>
+        Waiting = 1,
+
+        /// <summary>En cours d'exécution.</summary>
+        Running = 2,
+
+        /// <summary>Suspendue (ajoutée sans lancement immédiat).</summary>
+        Suspended = 3,
+
+        /// <summary>Terminée avec succès.</summary>
+        Succeeded = 4,
+
+        /// <summary>Terminée en échec.</summary>
+        Completed = 5
+    }
+}
