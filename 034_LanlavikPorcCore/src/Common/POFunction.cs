@@ -1,5 +1,6 @@
 using Lanlavik.Porc.Core.Administration.Delegations;
 using Lanlavik.Porc.Core.Breeding.Preferences;
+using Lanlavik.Porc.Common.Administration;
 using Lanlavik.Progiciel.Data.Licence;
 using Lanlavik.Resources;
 using Lanlavik.Rights;
@@ -69,9 +70,9 @@ namespace Lanlavik.Porc.Core.Common
         /// right seen on the wrapped function. Both start at VALIDATION, the least restrictive
         /// value.
         /// </summary>
-        private RightType _projectRightType = RightType.VALIDATION;
+        private RightType _projectRightType = RightType.All;
 
-        private RightType _toolsRightType = RightType.VALIDATION;
+        private RightType _toolsRightType = RightType.All;
 
         /// <summary>
         /// Gets or sets the right type.
@@ -134,8 +135,8 @@ namespace Lanlavik.Porc.Core.Common
             AuthorizedCountries = new List<CountryCode>();
 
             Label = string.Empty;
-            RightType = RightType.NONE;
-            DefaultRightTypeIfNotAuthorized = RightType.NONE;
+            RightType = RightType.None;
+            DefaultRightTypeIfNotAuthorized = RightType.None;
             CheckInProfile = true;
             _projectFunction = projectFunction;
 
@@ -178,15 +179,15 @@ namespace Lanlavik.Porc.Core.Common
         /// </summary>
         private static RightType GetMoreRestrictive(RightType right1, RightType right2)
         {
-            if ((right1 == RightType.NONE) || (right2 == RightType.NONE))
+            if ((right1 == RightType.None) || (right2 == RightType.None))
             {
-                return RightType.NONE;
+                return RightType.None;
             }
-            else if ((right1 == RightType.CONSULTATION) || (right2 == RightType.CONSULTATION))
+            else if ((right1 == RightType.ReadOnly) || (right2 == RightType.ReadOnly))
             {
-                return RightType.CONSULTATION;
+                return RightType.ReadOnly;
             }
-            return RightType.VALIDATION;
+            return RightType.All;
         }
 
         /// <summary>

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Lanlavik.Data;
 using Lanlavik.Porc.Core.Administration.Delegations;
+using Lanlavik.Porc.Common.Administration;
 using Lanlavik.Progiciel.Data.Licence;
 
 namespace Lanlavik.Porc.Core.Administration
@@ -59,21 +61,21 @@ namespace Lanlavik.Porc.Core.Administration
 					return false;
 
 				// Either module is enough: having Breeding or Catalog opens this set.
-				case DelegationFunctionalSet.ReproducerProducer:
+				case DelegationFunctionalSet.Breeding:
 					return HasLicenseModule(installedLicence, LicenseModule.Breeding) || HasLicenseModule(installedLicence, LicenseModule.Catalog);
 
-				case DelegationFunctionalSet.ReproductionFarm:
+				case DelegationFunctionalSet.Genetic:
 					return HasLicenseModule(installedLicence, LicenseModule.Genetic);
 
-				// Fattener and ExtensiveFarm are never granted by any licence module, whatever the
+				// Growth and Sanitary are never granted by any licence module, whatever the
 				// licence contains.
-				case DelegationFunctionalSet.Fattener:
+				case DelegationFunctionalSet.Growth:
 					return false;
 
-				case DelegationFunctionalSet.ExtensiveFarm:
+				case DelegationFunctionalSet.Sanitary:
 					return false;
 
-				case DelegationFunctionalSet.Allocation:
+				case DelegationFunctionalSet.Economic:
 					return HasLicenseModule(installedLicence, LicenseModule.GlobalAccounting);
 			}
 			// Any enum value not listed above is treated as not included.

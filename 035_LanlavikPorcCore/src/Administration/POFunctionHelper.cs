@@ -12,6 +12,7 @@ using Lanlavik.Porc.Core.Thirds;
 using Lanlavik.Resources;
 using Lanlavik.Progiciel.Backup;
 using Lanlavik.Progiciel.Data.Deployment;
+using Lanlavik.Porc.Common.Administration;
 using Lanlavik.Progiciel.Data.Licence;
 using Lanlavik.Progiciel.Licence;
 using Lanlavik.Progiciel.SSOExtranet;

@@ -7,6 +7,7 @@ namespace Lanlavik.Porc.Core.Common.Reports
     using System.Linq;
 
     using Lanlavik.Data;
+    using Lanlavik.Porc.Common.Administration;
     using Lanlavik.Progiciel.Data.Licence;
     using Lanlavik.Reporting.Data.NativeReport;
 

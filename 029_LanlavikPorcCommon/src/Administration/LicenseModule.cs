@@ -1,0 +1,66 @@
+using System;
+
+namespace Lanlavik.Porc.Common.Administration
+{
+    /// <summary>
+    /// Module of the pig-farming software that a licence opens. A licence module's code is the
+    /// data value of the member (its name, as no other data code is given).
+    /// </summary>
+    [Serializable]
+    public enum LicenseModule
+    {
+        /// <summary>Reproduction (breeding herd).</summary>
+        Reproduction,
+
+        /// <summary>Pig breeding.</summary>
+        ReproductionPorc,
+
+        /// <summary>Breeding-herd health.</summary>
+        ReproductionSanitaire,
+
+        /// <summary>Breeding for a group of associated farms.</summary>
+        ReproductionAssociationGroupe,
+
+        /// <summary>Breeding.</summary>
+        Breeding,
+
+        /// <summary>Catalogue.</summary>
+        Catalog,
+
+        /// <summary>Genetics.</summary>
+        Genetic,
+
+        /// <summary>Genetic management.</summary>
+        GestionGenetique,
+
+        /// <summary>Integrated genetic management.</summary>
+        GestionGenetiqueIntegree,
+
+        /// <summary>Individual management.</summary>
+        GestionIndividuelle,
+
+        /// <summary>Individual animal management.</summary>
+        IndividualAnimalManagement,
+
+        /// <summary>Global accounting.</summary>
+        GlobalAccounting,
+
+        /// <summary>Several farms.</summary>
+        MultiExploitation,
+
+        /// <summary>Partners.</summary>
+        Partenaire,
+
+        /// <summary>Preferences.</summary>
+        Preference,
+
+        /// <summary>Animal house.</summary>
+        Animalerie,
+
+        /// <summary>Summary.</summary>
+        Synthese,
+
+        /// <summary>Web service.</summary>
+        WebService,
+    }
+}
