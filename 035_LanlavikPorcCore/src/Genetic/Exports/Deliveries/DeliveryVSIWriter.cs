@@ -453,7 +453,7 @@ namespace Lanlavik.Porc.Core.Genetic.Exports.Deliveries
       {
         // An artificial insemination centre is typed "CIA" and identified by its centre number;
         // any other recipient is a farm, typed "ELV" and identified by its site number.
-        if (recipientThird.ThirdFunctions.Contains(ThirdFunction.ArtificialInsemination))
+        if (recipientThird.ThirdFunctions.Contains(ThirdFunction.IACenter))
         {
           writer.WriteAttributeString(DeliverySiteToAttribute, "CIA");
         }
@@ -465,7 +465,7 @@ namespace Lanlavik.Porc.Core.Genetic.Exports.Deliveries
         // The country is upper-cased for the file; a recipient without a country would fail here.
         writer.WriteAttributeString(DeliveryCountryToAttribute, recipientThird.Country.ToUpper());
 
-        if (recipientThird.ThirdFunctions.Contains(ThirdFunction.ArtificialInsemination))
+        if (recipientThird.ThirdFunctions.Contains(ThirdFunction.IACenter))
         {
           if (!string.IsNullOrWhiteSpace(recipientThird.CenterAINumber))
           {
