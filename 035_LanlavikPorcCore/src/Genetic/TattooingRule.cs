@@ -13,13 +13,13 @@ namespace Lanlavik.Porc.Core.Genetic
         public static Logs.TattooingStatus GetTattooingStatus(bool isSold, bool isRenewal, bool isDead)
         {
             // Nothing is returned only when none of the three flags is set.
-            Logs.TattooingStatus status = Logs.TattooingStatus.Nothing;
+            Logs.TattooingStatus status = Logs.TattooingStatus.None;
 
             // The order of checks sets precedence: a piglet flagged as sold reports Sold even if
             // it is also renewal or dead, and renewal wins over dead.
             if (isSold)
             {
-                status = Core.Genetic.Logs.TattooingStatus.Sold;
+                status = Core.Genetic.Logs.TattooingStatus.SoldAsBreeder;
             }
             else if (isRenewal)
             {

@@ -86,7 +86,7 @@ namespace Lanlavik.Porc.Core.Common.Imports
             int maxLength;
             switch (identificationKind)
             {
-                case IdentificationKind.FrEarTag:
+                case IdentificationKind.French:
                     maxLength = Constants.FrenchAdditionalNoLength;
                     break;
 
