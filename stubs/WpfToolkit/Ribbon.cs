@@ -201,33 +201,61 @@ namespace Microsoft.Windows.Controls.Ribbon
     {
     }
 
-    /// <summary>A group of controls on a tab.</summary>
-    public class RibbonGroup : System.Windows.Controls.Ribbon.RibbonGroup
+    /// <summary>A control that can stand in a ribbon group.</summary>
+    public interface IRibbonControl
     {
     }
 
+    /// <summary>A group of controls on a tab; its controls are kept in step with .NET's items.</summary>
+    public class RibbonGroup : System.Windows.Controls.Ribbon.RibbonGroup
+    {
+        private readonly ObservableCollection<IRibbonControl> _controls = new ObservableCollection<IRibbonControl>();
+
+        /// <summary>A group whose controls are its items.</summary>
+        public RibbonGroup()
+        {
+            _controls.CollectionChanged += ControlsChanged;
+        }
+
+        /// <summary>The group's controls.</summary>
+        public ObservableCollection<IRibbonControl> Controls
+        {
+            get { return _controls; }
+        }
+
+        private void ControlsChanged(object sender, NotifyCollectionChangedEventArgs e)
+        {
+            Items.Clear();
+            foreach (IRibbonControl control in _controls)
+            {
+                if (control != null)
+                    Items.Add(control);
+            }
+        }
+    }
+
     /// <summary>A ribbon button.</summary>
-    public class RibbonButton : System.Windows.Controls.Ribbon.RibbonButton
+    public class RibbonButton : System.Windows.Controls.Ribbon.RibbonButton, IRibbonControl
     {
     }
 
     /// <summary>A ribbon toggle button.</summary>
-    public class RibbonToggleButton : System.Windows.Controls.Ribbon.RibbonToggleButton
+    public class RibbonToggleButton : System.Windows.Controls.Ribbon.RibbonToggleButton, IRibbonControl
     {
     }
 
     /// <summary>A ribbon button opening a menu (.NET's menu button).</summary>
-    public class RibbonDropDownButton : System.Windows.Controls.Ribbon.RibbonMenuButton
+    public class RibbonDropDownButton : System.Windows.Controls.Ribbon.RibbonMenuButton, IRibbonControl
     {
     }
 
     /// <summary>A ribbon split button.</summary>
-    public class RibbonSplitButton : System.Windows.Controls.Ribbon.RibbonSplitButton
+    public class RibbonSplitButton : System.Windows.Controls.Ribbon.RibbonSplitButton, IRibbonControl
     {
     }
 
     /// <summary>A ribbon combo box.</summary>
-    public class RibbonComboBox : System.Windows.Controls.Ribbon.RibbonComboBox
+    public class RibbonComboBox : System.Windows.Controls.Ribbon.RibbonComboBox, IRibbonControl
     {
     }
 
@@ -237,7 +265,7 @@ namespace Microsoft.Windows.Controls.Ribbon
     }
 
     /// <summary>A ribbon menu item.</summary>
-    public class RibbonMenuItem : System.Windows.Controls.Ribbon.RibbonMenuItem
+    public class RibbonMenuItem : System.Windows.Controls.Ribbon.RibbonMenuItem, IRibbonControl
     {
     }
 
@@ -257,12 +285,12 @@ namespace Microsoft.Windows.Controls.Ribbon
     }
 
     /// <summary>A ribbon separator.</summary>
-    public class RibbonSeparator : System.Windows.Controls.Ribbon.RibbonSeparator
+    public class RibbonSeparator : System.Windows.Controls.Ribbon.RibbonSeparator, IRibbonControl
     {
     }
 
     /// <summary>A group of ribbon controls shown together.</summary>
-    public class RibbonControlGroup : System.Windows.Controls.Ribbon.RibbonControlGroup
+    public class RibbonControlGroup : System.Windows.Controls.Ribbon.RibbonControlGroup, IRibbonControl
     {
     }
 }
