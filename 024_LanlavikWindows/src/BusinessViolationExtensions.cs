@@ -1,3 +1,4 @@
+using Lanlavik.Data;
 using Lanlavik.Data.Internal;
 
 namespace Lanlavik.Windows
