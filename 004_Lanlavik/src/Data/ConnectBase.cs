@@ -1,8 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
+using System.Threading;
 using Lanlavik.Data.SqlClient;
 
 namespace Lanlavik.Data
@@ -17,6 +20,9 @@ namespace Lanlavik.Data
     {
         private static readonly Regex GoSeparator = new Regex(@"^\s*GO\s*$", RegexOptions.Multiline | RegexOptions.IgnoreCase | RegexOptions.CultureInvariant);
         private static ConnectionStringRuleBase _connectionStringRule = new SetupParametersConnectionStringRule();
+        private static readonly List<IConnectBaseListener> SqlConnectionTracers = new List<IConnectBaseListener>();
+        private static int _lastTraceId;
+        private IConnectBaseListener[] _startedTraces;
         private readonly string _dataSource;
         private readonly string _baseName;
         private readonly string _loginName;
@@ -310,13 +316,86 @@ namespace Lanlavik.Data
         }
 
         /// <summary>
-        /// Creates a new connection on <see cref="ConnectionString"/> through the data access provider.
+        /// Creates a new connection on <see cref="ConnectionString"/> through the data access provider;
+        /// the registered tracers are told when it opens and closes.
         /// </summary>
         protected SqlConnection CreateNewConnection()
         {
             var connection = (SqlConnection)DataAccessProvider.Factory.CreateConnection();
             connection.ConnectionString = ConnectionString;
+            connection.StateChange += OnConnectionStateChange;
             return connection;
+        }
+
+        /// <summary>
+        /// Registers a tracer of the connections opened from now on (once).
+        /// </summary>
+        public static void RegisterSqlConnectionTracer(IConnectBaseListener tracer)
+        {
+            if (tracer == null)
+            {
+                throw new ArgumentNullException("tracer");
+            }
+            lock (SqlConnectionTracers)
+            {
+                if (!SqlConnectionTracers.Contains(tracer))
+                {
+                    SqlConnectionTracers.Add(tracer);
+                }
+            }
+        }
+
+        private void OnConnectionStateChange(object sender, StateChangeEventArgs e)
+        {
+            if (e.CurrentState == ConnectionState.Open)
+            {
+                StartTraces((SqlConnection)sender);
+            }
+            else if (e.CurrentState == ConnectionState.Closed)
+            {
+                StopTraces();
+            }
+        }
+
+        private void StartTraces(SqlConnection connection)
+        {
+            IConnectBaseListener[] tracers;
+            lock (SqlConnectionTracers)
+            {
+                tracers = SqlConnectionTracers.Where(t => t.HasToTraceConnection(connection)).ToArray();
+            }
+            if (tracers.Length == 0)
+            {
+                return;
+            }
+            int sid;
+            using (SqlCommand command = connection.CreateCommand())
+            {
+                command.CommandText = "SELECT @@SPID";
+                sid = Convert.ToInt32(command.ExecuteScalar());
+            }
+            int traceId = Interlocked.Increment(ref _lastTraceId);
+            var connectBase = new WeakReference<ConnectBase>(this);
+            foreach (IConnectBaseListener tracer in tracers)
+            {
+                tracer.OnStartTrace(sid, traceId, connectBase);
+            }
+            _startedTraces = tracers;
+        }
+
+        private void StopTraces()
+        {
+            IConnectBaseListener[] tracers = _startedTraces;
+            _startedTraces = null;
+            if (tracers == null)
+            {
+                return;
+            }
+            var trace = new SqlTrace();
+            foreach (IConnectBaseListener tracer in tracers)
+            {
+                tracer.OnStopTrace(trace);
+            }
         }
 
         /// <summary>

@@ -18,6 +18,11 @@ namespace Lanlavik.Data.SqlClient
         private readonly DataAccessExceptionHandlerBase _exceptionHandler;
 
         /// <summary>
+        /// Raised after any command of any session ran without error.
+        /// </summary>
+        public static event EventHandler<SqlCommandExecutedEventArgs> SqlCommandExecuted;
+
+        /// <summary>
         /// Initializes a command over a SQL command; errors go into <paramref name="businessResult"/>.
         /// </summary>
         protected internal DataAccessCommand(SqlCommand command, BusinessResult businessResult, DataAccessExceptionHandlerBase exceptionHandler)
@@ -65,7 +70,13 @@ namespace Lanlavik.Data.SqlClient
             try
             {
                 OpenConnection();
-                return execute(Command);
+                T result = execute(Command);
+                EventHandler<SqlCommandExecutedEventArgs> executed = SqlCommandExecuted;
+                if (executed != null)
+                {
+                    executed(this, new SqlCommandExecutedEventArgs(new SqlQuery()));
+                }
+                return result;
             }
             catch (SqlException exception)
             {

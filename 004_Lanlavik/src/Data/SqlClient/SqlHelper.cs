@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
+using System.IO;
+using System.Security;
+using Microsoft.Win32;
 using System.Threading.Tasks;
 using Lanlavik.Diagnostics;
 using System.Linq;
@@ -82,6 +85,56 @@ namespace Lanlavik.Data.SqlClient
         public SqlHelper(string dataSource)
         {
             _dataSource = dataSource;
+        }
+
+        /// <summary>
+        /// Helper on an instance of a server; the default instance (empty or MSSQLSERVER) is the server alone.
+        /// </summary>
+        public SqlHelper(string serverName, string instanceName)
+        {
+            _dataSource = string.IsNullOrEmpty(instanceName) || string.Equals(instanceName, DefaultInstanceName, StringComparison.OrdinalIgnoreCase)
+                ? serverName
+                : serverName + "\\" + instanceName;
+        }
+
+        /// <summary>
+        /// Gets the names of the SQL Server instances installed on a machine, read from its registry
+        /// (none when the registry cannot be read).
+        /// </summary>
+        public static string[] GetServerInstances(string serverName)
+        {
+            try
+            {
+                using (RegistryKey machine = RegistryKey.OpenRemoteBaseKey(RegistryHive.LocalMachine, serverName ?? string.Empty))
+                using (RegistryKey sqlServer = machine.OpenSubKey(@"SOFTWARE\Microsoft\Microsoft SQL Server"))
+                {
+                    return (sqlServer == null ? null : sqlServer.GetValue("InstalledInstances") as string[]) ?? new string[0];
+                }
+            }
+            catch (Exception ex) when (ex is IOException || ex is SecurityException || ex is UnauthorizedAccessException || ex is PlatformNotSupportedException)
+            {
+                return new string[0];
+            }
+        }
+
+        private const string DefaultInstanceName = "MSSQLSERVER";
+
+        /// <summary>Date et heure courantes du serveur SQL.</summary>
+        public DateTime DateTimeNow
+        {
+            get { return (DateTime)ExecuteScalar("master", "SELECT GETDATE()"); }
+        }
+
+        /// <summary>
+        /// Runs a script (batches separated by GO) on a database of the instance, each batch given the parameters.
+        /// </summary>
+        public void ExecuteScriptStream(TextReader script, string baseName, params SqlParameter[] parameters)
+        {
+            using (var connection = new ConnectBase(_dataSource, baseName, ConnectionType.Admin))
+            {
+                Open(connection);
+                connection.ExecuteScriptStream(script, parameters);
+            }
         }
 
         /// <summary>Instance SQL Server administrée.</summary>
