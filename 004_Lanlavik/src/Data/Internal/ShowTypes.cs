@@ -1,4 +1,4 @@
-namespace Lanlavik.Data
+namespace Lanlavik.Data.Internal
 {
     /// <summary>
     /// How a business violation is shown on the control in violation.
