@@ -49,7 +49,7 @@ namespace Lanlavik.Porc.Core.Genetic.Lists
         public void Clear(Guid productionUnitId)
         {
             // Log
-            Trace.WriteLine("Reset du cache des croisements", TraceLevel.Verbose);
+            Trace.WriteLine("Reset du cache des croisements", TraceLevel.Info);
 
             // Clears one production unit only; the application-wide cache keeps other units'
             // crossings.

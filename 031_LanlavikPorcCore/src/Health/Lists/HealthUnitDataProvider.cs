@@ -43,7 +43,7 @@ namespace Lanlavik.Porc.Core.Health.Lists
         /// <param name="specificationId">Id de la session.</param>
         public void PreloadAsync(int specificationId)
         {
-            Trace.WriteLine("Demande de chargement du cache des unités sanitaire", TraceLevel.Information);
+            Trace.WriteLine("Demande de chargement du cache des unités sanitaire", TraceLevel.Info);
             // The specification id is passed on to LoadHealthUnits, which reads it as its
             // parameter.
             HealthUnitCache.PreloadAsync(specificationId);

@@ -43,7 +43,7 @@ namespace Lanlavik.Porc.Core.Health.Lists
         /// </summary>
         public void PreloadAsync()
         {
-            Trace.WriteLine("Demande de chargement du cache des classes thérapeutiques", TraceLevel.Information);
+            Trace.WriteLine("Demande de chargement du cache des classes thérapeutiques", TraceLevel.Info);
             TherapeuticClassCache.PreloadAsync();
         }
 

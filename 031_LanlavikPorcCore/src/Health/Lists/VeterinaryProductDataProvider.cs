@@ -61,7 +61,7 @@ namespace Lanlavik.Porc.Core.Health.Lists
         {
             Trace.WriteLine(
                 String.Format(CultureInfo.CurrentCulture, "Demande de chargement du cache des produits vétérinaires - {0}", farmId),
-                TraceLevel.Information);
+                TraceLevel.Info);
 
             VeterinaryProductCache.PreloadAsync(farmId);
         }
@@ -92,7 +92,7 @@ namespace Lanlavik.Porc.Core.Health.Lists
         /// </summary>
         public void Clear()
         {
-            Trace.WriteLine("Reset du cache des produits vétérinaires", TraceLevel.Information);
+            Trace.WriteLine("Reset du cache des produits vétérinaires", TraceLevel.Info);
             // After Clear, the next read depends on the cache loading itself again, because no
             // farm id is given here.
             VeterinaryProductCache.Clear();
