@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Threading;
 using System.Data;
 using System.Data.SqlClient;
 using System.IO;
@@ -17,6 +19,9 @@ namespace Lanlavik.Data
     {
         private static readonly Regex GoSeparator = new Regex(@"^\s*GO\s*$", RegexOptions.Multiline | RegexOptions.IgnoreCase | RegexOptions.CultureInvariant);
         private static ConnectionStringRuleBase _connectionStringRule = new SetupParametersConnectionStringRule();
+        private static readonly List<IConnectBaseListener> _sqlConnectionTracers = new List<IConnectBaseListener>();
+        private static int _lastTraceId;
+        private IConnectBaseListener _tracer;
         private readonly string _dataSource;
         private readonly string _baseName;
         private readonly string _loginName;
@@ -126,6 +131,21 @@ namespace Lanlavik.Data
         }
 
         /// <summary>
+        /// Registers a listener told of the connections it wants traced, when they open and close.
+        /// </summary>
+        public static void RegisterSqlConnectionTracer(IConnectBaseListener listener)
+        {
+            if (listener == null)
+            {
+                throw new ArgumentNullException("listener");
+            }
+            lock (_sqlConnectionTracers)
+            {
+                _sqlConnectionTracers.Add(listener);
+            }
+        }
+
+        /// <summary>
         /// Creates a connection to the application database.
         /// </summary>
         public static ConnectBase Create()
@@ -229,6 +249,41 @@ namespace Lanlavik.Data
             if (!IsOpen)
             {
                 CurrentConnection.Open();
+                StartTrace();
+            }
+        }
+
+        private void StartTrace()
+        {
+            IConnectBaseListener[] tracers;
+            lock (_sqlConnectionTracers)
+            {
+                tracers = _sqlConnectionTracers.ToArray();
+            }
+            foreach (IConnectBaseListener tracer in tracers)
+            {
+                if (tracer.HasToTraceConnection(_connection))
+                {
+                    int sid;
+                    using (SqlCommand command = _connection.CreateCommand())
+                    {
+                        command.CommandText = "SELECT @@SPID";
+                        sid = Convert.ToInt32(command.ExecuteScalar());
+                    }
+                    _tracer = tracer;
+                    tracer.OnStartTrace(sid, Interlocked.Increment(ref _lastTraceId), new WeakReference<ConnectBase>(this));
+                    return;
+                }
+            }
+        }
+
+        private void StopTrace()
+        {
+            IConnectBaseListener tracer = _tracer;
+            _tracer = null;
+            if (tracer != null)
+            {
+                tracer.OnStopTrace(new SqlTrace());
             }
         }
 
@@ -240,6 +295,7 @@ namespace Lanlavik.Data
             if (_connection != null)
             {
                 _connection.Close();
+                StopTrace();
             }
         }
 
@@ -326,6 +382,7 @@ namespace Lanlavik.Data
         {
             if (disposing && _connection != null)
             {
+                StopTrace();
                 _connection.Dispose();
                 _connection = null;
             }

@@ -15,10 +15,10 @@ namespace Lanlavik.Messaging
     {
 
         public static readonly BusinessDataProviderDescription<MessageReceiverUnknownDataProvider> DefaultDescription =
-            new BusinessDataProviderDescription<MessageReceiverUnknownDataProvider>(Lanlavik.ComponentModel.ObjectScope.Framework);
+            new BusinessDataProviderDescription<MessageReceiverUnknownDataProvider>(Lanlavik.ComponentModel.ObjectScope.Application);
 
         private static readonly CacheDescription<Guid, Receiver> ReceiverCacheDescription = new CacheDescription<Guid, Receiver>(
-            Lanlavik.ComponentModel.ObjectScope.Framework);
+            Lanlavik.ComponentModel.ObjectScope.Application);
 
         private Cache<Guid, Receiver> ReceiverCache
         {
@@ -72,9 +72,9 @@ namespace Lanlavik.Messaging
         /// <param name="receiver">Le destinataire inconnu à ajouter dans le cache.</param>
         public void AddReceiver(Receiver receiver)
         {
-            // The cache works out the key from the receiver itself. Duplicate handling is left to
+            // Keyed by the receiver's Id, the key GetReceiver looks up. Duplicate handling is left to
             // the cache.
-            ReceiverCache.Add(receiver);
+            ReceiverCache.Add(receiver.Id, receiver);
         }
 
 

@@ -4,6 +4,8 @@ using System.Diagnostics;
 using System.IO;
 using System.ServiceModel;
 using System.ServiceModel.Configuration;
+using System.ServiceModel.Description;
+using Lanlavik.ServiceModel.Dispatcher;
 using Lanlavik.ServiceModel.Configuration;
 
 namespace Lanlavik.ServiceModel.Activation
@@ -29,7 +31,23 @@ namespace Lanlavik.ServiceModel.Activation
         /// <summary>Nombre d'opérations en cours sur cet hôte</summary>
         public int PendingOperationCount { get; set; }
 
-        protected override void ApplyConfiguration()
+        /// <summary>
+        /// Chaque point de terminaison reçoit l'inspecteur qui installe le contexte de service des messages reçus.
+        /// </summary>
+        protected override void OnOpening()
+        {
+            base.OnOpening();
+            var inspector = new ServerMessageInspector();
+            foreach (ServiceEndpoint endpoint in Description.Endpoints)
+            {
+                if (!endpoint.Behaviors.Contains(typeof(ServerMessageInspector)))
+                {
+                    endpoint.Behaviors.Add(inspector);
+                }
+            }
+        }
+
+                protected override void ApplyConfiguration()
         {
             var hostConfigFile = Path.Combine(ConfigDeployment.WcfServiceParamsDirectory, ConstClass.FileHostConfig);
             ServiceElement serviceElement = null;

@@ -8,5 +8,8 @@ namespace Lanlavik.Data
     [DataContract(Namespace = "http://schemas.lanlavik.fr/ZALNETRO/ServiceModel/2010/01")]
     public class SqlQuery
     {
+        /// <summary>Texte SQL (ou nom de procédure stockée) exécuté.</summary>
+        [DataMember]
+        public string CommandText { get; set; }
     }
 }

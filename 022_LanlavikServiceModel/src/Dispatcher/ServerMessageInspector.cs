@@ -52,6 +52,15 @@ namespace Lanlavik.ServiceModel.Dispatcher
             Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo(serviceContext.Language.Name);
             Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo(serviceContext.Language.Name);
             SqlQueriesListenerForCurrentOperation listener = null;
+            if (serviceContext.IsSqlTracingEnabled)
+            {
+                SqlTraceListenerForCurrentOperation.StartTracingCurrentOperation();
+            }
+            if (serviceContext.IsCollectingSqlQueriesEnabled)
+            {
+                listener = new SqlQueriesListenerForCurrentOperation();
+                listener.StartCollectingSqlQueries();
+            }
 
             // Start chrono
             CustomServiceHost service = OperationContext.Current.Host as CustomServiceHost;
@@ -70,6 +79,23 @@ namespace Lanlavik.ServiceModel.Dispatcher
         public void BeforeSendReply(ref Message reply, object correlationState)
         {
             TokenHelper.CleanToken();
+
+            var datas = correlationState as CorrelationDatas;
+            if (datas != null && datas.SqlQueriesListener != null)
+            {
+                datas.SqlQueriesListener.StopCollectingSqlQueries();
+            }
+            if (datas != null && reply != null)
+            {
+                if (datas.IsSqlTracingEnabled && ServiceContextBase.Current != null)
+                {
+                    reply.Headers.Add(MessageHeader.CreateHeader(ContextNamesBase.SqlTraces, ContextBase.ContextHeaderNamespace, ServiceContextBase.Current.SqlTraces));
+                }
+                if (datas.SqlQueriesListener != null)
+                {
+                    reply.Headers.Add(MessageHeader.CreateHeader(ContextNamesBase.SqlQueries, ContextBase.ContextHeaderNamespace, datas.SqlQueriesListener.SqlQueries));
+                }
+            }
 
             OperationContext.Current.OperationCompleted += (sender, args) =>
                 {

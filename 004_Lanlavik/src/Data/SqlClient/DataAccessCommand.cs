@@ -18,6 +18,11 @@ namespace Lanlavik.Data.SqlClient
         private readonly DataAccessExceptionHandlerBase _exceptionHandler;
 
         /// <summary>
+        /// Raised after each command has run (failed or not), with the query that ran.
+        /// </summary>
+        public static event EventHandler<SqlCommandExecutedEventArgs> SqlCommandExecuted;
+
+        /// <summary>
         /// Initializes a command over a SQL command; errors go into <paramref name="businessResult"/>.
         /// </summary>
         protected internal DataAccessCommand(SqlCommand command, BusinessResult businessResult, DataAccessExceptionHandlerBase exceptionHandler)
@@ -75,6 +80,14 @@ namespace Lanlavik.Data.SqlClient
                 }
                 DataAccessExceptionHandlerBase.Handle(_exceptionHandler, exception, br);
                 return default(T);
+            }
+            finally
+            {
+                EventHandler<SqlCommandExecutedEventArgs> handler = SqlCommandExecuted;
+                if (handler != null)
+                {
+                    handler(this, new SqlCommandExecutedEventArgs(new SqlQuery { CommandText = CommandText }));
+                }
             }
         }
     }

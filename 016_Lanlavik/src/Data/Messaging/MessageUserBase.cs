@@ -9,6 +9,10 @@ namespace Lanlavik.Data.Messaging
     [DataContract]
     public class MessageUserBase
     {
+        /// <summary>Clef technique.</summary>
+        [DataMember]
+        public Guid Id { get; set; }
+
         /// <summary>Nom affiché.</summary>
         [DataMember]
         public string Label { get; set; }
