@@ -105,6 +105,21 @@ namespace Lanlavik.Data
         }
 
         /// <summary>
+        /// Removes the violations of the error kind.
+        /// </summary>
+        public void Clear(int errorKind)
+        {
+            if (_violations == null)
+            {
+                return;
+            }
+            foreach (BusinessViolation violation in _violations.Where(v => v.ErrorKind == errorKind).ToList())
+            {
+                _violations.Remove(violation);
+            }
+        }
+
+        /// <summary>
         /// Adds a violation.
         /// </summary>
         public void Add(BusinessViolation violation)

@@ -247,8 +247,8 @@ namespace Lanlavik.Backup
                 // A successful Temporary generation is not closed here, so its status stays
                 // WaitingDownload until the download finishes. It is closed only on failure, on
                 // another location kind, or when the status carries LastRequest.
-                if (args.LocationToStoreBackup.LocationKind != BackupLocationKind.Temporary ||
-                    !br.IsSuccess ||
+                if (!br.IsSuccess ||
+                    args.LocationToStoreBackup.LocationKind != BackupLocationKind.Temporary ||
                     (this.ProcessStatus != null && this.ProcessStatus.LastRequest))
                 {
                     this.UpdateProcessEndGenerate(br);
@@ -382,7 +382,7 @@ namespace Lanlavik.Backup
             finally
             {
                 // Si le téléchargement du package vient de la location distante, il doit-être supprimé.
-                if (args.UploadBackupLocation != null)
+                if (args != null && args.UploadBackupLocation != null)
                 {
                     // Deleted only when an upload location was given. In that case the working
                     // directory is the upload folder itself, as CreateWorkingDirectory returns

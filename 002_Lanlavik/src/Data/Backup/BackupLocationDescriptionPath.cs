@@ -1,11 +1,32 @@
-using System;
+using System.Runtime.Serialization;
 
 namespace Lanlavik.Data.Backup
 {
     /// <summary>
-    /// Description d'un emplacement de sauvegarde de type chemin de répertoire.
+    /// A backup location that is a folder of a machine.
     /// </summary>
-    public class BackupLocationDescriptionPath
+    [DataContract]
+    public class BackupLocationDescriptionPath : BackupLocationDescription
     {
+        /// <summary>Initializes an empty description.</summary>
+        public BackupLocationDescriptionPath()
+        {
+        }
+
+        /// <summary>Initializes the description of a folder of a machine.</summary>
+        public BackupLocationDescriptionPath(string label, string machineName, string path)
+        {
+            Label = label;
+            MachineName = machineName;
+            Path = path;
+        }
+
+        /// <summary>Name of the machine the folder is on.</summary>
+        [DataMember]
+        public string MachineName { get; set; }
+
+        /// <summary>Path of the folder.</summary>
+        [DataMember]
+        public string Path { get; set; }
     }
 }

@@ -1,11 +1,20 @@
-using System;
+using System.Runtime.Serialization;
+using Lanlavik.Data.Package;
 
 namespace Lanlavik.Data.Backup
 {
     /// <summary>
-    /// Arguments d'une demande de génération de sauvegarde.
+    /// Request to generate a backup: what to put in it and where to keep it.
     /// </summary>
+    [DataContract]
     public class GenerateArgs
     {
+        /// <summary>Description of the backup to generate (its id is the process id).</summary>
+        [DataMember]
+        public ContainerRootDescription ContainerRootDescription { get; set; }
+
+        /// <summary>Where the generated backup is kept.</summary>
+        [DataMember]
+        public BackupLocation LocationToStoreBackup { get; set; }
     }
 }

@@ -1,11 +1,25 @@
 using System;
+using System.Runtime.Serialization;
+using Lanlavik.Data.Package;
 
 namespace Lanlavik.Data.Backup
 {
     /// <summary>
-    /// Arguments d'une demande de restauration de sauvegarde.
+    /// Request to restore a backup.
     /// </summary>
+    [DataContract]
     public class RestoreArgs
     {
+        /// <summary>The backup to restore.</summary>
+        [DataMember]
+        public PackageFileInfo BackupFileInfo { get; set; }
+
+        /// <summary>Identifier of the restore process.</summary>
+        [DataMember]
+        public Guid? IdProcess { get; set; }
+
+        /// <summary>Server folder the client uploaded the backup to (none when it is read where it is).</summary>
+        [DataMember]
+        public BackupLocation UploadBackupLocation { get; set; }
     }
 }

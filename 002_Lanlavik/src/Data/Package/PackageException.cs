@@ -1,11 +1,35 @@
 using System;
+using System.Runtime.Serialization;
 
 namespace Lanlavik.Data.Package
 {
     /// <summary>
-    /// Erreur de construction ou de lecture d'un package de sauvegarde.
+    /// A backup package could not be built, read or restored.
     /// </summary>
-    public class PackageException
+    [Serializable]
+    public class PackageException : Exception
     {
+        /// <summary>Initializes the exception.</summary>
+        public PackageException()
+        {
+        }
+
+        /// <summary>Initializes the exception with its message.</summary>
+        public PackageException(string message)
+            : base(message)
+        {
+        }
+
+        /// <summary>Initializes the exception with its message and cause.</summary>
+        public PackageException(string message, Exception innerException)
+            : base(message, innerException)
+        {
+        }
+
+        /// <summary>Deserializes the exception.</summary>
+        protected PackageException(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+        }
     }
 }

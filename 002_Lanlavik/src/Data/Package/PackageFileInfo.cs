@@ -1,11 +1,37 @@
-using System;
+using System.Runtime.Serialization;
+using Lanlavik.Data.Backup;
 
 namespace Lanlavik.Data.Package
 {
     /// <summary>
-    /// Fichier de sauvegarde (package) trouvé à un emplacement.
+    /// A backup file: its description, its location and its file name.
     /// </summary>
+    [DataContract]
     public class PackageFileInfo
     {
+        /// <summary>Initializes an empty backup file information.</summary>
+        public PackageFileInfo()
+        {
+        }
+
+        /// <summary>Initializes the information of a backup file.</summary>
+        public PackageFileInfo(ContainerRootDescription containerRootDescription, BackupLocation location, string fileName)
+        {
+            ContainerRootDescription = containerRootDescription;
+            Location = location;
+            FileName = fileName;
+        }
+
+        /// <summary>Description of the backup.</summary>
+        [DataMember]
+        public ContainerRootDescription ContainerRootDescription { get; set; }
+
+        /// <summary>Where the backup is.</summary>
+        [DataMember]
+        public BackupLocation Location { get; set; }
+
+        /// <summary>Name (full path on a server location) of the backup file.</summary>
+        [DataMember]
+        public string FileName { get; set; }
     }
 }

@@ -1,9 +1,23 @@
 namespace Lanlavik.Data.Process
 {
     /// <summary>
-    /// Etat de travail d'un processus.
+    /// State of a long process (backup generation, restore) recorded in its status.
     /// </summary>
     public enum WorkStateProcessus
     {
+        /// <summary>Not started yet.</summary>
+        NotStarted = 0,
+        /// <summary>Waiting for its context before starting.</summary>
+        Pending = 1,
+        /// <summary>Running.</summary>
+        Running = 2,
+        /// <summary>Running (other name).</summary>
+        Run = Running,
+        /// <summary>Generated, waiting for the client to download it.</summary>
+        WaitingDownload = 3,
+        /// <summary>Ended in success.</summary>
+        End = 4,
+        /// <summary>Ended in error.</summary>
+        Error = 5,
     }
 }
