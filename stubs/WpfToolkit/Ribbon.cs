@@ -93,6 +93,13 @@ namespace Microsoft.Windows.Controls.Ribbon
             set { SelectedItem = value; }
         }
 
+        /// <summary>Whether the minimized ribbon's tabs are dropped down (.NET's IsDropDownOpen).</summary>
+        public bool IsOpen
+        {
+            get { return IsDropDownOpen; }
+            set { IsDropDownOpen = value; }
+        }
+
         /// <summary>Whether the quick access toolbar is shown above the ribbon.</summary>
         public bool ShowQuickAccessToolbarOnTop
         {
@@ -256,6 +263,14 @@ namespace Microsoft.Windows.Controls.Ribbon
 
     /// <summary>A group of ribbon controls shown together.</summary>
     public class RibbonControlGroup : System.Windows.Controls.Ribbon.RibbonControlGroup
+    {
+    }
+}
+
+namespace Microsoft.Windows.Controls.Ribbon
+{
+    /// <summary>The panel of the ribbon's title bar.</summary>
+    public class RibbonTitlePanel : System.Windows.Controls.Ribbon.Primitives.RibbonTitlePanel
     {
     }
 }
