@@ -56,7 +56,7 @@ namespace Lanlavik.Data
         /// Gets the enum value (of T, which may be nullable) stored in data as <paramref name="dataValue"/>.
         /// A null or empty data value gives null for a nullable T.
         /// </summary>
-        public static T GetValueOfEnum<T>(string dataValue)
+        public static T GetValueOfEnum<T>(this string dataValue)
         {
             Type enumType = Nullable.GetUnderlyingType(typeof(T));
             if (enumType != null && string.IsNullOrEmpty(dataValue))
@@ -74,7 +74,7 @@ namespace Lanlavik.Data
         /// <summary>
         /// Gets the enum value (of T, which may be nullable) stored in data as the number <paramref name="numericValue"/>.
         /// </summary>
-        public static T GetValueOfEnum<T>(int numericValue)
+        public static T GetValueOfEnum<T>(this int numericValue)
         {
             Type enumType = Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T);
             object value;

@@ -1,4 +1,5 @@
 using Lanlavik.Data;
+using Lanlavik.Data.SqlClient;
 using System;
 using System.Data.SqlClient;
 using Microsoft.SqlServer.Server;
@@ -814,7 +815,7 @@ namespace Lanlavik.Porc.Core.Breeding
         /// <param name="breederIds">les ids de reproducteurs</param>
         /// <param name="sort">le tri souhaité</param>
         /// <returns>les evenements d'elevage associés aux reproducteurs</returns>
-        internal static BusinessResult<Dictionary<Guid, List<BreedingEvent>>> LoadBreedersBreedingEvents(int domainId, IEnumerable<Guid> breederIds, BreedingEventSort sort = BreedingEventSort.ByEventDate)
+        internal static BusinessResult<Dictionary<Guid, List<BreedingEvent>>> LoadBreedersBreedingEvents(int domainId, IEnumerable<Guid> breederIds, BreedingEventSort sort = BreedingEventSort.ByDate)
         {
             var result = new BusinessResult<Dictionary<Guid, List<BreedingEvent>>>();
             result.Value = new Dictionary<Guid, List<BreedingEvent>>();
@@ -836,7 +837,7 @@ namespace Lanlavik.Porc.Core.Breeding
                         {0} ";
 
                     // Choix de tri
-                    if (sort == BreedingEventSort.ByEventDate)
+                    if (sort == BreedingEventSort.ByDate)
                         sortPart = "ORDER BY b.BreederId, b.EventDate, b.Kind";
                     else if (sort == BreedingEventSort.ByParity)
                         sortPart = "ORDER BY b.BreederId, b.Parity, b.EventDate, b.Kind";

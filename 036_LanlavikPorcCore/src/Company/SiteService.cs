@@ -9,7 +9,7 @@ using Lanlavik.Progiciel.ServiceModel;
 using Lanlavik.ServiceModel;
 using Lanlavik.ServiceModel.Web;
 
-using Lanlavik.Porc.Core.BusinessErrorKindsCore;
+using static Lanlavik.Porc.Core.BusinessErrorKindsCore;
 using Lanlavik.Porc.Core.Thirds;
 
 namespace Lanlavik.Porc.Core.Company

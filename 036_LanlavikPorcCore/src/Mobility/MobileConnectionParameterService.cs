@@ -13,7 +13,7 @@ using Lanlavik.Progiciel.Data.Treatment;
 using Lanlavik.Progiciel.ServiceModel;
 using Lanlavik.ServiceModel;
 using Lanlavik.ServiceModel.Web;
-using Lanlavik.Porc.Core.BusinessErrorKindsCore;
+using static Lanlavik.Porc.Core.BusinessErrorKindsCore;
 
 using Lanlavik.Porc.Common;
 using Lanlavik.Porc.Common.Tasks;

@@ -15,7 +15,7 @@ using Lanlavik.Data.Internal;
 using Lanlavik.Diagnostics;
 using Lanlavik.Porc.Common;
 using Lanlavik.Porc.Core.Administration;
-using Lanlavik.Porc.Core.BusinessErrorKindsCore;
+using static Lanlavik.Porc.Core.BusinessErrorKindsCore;
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Porc.Core.Common.Preferences;

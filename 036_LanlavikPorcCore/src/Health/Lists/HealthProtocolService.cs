@@ -370,7 +370,7 @@ namespace Lanlavik.Porc.Core.Health.Lists
                 {
                     // Events are loaded oldest first, and the projection engine receives them in
                     // that order.
-                    var repEvents = BreedingEventDal.LoadBreedersBreedingEvents(domainId, breeders.Keys, BreedingEventSort.DateAsc);
+                    var repEvents = BreedingEventDal.LoadBreedersBreedingEvents(domainId, breeders.Keys, BreedingEventSort.ByDate);
                     result.Merge(repEvents);
                     if (result.IsSuccess)
                     {

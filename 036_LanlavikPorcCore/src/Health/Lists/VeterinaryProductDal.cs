@@ -1,5 +1,5 @@
 using Lanlavik.Data;
-using Lanlavik.Porc.Core.BusinessErrorKindsCore;
+using static Lanlavik.Porc.Core.BusinessErrorKindsCore;
 using Lanlavik.Porc.Core.Common.Repositories;
 using System;
 using System.Collections.Generic;

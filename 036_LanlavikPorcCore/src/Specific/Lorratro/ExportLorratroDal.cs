@@ -221,7 +221,7 @@ namespace Lanlavik.Porc.Core.Specific.Lorratro
                 {
                     // Events must be in ascending order for GetPhysiologicalHerd to pick the
                     // current state on the inventory date.
-                    var retBreedingEvents = BreedingEventDal.LoadBreedersBreedingEvents(domainId, dicSows.Keys.ToList(), BreedingEventSort.Ascending);
+                    var retBreedingEvents = BreedingEventDal.LoadBreedersBreedingEvents(domainId, dicSows.Keys.ToList(), BreedingEventSort.ByDate);
                     ret.Merge(retBreedingEvents);
                     if (ret.IsSuccess)
                     {

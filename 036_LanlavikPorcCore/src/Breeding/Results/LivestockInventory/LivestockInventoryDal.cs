@@ -228,7 +228,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.LivestockInventory
                 {
                     // Events are loaded for every breeder read, whatever the filters. The replay
                     // loops rely on each breeder having an entry in this dictionary.
-                    var resultEvents = BreedingEventDal.LoadBreedersBreedingEvents(domainId, breederIds, BreedingEventSort.Default);
+                    var resultEvents = BreedingEventDal.LoadBreedersBreedingEvents(domainId, breederIds, BreedingEventSort.ByDate);
                     result.Merge(resultEvents);
                     if (result.IsSuccess)
                         eventsByBreeder = resultEvents.Value;

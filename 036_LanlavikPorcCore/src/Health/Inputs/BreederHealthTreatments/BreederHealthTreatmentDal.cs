@@ -710,7 +710,7 @@ namespace Lanlavik.Porc.Core.Health.Inputs.BreederHealthTreatments
 			List<Guid> sowIds = sowHealthTreatmentKeys.Select(key => key.SowId).Distinct().ToList();
 			BusinessResult<Dictionary<Guid, List<BreedingEvent>>> loadResult = BreedingEventDal.LoadBreedersBreedingEvents(domainId,
 				sowIds,
-				BreedingEventSort.None);
+				BreedingEventSort.ByDate);
 			result.Merge(loadResult);
 			if (loadResult.IsSuccess && !loadResult.Value.IsNullOrEmpty())
 			{

@@ -257,7 +257,7 @@ namespace Lanlavik.Porc.Core.Health.Logs.BreederHealthTreatments
                     List<Guid> gIds = new List<Guid>();
                     gIds.AddRange(sowIds.Distinct());
 
-                    var breedersBreedingEventBusinessResult = BreedingEventDal.LoadBreedersBreedingEvents(domainId, gIds, BreedingEventSort.FromNewestToOldest);
+                    var breedersBreedingEventBusinessResult = BreedingEventDal.LoadBreedersBreedingEvents(domainId, gIds, BreedingEventSort.ByDate);
                     result.Merge(breedersBreedingEventBusinessResult);
 
                     if (breedersBreedingEventBusinessResult.IsSuccess)
