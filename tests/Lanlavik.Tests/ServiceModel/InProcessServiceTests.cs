@@ -6,9 +6,7 @@ using Xunit;
 
 namespace Lanlavik.Tests.ServiceModel
 {
-    /// <summary>The in-process provider is process-wide: these tests run alone.</summary>
-    [CollectionDefinition(nameof(InProcessServiceTests), DisableParallelization = true)]
-    [Collection(nameof(InProcessServiceTests))]
+    [Collection(Lanlavik.Tests.PorcClient.PorcServicesCollection.Name)]
     public class InProcessServiceTests : System.IDisposable
     {
         public InProcessServiceTests()
