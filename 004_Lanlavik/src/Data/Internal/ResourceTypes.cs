@@ -19,5 +19,9 @@ namespace Lanlavik.Data.Internal
         Generic = 4,
         /// <summary>A message key of the application resources (messages).</summary>
         Message = 5,
+        /// <summary>A message given as is (an exception's message).</summary>
+        Exception = 6,
+        /// <summary>The format message of a user protection identifier.</summary>
+        UserProtectionIdentifierFormat = 7,
     }
 }

@@ -1,0 +1,50 @@
+using System;
+using System.Linq;
+using Lanlavik.Data;
+using Lanlavik.Progiciel.Data;
+using Lanlavik.Progiciel.Data.Authentication;
+using Lanlavik.Progiciel.Data.Domain;
+using Xunit;
+
+namespace Lanlavik.Tests.Progiciel
+{
+    /// <summary>
+    /// Login against the in-memory user directory: the password check and its refusals.
+    /// </summary>
+    public class UserDirectoryLoginTests
+    {
+        private sealed class Directory : MemoryUserDirectory
+        {
+            public Directory()
+            {
+                var farm = new DomainDescription(7) { Name = "Ferme" };
+                RegisterDomain(farm);
+                RegisterUser(new User { Id = Guid.NewGuid(), Login = "jdupont", Password = "s3cret", Domain = farm });
+            }
+        }
+
+        [Theory]
+        [InlineData("Ferme", "jdupont", "s3cret", 0)]
+        [InlineData("Ferme", "jdupont", "S3CRET", 1)]
+        [InlineData("Ferme", "mdurand", "s3cret", 2)]
+        [InlineData("Autre", "jdupont", "s3cret", 3)]
+        public void LoginIsRefusedUnlessDomainUserAndPasswordMatch(string domain, string login, string password, int refusal)
+        {
+            int[] refusals = { 0, FrameworkBusinessErrorKinds.DomainRef.WrongPassword, FrameworkBusinessErrorKinds.DomainRef.UserLogOnNotFound, FrameworkBusinessErrorKinds.DomainRef.DomainNameNotFound };
+
+            BusinessResult br;
+            User user = new Directory().AuthenticateUser(new AuthenticationInfo { DomainName = domain, UserLogin = login, UserPass = password }, out br);
+
+            if (refusal == 0)
+            {
+                Assert.True(br.IsSuccess);
+                Assert.Equal("jdupont", user.Login);
+            }
+            else
+            {
+                Assert.Null(user);
+                Assert.Equal(refusals[refusal], br.Violations.Single().ErrorKind);
+            }
+        }
+    }
+}
