@@ -138,7 +138,7 @@ namespace Lanlavik.Porc.Core.Breeding
 						WHERE l.DomainId = @domainId 
 							AND l.ProductionUnitId = @productionUnitId",
 						EnumHelper.GetDataValue<Sex>(Sex.Female),
-						EnumHelper.GetDataValue<BreedingEventKind>(BreedingEventKind.Suckling)))
+						EnumHelper.GetDataValue<BreedingEventKind>(BreedingEventKind.Farrowing)))
                 {
 
                     dataCmd.SetParam("domainId", domainId);

@@ -594,7 +594,7 @@ namespace Lanlavik.Porc.Core.Mobility
                 {
                     // Without onlyUse, every boar currently present in the given units is added. A
                     // null OutputDate means the animal has not left. Only breeders whose Sex
-                    // matches the stored value of Sex.Boar are kept.
+                    // matches the stored value of Sex.Male are kept.
                     if (!onlyUse)
                     {
                         // The sex value is written into the SQL text with the invariant culture,
@@ -612,7 +612,7 @@ namespace Lanlavik.Porc.Core.Mobility
                                 INNER JOIN PO.ProductionUnitBreeder p
 		                            ON p.DomainId = l.DomainId AND p.BreederId = l.BreederId AND p.ProductionUnitId = l.ProductionUnitId
                             WHERE b.Sex = '{0}'
-                                AND l.OutputDate IS NULL", EnumHelper.GetDataValue(Sex.Boar));
+                                AND l.OutputDate IS NULL", EnumHelper.GetDataValue(Sex.Male));
                     }
 
                     // Ajouter les ids des verrats en paramètres de la requête

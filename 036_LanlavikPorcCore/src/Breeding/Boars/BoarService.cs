@@ -381,14 +381,14 @@ namespace Lanlavik.Porc.Core.Breeding.Boars
                         // selects which error is reported.
                         if (!resultAreAnimatingPresent.Value.IsNullOrEmpty())
                         {
-                            if (breeder.Sex == Sex.F)
+                            if (breeder.Sex == Sex.Female)
                             {
                                 result.AddError(BusinessErrorKindsCore.BoarAI.PresentAndFemale, "Core.Breeding.Boars.Errors.PresentAndFemale", boar.AdditionalNo);
                             }
                         }
                         else
                         {
-                            if (breeder.Sex == Sex.F)
+                            if (breeder.Sex == Sex.Female)
                             {
                                 result.AddError(BusinessErrorKindsCore.BoarAI.NotPresentAndFemale, "Core.Breeding.Boars.Errors.NotPresentAndFemale", boar.AdditionalNo);
                             }
@@ -477,7 +477,7 @@ namespace Lanlavik.Porc.Core.Breeding.Boars
                         {
                             BreederId = boar.Id,
                             ParentAdditionalNo = boar.FatherAdditionalNo,
-                            ParentSex = Sex.M
+                            ParentSex = Sex.Male
                         });
                     }
                     if (!string.IsNullOrEmpty(boar.MotherAdditionalNo))
@@ -486,7 +486,7 @@ namespace Lanlavik.Porc.Core.Breeding.Boars
                         {
                             BreederId = boar.Id,
                             ParentAdditionalNo = boar.MotherAdditionalNo,
-                            ParentSex = Sex.F
+                            ParentSex = Sex.Female
                         });
                     }
                 }
@@ -523,7 +523,7 @@ namespace Lanlavik.Porc.Core.Breeding.Boars
                                             // Affecter la filiation
                                             parentBreedersTmp.Add(new ParentBreeder()
                                             {
-                                                BreederId = parentBreeders.Where(item => item.ParentSex == Sex.F).Select(item => item.ParentId.Value).ToList()[0],
+                                                BreederId = parentBreeders.Where(item => item.ParentSex == Sex.Female).Select(item => item.ParentId.Value).ToList()[0],
                                                 ParentAdditionalNo = breederFoundByAdditionalNO.AdditionalNo,
                                                 ParentBirthDate = breederFoundByAdditionalNO.BirthDate,
                                                 ParentSex = breederFoundByAdditionalNO.Sex
@@ -543,7 +543,7 @@ namespace Lanlavik.Porc.Core.Breeding.Boars
                                             // Affecter la filiation
                                             parentBreedersTmp.Add(new ParentBreeder()
                                             {
-                                                BreederId = parentBreeders.Where(item => item.ParentSex == Sex.M).Select(item => item.ParentId.Value).ToList()[0],
+                                                BreederId = parentBreeders.Where(item => item.ParentSex == Sex.Male).Select(item => item.ParentId.Value).ToList()[0],
                                                 ParentAdditionalNo = breederFoundByAdditionalNO.AdditionalNo,
                                                 ParentBirthDate = breederFoundByAdditionalNO.BirthDate,
                                                 ParentSex = breederFoundByAdditionalNO.Sex
@@ -803,7 +803,7 @@ namespace Lanlavik.Porc.Core.Breeding.Boars
                 {
                     if (!resultAreAnimatingPresent.Value.IsNullOrEmpty())
                     {
-                        if (breederFoundByAdditionalNo.Sex == Sex.F)
+                        if (breederFoundByAdditionalNo.Sex == Sex.Female)
                         {
                             result.AddError(BusinessErrorKindsCore.BoarAI.PresentAndFemale, "Core.Breeding.Boars.Errors.PresentAndFemale", additionalNo);
                         }
@@ -815,7 +815,7 @@ namespace Lanlavik.Porc.Core.Breeding.Boars
                     }
                     else
                     {
-                        if (breederFoundByAdditionalNo.Sex == Sex.F)
+                        if (breederFoundByAdditionalNo.Sex == Sex.Female)
                         {
                             result.AddError(BusinessErrorKindsCore.BoarAI.NotPresentAndFemale, "Core.Breeding.Boars.Errors.NotPresentAndFemale", additionalNo);
                         }
@@ -869,7 +869,7 @@ namespace Lanlavik.Porc.Core.Breeding.Boars
                     {
                         // Outside France, every match that is male, alive and not castrated is
                         // kept, with no tattooing check.
-                        if (boarSearch.Sex == Sex.M && !boarSearch.IsDead && !boarSearch.IsCastrated)
+                        if (boarSearch.Sex == Sex.Male && !boarSearch.IsDead && !boarSearch.IsCastrated)
                         {
                             boarSearchsFound.Add(boarSearch);
                         }
@@ -922,7 +922,7 @@ namespace Lanlavik.Porc.Core.Breeding.Boars
                         {
                             // Any parent not marked female is taken as the father. If several
                             // parents share a sex, the last one wins.
-                            if (breeder.Sex == Sex.F)
+                            if (breeder.Sex == Sex.Female)
                             {
                                 boarSearch.MotherId = breeder.Id;
                                 boarSearch.MotherAdditionalNo = breeder.AdditionalNo;
@@ -1274,7 +1274,7 @@ namespace Lanlavik.Porc.Core.Breeding.Boars
                                     BreederId = breederIdsByAdditionalNos[boar.AdditionalNo],
                                     ParentAdditionalNo = boar.FatherAdditionalNo,
                                     ParentBreedId = boar.FatherBreedId,
-                                    ParentSex = Sex.M
+                                    ParentSex = Sex.Male
                                 };
                                 parentBreeders.Add(parentBreeder);
                             }
@@ -1285,7 +1285,7 @@ namespace Lanlavik.Porc.Core.Breeding.Boars
                                     BreederId = breederIdsByAdditionalNos[boar.AdditionalNo],
                                     ParentAdditionalNo = boar.MotherAdditionalNo,
                                     ParentBreedId = boar.MotherBreedId,
-                                    ParentSex = Sex.F
+                                    ParentSex = Sex.Female
                                 };
                                 parentBreeders.Add(parentBreeder);
                             }

@@ -834,7 +834,7 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
 
                     // The sex values are written into the SQL text with the invariant culture, so
                     // the CASE compares against the same strings stored in Breeder.Sex.
-                    cmd.CommandText = string.Format(CultureInfo.InvariantCulture, SqlCommand, Sex.Femelle.GetDataValue(), Sex.Male.GetDataValue());
+                    cmd.CommandText = string.Format(CultureInfo.InvariantCulture, SqlCommand, Sex.Female.GetDataValue(), Sex.Male.GetDataValue());
                     cmd.SetParam("domainId", domainId);
                     cmd.SetParam("cullingCauseId", id);
 
@@ -925,7 +925,7 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
                                 WHERE cc.DomainId = @domainId AND cc.FarmId = @farmId
                                 GROUP BY bo.CullingCauseId ";
 
-                    cmd.CommandText = string.Format(CultureInfo.InvariantCulture, SqlCommand, Sex.Femelle.GetDataValue(), Sex.Male.GetDataValue());
+                    cmd.CommandText = string.Format(CultureInfo.InvariantCulture, SqlCommand, Sex.Female.GetDataValue(), Sex.Male.GetDataValue());
                     cmd.SetParam("domainId", domainId);
                     cmd.SetParam("farmId", farmId);
 

@@ -267,7 +267,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
                 {
                     // Career remarks are keyed by sow id. When the sow has none, the key is absent
                     // and CareerRemarks keeps whatever the identity object started with.
-                    var loadRemarkValuesResult = RemarkDal.LoadRemarkValues(domainId, RemarkConceptKind.Sow, RemarkSubConceptKind.Breeder, new List<Guid> { sowId });
+                    var loadRemarkValuesResult = RemarkDal.LoadRemarkValues(domainId, RemarkConceptKind.Breeder, RemarkSubConceptKind.Breeder, new List<Guid> { sowId });
 
                     // Merging first means an error from the remark load blocks the assignment
                     // below.

@@ -802,7 +802,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
                         Dictionary<Guid, RemarkValuesToSave> breedingEntryRemarkValuesToSave = new Dictionary<Guid, RemarkValuesToSave>();
                         Dictionary<RemarksCategoryControlField, decimal> breedingEntryRemarkCategoriesToSaveLimits = new Dictionary<RemarksCategoryControlField, decimal>();
                         breedingEntryRemarkValuesToSave.Add(productionUnitIdentity.Entry.Id, new RemarkValuesToSave { CategoryLimits = breedingEntryRemarkCategoriesToSaveLimits, RemarkValues = productionUnitIdentity.Entry.RemarkValues });
-                        BusinessResult breedingEntryRemarkResult = RemarkDal.UpdateRemarkValues(domainId, farmId, RemarkConceptKind.BreedingEvent, breedingEntryRemarkValuesToSave);
+                        BusinessResult breedingEntryRemarkResult = RemarkDal.UpdateRemarkValues(domainId, farmId, RemarkConceptKind.Event, breedingEntryRemarkValuesToSave);
                         result.Merge(breedingEntryRemarkResult);
                     }
                 }
@@ -814,7 +814,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
                     // Exit remarks are keyed by the exit event id. A transfer output's remarks are
                     // not saved by this method.
                     breedingOutputRemarkValuesToSave.Add(productionUnitIdentity.Output.Id, new RemarkValuesToSave { CategoryLimits = breedingOutputRemarkCategoriesToSaveLimits, RemarkValues = productionUnitIdentity.Output.RemarkValues });
-                    BusinessResult breedingOutputRemarkResult = RemarkDal.UpdateRemarkValues(domainId, farmId, RemarkConceptKind.BreedingEvent, breedingOutputRemarkValuesToSave);
+                    BusinessResult breedingOutputRemarkResult = RemarkDal.UpdateRemarkValues(domainId, farmId, RemarkConceptKind.Event, breedingOutputRemarkValuesToSave);
                     result.Merge(breedingOutputRemarkResult);
                 }
 

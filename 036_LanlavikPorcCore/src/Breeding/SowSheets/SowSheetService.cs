@@ -216,25 +216,25 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
                             // remark is then tagged with the sub-concept matching its event kind.
                             switch (breedingEvents[remarkId].Kind) {
                                 case BreedingEventKind.Entry:
-                                    breedingEvents[remarkId].RemarkValues.SubConceptKind = RemarkSubConceptKind.Entries;
+                                    breedingEvents[remarkId].RemarkValues.SubConceptKind = RemarkSubConceptKind.Entry;
                                     break;
                                 case BreedingEventKind.Ultrasonography:
-                                    breedingEvents[remarkId].RemarkValues.SubConceptKind = RemarkSubConceptKind.Echography;
+                                    breedingEvents[remarkId].RemarkValues.SubConceptKind = RemarkSubConceptKind.Ultrason;
                                     break;
                                 case BreedingEventKind.Abortion:
                                     breedingEvents[remarkId].RemarkValues.SubConceptKind = RemarkSubConceptKind.Abortion;
                                     break;
                                 case BreedingEventKind.Farrowing:
-                                    breedingEvents[remarkId].RemarkValues.SubConceptKind = RemarkSubConceptKind.Farrowings;
+                                    breedingEvents[remarkId].RemarkValues.SubConceptKind = RemarkSubConceptKind.Farrowing;
                                     break;
                                 case BreedingEventKind.Weaning:
                                     breedingEvents[remarkId].RemarkValues.SubConceptKind = RemarkSubConceptKind.Weanings;
                                     break;
                                 case BreedingEventKind.AdoptiveWeaning:
-                                    breedingEvents[remarkId].RemarkValues.SubConceptKind = RemarkSubConceptKind.AdoptiveWeanings;
+                                    breedingEvents[remarkId].RemarkValues.SubConceptKind = RemarkSubConceptKind.AdoptiveWeaning;
                                     break;
                                 case BreedingEventKind.Covering:
-                                    breedingEvents[remarkId].RemarkValues.SubConceptKind = RemarkSubConceptKind.Coverings;
+                                    breedingEvents[remarkId].RemarkValues.SubConceptKind = RemarkSubConceptKind.Covering;
                                     break;
                                 case BreedingEventKind.Output:
                                     breedingEvents[remarkId].RemarkValues.SubConceptKind = RemarkSubConceptKind.SowSheetOutput;

@@ -1016,7 +1016,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowsGroups
                             AND l.OutputDate IS NULL
                             AND SUBSTRING(p.RegisterNo, 1, LEN(@text)) = @text
                             AND t.Id IS NULL
-                        ORDER BY p.RegisterNo ", EnumHelper.GetDataValue<Sex>(Sex.Sow)))
+                        ORDER BY p.RegisterNo ", EnumHelper.GetDataValue<Sex>(Sex.Female)))
                     {
                         command.SetParam("domainId", domainId);
                         command.SetParam("productionUnitId", productionUnitId);
@@ -1080,7 +1080,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowsGroups
                             LEFT OUTER JOIN PO.BreedingEvent be ON be.DomainId = l.DomainId AND be.Id = l.LastEventLastParityId
                         WHERE l.DomainId = @domainId 
                             AND l.ProductionUnitId = @productionUnitId 
-                            AND SUBSTRING(p.RegisterNo, 1, LEN(@text)) = @text ", EnumHelper.GetDataValue<Sex>(Sex.Sow)))
+                            AND SUBSTRING(p.RegisterNo, 1, LEN(@text)) = @text ", EnumHelper.GetDataValue<Sex>(Sex.Female)))
                     {
                         command.SetParam("domainId", domainId);
                         command.SetParam("productionUnitId", productionUnitId);
@@ -1139,7 +1139,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowsGroups
                                     INNER JOIN PO.ProductionUnitBreeder p ON l.DomainId = p.DomainId AND l.ProductionUnitId = p.ProductionUnitId AND l.BreederId = p.BreederId
                                     INNER JOIN PO.Breeder b ON b.DomainId = l.DomainId AND b.Id = l.BreederId AND b.Sex = '{0}'
                                     LEFT OUTER JOIN PO.BreedingEvent be ON be.DomainId = l.DomainId AND be.Id = l.LastEventLastParityId",
-                                EnumHelper.GetDataValue<Sex>(Sex.Sow)))
+                                EnumHelper.GetDataValue<Sex>(Sex.Female)))
                     {
                         command.SetParam("domainId", domainId);
                         command.SetParam("productionUnitId", productionUnitId);
@@ -1279,7 +1279,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowsGroups
                                             INNER JOIN PO.Breeder bM ON gM.DomainId = bM.DomainId AND gM.ParentBreederId = bM.Id
                                         WHERE bm.DomainId = @domainId AND bm.FarmId = @farmId AND bM.Sex = @sexM) AS Father
                                         ON Father.DomainId = b.DomainId and Father.BreederId = b.Id and Father.AdditionalNo Like '%'+@fatherAdditionalNo+'%' ";
-                        command.SetParam("sexM", EnumHelper.GetDataValue<Sex>(Sex.Boar));
+                        command.SetParam("sexM", EnumHelper.GetDataValue<Sex>(Sex.Male));
                         command.SetParam("fatherAdditionalNo", filter.FatherAdditionalNo);
                     }
 
@@ -1291,7 +1291,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowsGroups
                                             INNER JOIN PO.Breeder bF ON gF.DomainId = bF.DomainId AND gF.ParentBreederId = bF.Id
                                         WHERE bf.DomainId = @domainId AND bf.FarmId = @farmId AND bF.Sex = @sexF) AS Mother
                                         ON Mother.DomainId = b.DomainId and Mother.BreederId = b.Id	and Mother.AdditionalNo Like '%'+@motherAdditionalNo+'%' ";
-                        command.SetParam("sexF", EnumHelper.GetDataValue<Sex>(Sex.Sow));
+                        command.SetParam("sexF", EnumHelper.GetDataValue<Sex>(Sex.Female));
                         command.SetParam("motherAdditionalNo", filter.MotherAdditionalNo);
                     }
 
@@ -1639,7 +1639,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowsGroups
                     // section appends to joinClause or whereClause and registers its own
                     // parameters. Parameters set but never referenced in the final text, such as
                     // parity or age when no operator is given, are sent to the server and ignored.
-                    command.CommandText = String.Format(CultureInfo.InvariantCulture, QueryFormat, EnumHelper.GetDataValue<Sex>(Sex.Sow), joinClause, whereClause);
+                    command.CommandText = String.Format(CultureInfo.InvariantCulture, QueryFormat, EnumHelper.GetDataValue<Sex>(Sex.Female), joinClause, whereClause);
 
                     using (DataAccessReaderResult dataReader = command.ExecuteReader())
                     {

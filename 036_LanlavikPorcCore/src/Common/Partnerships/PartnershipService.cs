@@ -43,7 +43,7 @@ namespace Lanlavik.Porc.Core.Common.Partnerships
             , Guid? farmId
             , Guid? productionUnitId
             , bool allUP = false
-            , PartnershipPart part = PartnershipPart.None)
+            , PartnershipPart part = PartnershipPart.Default)
         {
             BusinessResult<List<Partnership>> result = new BusinessResult<List<Partnership>>();
             result.Value = new List<Partnership>();
@@ -384,7 +384,7 @@ namespace Lanlavik.Porc.Core.Common.Partnerships
                 {
                     // The partnership is reloaded so its implementation can be created; functions
                     // and repositories are not needed for that.
-                    BusinessResult<List<Partnership>> getPartnershipResult = this.LoadPartnerships(new List<Guid>() { partnershipId }, PartnershipPart.None);
+                    BusinessResult<List<Partnership>> getPartnershipResult = this.LoadPartnerships(new List<Guid>() { partnershipId }, PartnershipPart.Default);
                     result.Merge(getPartnershipResult);
 
                     if (result.IsSuccess && getPartnershipResult.Value.IsNotNullOrEmpty())

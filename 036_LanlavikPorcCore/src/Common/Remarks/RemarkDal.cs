@@ -33,7 +33,7 @@ namespace Lanlavik.Porc.Core.Common.Remarks
 			switch (conceptKind)
 			{
 				// BreedingEvent and Farrowing share one value table.
-				case RemarkConceptKind.BreedingEvent:
+				case RemarkConceptKind.Event:
 				case RemarkConceptKind.Farrowing:
 					result = "PO.BreedingEventRemarkValue";
 					break;
@@ -62,7 +62,7 @@ namespace Lanlavik.Porc.Core.Common.Remarks
 			{
 				// This must stay in step with GetRemarkValueTable: Farrowing also uses
 				// BreedingEventId.
-				case RemarkConceptKind.BreedingEvent:
+				case RemarkConceptKind.Event:
 				case RemarkConceptKind.Farrowing:
 					result = "BreedingEventId";
 					break;
@@ -1062,11 +1062,11 @@ namespace Lanlavik.Porc.Core.Common.Remarks
 						string otherConceptKind = null;
 						switch (remark.ConceptKind)
 						{
-							case RemarkConceptKind.BreedingEvent:
+							case RemarkConceptKind.Event:
 								otherConceptKind = LanlavikData.EnumHelper.GetDataValue<RemarkConceptKind>(RemarkConceptKind.Farrowing);
 								break;
 							case RemarkConceptKind.Farrowing:
-								otherConceptKind = LanlavikData.EnumHelper.GetDataValue<RemarkConceptKind>(RemarkConceptKind.BreedingEvent);
+								otherConceptKind = LanlavikData.EnumHelper.GetDataValue<RemarkConceptKind>(RemarkConceptKind.Event);
 								break;
 						}
 
@@ -1144,8 +1144,8 @@ namespace Lanlavik.Porc.Core.Common.Remarks
 			entity.PreviewOrder = dataReader.GetNullableValue<int>("PreviewOrder");
 			entity.Visible = dataReader.GetValue<bool>("Visible");
 			// Sow and boar applicability come only from SubConceptKind, and FemaleMale sets both.
-			entity.IsUsedForSow = entity.SubConceptKind == RemarkSubConceptKind.Female || entity.SubConceptKind == RemarkSubConceptKind.FemaleMale ? true : false;
-			entity.IsUsedForBoar = entity.SubConceptKind == RemarkSubConceptKind.Male || entity.SubConceptKind == RemarkSubConceptKind.FemaleMale ? true : false;
+			entity.IsUsedForSow = entity.SubConceptKind == RemarkSubConceptKind.Sow || entity.SubConceptKind == RemarkSubConceptKind.SowOrBoar ? true : false;
+			entity.IsUsedForBoar = entity.SubConceptKind == RemarkSubConceptKind.Boar || entity.SubConceptKind == RemarkSubConceptKind.SowOrBoar ? true : false;
 			if (loadIsUsed)
 			{
 				// Only queries that select the IsUsed column may pass true, since this reads it.
@@ -1722,8 +1722,8 @@ namespace Lanlavik.Porc.Core.Common.Remarks
 			result.FormatText = dataReader.GetStringValue("FormatText");
 			result.MinValue = dataReader.GetNullableValue<decimal>("MinValue");
 			result.MaxValue = dataReader.GetNullableValue<decimal>("MaxValue");
-			result.IsUsedForSow = result.SubConceptKind == RemarkSubConceptKind.Female || result.SubConceptKind == RemarkSubConceptKind.FemaleMale;
-			result.IsUsedForBoar = result.SubConceptKind == RemarkSubConceptKind.Male || result.SubConceptKind == RemarkSubConceptKind.FemaleMale;
+			result.IsUsedForSow = result.SubConceptKind == RemarkSubConceptKind.Sow || result.SubConceptKind == RemarkSubConceptKind.SowOrBoar;
+			result.IsUsedForBoar = result.SubConceptKind == RemarkSubConceptKind.Boar || result.SubConceptKind == RemarkSubConceptKind.SowOrBoar;
 
 			return result;
 		}
@@ -1818,7 +1818,7 @@ namespace Lanlavik.Porc.Core.Common.Remarks
 					// Tattooing values are never filtered by sub kind.
 					if (conceptKind != RemarkConceptKind.Breeder
 						&& conceptKind != RemarkConceptKind.Tattooing
-						&& (conceptKind != RemarkConceptKind.BreedingEvent || subConceptKind != RemarkSubConceptKind.None))
+						&& (conceptKind != RemarkConceptKind.Event || subConceptKind != RemarkSubConceptKind.None))
 					{
 						// This is appended after the WHERE clause, which ends with a space, so the
 						// leading "AND" needs no separator. Keep the trailing space in case more

@@ -67,7 +67,7 @@ namespace Lanlavik.Porc.Core.Common.Remarks
             {
                 result.Value.AddRange(loadEdibleAnimalEventRemarksResult.Value);
                 // Edible animal event remarks come first, then breeding event remarks.
-                var loadBreedingEventRemarksResult = RemarkDal.LoadRemarks(ServiceContext.Current.DomainId, farmId, RemarkConceptKind.BreedingEvent);
+                var loadBreedingEventRemarksResult = RemarkDal.LoadRemarks(ServiceContext.Current.DomainId, farmId, RemarkConceptKind.Event);
                 result.Merge(loadBreedingEventRemarksResult);
                 if (result.IsSuccess)
                 {
@@ -1007,7 +1007,7 @@ namespace Lanlavik.Porc.Core.Common.Remarks
             var result = new BusinessResult();
             var defaultValuesKey = string.Empty;
             // Event concepts share one key. Any other concept kind leaves the key empty.
-            if (conceptKind == RemarkConceptKind.EdibleAnimalEvent || conceptKind == RemarkConceptKind.BreedingEvent)
+            if (conceptKind == RemarkConceptKind.EdibleAnimalEvent || conceptKind == RemarkConceptKind.Event)
             {
                 defaultValuesKey = "LastRemarkEventRepositoryId";
             }
@@ -1053,7 +1053,7 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         {
             var result = new BusinessResult<Guid>();
             var defaultValuesKey = string.Empty;
-            if (conceptKind == RemarkConceptKind.EdibleAnimalEvent || conceptKind == RemarkConceptKind.BreedingEvent)
+            if (conceptKind == RemarkConceptKind.EdibleAnimalEvent || conceptKind == RemarkConceptKind.Event)
             {
                 defaultValuesKey = "LastRemarkEventRepositoryId";
             }

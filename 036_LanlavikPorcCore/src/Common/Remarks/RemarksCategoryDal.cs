@@ -581,11 +581,11 @@ namespace Lanlavik.Porc.Core.Common.Remarks
 						string conceptKind2 = null;
 						switch (remarksCategory.ConceptKind)
 						{
-							case RemarkConceptKind.Sow:
-								conceptKind2 = EnumHelper.GetDataValue(RemarkConceptKind.Boar);
+							case RemarkConceptKind.Breeder:
+								conceptKind2 = EnumHelper.GetDataValue(RemarkConceptKind.Breeder);
 								break;
-							case RemarkConceptKind.Boar:
-								conceptKind2 = EnumHelper.GetDataValue(RemarkConceptKind.Sow);
+							case RemarkConceptKind.Breeder:
+								conceptKind2 = EnumHelper.GetDataValue(RemarkConceptKind.Breeder);
 								break;
 						}
 						cmde.SetParam("conceptKind2", conceptKind2);

@@ -223,7 +223,7 @@ namespace Lanlavik.Porc.Core.Health.Exports
                                     // Any sex other than Sow is filed as a boar treatment.
                                     Sex sex = EnumHelper.GetValueOfEnum<Sex>(dataReader.GetStringValue("Sex"));
 
-                                    if (sex == Sex.Sow)
+                                    if (sex == Sex.Female)
                                     {
                                         // Dictionary.Add throws on a repeated treatment id; ids
                                         // are unique because each one comes from a single table

@@ -85,7 +85,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Coverings
                     // Coverings without an id are left out, so the remark lookup only receives
                     // real event ids.
                     List<Guid> breedingEventIds = resultCoverings.Value.Where(covering => GuidHelper.IsNullOrEmpty(covering.Id) == false).Select(covering => covering.Id).ToList();
-                    resultRemarkValues = RemarkDal.LoadRemarkValues(domainId, RemarkConceptKind.BreedingEvent, RemarkSubConceptKind.BreedingCovering, breedingEventIds);
+                    resultRemarkValues = RemarkDal.LoadRemarkValues(domainId, RemarkConceptKind.Event, RemarkSubConceptKind.Covering, breedingEventIds);
                     result.Merge(resultRemarkValues);
 
                     if (result.IsSuccess)
@@ -342,7 +342,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Coverings
                                         and (lastEventLastParity.Nature = '{5}' or lastEventLastParity.Nature = '{6}')
                                         ) 
                                     ) ",
-                                EnumHelper.GetDataValue(Sex.F),
+                                EnumHelper.GetDataValue(Sex.Female),
                                 EnumHelper.GetDataValue(BreedingEventKind.Mating),
                                 EnumHelper.GetDataValue(BreedingEventKind.FailedMating),
                                 EnumHelper.GetDataValue(BreedingEventKind.PregnancyChecking),
@@ -545,7 +545,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Coverings
                                     OR (lastEventLastParity.Kind = '{7}' and (lastEventLastParity.Nature = '{8}' or lastEventLastParity.Nature = '{9}')))
                                 AND SUBSTRING(pb.RegisterNo, 1, LEN(@text)) = @text
                     ORDER BY pb.RegisterNo",
-                    EnumHelper.GetDataValue(Sex.F),
+                    EnumHelper.GetDataValue(Sex.Female),
                     EnumHelper.GetDataValue(BreedingEventKind.Entry),
                     EnumHelper.GetDataValue(BreedingEventKind.Output),
                     EnumHelper.GetDataValue(BreedingEventKind.Mating),
@@ -1004,7 +1004,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Coverings
                     }
 
                     // sauvegarde des remarques
-                    BusinessResult resultRemark = RemarkDal.AddRemarkValues(domainId, farmId, RemarkConceptKind.BreedingEvent, remarkValuesDictionary);
+                    BusinessResult resultRemark = RemarkDal.AddRemarkValues(domainId, farmId, RemarkConceptKind.Event, remarkValuesDictionary);
                     result.Merge(resultRemark);
                 }
 
@@ -1160,7 +1160,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Coverings
                     }
 
                     // sauvegarde des remarques
-                    BusinessResult resultRemark = RemarkDal.UpdateRemarkValues(domainId, farmId, RemarkConceptKind.BreedingEvent, remarkValuesDictionary);
+                    BusinessResult resultRemark = RemarkDal.UpdateRemarkValues(domainId, farmId, RemarkConceptKind.Event, remarkValuesDictionary);
                     result.Merge(resultRemark);
                 }
 
@@ -1220,7 +1220,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Coverings
                 // Suppression des remarques
                 if (result.IsSuccess && isCoveringBeforeEntry == false)
                 {
-                    BusinessResult resultRemark = RemarkDal.DeleteRemarkValues(domainId, RemarkConceptKind.BreedingEvent, ids);
+                    BusinessResult resultRemark = RemarkDal.DeleteRemarkValues(domainId, RemarkConceptKind.Event, ids);
                     result.Merge(resultRemark);
                 }
 

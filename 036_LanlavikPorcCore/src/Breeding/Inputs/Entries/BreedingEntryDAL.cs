@@ -104,8 +104,8 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries
                             AND e.Kind = '{2}' AND e.Nature = '{3}'
                         ORDER By e.EventDate desc, RegisterNo", new object[]
                         {
-                            EnumHelper.GetDataValue(Sex.Father),
-                            EnumHelper.GetDataValue(Sex.Mother),
+                            EnumHelper.GetDataValue(Sex.Male),
+                            EnumHelper.GetDataValue(Sex.Female),
                             EnumHelper.GetDataValue(BreedingEventKind.Entry),
                             EnumHelper.GetDataValue(BreedingEventNature.Normal)
                         }))
@@ -147,7 +147,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries
                 {
                     //ne pas faire de cross apply car la table peut être trés volumineuse sans les ebs propres
 
-                    List<Guid> breederIds = businessResult.Value.Where(entry => entry.Breeder.Sex == Sex.Father).Select(entry => entry.Breeder.Id).Distinct().ToList();
+                    List<Guid> breederIds = businessResult.Value.Where(entry => entry.Breeder.Sex == Sex.Male).Select(entry => entry.Breeder.Id).Distinct().ToList();
 
                     using (var command = dataAccessSession.CreateSqlCommand(@"
                             SELECT t.Id 
@@ -262,7 +262,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries
                 BusinessResult<Dictionary<Guid, List<Guid>>> sowsGroupsOfSowsResult = new BusinessResult<Dictionary<Guid, List<Guid>>>();
                 // The sow id list is built even when an earlier step failed. It is only used
                 // inside the IsSuccess block.
-                List<Guid> sowIds = businessResult.Value.Where(entry => entry.Breeder.Sex == Sex.Mother).Select(entry => entry.Breeder.Id).Distinct().ToList();
+                List<Guid> sowIds = businessResult.Value.Where(entry => entry.Breeder.Sex == Sex.Female).Select(entry => entry.Breeder.Id).Distinct().ToList();
                 if (businessResult.IsSuccess)
                 {
                     // Only female breeders are linked to sow groups.
@@ -286,7 +286,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries
                         .Select(breedingEntry => breedingEntry.Id).ToList();
 
                     //Lancement du chargement des remarques
-                    loadRemarksResult = RemarkDal.LoadRemarkValues(domainId, RemarkConceptKind.BreedingEvent,
+                    loadRemarksResult = RemarkDal.LoadRemarkValues(domainId, RemarkConceptKind.Event,
                         RemarkSubConceptKind.Entry, breedingEntryIds);
                     businessResult.Merge(loadRemarksResult);
                 }
@@ -861,7 +861,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries
                     }
 
                     //Sauvegarde des remarques de toutes les mises en production
-                    var businessResultRemarkValues = RemarkDal.AddRemarkValues(domainId, farmId, RemarkConceptKind.BreedingEvent, remarkValuesToSaves);
+                    var businessResultRemarkValues = RemarkDal.AddRemarkValues(domainId, farmId, RemarkConceptKind.Event, remarkValuesToSaves);
                     businessResult.Merge(businessResultRemarkValues);
                 }
 
@@ -1413,7 +1413,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries
 
                     //Sauvegarde des remarques de toutes les mises en production
                     var businessResultRemarkValues = RemarkDal.UpdateRemarkValues(domainId, farmId,
-                        RemarkConceptKind.BreedingEvent, remarkValuesToSaves);
+                        RemarkConceptKind.Event, remarkValuesToSaves);
                     businessResult.Merge(businessResultRemarkValues);
                 }
                 #endregion
@@ -2000,7 +2000,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries
                             {
                                 BreederId = breeder.Id,
                                 ParentAdditionalNo = breeder.FatherAdditionalNo,
-                                ParentSex = Sex.Father,
+                                ParentSex = Sex.Male,
                             });
                         }
 
@@ -2011,7 +2011,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries
                             {
                                 BreederId = breeder.Id,
                                 ParentAdditionalNo = breeder.MotherAdditionalNo,
-                                ParentSex = Sex.Mother,
+                                ParentSex = Sex.Female,
                             });
                         }
 
@@ -2030,7 +2030,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries
                                     {
                                         BreederId = breeder.FatherId.Value,
                                         ParentAdditionalNo = breeder.FatherMotherAdditionalNo,
-                                        ParentSex = Sex.Mother,
+                                        ParentSex = Sex.Female,
                                     });
                                 }
 
@@ -2041,7 +2041,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries
                                     {
                                         BreederId = breeder.FatherId.Value,
                                         ParentAdditionalNo = breeder.FatherFatherAdditionalNo,
-                                        ParentSex = Sex.Father,
+                                        ParentSex = Sex.Male,
                                     });
                                 }
 
@@ -2060,7 +2060,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries
                                     {
                                         BreederId = breeder.MotherId.Value,
                                         ParentAdditionalNo = breeder.MotherMotherAdditionalNo,
-                                        ParentSex = Sex.Mother,
+                                        ParentSex = Sex.Female,
                                     });
                                 }
 
@@ -2071,7 +2071,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries
                                     {
                                         BreederId = breeder.MotherId.Value,
                                         ParentAdditionalNo = breeder.MotherFatherAdditionalNo,
-                                        ParentSex = Sex.Father,
+                                        ParentSex = Sex.Male,
                                     });
                                 }
 
@@ -2473,7 +2473,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries
                                     ON d.DomainId = th.DomainId
                                     AND d.RecipientThirdId = th.Id
                             WHERE t.DomainId = @domainId ", // pour le moment on a pas la notion d'élevage sur les tatouages
-                    new object[] { EnumHelper.GetDataValue(Sex.Father), EnumHelper.GetDataValue(Sex.Mother) }))
+                    new object[] { EnumHelper.GetDataValue(Sex.Male), EnumHelper.GetDataValue(Sex.Female) }))
                 {
 
                     // One table row is added per number, duplicates included. Each duplicate joins

@@ -62,7 +62,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries
                 }
                 else
                 {
-                    dv.Sex = Sex.Sow;
+                    dv.Sex = Sex.Female;
                 }
 
                 if (dico.Value.ContainsKey("BreedId"))

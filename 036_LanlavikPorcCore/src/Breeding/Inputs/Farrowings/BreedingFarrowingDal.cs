@@ -651,7 +651,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Farrowings
                     // Piglet remarks are stored under the farrowing id with the piglet list
                     // concept, separate from the farrowing remarks.
                     resultRemarkValues = RemarkDal.LoadRemarkValues(domainId
-                    , RemarkConceptKind.PigletList, RemarkSubConceptKind.None, farrowingIds);
+                    , RemarkConceptKind.Piglets, RemarkSubConceptKind.None, farrowingIds);
 
                     result.Merge(resultRemarkValues);
 
@@ -905,7 +905,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Farrowings
                     }
                     if (hempachements.Count > 0)
                     {
-                        result.Merge(RemarkDal.AddRemarkValues(domainId, farmId, RemarkConceptKind.PigletList, hempachements));
+                        result.Merge(RemarkDal.AddRemarkValues(domainId, farmId, RemarkConceptKind.Piglets, hempachements));
                     }
                 }
 
@@ -1138,7 +1138,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Farrowings
                     }
                     if (hempachements.Count > 0)
                     {
-                        result.Merge(RemarkDal.UpdateRemarkValues(domainId, farmId, RemarkConceptKind.PigletList, hempachements));
+                        result.Merge(RemarkDal.UpdateRemarkValues(domainId, farmId, RemarkConceptKind.Piglets, hempachements));
                     }
                 }
 
@@ -1208,7 +1208,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Farrowings
 
                 if (result.IsSuccess)
                 {
-                    result.Merge(RemarkDal.DeleteRemarkValues(domainId, RemarkConceptKind.PigletList, ids));
+                    result.Merge(RemarkDal.DeleteRemarkValues(domainId, RemarkConceptKind.Piglets, ids));
                 }
 
                 if (result.IsSuccess)

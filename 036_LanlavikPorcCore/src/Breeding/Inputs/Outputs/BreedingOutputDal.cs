@@ -184,7 +184,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
                         {
                             // Only boars get their last covering dates; sows keep the event data
                             // read from the main query.
-                            var boarIds = result.Value.OutputBreeders.Where(entity => entity.Sex == Sex.Boar).Select(entity => entity.Id).ToList();
+                            var boarIds = result.Value.OutputBreeders.Where(entity => entity.Sex == Sex.Male).Select(entity => entity.Id).ToList();
 
                             if (boarIds.Any())
                             {
@@ -200,7 +200,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
                         {
                             // Sows may belong to several groups; the map is keyed by animal id and
                             // animals without an entry keep their default value.
-                            var sowIds = result.Value.OutputBreeders.Where(entity => entity.Sex == Sex.Sow).Select(entity => entity.Id).ToList();
+                            var sowIds = result.Value.OutputBreeders.Where(entity => entity.Sex == Sex.Female).Select(entity => entity.Id).ToList();
                             var loadSowsGroupsOfSows = SowsGroupDal.LoadSowsGroupsOfSows(domainId, productionUnitId, sowIds);
                             result.Merge(loadSowsGroupsOfSows);
 
@@ -533,7 +533,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
             result.Merge(POBusinessResultHelper.MergeViolationsOnProperty<LeavingMode>(() => breedingOutput.LeavingReason, resultTemp));
 
             // Truie
-            if (resultTemp.IsSuccess && checkBreeder.Sex == Sex.Sow)
+            if (resultTemp.IsSuccess && checkBreeder.Sex == Sex.Female)
             {
                 // Il ne doit pas exister d'evenement après date sortie entrée
                 if (checkBreeder.LastEventDate.HasValue
@@ -580,8 +580,8 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
                 else
                 {
                     // Sexes other than sow and boar pass this check.
-                    if ((checkBreeder.Sex == Sex.Sow && !checkCullingCause.IsUsedForSow)
-                        || (checkBreeder.Sex == Sex.Boar && !checkCullingCause.IsUsedForBoar))
+                    if ((checkBreeder.Sex == Sex.Female && !checkCullingCause.IsUsedForSow)
+                        || (checkBreeder.Sex == Sex.Male && !checkCullingCause.IsUsedForBoar))
                     {
                         result.AddError(() => breedingOutput.CullingCauseId, BusinessErrorKindsCore.CullingCauseSexInvalid, "//Core.Breeding.Inputs.Outputs.Errors.CullingCauseSexInvalid");
                     }
@@ -1178,7 +1178,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
                         // Pour les verrats, chargement de la dernière insémination ou saillie
                         if (result.IsSuccess && result.Value.Count > 0)
                         {
-                            var boarIds = result.Value.Where(entity => entity.Sex == Sex.Boar).Select(entity => entity.Id).ToList();
+                            var boarIds = result.Value.Where(entity => entity.Sex == Sex.Male).Select(entity => entity.Id).ToList();
                             if (boarIds.Any())
                             {
                                 // Boars get their last covering as their last event, which
@@ -1190,7 +1190,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
                         // Pour les truies, chargement des lots associés
                         if (result.IsSuccess)
                         {
-                            var sowIds = result.Value.Where(entity => entity.Sex == Sex.Sow).Select(entity => entity.Id).ToList();
+                            var sowIds = result.Value.Where(entity => entity.Sex == Sex.Female).Select(entity => entity.Id).ToList();
                             var loadSowsGroupsOfSows = SowsGroupDal.LoadSowsGroupsOfSows(domainId, productionUnitId, sowIds);
                             result.Merge(loadSowsGroupsOfSows);
 
@@ -1396,7 +1396,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
                         // Pour les verrats, chargement de la dernière insémination ou saillie
                         if (result.IsSuccess && result.Value.Count > 0)
                         {
-                            var boarIds = result.Value.Where(entity => entity.Sex == Sex.Boar).Select(entity => entity.Id).ToList();
+                            var boarIds = result.Value.Where(entity => entity.Sex == Sex.Male).Select(entity => entity.Id).ToList();
                             if (boarIds.Any())
                             {
                                 var resultLoadBoarLastInsemination = LoadBoarLastInsemination(domainId, productionUnitId, session, boarIds, result.Value);
@@ -1406,7 +1406,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
                         // Pour les truies, chargement des lots associés
                         if (result.IsSuccess)
                         {
-                            var sowIds = result.Value.Where(entity => entity.Sex == Sex.Sow).Select(entity => entity.Id).ToList();
+                            var sowIds = result.Value.Where(entity => entity.Sex == Sex.Female).Select(entity => entity.Id).ToList();
                             var loadSowsGroupsOfSows = SowsGroupDal.LoadSowsGroupsOfSows(domainId, productionUnitId, sowIds);
                             result.Merge(loadSowsGroupsOfSows);
 
@@ -1566,7 +1566,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
                     {
                         // For boars, the last covering dates are split between natural covering
                         // and the other listed origins (including none).
-                        var boarIds = result.Value.Where(entity => entity.Sex == Sex.Boar).Select(entity => entity.BreederId).ToList();
+                        var boarIds = result.Value.Where(entity => entity.Sex == Sex.Male).Select(entity => entity.BreederId).ToList();
                         if (boarIds.Count > 0)
                         {
                             using (var cmd = session.CreateSqlCommand(string.Empty))

@@ -194,7 +194,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Ultrasonographies
                 {
                     BusinessResult<Dictionary<Guid, RemarkValues>> remarkValuesResult = new BusinessResult<Dictionary<Guid, RemarkValues>>();
                     List<Guid> breedingUltrasonographyIds = result.Value.BreedingUltrasonographies.Where(breedingUltrasonography => !GuidHelper.IsNullOrEmpty(breedingUltrasonography.Id)).Select(breedingUltrasonography => breedingUltrasonography.Id).ToList();
-                    remarkValuesResult = RemarkDal.LoadRemarkValues(domainId, RemarkConceptKind.Event, RemarkSubConceptKind.BreedingEvent_Ultrasonography, breedingUltrasonographyIds);
+                    remarkValuesResult = RemarkDal.LoadRemarkValues(domainId, RemarkConceptKind.Event, RemarkSubConceptKind.Ultrason, breedingUltrasonographyIds);
                     result.Merge(remarkValuesResult);
                     if (result.IsSuccess)
                     {
@@ -314,7 +314,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Ultrasonographies
                 {
                     BusinessResult<Dictionary<Guid, RemarkValues>> remarkValuesResult = new BusinessResult<Dictionary<Guid, RemarkValues>>();
                     List<Guid> breedingUltrasonographyIds = result.Value.Where(breedingUltrasonography => !GuidHelper.IsNullOrEmpty(breedingUltrasonography.Id)).Select(breedingUltrasonography => breedingUltrasonography.Id).ToList();
-                    remarkValuesResult = RemarkDal.LoadRemarkValues(domainId, RemarkConceptKind.Event, RemarkSubConceptKind.BreedingEvent_Ultrasonography, breedingUltrasonographyIds);
+                    remarkValuesResult = RemarkDal.LoadRemarkValues(domainId, RemarkConceptKind.Event, RemarkSubConceptKind.Ultrason, breedingUltrasonographyIds);
                     result.Merge(remarkValuesResult);
                     if (result.IsSuccess)
                     {

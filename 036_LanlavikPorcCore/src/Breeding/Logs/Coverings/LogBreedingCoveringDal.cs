@@ -306,7 +306,7 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Coverings {
                 }
                 // Charger les remarques
                 var ids = result.Value.Select(item => item.Id).ToList();
-                var remarksResult = RemarkDal.LoadRemarkValues(domainId, RemarkConceptKind.Breeding, RemarkSubConceptKind.BreedingCovering, ids);
+                var remarksResult = RemarkDal.LoadRemarkValues(domainId, RemarkConceptKind.Breeding, RemarkSubConceptKind.Covering, ids);
                 result.Merge(remarksResult);
                 if (result.IsSuccess) {
                     foreach (var item in result.Value) {

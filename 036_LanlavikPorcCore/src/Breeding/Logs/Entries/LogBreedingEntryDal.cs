@@ -149,7 +149,7 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Entries
                     // The Format runs after all text is appended, so the sex and kind placeholders
                     // in the base query get their values. Any literal brace added to the SQL would
                     // break this call.
-                    cmd.CommandText = String.Format(System.Globalization.CultureInfo.InvariantCulture, cmd.CommandText, Sex.M.GetDataValue(), Sex.F.GetDataValue(), BreedingEventKind.Entry.GetDataValue());
+                    cmd.CommandText = String.Format(System.Globalization.CultureInfo.InvariantCulture, cmd.CommandText, Sex.Male.GetDataValue(), Sex.Female.GetDataValue(), BreedingEventKind.Entry.GetDataValue());
                     cmd.SetParam("domainId", domainId);
                     // Every parameter is set even when its clause was not added. The unused ones
                     // are null and are not referenced by the SQL.
@@ -178,7 +178,7 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Entries
                 List<Guid> entryIds = result.Value.Select(item => item.Id).ToList();
                 // Remarks are fetched in one call for every loaded entry, keyed by entry id.
                 // Entries with no remark keep their default RemarkValues.
-                BusinessResult<Dictionary<Guid, RemarkValues>> remarkResult = RemarkDal.LoadRemarkValues(domainId, RemarkConceptKind.BreedingEvent, RemarkSubConceptKind.BreedingEventEntry, entryIds);
+                BusinessResult<Dictionary<Guid, RemarkValues>> remarkResult = RemarkDal.LoadRemarkValues(domainId, RemarkConceptKind.Event, RemarkSubConceptKind.Entry, entryIds);
                 result.Merge(remarkResult);
                 if (result.IsSuccess)
                 {

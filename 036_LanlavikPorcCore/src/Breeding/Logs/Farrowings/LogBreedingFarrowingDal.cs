@@ -183,7 +183,7 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Farrowings
                 List<Guid> farrowingIds = result.Value.Select(item => item.Id).ToList();
                 BusinessResult<Dictionary<Guid, RemarkValues>> resultSowRemarkValues = RemarkDal.LoadRemarkValues(domainId, RemarkConceptKind.BreedingFarrowing, RemarkSubConceptKind.LogPreFarrowing, farrowingIds);
                 result.Merge(resultSowRemarkValues);
-                BusinessResult<Dictionary<Guid, RemarkValues>> resultPigletRemarkValues = RemarkDal.LoadRemarkValues(domainId, RemarkConceptKind.Piglet, RemarkSubConceptKind.None, farrowingIds);
+                BusinessResult<Dictionary<Guid, RemarkValues>> resultPigletRemarkValues = RemarkDal.LoadRemarkValues(domainId, RemarkConceptKind.Piglets, RemarkSubConceptKind.None, farrowingIds);
                 result.Merge(resultPigletRemarkValues);
 
                 if (result.IsSuccess)

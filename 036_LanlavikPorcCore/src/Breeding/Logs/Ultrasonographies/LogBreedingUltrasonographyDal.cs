@@ -307,7 +307,7 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Ultrasonographies
 
                 // Remarks are keyed by the scan event id. Scans without a remark keep their
                 // default RemarkValues.
-                BusinessResult<Dictionary<Guid, RemarkValues>> remarkValuesResult = RemarkDal.LoadRemarkValues(domainId, RemarkConceptKind.Mvt, RemarkSubConceptKind.Echo, ids);
+                BusinessResult<Dictionary<Guid, RemarkValues>> remarkValuesResult = RemarkDal.LoadRemarkValues(domainId, RemarkConceptKind.Mvt, RemarkSubConceptKind.Ultrason, ids);
 
                 result.Merge(remarkValuesResult);
 

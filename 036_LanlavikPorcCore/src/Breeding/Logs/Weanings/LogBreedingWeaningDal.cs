@@ -186,7 +186,7 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Weanings {
                 // not the weaning event. Several weanings of the same litter share one farrowing,
                 // so Distinct avoids sending the same key twice.
                 var femaleIds = result.Value.Where(item => item.FarrowingId.HasValue).Select(item => item.FarrowingId.Value).Distinct().ToList();
-                var pigletsCommentData = RemarkDal.LoadRemarkValues(domainId, RemarkConceptKind.Piglets, RemarkSubConceptKind.BreedingWeaning, femaleIds);
+                var pigletsCommentData = RemarkDal.LoadRemarkValues(domainId, RemarkConceptKind.Piglets, RemarkSubConceptKind.Weaning, femaleIds);
                 result.Merge(pigletsCommentData);
 
                 if (result.IsSuccess) {
@@ -336,7 +336,7 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Weanings {
                 // Adoptive weanings have no farrowing (FarrowingId is selected as null), so piglet
                 // remarks are looked up by the weaning event Id itself. The matching lookup below
                 // uses w.Id for the same reason.
-                var pigletsCommentData = RemarkDal.LoadRemarkValues(domainId, RemarkConceptKind.Piglets, RemarkSubConceptKind.BreedingWeaning, ids);
+                var pigletsCommentData = RemarkDal.LoadRemarkValues(domainId, RemarkConceptKind.Piglets, RemarkSubConceptKind.Weaning, ids);
                 result.Merge(pigletsCommentData);
 
                 if (result.IsSuccess) {

@@ -396,7 +396,7 @@ namespace Lanlavik.Porc.Core.Breeding.Reports.Lookups
             {
                 // Récupération des valeurs des remarques que à la fin de la requête des sows afin de s'assurer que les sows seront bien interrogées.
                 List<Guid> sowIds = resultTmp.Value.SowResults.Select(item => item.Id).ToList();
-                getRemarkResult = RemarkDal.LoadRemarkValues(domainId, RemarkConceptKind.Sow, RemarkSubConceptKind.Normal, sowIds);
+                getRemarkResult = RemarkDal.LoadRemarkValues(domainId, RemarkConceptKind.Breeder, RemarkSubConceptKind.Normal, sowIds);
                 result.Merge(getRemarkResult);
             }
             if (result.IsSuccess)
@@ -406,7 +406,7 @@ namespace Lanlavik.Porc.Core.Breeding.Reports.Lookups
                 if (!filter.Remarks.IsNullOrEmpty())
                 {
                     //Recupération des remarques utilisées pour les truies
-                    BusinessResult<List<Remark>> getRemarkSowResult = RemarkDal.LoadRemarks(domainId, farmId, RemarkConceptKind.Sow);
+                    BusinessResult<List<Remark>> getRemarkSowResult = RemarkDal.LoadRemarks(domainId, farmId, RemarkConceptKind.Breeder);
                     result.Merge(getRemarkSowResult);
 
                     if (result.IsSuccess)

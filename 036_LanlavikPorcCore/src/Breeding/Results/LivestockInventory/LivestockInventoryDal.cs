@@ -95,7 +95,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.LivestockInventory
         /// Batch, location and origin filters run after the cap, so a page can hold fewer than
         /// nbMax animals.
         /// </summary>
-        internal static PaginatedBusinessResult<Guid?, List<AnimalLivestockInventory>> LoadLivestockInventory(int domainId, FilterLivestockInventory filter, Guid? firstBreederId, int? nbMax, DateTime today, InventoryPart part = InventoryPart.HeadInformation | InventoryPart.PartSynthesis)
+        internal static PaginatedBusinessResult<Guid?, List<AnimalLivestockInventory>> LoadLivestockInventory(int domainId, FilterLivestockInventory filter, Guid? firstBreederId, int? nbMax, DateTime today, InventoryPart part = InventoryPart.Genealogy | InventoryPart.Piglets)
         {
             PaginatedBusinessResult<Guid?, List<AnimalLivestockInventory>> result = new PaginatedBusinessResult<Guid?, List<AnimalLivestockInventory>>();
             result.Value = new List<AnimalLivestockInventory>();
@@ -238,7 +238,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.LivestockInventory
                 #region Analyse du cheptel
                 // The litter-size tables are filled only in PartSynthesis mode. Otherwise every
                 // female ends with 0 suckling piglets.
-                if (part.HasFlag(InventoryPart.PartSynthesis))
+                if (part.HasFlag(InventoryPart.Piglets))
                 {
                     if (result.IsSuccess)
                     {
@@ -422,7 +422,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.LivestockInventory
                     }
                 }
                 
-                if (result.IsSuccess && part.HasFlag(InventoryPart.HeadInformation))
+                if (result.IsSuccess && part.HasFlag(InventoryPart.Genealogy))
                 {
                     // Parents are loaded only for HeadInformation. Otherwise the father and mother
                     // numbers stay empty.

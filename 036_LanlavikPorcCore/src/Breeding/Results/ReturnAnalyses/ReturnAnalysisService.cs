@@ -190,7 +190,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ReturnAnalyses
                                 var coveringIds = resultLoadCoveringBreedingEvents.Value.Where(evt => evt.Kind == BreedingEventKind.EndOfCovering).Select(evt => evt.Id).ToList();
                                 if (coveringIds.Any())
                                 {
-                                    var resultLoadCoveringRemarkValues = RemarkDal.LoadRemarkValues(ServiceContext.Current.DomainId, RemarkConceptKind.BreedingEvent, RemarkSubConceptKind.Owner, coveringIds);
+                                    var resultLoadCoveringRemarkValues = RemarkDal.LoadRemarkValues(ServiceContext.Current.DomainId, RemarkConceptKind.Event, RemarkSubConceptKind.Owner, coveringIds);
                                     result.Merge(resultLoadCoveringRemarkValues);
                                     if (result.IsSuccess)
                                     {
@@ -203,7 +203,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ReturnAnalyses
                                 // remarks; otherwise null is passed to the rule.
                                 if (result.IsSuccess && !filter.Remarks.IsNullOrEmpty())
                                 {
-                                    var loadRemarks = RemarkDal.LoadRemarks(ServiceContext.Current.DomainId, farmId, RemarkConceptKind.BreedingEvent, null, RemarkPart.Unspecified);
+                                    var loadRemarks = RemarkDal.LoadRemarks(ServiceContext.Current.DomainId, farmId, RemarkConceptKind.Event, null, RemarkPart.Unspecified);
                                     result.Merge(loadRemarks);
                                     if (result.IsSuccess)
                                     {

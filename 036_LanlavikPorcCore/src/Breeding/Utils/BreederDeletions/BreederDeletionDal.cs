@@ -74,8 +74,8 @@ namespace Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions
                                 WHERE b.Sex ='{1}' AND b.Id = lb.BreederId) as Covering
                             WHERE b.DomainId = @domainId
                                 AND pb.ProductionUnitId = @productionUnitId ",
-                            EnumHelper.GetDataValue(Sex.Sow),
-                            EnumHelper.GetDataValue(Sex.Boar),
+                            EnumHelper.GetDataValue(Sex.Female),
+                            EnumHelper.GetDataValue(Sex.Male),
                             EnumHelper.GetDataValue(BreedingEventNature.Deputing));
 
                     // When both sexes, or neither, are selected, no sex filter is added and both
@@ -85,14 +85,14 @@ namespace Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions
                         command.CommandText += string.Format(
                             CultureInfo.InvariantCulture,
                             " AND b.Sex = '{0}'",
-                            EnumHelper.GetDataValue(Sex.Sow));
+                            EnumHelper.GetDataValue(Sex.Female));
                     }
                     else if (!filter.IsSow && filter.IsBoar)
                     {
                         command.CommandText += string.Format(
                             CultureInfo.InvariantCulture,
                             " AND b.Sex = '{0}'",
-                            EnumHelper.GetDataValue(Sex.Boar));
+                            EnumHelper.GetDataValue(Sex.Male));
                     }
 
                     switch (filter.OutputState)

@@ -181,7 +181,7 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Coverings
             // event ids.
             List<Guid> coveringIds = coverings.Where(item => !GuidHelper.IsNullOrEmpty(item.LastCoveringId)).Select(item => item.LastCoveringId.Value).ToList();
             BusinessResult result = new BusinessResult();
-            BusinessResult<Dictionary<Guid, RemarkValues>> covringRemarkValues = RemarkDal.LoadRemarkValues(domainId, RemarkConceptKind.BreedingEvent, RemarkSubConceptKind.BreedingEventCovering, coveringIds);
+            BusinessResult<Dictionary<Guid, RemarkValues>> covringRemarkValues = RemarkDal.LoadRemarkValues(domainId, RemarkConceptKind.Event, RemarkSubConceptKind.Covering, coveringIds);
             result.Merge(covringRemarkValues);
 
             if (result.IsSuccess)

@@ -183,12 +183,12 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Farrowings
             //** Charge les remarques libres et météo associées aux saillies des truies
             List<Guid> coveringIds = farrowings.Where(item => !item.CoveringId.IsNullOrEmpty()).Select(item => item.CoveringId).ToList();
             BusinessResult result = new BusinessResult();
-            var farrowingsCoveringRemarkValues = RemarkDal.LoadRemarkValues(domainId, RemarkConceptKind.Breeding, RemarkSubConceptKind.BreedingCovering, coveringIds);
+            var farrowingsCoveringRemarkValues = RemarkDal.LoadRemarkValues(domainId, RemarkConceptKind.Breeding, RemarkSubConceptKind.Covering, coveringIds);
             result.Merge(farrowingsCoveringRemarkValues);
 
             //** Charge les remarques libres et météo associées aux mises bas des truies
             List<Guid> farrowingsIds = farrowings.Where(item => !item.FarrowingId.IsNullOrEmpty()).Select(item => item.FarrowingId.Value).ToList();
-            var farrowingRemarkValues = RemarkDal.LoadRemarkValues(domainId, RemarkConceptKind.Breeding, RemarkSubConceptKind.BreedingFarrowing, farrowingsIds);
+            var farrowingRemarkValues = RemarkDal.LoadRemarkValues(domainId, RemarkConceptKind.Breeding, RemarkSubConceptKind.Farrowing, farrowingsIds);
             result.Merge(farrowingRemarkValues);
             if (result.IsSuccess)
             {

@@ -88,7 +88,7 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Gilts
                     AND (entryParity = 0 AND l.FirstCoveringDate IS NULL)
                     ORDER BY b.Id",
 
-                    EnumHelper.GetDataValue(Sex.Sow),
+                    EnumHelper.GetDataValue(Sex.Female),
                     EnumHelper.GetDataValue(BreedingEventKind.Entry),
                     EnumHelper.GetDataValue(BreedingEventKind.Heat),
                     EnumHelper.GetDataValue(BreedingEventKind.Covering)
@@ -166,7 +166,7 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Gilts
             List<Guid> entryIds = gilts.Select(item => item.EntryId).ToList();
 
             BusinessResult result = new BusinessResult();
-            var remarkResult = RemarkDal.LoadRemarkValues(domainId, RemarkConceptKind.BreedingEvent, RemarkSubConceptKind.BreedingEntry, entryIds);
+            var remarkResult = RemarkDal.LoadRemarkValues(domainId, RemarkConceptKind.Event, RemarkSubConceptKind.Entry, entryIds);
             result.Merge(remarkResult);
 
             if (result.IsSuccess) {

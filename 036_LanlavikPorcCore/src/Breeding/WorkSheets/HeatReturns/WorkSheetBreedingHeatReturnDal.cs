@@ -116,7 +116,7 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.HeatReturns
                 // The argument order must match the {0} to {5} placeholders in the SQL: sex,
                 // covering, pregnancy diagnosis, farrowing, positive, to be confirmed.
                 using (var selectCommand = dataAccessSession.CreateSqlCommand(request,
-                       EnumHelper.GetDataValue(Sex.Sow),
+                       EnumHelper.GetDataValue(Sex.Female),
                        EnumHelper.GetDataValue(BreedingEventKind.Covering),
                        EnumHelper.GetDataValue(BreedingEventKind.PregnancyDiagnosis),
                        EnumHelper.GetDataValue(BreedingEventKind.Farrowing),
@@ -178,10 +178,10 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.HeatReturns
         {
             List<Guid> coveringIds = heatReturns.Where(item => item.CoveringId.IsNullOrEmpty() != true).Select(item => item.CoveringId).ToList();
             BusinessResult result = new BusinessResult();
-            var coveringBusinessResult = RemarkDal.LoadRemarkValues(domainId, RemarkConceptKind.BreedingEvent, RemarkSubConceptKind.Covering, coveringIds);
+            var coveringBusinessResult = RemarkDal.LoadRemarkValues(domainId, RemarkConceptKind.Event, RemarkSubConceptKind.Covering, coveringIds);
             result.Merge(coveringBusinessResult);
             List<Guid> farrowingIds = heatReturns.Where(item => item.FarrowingId.IsNullOrEmpty() != true).Select(item => item.FarrowingId.Value).ToList();
-            var farrowingBusinessResult = RemarkDal.LoadRemarkValues(domainId, RemarkConceptKind.BreedingEvent, RemarkSubConceptKind.Farrowing, farrowingIds);
+            var farrowingBusinessResult = RemarkDal.LoadRemarkValues(domainId, RemarkConceptKind.Event, RemarkSubConceptKind.Farrowing, farrowingIds);
             result.Merge(farrowingBusinessResult);
 
             if (result.IsSuccess)

@@ -109,7 +109,7 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Ultrasonographies
                     ORDER BY b.Id ";
 
                 using (DataAccessCommand cmd = session.CreateSqlCommand(query,
-                                                                        EnumHelper.GetDataValue(Sex.Sow),
+                                                                        EnumHelper.GetDataValue(Sex.Female),
                                                                         EnumHelper.GetDataValue(BreedingEventKind.Covering),
                                                                         EnumHelper.GetDataValue(BreedingEventKind.Checkup),
                                                                         EnumHelper.GetDataValue(BreedingEventKind.Farrowing),

@@ -220,7 +220,7 @@ namespace Lanlavik.Porc.Core.Health.Logs.BreederHealthTreatments
 
                             nbItems++;
 
-                            if (healthTreatment.Sex == Sex.Sow)
+                            if (healthTreatment.Sex == Sex.Female)
                             {
                                 var key = new SowHealthTreatmentKey
                                 {
