@@ -310,7 +310,7 @@ namespace Lanlavik.Progiciel.Licence
             usedVolumes = getLicenceResponse.UsedVolumes;
 
             // si ya erreur ou acces vide, on renvoie null
-            if (getLicenceResponse.Br.HasViolations || getLicenceResponse.Stream == null)
+            if (getLicenceResponse.Br.HasViolations() || getLicenceResponse.Stream == null)
             {
                 br = getLicenceResponse.Br;
 

@@ -19,12 +19,12 @@ namespace Lanlavik.Porc.Core.Health.Lists
         /// <summary>
         /// Description du fournisseur de données.
         /// </summary>
-        public static readonly BusinessDataProviderDescription<VeterinaryProductDataProvider> Description = new BusinessDataProviderDescription<VeterinaryProductDataProvider>(ObjectScope.Session);
+        public static readonly BusinessDataProviderDescription<VeterinaryProductDataProvider> Description = new BusinessDataProviderDescription<VeterinaryProductDataProvider>(ObjectScope.Application);
 
         /// <summary>
         /// Méthodes de mise en cache des produits.
         /// </summary>
-        private static AsyncFullCacheDescription<Guid, VeterinaryProduct> _veterinaryProductCacheDescription = new AsyncFullCacheDescription<Guid, VeterinaryProduct>(ObjectScope.Session, LoadVeterinaryProducts);
+        private static AsyncFullCacheDescription<Guid, VeterinaryProduct> _veterinaryProductCacheDescription = new AsyncFullCacheDescription<Guid, VeterinaryProduct>(ObjectScope.Application, LoadVeterinaryProducts);
 
         /// <summary>
         /// Obtient la mise en cache.
@@ -61,7 +61,7 @@ namespace Lanlavik.Porc.Core.Health.Lists
         {
             Trace.WriteLine(
                 String.Format(CultureInfo.CurrentCulture, "Demande de chargement du cache des produits vétérinaires - {0}", farmId),
-                TraceLevel.Information);
+                TraceLevel.Info);
 
             VeterinaryProductCache.PreloadAsync(farmId);
         }
@@ -92,7 +92,7 @@ namespace Lanlavik.Porc.Core.Health.Lists
         /// </summary>
         public void Clear()
         {
-            Trace.WriteLine("Reset du cache des produits vétérinaires", TraceLevel.Information);
+            Trace.WriteLine("Reset du cache des produits vétérinaires", TraceLevel.Info);
             // After Clear, the next read depends on the cache loading itself again, because no
             // farm id is given here.
             VeterinaryProductCache.Clear();

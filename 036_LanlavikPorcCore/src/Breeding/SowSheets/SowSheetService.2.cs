@@ -5,24 +5,18 @@ using Lanlavik.Data;
 using Lanlavik.Porc.Core.Breeding.Lists;
 using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Porc.Core.Company;
-using Lanlavik.Porc.Core.Company.Batches;
 using Lanlavik.Porc.Core.Health.Inputs.BreederHealthTreatments;
 using Lanlavik.Porc.Core.Health.Inputs.PigletHealthTreatments;
 using Lanlavik.Porc.Core.Thirds;
 using Lanlavik.Progiciel.ServiceModel;
 using Lanlavik.ServiceModel;
 using Lanlavik.Porc.Core.Breeding.SowsGroups;
-using Lanlavik.Porc.Core.Breeding.Careers;
-using Lanlavik.Porc.Core.Thirds.Lists;
 using Lanlavik.Reporting;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Common.Localizations;
 using Lanlavik.Porc.Common;
 using Lanlavik.Porc.Core.Common.Preferences;
 using Lanlavik.Porc.Core.Common.Remarks;
-using Lanlavik.Porc.Core.Breeding.Reporting;
-using Lanlavik.Porc.User.Preferences;
-using Lanlavik.Porc.Core.Breeding.Activities;
 
 
 
@@ -808,7 +802,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
                         Dictionary<Guid, RemarkValuesToSave> breedingEntryRemarkValuesToSave = new Dictionary<Guid, RemarkValuesToSave>();
                         Dictionary<RemarksCategoryControlField, decimal> breedingEntryRemarkCategoriesToSaveLimits = new Dictionary<RemarksCategoryControlField, decimal>();
                         breedingEntryRemarkValuesToSave.Add(productionUnitIdentity.Entry.Id, new RemarkValuesToSave { CategoryLimits = breedingEntryRemarkCategoriesToSaveLimits, RemarkValues = productionUnitIdentity.Entry.RemarkValues });
-                        BusinessResult breedingEntryRemarkResult = RemarkDal.UpdateRemarkValues(domainId, farmId, RemarkConceptKind.BreedingEvent, breedingEntryRemarkValuesToSave);
+                        BusinessResult breedingEntryRemarkResult = RemarkDal.UpdateRemarkValues(domainId, farmId, RemarkConceptKind.Event, breedingEntryRemarkValuesToSave);
                         result.Merge(breedingEntryRemarkResult);
                     }
                 }
@@ -820,7 +814,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
                     // Exit remarks are keyed by the exit event id. A transfer output's remarks are
                     // not saved by this method.
                     breedingOutputRemarkValuesToSave.Add(productionUnitIdentity.Output.Id, new RemarkValuesToSave { CategoryLimits = breedingOutputRemarkCategoriesToSaveLimits, RemarkValues = productionUnitIdentity.Output.RemarkValues });
-                    BusinessResult breedingOutputRemarkResult = RemarkDal.UpdateRemarkValues(domainId, farmId, RemarkConceptKind.BreedingEvent, breedingOutputRemarkValuesToSave);
+                    BusinessResult breedingOutputRemarkResult = RemarkDal.UpdateRemarkValues(domainId, farmId, RemarkConceptKind.Event, breedingOutputRemarkValuesToSave);
                     result.Merge(breedingOutputRemarkResult);
                 }
 

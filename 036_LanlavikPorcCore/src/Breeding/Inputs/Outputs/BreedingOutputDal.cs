@@ -57,7 +57,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
 
             if (result.IsSuccess)
             {
-                using (var session = new IP.Common.PODataAccessSession(result))
+                using (var session = new PODataAccessSession(result))
                 {
                     using (var cmd = session.CreateSqlCommand(string.Empty))
                     {
@@ -184,7 +184,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
                         {
                             // Only boars get their last covering dates; sows keep the event data
                             // read from the main query.
-                            var boarIds = result.Value.OutputBreeders.Where(entity => entity.Sex == Sex.Boar).Select(entity => entity.Id).ToList();
+                            var boarIds = result.Value.OutputBreeders.Where(entity => entity.Sex == Sex.Male).Select(entity => entity.Id).ToList();
 
                             if (boarIds.Any())
                             {
@@ -200,7 +200,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
                         {
                             // Sows may belong to several groups; the map is keyed by animal id and
                             // animals without an entry keep their default value.
-                            var sowIds = result.Value.OutputBreeders.Where(entity => entity.Sex == Sex.Sow).Select(entity => entity.Id).ToList();
+                            var sowIds = result.Value.OutputBreeders.Where(entity => entity.Sex == Sex.Female).Select(entity => entity.Id).ToList();
                             var loadSowsGroupsOfSows = SowsGroupDal.LoadSowsGroupsOfSows(domainId, productionUnitId, sowIds);
                             result.Merge(loadSowsGroupsOfSows);
 
@@ -353,7 +353,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
             var listRecipientIds = entities.Where(entity => !GuidHelper.IsNullOrEmpty(entity.RecipientThirdId)).Select(entity => entity.RecipientThirdId.Value)
                 .Distinct().ToList();
 
-            using (var session = new IP.Common.PODataAccessSession(result))
+            using (var session = new PODataAccessSession(result))
             {
                 // Récupère Cause de reforme
                 var resultLoadCullingCauses = new BusinessResult<List<CullingCause>>();
@@ -397,7 +397,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
                             {
                                 // The comparison is by day: a treatment on the exit day itself is
                                 // allowed, one on a later day is an error.
-                                if (resultHealthTreatmentDateLimit.Value[breedingOutput.BreederId.Value].LastTreatmentDate.IsGreaterThan(breedingOutput.OutputDate, DateComparisonType.Day))
+                                if (resultHealthTreatmentDateLimit.Value[breedingOutput.BreederId.Value].LastTreatmentDate.IsGreaterThan(breedingOutput.OutputDate, DateComparisonType.DateOnly))
                                 {
                                     result.AddError(() => breedingOutput.OutputDate, BusinessErrorKindsCore.Health.TreatmentDateOutputDateInvalid, "Core.Breeding.Inputs.Outputs.Errors.TreatmentDateOutputDateInvalid"
                                         , (resultHealthTreatmentDateLimit.Value[breedingOutput.BreederId.Value].LastTreatmentDate.Value)
@@ -506,7 +506,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
             if (checkBreeder.EntryDate.HasValue)
             {
                 if (breedingOutput.OutputDate.HasValue
-                    && checkBreeder.EntryDate.IsGreaterThan(breedingOutput.OutputDate, DateComparisonType.Day))
+                    && checkBreeder.EntryDate.IsGreaterThan(breedingOutput.OutputDate, DateComparisonType.DateOnly))
                 {
                     result.AddError(() => breedingOutput.OutputDate, BusinessErrorKindsCore.OutputDateInvalid, "Core.Breeding.Inputs.Outputs.Errors.OutputDateBeforeEntry");
                 }
@@ -533,11 +533,11 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
             result.Merge(POBusinessResultHelper.MergeViolationsOnProperty<LeavingMode>(() => breedingOutput.LeavingReason, resultTemp));
 
             // Truie
-            if (resultTemp.IsSuccess && checkBreeder.Sex == Sex.Sow)
+            if (resultTemp.IsSuccess && checkBreeder.Sex == Sex.Female)
             {
                 // Il ne doit pas exister d'evenement après date sortie entrée
                 if (checkBreeder.LastEventDate.HasValue
-                    && checkBreeder.LastEventDate.IsGreaterThan(breedingOutput.OutputDate, DateComparisonType.Day))
+                    && checkBreeder.LastEventDate.IsGreaterThan(breedingOutput.OutputDate, DateComparisonType.DateOnly))
                 {
                     result.AddError(() => breedingOutput.OutputDate, BusinessErrorKindsCore.NextEventAllreadyExists, "Core.Breeding.Inputs.Outputs.Errors.NextEventAllreadyExistError"
                         , EnumHelper.GetResourceString(checkBreeder.LastEventKind.Value), checkBreeder.LastEventDate.Value);
@@ -580,8 +580,8 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
                 else
                 {
                     // Sexes other than sow and boar pass this check.
-                    if ((checkBreeder.Sex == Sex.Sow && !checkCullingCause.IsUsedForSow)
-                        || (checkBreeder.Sex == Sex.Boar && !checkCullingCause.IsUsedForBoar))
+                    if ((checkBreeder.Sex == Sex.Female && !checkCullingCause.IsUsedForSow)
+                        || (checkBreeder.Sex == Sex.Male && !checkCullingCause.IsUsedForBoar))
                     {
                         result.AddError(() => breedingOutput.CullingCauseId, BusinessErrorKindsCore.CullingCauseSexInvalid, "//Core.Breeding.Inputs.Outputs.Errors.CullingCauseSexInvalid");
                     }
@@ -725,7 +725,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
                 throw new ArgumentNullException("poContext");
             }
 
-            using (var session = new IP.Common.PODataAccessSession(result))
+            using (var session = new PODataAccessSession(result))
             {
                 // Suppression des soins entre la nouvelle date de sortie et l'ancienne 
                 var deletesHealthTreatments = breedingOutputs.Where(output => output.IsTreatmentToDelete).ToDictionary(item => item.BreederId.Value, item => item.OutputDate.Value);
@@ -844,7 +844,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
             }
 
             var breedingEvents = new List<IPC.Breeding.BreedingEvent>();
-            using (var session = new IP.Common.PODataAccessSession(result))
+            using (var session = new PODataAccessSession(result))
             {
                 // Suppression des soins entre la nouvelle date de sortie et l'ancienne 
                 var deletesHealthTreatments = breedingOutputs.Where(output => output.IsTreatmentToDelete).ToDictionary(item => item.BreederId.Value, item => item.OutputDate.Value);
@@ -934,7 +934,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
         {
             var result = new BusinessResult<List<Guid>>();
 
-            using (var session = new IP.Common.PODataAccessSession(result))
+            using (var session = new PODataAccessSession(result))
             {
                 using (DataAccessCommand command = session.CreateSqlCommand(@"
                         DELETE bo 
@@ -987,7 +987,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
 
             if (result.IsSuccess)
             {
-                using (var session = new IP.Common.PODataAccessSession(result))
+                using (var session = new PODataAccessSession(result))
                 {
                     if (result.IsSuccess)
                     {
@@ -1101,7 +1101,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
 
             if (result.IsSuccess)
             {
-                using (var session = new IP.Common.PODataAccessSession(result))
+                using (var session = new PODataAccessSession(result))
                 {
                     using (var cmd = session.CreateSqlCommand(string.Empty))
                     {
@@ -1178,7 +1178,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
                         // Pour les verrats, chargement de la dernière insémination ou saillie
                         if (result.IsSuccess && result.Value.Count > 0)
                         {
-                            var boarIds = result.Value.Where(entity => entity.Sex == Sex.Boar).Select(entity => entity.Id).ToList();
+                            var boarIds = result.Value.Where(entity => entity.Sex == Sex.Male).Select(entity => entity.Id).ToList();
                             if (boarIds.Any())
                             {
                                 // Boars get their last covering as their last event, which
@@ -1190,7 +1190,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
                         // Pour les truies, chargement des lots associés
                         if (result.IsSuccess)
                         {
-                            var sowIds = result.Value.Where(entity => entity.Sex == Sex.Sow).Select(entity => entity.Id).ToList();
+                            var sowIds = result.Value.Where(entity => entity.Sex == Sex.Female).Select(entity => entity.Id).ToList();
                             var loadSowsGroupsOfSows = SowsGroupDal.LoadSowsGroupsOfSows(domainId, productionUnitId, sowIds);
                             result.Merge(loadSowsGroupsOfSows);
 
@@ -1319,7 +1319,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
             
             if (result.IsSuccess)
             {
-                using (var session = new IP.Common.PODataAccessSession(result))
+                using (var session = new PODataAccessSession(result))
                 {
                     using (var cmd = session.CreateSqlCommand(string.Empty))
                     {
@@ -1396,7 +1396,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
                         // Pour les verrats, chargement de la dernière insémination ou saillie
                         if (result.IsSuccess && result.Value.Count > 0)
                         {
-                            var boarIds = result.Value.Where(entity => entity.Sex == Sex.Boar).Select(entity => entity.Id).ToList();
+                            var boarIds = result.Value.Where(entity => entity.Sex == Sex.Male).Select(entity => entity.Id).ToList();
                             if (boarIds.Any())
                             {
                                 var resultLoadBoarLastInsemination = LoadBoarLastInsemination(domainId, productionUnitId, session, boarIds, result.Value);
@@ -1406,7 +1406,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
                         // Pour les truies, chargement des lots associés
                         if (result.IsSuccess)
                         {
-                            var sowIds = result.Value.Where(entity => entity.Sex == Sex.Sow).Select(entity => entity.Id).ToList();
+                            var sowIds = result.Value.Where(entity => entity.Sex == Sex.Female).Select(entity => entity.Id).ToList();
                             var loadSowsGroupsOfSows = SowsGroupDal.LoadSowsGroupsOfSows(domainId, productionUnitId, sowIds);
                             result.Merge(loadSowsGroupsOfSows);
 
@@ -1469,7 +1469,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
 
             if (result.IsSuccess)
             {
-                using (var session = new IP.Common.PODataAccessSession(result))
+                using (var session = new PODataAccessSession(result))
                 {
                     if (result.IsSuccess)
                     {
@@ -1566,7 +1566,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
                     {
                         // For boars, the last covering dates are split between natural covering
                         // and the other listed origins (including none).
-                        var boarIds = result.Value.Where(entity => entity.Sex == Sex.Boar).Select(entity => entity.BreederId).ToList();
+                        var boarIds = result.Value.Where(entity => entity.Sex == Sex.Male).Select(entity => entity.BreederId).ToList();
                         if (boarIds.Count > 0)
                         {
                             using (var cmd = session.CreateSqlCommand(string.Empty))

@@ -8,7 +8,6 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Ultrasonographies
     using Lanlavik.Porc.Core.Breeding.Filters;
     using Lanlavik.Porc.Core.Breeding.Preferences;
     using Lanlavik.Porc.Core.Breeding.SowsGroups;
-    using Lanlavik.Porc.Core.Breeding.Sows;
     using Lanlavik.Porc.Core.Common.Localizations;
     using Lanlavik.Porc.Core.Common.Remarks;
     using Lanlavik.Porc.Core.Thirds;
@@ -195,7 +194,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Ultrasonographies
                 {
                     BusinessResult<Dictionary<Guid, RemarkValues>> remarkValuesResult = new BusinessResult<Dictionary<Guid, RemarkValues>>();
                     List<Guid> breedingUltrasonographyIds = result.Value.BreedingUltrasonographies.Where(breedingUltrasonography => !GuidHelper.IsNullOrEmpty(breedingUltrasonography.Id)).Select(breedingUltrasonography => breedingUltrasonography.Id).ToList();
-                    remarkValuesResult = RemarkDal.LoadRemarkValues(domainId, RemarkConceptKind.Event, RemarkSubConceptKind.BreedingEvent_Ultrasonography, breedingUltrasonographyIds);
+                    remarkValuesResult = RemarkDal.LoadRemarkValues(domainId, RemarkConceptKind.Event, RemarkSubConceptKind.Ultrason, breedingUltrasonographyIds);
                     result.Merge(remarkValuesResult);
                     if (result.IsSuccess)
                     {
@@ -315,7 +314,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Ultrasonographies
                 {
                     BusinessResult<Dictionary<Guid, RemarkValues>> remarkValuesResult = new BusinessResult<Dictionary<Guid, RemarkValues>>();
                     List<Guid> breedingUltrasonographyIds = result.Value.Where(breedingUltrasonography => !GuidHelper.IsNullOrEmpty(breedingUltrasonography.Id)).Select(breedingUltrasonography => breedingUltrasonography.Id).ToList();
-                    remarkValuesResult = RemarkDal.LoadRemarkValues(domainId, RemarkConceptKind.Event, RemarkSubConceptKind.BreedingEvent_Ultrasonography, breedingUltrasonographyIds);
+                    remarkValuesResult = RemarkDal.LoadRemarkValues(domainId, RemarkConceptKind.Event, RemarkSubConceptKind.Ultrason, breedingUltrasonographyIds);
                     result.Merge(remarkValuesResult);
                     if (result.IsSuccess)
                     {

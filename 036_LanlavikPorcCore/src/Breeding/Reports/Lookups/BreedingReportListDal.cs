@@ -396,7 +396,7 @@ namespace Lanlavik.Porc.Core.Breeding.Reports.Lookups
             {
                 // Récupération des valeurs des remarques que à la fin de la requête des sows afin de s'assurer que les sows seront bien interrogées.
                 List<Guid> sowIds = resultTmp.Value.SowResults.Select(item => item.Id).ToList();
-                getRemarkResult = RemarkDal.LoadRemarkValues(domainId, RemarkConceptKind.Sow, RemarkSubConceptKind.Normal, sowIds);
+                getRemarkResult = RemarkDal.LoadRemarkValues(domainId, RemarkConceptKind.Breeder, RemarkSubConceptKind.Normal, sowIds);
                 result.Merge(getRemarkResult);
             }
             if (result.IsSuccess)
@@ -406,7 +406,7 @@ namespace Lanlavik.Porc.Core.Breeding.Reports.Lookups
                 if (!filter.Remarks.IsNullOrEmpty())
                 {
                     //Recupération des remarques utilisées pour les truies
-                    BusinessResult<List<Remark>> getRemarkSowResult = RemarkDal.LoadRemarks(domainId, farmId, RemarkConceptKind.Sow);
+                    BusinessResult<List<Remark>> getRemarkSowResult = RemarkDal.LoadRemarks(domainId, farmId, RemarkConceptKind.Breeder);
                     result.Merge(getRemarkSowResult);
 
                     if (result.IsSuccess)
@@ -788,8 +788,8 @@ namespace Lanlavik.Porc.Core.Breeding.Reports.Lookups
                             keepEvent = filter.EventKind == null
                                         || filter.EventKind == BreedingEventKind.None
                                         || (sowEventTmp.Kind == filter.EventKind
-                                        && (!filter.EventDateMin.HasValue || DateHelper.IsGreaterThanOrEqualTo(sowEventTmp.EventDate, filter.EventDateMin, DateComparisonType.Date))
-                                        && (!filter.EventDateMax.HasValue || DateHelper.IsLessThanOrEqualTo(sowEventTmp.EventDate, filter.EventDateMax, DateComparisonType.Date)));
+                                        && (!filter.EventDateMin.HasValue || DateHelper.IsGreaterThanOrEqualTo(sowEventTmp.EventDate, filter.EventDateMin, DateComparisonType.DateOnly))
+                                        && (!filter.EventDateMax.HasValue || DateHelper.IsLessThanOrEqualTo(sowEventTmp.EventDate, filter.EventDateMax, DateComparisonType.DateOnly)));
                         }
                         breederIdTmp = dataReader.GetGuidValue("BreederId");
                         producitonUnitIdTmp = dataReader.GetGuidValue("ProductionUnitId");

@@ -5,14 +5,12 @@ using System.Globalization;
 using Lanlavik.Data;
 using Lanlavik.Porc.Core;
 using Lanlavik.Porc.Common;
-using Lanlavik.Porc.Core.Breeding.WorkSheets.Breedings;
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Data.SqlClient;
 using Lanlavik.Porc.Core.Common.Remarks;
 using Lanlavik.Porc.Core.Breeding.Results;
 using Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps;
 using Lanlavik.Porc.Core.Breeding.Results.SowCareerPerformances;
-using Lanlavik.Porc.Core.Breeding.Results.Ultrasonographies;
 using Lanlavik.Porc.Core.Breeding.SowsGroups;
 
 namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Coverings
@@ -183,7 +181,7 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Coverings
             // event ids.
             List<Guid> coveringIds = coverings.Where(item => !GuidHelper.IsNullOrEmpty(item.LastCoveringId)).Select(item => item.LastCoveringId.Value).ToList();
             BusinessResult result = new BusinessResult();
-            BusinessResult<Dictionary<Guid, RemarkValues>> covringRemarkValues = RemarkDal.LoadRemarkValues(domainId, RemarkConceptKind.BreedingEvent, RemarkSubConceptKind.BreedingEventCovering, coveringIds);
+            BusinessResult<Dictionary<Guid, RemarkValues>> covringRemarkValues = RemarkDal.LoadRemarkValues(domainId, RemarkConceptKind.Event, RemarkSubConceptKind.Covering, coveringIds);
             result.Merge(covringRemarkValues);
 
             if (result.IsSuccess)

@@ -5,31 +5,20 @@ using System.Security;
 namespace Lanlavik.Security
 {
     /// <summary>
-    /// Conversions between strings and SecureString.
+    /// Conversions de SecureString.
     /// </summary>
     public static class SecureStringHelper
     {
         /// <summary>
-        /// Copies a string into a read-only SecureString (null gives null).
-        /// </summary>
-        public static SecureString ConvertToSecureString(string value)
-        {
-            if (value == null)
-                return null;
-            var secure = new SecureString();
-            foreach (char c in value)
-                secure.AppendChar(c);
-            secure.MakeReadOnly();
-            return secure;
-        }
-
-        /// <summary>
-        /// Plain text of a SecureString (null gives an empty string).
+        /// Texte en clair d'une chaîne sécurisée (null donne une chaîne vide).
         /// </summary>
         public static string ConvertToString(this SecureString value)
         {
             if (value == null)
+            {
                 return string.Empty;
+            }
+
             IntPtr pointer = Marshal.SecureStringToGlobalAllocUnicode(value);
             try
             {
@@ -39,6 +28,25 @@ namespace Lanlavik.Security
             {
                 Marshal.ZeroFreeGlobalAllocUnicode(pointer);
             }
+        }
+
+        /// <summary>
+        /// Copie un texte dans une chaîne sécurisée en lecture seule (null donne null).
+        /// </summary>
+        public static SecureString ConvertToSecureString(string value)
+        {
+            if (value == null)
+            {
+                return null;
+            }
+
+            var secure = new SecureString();
+            foreach (char c in value)
+            {
+                secure.AppendChar(c);
+            }
+            secure.MakeReadOnly();
+            return secure;
         }
     }
 }
