@@ -481,8 +481,8 @@ namespace Lanlavik.Porc.Core.Breeding
                                     AND beo.Kind=@outputKind"))
                     {
                         // Réalise l'affectation du domaine, des reproducteurs et des types d'événement à la requête
-                        cmd.SetParam("entryKind", BreedingEventKind.BreederEntry.GetDataValue());
-                        cmd.SetParam("outputKind", BreedingEventKind.BreederOut.GetDataValue());
+                        cmd.SetParam("entryKind", BreedingEventKind.Entry.GetDataValue());
+                        cmd.SetParam("outputKind", BreedingEventKind.Output.GetDataValue());
                         // The ids table carries domainId and productionUnitId with each breeder
                         // id. Only breeders found in Livestock for that unit are returned, so the
                         // list can be shorter than breederIds.

@@ -3,6 +3,7 @@ using Lanlavik.Data.SqlClient;
 using Lanlavik.Progiciel.Data;
 using Lanlavik.Progiciel.Data.PostalAddress;
 using Lanlavik.Porc.Common;
+using Lanlavik.Resources;
 using Lanlavik.Porc.Core.Common.Repositories;
 using Microsoft.SqlServer.Server;
 using System;

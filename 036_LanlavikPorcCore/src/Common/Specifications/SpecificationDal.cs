@@ -1,6 +1,7 @@
 using System.Diagnostics.CodeAnalysis;
 using Lanlavik.Data;
 using Lanlavik.Data.SqlClient;
+using Lanlavik.Porc.Common;
 using Lanlavik.Diagnostics;
 using Lanlavik.Porc.Core.Breeding.Results;
 
