@@ -34,7 +34,7 @@ namespace Lanlavik.Porc.Core.Common.Remarks
 			{
 				// BreedingEvent and Farrowing share one value table.
 				case RemarkConceptKind.Event:
-				case RemarkConceptKind.Farrowing:
+				case RemarkConceptKind.Piglets:
 					result = "PO.BreedingEventRemarkValue";
 					break;
 				case RemarkConceptKind.Breeder:
@@ -63,7 +63,7 @@ namespace Lanlavik.Porc.Core.Common.Remarks
 				// This must stay in step with GetRemarkValueTable: Farrowing also uses
 				// BreedingEventId.
 				case RemarkConceptKind.Event:
-				case RemarkConceptKind.Farrowing:
+				case RemarkConceptKind.Piglets:
 					result = "BreedingEventId";
 					break;
 				case RemarkConceptKind.Breeder:
@@ -393,7 +393,7 @@ namespace Lanlavik.Porc.Core.Common.Remarks
 				}
 
 				// Repository links are loaded only when RepositoryLink is requested in part.
-				if (result.IsSuccess && part.HasFlag(RemarkPart.RepositoryLink))
+				if (result.IsSuccess && part.HasFlag(RemarkPart.Repository))
 				{
 					var repositoryLinks = RepositoryDal.LoadRepositoryConceptLinks(domainId, remarks.Select(r => r.Id).ToList());
 					result.Merge(repositoryLinks);
@@ -782,7 +782,7 @@ namespace Lanlavik.Porc.Core.Common.Remarks
 					result.Merge(UpdateRemarkListValues(domainId, remark));
 				}
 
-				if (result.IsSuccess && remark.Kind == RemarkKind.Number)
+				if (result.IsSuccess && remark.Kind == RemarkKind.Numeric)
 				{
 					// Manage specifities of Number :
 					// Round value to the nb Decimals specifities
@@ -1063,9 +1063,9 @@ namespace Lanlavik.Porc.Core.Common.Remarks
 						switch (remark.ConceptKind)
 						{
 							case RemarkConceptKind.Event:
-								otherConceptKind = LanlavikData.EnumHelper.GetDataValue<RemarkConceptKind>(RemarkConceptKind.Farrowing);
+								otherConceptKind = LanlavikData.EnumHelper.GetDataValue<RemarkConceptKind>(RemarkConceptKind.Piglets);
 								break;
-							case RemarkConceptKind.Farrowing:
+							case RemarkConceptKind.Piglets:
 								otherConceptKind = LanlavikData.EnumHelper.GetDataValue<RemarkConceptKind>(RemarkConceptKind.Event);
 								break;
 						}
@@ -1842,11 +1842,11 @@ namespace Lanlavik.Porc.Core.Common.Remarks
 								value.ValueKind = LanlavikData.EnumHelper.GetValueOfEnum<RemarkKind>(dataReader.GetStringValue("Kind"));
 								switch (value.ValueKind)
 								{
-									case RemarkKind.Check:
+									case RemarkKind.Boolean:
 										var valueBoolean = dataReader.GetNullableValue<bool>("BoolValue");
 										// A null BoolValue is read back as Undetermed, so a check
 										// remark has three states rather than two.
-										value.Value = valueBoolean.HasValue ? (valueBoolean.Value ? RemarkBooleanListValue.True : RemarkBooleanListValue.False) : RemarkBooleanListValue.Undetermed;
+										value.Value = valueBoolean.HasValue ? (valueBoolean.Value ? RemarkBooleanListValue.Yes : RemarkBooleanListValue.No) : RemarkBooleanListValue.Unknown;
 										break;
 									case RemarkKind.Date:
 										value.Value = dataReader.GetNullableValue<DateTime>("DateValue");
@@ -1861,16 +1861,16 @@ namespace Lanlavik.Porc.Core.Common.Remarks
 										}
 
 										break;
-									case RemarkKind.Number:
+									case RemarkKind.Numeric:
 										value.Value = dataReader.GetNullableValue<decimal>("NumericValue");
 										break;
-									case RemarkKind.Time:
+									case RemarkKind.Hour:
 										value.Value = dataReader.GetNullableValue<decimal>("TimeValue");
 										break;
-									case RemarkKind.Title:
+									case RemarkKind.Text:
 										value.Value = dataReader.GetStringValue("TextValue");
 										break;
-									case RemarkKind.Undetermined:
+									case RemarkKind.Simple:
 										// For Undetermined remarks the presence of the row is the
 										// value. No column is read, and it is always true.
 										value.Value = true;
@@ -1956,7 +1956,7 @@ namespace Lanlavik.Porc.Core.Common.Remarks
 							var remark = loadedRemark.Value.FirstOrDefault(r => r.Id.IsEqual(remarkValue.RemarkId));
 							var checkResult = RemarkValueRule.CheckRemarkValue(remarkValue, remark);
 							result.Merge(checkResult);
-							if (result.IsSuccess && remarkValue.Value != null && remarkValue.ValueKind == RemarkKind.Number)
+							if (result.IsSuccess && remarkValue.Value != null && remarkValue.ValueKind == RemarkKind.Numeric)
 							{
 								// A Number value is rewritten in place to match the remark's
 								// FormatText, so the stored value is the formatted one. The
@@ -2032,8 +2032,8 @@ namespace Lanlavik.Porc.Core.Common.Remarks
 				remarkValuesToSave.RemarkValues.Values = remarkValuesToSave.RemarkValues.Values.Where(remarkValue => remarkValue != null
 					&& !remarkValue.RemarkId.IsNullOrEmpty()
 					&& remarkValue.Value != null
-					&& (remarkValue.ValueKind != RemarkKind.Undetermined || (bool)remarkValue.Value)
-					&& (remarkValue.ValueKind != RemarkKind.Check || (RemarkBooleanListValue)remarkValue.Value != RemarkBooleanListValue.Undetermed) // Remark CheckBox true, false + undertermined
+					&& (remarkValue.ValueKind != RemarkKind.Simple || (bool)remarkValue.Value)
+					&& (remarkValue.ValueKind != RemarkKind.Boolean || (RemarkBooleanListValue)remarkValue.Value != RemarkBooleanListValue.Unknown) // Remark CheckBox true, false + undertermined
 					&& (remarkValue.ValueKind != RemarkKind.List || (Guid)remarkValue.Value != Guid.Empty)).ToList();
 
 				// Save the concept only if it has at least one remark value
@@ -2121,9 +2121,9 @@ namespace Lanlavik.Porc.Core.Common.Remarks
 						// alone is the value.
 						switch (remarkValue.ValueKind)
 						{
-							case RemarkKind.Check:
+							case RemarkKind.Boolean:
 								var valueBoolean = (RemarkBooleanListValue)remarkValue.Value;
-								record.SetBoolean(4, valueBoolean == RemarkBooleanListValue.True);
+								record.SetBoolean(4, valueBoolean == RemarkBooleanListValue.Yes);
 								break;
 							case RemarkKind.Date:
 								var valueDate = (DateTime)remarkValue.Value;
@@ -2133,19 +2133,19 @@ namespace Lanlavik.Porc.Core.Common.Remarks
 								var valueId = (Guid)remarkValue.Value;
 								record.SetGuid(3, valueId);
 								break;
-							case RemarkKind.Number:
+							case RemarkKind.Numeric:
 								var valueDecimal = (decimal)remarkValue.Value;
 								record.SetDecimal(5, valueDecimal);
 								break;
-							case RemarkKind.Time:
+							case RemarkKind.Hour:
 								var valueTime = (decimal)remarkValue.Value;
 								record.SetDecimal(8, valueTime);
 								break;
-							case RemarkKind.Title:
+							case RemarkKind.Text:
 								var valueTitle = remarkValue.Value.ToString();
 								record.SetString(6, valueTitle);
 								break;
-							case RemarkKind.Undetermined:
+							case RemarkKind.Simple:
 							default:
 								break;
 						}

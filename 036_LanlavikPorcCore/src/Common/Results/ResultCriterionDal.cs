@@ -61,7 +61,7 @@ namespace Lanlavik.Porc.Core.Common.Results
                 using (DataAccessCommand loadResultTitlesCmd = session.CreateSqlCommand(loadResultTitlesQuery))
                 {
                     // Title rows share the criterion table and are told apart only by Kind.
-                    loadResultTitlesCmd.SetParam("kind", ResultKind.ResultTitle);
+                    loadResultTitlesCmd.SetParam("kind", ResultKind.Title);
 
                     using (DataAccessReaderResult loadResultTitlesReader = loadResultTitlesCmd.ExecuteReader())
                     {
