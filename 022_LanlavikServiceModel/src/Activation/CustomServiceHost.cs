@@ -47,7 +47,7 @@ namespace Lanlavik.ServiceModel.Activation
             }
         }
 
-                protected override void ApplyConfiguration()
+        protected override void ApplyConfiguration()
         {
             var hostConfigFile = Path.Combine(ConfigDeployment.WcfServiceParamsDirectory, ConstClass.FileHostConfig);
             ServiceElement serviceElement = null;

@@ -18,7 +18,7 @@ namespace Lanlavik.Data.SqlClient
         private readonly DataAccessExceptionHandlerBase _exceptionHandler;
 
         /// <summary>
-        /// Raised after each command has run (failed or not), with the query that ran.
+        /// Raised after any command of any session ran without error.
         /// </summary>
         public static event EventHandler<SqlCommandExecutedEventArgs> SqlCommandExecuted;
 
@@ -70,7 +70,13 @@ namespace Lanlavik.Data.SqlClient
             try
             {
                 OpenConnection();
-                return execute(Command);
+                T result = execute(Command);
+                EventHandler<SqlCommandExecutedEventArgs> executed = SqlCommandExecuted;
+                if (executed != null)
+                {
+                    executed(this, new SqlCommandExecutedEventArgs(new SqlQuery { CommandText = CommandText }));
+                }
+                return result;
             }
             catch (SqlException exception)
             {
@@ -80,14 +86,6 @@ namespace Lanlavik.Data.SqlClient
                 }
                 DataAccessExceptionHandlerBase.Handle(_exceptionHandler, exception, br);
                 return default(T);
-            }
-            finally
-            {
-                EventHandler<SqlCommandExecutedEventArgs> handler = SqlCommandExecuted;
-                if (handler != null)
-                {
-                    handler(this, new SqlCommandExecutedEventArgs(new SqlQuery { CommandText = CommandText }));
-                }
             }
         }
     }

@@ -15,7 +15,9 @@ namespace Lanlavik.Data.SqlClient
             SqlQuery = sqlQuery;
         }
 
-        /// <summary>Gets the query that ran.</summary>
+        /// <summary>
+        /// Gets the query that ran.
+        /// </summary>
         public SqlQuery SqlQuery { get; private set; }
     }
 }
