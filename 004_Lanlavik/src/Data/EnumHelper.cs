@@ -74,7 +74,7 @@ namespace Lanlavik.Data
         /// <summary>
         /// Gets the enum value (of T, which may be nullable) stored in data as the number <paramref name="numericValue"/>.
         /// </summary>
-        public static T GetValueOfEnum<T>(int numericValue)
+        public static T GetValueOfEnum<T>(this int numericValue)
         {
             Type enumType = Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T);
             object value;

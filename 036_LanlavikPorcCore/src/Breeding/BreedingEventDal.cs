@@ -1,4 +1,5 @@
 using Lanlavik.Data;
+using Lanlavik.Data.SqlClient;
 using System;
 using System.Data.SqlClient;
 using Microsoft.SqlServer.Server;
@@ -480,8 +481,8 @@ namespace Lanlavik.Porc.Core.Breeding
                                     AND beo.Kind=@outputKind"))
                     {
                         // Réalise l'affectation du domaine, des reproducteurs et des types d'événement à la requête
-                        cmd.SetParam("entryKind", BreedingEventKind.BreederEntry.GetDataValue());
-                        cmd.SetParam("outputKind", BreedingEventKind.BreederOut.GetDataValue());
+                        cmd.SetParam("entryKind", BreedingEventKind.Entry.GetDataValue());
+                        cmd.SetParam("outputKind", BreedingEventKind.Output.GetDataValue());
                         // The ids table carries domainId and productionUnitId with each breeder
                         // id. Only breeders found in Livestock for that unit are returned, so the
                         // list can be shorter than breederIds.
@@ -814,7 +815,7 @@ namespace Lanlavik.Porc.Core.Breeding
         /// <param name="breederIds">les ids de reproducteurs</param>
         /// <param name="sort">le tri souhaité</param>
         /// <returns>les evenements d'elevage associés aux reproducteurs</returns>
-        internal static BusinessResult<Dictionary<Guid, List<BreedingEvent>>> LoadBreedersBreedingEvents(int domainId, IEnumerable<Guid> breederIds, BreedingEventSort sort = BreedingEventSort.ByEventDate)
+        internal static BusinessResult<Dictionary<Guid, List<BreedingEvent>>> LoadBreedersBreedingEvents(int domainId, IEnumerable<Guid> breederIds, BreedingEventSort sort = BreedingEventSort.ByDate)
         {
             var result = new BusinessResult<Dictionary<Guid, List<BreedingEvent>>>();
             result.Value = new Dictionary<Guid, List<BreedingEvent>>();
@@ -836,7 +837,7 @@ namespace Lanlavik.Porc.Core.Breeding
                         {0} ";
 
                     // Choix de tri
-                    if (sort == BreedingEventSort.ByEventDate)
+                    if (sort == BreedingEventSort.ByDate)
                         sortPart = "ORDER BY b.BreederId, b.EventDate, b.Kind";
                     else if (sort == BreedingEventSort.ByParity)
                         sortPart = "ORDER BY b.BreederId, b.Parity, b.EventDate, b.Kind";

@@ -33,8 +33,8 @@ namespace Lanlavik.Porc.Core.Common.Remarks
 			switch (conceptKind)
 			{
 				// BreedingEvent and Farrowing share one value table.
-				case RemarkConceptKind.BreedingEvent:
-				case RemarkConceptKind.Farrowing:
+				case RemarkConceptKind.Event:
+				case RemarkConceptKind.Piglets:
 					result = "PO.BreedingEventRemarkValue";
 					break;
 				case RemarkConceptKind.Breeder:
@@ -62,8 +62,8 @@ namespace Lanlavik.Porc.Core.Common.Remarks
 			{
 				// This must stay in step with GetRemarkValueTable: Farrowing also uses
 				// BreedingEventId.
-				case RemarkConceptKind.BreedingEvent:
-				case RemarkConceptKind.Farrowing:
+				case RemarkConceptKind.Event:
+				case RemarkConceptKind.Piglets:
 					result = "BreedingEventId";
 					break;
 				case RemarkConceptKind.Breeder:
@@ -393,7 +393,7 @@ namespace Lanlavik.Porc.Core.Common.Remarks
 				}
 
 				// Repository links are loaded only when RepositoryLink is requested in part.
-				if (result.IsSuccess && part.HasFlag(RemarkPart.RepositoryLink))
+				if (result.IsSuccess && part.HasFlag(RemarkPart.Repository))
 				{
 					var repositoryLinks = RepositoryDal.LoadRepositoryConceptLinks(domainId, remarks.Select(r => r.Id).ToList());
 					result.Merge(repositoryLinks);
@@ -782,7 +782,7 @@ namespace Lanlavik.Porc.Core.Common.Remarks
 					result.Merge(UpdateRemarkListValues(domainId, remark));
 				}
 
-				if (result.IsSuccess && remark.Kind == RemarkKind.Number)
+				if (result.IsSuccess && remark.Kind == RemarkKind.Numeric)
 				{
 					// Manage specifities of Number :
 					// Round value to the nb Decimals specifities
@@ -1062,11 +1062,11 @@ namespace Lanlavik.Porc.Core.Common.Remarks
 						string otherConceptKind = null;
 						switch (remark.ConceptKind)
 						{
-							case RemarkConceptKind.BreedingEvent:
-								otherConceptKind = LanlavikData.EnumHelper.GetDataValue<RemarkConceptKind>(RemarkConceptKind.Farrowing);
+							case RemarkConceptKind.Event:
+								otherConceptKind = LanlavikData.EnumHelper.GetDataValue<RemarkConceptKind>(RemarkConceptKind.Piglets);
 								break;
-							case RemarkConceptKind.Farrowing:
-								otherConceptKind = LanlavikData.EnumHelper.GetDataValue<RemarkConceptKind>(RemarkConceptKind.BreedingEvent);
+							case RemarkConceptKind.Piglets:
+								otherConceptKind = LanlavikData.EnumHelper.GetDataValue<RemarkConceptKind>(RemarkConceptKind.Event);
 								break;
 						}
 
@@ -1144,8 +1144,8 @@ namespace Lanlavik.Porc.Core.Common.Remarks
 			entity.PreviewOrder = dataReader.GetNullableValue<int>("PreviewOrder");
 			entity.Visible = dataReader.GetValue<bool>("Visible");
 			// Sow and boar applicability come only from SubConceptKind, and FemaleMale sets both.
-			entity.IsUsedForSow = entity.SubConceptKind == RemarkSubConceptKind.Female || entity.SubConceptKind == RemarkSubConceptKind.FemaleMale ? true : false;
-			entity.IsUsedForBoar = entity.SubConceptKind == RemarkSubConceptKind.Male || entity.SubConceptKind == RemarkSubConceptKind.FemaleMale ? true : false;
+			entity.IsUsedForSow = entity.SubConceptKind == RemarkSubConceptKind.Sow || entity.SubConceptKind == RemarkSubConceptKind.SowOrBoar ? true : false;
+			entity.IsUsedForBoar = entity.SubConceptKind == RemarkSubConceptKind.Boar || entity.SubConceptKind == RemarkSubConceptKind.SowOrBoar ? true : false;
 			if (loadIsUsed)
 			{
 				// Only queries that select the IsUsed column may pass true, since this reads it.
@@ -1722,8 +1722,8 @@ namespace Lanlavik.Porc.Core.Common.Remarks
 			result.FormatText = dataReader.GetStringValue("FormatText");
 			result.MinValue = dataReader.GetNullableValue<decimal>("MinValue");
 			result.MaxValue = dataReader.GetNullableValue<decimal>("MaxValue");
-			result.IsUsedForSow = result.SubConceptKind == RemarkSubConceptKind.Female || result.SubConceptKind == RemarkSubConceptKind.FemaleMale;
-			result.IsUsedForBoar = result.SubConceptKind == RemarkSubConceptKind.Male || result.SubConceptKind == RemarkSubConceptKind.FemaleMale;
+			result.IsUsedForSow = result.SubConceptKind == RemarkSubConceptKind.Sow || result.SubConceptKind == RemarkSubConceptKind.SowOrBoar;
+			result.IsUsedForBoar = result.SubConceptKind == RemarkSubConceptKind.Boar || result.SubConceptKind == RemarkSubConceptKind.SowOrBoar;
 
 			return result;
 		}
@@ -1818,7 +1818,7 @@ namespace Lanlavik.Porc.Core.Common.Remarks
 					// Tattooing values are never filtered by sub kind.
 					if (conceptKind != RemarkConceptKind.Breeder
 						&& conceptKind != RemarkConceptKind.Tattooing
-						&& (conceptKind != RemarkConceptKind.BreedingEvent || subConceptKind != RemarkSubConceptKind.None))
+						&& (conceptKind != RemarkConceptKind.Event || subConceptKind != RemarkSubConceptKind.None))
 					{
 						// This is appended after the WHERE clause, which ends with a space, so the
 						// leading "AND" needs no separator. Keep the trailing space in case more
@@ -1842,11 +1842,11 @@ namespace Lanlavik.Porc.Core.Common.Remarks
 								value.ValueKind = LanlavikData.EnumHelper.GetValueOfEnum<RemarkKind>(dataReader.GetStringValue("Kind"));
 								switch (value.ValueKind)
 								{
-									case RemarkKind.Check:
+									case RemarkKind.Boolean:
 										var valueBoolean = dataReader.GetNullableValue<bool>("BoolValue");
 										// A null BoolValue is read back as Undetermed, so a check
 										// remark has three states rather than two.
-										value.Value = valueBoolean.HasValue ? (valueBoolean.Value ? RemarkBooleanListValue.True : RemarkBooleanListValue.False) : RemarkBooleanListValue.Undetermed;
+										value.Value = valueBoolean.HasValue ? (valueBoolean.Value ? RemarkBooleanListValue.Yes : RemarkBooleanListValue.No) : RemarkBooleanListValue.Unknown;
 										break;
 									case RemarkKind.Date:
 										value.Value = dataReader.GetNullableValue<DateTime>("DateValue");
@@ -1861,16 +1861,16 @@ namespace Lanlavik.Porc.Core.Common.Remarks
 										}
 
 										break;
-									case RemarkKind.Number:
+									case RemarkKind.Numeric:
 										value.Value = dataReader.GetNullableValue<decimal>("NumericValue");
 										break;
-									case RemarkKind.Time:
+									case RemarkKind.Hour:
 										value.Value = dataReader.GetNullableValue<decimal>("TimeValue");
 										break;
-									case RemarkKind.Title:
+									case RemarkKind.Text:
 										value.Value = dataReader.GetStringValue("TextValue");
 										break;
-									case RemarkKind.Undetermined:
+									case RemarkKind.Simple:
 										// For Undetermined remarks the presence of the row is the
 										// value. No column is read, and it is always true.
 										value.Value = true;
@@ -1956,7 +1956,7 @@ namespace Lanlavik.Porc.Core.Common.Remarks
 							var remark = loadedRemark.Value.FirstOrDefault(r => r.Id.IsEqual(remarkValue.RemarkId));
 							var checkResult = RemarkValueRule.CheckRemarkValue(remarkValue, remark);
 							result.Merge(checkResult);
-							if (result.IsSuccess && remarkValue.Value != null && remarkValue.ValueKind == RemarkKind.Number)
+							if (result.IsSuccess && remarkValue.Value != null && remarkValue.ValueKind == RemarkKind.Numeric)
 							{
 								// A Number value is rewritten in place to match the remark's
 								// FormatText, so the stored value is the formatted one. The
@@ -2032,8 +2032,8 @@ namespace Lanlavik.Porc.Core.Common.Remarks
 				remarkValuesToSave.RemarkValues.Values = remarkValuesToSave.RemarkValues.Values.Where(remarkValue => remarkValue != null
 					&& !remarkValue.RemarkId.IsNullOrEmpty()
 					&& remarkValue.Value != null
-					&& (remarkValue.ValueKind != RemarkKind.Undetermined || (bool)remarkValue.Value)
-					&& (remarkValue.ValueKind != RemarkKind.Check || (RemarkBooleanListValue)remarkValue.Value != RemarkBooleanListValue.Undetermed) // Remark CheckBox true, false + undertermined
+					&& (remarkValue.ValueKind != RemarkKind.Simple || (bool)remarkValue.Value)
+					&& (remarkValue.ValueKind != RemarkKind.Boolean || (RemarkBooleanListValue)remarkValue.Value != RemarkBooleanListValue.Unknown) // Remark CheckBox true, false + undertermined
 					&& (remarkValue.ValueKind != RemarkKind.List || (Guid)remarkValue.Value != Guid.Empty)).ToList();
 
 				// Save the concept only if it has at least one remark value
@@ -2121,9 +2121,9 @@ namespace Lanlavik.Porc.Core.Common.Remarks
 						// alone is the value.
 						switch (remarkValue.ValueKind)
 						{
-							case RemarkKind.Check:
+							case RemarkKind.Boolean:
 								var valueBoolean = (RemarkBooleanListValue)remarkValue.Value;
-								record.SetBoolean(4, valueBoolean == RemarkBooleanListValue.True);
+								record.SetBoolean(4, valueBoolean == RemarkBooleanListValue.Yes);
 								break;
 							case RemarkKind.Date:
 								var valueDate = (DateTime)remarkValue.Value;
@@ -2133,19 +2133,19 @@ namespace Lanlavik.Porc.Core.Common.Remarks
 								var valueId = (Guid)remarkValue.Value;
 								record.SetGuid(3, valueId);
 								break;
-							case RemarkKind.Number:
+							case RemarkKind.Numeric:
 								var valueDecimal = (decimal)remarkValue.Value;
 								record.SetDecimal(5, valueDecimal);
 								break;
-							case RemarkKind.Time:
+							case RemarkKind.Hour:
 								var valueTime = (decimal)remarkValue.Value;
 								record.SetDecimal(8, valueTime);
 								break;
-							case RemarkKind.Title:
+							case RemarkKind.Text:
 								var valueTitle = remarkValue.Value.ToString();
 								record.SetString(6, valueTitle);
 								break;
-							case RemarkKind.Undetermined:
+							case RemarkKind.Simple:
 							default:
 								break;
 						}
