@@ -15,7 +15,7 @@ namespace Lanlavik.Porc.Core.Genetic.Exports
 
 		public ExportGeneticTask()
 		{
-			TaskStatus = QueueTaskStatus.NotExist;
+			TaskStatus = QueueTaskStatus.Undefined;
 		}
 	}
 }

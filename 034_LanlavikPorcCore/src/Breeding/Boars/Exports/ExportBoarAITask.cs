@@ -16,7 +16,7 @@ namespace Lanlavik.Porc.Core.Breeding.Boars.Exports
 
         public ExportBoarAITask()
         {
-            TaskStatus = QueueTaskStatus.Unknown;
+            TaskStatus = QueueTaskStatus.Undefined;
         }
     }
 }
