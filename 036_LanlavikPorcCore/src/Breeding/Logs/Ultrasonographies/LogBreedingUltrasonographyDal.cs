@@ -36,7 +36,7 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Ultrasonographies
             result.Value.ProductionUnitIds.Add(productionUnitId);
 
             // Date de la dernière échographie
-            BusinessResult<DateTime?> eventsResult = BreedingEventDal.GetLastDateOfEventKind(domainId, productionUnitId, BreedingEventKind.Echo);
+            BusinessResult<DateTime?> eventsResult = BreedingEventDal.GetLastDateOfEventKind(domainId, productionUnitId, BreedingEventKind.Ultrasonography);
             result.Merge(eventsResult);            
             
             // Si evenement echographie
@@ -284,7 +284,7 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Ultrasonographies
 
                     // These parameters are always set, even when their condition was not added to
                     // the text. Unused ones are simply ignored by the query.
-                    command.CommandText = string.Format(CultureInfo.InvariantCulture, sql, EnumHelper.GetDataValue(Sex.Female), EnumHelper.GetDataValue(BreedingEventKind.Covering), EnumHelper.GetDataValue(BreedingEventKind.Echo));
+                    command.CommandText = string.Format(CultureInfo.InvariantCulture, sql, EnumHelper.GetDataValue(Sex.Female), EnumHelper.GetDataValue(BreedingEventKind.Covering), EnumHelper.GetDataValue(BreedingEventKind.Ultrasonography));
                     command.SetParam("domainId", domainId);
                     command.SetParam("dateStart", filter.DateFrom);
                     command.SetParam("dateEnd", filter.DateTo);
@@ -307,7 +307,7 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Ultrasonographies
 
                 // Remarks are keyed by the scan event id. Scans without a remark keep their
                 // default RemarkValues.
-                BusinessResult<Dictionary<Guid, RemarkValues>> remarkValuesResult = RemarkDal.LoadRemarkValues(domainId, RemarkConceptKind.Mvt, RemarkSubConceptKind.Ultrason, ids);
+                BusinessResult<Dictionary<Guid, RemarkValues>> remarkValuesResult = RemarkDal.LoadRemarkValues(domainId, RemarkConceptKind.Event, RemarkSubConceptKind.Ultrason, ids);
 
                 result.Merge(remarkValuesResult);
 

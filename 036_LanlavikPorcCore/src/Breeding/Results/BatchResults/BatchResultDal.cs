@@ -111,7 +111,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchResults
             weaning.EventInUP = true;
             weaning.EventDate = dataReader.GetValue<DateTime>("WeaningDate");
             weaning.Kind = BreedingEventKind.Output;
-            weaning.Nature = BreedingEventNature.AdoptiveWeaning;
+            weaning.Nature = BreedingEventNature.WeaningAdoptif;
             weaning.IsReal = true;
             weaning.BatchId = dataReader.GetNullableValue<Guid>("BatchId");
             weaning.Parity = 0; // il faut 0 pour retrouver la mère dans le résultat de carrière plus tard                

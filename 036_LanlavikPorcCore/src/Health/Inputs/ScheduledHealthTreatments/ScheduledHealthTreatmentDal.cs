@@ -149,7 +149,7 @@ namespace Lanlavik.Porc.Core.Health.Inputs.ScheduledHealthTreatments
             // OutputDate is only set when the exit falls on or before the scheduled day, compared
             // by day; a later exit leaves the animal present for the treatment.
             if (outputDate != null 
-                && outputDate.IsLessThanOrEqualTo(scheduledDate, Lanlavik.DateComparisonType.ByDay))
+                && outputDate.IsLessThanOrEqualTo(scheduledDate, Lanlavik.DateComparisonType.DateOnly))
             {
                 entity.OutputDate = outputDate;
                 if (!string.IsNullOrEmpty(outputNature))
