@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Lanlavik.Data.Totalization;
-using Lanlavik.Data.Totalization.Internal;
 using Xunit;
 
 namespace Lanlavik.Tests.WindowsData

@@ -1,4 +1,4 @@
-namespace Lanlavik.Data.Totalization.Internal
+namespace Lanlavik.Data.Totalization
 {
     /// <summary>
     /// What the owner of the data tells a total as the data change.
