@@ -553,7 +553,7 @@ namespace Lanlavik.Backup
             {
                 // An empty fileName, as passed by ResearchBackupsFrom, stands for a search without
                 // a file name match.
-                var resultResearch = this.PackageDataProvider.GetEntities(new BackupLocationQuery { Location = location, RecursiveSearch = recursiveSearch, MatchFileName = fileName }, ref br);
+                var resultResearch = this.PackageDataProvider.GetEntities(new BackupLocationQuery { Location = location, RecursiveSearch = recursiveSearch, MatchFileName = fileName }, out br);
 
                 if (resultResearch != null)
                 {

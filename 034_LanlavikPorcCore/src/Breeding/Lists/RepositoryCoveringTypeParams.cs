@@ -1,0 +1,70 @@
+namespace Lanlavik.Porc.Core.Breeding.Lists
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Diagnostics.CodeAnalysis;
+    using System.Runtime.Serialization;
+    using Lanlavik.Porc.Core.Common.Repositories;
+
+    /// <summary>
+    /// Filtres permettant de récupérer une liste de types de saillie du référentiel.
+    /// </summary>
+    [DataContract]
+    public class RepositoryCoveringTypeParams
+    {
+        /// <summary>
+        /// Obtient ou définit le référentiel.
+        /// </summary>
+        [DataMember]
+        public Guid RepositoryId { get; set; }
+
+        /// <summary>
+        /// Obtient ou définit le code cherché.
+        /// </summary>
+        [DataMember]
+        public string Code { get; set; }
+
+        /// <summary>
+        /// Obtient ou définit le nom cherché.
+        /// </summary>
+        [DataMember]
+        public string Name { get; set; }
+
+        /// <summary>
+        /// Obtient ou définit l'utilisation.
+        /// </summary>
+        [DataMember]
+        public Utilization Utilization { get; set; }
+
+        /// <summary>
+        /// Obtient ou définit les origines de verrat retenues (vide : toutes).
+        /// </summary>
+        [SuppressMessage("Microsoft.Usage", "CA2227:CollectionPropertiesShouldBeReadOnly", Justification = "Autorisé dans le projet Entities")]
+        [DataMember]
+        public List<CoveringTypeBoarOrigin> BoarOrigins { get; set; }
+
+        /// <summary>
+        /// Obtient ou définit les types à cacher.
+        /// </summary>
+        [SuppressMessage("Microsoft.Usage", "CA2227:CollectionPropertiesShouldBeReadOnly", Justification = "Autorisé dans le projet Entities")]
+        [DataMember]
+        public List<RepositoryConceptEntityKey> ElementsToHide { get; set; }
+
+        /// <summary>
+        /// Obtient ou définit les seuls types à montrer (vide : tous).
+        /// </summary>
+        [SuppressMessage("Microsoft.Usage", "CA2227:CollectionPropertiesShouldBeReadOnly", Justification = "Autorisé dans le projet Entities")]
+        [DataMember]
+        public List<RepositoryConceptEntityKey> ElementsToShow { get; set; }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="RepositoryCoveringTypeParams"/> class, its lists empty.
+        /// </summary>
+        public RepositoryCoveringTypeParams()
+        {
+            this.BoarOrigins = new List<CoveringTypeBoarOrigin>();
+            this.ElementsToHide = new List<RepositoryConceptEntityKey>();
+            this.ElementsToShow = new List<RepositoryConceptEntityKey>();
+        }
+    }
+}
