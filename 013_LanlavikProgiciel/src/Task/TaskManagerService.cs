@@ -23,7 +23,7 @@ using Lanlavik.Progiciel.Data.Domain;
 using Lanlavik.Progiciel.Data.Treatment;
 using Lanlavik.Progiciel.TaskScheduling;
 using Lanlavik.Data.Internal;
-using Lanlavik.Progiciel.ToolsDbDescription;
+using static Lanlavik.Progiciel.ToolsDbDescription;
 
 namespace Lanlavik.Progiciel.Task
 {

@@ -4,12 +4,12 @@ namespace Lanlavik.Progiciel.Treatment
     using Lanlavik.Data.SqlClient;
     using Lanlavik.Progiciel.Data.Treatment;
     using Lanlavik.Progiciel.Data.SqlClient;
-    using Lanlavik.Progiciel.ToolsDbDescription;
+    using static Lanlavik.Progiciel.ToolsDbDescription;
     using System;
     using System.Collections.Generic;
     using System.Collections.ObjectModel;
     using System.Text;
-    using Lanlavik.ToolsDbDescriptionBase;
+    using static Lanlavik.ToolsDbDescriptionBase;
     using System.Linq;
     using System.Diagnostics.CodeAnalysis;
     using System.Globalization;
