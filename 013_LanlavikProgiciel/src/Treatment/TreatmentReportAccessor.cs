@@ -725,7 +725,7 @@ namespace Lanlavik.Progiciel.Treatment
                 case TreatmentReportProperty.ComputerName:
                     field = treatmentReportDbDescription.ComputerName;
                     break;
-                case TreatmentReportProperty.EndDate:
+                case TreatmentReportProperty.EndDT:
                     field = treatmentReportDbDescription.EndDate;
                     break;
                 case TreatmentReportProperty.FunctionalId:
@@ -734,7 +734,7 @@ namespace Lanlavik.Progiciel.Treatment
                 case TreatmentReportProperty.Grouping:
                     field = treatmentReportDbDescription.Grouping;
                     break;
-                case TreatmentReportProperty.StartDate:
+                case TreatmentReportProperty.StartDT:
                     field = treatmentReportDbDescription.StartDate;
                     break;
                 case TreatmentReportProperty.Title:

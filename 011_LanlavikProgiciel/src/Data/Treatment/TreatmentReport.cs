@@ -3,7 +3,6 @@ using System.Collections.ObjectModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.Serialization;
 using Lanlavik.Data;
-using Lanlavik.Data.BusinessEntities;
 
 namespace Lanlavik.Progiciel.Data.Treatment
 {

@@ -1,6 +1,5 @@
 using System.Runtime.Serialization;
 using Lanlavik.Data;
-using Lanlavik.Data.BusinessEntities;
 
 namespace Lanlavik.Progiciel.Data.Treatment
 {
