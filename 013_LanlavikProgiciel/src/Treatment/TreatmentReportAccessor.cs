@@ -4,12 +4,12 @@ namespace Lanlavik.Progiciel.Treatment
     using Lanlavik.Data.SqlClient;
     using Lanlavik.Progiciel.Data.Treatment;
     using Lanlavik.Progiciel.Data.SqlClient;
-    using Lanlavik.Progiciel.ToolsDbDescription;
+    using static Lanlavik.Progiciel.ToolsDbDescription;
     using System;
     using System.Collections.Generic;
     using System.Collections.ObjectModel;
     using System.Text;
-    using Lanlavik.ToolsDbDescriptionBase;
+    using static Lanlavik.ToolsDbDescriptionBase;
     using System.Linq;
     using System.Diagnostics.CodeAnalysis;
     using System.Globalization;
@@ -725,7 +725,7 @@ namespace Lanlavik.Progiciel.Treatment
                 case TreatmentReportProperty.ComputerName:
                     field = treatmentReportDbDescription.ComputerName;
                     break;
-                case TreatmentReportProperty.EndDate:
+                case TreatmentReportProperty.EndDT:
                     field = treatmentReportDbDescription.EndDate;
                     break;
                 case TreatmentReportProperty.FunctionalId:
@@ -734,7 +734,7 @@ namespace Lanlavik.Progiciel.Treatment
                 case TreatmentReportProperty.Grouping:
                     field = treatmentReportDbDescription.Grouping;
                     break;
-                case TreatmentReportProperty.StartDate:
+                case TreatmentReportProperty.StartDT:
                     field = treatmentReportDbDescription.StartDate;
                     break;
                 case TreatmentReportProperty.Title:
