@@ -28,6 +28,10 @@ namespace Lanlavik.ComponentModel
         /// A réserver aux packages d' Infragistics uniquement =)
         /// </summary>
         [EditorBrowsable(EditorBrowsableState.Never)]
-        Local       = 4
+        Local       = 4,
+        /// <summary>Partagé par tout le système (toute l'application).</summary>
+        System = Application,
+        /// <summary>Partagé dans le contexte du domaine courant.</summary>
+        Domain = Context,
     }
 }

@@ -88,6 +88,24 @@ namespace Lanlavik.Data
         }
 
         /// <summary>
+        /// Every entity (as <see cref="GetEntities()"/>), the result of the load given apart; null when the load failed.
+        /// </summary>
+        public IEnumerable<TEntity> GetEntities(out BusinessResult result)
+        {
+            BusinessResult<IEnumerable<TEntity>> entities = GetEntities();
+            result = entities;
+            return entities.Value;
+        }
+
+        /// <summary>
+        /// Empties the cache: the next read loads the entities again.
+        /// </summary>
+        public void ClearCache()
+        {
+            InstanceFor(GetCacheDescription()).Clear();
+        }
+
+        /// <summary>
         /// The entity of the key (a default value when there is none).
         /// </summary>
         public BusinessResult<TEntity> KeyToEntity(TKey key)

@@ -87,7 +87,7 @@ namespace Lanlavik.Backup
             {
                 result.Violations.Add(BusinessErrorKinds.BackupServices.BackupToFindError, BusinessViolationLevel.Warning, ResourceTypes.FrameworkV2, "Backup.ServerErrors.ResearchError_NoServerLocation");
             }
-            if (result.IsSuccess)
+            if (!result.HasViolations())
             {
                 // Reached only when location is non-null and of Server kind. A Server location
                 // whose description is not a path description is rejected, because
@@ -99,7 +99,7 @@ namespace Lanlavik.Backup
                 }
             }
 
-            if (result.IsSuccess)
+            if (!result.HasViolations())
             {
                 WorkSpaceManager manager = new WorkSpaceManager();
 
@@ -173,7 +173,7 @@ namespace Lanlavik.Backup
                 result.Violations.Add(BusinessErrorKinds.BackupServices.BackupToFindError, BusinessViolationLevel.Warning, ResourceTypes.FrameworkV2, "Backup.ServerErrors.ResearchError_NoWebLocation");
             }
 
-            if (result.IsSuccess)
+            if (!result.HasViolations())
             {
                 BackupLocationDescriptionWeb web = location.LocationDescription as BackupLocationDescriptionWeb;
                 if (web == null)
@@ -202,7 +202,7 @@ namespace Lanlavik.Backup
         {
             BusinessResult<bool> result = new BusinessResult<bool>();
             result.Value = false;
-            // A null or empty list stops here. Because the later stages are gated on IsSuccess,
+            // A null or empty list stops here. Because the later stages are gated on the violations,
             // backups[0] is never read from an empty list.
             if (backups == null || backups.Count == 0)
             {
@@ -210,7 +210,7 @@ namespace Lanlavik.Backup
             }
 
             BackupLocation backupLocation = null;
-            if (result.IsSuccess)
+            if (!result.HasViolations())
             {
                 // Only the first entry's Location is validated, and it stands for the whole list.
                 // Entries after it are passed on to RemoveBackupsFrom without their own location
@@ -222,7 +222,7 @@ namespace Lanlavik.Backup
                 }
             }
 
-            if (result.IsSuccess)
+            if (!result.HasViolations())
             {
                 BackupLocationDescriptionPath locServer = backupLocation.LocationDescription as BackupLocationDescriptionPath;
                 if (locServer == null)
@@ -231,7 +231,7 @@ namespace Lanlavik.Backup
                 }
             }
 
-            if (result.IsSuccess)
+            if (!result.HasViolations())
             {
                 WorkSpaceManager manager = new WorkSpaceManager();
 
@@ -277,7 +277,7 @@ namespace Lanlavik.Backup
             }
 
             BackupLocation backupLocation = null;
-            if (result.IsSuccess)
+            if (!result.HasViolations())
             {
                 backupLocation = backups[0].Location;
                 if (backupLocation == null || backupLocation.LocationKind != BackupLocationKind.Web)
@@ -286,7 +286,7 @@ namespace Lanlavik.Backup
                 }
             }
 
-            if (result.IsSuccess)
+            if (!result.HasViolations())
             {
                 BackupLocationDescriptionWeb webServer = backupLocation.LocationDescription as BackupLocationDescriptionWeb;
                 if (webServer == null)
@@ -394,7 +394,7 @@ namespace Lanlavik.Backup
                 result.Violations.Add(BusinessErrorKinds.BackupServices.AvailableSpaceError, BusinessViolationLevel.Warning, ResourceTypes.FrameworkV2, "Backup.ServerErrors.FreeSpaceError_NoServerLocation");
             }
 
-            if (result.IsSuccess)
+            if (!result.HasViolations())
             {
                 BackupLocationDescriptionPath locServer = location.LocationDescription as BackupLocationDescriptionPath;
                 if (locServer == null)
@@ -403,7 +403,7 @@ namespace Lanlavik.Backup
                 }
             }
             // récupéation d'espace 
-            if (result.IsSuccess)
+            if (!result.HasViolations())
             {
                 try
                 {
@@ -456,7 +456,7 @@ namespace Lanlavik.Backup
             {
                 result.Violations.Add(BusinessErrorKinds.BackupServices.AvailableSpaceError, BusinessViolationLevel.Warning, ResourceTypes.FrameworkV2, "Backup.ServerErrors.FreeSpaceError_NoWebLocation");
             }
-            if (result.IsSuccess)
+            if (!result.HasViolations())
             {
                 BackupLocationDescriptionWeb webServer = location.LocationDescription as BackupLocationDescriptionWeb;
                 if (webServer == null)
@@ -589,7 +589,7 @@ namespace Lanlavik.Backup
 
                 // The process record is created only when every access check passed. Otherwise
                 // idProcess has no row and a later status lookup cannot find it.
-                if (result.IsSuccess)
+                if (!result.HasViolations())
                 {
                     ProcessStatusAccessor.CreateProcess(idProcess, result);
                 }
@@ -745,7 +745,7 @@ namespace Lanlavik.Backup
                     }
                 }
 
-                if (result.IsSuccess)
+                if (!result.HasViolations())
                 {
                     // The accessor is created once and kept by this service instance. Setting
                     // ContextConnection here changes the database that later calls on the same
@@ -755,7 +755,7 @@ namespace Lanlavik.Backup
                 }
 
                 ProcessStatus process = null;
-                if (result.IsSuccess)
+                if (!result.HasViolations())
                 {
                     // The record is read back right after creation so that its label, state and
                     // details can be filled in. A missing record (null) leaves it untouched

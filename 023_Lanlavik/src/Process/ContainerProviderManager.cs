@@ -58,6 +58,7 @@ namespace Lanlavik.Data.Package
                 {
                     writer.AddFile(file.Substring(contentPath.Length + 1).Replace(Path.DirectorySeparatorChar, '/'), file);
                 }
+                ContainerRootHelper.SaveDescriptionToPackage(containerRootDescription, writer);
                 writer.Save();
             }
             DirectoryHelper.Delete(contentPath, true);

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
+using Lanlavik.Data.Backup;
 using Lanlavik.Data.Internal;
 
 namespace Lanlavik.Data.Process
@@ -25,6 +26,24 @@ namespace Lanlavik.Data.Process
                 throw new ArgumentNullException("tableName");
             }
             _table = string.Join(".", tableName.Split('.').Select(part => "[" + part.Replace("]", "]]") + "]"));
+        }
+
+        /// <summary>
+        /// The connection (instance and database) whose table holds the statuses; none: the application's database.
+        /// </summary>
+        public ContextConnection ContextConnection { get; set; }
+
+        /// <summary>
+        /// Asks a process to stop: marks its status as the last request; true when the process has a status.
+        /// </summary>
+        public virtual bool CancelProcess(Guid idProcess, BusinessResult br)
+        {
+            return Run(br, BusinessErrorKinds.DatabaseRef.AccessorProcessSaveError, command =>
+            {
+                command.CommandText = "UPDATE " + _table + " SET LastRequest = 1 WHERE IdProcess = @IdProcess";
+                command.Parameters.Add("@IdProcess", SqlDbType.UniqueIdentifier).Value = idProcess;
+                return command.ExecuteNonQuery() > 0;
+            });
         }
 
         /// <summary>
@@ -98,11 +117,11 @@ namespace Lanlavik.Data.Process
             });
         }
 
-        private static T Run<T>(BusinessResult br, int errorKind, Func<SqlCommand, T> execute)
+        private T Run<T>(BusinessResult br, int errorKind, Func<SqlCommand, T> execute)
         {
             try
             {
-                using (var connection = new ConnectBase())
+                using (var connection = ContextConnection == null ? new ConnectBase() : new ConnectBase(ContextConnection.GetConnection(ContextConnection).ConnectionString, null))
                 using (SqlCommand command = connection.CreateCommand())
                 {
                     return execute(command);

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Runtime.Serialization;
 using Lanlavik.Data.Internal;
 
@@ -16,16 +17,33 @@ namespace Lanlavik.Data.Backup
         }
 
         /// <summary>Initializes a location.</summary>
-        public BackupLocation(Guid id, BackupLocationKind locationKind, BackupLocationDescription locationDescription)
+        public BackupLocation(Guid id, BackupLocationKind backupLocationKind, BackupLocationDescription backupLocationDescriptionBase)
         {
             Id = id;
-            LocationKind = locationKind;
-            LocationDescription = locationDescription;
+            LocationKind = backupLocationKind;
+            LocationDescription = backupLocationDescriptionBase;
         }
 
         /// <summary>Identifier of the location.</summary>
         [DataMember]
+        [Key]
         public Guid Id { get; set; }
+
+        /// <summary>
+        /// The location can be used now: a folder location's folder exists; another location has a description.
+        /// </summary>
+        public bool IsAvailable
+        {
+            get
+            {
+                var path = LocationDescription as BackupLocationDescriptionPath;
+                if (path != null)
+                {
+                    return !string.IsNullOrEmpty(path.Path) && Directory.Exists(path.Path);
+                }
+                return LocationDescription != null;
+            }
+        }
 
         /// <summary>Kind of the location.</summary>
         [DataMember]
@@ -36,7 +54,8 @@ namespace Lanlavik.Data.Backup
         public BackupLocationDescription LocationDescription { get; set; }
 
         /// <summary>
-        /// Checks the location can be used: a folder location (server, client) names its folder.
+        /// Checks the location can be used by the server: a server location names its folder (a client location is only a
+        /// workspace the client downloads from).
         /// </summary>
         public void Control(BusinessResult br)
         {
@@ -45,7 +64,7 @@ namespace Lanlavik.Data.Backup
                 throw new ArgumentNullException("br");
             }
             var path = LocationDescription as BackupLocationDescriptionPath;
-            bool isFolder = LocationKind == BackupLocationKind.Server || LocationKind == BackupLocationKind.Client;
+            bool isFolder = LocationKind == BackupLocationKind.Server;
             if ((isFolder && LocationDescription == null) || (path != null && string.IsNullOrEmpty(path.Path)))
             {
                 br.Violations.Add(BusinessErrorKinds.BackupServices.DataBackupLocationError, BusinessViolationLevel.Error, ResourceTypes.Global1, "Backup.ServerErrors.DataBackupLocationError");

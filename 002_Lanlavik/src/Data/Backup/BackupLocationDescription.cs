@@ -7,6 +7,7 @@ namespace Lanlavik.Data.Backup
     /// </summary>
     [DataContract]
     [KnownType(typeof(BackupLocationDescriptionPath))]
+    [KnownType(typeof(BackupLocationDescriptionWeb))]
     public abstract class BackupLocationDescription
     {
         /// <summary>Label shown for the location.</summary>

@@ -17,13 +17,13 @@ namespace Lanlavik.Data.Backup
         public BackupLocationDescriptionPath(string label, string machineName, string path)
         {
             Label = label;
-            MachineName = machineName;
+            ComputerName = machineName;
             Path = path;
         }
 
         /// <summary>Name of the machine the folder is on.</summary>
         [DataMember]
-        public string MachineName { get; set; }
+        public string ComputerName { get; set; }
 
         /// <summary>Path of the folder.</summary>
         [DataMember]

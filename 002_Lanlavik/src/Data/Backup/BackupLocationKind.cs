@@ -11,7 +11,13 @@ namespace Lanlavik.Data.Backup
         Client = 1,
         /// <summary>A web storage.</summary>
         Web = 2,
-        /// <summary>The server's temporary workspace, from which the client downloads it.</summary>
-        Temporary = 3,
+        /// <summary>The client machine, seen from the server: the backup waits in the server's workspace until the client downloads it.</summary>
+        Temporary = Client,
+        /// <summary>A folder of the client machine (client side name).</summary>
+        Local = Client,
+        /// <summary>A folder of the client machine (client side name).</summary>
+        LocalComputer = Client,
+        /// <summary>A folder of the server reached by its path.</summary>
+        Path = Server,
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using Lanlavik.Data.Package;
+using Lanlavik.Data.Process;
 
 namespace Lanlavik.Data.Backup
 {
@@ -12,11 +13,17 @@ namespace Lanlavik.Data.Backup
         /// <summary>Raised before a backup is stored.</summary>
         public event EventHandler<BackupLocationStoringEventArgs> Storing;
 
+        /// <summary>Raised once the backup is stored (with its copy in the destination).</summary>
+        public event EventHandler<BackupLocationStoredEventArgs> Stored;
+
+        /// <summary>Raised when the backup could not be stored.</summary>
+        public event EventHandler<BackupLocationErrorEventArgs> StoringError;
+
         /// <summary>True while a backup is being stored.</summary>
         public bool StoreInProcessing { get; private set; }
 
         /// <summary>
-        /// Copies the backup file into the folder of the destination (a file of the same name is replaced).
+        /// Copies the backup file into the folder of the destination (a file of the same name is replaced), raising Storing, then Stored or StoringError.
         /// </summary>
         public void Store(PackageFileInfo packageFileInfo, BackupLocation destination)
         {
@@ -32,16 +39,23 @@ namespace Lanlavik.Data.Backup
             StoreInProcessing = true;
             try
             {
-                Storing?.Invoke(this, new BackupLocationStoringEventArgs(packageFileInfo, destination));
+                Storing?.Invoke(this, new BackupLocationStoringEventArgs(packageFileInfo, destination)
+                {
+                    ProcessStatus = new ProcessStatus { IdProcess = packageFileInfo.Id, State = WorkStateProcessus.Running },
+                });
                 Directory.CreateDirectory(path.Path);
-                File.Copy(packageFileInfo.FileName, Path.Combine(path.Path, Path.GetFileName(packageFileInfo.FileName)), true);
+                string stored = Path.Combine(path.Path, Path.GetFileName(packageFileInfo.FileName));
+                File.Copy(packageFileInfo.FileName, stored, true);
+                Stored?.Invoke(this, new BackupLocationStoredEventArgs(new PackageFileInfo(packageFileInfo.ContainerRootDescription, destination, stored)));
             }
             catch (IOException exception)
             {
+                StoringError?.Invoke(this, new BackupLocationErrorEventArgs(packageFileInfo, exception));
                 throw new BackupLocationException(exception.Message, exception);
             }
             catch (UnauthorizedAccessException exception)
             {
+                StoringError?.Invoke(this, new BackupLocationErrorEventArgs(packageFileInfo, exception));
                 throw new BackupLocationException(exception.Message, exception);
             }
             finally

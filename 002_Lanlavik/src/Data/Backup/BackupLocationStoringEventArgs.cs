@@ -1,5 +1,6 @@
 using System;
 using Lanlavik.Data.Package;
+using Lanlavik.Data.Process;
 
 namespace Lanlavik.Data.Backup
 {
@@ -13,6 +14,7 @@ namespace Lanlavik.Data.Backup
         {
             PackageFileInfo = packageFileInfo;
             Destination = destination;
+            BR = new BusinessResult();
         }
 
         /// <summary>The backup to store.</summary>
@@ -20,5 +22,11 @@ namespace Lanlavik.Data.Backup
 
         /// <summary>Where it goes.</summary>
         public BackupLocation Destination { get; private set; }
+
+        /// <summary>Result of the start of the storing.</summary>
+        public BusinessResult BR { get; set; }
+
+        /// <summary>Status of the storing while it runs.</summary>
+        public ProcessStatus ProcessStatus { get; set; }
     }
 }

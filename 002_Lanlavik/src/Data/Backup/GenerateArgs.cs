@@ -16,5 +16,9 @@ namespace Lanlavik.Data.Backup
         /// <summary>Where the generated backup is kept.</summary>
         [DataMember]
         public BackupLocation LocationToStoreBackup { get; set; }
+
+        /// <summary>Le transfert de la sauvegarde générée vers le poste est lancé.</summary>
+        [DataMember]
+        public bool TransfertActivity { get; set; }
     }
 }

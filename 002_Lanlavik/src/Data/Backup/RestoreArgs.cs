@@ -21,5 +21,17 @@ namespace Lanlavik.Data.Backup
         /// <summary>Server folder the client uploaded the backup to (none when it is read where it is).</summary>
         [DataMember]
         public BackupLocation UploadBackupLocation { get; set; }
+
+        /// <summary>Connexion (instance et base) dans laquelle restaurer.</summary>
+        [DataMember]
+        public ContextConnection ContextConnection { get; set; }
+
+        /// <summary>La restauration crée un nouveau domaine (sa base n'existe pas encore).</summary>
+        [DataMember]
+        public bool RestoreNewDomain { get; set; }
+
+        /// <summary>Le fichier est sur le serveur : la restauration peut être lancée.</summary>
+        [DataMember]
+        public bool TransfertActivity { get; set; }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Runtime.Serialization;
 using Lanlavik.Data.Backup;
 
@@ -33,5 +34,12 @@ namespace Lanlavik.Data.Package
         /// <summary>Name (full path on a server location) of the backup file.</summary>
         [DataMember]
         public string FileName { get; set; }
+
+        /// <summary>Identifier of the backup: the id of its description (empty without one).</summary>
+        [Key]
+        public Guid Id
+        {
+            get { return ContainerRootDescription == null || ContainerRootDescription.Id == null ? Guid.Empty : ContainerRootDescription.Id.Value; }
+        }
     }
 }

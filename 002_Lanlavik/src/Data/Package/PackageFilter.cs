@@ -1,11 +1,20 @@
-using System;
+using System.Runtime.Serialization;
 
 namespace Lanlavik.Data.Package
 {
     /// <summary>
-    /// Filtre de recherche des fichiers de sauvegarde.
+    /// Filter of the backup files a search keeps; this base filter lets every description through.
     /// </summary>
+    [DataContract]
     public class PackageFilter
     {
+        /// <summary>
+        /// Tells whether the backup of this description passes the filter: an error excludes it, a warning only tells
+        /// why it may not suit.
+        /// </summary>
+        public virtual BusinessResult PassFilter(ContainerRootDescription containerRootDescription)
+        {
+            return new BusinessResult();
+        }
     }
 }

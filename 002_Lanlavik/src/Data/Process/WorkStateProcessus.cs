@@ -19,5 +19,13 @@ namespace Lanlavik.Data.Process
         End = 4,
         /// <summary>Ended in error.</summary>
         Error = 5,
+        /// <summary>Waiting to start (client side name).</summary>
+        Waiting = Pending,
+        /// <summary>Launched and running (client side name).</summary>
+        Launch = Running,
+        /// <summary>Generated on the server, ready for the client (client side name of <see cref="WaitingDownload"/>).</summary>
+        Finish = WaitingDownload,
+        /// <summary>Cancelled at the user's request.</summary>
+        Cancel = 6,
     }
 }

@@ -214,6 +214,67 @@ namespace Lanlavik.Data.SqlClient
             return (int)ExecuteScalar("master", "SELECT COUNT(*) FROM sys.databases WHERE name = @baseName", new SqlParameter("@baseName", baseName)) > 0;
         }
 
+        /// <summary>Répertoire par défaut des sauvegardes de l'instance.</summary>
+        public string DatabaseDirectoryBackupPath
+        {
+            get
+            {
+                return ExecuteScalar(
+                    "master",
+                    "DECLARE @dir nvarchar(4000); EXEC master.dbo.xp_instance_regread N'HKEY_LOCAL_MACHINE', N'Software\\Microsoft\\MSSQLServer\\MSSQLServer', N'BackupDirectory', @dir OUTPUT; SELECT @dir")
+                    as string;
+            }
+        }
+
+        /// <summary>Le fichier existe sur la machine du serveur (vu par l'instance).</summary>
+        public bool ExistFile(string path)
+        {
+            return FileExistState(path) == 1;
+        }
+
+        /// <summary>Le répertoire existe sur la machine du serveur (vu par l'instance).</summary>
+        public bool ExistDirectory(string path)
+        {
+            return (FileExistState(path) & 2) == 2;
+        }
+
+        /// <summary>Accès à un fichier de la machine du serveur (le plus large ouvrable), null sans accès.</summary>
+        public FileAccess? GetFileAccess(string path)
+        {
+            return Lanlavik.Data.Backup.WorkSpaceManager.GetFileAccess(ToReachablePath(path));
+        }
+
+        /// <summary>Accès à un répertoire de la machine du serveur (lecture, écriture), null sans accès.</summary>
+        public FileAccess? GetDirectoryAccess(string path)
+        {
+            return Lanlavik.Data.Backup.WorkSpaceManager.GetDirectoryAccess(ToReachablePath(path));
+        }
+
+        /// <summary>1 : un fichier existe au chemin ; 2 ou 3 : un répertoire ; 0 : rien.</summary>
+        private int FileExistState(string path)
+        {
+            object state = ExecuteScalar(
+                "master",
+                "DECLARE @result TABLE (FileExists int, IsDirectory int, ParentExists int); INSERT INTO @result EXEC master.dbo.xp_fileexist @path; SELECT TOP 1 FileExists + 2 * IsDirectory FROM @result",
+                new SqlParameter("@path", path));
+            return state == null || state is DBNull ? 0 : Convert.ToInt32(state, System.Globalization.CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
+        /// Le chemin d'un fichier de la machine du serveur vu d'ici : tel quel sur la même machine ou pour un chemin
+        /// réseau, par le partage administratif du lecteur (\\machine\X$\...) sinon.
+        /// </summary>
+        private string ToReachablePath(string path)
+        {
+            string machine = SqlServerMachineName;
+            if (string.IsNullOrEmpty(path) || string.IsNullOrEmpty(machine) || string.Equals(machine, Environment.MachineName, StringComparison.OrdinalIgnoreCase)
+                || path.Length < 2 || path[1] != ':')
+            {
+                return path;
+            }
+            return @"\\" + machine + @"\" + path[0] + "$" + path.Substring(2);
+        }
+
         /// <summary>Crée un répertoire sur la machine du serveur.</summary>
         public void CreateDirectory(string path)
         {

@@ -1,9 +1,12 @@
+using Lanlavik.ComponentModel;
+using Lanlavik.Data.Process;
+
 namespace Lanlavik.Data.Backup
 {
     /// <summary>
-    /// Suivi de l'avancement d'un processus de sauvegarde ou de restauration.
+    /// Moniteur d'un processus de sauvegarde : il suit l'état du processus serveur jusqu'à son terme.
     /// </summary>
-    public interface IBackupProcessMonitor
+    public interface IBackupProcessMonitor : IProcessMonitor<ProcessStatus, BackupContextMonitor>
     {
     }
 }
