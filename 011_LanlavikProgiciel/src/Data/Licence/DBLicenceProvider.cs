@@ -10,7 +10,7 @@ using System.Reflection;
 using System.Security.Principal;
 using Lanlavik.Data;
 using Lanlavik.Data.SqlClient;
-using Lanlavik.Data.SqlServer;
+using Lanlavik.Data.Internal;
 using Lanlavik.Diagnostics;
 using Lanlavik.Progiciel.Data.Domain;
 using Lanlavik.Security;
