@@ -6,6 +6,10 @@ namespace Lanlavik.Progiciel.Data.Domain
 		/// Explicit values; keep them stable if they are stored.
 		/// </summary>
 		Normal = 0,
-		AutoCloseOn = 1
+		AutoCloseOn = 1,
+		/// <summary>The database is flagged detached in the domain list (column 6 of the full listing).</summary>
+		Detached = 2,
+		/// <summary>The database is flagged locked in the domain list (column 6 of the cached listing).</summary>
+		Locked = 3
 	}
 }
