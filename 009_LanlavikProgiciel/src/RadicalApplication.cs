@@ -111,6 +111,10 @@ namespace Lanlavik.Progiciel
         /// same.
         /// </summary>
         [SuppressMessage("Microsoft.Naming", "CA1709:IdentifiersShouldBeCasedCorrectly", MessageId = "KP")]
-        KP  =   200
+        KP  =   200,
+		/// <summary>Aucun (nom des appelants).</summary>
+		None = NONE,
+		/// <summary>Non défini (nom des appelants).</summary>
+		NotDefined = NONE,
 	}
 }

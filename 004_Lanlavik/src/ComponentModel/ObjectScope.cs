@@ -33,5 +33,11 @@ namespace Lanlavik.ComponentModel
         System = Application,
         /// <summary>Partagé dans le contexte du domaine courant.</summary>
         Domain = Context,
+        /// <summary>Partagé par tout l'exécutable.</summary>
+        Executable = Application,
+        /// <summary>Partagé par toute l'application.</summary>
+        Applicative = Application,
+        /// <summary>Partagé dans le contexte courant.</summary>
+        Current = Context,
     }
 }

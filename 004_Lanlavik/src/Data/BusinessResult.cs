@@ -60,9 +60,14 @@ namespace Lanlavik.Data
         /// <summary>
         /// Gets all the violations of the result (a copy).
         /// </summary>
-        public IList<BusinessViolation> AllViolations()
+        public BusinessViolationCollection AllViolations()
         {
-            return Violations.ToList();
+            var all = new BusinessViolationCollection();
+            foreach (BusinessViolation violation in Violations)
+            {
+                all.Add(violation);
+            }
+            return all;
         }
 
         /// <summary>
@@ -87,6 +92,14 @@ namespace Lanlavik.Data
         public string GetAllViolationMessages()
         {
             return string.Join(Environment.NewLine, Violations.Select(v => v.Message));
+        }
+
+        /// <summary>
+        /// Gets the messages of the violations of one error kind, one per line.
+        /// </summary>
+        public string GetAllViolationMessages(int errorKind)
+        {
+            return string.Join(Environment.NewLine, Violations.Where(v => v.ErrorKind == errorKind).Select(v => v.Message));
         }
 
         /// <summary>

@@ -24,6 +24,8 @@ namespace Lanlavik.Diagnostics
         /// <summary>
         /// Information, traced with the verbose messages
         /// </summary>
-        Info = Verbose
+        Info = Verbose,
+        /// <summary>Information (callers' name).</summary>
+        Information = Info,
     }
 }

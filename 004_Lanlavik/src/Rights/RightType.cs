@@ -19,5 +19,9 @@ namespace Lanlavik.Rights
         /// Function called through the API.
         /// </summary>
         ApiRight = 4,
+        /// <summary>No right (callers' name).</summary>
+        Forbidden = None,
+        /// <summary>Every right (callers' name).</summary>
+        Allowed = All,
     }
 }

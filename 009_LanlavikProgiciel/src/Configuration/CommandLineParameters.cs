@@ -14,6 +14,7 @@ namespace Lanlavik.Progiciel.Configuration
 
         private TestSection _test;
         private BackupSection _backup;
+        private AuthenticationSection _authentication;
         private RestoreBackupSection _restoreBackup;
         private DomainInitializationSection _domainInitialization;
 
@@ -44,6 +45,21 @@ namespace Lanlavik.Progiciel.Configuration
                     _test = new TestSection(this);
                 }
                 return _test;
+            }
+        }
+
+        /// <summary>
+        /// Section "Default.IP.Authentication".
+        /// </summary>
+        public AuthenticationSection Authentication
+        {
+            get
+            {
+                if (_authentication == null)
+                {
+                    _authentication = new AuthenticationSection(this);
+                }
+                return _authentication;
             }
         }
 

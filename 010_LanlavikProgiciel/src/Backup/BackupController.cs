@@ -26,7 +26,7 @@ namespace Lanlavik.Progiciel.Backup
     /// <remarks>
     /// Do not move.
     /// </remarks>        
-    public class BackupController : DescriptableObjectContextOwnerBase, IBackupController
+    public partial class BackupController : DescriptableObjectContextOwnerBase, IBackupController
     {
         #region Public static members
 

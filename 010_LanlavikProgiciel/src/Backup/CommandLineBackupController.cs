@@ -15,24 +15,17 @@ using Lanlavik.Data.Internal;
 using Lanlavik.Data.Package;
 using Lanlavik.Data.Backup;
 using Lanlavik.Startup;
-using Lanlavik.Startup.Modules;
 using Lanlavik.Rights;
 using Lanlavik.Diagnostics;
-using Lanlavik.Performance;
 using Lanlavik.Progiciel.Configuration;
-using Lanlavik.Progiciel.Diagnostics;
 using Lanlavik.Progiciel.Data.Backup;
 using Lanlavik.Progiciel.Startup;
-using Lanlavik.Progiciel.Backup.Forms;
-using Lanlavik.Progiciel.Startup.Modules;
-using Lanlavik.Progiciel.Backup.Description;
-using Lanlavik.Configuration.Parameters;
 
 namespace Lanlavik.Progiciel.Backup
 {
     #region public class CommandLineBackupController
     /// <summary>Controller of Backups that uses command line to access UI services</summary>
-    public class CommandLineBackupController : DescriptableObjectContextOwnerBase, IBackupController
+    public partial class CommandLineBackupController : DescriptableObjectContextOwnerBase, IBackupController
     {
         #region public static readonly IObjectDescription<CommandLineBackupController> Description
         /// <summary>description of singleton</summary>

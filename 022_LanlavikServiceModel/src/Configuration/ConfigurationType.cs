@@ -14,5 +14,9 @@ namespace Lanlavik.ServiceModel.Configuration
         Reseau,
         [EnumMember]
         FAH,
+        /// <summary>Deux tiers sur le poste (nom des appelants).</summary>
+        TwoTierLocal = Local,
+        /// <summary>Client / serveur en réseau (nom des appelants).</summary>
+        Distributed = Reseau,
     }
 }

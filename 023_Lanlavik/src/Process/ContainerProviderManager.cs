@@ -58,6 +58,7 @@ namespace Lanlavik.Data.Package
                 {
                     writer.AddFile(file.Substring(contentPath.Length + 1).Replace(Path.DirectorySeparatorChar, '/'), file);
                 }
+                containerRootDescription.GeneratedDate = DateTime.Now;
                 ContainerRootHelper.SaveDescriptionToPackage(containerRootDescription, writer);
                 writer.Save();
             }

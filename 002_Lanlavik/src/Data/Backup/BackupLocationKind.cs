@@ -19,5 +19,13 @@ namespace Lanlavik.Data.Backup
         LocalComputer = Client,
         /// <summary>A folder of the server reached by its path.</summary>
         Path = Server,
+        /// <summary>A web storage (client side name).</summary>
+        WebStore = Web,
+        /// <summary>A local folder (client side name).</summary>
+        Folder = Client,
+        /// <summary>A local folder given by its path (client side name).</summary>
+        DirectoryPath = Client,
+        /// <summary>The server's folder, for a call made by the services.</summary>
+        WebLocalData = Server,
     }
 }

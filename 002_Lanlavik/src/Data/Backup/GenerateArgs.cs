@@ -20,5 +20,17 @@ namespace Lanlavik.Data.Backup
         /// <summary>Le transfert de la sauvegarde générée vers le poste est lancé.</summary>
         [DataMember]
         public bool TransfertActivity { get; set; }
+
+        /// <summary>La sauvegarde remplace la plus ancienne de l'emplacement.</summary>
+        [DataMember]
+        public bool ReplaceOldBackup { get; set; }
+
+        /// <summary>Le support de l'emplacement est vérifié avant l'écriture.</summary>
+        [DataMember]
+        public bool VerifyMedium { get; set; }
+
+        /// <summary>Ce que l'utilisateur fait de la sauvegarde générée.</summary>
+        [DataMember]
+        public BackupUserDestination UserDestination { get; set; }
     }
 }

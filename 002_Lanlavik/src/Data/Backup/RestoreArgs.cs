@@ -10,6 +10,19 @@ namespace Lanlavik.Data.Backup
     [DataContract]
     public class RestoreArgs
     {
+        /// <summary>Initializes a request restoring into the current domain.</summary>
+        public RestoreArgs()
+            : this(false)
+        {
+        }
+
+        /// <summary>Initializes a request, into a new domain or not.</summary>
+        public RestoreArgs(bool restoreNewDomain)
+        {
+            RestoreNewDomain = restoreNewDomain;
+            ContextConnection = new ContextConnection();
+        }
+
         /// <summary>The backup to restore.</summary>
         [DataMember]
         public PackageFileInfo BackupFileInfo { get; set; }
@@ -33,5 +46,9 @@ namespace Lanlavik.Data.Backup
         /// <summary>Le fichier est sur le serveur : la restauration peut être lancée.</summary>
         [DataMember]
         public bool TransfertActivity { get; set; }
+
+        /// <summary>Libellé du jeu de données de la base restaurée (null : celui de la sauvegarde).</summary>
+        [DataMember]
+        public string NewDataSetLabel { get; set; }
     }
 }

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.ObjectModel;
+using System.Globalization;
 using System.Linq;
 using System.Runtime.Serialization;
 using Lanlavik.Data.Internal;
@@ -16,10 +18,18 @@ namespace Lanlavik.Data.Package
         [DataMember]
         public Guid? Id { get; set; }
 
+        /// <summary>When the backup was generated.</summary>
+        [DataMember]
+        public DateTime? GeneratedDate { get; set; }
+
+        /// <summary>Login of the user who made the backup.</summary>
+        [DataMember]
+        public string UserName { get; set; }
+
         /// <summary>
         /// Checks the backup can be generated: it has an identifier and a provider somewhere in its tree.
         /// </summary>
-        public void ControlToGenerate(BusinessResult br)
+        public virtual void ControlToGenerate(BusinessResult br)
         {
             Control(BusinessErrorKinds.BackupServices.GenerateArgsIncorrect, "Backup.ServerErrors.GenerateArgsError", br);
         }
@@ -27,9 +37,27 @@ namespace Lanlavik.Data.Package
         /// <summary>
         /// Checks the backup can be restored: it has an identifier and a provider somewhere in its tree.
         /// </summary>
-        public void ControlToRestore(BusinessResult br)
+        public virtual void ControlToRestore(BusinessResult br)
         {
             Control(BusinessErrorKinds.BackupServices.RestoreArgsIncorrect, "Backup.ServerErrors.RestoreArgsError", br);
+        }
+
+        /// <summary>Name of the backup file once generated (by default its id).</summary>
+        internal virtual string FinalName
+        {
+            get { return string.Format(CultureInfo.InvariantCulture, "{0}.svgx", Id); }
+        }
+
+        /// <summary>Full type name recorded for the deserialization of the description (by default the one given).</summary>
+        protected virtual string GetFulltTypeNameValue(string defaultValue)
+        {
+            return defaultValue;
+        }
+
+        /// <summary>Types the serialization of the description must know (by default the ones given).</summary>
+        protected virtual Collection<Type> GetTypesToKnown(Collection<Type> defaultCollection)
+        {
+            return defaultCollection;
         }
 
         private void Control(int errorKind, string messageKey, BusinessResult br)

@@ -27,5 +27,9 @@ namespace Lanlavik.Data.Process
         Finish = WaitingDownload,
         /// <summary>Cancelled at the user's request.</summary>
         Cancel = 6,
+        /// <summary>Ended in success (history name).</summary>
+        Finalized = End,
+        /// <summary>No process (history of a backup that has none).</summary>
+        NotExist = 7,
     }
 }

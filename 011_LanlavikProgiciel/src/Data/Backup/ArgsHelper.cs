@@ -136,7 +136,7 @@ namespace Lanlavik.Progiciel.Data.Backup
 		/// </summary>
 		/// <param name="args">Paramètres de création</param>
 		/// <param name="triggerType">Spécifie le motif de déclenchement de la sauvegarde.</param>
-		public static void UpdateDescriptionForDomainBackup(GenerateArgs args, BackupTriggerType triggerType)
+		public static void UpdateDescriptionForDomainBackup(this GenerateArgs args, BackupTriggerType triggerType)
 		{
 			UpdateDescriptionForDomainBackup(args, null, triggerType);
 		}

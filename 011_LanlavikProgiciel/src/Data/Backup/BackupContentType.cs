@@ -13,6 +13,9 @@ namespace Lanlavik.Progiciel.Data.Backup
 		/// </summary>
 		[EnumMember]
 		[EnumValueDescription("Domain", ResourcesSource.Framework)]
-		Domain = 0
+		Domain = 0,
+		/// <summary>Domaine, sauvegarde à ne pas partager.</summary>
+		[EnumMember]
+		DoNotShare = 1,
 	}
 }

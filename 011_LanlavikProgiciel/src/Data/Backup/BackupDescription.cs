@@ -544,7 +544,7 @@ namespace Lanlavik.Progiciel.Data.Backup
             // With a null result the checks are skipped but the base control still runs.
             if(br != null)
             {
-                if(this.RadicalApplication == Lanlavik.Progiciel.Data.RadicalApplication.NotDefined)
+                if(this.RadicalApplication == RadicalApplication.NotDefined)
                 {
                     br.Violations.Add
                        (
@@ -611,7 +611,7 @@ namespace Lanlavik.Progiciel.Data.Backup
             if(br != null)
             {
                 // Restore applies the same four checks as generation.
-                if(this.RadicalApplication == Lanlavik.Progiciel.Data.RadicalApplication.NotDefined)
+                if(this.RadicalApplication == RadicalApplication.NotDefined)
                 {
                     br.Violations.Add
                        (

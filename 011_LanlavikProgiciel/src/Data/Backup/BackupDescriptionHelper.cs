@@ -230,7 +230,7 @@ namespace Lanlavik.Progiciel.Data.Backup
         /// </summary>
         /// <param name="backupDescription">Description d'un package de sauvegarde.</param>
         /// <returns>Un nom formaté de base.</returns>
-        public static string GetFormatedBaseName(BackupDescription backupDescription)
+        public static string GetFormatedBaseName(this BackupDescription backupDescription)
         {
             return GetFormatedBaseName(backupDescription, string.Empty);
         } //GetFormatedBaseName
@@ -241,7 +241,7 @@ namespace Lanlavik.Progiciel.Data.Backup
         /// <param name="backupDescription">Description d'un package de sauvegarde.</param>
         /// <param name="dataSetLabel">datasetLabel associé à l'id de domaine</param>
         /// <returns>Un nom formaté de base.</returns>
-        public static string GetFormatedBaseName(BackupDescription backupDescription, string dataSetLabel)
+        public static string GetFormatedBaseName(this BackupDescription backupDescription, string dataSetLabel)
         {
             // The name is built only when the description is complete enough: known radical, base
             // version set and a positive domain id; otherwise an empty string is returned.

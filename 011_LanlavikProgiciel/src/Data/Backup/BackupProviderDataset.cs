@@ -1,6 +1,6 @@
 using System;
 
-using Lanlavik.Data.ConnectBase;
+using static Lanlavik.Data.ConnectBase;
 using Lanlavik.Data.Package;
 using Lanlavik.Data.SqlClient;
 using Lanlavik.Progiciel.Startup;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using Lanlavik.Data;
-using Lanlavik.Data.ConnectBase;
+using static Lanlavik.Data.ConnectBase;
 
 namespace Lanlavik.Progiciel.Data.Backup
 {

@@ -25,6 +25,15 @@ namespace Lanlavik.Progiciel.Data.Backup
 		Application = 0x0008,
 		[EnumMember]
 		[EnumValueDescription("CommandLine", ResourcesSource.Framework)]
-		CommandLine = 0x0010
+		CommandLine = 0x0010,
+		/// <summary>Sauvegarde de fin de domaine.</summary>
+		End = EndDomain,
+		/// <summary>Sauvegarde planifiée lancée en ligne de commande.</summary>
+		ApplicationTimer = CommandLine,
+		/// <summary>Sauvegarde complète automatique de l'application.</summary>
+		AutomaticFullBackup = Application,
+		/// <summary>Sauvegarde demandée par programme (API).</summary>
+		[EnumMember]
+		API = 0x0020,
 	}
 }

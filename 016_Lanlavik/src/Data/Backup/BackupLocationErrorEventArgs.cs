@@ -13,7 +13,11 @@ namespace Lanlavik.Data.Backup
         {
             PackageFileInfo = packageFileInfo;
             Error = error;
+            BR = new BusinessResult();
         }
+
+        /// <summary>Résultat du stockage, que les abonnés complètent.</summary>
+        public BusinessResult BR { get; private set; }
 
         /// <summary>Sauvegarde qui n'a pu être stockée.</summary>
         public PackageFileInfo PackageFileInfo { get; private set; }

@@ -1,8 +1,8 @@
 using System;
 using System.Runtime.Serialization;
-using Lanlavik.Data.Backup;
+using Lanlavik.Data.Package;
 
-namespace Lanlavik.Data.Package
+namespace Lanlavik.Data.Backup
 {
     /// <summary>
     /// A backup file: its description, its location and its file name.
@@ -12,6 +12,12 @@ namespace Lanlavik.Data.Package
     {
         /// <summary>Initializes an empty backup file information.</summary>
         public PackageFileInfo()
+        {
+        }
+
+        /// <summary>Initializes the information of a backup file.</summary>
+        public PackageFileInfo(ContainerRootDescription containerRootDescription, BackupLocation location)
+            : this(containerRootDescription, location, null)
         {
         }
 
@@ -34,6 +40,10 @@ namespace Lanlavik.Data.Package
         /// <summary>Name (full path on a server location) of the backup file.</summary>
         [DataMember]
         public string FileName { get; set; }
+
+        /// <summary>The restore of this backup needs a new data set label.</summary>
+        [DataMember]
+        public bool NeedNewDataSetLabel { get; set; }
 
         /// <summary>Identifier of the backup: the id of its description (empty without one).</summary>
         [Key]
