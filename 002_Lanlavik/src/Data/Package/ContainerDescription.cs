@@ -9,7 +9,7 @@ namespace Lanlavik.Data.Package
     /// Description of one container of a backup: the provider that fills and restores it, and the
     /// containers under it (a provider may add some while it completes its description).
     /// </summary>
-    [DataContract(IsReference = true)]
+    [DataContract]
     [KnownType(typeof(ContainerRootDescription))]
     public class ContainerDescription
     {
@@ -40,8 +40,17 @@ namespace Lanlavik.Data.Package
         public Guid? IdProvider { get; set; }
 
         /// <summary>The container this one is in.</summary>
-        [DataMember]
         public ContainerDescription Parent { get; private set; }
+
+        /// <summary>The parent is not serialized (the contract of the derived descriptions keeps no references): it is set back on the children once read.</summary>
+        [OnDeserialized]
+        private void SetChildrenParent(StreamingContext context)
+        {
+            foreach (ContainerDescription child in ContainerDescriptions)
+            {
+                child.Parent = this;
+            }
+        }
 
         /// <summary>The containers under this one.</summary>
         public Collection<ContainerDescription> ContainerDescriptions

@@ -11,7 +11,7 @@ namespace Lanlavik.Data.Package
     /// Description of a whole backup: the root container, whose identifier is also the identifier of the
     /// process generating or restoring it.
     /// </summary>
-    [DataContract(IsReference = true)]
+    [DataContract]
     public class ContainerRootDescription : ContainerDescription
     {
         /// <summary>Identifier of the backup.</summary>
