@@ -50,6 +50,52 @@ namespace Lanlavik.Data.Backup
         }
 
         /// <summary>
+        /// Enregistre l'emplacement (mis à jour s'il existe, créé sinon) ; une erreur d'accès à la base devient une
+        /// erreur dans <paramref name="br"/>. L'emplacement est partagé par les paramètres de tous les domaines : le
+        /// domaine n'est pas enregistré avec lui.
+        /// </summary>
+        public static void SaveBackupLocation(BackupLocation location, int idDomain, BusinessResult br)
+        {
+            if (location == null)
+            {
+                throw new ArgumentNullException("location");
+            }
+            if (br == null)
+            {
+                throw new ArgumentNullException("br");
+            }
+            var path = location.LocationDescription as BackupLocationDescriptionPath;
+            var web = location.LocationDescription as BackupLocationDescriptionWeb;
+            try
+            {
+                using (var connection = new ConnectBase(ConnectionType.BackupConnections))
+                using (SqlCommand command = connection.CreateSqlCommand(string.Format(
+                    CultureInfo.InvariantCulture,
+                    "UPDATE IP.BackupLocation SET {1} = @LocationType, {2} = @WebLocationType, {3} = @Path, {4} = @ComputerName, {5} = @Label WHERE {0} = @Id;"
+                    + " IF @@ROWCOUNT = 0 INSERT INTO IP.BackupLocation ({0}, {1}, {2}, {3}, {4}, {5}) VALUES (@Id, @LocationType, @WebLocationType, @Path, @ComputerName, @Label);",
+                    BackupLocationNamesHelper.IdColumnName,
+                    BackupLocationNamesHelper.LocationTypeColumnName,
+                    BackupLocationNamesHelper.WebLocationTypeColumnName,
+                    BackupLocationNamesHelper.PathColumnName,
+                    BackupLocationNamesHelper.ComputerNameColumnName,
+                    BackupLocationNamesHelper.LabelColumnName)))
+                {
+                    command.Parameters.Add("@Id", SqlDbType.UniqueIdentifier).Value = location.Id;
+                    command.Parameters.Add("@LocationType", SqlDbType.Int).Value = (int)location.LocationKind;
+                    command.Parameters.Add("@WebLocationType", SqlDbType.Int).Value = web == null ? (object)DBNull.Value : (int)web.WebLocationType;
+                    command.Parameters.Add("@Path", SqlDbType.NVarChar, -1).Value = (object)(path != null ? path.Path : web != null ? web.LinkWebService : null) ?? DBNull.Value;
+                    command.Parameters.Add("@ComputerName", SqlDbType.NVarChar, -1).Value = (object)(path != null ? path.ComputerName : web != null ? web.ClientIdentity : null) ?? DBNull.Value;
+                    command.Parameters.Add("@Label", SqlDbType.NVarChar, -1).Value = (object)(location.LocationDescription == null ? null : location.LocationDescription.Label) ?? DBNull.Value;
+                    command.ExecuteNonQuery();
+                }
+            }
+            catch (SqlException exception)
+            {
+                br.Violations.Add(BusinessErrorKinds.BackupServices.AccessorLocationUpdateCanceledError, BusinessViolationLevel.Error, ResourceTypes.FrameworkV2, "Backup.ServerErrors.SettingsSaveError", exception.Message);
+            }
+        }
+
+        /// <summary>
         /// Construit l'emplacement de la ligne courante du lecteur : un répertoire (chemin, machine) ou un stockage
         /// web (adresse du service, identité du client, type web).
         /// </summary>

@@ -80,7 +80,7 @@ namespace Lanlavik.Tests.Core
 
         [Theory]
         [InlineData(547, "The DELETE statement conflicted with the REFERENCE constraint \"FK_Sow_Farm\". The conflict occurred in database \"PO\", table \"PO.Sow\", column 'FarmId'.", SqlExceptionKind.ReferentialIntegrity, "FK_Sow_Farm", "PO.Sow", "FarmId")]
-        [InlineData(2627, "Violation of UNIQUE KEY constraint 'UQ_Farm_Code'. Cannot insert duplicate key in object 'PO.Farm'.", SqlExceptionKind.DuplicateKey, "UQ_Farm_Code", "PO.Farm", null)]
+        [InlineData(2627, "Violation of UNIQUE KEY constraint 'UQ_Farm_Code'. Cannot insert duplicate key in object 'PO.Farm'.", SqlExceptionKind.UniquenessConstraint, "UQ_Farm_Code", "PO.Farm", null)]
         [InlineData(8134, "Divide by zero error encountered.", SqlExceptionKind.Unknown, null, null, null)]
         public void SqlErrorsAreReadIntoViolations(int number, string message, SqlExceptionKind kind, string constraint, string table, string column)
         {

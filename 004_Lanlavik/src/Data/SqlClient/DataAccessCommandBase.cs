@@ -59,6 +59,9 @@ namespace Lanlavik.Data.SqlClient
             get { return _command.Parameters; }
         }
 
+        /// <summary>Adds a parameter built by the caller.</summary>
+        public void SetParam(SqlParameter parameter) { Parameters.Add(parameter); }
+
         /// <summary>Sets a parameter of any value (null is sent as DBNull).</summary>
         public void SetParam(string name, object value) { Parameters.Add(SqlParameterHelper.GetParameter(name, value)); }
 

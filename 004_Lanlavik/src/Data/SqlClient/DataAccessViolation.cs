@@ -1,3 +1,4 @@
+using System;
 using System.Text.RegularExpressions;
 
 namespace Lanlavik.Data.SqlClient
@@ -18,7 +19,7 @@ namespace Lanlavik.Data.SqlClient
         {
             Number = number;
             Message = message ?? string.Empty;
-            Kind = GetKind(number);
+            Kind = GetKind(number, Message);
             ConstraintName = Match(ConstraintRegex, "c");
             TableName = Match(TableRegex, "t");
             ColumnName = Match(ColumnRegex, "c");
@@ -42,15 +43,16 @@ namespace Lanlavik.Data.SqlClient
         /// <summary>Gets the name of the column concerned, or null.</summary>
         public string ColumnName { get; private set; }
 
-        private static SqlExceptionKind GetKind(int number)
+        private static SqlExceptionKind GetKind(int number, string message)
         {
             switch (number)
             {
                 case 547:
                     return SqlExceptionKind.ReferentialIntegrity;
                 case 2601:
+                    return SqlExceptionKind.UniquenessConstraint;
                 case 2627:
-                    return SqlExceptionKind.DuplicateKey;
+                    return message.IndexOf("PRIMARY KEY", StringComparison.OrdinalIgnoreCase) >= 0 ? SqlExceptionKind.DuplicateKey : SqlExceptionKind.UniquenessConstraint;
                 default:
                     return SqlExceptionKind.Unknown;
             }

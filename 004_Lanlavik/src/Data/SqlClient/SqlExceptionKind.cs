@@ -9,13 +9,13 @@ namespace Lanlavik.Data.SqlClient
         Unknown = 0,
         /// <summary>A foreign key (reference) constraint was broken (error 547).</summary>
         ReferentialIntegrity = 1,
-        /// <summary>A unique key or unique index was broken (errors 2627, 2601).</summary>
+        /// <summary>A primary key was broken (error 2627 on a PRIMARY KEY constraint).</summary>
         DuplicateKey = 2,
         /// <summary>A foreign key constraint was broken (caller name of <see cref="ReferentialIntegrity"/>).</summary>
         ForeignKeyError = ReferentialIntegrity,
         /// <summary>A row still referenced could not be changed (caller name of <see cref="ReferentialIntegrity"/>).</summary>
         DependencyViolation = ReferentialIntegrity,
-        /// <summary>A unique constraint was broken (caller name of <see cref="DuplicateKey"/>).</summary>
-        UniquenessConstraint = DuplicateKey,
+        /// <summary>A unique key constraint or unique index was broken (errors 2627 on a UNIQUE KEY constraint, 2601).</summary>
+        UniquenessConstraint = 3,
     }
 }
