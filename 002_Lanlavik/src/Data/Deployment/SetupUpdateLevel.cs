@@ -1,0 +1,11 @@
+namespace Lanlavik.Data.Deployment
+{
+    /// <summary>
+    /// Level of an update.
+    /// </summary>
+    public enum SetupUpdateLevel
+    {
+        Normal,
+        Urgent
+    }
+}
