@@ -16,6 +16,26 @@ namespace Lanlavik
         }
 
         /// <summary>
+        /// True when the value is a non-empty Base64 text (e.g. an already encrypted string).
+        /// </summary>
+        public static bool IsBase64String(this string value)
+        {
+            if (string.IsNullOrEmpty(value) || value.Length % 4 != 0)
+            {
+                return false;
+            }
+            try
+            {
+                Convert.FromBase64String(value);
+                return true;
+            }
+            catch (FormatException)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
         /// Word number <paramref name="position"/> (from 1) of the text cut by the separator, or an empty
         /// string when the text has fewer words. "Client_Prod_x" gives "Prod" for position 2 and "_".
         /// </summary>

@@ -176,6 +176,11 @@ namespace Lanlavik.Data
                 foreach (FieldInfo field in enumType.GetFields(BindingFlags.Public | BindingFlags.Static))
                 {
                     object value = field.GetValue(null);
+                    if (_values.Contains(value))
+                    {
+                        // An alias member names a value already listed.
+                        continue;
+                    }
                     _values.Add(value);
                     var attribute = (EnumValueDescriptionAttribute)Attribute.GetCustomAttribute(field, typeof(EnumValueDescriptionAttribute));
                     if (attribute != null && !_attributes.ContainsKey(value))

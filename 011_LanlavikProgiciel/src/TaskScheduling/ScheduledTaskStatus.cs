@@ -12,6 +12,7 @@ namespace Lanlavik.Progiciel.TaskScheduling
         [EnumMember(Value = "Scheduled")] Scheduled = 0,
         [EnumMember(Value = "Running")]   Running = 1,
         [EnumMember(Value = "Succeeded")]  Succeeded = 2,
-        [EnumMember(Value = "Failed")]    Failed = 3
+        [EnumMember(Value = "Failed")]    Failed = 3,
+        Planned = Scheduled
     }
 }

@@ -12,5 +12,7 @@ namespace Lanlavik.Data.Maintenance
         Scheduled = 0,
         [EnumMember]
         Ended = 1,
+        [EnumMember]
+        InProgress = 2,
     }
 }

@@ -8,5 +8,7 @@ namespace Lanlavik.Data.Maintenance
     [DataContract]
     public enum MaintenanceType
     {
+        [EnumMember]
+        Automatic = 0,
     }
 }

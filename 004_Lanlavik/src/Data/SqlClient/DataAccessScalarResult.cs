@@ -25,6 +25,14 @@ namespace Lanlavik.Data.SqlClient
         }
 
         /// <summary>
+        /// Gets the value as an integer, or null.
+        /// </summary>
+        public int? CommandResultAsInt
+        {
+            get { return CommandResult == null ? (int?)null : Convert.ToInt32(CommandResult, CultureInfo.InvariantCulture); }
+        }
+
+        /// <summary>
         /// Gets the value as a string, or null.
         /// </summary>
         public string CommandResultAsString

@@ -9,6 +9,7 @@ namespace Lanlavik.Progiciel.Data.Domain
 		Upgradable = 1,
 		Undefined = 2,
       OverVersion = 3,
-      UnderVersion = 4
+      UnderVersion = 4,
+      Ok = Upgraded
 	}
 }

@@ -19,6 +19,11 @@ namespace Lanlavik.Progiciel.Data.Treatment
         [EnumValueDescription("3", default(ResourcesSource), 3)]
         Canceled,
         [EnumValueDescription("4", default(ResourcesSource), 4)]
-        Warning
+        Warning,
+        Waiting = Started,
+        Succeeded = Ok,
+        Completed = KO,
+        Failed = KO,
+        Unknown = 5
     }
 }
