@@ -14,5 +14,7 @@ namespace Lanlavik.ServiceModel.Configuration
         Reseau,
         [EnumMember]
         FAH,
+        LocalConfiguration = Local,
+        Centralized = Reseau,
     }
 }

@@ -8,6 +8,10 @@ namespace Lanlavik.Data
     [Serializable]
     public class ApplicationDescription
     {
+        public ApplicationDescription()
+        {
+        }
+
         public ApplicationDescription(string applicationRadical, string applicationPath)
         {
             ApplicationRadical = applicationRadical;
@@ -39,5 +43,9 @@ namespace Lanlavik.Data
         public string MobileSynchroMinVersion { get; set; }
 
         public string MobileSynchroMaxVersion { get; set; }
+
+        public string SetupCulture { get; set; }
+
+        public bool IsHosted { get; set; }
     }
 }
