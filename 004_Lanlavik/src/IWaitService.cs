@@ -46,7 +46,8 @@ namespace Lanlavik
     {
         Jauge = 0,
         Message = 1,
-        Animate = 2
+        Animate = 2,
+        Indeterminate = Animate
     }
 
     /// <summary>
@@ -57,6 +58,7 @@ namespace Lanlavik
     public enum WaitOptions
     {
         None = 0,
-        Cancelable = 1
+        Cancelable = 1,
+        Default = None
     }
 }

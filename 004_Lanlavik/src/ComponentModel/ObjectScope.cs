@@ -28,6 +28,7 @@ namespace Lanlavik.ComponentModel
         /// A réserver aux packages d' Infragistics uniquement =)
         /// </summary>
         [EditorBrowsable(EditorBrowsableState.Never)]
-        Local       = 4
+        Local       = 4,
+        Transient = Private,
     }
 }
