@@ -59,6 +59,7 @@ namespace Lanlavik
     {
         None = 0,
         Cancelable = 1,
-        Default = None
+        Default = None,
+        CanBeStopped = Cancelable
     }
 }

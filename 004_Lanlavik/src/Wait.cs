@@ -27,6 +27,15 @@ namespace Lanlavik
         }
 
         /// <summary>
+        /// The current step of the progress.
+        /// </summary>
+        public int Position
+        {
+            get { return DefaultWaitService.Position; }
+            set { DefaultWaitService.Position = value; }
+        }
+
+        /// <summary>
         /// Starts showing the wait, in the given mode, with its title and first status.
         /// </summary>
         public void Start(WaitDialogMode displayMode, WaitOptions options, int maximumStep, string title, object firstStatus)
@@ -40,6 +49,14 @@ namespace Lanlavik
         public void Start(WaitOptions options, int maximumStep, string title, object firstStatus)
         {
             DefaultWaitService.Start(options, maximumStep, title, firstStatus);
+        }
+
+        /// <summary>
+        /// Moves the progress the given number of steps on.
+        /// </summary>
+        public void Progress(int step)
+        {
+            DefaultWaitService.Progress(step);
         }
 
         /// <summary>

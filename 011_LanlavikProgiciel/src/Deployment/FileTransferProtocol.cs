@@ -23,6 +23,17 @@ namespace Lanlavik.Progiciel.Deployment
 		/// <summary>
 		/// The file is downloaded from a http resource
 		/// </summary>
-		FileByHttp
+		FileByHttp,
+		Local = File,
+		WcfStream = Stream,
+		Http = FileByHttp,
+		/// <summary>
+		/// The answer is a redirection read from an INI file, not a file to fetch.
+		/// </summary>
+		Ini = 4,
+		/// <summary>
+		/// The file is downloaded from an FTP server.
+		/// </summary>
+		Ftp = 5
 	}
 }
