@@ -43,7 +43,7 @@ namespace Lanlavik.Progiciel.DashBoard
         // missing setting gives a null address and fails into the catch block.
         RalsaVioReaderService.RalsaVioReaderSoapClient serviceDRI = new RalsaVioReaderService.RalsaVioReaderSoapClient(new BasicHttpBinding(), new EndpointAddress(urlServiceRalsaVio));
         
-        int productId = requestFrameworkInfos.PluginProductId;
+        string productId = requestFrameworkInfos.PluginProductId;
         int productVersionMajor = requestFrameworkInfos.ApplicationVersion.Major;
         int productVersionMinor = requestFrameworkInfos.ApplicationVersion.Minor;
         int productVersionBuild = requestFrameworkInfos.ApplicationVersion.Build;
