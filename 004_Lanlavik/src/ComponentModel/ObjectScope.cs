@@ -39,5 +39,6 @@ namespace Lanlavik.ComponentModel
         Applicative = Application,
         /// <summary>Partagé dans le contexte courant.</summary>
         Current = Context,
+        Transient = Private,
     }
 }

@@ -18,5 +18,7 @@ namespace Lanlavik.ServiceModel.Configuration
         TwoTierLocal = Local,
         /// <summary>Client / serveur en réseau (nom des appelants).</summary>
         Distributed = Reseau,
+        LocalConfiguration = Local,
+        Centralized = Reseau,
     }
 }
