@@ -75,9 +75,9 @@ namespace Lanlavik.Progiciel.Data.Licence.CheckVolumes
                 Lanlavik.Data.BusinessResult innerBr;
                 atLeastOneVolumeExhausted = checkUsedVolumesCore.CheckUsedVolumes(checkUsedVolumesData.Licence, out innerBr);
             }
-            else if (usedVolumesData != null && checkUsedVolumesData.UsedVolumesData.ExhaustedVolumes != null)
+            else if (usedVolumesData != null && usedVolumesData.ExhaustedVolumes != null)
             {
-                atLeastOneVolumeExhausted = (bool)checkUsedVolumesData.UsedVolumesData.ExhaustedVolumes;
+                atLeastOneVolumeExhausted = (bool)usedVolumesData.ExhaustedVolumes;
             }
             else
             {
