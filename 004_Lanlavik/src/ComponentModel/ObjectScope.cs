@@ -28,6 +28,16 @@ namespace Lanlavik.ComponentModel
         /// A réserver aux packages d' Infragistics uniquement =)
         /// </summary>
         [EditorBrowsable(EditorBrowsableState.Never)]
-        Local       = 4
+        Local       = 4,
+        /// <summary>Partagé par tout le système (toute l'application).</summary>
+        System = Application,
+        /// <summary>Partagé dans le contexte du domaine courant.</summary>
+        Domain = Context,
+        /// <summary>Partagé par tout l'exécutable.</summary>
+        Executable = Application,
+        /// <summary>Partagé par toute l'application.</summary>
+        Applicative = Application,
+        /// <summary>Partagé dans le contexte courant.</summary>
+        Current = Context,
     }
 }

@@ -16,5 +16,9 @@ namespace Lanlavik.ServiceModel.Configuration
         FAH,
         LocalConfiguration = Local,
         Centralized = Reseau,
+        /// <summary>Deux tiers sur le poste (nom des appelants).</summary>
+        TwoTierLocal = Local,
+        /// <summary>Client / serveur en réseau (nom des appelants).</summary>
+        Distributed = Reseau,
     }
 }
