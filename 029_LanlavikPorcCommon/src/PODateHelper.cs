@@ -26,6 +26,14 @@ namespace Lanlavik.Porc.Common
         }
 
         /// <summary>
+        /// Plus grande des dates renseignées, nulle si aucune ne l'est.
+        /// </summary>
+        public static DateTime? Max(params DateTime?[] dates)
+        {
+            return dates.Max();
+        }
+
+        /// <summary>
         /// Plus petite des dates données.
         /// </summary>
         public static DateTime Min(params DateTime[] dates)

@@ -453,6 +453,15 @@ namespace Lanlavik.Porc.Core.Breeding
         /// </summary>
         [EnumValueDescription("ToInput", "Y", VisibleInLookup=false)]
         ToInput,
+        NegativeDiagnosis = UltrasonographyNegative,
+        PositiveDiagnosis = UltrasonographyPositive,
+        DoubtfulDiagnosis = UltrasonographyDoubtful,
+        Covering = CoveringStandard,
+        /// <summary>
+        /// Sevrage après avortement
+        /// </summary>
+        [EnumValueDescription("WeaningAbortion", "P")]
+        WeaningAbortion = 18,
     }
 
     /// <summary>
@@ -484,6 +493,9 @@ namespace Lanlavik.Porc.Core.Breeding
         /// </summary>
         [EnumValueDescription("Full", "F")]
         Full,
+        Pregnant = Full,
+        NotPregnant = Empty,
+        PendingDiagnosis = Unknown,
     }
 
     /// <summary>
@@ -676,5 +688,11 @@ namespace Lanlavik.Porc.Core.Breeding
         /// </summary>
         [EnumValueDescription("LastPregnancyEnd", "Y", VisibleInLookup = false)]
         LastPregnancyEnd,
+        PregnancyDiagnosis = Ultrasonography,
+        /// <summary>
+        /// Maladie terminale
+        /// </summary>
+        [EnumValueDescription("TerminalDisease", "T")]
+        TerminalDisease = 14,
     }
 }

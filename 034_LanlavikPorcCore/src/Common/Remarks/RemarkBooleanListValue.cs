@@ -22,6 +22,8 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         /// Non
         /// </summary>
         [EnumValueDescription("No", "2")]
-        No = 2
+        No = 2,
+        YES = Yes,
+        Empty = Unknown,
     }
 }

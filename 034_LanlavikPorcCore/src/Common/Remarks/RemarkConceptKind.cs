@@ -42,6 +42,7 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         /// Tatouage
         /// </summary>
         [EnumValueDescription("Tattooing", "T")]
-        Tattooing = 6
+        Tattooing = 6,
+        Covering = Event,
     }
 }

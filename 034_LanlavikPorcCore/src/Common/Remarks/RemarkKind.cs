@@ -42,6 +42,17 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         /// Boolean
         /// </summary>
         [EnumValueDescription("Boolean", "B")]
-        Boolean = 6
+        Boolean = 6,
+        ListValue = List,
+        /// <summary>
+        /// Integer
+        /// </summary>
+        [EnumValueDescription("Integer", "I")]
+        Integer = 7,
+        /// <summary>
+        /// Boolean list (yes / no / unknown)
+        /// </summary>
+        [EnumValueDescription("BooleanList", "O")]
+        BooleanList = 8,
     }
 }

@@ -2337,6 +2337,18 @@ namespace Lanlavik.Porc.Core.Common.Results
         /// Résultat du traitement des femelles en sortie du quai de mise-bas - Titre bilan des sevrages par lot
         /// </summary>
         [Lanlavik.Data.EnumValueDescriptionAttribute("", 1012)]
-        BatchWeaningTitle
+        BatchWeaningTitle,
+        NumberOfCoveringAnalyzed = ReturnAnalysisCoveringNumber,
+        NumberOfQualifiedCovering = ReturnAnalysisQualifiedCoveringNumber,
+        NumberOfCoveringOnCovering = ReturnAnalysisCoveringOnCoveringNumber,
+        RateOfReturnOnCoveringByParityAndByElevageByDate = ReturnAnalysisCoveringOnCoveringRate,
+        RateOfReturnOnCoveringByParityAndByBreedEvent = ReturnAnalysisCoveringOnCoveringPercentage,
+        IntervalBetweenCoveringOnCovering = ReturnAnalysisCoveringOnCoveringInterval,
+        AverageIntervalBetweenCoveringOnCovering = ReturnAnalysisCoveringOnCoveringAverageInterval,
+        RatioOfRegularOnIrregularCoveringOnCovering = ReturnAnalysisRegularOnIrregularRate,
+        RatioOfRegular21OnRegular42CoveringOnCovering = ReturnAnalysisRegular21OnRegular42Rate,
+        NumberOfFollowUpToCoveringOnCovering = ReturnAnalysisCoveringOnFirstCoveringNumber,
+        NumberOfFollowUpToCoveringOnCoveringKnowIntervalWeaningFirstCovering = ReturnAnalysisWeaningFirstCoveringInterval,
+        AverageInterval = ReturnAnalysisWeaningFirstCoveringAverageInterval,
     }
 }

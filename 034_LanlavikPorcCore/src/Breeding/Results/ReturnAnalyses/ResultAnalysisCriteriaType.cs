@@ -22,5 +22,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ReturnAnalyses
     /// </summary>
     [EnumValueDescription("WeaningFirstCoveringInterval", "1")]
     WeaningFirstCoveringInterval = 1,
+    Parity = CoveringOnCoveringInterval,
+    FarrowingOrderKind = WeaningFirstCoveringInterval,
   }
 }

@@ -16,5 +16,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ReturnAnalyses
     /// </summary>
     [Lanlavik.Data.EnumValueDescription("Return", "1")]
     Return,
+    ByElevageByDate = Covering,
+    ByBreedEvent = Return,
   }
 }

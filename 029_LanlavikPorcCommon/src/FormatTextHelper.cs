@@ -1,0 +1,36 @@
+using System;
+using System.Linq;
+
+namespace Lanlavik.Porc.Common
+{
+    /// <summary>
+    /// Outils des formats de saisie numériques ("##0.0" : 3 chiffres entiers au plus, 1 décimale).
+    /// </summary>
+    public static class FormatTextHelper
+    {
+        /// <summary>
+        /// Valeur arrondie au nombre de décimales du format, nulle si elle est nulle ou si sa partie entière
+        /// a plus de chiffres que le format n'en permet.
+        /// </summary>
+        public static decimal? UpdateValueWithFormatText(decimal? value, string formatText)
+        {
+            if (!value.HasValue || string.IsNullOrEmpty(formatText))
+            {
+                return value;
+            }
+
+            string[] parts = formatText.Split('.');
+            int decimals = parts.Length > 1 ? parts[1].Count(c => c == '0' || c == '#') : 0;
+            int integerDigits = parts[0].Count(c => c == '0' || c == '#');
+
+            decimal rounded = System.Math.Round(value.Value, decimals, MidpointRounding.AwayFromZero);
+            decimal integerPart = System.Math.Truncate(System.Math.Abs(rounded));
+            if (integerDigits > 0 && integerPart.ToString(System.Globalization.CultureInfo.InvariantCulture).Length > integerDigits)
+            {
+                return null;
+            }
+
+            return rounded;
+        }
+    }
+}
