@@ -36,6 +36,14 @@ namespace Lanlavik
                     return System.Math.Round(value, decimals, MidpointRounding.AwayFromZero);
             }
         }
+
+        /// <summary>
+        /// Arrondit une valeur réelle au nombre de décimales donné selon le mode.
+        /// </summary>
+        public static double Round(RoundKind kind, double value, int decimals)
+        {
+            return (double)Round(kind, (decimal)value, decimals);
+        }
         // The functions of System.Math that the framework's callers use through this class.
 
         /// <summary>Pi.</summary>

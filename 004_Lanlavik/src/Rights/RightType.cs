@@ -19,5 +19,7 @@ namespace Lanlavik.Rights
         /// Function called through the API.
         /// </summary>
         ApiRight = 4,
+        RightWriteCode = All,
+        Authorized = All,
     }
 }

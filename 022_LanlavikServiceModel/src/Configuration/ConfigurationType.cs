@@ -14,5 +14,6 @@ namespace Lanlavik.ServiceModel.Configuration
         Reseau,
         [EnumMember]
         FAH,
+        ServerClient = Local,
     }
 }

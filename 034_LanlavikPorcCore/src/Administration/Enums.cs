@@ -46,6 +46,13 @@ namespace Lanlavik.Porc.Core
         Farm = 2,
         [Lanlavik.Data.EnumValueDescription("", "ProductionUnit")]
         ProductionUnit = 3,
+        Row = Domain,
+        Unique = Farm,
+        /// <summary>
+        /// Fonction en consultation, acceptée aussi au niveau exploitation unique
+        /// </summary>
+        [Lanlavik.Data.EnumValueDescription("", "ReadOnly")]
+        ReadOnly = 4,
     }
 
     /// <summary>

@@ -24,6 +24,8 @@ namespace Lanlavik.Porc.Core.Administration
         /// Utilisateur partenaire
         /// </summary>
         [Lanlavik.Data.EnumValueDescription("//Core.Administration.HostedUserType.Partner", 2)]
-        Partner
+        Partner,
+        Undefined = None,
+        Porc = Integrated,
     }
 }

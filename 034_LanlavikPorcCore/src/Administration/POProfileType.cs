@@ -17,6 +17,11 @@ namespace Lanlavik.Porc.Core.Administration
         /// Représente les profils destinés à la gestion des profils par les administrateurs
         /// </summary>
         [Lanlavik.Data.EnumValueDescription("//Core.Administration.UserProfileType.Others",2)]
-        Others
+        Others,
+        /// <summary>
+        /// Représente le profil utilisateur de POC
+        /// </summary>
+        [Lanlavik.Data.EnumValueDescription("//Core.Administration.UserProfileType.AdvancedUser", 3)]
+        AdvancedUser,
     }
 }

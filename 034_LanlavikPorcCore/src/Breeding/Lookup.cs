@@ -453,6 +453,16 @@ namespace Lanlavik.Porc.Core.Breeding
         /// </summary>
         [EnumValueDescription("ToInput", "Y", VisibleInLookup=false)]
         ToInput,
+        Desertion = WeaningAdoptif,
+        Cessation = WeaningAdoptif,
+        FemaleAbsorption = CoveringEntry,
+        ConfirmedHeat = CoveringStandard,
+        Weaning = WeaningStandard,
+        /// <summary>
+        /// Evénement en cours de modification
+        /// </summary>
+        [EnumValueDescription("EventForModification", "P", VisibleInLookup = false)]
+        EventFormodification = 18,
     }
 
     /// <summary>
@@ -676,5 +686,15 @@ namespace Lanlavik.Porc.Core.Breeding
         /// </summary>
         [EnumValueDescription("LastPregnancyEnd", "Y", VisibleInLookup = false)]
         LastPregnancyEnd,
+        InputCovering = Covering,
+        OutputFarrowing = Farrowing,
+        OutputWeaning = Weaning,
+        Unknown = None,
+        FemaleCovering = Covering,
+        /// <summary>
+        /// Saillie naturelle
+        /// </summary>
+        [EnumValueDescription("Mating", "T")]
+        Mating = 14,
     }
 }

@@ -14,6 +14,7 @@ using Lanlavik.Progiciel.Backup;
 using Lanlavik.Progiciel.Data.Deployment;
 using Lanlavik.Porc.Common.Administration;
 using Lanlavik.Progiciel.Data.Licence;
+using CheckValidity = Lanlavik.Progiciel.Data.Licence.CheckValidity;
 using Lanlavik.Progiciel.Licence;
 using Lanlavik.Progiciel.SSOExtranet;
 using Lanlavik.Progiciel.Startup;

@@ -16,6 +16,11 @@ namespace Lanlavik.Progiciel.Data.Licence
 		[EnumValueDescription("Individual", ResourcesSource.Framework)]
 		Individual = 2,
 		[EnumValueDescription("School", ResourcesSource.Framework)]
-		School = 3
+		School = 3,
+		IndependantFarm = Individual,
+		[EnumValueDescription("Domain", ResourcesSource.Framework)]
+		Domain = 4,
+		[EnumValueDescription("DomainIndependantFarm", ResourcesSource.Framework)]
+		DomainIndependantFarm = 5,
 	}
 }

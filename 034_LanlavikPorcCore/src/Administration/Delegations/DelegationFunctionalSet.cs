@@ -36,5 +36,9 @@ namespace Lanlavik.Porc.Core.Administration.Delegations
         /// Fonctionnalités de gestion sanitaire
         /// </summary>
         Sanitary = 32,
+        /// <summary>
+        /// Fonctionnalités d'échanges (imports et exports)
+        /// </summary>
+        Exchange = 64,
     }
 }

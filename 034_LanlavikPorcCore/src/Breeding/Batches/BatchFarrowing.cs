@@ -96,6 +96,21 @@ namespace Lanlavik.Porc.Core.Breeding.Batches
         /// Autres portées avec des mise-bas ou des sevrages pas à 21 jours
         /// </summary>
         [Lanlavik.Data.EnumValueDescription("Others", "N")]
-        Other          
+        Other,
+        None = Empty,
+        Custom = Other,
+        DayFarrowing = BatchsWeaning3At28Days,
+        DayFarrowings = BatchsWeaning4At21Days,
+        DayFarrowingsCorrected = BatchsWeaning4At28Days,
+        DayWeeksFarrowings = BatchsWeaning5At21Days,
+        DayWeeksPartialFarrowings = BatchsWeaning7At28Days,
+        WeeksOfCoverings = BatchsWeaning7At21Days,
+        WeeksOfFarrowings = BatchsWeaning10At21Days,
+        WeeksPartialFarrowings = BatchsWeaning10At28Days,
+        WeeksDayFarrowings = BatchsWeaning20At21Days,
+        WeekDayFarrowings = BatchsWeaning21At28Days,
+        WeeksPartialFarrowingsCorrected = BatchsWeaning3At42Days,
+        WeeksOfFarrowingsCorrected = BatchsWeaning4At42Days,
+        WeeksOfCoveringsCorrected = BatchsWeaning7At42Days,
     }  
 }

@@ -88,6 +88,16 @@ namespace Lanlavik.Porc.Core.Breeding.Batches
         /// Caractères libres (0123456789ABC...XYZ)
         /// </summary>
         [Lanlavik.Data.EnumValueDescription("Free", "N")]
-        Free
+        Free,
+        None = Empty,
+        GroupNumber = GroupNo,
+        WeekOfCovering = CoveringWeek,
+        WeekOfFarrowing = FarrowingWeek,
+        WeekOfWeaning = WeaningWeek,
+        /// <summary>
+        /// Numéro de truie
+        /// </summary>
+        [Lanlavik.Data.EnumValueDescription("SowNumber", "O")]
+        SowNumber = 15,
     }
 }

@@ -35,5 +35,7 @@ namespace Lanlavik.Porc.Core.Breeding.Batches
         /// </summary>
         [Lanlavik.Data.EnumValueDescription("None", "D")]
         None,
+        Blank = Space,
+        Dot = Point,
     }
 }

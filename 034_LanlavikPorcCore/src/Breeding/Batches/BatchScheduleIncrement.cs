@@ -24,6 +24,9 @@ namespace Lanlavik.Porc.Core.Breeding.Batches
         /// Incrémentation à l'année
         /// </summary>
         [Lanlavik.Data.EnumValueDescription("Year", "C")]
-        Year
+        Year,
+        EveryWeaning = Batch,
+        Weekly = Sequence,
+        Yearly = Year,
     }
 }

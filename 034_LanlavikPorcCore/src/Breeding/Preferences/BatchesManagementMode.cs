@@ -35,5 +35,10 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
     /// </summary>
     [EnumValueDescription("FarrowingBatchSchedule", 3)]
     FarrowingBatchSchedule = 3,
+    WeaningDate = WeanedBatchSchedule,
+    CoveringDate = CoveringBatchSchedule,
+    FarrowingDate = FarrowingBatchSchedule,
+    Undefined = None,
+    NoBatchesManagement = None,
   }
 }

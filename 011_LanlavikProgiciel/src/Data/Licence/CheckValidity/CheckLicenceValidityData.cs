@@ -20,7 +20,8 @@ namespace Lanlavik.Progiciel.Data.Licence.CheckValidity
 		/// <summary>
 		/// Licence apte à sauvegarder.
 		/// </summary>
-		ReadWrite
+		ReadWrite,
+		Valid = ReadWrite,
 	}
 
 	/// <summary>
