@@ -453,6 +453,16 @@ namespace Lanlavik.Porc.Core.Breeding
         /// </summary>
         [EnumValueDescription("ToInput", "Y", VisibleInLookup=false)]
         ToInput,
+        Desertion = WeaningAdoptif,
+        Cessation = WeaningAdoptif,
+        FemaleAbsorption = CoveringEntry,
+        ConfirmedHeat = CoveringStandard,
+        Weaning = WeaningStandard,
+        /// <summary>
+        /// Evénement en cours de modification
+        /// </summary>
+        [EnumValueDescription("EventForModification", "P", VisibleInLookup = false)]
+        EventFormodification = 18,
         NegativeDiagnosis = UltrasonographyNegative,
         PositiveDiagnosis = UltrasonographyPositive,
         DoubtfulDiagnosis = UltrasonographyDoubtful,
@@ -460,8 +470,8 @@ namespace Lanlavik.Porc.Core.Breeding
         /// <summary>
         /// Sevrage après avortement
         /// </summary>
-        [EnumValueDescription("WeaningAbortion", "P")]
-        WeaningAbortion = 18,
+        [EnumValueDescription("WeaningAbortion", "Q")]
+        WeaningAbortion = 19,
     }
 
     /// <summary>
@@ -688,11 +698,21 @@ namespace Lanlavik.Porc.Core.Breeding
         /// </summary>
         [EnumValueDescription("LastPregnancyEnd", "Y", VisibleInLookup = false)]
         LastPregnancyEnd,
+        InputCovering = Covering,
+        OutputFarrowing = Farrowing,
+        OutputWeaning = Weaning,
+        Unknown = None,
+        FemaleCovering = Covering,
+        /// <summary>
+        /// Saillie naturelle
+        /// </summary>
+        [EnumValueDescription("Mating", "T")]
+        Mating = 14,
         PregnancyDiagnosis = Ultrasonography,
         /// <summary>
         /// Maladie terminale
         /// </summary>
-        [EnumValueDescription("TerminalDisease", "T")]
-        TerminalDisease = 14,
+        [EnumValueDescription("TerminalDisease", "D")]
+        TerminalDisease = 15,
     }
 }
