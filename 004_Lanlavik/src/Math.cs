@@ -73,6 +73,12 @@ namespace Lanlavik
         /// <summary>Plus petite des valeurs.</summary>
         public static int Min(params int[] values) { return System.Linq.Enumerable.Min(values); }
 
+        /// <summary>Plus grande des valeurs décimales.</summary>
+        public static decimal Max(params decimal[] values) { return System.Linq.Enumerable.Max(values); }
+
+        /// <summary>Plus petite des valeurs décimales.</summary>
+        public static decimal Min(params decimal[] values) { return System.Linq.Enumerable.Min(values); }
+
         /// <summary>Plus petite des deux valeurs.</summary>
         public static int Min(int value1, int value2) { return System.Math.Min(value1, value2); }
         /// <summary>Plus petite des deux valeurs.</summary>

@@ -472,6 +472,11 @@ namespace Lanlavik.Porc.Core.Breeding
         /// </summary>
         [EnumValueDescription("WeaningAbortion", "Q")]
         WeaningAbortion = 19,
+        ExitEmpty = UltrasonographyNegative,
+        ExitPregnant = UltrasonographyPositive,
+        ExitUnknownStatus = UltrasonographyDoubtful,
+        OnUpload = WeaningPartial,
+        SowConsideredNotPregnant = OutputTransfer,
     }
 
     /// <summary>
@@ -506,6 +511,7 @@ namespace Lanlavik.Porc.Core.Breeding
         Pregnant = Full,
         NotPregnant = Empty,
         PendingDiagnosis = Unknown,
+        Doubtful = Unknown,
     }
 
     /// <summary>
@@ -714,5 +720,8 @@ namespace Lanlavik.Porc.Core.Breeding
         /// </summary>
         [EnumValueDescription("TerminalDisease", "D")]
         TerminalDisease = 15,
+        ChangePregnancyState = Output,
+        ReturnInHeat = Heat,
+        WeaningOrOnUpload = Weaning,
     }
 }

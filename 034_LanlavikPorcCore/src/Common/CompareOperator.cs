@@ -70,6 +70,11 @@ namespace Lanlavik.Porc.Core.Common
         /// Contains.
         /// </summary>
         [EnumValueDescription("Contains", 9)]
-        Contains
+        Contains,
+        NotEqual = Different,
+        Superior = Higher,
+        SuperiorOrEqual = HigherOrEqual,
+        Inferior = Lower,
+        InferiorOrEqual = LowerOrEqual,
     }
 }

@@ -112,6 +112,7 @@ namespace Lanlavik.Porc.Core.Common
         /// Marquage.
         /// </summary>
         [EnumValueDescription("Tattooing", "3")]
-        Tattooing = 16
+        Tattooing = 16,
+        BatchWeaning = Weaning,
     }
 }

@@ -44,5 +44,6 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         [EnumValueDescription("Tattooing", "T")]
         Tattooing = 6,
         Covering = Event,
+        Animal = Breeder,
     }
 }

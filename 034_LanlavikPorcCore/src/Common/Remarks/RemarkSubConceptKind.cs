@@ -71,6 +71,7 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         /// <summary>
         /// Sevrage adoptif
         /// </summary>
-        AdoptiveWeaning = 12
+        AdoptiveWeaning = 12,
+        Female = Sow,
     }
 }

@@ -20,5 +20,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.FertilityAnalyses {
     /// </summary>
     [EnumValueDescription("LastWeanedBatches", "B")]
     LastWeanedBatches = 1,
+    CoveringDate = LastCoveredBatches,
+    WeaningDate = LastWeanedBatches,
   }
 }

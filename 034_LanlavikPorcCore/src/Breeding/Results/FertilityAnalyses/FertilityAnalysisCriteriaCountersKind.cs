@@ -18,5 +18,8 @@ namespace Lanlavik.Porc.Core.Breeding.Results.FertilityAnalyses {
     /// </summary>
     [EnumValueDescription(null, "S")]
     Synthesis = 1,
+    Global = Detail,
+    Reel = Detail,
+    Synthese = Synthesis,
   }
 }

@@ -40,5 +40,31 @@ namespace Lanlavik.Porc.Core.Breeding.Results.FertilityAnalyses {
     /// </summary>
     [EnumValueDescription("Customized", "C")]
     Customized = 5,
+    Day = Days,
+    DayPeriod = Days,
+    Week = Weeks,
+    WeekPeriod = Weeks,
+    Month = Months,
+    MonthPeriod = Months,
+    Trimester = Trimesters,
+    QuarterPeriod = Trimesters,
+    Year = Years,
+    YearPeriod = Years,
+    Personalized = Customized,
+    /// <summary>
+    /// Aucune période : période du lot.
+    /// </summary>
+    [EnumValueDescription("None", "N", VisibleInLookup = false)]
+    None = 6,
+    /// <summary>
+    /// Semaines de campagne (se terminant à la date du dernier sevrage).
+    /// </summary>
+    [EnumValueDescription("WeeklyCampaign", "A", VisibleInLookup = false)]
+    WeeklyCampaign = 7,
+    /// <summary>
+    /// Semaines calendaires.
+    /// </summary>
+    [EnumValueDescription("WeeklyGrid", "G", VisibleInLookup = false)]
+    WeeklyGrid = 8,
   }
 }

@@ -279,7 +279,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.FertilityAnalyses
                         {
                             // An empty exit closes the pending covering as qualified but not
                             // fertile.
-                            if (previousEventKind == BreedingEventKind.Exit && previousEventNature == BreedingEventNature.ExitEmpty)
+                            if (previousEventKind == BreedingEventKind.PregnancyDiagnosis && previousEventNature == BreedingEventNature.ExitEmpty)
                             {
                                 qualifiedCoveringNumber = 1;
                                 fertilizingCoveringNumber = 0;
@@ -341,7 +341,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.FertilityAnalyses
                             }
                             // A pregnant exit closes the pending covering as fertile, counted as a
                             // positive ultrasonography. It is not added to the output group.
-                            if (previousEventKind == BreedingEventKind.Exit && previousEventNature == BreedingEventNature.ExitPregnant)
+                            if (previousEventKind == BreedingEventKind.PregnancyDiagnosis && previousEventNature == BreedingEventNature.ExitPregnant)
                             {
                                 qualifiedCoveringNumber = 1;
                                 fertilizingCoveringNumber = 1;
@@ -405,7 +405,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.FertilityAnalyses
                             // qualified. Example: covered 50 days before today gives 50 >= 42, so
                             // pregnant.
                             if (previousEventKind == BreedingEventKind.Covering ||
-                                (previousEventKind == BreedingEventKind.Exit && previousEventNature == BreedingEventNature.ExitUnknownStatus))
+                                (previousEventKind == BreedingEventKind.PregnancyDiagnosis && previousEventNature == BreedingEventNature.ExitUnknownStatus))
                             {
                                 if (lastCoveringDate.HasValue && (today - lastCoveringDate.Value).Days >= preferenceNumberOfDaysToSowConsideredPregnantMin)
                                 {
@@ -583,7 +583,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.FertilityAnalyses
                                 coveringLast.FertilizingCovering = fertilizingCoveringNumber > 0;
                                 // If the sow's last recorded event was an empty exit, that exit is
                                 // reported as the outcome rather than the current event.
-                                bool previousExitEmpty = previousEventKind == BreedingEventKind.Exit && previousEventNature == BreedingEventNature.ExitEmpty;
+                                bool previousExitEmpty = previousEventKind == BreedingEventKind.PregnancyDiagnosis && previousEventNature == BreedingEventNature.ExitEmpty;
                                 coveringLast.NextEventKind = previousExitEmpty ? previousEventKind : eventKind;
                                 coveringLast.NextEventNature = previousExitEmpty ? previousEventNature : eventNature;
                                 coveringLast.NextEventDate = previousExitEmpty ? previousEventDate : eventDate;
@@ -662,7 +662,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.FertilityAnalyses
                                 FertilityAnalysisCovering coveringLast = sowFertilityAnalysisLoaded.Coverings.Last();
                                 coveringLast.QualifiedCovering = qualifiedCoveringNumber > 0;
                                 coveringLast.FertilizingCovering = fertilizingCoveringNumber > 0;
-                                bool previousExitEmpty = previousEventKind == BreedingEventKind.Exit && previousEventNature == BreedingEventNature.ExitEmpty;
+                                bool previousExitEmpty = previousEventKind == BreedingEventKind.PregnancyDiagnosis && previousEventNature == BreedingEventNature.ExitEmpty;
                                 coveringLast.NextEventKind = previousExitEmpty ? previousEventKind : eventKind;
                                 coveringLast.NextEventNature = previousExitEmpty ? previousEventNature : eventNature;
                                 coveringLast.NextEventDate = previousExitEmpty ? previousEventDate : eventDate;
@@ -1147,10 +1147,10 @@ namespace Lanlavik.Porc.Core.Breeding.Results.FertilityAnalyses
                             nextEventDate = eventDate;
                             nextPregnancy = pregnancy;
 
-                            bool previousExitPregnant = previousEventKind == BreedingEventKind.Exit && previousEventNature == BreedingEventNature.ExitPregnant;
-                            bool previousExitEmpty = previousEventKind == BreedingEventKind.Exit && previousEventNature == BreedingEventNature.ExitEmpty;
+                            bool previousExitPregnant = previousEventKind == BreedingEventKind.PregnancyDiagnosis && previousEventNature == BreedingEventNature.ExitPregnant;
+                            bool previousExitEmpty = previousEventKind == BreedingEventKind.PregnancyDiagnosis && previousEventNature == BreedingEventNature.ExitEmpty;
                             bool previousCoveringOrUnknownExit = previousEventKind == BreedingEventKind.Covering ||
-                                (previousEventKind == BreedingEventKind.Exit && previousEventNature == BreedingEventNature.ExitUnknownStatus);
+                                (previousEventKind == BreedingEventKind.PregnancyDiagnosis && previousEventNature == BreedingEventNature.ExitUnknownStatus);
                             int? intervalSinceCovering = eventDate.HasValue && lastCoveringDate.HasValue ? (eventDate.Value - lastCoveringDate.Value).Days : (int?)null;
 
                             if (pregnancy == PregnancyState.Pregnant && previousExitPregnant)
@@ -1312,7 +1312,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.FertilityAnalyses
             // closing rules as the sow-change block are applied here, after the loop.
             if (coveringInProgress)
             {
-                if (previousEventKind == BreedingEventKind.Exit && previousEventNature == BreedingEventNature.ExitEmpty)
+                if (previousEventKind == BreedingEventKind.PregnancyDiagnosis && previousEventNature == BreedingEventNature.ExitEmpty)
                 {
                     qualifiedCoveringNumber = 1;
                     fertilizingCoveringNumber = 0;
@@ -1370,7 +1370,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.FertilityAnalyses
                         coveringLast.NextEventDate = previousEventDate;
                     }
                 }
-                if (previousEventKind == BreedingEventKind.Exit && previousEventNature == BreedingEventNature.ExitPregnant)
+                if (previousEventKind == BreedingEventKind.PregnancyDiagnosis && previousEventNature == BreedingEventNature.ExitPregnant)
                 {
                     qualifiedCoveringNumber = 1;
                     fertilizingCoveringNumber = 1;
@@ -1430,7 +1430,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.FertilityAnalyses
                 // Same rule as when the sow changes. With the default of 42, a covering 30 days
                 // before today counts as not qualified with the sow not considered pregnant.
                 if (previousEventKind == BreedingEventKind.Covering ||
-                    (previousEventKind == BreedingEventKind.Exit && previousEventNature == BreedingEventNature.ExitUnknownStatus))
+                    (previousEventKind == BreedingEventKind.PregnancyDiagnosis && previousEventNature == BreedingEventNature.ExitUnknownStatus))
                 {
                     if (lastCoveringDate.HasValue && (today - lastCoveringDate.Value).Days >= preferenceNumberOfDaysToSowConsideredPregnantMin)
                     {

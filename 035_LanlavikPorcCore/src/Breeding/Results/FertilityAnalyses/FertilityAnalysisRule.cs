@@ -52,57 +52,57 @@ namespace Lanlavik.Porc.Core.Breeding.Results.FertilityAnalyses
                 int? decimalNumber = item.CriterionFormat.Split('.').Count() > 1 ? item.CriterionFormat.Split('.')[1].Length : (int?)null;
                 
                 //Taux de fertilité brut
-                if (item.CriterionId == (int)BreedingResultCriterion.SowAnimalNumberLactationWeaning)
+                if ((int)item.CriterionId == (int)BreedingResultCriterion.SowAnimalNumberLactationWeaning)
                 {
                     AddSerieValues(1, item, fertilityRateEvolutionChartDictionary, decimalNumber);
                 }
-                else if (item.CriterionId == (int)BreedingResultCriterion.GiltAnimalNumberLactationWeaning)
+                else if ((int)item.CriterionId == (int)BreedingResultCriterion.GiltAnimalNumberLactationWeaning)
                 {
                     AddSerieValues(2, item, fertilityRateEvolutionChartDictionary, decimalNumber);
                 }
 
                 //Taux de fertilité net
-                if (item.CriterionId == (int)BreedingResultCriterion.SowAnimalNumberNotFertilizingCoveringNextEvent)
+                if ((int)item.CriterionId == (int)BreedingResultCriterion.SowAnimalNumberNotFertilizingCoveringNextEvent)
                 {
                     AddSerieValues(1, item, notFertilizingCoveringNextEventChartDictionary, decimalNumber);
                 }
-                else if (item.CriterionId == (int)BreedingResultCriterion.GiltAnimalNumberNotFertilizingCoveringNextEvent)
+                else if ((int)item.CriterionId == (int)BreedingResultCriterion.GiltAnimalNumberNotFertilizingCoveringNextEvent)
                 {
                     AddSerieValues(2, item, notFertilizingCoveringNextEventChartDictionary, decimalNumber);
                 }
-                else if (item.CriterionId == (int)BreedingResultCriterion.SowFertilityRate)
+                else if ((int)item.CriterionId == (int)BreedingResultCriterion.SowFertilityRate)
                 {
                     AddSerieValues(3, item, notFertilizingCoveringNextEventChartDictionary, decimalNumber);
                 }
-                else if (item.CriterionId == (int)BreedingResultCriterion.GiltFertilityRate)
+                else if ((int)item.CriterionId == (int)BreedingResultCriterion.GiltFertilityRate)
                 {
                     AddSerieValues(4, item, notFertilizingCoveringNextEventChartDictionary, decimalNumber);
                 }
 
                //Evolution du nombre de saillies
-                if (item.CriterionId == (int)BreedingResultCriterion.MeanCoverNumber)
+                if ((int)item.CriterionId == (int)BreedingResultCriterion.MeanCoverNumber)
                 {
                     AddSerieValues(1, item, coveringNumberEvolutionChartDictionary, decimalNumber);
                 }
-                else if (item.CriterionId == (int)BreedingResultCriterion.MeanGiltCoverNumber)
+                else if ((int)item.CriterionId == (int)BreedingResultCriterion.MeanGiltCoverNumber)
                 {
                     AddSerieValues(2, item, coveringNumberEvolutionChartDictionary, decimalNumber);
                 }
-                else if (item.CriterionId == (int)BreedingResultCriterion.MeanSowOrGiltCoverNumber)
+                else if ((int)item.CriterionId == (int)BreedingResultCriterion.MeanSowOrGiltCoverNumber)
                 {
                     AddSerieValues(3, item, coveringNumberEvolutionChartDictionary, decimalNumber);
                 }
 
                 //Performances des saillies
-                if (item.CriterionId == (int)BreedingResultCriterion.MeanSowNumberCoverData)
+                if ((int)item.CriterionId == (int)BreedingResultCriterion.MeanSowNumberCoverData)
                 {
                     AddSerieValues(1, item, coveringPerformancesChartDictionary, decimalNumber);
                 }
-                else if (item.CriterionId == (int)BreedingResultCriterion.MeanEmensingSowNumber)
+                else if ((int)item.CriterionId == (int)BreedingResultCriterion.MeanEmensingSowNumber)
                 {
                     AddSerieValues(2, item, coveringPerformancesChartDictionary, decimalNumber);
                 }
-                else if (item.CriterionId == (int)BreedingResultCriterion.AverageGestationLength)
+                else if ((int)item.CriterionId == (int)BreedingResultCriterion.AverageGestationLength)
                 {
                     AddSerieValues(3, item, coveringPerformancesChartDictionary, decimalNumber);
                 }
