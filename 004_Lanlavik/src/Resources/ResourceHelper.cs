@@ -55,6 +55,15 @@ namespace Lanlavik.Resources
         }
 
         /// <summary>
+        /// Gets the string of the first of the resource ids that has one (else the first id), formatted with the arguments if any.
+        /// </summary>
+        public string GetString(string[] resourceIds, params object[] args)
+        {
+            string resourceId = resourceIds.FirstOrDefault(id => !string.IsNullOrEmpty(id) && FindString(ApplyAlias(id), CultureInfo.CurrentUICulture) != null) ?? resourceIds.FirstOrDefault();
+            return GetString(resourceId, args);
+        }
+
+        /// <summary>
         /// Gets the string of a resource id in the given culture, formatted with the arguments if any.
         /// </summary>
         public string GetStringByLanguage(string resourceId, CultureInfo culture, params object[] args)

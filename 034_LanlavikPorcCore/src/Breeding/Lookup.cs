@@ -61,6 +61,9 @@ namespace Lanlavik.Porc.Core.Breeding
         /// </summary>
         [EnumValueDescription("", "C", VisibleInLookup = false)]
         ToCopy,
+        Weaning = Nursing,
+        Abortion = Pregnant,
+        ActualHerd = ToCover,
     }
 
     /// <summary>
@@ -86,6 +89,7 @@ namespace Lanlavik.Porc.Core.Breeding
         /// </summary>
         [EnumValueDescription("NotCycled", "U")]
         NotCycled,
+        Unknown = None,
     }
 
     /// <summary>
@@ -307,6 +311,9 @@ namespace Lanlavik.Porc.Core.Breeding
         /// </summary>
         [EnumValueDescription("AICenter")]
         AICenter,
+        All = None,
+        FromFarm = Farm,
+        FromAI = AICenter,
     }
 
     /// <summary>
@@ -463,6 +470,31 @@ namespace Lanlavik.Porc.Core.Breeding
         /// </summary>
         [EnumValueDescription("EventForModification", "P", VisibleInLookup = false)]
         EventFormodification = 18,
+        Null = None,
+        Birth = EntryStandard,
+        Purchase = EntryStandard,
+        SowBreeding = EntryTransfer,
+        ObservedHeat = WeaningStandard,
+        SowWeaning = WeaningAdoptif,
+        DaySavedForPigsFeed = WeaningPartial,
+        SeveranceLact = UltrasonographyNegative,
+        PregnancyConfirmation = UltrasonographyPositive,
+        NegativeReturnAfterCover = UltrasonographyDoubtful,
+        NoParityEvolution = AbortionPremature,
+        Failure = AbortionLate,
+        LostByAdoption = AbortionAdoptive,
+        LeavingByKilling = OutputStandard,
+        LeavingByTransferInBreeding = OutputTransfer,
+        /// <summary>
+        /// Mise-bas sans porcelet
+        /// </summary>
+        [EnumValueDescription("Offspringless", "Q")]
+        Offspringless = 19,
+        /// <summary>
+        /// Mise-bas d'une portée entièrement avortée
+        /// </summary>
+        [EnumValueDescription("TotalAborted", "R")]
+        TotalAborted = 20,
     }
 
     /// <summary>
@@ -556,6 +588,17 @@ namespace Lanlavik.Porc.Core.Breeding
         /// </summary>
         [EnumValueDescription("SaleAsBreeder", 4)]
         SaleAsBreeder,
+        Unknown = None,
+        /// <summary>
+        /// Inactive
+        /// </summary>
+        [EnumValueDescription("Inactive", 5)]
+        Inactive = 5,
+        /// <summary>
+        /// Essai
+        /// </summary>
+        [EnumValueDescription("Trial", 6)]
+        Trial = 6,
     }
 
     /// <summary>
@@ -696,5 +739,13 @@ namespace Lanlavik.Porc.Core.Breeding
         /// </summary>
         [EnumValueDescription("Mating", "T")]
         Mating = 14,
+        Cycled = Entry,
+        OtherCover = Covering,
+        Abortion0 = Abortion,
+        Weaning1stCovering = Weaning,
+        OtherEvents = Ultrasonography,
+        Null = None,
+        Cull = Output,
+        MaleFirstCovering = Covering,
     }
 }

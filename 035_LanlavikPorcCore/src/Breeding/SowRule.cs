@@ -104,7 +104,7 @@ namespace Lanlavik.Porc.Core.Breeding {
 							estimatedDate = entryDate;
 						}
 						break;
-					case BreedingEventKind.Weaning:
+					case BreedingEventKind.Heat:
 						estimatedDate = PODateHelper.Max(lastEventLastParityDate.Value, estimatedFirstCoveringFromBirthDate);
 						break;
 					case BreedingEventKind.OtherCover:
@@ -194,11 +194,11 @@ namespace Lanlavik.Porc.Core.Breeding {
 					newCalculatedParity = lastEventLastParityParity.Value;
 				}
 			}
-			else if(currentEventKind == BreedingEventKind.Weaning || currentEventKind == BreedingEventKind.OtherCover) {
+			else if(currentEventKind == BreedingEventKind.Heat || currentEventKind == BreedingEventKind.OtherCover) {
 				if(lastEventLastParityKind == null || lastEventLastParityKind == BreedingEventKind.Null) {
 					newCalculatedParity = entryParity + 1; //Récupérer parity d'entrée + 1
 				}
-				else if(lastEventLastParityKind == BreedingEventKind.OtherEvents || lastEventLastParityKind == BreedingEventKind.Weaning || lastEventLastParityKind == BreedingEventKind.OtherCover
+				else if(lastEventLastParityKind == BreedingEventKind.OtherEvents || lastEventLastParityKind == BreedingEventKind.Heat || lastEventLastParityKind == BreedingEventKind.OtherCover
 					|| (lastEventLastParityKind == BreedingEventKind.Abortion0 && lastCoveringDate.HasValue && DateHelper.IsGreaterThan(lastCoveringDate.Value.AddDays(intervalCoveringAbortionChangeParity), lastEventLastParityDate, DateComparisonType.DateOnly))) {
 					// Events that already belong to the current cycle, or a late abortion, keep
 					// the parity unchanged.
@@ -523,7 +523,7 @@ namespace Lanlavik.Porc.Core.Breeding {
 								lastActivEvent = item;
 							}
 							break;
-						case BreedingEventKind.Weaning:
+						case BreedingEventKind.Heat:
 							oldest = true;
 							latestOldest = false;
 							lastActivEvent = item;
@@ -663,9 +663,9 @@ namespace Lanlavik.Porc.Core.Breeding {
 		public static Boolean IsSowToCover(BreedingEventKind lastEventKind, BreedingEventNature lastEventNature, Int32 lastEventParity) {
 			// Date de monte possible si le dernier evt est une entrée truie + parité > 0
 			if(lastEventKind == BreedingEventKind.Cycled && lastEventParity >= 1
+				// ou si le dernier evt est une chaleur
+				|| lastEventKind == BreedingEventKind.Heat
 				// ou si le dernier evt est un sevrage
-				|| lastEventKind == BreedingEventKind.Weaning
-				// ou si le dernier evt est un sevrage 1e monte
 				|| lastEventKind == BreedingEventKind.Weaning1stCovering &&
 				(lastEventNature == BreedingEventNature.ObservedHeat || lastEventNature == BreedingEventNature.SowWeaning)
 				// ou si le dernier événement est un avortement sans MAD
@@ -732,7 +732,7 @@ namespace Lanlavik.Porc.Core.Breeding {
 			// parity means the parity did not change.
 			if(nextEvent != null
 					&& abortion.Parity == nextEvent.Parity
-					&& (nextEvent.Kind == BreedingEventKind.Weaning || nextEvent.Kind == BreedingEventKind.OtherCover)) {
+					&& (nextEvent.Kind == BreedingEventKind.Heat || nextEvent.Kind == BreedingEventKind.OtherCover)) {
 				result = BreedingEventNature.NoParityEvolution;
 			}
 			else if(nextEvent != null

@@ -45,6 +45,13 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
     /// Autre
     /// </summary>
     [EnumValueDescription("Other", 5)]
-    Others = 5,    
+    Others = 5,
+    Fresh = AIFromCenter,
+    CenterAI = AIFromCenter,
+    Center = DeepFrozenSemen,
+    Farrow = NaturalInsemination,
+    Rearing = AIFromFarm,
+    Other = Others,
+    NotSet = None,    
   }
 }

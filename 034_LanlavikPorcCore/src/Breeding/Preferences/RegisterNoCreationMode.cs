@@ -35,5 +35,8 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
     /// </summary>
     [EnumValueDescription("AdditionalNoExtractWithTwoYearShortExpr", 3)]
     AdditionalNoExtractWithTwoYear = 3,
+    EndOfAdditionalNo = AdditionalNoExtract,
+    AnimalNoAndEndOfAdditionalNo = AdditionalNoExtractWithOneYear,
+    YearAndEndOfAdditionalNo = AdditionalNoExtractWithTwoYear,
   }
 }
