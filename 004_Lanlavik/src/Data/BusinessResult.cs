@@ -156,6 +156,14 @@ namespace Lanlavik.Data
         }
 
         /// <summary>
+        /// Adds an error on the property the expression reads, whose message is read from the given resources.
+        /// </summary>
+        public BusinessViolation AddError<T>(Expression<Func<T>> expression, int errorKind, ResourceTypes resourceType, string messageKey, params object[] parameters)
+        {
+            return AddViolation(errorKind, BusinessViolationLevel.Error, resourceType, messageKey, parameters, GetPropertyName(expression));
+        }
+
+        /// <summary>
         /// Adds a warning whose message is read from the application resources.
         /// </summary>
         public BusinessViolation AddWarning(int errorKind, string messageKey, params object[] parameters)

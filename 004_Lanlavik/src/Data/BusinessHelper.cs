@@ -1,0 +1,38 @@
+using System;
+using System.Net.Mail;
+using Lanlavik.Data.Internal;
+
+namespace Lanlavik.Data
+{
+    /// <summary>
+    /// Common checks of entered values that give their answer as a business result.
+    /// </summary>
+    public static class BusinessHelper
+    {
+        /// <summary>
+        /// Checks that the value is one mail address; a malformed one gives a <see cref="BusinessErrorKinds.Rule.EmailFormat"/> violation of the level given.
+        /// </summary>
+        public static void CheckEmail(string email, out BusinessResult result, BusinessViolationLevel level = BusinessViolationLevel.Error)
+        {
+            result = new BusinessResult();
+            bool valid;
+            try
+            {
+                var address = new MailAddress(email);
+                valid = address.Address == email && address.Host.Contains(".");
+            }
+            catch (ArgumentException)
+            {
+                valid = false;
+            }
+            catch (FormatException)
+            {
+                valid = false;
+            }
+            if (!valid)
+            {
+                result.Add(new BusinessViolation(BusinessErrorKinds.Rule.EmailFormat, level, ResourceTypes.Error, "Errors.FormatEmailIncorrect", email));
+            }
+        }
+    }
+}
