@@ -64,6 +64,9 @@ namespace Lanlavik.Porc.Core.Breeding
         Weaning = Nursing,
         Abortion = Pregnant,
         ActualHerd = ToCover,
+        OpenSows = ToCover,
+        Gestant = Pregnant,
+        Fostering = Nursing,
     }
 
     /// <summary>
@@ -509,6 +512,19 @@ namespace Lanlavik.Porc.Core.Breeding
         ExitUnknownStatus = UltrasonographyDoubtful,
         OnUpload = WeaningPartial,
         SowConsideredNotPregnant = OutputTransfer,
+        EmptyUltrasonography = UltrasonographyNegative,
+        PregnantUltrasonography = UltrasonographyPositive,
+        DoubtfulUltrasonography = UltrasonographyDoubtful,
+        PartialWeaning = WeaningPartial,
+        WeaningSow = WeaningStandard,
+        WeaningAdoptiveSow = WeaningAdoptif,
+        OtherFemaleCulling = OutputStandard,
+        OtherFemaleTransfer = OutputTransfer,
+        /// <summary>
+        /// Mise-bas de fin de session (clôture)
+        /// </summary>
+        [EnumValueDescription("ClosureTerminating", "T")]
+        ClosureTerminating = 22,
     }
 
     /// <summary>
@@ -544,6 +560,7 @@ namespace Lanlavik.Porc.Core.Breeding
         NotPregnant = Empty,
         PendingDiagnosis = Unknown,
         Doubtful = Unknown,
+        Undetermined = Unknown,
     }
 
     /// <summary>
@@ -774,5 +791,15 @@ namespace Lanlavik.Porc.Core.Breeding
         ChangePregnancyState = Output,
         ReturnInHeat = Heat,
         WeaningOrOnUpload = Weaning,
+        Fecundation = Covering,
+        Integration = Entry,
+        ServiceLive = Covering,
+        ImplantationEmbryo = EmbryoTransplant,
+        Diagnosis = Ultrasonography,
+        /// <summary>
+        /// Foetus momifiés
+        /// </summary>
+        [EnumValueDescription("MummyFetuses", "F")]
+        MummyFetuses = 16,
     }
 }

@@ -34,6 +34,9 @@ namespace Lanlavik.Porc.Core.Breeding.Results.SowInputDelays
         /// Weaning.
         /// </summary>
         [EnumValueDescription("Weaning")]
-        Weaning
+        Weaning,
+        OnlySowToCover = Covering,
+        SowWithIA = Farrowing,
+        SowFarrowed = Weaning,
     }
 }
