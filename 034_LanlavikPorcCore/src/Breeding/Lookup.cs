@@ -525,6 +525,12 @@ namespace Lanlavik.Porc.Core.Breeding
         /// </summary>
         [EnumValueDescription("ClosureTerminating", "T")]
         ClosureTerminating = 22,
+        Gestation = UltrasonographyPositive,
+        NegativeGestation = UltrasonographyNegative,
+        Embryo = UltrasonographyDoubtful,
+        Inside = WeaningPartial,
+        Outside = WeaningStandard,
+        Adoptive = WeaningAdoptif,
     }
 
     /// <summary>
@@ -561,6 +567,8 @@ namespace Lanlavik.Porc.Core.Breeding
         PendingDiagnosis = Unknown,
         Doubtful = Unknown,
         Undetermined = Unknown,
+        PregnantConfirmed = Full,
+        PregnantNotConfirmed = Unknown,
     }
 
     /// <summary>
@@ -634,6 +642,8 @@ namespace Lanlavik.Porc.Core.Breeding
         /// </summary>
         [EnumValueDescription("Trial", 6)]
         Trial = 6,
+        Dying = Death,
+        Reform = Euthanasia,
     }
 
     /// <summary>
@@ -801,5 +811,7 @@ namespace Lanlavik.Porc.Core.Breeding
         /// </summary>
         [EnumValueDescription("MummyFetuses", "F")]
         MummyFetuses = 16,
+        Confirmation = Ultrasonography,
+        CoveringReturn = Heat,
     }
 }

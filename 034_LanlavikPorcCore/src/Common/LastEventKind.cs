@@ -114,5 +114,25 @@ namespace Lanlavik.Porc.Core.Common
         [EnumValueDescription("Tattooing", "3")]
         Tattooing = 16,
         BatchWeaning = Weaning,
+        Confirmation = Ultrasonography,
+        Embryo = EmbryoTransplant,
+        CoveringOrGestation = Covering,
+        OutputDead = Output,
+        AdoptiveWeaning = Weaning,
+        /// <summary>
+        /// Effectif retiré.
+        /// </summary>
+        [EnumValueDescription("EffectiveRemoved", "4")]
+        EffectiveRemoved = 17,
+        /// <summary>
+        /// Issue négative.
+        /// </summary>
+        [EnumValueDescription("MinusIssue", "5")]
+        MinusIssue = 18,
+        /// <summary>
+        /// Saillie ou gestation négative.
+        /// </summary>
+        [EnumValueDescription("CoveringOrGestationNegative", "6")]
+        CoveringOrGestationNegative = 19,
     }
 }

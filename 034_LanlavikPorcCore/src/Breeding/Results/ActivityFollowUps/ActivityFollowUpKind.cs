@@ -39,5 +39,9 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps {
     /// </summary>
     [EnumValueDescription("LiveStock")]
     LiveStock = 5,
+    Production = Coverings,
+    Farrowing = Farrowings,
+    Weaning = Weanings,
+    Dynamic = LiveStock,
   }
 }

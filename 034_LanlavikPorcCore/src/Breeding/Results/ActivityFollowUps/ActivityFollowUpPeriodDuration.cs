@@ -40,5 +40,11 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps {
     /// </summary>
     [EnumValueDescription("Customized", "C")]
     Customized = 5,
+    Day = Days,
+    Week = Weeks,
+    Month = Months,
+    Quarter = Trimesters,
+    Year = Years,
+    Number = Customized,
   }
 }

@@ -50,5 +50,12 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps {
     /// </summary>
     [EnumValueDescription("LiveStockInventory", "L")]
     LiveStockInventory = 7,
+    Production = LogBreedingCovering,
+    Farrowing = LogBreedingFarrowing,
+    Weaning = LogBreedingWeaning,
+    Entry = LogBreedingEntry,
+    Output = LogBreedingOutput,
+    OutputDead = LogBreedingDead,
+    Dynamic = LiveStockInventory,
   }
 }

@@ -373,17 +373,17 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps
             {
                 activityFollowUpGrid[Result.CoveringNumber].ResultValues.Add(activityFollowUpCriterion.CoveringNumber);
                 activityFollowUpGrid[Result.CoveringGiltNumber].ResultValues.Add(activityFollowUpCriterion.CoveringGiltNumber);
-                activityFollowUpGrid[Result.AverageIntervalWeaningFirstCovering].ResultValues.Add(activityFollowUpCriterion.AverageIntervalWeaningFirstCovering);
+                activityFollowUpGrid[Result.ActivityFollowUpIntervalWeaningFirstCovering].ResultValues.Add(activityFollowUpCriterion.AverageIntervalWeaningFirstCovering);
                 activityFollowUpGrid[Result.CoveringOnCoveringNumber].ResultValues.Add(activityFollowUpCriterion.CoveringOnCoveringNumber);
                 activityFollowUpGrid[Result.FertilizingCoveringRate].ResultValues.Add(activityFollowUpCriterion.FertilizingCoveringRate);
                 activityFollowUpGrid[Result.AbortionNumber].ResultValues.Add(activityFollowUpCriterion.AbortionNumber);
                 activityFollowUpGrid[Result.FarrowingNumber].ResultValues.Add(activityFollowUpCriterion.FarrowingNumber);
                 activityFollowUpGrid[Result.TotalBornNumber].ResultValues.Add(activityFollowUpCriterion.TotalBornNumber);
-                activityFollowUpGrid[Result.TotalBornByParity].ResultValues.Add(activityFollowUpCriterion.TotalBornByParity);
+                activityFollowUpGrid[Result.ActivityFollowUpTotalBornPerFarrowing].ResultValues.Add(activityFollowUpCriterion.TotalBornByParity);
                 activityFollowUpGrid[Result.LiveBornNumber].ResultValues.Add(activityFollowUpCriterion.LiveBornNumber);
                 activityFollowUpGrid[Result.LiveBornByParity].ResultValues.Add(activityFollowUpCriterion.LiveBornByParity);
                 activityFollowUpGrid[Result.StillBornNumber].ResultValues.Add(activityFollowUpCriterion.StillBornNumber);
-                activityFollowUpGrid[Result.StillBornByParity].ResultValues.Add(activityFollowUpCriterion.StillBornByParity);
+                activityFollowUpGrid[Result.ActivityFollowUpStillBornPerFarrowing].ResultValues.Add(activityFollowUpCriterion.StillBornByParity);
                 activityFollowUpGrid[Result.StillBornOnTotalBornRate].ResultValues.Add(activityFollowUpCriterion.StillBornOnTotalBornRate);
                 activityFollowUpGrid[Result.MummifiedNumber].ResultValues.Add(activityFollowUpCriterion.MummifiedNumber);
                 activityFollowUpGrid[Result.MummifiedByParity].ResultValues.Add(activityFollowUpCriterion.MummifiedByParity);
@@ -395,7 +395,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps
                 activityFollowUpGrid[Result.ArtificialWeaningNumber].ResultValues.Add(activityFollowUpCriterion.ArtificialWeaningNumber);
                 activityFollowUpGrid[Result.TotalWeanedByNumber].ResultValues.Add(activityFollowUpCriterion.TotalWeanedByNumber);
                 activityFollowUpGrid[Result.TotalWeanedByByParity].ResultValues.Add(activityFollowUpCriterion.TotalWeanedByByParity);
-                activityFollowUpGrid[Result.LossRateOnLiveBorn].ResultValues.Add(activityFollowUpCriterion.LossRateOnLiveBorn);
+                activityFollowUpGrid[Result.ActivityFollowUpLossPercentageOnLiveBorn].ResultValues.Add(activityFollowUpCriterion.LossRateOnLiveBorn);
 
                 // Herd movement rows exist only in interval mode. Adding them in location mode
                 // would fail because those keys are missing.
@@ -598,7 +598,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps
             #region Fiche 1 - Production
             activityFollowUpGrid.Add(Result.CoveringNumber, new ActivityFollowUpDetail { CriterionId = Result.CoveringNumber, Kind = ActivityFollowUpKind.Production, Sheet = ActivityFollowUpSheet.Production, SortNumber = 10, Total = totalAverageCriterion.CoveringNumber });
             activityFollowUpGrid.Add(Result.CoveringGiltNumber, new ActivityFollowUpDetail { CriterionId = Result.CoveringGiltNumber, Kind = ActivityFollowUpKind.Production, Sheet = ActivityFollowUpSheet.Production, SortNumber = 20, Total = totalAverageCriterion.CoveringGiltNumber });
-            activityFollowUpGrid.Add(Result.AverageIntervalWeaningFirstCovering, new ActivityFollowUpDetail { CriterionId = Result.AverageIntervalWeaningFirstCovering, Kind = ActivityFollowUpKind.Production, Sheet = ActivityFollowUpSheet.Production, SortNumber = 30, Average = totalAverageCriterion.AverageIntervalWeaningFirstCovering });
+            activityFollowUpGrid.Add(Result.ActivityFollowUpIntervalWeaningFirstCovering, new ActivityFollowUpDetail { CriterionId = Result.ActivityFollowUpIntervalWeaningFirstCovering, Kind = ActivityFollowUpKind.Production, Sheet = ActivityFollowUpSheet.Production, SortNumber = 30, Average = totalAverageCriterion.AverageIntervalWeaningFirstCovering });
             activityFollowUpGrid.Add(Result.CoveringOnCoveringNumber, new ActivityFollowUpDetail { CriterionId = Result.CoveringOnCoveringNumber, Kind = ActivityFollowUpKind.Production, Sheet = ActivityFollowUpSheet.Production, SortNumber = 40, Total = totalAverageCriterion.CoveringOnCoveringNumber });
             activityFollowUpGrid.Add(Result.FertilizingCoveringRate, new ActivityFollowUpDetail { CriterionId = Result.FertilizingCoveringRate, Kind = ActivityFollowUpKind.Production, Sheet = ActivityFollowUpSheet.Production, SortNumber = 50, Average = totalAverageCriterion.FertilizingCoveringRate });
             activityFollowUpGrid.Add(Result.AbortionNumber, new ActivityFollowUpDetail { CriterionId = Result.AbortionNumber, Kind = ActivityFollowUpKind.Production, Sheet = ActivityFollowUpSheet.Production, SortNumber = 60, Total = totalAverageCriterion.AbortionNumber });
@@ -607,11 +607,11 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps
             #region Fiche 2 - Mise bas
             activityFollowUpGrid.Add(Result.FarrowingNumber, new ActivityFollowUpDetail { CriterionId = Result.FarrowingNumber, Kind = ActivityFollowUpKind.Farrowing, Sheet = ActivityFollowUpSheet.Farrowing, SortNumber = 10, Total = totalAverageCriterion.FarrowingNumber });
             activityFollowUpGrid.Add(Result.TotalBornNumber, new ActivityFollowUpDetail { CriterionId = Result.TotalBornNumber, Kind = ActivityFollowUpKind.Farrowing, Sheet = ActivityFollowUpSheet.Farrowing, SortNumber = 30, Total = totalAverageCriterion.TotalBornNumber });
-            activityFollowUpGrid.Add(Result.TotalBornByParity, new ActivityFollowUpDetail { CriterionId = Result.TotalBornByParity, Kind = ActivityFollowUpKind.Farrowing, Sheet = ActivityFollowUpSheet.Farrowing, SortNumber = 40, Average = totalAverageCriterion.TotalBornByParity });
+            activityFollowUpGrid.Add(Result.ActivityFollowUpTotalBornPerFarrowing, new ActivityFollowUpDetail { CriterionId = Result.ActivityFollowUpTotalBornPerFarrowing, Kind = ActivityFollowUpKind.Farrowing, Sheet = ActivityFollowUpSheet.Farrowing, SortNumber = 40, Average = totalAverageCriterion.TotalBornByParity });
             activityFollowUpGrid.Add(Result.LiveBornNumber, new ActivityFollowUpDetail { CriterionId = Result.LiveBornNumber, Kind = ActivityFollowUpKind.Farrowing, Sheet = ActivityFollowUpSheet.Farrowing, SortNumber = 50, Total = totalAverageCriterion.LiveBornNumber });
             activityFollowUpGrid.Add(Result.LiveBornByParity, new ActivityFollowUpDetail { CriterionId = Result.LiveBornByParity, Kind = ActivityFollowUpKind.Farrowing, Sheet = ActivityFollowUpSheet.Farrowing, SortNumber = 60, Average = totalAverageCriterion.LiveBornByParity });
             activityFollowUpGrid.Add(Result.StillBornNumber, new ActivityFollowUpDetail { CriterionId = Result.StillBornNumber, Kind = ActivityFollowUpKind.Farrowing, Sheet = ActivityFollowUpSheet.Farrowing, SortNumber = 70, Total = totalAverageCriterion.StillBornNumber });
-            activityFollowUpGrid.Add(Result.StillBornByParity, new ActivityFollowUpDetail { CriterionId = Result.StillBornByParity, Kind = ActivityFollowUpKind.Farrowing, Sheet = ActivityFollowUpSheet.Farrowing, SortNumber = 80, Average = totalAverageCriterion.StillBornByParity });
+            activityFollowUpGrid.Add(Result.ActivityFollowUpStillBornPerFarrowing, new ActivityFollowUpDetail { CriterionId = Result.ActivityFollowUpStillBornPerFarrowing, Kind = ActivityFollowUpKind.Farrowing, Sheet = ActivityFollowUpSheet.Farrowing, SortNumber = 80, Average = totalAverageCriterion.StillBornByParity });
             activityFollowUpGrid.Add(Result.StillBornOnTotalBornRate, new ActivityFollowUpDetail { CriterionId = Result.StillBornOnTotalBornRate, Kind = ActivityFollowUpKind.Farrowing, Sheet = ActivityFollowUpSheet.Farrowing, SortNumber = 90, Average = totalAverageCriterion.StillBornOnTotalBornRate });
             activityFollowUpGrid.Add(Result.MummifiedNumber, new ActivityFollowUpDetail { CriterionId = Result.MummifiedNumber, Kind = ActivityFollowUpKind.Farrowing, Sheet = ActivityFollowUpSheet.Farrowing, SortNumber = 100, Total = totalAverageCriterion.MummifiedNumber });
             activityFollowUpGrid.Add(Result.MummifiedByParity, new ActivityFollowUpDetail { CriterionId = Result.MummifiedByParity, Kind = ActivityFollowUpKind.Farrowing, Sheet = ActivityFollowUpSheet.Farrowing, SortNumber = 110, Average = totalAverageCriterion.MummifiedByParity });
@@ -626,7 +626,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps
             activityFollowUpGrid.Add(Result.ArtificialWeaningNumber, new ActivityFollowUpDetail { CriterionId = Result.ArtificialWeaningNumber, Kind = ActivityFollowUpKind.Weaning, Sheet = ActivityFollowUpSheet.Weaning, SortNumber = 30, Total = totalAverageCriterion.ArtificialWeaningNumber });
             activityFollowUpGrid.Add(Result.TotalWeanedByNumber, new ActivityFollowUpDetail { CriterionId = Result.TotalWeanedByNumber, Kind = ActivityFollowUpKind.Weaning, Sheet = ActivityFollowUpSheet.Weaning, SortNumber = 40, Total = totalAverageCriterion.TotalWeanedByNumber });
             activityFollowUpGrid.Add(Result.TotalWeanedByByParity, new ActivityFollowUpDetail { CriterionId = Result.TotalWeanedByByParity, Kind = ActivityFollowUpKind.Weaning, Sheet = ActivityFollowUpSheet.Weaning, SortNumber = 50, Average = totalAverageCriterion.TotalWeanedByByParity });
-            activityFollowUpGrid.Add(Result.LossRateOnLiveBorn, new ActivityFollowUpDetail { CriterionId = Result.LossRateOnLiveBorn, Kind = ActivityFollowUpKind.Weaning, Sheet = ActivityFollowUpSheet.Weaning, SortNumber = 60, Average = totalAverageCriterion.LossRateOnLiveBorn });
+            activityFollowUpGrid.Add(Result.ActivityFollowUpLossPercentageOnLiveBorn, new ActivityFollowUpDetail { CriterionId = Result.ActivityFollowUpLossPercentageOnLiveBorn, Kind = ActivityFollowUpKind.Weaning, Sheet = ActivityFollowUpSheet.Weaning, SortNumber = 60, Average = totalAverageCriterion.LossRateOnLiveBorn });
             #endregion
 
             #region Fiche 7 - Evolution dynamique du cheptel
