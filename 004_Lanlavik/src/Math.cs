@@ -36,6 +36,14 @@ namespace Lanlavik
                     return System.Math.Round(value, decimals, MidpointRounding.AwayFromZero);
             }
         }
+
+        /// <summary>
+        /// Arrondit une valeur réelle au nombre de décimales donné selon le mode.
+        /// </summary>
+        public static double Round(RoundKind kind, double value, int decimals)
+        {
+            return (double)Round(kind, (decimal)value, decimals);
+        }
         // The functions of System.Math that the framework's callers use through this class.
 
         /// <summary>Pi.</summary>
@@ -64,6 +72,12 @@ namespace Lanlavik
 
         /// <summary>Plus petite des valeurs.</summary>
         public static int Min(params int[] values) { return System.Linq.Enumerable.Min(values); }
+
+        /// <summary>Plus grande des valeurs décimales.</summary>
+        public static decimal Max(params decimal[] values) { return System.Linq.Enumerable.Max(values); }
+
+        /// <summary>Plus petite des valeurs décimales.</summary>
+        public static decimal Min(params decimal[] values) { return System.Linq.Enumerable.Min(values); }
 
         /// <summary>Plus petite des deux valeurs.</summary>
         public static int Min(int value1, int value2) { return System.Math.Min(value1, value2); }

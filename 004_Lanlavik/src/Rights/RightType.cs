@@ -23,5 +23,7 @@ namespace Lanlavik.Rights
         Forbidden = None,
         /// <summary>Every right (callers' name).</summary>
         Allowed = All,
+        RightWriteCode = All,
+        Authorized = All,
     }
 }

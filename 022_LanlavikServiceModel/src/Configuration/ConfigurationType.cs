@@ -20,5 +20,6 @@ namespace Lanlavik.ServiceModel.Configuration
         Distributed = Reseau,
         LocalConfiguration = Local,
         Centralized = Reseau,
+        ServerClient = Local,
     }
 }

@@ -61,6 +61,12 @@ namespace Lanlavik.Porc.Core.Breeding
         /// </summary>
         [EnumValueDescription("", "C", VisibleInLookup = false)]
         ToCopy,
+        Weaning = Nursing,
+        Abortion = Pregnant,
+        ActualHerd = ToCover,
+        OpenSows = ToCover,
+        Gestant = Pregnant,
+        Fostering = Nursing,
     }
 
     /// <summary>
@@ -86,6 +92,7 @@ namespace Lanlavik.Porc.Core.Breeding
         /// </summary>
         [EnumValueDescription("NotCycled", "U")]
         NotCycled,
+        Unknown = None,
     }
 
     /// <summary>
@@ -307,6 +314,9 @@ namespace Lanlavik.Porc.Core.Breeding
         /// </summary>
         [EnumValueDescription("AICenter")]
         AICenter,
+        All = None,
+        FromFarm = Farm,
+        FromAI = AICenter,
     }
 
     /// <summary>
@@ -453,6 +463,74 @@ namespace Lanlavik.Porc.Core.Breeding
         /// </summary>
         [EnumValueDescription("ToInput", "Y", VisibleInLookup=false)]
         ToInput,
+        Desertion = WeaningAdoptif,
+        Cessation = WeaningAdoptif,
+        FemaleAbsorption = CoveringEntry,
+        ConfirmedHeat = CoveringStandard,
+        Weaning = WeaningStandard,
+        /// <summary>
+        /// Evénement en cours de modification
+        /// </summary>
+        [EnumValueDescription("EventForModification", "P", VisibleInLookup = false)]
+        EventFormodification = 18,
+        Null = None,
+        Birth = EntryStandard,
+        Purchase = EntryStandard,
+        SowBreeding = EntryTransfer,
+        ObservedHeat = WeaningStandard,
+        SowWeaning = WeaningAdoptif,
+        DaySavedForPigsFeed = WeaningPartial,
+        SeveranceLact = UltrasonographyNegative,
+        PregnancyConfirmation = UltrasonographyPositive,
+        NegativeReturnAfterCover = UltrasonographyDoubtful,
+        NoParityEvolution = AbortionPremature,
+        Failure = AbortionLate,
+        LostByAdoption = AbortionAdoptive,
+        LeavingByKilling = OutputStandard,
+        LeavingByTransferInBreeding = OutputTransfer,
+        /// <summary>
+        /// Mise-bas sans porcelet
+        /// </summary>
+        [EnumValueDescription("Offspringless", "Q")]
+        Offspringless = 19,
+        /// <summary>
+        /// Mise-bas d'une portée entièrement avortée
+        /// </summary>
+        [EnumValueDescription("TotalAborted", "R")]
+        TotalAborted = 20,
+        NegativeDiagnosis = UltrasonographyNegative,
+        PositiveDiagnosis = UltrasonographyPositive,
+        DoubtfulDiagnosis = UltrasonographyDoubtful,
+        Covering = CoveringStandard,
+        /// <summary>
+        /// Sevrage après avortement
+        /// </summary>
+        [EnumValueDescription("WeaningAbortion", "S")]
+        WeaningAbortion = 21,
+        ExitEmpty = UltrasonographyNegative,
+        ExitPregnant = UltrasonographyPositive,
+        ExitUnknownStatus = UltrasonographyDoubtful,
+        OnUpload = WeaningPartial,
+        SowConsideredNotPregnant = OutputTransfer,
+        EmptyUltrasonography = UltrasonographyNegative,
+        PregnantUltrasonography = UltrasonographyPositive,
+        DoubtfulUltrasonography = UltrasonographyDoubtful,
+        PartialWeaning = WeaningPartial,
+        WeaningSow = WeaningStandard,
+        WeaningAdoptiveSow = WeaningAdoptif,
+        OtherFemaleCulling = OutputStandard,
+        OtherFemaleTransfer = OutputTransfer,
+        /// <summary>
+        /// Mise-bas de fin de session (clôture)
+        /// </summary>
+        [EnumValueDescription("ClosureTerminating", "T")]
+        ClosureTerminating = 22,
+        Gestation = UltrasonographyPositive,
+        NegativeGestation = UltrasonographyNegative,
+        Embryo = UltrasonographyDoubtful,
+        Inside = WeaningPartial,
+        Outside = WeaningStandard,
+        Adoptive = WeaningAdoptif,
     }
 
     /// <summary>
@@ -484,6 +562,13 @@ namespace Lanlavik.Porc.Core.Breeding
         /// </summary>
         [EnumValueDescription("Full", "F")]
         Full,
+        Pregnant = Full,
+        NotPregnant = Empty,
+        PendingDiagnosis = Unknown,
+        Doubtful = Unknown,
+        Undetermined = Unknown,
+        PregnantConfirmed = Full,
+        PregnantNotConfirmed = Unknown,
     }
 
     /// <summary>
@@ -546,6 +631,19 @@ namespace Lanlavik.Porc.Core.Breeding
         /// </summary>
         [EnumValueDescription("SaleAsBreeder", 4)]
         SaleAsBreeder,
+        Unknown = None,
+        /// <summary>
+        /// Inactive
+        /// </summary>
+        [EnumValueDescription("Inactive", 5)]
+        Inactive = 5,
+        /// <summary>
+        /// Essai
+        /// </summary>
+        [EnumValueDescription("Trial", 6)]
+        Trial = 6,
+        Dying = Death,
+        Reform = Euthanasia,
     }
 
     /// <summary>
@@ -676,5 +774,44 @@ namespace Lanlavik.Porc.Core.Breeding
         /// </summary>
         [EnumValueDescription("LastPregnancyEnd", "Y", VisibleInLookup = false)]
         LastPregnancyEnd,
+        InputCovering = Covering,
+        OutputFarrowing = Farrowing,
+        OutputWeaning = Weaning,
+        Unknown = None,
+        FemaleCovering = Covering,
+        /// <summary>
+        /// Saillie naturelle
+        /// </summary>
+        [EnumValueDescription("Mating", "T")]
+        Mating = 14,
+        Cycled = Entry,
+        OtherCover = Covering,
+        Abortion0 = Abortion,
+        Weaning1stCovering = Weaning,
+        OtherEvents = Ultrasonography,
+        Null = None,
+        Cull = Output,
+        MaleFirstCovering = Covering,
+        PregnancyDiagnosis = Ultrasonography,
+        /// <summary>
+        /// Maladie terminale
+        /// </summary>
+        [EnumValueDescription("TerminalDisease", "D")]
+        TerminalDisease = 15,
+        ChangePregnancyState = Output,
+        ReturnInHeat = Heat,
+        WeaningOrOnUpload = Weaning,
+        Fecundation = Covering,
+        Integration = Entry,
+        ServiceLive = Covering,
+        ImplantationEmbryo = EmbryoTransplant,
+        Diagnosis = Ultrasonography,
+        /// <summary>
+        /// Foetus momifiés
+        /// </summary>
+        [EnumValueDescription("MummyFetuses", "F")]
+        MummyFetuses = 16,
+        Confirmation = Ultrasonography,
+        CoveringReturn = Heat,
     }
 }
