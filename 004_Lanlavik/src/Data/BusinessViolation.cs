@@ -28,6 +28,26 @@ namespace Lanlavik.Data
         }
 
         /// <summary>
+        /// Initializes a violation of the entity <paramref name="entityRefKey"/> (or null) on the property
+        /// <paramref name="propertyName"/> (or null).
+        /// </summary>
+        public BusinessViolation(int errorKind, string messageKey, EntityKey entityRefKey, string propertyName, BusinessViolationLevel level, ResourceTypes resourceType, params object[] parameters)
+            : this(errorKind, level, resourceType, messageKey, parameters)
+        {
+            EntityRefKey = entityRefKey;
+            PropertyName = propertyName;
+        }
+
+        /// <summary>
+        /// Initializes a violation whose message is the messages of <paramref name="messageKeys"/>, one per line.
+        /// </summary>
+        public BusinessViolation(int errorKind, string[] messageKeys, EntityKey entityRefKey, string propertyName, BusinessViolationLevel level, ResourceTypes resourceType, params object[] parameters)
+            : this(errorKind, messageKeys.Length > 0 ? messageKeys[0] : null, entityRefKey, propertyName, level, resourceType, parameters)
+        {
+            Message = string.Join(Environment.NewLine, Array.ConvertAll(messageKeys, key => FormatMessage(resourceType, key, Parameters)));
+        }
+
+        /// <summary>
         /// Gets the kind of the violation.
         /// </summary>
         [DataMember]
@@ -67,6 +87,12 @@ namespace Lanlavik.Data
         /// </summary>
         [DataMember]
         public string PropertyName { get; set; }
+
+        /// <summary>
+        /// Gets the key of the entity in violation, or null.
+        /// </summary>
+        [DataMember]
+        public EntityKey EntityRefKey { get; private set; }
 
         /// <summary>
         /// Gets how the violation is shown (visually by default).
