@@ -145,7 +145,7 @@ namespace Lanlavik
             }
             
         }
-        internal static int CountFormattingDigits(string FormatString, char[] formattingChars)
+        internal static int CountFormattingDigits(string FormatString, params char[] formattingChars)
         {
             int n = 0;
             foreach (char s in FormatString.ToCharArray())

@@ -109,7 +109,7 @@ namespace Lanlavik.Windows
 				});
 			// Without a dialog the document prints straight away; with one, only an OK answer
 			// prints.
-			if ((dialog != null && dialog.ShowDialog() == DialogResult.OK) || (dialog == null))
+			if ((dialog != null && dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK) || (dialog == null))
 			{
 				pd.Print();
 			}
