@@ -207,6 +207,10 @@ namespace Lanlavik.Windows.Controls
         Selection = 2,
         User = 3,
         Updating = 4,
+        ByTheSelectionMechanism = Selection,
+        ByAutoComplation = AutoCompletion,
+        ByUpdateSelectedText = Updating,
+        ByUser = User,
     }
 
     [Flags]
