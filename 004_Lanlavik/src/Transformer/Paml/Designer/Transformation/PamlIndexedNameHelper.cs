@@ -51,11 +51,11 @@ namespace Lanlavik.Transformer.Paml.Designer.Transformation
                         // name no longer than the prefix is parsed whole, so "12" yields 12.
                         string indexNameEnd = indexedName.Length > _baseName.Length ? indexedName.Remove(0, _baseName.Length) : indexedName;
                         int index = _nameIndex;
-                        // Raises the counter to the highest numeric suffix seen, so "PamlElement7"
-                        // sets it to 7. A non-numeric suffix leaves it unchanged.
-                        if (int.TryParse(indexNameEnd, out index) && index > _nameIndex)
+                        // Raises the counter past the highest numeric suffix seen, so "PamlElement7"
+                        // sets it to 8 and no generated name repeats it. A non-numeric suffix leaves it unchanged.
+                        if (int.TryParse(indexNameEnd, out index) && index >= _nameIndex)
                         {
-                            _nameIndex = index;
+                            _nameIndex = index + 1;
                         }
                     }
                     else
