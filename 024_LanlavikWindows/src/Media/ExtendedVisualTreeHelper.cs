@@ -107,13 +107,23 @@ namespace Lanlavik.Windows.Media
         /// <summary>
         /// The direct visual children of <paramref name="element"/> (none for an element that is not a visual).
         /// </summary>
-        public static IEnumerable<DependencyObject> GetChildren(DependencyObject element)
+        public static ICollection<DependencyObject> GetChildren(this DependencyObject element)
         {
+            var children = new List<DependencyObject>();
             if (!(element is Visual) && !(element is System.Windows.Media.Media3D.Visual3D))
-                yield break;
+                return children;
             int count = VisualTreeHelper.GetChildrenCount(element);
             for (int i = 0; i < count; i++)
-                yield return VisualTreeHelper.GetChild(element, i);
+                children.Add(VisualTreeHelper.GetChild(element, i));
+            return children;
+        }
+
+        /// <summary>
+        /// The first descendant of <paramref name="element"/> (depth first) of type <typeparamref name="T"/>, or null.
+        /// </summary>
+        public static T FindFirstChild<T>(this DependencyObject element) where T : DependencyObject
+        {
+            return GetChildByType<T>(element);
         }
 
         /// <summary>

@@ -137,6 +137,15 @@ namespace Lanlavik.Transformer.Paml
     public abstract class PamlTemplateBase<TTransformer> : PamlElementTemplateBase<TTransformer>
         where TTransformer : Transformer<TTransformer, XmlNode>
     {
+        /// <summary>
+        /// Prefix of the library's own XAML namespace in the generated XAML ("i:TablePanel").
+        /// </summary>
+        public const string LanlavikPrefix = "i";
+
+        /// <summary>
+        /// The library's own XAML namespace (its XmlnsDefinition).
+        /// </summary>
+        public const string LanlavikNamespace = "http://www.lanlavik.com/windows/presentation";
     }
 
     /// <summary>
