@@ -503,7 +503,7 @@ namespace Lanlavik.Transformer.Paml.Designer.Model
         public DataGridElement()
         {
             Attributes.Add(new StringAttribute("Name") { ParentElementName = "DataGrid" });
-            Attributes.Add(new BoolAttribute("DislayAlternatingRows") { ParentElementName = "DataGrid" });
+            Attributes.Add(new BoolAttribute("DisplayAlternatingRows") { ParentElementName = "DataGrid" });
             Attributes.Add(new BoolAttribute("AutoGenerateColumns") { ParentElementName = "DataGrid" });
             Attributes.Add(new BoolAttribute("CanUserAddRows", true) { ParentElementName = "DataGrid" });
             Attributes.Add(new BoolAttribute("CanUserDeleteRows", true) { ParentElementName = "DataGrid" });
