@@ -201,6 +201,25 @@ namespace Microsoft.Windows.Controls.Ribbon
     {
     }
 
+    /// <summary>Registers the command properties the toolkit's ribbon controls carry as command sources.</summary>
+    internal static class RibbonCommandSource
+    {
+        internal static DependencyProperty RegisterCommand(System.Type owner)
+        {
+            return DependencyProperty.Register("Command", typeof(ICommand), owner, new FrameworkPropertyMetadata(null));
+        }
+
+        internal static DependencyProperty RegisterCommandParameter(System.Type owner)
+        {
+            return DependencyProperty.Register("CommandParameter", typeof(object), owner, new FrameworkPropertyMetadata(null));
+        }
+
+        internal static DependencyProperty RegisterCommandTarget(System.Type owner)
+        {
+            return DependencyProperty.Register("CommandTarget", typeof(IInputElement), owner, new FrameworkPropertyMetadata(null));
+        }
+    }
+
     /// <summary>A control that can stand in a ribbon group.</summary>
     public interface IRibbonControl
     {
@@ -209,6 +228,36 @@ namespace Microsoft.Windows.Controls.Ribbon
     /// <summary>A group of controls on a tab; its controls are kept in step with .NET's items.</summary>
     public class RibbonGroup : System.Windows.Controls.Ribbon.RibbonGroup
     {
+        /// <summary>The command of the control (the toolkit's controls are command sources).</summary>
+        public static readonly DependencyProperty CommandProperty = RibbonCommandSource.RegisterCommand(typeof(RibbonGroup));
+
+        /// <summary>The parameter handed to the command.</summary>
+        public static readonly DependencyProperty CommandParameterProperty = RibbonCommandSource.RegisterCommandParameter(typeof(RibbonGroup));
+
+        /// <summary>The element the command is sent to.</summary>
+        public static readonly DependencyProperty CommandTargetProperty = RibbonCommandSource.RegisterCommandTarget(typeof(RibbonGroup));
+
+        /// <summary>The command of the control.</summary>
+        public ICommand Command
+        {
+            get { return (ICommand)GetValue(CommandProperty); }
+            set { SetValue(CommandProperty, value); }
+        }
+
+        /// <summary>The parameter handed to the command.</summary>
+        public object CommandParameter
+        {
+            get { return GetValue(CommandParameterProperty); }
+            set { SetValue(CommandParameterProperty, value); }
+        }
+
+        /// <summary>The element the command is sent to.</summary>
+        public IInputElement CommandTarget
+        {
+            get { return (IInputElement)GetValue(CommandTargetProperty); }
+            set { SetValue(CommandTargetProperty, value); }
+        }
+
         private readonly ObservableCollection<IRibbonControl> _controls = new ObservableCollection<IRibbonControl>();
 
         /// <summary>A group whose controls are its items.</summary>
@@ -247,6 +296,35 @@ namespace Microsoft.Windows.Controls.Ribbon
     /// <summary>A ribbon button opening a menu (.NET's menu button).</summary>
     public class RibbonDropDownButton : System.Windows.Controls.Ribbon.RibbonMenuButton, IRibbonControl
     {
+        /// <summary>The command of the control (the toolkit's controls are command sources).</summary>
+        public static readonly DependencyProperty CommandProperty = RibbonCommandSource.RegisterCommand(typeof(RibbonDropDownButton));
+
+        /// <summary>The parameter handed to the command.</summary>
+        public static readonly DependencyProperty CommandParameterProperty = RibbonCommandSource.RegisterCommandParameter(typeof(RibbonDropDownButton));
+
+        /// <summary>The element the command is sent to.</summary>
+        public static readonly DependencyProperty CommandTargetProperty = RibbonCommandSource.RegisterCommandTarget(typeof(RibbonDropDownButton));
+
+        /// <summary>The command of the control.</summary>
+        public ICommand Command
+        {
+            get { return (ICommand)GetValue(CommandProperty); }
+            set { SetValue(CommandProperty, value); }
+        }
+
+        /// <summary>The parameter handed to the command.</summary>
+        public object CommandParameter
+        {
+            get { return GetValue(CommandParameterProperty); }
+            set { SetValue(CommandParameterProperty, value); }
+        }
+
+        /// <summary>The element the command is sent to.</summary>
+        public IInputElement CommandTarget
+        {
+            get { return (IInputElement)GetValue(CommandTargetProperty); }
+            set { SetValue(CommandTargetProperty, value); }
+        }
     }
 
     /// <summary>A ribbon split button.</summary>
@@ -257,6 +335,35 @@ namespace Microsoft.Windows.Controls.Ribbon
     /// <summary>A ribbon combo box.</summary>
     public class RibbonComboBox : System.Windows.Controls.Ribbon.RibbonComboBox, IRibbonControl
     {
+        /// <summary>The command of the control (the toolkit's controls are command sources).</summary>
+        public static readonly DependencyProperty CommandProperty = RibbonCommandSource.RegisterCommand(typeof(RibbonComboBox));
+
+        /// <summary>The parameter handed to the command.</summary>
+        public static readonly DependencyProperty CommandParameterProperty = RibbonCommandSource.RegisterCommandParameter(typeof(RibbonComboBox));
+
+        /// <summary>The element the command is sent to.</summary>
+        public static readonly DependencyProperty CommandTargetProperty = RibbonCommandSource.RegisterCommandTarget(typeof(RibbonComboBox));
+
+        /// <summary>The command of the control.</summary>
+        public ICommand Command
+        {
+            get { return (ICommand)GetValue(CommandProperty); }
+            set { SetValue(CommandProperty, value); }
+        }
+
+        /// <summary>The parameter handed to the command.</summary>
+        public object CommandParameter
+        {
+            get { return GetValue(CommandParameterProperty); }
+            set { SetValue(CommandParameterProperty, value); }
+        }
+
+        /// <summary>The element the command is sent to.</summary>
+        public IInputElement CommandTarget
+        {
+            get { return (IInputElement)GetValue(CommandTargetProperty); }
+            set { SetValue(CommandTargetProperty, value); }
+        }
     }
 
     /// <summary>An item of a ribbon combo box (.NET's gallery item).</summary>

@@ -1,6 +1,6 @@
 using System.Windows;
 
-namespace Lanlavik.Windows.Data.Internal 
+namespace Lanlavik.Windows.Data
 {
     /// <summary>
     /// Is use to pass parameters before create the BindinOnUIModule.
