@@ -18,7 +18,7 @@ namespace Lanlavik.Windows.Transformer.Paml.Temp.SchemaToTreeView
         /// <param name="transformer">le transformeur</param>
         /// <param name="nodeBaseName">le nom du niveau parent recherché</param>
         /// <param name="action">L'action a ajouter</param>
-        public static void AddTo(this LanlavikV5.Controls.Linq.Internal.SchemaToActionTransformer transformer, string nodeBaseName, Action action)
+        public static void AddTo(this SchemaToActionTransformer transformer, string nodeBaseName, Action action)
         {
             // The search covers the whole tree, so a group with this name at any depth receives
             // the action. A new group is created only at the top level, and only when no match

@@ -10,12 +10,12 @@ namespace Lanlavik.Windows.Transformer.Paml.Temp.SchemaToTreeView
     /// </summary>
     public class SchemaToActionValueConverter : IValueConverter
     {
-        private LanlavikV5.Controls.Linq.Internal.SchemaToActionConverter  _converter;
+        private SchemaToActionConverter  _converter;
 
         /// <summary>
         /// Retourne le convertisseur utilisé.
         /// </summary>
-        public LanlavikV5.Controls.Linq.Internal.SchemaToActionConverter Converter
+        public SchemaToActionConverter Converter
         {
             // Created on first use and then reused for every conversion made through this
             // instance.
@@ -23,7 +23,7 @@ namespace Lanlavik.Windows.Transformer.Paml.Temp.SchemaToTreeView
             {
                 if (_converter == null)
                 {
-                    _converter = new LanlavikV5.Controls.Linq.Internal.SchemaToActionConverter();
+                    _converter = new SchemaToActionConverter();
                 }
                 return _converter;
             }
