@@ -10,7 +10,7 @@ namespace Lanlavik.Data.Deployment
     /// Description of an update package (setup, patch, parameters...): what it is, for which versions, dates and systems,
     /// and the packages it carries. Its identifier is the container root's.
     /// </summary>
-    [DataContract(IsReference = true)]
+    [DataContract]
     public class SetupDescription : ContainerRootDescription
     {
         [DataMember]
