@@ -3,7 +3,7 @@ using System.Reflection;
 using System.Windows.Input;
 using Lanlavik.Reflection;
 
-namespace Lanlavik.Windows.Input.InternalHelper
+namespace Lanlavik.Windows.Input
 {
     internal class HandlerSinkHelper
     {
