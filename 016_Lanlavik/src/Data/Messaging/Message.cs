@@ -7,7 +7,7 @@ namespace Lanlavik.Data.Messaging
     /// Message à envoyer : objet, contenu texte et/ou HTML, expéditeur, destinataires et pièces jointes.
     /// </summary>
     [DataContract]
-    public class Message
+    public class Message : TextOrHtmlContentElement
     {
         private ReceiverCollection _to = new ReceiverCollection();
         private ReceiverCollection _carbonCopy = new ReceiverCollection();
@@ -16,12 +16,6 @@ namespace Lanlavik.Data.Messaging
 
         [DataMember]
         public string Title { get; set; }
-
-        [DataMember]
-        public string ContentText { get; set; }
-
-        [DataMember]
-        public string ContentHtml { get; set; }
 
         [DataMember]
         public Sender Sender { get; set; }

@@ -5,7 +5,8 @@ namespace Lanlavik.Data.Messaging
     /// <summary>
     /// Signature de message.
     /// </summary>
-    public class MessageSignature
+    [System.Runtime.Serialization.DataContract]
+    public class MessageSignature : TextOrHtmlContentElement
     {
     }
 }

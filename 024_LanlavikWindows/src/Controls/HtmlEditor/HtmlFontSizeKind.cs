@@ -4,6 +4,8 @@ using Lanlavik.Data;
 
 namespace Lanlavik.Windows.Controls.HtmlEditor
 {
+    using ResourcesSource = Lanlavik.Resources.ResourcesSource;
+
 	/// <summary>
 	/// Enum used to display a particular font size in the Html Editor
 	/// </summary>
