@@ -32,7 +32,6 @@ namespace Lanlavik.Windows.Transformer.Paml
         {
             PamlHelper.WriteStartElement<ExtendedDataGridLookupColumn>(Transformer, "i");
             this.WriteColumnProperties(parentNode, valueNode);
-            PamlHelper.WriteProperty(Transformer, Lookup.SelectionModeProperty.Name, LookupSelectionMode.Extended.ToString());
             PamlHelper.WriteValueProperty(Transformer, new ValuePropertyName("Binding"), valueNode);
             this.WriteInputColumnProperties(node, parentNode);
             PamlHelper.WriteEndElement(Transformer);
