@@ -45,7 +45,7 @@ namespace Lanlavik.Windows.Transformer.Paml.Designer {
 		/// <param name="baseType">Le type dont les autres types sont recherchés.</param>
 		/// <param name="typesList">La liste des types à filtrer.</param>
 		/// <returns>La liste des types assignables au type passé en argument.</returns>
-		internal static IEnumerable<Type> GetDerivedTypes(Type baseType, IEnumerable<Type> typesList) {
+		internal static IEnumerable<Type> GetDerivedTypes(this Type baseType, IEnumerable<Type> typesList) {
 			List<Type> foundTypes = new List<Type>();
 			foreach (Type currentType in typesList) {
 				List<string> ancestorByNames = GetAncestorsBaseNames(currentType);
