@@ -20,7 +20,7 @@ namespace Lanlavik.Windows.Input
 	/// </summary>
 	[DefaultProperty(nameof(Tabs))]
 	[ContentProperty(nameof(Tabs))]
-	public class ToolBarRootAction : ToolBarActionBase
+	public partial class ToolBarRootAction : ToolBarActionBase
 	{
 		internal static readonly DependencyProperty RibbonProperty = DependencyProperty.Register(nameof(Ribbon), typeof(ExtendedRibbon), typeof(ToolBarRootAction), new UIPropertyMetadata(null));
 		internal static readonly DependencyProperty MinimizedRibbonProperty = DependencyProperty.Register(nameof(MinimizedRibbon), typeof(RibbonQuickAccessToolBar), typeof(ToolBarRootAction), new UIPropertyMetadata(null));
