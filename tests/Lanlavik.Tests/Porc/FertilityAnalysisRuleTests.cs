@@ -143,5 +143,25 @@ namespace Lanlavik.Tests.Porc
 
             Assert.Equal(expected.Split(' ').Select(name => (int)typeof(BusinessErrorKindsCore.FertilityAnalysis).GetField(name).GetValue(null)), result.AllErrors().Select(item => item.ErrorKind));
         }
+
+        // A covering is counted in the period that holds its date: two weeks, two 10-day periods or two days ending on
+        // Sunday 30 June.
+        [Theory]
+        [InlineData(FertilityAnalysisPeriodDuration.Weeks, null, "2024-06-18", "2024-06-17")]
+        [InlineData(FertilityAnalysisPeriodDuration.Weeks, null, "2024-06-22", "2024-06-17")]
+        [InlineData(FertilityAnalysisPeriodDuration.Customized, 10, "2024-06-19", "2024-06-11")]
+        [InlineData(FertilityAnalysisPeriodDuration.Days, null, "2024-06-29", "2024-06-29")]
+        public void CoveringCountedInThePeriodHoldingItsDate(FertilityAnalysisPeriodDuration duration, int? days, string coveringDate, string periodStart)
+        {
+            var filter = Filter();
+            filter.PeriodDuration = duration;
+            filter.CustomizedPeriodDuration = days;
+            filter.PeriodNumber = 2;
+
+            var loaded = FertilityAnalysisRule.CalculationSowFertilityAnalysisCriteriaCounters(new DateTime(2024, 7, 1), Sow(1, BreedingEventKind.Covering, BreedingEventNature.CoveringStandard, coveringDate).ToList(),
+                null, new Dictionary<Guid, RemarkValues>(), null, filter, null, new PreferenceLimit(), true, false, false, null);
+
+            Assert.Equal(DateTime.Parse(periodStart), loaded.FertilityAnalysisSemiElaboratedCriteria.Single(item => item.CoveringNumber == 1).CoveringStartDate);
+        }
     }
 }

@@ -40,7 +40,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.FertilityAnalyses {
     /// </summary>
     [EnumValueDescription("Customized", "C")]
     Customized = 5,
-    Day = Days,
+    Day = Customized,
     DayPeriod = Days,
     Week = Weeks,
     WeekPeriod = Weeks,
@@ -51,20 +51,16 @@ namespace Lanlavik.Porc.Core.Breeding.Results.FertilityAnalyses {
     Year = Years,
     YearPeriod = Years,
     Personalized = Customized,
-    /// <summary>
-    /// Aucune période : période du lot.
-    /// </summary>
-    [EnumValueDescription("None", "N", VisibleInLookup = false)]
-    None = 6,
+    None = Days,
     /// <summary>
     /// Semaines de campagne (se terminant à la date du dernier sevrage).
     /// </summary>
     [EnumValueDescription("WeeklyCampaign", "A", VisibleInLookup = false)]
-    WeeklyCampaign = 7,
+    WeeklyCampaign = 6,
     /// <summary>
     /// Semaines calendaires.
     /// </summary>
     [EnumValueDescription("WeeklyGrid", "G", VisibleInLookup = false)]
-    WeeklyGrid = 8,
+    WeeklyGrid = 7,
   }
 }

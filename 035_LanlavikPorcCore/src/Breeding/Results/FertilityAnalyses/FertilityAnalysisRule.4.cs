@@ -67,13 +67,13 @@ namespace Lanlavik.Porc.Core.Breeding.Results.FertilityAnalyses
         /// <param name="dayNumber">
         /// Indicates the length of a day period (whatever period mode afterward). This value is used to search for the start date of specified period.
         /// Period starting date =
-        /// analysisEndDate + (-1 x Arrondi( (analysisEndDate - eventDate in days - 1) / (this.DayNumber), 0 ) x this.DayNumber.
-        /// That is to say starting date = endDate - (-1 x Arrondi( diffDays / dayNumber, 0 ) x dayNumber). When we have counted dayNumber days from the specified startDate 
+        /// analysisEndDate + (-1 x Arrondi.Sup( (analysisEndDate - eventDate in days - 1) / (this.DayNumber), 0 ) x this.DayNumber.
+        /// That is to say starting date = endDate - (-1 x Arrondi.Sup( diffDays / dayNumber, 0 ) x dayNumber). When we have counted dayNumber days from the specified startDate 
         /// we fall within the range of the specified endDate. Length calcul examples :  
         /// Denoting : T = period duration (7 days), A = eventDate, a = analysisEndDate, D=dayNumber (number of days before analysis date) :
-        /// T *ROUND(Diff(a-A)/T, 0) => 7 * 7 / 7. The difference between our event date start date is 49 therefore we will have a period beginning 7 weeks before a. 
-        /// Now T * ROUND(Diff(a-A)/T, 0) => 7 * 8 / 7. The difference here is days is 50 therefore we will have a period beginning 8 weeks before a.
-        /// Now T * ROUND(Diff(a-A)/T, 0) => 7 * 5/7. The difference here is days is 40 therefore we will have a period beginning 6 weeks before a.
+        /// T *ROUNDUP(Diff(a-A)/T, 0) => 7 * 7 / 7. The difference between our event date start date is 49 therefore we will have a period beginning 7 weeks before a. 
+        /// Now T * ROUNDUP(Diff(a-A)/T, 0) => 7 * 8 / 7. The difference here is days is 50 therefore we will have a period beginning 8 weeks before a.
+        /// Now T * ROUNDUP(Diff(a-A)/T, 0) => 7 * 5/7. The difference here is days is 40 therefore we will have a period beginning 6 weeks before a.
         /// The same goes for D youc an define day period.
         /// </param>
         /// <param name="analysisEndDate">The end date of the analysis.</param>
@@ -99,10 +99,11 @@ namespace Lanlavik.Porc.Core.Breeding.Results.FertilityAnalyses
                 case FertilityAnalysisPeriodDuration.Week:
                     startDate = analysisEndDate.AddDays(-6);
                     // The week period is the 7-day window ending at analysisEndDate, shifted back
-                    // by whole weeks to the one nearest the event. Example: end date on day 56,
-                    // window starts day 50; an event on day 10 gives 40/7 ≈ 5.71, rounded to 6, so
-                    // the start is day 50 - 42 = day 8.
-                    return startDate.AddDays(-1 * (Math.Round(Math.RoundKind.Near, (startDate - eventDate).Days / 7.0, 0) * 7));
+                    // by whole weeks to the one holding the event. Example: end date on day 56,
+                    // window starts day 50; an event on day 10 gives 40/7 ≈ 5.71, rounded up to 6,
+                    // so the start is day 50 - 42 = day 8; an event on day 47 gives 3/7, rounded
+                    // up to 1, so the start is day 43.
+                    return startDate.AddDays(-1 * (Math.Ceiling((startDate - eventDate).Days / 7.0) * 7));
 
                 case FertilityAnalysisPeriodDuration.Month:
                     // Month, trimester and year periods are calendar-aligned and ignore
@@ -139,11 +140,11 @@ namespace Lanlavik.Porc.Core.Breeding.Results.FertilityAnalyses
                     // The first window of dayNumber days ends on analysisEndDate inclusive, hence
                     // the +1.
                     startDate = analysisEndDate.AddDays(-dayNumber.Value + 1);
-                    // Rounding to the nearest multiple, rather than truncating, keeps every start
-                    // date on the same dayNumber grid anchored at the analysis end. Example:
+                    // Rounding up to whole windows keeps every start date on the same dayNumber
+                    // grid anchored at the analysis end, on the window holding the event. Example:
                     // dayNumber 10, end day 100, window starts day 91; an event on day 64 gives
-                    // 27/10 = 2.7, rounded to 3, so the start is day 61.
-                    return startDate.AddDays(-1 * (Math.Round(Math.RoundKind.Near, (((double)(startDate - eventDate).Days) / ((double)dayNumber.Value)), 0) * dayNumber.Value));
+                    // 27/10 = 2.7, rounded up to 3, so the start is day 61.
+                    return startDate.AddDays(-1 * (Math.Ceiling(((double)(startDate - eventDate).Days) / ((double)dayNumber.Value)) * dayNumber.Value));
             }
         }
 
