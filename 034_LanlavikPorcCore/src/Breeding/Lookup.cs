@@ -813,5 +813,6 @@ namespace Lanlavik.Porc.Core.Breeding
         MummyFetuses = 16,
         Confirmation = Ultrasonography,
         CoveringReturn = Heat,
+        EndOfCovering = Covering,
     }
 }
