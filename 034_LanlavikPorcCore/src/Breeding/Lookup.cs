@@ -470,6 +470,20 @@ namespace Lanlavik.Porc.Core.Breeding
         /// </summary>
         [EnumValueDescription("EventForModification", "P", VisibleInLookup = false)]
         EventFormodification = 18,
+        NegativeDiagnosis = UltrasonographyNegative,
+        PositiveDiagnosis = UltrasonographyPositive,
+        DoubtfulDiagnosis = UltrasonographyDoubtful,
+        Covering = CoveringStandard,
+        /// <summary>
+        /// Sevrage après avortement
+        /// </summary>
+        [EnumValueDescription("WeaningAbortion", "Q")]
+        WeaningAbortion = 19,
+        ExitEmpty = UltrasonographyNegative,
+        ExitPregnant = UltrasonographyPositive,
+        ExitUnknownStatus = UltrasonographyDoubtful,
+        OnUpload = WeaningPartial,
+        SowConsideredNotPregnant = OutputTransfer,
         Null = None,
         Birth = EntryStandard,
         Purchase = EntryStandard,
@@ -488,13 +502,13 @@ namespace Lanlavik.Porc.Core.Breeding
         /// <summary>
         /// Mise-bas sans porcelet
         /// </summary>
-        [EnumValueDescription("Offspringless", "Q")]
-        Offspringless = 19,
+        [EnumValueDescription("Offspringless", "R")]
+        Offspringless = 20,
         /// <summary>
         /// Mise-bas d'une portée entièrement avortée
         /// </summary>
-        [EnumValueDescription("TotalAborted", "R")]
-        TotalAborted = 20,
+        [EnumValueDescription("TotalAborted", "S")]
+        TotalAborted = 21,
     }
 
     /// <summary>
@@ -526,6 +540,10 @@ namespace Lanlavik.Porc.Core.Breeding
         /// </summary>
         [EnumValueDescription("Full", "F")]
         Full,
+        Pregnant = Full,
+        NotPregnant = Empty,
+        PendingDiagnosis = Unknown,
+        Doubtful = Unknown,
     }
 
     /// <summary>
@@ -739,6 +757,15 @@ namespace Lanlavik.Porc.Core.Breeding
         /// </summary>
         [EnumValueDescription("Mating", "T")]
         Mating = 14,
+        PregnancyDiagnosis = Ultrasonography,
+        /// <summary>
+        /// Maladie terminale
+        /// </summary>
+        [EnumValueDescription("TerminalDisease", "D")]
+        TerminalDisease = 15,
+        ChangePregnancyState = Output,
+        ReturnInHeat = Heat,
+        WeaningOrOnUpload = Weaning,
         Cycled = Entry,
         OtherCover = Covering,
         Abortion0 = Abortion,
