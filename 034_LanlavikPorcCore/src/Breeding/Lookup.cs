@@ -24,6 +24,8 @@ namespace Lanlavik.Porc.Core.Breeding
         /// </summary>
         [EnumValueDescription("Male", "M")]
         Male,
+        Sow = Female,
+        Boar = Male,
     }
 
     /// <summary>
@@ -509,6 +511,10 @@ namespace Lanlavik.Porc.Core.Breeding
         /// </summary>
         [EnumValueDescription("TotalAborted", "S")]
         TotalAborted = 21,
+        PartialWeaning = WeaningPartial,
+        PositiveUltrasonography = UltrasonographyPositive,
+        UncertainUltrasonography = UltrasonographyDoubtful,
+        PigTransfer = EntryTransfer,
     }
 
     /// <summary>
@@ -774,5 +780,8 @@ namespace Lanlavik.Porc.Core.Breeding
         Null = None,
         Cull = Output,
         MaleFirstCovering = Covering,
+        BirthOrAbortion = Farrowing,
+        PigOutput = Output,
+        BirthEntry = Entry,
     }
 }

@@ -30,7 +30,9 @@ namespace Lanlavik.Porc.Core.Thirds
     /// Salarié
     /// </summary>
     [Lanlavik.Data.EnumValueDescription("Labour", 3)]
-    Labour = 3
+    Labour = 3,
+    IsPerson = Operator,
+    IsLegalEntity = Company,
 
     #endregion Enum values
   }

@@ -20,7 +20,7 @@ namespace Lanlavik.Porc.Core.Thirds
     /// </para>
     /// </param>
     /// <returns>CountryCode</returns>
-    public static CountryCode GetCountryCode(string countryCodeISO)
+    public static CountryCode GetCountryCode(this string countryCodeISO)
     {
       CountryCode result = CountryCode.Unknown;
       // Enum.TryParse also accepts numeric strings such as "250", so the first character must be a

@@ -40,5 +40,8 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
     FarrowingDate = FarrowingBatchSchedule,
     Undefined = None,
     NoBatchesManagement = None,
+    Free = WeanedBatchSchedule,
+    Segmented = FarrowingBatchSchedule,
+    Scheduled = CoveringBatchSchedule,
   }
 }
