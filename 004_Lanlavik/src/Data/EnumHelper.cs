@@ -168,6 +168,7 @@ namespace Lanlavik.Data
         {
             private readonly Dictionary<object, EnumValueDescriptionAttribute> _attributes = new Dictionary<object, EnumValueDescriptionAttribute>();
             private readonly List<object> _values = new List<object>();
+            private readonly Dictionary<object, string> _names = new Dictionary<object, string>();
 
             internal EnumInfo(Type enumType)
             {
@@ -177,6 +178,11 @@ namespace Lanlavik.Data
                 {
                     object value = field.GetValue(null);
                     _values.Add(value);
+                    // An alias member (declared after the member it names again) keeps the first name, which ToString may not give.
+                    if (!_names.ContainsKey(value))
+                    {
+                        _names.Add(value, field.Name);
+                    }
                     var attribute = (EnumValueDescriptionAttribute)Attribute.GetCustomAttribute(field, typeof(EnumValueDescriptionAttribute));
                     if (attribute != null && !_attributes.ContainsKey(value))
                     {
@@ -194,10 +200,16 @@ namespace Lanlavik.Data
                 return attribute;
             }
 
+            private string GetName(object value)
+            {
+                string name;
+                return _names.TryGetValue(value, out name) ? name : value.ToString();
+            }
+
             internal string GetDataValue(object value)
             {
                 EnumValueDescriptionAttribute attribute = GetAttribute(value);
-                return attribute != null && attribute.DataValue != null ? attribute.DataValue : value.ToString();
+                return attribute != null && attribute.DataValue != null ? attribute.DataValue : GetName(value);
             }
 
             internal int GetNumericValue(object value)
@@ -211,7 +223,7 @@ namespace Lanlavik.Data
             internal string GetResourceId(object value)
             {
                 EnumValueDescriptionAttribute attribute = GetAttribute(value);
-                string id = attribute != null && attribute.ResourceId != null ? attribute.ResourceId : value.ToString();
+                string id = attribute != null && attribute.ResourceId != null ? attribute.ResourceId : GetName(value);
                 return string.IsNullOrEmpty(ResourceContext) ? id : ResourceContext + "." + id;
             }
 

@@ -24,8 +24,6 @@ namespace Lanlavik.Porc.Core.Breeding
         /// </summary>
         [EnumValueDescription("Male", "M")]
         Male,
-        Sow = Female,
-        Boar = Male,
     }
 
     /// <summary>

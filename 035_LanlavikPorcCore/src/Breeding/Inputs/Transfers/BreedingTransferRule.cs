@@ -123,7 +123,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Transfers
             {
                 // Only the sow message names the kind of the last event. The boar message also
                 // covers any other sex value.
-                if (sex == Porc.Core.Breeding.Sex.Sow)
+                if (sex == Porc.Core.Breeding.Sex.Female)
                 {
                     result.AddError(BusinessErrorKindsCore.Transfer.TransferDateInvalid, "Core.Breeding.Inputs.Transfers.InputBreedingTransferForm.SowTransferDateInvalid", lastEventKind.GetResourceString(), lastEventDate);
                 }
@@ -183,12 +183,12 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Transfers
                 // Only the limits for the animal's sex are passed on. When the sex is unknown or
                 // null, both sow and boar limits go to GetMiniMaxiWeight, which resolves them into
                 // one range.
-                if (sex == Porc.Core.Breeding.Sex.Sow)
+                if (sex == Porc.Core.Breeding.Sex.Female)
                 {
                     BreedingOutputRule.GetMiniMaxiWeight(sowWeightMin, sowWeightMax, null, null, out min, out max);
                     
                 }
-                else if (sex == Breeding.Sex.Boar)
+                else if (sex == Breeding.Sex.Male)
                 {
                     BreedingOutputRule.GetMiniMaxiWeight(null, null, boarWeightMin, boarWeightMax, out min, out max);
                 }
