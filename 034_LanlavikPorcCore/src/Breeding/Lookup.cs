@@ -64,6 +64,9 @@ namespace Lanlavik.Porc.Core.Breeding
         Weaning = Nursing,
         Abortion = Pregnant,
         ActualHerd = ToCover,
+        OpenSows = ToCover,
+        Gestant = Pregnant,
+        Fostering = Nursing,
     }
 
     /// <summary>
@@ -470,20 +473,6 @@ namespace Lanlavik.Porc.Core.Breeding
         /// </summary>
         [EnumValueDescription("EventForModification", "P", VisibleInLookup = false)]
         EventFormodification = 18,
-        NegativeDiagnosis = UltrasonographyNegative,
-        PositiveDiagnosis = UltrasonographyPositive,
-        DoubtfulDiagnosis = UltrasonographyDoubtful,
-        Covering = CoveringStandard,
-        /// <summary>
-        /// Sevrage après avortement
-        /// </summary>
-        [EnumValueDescription("WeaningAbortion", "Q")]
-        WeaningAbortion = 19,
-        ExitEmpty = UltrasonographyNegative,
-        ExitPregnant = UltrasonographyPositive,
-        ExitUnknownStatus = UltrasonographyDoubtful,
-        OnUpload = WeaningPartial,
-        SowConsideredNotPregnant = OutputTransfer,
         Null = None,
         Birth = EntryStandard,
         Purchase = EntryStandard,
@@ -502,14 +491,46 @@ namespace Lanlavik.Porc.Core.Breeding
         /// <summary>
         /// Mise-bas sans porcelet
         /// </summary>
-        [EnumValueDescription("Offspringless", "R")]
-        Offspringless = 20,
+        [EnumValueDescription("Offspringless", "Q")]
+        Offspringless = 19,
         /// <summary>
         /// Mise-bas d'une portée entièrement avortée
         /// </summary>
-        [EnumValueDescription("TotalAborted", "S")]
-        TotalAborted = 21,
+        [EnumValueDescription("TotalAborted", "R")]
+        TotalAborted = 20,
+        NegativeDiagnosis = UltrasonographyNegative,
+        PositiveDiagnosis = UltrasonographyPositive,
+        DoubtfulDiagnosis = UltrasonographyDoubtful,
+        Covering = CoveringStandard,
+        /// <summary>
+        /// Sevrage après avortement
+        /// </summary>
+        [EnumValueDescription("WeaningAbortion", "S")]
+        WeaningAbortion = 21,
+        ExitEmpty = UltrasonographyNegative,
+        ExitPregnant = UltrasonographyPositive,
+        ExitUnknownStatus = UltrasonographyDoubtful,
+        OnUpload = WeaningPartial,
+        SowConsideredNotPregnant = OutputTransfer,
+        EmptyUltrasonography = UltrasonographyNegative,
+        PregnantUltrasonography = UltrasonographyPositive,
+        DoubtfulUltrasonography = UltrasonographyDoubtful,
         PartialWeaning = WeaningPartial,
+        WeaningSow = WeaningStandard,
+        WeaningAdoptiveSow = WeaningAdoptif,
+        OtherFemaleCulling = OutputStandard,
+        OtherFemaleTransfer = OutputTransfer,
+        /// <summary>
+        /// Mise-bas de fin de session (clôture)
+        /// </summary>
+        [EnumValueDescription("ClosureTerminating", "T")]
+        ClosureTerminating = 22,
+        Gestation = UltrasonographyPositive,
+        NegativeGestation = UltrasonographyNegative,
+        Embryo = UltrasonographyDoubtful,
+        Inside = WeaningPartial,
+        Outside = WeaningStandard,
+        Adoptive = WeaningAdoptif,
         PositiveUltrasonography = UltrasonographyPositive,
         UncertainUltrasonography = UltrasonographyDoubtful,
         PigTransfer = EntryTransfer,
@@ -548,6 +569,9 @@ namespace Lanlavik.Porc.Core.Breeding
         NotPregnant = Empty,
         PendingDiagnosis = Unknown,
         Doubtful = Unknown,
+        Undetermined = Unknown,
+        PregnantConfirmed = Full,
+        PregnantNotConfirmed = Unknown,
     }
 
     /// <summary>
@@ -621,6 +645,8 @@ namespace Lanlavik.Porc.Core.Breeding
         /// </summary>
         [EnumValueDescription("Trial", 6)]
         Trial = 6,
+        Dying = Death,
+        Reform = Euthanasia,
     }
 
     /// <summary>
@@ -761,6 +787,14 @@ namespace Lanlavik.Porc.Core.Breeding
         /// </summary>
         [EnumValueDescription("Mating", "T")]
         Mating = 14,
+        Cycled = Entry,
+        OtherCover = Covering,
+        Abortion0 = Abortion,
+        Weaning1stCovering = Weaning,
+        OtherEvents = Ultrasonography,
+        Null = None,
+        Cull = Output,
+        MaleFirstCovering = Covering,
         PregnancyDiagnosis = Ultrasonography,
         /// <summary>
         /// Maladie terminale
@@ -770,14 +804,18 @@ namespace Lanlavik.Porc.Core.Breeding
         ChangePregnancyState = Output,
         ReturnInHeat = Heat,
         WeaningOrOnUpload = Weaning,
-        Cycled = Entry,
-        OtherCover = Covering,
-        Abortion0 = Abortion,
-        Weaning1stCovering = Weaning,
-        OtherEvents = Ultrasonography,
-        Null = None,
-        Cull = Output,
-        MaleFirstCovering = Covering,
+        Fecundation = Covering,
+        Integration = Entry,
+        ServiceLive = Covering,
+        ImplantationEmbryo = EmbryoTransplant,
+        Diagnosis = Ultrasonography,
+        /// <summary>
+        /// Foetus momifiés
+        /// </summary>
+        [EnumValueDescription("MummyFetuses", "F")]
+        MummyFetuses = 16,
+        Confirmation = Ultrasonography,
+        CoveringReturn = Heat,
         BirthOrAbortion = Farrowing,
         PigOutput = Output,
         BirthEntry = Entry,
