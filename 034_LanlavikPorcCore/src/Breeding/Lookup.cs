@@ -534,6 +534,10 @@ namespace Lanlavik.Porc.Core.Breeding
         PositiveUltrasonography = UltrasonographyPositive,
         UncertainUltrasonography = UltrasonographyDoubtful,
         PigTransfer = EntryTransfer,
+        Output4 = EntryTransfer,
+        Nursing = WeaningPartial,
+        Positive = UltrasonographyPositive,
+        Negative = UltrasonographyNegative,
     }
 
     /// <summary>
@@ -572,6 +576,9 @@ namespace Lanlavik.Porc.Core.Breeding
         Undetermined = Unknown,
         PregnantConfirmed = Full,
         PregnantNotConfirmed = Unknown,
+        AwaitingVerif = Unknown,
+        Gestating = Full,
+        Open = Empty,
     }
 
     /// <summary>
@@ -647,6 +654,15 @@ namespace Lanlavik.Porc.Core.Breeding
         Trial = 6,
         Dying = Death,
         Reform = Euthanasia,
+        Unknow = None,
+        SoldSow = Sale,
+        SoldForBreeding = SaleAsBreeder,
+        Dead = Death,
+        /// <summary>
+        /// Réforme programmée
+        /// </summary>
+        [EnumValueDescription("ScheduledCulling", 7)]
+        SceduledCulling = 7,
     }
 
     /// <summary>
@@ -819,5 +835,12 @@ namespace Lanlavik.Porc.Core.Breeding
         BirthOrAbortion = Farrowing,
         PigOutput = Output,
         BirthEntry = Entry,
+        Gestation = Covering,
+        Pregnancy = Ultrasonography,
+        /// <summary>
+        /// Stérilité
+        /// </summary>
+        [EnumValueDescription("Sterility", "B")]
+        Sterility = 17,
     }
 }

@@ -22,5 +22,9 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
     /// </summary>
     [EnumValueDescription("Carcase", "C")]
     Carcase,
+    [EnumValueDescription("Negotiated", "N")]
+    Negotiated,
+    [EnumValueDescription("Unknown", "U", VisibleInLookup = false)]
+    Unknow,
   }
 }

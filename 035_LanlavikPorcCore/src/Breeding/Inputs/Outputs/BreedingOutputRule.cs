@@ -99,7 +99,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
 								result.AddError(BusinessErrorKindsCore.OutputDateInvalid, "Core.Breeding.Inputs.Outputs.Errors.OuputDateGreaterThanTransfertDate",
 										breeder.EntryDate);
 						}
-						else if (breeder.Sex == Sex.Sow)
+						else if (breeder.Sex == Sex.Female)
 						{
 								// For sows, no recorded event may fall on a later day than the
 								// exit. LastEventKind must have a value whenever LastEventDate
@@ -262,7 +262,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
 						BusinessResult result = new BusinessResult();
 
 						// Any other sex value passes without an error.
-						if ((sex == Sex.Sow && !isUsedForSow) || (sex == Sex.Boar && !isUsedForBoar))
+						if ((sex == Sex.Female && !isUsedForSow) || (sex == Sex.Male && !isUsedForBoar))
 						{
 								result.AddError(BusinessErrorKindsCore.CullingCauseSexInvalid, "//Core.Breeding.Inputs.Outputs.Errors.CullingCauseSexInvalid", new object[0]);
 						}
@@ -284,11 +284,11 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
 						// weight then exceeds the maximum.
 						int minWeight = 0, maxWeight = 0;
 
-								if (sex == Sex.Sow)
+								if (sex == Sex.Female)
 							{
 							GetMiniMaxiWeight (cullSowWeightMin, cullSowWeightMax, null, null, out minWeight, out maxWeight);
 						}
-						else if (sex == Sex.Boar)
+						else if (sex == Sex.Male)
 						{
 							GetMiniMaxiWeight (null, null, cullBoarWeightMin, cullBoarWeightMax, out minWeight, out maxWeight);
 						}
@@ -437,7 +437,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
 						PregnancyState? pregnancyState = null;
 						// A sow with no qualifying event is awaiting verification. A boar keeps
 						// null unless an event below matches.
-						if (sex == Sex.Sow)
+						if (sex == Sex.Female)
 								pregnancyState = PregnancyState.AwaitingVerif;
 
 						if (kind != null && nature != null)
