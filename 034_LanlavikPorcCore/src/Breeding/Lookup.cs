@@ -538,6 +538,17 @@ namespace Lanlavik.Porc.Core.Breeding
         Nursing = WeaningPartial,
         Positive = UltrasonographyPositive,
         Negative = UltrasonographyNegative,
+        CheckedPossible = UltrasonographyDoubtful,
+        /// <summary>
+        /// Elimination
+        /// </summary>
+        [EnumValueDescription("Elimination", "U")]
+        Elimination = 23,
+        /// <summary>
+        /// Autre
+        /// </summary>
+        [EnumValueDescription("Other", "V")]
+        Other = 24,
     }
 
     /// <summary>
@@ -842,5 +853,12 @@ namespace Lanlavik.Porc.Core.Breeding
         /// </summary>
         [EnumValueDescription("Sterility", "B")]
         Sterility = 17,
+        Breeding = Ultrasonography,
+        Return = Heat,
+        /// <summary>
+        /// Eviction
+        /// </summary>
+        [EnumValueDescription("Eviction", "H")]
+        Eviction = 18,
     }
 }

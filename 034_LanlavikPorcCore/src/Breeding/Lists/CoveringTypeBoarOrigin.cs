@@ -52,6 +52,12 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
     Farrow = NaturalInsemination,
     Rearing = AIFromFarm,
     Other = Others,
-    NotSet = None,    
+    NotSet = None,
+    IndoorUnit = AIFromFarm,
+    Spoteane = NaturalInsemination,
+    NuclearCenter = DeepFrozenSemen,
+    Production = AIFromCenter,
+    DiscBoar = Others,
+    Unknown = None,    
   }
 }
