@@ -531,6 +531,24 @@ namespace Lanlavik.Porc.Core.Breeding
         Inside = WeaningPartial,
         Outside = WeaningStandard,
         Adoptive = WeaningAdoptif,
+        PositiveUltrasonography = UltrasonographyPositive,
+        UncertainUltrasonography = UltrasonographyDoubtful,
+        PigTransfer = EntryTransfer,
+        Output4 = EntryTransfer,
+        Nursing = WeaningPartial,
+        Positive = UltrasonographyPositive,
+        Negative = UltrasonographyNegative,
+        CheckedPossible = UltrasonographyDoubtful,
+        /// <summary>
+        /// Elimination
+        /// </summary>
+        [EnumValueDescription("Elimination", "U")]
+        Elimination = 23,
+        /// <summary>
+        /// Autre
+        /// </summary>
+        [EnumValueDescription("Other", "V")]
+        Other = 24,
     }
 
     /// <summary>
@@ -569,6 +587,9 @@ namespace Lanlavik.Porc.Core.Breeding
         Undetermined = Unknown,
         PregnantConfirmed = Full,
         PregnantNotConfirmed = Unknown,
+        AwaitingVerif = Unknown,
+        Gestating = Full,
+        Open = Empty,
     }
 
     /// <summary>
@@ -644,6 +665,15 @@ namespace Lanlavik.Porc.Core.Breeding
         Trial = 6,
         Dying = Death,
         Reform = Euthanasia,
+        Unknow = None,
+        SoldSow = Sale,
+        SoldForBreeding = SaleAsBreeder,
+        Dead = Death,
+        /// <summary>
+        /// Réforme programmée
+        /// </summary>
+        [EnumValueDescription("ScheduledCulling", 7)]
+        SceduledCulling = 7,
     }
 
     /// <summary>
@@ -813,6 +843,23 @@ namespace Lanlavik.Porc.Core.Breeding
         MummyFetuses = 16,
         Confirmation = Ultrasonography,
         CoveringReturn = Heat,
+        BirthOrAbortion = Farrowing,
+        PigOutput = Output,
+        BirthEntry = Entry,
+        Gestation = Covering,
+        Pregnancy = Ultrasonography,
+        /// <summary>
+        /// Stérilité
+        /// </summary>
+        [EnumValueDescription("Sterility", "B")]
+        Sterility = 17,
+        Breeding = Ultrasonography,
+        Return = Heat,
+        /// <summary>
+        /// Eviction
+        /// </summary>
+        [EnumValueDescription("Eviction", "H")]
+        Eviction = 18,
         EndOfCovering = Covering,
     }
 }
