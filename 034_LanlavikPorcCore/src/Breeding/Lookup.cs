@@ -199,7 +199,8 @@ namespace Lanlavik.Porc.Core.Breeding
         /// Toutes les cyclées en attente de saillie
         /// </summary>
         [EnumValueDescription("Gilt")]
-        Gilt
+        Gilt,
+        None = All,
     }
 
     /// <summary>

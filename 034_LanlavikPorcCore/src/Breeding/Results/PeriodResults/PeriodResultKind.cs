@@ -35,6 +35,8 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
     /// Jauge
     /// </summary>
     [EnumValueDescription("DifferenceGauge", "4")]
-    DifferenceGauge = 4
+    DifferenceGauge = 4,
+    Present = Period,
+    Differecence = DifferenceValue,
   }
 }
