@@ -67,6 +67,8 @@ namespace Lanlavik.Porc.Core.Breeding
         OpenSows = ToCover,
         Gestant = Pregnant,
         Fostering = Nursing,
+        Fertile = ToCover,
+        Series = Pregnant,
     }
 
     /// <summary>
@@ -549,6 +551,11 @@ namespace Lanlavik.Porc.Core.Breeding
         /// </summary>
         [EnumValueDescription("Other", "V")]
         Other = 24,
+        AdoptiveWeaning = WeaningAdoptif,
+        ConfirmedNegativeUltraSonography = UltrasonographyNegative,
+        FertilizedCovering = CoveringStandard,
+        CoveringBeforeEntry = CoveringEntry,
+        TotalWeaning = WeaningStandard,
     }
 
     /// <summary>
@@ -860,5 +867,8 @@ namespace Lanlavik.Porc.Core.Breeding
         /// </summary>
         [EnumValueDescription("Eviction", "H")]
         Eviction = 18,
+        FarrowingAdopted = Farrowing,
+        AdoptiveWeaning = Weaning,
+        Service = Ultrasonography,
     }
 }

@@ -41,5 +41,12 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
     /// </summary>
     [EnumValueDescription("CalculateWeanedShortExp", 4)]
     CalculateWeaned = 4,
+    Dead = InputAdoptedRemoved,
+    Removed = InputDead,
+    ByDead = InputAdoptedRemoved,
+    ByRemoved = InputDead,
+    Adopted = InputDead,
+    Farrowing = InputDead,
+    Both = InputAll,
   }
 }
