@@ -69,6 +69,8 @@ namespace Lanlavik.Porc.Core.Breeding
         Fostering = Nursing,
         Fertile = ToCover,
         Series = Pregnant,
+        Gestating = Pregnant,
+        Null = ToCover,
     }
 
     /// <summary>
@@ -556,6 +558,10 @@ namespace Lanlavik.Porc.Core.Breeding
         FertilizedCovering = CoveringStandard,
         CoveringBeforeEntry = CoveringEntry,
         TotalWeaning = WeaningStandard,
+        Partial = WeaningPartial,
+        Estimated = CoveringStandard,
+        Transferred = CoveringEntry,
+        Nurse = WeaningStandard,
     }
 
     /// <summary>
@@ -870,5 +876,6 @@ namespace Lanlavik.Porc.Core.Breeding
         FarrowingAdopted = Farrowing,
         AdoptiveWeaning = Weaning,
         Service = Ultrasonography,
+        Insemination = Covering,
     }
 }
