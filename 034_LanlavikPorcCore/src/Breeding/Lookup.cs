@@ -873,6 +873,7 @@ namespace Lanlavik.Porc.Core.Breeding
         /// </summary>
         [EnumValueDescription("Eviction", "H")]
         Eviction = 18,
+        EndOfCovering = Covering,
         FarrowingAdopted = Farrowing,
         AdoptiveWeaning = Weaning,
         Service = Ultrasonography,
