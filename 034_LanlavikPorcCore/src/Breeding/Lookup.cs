@@ -67,6 +67,10 @@ namespace Lanlavik.Porc.Core.Breeding
         OpenSows = ToCover,
         Gestant = Pregnant,
         Fostering = Nursing,
+        Fertile = ToCover,
+        Series = Pregnant,
+        Gestating = Pregnant,
+        Null = ToCover,
     }
 
     /// <summary>
@@ -550,6 +554,15 @@ namespace Lanlavik.Porc.Core.Breeding
         /// </summary>
         [EnumValueDescription("Other", "V")]
         Other = 24,
+        AdoptiveWeaning = WeaningAdoptif,
+        ConfirmedNegativeUltraSonography = UltrasonographyNegative,
+        FertilizedCovering = CoveringStandard,
+        CoveringBeforeEntry = CoveringEntry,
+        TotalWeaning = WeaningStandard,
+        Partial = WeaningPartial,
+        Estimated = CoveringStandard,
+        Transferred = CoveringEntry,
+        Nurse = WeaningStandard,
     }
 
     /// <summary>
@@ -862,5 +875,9 @@ namespace Lanlavik.Porc.Core.Breeding
         [EnumValueDescription("Eviction", "H")]
         Eviction = 18,
         EndOfCovering = Covering,
+        FarrowingAdopted = Farrowing,
+        AdoptiveWeaning = Weaning,
+        Service = Ultrasonography,
+        Insemination = Covering,
     }
 }
