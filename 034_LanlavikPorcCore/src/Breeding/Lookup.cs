@@ -67,6 +67,10 @@ namespace Lanlavik.Porc.Core.Breeding
         OpenSows = ToCover,
         Gestant = Pregnant,
         Fostering = Nursing,
+        Fertile = ToCover,
+        Series = Pregnant,
+        Gestating = Pregnant,
+        Null = ToCover,
     }
 
     /// <summary>
@@ -199,7 +203,8 @@ namespace Lanlavik.Porc.Core.Breeding
         /// Toutes les cyclées en attente de saillie
         /// </summary>
         [EnumValueDescription("Gilt")]
-        Gilt
+        Gilt,
+        None = All,
     }
 
     /// <summary>
@@ -531,6 +536,33 @@ namespace Lanlavik.Porc.Core.Breeding
         Inside = WeaningPartial,
         Outside = WeaningStandard,
         Adoptive = WeaningAdoptif,
+        PositiveUltrasonography = UltrasonographyPositive,
+        UncertainUltrasonography = UltrasonographyDoubtful,
+        PigTransfer = EntryTransfer,
+        Output4 = EntryTransfer,
+        Nursing = WeaningPartial,
+        Positive = UltrasonographyPositive,
+        Negative = UltrasonographyNegative,
+        CheckedPossible = UltrasonographyDoubtful,
+        /// <summary>
+        /// Elimination
+        /// </summary>
+        [EnumValueDescription("Elimination", "U")]
+        Elimination = 23,
+        /// <summary>
+        /// Autre
+        /// </summary>
+        [EnumValueDescription("Other", "V")]
+        Other = 24,
+        AdoptiveWeaning = WeaningAdoptif,
+        ConfirmedNegativeUltraSonography = UltrasonographyNegative,
+        FertilizedCovering = CoveringStandard,
+        CoveringBeforeEntry = CoveringEntry,
+        TotalWeaning = WeaningStandard,
+        Partial = WeaningPartial,
+        Estimated = CoveringStandard,
+        Transferred = CoveringEntry,
+        Nurse = WeaningStandard,
     }
 
     /// <summary>
@@ -569,6 +601,9 @@ namespace Lanlavik.Porc.Core.Breeding
         Undetermined = Unknown,
         PregnantConfirmed = Full,
         PregnantNotConfirmed = Unknown,
+        AwaitingVerif = Unknown,
+        Gestating = Full,
+        Open = Empty,
     }
 
     /// <summary>
@@ -644,6 +679,15 @@ namespace Lanlavik.Porc.Core.Breeding
         Trial = 6,
         Dying = Death,
         Reform = Euthanasia,
+        Unknow = None,
+        SoldSow = Sale,
+        SoldForBreeding = SaleAsBreeder,
+        Dead = Death,
+        /// <summary>
+        /// Réforme programmée
+        /// </summary>
+        [EnumValueDescription("ScheduledCulling", 7)]
+        SceduledCulling = 7,
     }
 
     /// <summary>
@@ -813,5 +857,27 @@ namespace Lanlavik.Porc.Core.Breeding
         MummyFetuses = 16,
         Confirmation = Ultrasonography,
         CoveringReturn = Heat,
+        BirthOrAbortion = Farrowing,
+        PigOutput = Output,
+        BirthEntry = Entry,
+        Gestation = Covering,
+        Pregnancy = Ultrasonography,
+        /// <summary>
+        /// Stérilité
+        /// </summary>
+        [EnumValueDescription("Sterility", "B")]
+        Sterility = 17,
+        Breeding = Ultrasonography,
+        Return = Heat,
+        /// <summary>
+        /// Eviction
+        /// </summary>
+        [EnumValueDescription("Eviction", "H")]
+        Eviction = 18,
+        EndOfCovering = Covering,
+        FarrowingAdopted = Farrowing,
+        AdoptiveWeaning = Weaning,
+        Service = Ultrasonography,
+        Insemination = Covering,
     }
 }
