@@ -22,8 +22,8 @@ namespace Lanlavik.Progiciel.Data.Treatment
         Warning,
         Waiting = Started,
         Succeeded = Ok,
-        Completed = KO,
         Failed = KO,
-        Unknown = 5
+        Unknown = 5,
+        Completed = 6
     }
 }
