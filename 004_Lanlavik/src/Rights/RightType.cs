@@ -19,5 +19,11 @@ namespace Lanlavik.Rights
         /// Function called through the API.
         /// </summary>
         ApiRight = 4,
+        /// <summary>No right (callers' name).</summary>
+        Forbidden = None,
+        /// <summary>Every right (callers' name).</summary>
+        Allowed = All,
+        RightWriteCode = All,
+        Authorized = All,
     }
 }

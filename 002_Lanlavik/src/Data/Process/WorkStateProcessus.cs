@@ -19,5 +19,17 @@ namespace Lanlavik.Data.Process
         End = 4,
         /// <summary>Ended in error.</summary>
         Error = 5,
+        /// <summary>Waiting to start (client side name).</summary>
+        Waiting = Pending,
+        /// <summary>Launched and running (client side name).</summary>
+        Launch = Running,
+        /// <summary>Generated on the server, ready for the client (client side name of <see cref="WaitingDownload"/>).</summary>
+        Finish = WaitingDownload,
+        /// <summary>Cancelled at the user's request.</summary>
+        Cancel = 6,
+        /// <summary>Ended in success (history name).</summary>
+        Finalized = End,
+        /// <summary>No process (history of a backup that has none).</summary>
+        NotExist = 7,
     }
 }
