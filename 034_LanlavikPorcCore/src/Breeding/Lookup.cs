@@ -878,5 +878,6 @@ namespace Lanlavik.Porc.Core.Breeding
         AdoptiveWeaning = Weaning,
         Service = Ultrasonography,
         Insemination = Covering,
+        AnimalEntry = Entry,
     }
 }

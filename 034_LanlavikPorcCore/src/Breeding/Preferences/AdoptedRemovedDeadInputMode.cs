@@ -48,5 +48,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
     Adopted = InputDead,
     Farrowing = InputDead,
     Both = InputAll,
+    FarrowingWeaning = InputAdoptedRemoved,
+    FarrowingWeaningDead = InputDead,
   }
 }

@@ -124,7 +124,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.CareerInit
             var results = new BusinessResult();
             // Only gilts with both birth and entry dates get parities. Every other case clears
             // them in the else branch below.
-            if (animalCareerInit.Sex == Sex.Gilt && animalCareerInit.BirthDate != null && animalCareerInit.EntryDate != null)
+            if (animalCareerInit.Sex == Sex.Female && animalCareerInit.BirthDate != null && animalCareerInit.EntryDate != null)
             {
                 if (animalCareerInit.LastParity == null)
                 {
@@ -145,7 +145,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.CareerInit
 
                 // EntryParity.Value is used here. GetEntryParity returns the last parity unchanged
                 // when there is no covering, so a null there would throw.
-                if (results.IsSuccess && animalCareerInit.Sex == Sex.Gilt && animalCareerInit.BirthDate != null && animalCareerInit.EntryDate != null && results.IsSuccess)
+                if (results.IsSuccess && animalCareerInit.Sex == Sex.Female && animalCareerInit.BirthDate != null && animalCareerInit.EntryDate != null && results.IsSuccess)
                 {
                     results.Merge(BreederRule.CheckAgeAtEvent(animalCareerInit.BirthDate.Value, animalCareerInit.Sex, animalCareerInit.EntryParity.Value, animalCareerInit.EntryDate.Value, BreedingEventKind.AnimalEntry, preferenceLimit));
                 }
@@ -387,9 +387,9 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.CareerInit
 
             var results = new BusinessResult();
             results.Merge(CheckEntryDateLowerThanToday(entryDate, today));
-            // Age at entry is checked here only for Sex.Verrat. For gilts it is checked in
+            // Age at entry is checked here only for Sex.Male. For gilts it is checked in
             // SetAndCheckParities, once the entry parity is known.
-            if (results.IsSuccess && birthDate != null && entryDate != null && sex == Sex.Verrat)
+            if (results.IsSuccess && birthDate != null && entryDate != null && sex == Sex.Male)
             {
                 results.Merge(BreederRule.CheckAgeAtEvent(birthDate.Value, sex, null, entryDate.Value, BreedingEventKind.AnimalEntry, preferenceLimit));
             }
@@ -1573,7 +1573,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.CareerInit
         {
             var results = new BusinessResult();
             // A verrat has no covering, farrowing or weaning, so any of these dates is an error.
-            if (sex == Sex.Verrat)
+            if (sex == Sex.Male)
             {
                 if (coveringDate != null || farrowingDate != null || weaningDate != null)
                 {
