@@ -25,12 +25,35 @@ namespace Lanlavik.Data
             get { return _violations ?? (_violations = new BusinessViolationCollection()); }
         }
 
+        [DataMember]
+        private EntityRefCollection _entitiesRef;
+
+        /// <summary>
+        /// Gets the violations filed by entity (and by property of an entity).
+        /// </summary>
+        public EntityRefCollection EntitiesRef
+        {
+            get { return _entitiesRef ?? (_entitiesRef = new EntityRefCollection()); }
+        }
+
+        /// <summary>
+        /// The violations of the result and those filed by entity.
+        /// </summary>
+        private IEnumerable<BusinessViolation> Every
+        {
+            get
+            {
+                IEnumerable<BusinessViolation> own = _violations ?? Enumerable.Empty<BusinessViolation>();
+                return _entitiesRef == null ? own : own.Concat(_entitiesRef.SelectMany(entityRef => entityRef.AllViolations()));
+            }
+        }
+
         /// <summary>
         /// Gets whether the result holds no error (warnings and information do not fail it).
         /// </summary>
         public bool IsSuccess
         {
-            get { return _violations == null || _violations.All(v => v.Level != BusinessViolationLevel.Error); }
+            get { return Every.All(v => v.Level != BusinessViolationLevel.Error); }
         }
 
         /// <summary>
@@ -38,7 +61,7 @@ namespace Lanlavik.Data
         /// </summary>
         public bool HasViolations()
         {
-            return _violations != null && _violations.Count > 0;
+            return Every.Any();
         }
 
         /// <summary>
@@ -46,7 +69,7 @@ namespace Lanlavik.Data
         /// </summary>
         public bool HasViolations(int errorKind)
         {
-            return _violations != null && _violations.Any(v => v.ErrorKind == errorKind);
+            return Every.Any(v => v.ErrorKind == errorKind);
         }
 
         /// <summary>
@@ -54,7 +77,7 @@ namespace Lanlavik.Data
         /// </summary>
         public bool HasViolations(BusinessViolationLevel level)
         {
-            return _violations != null && _violations.Any(v => v.Level == level);
+            return Every.Any(v => v.Level == level);
         }
 
         /// <summary>
@@ -62,7 +85,7 @@ namespace Lanlavik.Data
         /// </summary>
         public IList<BusinessViolation> AllViolations()
         {
-            return Violations.ToList();
+            return Every.ToList();
         }
 
         /// <summary>
@@ -70,7 +93,7 @@ namespace Lanlavik.Data
         /// </summary>
         public IList<BusinessViolation> AllErrors()
         {
-            return Violations.Where(v => v.Level == BusinessViolationLevel.Error).ToList();
+            return Every.Where(v => v.Level == BusinessViolationLevel.Error).ToList();
         }
 
         /// <summary>
@@ -78,7 +101,7 @@ namespace Lanlavik.Data
         /// </summary>
         public IList<BusinessViolation> AllWarnings()
         {
-            return Violations.Where(v => v.Level == BusinessViolationLevel.Warning).ToList();
+            return Every.Where(v => v.Level == BusinessViolationLevel.Warning).ToList();
         }
 
         /// <summary>
@@ -86,7 +109,7 @@ namespace Lanlavik.Data
         /// </summary>
         public string GetAllViolationMessages()
         {
-            return string.Join(Environment.NewLine, Violations.Select(v => v.Message));
+            return string.Join(Environment.NewLine, Every.Select(v => v.Message));
         }
 
         /// <summary>
@@ -102,6 +125,13 @@ namespace Lanlavik.Data
             {
                 Violations.Add(violation);
             }
+            if (businessResult._entitiesRef != null)
+            {
+                foreach (EntityRef entityRef in businessResult._entitiesRef)
+                {
+                    EntitiesRef.Merge(entityRef);
+                }
+            }
         }
 
         /// <summary>
@@ -109,6 +139,13 @@ namespace Lanlavik.Data
         /// </summary>
         public void Clear(int errorKind)
         {
+            if (_entitiesRef != null)
+            {
+                foreach (EntityRef entityRef in _entitiesRef)
+                {
+                    entityRef.Clear(errorKind);
+                }
+            }
             if (_violations == null)
             {
                 return;

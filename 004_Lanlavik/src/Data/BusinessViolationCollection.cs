@@ -12,6 +12,26 @@ namespace Lanlavik.Data
     public class BusinessViolationCollection : Collection<BusinessViolation>
     {
         /// <summary>
+        /// Initializes an empty collection.
+        /// </summary>
+        public BusinessViolationCollection()
+        {
+        }
+
+        /// <summary>
+        /// Initializes an empty collection of the violations of the property <paramref name="propertyName"/>.
+        /// </summary>
+        public BusinessViolationCollection(string propertyName)
+        {
+            PropertyName = propertyName;
+        }
+
+        /// <summary>
+        /// Gets the name of the property the violations concern, or null.
+        /// </summary>
+        public string PropertyName { get; private set; }
+
+        /// <summary>
         /// Gets the number of violations of the given level.
         /// </summary>
         public int GetViolationsCount(BusinessViolationLevel level)

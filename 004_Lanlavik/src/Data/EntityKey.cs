@@ -69,6 +69,14 @@ namespace Lanlavik.Data
         }
 
         /// <summary>
+        /// True if <paramref name="entity"/> has this key.
+        /// </summary>
+        public bool Match(object entity)
+        {
+            return entity != null && Equals(GetKey(entity));
+        }
+
+        /// <summary>
         /// Two keys are equal when they name the same type and hold the same values.
         /// </summary>
         public bool Equals(EntityKey other)
