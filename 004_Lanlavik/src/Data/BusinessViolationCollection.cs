@@ -9,7 +9,7 @@ namespace Lanlavik.Data
     /// The violations of a business result.
     /// </summary>
     [Serializable]
-    public class BusinessViolationCollection : Collection<BusinessViolation>
+    public class BusinessViolationCollection : BusinessViolationCollectionBase
     {
         /// <summary>
         /// Initializes an empty collection.
