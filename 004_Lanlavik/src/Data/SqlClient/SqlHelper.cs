@@ -15,7 +15,7 @@ namespace Lanlavik.Data.SqlClient
     /// <summary>
     /// The SQL Server instances the application knows and the administration connections to them.
     /// </summary>
-    public class SqlHelper
+    public partial class SqlHelper
     {
         /// <summary>
         /// Gets the SQL Server instances set in the setup parameters (SqlServerInstances, ';'-separated).

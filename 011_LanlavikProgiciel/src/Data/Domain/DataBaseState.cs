@@ -10,6 +10,8 @@ namespace Lanlavik.Progiciel.Data.Domain
 		/// <summary>The database is flagged detached in the domain list (column 6 of the full listing).</summary>
 		Detached = 2,
 		/// <summary>The database is flagged locked in the domain list (column 6 of the cached listing).</summary>
-		Locked = 3
+		Locked = 3,
+		/// <summary>The database is read-only, in standby (column 4 of the listing).</summary>
+		StandBy = 4
 	}
 }
