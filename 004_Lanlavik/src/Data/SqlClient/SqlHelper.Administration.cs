@@ -76,14 +76,14 @@ namespace Lanlavik.Data.SqlClient
         public void CreateMaintenanceJobs(string folder)
         {
             const string step =
-                "DECLARE @name sysname, @sql nvarchar(max); DECLARE c CURSOR LOCAL FAST_FORWARD FOR SELECT name FROM sys.databases WHERE database_id > 4 AND state = 0;"
+                "DECLARE @name sysname, @path nvarchar(4000); DECLARE c CURSOR LOCAL FAST_FORWARD FOR SELECT name FROM sys.databases WHERE database_id > 4 AND state = 0;"
                 + " OPEN c; FETCH NEXT FROM c INTO @name; WHILE @@FETCH_STATUS = 0 BEGIN"
-                + " SET @sql = N''BACKUP DATABASE '' + QUOTENAME(@name) + N'' TO DISK = '' + QUOTENAME(@folder + N''\\'' + @name + N''.bak'', '''''''') + N'' WITH INIT'';"
-                + " EXEC (@sql); FETCH NEXT FROM c INTO @name; END CLOSE c; DEALLOCATE c;";
+                + " SET @path = @folder + N''\\'' + @name + N''.bak''; BACKUP DATABASE @name TO DISK = @path WITH INIT;"
+                + " FETCH NEXT FROM c INTO @name; END CLOSE c; DEALLOCATE c;";
             ExecuteNonQuery(
                 "msdb",
                 "IF EXISTS (SELECT 1 FROM msdb.dbo.sysjobs WHERE name = @job) EXEC msdb.dbo.sp_delete_job @job_name = @job;"
-                + " DECLARE @command nvarchar(max) = N'DECLARE @folder nvarchar(4000) = ' + QUOTENAME(@folder, '''') + N'; " + step + "';"
+                + " DECLARE @command nvarchar(max) = N'DECLARE @folder nvarchar(4000) = ' + " + PathLiteral("@folder") + " + N'; " + step + "';"
                 + " EXEC msdb.dbo.sp_add_job @job_name = @job;"
                 + " EXEC msdb.dbo.sp_add_jobstep @job_name = @job, @step_name = N'Backup', @subsystem = N'TSQL', @database_name = N'master', @command = @command;"
                 + " EXEC msdb.dbo.sp_add_jobschedule @job_name = @job, @name = N'Daily', @freq_type = 4, @freq_interval = 1, @active_start_time = 10000;"
@@ -304,8 +304,8 @@ namespace Lanlavik.Data.SqlClient
             string logFile = Path.Combine(Path.GetDirectoryName(dataFile) ?? string.Empty, Path.GetFileNameWithoutExtension(dataFile) + "_log.ldf");
             ExecuteNonQuery(
                 "master",
-                "DECLARE @sql nvarchar(max) = N'CREATE DATABASE ' + QUOTENAME(@baseName) + N' ON PRIMARY (NAME = ' + QUOTENAME(@baseName) + N', FILENAME = ' + QUOTENAME(@dataFile, '''') + N')'"
-                + " + N' LOG ON (NAME = ' + QUOTENAME(@baseName + N'_log') + N', FILENAME = ' + QUOTENAME(@logFile, '''') + N')'; EXEC (@sql);",
+                "DECLARE @sql nvarchar(max) = N'CREATE DATABASE ' + QUOTENAME(@baseName) + N' ON PRIMARY (NAME = ' + QUOTENAME(@baseName) + N', FILENAME = ' + " + PathLiteral("@dataFile") + " + N')'"
+                + " + N' LOG ON (NAME = ' + QUOTENAME(@baseName + N'_log') + N', FILENAME = ' + " + PathLiteral("@logFile") + " + N')'; EXEC (@sql);",
                 new SqlParameter("@baseName", baseName),
                 new SqlParameter("@dataFile", dataFile),
                 new SqlParameter("@logFile", logFile));
@@ -356,7 +356,7 @@ namespace Lanlavik.Data.SqlClient
             for (int i = 0; i < files.Count; i++)
             {
                 parameters.Add(new SqlParameter("@file" + i.ToString(CultureInfo.InvariantCulture), files[i]));
-                fileList.Add("N'(FILENAME = ' + QUOTENAME(@file" + i.ToString(CultureInfo.InvariantCulture) + ", '''') + N')'");
+                fileList.Add("N'(FILENAME = ' + " + PathLiteral("@file" + i.ToString(CultureInfo.InvariantCulture)) + " + N')'");
             }
             ExecuteNonQuery(
                 "master",
@@ -375,7 +375,7 @@ namespace Lanlavik.Data.SqlClient
             string path = Path.Combine(directory, fileName);
             ExecuteNonQuery(
                 "master",
-                "DECLARE @sql nvarchar(max) = N'BACKUP DATABASE ' + QUOTENAME(@baseName) + N' TO DISK = ' + QUOTENAME(@path, '''') + N' WITH INIT, CHECKSUM'; EXEC (@sql);",
+                "BACKUP DATABASE @baseName TO DISK = @path WITH INIT, CHECKSUM",
                 new SqlParameter("@baseName", baseName),
                 new SqlParameter("@path", path));
             return new[] { path };
@@ -389,7 +389,7 @@ namespace Lanlavik.Data.SqlClient
         public void RestoreBase(string fileName, string logicalBaseName, string physicalBaseName, string basePath, string logPath, IDictionary<string, string> ndfFiles, int timeout, Action<int> progress)
         {
             var moves = new List<Tuple<string, string>>();
-            Read("master", "DECLARE @sql nvarchar(max) = N'RESTORE FILELISTONLY FROM DISK = ' + QUOTENAME(@file, ''''); EXEC (@sql);", reader =>
+            Read("master", "RESTORE FILELISTONLY FROM DISK = @file", reader =>
             {
                 string logical = reader.GetString(0);
                 string type = reader.GetString(2);
@@ -414,18 +414,18 @@ namespace Lanlavik.Data.SqlClient
             }, new SqlParameter("@file", fileName));
 
             var parameters = new List<SqlParameter> { new SqlParameter("@baseName", logicalBaseName), new SqlParameter("@file", fileName) };
-            string sql = "DECLARE @sql nvarchar(max) = N'RESTORE DATABASE ' + QUOTENAME(@baseName) + N' FROM DISK = ' + QUOTENAME(@file, '''') + N' WITH REPLACE'";
+            string sql = "RESTORE DATABASE @baseName FROM DISK = @file WITH REPLACE";
             for (int i = 0; i < moves.Count; i++)
             {
                 string n = i.ToString(CultureInfo.InvariantCulture);
                 parameters.Add(new SqlParameter("@logical" + n, moves[i].Item1));
                 parameters.Add(new SqlParameter("@target" + n, moves[i].Item2));
-                sql += " + N', MOVE ' + QUOTENAME(@logical" + n + ", '''') + N' TO ' + QUOTENAME(@target" + n + ", '''')";
+                sql += ", MOVE @logical" + n + " TO @target" + n;
             }
             using (var connection = new ConnectBase(_dataSource, "master", ConnectionType.Admin))
             {
                 Open(connection);
-                using (var command = connection.CreateSqlCommand(sql + "; EXEC (@sql);"))
+                using (var command = connection.CreateSqlCommand(sql))
                 {
                     command.CommandTimeout = timeout;
                     command.Parameters.AddRange(parameters.ToArray());
@@ -462,7 +462,7 @@ namespace Lanlavik.Data.SqlClient
             try
             {
                 object version = null;
-                Read("master", "DECLARE @sql nvarchar(max) = N'DBCC CHECKPRIMARYFILE (' + QUOTENAME(@file, '''') + N', 2)'; EXEC (@sql);", reader =>
+                Read("master", "DECLARE @sql nvarchar(max) = N'DBCC CHECKPRIMARYFILE (' + " + PathLiteral("@file") + " + N', 2)'; EXEC (@sql);", reader =>
                 {
                     if (string.Equals(Convert.ToString(reader.GetValue(0), CultureInfo.InvariantCulture).Trim(), "Database version", StringComparison.OrdinalIgnoreCase))
                     {
@@ -526,6 +526,15 @@ namespace Lanlavik.Data.SqlClient
                 message = ex.Message;
                 return ConnexionSqlServerTestResult.Failure;
             }
+        }
+
+        /// <summary>
+        /// Expression T-SQL qui donne le littéral N'...' du chemin tenu par la variable, apostrophes doublées (QUOTENAME
+        /// rendrait NULL au-delà de 128 caractères).
+        /// </summary>
+        private static string PathLiteral(string variable)
+        {
+            return "N'N''' + REPLACE(" + variable + ", N'''', N'''''') + N''''";
         }
 
         private void AlterDatabase(string baseName, string option)
