@@ -123,11 +123,11 @@ namespace Lanlavik.Data.SqlClient
             return ExecuteScalar("master", "SELECT TOP 1 physical_name FROM sys.master_files WHERE database_id = DB_ID(@baseName) AND type = 0 ORDER BY file_id", new SqlParameter("@baseName", baseName)) as string;
         }
 
-        /// <summary>Etat de la base (valeur de <see cref="DataBaseState"/>).</summary>
+        /// <summary>Etat de la base : sys.databases.state (0 en ligne, 3 récupération en attente, 4 suspecte, 5 urgence ...), -1 sans base de ce nom.</summary>
         public int CheckBaseState(string baseName)
         {
             object state = ExecuteScalar("master", "SELECT CAST(state AS int) FROM sys.databases WHERE name = @baseName", new SqlParameter("@baseName", baseName));
-            return state == null || state is DBNull ? (int)DataBaseState.NotFound : (int)state;
+            return state == null || state is DBNull ? -1 : (int)state;
         }
 
         /// <summary>Supprime la base sans la passer en utilisateur unique (base dont les fichiers manquent).</summary>
@@ -221,7 +221,7 @@ namespace Lanlavik.Data.SqlClient
             {
                 AlterDatabase(baseName, "MULTI_USER");
             }
-            return CheckBaseState(baseName) == (int)DataBaseState.Online;
+            return CheckBaseState(baseName) == 0;
         }
 
         /// <summary>Repasse la base en multi-utilisateurs sur une connexion ouverte.</summary>

@@ -1,7 +1,7 @@
-namespace Lanlavik.Data.SqlClient
+namespace Lanlavik.Progiciel.Data.DatabaseUtils
 {
     /// <summary>
-    /// Etat d'une base sur son instance (valeurs de sys.databases.state ; NotFound : aucune base de ce nom).
+    /// Etat d'une base sur son instance, tel que SqlHelper.CheckBaseState le rend (valeurs de sys.databases.state ; NotFound : aucune base de ce nom).
     /// </summary>
     public enum DataBaseState
     {
