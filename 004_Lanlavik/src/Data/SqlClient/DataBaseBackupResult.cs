@@ -1,10 +1,8 @@
-using System;
-using System.Globalization;
-
 namespace Lanlavik.Data.SqlClient
 {
     /// <summary>
-    /// Une ligne du contrôle des sauvegardes d'une instance : la base, sa dernière sauvegarde et ce qui y fut relevé.
+    /// Une ligne du contrôle des sauvegardes d'une instance : la base, sa dernière sauvegarde et ce qui y fut relevé,
+    /// en texte tel que l'écran l'affiche.
     /// </summary>
     public class DataBaseBackupResult
     {
@@ -14,14 +12,14 @@ namespace Lanlavik.Data.SqlClient
         /// <summary>Fichier de la sauvegarde.</summary>
         public string BackUpFile { get; set; }
 
-        /// <summary>Date de la sauvegarde (DateTime.MinValue sans sauvegarde).</summary>
-        public DateTime BackupDate { get; set; }
+        /// <summary>Date de la sauvegarde (aaaa-MM-jj ; 1900-01-01 sans sauvegarde).</summary>
+        public string BackupDate { get; set; }
 
-        /// <summary>Taille de la sauvegarde en Mo (négative quand inconnue).</summary>
-        public decimal BackupSizeMb { get; set; }
+        /// <summary>Taille de la sauvegarde en Mo (-1 quand inconnue).</summary>
+        public string BackupSizeMb { get; set; }
 
-        /// <summary>Gravité : 0 rien à signaler, 1 avertissement, 2 erreur.</summary>
-        public int Severity { get; set; }
+        /// <summary>Gravité : 0 rien à signaler, 1 attention, 2 danger.</summary>
+        public string Severity { get; set; }
 
         /// <summary>Constat pour l'utilisateur.</summary>
         public string Note { get; set; }
@@ -32,7 +30,7 @@ namespace Lanlavik.Data.SqlClient
         /// <inheritdoc />
         public override string ToString()
         {
-            return string.Join("\t", BddName, BackUpFile, BackupDate.ToString(CultureInfo.CurrentCulture), BackupSizeMb.ToString(CultureInfo.CurrentCulture), Severity.ToString(CultureInfo.CurrentCulture), Note, TechnicalNote);
+            return string.Join("\t", BddName, BackUpFile, BackupDate, BackupSizeMb, Severity, Note, TechnicalNote);
         }
     }
 }

@@ -24,39 +24,43 @@ namespace Lanlavik.Data.SqlClient
         {
             var helper = new SqlHelper(instanceName);
             var result = new Collection<DataBaseBackupResult>();
+            var dates = new Dictionary<DataBaseBackupResult, DateTime?>();
             helper.Read(
                 "master",
-                "SELECT d.name, m.physical_device_name, b.backup_finish_date, CAST(b.backup_size / 1048576.0 AS decimal(18, 2))"
+                "SELECT d.name, m.physical_device_name, b.backup_finish_date, CAST(CAST(b.backup_size / 1048576.0 AS decimal(18, 0)) AS varchar(20))"
                 + " FROM sys.databases d"
                 + " OUTER APPLY (SELECT TOP 1 * FROM msdb.dbo.backupset s WHERE s.database_name = d.name AND s.type = 'D' ORDER BY s.backup_finish_date DESC) b"
                 + " LEFT JOIN msdb.dbo.backupmediafamily m ON m.media_set_id = b.media_set_id"
                 + " WHERE d.database_id > 4 ORDER BY d.name",
                 reader =>
                 {
+                    DateTime? date = reader.IsDBNull(2) ? (DateTime?)null : reader.GetDateTime(2);
                     var line = new DataBaseBackupResult
                     {
                         BddName = reader.GetString(0),
                         BackUpFile = reader.IsDBNull(1) ? string.Empty : reader.GetString(1),
-                        BackupDate = reader.IsDBNull(2) ? DateTime.MinValue : reader.GetDateTime(2),
-                        BackupSizeMb = reader.IsDBNull(3) ? -1 : reader.GetDecimal(3),
+                        BackupDate = (date ?? new DateTime(1900, 1, 1)).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture),
+                        BackupSizeMb = reader.IsDBNull(3) ? "-1" : reader.GetString(3),
+                        Severity = "0",
                     };
-                    if (line.BackupDate == DateTime.MinValue)
+                    if (date == null)
                     {
-                        line.Severity = 2;
+                        line.Severity = "2";
                         line.Note = "No backup.";
                     }
-                    else if (line.BackupDate < DateTime.Now.AddDays(-7))
+                    else if (date < DateTime.Now.AddDays(-7))
                     {
-                        line.Severity = 1;
+                        line.Severity = "1";
                         line.Note = "Last backup older than a week.";
                     }
+                    dates.Add(line, date);
                     result.Add(line);
                 });
             if (completeCheckUp)
             {
-                foreach (DataBaseBackupResult line in result.Where(l => l.Severity < 2 && !helper.ExistFile(l.BackUpFile)))
+                foreach (DataBaseBackupResult line in result.Where(l => dates[l] != null && !helper.ExistFile(l.BackUpFile)))
                 {
-                    line.Severity = 2;
+                    line.Severity = "2";
                     line.Note = "Backup file not found.";
                     line.TechnicalNote = line.BackUpFile;
                 }
