@@ -13,7 +13,7 @@ namespace Lanlavik.Porc
         /// <summary>
         /// Vrai si les deux textes sont égaux (deux textes nuls le sont, un texte nul ne l'est d'aucun autre).
         /// </summary>
-        public static bool AreEqual(string value, string other)
+        public static bool AreEqual(this string value, string other)
         {
             if (value == null || other == null)
             {

@@ -25,6 +25,7 @@ namespace Lanlavik.Porc.Core.Health
         /// </summary>
         [EnumValueDescription("", 2)]
         Mandatory = 2,
+        List = Mandatory,
     }
 
     /// <summary>

@@ -33,6 +33,12 @@ namespace Lanlavik.Porc.Core.Thirds
     Labour = 3,
     IsPerson = Operator,
     IsLegalEntity = Company,
+    NaturalPerson = Operator,
+    /// <summary>
+    /// Personne physique suspectée de mortalité
+    /// </summary>
+    [Lanlavik.Data.EnumValueDescription("MorttalitySuspectedNaturalPerson", 4)]
+    MorttalitySuspectedNaturalPerson = 4,
 
     #endregion Enum values
   }
@@ -120,6 +126,10 @@ namespace Lanlavik.Porc.Core.Thirds
     /// </summary>
     [Lanlavik.Data.EnumValueDescription("OtherOperator", 15)]
     OtherOperator,
+    Farmer = Farm,
+    AISubcontractor = IACenter,
+    Veterinarian = Veterinary,
+    Breeding = Farm,
 
     #endregion Enum values
   }

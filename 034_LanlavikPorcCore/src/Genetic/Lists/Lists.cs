@@ -25,6 +25,8 @@ namespace Lanlavik.Porc.Core.Genetic.Lists
         /// </summary>
         [EnumValueDescription("Breed", "B")]
         Breed,
+        Single = OneBoar,
+        Multiple = Boars,
     }
 
     /// <summary>

@@ -7,6 +7,7 @@ using System.Linq;
 using Lanlavik;
 using Lanlavik.Data;
 using static Lanlavik.Porc.Core.BusinessErrorKindsCore;
+using CrossBreed = Lanlavik.Porc.Core.Genetic.Lists.CrossBreed;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Breeding.Lists;
