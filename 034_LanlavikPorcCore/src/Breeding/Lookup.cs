@@ -629,6 +629,7 @@ namespace Lanlavik.Porc.Core.Breeding
         /// </summary>
         [EnumValueDescription("Free", 2)]
         Free,
+        EarTag = French,
     }
 
     /// <summary>

@@ -23,6 +23,10 @@ namespace Lanlavik.Porc.Core.Common.Cockpits
         /// <summary>
         /// A catastrophic evaluation.
         /// </summary>
-        Alert
+        Alert,
+        NoEvaluation = None,
+        GoodEvaluation = Ok,
+        MoyenEvaluation = Warning,
+        BadEvaluation = Alert,
     }
 }

@@ -45,6 +45,12 @@ namespace Lanlavik.Porc.Core.Common.Cockpits
         /// The 2 last years (contains the 730 last days).
         /// </summary>
         [EnumValueDescription("", 730)]
-        Last2Years        
+        Last2Years,
+        FourRecentWeeks = LastMonth,
+        TwelveRecentWeeks = Last3Monthes,
+        SixRecentMonths = Last6Monthes,
+        TwelveRecentMonths = LastYear,
+        TwentyFourRecentMonths = Last2Years,
+        Main = LastWeek,
     }
 }

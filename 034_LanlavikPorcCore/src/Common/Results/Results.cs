@@ -60,6 +60,9 @@ namespace Lanlavik.Porc.Core.Common.Results
         None = 0,
         /// <summary>Pourcentage.</summary>
         [Data.EnumValueDescription("Percentage", "P")]
-        Percentage = 1
+        Percentage = 1,
+        /// <summary>Mesurable.</summary>
+        [Data.EnumValueDescription("Mensurable", "M")]
+        Mensurable = 2
     }
 }

@@ -18,5 +18,13 @@ namespace Lanlavik.Porc.Core.Genetic.Imports.Genealogies
         ChildTattooed,
 
         InvalidSexOriginSpecificNo,
+        WrongAdditionalNo = InvalidAdditionalNo,
+        WrongParentBirthDate = InvalidBirthDate,
+        /// <summary>Le même animal est présent deux fois avec des attributs différents.</summary>
+        TwiceWithDifferentAttributes = 5,
+        /// <summary>Parent absent du fichier, non utilisé.</summary>
+        MissingParentNotUsed = 6,
+        /// <summary>Incompatible avec les animaux de la base.</summary>
+        IncompatibleWithDatabase = 7,
     }
 }
