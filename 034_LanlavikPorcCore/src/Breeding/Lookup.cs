@@ -97,6 +97,9 @@ namespace Lanlavik.Porc.Core.Breeding
         [EnumValueDescription("NotCycled", "U")]
         NotCycled,
         Unknown = None,
+        Gilt = NotCycled,
+        CycledGilt = Cycled,
+        NotDefined = None,
     }
 
     /// <summary>

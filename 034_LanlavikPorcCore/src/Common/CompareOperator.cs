@@ -76,5 +76,9 @@ namespace Lanlavik.Porc.Core.Common
         SuperiorOrEqual = HigherOrEqual,
         Inferior = Lower,
         InferiorOrEqual = LowerOrEqual,
+        GreaterThan = Higher,
+        GreaterThanEqual = HigherOrEqual,
+        LessThan = Lower,
+        LessThanEqual = LowerOrEqual,
     }
 }

@@ -26,6 +26,8 @@ namespace Lanlavik.Porc.Core.Health
         [EnumValueDescription("", 2)]
         Mandatory = 2,
         List = Mandatory,
+        Dosage = Mandatory,
+        Package = None,
     }
 
     /// <summary>
@@ -66,6 +68,7 @@ namespace Lanlavik.Porc.Core.Health
         /// <summary>Curatif</summary>
         [EnumValueDescription("Curative", "C")]
         Curative,
+        NotDefined = None,
     }
 
     /// <summary>
@@ -85,5 +88,9 @@ namespace Lanlavik.Porc.Core.Health
         /// <summary>Collectif.</summary>
         [EnumValueDescription("Collective", "C")]
         Collective,
+
+        /// <summary>Traitement planifié.</summary>
+        [EnumValueDescription("ScheduledHealthTreatment", "S")]
+        ScheduledHealthTreatment,
     }
 }

@@ -39,6 +39,11 @@ namespace Lanlavik.Porc.Core.Thirds
     /// </summary>
     [Lanlavik.Data.EnumValueDescription("MorttalitySuspectedNaturalPerson", 4)]
     MorttalitySuspectedNaturalPerson = 4,
+    /// <summary>
+    /// Contact
+    /// </summary>
+    [Lanlavik.Data.EnumValueDescription("Contact", 5)]
+    Contact = 5,
 
     #endregion Enum values
   }

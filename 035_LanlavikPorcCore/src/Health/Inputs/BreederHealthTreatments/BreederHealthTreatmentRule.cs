@@ -191,7 +191,7 @@ namespace Lanlavik.Porc.Core.Health.Inputs.BreederHealthTreatments
                     // The exit nature only picks which message the user sees. A return to breeding
                     // reports a transfer date, and every other exit, including a missing nature,
                     // reports a culling date. Both cases reject the same dates.
-                    if (outputNature.HasValue && outputNature.Value == BreedingEventNature.BackToBreeding)
+                    if (outputNature.HasValue && outputNature.Value == BreedingEventNature.OutputTransfer)
                     {
                         result.AddError(BusinessErrorKindsCore.Health.BreederHealthTreatmentDateHigherThanTransfertDate,
                             "Core.Health.Inputs.Errors.BreederHealthTreatmentDateHigherThanTransfertDate", outputDate.Value);
