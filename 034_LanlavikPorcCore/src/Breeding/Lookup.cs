@@ -97,6 +97,9 @@ namespace Lanlavik.Porc.Core.Breeding
         [EnumValueDescription("NotCycled", "U")]
         NotCycled,
         Unknown = None,
+        Gilt = NotCycled,
+        CycledGilt = Cycled,
+        NotDefined = None,
     }
 
     /// <summary>
@@ -629,6 +632,7 @@ namespace Lanlavik.Porc.Core.Breeding
         /// </summary>
         [EnumValueDescription("Free", 2)]
         Free,
+        EarTag = French,
     }
 
     /// <summary>

@@ -33,6 +33,17 @@ namespace Lanlavik.Porc.Core.Thirds
     Labour = 3,
     IsPerson = Operator,
     IsLegalEntity = Company,
+    NaturalPerson = Operator,
+    /// <summary>
+    /// Personne physique suspectée de mortalité
+    /// </summary>
+    [Lanlavik.Data.EnumValueDescription("MorttalitySuspectedNaturalPerson", 4)]
+    MorttalitySuspectedNaturalPerson = 4,
+    /// <summary>
+    /// Contact
+    /// </summary>
+    [Lanlavik.Data.EnumValueDescription("Contact", 5)]
+    Contact = 5,
 
     #endregion Enum values
   }
@@ -120,6 +131,10 @@ namespace Lanlavik.Porc.Core.Thirds
     /// </summary>
     [Lanlavik.Data.EnumValueDescription("OtherOperator", 15)]
     OtherOperator,
+    Farmer = Farm,
+    AISubcontractor = IACenter,
+    Veterinarian = Veterinary,
+    Breeding = Farm,
 
     #endregion Enum values
   }
