@@ -1050,6 +1050,13 @@ namespace Lanlavik.Porc.Core.Common
         #endregion Tattooing
 
         #endregion Client
+        CanMissingLoss = 1001,
+        CanOutcomeLoss = 1002,
+        CanOutputLoss = 1003,
+        CanPurchaseLoss = 1004,
+        FeedConsumption = 1005,
+        FeedPrice = 1006,
+        FeedWaste = 1007,
     }
 
     /// <summary>

@@ -9,7 +9,6 @@
 #region using
 using System;
 
-using IfceData = Lanlavik.Porc.Core.Breeding.Results.Ifce;
 #endregion
 
 namespace Lanlavik.Porc.Core.Breeding.Results.BatchResults
