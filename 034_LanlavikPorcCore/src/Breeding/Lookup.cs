@@ -100,6 +100,8 @@ namespace Lanlavik.Porc.Core.Breeding
         Gilt = NotCycled,
         CycledGilt = Cycled,
         NotDefined = None,
+        Cycle = Cycled,
+        NoCycle = NotCycled,
     }
 
     /// <summary>

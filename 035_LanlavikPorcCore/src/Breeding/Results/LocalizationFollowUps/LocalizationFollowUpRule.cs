@@ -6,6 +6,7 @@ using Lanlavik.Data;
 using Lanlavik.Porc.Common;
 using static Lanlavik.Porc.Core.BusinessErrorKindsCore;
 using Lanlavik.Porc.Core.Common.Localizations;
+using Localization = Lanlavik.Porc.Core.Common.Localizations.Localization;
 
 namespace Lanlavik.Porc.Core.Breeding.Results.LocalizationFollowUps
 {
