@@ -76,7 +76,7 @@ namespace Lanlavik.Porc.Common
         /// <summary>
         /// Premier jour (lundi) de la semaine de la date. Les semaines des pays gérés suivent la norme ISO 8601.
         /// </summary>
-        public static DateTime GetFirstDayOfWeek(DateTime date, string countryCode)
+        public static DateTime GetFirstDayOfWeek(this DateTime date, string countryCode)
         {
             int offset = ((int)date.DayOfWeek + 6) % 7;
             return date.Date.AddDays(-offset);

@@ -886,5 +886,6 @@ namespace Lanlavik.Porc.Core.Breeding
         Service = Ultrasonography,
         Insemination = Covering,
         AnimalEntry = Entry,
+        ConfirmationOfPregnancy = Ultrasonography,
     }
 }
