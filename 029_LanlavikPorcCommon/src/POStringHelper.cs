@@ -13,13 +13,13 @@ namespace Lanlavik.Porc
         /// <summary>
         /// Vrai si les deux textes sont égaux (deux textes nuls le sont, un texte nul ne l'est d'aucun autre).
         /// </summary>
-        public static bool AreEqual(this string value, string other)
+        public static bool AreEqual(this string first, string second)
         {
-            if (value == null || other == null)
+            if (first == null || second == null)
             {
-                return value == other;
+                return first == second;
             }
-            return CultureInfo.InvariantCulture.CompareInfo.Compare(value, other, Options) == 0;
+            return CultureInfo.InvariantCulture.CompareInfo.Compare(first, second, Options) == 0;
         }
 
         /// <summary>

@@ -27,9 +27,9 @@ namespace Lanlavik.Data
         /// <summary>
         /// True when the (non-null) sequence has no item.
         /// </summary>
-        public static bool IsEmpty<T>(this IEnumerable<T> source)
+        public static bool IsEmpty<T>(this IEnumerable<T> collection)
         {
-            return !source.Any();
+            return !collection.Any();
         }
     }
 }

@@ -55,12 +55,12 @@ namespace Lanlavik.Porc.Core.Breeding.SowsGroups
         {
           // A duplicate code and a duplicate name are checked separately, so one group can raise
           // two errors.
-          if (POStringHelper.AreEqual(first: item.Code, second: code) && (!GuidHelper.IsEqual(first: item.Id, second: sowsGroup.Id)))
+          if (POStringHelper.AreEqual(first: item.Code, second: code) && (!GuidHelper.IsEqual(value1: item.Id, value2: sowsGroup.Id)))
           {
             businessResult.AddError(expression: () => sowsGroup.Code, errorKind: BusinessErrorKindsCore.SowsGroupUniqueCodeName, messageKey: "Core.Breeding.Errors.SowsGroupExist", parameters: code);
           }
 
-          if (POStringHelper.AreEqual(first: item.Name, second: name) && (!GuidHelper.IsEqual(first: item.Id, second: sowsGroup.Id)))
+          if (POStringHelper.AreEqual(first: item.Name, second: name) && (!GuidHelper.IsEqual(value1: item.Id, value2: sowsGroup.Id)))
           {
             businessResult.AddError(expression: () => sowsGroup.Name, errorKind: BusinessErrorKindsCore.SowsGroupUniqueCodeName, messageKey: "Core.Breeding.Errors.SowsGroupExist", parameters: name);
           }
