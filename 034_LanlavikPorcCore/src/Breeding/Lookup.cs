@@ -100,6 +100,8 @@ namespace Lanlavik.Porc.Core.Breeding
         Gilt = NotCycled,
         CycledGilt = Cycled,
         NotDefined = None,
+        Cycle = Cycled,
+        NoCycle = NotCycled,
     }
 
     /// <summary>
@@ -884,5 +886,6 @@ namespace Lanlavik.Porc.Core.Breeding
         Service = Ultrasonography,
         Insemination = Covering,
         AnimalEntry = Entry,
+        ConfirmationOfPregnancy = Ultrasonography,
     }
 }
