@@ -443,7 +443,7 @@ namespace Lanlavik.Windows.Controls
 
         #region IsFinished
 
-        internal bool IsFinished
+        public bool IsFinished
         {
             get
             {
