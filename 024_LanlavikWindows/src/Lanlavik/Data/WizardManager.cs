@@ -12,6 +12,7 @@ namespace Lanlavik.Data
     {
         private readonly Stack<WizardStep> _history = new Stack<WizardStep>();
         private WizardStep _currentStep;
+        private bool _currentInHistory;
 
         public event PropertyChangedEventHandler PropertyChanged;
 
@@ -103,7 +104,7 @@ namespace Lanlavik.Data
         }
 
         /// <summary>
-        /// Shows the step of this id; the step left is remembered for Previous only when
+        /// Shows the step of this id; Previous comes back to it only when
         /// <paramref name="addToHistory"/> is true (the wait step is not).
         /// </summary>
         public void GotoStep(WizardStepId stepId, bool addToHistory)
@@ -118,10 +119,11 @@ namespace Lanlavik.Data
 
         private void GotoStep(WizardStep step, bool addToHistory)
         {
-            if (addToHistory && _currentStep != null && _currentStep.Id != WizardStepIds.WaitStepId)
+            if (_currentStep != null && _currentInHistory)
             {
                 _history.Push(_currentStep);
             }
+            _currentInHistory = addToHistory;
             CurrentStep = step;
         }
 
@@ -143,6 +145,7 @@ namespace Lanlavik.Data
         {
             if (AllowPrevious)
             {
+                _currentInHistory = true;
                 CurrentStep = _history.Pop();
             }
         }
