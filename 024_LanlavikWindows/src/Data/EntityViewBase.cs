@@ -1,0 +1,65 @@
+using Lanlavik.Windows.Data.Internal;
+using Lanlavik.Windows.Data.PropertyDescription;
+
+namespace Lanlavik.Windows.Data
+{
+    /// <summary>
+    /// View of an entity shown in a module: it can be selected in the list that holds it.
+    /// </summary>
+    public class EntityViewBase<TEntity> : ViewBase<TEntity>, IEntityViewBaseInternal
+        where TEntity : class
+    {
+        /// <summary>
+        /// The selection of the view (held by its list when it has one).
+        /// </summary>
+        public static readonly ViewValueProperty<EntityViewBase<TEntity>, bool> IsSelectedProperty = new ViewValueProperty<EntityViewBase<TEntity>, bool>("IsSelected");
+
+        /// <summary>
+        /// The module holding this view.
+        /// </summary>
+        public IUIModule Module
+        {
+            get { return ParentHighest as IUIModule; }
+        }
+
+        /// <summary>
+        /// True if the view is selected: the list holding the view keeps its selection; a view out of a list keeps
+        /// its own.
+        /// </summary>
+        public bool IsSelected
+        {
+            get
+            {
+                IListViewInternal list = Owner as IListViewInternal;
+                return list != null ? list.GetItemIsSelected(this) : GetValue(IsSelectedProperty);
+            }
+
+            set
+            {
+                IListViewInternal list = Owner as IListViewInternal;
+                if (list != null)
+                    list.SetItemIsSelected(this, value);
+                else
+                    SetValue(IsSelectedProperty, value);
+            }
+        }
+
+        /// <summary>
+        /// Raises the change of <see cref="IsSelected"/>.
+        /// </summary>
+        protected void IsSelectedChange()
+        {
+            ((IInputPropertyDescriptor<bool>)IsSelectedProperty).RaiseProperty(this);
+        }
+
+        void ISelectableObject.IsSelectedChange()
+        {
+            IsSelectedChange();
+        }
+
+        IUpdatablePropertyDescriptorInternal<bool> IEntityViewBaseInternal.IsSelectedProperty
+        {
+            get { return IsSelectedProperty; }
+        }
+    }
+}
