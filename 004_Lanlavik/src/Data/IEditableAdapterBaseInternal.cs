@@ -1,0 +1,9 @@
+namespace Lanlavik.Data
+{
+    /// <summary>
+    /// Framework side of an <see cref="IEditableAdapterBase"/>.
+    /// </summary>
+    internal interface IEditableAdapterBaseInternal : IEditableAdapterBase
+    {
+    }
+}
