@@ -1,5 +1,6 @@
 using System;
 using Lanlavik.ComponentModel;
+using Lanlavik.Security.Client;
 using Lanlavik.Startup;
 
 namespace Lanlavik.Progiciel.Startup

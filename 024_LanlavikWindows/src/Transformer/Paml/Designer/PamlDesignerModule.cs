@@ -7,6 +7,7 @@ using Lanlavik.ComponentModel;
 using Lanlavik.Data;
 using Lanlavik.Resources;
 using Lanlavik.Transformer.Base;
+using Lanlavik.Transformer.Base.Internal;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.Internal;
 using Lanlavik.Windows.Data.PropertyDescription;

@@ -5,6 +5,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using IE = Lanlavik.Transformer.Paml.Designer.Model;
 using LookupModules = Lanlavik.Windows.Lookups;
+using Lanlavik.Windows.Paml.Designer;
 using Lanlavik.Windows.Lookups;
 using Lanlavik.Windows.Lookups.Descriptor;
 using Lanlavik.Windows.Controls.Internal;
