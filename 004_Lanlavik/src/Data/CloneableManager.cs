@@ -11,7 +11,7 @@ namespace Lanlavik.Data
         /// <summary>
         /// A deep copy of the object (null gives null).
         /// </summary>
-        public static T DeepCopy<T>(T source)
+        public static T DeepCopy<T>(this T source)
         {
             if (source == null)
             {

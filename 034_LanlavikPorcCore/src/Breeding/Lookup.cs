@@ -568,6 +568,24 @@ namespace Lanlavik.Porc.Core.Breeding
         Estimated = CoveringStandard,
         Transferred = CoveringEntry,
         Nurse = WeaningStandard,
+        Output = OutputStandard,
+        Transfer = OutputTransfer,
+        TransferOutput = OutputTransfer,
+        Culling = OutputStandard,
+        Entry = EntryStandard,
+        TransferEntry = EntryTransfer,
+        NoNature = None,
+        Adoption = WeaningAdoptif,
+        Sevrage = WeaningAdoptif,
+        Parent = WeaningStandard,
+        Adopted = WeaningAdoptif,
+        Deduced = CoveringStandard,
+        DeducedBeforeEntry = CoveringEntry,
+        Farrowing = None,
+        Undefined = None,
+        Validated = None,
+        Event = None,
+        UltrasonographyInconclusive = UltrasonographyDoubtful,
     }
 
     /// <summary>
@@ -609,6 +627,9 @@ namespace Lanlavik.Porc.Core.Breeding
         AwaitingVerif = Unknown,
         Gestating = Full,
         Open = Empty,
+        Vet_PregnancyDiagnosticNegative = Empty,
+        Vet_PregnancyDiagnosticPositive = Full,
+        Undefined = Unknown,
     }
 
     /// <summary>
@@ -635,6 +656,7 @@ namespace Lanlavik.Porc.Core.Breeding
         [EnumValueDescription("Free", 2)]
         Free,
         EarTag = French,
+        Individual = French,
     }
 
     /// <summary>
@@ -694,6 +716,13 @@ namespace Lanlavik.Porc.Core.Breeding
         /// </summary>
         [EnumValueDescription("ScheduledCulling", 7)]
         SceduledCulling = 7,
+        Culled = Sale,
+        Deleted = Euthanasia,
+        /// <summary>
+        /// Vente à l'export
+        /// </summary>
+        [EnumValueDescription("ExportSale", 8)]
+        ExportSale = 8,
     }
 
     /// <summary>
@@ -887,5 +916,26 @@ namespace Lanlavik.Porc.Core.Breeding
         Insemination = Covering,
         AnimalEntry = Entry,
         ConfirmationOfPregnancy = Ultrasonography,
+        AFSCovering = Covering,
+        AFSPregnancyDiagnostic = Ultrasonography,
+        ArtificialInsemination = Covering,
+        Out = Output,
+        Reform = Output,
+        CullingOut = Output,
+        Exit = Output,
+        ExitSow = Output,
+        HeatSow = Heat,
+        PregnancyCheck = Ultrasonography,
+        Registering = Entry,
+        WeaningRegistering = Entry,
+        ReverseRegistering = Output,
+        Echography = Ultrasonography,
+        FarrowingWithTattooing = Farrowing,
+        Piglet = Weaning,
+        /// <summary>
+        /// Adoption (une truie reçoit des porcelets à élever)
+        /// </summary>
+        [EnumValueDescription("Adoption", "J")]
+        Adoption = 19,
     }
 }

@@ -43,6 +43,8 @@ namespace Lanlavik.Porc.Core.Company
         /// <summary>"Engraisseur Polyvalent".</summary>
         [EnumValueDescription("MixedFatteningUnit", 8)]
         MixedFatteningUnit = 8,
+        Breeding = FarrowToFeederUnit,
+        BreedingPigProduction = FarrowToFeederUnit,
     }
 
     /// <summary>Les types possibles pour les "Groupes d'animaux".</summary>

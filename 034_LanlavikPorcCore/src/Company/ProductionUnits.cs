@@ -23,6 +23,8 @@ namespace Lanlavik.Porc.Core.Company
         /// <summary>Post-sevrage.</summary>
         [EnumValueDescription("PostWeaningUnit")]
         PostWeaningUnit = 4,
+        Breeding = FarrowToFeederUnit,
+        BreedingPigProduction = FarrowToFeederUnit,
     }
 
     /// <summary>
@@ -63,6 +65,7 @@ namespace Lanlavik.Porc.Core.Company
         /// <summary>Autres animaux</summary>
         [EnumValueDescription("Other", 0)]
         Other = 3,
+        PigBreeding = Breeder,
     }
 
     /// <summary>

@@ -135,6 +135,11 @@ namespace Lanlavik.Porc.Core.Thirds
     AISubcontractor = IACenter,
     Veterinarian = Veterinary,
     Breeding = Farm,
+    /// <summary>
+    /// Fonction non renseignée
+    /// </summary>
+    [Lanlavik.Data.EnumValueDescription("NotSet", 0, VisibleInLookup = false)]
+    NotSet = 15,
 
     #endregion Enum values
   }

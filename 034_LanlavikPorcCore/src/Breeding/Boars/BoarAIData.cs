@@ -34,7 +34,11 @@ namespace Lanlavik.Porc.Core.Breeding.Boars
         /// Verrat identifié par un tatouage déjà exporté
         /// </summary>
         [EnumValueDescription("", "D")]
-        TattooingImport
+        TattooingImport,
+        Tattooed = Tattooing,
+        Imported = Import,
+        ImportedAndTattooed = TattooingImport,
+        Order = Input,
     }
 
     /// <summary>

@@ -54,5 +54,7 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         /// </summary>
         [EnumValueDescription("BooleanList", "O")]
         BooleanList = 8,
+        None = Simple,
+        Time = Hour,
     }
 }

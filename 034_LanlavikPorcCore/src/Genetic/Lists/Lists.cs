@@ -27,6 +27,7 @@ namespace Lanlavik.Porc.Core.Genetic.Lists
         Breed,
         Single = OneBoar,
         Multiple = Boars,
+        Individual = OneBoar,
     }
 
     /// <summary>
@@ -52,6 +53,14 @@ namespace Lanlavik.Porc.Core.Genetic.Lists
         /// </summary>
         [EnumValueDescription("Automatic", "A")]
         Automatic,
+        Chronological = Automatic,
+        AutoNumbering = Automatic,
+        Manual = Free,
+        /// <summary>
+        /// Pas de tatouage
+        /// </summary>
+        [EnumValueDescription("None", "N", VisibleInLookup = false)]
+        None = 3,
     }
 
     /// <summary>
@@ -71,6 +80,11 @@ namespace Lanlavik.Porc.Core.Genetic.Lists
         /// Femelle Mâle.
         /// </summary>
         [EnumValueDescription("FemaleMale", "F")]
-        FemaleMale
+        FemaleMale,
+        /// <summary>
+        /// Alternance des sexes (cycle).
+        /// </summary>
+        [EnumValueDescription("Cycle", "C")]
+        Cycle = 2,
     }
 }

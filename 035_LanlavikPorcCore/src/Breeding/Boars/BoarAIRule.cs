@@ -397,7 +397,7 @@ namespace Lanlavik.Porc.Core.Breeding.Boars
             boar.MotherBreedCode = ImportRule.NormalizeCode(boar.MotherBreedCode, country);
 
             // Nom
-            boar.Name = ImportRule.Normalize(boar.Name, Constants.NameMaxLength);
+            boar.Name = ImportRule.Normalize(boar.Name, Constants.NameMaxLength, false);
 
             // Code centre IA
             boar.CenterAICode = ImportRule.NormalizeCenterAINumber(boar.CenterAICode);

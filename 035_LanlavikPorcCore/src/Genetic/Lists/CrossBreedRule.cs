@@ -389,7 +389,7 @@ namespace Lanlavik.Porc.Core.Genetic.Lists {
                 // Handling O321 method
                 if (incrementMask.Replace("0", string.Empty).Replace("1", string.Empty).IsNullOrEmpty()) {
                     // We replace "1" in incrementation mask by its sort order weight.
-                    for (int occurencesMask = incrementMask.Occurs("1"), j = 0; j < occurencesMask; j++) {
+                    for (int occurencesMask = incrementMask.GetSearchedTextPatternCount("1"), j = 0; j < occurencesMask; j++) {
                         int newNumberInIncrementMask = occurencesMask - j;
                         char numberInIncrementMask = (char)(newNumberInIncrementMask > 9 ? newNumberInIncrementMask + 55 : newNumberInIncrementMask + 48);
                         // IndexOf always finds the leftmost remaining '1', because each earlier
@@ -941,7 +941,7 @@ namespace Lanlavik.Porc.Core.Genetic.Lists {
             }
 
             // Convert "*" into priority characters from 1 to 9 and next A to Z
-            int numberInformationMask = incrementMask.Occurs("*");
+            int numberInformationMask = incrementMask.GetSearchedTextPatternCount("*");
 
             int newNumberInIncrement = 0;
 
@@ -1022,7 +1022,7 @@ namespace Lanlavik.Porc.Core.Genetic.Lists {
             }
 
             string baseIncrementMask = string.Empty;
-            int occurences = tattooingMask.Occurs("1");
+            int occurences = tattooingMask.GetSearchedTextPatternCount("1");
             int newNumberInSequence = 0;
 
             for (int i = 0; i < tattooingMask.Length; i++) {

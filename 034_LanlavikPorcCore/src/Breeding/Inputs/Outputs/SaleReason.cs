@@ -26,5 +26,15 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
     Negotiated,
     [EnumValueDescription("Unknown", "U", VisibleInLookup = false)]
     Unknow,
+    /// <summary>
+    /// Vente à l'export
+    /// </summary>
+    [EnumValueDescription("ExportSale", "E")]
+    ExportSale = 4,
+    /// <summary>
+    /// Vente locale
+    /// </summary>
+    [EnumValueDescription("LocalSale", "D")]
+    LocalSale = 5,
   }
 }

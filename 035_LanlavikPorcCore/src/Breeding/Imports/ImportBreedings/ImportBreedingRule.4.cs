@@ -169,7 +169,7 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings
 									// deduced before entry, when a covering was already found, or
 									// on a transfer. Otherwise the parity is estimated from the
 									// birthdate.
-									if (isPreviousCoveringBeforeEntry || isCoveringFound || currentProcessingEventNature == BreedingEventNature.Transfer)
+									if (isPreviousCoveringBeforeEntry || isCoveringFound || currentProcessingEventNature == BreedingEventNature.TransferEntry)
 									{
 										currentProcessingEventParity = refEventParity;
 									}

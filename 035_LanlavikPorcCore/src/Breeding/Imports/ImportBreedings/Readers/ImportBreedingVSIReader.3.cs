@@ -171,7 +171,7 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings.Readers
             originNo = originNo.IsNullOrEmpty() ? null : originNo.Trim();
             // An origin number longer than the limit keeps its rightmost characters.
             originNo = originNo.IsNullOrEmpty() || originNo.Length <= Constants.OriginNoMaxLength ? originNo : originNo.Substring(originNo.Length - Constants.OriginNoMaxLength, Constants.OriginNoMaxLength);
-            string specificNo = this.NormalizeString(_xmlReader.GetAttribute("NoCplt"));
+            string specificNo = NormalizeString(_xmlReader.GetAttribute("NoCplt"));
             specificNo = specificNo.IsNullOrEmpty() ? null : specificNo.Trim();
             specificNo = specificNo.IsNullOrEmpty() || specificNo.Length <= Constants.SpecificNoMaxLength ? specificNo : specificNo.Substring(specificNo.Length - Constants.SpecificNoMaxLength, Constants.SpecificNoMaxLength);
 
@@ -198,7 +198,7 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings.Readers
                 }
             }
 
-            string breedCode = this.NormalizeString(_xmlReader.GetAttribute("Ctg"));
+            string breedCode = NormalizeString(_xmlReader.GetAttribute("Ctg"));
             // Every breed code that is seen is registered once per farm, so later lookups can rely
             // on it.
             if (breedCode.IsNotNullOrEmpty())
@@ -360,7 +360,7 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings.Readers
                 }
             }
 
-            string fatherAdditionalNo = this.NormalizeString(_xmlReader.GetAttribute(_ani_FatherAdditionalNo));
+            string fatherAdditionalNo = NormalizeString(_xmlReader.GetAttribute(_ani_FatherAdditionalNo));
             string strFatherAdditionalNo = string.Empty;
             Guid? fatherBreederId = null;
             string animalFatherBreedCode = string.Empty;
@@ -368,7 +368,7 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings.Readers
             // no placeholder parent is created for it.
             if (fatherAdditionalNo.IsNotNullOrEmpty() && fatherAdditionalNo.Length <= maxLength)
             {
-                animalFatherBreedCode = this.NormalizeString(_xmlReader.GetAttribute(_ani_FatherBreed));
+                animalFatherBreedCode = NormalizeString(_xmlReader.GetAttribute(_ani_FatherBreed));
                 if (animalFatherBreedCode.IsNotNullOrEmpty())
                 {
                     if (!breeds.ContainsKey(new ImportBreedingFarmCodeIndex() { FarmId = farmId, Code = animalFatherBreedCode }))
@@ -443,13 +443,13 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings.Readers
                 }
             }
 
-            string motherAdditionalNo = this.NormalizeString(_xmlReader.GetAttribute(_ani_MotherAdditionalNo));
+            string motherAdditionalNo = NormalizeString(_xmlReader.GetAttribute(_ani_MotherAdditionalNo));
             string strMotherAdditionalNo = string.Empty;
             Guid? motherBreederId = null;
             string animalMotherBreedCode = string.Empty;
             if (motherAdditionalNo.IsNotNullOrEmpty() && motherAdditionalNo.Length <= maxLength)
             {
-                animalMotherBreedCode = this.NormalizeString(_xmlReader.GetAttribute(_ani_MotherBreed));
+                animalMotherBreedCode = NormalizeString(_xmlReader.GetAttribute(_ani_MotherBreed));
                 if (animalMotherBreedCode.IsNotNullOrEmpty())
                 {
                     if (!breeds.ContainsKey(new ImportBreedingFarmCodeIndex() { FarmId = farmId, Code = animalMotherBreedCode }))

@@ -302,6 +302,10 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings.Readers
                     error.Label = ApplicationResources.Instance.GetString("Core.Breeding.Imports.ImportBreedings.ImportBreedingForm.ArtificialWeaningIgnore");
                     error.IsError = false;
                     break;
+                case ErrorCode.EntExitProdUnitIncohDate:
+                    error.Label = ApplicationResources.Instance.GetString("Core.Breeding.Imports.ImportBreedings.ImportBreedingForm.EntExitProdUnitIncohDate", param1);
+                    error.IsError = false;
+                    break;
             }
 
             // The trimmed animal code is put in front of the label, as in "FR123: message", so
@@ -350,7 +354,8 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings.Readers
             NursingRobotKO,
             DoubleArtificialWeaning,
             ArtificialWeaningError,
-            ArtificialWeaningIgnore
+            ArtificialWeaningIgnore,
+            EntExitProdUnitIncohDate
         }
 
         /// <summary>
