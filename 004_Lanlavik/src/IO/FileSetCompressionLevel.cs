@@ -20,7 +20,8 @@ namespace Lanlavik.IO
         /// <summary>
         /// Maximum compression.
         /// </summary>
-        Maximum
+        Maximum,
+        Default = Normal,
     }
 
     /// <summary>
@@ -39,6 +40,7 @@ namespace Lanlavik.IO
         /// <summary>
         /// Open or create file set.
         /// </summary>
-        CreateOrOpen
+        CreateOrOpen,
+        Write = Create,
     }
 }

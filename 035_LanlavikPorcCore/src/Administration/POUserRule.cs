@@ -5,6 +5,7 @@ using Lanlavik.Data;
 using Lanlavik.Data.Internal;
 using Lanlavik.Porc.Core.Administration.Delegations;
 using Lanlavik.Progiciel.Data.Domain;
+using StartupRef = Lanlavik.Progiciel.Data.FrameworkBusinessErrorKinds.StartupRef;
 
 namespace Lanlavik.Porc.Core.Administration
 {

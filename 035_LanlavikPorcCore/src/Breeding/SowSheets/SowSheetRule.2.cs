@@ -9,7 +9,7 @@ using Lanlavik.Data.Resources;
 using PO = Lanlavik.Porc.Core;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Breeding.Inputs.Outputs;
-using BreedingEvent = Lanlavik.Porc.Core.Breeding.Events.BreedingEvent;
+using BreedingEvent = Lanlavik.Porc.Core.Breeding.BreedingEvent;
 
 namespace Lanlavik.Porc.Core.Breeding.SowSheets
 {
