@@ -73,6 +73,8 @@ namespace Lanlavik.Windows
     {
         Framework = 0,
         Application = 1,
+        FrameworkResources = Framework,
+        ApplicationResources = Application,
     }
 
     public enum VisualRenderMode

@@ -27,5 +27,7 @@ namespace Lanlavik.Diagnostics
         Info = Verbose,
         /// <summary>Information (callers' name).</summary>
         Information = Info,
+        /// <summary>Debug: the most detailed level, beyond verbose.</summary>
+        Debug = 3,
     }
 }

@@ -25,5 +25,6 @@ namespace Lanlavik.Rights
         Allowed = All,
         RightWriteCode = All,
         Authorized = All,
+        FullAccess = All,
     }
 }
