@@ -26,5 +26,6 @@ namespace Lanlavik.Rights
         RightWriteCode = All,
         Authorized = All,
         FullAccess = All,
+        Read = ReadOnly,
     }
 }

@@ -69,5 +69,8 @@ namespace Lanlavik.Porc.Core
         FarmGroup = 2,
         Farm = 3,
         ProductionUnit = 4,
+        User = ProductionUnit,
+        Site = ProductionUnit,
+        Multisite = FarmGroup,
     }
 }

@@ -43,5 +43,6 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
     Free = WeanedBatchSchedule,
     Segmented = FarrowingBatchSchedule,
     Scheduled = CoveringBatchSchedule,
+    Unlinked = None,
   }
 }

@@ -34,7 +34,15 @@ namespace Lanlavik.Porc.Core.Common.Reports
         /// Genetic.
         /// </summary>
         [EnumValueDescription("Genetic", "E")]
-        Genetic = 4
+        Genetic = 4,
+        Breeding = MaternityReports,
+        Health = HealthReports,
+        ExpertMode = GroupAnalysisReports,
+        /// <summary>
+        /// Trajectory (tatouages et livraisons tatouées).
+        /// </summary>
+        [EnumValueDescription("Trajectory", "F")]
+        Trajectory = 5,
     }
 
     /// <summary>
@@ -464,7 +472,10 @@ namespace Lanlavik.Porc.Core.Common.Reports
         /// BodyConditionCharts.
         /// </summary>
         [EnumValueDescription ("", 78)]
-        BodyConditionCharts = 77
+        BodyConditionCharts = 77,
+        GestationFlowSow = GestationFlowSows,
+        HealthAnalysisCharts = HealthAnalysis,
+        HealthProtocols = InputHealthProtocol,
     }
 
     /// <summary>
@@ -795,6 +806,76 @@ namespace Lanlavik.Porc.Core.Common.Reports
         /// Suivi objectif NOte/Etat Truies : Graphes
         /// </summary>
         BodyConditionCharts,
+        xFormParamBatchResults = BatchResults,
+        xFormParamBatchResultsTreeview = BatchResultsTreeview,
+        xFormParamLiveStockListBoars = LiveStockListBoars,
+        xFormParamLiveStockListSows = LiveStockListSows,
+        xFormParamLivestockInventory = LivestockInventory,
+        xFormParamLivestockInventoryByBatch = LivestockInventoryByBatch,
+        xFormParamLivestockInventoryByBatchChart = LivestockInventoryByBatchChart,
+        xFormParamLivestockInventoryByParity = LivestockInventoryByParity,
+        xFormParamLivestockInventoryByParityChart = LivestockInventoryByParityChart,
+        xFormParamLogBreedingCoverings = LogBreedingCoverings,
+        xFormParamLogBreedingEntries = LogBreedingEntries,
+        xFormParamLogBreedingFarrowings = LogBreedingFarrowings,
+        xFormParamLogBreedingOutputs = LogBreedingOutputs,
+        xFormParamLogBreedingOutputsChart = LogBreedingOutputsChart,
+        xFormParamLogBreedingWeanings = LogBreedingWeanings,
+        xFormParamLogBreedingultrasonographyForm = LogBreedingUltrasonographies,
+        xFormParamPeriodResultSummaryTreeview = PeriodResultSummaryTreeview,
+        xFormParamPeriodResultsByParityTreeview = PeriodResultByParityTreeview,
+        xFormParamReturnAnalysisDetail = ReturnAnalysisDetail,
+        xFormParamReturnAnalysisResult = ReturnAnalysisResult,
+        xFormParamReturnAnalysisResultCharts = ReturnAnalysisResultCharts,
+        xFormParamSowInputDelays = SowInputDelays,
+        xFormParamSowsCareerPerformance = SowsCareerPerformance,
+        xFormParamWorkSheetBreedingBatchSows = WorkSheetBreedingBatchSows,
+        xFormParamWorkSheetBreedingCoverings = WorkSheetBreedingCoverings,
+        xFormParamWorkSheetBreedingFarrowings = WorkSheetBreedingFarrowings,
+        xFormParamWorkSheetBreedingHeatReturns = WorkSheetBreedingHeatReturns,
+        xFormParamWorkSheetBreedingOutputs = WorkSheetBreedingOutputs,
+        xFormParamWorkSheetBreedingUltrasonographies = WorkSheetBreedingUltrasonographies,
+        xFormParamWorkSheetBreedingWeanings = WorkSheetBreedingWeanings,
+        xFormParamWorkSheetGilts = WorkSheetGilts,
+        xFormResultActivityFollowUp = ActivityFollowUp,
+        xFormResultActivityFollowUpCharts = ActivityFollowUpCharts,
+        xFormResultBatchesFollowUp = BatchesFollowUp,
+        xFormResultBatchesFollowUpCharts = BatchesFollowUpCharts,
+        xFormResultGestationFlow = GestationFlow,
+        xFormResultGestationFlowCharts = GestationFlowCharts,
+        xFormResultGestationFlowSows = GestationFlowSows,
+        xFormResultLocalizationFollowUp = LocalizationFollowUp,
+        xFormResultPigletMortalityAnalysisCharts = PigletMortalityAnalysisCharts,
+        xFormResultPigletMortalityAnalysisLandscape = PigletMortalityAnalysisLandscape,
+        xFormResultPigletMortalityAnalysisPortrait = PigletMortalityAnalysisPortrait,
+        xFormTitleIndividualSowCard = IndividualSowCard,
+        xFormTitleLifeHistorySowCard = LifeHistorySowCard,
+        xImportBreeding = ImportBreeding,
+        xInputBatchScheduleForm = BatchSchedule,
+        xInputDeliveryForm = TattooedDeliveryOrder,
+        xInputHealthProtocolForm = InputHealthProtocol,
+        xInputVeterinaryProductForm = InputVeterinaryProduct,
+        xResultBodyConditionCharts = BodyConditionCharts,
+        xResultBodyConditionDetails = BodyConditionDetails,
+        xResultBodyConditionForm = BodyConditionSummary,
+        xResultBreederPersistenceForm = BreederPersistence,
+        xResultCareerIntegrityReportForm = CareerIntegrity,
+        xResultCollectivePeriodResultCharts = CollectivePeriodResultCharts,
+        xResultCollectivePeriodResultForm = CollectivePeriodResult,
+        xResultFertilityAnalysisCharts = SowFertilityAnalysisCharts,
+        xResultFertilityAnalysisCovering = SowFertilityAnalysisCovering,
+        xResultFertilityAnalysisForm = SowFertilityAnalysisDetails,
+        xResultHealthAnalysisForm = HealthAnalysis,
+        xResultLogBreederHealthTreatmentForm = LogBreederHealthTreatment,
+        xResultLogBreederHealthTreatmentGroupForm = LogBreederHealthTreatmentGroup,
+        xResultLogPigletHealthTreatmentForm = LogPigletHealthTreatment,
+        xResultLogPigletHealthTreatmentGroupForm = LogPigletHealthTreatmentGroup,
+        xResultLogTattooingCharts = LogTattooingCharts,
+        xResultLogTattooingFarrowingForm = LogTattooingFarrowings,
+        xResultLogTattooingForm = LogTattooings,
+        xResultWorkSheetBreederHealthTreatmentForm = WorkSheetBreederHealthTreatmentDetail,
+        xResultWorkSheetBreederHealthTreatmentFormSummary = WorkSheetBreederHealthTreatmentSummary,
+        xResultWorkSheetBreederHealthTreatmentFormSummaryProducts = WorkSheetBreederHealthTreatmentSummaryProducts,
     }
 
     /// <summary>
