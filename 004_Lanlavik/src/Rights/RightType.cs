@@ -27,5 +27,6 @@ namespace Lanlavik.Rights
         Authorized = All,
         FullAccess = All,
         Read = ReadOnly,
+        R = ReadOnly,
     }
 }

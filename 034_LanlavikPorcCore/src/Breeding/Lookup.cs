@@ -586,6 +586,7 @@ namespace Lanlavik.Porc.Core.Breeding
         Validated = None,
         Event = None,
         UltrasonographyInconclusive = UltrasonographyDoubtful,
+        EmbryoAbortion = WeaningAdoptif,
     }
 
     /// <summary>
@@ -937,5 +938,10 @@ namespace Lanlavik.Porc.Core.Breeding
         /// </summary>
         [EnumValueDescription("Adoption", "J")]
         Adoption = 19,
+        StartAnimalFarrowing = Entry,
+        StartSowFarrowing = Farrowing,
+        Conception = Covering,
+        Sale = Weaning,
+        Deletion = Ultrasonography,
     }
 }

@@ -80,5 +80,10 @@ namespace Lanlavik.Porc.Core.Common
         GreaterThanEqual = HigherOrEqual,
         LessThan = Lower,
         LessThanEqual = LowerOrEqual,
+        Greater = Higher,
+        GreaterOrEqual = HigherOrEqual,
+        Smaller = Lower,
+        SmallerOrEqual = LowerOrEqual,
+        EqualBetweenTwoValues = Between,
     }
 }

@@ -41,5 +41,21 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions {
     /// </summary>
     [EnumValueDescription("Weaning", "M")]
     Weaning = 5,
+    ConfirmedMating = EarlyPregnancy,
+    ReactingState = EarlyPregnancy,
+    Diagnosis = EarlyPregnancy,
+    Mated = EarlyPregnancy,
+    Slaughter = Entry,
+    Lactation = Pregnancy,
+    Litter = Farrowing,
+    EnterInGestation = Farrowing,
+    WeanedWithMotherPlace = Weaning,
+    ElaboratedFarrowing = Weaning,
+    StartAnimalFarrowing = Entry,
+    StartSowFarrowing = Farrowing,
+    Conception = Covering,
+    Sale = Weaning,
+    Deletion = EarlyPregnancy,
+    ExpectedFarrowingDate = Pregnancy,
   }
 }

@@ -31,5 +31,20 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions {
     /// </summary>
     [EnumValueDescription("Weight", "W")]
     Weight = 3,
+    SowWeight = Weight,
+    BackfatThicknessValue = BackfatThickness,
+    MuscleThicknessValue = MuscleThickness,
+    WeightValue = Weight,
+    NoteValue = Note,
+    EnterInGestation = BackfatThickness,
+    ClassificationInGestation = MuscleThickness,
+    EnterInLactation = Note,
+    ClassificationInLactation = Weight,
+    Backfat = BackfatThickness,
+    BCS = Note,
+    BCV = BackfatThickness,
+    Height = MuscleThickness,
+    RearFat = BackfatThickness,
+    ParityTotalBornAlive = MuscleThickness,
   }
 }

@@ -33,16 +33,15 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions
 			if (batches == null)
 				throw new System.ArgumentNullException("batches");
 
-			// The batch is found by id so its pig production site can be used as the key scope; an
+			// The batch is found by id so its date can be used as the graph id; an
 			// unknown batch or one with an empty id means no duplicate.
 			Batch batch = batches.FirstOrDefault(item => GuidHelper.IsEqual(item.Id, newBodyConditionValue.BatchId));
-			if (batch == null || GuidHelper.IsEmpty(batch.Id))
+			if (batch == null || GuidHelper.IsNullOrEmpty(batch.Id))
 				return false;
 
-			// Body condition graphs are indexed by the site's string form, so the site value is
-			// turned into text before the comparison.
-			string id = batch.PigProductionSite.ToString();
-			// A match needs the same key and the same site id, with the site id compared without
+			// Batch graphs are indexed by the batch date written as yyMMdd.
+			string id = batch.EventDate.ToString("yyMMdd", System.Globalization.CultureInfo.InvariantCulture);
+			// A match needs the same key and the same graph id, with the id compared without
 			// regard to case.
 			return bodyConditions.Exists(item => item.BodyConditionKey.Equals(newBodyConditionValue.BodyConditionKey) &&
 																					 item.Id.Equals(id, System.StringComparison.OrdinalIgnoreCase));
