@@ -71,6 +71,10 @@ namespace Lanlavik.Porc.Core.Breeding
         Series = Pregnant,
         Gestating = Pregnant,
         Null = ToCover,
+        Empty = ToCover,
+        Gestation = Pregnant,
+        Other = ToCalculate,
+        Paro = ToCopy,
     }
 
     /// <summary>
@@ -587,6 +591,14 @@ namespace Lanlavik.Porc.Core.Breeding
         Event = None,
         UltrasonographyInconclusive = UltrasonographyDoubtful,
         EmbryoAbortion = WeaningAdoptif,
+        Default = None,
+        GiltEntry = EntryStandard,
+        ParoEntry = EntryTransfer,
+        /// <summary>
+        /// Échographie, quel que soit son résultat
+        /// </summary>
+        [EnumValueDescription("Ultrasonography", "Z", VisibleInLookup = false)]
+        Ultrasonography = 25,
     }
 
     /// <summary>
@@ -943,5 +955,10 @@ namespace Lanlavik.Porc.Core.Breeding
         Conception = Covering,
         Sale = Weaning,
         Deletion = Ultrasonography,
+        /// <summary>
+        /// Anoestrus (absence de chaleurs)
+        /// </summary>
+        [EnumValueDescription("Anoestrus", "N")]
+        Anoestrus = 20,
     }
 }

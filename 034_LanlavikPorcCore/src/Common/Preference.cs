@@ -1057,6 +1057,20 @@ namespace Lanlavik.Porc.Core.Common
         FeedConsumption = 1005,
         FeedPrice = 1006,
         FeedWaste = 1007,
+        IntervalEntryAgePerLifeStage = BreederEntryAgeMin,
+        ParityMax = CyclesMaxNumber,
+        CoveringNumber = CoveringsByParityMaxNumber,
+        IntervalCoveringCoveringMinInDay = BetweenTwoCoveringsIntervalMin,
+        IntervalCoveringCoveringMaxInDay = BetweenTwoCoveringsIntervalMax,
+        IntervalCoveringUltrasonographyMinInDay = CoveringUltrasonIntervalMin,
+        IntervalCoveringUltrasonographyMaxInDay = CoveringUltrasonIntervalMax,
+        IntervalCoveringAbortionMinInDay = CoveringAbortionIntervalMin,
+        IntervalCoveringAbortionMaxInDay = CoveringAbortionIntervalMax,
+        IntervalCoveringFarrowingMinInDay = CoveringFarrowingIntervalMin,
+        IntervalCoveringFarrowingMaxInDay = CoveringFarrowingIntervalMax,
+        NursingSowLengthMax = LactationDurationMax,
+        FirstCoveringAge = GiltFirstCoveringAgeMin,
+        IntervalWeaningCoveringInDay = Weaning1stCoveringIntervalAverageValue,
     }
 
     /// <summary>
