@@ -599,6 +599,10 @@ namespace Lanlavik.Porc.Core.Breeding
         /// </summary>
         [EnumValueDescription("Ultrasonography", "Z", VisibleInLookup = false)]
         Ultrasonography = 25,
+        StockEntry = OutputTransfer,
+        UltrepregReturn = UltrasonographyNegative,
+        WeaningRemoval = WeaningStandard,
+        WeaningFosterRemoval = WeaningAdoptif,
     }
 
     /// <summary>
@@ -960,5 +964,11 @@ namespace Lanlavik.Porc.Core.Breeding
         /// </summary>
         [EnumValueDescription("Anoestrus", "N")]
         Anoestrus = 20,
+        EntryDate = Entry,
+        HeatDate = Heat,
+        CatchingUp = Covering,
+        Ultrepreg = Ultrasonography,
+        Stock = Output,
+        Consumption = Regumate,
     }
 }

@@ -28,6 +28,7 @@ namespace Lanlavik.Porc.Core.Health
         List = Mandatory,
         Dosage = Mandatory,
         Package = None,
+        FactorToEnter = Mandatory,
     }
 
     /// <summary>
@@ -69,6 +70,7 @@ namespace Lanlavik.Porc.Core.Health
         [EnumValueDescription("Curative", "C")]
         Curative,
         NotDefined = None,
+        Other = Preventive,
     }
 
     /// <summary>

@@ -44,5 +44,8 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
     Segmented = FarrowingBatchSchedule,
     Scheduled = CoveringBatchSchedule,
     Unlinked = None,
+    BMR = WeanedBatchSchedule,
+    Batches = FarrowingBatchSchedule,
+    CoveringBatches = CoveringBatchSchedule,
   }
 }

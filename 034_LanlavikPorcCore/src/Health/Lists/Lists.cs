@@ -41,6 +41,11 @@ namespace Lanlavik.Porc.Core.Health.Lists
         /// <summary>Sevrage.</summary>
         [EnumValueDescription("Weaning", "M")]
         Weaning,
+        BirthDate = Birth,
+        EntryDate = Entry,
+        CatchingUp = Covering,
+        Ultrasound = Ultrasonography,
+        WeaningPiglets = Weaning,
     }
 
     /// <summary>
@@ -103,6 +108,8 @@ namespace Lanlavik.Porc.Core.Health.Lists
         /// <summary>Truies.</summary>
         [EnumValueDescription("Sows", "E")]
         Sows,
+        BreedingMales = Boars,
+        Group = Females,
     }
 
     /// <summary>
@@ -141,7 +148,8 @@ namespace Lanlavik.Porc.Core.Health.Lists
 
         /// <summary>Dimanche.</summary>
         [EnumValueDescription("Sunday", (int)Sunday)]
-        Sunday = 7
+        Sunday = 7,
+        None = RealDay,
     }
 
     /// <summary>
