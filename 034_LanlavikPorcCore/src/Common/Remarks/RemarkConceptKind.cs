@@ -45,5 +45,7 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         Tattooing = 6,
         Covering = Event,
         Animal = Breeder,
+        Breeding = Event,
+        Piglet = Piglets,
     }
 }

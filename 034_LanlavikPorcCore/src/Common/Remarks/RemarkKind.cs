@@ -56,5 +56,6 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         BooleanList = 8,
         None = Simple,
         Time = Hour,
+        Select = List,
     }
 }

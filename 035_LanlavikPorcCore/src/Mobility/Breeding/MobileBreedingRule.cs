@@ -22,6 +22,7 @@ using MobileBreedingAdoptiveWeaning = Lanlavik.Porc.Core.Mobility.ReceiveFromMob
 using MobileBreedingEventPigletMortalityValue = Lanlavik.Porc.Core.Mobility.ReceiveFromMobile.Breeding.MobileBreedingEventPigletMortalityValue;
 using MobileBreedingEventRemarkValue = Lanlavik.Porc.Core.Mobility.ReceiveFromMobile.Breeding.MobileBreedingEventRemarkValue;
 using MobileLivestock = Lanlavik.Porc.Core.Mobility.SendToMobile.Breeding.MobileLivestock;
+using MobileProductionUnit = Lanlavik.Porc.Core.Mobility.SendToMobile.MobileProductionUnit;
 
 namespace Lanlavik.Porc.Core.Mobility.Breeding
 {
