@@ -970,5 +970,6 @@ namespace Lanlavik.Porc.Core.Breeding
         Ultrepreg = Ultrasonography,
         Stock = Output,
         Consumption = Regumate,
+        PartialWeaning = Weaning,
     }
 }

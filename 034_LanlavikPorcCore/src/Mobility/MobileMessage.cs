@@ -473,6 +473,7 @@ namespace Lanlavik.Porc.Core.Mobility
     /// </summary>
     [Lanlavik.Data.EnumValueDescriptionAttribute("TreatmentMedicationIntervalErrorId")]
     TreatmentMedicationIntervalErrorId = 91,
+    NoError = None,
 
     #endregion Traitements sanitaires
   }

@@ -13,6 +13,7 @@ using Lanlavik.Porc.Core.Health.Inputs.PigletHealthTreatments;
 using Lanlavik.Porc.Core.Mobility.ReceiveFromMobile.Health;
 using Lanlavik.Porc.Core.Mobility.SendToMobile.Health;
 using MobileBreedingHealthTreatment = Lanlavik.Porc.Core.Mobility.ReceiveFromMobile.Health.MobileBreedingHealthTreatment;
+using PigletMortalityValues = Lanlavik.Porc.Core.Breeding.PigletMortalityValues;
 
 #endregion
 
