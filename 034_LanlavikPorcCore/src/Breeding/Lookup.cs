@@ -106,6 +106,7 @@ namespace Lanlavik.Porc.Core.Breeding
         NotDefined = None,
         Cycle = Cycled,
         NoCycle = NotCycled,
+        Prepubertal = NotCycled,
     }
 
     /// <summary>

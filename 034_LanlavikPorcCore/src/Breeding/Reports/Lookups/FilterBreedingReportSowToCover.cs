@@ -61,25 +61,25 @@ namespace Lanlavik.Porc.Core.Breeding.Reports.Lookups
         /// Obtient ou définit si le retard est exclu.
         /// </summary>
         [DataMember]
-        public bool? ExcludedDelay { get; set; }
+        public bool ExcludedDelay { get; set; }
 
         /// <summary>
         /// Obtient ou définit si la sélection est par bandes.
         /// </summary>
         [DataMember]
-        public bool? IsBatchSelected { get; set; }
+        public bool IsBatchSelected { get; set; }
 
         /// <summary>
         /// Obtient ou définit si la sélection est par période.
         /// </summary>
         [DataMember]
-        public bool? IsPeriodSelected { get; set; }
+        public bool IsPeriodSelected { get; set; }
 
         /// <summary>
         /// Obtient ou définit si la sélection est par semaines.
         /// </summary>
         [DataMember]
-        public bool? IsWeekSelected { get; set; }
+        public bool IsWeekSelected { get; set; }
 
         /// <summary>
         /// Obtient ou définit le retard dépassant.
@@ -97,25 +97,25 @@ namespace Lanlavik.Porc.Core.Breeding.Reports.Lookups
         /// Obtient ou définit si les cochettes cyclées sont retenues.
         /// </summary>
         [DataMember]
-        public bool? IsCycleGiltsStatus { get; set; }
+        public bool IsCycleGiltsStatus { get; set; }
 
         /// <summary>
         /// Obtient ou définit si les cochettes sont retenues.
         /// </summary>
         [DataMember]
-        public bool? IsGiltsStatus { get; set; }
+        public bool IsGiltsStatus { get; set; }
 
         /// <summary>
         /// Obtient ou définit si les cochettes non cyclées sont retenues.
         /// </summary>
         [DataMember]
-        public bool? IsNoCycleGiltsStatus { get; set; }
+        public bool IsNoCycleGiltsStatus { get; set; }
 
         /// <summary>
         /// Obtient ou définit si les truies sont retenues.
         /// </summary>
         [DataMember]
-        public bool? IsSowsStatus { get; set; }
+        public bool IsSowsStatus { get; set; }
 
         /// <summary>
         /// Obtient ou définit le nombre de jours depuis le sevrage.

@@ -61,25 +61,25 @@ namespace Lanlavik.Porc.Core.Breeding.Reports.Lookups
         /// Obtient ou définit si le retard est exclu.
         /// </summary>
         [DataMember]
-        public bool? ExcludedDelay { get; set; }
+        public bool ExcludedDelay { get; set; }
 
         /// <summary>
         /// Obtient ou définit si la sélection est par bandes.
         /// </summary>
         [DataMember]
-        public bool? IsBatchSelected { get; set; }
+        public bool IsBatchSelected { get; set; }
 
         /// <summary>
         /// Obtient ou définit si la sélection est par période.
         /// </summary>
         [DataMember]
-        public bool? IsPeriodSelected { get; set; }
+        public bool IsPeriodSelected { get; set; }
 
         /// <summary>
         /// Obtient ou définit si la sélection est par semaines.
         /// </summary>
         [DataMember]
-        public bool? IsWeekSelected { get; set; }
+        public bool IsWeekSelected { get; set; }
 
         /// <summary>
         /// Obtient ou définit le retard dépassant.
