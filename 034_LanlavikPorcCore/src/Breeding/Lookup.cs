@@ -972,5 +972,11 @@ namespace Lanlavik.Porc.Core.Breeding
         Stock = Output,
         Consumption = Regumate,
         PartialWeaning = Weaning,
+        ExternalMove = Farrowing,
+        Creation = Entry,
+        Buy = Output,
+        BirthFromExternal = Weaning,
+        SlaughterHouseMove = Covering,
+        Death = Ultrasonography,
     }
 }

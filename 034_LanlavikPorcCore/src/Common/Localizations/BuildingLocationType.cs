@@ -39,6 +39,9 @@ namespace Lanlavik.Porc.Core.Common.Localizations
         /// Pen.
         /// </summary>
         [EnumValueDescription("", "D")]
-        Pen
+        Pen,
+        Unknown = None,
+        Unit = Stage,
+        Penning = Pen,
     }
 }

@@ -88,6 +88,19 @@ namespace Lanlavik.Porc.Core.Common.Localizations
         /// Fattening - Finish.
         /// </summary>
         [EnumValueDescription("FatteningFinish", "L")]
-        FatteningFinish
+        FatteningFinish,
+        Unknown = None,
+        Starting = BreederGeneral,
+        StartingQuarantine = BreederQuarantine,
+        StartingNursing = BreederMaternity,
+        StartingHealing = BreederPregnant,
+        StartingFattening = BreederWaitingCovering,
+        Growing = PostWeaningGeneral,
+        GrowingHealing = PostWeaningNursery,
+        GrowingQuarantine = PostWeaningStandard,
+        Other = FatteningGeneral,
+        OtherHealing = FatteningPreFattening,
+        OtherQuarantine = FatteningGrowth,
+        Scrapping = FatteningFinish,
     }
 }
