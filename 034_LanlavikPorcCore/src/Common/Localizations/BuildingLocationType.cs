@@ -43,5 +43,8 @@ namespace Lanlavik.Porc.Core.Common.Localizations
         Unknown = None,
         Unit = Stage,
         Penning = Pen,
+        Parquet = Barn,
+        LineCage = Room,
+        MaleCageRow = Pen,
     }
 }

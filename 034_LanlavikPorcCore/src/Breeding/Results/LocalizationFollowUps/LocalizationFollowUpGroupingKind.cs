@@ -30,6 +30,8 @@ namespace Lanlavik.Porc.Core.Breeding.Results.LocalizationFollowUps {
     /// Parc.
     /// </summary>
     [EnumValueDescription("Pen", "D")]
-    Pen = 3
+    Pen = 3,
+    Parquet = Barn,
+    LineCage = Room,
   }
 }
