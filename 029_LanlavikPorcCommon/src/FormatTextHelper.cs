@@ -12,7 +12,7 @@ namespace Lanlavik.Porc.Common
         /// Valeur arrondie au nombre de décimales du format, nulle si elle est nulle ou si sa partie entière
         /// a plus de chiffres que le format n'en permet.
         /// </summary>
-        public static decimal? UpdateValueWithFormatText(decimal? value, string formatText)
+        public static decimal? UpdateValueWithFormatText(this decimal? value, string formatText)
         {
             if (!value.HasValue || string.IsNullOrEmpty(formatText))
             {
@@ -31,6 +31,33 @@ namespace Lanlavik.Porc.Common
             }
 
             return rounded;
+        }
+
+        /// <summary>
+        /// Nombre de décimales du format (chiffres après le point).
+        /// </summary>
+        public static int NbDecimalInFormat(this string formatText)
+        {
+            if (string.IsNullOrEmpty(formatText))
+            {
+                return 0;
+            }
+
+            string[] parts = formatText.Split('.');
+            return parts.Length > 1 ? parts[1].Count(c => c == '0' || c == '#') : 0;
+        }
+
+        /// <summary>
+        /// Le format tel que l'utilisateur le lit : le point décimal du format est remplacé par le séparateur de la culture.
+        /// </summary>
+        public static string SystemToUserFormatText(this string formatText, IFormatProvider culture)
+        {
+            if (string.IsNullOrEmpty(formatText))
+            {
+                return formatText;
+            }
+
+            return formatText.Replace(".", System.Globalization.NumberFormatInfo.GetInstance(culture).NumberDecimalSeparator);
         }
     }
 }

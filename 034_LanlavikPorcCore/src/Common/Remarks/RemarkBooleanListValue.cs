@@ -25,5 +25,6 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         No = 2,
         YES = Yes,
         Empty = Unknown,
+        None = Unknown,
     }
 }

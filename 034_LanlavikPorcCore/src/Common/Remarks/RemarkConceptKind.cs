@@ -47,5 +47,9 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         Animal = Breeder,
         Breeding = Event,
         Piglet = Piglets,
+        SowRemark = Breeder,
+        TattooingRemark = Tattooing,
+        TimSpan = Piglets,
+        Sow = Piglets,
     }
 }

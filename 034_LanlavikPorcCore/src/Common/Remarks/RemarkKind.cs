@@ -57,5 +57,12 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         None = Simple,
         Time = Hour,
         Select = List,
+        BooleanRemark = Boolean,
+        StringRemark = Text,
+        BooleanListRemark = BooleanList,
+        ListRemark = List,
+        QuantitativeRemark = Numeric,
+        DateTimeRemark = Date,
+        TimeSpanRemark = Hour,
     }
 }

@@ -73,5 +73,9 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         /// </summary>
         AdoptiveWeaning = 12,
         Female = Sow,
+        Common = None,
+        PigletFarrowing = Farrowing,
+        FarrowingNonProductive = Abortion,
+        Piglet = Weaning,
     }
 }

@@ -51,6 +51,20 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         /// Sevrés
         /// </summary>
         [EnumValueDescription("Weaned", "W")]
-        Weaned = 6
+        Weaned = 6,
+        LiveBorn = Liveborn,
+        StillBorn = Stillborns,
+        Total = Mummified,
+        Inseminated = Dead,
+        Furrowed = Adopted,
+        Reformed = Removed,
+        Darking = Weaned,
+        PigletFarrowing = Liveborn,
+        FarrowingPigletDistribution = Stillborns,
+        SowBreedingFarrowingNonProductive = Mummified,
+        SowLactation = Dead,
+        SowBreedingHeatCheck = Adopted,
+        SowBreedingPregnancyCheck = Removed,
+        PigletsWeaned = Weaned,
     }
 }
