@@ -25,5 +25,7 @@ namespace Lanlavik.Rights
         Allowed = All,
         RightWriteCode = All,
         Authorized = All,
+        Denied = None,
+        Consultation = ReadOnly,
     }
 }

@@ -6,6 +6,8 @@ namespace Lanlavik.Windows.Lookups
   public enum LookupClearFiltersMode
   {
     Clear = 0,
-    Restore = 1
+    Restore = 1,
+    /// <summary>Reset the filters to the module's default params.</summary>
+    Default = 2
   }
 }

@@ -7,10 +7,7 @@ using System.Windows;
 using System.Windows.Automation.Peers;
 using System.Windows.Controls;
 using System.Windows.Markup;
-using ExpressionBuilder;
-using ExpressionBuilder.Generics;
 using Lanlavik.Data;
-using Lanlavik.Extensions;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Controls.Internal;
 

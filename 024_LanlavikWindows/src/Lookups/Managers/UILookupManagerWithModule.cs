@@ -5,7 +5,6 @@ using Lanlavik.Data;
 using Lanlavik.Data.Internal;
 using Lanlavik.Data.Query;
 using Lanlavik.Windows.Controls;
-using Lanlavik.Windows.Informer;
 using Lanlavik.Windows.Lookups.Internal;
 using Lanlavik.Windows.Lookups.Internal.Containers;
 using Lanlavik.Windows.Lookups.Internal.Events;
