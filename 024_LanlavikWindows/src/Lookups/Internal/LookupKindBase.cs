@@ -359,7 +359,7 @@ namespace Lanlavik.Windows.Lookups.Internal
                 }
 
                 // Plugins are appended, so setting BasedOn twice adds the base plugins twice.
-                foreach (QueryPluginBase plugin in basedOn.Plugins)
+                foreach (IQueryPlugin plugin in basedOn.Plugins)
                 {
                     kind.Plugins.Add(plugin);
                 }

@@ -34,9 +34,9 @@ namespace Lanlavik.Windows.Lookups.Managers
         /// A new module of the kind, attached to the manager, whose objects are resolved through the manager's
         /// context.
         /// </summary>
-        internal static ILookupModule GetModule(LookupKindBase kind, LookupManagerBase manager)
+        internal static ILookupModule GetModule(ILookupKindWithModule kind, LookupManagerBase manager)
         {
-            ILookupModule module = ((ILookupKindWithModule)kind).CreateModule();
+            ILookupModule module = kind.CreateModule();
             module.CurrentManager = manager;
             module.Context.SetParentContext(((IObjectProviderOwner)manager).Context);
             return module;
