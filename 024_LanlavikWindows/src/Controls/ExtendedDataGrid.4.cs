@@ -17,7 +17,6 @@ using Lanlavik.Windows.Controls.Primitives;
 using Lanlavik.Exceptions;
 using Lanlavik.Rights;
 using Lanlavik.Windows.Rights;
-using Lanlavik.Windows.Rights.Services;
 using Lanlavik.Windows.Input;
 using Lanlavik.Windows.Host;
 
