@@ -1,4 +1,6 @@
+using System;
 using System.ComponentModel;
+using System.Reflection;
 using Lanlavik.Data.MetaData;
 
 namespace Lanlavik.Data
@@ -59,6 +61,58 @@ namespace Lanlavik.Data
             PropertyChangedEventHandler handler = PropertyChanged;
             if (handler != null)
                 handler(this, new PropertyChangedEventArgs(propertyName));
+            if (IsRootObject)
+                AllRaisesForPropertiesChangedAndDependOnRealizedForRootProperty();
+        }
+
+        /// <summary>
+        /// True if no other object holds this one (its raises end the chain of changes).
+        /// </summary>
+        internal virtual bool IsRootObject
+        {
+            get { return true; }
+        }
+
+        /// <summary>
+        /// Called on the root object once a change and the changes depending on it were raised.
+        /// </summary>
+        internal virtual void AllRaisesForPropertiesChangedAndDependOnRealizedForRootProperty()
+        {
+        }
+
+        /// <summary>
+        /// True while the raises are held back (they may be raised later by the one holding them).
+        /// </summary>
+        internal virtual bool CanDeferRaisePropertyChanged
+        {
+            get { return _disableRaiseCount > 0; }
+        }
+
+        /// <summary>
+        /// How the metadata of this object's type finds its properties.
+        /// </summary>
+        internal virtual TypeMetaDataRepositoryComplementary GetMetaDataComplementary()
+        {
+            return new TypeMetaDataRepositoryComplementary();
+        }
+
+        /// <summary>
+        /// The property <paramref name="propertyName"/> of this object's type, as its metadata finds it.
+        /// </summary>
+        internal PropertyInfo GetPropertyInfo(string propertyName)
+        {
+            return EditableAdapterMetaDataRepository.GetFor(GetType()).GetPropertyInfo(propertyName, GetMetaDataComplementary());
+        }
+
+        /// <summary>
+        /// True if <paramref name="realItem"/>, the value of <paramref name="propertyInfo"/>, is shown through a view of
+        /// its own (an object with properties, not a plain value).
+        /// </summary>
+        protected virtual bool IsBuildView(PropertyInfo propertyInfo, object realItem)
+        {
+            Type type = realItem != null ? realItem.GetType() : propertyInfo.PropertyType;
+            return type.IsClass && type != typeof(string) && type != typeof(object) && !type.IsArray
+                && !typeof(System.Collections.IEnumerable).IsAssignableFrom(type);
         }
 
         /// <summary>

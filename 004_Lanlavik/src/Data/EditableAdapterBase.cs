@@ -9,7 +9,7 @@ namespace Lanlavik.Data
     /// the changes go to <see cref="UpdatingEntity"/>, a copy of <see cref="Entity"/>; ending the edit writes the copy's
     /// values into the entity, canceling it drops the copy.
     /// </summary>
-    public abstract class EditableAdapterBase<TEntity> : OwnedEditableObjectBase, IEditableAdapter<TEntity>
+    public abstract class EditableAdapterBase<TEntity> : EditableAdapterBase, IEditableAdapter<TEntity>
         where TEntity : class
     {
         private TEntity _entity;
@@ -101,6 +101,7 @@ namespace Lanlavik.Data
                 CopyFields(updating, _entity);
             _updatingEntity = null;
             base.EndEditInternal();
+            ClearAfterEndEdit();
         }
 
         /// <summary>
@@ -114,10 +115,54 @@ namespace Lanlavik.Data
         }
 
         /// <summary>
-        /// Called once an edit is canceled, to forget what the edit kept.
+        /// The adapted entity.
         /// </summary>
-        protected virtual void ClearCancelEditInternal()
+        public override object GetEntity()
         {
+            return Entity;
+        }
+
+        /// <summary>
+        /// The entity as changed by the edit under way.
+        /// </summary>
+        public override object UpdatedEntity
+        {
+            get { return UpdatingEntity; }
+        }
+
+        /// <summary>
+        /// Writes <paramref name="value"/> into the property <paramref name="propertyName"/> of the entity edited (the copy
+        /// while an edit runs): the value is kept only if the edit ends.
+        /// </summary>
+        protected void WriteUncommitted(string propertyName, object value)
+        {
+            TEntity entity = UpdatingEntity;
+            if (entity == null)
+                return;
+            SetEntityValue(entity, GetEntityPropertyInfo(propertyName), value);
+            RaisePropertyChanged(propertyName);
+        }
+
+        /// <summary>
+        /// Writes <paramref name="value"/> into the property <paramref name="propertyName"/> of the entity and of the copy
+        /// under edit, if any: the value is kept whatever becomes of the edit.
+        /// </summary>
+        protected void WritePropertyEntity(string propertyName, object value)
+        {
+            System.Reflection.PropertyInfo propertyInfo = GetEntityPropertyInfo(propertyName);
+            if (_entity != null)
+                SetEntityValue(_entity, propertyInfo, value);
+            if (_updatingEntity != null)
+                SetEntityValue(_updatingEntity, propertyInfo, value);
+            RaisePropertyChanged(propertyName);
+        }
+
+        private PropertyInfo GetEntityPropertyInfo(string propertyName)
+        {
+            PropertyInfo propertyInfo = GetMetaDataComplementary().GetPropertyInfo(EntityType, propertyName);
+            if (propertyInfo == null)
+                throw new ArgumentException(string.Format(CultureInfo.InvariantCulture, "{0} has no property {1}.", EntityType.FullName, propertyName), "propertyName");
+            return propertyInfo;
         }
 
         /// <summary>

@@ -95,6 +95,11 @@ namespace Lanlavik.Data
         /// <summary>
         /// Called before the owner changes to <paramref name="newOwner"/>.
         /// </summary>
+        internal override bool IsRootObject
+        {
+            get { return Owner == null; }
+        }
+
         internal virtual void BeforeSetOwner(OwnedBindableObjectBase newOwner)
         {
         }

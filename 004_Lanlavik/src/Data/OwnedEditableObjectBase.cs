@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Globalization;
 using System.Linq;
 
 namespace Lanlavik.Data
@@ -9,10 +10,16 @@ namespace Lanlavik.Data
     /// properties, <see cref="CancelEdit"/> puts them back, <see cref="EndEdit"/> keeps the new ones; the owned
     /// children are edited, canceled and committed with it.
     /// </summary>
-    public abstract class OwnedEditableObjectBase : OwnedBindableObjectBase, IEditableObject, System.ComponentModel.IEditableObject
+    public abstract class OwnedEditableObjectBase : OwnedBindableObjectBase, IEditableObject, System.ComponentModel.IEditableObject, IValidatableObject
     {
         private Dictionary<PropertyDescriptor, object> _valuesAtBeginEdit;
+        private readonly HashSet<string> _writtenProperties = new HashSet<string>();
         private bool _isReadOnly;
+        private bool _inBeginEdit;
+        private bool _isCancelingEdit;
+        private bool _isCancelingFromEndEdit;
+        private bool _initialisationLaunched;
+        private int _disableCanInvokeEvents;
 
         /// <summary>
         /// The owner, or null.
@@ -53,7 +60,8 @@ namespace Lanlavik.Data
         {
             get
             {
-                return IsEditing && (_valuesAtBeginEdit.Any(value => !Equals(value.Key.GetValue(this), value.Value))
+                return IsEditing && (_writtenProperties.Count > 0
+                    || _valuesAtBeginEdit.Any(value => !Equals(value.Key.GetValue(this), value.Value))
                     || EditableChildren.Any(child => child.IsModifying));
             }
         }
@@ -79,7 +87,202 @@ namespace Lanlavik.Data
         /// </summary>
         public OwnedEditableObjectBase GetChildren(string propertyName)
         {
-            return FindChild(propertyName) as OwnedEditableObjectBase;
+            return GetOwnedEditableObjectBaseInternal(propertyName) as OwnedEditableObjectBase;
+        }
+
+        /// <summary>
+        /// The owned child held by the property <paramref name="propertyName"/>, or null.
+        /// </summary>
+        protected virtual object GetOwnedEditableObjectBaseInternal(string propertyName)
+        {
+            return FindChild(propertyName);
+        }
+
+        /// <summary>
+        /// A warning the validation left, shown once the edit ended (cleared when an edit starts).
+        /// </summary>
+        public string EndEditWarningMessage { get; protected set; }
+
+        /// <summary>
+        /// True while <see cref="BeginEdit"/> runs.
+        /// </summary>
+        public bool InBeginEdit
+        {
+            get { return _inBeginEdit; }
+        }
+
+        /// <summary>
+        /// True while <see cref="CancelEdit"/> runs.
+        /// </summary>
+        public bool IsCancelingEdit
+        {
+            get { return _isCancelingEdit; }
+        }
+
+        /// <summary>
+        /// True while the end of an edit forgets what the edit kept (the values stay: nothing is canceled).
+        /// </summary>
+        public bool IsCancelingFromEndEdit
+        {
+            get { return _isCancelingFromEndEdit; }
+        }
+
+        /// <summary>
+        /// True unless the events of the object's properties are held back (<see cref="DisableCanInvokeEvents"/>).
+        /// </summary>
+        internal bool CanInvokeEvents
+        {
+            get { return _disableCanInvokeEvents == 0; }
+        }
+
+        /// <summary>
+        /// Holds back the events of the object's properties until as many <see cref="EnableCanInvokeEvents"/> calls.
+        /// </summary>
+        internal void DisableCanInvokeEvents()
+        {
+            _disableCanInvokeEvents++;
+        }
+
+        /// <summary>
+        /// Undoes one <see cref="DisableCanInvokeEvents"/>.
+        /// </summary>
+        internal void EnableCanInvokeEvents()
+        {
+            if (_disableCanInvokeEvents > 0)
+                _disableCanInvokeEvents--;
+        }
+
+        /// <summary>
+        /// True if the edit under way changed the property <paramref name="propertyName"/> (written, or its value differs
+        /// from that of the start of the edit).
+        /// </summary>
+        protected bool IsPropertyChanged(string propertyName)
+        {
+            if (!IsEditing)
+                return false;
+            if (_writtenProperties.Contains(propertyName))
+                return true;
+            foreach (KeyValuePair<PropertyDescriptor, object> value in _valuesAtBeginEdit)
+            {
+                if (value.Key.Name == propertyName)
+                    return !Equals(value.Key.GetValue(this), value.Value);
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// Marks the property <paramref name="propertyName"/> as changed by the edit under way, whatever its value (nothing
+        /// out of an edit).
+        /// </summary>
+        protected virtual void WriteProperty(string propertyName)
+        {
+            if (IsEditing && _writtenProperties.Add(propertyName))
+                RaiseEditStateChanged();
+        }
+
+        /// <summary>
+        /// Gives the default values of a new object: true in <paramref name="viewIsRecordable"/> if the object has something to
+        /// save as it is (by default: an owned child that has).
+        /// </summary>
+        internal virtual void SetDefaultValues(object entity, out bool viewIsRecordable)
+        {
+            viewIsRecordable = EditableChildren.Any(child => child.IsRecordable);
+        }
+
+        /// <summary>
+        /// Called once the object has an owner, to initialize what depends on it (once until an edit is canceled).
+        /// </summary>
+        protected virtual void LaunchInitialisation()
+        {
+        }
+
+        internal override void AfterSetOwner()
+        {
+            base.AfterSetOwner();
+            if (Owner != null && !_initialisationLaunched)
+            {
+                _initialisationLaunched = true;
+                LaunchInitialisation();
+            }
+        }
+
+        /// <summary>
+        /// True if the object shows the entity of key <paramref name="entityKey"/>.
+        /// </summary>
+        protected virtual bool IsMatchedView(EntityKey entityKey)
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// The object or owned child (searched depth first) showing the entity of key <paramref name="entityKey"/>, or null.
+        /// </summary>
+        public OwnedEditableObjectBase FindView(EntityKey entityKey)
+        {
+            if (entityKey == null)
+                return null;
+            if (IsMatchedView(entityKey))
+                return this;
+            foreach (OwnedBindableObjectBase child in Children)
+            {
+                OwnedEditableObjectBase editable = child as OwnedEditableObjectBase;
+                OwnedEditableObjectBase found = editable != null ? editable.FindView(entityKey) : null;
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Validates the object and its owned children: false if a rule refuses it.
+        /// </summary>
+        public bool Validate(CultureInfo cultureInfo)
+        {
+            bool isValidated = true;
+            if (!EnableValidation(ref isValidated))
+                return isValidated;
+            BeforeValidate();
+            try
+            {
+                return ValidateInternal(cultureInfo);
+            }
+            finally
+            {
+                AfterValidate();
+            }
+        }
+
+        /// <summary>
+        /// True if the validation can run; when false, <paramref name="isValidated"/> is the answer of the validation.
+        /// </summary>
+        protected virtual bool EnableValidation(ref bool isValidated)
+        {
+            return true;
+        }
+
+        /// <summary>
+        /// Called before the validation runs.
+        /// </summary>
+        protected virtual void BeforeValidate()
+        {
+        }
+
+        /// <summary>
+        /// Called once the validation ran (even if it failed).
+        /// </summary>
+        protected virtual void AfterValidate()
+        {
+        }
+
+        /// <summary>
+        /// Validates the owned children (all of them, so each shows its faults): false if one is refused.
+        /// </summary>
+        protected virtual bool ValidateInternal(CultureInfo cultureInfo)
+        {
+            bool isValidated = true;
+            foreach (OwnedEditableObjectBase child in EditableChildren)
+                isValidated = child.Validate(cultureInfo) && isValidated;
+            return isValidated;
         }
 
         /// <summary>
@@ -90,6 +293,20 @@ namespace Lanlavik.Data
         {
             if (IsEditing)
                 return;
+            _inBeginEdit = true;
+            EndEditWarningMessage = null;
+            try
+            {
+                BeginEditCore();
+            }
+            finally
+            {
+                _inBeginEdit = false;
+            }
+        }
+
+        private void BeginEditCore()
+        {
             Dictionary<PropertyDescriptor, object> values = new Dictionary<PropertyDescriptor, object>();
             foreach (PropertyDescriptor property in TypeDescriptor.GetProperties(this))
             {
@@ -121,6 +338,7 @@ namespace Lanlavik.Data
             foreach (OwnedEditableObjectBase child in EditableChildren)
                 child.EndEdit();
             _valuesAtBeginEdit = null;
+            _writtenProperties.Clear();
             RaiseEditStateChanged();
         }
 
@@ -129,8 +347,42 @@ namespace Lanlavik.Data
         /// </summary>
         public void CancelEdit()
         {
-            if (IsEditing)
+            if (!IsEditing)
+                return;
+            _isCancelingEdit = true;
+            try
+            {
                 CancelEditInternal();
+            }
+            finally
+            {
+                _isCancelingEdit = false;
+            }
+        }
+
+        /// <summary>
+        /// Forgets what the ended or canceled edit kept; <see cref="IsCancelingFromEndEdit"/> tells which.
+        /// </summary>
+        protected virtual void ClearCancelEditInternal()
+        {
+            if (!_isCancelingFromEndEdit)
+                _initialisationLaunched = false;
+        }
+
+        /// <summary>
+        /// Runs <see cref="ClearCancelEditInternal"/> for an ended edit.
+        /// </summary>
+        internal void ClearAfterEndEdit()
+        {
+            _isCancelingFromEndEdit = true;
+            try
+            {
+                ClearCancelEditInternal();
+            }
+            finally
+            {
+                _isCancelingFromEndEdit = false;
+            }
         }
 
         /// <summary>
@@ -142,6 +394,7 @@ namespace Lanlavik.Data
                 child.CancelEdit();
             Dictionary<PropertyDescriptor, object> values = _valuesAtBeginEdit;
             _valuesAtBeginEdit = null;
+            _writtenProperties.Clear();
             foreach (KeyValuePair<PropertyDescriptor, object> value in values)
             {
                 if (!Equals(value.Key.GetValue(this), value.Value))
@@ -155,7 +408,7 @@ namespace Lanlavik.Data
             get { return Children.OfType<OwnedEditableObjectBase>(); }
         }
 
-        private void RaiseEditStateChanged()
+        internal void RaiseEditStateChanged()
         {
             RaisePropertyChanged("IsEditing");
             RaisePropertyChanged("IsModifying");

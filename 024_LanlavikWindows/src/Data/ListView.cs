@@ -25,7 +25,6 @@ namespace Lanlavik.Windows.Data
     /// Base class for all list views.
     /// </summary>
     public abstract class ListView<TEntityView> : ListViewBase<TEntityView>, IListViewInternal, IListView, IUIModuleSource, ICollectionViewFactory, INotifyCollectionChanged, INotifyGroupedCollectionChanged, IDataTotalNotificationsListener, ITypeMetaDataProvider, ISelectableListInternal, ISelectableList, IFilteredColumnSource
-        where TEntityView : IEntityViewBase
     {
         private const char _propertySeparator = '.';
     
