@@ -40,5 +40,11 @@ namespace Lanlavik.ComponentModel
         /// <summary>Partagé dans le contexte courant.</summary>
         Current = Context,
         Transient = Private,
+        /// <summary>Partagé par le thread courant (le contexte d'application est propre au thread).</summary>
+        Thread = Application,
+        /// <summary>Partagé par toute l'application.</summary>
+        Global = Application,
+        /// <summary>Partagé dans la session (le contexte) courante.</summary>
+        LocalSession = Context,
     }
 }
