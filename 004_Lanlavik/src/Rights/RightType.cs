@@ -25,6 +25,7 @@ namespace Lanlavik.Rights
         Allowed = All,
         RightWriteCode = All,
         Authorized = All,
+        FullAccess = All,
         Denied = None,
         Consultation = ReadOnly,
     }
