@@ -96,6 +96,14 @@ namespace Lanlavik.Data
             return Equals(obj as EntityKey);
         }
 
+        /// <summary>
+        /// Gets the values of the key members, joined by commas.
+        /// </summary>
+        public override string ToString()
+        {
+            return string.Join(", ", _values.Values);
+        }
+
         /// <inheritdoc/>
         public override int GetHashCode()
         {

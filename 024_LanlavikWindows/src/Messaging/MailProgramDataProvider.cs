@@ -3,7 +3,6 @@ using System.Text;
 using Lanlavik.ComponentModel;
 using Lanlavik.Data;
 using Lanlavik.Messaging;
-using Lanlavik.Data.Security;
 
 namespace Lanlavik.Windows.Messaging
 {

@@ -5,10 +5,8 @@ using System.Windows.Media;
 using Lanlavik.Data;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Windows.DataStore;
 using Lanlavik.Windows.Input;
 using Lanlavik.Windows.Themes;
-using Lanlavik.Windows.Controls.ItemBuilders;
 
 namespace Lanlavik.Windows.Messaging
 {

@@ -8,5 +8,8 @@ namespace Lanlavik.Data.Messaging
         ClassicSmtp,
         SecureSmtp,
         SecureStarttls,
+        None = ClassicSmtp,
+        Ssl = SecureSmtp,
+        Tls = SecureStarttls,
     }
 }
