@@ -26,5 +26,7 @@ namespace Lanlavik.Rights
         RightWriteCode = All,
         Authorized = All,
         FullAccess = All,
+        Denied = None,
+        Consultation = ReadOnly,
     }
 }
