@@ -187,6 +187,9 @@ namespace Lanlavik.Windows.Controls
         /// </summary>
         AllowUnknownValue = 6,
         AddUnknownValue = 14,
+        Default = Auto,
+        EditableText = AllowUnknownValue,
+        CanChooseMultiple = 16,
     }
 
     public enum LookupSelectionMode

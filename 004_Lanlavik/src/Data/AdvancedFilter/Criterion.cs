@@ -71,5 +71,8 @@ namespace Lanlavik.Data.AdvancedFilter
         [EnumMember] TableLike = 0x10000,
         /// <summary>None of the keys of the value list.</summary>
         [EnumMember] NotTableLike = 0x20000,
+        Equal = Equals,
+        GreaterThanOrEqual = GreaterThanOrEqualsTo,
+        LessThanOrEqual = LessThanOrEqualsTo,
     }
 }

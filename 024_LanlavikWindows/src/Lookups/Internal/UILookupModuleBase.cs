@@ -6,7 +6,6 @@ using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Controls;
 using Lanlavik.Data;
 using Lanlavik.Data.Query;
@@ -151,14 +150,7 @@ namespace Lanlavik.Windows.Lookups.Internal
                 return defaultKey == null ? default(TKey) : (TKey)defaultKey;
             }
 
-            if (typeof(TKey) == typeof(EntityKey))
-            {
-                return (TKey)(object)EntityKey.GetKey(entity);
-            }
-
-            PropertyInfo keyProperty = entity.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance)
-                .FirstOrDefault(property => property.GetIndexParameters().Length == 0 && property.IsDefined(typeof(KeyAttribute), true));
-            return keyProperty == null ? default(TKey) : (TKey)keyProperty.GetValue(entity, null);
+            return LookupModuleHelper.GetKey<TKey>(entity);
         }
 
         protected virtual object DefaultKey

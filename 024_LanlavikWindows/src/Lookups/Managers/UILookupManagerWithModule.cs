@@ -17,6 +17,7 @@ using System.ComponentModel;
 using System.Linq;
 using Lanlavik.Windows.Host;
 using Lanlavik.Windows.Data.Internal;
+using KellermanSoftware.CompareNetObjects;
 
 namespace Lanlavik.Windows.Lookups.Managers
 {
