@@ -8,6 +8,19 @@ namespace Lanlavik
     public static class StringHelper
     {
         /// <summary>
+        /// Appends <paramref name="message"/> to <paramref name="builder"/>, on a line of its own when the builder already
+        /// holds text.
+        /// </summary>
+        public static void AppendMessage(System.Text.StringBuilder builder, string message)
+        {
+            if (builder == null)
+                throw new ArgumentNullException("builder");
+            if (builder.Length > 0 && builder[builder.Length - 1] != '\n')
+                builder.AppendLine();
+            builder.Append(message);
+        }
+
+        /// <summary>
         /// True when the value is null or empty.
         /// </summary>
         public static bool IsNullOrEmpty(this string value)

@@ -6,6 +6,11 @@ namespace Lanlavik.ComponentModel
     public enum RoutingStrategy
     {
         Bubble = 1,
-        Tunnel = 2
+        Tunnel = 2,
+        Bubbling = Bubble,
+        Tunneling = Tunnel,
+        Direct = 3,
+        Strong = 4,
+        Instance = 5,
     }
 }

@@ -12,6 +12,7 @@ namespace Lanlavik.Data
     public abstract class BindableObjectBase : INotifyPropertyChanged, IBindableObjectBaseInternal
     {
         private int _disableRaiseCount;
+        private bool _raisesOnStandby;
 
         /// <summary>
         /// <see cref="INotifyPropertyChanged.PropertyChanged"/>
@@ -33,6 +34,16 @@ namespace Lanlavik.Data
         {
             if (_disableRaiseCount > 0)
                 _disableRaiseCount--;
+            if (_disableRaiseCount == 0)
+                _raisesOnStandby = false;
+        }
+
+        /// <summary>
+        /// True if changes were held back since the raises were stopped (they were not raised).
+        /// </summary>
+        public bool IsThereAnyPropertyChangedNotificationsOnStandby()
+        {
+            return _raisesOnStandby;
         }
 
         /// <summary>
@@ -56,7 +67,13 @@ namespace Lanlavik.Data
         /// </summary>
         protected internal void RaisePropertyChanged(string propertyName)
         {
-            if (!CanRaiseProperty || !BeforeRaisePropertyChanged(propertyName))
+            if (!CanRaiseProperty)
+            {
+                if (_disableRaiseCount > 0)
+                    _raisesOnStandby = true;
+                return;
+            }
+            if (!BeforeRaisePropertyChanged(propertyName))
                 return;
             PropertyChangedEventHandler handler = PropertyChanged;
             if (handler != null)
@@ -122,6 +139,30 @@ namespace Lanlavik.Data
         {
             foreach (PropertyDescriptor property in TypeDescriptor.GetProperties(this))
             {
+                NotifyPropertyChangedOptionsAttribute options = (NotifyPropertyChangedOptionsAttribute)property.Attributes[typeof(NotifyPropertyChangedOptionsAttribute)];
+                if (options == null || options.ImpactedProperties)
+                    RaisePropertyChanged(property.Name);
+            }
+        }
+
+        /// <summary>
+        /// Raises the change of every property (<see cref="Refresh"/>).
+        /// </summary>
+        public void RaisePropertiesChanged()
+        {
+            Refresh();
+        }
+
+        /// <summary>
+        /// Raises the change of the texts (string properties), which depend on the culture of the screens, but those
+        /// whose <see cref="NotifyPropertyChangedOptionsAttribute.ImpactedProperties"/> is false.
+        /// </summary>
+        public void RaiseAllDependOnUICulture()
+        {
+            foreach (PropertyDescriptor property in TypeDescriptor.GetProperties(this))
+            {
+                if (property.PropertyType != typeof(string))
+                    continue;
                 NotifyPropertyChangedOptionsAttribute options = (NotifyPropertyChangedOptionsAttribute)property.Attributes[typeof(NotifyPropertyChangedOptionsAttribute)];
                 if (options == null || options.ImpactedProperties)
                     RaisePropertyChanged(property.Name);

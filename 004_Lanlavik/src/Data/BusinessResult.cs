@@ -237,6 +237,14 @@ namespace Lanlavik.Data
             return AddViolation(errorKind, BusinessViolationLevel.Warning, ResourceTypes.ApplicationResources, messageKey, parameters, GetPropertyName(expression));
         }
 
+        /// <summary>
+        /// Adds a warning on the property the expression reads, whose message is read from the given resources.
+        /// </summary>
+        public BusinessViolation AddWarning<T>(Expression<Func<T>> expression, int errorKind, ResourceTypes resourceType, string messageKey, params object[] parameters)
+        {
+            return AddViolation(errorKind, BusinessViolationLevel.Warning, resourceType, messageKey, parameters, GetPropertyName(expression));
+        }
+
         private BusinessViolation AddViolation(int errorKind, BusinessViolationLevel level, ResourceTypes resourceType, string messageKey, object[] parameters, string propertyName)
         {
             var violation = new BusinessViolation(errorKind, level, resourceType, messageKey, parameters) { PropertyName = propertyName };

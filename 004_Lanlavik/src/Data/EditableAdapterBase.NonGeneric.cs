@@ -8,6 +8,7 @@ namespace Lanlavik.Data
     {
         private UpdatesPendingState _updatesPendingState;
         private bool _isDeleted;
+        private bool _isModified;
 
         /// <summary>
         /// The adapted entity.
@@ -62,16 +63,53 @@ namespace Lanlavik.Data
         /// <summary>
         /// Where the edit stands: adding, modified, editing or none.
         /// </summary>
-        public EditState EditState
+        public override EditState EditState
         {
-            get
-            {
-                if (IsAdding)
-                    return EditState.Adding;
-                if (!IsEditing)
-                    return EditState.None;
-                return IsModifying ? EditState.Modified : EditState.Edition;
-            }
+            get { return IsAdding ? EditState.Adding : base.EditState; }
+        }
+
+        /// <summary>
+        /// <see cref="Data.EditState.Adding"/> marks the entity as being added and starts its edit; the other states as
+        /// for any editable object.
+        /// </summary>
+        public override void SetEditState(EditState state)
+        {
+            if (state == EditState.Adding)
+                BeginEditNew();
+            else
+                base.SetEditState(state);
+        }
+
+        /// <summary>
+        /// The entity as changed by the edit under way.
+        /// </summary>
+        public object UpdatingEntity
+        {
+            get { return UpdatedEntity; }
+        }
+
+        /// <summary>
+        /// The entity as it was before the changes.
+        /// </summary>
+        public object KeyOfEntity
+        {
+            get { return GetEntity(); }
+        }
+
+        /// <summary>
+        /// True once an ended edit changed the entity.
+        /// </summary>
+        public bool IsModified
+        {
+            get { return _isModified; }
+        }
+
+        /// <summary>
+        /// The message asking to confirm the deletion of the entity (null: the default message).
+        /// </summary>
+        public virtual string DeleteRequestMessage
+        {
+            get { return null; }
         }
 
         /// <summary>
@@ -119,6 +157,8 @@ namespace Lanlavik.Data
         /// </summary>
         protected override void EndEditInternal()
         {
+            if (IsModifying)
+                _isModified = true;
             base.EndEditInternal();
             if (IsAdding)
                 SetUpdatesPendingState(UpdatesPendingState.Added);

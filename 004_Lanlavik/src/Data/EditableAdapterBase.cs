@@ -27,7 +27,7 @@ namespace Lanlavik.Data
         /// <summary>
         /// The entity as changed by the edit under way (the entity itself when no edit runs).
         /// </summary>
-        public TEntity UpdatingEntity
+        public new TEntity UpdatingEntity
         {
             get { return _updatingEntity ?? _entity; }
         }
@@ -128,6 +128,15 @@ namespace Lanlavik.Data
         public override object UpdatedEntity
         {
             get { return UpdatingEntity; }
+        }
+
+        /// <summary>
+        /// The value of the property <paramref name="propertyName"/> of the entity edited (the copy while an edit runs).
+        /// </summary>
+        protected object ReadUncommitted(string propertyName)
+        {
+            TEntity entity = UpdatingEntity;
+            return entity == null ? null : GetEntityValue(entity, GetEntityPropertyInfo(propertyName));
         }
 
         /// <summary>

@@ -23,5 +23,10 @@ namespace Lanlavik.Data
 
         /// <summary>True if the object has something to save.</summary>
         bool IsRecordable { get; }
+
+        /// <summary>
+        /// Where the edit stands.
+        /// </summary>
+        EditState EditState { get; }
     }
 }

@@ -16,5 +16,20 @@ namespace Lanlavik.Data
 
         /// <summary>The entity as updated by the edits.</summary>
         object UpdatedEntity { get; }
+
+        /// <summary>
+        /// The entity as it was before the changes (what identifies it where it is stored).
+        /// </summary>
+        object KeyOfEntity { get; }
+
+        /// <summary>
+        /// True once an ended edit changed the entity.
+        /// </summary>
+        bool IsModified { get; }
+
+        /// <summary>
+        /// True once the entity is deleted.
+        /// </summary>
+        bool IsDeleted { get; }
     }
 }

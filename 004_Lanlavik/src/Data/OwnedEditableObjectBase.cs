@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
@@ -83,6 +84,14 @@ namespace Lanlavik.Data
         }
 
         /// <summary>
+        /// The owned child number <paramref name="index"/> if it is editable, else null.
+        /// </summary>
+        public new OwnedEditableObjectBase GetChildren(int index)
+        {
+            return base.GetChildren(index) as OwnedEditableObjectBase;
+        }
+
+        /// <summary>
         /// The owned child held by the property <paramref name="propertyName"/>, or null.
         /// </summary>
         public OwnedEditableObjectBase GetChildren(string propertyName)
@@ -96,6 +105,52 @@ namespace Lanlavik.Data
         protected virtual object GetOwnedEditableObjectBaseInternal(string propertyName)
         {
             return FindChild(propertyName);
+        }
+
+        /// <summary>
+        /// Where the edit stands: modified, editing or none.
+        /// </summary>
+        public virtual EditState EditState
+        {
+            get
+            {
+                if (!IsEditing)
+                    return EditState.None;
+                return IsModifying ? EditState.Modified : EditState.Edition;
+            }
+        }
+
+        /// <summary>
+        /// Brings the edit to <paramref name="state"/>: <see cref="Data.EditState.Modified"/> starts the edit if needed and
+        /// marks the object changed whatever its values, <see cref="Data.EditState.Edition"/> starts the edit,
+        /// <see cref="Data.EditState.None"/> ends it.
+        /// </summary>
+        public virtual void SetEditState(EditState state)
+        {
+            switch (state)
+            {
+                case EditState.None:
+                    EndEdit();
+                    break;
+                case EditState.Edition:
+                    BeginEdit();
+                    break;
+                case EditState.Modified:
+                    BeginEdit();
+                    if (IsEditing && _writtenProperties.Add(string.Empty))
+                        RaiseEditStateChanged();
+                    break;
+                default:
+                    throw new NotSupportedException(string.Format(CultureInfo.InvariantCulture, "The edit state {0} cannot be set on a {1}.", state, GetType().Name));
+            }
+        }
+
+        /// <summary>
+        /// The view already made for the property <paramref name="propertyName"/> (an owned child), or null.
+        /// </summary>
+        protected OwnedEditableObjectBase TryGetView(string propertyName)
+        {
+            return FindChild(propertyName) as OwnedEditableObjectBase;
         }
 
         /// <summary>
@@ -413,6 +468,7 @@ namespace Lanlavik.Data
             RaisePropertyChanged("IsEditing");
             RaisePropertyChanged("IsModifying");
             RaisePropertyChanged("IsRecordable");
+            RaisePropertyChanged("EditState");
         }
     }
 }

@@ -6,6 +6,7 @@ namespace Lanlavik.Windows.Data.Internal
   internal interface IViewBaseInternal : IViewBase, Lanlavik.Data.IEditableAdapterInternal, Lanlavik.Data.IEditableAdapter, Lanlavik.Data.IEditableAdapterBaseInternal, Lanlavik.Data.IEditableAdapterBase, Lanlavik.Data.IUpdatableObjectInternal, Lanlavik.Data.IUpdatableObject, Lanlavik.Data.IOwnedEditableObjectBaseInternal, Lanlavik.Data.IOwnedEditableObjectBase, Lanlavik.Data.IOwnedBindableObjectBaseInternal, Lanlavik.Data.IOwnedBindableObjectBase, Lanlavik.Data.IBindableObjectBaseInternal, System.ComponentModel.INotifyPropertyChanged, Lanlavik.Data.IEditableObjectInternal, Lanlavik.Data.IEditableObject, System.ComponentModel.IEditableObject, Lanlavik.Data.IBusinessResultEntitySource, IBusinessResultContext
   {
     bool NeedDisplayViolationNotManagedVisually { get; set; }
+    object UpdatingEntity { get; }
     bool ForceCanRaiseProperty { get; set; }
     bool IsInitialized { get; }
     void ClearBusinessResult();
