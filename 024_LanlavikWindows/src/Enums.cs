@@ -55,6 +55,8 @@ namespace Lanlavik.Windows
     {
         Persist = 0,
         None = 1,
+        NotInheriting = 2,
+        NotShared = 3,
     }
 
     public enum FormatStateRefreshLevel
