@@ -25,5 +25,8 @@ namespace Lanlavik.Rights
         Allowed = All,
         RightWriteCode = All,
         Authorized = All,
+        FullAccess = All,
+        Denied = None,
+        Consultation = ReadOnly,
     }
 }
