@@ -2,6 +2,8 @@
 // System.Windows.Controls.Ribbon; the library's command model (RibbonCommand) and tab collections are kept over it.
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
 using System.Linq;
 using System.Windows;
 using System.Windows.Input;
@@ -199,6 +201,23 @@ namespace Microsoft.Windows.Controls.Ribbon
     /// <summary>A ribbon tab.</summary>
     public class RibbonTab : System.Windows.Controls.Ribbon.RibbonTab
     {
+        /// <summary>Raised when the tab becomes the selected one.</summary>
+        public event RoutedEventHandler Selected;
+
+        /// <summary>Raised when the tab stops being the selected one.</summary>
+        public event RoutedEventHandler Unselected;
+
+        /// <summary>Raises Selected/Unselected as .NET's IsSelected changes.</summary>
+        protected override void OnPropertyChanged(DependencyPropertyChangedEventArgs e)
+        {
+            base.OnPropertyChanged(e);
+            if (e.Property == IsSelectedProperty)
+            {
+                RoutedEventHandler handler = (bool)e.NewValue ? Selected : Unselected;
+                if (handler != null)
+                    handler(this, new RoutedEventArgs());
+            }
+        }
     }
 
     /// <summary>Registers the command properties the toolkit's ribbon controls carry as command sources.</summary>
@@ -272,6 +291,12 @@ namespace Microsoft.Windows.Controls.Ribbon
             get { return _controls; }
         }
 
+        /// <summary>The group's layouts by size (the first the expanded one); .NET's own layout is used.</summary>
+        public new Collection<RibbonGroupSizeDefinition> GroupSizeDefinitions { get; set; }
+
+        /// <summary>Whether the group shows a dialog launcher.</summary>
+        public bool HasDialogLauncher { get; set; }
+
         private void ControlsChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
             Items.Clear();
@@ -335,6 +360,23 @@ namespace Microsoft.Windows.Controls.Ribbon
     /// <summary>A ribbon combo box.</summary>
     public class RibbonComboBox : System.Windows.Controls.Ribbon.RibbonComboBox, IRibbonControl
     {
+        /// <summary>A combo box raising SelectionChanged when the selection of its gallery changes.</summary>
+        public RibbonComboBox()
+        {
+            AddHandler(System.Windows.Controls.Ribbon.RibbonGallery.SelectionChangedEvent, new RoutedPropertyChangedEventHandler<object>(OnGallerySelectionChanged));
+        }
+
+        /// <summary>Raised when the selected item changes.</summary>
+        public event SelectionChangedEventHandler SelectionChanged;
+
+        private void OnGallerySelectionChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
+        {
+            SelectionChangedEventHandler handler = SelectionChanged;
+            if (handler != null)
+                handler(this, new SelectionChangedEventArgs(Selector.SelectionChangedEvent,
+                    e.OldValue == null ? new object[0] : new[] { e.OldValue }, e.NewValue == null ? new object[0] : new[] { e.NewValue }));
+        }
+
         /// <summary>The command of the control (the toolkit's controls are command sources).</summary>
         public static readonly DependencyProperty CommandProperty = RibbonCommandSource.RegisterCommand(typeof(RibbonComboBox));
 
@@ -379,6 +421,8 @@ namespace Microsoft.Windows.Controls.Ribbon
     /// <summary>The quick access toolbar.</summary>
     public class RibbonQuickAccessToolBar : System.Windows.Controls.Ribbon.RibbonQuickAccessToolBar
     {
+        /// <summary>Whether the user may add or remove controls.</summary>
+        public bool CanUserCustomize { get; set; }
     }
 
     /// <summary>The application menu.</summary>
@@ -389,6 +433,18 @@ namespace Microsoft.Windows.Controls.Ribbon
     /// <summary>A ribbon tooltip.</summary>
     public class RibbonToolTip : System.Windows.Controls.Ribbon.RibbonToolTip
     {
+        /// <summary>An empty tooltip.</summary>
+        public RibbonToolTip()
+        {
+        }
+
+        /// <summary>The tooltip of a command: its tooltip title, text and image.</summary>
+        public RibbonToolTip(RibbonCommand command)
+        {
+            Title = command.ToolTipTitle;
+            Description = command.ToolTipDescription;
+            ImageSource = command.ToolTipImageSource;
+        }
     }
 
     /// <summary>A ribbon separator.</summary>
@@ -398,6 +454,73 @@ namespace Microsoft.Windows.Controls.Ribbon
 
     /// <summary>A group of ribbon controls shown together.</summary>
     public class RibbonControlGroup : System.Windows.Controls.Ribbon.RibbonControlGroup, IRibbonControl
+    {
+        private readonly ObservableCollection<IRibbonControl> _controls = new ObservableCollection<IRibbonControl>();
+
+        /// <summary>A group whose controls are its items.</summary>
+        public RibbonControlGroup()
+        {
+            _controls.CollectionChanged += (sender, e) =>
+            {
+                Items.Clear();
+                foreach (IRibbonControl control in _controls)
+                {
+                    if (control != null)
+                        Items.Add(control);
+                }
+            };
+        }
+
+        /// <summary>The group's controls.</summary>
+        public ObservableCollection<IRibbonControl> Controls
+        {
+            get { return _controls; }
+        }
+    }
+
+    /// <summary>A ribbon label.</summary>
+    public class RibbonLabel : System.Windows.Controls.Label, IRibbonControl
+    {
+    }
+
+    /// <summary>The size of a ribbon control's image.</summary>
+    public enum RibbonImageSize
+    {
+        Collapsed = 0,
+        Small = 1,
+        Large = 2,
+    }
+
+    /// <summary>How a control of a group is shown at one group size.</summary>
+    public class RibbonControlSizeDefinition
+    {
+        /// <summary>The size of the image.</summary>
+        public RibbonImageSize ImageSize { get; set; }
+
+        /// <summary>Whether the image is shown.</summary>
+        public bool IsImageVisible { get; set; }
+
+        /// <summary>Whether the label is shown.</summary>
+        public bool IsLabelVisible { get; set; }
+    }
+
+    /// <summary>One size of a ribbon group: collapsed or the sizes of its controls, in their order.</summary>
+    public class RibbonGroupSizeDefinition
+    {
+        private readonly Collection<RibbonControlSizeDefinition> _controlSizeDefinitions = new Collection<RibbonControlSizeDefinition>();
+
+        /// <summary>Whether the group is collapsed at this size.</summary>
+        public bool IsCollapsed { get; set; }
+
+        /// <summary>The sizes of the group's controls.</summary>
+        public Collection<RibbonControlSizeDefinition> ControlSizeDefinitions
+        {
+            get { return _controlSizeDefinitions; }
+        }
+    }
+
+    /// <summary>The panel laying out a ribbon group's controls.</summary>
+    public class RibbonGroupPanel : System.Windows.Controls.Ribbon.Primitives.RibbonGroupItemsPanel
     {
     }
 }
