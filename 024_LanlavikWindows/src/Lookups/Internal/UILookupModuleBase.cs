@@ -505,7 +505,8 @@ namespace Lanlavik.Windows.Lookups.Internal
 
         object ILookupModule.KeyToItem(object value)
         {
-            return ((ILookupModule<TKey, TEntityView>)this).KeyToItem((TKey)value);
+            // No key reads as the default key, which has no item.
+            return ((ILookupModule<TKey, TEntityView>)this).KeyToItem(value == null ? default(TKey) : (TKey)value);
         }
 
         IList ILookupModule.InitializeSelection(IEnumerable values)
