@@ -1,7 +1,8 @@
-// Stand-in for the WPF Toolkit's DataGrid columns (Microsoft.Windows.Controls, WPFToolkit.dll), handing on to .NET 4.8's
+// Stand-in for the WPF Toolkit's DataGrid columns (text and check box) (Microsoft.Windows.Controls, WPFToolkit.dll), handing on to .NET 4.8's
 // System.Windows.Controls.DataGridColumn; the toolkit's own hierarchy is kept so that its columns stay toolkit columns.
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
 using System.Windows.Data;
 
 namespace Microsoft.Windows.Controls
@@ -163,6 +164,79 @@ namespace Microsoft.Windows.Controls
                 return !Validation.GetHasError(textBox);
             }
             return true;
+        }
+    }
+
+    /// <summary>The toolkit check box column: a read-only check box shown, an active one when editing.</summary>
+    public class DataGridCheckBoxColumn : DataGridBoundColumn
+    {
+        /// <summary>Whether the check box has a third (null) state.</summary>
+        public static readonly DependencyProperty IsThreeStateProperty =
+            DependencyProperty.Register("IsThreeState", typeof(bool), typeof(DataGridCheckBoxColumn), new FrameworkPropertyMetadata(false));
+
+        /// <summary>Whether the check box has a third (null) state.</summary>
+        public bool IsThreeState
+        {
+            get { return (bool)GetValue(IsThreeStateProperty); }
+            set { SetValue(IsThreeStateProperty, value); }
+        }
+
+        /// <summary>A check box bound to the value that does not take clicks.</summary>
+        protected override FrameworkElement GenerateElement(System.Windows.Controls.DataGridCell cell, object dataItem)
+        {
+            CheckBox checkBox = GenerateCheckBox(false);
+            ApplyStyle(checkBox, ElementStyle);
+            return checkBox;
+        }
+
+        /// <summary>A check box bound to the value.</summary>
+        protected override FrameworkElement GenerateEditingElement(System.Windows.Controls.DataGridCell cell, object dataItem)
+        {
+            CheckBox checkBox = GenerateCheckBox(true);
+            ApplyStyle(checkBox, EditingElementStyle);
+            return checkBox;
+        }
+
+        /// <summary>Takes the focus and gives the value before the edit.</summary>
+        protected override object PrepareCellForEdit(FrameworkElement editingElement, RoutedEventArgs editingEventArgs)
+        {
+            var checkBox = editingElement as CheckBox;
+            if (checkBox == null)
+            {
+                return null;
+            }
+            checkBox.Focus();
+            return checkBox.IsChecked;
+        }
+
+        /// <summary>Puts the value back when editing is cancelled.</summary>
+        protected override void CancelCellEdit(FrameworkElement editingElement, object uneditedValue)
+        {
+            var checkBox = editingElement as CheckBox;
+            if (checkBox != null)
+            {
+                checkBox.IsChecked = (bool?)uneditedValue;
+            }
+        }
+
+        /// <summary>Pushes the check box's value to the source.</summary>
+        protected override bool CommitCellEdit(FrameworkElement editingElement)
+        {
+            var checkBox = editingElement as CheckBox;
+            BindingExpression expression = checkBox == null ? null : checkBox.GetBindingExpression(ToggleButton.IsCheckedProperty);
+            if (expression != null)
+            {
+                expression.UpdateSource();
+                return !Validation.GetHasError(checkBox);
+            }
+            return true;
+        }
+
+        private CheckBox GenerateCheckBox(bool isEditing)
+        {
+            var checkBox = new CheckBox { IsThreeState = IsThreeState, IsHitTestVisible = isEditing, Focusable = isEditing };
+            ApplyBinding(checkBox, ToggleButton.IsCheckedProperty);
+            return checkBox;
         }
     }
 }
