@@ -13,6 +13,7 @@ namespace Lanlavik.Data
     {
         private int _disableRaiseCount;
         private bool _raisesOnStandby;
+        private System.Collections.Generic.HashSet<string> _raisingDependOn;
 
         /// <summary>
         /// <see cref="INotifyPropertyChanged.PropertyChanged"/>
@@ -78,8 +79,42 @@ namespace Lanlavik.Data
             PropertyChangedEventHandler handler = PropertyChanged;
             if (handler != null)
                 handler(this, new PropertyChangedEventArgs(propertyName));
+            if (!string.IsNullOrEmpty(propertyName))
+                RaiseDependOn(propertyName);
             if (IsRootObject)
                 AllRaisesForPropertiesChangedAndDependOnRealizedForRootProperty();
+        }
+
+        /// <summary>
+        /// Raises the change of the properties marked <see cref="DependOnAttribute"/> of <paramref name="propertyName"/>
+        /// (once each while a change is being raised, so cyclic dependencies end).
+        /// </summary>
+        protected virtual void RaiseDependOn(string propertyName)
+        {
+            if (_raisingDependOn == null)
+                _raisingDependOn = new System.Collections.Generic.HashSet<string>();
+            if (!_raisingDependOn.Add(propertyName))
+                return;
+            try
+            {
+                foreach (PropertyInfo property in GetType().GetProperties(BindingFlags.Instance | BindingFlags.Public))
+                {
+                    if (_raisingDependOn.Contains(property.Name))
+                        continue;
+                    foreach (DependOnAttribute dependOn in property.GetCustomAttributes(typeof(DependOnAttribute), true))
+                    {
+                        if (Array.IndexOf(dependOn.PropertyNames, propertyName) >= 0)
+                        {
+                            RaisePropertyChanged(property.Name);
+                            break;
+                        }
+                    }
+                }
+            }
+            finally
+            {
+                _raisingDependOn.Remove(propertyName);
+            }
         }
 
         /// <summary>

@@ -10,6 +10,12 @@ namespace Lanlavik.Data
     public static class BusinessHelper
     {
         /// <summary>
+        /// The characters a business code may not hold: the quotes and wildcards of the searches, and the separators
+        /// of paths and lists.
+        /// </summary>
+        public const string BusinessCodeForbiddenChars = "'\"%*?_<>|\\/:;,";
+
+        /// <summary>
         /// Checks that the value is one mail address; a malformed one gives a <see cref="BusinessErrorKinds.Rule.EmailFormat"/> violation of the level given.
         /// </summary>
         public static void CheckEmail(string email, out BusinessResult result, BusinessViolationLevel level = BusinessViolationLevel.Error)

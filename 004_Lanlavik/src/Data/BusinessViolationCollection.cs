@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using Lanlavik.Data.Internal;
@@ -32,7 +33,21 @@ namespace Lanlavik.Data
         public string PropertyName { get; private set; }
 
         /// <summary>
-        /// Gets the number of violations of the given level.
+        /// Adds the violations of <paramref name="violations"/> this collection does not hold yet.
+        /// </summary>
+        public void Merge(IEnumerable<BusinessViolation> violations)
+        {
+            if (violations == null)
+                return;
+            foreach (BusinessViolation violation in violations)
+            {
+                if (!Contains(violation))
+                    Add(violation);
+            }
+        }
+
+        /// <summary>
+        /// The number of violations of level <paramref name="level"/>.
         /// </summary>
         public int GetViolationsCount(BusinessViolationLevel level)
         {

@@ -1,84 +1,30 @@
+using Lanlavik.Data.Backup;
+using Lanlavik.Data.MetaData;
+
 namespace Lanlavik.Data
 {
     /// <summary>
-    /// Editable adapter of an entity, whatever its type: besides the edit, it knows whether its entity is being added
-    /// (<see cref="BeginEditNew"/>), was added, or is deleted.
+    /// Editable adapter of an entity, whatever its type: the entity's changes are saved through it.
     /// </summary>
-    public abstract class EditableAdapterBase : OwnedEditableObjectBase, IUpdatableObjectInternal, IEditableObjectInternal, IBusinessResultEntitySource
+    public abstract class EditableAdapterBase : UpdatableObjectBase, IUpdatableObjectInternal, IBusinessResultEntitySource
     {
-        private UpdatesPendingState _updatesPendingState;
-        private bool _isDeleted;
-        private bool _isModified;
-
         /// <summary>
         /// The adapted entity.
         /// </summary>
         public abstract object GetEntity();
 
         /// <summary>
+        /// The adapted entity.
+        /// </summary>
+        public object Entity
+        {
+            get { return GetEntity(); }
+        }
+
+        /// <summary>
         /// The entity as changed by the edit under way.
         /// </summary>
         public abstract object UpdatedEntity { get; }
-
-        /// <summary>
-        /// Whether the entity is being added or was added.
-        /// </summary>
-        public UpdatesPendingState UpdatesPendingState
-        {
-            get { return _updatesPendingState; }
-        }
-
-        /// <summary>
-        /// True while the entity is being added (not saved yet).
-        /// </summary>
-        public bool IsAdding
-        {
-            get { return _updatesPendingState == UpdatesPendingState.Adding; }
-        }
-
-        /// <summary>
-        /// True once the added entity's edit ended.
-        /// </summary>
-        public bool IsAdded
-        {
-            get { return _updatesPendingState == UpdatesPendingState.Added; }
-        }
-
-        /// <summary>
-        /// True once the entity is deleted.
-        /// </summary>
-        public bool IsDeleted
-        {
-            get { return _isDeleted; }
-        }
-
-        /// <summary>
-        /// True if no other object holds this one.
-        /// </summary>
-        public bool IsRootNode
-        {
-            get { return Owner == null; }
-        }
-
-        /// <summary>
-        /// Where the edit stands: adding, modified, editing or none.
-        /// </summary>
-        public override EditState EditState
-        {
-            get { return IsAdding ? EditState.Adding : base.EditState; }
-        }
-
-        /// <summary>
-        /// <see cref="Data.EditState.Adding"/> marks the entity as being added and starts its edit; the other states as
-        /// for any editable object.
-        /// </summary>
-        public override void SetEditState(EditState state)
-        {
-            if (state == EditState.Adding)
-                BeginEditNew();
-            else
-                base.SetEditState(state);
-        }
 
         /// <summary>
         /// The entity as changed by the edit under way.
@@ -97,11 +43,24 @@ namespace Lanlavik.Data
         }
 
         /// <summary>
-        /// True once an ended edit changed the entity.
+        /// True if no other object holds this one.
         /// </summary>
-        public bool IsModified
+        public bool IsRootNode
         {
-            get { return _isModified; }
+            get { return Owner == null; }
+        }
+
+        /// <summary>
+        /// The metadata of the adapter: its own if it carries some, else that of its type.
+        /// </summary>
+        internal EditableAdapterMetaData MetaData
+        {
+            get
+            {
+                ITypeMetaDataProvider provider = this as ITypeMetaDataProvider;
+                EditableAdapterMetaData metaData = provider != null ? provider.MetaData : null;
+                return metaData ?? EditableAdapterMetaDataRepository.GetFor(GetType());
+            }
         }
 
         /// <summary>
@@ -113,76 +72,35 @@ namespace Lanlavik.Data
         }
 
         /// <summary>
-        /// Starts the edit of an entity being added.
+        /// The state of the adapter to keep at this point of the edit, chained to <paramref name="childMemento"/> (the
+        /// state of what it holds): an adapter with no state of its own passes the chained one on.
         /// </summary>
-        public void BeginEditNew()
+        internal virtual ProgressiveMemento CreateProgressiveMementoInternal(ProgressiveMemento childMemento)
         {
-            TransformToAddingObject();
-            BeginEdit();
+            return childMemento;
         }
 
         /// <summary>
-        /// Ends the edit of an entity being added, which is then added.
+        /// Puts the values of <paramref name="entities"/> into the adapted entity (copies of them if
+        /// <paramref name="isDeepCopy"/>), then raises the change of every property.
         /// </summary>
-        public void ForceEndEditOnAdding()
+        internal virtual void SetValuesInternal(object entities, bool isDeepCopy)
         {
-            if (!IsAdding)
+            object entity = GetEntity();
+            if (entity == null || entities == null)
                 return;
-            EndEdit();
-            if (!IsEditing)
-                SetUpdatesPendingState(UpdatesPendingState.Added);
-        }
-
-        /// <summary>
-        /// Marks the entity as being added.
-        /// </summary>
-        public void TransformToAddingObject()
-        {
-            SetUpdatesPendingState(UpdatesPendingState.Adding);
-        }
-
-        /// <summary>
-        /// Marks the entity as deleted.
-        /// </summary>
-        public void TransformToDeletedObject()
-        {
-            if (_isDeleted)
-                return;
-            _isDeleted = true;
-            RaisePropertyChanged("IsDeleted");
-        }
-
-        /// <summary>
-        /// An added entity whose edit ends is added; one whose edit is canceled is no more being added.
-        /// </summary>
-        protected override void EndEditInternal()
-        {
-            if (IsModifying)
-                _isModified = true;
-            base.EndEditInternal();
-            if (IsAdding)
-                SetUpdatesPendingState(UpdatesPendingState.Added);
-        }
-
-        /// <summary>
-        /// Cancels the edit; an entity being added is no more.
-        /// </summary>
-        protected override void CancelEditInternal()
-        {
-            base.CancelEditInternal();
-            if (IsAdding)
-                SetUpdatesPendingState(UpdatesPendingState.None);
-        }
-
-        private void SetUpdatesPendingState(UpdatesPendingState state)
-        {
-            if (_updatesPendingState == state)
-                return;
-            _updatesPendingState = state;
-            RaisePropertyChanged("UpdatesPendingState");
-            RaisePropertyChanged("IsAdding");
-            RaisePropertyChanged("IsAdded");
-            RaisePropertyChanged("EditState");
+            object source = isDeepCopy ? CloneableManager.DeepCopy(entities) : entities;
+            for (System.Type type = entity.GetType(); type != null && type != typeof(object); type = type.BaseType)
+            {
+                if (!type.IsInstanceOfType(source))
+                    continue;
+                foreach (System.Reflection.FieldInfo field in type.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
+                {
+                    if (!field.IsInitOnly)
+                        field.SetValue(entity, field.GetValue(source));
+                }
+            }
+            Refresh();
         }
     }
 }

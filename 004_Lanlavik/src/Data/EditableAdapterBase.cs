@@ -19,7 +19,7 @@ namespace Lanlavik.Data
         /// <summary>
         /// The adapted entity.
         /// </summary>
-        public TEntity Entity
+        public new TEntity Entity
         {
             get { return _entity; }
         }
@@ -51,6 +51,14 @@ namespace Lanlavik.Data
         object IEditableAdapterBase.Entity
         {
             get { return Entity; }
+        }
+
+        /// <summary>
+        /// True if an edit changes a copy of the entity, written back when it ends (false: the entity itself).
+        /// </summary>
+        protected virtual bool EditsOnCopy
+        {
+            get { return true; }
         }
 
         /// <summary>
@@ -87,7 +95,7 @@ namespace Lanlavik.Data
         {
             if (IsEditing)
                 return;
-            _updatingEntity = CloneableManager.DeepCopy(_entity);
+            _updatingEntity = EditsOnCopy ? CloneableManager.DeepCopy(_entity) : null;
             base.BeginEdit();
         }
 

@@ -28,5 +28,10 @@ namespace Lanlavik.Data
         /// Where the edit stands.
         /// </summary>
         EditState EditState { get; }
+
+        /// <summary>
+        /// Validates the object: false if a rule refuses it.
+        /// </summary>
+        bool Validate(System.Globalization.CultureInfo cultureInfo);
     }
 }

@@ -95,6 +95,17 @@ namespace Lanlavik.Data
         /// <summary>
         /// Called before the owner changes to <paramref name="newOwner"/>.
         /// </summary>
+        /// <summary>
+        /// The property <paramref name="propertyName"/> (a path from this object) of <paramref name="child"/> changed:
+        /// raises the properties of this object depending on it, then tells the owner under this object's name.
+        /// </summary>
+        internal virtual void RaiseDependOnProperties(object sender, object child, string propertyName)
+        {
+            RaiseDependOn(propertyName);
+            if (Owner != null && OwnerPropertyName != null)
+                Owner.RaiseDependOnProperties(sender, this, OwnerPropertyName + "." + propertyName);
+        }
+
         internal override bool IsRootObject
         {
             get { return Owner == null; }
@@ -122,6 +133,11 @@ namespace Lanlavik.Data
         /// <summary>
         /// The owned children, for the framework.
         /// </summary>
+        internal HashSet<OwnedBindableObjectBase> ChildrensHashSet
+        {
+            get { return new HashSet<OwnedBindableObjectBase>(_children); }
+        }
+
         internal IEnumerable<OwnedBindableObjectBase> Children
         {
             get { return _children.ToArray(); }

@@ -154,6 +154,14 @@ namespace Lanlavik.Data
         }
 
         /// <summary>
+        /// True while the refreshes of the object are deferred (none by default).
+        /// </summary>
+        public virtual bool IsDeferredRefresh
+        {
+            get { return false; }
+        }
+
+        /// <summary>
         /// A warning the validation left, shown once the edit ended (cleared when an edit starts).
         /// </summary>
         public string EndEditWarningMessage { get; protected set; }
@@ -352,15 +360,30 @@ namespace Lanlavik.Data
             EndEditWarningMessage = null;
             try
             {
-                BeginEditCore();
+                BeginEditInternal(EditState.Edition);
             }
             finally
             {
                 _inBeginEdit = false;
             }
+            OwnedEditableObjectBase owner = Owner;
+            if (owner != null && IsEditing)
+                owner.BeginEdit(this);
         }
 
-        private void BeginEditCore()
+        /// <summary>
+        /// Starts the edit of this object because its owned child <paramref name="triggerObject"/> started one.
+        /// </summary>
+        protected virtual void BeginEdit(OwnedEditableObjectBase triggerObject)
+        {
+            BeginEdit();
+        }
+
+        /// <summary>
+        /// Starts the edit in <paramref name="state"/>: keeps the values of the writable properties and starts the edit
+        /// of the owned children.
+        /// </summary>
+        protected virtual void BeginEditInternal(EditState state)
         {
             Dictionary<PropertyDescriptor, object> values = new Dictionary<PropertyDescriptor, object>();
             foreach (PropertyDescriptor property in TypeDescriptor.GetProperties(this))
@@ -381,8 +404,33 @@ namespace Lanlavik.Data
         /// </summary>
         public void EndEdit()
         {
-            if (CanEndEdit)
-                EndEditInternal();
+            if (!CanEndEdit)
+                return;
+            EndEditInternal();
+            OwnedEditableObjectBase owner = Owner;
+            if (owner != null)
+                owner.EndEditIsExecutedOn(this);
+        }
+
+        /// <summary>
+        /// Called once the owned child <paramref name="children"/> ended its edit.
+        /// </summary>
+        protected virtual void EndEditIsExecutedOn(OwnedEditableObjectBase children)
+        {
+        }
+
+        /// <summary>
+        /// Called before the owned child <paramref name="children"/> cancels its edit.
+        /// </summary>
+        protected virtual void CancelEditIsExecutingOn(OwnedEditableObjectBase children)
+        {
+        }
+
+        /// <summary>
+        /// Called once the owned child <paramref name="children"/> canceled its edit.
+        /// </summary>
+        protected virtual void CancelEditIsExecutedOn(OwnedEditableObjectBase children)
+        {
         }
 
         /// <summary>
@@ -404,6 +452,9 @@ namespace Lanlavik.Data
         {
             if (!IsEditing)
                 return;
+            OwnedEditableObjectBase owner = Owner;
+            if (owner != null)
+                owner.CancelEditIsExecutingOn(this);
             _isCancelingEdit = true;
             try
             {
@@ -413,6 +464,8 @@ namespace Lanlavik.Data
             {
                 _isCancelingEdit = false;
             }
+            if (owner != null)
+                owner.CancelEditIsExecutedOn(this);
         }
 
         /// <summary>

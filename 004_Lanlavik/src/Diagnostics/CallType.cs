@@ -7,6 +7,7 @@ namespace Lanlavik.Diagnostics
     {
         Event,
         Method,
-        Command
+        Command,
+        WeakEvent = Event,
     }
 }

@@ -7,6 +7,8 @@ namespace Lanlavik.Diagnostics
     {
         InLine = 0,
         Begin = 1,
-        End = 2
+        End = 2,
+        Started = Begin,
+        Ended = End,
     }
 }

@@ -97,6 +97,25 @@ namespace Lanlavik.Data.MetaData
         }
 
         /// <summary>
+        /// The public properties of the type whose changes are raised with the whole object's notifications (those
+        /// whose <see cref="NotifyPropertyChangedOptionsAttribute.ImpactedProperties"/> is not false).
+        /// </summary>
+        public IEnumerable<PropertyInfo> AllKnownPropertiesWithNotifyDependOnProperty
+        {
+            get
+            {
+                if (_type == null)
+                    yield break;
+                foreach (PropertyInfo property in _type.GetProperties(BindingFlags.Instance | BindingFlags.Public))
+                {
+                    NotifyPropertyChangedOptionsAttribute options = (NotifyPropertyChangedOptionsAttribute)Attribute.GetCustomAttribute(property, typeof(NotifyPropertyChangedOptionsAttribute), true);
+                    if (options == null || options.ImpactedProperties)
+                        yield return property;
+                }
+            }
+        }
+
+        /// <summary>
         /// The property descriptors of the type (a new list each time).
         /// </summary>
         public virtual List<PropertyDescriptor> AllPropertyDescriptors

@@ -98,12 +98,12 @@ namespace Lanlavik.Windows.Data.PropertyDescription
     /// <summary>
     /// True if a handler keeps the selection of the list views (<see cref="ManageSelectedItems"/>).
     /// </summary>
-    internal bool IsManageSelectedItems(ListView<TPropertyListEntityView> sender, WeakEventArgs e)
+    internal bool IsManageSelectedItems(IListViewInternal sender, WeakEventArgs e)
     {
       return _manageSelectedItems != null && !_manageSelectedItems.IsHandlersEmpty;
     }
 
-    bool IListPropertyDescriptorInternal<TPropertyListEntityView>.IsManageSelectedItems(ListView<TPropertyListEntityView> sender, WeakEventArgs e)
+    bool IListPropertyDescriptorInternal<TPropertyListEntityView>.IsManageSelectedItems(IListViewInternal sender, WeakEventArgs e)
     {
       return IsManageSelectedItems(sender, e);
     }
@@ -171,13 +171,13 @@ namespace Lanlavik.Windows.Data.PropertyDescription
     /// <summary>
     /// Raises <see cref="ManageSelectedItems"/> for <paramref name="sender"/>.
     /// </summary>
-    internal virtual void OnManageSelectedItems(ListView<TPropertyListEntityView> sender, SelectedItemsWeakEventArgs<TPropertyListEntityView> e)
+    internal virtual void OnManageSelectedItems(IListViewInternal sender, SelectedItemsWeakEventArgs<TPropertyListEntityView> e)
     {
       if (_manageSelectedItems != null)
         Invoke(ref _manageSelectedItems, sender, e);
     }
 
-    void IListPropertyDescriptorInternal<TPropertyListEntityView>.OnManageSelectedItems(ListView<TPropertyListEntityView> sender, SelectedItemsWeakEventArgs<TPropertyListEntityView> e)
+    void IListPropertyDescriptorInternal<TPropertyListEntityView>.OnManageSelectedItems(IListViewInternal sender, SelectedItemsWeakEventArgs<TPropertyListEntityView> e)
     {
       OnManageSelectedItems(sender, e);
     }

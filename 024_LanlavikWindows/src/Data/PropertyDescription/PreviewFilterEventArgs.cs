@@ -8,10 +8,10 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         /// <summary>
         /// Raised by <paramref name="listView"/> for <paramref name="entityView"/> (accepted until a handler refuses it).
         /// </summary>
-        public PreviewFilterEventArgs(ListView<TEntityView> listView, TEntityView entityView)
+        public PreviewFilterEventArgs(ListView<TEntityView> listView, object entityView)
             : base(null, listView)
         {
-            EntityView = entityView;
+            EntityView = (TEntityView)entityView;
             Accept = true;
         }
 
