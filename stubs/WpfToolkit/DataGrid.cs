@@ -38,6 +38,22 @@ namespace Microsoft.Windows.Controls
         /// <summary>Raised after a column moved.</summary>
         public new event System.EventHandler<DataGridColumnEventArgs> ColumnReordered;
 
+        /// <summary>The cell of an item in a column, or null while its row is not generated.</summary>
+        public DataGridCell TryFindCell(object item, System.Windows.Controls.DataGridColumn column)
+        {
+            System.Windows.Controls.DataGridRow row = ItemContainerGenerator.ContainerFromItem(item) as System.Windows.Controls.DataGridRow;
+            if (row == null || column == null)
+                return null;
+            FrameworkElement content = column.GetCellContent(row);
+            return content == null ? null : DataGridHelper.FindVisualParent<DataGridCell>(content);
+        }
+
+        /// <summary>The toolkit column shown at a display index.</summary>
+        public new DataGridColumn ColumnFromDisplayIndex(int displayIndex)
+        {
+            return base.ColumnFromDisplayIndex(displayIndex) as DataGridColumn;
+        }
+
         /// <summary>Commits the edit of the unit (toolkit's enum).</summary>
         public bool CommitEdit(DataGridEditingUnit editingUnit, bool exitEditingMode)
         {

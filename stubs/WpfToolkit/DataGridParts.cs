@@ -45,6 +45,22 @@ namespace Microsoft.Windows.Controls
             }
         }
 
+        /// <summary>Puts the cell in edit mode (it becomes the grid's current cell); false when the grid refuses.</summary>
+        public bool BeginEdit(RoutedEventArgs e)
+        {
+            System.Windows.Controls.DataGrid grid = DataGridOwner;
+            if (grid == null)
+                return false;
+            grid.CurrentCell = new System.Windows.Controls.DataGridCellInfo(this);
+            return grid.BeginEdit(e);
+        }
+
+        /// <summary>The element editing the cell's value while the cell is in edit mode, else null.</summary>
+        public FrameworkElement EditingElement
+        {
+            get { return IsEditing ? Content as FrameworkElement : null; }
+        }
+
         /// <summary>The toolkit column of the cell.</summary>
         public new DataGridColumn Column
         {

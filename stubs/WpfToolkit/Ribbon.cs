@@ -82,10 +82,28 @@ namespace Microsoft.Windows.Controls.Ribbon
             get { return _contextualTabGroups; }
         }
 
-        /// <summary>The ribbon's tabs.</summary>
-        public ReadOnlyCollection<RibbonTab> Tabs
+        /// <summary>The ribbon's tabs (its tab items).</summary>
+        public RibbonTabCollection Tabs
         {
-            get { return new ReadOnlyCollection<RibbonTab>(Items.OfType<RibbonTab>().ToList()); }
+            get { return new RibbonTabCollection(this); }
+        }
+
+        /// <summary>The first visible tab, or null.</summary>
+        public RibbonTab GetFirstVisibleTab()
+        {
+            return Tabs.FirstOrDefault(t => t.Visibility == Visibility.Visible);
+        }
+
+        /// <summary>Whether the ribbon stands in a window.</summary>
+        public bool HasWindow()
+        {
+            return Window.GetWindow(this) != null;
+        }
+
+        /// <summary>Takes a contextual tab group (and its tabs) off the ribbon.</summary>
+        public void RemoveTab(RibbonContextualTabGroup group)
+        {
+            _contextualTabGroups.Remove(group);
         }
 
         /// <summary>The selected tab.</summary>
@@ -121,6 +139,62 @@ namespace Microsoft.Windows.Controls.Ribbon
             {
                 base.ContextualTabGroups.Add(group);
             }
+        }
+    }
+
+    /// <summary>The tabs of a ribbon, read and changed through its items.</summary>
+    public class RibbonTabCollection : System.Collections.Generic.IEnumerable<RibbonTab>
+    {
+        private readonly Ribbon _ribbon;
+
+        internal RibbonTabCollection(Ribbon ribbon)
+        {
+            _ribbon = ribbon;
+        }
+
+        /// <summary>The number of tabs.</summary>
+        public int Count
+        {
+            get { return _ribbon.Items.OfType<RibbonTab>().Count(); }
+        }
+
+        /// <summary>The tab at an index among the tabs.</summary>
+        public RibbonTab this[int index]
+        {
+            get { return _ribbon.Items.OfType<RibbonTab>().ElementAt(index); }
+        }
+
+        /// <summary>Adds a tab at the end.</summary>
+        public void Add(RibbonTab tab)
+        {
+            _ribbon.Items.Add(tab);
+        }
+
+        /// <summary>Removes a tab; false when the ribbon does not hold it.</summary>
+        public bool Remove(RibbonTab tab)
+        {
+            if (tab == null || !_ribbon.Items.Contains(tab))
+                return false;
+            _ribbon.Items.Remove(tab);
+            return true;
+        }
+
+        /// <summary>Removes every tab.</summary>
+        public void Clear()
+        {
+            foreach (RibbonTab tab in _ribbon.Items.OfType<RibbonTab>().ToList())
+                _ribbon.Items.Remove(tab);
+        }
+
+        /// <summary>Enumerates the tabs.</summary>
+        public System.Collections.Generic.IEnumerator<RibbonTab> GetEnumerator()
+        {
+            return _ribbon.Items.OfType<RibbonTab>().ToList().GetEnumerator();
+        }
+
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
+        {
+            return GetEnumerator();
         }
     }
 
