@@ -106,6 +106,7 @@ namespace Lanlavik.Porc.Core.Breeding
         NotDefined = None,
         Cycle = Cycled,
         NoCycle = NotCycled,
+        Prepubertal = NotCycled,
     }
 
     /// <summary>
@@ -971,5 +972,11 @@ namespace Lanlavik.Porc.Core.Breeding
         Stock = Output,
         Consumption = Regumate,
         PartialWeaning = Weaning,
+        ExternalMove = Farrowing,
+        Creation = Entry,
+        Buy = Output,
+        BirthFromExternal = Weaning,
+        SlaughterHouseMove = Covering,
+        Death = Ultrasonography,
     }
 }
