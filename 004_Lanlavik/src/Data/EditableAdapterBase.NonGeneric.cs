@@ -8,6 +8,8 @@ namespace Lanlavik.Data
     /// </summary>
     public abstract class EditableAdapterBase : UpdatableObjectBase, IUpdatableObjectInternal, IBusinessResultEntitySource
     {
+        private EditableAdapterMetaData _metaData;
+
         /// <summary>
         /// The adapted entity.
         /// </summary>
@@ -51,16 +53,64 @@ namespace Lanlavik.Data
         }
 
         /// <summary>
-        /// The metadata of the adapter: its own if it carries some, else that of its type.
+        /// The metadata of the adapter: the one given to it, else its own if it carries some, else that of its type.
         /// </summary>
         internal EditableAdapterMetaData MetaData
         {
             get
             {
+                if (_metaData != null)
+                    return _metaData;
                 ITypeMetaDataProvider provider = this as ITypeMetaDataProvider;
                 EditableAdapterMetaData metaData = provider != null ? provider.MetaData : null;
                 return metaData ?? EditableAdapterMetaDataRepository.GetFor(GetType());
             }
+            set { _metaData = value; }
+        }
+
+        /// <summary>
+        /// The view holding this one (through the list holding it, if any), or null.
+        /// </summary>
+        public object ParentView
+        {
+            get
+            {
+                OwnedEditableObjectBase owner = Owner;
+                if (owner is System.Collections.IList)
+                    owner = owner.Owner;
+                return owner;
+            }
+        }
+
+        /// <summary>
+        /// Makes <paramref name="newCurrent"/> the adapted entity.
+        /// </summary>
+        internal virtual void SetCurrent(object newCurrent)
+        {
+            BeforeSetCurrent(newCurrent);
+            ((IEditableAdapterBase)this).InitializeEntity(newCurrent);
+            AfterSetCurrent();
+        }
+
+        /// <summary>
+        /// Called before <paramref name="entity"/> becomes the adapted entity.
+        /// </summary>
+        protected virtual void BeforeSetCurrent(object entity)
+        {
+        }
+
+        /// <summary>
+        /// Called once the adapted entity was replaced.
+        /// </summary>
+        internal virtual void AfterSetCurrent()
+        {
+        }
+
+        /// <summary>
+        /// Called once the adapter has the factory making the adapters of the entities it holds.
+        /// </summary>
+        internal virtual void AfterInitializeAdapterFactory()
+        {
         }
 
         /// <summary>

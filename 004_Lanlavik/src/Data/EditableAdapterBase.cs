@@ -79,6 +79,7 @@ namespace Lanlavik.Data
         public void InitializeAdapterFactory(EditableAdapterFactory factory)
         {
             _adapterFactory = factory;
+            AfterInitializeAdapterFactory();
         }
 
         /// <summary>
