@@ -19,7 +19,7 @@ namespace Lanlavik.Data
         /// <summary>
         /// The adapted entity.
         /// </summary>
-        public TEntity Entity
+        public new TEntity Entity
         {
             get { return _entity; }
         }
@@ -54,6 +54,14 @@ namespace Lanlavik.Data
         }
 
         /// <summary>
+        /// True if an edit changes a copy of the entity, written back when it ends (false: the entity itself).
+        /// </summary>
+        protected virtual bool EditsOnCopy
+        {
+            get { return true; }
+        }
+
+        /// <summary>
         /// Gives the adapter its entity.
         /// </summary>
         public void InitializeEntity(object entity)
@@ -71,6 +79,7 @@ namespace Lanlavik.Data
         public void InitializeAdapterFactory(EditableAdapterFactory factory)
         {
             _adapterFactory = factory;
+            AfterInitializeAdapterFactory();
         }
 
         /// <summary>
@@ -87,7 +96,7 @@ namespace Lanlavik.Data
         {
             if (IsEditing)
                 return;
-            _updatingEntity = CloneableManager.DeepCopy(_entity);
+            _updatingEntity = EditsOnCopy ? CloneableManager.DeepCopy(_entity) : null;
             base.BeginEdit();
         }
 
