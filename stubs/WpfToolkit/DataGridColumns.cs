@@ -1,4 +1,4 @@
-// Stand-in for the WPF Toolkit's DataGrid columns (text and check box) (Microsoft.Windows.Controls, WPFToolkit.dll), handing on to .NET 4.8's
+// Stand-in for the WPF Toolkit's DataGrid columns (text, check box, combo box, hyperlink) (Microsoft.Windows.Controls, WPFToolkit.dll), handing on to .NET 4.8's
 // System.Windows.Controls.DataGridColumn; the toolkit's own hierarchy is kept so that its columns stay toolkit columns.
 using System.Windows;
 using System.Windows.Controls;
@@ -237,6 +237,152 @@ namespace Microsoft.Windows.Controls
             var checkBox = new CheckBox { IsThreeState = IsThreeState, IsHitTestVisible = isEditing, Focusable = isEditing };
             ApplyBinding(checkBox, ToggleButton.IsCheckedProperty);
             return checkBox;
+        }
+    }
+
+    /// <summary>The toolkit combo box column: the selected item of a list shown, a combo box when editing.</summary>
+    public class DataGridComboBoxColumn : DataGridColumn
+    {
+        private BindingBase _selectedItemBinding;
+
+        /// <summary>The items offered.</summary>
+        public static readonly DependencyProperty ItemsSourceProperty =
+            DependencyProperty.Register("ItemsSource", typeof(System.Collections.IEnumerable), typeof(DataGridComboBoxColumn), new FrameworkPropertyMetadata(null));
+
+        /// <summary>The path of the text of an item.</summary>
+        public static readonly DependencyProperty DisplayMemberPathProperty =
+            DependencyProperty.Register("DisplayMemberPath", typeof(string), typeof(DataGridComboBoxColumn), new FrameworkPropertyMetadata(string.Empty));
+
+        /// <summary>The items offered.</summary>
+        public System.Collections.IEnumerable ItemsSource
+        {
+            get { return (System.Collections.IEnumerable)GetValue(ItemsSourceProperty); }
+            set { SetValue(ItemsSourceProperty, value); }
+        }
+
+        /// <summary>The path of the text of an item.</summary>
+        public string DisplayMemberPath
+        {
+            get { return (string)GetValue(DisplayMemberPathProperty); }
+            set { SetValue(DisplayMemberPathProperty, value); }
+        }
+
+        /// <summary>The binding of the selected item to the row's item.</summary>
+        public virtual BindingBase SelectedItemBinding
+        {
+            get { return _selectedItemBinding; }
+            set
+            {
+                if (_selectedItemBinding != value)
+                {
+                    BindingBase oldBinding = _selectedItemBinding;
+                    _selectedItemBinding = value;
+                    if (ClipboardContentBinding == null || ClipboardContentBinding == oldBinding)
+                    {
+                        ClipboardContentBinding = value;
+                    }
+                    NotifyPropertyChanged("SelectedItemBinding");
+                }
+            }
+        }
+
+        /// <summary>A combo box that only shows the selected item.</summary>
+        protected override FrameworkElement GenerateElement(System.Windows.Controls.DataGridCell cell, object dataItem)
+        {
+            ComboBox comboBox = GenerateComboBox();
+            comboBox.IsHitTestVisible = false;
+            comboBox.Focusable = false;
+            return comboBox;
+        }
+
+        /// <summary>A combo box bound to the value.</summary>
+        protected override FrameworkElement GenerateEditingElement(System.Windows.Controls.DataGridCell cell, object dataItem)
+        {
+            return GenerateComboBox();
+        }
+
+        /// <summary>Takes the focus and gives the item before the edit.</summary>
+        protected override object PrepareCellForEdit(FrameworkElement editingElement, RoutedEventArgs editingEventArgs)
+        {
+            var comboBox = editingElement as ComboBox;
+            if (comboBox == null)
+            {
+                return null;
+            }
+            comboBox.Focus();
+            return comboBox.SelectedItem;
+        }
+
+        /// <summary>Puts the item back when editing is cancelled.</summary>
+        protected override void CancelCellEdit(FrameworkElement editingElement, object uneditedValue)
+        {
+            var comboBox = editingElement as ComboBox;
+            if (comboBox != null)
+            {
+                comboBox.SelectedItem = uneditedValue;
+            }
+        }
+
+        /// <summary>Pushes the selected item to the source.</summary>
+        protected override bool CommitCellEdit(FrameworkElement editingElement)
+        {
+            var comboBox = editingElement as ComboBox;
+            BindingExpression expression = comboBox == null ? null : comboBox.GetBindingExpression(Selector.SelectedItemProperty);
+            if (expression != null)
+            {
+                expression.UpdateSource();
+                return !Validation.GetHasError(comboBox);
+            }
+            return true;
+        }
+
+        private ComboBox GenerateComboBox()
+        {
+            var comboBox = new ComboBox { ItemsSource = ItemsSource, DisplayMemberPath = DisplayMemberPath };
+            if (_selectedItemBinding != null)
+            {
+                BindingOperations.SetBinding(comboBox, Selector.SelectedItemProperty, _selectedItemBinding);
+            }
+            return comboBox;
+        }
+    }
+
+    /// <summary>The toolkit hyperlink column: a link to the value's address, a text box when editing.</summary>
+    public class DataGridHyperlinkColumn : DataGridBoundColumn
+    {
+        /// <summary>A link whose address and text are the value.</summary>
+        protected override FrameworkElement GenerateElement(System.Windows.Controls.DataGridCell cell, object dataItem)
+        {
+            var link = new System.Windows.Documents.Hyperlink();
+            ApplyBinding(link, System.Windows.Documents.Hyperlink.NavigateUriProperty);
+            var text = new System.Windows.Documents.Run();
+            ApplyBinding(text, System.Windows.Documents.Run.TextProperty);
+            link.Inlines.Add(text);
+            var textBlock = new TextBlock(link);
+            ApplyStyle(textBlock, ElementStyle);
+            return textBlock;
+        }
+
+        /// <summary>A text box bound to the value.</summary>
+        protected override FrameworkElement GenerateEditingElement(System.Windows.Controls.DataGridCell cell, object dataItem)
+        {
+            var textBox = new TextBox();
+            ApplyStyle(textBox, EditingElementStyle);
+            ApplyBinding(textBox, TextBox.TextProperty);
+            return textBox;
+        }
+
+        /// <summary>Pushes the text box's value to the source.</summary>
+        protected override bool CommitCellEdit(FrameworkElement editingElement)
+        {
+            var textBox = editingElement as TextBox;
+            BindingExpression expression = textBox == null ? null : textBox.GetBindingExpression(TextBox.TextProperty);
+            if (expression != null)
+            {
+                expression.UpdateSource();
+                return !Validation.GetHasError(textBox);
+            }
+            return true;
         }
     }
 }
