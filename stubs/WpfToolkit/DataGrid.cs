@@ -66,6 +66,13 @@ namespace Microsoft.Windows.Controls
             return base.CancelEdit((System.Windows.Controls.DataGridEditingUnit)(int)editingUnit);
         }
 
+        /// <summary>What a copy to the clipboard takes (toolkit's enum).</summary>
+        public new DataGridClipboardCopyMode ClipboardCopyMode
+        {
+            get { return (DataGridClipboardCopyMode)(int)base.ClipboardCopyMode; }
+            set { base.ClipboardCopyMode = (System.Windows.Controls.DataGridClipboardCopyMode)(int)value; }
+        }
+
         /// <summary>How many items can be selected (toolkit's enum).</summary>
         public new DataGridSelectionMode SelectionMode
         {

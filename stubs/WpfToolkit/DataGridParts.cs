@@ -267,6 +267,14 @@ namespace Microsoft.Windows.Controls
         Extended,
     }
 
+    /// <summary>What a copy to the clipboard takes (same values as .NET's).</summary>
+    public enum DataGridClipboardCopyMode
+    {
+        None,
+        ExcludeHeader,
+        IncludeHeader,
+    }
+
     /// <summary>Which headers are shown (same values as .NET's).</summary>
     [System.Flags]
     public enum DataGridHeadersVisibility
