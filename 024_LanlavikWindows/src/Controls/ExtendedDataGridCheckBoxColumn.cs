@@ -301,7 +301,7 @@ namespace Lanlavik.Windows.Controls
         {
             FrameworkElement element = base.GenerateElement(cell, dataItem);
             ExtendedDataGridUtils.ApplyStyle(this, false, false, element);
-            ExtendedDataGridUtils.InitializeCellElement(cell, this);
+            ExtendedDataGridUtils.InitializeCellElement((Microsoft.Windows.Controls.DataGridCell)cell, this);
             return element;
         }
 
@@ -312,7 +312,7 @@ namespace Lanlavik.Windows.Controls
         {
             FrameworkElement element = base.GenerateEditingElement(cell, dataItem);
             ExtendedDataGridUtils.ApplyStyle(this, true, true, element);
-            ExtendedDataGridUtils.InitializeCellEditingElement(cell);
+            ExtendedDataGridUtils.InitializeCellEditingElement((Microsoft.Windows.Controls.DataGridCell)cell);
             return element;
         }
 

@@ -300,7 +300,7 @@ namespace Lanlavik.Windows.Controls
         protected override FrameworkElement GenerateElement(DataGridCell cell, object dataItem)
         {
             FrameworkElement element = base.GenerateElement(cell, dataItem);
-            ExtendedDataGridUtils.InitializeCellElement(cell, this);
+            ExtendedDataGridUtils.InitializeCellElement((Microsoft.Windows.Controls.DataGridCell)cell, this);
             return element;
         }
 
@@ -310,7 +310,7 @@ namespace Lanlavik.Windows.Controls
         protected override FrameworkElement GenerateEditingElement(DataGridCell cell, object dataItem)
         {
             FrameworkElement element = base.GenerateEditingElement(cell, dataItem);
-            ExtendedDataGridUtils.InitializeCellEditingElement(cell);
+            ExtendedDataGridUtils.InitializeCellEditingElement((Microsoft.Windows.Controls.DataGridCell)cell);
             return element;
         }
 

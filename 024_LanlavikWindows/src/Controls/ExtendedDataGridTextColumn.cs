@@ -433,7 +433,7 @@ namespace Lanlavik.Windows.Controls
             ExtendedDataGridUtils.ApplyStyle(this, false, false, textBlock);
             ApplyElementBinding(textBlock, TextBlock.TextProperty);
             ApplyForeground(textBlock, TextBlock.ForegroundProperty);
-            ExtendedDataGridUtils.InitializeCellElement(cell, this);
+            ExtendedDataGridUtils.InitializeCellElement((Microsoft.Windows.Controls.DataGridCell)cell, this);
             return textBlock;
         }
 
@@ -449,7 +449,7 @@ namespace Lanlavik.Windows.Controls
             ExtendedDataGridUtils.SyncColumnProperty(this, textBox, TextBoxBase.AcceptsReturnProperty, AcceptsReturnProperty);
             ExtendedDataGridUtils.SetTextBoxBinding(textBox, this);
             ApplyForeground(textBox, Control.ForegroundProperty);
-            ExtendedDataGridUtils.InitializeCellEditingElement(cell);
+            ExtendedDataGridUtils.InitializeCellEditingElement((Microsoft.Windows.Controls.DataGridCell)cell);
             return textBox;
         }
 
