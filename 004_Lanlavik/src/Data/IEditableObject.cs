@@ -23,5 +23,15 @@ namespace Lanlavik.Data
 
         /// <summary>True if the object has something to save.</summary>
         bool IsRecordable { get; }
+
+        /// <summary>
+        /// Where the edit stands.
+        /// </summary>
+        EditState EditState { get; }
+
+        /// <summary>
+        /// Validates the object: false if a rule refuses it.
+        /// </summary>
+        bool Validate(System.Globalization.CultureInfo cultureInfo);
     }
 }

@@ -28,5 +28,7 @@ namespace Lanlavik.Rights
         FullAccess = All,
         Read = ReadOnly,
         R = ReadOnly,
+        Denied = None,
+        Consultation = ReadOnly,
     }
 }
