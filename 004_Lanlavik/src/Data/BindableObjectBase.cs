@@ -97,18 +97,12 @@ namespace Lanlavik.Data
                 return;
             try
             {
-                foreach (PropertyInfo property in GetType().GetProperties(BindingFlags.Instance | BindingFlags.Public))
+                ITypeMetaDataProvider provider = this as ITypeMetaDataProvider;
+                EditableAdapterMetaData metaData = (provider != null ? provider.MetaData : null) ?? EditableAdapterMetaDataRepository.GetFor(GetType());
+                foreach (PropertyInfo property in metaData.AllPropertiesDependOn(propertyName).ToArray())
                 {
-                    if (_raisingDependOn.Contains(property.Name))
-                        continue;
-                    foreach (DependOnAttribute dependOn in property.GetCustomAttributes(typeof(DependOnAttribute), true))
-                    {
-                        if (Array.IndexOf(dependOn.PropertyNames, propertyName) >= 0)
-                        {
-                            RaisePropertyChanged(property.Name);
-                            break;
-                        }
-                    }
+                    if (!_raisingDependOn.Contains(property.Name))
+                        RaisePropertyChanged(property.Name);
                 }
             }
             finally

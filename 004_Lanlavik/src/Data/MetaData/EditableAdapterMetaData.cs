@@ -19,6 +19,13 @@ namespace Lanlavik.Data.MetaData
         /// </summary>
         internal readonly Dictionary<string, PropertyInfo> _propertyInfoByName;
 
+        private readonly Dictionary<string, PropertyInfo> _wrappedProperties = new Dictionary<string, PropertyInfo>();
+        private readonly Dictionary<string, PropertyInfo> _wrapperProperties = new Dictionary<string, PropertyInfo>();
+        private readonly Dictionary<string, List<PropertyInfo>> _dependOn = new Dictionary<string, List<PropertyInfo>>();
+        private readonly List<PropertyInfo> _notifyDependOn = new List<PropertyInfo>();
+        private readonly List<PropertyInfo> _allDependOn = new List<PropertyInfo>();
+        private List<PropertyInfo> _automaticRaise;
+
         /// <summary>
         /// Metadata of <paramref name="type"/>.
         /// </summary>
@@ -97,22 +104,132 @@ namespace Lanlavik.Data.MetaData
         }
 
         /// <summary>
-        /// The public properties of the type whose changes are raised with the whole object's notifications (those
-        /// whose <see cref="NotifyPropertyChangedOptionsAttribute.ImpactedProperties"/> is not false).
+        /// The public properties whose changes are raised with the whole object's notifications (those whose
+        /// <see cref="NotifyPropertyChangedOptionsAttribute.ImpactedProperties"/> is not false), and those registered
+        /// with <see cref="RegisterPropertyForNotifications"/>.
         /// </summary>
-        public IEnumerable<PropertyInfo> AllKnownPropertiesWithNotifyDependOnProperty
+        public List<PropertyInfo> AllKnownPropertiesWithNotifyDependOnProperty
         {
             get
             {
-                if (_type == null)
-                    yield break;
+                EnsureNotifications();
+                return _notifyDependOn;
+            }
+        }
+
+        /// <summary>
+        /// The public properties whose changes are raised by themselves, and those registered with
+        /// <see cref="RegisterPropertyForNotifications"/>.
+        /// </summary>
+        public List<PropertyInfo> AllKnownPropertiesWithAutomaticRaisePropertyChangedEvent
+        {
+            get
+            {
+                EnsureNotifications();
+                return _automaticRaise;
+            }
+        }
+
+        /// <summary>
+        /// The properties read from the adapted entity (not declared by the type), by name.
+        /// </summary>
+        public Dictionary<string, PropertyInfo> WrappedProperties
+        {
+            get { return _wrappedProperties; }
+        }
+
+        /// <summary>
+        /// The properties the adapter adds to its entity's (not declared by the type), by name.
+        /// </summary>
+        public Dictionary<string, PropertyInfo> WrapperProperties
+        {
+            get { return _wrapperProperties; }
+        }
+
+        /// <summary>
+        /// The properties that depend on others (<see cref="DependOnAttribute"/>).
+        /// </summary>
+        public List<PropertyInfo> AllDependOn
+        {
+            get
+            {
+                EnsureNotifications();
+                return _allDependOn;
+            }
+        }
+
+        /// <summary>
+        /// The properties depending on <paramref name="propertyName"/> (a list kept by the metadata: adding to it
+        /// registers a dependency).
+        /// </summary>
+        public List<PropertyInfo> AllPropertiesDependOn(string propertyName)
+        {
+            EnsureNotifications();
+            List<PropertyInfo> properties;
+            if (!_dependOn.TryGetValue(propertyName, out properties))
+            {
+                properties = new List<PropertyInfo>();
+                _dependOn.Add(propertyName, properties);
+            }
+            return properties;
+        }
+
+        /// <summary>
+        /// Registers <paramref name="property"/>: its changes are raised by themselves if
+        /// <paramref name="automaticRaise"/>, with the whole object's if <paramref name="notifyDependOn"/>.
+        /// </summary>
+        public void RegisterPropertyForNotifications(PropertyInfo property, bool automaticRaise, bool notifyDependOn)
+        {
+            if (property == null)
+                throw new ArgumentNullException("property");
+            EnsureNotifications();
+            if (automaticRaise && !_automaticRaise.Contains(property))
+                _automaticRaise.Add(property);
+            if (notifyDependOn && !_notifyDependOn.Contains(property))
+                _notifyDependOn.Add(property);
+            lock (_propertyInfoByName)
+            {
+                if (!_propertyInfoByName.ContainsKey(property.Name))
+                    _propertyInfoByName[property.Name] = property;
+            }
+        }
+
+        private void EnsureNotifications()
+        {
+            if (_automaticRaise != null)
+                return;
+            List<PropertyInfo> automaticRaise = new List<PropertyInfo>();
+            if (_type != null)
+            {
                 foreach (PropertyInfo property in _type.GetProperties(BindingFlags.Instance | BindingFlags.Public))
                 {
+                    if (property.GetIndexParameters().Length > 0)
+                        continue;
+                    automaticRaise.Add(property);
                     NotifyPropertyChangedOptionsAttribute options = (NotifyPropertyChangedOptionsAttribute)Attribute.GetCustomAttribute(property, typeof(NotifyPropertyChangedOptionsAttribute), true);
                     if (options == null || options.ImpactedProperties)
-                        yield return property;
+                        _notifyDependOn.Add(property);
+                    bool dependsOnSome = false;
+                    foreach (DependOnAttribute dependOn in property.GetCustomAttributes(typeof(DependOnAttribute), true))
+                    {
+                        foreach (string source in dependOn.PropertyNames)
+                        {
+                            List<PropertyInfo> dependents;
+                            if (!_dependOn.TryGetValue(source, out dependents))
+                            {
+                                dependents = new List<PropertyInfo>();
+                                _dependOn.Add(source, dependents);
+                            }
+                            if (!dependents.Contains(property))
+                                dependents.Add(property);
+                            dependsOnSome = true;
+                        }
+                    }
+                    if (dependsOnSome)
+                        _allDependOn.Add(property);
                 }
             }
+            _automaticRaise = automaticRaise;
         }
 
         /// <summary>
