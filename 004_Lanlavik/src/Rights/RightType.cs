@@ -26,6 +26,8 @@ namespace Lanlavik.Rights
         RightWriteCode = All,
         Authorized = All,
         FullAccess = All,
+        Read = ReadOnly,
+        R = ReadOnly,
         Denied = None,
         Consultation = ReadOnly,
     }
