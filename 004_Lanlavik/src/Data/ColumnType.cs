@@ -25,6 +25,7 @@ namespace Lanlavik.Data
         Reference = 14,
         ListObjects = 15,
         ListValues = 16,
-        TimeSpan = 17
+        TimeSpan = 17,
+        Int32 = Integer,
     }
 }
