@@ -42,7 +42,12 @@ namespace Lanlavik.Windows.Controls.AdvancedFilter
 				}
 				if (text.Length > 0)
 				{
-					text.Append(' ').Append(previousOperator == null ? string.Empty : previousOperator.Value.GetResourceString()).Append(' ');
+					// A missing operator (an element not finished yet) leaves the two conditions side by side.
+					text.Append(' ');
+					if (previousOperator != null)
+					{
+						text.Append(previousOperator.Value.GetResourceString()).Append(' ');
+					}
 				}
 				text.Append(current);
 				// The operator of an element joins it to the next one.
