@@ -21,6 +21,7 @@ namespace Lanlavik.Data
         private bool _isCancelingFromEndEdit;
         private bool _initialisationLaunched;
         private int _disableCanInvokeEvents;
+        private OwnedEditableObjectBase _beginEditTrigger;
 
         /// <summary>
         /// The owner, or null.
@@ -372,11 +373,20 @@ namespace Lanlavik.Data
         }
 
         /// <summary>
-        /// Starts the edit of this object because its owned child <paramref name="triggerObject"/> started one.
+        /// Starts the edit of this object because its owned child <paramref name="triggerObject"/> started one (the other
+        /// children are left out of it).
         /// </summary>
         protected virtual void BeginEdit(OwnedEditableObjectBase triggerObject)
         {
-            BeginEdit();
+            _beginEditTrigger = triggerObject;
+            try
+            {
+                BeginEdit();
+            }
+            finally
+            {
+                _beginEditTrigger = null;
+            }
         }
 
         /// <summary>
@@ -394,8 +404,11 @@ namespace Lanlavik.Data
                 values[property] = property.GetValue(this);
             }
             _valuesAtBeginEdit = values;
-            foreach (OwnedEditableObjectBase child in EditableChildren)
-                child.BeginEdit();
+            if (_beginEditTrigger == null)
+            {
+                foreach (OwnedEditableObjectBase child in EditableChildren)
+                    child.BeginEdit();
+            }
             RaiseEditStateChanged();
         }
 

@@ -131,11 +131,12 @@ namespace Lanlavik.Tests.WindowsData
         [Fact]
         public void AnItemEditStartsTheEditOfItsListWhichLearnsWhenTheItemEnds()
         {
-            SowList list = MakeList("S1");
+            SowList list = MakeList("S1", "S2");
             SowAdapter item = list[0];
 
             item.BeginEdit();
             Assert.True(list.IsEditing);
+            Assert.False(list[1].IsEditing);
             item.Name = "S1b";
             item.EndEdit();
 
