@@ -71,6 +71,10 @@ namespace Lanlavik.Porc.Core.Breeding
         Series = Pregnant,
         Gestating = Pregnant,
         Null = ToCover,
+        Empty = ToCover,
+        Gestation = Pregnant,
+        Other = ToCalculate,
+        Paro = ToCopy,
     }
 
     /// <summary>
@@ -102,6 +106,7 @@ namespace Lanlavik.Porc.Core.Breeding
         NotDefined = None,
         Cycle = Cycled,
         NoCycle = NotCycled,
+        Prepubertal = NotCycled,
     }
 
     /// <summary>
@@ -568,6 +573,37 @@ namespace Lanlavik.Porc.Core.Breeding
         Estimated = CoveringStandard,
         Transferred = CoveringEntry,
         Nurse = WeaningStandard,
+        Output = OutputStandard,
+        Transfer = OutputTransfer,
+        TransferOutput = OutputTransfer,
+        Culling = OutputStandard,
+        Entry = EntryStandard,
+        TransferEntry = EntryTransfer,
+        NoNature = None,
+        Adoption = WeaningAdoptif,
+        Sevrage = WeaningAdoptif,
+        Parent = WeaningStandard,
+        Adopted = WeaningAdoptif,
+        Deduced = CoveringStandard,
+        DeducedBeforeEntry = CoveringEntry,
+        Farrowing = None,
+        Undefined = None,
+        Validated = None,
+        Event = None,
+        UltrasonographyInconclusive = UltrasonographyDoubtful,
+        EmbryoAbortion = WeaningAdoptif,
+        Default = None,
+        GiltEntry = EntryStandard,
+        ParoEntry = EntryTransfer,
+        /// <summary>
+        /// Échographie, quel que soit son résultat
+        /// </summary>
+        [EnumValueDescription("Ultrasonography", "Z", VisibleInLookup = false)]
+        Ultrasonography = 25,
+        StockEntry = OutputTransfer,
+        UltrepregReturn = UltrasonographyNegative,
+        WeaningRemoval = WeaningStandard,
+        WeaningFosterRemoval = WeaningAdoptif,
     }
 
     /// <summary>
@@ -609,6 +645,9 @@ namespace Lanlavik.Porc.Core.Breeding
         AwaitingVerif = Unknown,
         Gestating = Full,
         Open = Empty,
+        Vet_PregnancyDiagnosticNegative = Empty,
+        Vet_PregnancyDiagnosticPositive = Full,
+        Undefined = Unknown,
     }
 
     /// <summary>
@@ -635,6 +674,7 @@ namespace Lanlavik.Porc.Core.Breeding
         [EnumValueDescription("Free", 2)]
         Free,
         EarTag = French,
+        Individual = French,
     }
 
     /// <summary>
@@ -694,6 +734,13 @@ namespace Lanlavik.Porc.Core.Breeding
         /// </summary>
         [EnumValueDescription("ScheduledCulling", 7)]
         SceduledCulling = 7,
+        Culled = Sale,
+        Deleted = Euthanasia,
+        /// <summary>
+        /// Vente à l'export
+        /// </summary>
+        [EnumValueDescription("ExportSale", 8)]
+        ExportSale = 8,
     }
 
     /// <summary>
@@ -887,5 +934,49 @@ namespace Lanlavik.Porc.Core.Breeding
         Insemination = Covering,
         AnimalEntry = Entry,
         ConfirmationOfPregnancy = Ultrasonography,
+        AFSCovering = Covering,
+        AFSPregnancyDiagnostic = Ultrasonography,
+        ArtificialInsemination = Covering,
+        Out = Output,
+        Reform = Output,
+        CullingOut = Output,
+        Exit = Output,
+        ExitSow = Output,
+        HeatSow = Heat,
+        PregnancyCheck = Ultrasonography,
+        Registering = Entry,
+        WeaningRegistering = Entry,
+        ReverseRegistering = Output,
+        Echography = Ultrasonography,
+        FarrowingWithTattooing = Farrowing,
+        Piglet = Weaning,
+        /// <summary>
+        /// Adoption (une truie reçoit des porcelets à élever)
+        /// </summary>
+        [EnumValueDescription("Adoption", "J")]
+        Adoption = 19,
+        StartAnimalFarrowing = Entry,
+        StartSowFarrowing = Farrowing,
+        Conception = Covering,
+        Sale = Weaning,
+        Deletion = Ultrasonography,
+        /// <summary>
+        /// Anoestrus (absence de chaleurs)
+        /// </summary>
+        [EnumValueDescription("Anoestrus", "N")]
+        Anoestrus = 20,
+        EntryDate = Entry,
+        HeatDate = Heat,
+        CatchingUp = Covering,
+        Ultrepreg = Ultrasonography,
+        Stock = Output,
+        Consumption = Regumate,
+        PartialWeaning = Weaning,
+        ExternalMove = Farrowing,
+        Creation = Entry,
+        Buy = Output,
+        BirthFromExternal = Weaning,
+        SlaughterHouseMove = Covering,
+        Death = Ultrasonography,
     }
 }

@@ -43,5 +43,9 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
     Free = WeanedBatchSchedule,
     Segmented = FarrowingBatchSchedule,
     Scheduled = CoveringBatchSchedule,
+    Unlinked = None,
+    BMR = WeanedBatchSchedule,
+    Batches = FarrowingBatchSchedule,
+    CoveringBatches = CoveringBatchSchedule,
   }
 }
