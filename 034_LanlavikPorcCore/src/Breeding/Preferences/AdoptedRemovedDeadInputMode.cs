@@ -50,5 +50,9 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
     Both = InputAll,
     FarrowingWeaning = InputAdoptedRemoved,
     FarrowingWeaningDead = InputDead,
+    Partial = InputAdoptedRemoved,
+    OnlyAdopted = InputDead,
+    ImpactDead = InputAdoptedRemoved,
+    Hide = InputDead,
   }
 }

@@ -47,5 +47,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
     BMR = WeanedBatchSchedule,
     Batches = FarrowingBatchSchedule,
     CoveringBatches = CoveringBatchSchedule,
+    NoMode = None,
+    FemaleMinusWeaning = WeanedBatchSchedule,
   }
 }

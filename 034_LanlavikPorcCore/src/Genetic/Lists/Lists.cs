@@ -28,6 +28,9 @@ namespace Lanlavik.Porc.Core.Genetic.Lists
         Single = OneBoar,
         Multiple = Boars,
         Individual = OneBoar,
+        Group = Breed,
+        Mixed = OneBoar,
+        Choice = Boars,
     }
 
     /// <summary>

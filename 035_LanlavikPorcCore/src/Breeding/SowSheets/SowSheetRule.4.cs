@@ -366,7 +366,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
                 //controle de la balance
                 if (!checkStop && checkBalance)
                 {
-                    int balance = BreedingFarrowingRule.CalculateBalance(farrowing.LivebornNumber, farrowing.DeadNumber, farrowing.AdoptedNumber, farrowing.RemovedNumber);
+                    int balance = BreedingFarrowingRule.CalculateBalance(farrowing.LivebornNumber, farrowing.DeadNumber, farrowing.AdoptedNumber, farrowing.RemovedNumber, 0);
 
 	                // Only a negative balance is handled here. A positive farrowing balance is
 	                // neither corrected nor reported by this method.

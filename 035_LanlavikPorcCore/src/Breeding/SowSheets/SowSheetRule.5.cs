@@ -237,7 +237,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
             {
                 // Only an abortion shows its nature, and only for Resorption or Normal. Every
                 // other case passes None to the format string.
-                if (nature == BreedingEventNature.Resorption || nature == BreedingEventNature.Normal)
+                if (nature == BreedingEventNature.Resorption || nature == BreedingEventNature.AbortionLate)
                     natureText = nature;
             }
 
@@ -472,7 +472,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
                     }
 
             // With no matching event, lastEventKind and lastEventDate are null here.
-            coveringDate = SowRule.InitCoveringDate(birthDate, entryDate, entryNature, lastEventKind, lastEventDate, preferenceLimit, preferenceAverageValue);
+            coveringDate = SowRule.InitCoveringDate(birthDate, entryDate, entryNature, lastEventKind, lastEventDate, preferenceLimit, preferenceAverageValue, false);
 
             // If no date could be worked out, today is suggested.
             return coveringDate.GetValueOrDefault(today);

@@ -27,28 +27,28 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
             switch (previousEventKind)
             {
                 case BreedingEventKind.Sign:
-                    result = eventKind == BreedingEventKind.Palpation || eventKind == BreedingEventKind.Service;
+                    result = eventKind == BreedingEventKind.Palpation || eventKind == BreedingEventKind.Covering;
                     break;
                 case BreedingEventKind.Palpation:
                     // && binds tighter than ||, so a palpation is accepted with any nature, while
                     // a following service must be a natural covering.
-                    result = eventKind == BreedingEventKind.Palpation || eventKind == BreedingEventKind.Service && eventNature == BreedingEventNature.NaturalCovring;
+                    result = eventKind == BreedingEventKind.Palpation || eventKind == BreedingEventKind.Covering && eventNature == BreedingEventNature.NaturalCovring;
                     break;
-                case BreedingEventKind.Service:
+                case BreedingEventKind.Covering:
                     // A culling flag may follow a service only when that service is real, so it
                     // can never come straight after a fictive service.
-                    result = eventKind == BreedingEventKind.Palpation || eventKind == BreedingEventKind.Service && eventNature == BreedingEventNature.NaturalCovring || eventKind == BreedingEventKind.CullingFlagging && previousEventIsReal || eventKind == BreedingEventKind.WeighingBeforeWeaning || eventKind == BreedingEventKind.Farrowing;
+                    result = eventKind == BreedingEventKind.Palpation || eventKind == BreedingEventKind.Covering && eventNature == BreedingEventNature.NaturalCovring || eventKind == BreedingEventKind.CullingFlagging && previousEventIsReal || eventKind == BreedingEventKind.WeighingBeforeWeaning || eventKind == BreedingEventKind.Abortion;
                     break;
                 case BreedingEventKind.CullingFlagging:
-                    result = eventKind == BreedingEventKind.Palpation || eventKind == BreedingEventKind.Service && eventNature == BreedingEventNature.NaturalCovring || eventKind == BreedingEventKind.CullingFlagging || eventKind == BreedingEventKind.WeighingBeforeWeaning || eventKind == BreedingEventKind.Farrowing;
+                    result = eventKind == BreedingEventKind.Palpation || eventKind == BreedingEventKind.Covering && eventNature == BreedingEventNature.NaturalCovring || eventKind == BreedingEventKind.CullingFlagging || eventKind == BreedingEventKind.WeighingBeforeWeaning || eventKind == BreedingEventKind.Abortion;
                     break;
-                case BreedingEventKind.Farrowing:
-                    // After a farrowing the allowed next event depends on its nature. An abortion
+                case BreedingEventKind.Abortion:
+                    // After an abortion the allowed next event depends on its nature. A late abortion
                     // allows nothing, and natures not listed here also leave the result false.
                     switch (previousEventNature)
                     {
                         case BreedingEventNature.NotObserved:
-                            result = eventKind == BreedingEventKind.Palpation || eventKind == BreedingEventKind.Service && eventNature == BreedingEventNature.NaturalCovring;
+                            result = eventKind == BreedingEventKind.Palpation || eventKind == BreedingEventKind.Covering && eventNature == BreedingEventNature.NaturalCovring;
                             break;
                         case BreedingEventNature.Abortion:
                             result = false;
@@ -144,7 +144,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
 
             // This is the latest service of the parity on a strictly earlier day, whether real or
             // fictive. Same-day services are ignored.
-            SowSheetBreedingEvent previousFictiveCovering = resultEvents.LastOrDefault(item => item.Kind == BreedingEventKind.Service && item.Parity == farrowing.Parity && DateHelper.IsLessThan(item.EventDate, farrowing.EventDate, DateComparisonType.DateOnly));
+            SowSheetBreedingEvent previousFictiveCovering = resultEvents.LastOrDefault(item => item.Kind == BreedingEventKind.Covering && item.Parity == farrowing.Parity && DateHelper.IsLessThan(item.EventDate, farrowing.EventDate, DateComparisonType.DateOnly));
 
             // A sow already in a herd state, or one whose reference event is a culling flag marked
             // as a mistake, gets no fictive covering unless her last service is too far from the
@@ -187,14 +187,14 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
                 result.AddError<System.DateTime?>(() => farrowing.EventDate, BusinessErrorKindsCore.SowSheet.EventDateInvalid, "Core.Breeding.SowSheets.Errors.CantCreateFictiveCovering");
             }
             // The age is checked at the computed covering date, not at the farrowing date.
-            if (result.IsSuccess && !SowRule.CheckAgeAtEvent(birthDate, farrowing.Parity, fictiveCoveringDate, BreedingEventKind.Service, preferenceLimit).IsSuccess)
+            if (result.IsSuccess && !SowRule.CheckAgeAtEvent(birthDate, farrowing.Parity, fictiveCoveringDate, BreedingEventKind.Covering, preferenceLimit).IsSuccess)
             {
                 // L'âge  de la truie est inférieur à l'âge minimal pour cet événement.
                 result.AddError<System.DateTime?>(() => farrowing.EventDate, BusinessErrorKindsCore.SowSheet.EventDateInvalid, "Core.Breeding.SowSheets.Errors.CantCreateFictiveCovering");
             }
             // Real and fictive services of the parity are both counted. A null maximum makes the
             // comparison false, so no limit applies.
-            if (result.IsSuccess && resultEvents.Count(item => item.Parity == farrowing.Parity && item.Kind == BreedingEventKind.Service) >= preferenceLimit.CoveringsByParityMaxNumber)
+            if (result.IsSuccess && resultEvents.Count(item => item.Parity == farrowing.Parity && item.Kind == BreedingEventKind.Covering) >= preferenceLimit.CoveringsByParityMaxNumber)
             {
                 result.AddError<System.DateTime?>(() => farrowing.EventDate, BusinessErrorKindsCore.SowSheet.EventDateInvalid, "Core.Breeding.SowSheets.Errors.CantCreateFictiveCovering");
             }
@@ -225,7 +225,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
                     Id = Guid.NewGuid(),
                     IsReal = false,
                     EventDate = fictiveCoveringDate,
-                    Kind = BreedingEventKind.Service,
+                    Kind = BreedingEventKind.Covering,
                     Nature = BreedingEventNature.NaturalCovring,
                     Parity = farrowing.Parity,
                     ProductionUnitId = operatingProductionUnitIdentity.ProductionUnitId

@@ -124,11 +124,11 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
                                 && DateHelper.IsLessThan(item.EventDate, abortion.EventDate, DateComparisonType.DateOnly));
 
             // A fictive covering is only built when the sow is in a physiological herd, or when
-            // her reference event is an abortion-nature covering. An earlier covering of the same
+            // her reference event is a negative ultrasonography. An earlier covering of the same
             // parity must also exist but lie further from the abortion than the allowed maximum.
             // Otherwise the result stays successful with a null Value.
             if ((physiologicalHerd.PhysiologicalHerd != PhysiologicalHerd.None || (physiologicalHerd.ReferenceEvent != null
-                    && physiologicalHerd.ReferenceEvent.Kind == BreedingEventKind.Covering && physiologicalHerd.ReferenceEvent.Nature == BreedingEventNature.Abortion))
+                    && physiologicalHerd.ReferenceEvent.Kind == BreedingEventKind.Ultrasonography && physiologicalHerd.ReferenceEvent.Nature == BreedingEventNature.UltrasonographyNegative))
                     && fictiveCovering != null
                     && (abortion.EventDate.Value.Subtract(fictiveCovering.EventDate.Value).Days > preferenceLimit.CoveringAbortionIntervalMax.GetValueOrDefault()))
             {

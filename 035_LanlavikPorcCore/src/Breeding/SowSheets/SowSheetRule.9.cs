@@ -221,10 +221,10 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
         /// <returns></returns>
         private static string GetEventLabelWhenNotCompatible(BreedingEventKind kind, BreedingEventNature nature)
         {
-            // An abortion with a nature other than the three weaning natures returns this empty
+            // A weaning with a nature other than the three weaning natures returns this empty
             // label.
             string label = string.Empty;
-            if (kind == BreedingEventKind.Abortion)
+            if (kind == BreedingEventKind.Weaning)
             {
                 switch (nature)
                 {
@@ -243,7 +243,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
             }
             else
             {
-                // Any kind other than abortion uses its enum resource text, and the nature is
+                // Any kind other than weaning uses its enum resource text, and the nature is
                 // ignored.
                 label = EnumHelper.GetResourceString(kind);
             }
@@ -436,7 +436,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
 
             var result = new BusinessResult();
 
-            // Every event except a cull sold to market must fall between the entry date and any
+            // Every event except a covering before entry must fall between the entry date and any
             // exit or transfer-out date on the unit. A missing entry is reported as not present.
             if (eventKind != BreedingEventKind.CullingAccident || eventNature != BreedingEventNature.CullingSoldToMarket)
             {
@@ -450,7 +450,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
                 }
             }
 
-            // A cull sold to market is reported when its date is on or after the entry date. This
+            // A covering before entry is reported when its date is on or after the entry date. This
             // branch reads Entry.EventDate to build the message.
             if (eventKind == BreedingEventKind.CullingAccident && eventNature == BreedingEventNature.CullingSoldToMarket)
             {
