@@ -22,6 +22,7 @@ namespace Lanlavik.IO
         /// </summary>
         Maximum,
         Default = Normal,
+        Optimal = Normal,
     }
 
     /// <summary>
@@ -42,5 +43,6 @@ namespace Lanlavik.IO
         /// </summary>
         CreateOrOpen,
         Write = Create,
+        Zip = Create,
     }
 }

@@ -1,0 +1,61 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Lanlavik.Porc.Core.Breeding;
+using Lanlavik.Porc.Core.Breeding.Boars.Exports;
+using Lanlavik.Porc.Core.Breeding.Boars.Imports;
+using Lanlavik.Porc.Core.Breeding.Boars.Imports.Readers;
+using Lanlavik.Porc.Core.Breeding.Exports;
+using Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings.Readers;
+using Lanlavik.Porc.Core.Company;
+using Lanlavik.Porc.Core.Thirds;
+using Xunit;
+
+namespace Lanlavik.Tests.Porc
+{
+    public class BoarAIVsiExportTests
+    {
+        // The AI boar export, as the export service formats it, read back: its COORD by the breeding import's site list,
+        // its boars by the AI boar import (the pedigree parents are not AI boars and are skipped).
+        [Fact]
+        public void BoarAIExportReadsBack()
+        {
+            var farm = new Farm { Name = "EARL Kerlann", Address = new PostalAddress { Address = "1 rue", PostalCode = "29000", CityName = "Quimper" }, ProductionUnits = new List<ProductionUnit> { new ProductionUnit { SiteNumber = "FR12345", IsMain = true } } };
+            var father = new ExportBreedingBreeder { Id = Guid.NewGuid(), AdditionalNo = "FRP000120190001", Sex = Sex.Male, BirthDate = new DateTime(2019, 1, 5), RepositoryBreedCode = "P76" };
+            var mother = new ExportBreedingBreeder { Id = Guid.NewGuid(), AdditionalNo = "FRL000220190002", Sex = Sex.Female, BirthDate = new DateTime(2019, 2, 1) };
+            var boar = new ExportBreedingBoarAI { Id = Guid.NewGuid(), AdditionalNo = "FRP000320230003", BirthDate = new DateTime(2023, 4, 2), Name = "Urbain", FatherId = father.Id, MotherId = mother.Id, StartDate = new DateTime(2023, 12, 1), CenterAINumber = "FRCIAX", FarmAINumber = "FR75CIA" };
+            var data = new ExportBoarAIData { ApplicationVersion = new Version(5, 2), LicenceCountry = "FR", Farm = farm };
+            data.Boars.Add(boar);
+            data.Breeders[father.Id] = father;
+            data.Breeders[mother.Id] = mother;
+            data.Breeders[boar.Id] = boar;
+
+            Stream stream = new ExportBoarAIVsiImplementation().Writer.FormatData(data);
+
+            var units = new ImportBreedingVSIReader().ReadImportBreedingProductionUnits(new Dictionary<string, Stream> { { "VSIGENE_BRT_CIA_12345.xml", stream } }, Lanlavik.Resources.CountryCode.FR);
+            Assert.True(units.IsSuccess);
+            Assert.Equal("FR", Assert.Single(units.Value).SourceCountry);
+            Assert.Equal("12345", units.Value[0].SourceSiteCode);
+            Assert.Equal("EARL Kerlann", units.Value[0].SourceSiteName);
+            Assert.Equal("Quimper", units.Value[0].CityName);
+
+            using (var reader = new BoarAIVSIReader())
+            {
+                reader.Initialize(stream);
+                Assert.True(reader.Check().IsSuccess);
+                var boars = reader.ReadBoarAIs(new ImportBoarAISetting());
+                Assert.True(boars.IsSuccess);
+                ImportBoarAIData read = Assert.Single(boars.Value);
+                Assert.Equal("FRP000320230003", read.AdditionalNo);
+                Assert.Equal("FRP000120190001", read.FatherAdditionalNo);
+                Assert.Equal("P76", read.FatherBreedCode);
+                Assert.Equal("FRL000220190002", read.MotherAdditionalNo);
+                Assert.Equal(new DateTime(2023, 4, 2), read.BirthDate);
+                Assert.Equal("Urbain", read.Name);
+                Assert.Equal(new DateTime(2023, 12, 1), read.StartProductionDate);
+                Assert.Equal("FRCIAX", read.CenterAICode);
+                Assert.Equal("FR75CIA", read.FarmAINumber);
+            }
+        }
+    }
+}
