@@ -21,6 +21,7 @@ using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.Internal;
 using Lanlavik.Windows.Rights;
+using Lanlavik.Windows.Rights.Automation.Peers;
 using Microsoft.Windows.Controls;
 using Microsoft.Windows.Controls.Primitives;
 using DataGridCell = Microsoft.Windows.Controls.DataGridCell;

@@ -17,6 +17,7 @@ using Lanlavik.Windows.Controls.Primitives;
 using Lanlavik.Exceptions;
 using Lanlavik.Rights;
 using Lanlavik.Windows.Rights;
+using Lanlavik.Windows.Rights.Services;
 using Lanlavik.Windows.Input;
 using Lanlavik.Windows.Host;
 

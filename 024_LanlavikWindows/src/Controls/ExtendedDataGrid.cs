@@ -22,6 +22,7 @@ using Lanlavik.Windows.Input.Primitives;
 using Lanlavik.Windows.Rights;
 using Action = Lanlavik.Windows.Input.Action;
 
+using ResourcesIW = Lanlavik.Windows.Properties.Resources;
 
 using IdleCallback = System.Action<System.Windows.Threading.Dispatcher>;
 using Image = System.Windows.Controls.Image;

@@ -9,6 +9,7 @@ using System;
 using System.Linq;
 using System.Windows.Data;
 using Lanlavik.Reflection;
+using FWSys = Lanlavik.FrameworkSystem;
 using Lanlavik.Data.AdvancedFilter;
 using FRes = Lanlavik.FrameworkResources;
 using Lanlavik.Windows.Media;

@@ -23,6 +23,7 @@ using Lanlavik.Windows.Data.Internal;
 using Lanlavik.Windows.Input.Primitives;
 using Lanlavik.Windows.Media;
 using System.Windows.Threading;
+using Lanlavik.Windows.DatatemplateSelector;
 
 namespace Lanlavik.Windows.Controls
 {

@@ -14,7 +14,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Threading;
 using Microsoft.Windows.Controls;
-using static Lanlavik.Windows.Controls.Lookup;
+using Lanlavik.Windows.Controls.Lookup;
 using Lanlavik.Windows.Controls.Lookups.Internal;
 using Lanlavik.Windows.Lookups;
 using Lanlavik.Windows.Lookups.Descriptor;

@@ -6,8 +6,10 @@ namespace Lanlavik.Windows.Data {
     using Lanlavik.ComponentModel;
     using Lanlavik.Data;
     using Lanlavik.Data.FormatState;
+    using Lanlavik.Windows.Builders;
     using Lanlavik.Windows.Commands;
     using Lanlavik.Windows.Controls;
+    using Lanlavik.Windows.Controls._Internal;
     using Lanlavik.Windows.Data.Internal;
     using Lanlavik.Windows.Data.PropertyDescription;
     using Lanlavik.Windows.Input;

@@ -1,6 +1,8 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
+using Lanlavik.Windows.Data.Action;
 using Lanlavik.Windows.Data;
+using Lanlavik.Windows.Menu;
 
 namespace Lanlavik.Windows.DocumentManagement.Viewers
 {

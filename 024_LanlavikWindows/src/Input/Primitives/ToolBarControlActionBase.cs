@@ -1,4 +1,3 @@
-using Lanlavik.Windows.Markup;
 namespace Lanlavik.Windows.Input.Primitives
 {
     using System;

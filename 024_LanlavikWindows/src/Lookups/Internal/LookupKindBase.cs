@@ -7,7 +7,10 @@ using System.Windows;
 using System.Windows.Automation.Peers;
 using System.Windows.Controls;
 using System.Windows.Markup;
+using ExpressionBuilder;
+using ExpressionBuilder.Generics;
 using Lanlavik.Data;
+using Lanlavik.Extensions;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Controls.Internal;
 
@@ -359,7 +362,7 @@ namespace Lanlavik.Windows.Lookups.Internal
                 }
 
                 // Plugins are appended, so setting BasedOn twice adds the base plugins twice.
-                foreach (IQueryPlugin plugin in basedOn.Plugins)
+                foreach (QueryPluginBase plugin in basedOn.Plugins)
                 {
                     kind.Plugins.Add(plugin);
                 }

@@ -5,6 +5,7 @@ using Lanlavik.Data;
 using Lanlavik.Data.Internal;
 using Lanlavik.Data.Query;
 using Lanlavik.Windows.Controls;
+using Lanlavik.Windows.Informer;
 using Lanlavik.Windows.Lookups.Internal;
 using Lanlavik.Windows.Lookups.Internal.Containers;
 using Lanlavik.Windows.Lookups.Internal.Events;
@@ -17,7 +18,6 @@ using System.ComponentModel;
 using System.Linq;
 using Lanlavik.Windows.Host;
 using Lanlavik.Windows.Data.Internal;
-using KellermanSoftware.CompareNetObjects;
 
 namespace Lanlavik.Windows.Lookups.Managers
 {
