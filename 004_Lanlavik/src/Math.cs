@@ -76,6 +76,9 @@ namespace Lanlavik
         /// <summary>Plus grande des valeurs décimales.</summary>
         public static decimal Max(params decimal[] values) { return System.Linq.Enumerable.Max(values); }
 
+        /// <summary>Plus grande des valeurs réelles.</summary>
+        public static double Max(params double[] values) { return System.Linq.Enumerable.Max(values); }
+
         /// <summary>Plus petite des valeurs décimales.</summary>
         public static decimal Min(params decimal[] values) { return System.Linq.Enumerable.Min(values); }
 

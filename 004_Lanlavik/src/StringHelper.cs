@@ -11,13 +11,22 @@ namespace Lanlavik
         /// Appends <paramref name="message"/> to <paramref name="builder"/>, on a line of its own when the builder already
         /// holds text.
         /// </summary>
-        public static void AppendMessage(System.Text.StringBuilder builder, string message)
+        public static void AppendMessage(this System.Text.StringBuilder builder, string message)
         {
             if (builder == null)
                 throw new ArgumentNullException("builder");
             if (builder.Length > 0 && builder[builder.Length - 1] != '\n')
                 builder.AppendLine();
             builder.Append(message);
+        }
+
+        /// <summary>
+        /// <paramref name="value"/> formatted as a binding's StringFormat does: a composite format (with "{0}"), or else the
+        /// format of the value itself, in the current culture.
+        /// </summary>
+        public static string Format(this object value, string format)
+        {
+            return String.Format(System.Globalization.CultureInfo.CurrentCulture, format.IndexOf('{') < 0 ? "{0:" + format + "}" : format, value);
         }
 
         /// <summary>

@@ -878,7 +878,7 @@ namespace Lanlavik.Windows
                     eventWaitHandle.Set();
                     // This blocks until the dispatcher has worked through queued items of higher
                     // priority, before the process exits with code 0.
-                    Application.Current.Dispatcher.Invoke(DispatcherPriority.Background, (Action)delegate { });
+                    Application.Current.Dispatcher.Invoke(DispatcherPriority.Background, (System.Action)delegate { });
                     Environment.Exit(0);
                 }
             }

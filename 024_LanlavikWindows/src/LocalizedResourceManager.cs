@@ -78,6 +78,18 @@ namespace Lanlavik.Windows
             obj.SetValue(property, resourceString.GetText(resourceString.GetFullKey(GetResourceContext(obj))));
         }
 
+        /// <summary>Forgets the resource id set on a property of an element: its text is no longer put back there.</summary>
+        internal static void ClearRessourceString(this DependencyObject obj, DependencyProperty property)
+        {
+            Dictionary<string, ResourceStringExtension> strings = GetResourceStrings(obj, false);
+            ResourceStringExtension resourceString;
+            if (strings != null && strings.TryGetValue(property.Name, out resourceString))
+            {
+                strings.Remove(property.Name);
+                resourceString._objects.RemoveAll(wr => wr.Target == obj);
+            }
+        }
+
         /// <summary>The resource id set on a property of an element, or null.</summary>
         public static ResourceStringExtension GetIDResourceFrom(DependencyObject obj, string propertyName)
         {

@@ -14,7 +14,7 @@ namespace Lanlavik.Windows
         }
 
         /// <summary>Gives a property the text of a resource id of the given resources.</summary>
-        public static void SetResourceString(DependencyObject obj, DependencyProperty property, string resourceId, ResourcesSource source)
+        public static void SetResourceString(this DependencyObject obj, DependencyProperty property, string resourceId, ResourcesSource source)
         {
             LocalizedResourceManager.SetResourceString(obj, property, new ResourceStringExtension(resourceId, source));
         }

@@ -84,7 +84,7 @@ namespace Lanlavik.Windows
 
             // Each tab control is subscribed once across all behaviors, tracked by weak
             // references; dead entries are never removed from the list.
-            if (tabControl != null && tabControl.Mode != FormatStateMode.NotShared
+            if (tabControl != null && UIFormatStateManager.GetFormatStateMode(tabControl) != FormatStateMode.NotShared
                 && !_registeredComponents.Any(c => c.IsAlive && c.Target == tabControl))
             {
                 _registeredComponents.Add(new WeakReference(tabControl));

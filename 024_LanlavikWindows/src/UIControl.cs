@@ -57,12 +57,12 @@ namespace Lanlavik.Windows
                             bindingsOnPropertyInfo._error = String.Empty;
                             foreach (BindingExpression b in bindingsOnPropertyInfo.bindingList)
                             {
-                                DependencyObject target = b.GetTargetElement();
+                                DependencyObject target = BindingHelper.GetTargetElement(b);
                                 if(target != null)
                                 {
                                     // Each target element gets its read-only binding rebuilt
                                     // against the new data.
-                                    target.CreateIsReadOnlyBinding();
+                                    UIElementUtils.CreateIsReadOnlyBinding(target);
 
                                     ExtendedTextBox extendedTextBox = target as ExtendedTextBox;
                                     if(extendedTextBox != null)
@@ -142,14 +142,14 @@ namespace Lanlavik.Windows
                 {
                     // The view-level expression is marked to update when the local one still needs
                     // it, before the target is reset from the source.
-                    BindingExpression bindingExpression = ((BindingExpression)b).FindBindingExpressionView();
-                    if (bindingExpression != null && ((BindingExpression)b).NeedUpdate())
+                    BindingExpression bindingExpression = BindingHelper.FindBindingExpressionView((BindingExpression)b);
+                    if (bindingExpression != null && BindingHelper.NeedUpdate((BindingExpression)b))
                     {
-                        bindingExpression.SetNeedUpdateTrue();
+                        BindingHelper.SetNeedUpdateTrue(bindingExpression);
                     }
 
                     // Called even when FindBindingExpressionView returned null.
-                    Lanlavik.Windows.Data.BindingHelper.CancelUpdateTarget(bindingExpression);
+                    Lanlavik.Windows.Data.BindingHelper.CancelUpdateTarget(new[] { bindingExpression });
                 }
             }
         }
@@ -169,7 +169,7 @@ namespace Lanlavik.Windows
             {
                 if (target.ValidationError != null)
                 {
-                    bindingsOnPropertyInfo._error = target.GetErrorMessage();
+                    bindingsOnPropertyInfo._error = BindingHelper.GetErrorMessage(target);
                 }
                 else
                 {

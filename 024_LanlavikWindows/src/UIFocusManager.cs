@@ -199,7 +199,7 @@ namespace Lanlavik.Windows
             // goes to the editor. EditingElement is read only after BeginEdit has run.
             if (cell != null)
             {
-                ((Microsoft.Windows.Controls.Primitives.Selector)cell.Column.DataGridOwner).SelectedItem = cell.RowDataItem;
+                ((System.Windows.Controls.Primitives.Selector)cell.Column.DataGridOwner).SelectedItem = cell.RowDataItem;
 
                 if (!cell.IsEditing)
                 {

@@ -742,7 +742,7 @@ namespace Lanlavik.Windows
             var dcs = new DataContractSerializer(typeof(MainFormatState), new[] { typeof(FormatStateElementBase), typeof(MainFormatState) });
             // The string is read back as UTF-16 bytes so that the byte encoding agrees with the
             // encoding declared in the XML produced by SerializeMainFormatStateToXML.
-            var stream = new IO.MemoryStream(Encoding.Unicode.GetBytes(rawString));
+            var stream = new System.IO.MemoryStream(Encoding.Unicode.GetBytes(rawString));
             return (MainFormatState)dcs.ReadObject(stream);
         }
         #endregion

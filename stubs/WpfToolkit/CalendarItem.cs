@@ -21,5 +21,33 @@ namespace Microsoft.Windows.Controls.Primitives
     /// <summary>A day of the month view; its DataContext is the date.</summary>
     public class CalendarDayButton : Button
     {
+        /// <summary>Whether the day is one of the blackout dates of its calendar.</summary>
+        public bool IsBlackedOut
+        {
+            get { return Owner != null && DataContext is System.DateTime && Owner.BlackoutDates.Contains((System.DateTime)DataContext); }
+        }
+
+        /// <summary>The calendar holding the button.</summary>
+        internal System.Windows.Controls.Calendar Owner
+        {
+            get { return CalendarButton.FindOwner(this); }
+        }
+    }
+
+    /// <summary>A month or year of the year and decade views.</summary>
+    public class CalendarButton : Button
+    {
+        /// <summary>The calendar holding the button.</summary>
+        internal System.Windows.Controls.Calendar Owner
+        {
+            get { return FindOwner(this); }
+        }
+
+        internal static System.Windows.Controls.Calendar FindOwner(System.Windows.DependencyObject element)
+        {
+            while (element != null && !(element is System.Windows.Controls.Calendar))
+                element = System.Windows.Media.VisualTreeHelper.GetParent(element);
+            return (System.Windows.Controls.Calendar)element;
+        }
     }
 }

@@ -14,6 +14,10 @@ namespace Microsoft.Windows.Controls
         public static readonly DependencyProperty CellsPanelHorizontalOffsetProperty =
             DependencyProperty.Register("CellsPanelHorizontalOffset", typeof(double), typeof(DataGrid), new FrameworkPropertyMetadata(0d));
 
+        /// <summary>The horizontal scroll offset of the grid (.NET's internal property).</summary>
+        public static readonly DependencyProperty HorizontalScrollOffsetProperty = (DependencyProperty)typeof(System.Windows.Controls.DataGrid)
+            .GetField("HorizontalScrollOffsetProperty", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
+
         /// <summary>The rows are the toolkit's rows.</summary>
         protected override DependencyObject GetContainerForItemOverride()
         {
@@ -101,6 +105,13 @@ namespace Microsoft.Windows.Controls
             set { base.CurrentCell = value; }
         }
 
+        /// <summary>The column of the current cell (toolkit's column).</summary>
+        public new DataGridColumn CurrentColumn
+        {
+            get { return base.CurrentColumn as DataGridColumn; }
+            set { base.CurrentColumn = value; }
+        }
+
         protected sealed override void OnLoadingRow(System.Windows.Controls.DataGridRowEventArgs e)
         {
             base.OnLoadingRow(e);
@@ -119,7 +130,7 @@ namespace Microsoft.Windows.Controls
             var args = new DataGridAutoGeneratingColumnEventArgs(e);
             OnAutoGeneratingColumn(args);
             e.Cancel = args.Cancel;
-            e.Column = args.Column;
+            e.Column = ((System.Windows.Controls.DataGridAutoGeneratingColumnEventArgs)args).Column;
         }
 
         /// <summary>Raises <see cref="AutoGeneratingColumn"/>.</summary>
@@ -241,6 +252,136 @@ namespace Microsoft.Windows.Controls
         {
         }
 
+        private const System.Reflection.BindingFlags NonPublic = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+
+        private object GetBase(string name)
+        {
+            return typeof(System.Windows.Controls.DataGrid).GetProperty(name, NonPublic).GetValue(this, null);
+        }
+
+        private void SetBase(string name, object value)
+        {
+            typeof(System.Windows.Controls.DataGrid).GetProperty(name, NonPublic).SetValue(this, value, null);
+        }
+
+        private void CallBase(string name, params object[] args)
+        {
+            typeof(System.Windows.Controls.DataGrid).GetMethod(name, NonPublic).Invoke(this, args);
+        }
+
+        /// <summary>The container of the current cell (.NET's internal CurrentCellContainer).</summary>
+        public DataGridCell CurrentCellContainerFromBase
+        {
+            get { return GetBase("CurrentCellContainer") as DataGridCell; }
+            set { SetBase("CurrentCellContainer", value); }
+        }
+
+        /// <summary>The cell holding the keyboard focus.</summary>
+        public DataGridCell FocusedCell
+        {
+            get { return GetBase("FocusedCell") as DataGridCell; }
+            set { SetBase("FocusedCell", value); }
+        }
+
+        /// <summary>The items, read without going through the view again.</summary>
+        public System.Windows.Controls.ItemCollection ItemsFast
+        {
+            get { return Items; }
+        }
+
+        /// <summary>The columns by display index.</summary>
+        public DataGridColumnCollection InternalColumns
+        {
+            get { return new DataGridColumnCollection(this); }
+        }
+
+        /// <summary>The items as an editable view.</summary>
+        public System.ComponentModel.IEditableCollectionView EditableItems
+        {
+            get { return (System.ComponentModel.IEditableCollectionView)Items; }
+        }
+
+        /// <summary>Whether a new item is being added.</summary>
+        public bool IsAddingNewItem
+        {
+            get { return EditableItems.IsAddingNew; }
+        }
+
+        /// <summary>Whether an item is being edited.</summary>
+        public bool IsEditingRowItem
+        {
+            get { return EditableItems.IsEditingItem; }
+        }
+
+        /// <summary>The scroll viewer of the template.</summary>
+        public System.Windows.Controls.ScrollViewer InternalScrollHost
+        {
+            get { return (System.Windows.Controls.ScrollViewer)GetBase("InternalScrollHost"); }
+        }
+
+        /// <summary>The presenter of the scrolled content.</summary>
+        public System.Windows.Controls.ScrollContentPresenter InternalScrollContentPresenter
+        {
+            get { return (System.Windows.Controls.ScrollContentPresenter)GetBase("InternalScrollContentPresenter"); }
+        }
+
+        /// <summary>The panel of the rows.</summary>
+        public System.Windows.Controls.Panel InternalItemsHost
+        {
+            get { return (System.Windows.Controls.Panel)GetBase("InternalItemsHost"); }
+        }
+
+        /// <summary>The visibility of the new item placeholder row.</summary>
+        public Visibility PlaceholderVisibility
+        {
+            get { return (Visibility)GetBase("PlaceholderVisibility"); }
+            set
+            {
+                typeof(System.Windows.Controls.DataGrid).GetField("_placeholderVisibility", NonPublic).SetValue(this, value);
+                (ItemContainerGenerator.ContainerFromItem(System.Windows.Data.CollectionView.NewItemPlaceholder) as UIElement)?.CoerceValue(VisibilityProperty);
+            }
+        }
+
+        /// <summary>Puts the new item placeholder where <see cref="System.Windows.Controls.DataGrid.CanUserAddRows"/> wants it.</summary>
+        public void UpdateNewItemPlaceholder(bool isAddingNewItem)
+        {
+            CallBase("UpdateNewItemPlaceholder", isAddingNewItem);
+        }
+
+        /// <summary>Adds the cells of the row of <paramref name="rowItem"/> to the selected cells, or takes them out
+        /// (.NET keeps them itself when whole rows are selected).</summary>
+        public void UpdateSelectionOfCellsInRow(object rowItem, bool isSelected)
+        {
+            if (SelectionUnit == System.Windows.Controls.DataGridSelectionUnit.FullRow)
+                return;
+            foreach (System.Windows.Controls.DataGridColumn column in Columns)
+            {
+                var cell = new System.Windows.Controls.DataGridCellInfo(rowItem, column);
+                if (!isSelected)
+                    SelectedCells.Remove(cell);
+                else if (!SelectedCells.Contains(cell))
+                    SelectedCells.Add(cell);
+            }
+        }
+
+        /// <summary>Selects as a click on <paramref name="cell"/> does.</summary>
+        public void HandleSelectionForCellInput(DataGridCell cell, bool startDragging, bool allowsExtendSelect, bool allowsMinimalSelect)
+        {
+            CallBase("HandleSelectionForCellInput", cell, startDragging, allowsExtendSelect, allowsMinimalSelect);
+        }
+
+        /// <summary>Selects as a click on the header or details of <paramref name="row"/> does.</summary>
+        public void HandleSelectionForRowHeaderAndDetailsInput(DataGridRow row, bool startDragging)
+        {
+            CallBase("HandleSelectionForRowHeaderAndDetailsInput", row, startDragging);
+        }
+
+        /// <summary>Tells the parts named by <paramref name="target"/> that a property of the grid changed.</summary>
+        public void NotifyPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e, NotificationTarget target)
+        {
+            NotifyPropertyChanged(d, string.Empty, e, target);
+        }
+
         /// <summary>Tells the parts named by <paramref name="target"/> that a property of the grid changed.</summary>
         public virtual void NotifyPropertyChanged(DependencyObject d, string propertyName, DependencyPropertyChangedEventArgs e, NotificationTarget target)
         {
@@ -261,6 +402,51 @@ namespace Microsoft.Windows.Controls
                 {
                     header.InvalidateMeasure();
                 }
+            }
+        }
+    }
+
+    /// <summary>The grid's columns seen by display index.</summary>
+    public class DataGridColumnCollection
+    {
+        private readonly DataGrid _owner;
+
+        internal DataGridColumnCollection(DataGrid owner)
+        {
+            _owner = owner;
+        }
+
+        /// <summary>Whether the columns got their display indexes.</summary>
+        public bool DisplayIndexMapInitialized
+        {
+            get { return (bool)_owner.Columns.GetType().GetProperty("DisplayIndexMapInitialized", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(_owner.Columns, null); }
+        }
+
+        /// <summary>The display index of the first visible column, or -1.</summary>
+        public int FirstVisibleDisplayIndex
+        {
+            get
+            {
+                for (int index = 0; index < _owner.Columns.Count; index++)
+                {
+                    if (((System.Windows.Controls.DataGrid)_owner).ColumnFromDisplayIndex(index).Visibility == Visibility.Visible)
+                        return index;
+                }
+                return -1;
+            }
+        }
+
+        /// <summary>The display index of the last visible column, or -1.</summary>
+        public int LastVisibleDisplayIndex
+        {
+            get
+            {
+                for (int index = _owner.Columns.Count - 1; index >= 0; index--)
+                {
+                    if (((System.Windows.Controls.DataGrid)_owner).ColumnFromDisplayIndex(index).Visibility == Visibility.Visible)
+                        return index;
+                }
+                return -1;
             }
         }
     }

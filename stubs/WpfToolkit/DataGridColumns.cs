@@ -1,4 +1,4 @@
-// Stand-in for the WPF Toolkit's DataGrid columns (text, check box, combo box, hyperlink) (Microsoft.Windows.Controls, WPFToolkit.dll), handing on to .NET 4.8's
+// Stand-in for the WPF Toolkit's DataGrid columns (template, text, check box, combo box, hyperlink) (Microsoft.Windows.Controls, WPFToolkit.dll), handing on to .NET 4.8's
 // System.Windows.Controls.DataGridColumn; the toolkit's own hierarchy is kept so that its columns stay toolkit columns.
 using System.Windows;
 using System.Windows.Controls;
@@ -14,6 +14,12 @@ namespace Microsoft.Windows.Controls
         public DataGrid DataGridOwner
         {
             get { return DataGridOwnerOf(this) as DataGrid; }
+        }
+
+        /// <summary>Whether the column is shown.</summary>
+        public bool IsVisible
+        {
+            get { return Visibility == Visibility.Visible; }
         }
 
         /// <summary>The grid that holds <paramref name="column"/>, read through .NET's internal owner.</summary>
@@ -101,6 +107,52 @@ namespace Microsoft.Windows.Controls
             {
                 element.ClearValue(FrameworkElement.StyleProperty);
             }
+        }
+    }
+
+    /// <summary>The toolkit template column: its cells show the row's item through the cell template, or through the
+    /// editing template (the cell template when none) while editing.</summary>
+    public class DataGridTemplateColumn : DataGridColumn
+    {
+        /// <summary>The template of the cells.</summary>
+        public static readonly DependencyProperty CellTemplateProperty =
+            DependencyProperty.Register("CellTemplate", typeof(DataTemplate), typeof(DataGridTemplateColumn), new FrameworkPropertyMetadata(null));
+
+        /// <summary>The template of the cells while editing.</summary>
+        public static readonly DependencyProperty CellEditingTemplateProperty =
+            DependencyProperty.Register("CellEditingTemplate", typeof(DataTemplate), typeof(DataGridTemplateColumn), new FrameworkPropertyMetadata(null));
+
+        /// <summary>The template of the cells.</summary>
+        public DataTemplate CellTemplate
+        {
+            get { return (DataTemplate)GetValue(CellTemplateProperty); }
+            set { SetValue(CellTemplateProperty, value); }
+        }
+
+        /// <summary>The template of the cells while editing.</summary>
+        public DataTemplate CellEditingTemplate
+        {
+            get { return (DataTemplate)GetValue(CellEditingTemplateProperty); }
+            set { SetValue(CellEditingTemplateProperty, value); }
+        }
+
+        /// <summary>The item shown through the cell template.</summary>
+        protected override FrameworkElement GenerateElement(System.Windows.Controls.DataGridCell cell, object dataItem)
+        {
+            return Present(CellTemplate);
+        }
+
+        /// <summary>The item shown through the editing template.</summary>
+        protected override FrameworkElement GenerateEditingElement(System.Windows.Controls.DataGridCell cell, object dataItem)
+        {
+            return Present(CellEditingTemplate ?? CellTemplate);
+        }
+
+        private static FrameworkElement Present(DataTemplate template)
+        {
+            var presenter = new ContentPresenter { ContentTemplate = template };
+            presenter.SetBinding(ContentPresenter.ContentProperty, new Binding());
+            return presenter;
         }
     }
 

@@ -58,11 +58,40 @@ namespace Microsoft.Windows.Controls
         {
         }
 
-        /// <summary>Event data carried over from .NET's.</summary>
+        /// <summary>Event data carried over from .NET's, its generated column turned into the toolkit's.</summary>
         internal DataGridAutoGeneratingColumnEventArgs(System.Windows.Controls.DataGridAutoGeneratingColumnEventArgs e)
-            : base(e.PropertyName, e.PropertyType, e.Column)
+            : base(e.PropertyName, e.PropertyType, ToToolkitColumn(e.Column))
         {
             Cancel = e.Cancel;
+        }
+
+        /// <summary>The toolkit column generated.</summary>
+        public new DataGridColumn Column
+        {
+            get { return base.Column as DataGridColumn; }
+            set { base.Column = value; }
+        }
+
+        // The toolkit generates its own columns, of the same kinds as .NET's.
+        private static System.Windows.Controls.DataGridColumn ToToolkitColumn(System.Windows.Controls.DataGridColumn column)
+        {
+            var comboBox = column as System.Windows.Controls.DataGridComboBoxColumn;
+            var bound = column as System.Windows.Controls.DataGridBoundColumn;
+            DataGridColumn toolkitColumn;
+            if (comboBox != null)
+                toolkitColumn = new DataGridComboBoxColumn { SelectedItemBinding = comboBox.SelectedItemBinding, ItemsSource = comboBox.ItemsSource };
+            else if (column is System.Windows.Controls.DataGridCheckBoxColumn)
+                toolkitColumn = new DataGridCheckBoxColumn { Binding = bound.Binding };
+            else if (column is System.Windows.Controls.DataGridHyperlinkColumn)
+                toolkitColumn = new DataGridHyperlinkColumn { Binding = bound.Binding };
+            else if (column is System.Windows.Controls.DataGridTextColumn)
+                toolkitColumn = new DataGridTextColumn { Binding = bound.Binding };
+            else
+                return column;
+            toolkitColumn.Header = column.Header;
+            toolkitColumn.SortMemberPath = column.SortMemberPath;
+            toolkitColumn.IsReadOnly = column.IsReadOnly;
+            return toolkitColumn;
         }
     }
 

@@ -13,6 +13,24 @@ namespace Microsoft.Windows.Controls
         {
             get { return ItemsControl.ItemsControlFromItemContainer(this) as DataGrid; }
         }
+
+        /// <summary>The presenter of the row's details.</summary>
+        public Primitives.DataGridDetailsPresenter DetailsPresenter
+        {
+            get { return System.Linq.Enumerable.FirstOrDefault(DataGridHelper.FindVisualChildren<Primitives.DataGridDetailsPresenter>(this)); }
+        }
+
+        /// <summary>The cell at <paramref name="index"/> if it is generated, else null.</summary>
+        public DataGridCell TryGetCell(int index)
+        {
+            return typeof(System.Windows.Controls.DataGridRow).GetMethod("TryGetCell", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, new object[] { index }) as DataGridCell;
+        }
+
+        /// <summary>The header of the row.</summary>
+        public Primitives.DataGridRowHeader RowHeader
+        {
+            get { return typeof(System.Windows.Controls.DataGridRow).GetProperty("RowHeader", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(this, null) as Primitives.DataGridRowHeader; }
+        }
     }
 
     /// <summary>The toolkit cell: .NET's cell, its owner grid, row and item given out publicly.</summary>
@@ -61,10 +79,23 @@ namespace Microsoft.Windows.Controls
             get { return IsEditing ? Content as FrameworkElement : null; }
         }
 
+        /// <summary>Leaves edit mode, keeping the edited value.</summary>
+        public void CommitEdit()
+        {
+            typeof(System.Windows.Controls.DataGridCell).GetMethod("CommitEdit", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
+        }
+
+        /// <summary>Leaves edit mode, dropping the edited value.</summary>
+        public void CancelEdit()
+        {
+            typeof(System.Windows.Controls.DataGridCell).GetMethod("CancelEdit", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
+        }
+
         /// <summary>The toolkit column of the cell.</summary>
         public new DataGridColumn Column
         {
             get { return base.Column as DataGridColumn; }
+            set { typeof(System.Windows.Controls.DataGridCell).GetProperty("Column").GetSetMethod(true).Invoke(this, new object[] { value }); }
         }
     }
 
@@ -79,6 +110,12 @@ namespace Microsoft.Windows.Controls
             _info = new System.Windows.Controls.DataGridCellInfo(item, column);
         }
 
+        /// <summary>The cell of <paramref name="item"/> in <paramref name="column"/> of <paramref name="owner"/>.</summary>
+        public DataGridCellInfo(object item, System.Windows.Controls.DataGridColumn column, DataGrid owner)
+            : this(item, column)
+        {
+        }
+
         /// <summary>The cell given.</summary>
         public DataGridCellInfo(System.Windows.Controls.DataGridCell cell)
         {
@@ -88,6 +125,12 @@ namespace Microsoft.Windows.Controls
         private DataGridCellInfo(System.Windows.Controls.DataGridCellInfo info)
         {
             _info = info;
+        }
+
+        /// <summary>The cell named by no item and no column.</summary>
+        public static DataGridCellInfo Unset
+        {
+            get { return (System.Windows.Controls.DataGridCellInfo)typeof(System.Windows.Controls.DataGridCellInfo).GetProperty("Unset", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null, null); }
         }
 
         /// <summary>The item of the cell's row.</summary>

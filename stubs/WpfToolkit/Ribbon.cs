@@ -605,4 +605,11 @@ namespace Microsoft.Windows.Controls.Ribbon
     public class RibbonTitlePanel : System.Windows.Controls.Ribbon.Primitives.RibbonTitlePanel
     {
     }
+
+    /// <summary>The keys of the ribbon skin's resources.</summary>
+    public static class RibbonSkinResources
+    {
+        /// <summary>Brush of the lines between the contextual tab groups.</summary>
+        public static readonly ComponentResourceKey RibbonContextualTabSeparatorBrushKey = new ComponentResourceKey(typeof(Ribbon), "RibbonContextualTabSeparatorBrushKey");
+    }
 }

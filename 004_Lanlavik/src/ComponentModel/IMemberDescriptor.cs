@@ -2,7 +2,7 @@ using System;
 namespace Lanlavik.ComponentModel
 {
     /// <summary>
-    /// Undefined is last, so its value is 4. default(MemberType) is Value.
+    /// Undefined has the value 4 (Property, for a property described at run time, comes after it). default(MemberType) is Value.
     /// </summary>
     public enum MemberType
     {
@@ -10,7 +10,8 @@ namespace Lanlavik.ComponentModel
         Reference,
         List,
         Dictionary,
-        Undefined
+        Undefined,
+        Property
     }
 
 

@@ -46,5 +46,7 @@ namespace Lanlavik.ComponentModel
         Global = Application,
         /// <summary>Partagé dans la session (le contexte) courante.</summary>
         LocalSession = Context,
+        /// <summary>Propre à l'instance qui le demande (jamais partagé avec un autre contexte).</summary>
+        Instance = Private,
     }
 }

@@ -25,5 +25,7 @@ namespace Lanlavik.Data
         LocalizedError = Error,
         /// <summary>Minor violation: the operation is done anyway (a warning).</summary>
         Minor = Warning,
+        /// <summary>Error: the validation refuses the object (callers' name).</summary>
+        Valid = Error,
     }
 }

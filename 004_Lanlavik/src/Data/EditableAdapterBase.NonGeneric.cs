@@ -11,6 +11,33 @@ namespace Lanlavik.Data
         private EditableAdapterMetaData _metaData;
 
         /// <summary>
+        /// How what a cancelled edit puts back is kept (null: the adapter's own way).
+        /// </summary>
+        internal BackupType? BackupTypeInternal { get; set; }
+
+        private ProgressiveMemento _backup;
+
+        /// <summary>
+        /// Keeps the present state of the adapter (chained to those its children keep), put back if the edit is
+        /// cancelled.
+        /// </summary>
+        internal void CreateBackup()
+        {
+            _backup = CreateProgressiveMementoInternal(null);
+        }
+
+        /// <summary>
+        /// Forgets the state kept by <see cref="CreateBackup"/>, after putting it back if <paramref name="restore"/>.
+        /// </summary>
+        internal void ReleaseBackup(bool restore)
+        {
+            ProgressiveMemento backup = _backup;
+            _backup = null;
+            if (restore && backup != null)
+                backup.Restore();
+        }
+
+        /// <summary>
         /// The adapted entity.
         /// </summary>
         public abstract object GetEntity();
@@ -117,6 +144,14 @@ namespace Lanlavik.Data
         /// The message asking to confirm the deletion of the entity (null: the default message).
         /// </summary>
         public virtual string DeleteRequestMessage
+        {
+            get { return null; }
+        }
+
+        /// <summary>
+        /// The message asking to confirm the cancel of the edit (null: the default message).
+        /// </summary>
+        public virtual string CancelRequestMessage
         {
             get { return null; }
         }

@@ -58,7 +58,7 @@ namespace Lanlavik.Data
         /// </summary>
         protected virtual bool EditsOnCopy
         {
-            get { return true; }
+            get { return BackupTypeInternal != BackupType.ProgressiveMemento; }
         }
 
         /// <summary>
@@ -110,6 +110,7 @@ namespace Lanlavik.Data
                 CopyFields(updating, _entity);
             _updatingEntity = null;
             base.EndEditInternal();
+            ReleaseBackup(false);
             ClearAfterEndEdit();
         }
 
@@ -120,6 +121,7 @@ namespace Lanlavik.Data
         {
             _updatingEntity = null;
             base.CancelEditInternal();
+            ReleaseBackup(true);
             ClearCancelEditInternal();
         }
 

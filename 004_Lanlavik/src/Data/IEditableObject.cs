@@ -4,22 +4,28 @@ namespace Lanlavik.Data
     /// An object edited in a transaction: <see cref="BeginEdit"/>, then <see cref="EndEdit"/> (commit) or
     /// <see cref="CancelEdit"/> (back to the values at the start of the edit).
     /// </summary>
-    public interface IEditableObject
+    public interface IEditableObject : System.ComponentModel.IEditableObject
     {
         /// <summary>Starts an edit.</summary>
-        void BeginEdit();
+        new void BeginEdit();
 
         /// <summary>Puts back the values of the start of the edit and ends it.</summary>
-        void CancelEdit();
+        new void CancelEdit();
 
         /// <summary>Keeps the values and ends the edit.</summary>
-        void EndEdit();
+        new void EndEdit();
 
         /// <summary>True between <see cref="BeginEdit"/> and the end of the edit.</summary>
         bool IsEditing { get; }
 
         /// <summary>True while the edit has changed a value.</summary>
         bool IsModifying { get; }
+
+        /// <summary>True if the object is shown read-only.</summary>
+        bool IsReadOnly { get; set; }
+
+        /// <summary>True once the last validation accepted the object (false again when an edit starts).</summary>
+        bool IsValidated { get; }
 
         /// <summary>True if the object has something to save.</summary>
         bool IsRecordable { get; }

@@ -70,7 +70,7 @@ namespace Lanlavik.Data
         /// Gives the object to <paramref name="owner"/>, held by its property <paramref name="ownerPropertyName"/>
         /// (a null owner detaches it).
         /// </summary>
-        internal void SetOwner(OwnedBindableObjectBase owner, string ownerPropertyName)
+        internal void SetOwner(OwnedBindableObjectBase owner, string ownerPropertyName = null)
         {
             if (owner == Owner && ownerPropertyName == OwnerPropertyName)
                 return;
@@ -82,6 +82,14 @@ namespace Lanlavik.Data
             if (owner != null)
                 owner._children.Add(this);
             AfterSetOwner();
+        }
+
+        /// <summary>
+        /// Names the owner's property holding this object (kept only while it has an owner).
+        /// </summary>
+        internal void SetOwnerPropertyName(string ownerPropertyName)
+        {
+            OwnerPropertyName = Owner == null ? null : ownerPropertyName;
         }
 
         /// <summary>

@@ -48,6 +48,11 @@ namespace Lanlavik.Data
         }
 
         /// <summary>
+        /// True once the last validation accepted the object (false again when an edit starts).
+        /// </summary>
+        public bool IsValidated { get; private set; }
+
+        /// <summary>
         /// True between <see cref="BeginEdit"/> and <see cref="EndEdit"/> or <see cref="CancelEdit"/>.
         /// </summary>
         public bool IsEditing
@@ -69,11 +74,16 @@ namespace Lanlavik.Data
         }
 
         /// <summary>
+        /// False for an object that never has anything to save (a row standing for an entity not saved yet).
+        /// </summary>
+        public bool CanViewIsRecordable { get; set; } = true;
+
+        /// <summary>
         /// True if the object has something to save (by default: the edit changed a value).
         /// </summary>
         public virtual bool IsRecordable
         {
-            get { return IsModifying; }
+            get { return CanViewIsRecordable && IsModifying; }
         }
 
         /// <summary>
@@ -106,6 +116,25 @@ namespace Lanlavik.Data
         protected virtual object GetOwnedEditableObjectBaseInternal(string propertyName)
         {
             return FindChild(propertyName);
+        }
+
+        /// <summary>
+        /// Raised when the object whose state is saved for an editable object is asked: a handler may put another
+        /// one in its place.
+        /// </summary>
+        public static event EventHandler<ObjectToSaveEventArgs> RequestObjectToSave;
+
+        /// <summary>
+        /// The object whose state is saved for this one: the adapted entity of an adapter (else null), unless a
+        /// handler of <see cref="RequestObjectToSave"/> gives another.
+        /// </summary>
+        internal object GetObjectToSave()
+        {
+            EditableAdapterBase adapter = this as EditableAdapterBase;
+            var e = new ObjectToSaveEventArgs(adapter != null ? adapter.Entity : null);
+            if (RequestObjectToSave != null)
+                RequestObjectToSave(this, e);
+            return e.ObjectToSave;
         }
 
         /// <summary>
@@ -304,11 +333,11 @@ namespace Lanlavik.Data
         {
             bool isValidated = true;
             if (!EnableValidation(ref isValidated))
-                return isValidated;
+                return IsValidated = isValidated;
             BeforeValidate();
             try
             {
-                return ValidateInternal(cultureInfo);
+                return IsValidated = ValidateInternal(cultureInfo);
             }
             finally
             {
@@ -404,6 +433,7 @@ namespace Lanlavik.Data
                 values[property] = property.GetValue(this);
             }
             _valuesAtBeginEdit = values;
+            IsValidated = false;
             if (_beginEditTrigger == null)
             {
                 foreach (OwnedEditableObjectBase child in EditableChildren)

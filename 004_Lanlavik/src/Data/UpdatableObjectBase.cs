@@ -48,6 +48,7 @@ namespace Lanlavik.Data
         internal bool IsDeletedInternal
         {
             get { return _isDeleted; }
+            set { _isDeleted = value; }
         }
 
         /// <summary>
@@ -138,6 +139,20 @@ namespace Lanlavik.Data
             base.CancelEditInternal();
             if (IsAdding)
                 SetUpdatesPendingState(UpdatesPendingState.None);
+        }
+
+        /// <summary>
+        /// Forgets the pending changes: the object is no more being added, added, modified or deleted.
+        /// </summary>
+        protected void ClearUpdatesPending()
+        {
+            _isModified = false;
+            if (_isDeleted)
+            {
+                _isDeleted = false;
+                RaisePropertyChanged("IsDeleted");
+            }
+            SetUpdatesPendingState(UpdatesPendingState.None);
         }
 
         private void SetUpdatesPendingState(UpdatesPendingState state)

@@ -30,5 +30,12 @@ namespace Lanlavik.Rights
         R = ReadOnly,
         Denied = None,
         Consultation = ReadOnly,
+        Hidden = None,
+        NoRight = None,
+        NoAccess = None,
+        Writable = All,
+        FullControl = All,
+        Modification = All,
+        WRITING = All,
     }
 }

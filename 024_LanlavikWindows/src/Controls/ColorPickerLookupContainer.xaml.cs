@@ -7,7 +7,6 @@ using System.Diagnostics.CodeAnalysis;
 using Lanlavik.Data;
 using Lanlavik.Security;
 using Lanlavik.Windows.Data;
-using Lanlavik.Windows.Data.Collections;
 using Lanlavik.Windows.Lookups.Internal;
 using Lanlavik.Windows.Lookups;
 using Lanlavik.Windows;

@@ -74,7 +74,7 @@ namespace Lanlavik.Windows.Controls
                 {
                         List<ColumnDatas> coldatas = new List<ColumnDatas>();
 
-                        foreach (var currentColumn in dataGrid.Columns)
+                        foreach (DataGridColumn currentColumn in dataGrid.Columns)
                         {
                                 ColumnDatas colData = CreateColumnDatasBasedOnDataGridColumn(currentColumn);
 
@@ -113,7 +113,7 @@ namespace Lanlavik.Windows.Controls
 
                                 // First throws if a format state names a column the grid no longer
                                 // has.
-                                currentColumn = dataGrid.Columns.First(col => string.Equals(((IExtendedDataGridColumn)col).Name, fs.Name));
+                                currentColumn = (DataGridColumn)dataGrid.Columns.First(col => string.Equals(((IExtendedDataGridColumn)col).Name, fs.Name));
                                 colData = CreateColumnDatasBasedOnDataGridColumn(currentColumn);
                                 ColumnDatasHelper.UpdateDataGridColumnDatasForDisplayInExtendedDataGridSettingsForm(fs, currentColumn, colData);
 

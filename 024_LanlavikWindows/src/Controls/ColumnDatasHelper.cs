@@ -16,7 +16,7 @@ namespace Lanlavik.Windows.Controls
                 /// Searches top-level rows first, then one level into group SubColumns; returns
                 /// null when the name is found nowhere.
                 /// </summary>
-                internal static ColumnDatas GetCorrespondingColumn(SettingExtended settingExtended, DatagridSettingsColumnVisibility column)
+                internal static ColumnDatas GetCorrespondingColumn(this SettingExtended settingExtended, DatagridSettingsColumnVisibility column)
                 {
                         // On cherche d'abord dans les colonnes de 1er niveau pour trouver la colonne correspondant au nom column.Name
                         ColumnDatas associatedColumn = settingExtended.ColumnsVisibility.Find(c => string.Equals(c.Name, column.Name));

@@ -14,7 +14,7 @@ namespace Lanlavik.Windows.Controls
 		/// <summary>
 		/// Used when the single-argument constructor is called.
 		/// </summary>
-		private ResourcesSource _headerResourceSource = ResourcesSource.AskedAssembly;
+		private ResourcesSource _headerResourceSource = ResourcesSource.ApplicationResources;
 
 		/// <summary>
 		/// Constructor using a resource name to find the column header of an Lanlavik.Controls.DataGrid.

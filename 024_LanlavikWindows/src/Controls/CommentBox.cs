@@ -131,7 +131,7 @@ namespace Lanlavik.Windows.Controls
             {
                 if (CommentFormRightType != null)
                 {
-                    if (CommentFormRightType != RightType.InputOutputVisible)
+                    if (CommentFormRightType != RightType.All)
                     {
                         return ReadOnlyTitle;
                     }
@@ -421,7 +421,7 @@ namespace Lanlavik.Windows.Controls
             if (CommentFormRightType != null)
             {
                 FunctionManager.SetOverrideRightType(commentForm, (RightType)CommentFormRightType);
-                 visibleButtons = (CommentFormRightType == RightType.InputOutputVisible) ? DialogHostButton.OKCancel : DialogHostButton.OK;
+                 visibleButtons = (CommentFormRightType == RightType.All) ? DialogHostButton.OKCancel : DialogHostButton.OK;
             }
             else
             {

@@ -109,7 +109,7 @@ namespace Lanlavik.Windows.Controls
 
                             // Only children in NotInheriting mode are formatted here.
                             if (component != null 
-                                && UIFormatStateManager.GetFormatStateMode(component) == ApplyMode.NotInheriting)
+                                && UIFormatStateManager.GetFormatStateMode(component) == FormatStateMode.NotInheriting)
                             {
                             // Loaded, named elements get their format now; any others wait for
                             // Loaded.

@@ -9,7 +9,7 @@ namespace Lanlavik.Windows.Controls
     {
         protected override System.Type InternalGetType() { return typeof(DataGridCell); }
 
-        protected override FocusChangingEventArgs CreateFocusChangingEventArgs(KeyboardEventArgs e, Control source)
+        protected override FocusChangingEventArgs CreateFocusChangingEventArgs(KeyboardEventArgs e, System.Windows.Controls.Control source)
         {
             if (e == null)
             {

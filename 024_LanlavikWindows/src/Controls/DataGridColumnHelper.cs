@@ -31,7 +31,7 @@ namespace Lanlavik.Windows.Controls
         /// Dynamic columns keep their binding in DynamicBinding, not in the bound-column Binding,
         /// so they are checked first; returns null when neither holds a Binding.
         /// </summary>
-        internal static Binding FindBindingColumn(DataGridColumn column)
+        internal static Binding FindBindingColumn(this DataGridColumn column)
         {
             Binding columnBinding = null;
             ExtendedDataGridDynamicColumn dynamicColumn = column as ExtendedDataGridDynamicColumn;

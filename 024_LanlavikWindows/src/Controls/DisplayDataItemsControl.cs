@@ -26,6 +26,7 @@ using DataGridCellsPresenter = Microsoft.Windows.Controls.Primitives.DataGridCel
 using DataGridRow = Microsoft.Windows.Controls.DataGridRow;
 using DataGridSelectionMode = Microsoft.Windows.Controls.DataGridSelectionMode;
 using Selector = System.Windows.Controls.Primitives.Selector;
+using Action = System.Action;
 
 namespace Lanlavik.Windows.Controls
 {
@@ -1199,7 +1200,7 @@ namespace Lanlavik.Windows.Controls
             tabToolTip.TableColumnDefinitions.Add(new TableColumnDefinition() { Width = ToolTipLabelColumnWidth });
             tabToolTip.TableColumnDefinitions.Add(new TableColumnDefinition() { Width = ToolTipInformationColumnWidth, HorizontalAlignment = HorizontalAlignment.Left });
 
-            foreach (var column in Columns)
+            foreach (DataGridColumn column in Columns)
             {
                 TableRowForDataGridColumnHelper.AddTableRowAssociatedToTheColumnInTablePanel(column, tabToolTip);
             }

@@ -361,6 +361,8 @@ namespace Lanlavik.Windows.Controls
         Integer = 4,
         Time = 5,
         Decimal = 6,
+        Financial = 7,
+        Reference = 8,
     }
 
     public enum ToggleButtonPosition

@@ -214,7 +214,7 @@ namespace Lanlavik.Windows.Controls
         {
             // A click goes ahead when this button already holds focus, when errors are allowed, or
             // when the focused field pushes its value to the source successfully.
-            Control focusComponent = BindingHelper.GetFocusComponent();
+            Control focusComponent = BindingHelper.GetFocusComponent() as Control;
             if (focusComponent == ExtendedVisualTreeHelper.GetRealComponent(this) ||
                 CanClickOnError || BindingHelper.UpdateSourceFromFocusedElement())
             {

@@ -45,7 +45,7 @@ namespace Lanlavik.Windows.Controls
 				// container.
 				var row = (DataGridRow)this.ItemContainerGenerator.ContainerFromItem(item);
 				if (row != null) {
-				    this.SetIsMultipleSelectedRow(row, true);
+				    SetIsMultipleSelectedRow(row, true);
 				}
 
 				this.RefreshIsSelectedAll();
@@ -86,7 +86,7 @@ namespace Lanlavik.Windows.Controls
 			{
 				var row = (DataGridRow)this.ItemContainerGenerator.ContainerFromItem(item);
 				if (row != null) {
-				    this.SetIsMultipleSelectedRow(row, false);
+				    SetIsMultipleSelectedRow(row, false);
 				}
 			}
 
@@ -469,7 +469,7 @@ namespace Lanlavik.Windows.Controls
                 return;
             }
 
-            var parentRow = this.GetRow(this.SelectedIndex);
+            var parentRow = this.GetDataGridRow(this.SelectedIndex);
             if (parentRow == null)
             {
                 return;
@@ -528,7 +528,7 @@ namespace Lanlavik.Windows.Controls
                     else
                     {
                         NavigateTo(CurrentColumn.DisplayIndex, SelectedIndex - 1, true, e);
-                        parentRow = this.GetRow(this.SelectedIndex);
+                        parentRow = this.GetDataGridRow(this.SelectedIndex);
                         dataGridRowDetail = parentRow.DetailsPresenter.DetailsElement as ExtendedDataGrid;
                         if (dataGridRowDetail != null && dataGridRowDetail.Items.Count > 0)
                         {
@@ -908,7 +908,7 @@ namespace Lanlavik.Windows.Controls
 
 			// Falls back to the first column when no visible tab-stop column exists, so a cell is
 			// always returned.
-			firstFocusableColumn = firstFocusableColumn == null ? this.Columns[0] : firstFocusableColumn;
+			firstFocusableColumn = firstFocusableColumn == null ? (DataGridColumn)this.Columns[0] : firstFocusableColumn;
 			
 			var cellInfo = new DataGridCellInfo(item, firstFocusableColumn, this);
 

@@ -326,7 +326,7 @@ namespace Lanlavik.Windows.Controls
 						    OnNavigateToIsSelectedCheckBox(e);
                             if (e.Handled) return;
 							// Ctrl+Down goes to the last row. Max keeps it at 0 for an empty list.
-							newItem = Lanlavik.Math.Max<int>(0 ,Items.Count - 1);
+							newItem = Lanlavik.Math.Max(0 ,Items.Count - 1);
 						}
 						else
 						{

@@ -38,7 +38,7 @@ namespace Lanlavik.Windows.Controls
             {
                 for (int i = 0; i < slave.Columns.Count; i++)
                 {
-                    DataGridColumn currentColumn = slave.Columns[i];
+                    DataGridColumn currentColumn = (DataGridColumn)slave.Columns[i];
                     BindingOperations.ClearBinding(currentColumn, DataGridColumn.WidthProperty);
                     BindingOperations.ClearBinding(currentColumn, FunctionManager.OverrideVisibilityProperty);
                     BindingOperations.ClearBinding(currentColumn, ExtendedDataGrid.InternalDisplayIndexOnColumnProperty);
@@ -176,8 +176,8 @@ namespace Lanlavik.Windows.Controls
                 {
                     Items.SortDescriptions.Clear();
                     CloneSortDescriptionCollection(master.Items.SortDescriptions, Items.SortDescriptions);
-                    master.Items.SortDescriptions.CollectionChanged += SortDescriptions_CollectionChanged;
-                    Items.SortDescriptions.CollectionChanged += slaveSortDescriptions_CollectionChanged;
+                    ((INotifyCollectionChanged)master.Items.SortDescriptions).CollectionChanged += SortDescriptions_CollectionChanged;
+                    ((INotifyCollectionChanged)Items.SortDescriptions).CollectionChanged += slaveSortDescriptions_CollectionChanged;
                 }
                 if (SynchronizeElement(MasterDataGridSynchronizationOptions.GroupColumns))
                 {
@@ -428,7 +428,7 @@ namespace Lanlavik.Windows.Controls
                 IListViewInternal slaveCollectionView = ItemsSource as IListViewInternal;
                 if (null != masterCollectionView)
                 {
-                    master.Items.SortDescriptions.CollectionChanged -= SortDescriptions_CollectionChanged;
+                    ((INotifyCollectionChanged)master.Items.SortDescriptions).CollectionChanged -= SortDescriptions_CollectionChanged;
                     master.Items.GroupDescriptions.CollectionChanged -= AssociatedGroupDescriptions_CollectionChanged;
                     INotifyPropertyChanged castMaster = masterCollectionView as INotifyPropertyChanged;
                     if (null != castMaster)
@@ -445,7 +445,7 @@ namespace Lanlavik.Windows.Controls
                 }
                 if (null != slaveCollectionView)
                 {
-                    this.Items.SortDescriptions.CollectionChanged -= slaveSortDescriptions_CollectionChanged;
+                    ((INotifyCollectionChanged)this.Items.SortDescriptions).CollectionChanged -= slaveSortDescriptions_CollectionChanged;
                 }
                 master.ItemsSourceChanged -= new DependencyPropertyChangedEventHandler(MasterDataGrid_ItemsSourceChanged);
             }

@@ -163,7 +163,7 @@ namespace Lanlavik.Windows.Controls
             {
                 if (newCount > 0)
                 {
-                    instance.ActionsOnGroupsRightType = RightType.Instanciation;
+                    instance.ActionsOnGroupsRightType = RightType.All;
                 }
                 else
                 {
@@ -314,6 +314,7 @@ namespace Lanlavik.Windows.Controls
 
 		#region ColumnFilterCommandExecuted
 
+		private EventHandler<EventArgs> nd;
 		internal event EventHandler<EventArgs> ColumnFilterCommandExecuted
 		{
 			add { nd += value; }
@@ -366,7 +367,7 @@ namespace Lanlavik.Windows.Controls
 
             // Without display indices this is a plain indexer and throws when the index is out of
             // range.
-            return this.Columns[index];
+            return (DataGridColumn)this.Columns[index];
 		}
 
 	    /// <summary>
@@ -579,7 +580,7 @@ namespace Lanlavik.Windows.Controls
         void IComponentFunction.UpdatedVisualRights(RightType rightType)
         {
             // Only Instanciation allows editing; every other right type makes the grid read-only.
-            this.IsReadOnly = rightType != RightType.Instanciation;
+            this.IsReadOnly = rightType != RightType.All;
             if (InternalScrollViewer != null)
             {
                 FrameworkElement dataPresenter = InternalScrollViewer.Content as FrameworkElement;
@@ -614,7 +615,7 @@ namespace Lanlavik.Windows.Controls
             // Counts leading hidden columns and frozen read-only extended columns; the first
             // visible column outside those is the answer. Example: hidden, frozen read-only,
             // editable gives 2. If no such column exists the result is -1.
-            foreach (var column in this.Columns)
+            foreach (DataGridColumn column in this.Columns)
             {
                 if (!column.IsVisible)
                 {

@@ -21,7 +21,6 @@ using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.Internal;
 using Lanlavik.Windows.Rights;
-using Lanlavik.Windows.Rights.Automation.Peers;
 using Microsoft.Windows.Controls;
 using Microsoft.Windows.Controls.Primitives;
 using DataGridCell = Microsoft.Windows.Controls.DataGridCell;
@@ -315,7 +314,7 @@ namespace Lanlavik.Windows.Controls
 				//permet de déterminer les colonnes avec lesquels la colonne à déplacer pourrai se retrouver "innapropriées" si elle est déplacée
 				//dans la colonne à l'index targetedDraggingColumnIndex
 				DetermineTargetedColumnMoveIndexRightAndLeftColumn(initialDraggingColumnIndex, currentTargetedDraggingColumnIndex, out columnRelativeToTouchingColumnOnTheLeft, out columnRelativeToTouchingColumnOnTheRight);
-				columnDropNeedToRecalculateIndexBecauseOfFreezingColumn = ExtendedDataGridUtils.CheckIfTargetedColumnMoveIndexNeedToBeUpdate(initialDraggingColumnIndex, columnRelativeToTouchingColumnOnTheLeft, columnRelativeToTouchingColumnOnTheRight, out targetedDraggingColumnIndex);
+				columnDropNeedToRecalculateIndexBecauseOfFreezingColumn = ExtendedDataGridUtils.CheckIfTargetedColumnMoveIndexNeedToBeUpdate(initialDraggingColumnIndex, columnRelativeToTouchingColumnOnTheLeft, columnRelativeToTouchingColumnOnTheRight, ref targetedDraggingColumnIndex);
 			} while (columnDropNeedToRecalculateIndexBecauseOfFreezingColumn == true);
 			ColumnDatas columnDatasOfMovingColumn = ColumnDatasHelper.GetColumnDatasForDraggedColumn(this, draggingColumn, columnRelativeToTouchingColumnOnTheLeft, columnRelativeToTouchingColumnOnTheRight);
 			ColumnDatas columnDataLeft = columnRelativeToTouchingColumnOnTheLeft != null ? ColumnDatasFactory.CreateColumnDatasBasedOnDataGridColumn(columnRelativeToTouchingColumnOnTheLeft) : null;
@@ -895,7 +894,7 @@ namespace Lanlavik.Windows.Controls
 				DataGridCell dataGridCell = (DataGridCell)obj;
 				RightType? rightType = dataGridCell.GetValue(ExtendedDataGridHelper.CellOverrideRightTypeProperty) as RightType?;
 				Lanlavik.Windows.Controls.ExtendedDataGridUtils.ApplyCellRightType(dataGridCell, rightType.Value);
-				if (rightType.Value == RightType.ReadWrite)
+				if (rightType.Value == RightType.All)
 				{
 					if (dataGridCell.Column.IsReadOnly == true)
 					{
@@ -970,7 +969,7 @@ namespace Lanlavik.Windows.Controls
 
 			foreach (FrameworkElement detail in dataGrid._rowDetailsLoaded)
 			{
-				FunctionManager.SetOverrideRightType(detail, newValue == true ? RightType.ReadOnly : RightType.ReadWrite);
+				FunctionManager.SetOverrideRightType(detail, newValue == true ? RightType.ReadOnly : RightType.All);
 			}
 		}
 
@@ -994,7 +993,7 @@ namespace Lanlavik.Windows.Controls
 			{
 				for (int colIndex = 0; colIndex < dataGrid.Columns.Count; colIndex++)
 				{
-					DataGridColumn column = dataGrid.Columns[colIndex];
+					DataGridColumn column = (DataGridColumn)dataGrid.Columns[colIndex];
 					if (column.Visibility == Visibility.Visible && column.IsReadOnly == false)
 					{
 						break;
@@ -1009,7 +1008,7 @@ namespace Lanlavik.Windows.Controls
 			{
 				for (int colIndex = 0; colIndex < dataGrid.Columns.Count; colIndex++)
 				{
-					DataGridColumn column = dataGrid.Columns[colIndex];
+					DataGridColumn column = (DataGridColumn)dataGrid.Columns[colIndex];
 					if (column.Visibility == Visibility.Visible && column.IsReadOnly == false && FunctionManager.GetInheritParentsRights(column) == false)
 					{
 						currentValue = false;

@@ -17,9 +17,9 @@ using Lanlavik.Windows.Controls.Primitives;
 using Lanlavik.Exceptions;
 using Lanlavik.Rights;
 using Lanlavik.Windows.Rights;
-using Lanlavik.Windows.Rights.Services;
 using Lanlavik.Windows.Input;
 using Lanlavik.Windows.Host;
+using Action = System.Action;
 
 namespace Lanlavik.Windows.Controls {
 	/// <summary>
@@ -324,7 +324,7 @@ namespace Lanlavik.Windows.Controls {
                                 // Ending the edit goes through the current item's own
                                 // IViewBaseInternal. A current item without it keeps editing, and
                                 // the dialog is then not shown.
-                                viewBase.EndEdit();
+                                ((Lanlavik.Data.IEditableObject)viewBase).EndEdit();
                             }
                         }
 
@@ -491,7 +491,7 @@ namespace Lanlavik.Windows.Controls {
                 DeferLoadingDefaultItems();
                 InitializeScrollSynchronization(MasterDataGridObject, this);
             }
-            RefreshCheckBoxSelectedAll();
+            RefreshIsSelectedAll();
             // A grid hosted in another grid's row details does not scroll to its selection, so the
             // parent's scroll position is not disturbed.
             if (!IsRowDetailTemplate(dataGrid)) {
@@ -654,7 +654,7 @@ namespace Lanlavik.Windows.Controls {
                 _rowDetailsLoaded.Add(e.DetailsElement);
                 // Row details take read or write rights from the grid's IsReadOnly at load time.
                 // Later changes to IsReadOnly do not reach details that are already loaded.
-                FunctionManager.SetOverrideRightType(e.DetailsElement, IsReadOnly ? RightType.Read : RightType.Write);
+                FunctionManager.SetOverrideRightType(e.DetailsElement, IsReadOnly ? RightType.Read : RightType.All);
 
                 ExtendedDataGrid detailsDataGrid = e.DetailsElement as ExtendedDataGrid;
                 // A nested grid shares behavior only when the parent enables it. It then starts

@@ -38,6 +38,7 @@ using DataGridRowHeader = Microsoft.Windows.Controls.Primitives.DataGridRowHeade
 using IEditableObject = Lanlavik.Data.IEditableObject;
 using DR = System.Diagnostics.Debug;
 using CM = System.Diagnostics.Contracts.Contract;
+using Action = System.Action;
 
 namespace Lanlavik.Windows.Controls
 {
@@ -52,8 +53,8 @@ namespace Lanlavik.Windows.Controls
         /// </summary>
         public event EventHandler<ExtendedDragEventArgs> DragRows
         {
-            add { my = (EventHandler<ExtendedDragEventArgs>)System.Delegate.Combine(my, value); }
-            remove { my = (EventHandler<ExtendedDragEventArgs>)System.Delegate.Remove(my, value); }
+            add { _myDragAndDrop = (EventHandler<ExtendedDragEventArgs>)System.Delegate.Combine(_myDragAndDrop, value); }
+            remove { _myDragAndDrop = (EventHandler<ExtendedDragEventArgs>)System.Delegate.Remove(_myDragAndDrop, value); }
         }
         #endregion
 

@@ -848,7 +848,7 @@ namespace Lanlavik.Windows.Controls
                     var oldSortDescriptions = oldViewInternal.SortDescriptions;
                     if (oldSortDescriptions.Count > 0)
                     {
-                        using (newViewInternal.DeferRefresh())
+                        using (newViewInternal.InnerListCollectionView.DeferRefresh())
                         {
                             var sortDescriptions = newViewInternal.SortDescriptions;
 

@@ -12,12 +12,10 @@ using System.Reflection;
 using System.ComponentModel;
 using System.Windows.Controls.Primitives;
 using Lanlavik.Data;
-using Lanlavik.Data.NativeExtensions;
 using Lanlavik.Rights;
 using Lanlavik.Windows.Automation.Peers;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.Internal;
-using Lanlavik.Windows.Data.Native;
 using Lanlavik.Windows.Input;
 using Lanlavik.Windows.Media;
 using Lanlavik.Windows.Rights;
@@ -29,6 +27,7 @@ using DataGridRow = Microsoft.Windows.Controls.DataGridRow;
 using DataGridCellInfo = Microsoft.Windows.Controls.DataGridCellInfo;
 using DataGridEditingUnit = Microsoft.Windows.Controls.DataGridEditingUnit;
 using Lanlavik.Windows.Controls.Internal;
+using Action = System.Action;
 
 namespace Lanlavik.Windows.Controls
 {
@@ -261,7 +260,7 @@ namespace Lanlavik.Windows.Controls
                                             // Puts selection back on the cell in error, such as
                                             // after an arrow key move that OKToChangeCurrent
                                             // refused.
-                                            ReplaceCellInError(); // Si on est en mode keyboard et que l'on appuie sur la flèches du haut et que le okToChange = false.
+                                            ReplaceHandleSelectionForCellInput(); // Si on est en mode keyboard et que l'on appuie sur la flèches du haut et que le okToChange = false.
                                             return;
                                         }
                                     }
@@ -779,7 +778,7 @@ namespace Lanlavik.Windows.Controls
             double incompressibleWidth = RowHeaderActualWidth;
             for (int i = 0; i < currentColumnIndex; i++)
             {
-                DataGridColumn column = Columns[i];
+                DataGridColumn column = (DataGridColumn)Columns[i];
                 if (column.IsFrozen)
                 {
                     incompressibleWidth += column.ActualWidth;
@@ -1109,7 +1108,7 @@ namespace Lanlavik.Windows.Controls
         /// </summary>
         private bool AmIInWritingState()
         {
-            return FunctionManager.GetOverrideRightType(this) != RightType.RemoteInvocation;
+            return FunctionManager.GetOverrideRightType(this) != RightType.ApiRight;
         }
     }
 }

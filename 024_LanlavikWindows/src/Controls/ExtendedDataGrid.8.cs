@@ -20,6 +20,8 @@ using GeneratorStatus = System.Windows.Controls.Primitives.GeneratorStatus;
 using ItemContainerGenerator = System.Windows.Controls.ItemContainerGenerator;
 using SelectionChangedEventArgs = System.Windows.Controls.SelectionChangedEventArgs;
 using static System.Math;
+using Action = System.Action;
+using DataGridClipboardCellContent = System.Windows.Controls.DataGridClipboardCellContent;
 
 namespace Lanlavik.Windows.Controls
 {
@@ -229,7 +231,7 @@ namespace Lanlavik.Windows.Controls
                         // differences count as the same position. If the last page-down left the
                         // offset unchanged, the bottom was reached, so it goes back to the top and
                         // -1 marks the stored offset as a new start.
-                        if (Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Nearest, verticalOffset, 5) == Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Nearest, itemsHost.VerticalOffset, 5))
+                        if (Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, verticalOffset, 5) == Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, itemsHost.VerticalOffset, 5))
                         {
                             itemsHost.SetVerticalOffset(0);
                             verticalOffset = -1;
@@ -403,7 +405,7 @@ namespace Lanlavik.Windows.Controls
 
                     // Sorting rebuilds the selection, so the checked rows are kept across it while
                     // the grid is loaded.
-                    if (InSorting && IsLoaded)
+                    if (_inSorting && IsLoaded)
                     {
                         return true;
                     }
@@ -541,7 +543,7 @@ namespace Lanlavik.Windows.Controls
                                 }
                             }
                         }
-                        else if (!_onItemsChangingResetAction && !InSorting && selectedItemsCountOld > 1 && SelectedItems.Count == 1)
+                        else if (!_onItemsChangingResetAction && !_inSorting && selectedItemsCountOld > 1 && SelectedItems.Count == 1)
                         {
                             //  On remet à zéro si on annule l'opération.
                             if (SelectedItem is ISelectableObject selectableItem && (!CanPersistedSelection || _isSelectedCheckBoxHeaderClickDown))
@@ -583,7 +585,7 @@ namespace Lanlavik.Windows.Controls
 
                         // Removed rows are processed in one selected-items batch. A nested batch
                         // is only ended by whoever began it.
-                        if (!_onItemsChangingResetAction || !_onItemsChangingBase || InSorting)
+                        if (!_onItemsChangingResetAction || !_onItemsChangingBase || _inSorting)
                         {
                             if (e.RemovedItems.Count > 0)
                             {
@@ -1085,7 +1087,7 @@ namespace Lanlavik.Windows.Controls
 
         private static bool IsOptimizationOfMultiSelectionByMouseActive(ExtendedDataGrid dataGrid)
         {
-            if (Mouse.LeftButton == MouseButtonState.Pressed && GetHasAutoScrolled(dataGrid) && dataGrid.RelativeMousePositionToItemsHost != RelativeMousePositions.None)
+            if (Mouse.LeftButton == MouseButtonState.Pressed && GetHasAutoScrolled(dataGrid) && dataGrid.RelativeMousePositionToItemsHost != RelativeMousePositions.Over)
             {
                 return true;
             }

@@ -17,6 +17,7 @@ namespace Lanlavik.Windows.Controls
     using Lanlavik.Windows.Data.Internal;
     using Lanlavik.Windows.Input;
     using Lanlavik.Windows.Rights;
+    using Action = System.Action;
     using Microsoft.Windows.Controls;
 
     /// <summary>

@@ -22,7 +22,6 @@ using Lanlavik.Windows.Input.Primitives;
 using Lanlavik.Windows.Rights;
 using Action = Lanlavik.Windows.Input.Action;
 
-using ResourcesIW = Lanlavik.Windows.Properties.Resources;
 
 using IdleCallback = System.Action<System.Windows.Threading.Dispatcher>;
 using Image = System.Windows.Controls.Image;
@@ -300,12 +299,12 @@ namespace Lanlavik.Windows.Controls
         /// <summary>
         /// Identifie la propriété de dépendance <see cref="HeaderContentProperty"/>
         /// </summary>
-        public static readonly DependencyProperty HeaderContentProperty = DependencyProperty.Register(nameof(HeaderContent), typeof(FrameworkElement), typeof(ExtendedDataGrid), new PropertyMetadata(null));
+        public static readonly DependencyProperty HeaderContentProperty;
 
         /// <summary>
         /// Identifie la propriété de dépendance <see cref="FooterContentProperty"/>
         /// </summary>
-        public static readonly DependencyProperty FooterContentProperty = DependencyProperty.Register(nameof(FooterContent), typeof(FrameworkElement), typeof(ExtendedDataGrid), new PropertyMetadata(null));
+        public static readonly DependencyProperty FooterContentProperty;
 
         public FrameworkElement HeaderContent
         {
@@ -323,7 +322,7 @@ namespace Lanlavik.Windows.Controls
         /// <summary>
         /// Identifie la propriété de dépendance <see cref="OverColumnsContentProperty"/>
         /// </summary>
-        public static readonly DependencyProperty OverColumnsContentProperty = DependencyProperty.Register(nameof(OverColumnsContent), typeof(InternalExtendedDataGridOverColumnsRow), typeof(ExtendedDataGrid), new PropertyMetadata(null));
+        public static readonly DependencyProperty OverColumnsContentProperty;
 
         /// <summary>
         /// Obtient ou défini le contenu de la ligne située au-dessus des colonnes.
@@ -339,9 +338,7 @@ namespace Lanlavik.Windows.Controls
         /// <summary>
         /// Identifie la propriété de dépendance <see cref="CanDeferredIndexingProperty"/>
         /// </summary>
-        public static readonly DependencyProperty CanDeferredIndexingProperty = DependencyProperty.Register(
-            nameof(CanDeferredIndexing), typeof(bool), typeof(ExtendedDataGrid), 
-            new PropertyMetadata(Boxes.BooleanTrue, CanDeferredIndexing_PropertyChanged));
+        public static readonly DependencyProperty CanDeferredIndexingProperty;
 
         
         /// <summary>
@@ -387,8 +384,7 @@ namespace Lanlavik.Windows.Controls
         /// <summary>
         /// Identifie la propriété de dépendance <see cref="CanNotifyIsSelectedInternalProperty"/>
         /// </summary>
-        internal static readonly DependencyProperty CanNotifyIsSelectedInternalProperty =
-            DependencyProperty.Register("CanNotifyIsSelectedInternal", typeof(bool), typeof(ExtendedDataGrid), new PropertyMetadata(Boxes.BooleanFalse, CanNotifyIsSelectedChanged_Changed));
+        internal static readonly DependencyProperty CanNotifyIsSelectedInternalProperty;
 
         /// <summary>
         /// Obtient ou défini si la propriété "IsSelected" des éléments de la liste est suivie.
@@ -462,9 +458,7 @@ namespace Lanlavik.Windows.Controls
         /// <summary>
         /// Identifie la propriété de dépendance <see cref="CanActiveSelectionProperty"/>
         /// </summary>
-        public static readonly DependencyProperty CanActiveSelectionProperty =
-            DependencyProperty.Register(nameof(CanActiveSelection), typeof(bool), typeof(ExtendedDataGrid),
-                new PropertyMetadata(Boxes.BooleanTrue, CanActiveSelectionPropertyChanged));
+        public static readonly DependencyProperty CanActiveSelectionProperty;
 
         /// <summary>
         /// Liste des éléments sélectionnées sauvegardées uniquement si <see cref="SelectionMode"/> est en mode Extended.
@@ -553,14 +547,12 @@ namespace Lanlavik.Windows.Controls
         /// <summary>
         /// Identifie la propriété de dépendance <see cref="IsColumnGroupHiddenIfOnlyOneColumnVisibleProperty"/>
         /// </summary>
-        public static readonly DependencyProperty IsColumnGroupHiddenIfOnlyOneColumnVisibleProperty =
-            DependencyProperty.Register(nameof(IsColumnGroupHiddenIfOnlyOneColumnVisible), typeof(bool), typeof(ExtendedDataGrid), new PropertyMetadata(Boxes.BooleanTrue));
+        public static readonly DependencyProperty IsColumnGroupHiddenIfOnlyOneColumnVisibleProperty;
 
         /// <summary>
         /// Identifie la propriété de dépendance <see cref="CanOpenAllGroupsProperty"/>.
         /// </summary>
-        public static readonly DependencyProperty CanOpenAllGroupsProperty =
-            DependencyProperty.Register(nameof(CanOpenAllGroups), typeof(bool), typeof(ExtendedDataGrid), new PropertyMetadata(Boxes.BooleanTrue, CanOpenAllGroupsPropertyChanged));
+        public static readonly DependencyProperty CanOpenAllGroupsProperty;
 
         public bool IsColumnGroupHiddenIfOnlyOneColumnVisible
         {

@@ -9,7 +9,6 @@ using System;
 using System.Linq;
 using System.Windows.Data;
 using Lanlavik.Reflection;
-using FWSys = Lanlavik.FrameworkSystem;
 using Lanlavik.Data.AdvancedFilter;
 using FRes = Lanlavik.FrameworkResources;
 using Lanlavik.Windows.Media;

@@ -55,7 +55,7 @@ namespace Lanlavik.Windows.Controls
                         _internalStackPanel = new StackPanel() { Name = "PART_FooterPanel", Orientation = Orientation.Vertical };
                         // The panel takes the width of the owner grid's scroll viewer, so the
                         // summary rows span the same area as the data.
-                        _internalStackPanel.SetBinding(WidthProperty, new Binding("Width") { Source = DataGridOwner.InternalScrollViewer });
+                        _internalStackPanel.SetBinding(FrameworkElement.WidthProperty, new Binding("Width") { Source = DataGridOwner.InternalScrollViewer });
                     }
                     else
                     {
@@ -85,7 +85,7 @@ namespace Lanlavik.Windows.Controls
                             binding.Bindings.Add(new Binding() { Source = column });
                         }
 
-                        control.SetBinding(WidthProperty, binding);
+                        control.SetBinding(FrameworkElement.WidthProperty, binding);
                         // The right-related settings flow from the summary line description to its
                         // control, so FunctionManager applies the line's own rights settings to
                         // it.

@@ -139,7 +139,7 @@ namespace Lanlavik.Windows.Controls
 			DataGridColumn column;
 			for (int i = 0; i < _dataGrid.Columns.Count; i++)
 			{
-				column = _dataGrid.Columns[i];
+				column = (DataGridColumn)_dataGrid.Columns[i];
 				IExtendedDataGridColumn extColumn = (column as IExtendedDataGridColumn);
 
 				// Empty names never match. Matching is ordinal and case-sensitive, and only the

@@ -120,7 +120,7 @@ namespace Lanlavik.Windows.Controls
                 // PropertyGroupDescription; any other kind makes the cast throw.
                 format.GroupDescriptions = propertyGroupDescriptionList.Select(g => ((PropertyGroupDescription)g).PropertyName).ToList();
             }
-            foreach (var column in dataGrid.Columns)
+            foreach (DataGridColumn column in dataGrid.Columns)
             {
                 IExtendedDataGridColumn extendedColumn = column as IExtendedDataGridColumn;
 
@@ -137,7 +137,7 @@ namespace Lanlavik.Windows.Controls
                     colState.Order = column.DisplayIndex;
                     // Auto and Star widths are stored as 0; only fixed widths keep their pixel
                     // value.
-                    colState.Width = column.Width.UnitType == Microsoft.Windows.Controls.DataGridLengthUnitType.Auto || column.Width.UnitType == Microsoft.Windows.Controls.DataGridLengthUnitType.Star ? 0 : column.Width.DisplayValue;
+                    colState.Width = column.Width.UnitType == System.Windows.Controls.DataGridLengthUnitType.Auto || column.Width.UnitType == System.Windows.Controls.DataGridLengthUnitType.Star ? 0 : column.Width.DisplayValue;
 
                     // Sort state is recorded only for columns that rights allow to be visible.
                     // Other columns keep whatever default the new state object has.

@@ -7,6 +7,7 @@ using System.ComponentModel;
 using Lanlavik.Windows.Data;
 using Lanlavik.ComponentModel;
 using System.Reflection;
+using System.Windows.Markup;
 
 namespace Lanlavik.Windows.Controls
 {

@@ -335,7 +335,7 @@ namespace Lanlavik.Windows.Controls
                 var groupItem = this.ConvertToGroup(collectionViewGroup);
                 if (groupItem != default(GroupItem))
                 {
-                    groupExpander = groupItem.GetExpander();
+                    groupExpander = GroupItemHelper.GetExpander(groupItem);
                 }
                 return groupExpander;
             }

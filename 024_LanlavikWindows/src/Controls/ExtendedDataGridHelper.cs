@@ -117,7 +117,7 @@ namespace Lanlavik.Windows.Controls
         /// </summary>
         /// <param name="obj">The DependencyObject</param>
         /// <returns><see langword="true"/> if the cell is IsCellReadOnly; otherwise, <see langword="false"/></returns>
-        public static bool GetIsCellReadOnly(DependencyObject obj)
+        public static bool GetIsCellReadOnly(this DependencyObject obj)
         {
             // A frozen column whose IsFrozenReadOnly is set makes the cell read-only no matter
             // what value is stored. This check is done in the getter because the stored value is
@@ -189,7 +189,7 @@ namespace Lanlavik.Windows.Controls
                     RightType? rightType = FunctionManager.GetVisualRightTypeMoreRestrictive(cell);
                     if (rightType != null)
                     {
-                        if (rightType != RightType.ACCESS_ALLOWED)
+                        if (rightType != RightType.All)
                         {
                             return true;
                         }
@@ -199,7 +199,7 @@ namespace Lanlavik.Windows.Controls
                     // cell read-only. The default is ACCESS_ALLOWED, so by default this rule never
                     // applies.
                     var cellOverrideRightType = GetCellOverrideRightType(cell);
-                    if (cellOverrideRightType != RightType.ACCESS_ALLOWED)
+                    if (cellOverrideRightType != RightType.All)
                     {
                         return true;
                     }
@@ -243,7 +243,7 @@ namespace Lanlavik.Windows.Controls
                 var rightType = ((RightType)(e.NewValue));
                 cell.ApplyCellRightType(rightType);            
 
-                if ((rightType == RightType.ACCESS_ALLOWED)
+                if ((rightType == RightType.All)
                     && cell.Column.IsReadOnly)
                 {
                     FunctionManager.RefreshComponent(cell.Column);
@@ -275,7 +275,7 @@ namespace Lanlavik.Windows.Controls
             "CellOverrideRightType",
             typeof(RightType),
             typeof(ExtendedDataGridHelper),
-            new UIPropertyMetadata(RightType.ACCESS_ALLOWED, CellOverrideRightTypeChanged));
+            new UIPropertyMetadata(RightType.All, CellOverrideRightTypeChanged));
 
         #region IsFrozenReadOnly
 

@@ -39,7 +39,7 @@
     {
       get
       {
-        if (base.TextType == TextType.Unknow)
+        if (base.TextType == TextType.Default)
         {
           // DataGridOwner must already be set when this is read.
           ExtendedDataGridTextColumn extendedDataGridTextColumn = DataGridOwner.GetColumnByName(ColumnName) as ExtendedDataGridTextColumn;

@@ -6,6 +6,7 @@ using System.Windows.Data;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Rights;
 
+using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 
 
@@ -15,6 +16,7 @@ using System.Windows;
 using System.Windows.Media;
 using System.Windows.Markup;
 using Microsoft.Windows.Controls;
+using DataGridColumn = Microsoft.Windows.Controls.DataGridColumn;
 
 /// <summary>
 /// One footer summary row. It builds an inner grid that follows the main grid's column order,
@@ -304,7 +306,7 @@ public class ExtendedDataGridInformationRow:DependencyObject,IBindingOnUIModuleP
 
         // The vertical grid lines take the main grid's border brush in every theme mode but
         // Office2003. DataGridOwner must be set here.
-        if (Themes.ThemeHelper.ThemeMode != Lanlavik.Windows.Contract.ThemeMode.Office2003)
+        if (Themes.ThemeHelper.ThemeMode != Themes.ThemeMode.Office2003)
         {
             internalGrid.VerticalGridLinesBrush = DataGridOwner.BorderBrush;
         }

@@ -1606,7 +1606,7 @@ namespace Lanlavik.Windows.Controls
                     InitialColumnOrder.Add(formatItem.Name, formatItem.Order);
 
                     // Each saved state must match a grid column by name, or First throws.
-                    DataGridColumn dataGridColumn = parent.Columns.First(col => string.Equals(((IExtendedDataGridColumn)col).Name, formatItem.Name));
+                    DataGridColumn dataGridColumn = (DataGridColumn)parent.Columns.First(col => string.Equals(((IExtendedDataGridColumn)col).Name, formatItem.Name));
 
                     // L'utilisateur ne peut pas changer l'ordre d'une colonne bloqué
                     RightType? rightType = dataGridColumn.GetValue(FunctionManager.OverrideRightTypeProperty) as RightType?;

@@ -48,6 +48,12 @@ namespace Lanlavik.Windows.Controls
             TextBoxBase.AcceptsReturnProperty.AddOwner(typeof(ExtendedDataGridTextColumn), new FrameworkPropertyMetadata(false, CellPropertyChanged));
 
         /// <summary>
+        /// The most characters the editing text box takes (0: no limit).
+        /// </summary>
+        public static readonly DependencyProperty MaxLengthProperty =
+            TextBox.MaxLengthProperty.AddOwner(typeof(ExtendedDataGridTextColumn), new FrameworkPropertyMetadata(0, CellPropertyChanged));
+
+        /// <summary>
         /// Whether the grid's footer shows the total of the column.
         /// </summary>
         public static readonly DependencyProperty AutoDisplayTotalProperty =
@@ -124,6 +130,15 @@ namespace Lanlavik.Windows.Controls
         }
 
         /// <summary>
+        /// Gets or sets the most characters the editing text box takes (0: no limit).
+        /// </summary>
+        public int MaxLength
+        {
+            get { return (int)GetValue(MaxLengthProperty); }
+            set { SetValue(MaxLengthProperty, value); }
+        }
+
+        /// <summary>
         /// Gets or sets whether the grid's footer shows the total of the column.
         /// </summary>
         public bool AutoDisplayTotal
@@ -144,6 +159,27 @@ namespace Lanlavik.Windows.Controls
                 NotifyPropertyChanged("CellForegroundBinding");
             }
         }
+
+        /// <summary>Gets or sets the binding, on the row's item, of the cells' background.</summary>
+        public BindingBase CellBackgroundBinding { get; set; }
+
+        /// <summary>Gets or sets the binding, on the row's item, of the cells' font family.</summary>
+        public BindingBase CellFontFamilyBinding { get; set; }
+
+        /// <summary>Gets or sets the binding, on the row's item, of the cells' font size.</summary>
+        public BindingBase CellFontSizeBinding { get; set; }
+
+        /// <summary>Gets or sets the binding, on the row's item, of the cells' font style.</summary>
+        public BindingBase CellFontStyleBinding { get; set; }
+
+        /// <summary>Gets or sets the binding, on the row's item, of the cells' font weight.</summary>
+        public BindingBase CellFontWeightBinding { get; set; }
+
+        /// <summary>Gets or sets the binding, on the row's item, of the cells' text alignment.</summary>
+        public BindingBase CellTextAlignementBinding { get; set; }
+
+        /// <summary>Gets or sets the binding, on the row's item, of the cells' text decorations.</summary>
+        public BindingBase CellTextDecorationsBinding { get; set; }
 
         /// <summary>
         /// Gets or sets the kind of filter the column offers.
@@ -433,6 +469,13 @@ namespace Lanlavik.Windows.Controls
             ExtendedDataGridUtils.ApplyStyle(this, false, false, textBlock);
             ApplyElementBinding(textBlock, TextBlock.TextProperty);
             ApplyForeground(textBlock, TextBlock.ForegroundProperty);
+            ApplyCellBinding(textBlock, TextBlock.BackgroundProperty, CellBackgroundBinding);
+            ApplyCellBinding(textBlock, TextBlock.FontFamilyProperty, CellFontFamilyBinding);
+            ApplyCellBinding(textBlock, TextBlock.FontSizeProperty, CellFontSizeBinding);
+            ApplyCellBinding(textBlock, TextBlock.FontStyleProperty, CellFontStyleBinding);
+            ApplyCellBinding(textBlock, TextBlock.FontWeightProperty, CellFontWeightBinding);
+            ApplyCellBinding(textBlock, TextBlock.TextAlignmentProperty, CellTextAlignementBinding);
+            ApplyCellBinding(textBlock, TextBlock.TextDecorationsProperty, CellTextDecorationsBinding);
             ExtendedDataGridUtils.InitializeCellElement((Microsoft.Windows.Controls.DataGridCell)cell, this);
             return textBlock;
         }
@@ -447,6 +490,7 @@ namespace Lanlavik.Windows.Controls
             ExtendedDataGridUtils.SyncColumnProperty(this, textBox, ExtendedTextBox.TextTypeProperty, TextTypeProperty);
             ExtendedDataGridUtils.SyncColumnProperty(this, textBox, ExtendedTextBox.FormatTextProperty, FormatTextProperty);
             ExtendedDataGridUtils.SyncColumnProperty(this, textBox, TextBoxBase.AcceptsReturnProperty, AcceptsReturnProperty);
+            ExtendedDataGridUtils.SyncColumnProperty(this, textBox, TextBox.MaxLengthProperty, MaxLengthProperty);
             ExtendedDataGridUtils.SetTextBoxBinding(textBox, this);
             ApplyForeground(textBox, Control.ForegroundProperty);
             ExtendedDataGridUtils.InitializeCellEditingElement((Microsoft.Windows.Controls.DataGridCell)cell);
@@ -466,6 +510,12 @@ namespace Lanlavik.Windows.Controls
                 return;
             }
             base.RefreshCellContent(element, propertyName);
+        }
+
+        private static void ApplyCellBinding(FrameworkElement element, DependencyProperty property, BindingBase binding)
+        {
+            if (binding != null)
+                element.SetBinding(property, binding);
         }
 
         private void ApplyForeground(FrameworkElement element, DependencyProperty property)
@@ -492,8 +542,8 @@ namespace Lanlavik.Windows.Controls
             string path = BoundPath;
             if (DataGridOwner == null || string.IsNullOrEmpty(path) || path.Contains('.'))
                 return null;
-            ItemPropertyInfo info = DataGridOwner.Items.ItemProperties == null ? null
-                : DataGridOwner.Items.ItemProperties.FirstOrDefault(p => p.Name == path);
+            var properties = ((IItemProperties)DataGridOwner.Items).ItemProperties;
+            ItemPropertyInfo info = properties == null ? null : properties.FirstOrDefault(p => p.Name == path);
             return info == null ? null : info.Descriptor as PropertyDescriptor;
         }
 

@@ -270,7 +270,7 @@ namespace Lanlavik.Windows.Controls
                     // stream.Length needs a seekable stream. The buffer size equals the whole
                     // stream length.
                     var imageBytes = new byte[stream.Length];
-                    stream.CopyTo(imageBytes, 0, stream.Length);
+                    StreamHelper.CopyTo(stream, imageBytes, 0, stream.Length);
                     return imageBytes;
                 }
             }
@@ -923,7 +923,7 @@ namespace Lanlavik.Windows.Controls
         internal static void UpdatedVisualRights(DataGridColumn column, RightType rightType)
         {
             // Any right other than Write makes the column read-only.
-            column.IsReadOnly = !(rightType == RightType.Write);
+            column.IsReadOnly = !(rightType == RightType.All);
             ApplyStyleIsCellReadOnly(column);
         }
 
@@ -1306,7 +1306,7 @@ namespace Lanlavik.Windows.Controls
         /// needs a visible editing element. The edit is cancelled before the new right is applied,
         /// and with None the element is hidden again at the end.
         /// </summary>
-        internal static void ApplyCellRightType(DataGridCell cell, RightType rightType)
+        internal static void ApplyCellRightType(this DataGridCell cell, RightType rightType)
         {
             if (cell != null)
             {
@@ -1679,7 +1679,7 @@ namespace Lanlavik.Windows.Controls
 
                 // Try to found the Column
                 DataGridColumn Column = 
-                    ((ExtendedDataGrid)dataGrid).Columns.FirstOrDefault(C =>
+                    ((ExtendedDataGrid)dataGrid).Columns.Cast<DataGridColumn>().FirstOrDefault(C =>
                         string.Equals(DataGridColumnHelper.GetBindingPath(C).Split('.').Last(), propertyName));
 
                 // If no container available, force the row to be display
@@ -1708,7 +1708,7 @@ namespace Lanlavik.Windows.Controls
             return null;
         }
 
-        internal static ExtendedDataGridIsSelectedCheckBox GetRowHeaderSelectedCheckBox(DataGridRow row)
+        internal static ExtendedDataGridIsSelectedCheckBox GetRowHeaderSelectedCheckBox(this DataGridRow row)
         {
             if (row == null)
             {
@@ -1759,7 +1759,7 @@ namespace Lanlavik.Windows.Controls
         /// <summary>
         /// A null right gives false, and any right other than None gives true.
         /// </summary>
-        internal static bool IsColumnVisibleByRights(DataGridColumn column)
+        internal static bool IsColumnVisibleByRights(this DataGridColumn column)
         {
             var rightType = FunctionManager.GetVisualRightTypeMoreRestrictive(column);
             if (rightType != null)
@@ -1847,7 +1847,7 @@ namespace Lanlavik.Windows.Controls
                 {
                     multi = new MultiBinding() { Converter = new TimeFormatTextColumnConverter() };
 
-                    var timeMultiBinding = timeBinding.GetCopyBinding();
+                    var timeMultiBinding = BindingHelper.GetCopyBinding(timeBinding);
                     // The copy's trigger is reset to Default, because a binding inside a
                     // MultiBinding must not keep its own update trigger.
                     timeMultiBinding.UpdateSourceTrigger = UpdateSourceTrigger.Default;
@@ -1887,7 +1887,7 @@ namespace Lanlavik.Windows.Controls
         /// matches on SortMemberPath, and GetColumnAssociatedToGroupDescription matches on the
         /// binding path.
         /// </summary>
-        internal static DataGridColumn FindColumnFromGroupPropertyName(ExtendedDataGrid dataGrid, string groupPropertyName)
+        internal static DataGridColumn FindColumnFromGroupPropertyName(this ExtendedDataGrid dataGrid, string groupPropertyName)
         {
             DataGridColumn groupingColumn = null;
 
@@ -1960,7 +1960,7 @@ namespace Lanlavik.Windows.Controls
 
             for (int i = 0; i < dataGrid.Columns.Count; i++)
             {
-                var column = dataGrid.Columns[i];
+                var column = (DataGridColumn)dataGrid.Columns[i];
                 if (column.SortMemberPath.Equals(groupPropertyName))
                 {
                     groupingColumn = column;
@@ -1975,7 +1975,7 @@ namespace Lanlavik.Windows.Controls
         /// Compares with the first or last visible column in display order, so hidden edge columns
         /// are skipped.
         /// </summary>
-        internal static bool IsFirstColumn(DataGrid dataGrid, DataGridCellInfo cell)
+        internal static bool IsFirstColumn(this DataGrid dataGrid, DataGridCellInfo cell)
         {
             for (int i = 0; i < dataGrid.Columns.Count; i++)
             {
@@ -1989,7 +1989,7 @@ namespace Lanlavik.Windows.Controls
             return false;
         }
 
-        internal static bool IsLastColumn(DataGrid dataGrid, DataGridCellInfo cell)
+        internal static bool IsLastColumn(this DataGrid dataGrid, DataGridCellInfo cell)
         {
             for (int i = dataGrid.Columns.Count - 1; i >= 0; i--)
             {

@@ -2,6 +2,8 @@ namespace Lanlavik.Windows.Controls
 {
     using System.Windows;
     using System.Windows.Controls;
+    using System.Windows.Controls.Primitives;
+    using Lanlavik.Windows.Media;
 
     /// <summary>
     /// Expander whose expanding and collapsing can be cancelled: <see cref="PreviewExpand"/> and
@@ -35,6 +37,14 @@ namespace Lanlavik.Windows.Controls
         public ExtendedExpander()
         {
             Loaded += ExtendedExpander_Loaded;
+        }
+
+        /// <summary>
+        /// The template's button that expands and collapses the expander; null while no template is applied.
+        /// </summary>
+        internal ToggleButton ExpanderButton
+        {
+            get { return this.FindVisualChild<ToggleButton>(); }
         }
 
         public event RoutedEventHandler PreviewExpand

@@ -281,7 +281,7 @@ namespace Lanlavik.Windows.Controls
                         double desiredWidth = ribbonContextualTabGroup.DesiredSize.Width;
                         RibbonContextualTabGroupExtensions.SetArrangeWidth(ribbonContextualTabGroup, groupWidth);
                         ribbonContextualTabGroup.Measure(new Size(groupWidth, height));
-                        RibbonContextualTabGroupExtensions.SetShowLabelToolTip(ribbonContextualTabGroup, MS.Internal.DoubleUtil.GreaterThan(desiredWidth, ribbonContextualTabGroup.DesiredSize.Width));
+                        RibbonContextualTabGroupExtensions.SetShowLabelToolTip(ribbonContextualTabGroup, DoubleUtil.GreaterThan(desiredWidth, ribbonContextualTabGroup.DesiredSize.Width));
                     }
                     result.Width += groupWidth;
                     result.Height = Math.Max(result.Height, ribbonContextualTabGroup.DesiredSize.Height);

@@ -2,8 +2,10 @@ namespace Lanlavik.Windows.Controls
 {
     using System.Windows;
     using System.Windows.Controls;
+    using System.Windows.Data;
     using System.Windows.Input;
     using System.Windows.Media;
+    using Lanlavik.Windows.Media;
 
     /// <summary>
     /// Tab control of the framework: its tabs are <see cref="ExtendedTabItem"/>s, a change of tab can be refused through
@@ -40,6 +42,12 @@ namespace Lanlavik.Windows.Controls
 
         public static readonly DependencyProperty SwapButtonToolTip2Property = DependencyProperty.Register(
             "SwapButtonToolTip2", typeof(string), typeof(ExtendedTabControl), new PropertyMetadata(null));
+
+        /// <summary>
+        /// Whether the content of the selected tab is shown; when collapsed only the tab headers remain.
+        /// </summary>
+        public static readonly DependencyProperty IsExpandedProperty = DependencyProperty.Register(
+            "IsExpanded", typeof(bool), typeof(ExtendedTabControl), new PropertyMetadata(true));
 
         private bool _isRevertingSelection;
 
@@ -104,6 +112,22 @@ namespace Lanlavik.Windows.Controls
             set { SetValue(SwapButtonToolTip2Property, value); }
         }
 
+        public bool IsExpanded
+        {
+            get { return (bool)GetValue(IsExpandedProperty); }
+            set { SetValue(IsExpandedProperty, value); }
+        }
+
+        public override void OnApplyTemplate()
+        {
+            base.OnApplyTemplate();
+            var contentHost = GetTemplateChild("PART_SelectedContentHost") as FrameworkElement;
+            if (contentHost != null)
+            {
+                contentHost.SetBinding(VisibilityProperty, new Binding(IsExpandedProperty.Name) { Source = this, Converter = new BooleanToVisibilityConverter() });
+            }
+        }
+
         protected override DependencyObject GetContainerForItemOverride()
         {
             return new ExtendedTabItem();
@@ -143,6 +167,19 @@ namespace Lanlavik.Windows.Controls
                 }
             }
             base.OnSelectionChanged(e);
+        }
+
+        /// <summary>
+        /// Shows in the ribbon the contextual tabs of the form selected in this tab control.
+        /// </summary>
+        internal void UpdateContextualTabsOnUIManager()
+        {
+            ItemsSwapper swapper = ExtendedVisualTreeHelper.GetChildByType<ItemsSwapper>(Application.Current.MainWindow);
+            if (swapper != null)
+            {
+                SwapperSelector selector = this == swapper.Secondary ? SwapperSelector.Secondary : this == swapper.Primary ? SwapperSelector.Primary : SwapperSelector.DefaultSelector;
+                RibbonContextualTabHelper.UpdateRibbonContextualTab(selector, SelectedItem as UIFormBase);
+            }
         }
 
         private ExtendedTabItem ContainerOf(object item)

@@ -23,7 +23,6 @@ using Lanlavik.Windows.Data.Internal;
 using Lanlavik.Windows.Input.Primitives;
 using Lanlavik.Windows.Media;
 using System.Windows.Threading;
-using Lanlavik.Windows.DatatemplateSelector;
 
 namespace Lanlavik.Windows.Controls
 {
@@ -653,7 +652,7 @@ namespace Lanlavik.Windows.Controls
                 {
                     // The old item's edit is committed before the selection leaves it. Any
                     // exception other than ValidationViewException propagates out of the coercion.
-                    var editableObject = ets.SelectedItem as IEditableObject;
+                    var editableObject = ets.SelectedItem as Lanlavik.Data.IEditableObject;
                     if (editableObject != null)
                     {
                         try

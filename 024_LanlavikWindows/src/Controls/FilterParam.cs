@@ -7,6 +7,7 @@ using System.Windows;
 using System.Windows.Data;
 using Lanlavik.Data.AdvancedFilter;
 using Lanlavik.Data.Expressions;
+using Expression = Lanlavik.Data.Expressions.Expression;
 using Lanlavik.Windows.Controls.Internal;
 using Lanlavik.Windows.Data;
 

@@ -1,5 +1,4 @@
 using Lanlavik.Data.Expressions;
-using Lanlavik.Data.Lookups;
 using Lanlavik.Data.Query;
 using Lanlavik.Data.Query.Internal;
 using Lanlavik.Rights;
@@ -251,7 +250,7 @@ namespace Lanlavik.Windows.Controls
 				binding.ConverterParameter = thickness;
 				DataItemsControl.SetBinding(FrameworkElement.MinWidthProperty, binding);
 
-				DataItemsControl.GridLinesVisibility = DataGridGridLinesVisibility.None;
+				DataItemsControl.GridLinesVisibility = System.Windows.Controls.DataGridGridLinesVisibility.None;
 				DataItemsControl.NavigateOnMouseWheel = false;
 
 				UILookupManager mng = null;
@@ -317,7 +316,7 @@ namespace Lanlavik.Windows.Controls
 					// used in Full or Form mode, but only those marked visible in the filter list.
 					if (queryPlugin.DisplayColumns.Count == 0)
 					{
-						if (descriptor != null && (descriptor.Mode == LookupUIMode.Full || descriptor.Mode == LookupUIMode.Form) && descriptor.Columns.Count > 0)
+						if (descriptor != null && (descriptor.Mode == LookupUIMode.ComboBox || descriptor.Mode == LookupUIMode.Form) && descriptor.Columns.Count > 0)
 						{
 							columns = new List<DataGridColumn>();
 
@@ -544,7 +543,7 @@ namespace Lanlavik.Windows.Controls
 				// En lookup : on ne positionne le nouvel item sélectionné que s'il n'y a eu aucune modification de l'entrée utilisateur
 				// Et en popup, on autorise le nouvel item sélectionné que si le popup est ouvert
 				// Pour ne pas sélectionner l'item s'il correspond à l'entrée toujours modifiable de l'utilisateur
-				if (!GetTextInputModifiedSinceLastManageLabel(lookup) || (lookup.Kind.UIMode == LookupUIMode.Full && lookup.Manager.IsOpened))
+				if (!GetTextInputModifiedSinceLastManageLabel(lookup) || (lookup.Kind.UIMode == LookupUIMode.ComboBox && lookup.Manager.IsOpened))
 					base.SetNewSelectedItem(lookup, newSelectedItem);
 			}
 

@@ -264,10 +264,10 @@ namespace Lanlavik.Windows.Controls
         {
             Microsoft.Windows.Controls.DataGridColumn columnBeforeColumnToMove = null;
             // The dragged column is left out here because it already sits at its new DisplayIndex.
-            columnBeforeColumnToMove = DataGridOwner.Columns.Where(c => c.DisplayIndex == e.Column.DisplayIndex - 1 && c != e.Column).FirstOrDefault();
+            columnBeforeColumnToMove = (Microsoft.Windows.Controls.DataGridColumn)DataGridOwner.Columns.Where(c => c.DisplayIndex == e.Column.DisplayIndex - 1 && c != e.Column).FirstOrDefault();
 
             Microsoft.Windows.Controls.DataGridColumn columnAfterColumnToMove = null;
-            columnAfterColumnToMove = DataGridOwner.Columns.Where(c => c.DisplayIndex == e.Column.DisplayIndex + 1).FirstOrDefault();
+            columnAfterColumnToMove = (Microsoft.Windows.Controls.DataGridColumn)DataGridOwner.Columns.Where(c => c.DisplayIndex == e.Column.DisplayIndex + 1).FirstOrDefault();
 
             ColumnDatas dragColumnDatas = ColumnDatasHelper.GetColumnDatasForDraggedColumn(DataGridOwner, e.Column, columnBeforeColumnToMove, columnAfterColumnToMove);
             ColumnDatas dataBeforeColumnToMoveColumnDatas = columnBeforeColumnToMove != null ? ColumnDatasFactory.CreateColumnDatasBasedOnDataGridColumn(columnBeforeColumnToMove) : null;
@@ -616,7 +616,7 @@ namespace Lanlavik.Windows.Controls
                                     subgroup.ColumnNames = group.ColumnNames;
                                     // The copy takes its DataContext and Header from the real
                                     // group, so both header cells show the same name.
-                                    ExtendedDataGridUtils.SyncDependencyObjectProperty(group, subgroup, ExtendedDataGridColumnGroup.DataContextProperty);
+                                    ExtendedDataGridUtils.SyncDependencyObjectProperty(group, subgroup, FrameworkElement.DataContextProperty);
                                     subgroup.DataGridOwner = group.DataGridOwner;
 
                                     // Pour que le nom soit synchrinisé

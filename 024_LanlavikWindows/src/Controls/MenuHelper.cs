@@ -820,7 +820,7 @@ namespace Lanlavik.Windows.Controls
                         else if (oneAfterShown && currentAction.GetOverrideRightType() == Lanlavik.Rights.RightType.None)
                         {
                             // Return to default shared state
-                            currentAction.SetOverrideRightType(Lanlavik.Rights.RightType.Shared);
+                            currentAction.SetOverrideRightType(Lanlavik.Rights.RightType.All);
                         }
 
                         // if the user (may me the programmer) have chosen to show this separator

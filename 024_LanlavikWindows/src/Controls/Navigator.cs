@@ -15,7 +15,6 @@ using Lanlavik.Windows.Data.Internal;
 using Lanlavik.Windows.Input;
 using Lanlavik.Windows.Media;
 using Lanlavik.Windows.Rights;
-using Lanlavik.Windows.Data.Internal.ComponentModel;
 using Microsoft.Win32;
 
 namespace Lanlavik.Windows.Controls
@@ -768,7 +767,7 @@ namespace Lanlavik.Windows.Controls
                 case RightType.Read:
                     AcceptButton = NavigatorButtons.NavigateButtons;
                     break;
-                case RightType.ReadWrite:
+                case RightType.All:
                     AcceptButton = (NavigatorButtons)(LinkedDataGrid == null ? 511 : 4095);
                     break;
                 default:

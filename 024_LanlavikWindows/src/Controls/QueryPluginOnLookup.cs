@@ -930,7 +930,7 @@ namespace Lanlavik.Windows.Controls
                         {
                             for (int i = 0; i < lookup.Manager.Container.DisplayDataItemsControl.Columns.Count; i++)
                             {
-                                if (lookup.Manager.Container.DisplayDataItemsControl.Columns[i].IsVisible)
+                                if (((DataGridColumn)lookup.Manager.Container.DisplayDataItemsControl.Columns[i]).IsVisible)
                                 {
                                     columnVisibleIndex = i;
                                     break;

@@ -12,6 +12,8 @@ using Lanlavik.Data.Expressions;
 using Lanlavik.Data.Query;
 using Lanlavik.Windows.Controls.Internal;
 using Microsoft.Windows.Controls;
+using DataGrid = Microsoft.Windows.Controls.DataGrid;
+using DataGridColumn = Microsoft.Windows.Controls.DataGridColumn;
 using System.Collections.Specialized;
 using Lanlavik.Data;
 
@@ -34,7 +36,7 @@ namespace Lanlavik.Windows.Controls
         /// </summary>
         public static readonly DependencyProperty SearchOperatorProperty =
             DependencyProperty.Register("SearchOperator", typeof(SearchOperatorType), typeof(SearchControl),
-            new UIPropertyMetadata(OperatorProperty.DefaultMetadata.DefaultValue, new PropertyChangedCallback(SearchOperatorChanged)));
+            new UIPropertyMetadata((SearchOperatorType)OperatorProperty.DefaultMetadata.DefaultValue, new PropertyChangedCallback(SearchOperatorChanged)));
 
         /// <summary>
         /// Propriété de dépendance associé à <see cref="Orientation"/>
@@ -76,7 +78,7 @@ namespace Lanlavik.Windows.Controls
             TriggerProperty.OverrideMetadata(type, new UIPropertyMetadata(QueryTrigger.ButtonClicked, null, TriggerPropertyCoerce));
             // A search that finds nothing leaves the current selection unchanged by default.
             ExecuteNoActionOnNotFoundProperty.OverrideMetadata(type, new UIPropertyMetadata(true));
-            OperatorProperty.OverrideMetadata(type, new UIPropertyMetadata(OperatorType.Start));
+            OperatorProperty.OverrideMetadata(type, new UIPropertyMetadata(OperatorType.Like));
         }
 
         /// <summary>
@@ -167,7 +169,7 @@ namespace Lanlavik.Windows.Controls
             var control = (SearchControl)component;
             // SearchOperator is copied into the base Operator; changing Operator directly does not
             // update SearchOperator back.
-            control.Operator = control.SearchOperator;
+            control.Operator = (OperatorType)control.SearchOperator;
         }
         /// <summary>
         ///  Descriptions des colonnes sur lesquelles s'effectue la recherche.

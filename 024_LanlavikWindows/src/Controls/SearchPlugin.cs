@@ -17,12 +17,10 @@ using System.Windows.Threading;
 using Microsoft.Windows.Controls;
 using DataGrid = Microsoft.Windows.Controls.DataGrid;
 
-using Lanlavik.Data.Items;
 using Lanlavik.Data.Query;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Lookups;
 using Lanlavik.Windows.Lookups.Internal;
-using Lanlavik.Windows.Lookups.Search;
 #endregion
 
 namespace Lanlavik.Windows.Controls

@@ -10,8 +10,6 @@
   using System.Windows.Resources;
   using Lanlavik.Data.FormatState;
   using Lanlavik.Windows.Data;
-  using Lanlavik.Windows.Data.Internal.EntityParameterModule;
-  using Lanlavik.Windows.Data.Internal.EntityParameterModule.EntityFormFilterModule;
   using Lanlavik.Windows.Lookups;
 
   namespace Lanlavik.Windows.Controls

@@ -46,7 +46,7 @@ namespace Lanlavik.Windows.Controls
         /// <summary>
         /// Propriété identifiant la valeur de texte souhaitée.
         /// </summary>
-        public static readonly DependencyProperty TextProperty = DependencyProperty.Register("Text", typeof(string), typeof(SyntaxHighlightingTextBox), new FrameworkPropertyMetadata(string.Empty, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault | FrameworkPropertyMetadataOptions.Journal, new PropertyChangedCallback(TextPropertyChangedCallback), null, true, UpdateSourceTrigger.LostFocus));
+        public static readonly DependencyProperty TextProperty = DependencyProperty.Register("Text", typeof(string), typeof(SyntaxHighlightingTextBox), new FrameworkPropertyMetadata(string.Empty, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault | FrameworkPropertyMetadataOptions.Journal, new PropertyChangedCallback(TextPropertyChangedCallback), null, true, System.Windows.Data.UpdateSourceTrigger.LostFocus));
 
         private ContextMenu _contextMenuInternal = null;
 

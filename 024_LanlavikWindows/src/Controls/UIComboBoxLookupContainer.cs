@@ -7,7 +7,7 @@ using System.Windows.Data;
 using System.Windows.Input;
 using Microsoft.Windows.Controls;
 using Lanlavik.Windows.Lookups;
-using Lanlavik.Windows.Controls.Lookup;
+using static Lanlavik.Windows.Controls.Lookup;
 using Lanlavik.Windows.Lookups.Internal;
 using Lanlavik.Windows.Input;
 using Lanlavik.Windows.Controls.Lookups.Internal;

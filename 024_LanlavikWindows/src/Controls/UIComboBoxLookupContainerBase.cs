@@ -14,7 +14,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Threading;
 using Microsoft.Windows.Controls;
-using Lanlavik.Windows.Controls.Lookup;
+using static Lanlavik.Windows.Controls.Lookup;
 using Lanlavik.Windows.Controls.Lookups.Internal;
 using Lanlavik.Windows.Lookups;
 using Lanlavik.Windows.Lookups.Descriptor;
@@ -172,7 +172,7 @@ namespace Lanlavik.Windows.Controls
 		{
 			DataItemsControl.BorderThickness = new Thickness(0);
 
-			DataItemsControl.GridLinesVisibility = DataGridGridLinesVisibility.Vertical;
+			DataItemsControl.GridLinesVisibility = System.Windows.Controls.DataGridGridLinesVisibility.Vertical;
 
 			DataItemsControl.CellStyle = Application.Current.FindResource("LookupDataGridCellStyle") as Style;
 			DataItemsControl.RowStyle = Application.Current.FindResource("LookupDataGridRowStyle") as Style;

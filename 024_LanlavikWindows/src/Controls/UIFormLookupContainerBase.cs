@@ -5,7 +5,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using System.Windows.Threading;
 using Microsoft.Windows.Controls;
-using Lanlavik.Windows.Controls.Lookup;
+using static Lanlavik.Windows.Controls.Lookup;
 using Lanlavik.Windows.Lookups.Managers;
 using Lanlavik.Windows.Lookups.Internal;
 using Lanlavik.Windows.Data;
@@ -76,7 +76,7 @@ namespace Lanlavik.Windows.Controls
 			{
 				// An in-form lookup that opens with keys already selected commits them once layout
 				// is done.
-				Dispatcher.BeginInvoke(new Action(() => { CommitSelectionCommand.Execute(Lookup); }), DispatcherPriority.Loaded);
+				Dispatcher.BeginInvoke(new System.Action(() => { CommitSelectionCommand.Execute(Lookup); }), DispatcherPriority.Loaded);
 			}
 
 			var controlTemplate = Content as UIFormLookupControl;

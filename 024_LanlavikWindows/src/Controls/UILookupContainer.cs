@@ -5,7 +5,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using Lanlavik.Data;
-using Lanlavik.Windows.Controls.Lookup;
+using static Lanlavik.Windows.Controls.Lookup;
 using Lanlavik.Windows.Controls.Lookups.Internal;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Lookups;

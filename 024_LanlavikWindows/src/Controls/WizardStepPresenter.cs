@@ -6,6 +6,7 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
 using System.Windows.Threading;
+using Lanlavik.Windows.Media;
 
 namespace Lanlavik.Windows.Controls
 {

@@ -41,7 +41,7 @@ namespace Lanlavik.Windows.Data
                     target.SetValue(FrameworkElementBindingBehavior.DependencyPropertyBindedProperty, property);
                 }
                 // Runs for every FrameworkElement, whether or not loading is deferred.
-                frameworkElement.CreateIsReadOnlyBinding();
+                UIElementUtils.CreateIsReadOnlyBinding(frameworkElement);
                 BindingBehaviorFactory.AttachBehavior((FrameworkElement)target);
             }
             else

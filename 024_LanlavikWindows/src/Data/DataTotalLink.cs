@@ -807,7 +807,7 @@ namespace Lanlavik.Windows.Data
             {
                 switch (e.Action)
                 {
-                    case ListViewGroupAction.Add:
+                    case ListViewGroupAction.ItemModified:
                         // Direct items change only on a bottom-level group. The recursive items
                         // change for any level.
                         if (InternalCollection.IsBottomLevel)

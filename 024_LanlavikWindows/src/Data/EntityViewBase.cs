@@ -23,6 +23,14 @@ namespace Lanlavik.Windows.Data
         }
 
         /// <summary>
+        /// The list view holding this view, or null.
+        /// </summary>
+        internal IListViewInternal OwnerListView
+        {
+            get { return Owner as IListViewInternal; }
+        }
+
+        /// <summary>
         /// True if the view is selected: the list holding the view keeps its selection; a view out of a list keeps
         /// its own.
         /// </summary>

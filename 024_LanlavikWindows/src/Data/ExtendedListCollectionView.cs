@@ -300,7 +300,7 @@ namespace Lanlavik.Windows.Data
         #region sous-classe ListCollectionView
         void IEditableCollectionView.CancelNew()
         {
-            ValidationScope scope = ValidationScopeManager.Instance.ActiveForm;
+            UIFormBase scope = ValidationScopeManager.Instance.ActiveForm;
 
             ListCollectionView view = this.SourceCollection as ListCollectionView;
             object addItem = CurrentAddItem;

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Collections.Specialized;
+using System.ComponentModel;
 using System.Windows;
 
 namespace Lanlavik.Windows.Data
@@ -48,6 +49,20 @@ namespace Lanlavik.Windows.Data
                 _needNotifyRemoveItem = true;
             }
             return removed;
+        }
+
+        /// <summary>
+        /// Commits the edit of the row being added or edited in the collection view, if any.
+        /// </summary>
+        public void CommitEdit()
+        {
+            IEditableCollectionView colView = _view as IEditableCollectionView;
+            if (colView == null)
+                return;
+            if (colView.IsAddingNew)
+                colView.CommitNew();
+            else if (colView.IsEditingItem)
+                colView.CommitEdit();
         }
     
         private List<KeyValuePair<object, string>> _raisesDeferredDuringAdding;

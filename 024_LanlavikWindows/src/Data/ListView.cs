@@ -12,6 +12,7 @@ using System.Windows.Data;
 using System.Windows.Threading;
 using Lanlavik.ComponentModel;
 using Lanlavik.Data;
+using Lanlavik.Data.Internal;
 using Lanlavik.Data.MetaData;
 using Lanlavik.Data.Totalization;
 using Lanlavik.Data.Totalization.Internal;
@@ -24,8 +25,7 @@ namespace Lanlavik.Windows.Data
     /// <summary>
     /// Base class for all list views.
     /// </summary>
-    public abstract class ListView<TEntityView> : ListViewBase<TEntityView>, IListViewInternal, IListView, IUIModuleSource, ICollectionViewFactory, INotifyCollectionChanged, INotifyGroupedCollectionChanged, IDataTotalNotificationsListener, ITypeMetaDataProvider, ISelectableListInternal, ISelectableList, IFilteredColumnSource
-        where TEntityView : IEntityViewBase
+    public abstract partial class ListView<TEntityView> : ListViewBase<TEntityView>, IListViewInternal, IListView, IUIModuleSource, ICollectionViewFactory, INotifyCollectionChanged, INotifyGroupedCollectionChanged, IDataTotalNotificationsListener, ITypeMetaDataProvider, ISelectableListInternal, ISelectableList, IFilteredColumnSource
     {
         private const char _propertySeparator = '.';
     
@@ -887,7 +887,7 @@ namespace Lanlavik.Windows.Data
             IEntityCollection entityCollection = innerList as IEntityCollection;
             if (entityCollection != null)
             {
-                entityCollection.Owner = (IOwnedBindableObject)this;
+                entityCollection.Owner = (IListViewInternal)this;
             }
         }
 
@@ -1718,7 +1718,7 @@ namespace Lanlavik.Windows.Data
 
         public void AddDispatched()
         {
-            global::System.Windows.Threading.Dispatcher.CurrentDispatcher.BeginInvoke(new Action(Add), DispatcherPriority.Loaded);
+            global::System.Windows.Threading.Dispatcher.CurrentDispatcher.BeginInvoke(new Func<TEntityView>(Add), DispatcherPriority.Loaded);
         }
 
         protected sealed override Boolean BeforeAdd(Object value, Int32 index)

@@ -48,6 +48,11 @@ namespace Lanlavik.Windows.Data
         internal bool IsRemovingItem { get; private set; }
 
         /// <summary>
+        /// True while an item still being added is removed.
+        /// </summary>
+        internal bool IsRemovingNewItem { get; private set; }
+
+        /// <summary>
         /// How the item being added is added (<see cref="ListViewAddState.None"/> out of an add).
         /// </summary>
         internal ListViewAddState AddingState { get; private set; }
@@ -326,7 +331,7 @@ namespace Lanlavik.Windows.Data
         /// <summary>
         /// Adds <paramref name="entity"/> at the end; its position, or -1 if refused.
         /// </summary>
-        protected int AddEntity(object entity)
+        public int AddEntity(object entity)
         {
             return AddEntity(entity, ListViewAddState.Normal);
         }
@@ -346,6 +351,15 @@ namespace Lanlavik.Windows.Data
         public virtual int Add(object value)
         {
             return AddEntity(value, ListViewAddState.Normal);
+        }
+
+        /// <summary>
+        /// Adds <paramref name="value"/> (a view or an entity) at the end as <paramref name="addState"/> tells; its
+        /// position, or -1 if refused.
+        /// </summary>
+        public int Add(object value, ListViewAddState addState)
+        {
+            return AddEntity(value, addState);
         }
 
         void ICollection<TEntityView>.Add(TEntityView item)
@@ -477,6 +491,8 @@ namespace Lanlavik.Windows.Data
         {
             TEntityView view = _views[index];
             IsRemovingItem = true;
+            IUpdatableObject updatable = view as IUpdatableObject;
+            IsRemovingNewItem = updatable != null && updatable.IsAdding;
             try
             {
                 if (!BeforeRemove(view))
@@ -503,6 +519,7 @@ namespace Lanlavik.Windows.Data
             finally
             {
                 IsRemovingItem = false;
+                IsRemovingNewItem = false;
             }
             RaisePropertyChanged("Count");
             RaisePropertyChanged(ItemProperty);
@@ -615,7 +632,10 @@ namespace Lanlavik.Windows.Data
             _views.CopyTo(array, arrayIndex);
         }
 
-        void ICollection.CopyTo(Array array, int index)
+        /// <summary>
+        /// Copies the views into <paramref name="array"/> from <paramref name="index"/>.
+        /// </summary>
+        public void CopyTo(Array array, int index)
         {
             ((ICollection)_views).CopyTo(array, index);
         }

@@ -8,7 +8,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using Lanlavik.Windows.Data.Internal;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Windows.Native;
+using Lanlavik.Data.MetaData;
 using System.Windows.Input;
 using System.Windows.Automation.Peers;
 using System.Windows.Interop;
@@ -145,7 +145,7 @@ namespace Lanlavik.Windows.Data
                 base.CancelEditIsExecutedOn(children);
 
                 //If child item was added and edition is Cancel then, collectionView try to edit an element that was removed. So, we have to remove pending edit item
-                if (_collectionViewAdapterForUIModuleManager != null && object.Equals(children, _collectionViewAdapterForUIModuleManager.CurrentItem) && children.IsAdding)
+                if (_collectionViewAdapterForUIModuleManager != null && object.Equals(children, _collectionViewAdapterForUIModuleManager.CurrentItem) && ((IUpdatableObject)children).IsAdding)
                     ((IEditableCollectionView)((IUIItemModuleInternal)this).CollectionViewAdapterForUIModuleManager).CancelNew();
             }
             finally

@@ -232,6 +232,14 @@ namespace Lanlavik.Windows.Data
     {
     }
 
+    /// <summary>
+    ///   The handlers repository of the module that owns this one (none for a module without owner).
+    /// </summary>
+    protected virtual Lanlavik.ComponentModel.IHandlersRepository ParentHandlersRepository
+    {
+      get { return null; }
+    }
+
     #endregion
 
     #region Type of backup

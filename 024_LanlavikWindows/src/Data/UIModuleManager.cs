@@ -6,10 +6,8 @@ namespace Lanlavik.Windows.Data {
     using Lanlavik.ComponentModel;
     using Lanlavik.Data;
     using Lanlavik.Data.FormatState;
-    using Lanlavik.Windows.Builders;
     using Lanlavik.Windows.Commands;
     using Lanlavik.Windows.Controls;
-    using Lanlavik.Windows.Controls._Internal;
     using Lanlavik.Windows.Data.Internal;
     using Lanlavik.Windows.Data.PropertyDescription;
     using Lanlavik.Windows.Input;
@@ -694,7 +692,7 @@ namespace Lanlavik.Windows.Data {
             // close last.
             if (e.Value) {
                 Dispatcher.CurrentDispatcher.BeginInvoke(
-                        (Action)(() => {
+                        (System.Action)(() => {
                             var userInterfacesArray = _userInterfaces.ToList();
                             for (int index = userInterfacesArray.Count - 1; index >= 0; index--) {
                                 UIFormBase uiForm = userInterfacesArray[index] as UIFormBase;
@@ -1274,7 +1272,7 @@ namespace Lanlavik.Windows.Data {
                 // IDPORT-1097
                 dobj.Dispatcher.BeginInvoke(
                     DispatcherPriority.Render,
-                    (Action)(() => {
+                    (System.Action)(() => {
                         MainFormatState mainFormatState;
                         if (uiForm != null) {
                             mainFormatState = uiForm.FormatStateManager.GetFormatState(false);
@@ -1393,7 +1391,7 @@ namespace Lanlavik.Windows.Data {
                     string msg = string.Empty;
                     // This cast assumes every EditableAdapterBase is an OwnedBindableObjectBase of
                     // OwnedEditableObjectBase.
-                    IListViewInternal owner = ((OwnedBindableObjectBase<OwnedEditableObjectBase>)editableAdapterBase).Owner as IListViewInternal;
+                    IListViewInternal owner = ((OwnedBindableObjectBase)editableAdapterBase).Owner as IListViewInternal;
                     if (owner != null) {
                         // Message precedence: the owning list's own message, then the
                         // multi-selection warning when more than one item is selected, then the

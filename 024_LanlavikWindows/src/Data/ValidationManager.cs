@@ -1377,7 +1377,7 @@ namespace Lanlavik.Windows.Data
 				// Only visible columns count as shown. A dotted binding path such as
 				// "Customer.Name" points into a child view, so the violation is marked on that
 				// child.
-				IEnumerable<string> propertyNames = dataGrid.Columns.Where(column => column.Visibility == Visibility.Visible).Select(column => column.GetBindingPath());
+				IEnumerable<string> propertyNames = dataGrid.Columns.Cast<Microsoft.Windows.Controls.DataGridColumn>().Where(column => column.Visibility == Visibility.Visible).Select(column => column.GetBindingPath());
 				foreach (object item in dataGrid.Items)
 				{
 					IViewBaseInternal view = item as IViewBaseInternal;
@@ -1484,7 +1484,7 @@ namespace Lanlavik.Windows.Data
 						if (!warning.Equals(default(KeyValuePair<BusinessViolationCollection, bool>)))
 						{
 							string propertyName = warning.Key.PropertyName;
-							componentToFocus = dataGrid.GetCell(item, propertyName);
+							componentToFocus = ExtendedDataGridUtils.GetCell(dataGrid, item, propertyName);
 						}
 					}
 					else if (view.HasPropertiesViolation(BusinessViolationLevel.Error))
@@ -1493,7 +1493,7 @@ namespace Lanlavik.Windows.Data
 						if (!error.Equals(default(KeyValuePair<BusinessViolationCollection, bool>)))
 						{
 							string propertyName = error.Key.PropertyName;
-							componentToFocus = dataGrid.GetCell(item, propertyName);
+							componentToFocus = ExtendedDataGridUtils.GetCell(dataGrid, item, propertyName);
 							break;
 						}
 					}

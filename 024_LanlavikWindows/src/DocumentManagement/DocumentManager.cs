@@ -11,7 +11,6 @@ using Lanlavik.Windows.DocumentManagement.Attachment;
 using Lanlavik.Windows.DocumentManagement.Scanner;
 using Lanlavik.Windows.Host;
 using Microsoft.Win32;
-using Lanlavik.Windows.Win32;
 using Lanlavik.Windows.DocumentManagement.Viewers;
 using Lanlavik.Windows.IO;
 using Pdf = Lanlavik.Windows.DocumentManagement.Pdf;

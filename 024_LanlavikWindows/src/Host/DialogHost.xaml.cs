@@ -11,8 +11,8 @@ using System.Windows.Data;
 using System.Windows.Input;
 using System.Windows.Markup;
 using System.Windows.Threading;
-using Lanlavik.Windows.Automation;
 using Lanlavik.Windows.Controls;
+using Lanlavik.Windows.Help;
 using Lanlavik.Windows.Input;
 using Lanlavik.Windows.Rights;
 using Lanlavik.Windows.Scaling;
@@ -127,7 +127,7 @@ namespace Lanlavik.Windows.Host
 
                     // Selecting the first tab is queued at Background priority so the newly added
                     // group has been laid out before the selection is made.
-                    this.Dispatcher.BeginInvoke(new Action(() => currentForm.SetSelectionOnFirstContextualTab(this._internalRibbon)), DispatcherPriority.Background, new object[0]);
+                    this.Dispatcher.BeginInvoke(new System.Action(() => currentForm.SetSelectionOnFirstContextualTab(this._internalRibbon)), DispatcherPriority.Background, new object[0]);
                 }
             }
         }
@@ -145,9 +145,9 @@ namespace Lanlavik.Windows.Host
                 this.PrepareButtons(f);
                 // A result left over from a previous showing of the same form is cleared, so it
                 // cannot be taken as this showing's answer.
-                if (f.DialogResult != DialogResult.None)
+                if (f.DialogResult != Lanlavik.Windows.DialogResult.None)
                 {
-                    f.DialogResult = DialogResult.None;
+                    f.DialogResult = Lanlavik.Windows.DialogResult.None;
                 }
             }
             else
@@ -642,11 +642,11 @@ namespace Lanlavik.Windows.Host
             UIFormBase form = this.Content as UIFormBase;
             if (form != null)
             {
-                DialogHostButtonClickEventArgs ev = new DialogHostButtonClickEventArgs(Lanlavik.Windows.Host.DialogHostFlags.OK, DialogResult.OK);
+                DialogHostButtonClickEventArgs ev = new DialogHostButtonClickEventArgs(Lanlavik.Windows.Host.DialogHostFlags.OK, Lanlavik.Windows.DialogResult.OK);
                 this.OnDialogHostButtonClick(ev);
                 // A handler that sets the result to None keeps the dialog open; any other result
                 // marks the close as coming from a command.
-                if (ev.DialogResult != DialogResult.None)
+                if (ev.DialogResult != Lanlavik.Windows.DialogResult.None)
                 {
                     this._closedByCommand = true;
                 }
@@ -673,7 +673,7 @@ namespace Lanlavik.Windows.Host
             {
                 // Apply starts with None, so unless a handler chooses a result the dialog stays
                 // open.
-                DialogHostButtonClickEventArgs ev = new DialogHostButtonClickEventArgs(Lanlavik.Windows.Host.DialogHostFlags.Apply, DialogResult.None);
+                DialogHostButtonClickEventArgs ev = new DialogHostButtonClickEventArgs(Lanlavik.Windows.Host.DialogHostFlags.Apply, Lanlavik.Windows.DialogResult.None);
                 this.OnDialogHostButtonClick(ev);
                 form.DialogResult = ev.DialogResult;
             }
@@ -689,9 +689,9 @@ namespace Lanlavik.Windows.Host
             UIFormBase form = this.Content as UIFormBase;
             if (form != null)
             {
-                DialogHostButtonClickEventArgs ev = new DialogHostButtonClickEventArgs(Lanlavik.Windows.Host.DialogHostFlags.Cancel, DialogResult.Cancel);
+                DialogHostButtonClickEventArgs ev = new DialogHostButtonClickEventArgs(Lanlavik.Windows.Host.DialogHostFlags.Cancel, Lanlavik.Windows.DialogResult.Cancel);
                 this.OnDialogHostButtonClick(ev);
-                if (ev.DialogResult != DialogResult.None)
+                if (ev.DialogResult != Lanlavik.Windows.DialogResult.None)
                 {
                     this._closedByCommand = true;
                 }
@@ -715,9 +715,9 @@ namespace Lanlavik.Windows.Host
             UIFormBase form = this.Content as UIFormBase;
             if (form != null)
             {
-                DialogHostButtonClickEventArgs ev = new DialogHostButtonClickEventArgs(Lanlavik.Windows.Host.DialogHostFlags.Yes, DialogResult.Yes);
+                DialogHostButtonClickEventArgs ev = new DialogHostButtonClickEventArgs(Lanlavik.Windows.Host.DialogHostFlags.Yes, Lanlavik.Windows.DialogResult.Yes);
                 this.OnDialogHostButtonClick(ev);
-                if (ev.DialogResult != DialogResult.None)
+                if (ev.DialogResult != Lanlavik.Windows.DialogResult.None)
                 {
                     this._closedByCommand = true;
                 }
@@ -741,9 +741,9 @@ namespace Lanlavik.Windows.Host
             UIFormBase form = this.Content as UIFormBase;
             if (form != null)
             {
-                DialogHostButtonClickEventArgs ev = new DialogHostButtonClickEventArgs(Lanlavik.Windows.Host.DialogHostFlags.No, DialogResult.No);
+                DialogHostButtonClickEventArgs ev = new DialogHostButtonClickEventArgs(Lanlavik.Windows.Host.DialogHostFlags.No, Lanlavik.Windows.DialogResult.No);
                 this.OnDialogHostButtonClick(ev);
-                if (ev.DialogResult != DialogResult.None)
+                if (ev.DialogResult != Lanlavik.Windows.DialogResult.None)
                 {
                     this._closedByCommand = true;
                 }
@@ -768,7 +768,7 @@ namespace Lanlavik.Windows.Host
             UIFormBase form = this.Content as UIFormBase;
             if (form != null)
             {
-                DialogHostButtonClickEventArgs ev = new DialogHostButtonClickEventArgs(Lanlavik.Windows.Host.DialogHostFlags.None, DialogResult.None);
+                DialogHostButtonClickEventArgs ev = new DialogHostButtonClickEventArgs(Lanlavik.Windows.Host.DialogHostFlags.None, Lanlavik.Windows.DialogResult.None);
                 this.OnDialogHostButtonClick(ev);
                 form.DialogResult = ev.DialogResult;
             }
@@ -799,7 +799,7 @@ namespace Lanlavik.Windows.Host
         {
             UIFormBase form = this.Content as UIFormBase;
             DialogHostFlags? customButton = parameter as DialogHostFlags?;
-            DialogResult result = DialogResult.None;
+            DialogResult result = Lanlavik.Windows.DialogResult.None;
             if (customButton == null)
             {
                 // Custom buttons always pass their flag as the parameter, so a missing or wrong
@@ -809,35 +809,35 @@ namespace Lanlavik.Windows.Host
             switch (customButton.Value)
             {
                 case Lanlavik.Windows.Host.DialogHostFlags.Yes:
-                    result = DialogResult.Yes;
+                    result = Lanlavik.Windows.DialogResult.Yes;
                     break;
                 case Lanlavik.Windows.Host.DialogHostFlags.No:
-                    result = DialogResult.No;
+                    result = Lanlavik.Windows.DialogResult.No;
                     break;
                 case Lanlavik.Windows.Host.DialogHostFlags.OK:
-                    result = DialogResult.OK;
+                    result = Lanlavik.Windows.DialogResult.OK;
                     break;
                 case Lanlavik.Windows.Host.DialogHostFlags.Cancel:
-                    result = DialogResult.Cancel;
+                    result = Lanlavik.Windows.DialogResult.Cancel;
                     break;
                 case Lanlavik.Windows.Host.DialogHostFlags.Custom1:
-                    result = DialogResult.Custom1;
+                    result = Lanlavik.Windows.DialogResult.Custom1;
                     break;
                 case Lanlavik.Windows.Host.DialogHostFlags.Custom2:
-                    result = DialogResult.Custom2;
+                    result = Lanlavik.Windows.DialogResult.Custom2;
                     break;
                 case Lanlavik.Windows.Host.DialogHostFlags.Custom3:
-                    result = DialogResult.Custom3;
+                    result = Lanlavik.Windows.DialogResult.Custom3;
                     break;
                 default:
-                    result = DialogResult.None;
+                    result = Lanlavik.Windows.DialogResult.None;
                     break;
             }
             if (form != null)
             {
                 DialogHostButtonClickEventArgs ev = new DialogHostButtonClickEventArgs(customButton.Value, result);
                 this.OnDialogHostButtonClick(ev);
-                if (ev.DialogResult != DialogResult.None)
+                if (ev.DialogResult != Lanlavik.Windows.DialogResult.None)
                 {
                     this._closedByCommand = true;
                 }
@@ -850,17 +850,17 @@ namespace Lanlavik.Windows.Host
             UIFormBase form = this.Content as UIFormBase;
             if (form != null)
             {
-                DialogHostButtonClickEventArgs ev = new DialogHostButtonClickEventArgs(Lanlavik.Windows.Host.DialogHostFlags.None, DialogResult.Cancel);
+                DialogHostButtonClickEventArgs ev = new DialogHostButtonClickEventArgs(Lanlavik.Windows.Host.DialogHostFlags.None, Lanlavik.Windows.DialogResult.Cancel);
                 // A close that did not come from a button (title bar, Alt+F4, Close()) is offered
                 // to the form as a click with DialogHostFlags.None and a Cancel result; if a
                 // handler turns the result into None, closing is vetoed.
                 if (!this._closedByCommand)
                 {
                     this.OnDialogHostButtonClick(ev);
-                    if (ev.DialogResult == DialogResult.None)
+                    if (ev.DialogResult == Lanlavik.Windows.DialogResult.None)
                     {
                         e.Cancel = true;
-                        form.DialogResult = DialogResult.None;
+                        form.DialogResult = Lanlavik.Windows.DialogResult.None;
                     }
                 }
                 // InternalDesiredResult is written before form.Close() so the form can see which
@@ -884,7 +884,7 @@ namespace Lanlavik.Windows.Host
                     }
                     else
                     {
-                        form.DialogResult = DialogResult.None;
+                        form.DialogResult = Lanlavik.Windows.DialogResult.None;
                     }
                     e.Cancel = !res;
                 }

@@ -15,6 +15,7 @@ namespace Lanlavik.Windows.Input
 
         private readonly Dictionary<string, ActionBase> _namedActions = new Dictionary<string, ActionBase>(StringComparer.Ordinal);
         private readonly Dictionary<string, Action> _actions = new Dictionary<string, Action>(StringComparer.Ordinal);
+        private readonly Dictionary<string, List<ActionSource>> _actionSources = new Dictionary<string, List<ActionSource>>(StringComparer.Ordinal);
         private readonly Dictionary<string, ToolBarControlActionBase> _controlActions = new Dictionary<string, ToolBarControlActionBase>(StringComparer.Ordinal);
         private readonly Dictionary<string, List<ToolBarControlActionSource>> _controlSources = new Dictionary<string, List<ToolBarControlActionSource>>(StringComparer.Ordinal);
         private readonly Dictionary<string, ToolBarGroupAction> _groupActions = new Dictionary<string, ToolBarGroupAction>(StringComparer.Ordinal);
@@ -47,7 +48,7 @@ namespace Lanlavik.Windows.Input
         /// <summary>Registers <paramref name="action"/> under its action id.</summary>
         public void RegisterAction(Action action)
         {
-            _actions[action.ActionId] = action;
+            Register(_actions, _actionSources, action.ActionId, action, (source, child) => source.Child = child);
         }
 
         /// <summary>Removes the action registered under the id of <paramref name="action"/>, when it is that one.</summary>
@@ -58,6 +59,11 @@ namespace Lanlavik.Windows.Input
             {
                 _actions.Remove(action.ActionId);
             }
+        }
+
+        internal void RegisterActionSource(ActionSource source)
+        {
+            RegisterSource(_actions, _actionSources, source.ActionId, source, (s, child) => s.Child = child);
         }
 
         internal void RegisterToolBarControlAction(ToolBarControlActionBase action)

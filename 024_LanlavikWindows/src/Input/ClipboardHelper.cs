@@ -179,7 +179,7 @@ namespace Lanlavik.Windows.Input
                 // selection is copied as it is; otherwise every row is selected for the copy.
                 if (_dataGrid.SelectionMode != DataGridSelectionMode.Extended || _dataGrid.RealSelectedItemsCount == 0)
                 {
-                    _dataGrid.ClearSelectedCellsRegions();
+                    _dataGrid.UnselectAllCells();
                     _dataGrid.SelectedItem = null;
                     // The selected item is only put back when it was cleared here, and the
                     // selection mode is always restored.

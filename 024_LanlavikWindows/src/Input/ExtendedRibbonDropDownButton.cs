@@ -4,7 +4,6 @@ using System.Windows.Input;
 
 using Microsoft.Windows.Controls.Ribbon;
 
-using ValueControlType = Lanlavik.Windows.Controls.ValueControlType;
 using ToolBarMode = Lanlavik.Windows.Controls.ToolBarMode;
 using System.Windows.Controls;
 using System;

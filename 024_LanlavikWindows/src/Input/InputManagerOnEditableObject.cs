@@ -124,7 +124,7 @@ namespace Lanlavik.Windows.Input
         /// </summary>
         static void EditOnBindingExpression(BindingExpression bindingExpression, PreProcessInputEventArgs e)
         {
-            if (!Data.BindingHelper.EditOnBindingExpression(bindingExpression))
+            if (!Data.BindingHelper.EditOnBindingExpression(new[] { bindingExpression }))
             {
                 e.Cancel();
             }

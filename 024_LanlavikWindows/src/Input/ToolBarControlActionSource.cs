@@ -1,3 +1,4 @@
+using System;
 using System.Windows;
 using System.Windows.Data;
 using System.Windows.Input;
@@ -129,6 +130,14 @@ namespace Lanlavik.Windows.Input
         #endregion
 
         #region [Protected & Internal methods]
+
+        /// <summary>
+        /// A source without child builds a plain element: its child's element stands for it otherwise.
+        /// </summary>
+        internal override Type GetRibbonElementType()
+        {
+            return typeof(FrameworkElement);
+        }
 
         protected override void RegisterToolBarAction()
         {

@@ -325,7 +325,7 @@ namespace Lanlavik.Windows.Input
         {
             // Minimized controls are only ever added here, never removed. The Contains check keeps
             // repeated SetMode calls from adding the same control twice.
-            if (mode == Controls.ToolBarMode.Minimized)
+            if (mode == Lanlavik.Windows.Controls.ToolBarMode.Minimized)
             {
                 Primitives.IMinimizedToolBarControlAction minToolBar = control as Primitives.IMinimizedToolBarControlAction;
                 if (minToolBar != null && ToolBarRootAction.GetIsVisibleInMinimizedMode(minToolBar as DependencyObject))

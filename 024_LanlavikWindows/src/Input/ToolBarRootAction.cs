@@ -81,7 +81,7 @@ namespace Lanlavik.Windows.Input
 
 			// Any change to the toolbar items, including ones made outside ContextAction,
 			// recomputes whether the toolbar is shown.
-			ContextualAccessToolBar.Items.CollectionChanged += new NotifyCollectionChangedEventHandler(ToolBarRootAction_CollectionChanged);
+			((INotifyCollectionChanged)ContextualAccessToolBar.Items).CollectionChanged += new NotifyCollectionChangedEventHandler(ToolBarRootAction_CollectionChanged);
 
 			// Both handlers are removed once the toolbar unloads; it is never hooked again after
 			// that, so a reloaded toolbar no longer refreshes its visibility on item changes.
@@ -131,7 +131,7 @@ namespace Lanlavik.Windows.Input
 		{
 			// A new delegate on the same target and method compares equal, so -= removes the
 			// handler added earlier.
-			ContextualAccessToolBar.Items.CollectionChanged -= new NotifyCollectionChangedEventHandler(ToolBarRootAction_CollectionChanged);
+			((INotifyCollectionChanged)ContextualAccessToolBar.Items).CollectionChanged -= new NotifyCollectionChangedEventHandler(ToolBarRootAction_CollectionChanged);
 			ContextualAccessToolBar.Unloaded -= new RoutedEventHandler(ContextualAccessToolBar_Unloaded);
 		}
 

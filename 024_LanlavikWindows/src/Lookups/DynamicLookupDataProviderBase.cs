@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using Lanlavik.ComponentModel;
 using Lanlavik.Data;
-using Lanlavik.Data.Operators;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Data;
 

@@ -1,23 +1,15 @@
 using System;
 using System.Windows;
-using Lanlavik.ComponentModel.ComponentModelClient;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Controls.Internal;
 using Lanlavik.Windows.Lookups.Descriptor;
 using Lanlavik.Windows.Lookups.Internal;
 using Lanlavik.Windows.Data;
 using Lanlavik.Data;
-using Lanlavik.Windows.Lookups.ListDetails;
 using Lanlavik.ComponentModel;
-using Lanlavik.ComponentModel.Runtime;
-using ExpressionBuilder;
-using ExpressionBuilder.Generics;
-using Lanlavik.Extensions;
 using System.ComponentModel;
-using Lanlavik.Windows.Skins;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using Lanlavik.ComponentModel.Build;
 
 namespace Lanlavik.Windows.Lookups
 {

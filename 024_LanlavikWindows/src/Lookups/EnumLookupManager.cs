@@ -5,7 +5,6 @@ using System.Windows.Data;
 using Lanlavik.Data;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Controls.Internal;
-using Lanlavik.Windows.Controls.Internal.Containers;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Lookups.Descriptor;

@@ -255,7 +255,7 @@ namespace Lanlavik.Windows.Lookups
 		protected virtual TKey EntityToKey(TEntity entity)
 		{
 			// A null entity maps to the default key rather than being passed to EntityKey.
-			return (entity == null) ? (TKey)((ILookupModule)this).DefaultKey : (TKey)EntityKey.GetKey(entity);
+			return (entity == null) ? (TKey)((ILookupModule)this).DefaultKey : LookupModuleHelper.GetKey<TKey>(entity);
 		}
 
 		object ILookupModule.ItemToKey(object item)
@@ -482,7 +482,7 @@ namespace Lanlavik.Windows.Lookups
 
 		#region ISearchResolver Members
 
-		object ISearchResolver.Search(Data.Query.QuerySearchParams param, Data.Query.QuerySearchOptions options, out string autocompletion)
+		object ISearchResolver.Search(Lanlavik.Data.Query.QuerySearchParams param, Lanlavik.Data.Query.QuerySearchOptions options, out string autocompletion)
 		{ 
 			Controls.Lookups.Internal.TraceLookup.Search_Begin(this, param, options.WithAutoCompletion);
 			try
@@ -496,14 +496,14 @@ namespace Lanlavik.Windows.Lookups
 			}
 		}
 
-		protected virtual TEntity Search(Data.Query.QuerySearchParams param, Data.Query.QuerySearchOptions options, out string autocompletion)
+		protected virtual TEntity Search(Lanlavik.Data.Query.QuerySearchParams param, Lanlavik.Data.Query.QuerySearchOptions options, out string autocompletion)
 		{
 			// Default overloads chain down to the bool form, which finds nothing and offers no
 			// autocompletion.
 			return Search(param, options.WithAutoCompletion, out autocompletion);
 		}
 
-		protected virtual TEntity Search(Data.Query.QuerySearchParams param, bool withAutocompletion, out string autocompletion)
+		protected virtual TEntity Search(Lanlavik.Data.Query.QuerySearchParams param, bool withAutocompletion, out string autocompletion)
 		{
 			autocompletion = null;
 			return default(TEntity);
@@ -513,7 +513,7 @@ namespace Lanlavik.Windows.Lookups
 
 		#region IFilterResolver Members
 
-		System.Collections.IEnumerable IFilterResolver.Filter(Data.Query.QueryFilterParams param, Data.Query.QueryFilterOptions options, out string autocompletion)
+		System.Collections.IEnumerable IFilterResolver.Filter(Lanlavik.Data.Query.QueryFilterParams param, Lanlavik.Data.Query.QueryFilterOptions options, out string autocompletion)
 		{
 			Controls.Lookups.Internal.TraceLookup.Filter_Begin(this, param, options.WithAutoCompletion);
 			try
@@ -527,12 +527,12 @@ namespace Lanlavik.Windows.Lookups
 			}
 		}
 
-		protected virtual IEnumerable<TEntity> Filter(Data.Query.QueryFilterParams param, Data.Query.QueryFilterOptions options, out string autocompletion)
+		protected virtual IEnumerable<TEntity> Filter(Lanlavik.Data.Query.QueryFilterParams param, Lanlavik.Data.Query.QueryFilterOptions options, out string autocompletion)
 		{
 			return Filter(param, options.WithAutoCompletion, out autocompletion);
 		}
 
-		protected virtual IEnumerable<TEntity> Filter(Data.Query.QueryFilterParams param, bool withAutocompletion, out string autocompletion)
+		protected virtual IEnumerable<TEntity> Filter(Lanlavik.Data.Query.QueryFilterParams param, bool withAutocompletion, out string autocompletion)
 		{
 			autocompletion = null;
 			// A null result, not an empty sequence, means the module does no filtering.

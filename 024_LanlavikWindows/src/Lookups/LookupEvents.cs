@@ -8,8 +8,6 @@ using Lanlavik.Windows.Controls.Internal;
 using Lanlavik.Windows.Input;
 using Lanlavik.Windows.Lookups.Internal;
 using Lanlavik.Windows.Lookups.Internal.Containers;
-using Lanlavik.Windows.Lookups.Internal.Filterings.Decorations;
-using Lanlavik.Windows.Lookups.Internal.Searchings.Decorations;
 
 namespace Lanlavik.Windows.Lookups
 {

@@ -1,16 +1,11 @@
 using Lanlavik.Windows.Lookups.Internal;
 using Lanlavik.Windows.Lookups.Managers;
 using Lanlavik.Diagnostics;
-using Lanlavik.Windows.Lookups.Internal.Filterings.Managers;
-using Lanlavik.Windows.Lookups.Internal.Searchings.Managers;
-using Lanlavik.Windows.Lookups.Internal.Searchings.Filters;
 using System.Xml.Serialization;
-using Lanlavik.Windows.Properties;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.IO;
 using Lanlavik.Resources;
 using Lanlavik.Data;
-using Lanlavik.Windows.Lookups.Internal.Providers;
 using Lanlavik.ComponentModel;
 using System.Windows;
 using Lanlavik.Windows.Lookups.Internal.Events.Providers;

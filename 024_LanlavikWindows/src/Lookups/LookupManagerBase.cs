@@ -24,10 +24,8 @@ using Lanlavik.Windows.Lookups.Internal;
 using Lanlavik.Windows.Lookups.Internal.Events;
 using Lanlavik.Windows.Lookups.Internal.Events.Providers;
 using Lanlavik.Windows.Lookups.Internal.Containers;
-using Lanlavik.Windows.Lookups.Internal.Managers;
 using Lanlavik.Windows.Lookups.Managers;
 using Lanlavik.ComponentModel;
-using Lanlavik.Client.ComponentModel;
 
 namespace Lanlavik.Windows.Lookups
 {

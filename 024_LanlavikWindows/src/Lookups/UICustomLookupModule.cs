@@ -3,7 +3,6 @@ namespace Lanlavik.Windows.Lookups
 	using System.Collections;
 	using System.Collections.Generic;
 	using Lanlavik.Windows.Controls.Lookups.Internal;
-	using Lanlavik.Windows.Collections;
 	using Lanlavik.Windows.Data;
 	using Lanlavik.Windows.Lookups.Internal;
 

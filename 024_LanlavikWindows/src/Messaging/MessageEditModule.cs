@@ -14,7 +14,7 @@ using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Host;
 using Lanlavik.Windows.Input;
-using Lanlavik.Windows.Internal;
+using Lanlavik.Data.Internal;
 using Lanlavik.Windows.IO;
 using Lanlavik.Windows.Lookups;
 
@@ -220,7 +220,7 @@ namespace Lanlavik.Windows.Messaging
 		{
 			// These handlers are attached to static view properties from each instance's
 			// constructor.
-			UIMessageView.MessageParameterIdProperty.LookupEvents.Initialize += new EventHandler<InitializeLookupModuleEventArgs<MessageParametersLookupParam>>(MessagingParametersLookupModule_Initialize);
+			MessagingParametersLookupModule.LookupEvents[UIMessageView.MessageParameterIdProperty].Initialize += new EventHandler<InitializeLookupModuleEventArgs<MessageParametersLookupParam>>(MessagingParametersLookupModule_Initialize);
 			UIMessageView.MessageParameterIdProperty.Changing += new EventHandler<UpdatablePropertyChangingEventArgs<UIMessage, UIMessageView, Guid>>(MessageParameterIdProperty_Changing);
 			UIMessageView.MessageParameterIdProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<UIMessage, UIMessageView, Guid>>(MessageParameterIdProperty_Changed);
 			UIMessageView.ContentFormatProperty.Changing += new EventHandler<UpdatablePropertyChangingEventArgs<UIMessage, UIMessageView, MessageContentFormat>>(ContentFormatProperty_Changing);
@@ -261,7 +261,7 @@ namespace Lanlavik.Windows.Messaging
 			// The confirmation is only asked for changes made by the user toward text.
 			// Programmatic changes, such as the one made when the account changes, go through
 			// without a prompt.
-			if (e.ProposedValue == MessageContentFormat.Text && e.PropertyChangeTrigger == PropertyChangeTriggers.UserInterface)
+			if (e.ProposedValue == MessageContentFormat.Text && e.PropertyChangeTrigger == PropertyChangeTrigger.ByUI)
 			{
 				e.CancelValue = !MessageHelper.ValidateContentFormatChange(EditingDocument.InnerHtml);
 			}
@@ -323,7 +323,7 @@ namespace Lanlavik.Windows.Messaging
 			if (e.EntityView != null && e.EntityView.ContentFormat == MessageContentFormat.Html)
 			{
 				var htmlEditRight = MessagingHelper.GetHtmlEditRight(newAccount);
-				if (htmlEditRight == RightType.EditDeny)//Si le format d'envoi est basculé vers le format texte, demander confirmation pour supprimer le contenu html existant.
+				if (htmlEditRight == RightType.ReadOnly)//Si le format d'envoi est basculé vers le format texte, demander confirmation pour supprimer le contenu html existant.
 				{
 					e.CancelValue = !MessageHelper.ValidateContentFormatChange(EditingDocument.InnerHtml);
 				}
@@ -348,7 +348,7 @@ namespace Lanlavik.Windows.Messaging
 			// After an account change, an HTML message is forced to text unless the new rights
 			// allow full HTML creation. The change is applied through the view, so ContentFormat's
 			// own handlers run.
-			if (e.EntityView != null && e.EntityView.ContentFormat == MessageContentFormat.Html && e.EntityView.HtmlEditRight != RightType.Edit_CreationForAllVersion)
+			if (e.EntityView != null && e.EntityView.ContentFormat == MessageContentFormat.Html && e.EntityView.HtmlEditRight != RightType.All)
 			{
 				// BeginEdit is called first so that the format change is recorded in the current
 				// edit.
@@ -767,7 +767,7 @@ namespace Lanlavik.Windows.Messaging
 			e.EntityView.CurrentItem.LastMessageModelLabel = model.Label;
 			// With full HTML rights the editor is put in HTML mode before loading. A text model is
 			// set as inner text, so it is not parsed as markup.
-			if (e.EntityView.CurrentItem.HtmlEditRight == RightType.Edit_CreationForAllVersion)
+			if (e.EntityView.CurrentItem.HtmlEditRight == RightType.All)
 			{
 				e.EntityView.EditingContentFormat = MessageContentFormat.Html;
 				if (model.IsHtml)
@@ -853,7 +853,7 @@ namespace Lanlavik.Windows.Messaging
 				{
 					var htmlEditRight = MessagingHelper.GetHtmlEditRight(account);
 					// Only full HTML creation rights keep HTML. Any lower right gives text.
-					innerMessage.ContentFormat = htmlEditRight == RightType.Edit_CreationForAllVersion ? MessageContentFormat.Html : MessageContentFormat.Text;
+					innerMessage.ContentFormat = htmlEditRight == RightType.All ? MessageContentFormat.Html : MessageContentFormat.Text;
 				}
 			}
 			//Le fait d'appeler la méthode Manager.MoveCurrentTo est la seule manière d'enrichir la collection Current.
@@ -992,7 +992,7 @@ namespace Lanlavik.Windows.Messaging
 				// A mail-server account that displays the messaging window returns the message and
 				// the account to the caller after a context check. Any other account sends
 				// directly, and the caller then receives the message with no account.
-				if (CurrentItem.MessagingAccountParameter.AccountType == AccountType.MailServer
+				if (CurrentItem.MessagingAccountParameter.AccountType == AccountType.LanlavikActiveMail
 					&& CurrentItem.MessagingAccountParameter.DisplayMessagingWindows
 					&& CheckBusinessResult(MessageManager.CheckSendMailContext(mainMessage, CurrentItem.MessagingAccountParameter)))
 				{
@@ -1033,7 +1033,7 @@ namespace Lanlavik.Windows.Messaging
 					MessageSpecificContentHelper.RemoveSpecificContentTags(ref newHtmlContentToSave);
 				}
 			}
-			EditingDocument.ParsingHelper.Update(finalMessage, newHtmlContentToSave, CurrentItem.ContentFormat);
+			EditingDocument.ParsingHelper.UpdateContent(finalMessage, newHtmlContentToSave, CurrentItem.ContentFormat);
 			return finalMessage;
 		}
 

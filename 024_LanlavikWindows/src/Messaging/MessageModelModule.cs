@@ -39,7 +39,7 @@ namespace Lanlavik.Windows.Messaging
 		/// <summary>
 		/// Description du module
 		/// </summary>
-		public static readonly IObjectDescription<MessageModelModule> Description = new ObjectDescription<MessageModelModule>(ObjectScope.Window);
+		public static readonly IObjectDescription<MessageModelModule> Description = new ObjectDescription<MessageModelModule>(ObjectScope.Context);
 		#endregion
 
 		#region Méthodes

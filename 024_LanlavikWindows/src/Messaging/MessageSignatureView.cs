@@ -1,6 +1,7 @@
 using Lanlavik.Data.Messaging;
 using System;
 using Lanlavik.Windows.Data;
+using Lanlavik.Windows.Data.PropertyDescription;
 
 namespace Lanlavik.Windows.Messaging
 {

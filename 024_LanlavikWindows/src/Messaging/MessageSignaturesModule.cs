@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Lanlavik.Messaging;
 using System.Collections.ObjectModel;
-using Lanlavik.Messaging.Internal;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using Lanlavik.Data;
@@ -14,7 +13,6 @@ using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.Internal;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Input;
-using Lanlavik.Windows.Views.Internal;
 using System.Linq;
 
 namespace Lanlavik.Windows.Messaging
@@ -327,7 +325,7 @@ namespace Lanlavik.Windows.Messaging
 		private void ContentFormatProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<UIMessageSignature, UIMessageSignatureView, MessageContentFormat> e)
 		{
 			//Gestion de l'empêchement de la saisie HTML vers Texte seul.
-			if (e.ProposedValue == MessageContentFormat.Text && e.PropertyChangeTrigger == PropertyChangeTrigger.EditedValueChanged)
+			if (e.ProposedValue == MessageContentFormat.Text && e.PropertyChangeTrigger == PropertyChangeTrigger.ByUI)
 			{
 				// HTML to text is blocked only for a user edit, and only when the helper rejects
 				// the current document; changes made in code are never vetoed.

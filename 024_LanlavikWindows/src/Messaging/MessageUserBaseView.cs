@@ -1,5 +1,4 @@
 using Lanlavik.Data.Messaging;
-using Lanlavik.Data.Messaging.Internal;
 using Lanlavik.Windows.Data;
 
 namespace Lanlavik.Windows.Messaging

@@ -1,6 +1,5 @@
 using System;
 using Lanlavik.Data.Messaging;
-using Lanlavik.Data.Messaging.Internal;
 using Lanlavik.Windows.Data;
 
 namespace Lanlavik.Windows.Messaging

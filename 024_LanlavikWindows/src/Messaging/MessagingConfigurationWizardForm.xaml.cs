@@ -144,19 +144,19 @@ namespace Lanlavik.Windows.Messaging
                     this.Module.CurrentItem.AccountTypeSelectZoneVisibility = Visibility.Collapsed;
                     this.Module.CurrentItem.AccountType = AccountType.Smtp;
                 }
-                else if(WizardAccountTypeContext.Value == AccountType.Mapi && !string.IsNullOrEmpty(this.Module.CurrentItem.MessagingClient))
+                else if(WizardAccountTypeContext.Value == AccountType.LanlavikActiveMail && !string.IsNullOrEmpty(this.Module.CurrentItem.MessagingClient))
                 {
                     //MAPI account settings view context
                     this.Module.CurrentItem.BeginEdit();
                     // The wizard jumps to the MAPI step only when the item already names a
                     // messaging client. Otherwise it starts at account type selection as usual.
-                    this.Module.CurrentItem.AccountType = AccountType.Mapi;
+                    this.Module.CurrentItem.AccountType = AccountType.LanlavikActiveMail;
                     //Goto last step
                     this.Module.WizardManager.GotoStep(MessagingConfigurationWizardModule.MapiSendParameters);
                 }
             }
             //Force smtp account configuration if no MAPI client is defined on computer
-            if(this.Module.CurrentItem.AccountType == AccountType.Mapi
+            if(this.Module.CurrentItem.AccountType == AccountType.LanlavikActiveMail
                && MessagingHelper.DefaultMessagingClient.IsNullOrEmpty())
             {
                 // This runs after the context handling on purpose. It overrides a MAPI choice when
@@ -178,7 +178,7 @@ namespace Lanlavik.Windows.Messaging
                 if(WizardAccountTypeContext != null)
                 {
                     //User can't change account type
-                    if(WizardAccountTypeContext.Value == AccountType.Mapi
+                    if(WizardAccountTypeContext.Value == AccountType.LanlavikActiveMail
                        && !string.IsNullOrEmpty(this.Module.CurrentItem.MessagingClient))
                     {
                         canExecute = false;

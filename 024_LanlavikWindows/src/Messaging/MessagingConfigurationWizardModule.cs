@@ -6,18 +6,13 @@ using System.Windows;
 using Lanlavik.Data;
 using Lanlavik.Data.Internal;
 using Lanlavik.Data.Messaging;
-using Lanlavik.Data.Validation;
 using Lanlavik.Messaging;
-using Lanlavik.Windows.Controls.ItemBuilders;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.Internal;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Input;
 using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
-using Lanlavik.Data.Currents.Resources;
-using Lanlavik.Windows.Controls.LookUp;
-using RegExTool = Lanlavik.Data.Validation.RegExTool;
 using Lanlavik.Security;
 
 namespace Lanlavik.Windows.Messaging
@@ -434,7 +429,7 @@ namespace Lanlavik.Windows.Messaging
                 // messaging client on the computer for MAPI.
                 bool canFinish = CurrentItem != null
                        && ((CurrentItem.AccountType == AccountType.Smtp && !GuidHelper.IsEqual(CurrentItem.MessagingProvider, Guid.Empty))
-                       || (CurrentItem.AccountType == AccountType.Mapi && !MessagingHelper.DefaultMessagingClient.IsNullOrEmpty()));
+                       || (CurrentItem.AccountType == AccountType.LanlavikActiveMail && !MessagingHelper.DefaultMessagingClient.IsNullOrEmpty()));
                 e.CanExecute = canFinish;
             }
             else

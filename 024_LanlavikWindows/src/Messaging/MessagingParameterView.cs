@@ -186,7 +186,7 @@ namespace Lanlavik.Windows.Messaging
                     return RightType.None;
                 }
 
-                return RightType.Edit;
+                return RightType.All;
             }
         }
 
@@ -203,7 +203,7 @@ namespace Lanlavik.Windows.Messaging
                     return RightType.Read;
                 }
 
-                return RightType.Edit;
+                return RightType.All;
             }
         }
 
@@ -253,12 +253,12 @@ namespace Lanlavik.Windows.Messaging
 
             if (!string.IsNullOrEmpty(e.EntityView.DefaultProgram))
             {
-                e.NewEntity.AccountType = AccountType.DefaultProgram;
+                e.NewEntity.AccountType = AccountType.LanlavikActiveMail;
                 e.NewEntity.MessagingClient = e.EntityView.DefaultProgram;
             }
             else
             {
-                e.NewEntity.AccountType = AccountType.RemoteProvider;
+                e.NewEntity.AccountType = AccountType.Smtp;
                 e.NewEntity.MessagingClient = string.Empty;
             }
 
@@ -272,9 +272,9 @@ namespace Lanlavik.Windows.Messaging
         /// </summary>
         private static void AccountTypeProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<MessagingParameter, MessagingParameterView, AccountType> e)
         {
-            if (e.EntityView.AccountType.Equals(AccountType.DefaultProgram))
+            if (e.EntityView.AccountType.Equals(AccountType.LanlavikActiveMail))
             {
-                e.EntityView.MessagingClient = e.EntityView.Module.InstanceFor<MailProgramDataProvider>().DefaultProgram;
+                e.EntityView.MessagingClient = e.EntityView.Module.InstanceFor<MailProgramDataProvider>(MailProgramDataProvider.Description).DefaultProgram;
 
                 e.EntityView.MessagingProvider = Guid.Empty;
             }
@@ -295,7 +295,7 @@ namespace Lanlavik.Windows.Messaging
             {
                 e.EntityView.AccountName = e.EntityView.Entity.AccountName;
 
-                if (e.CurrentValue == AccountType.RemoteProvider)
+                if (e.CurrentValue == AccountType.Smtp)
                 {
                     e.EntityView.AccountAddress = e.EntityView.Entity.AccountAddress;
 
@@ -336,7 +336,7 @@ namespace Lanlavik.Windows.Messaging
             // block below throws.
             MessagingParameterView view = sender as MessagingParameterView;
 
-            BusinessResult<MessagingProvider> ret = e.EntityView.Module.InstanceFor<MessagingProviderDataProvider>().KeyToEntity(e.CurrentValue);
+            BusinessResult<MessagingProvider> ret = e.EntityView.Module.InstanceFor<MessagingProviderDataProvider>(MessagingProviderDataProvider.Description).KeyToEntity(e.CurrentValue);
             // This applies the provider's defaults only when the lookup succeeds and the key is
             // not empty. Setting SecurityType here also fires SecurityTypeProperty_Changed, which
             // overwrites ServerPort with that security's default port.
@@ -379,7 +379,7 @@ namespace Lanlavik.Windows.Messaging
             {
                 // A provider can be chosen only for a remote-provider account. For any other type
                 // the provider choice is read-only.
-                return AccountType != AccountType.RemoteProvider ? RightType.Read : RightType.Edit;
+                return AccountType != AccountType.Smtp ? RightType.Read : RightType.All;
             }
         }
 
@@ -396,7 +396,7 @@ namespace Lanlavik.Windows.Messaging
             {
                 if (_defaultProgram == null)
                 {
-                    _defaultProgram = Module.InstanceFor<MailProgramDataProvider>().DefaultProgram;
+                    _defaultProgram = Module.InstanceFor<MailProgramDataProvider>(MailProgramDataProvider.Description).DefaultProgram;
                 }
                 return _defaultProgram;
             }

@@ -4,19 +4,14 @@ using System.Collections.ObjectModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using Lanlavik.ComponentModel;
-using Lanlavik.Containers;
 using Lanlavik.Data;
 using Lanlavik.Data.Messaging;
-using Lanlavik.Data.Security;
 using Lanlavik.Messaging;
 using Lanlavik.Rights;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.Internal;
 using Lanlavik.Windows.Host;
 using Lanlavik.Windows.Input;
-using Lanlavik.Windows.Internal;
-using Lanlavik.Windows.MailStationeryBuilder.Internal;
-using Lanlavik.Windows.Messaging.Internal;
 using Lanlavik.Windows.Rights;
 
 
@@ -58,7 +53,7 @@ namespace Lanlavik.Windows.Messaging
         // instances. The same applies to each right below.
         if (_rightSaveMessageModelFunction == null)
         {
-          _rightSaveMessageModelFunction = new Function {Id = RightSaveMessageModel, Label = RightSaveMessageModelLabel, RightType = RightType.ByUser};
+          _rightSaveMessageModelFunction = new Function {Id = RightSaveMessageModel, Label = RightSaveMessageModelLabel, RightType = RightType.All};
         }
         return _rightSaveMessageModelFunction;
       }
@@ -74,7 +69,7 @@ namespace Lanlavik.Windows.Messaging
       {
         if (_rightLoadMessageModelFunction == null)
         {
-          _rightLoadMessageModelFunction = new Function {Id = RightLoadMessageModel, Label = RightLoadMessageModelLabel, RightType = RightType.ByUser};
+          _rightLoadMessageModelFunction = new Function {Id = RightLoadMessageModel, Label = RightLoadMessageModelLabel, RightType = RightType.All};
         }
         return _rightLoadMessageModelFunction;
       }
@@ -89,7 +84,7 @@ namespace Lanlavik.Windows.Messaging
       {
         if (_rightDeleteMessageModelFunction == null)
         {
-          _rightDeleteMessageModelFunction = new Function {Id = RightDeleteMessageModel, Label = RightDeleteMessageModelLabel, RightType = RightType.ByUser};
+          _rightDeleteMessageModelFunction = new Function {Id = RightDeleteMessageModel, Label = RightDeleteMessageModelLabel, RightType = RightType.All};
         }
         return _rightDeleteMessageModelFunction;
       }
@@ -104,7 +99,7 @@ namespace Lanlavik.Windows.Messaging
       {
         if (_rightManageMessageSignatureFunction == null)
         {
-          _rightManageMessageSignatureFunction = new Function {Id = RightManageMessageSignature, Label = RightManageMessageSignatureLabel, RightType = RightType.ByUser};
+          _rightManageMessageSignatureFunction = new Function {Id = RightManageMessageSignature, Label = RightManageMessageSignatureLabel, RightType = RightType.All};
         }
         return _rightManageMessageSignatureFunction;
       }
@@ -119,7 +114,7 @@ namespace Lanlavik.Windows.Messaging
       {
         if (_rightCreateDeleteMessageSignatureFunction == null)
         {
-          _rightCreateDeleteMessageSignatureFunction = new Function {Id = RightCreateDeleteMessageSignature, Label = RightCreateDeleteMessageSignatureLabel, RightType = RightType.ByUser};
+          _rightCreateDeleteMessageSignatureFunction = new Function {Id = RightCreateDeleteMessageSignature, Label = RightCreateDeleteMessageSignatureLabel, RightType = RightType.All};
         }
         return _rightCreateDeleteMessageSignatureFunction;
       }
@@ -142,7 +137,7 @@ namespace Lanlavik.Windows.Messaging
         {
           // The next two rights use RightType.Available, not ByUser. This region groups them as
           // rights that add a restriction in the UI.
-          _rightAddAttachmentFunction = new Function {Id = RightAddAttachment, Label = RightAddAttachmentLabel, RightType = RightType.Available };
+          _rightAddAttachmentFunction = new Function {Id = RightAddAttachment, Label = RightAddAttachmentLabel, RightType = RightType.All };
         }
         return _rightAddAttachmentFunction;
       }
@@ -157,7 +152,7 @@ namespace Lanlavik.Windows.Messaging
       {
         if (_rightManageMessageReceiversFunction == null)
         {
-          _rightManageMessageReceiversFunction = new Function { Id = RightManageMessageReceivers, Label = RightManageMessageReceiversLabel, RightType = RightType.Available };
+          _rightManageMessageReceiversFunction = new Function { Id = RightManageMessageReceivers, Label = RightManageMessageReceiversLabel, RightType = RightType.All };
         }
         return _rightManageMessageReceiversFunction;
       }
@@ -369,7 +364,7 @@ namespace Lanlavik.Windows.Messaging
       // A Guid that has a value but is empty counts the same as no value.
       if (!editingContext.MessageParametersDefaultId.HasValue || editingContext.MessageParametersDefaultId.Value.IsNullOrEmpty())
       {
-        if (editingContext.SendMode == SendMode.Now)
+        if (editingContext.SendMode == SendMode.MessagingAccount)
         {
           result.AddError(BusinessErrorKinds.Message.ParametersIdRequired, Lanlavik.Data.Internal.ResourceTypes.Form, "Messaging.MessageEditForm.ParametersIdRequired");
         }
@@ -584,7 +579,7 @@ namespace Lanlavik.Windows.Messaging
       set { SetValue(LastMessageModelLabelProperty, value); }
     }
 
-    public static readonly PropertyDescription.EntityListPrimitiveProperty<UIMessage, UIMessageView, Guid> ToDisplayedProperty = new PropertyDescription.EntityListPrimitiveProperty<UIMessage, UIMessageView, Guid>("ToDisplayed");
+    public static readonly Data.PropertyDescription.EntityListPrimitiveProperty<UIMessage, UIMessageView, Guid> ToDisplayedProperty = new Data.PropertyDescription.EntityListPrimitiveProperty<UIMessage, UIMessageView, Guid>("ToDisplayed");
 
     [SuppressMessage("Microsoft.Usage", "CA2227:CollectionPropertiesShouldBeReadOnly")]
     public IList<Guid> ToDisplayed
@@ -593,7 +588,7 @@ namespace Lanlavik.Windows.Messaging
       set { SetValue(ToDisplayedProperty, value); }
     }
 
-    public static readonly PropertyDescription.EntityListPrimitiveProperty<UIMessage, UIMessageView, Guid> CarbonCopyDisplayedProperty = new PropertyDescription.EntityListPrimitiveProperty<UIMessage, UIMessageView, Guid>("CarbonCopyDisplayed");
+    public static readonly Data.PropertyDescription.EntityListPrimitiveProperty<UIMessage, UIMessageView, Guid> CarbonCopyDisplayedProperty = new Data.PropertyDescription.EntityListPrimitiveProperty<UIMessage, UIMessageView, Guid>("CarbonCopyDisplayed");
 
     [SuppressMessage("Microsoft.Usage", "CA2227:CollectionPropertiesShouldBeReadOnly")]
     public IList<Guid> CarbonCopyDisplayed
@@ -602,7 +597,7 @@ namespace Lanlavik.Windows.Messaging
       set { SetValue(CarbonCopyDisplayedProperty, value); }
     }
 
-    public static readonly PropertyDescription.EntityListPrimitiveProperty<UIMessage, UIMessageView, Guid> BlindCarbonCopyDisplayedProperty = new PropertyDescription.EntityListPrimitiveProperty<UIMessage, UIMessageView, Guid>("BlindCarbonCopyDisplayed");
+    public static readonly Data.PropertyDescription.EntityListPrimitiveProperty<UIMessage, UIMessageView, Guid> BlindCarbonCopyDisplayedProperty = new Data.PropertyDescription.EntityListPrimitiveProperty<UIMessage, UIMessageView, Guid>("BlindCarbonCopyDisplayed");
 
     [SuppressMessage("Microsoft.Usage", "CA2227:CollectionPropertiesShouldBeReadOnly")]
     public IList<Guid> BlindCarbonCopyDisplayed
@@ -644,7 +639,7 @@ namespace Lanlavik.Windows.Messaging
         {
           // A title is required for Office accounts, or when the mail window is not shown, because
           // there is then no window where a subject could be added.
-          isTitleRequired = MessagingAccountParameter.AccountType == AccountType.OfficeMessagingAccount || !MessagingAccountParameter.DisplayMessagingWindows;
+          isTitleRequired = MessagingAccountParameter.AccountType == AccountType.Outlook || !MessagingAccountParameter.DisplayMessagingWindows;
         }
         return isTitleRequired;
       }
@@ -656,7 +651,7 @@ namespace Lanlavik.Windows.Messaging
       get
       {
         // Without an account, HTML editing stays available.
-        RightType htmlEditRight = RightType.Available;
+        RightType htmlEditRight = RightType.All;
         if (!MessageParameterId.IsNullOrEmpty() && MessagingAccountParameter != null)
         {
           htmlEditRight = MessagingHelper.GetHtmlEditRight(MessagingAccountParameter);

@@ -17,5 +17,10 @@ namespace Lanlavik.Windows.Themes
     /// Ensemble de thèmes résidents.
     /// </summary>
     Multiple,
+
+    /// <summary>
+    /// Thème Office 2003.
+    /// </summary>
+    Office2003,
   }
 }

@@ -120,7 +120,7 @@ namespace Lanlavik.Windows.Touch.Behavior
             var etbx = sender as ExtendedTextBox;
             // For Lookup-kind boxes, the button is found inside the box's own template under the
             // name "ListButton".
-            if (etbx.ButtonKinds == ButtonKinds.Lookup)
+            if (etbx.ButtonKinds == ButtonKinds.List)
             {
                 //Templated Parent always return "LookupBase"
                 _attachedButton = etbx.Template.FindName("ListButton", etbx) as Lanlavik.Windows.Controls.ExtendedButton;

@@ -41,6 +41,8 @@ namespace Lanlavik.Data.AdvancedFilter
         IN = In,
         /// <summary>Equal to one of the values of the list.</summary>
         Equals_Multiple = In,
+        /// <summary>Equal to the value.</summary>
+        Equals_Single = Equals,
         /// <summary>Equal to none of the values of the list.</summary>
         [EnumMember] NotIn = 0x80,
         /// <summary>Equal to none of the values of the list.</summary>

@@ -1,14 +1,15 @@
 namespace Lanlavik.Data.Expressions
 {
     /// <summary>
-    /// The comparisons an <see cref="Expression"/> can make between two values.
+    /// The comparisons an <see cref="Expression"/> can make between two values. The search box casts its
+    /// SearchOperatorType (2, 4, 32, 32768) to this type, so those four keep the same values.
     /// </summary>
     public enum OperatorType
     {
         /// <summary>Equal.</summary>
-        Equal,
+        Equal = 2,
         /// <summary>Text equal, case ignored.</summary>
-        EqualIgnoreCase,
+        EqualIgnoreCase = 32768,
         /// <summary>Different.</summary>
         NotEqual,
         /// <summary>Greater than.</summary>
@@ -20,9 +21,9 @@ namespace Lanlavik.Data.Expressions
         /// <summary>Less than or equal.</summary>
         LessThanOrEqual,
         /// <summary>Text containing the other, case ignored.</summary>
-        Contains,
+        Contains = 4,
         /// <summary>Text matching a pattern ('*' or '%' for any text, implicit at the end), case ignored.</summary>
-        Like,
+        Like = 32,
         /// <summary>Equal to one of the values of a list.</summary>
         In,
         /// <summary>No value.</summary>

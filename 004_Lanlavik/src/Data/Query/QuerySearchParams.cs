@@ -1,3 +1,5 @@
+using System;
+using Lanlavik.Data.Expressions;
 using Lanlavik.Data.Query.Internal;
 
 namespace Lanlavik.Data.Query
@@ -18,5 +20,11 @@ namespace Lanlavik.Data.Query
 
         /// <summary>True if the resolver must load its items before searching.</summary>
         public bool ShouldLoadItems { get; set; }
+
+        /// <summary>Parameters handed to the function of each path (same index as <see cref="QueryParamsBase.Paths"/>), or null.</summary>
+        public ExpressionFunctionParametersBase[] ExpressionFunctionsParameters { get; set; }
+
+        /// <summary>Functions (Func&lt;ExpressionFunctionParametersBase, object&gt;) turning the value read on each path (same index) into the value compared, or null.</summary>
+        public Delegate[] ExpressionAdditionalFunctions { get; set; }
     }
 }

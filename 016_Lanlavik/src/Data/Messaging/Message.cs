@@ -14,6 +14,15 @@ namespace Lanlavik.Data.Messaging
         private ReceiverCollection _blindCarbonCopy = new ReceiverCollection();
         private Collection<MessageAttachment> _attachment = new Collection<MessageAttachment>();
 
+        public Message()
+        {
+        }
+
+        public Message(Sender sender)
+        {
+            Sender = sender;
+        }
+
         [DataMember]
         public string Title { get; set; }
 

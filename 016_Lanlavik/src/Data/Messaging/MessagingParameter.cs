@@ -15,7 +15,13 @@ namespace Lanlavik.Data.Messaging
         /// <summary>Adresse de l'expéditeur par défaut.</summary>
         public string AccountAddress { get; set; }
 
+        /// <summary>Mot de passe du compte de messagerie.</summary>
+        public SecureString AccountPassword { get; set; }
+
         public AccountType AccountType { get; set; }
+
+        /// <summary>Fournisseur de messagerie choisi pour un compte SMTP.</summary>
+        public Guid MessagingProvider { get; set; }
 
         /// <summary>Client de messagerie à utiliser en MAPI.</summary>
         public string MessagingClient { get; set; }

@@ -923,7 +923,7 @@ namespace Lanlavik.Windows.Controls.AdvancedFilter
 						// has settled before the whole tree is walked again. The unplug just above
 						// runs at once, so the old handlers are gone first and nothing is attached
 						// twice.
-						this.Dispatcher.BeginInvoke(new Action(delegate
+						this.Dispatcher.BeginInvoke(new System.Action(delegate
 						{
 							if (Filter != null)
 							{

@@ -130,7 +130,7 @@ namespace Lanlavik.Windows.Controls.AdvancedFilter
                 AdvancedFilterHelper.CleanFilters(filterEntities);
                 // keepCommandOptions keeps the rows' command options while their values are
                 // replaced.
-                CurrentItems.SetValues(filterEntities, keepCommandOptions: true);
+                CurrentItems.SetValues(filterEntities, isDeepCopy: true);
             }
 
             return base.BeforeSaveExecuted();

@@ -9,12 +9,14 @@ namespace Lanlavik.Windows.Controls.AdvancedFilter
 	using Lanlavik.ComponentModel;
 	using Lanlavik.Data;
 	using Lanlavik.Data.AdvancedFilter;
+	using Lanlavik.Windows.Lookups.Internal.Events;
+	using Lanlavik.Windows.Lookups.Internal.Events.Providers;
 
 	/// <summary>
 	/// Writes the conditions of an advanced filter as a readable text: "field criterion value", joined by the
 	/// operators, groups in brackets.
 	/// </summary>
-	public class FilterLiteralExpressionAdapter
+	public class FilterLiteralExpressionAdapter : ILookupEventsProvider
 	{
 		/// <summary>
 		/// Description of the adapter, shared within a module's context.
@@ -57,6 +59,30 @@ namespace Lanlavik.Windows.Controls.AdvancedFilter
 		}
 
 		/// <summary>
+		/// Gets the text of the element views, as edited.
+		/// </summary>
+		public string GetLiteralExpression(IEnumerable<FilterElementView> elements, IEnumerable<FilterField> fields)
+		{
+			return GetLiteralExpression(elements == null ? null : elements.Select(ToEditedElement), fields);
+		}
+
+		/// <summary>
+		/// Gets the text of one element view, as edited.
+		/// </summary>
+		public string GetLiteralExpression(FilterElementView element, IEnumerable<FilterField> fields)
+		{
+			return GetLiteralExpression(element == null ? null : new[] { element }, fields);
+		}
+
+		/// <summary>
+		/// Gets the text of one filter view, as edited.
+		/// </summary>
+		public string GetLiteralExpression(FilterView filter, FilterField field)
+		{
+			return GetLiteralExpression(filter == null ? null : filter.UpdatingEntity, field);
+		}
+
+		/// <summary>
 		/// Gets the text of one filter: the field's label, the criterion and the value(s).
 		/// </summary>
 		public string GetLiteralExpression(Filter filter, FilterField field)
@@ -80,7 +106,7 @@ namespace Lanlavik.Windows.Controls.AdvancedFilter
 		/// Gets the text of the value(s) a criterion compares: none for the criteria without value, the list
 		/// in brackets for the list criteria, else the value.
 		/// </summary>
-		public string GetValuesLiteralExpression(FilterField field, Criterion? criterion, object value, List<EntityKey> valueList)
+		public string GetValuesLiteralExpression(FilterField field, Criterion? criterion, object value, IList<EntityKey> valueList)
 		{
 			switch (criterion)
 			{
@@ -124,6 +150,17 @@ namespace Lanlavik.Windows.Controls.AdvancedFilter
 			return GetLiteralExpression(element.Filter, field);
 		}
 
+		// The element as its views show it now: each view edits its own copy.
+		private static FilterElement ToEditedElement(FilterElementView view)
+		{
+			return new FilterElement
+			{
+				Operator = view.Operator,
+				Filter = view.Filter == null ? null : view.Filter.UpdatingEntity,
+				Group = view.Group == null ? null : new FilterGroup { Filters = view.Group.Filters.Select(ToEditedElement).ToList() },
+			};
+		}
+
 		private static string ValueText(object value)
 		{
 			if (value == null)
@@ -143,6 +180,36 @@ namespace Lanlavik.Windows.Controls.AdvancedFilter
 				return ((Enum)value).GetResourceString();
 			}
 			return Convert.ToString(value, CultureInfo.CurrentCulture);
+		}
+
+		// The events of the lookups of the filter values, one manager per lookup module type.
+		private LookupEventsProvider _lookupEventsProvider;
+
+		private LookupEventsProvider LookupEventsProvider
+		{
+			get
+			{
+				if (_lookupEventsProvider == null)
+				{
+					_lookupEventsProvider = new LookupEventsProvider { Owner = this };
+				}
+				return _lookupEventsProvider;
+			}
+		}
+
+		void ILookupEventsProvider.RegisterEvents(Type lookupModuleType, ILookupEventsManager events)
+		{
+			LookupEventsProvider.RegisterEvents(lookupModuleType, events);
+		}
+
+		void ILookupEventsProvider.UnregisterEvents(Type lookupModuleType)
+		{
+			LookupEventsProvider.UnregisterEvents(lookupModuleType);
+		}
+
+		ILookupEventsManager ILookupEventsProvider.GetEvents(Type lookupModuleType)
+		{
+			return LookupEventsProvider.GetEvents(lookupModuleType);
 		}
 	}
 }

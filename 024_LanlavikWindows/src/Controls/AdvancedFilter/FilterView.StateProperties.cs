@@ -359,12 +359,12 @@ namespace Lanlavik.Windows.Controls.AdvancedFilter
                 }
 
                 RightType visible = RightType.Hidden;
-                FilterField field = this.Module.InstanceFor<FilterFieldBusinessDataProvider>(FilterFieldBusinessDataProvider.DefaultDescription).GetFilterFieldFromId(this.FilterFieldId);
-                if (field != null)
+                FilterField @field = this.Module.InstanceFor<FilterFieldBusinessDataProvider>(FilterFieldBusinessDataProvider.DefaultDescription).GetFilterFieldFromId(this.FilterFieldId);
+                if (@field != null)
                 {
                     // A string field with a lookup kind uses the lookup editor instead, so the
                     // text box shows only when the lookup editor is not writable.
-                    visible = RightTypeHelper.VisibilityToRightType(field.FieldType == FieldType.String && this.ValueLookupRightType != RightType.Writable);
+                    visible = RightTypeHelper.VisibilityToRightType(@field.FieldType == FieldType.String && this.ValueLookupRightType != RightType.Writable);
                 }
 
                 return visible;
@@ -760,14 +760,14 @@ namespace Lanlavik.Windows.Controls.AdvancedFilter
             {
                 if (!string.IsNullOrEmpty(this.FilterFieldId))
                 {
-                    FilterField field = this.Module.InstanceFor<FilterFieldBusinessDataProvider>(FilterFieldBusinessDataProvider.DefaultDescription).GetFilterFieldFromId(this.FilterFieldId);
-                    if (field != null
-                        && field.LookupKind != null
+                    FilterField @field = this.Module.InstanceFor<FilterFieldBusinessDataProvider>(FilterFieldBusinessDataProvider.DefaultDescription).GetFilterFieldFromId(this.FilterFieldId);
+                    if (@field != null
+                        && @field.LookupKind != null
                         && this.Criterion != null)
                     {
                         // Uses ValueLookup together with ValueList so the tooltip can cover both
                         // single lookup values and In or NotIn key lists.
-                        return this.Module.InstanceFor<FilterLiteralExpressionAdapter>(FilterLiteralExpressionAdapter.Description).GetValuesLiteralExpression(field, this.Criterion, this.ValueLookup, this.ValueList);
+                        return this.Module.InstanceFor<FilterLiteralExpressionAdapter>(FilterLiteralExpressionAdapter.Description).GetValuesLiteralExpression(@field, this.Criterion, this.ValueLookup, this.ValueList);
                     }
                 }
 

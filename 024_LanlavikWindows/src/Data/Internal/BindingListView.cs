@@ -54,7 +54,7 @@ namespace Lanlavik.Windows.Data.Internal
 		public object AddNew()
 		{
 			object newObject = _bindingList.AddNew();
-			IOwnedObject ownedNewObject = base.AdapterFactory.GetAdapter(newObject, this);
+			IUpdatableObjectInternal ownedNewObject = (IUpdatableObjectInternal)base.AdapterFactory.GetAdapter(newObject, this);
 
 			// Editing begins before the adapter is marked as an added object, so the new item is
 			// part of the edit.

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using Lanlavik.Data;
+using Lanlavik.Data.Internal;
 using System.Windows;
 using Microsoft.Windows.Controls;
 

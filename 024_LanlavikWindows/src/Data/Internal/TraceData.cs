@@ -48,7 +48,7 @@ namespace Lanlavik.Windows.Data.Internal
                propertyDescriptorType = propertyDescriptorType.GetGenericArguments()[1];
             }
 
-            string result2 = string.Format(CultureInfo.CurrentCulture, "{0}", traceHelper.ToShortTypeName(propertyDescriptorType));
+            string result2 = string.Format(CultureInfo.CurrentCulture, "{0}", TraceHelper.ToShortTypeName(propertyDescriptorType));
             return result2;
          });
          TraceHelper.RegisterDescriptor(typeof(Delegate), delegate (object anObject, TraceHelper traceHelper)

@@ -6,8 +6,8 @@ namespace Lanlavik.Windows.Data.PropertyDescription
   internal interface IListPropertyDescriptorInternal<TPropertyListEntityView> : IListPropertyDescriptor<TPropertyListEntityView>, IReadOnlyPropertyDescriptorInternal
   {
     void OnCreated(ListView<TPropertyListEntityView> sender, ListPropertyEventArgs<TPropertyListEntityView> e);
-    void OnManageSelectedItems(ListView<TPropertyListEntityView> sender, SelectedItemsWeakEventArgs<TPropertyListEntityView> e);
-    bool IsManageSelectedItems(ListView<TPropertyListEntityView> sender, Lanlavik.ComponentModel.WeakEventArgs e);
+    void OnManageSelectedItems(IListViewInternal sender, SelectedItemsWeakEventArgs<TPropertyListEntityView> e);
+    bool IsManageSelectedItems(IListViewInternal sender, Lanlavik.ComponentModel.WeakEventArgs e);
     /// <summary>
     /// The Preview hooks run before the action, and the matching hook without Preview runs after
     /// it.

@@ -9,7 +9,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using Lanlavik.ComponentModel;
-using Lanlavik.ComponentModel.Collections;
 using Lanlavik.Data;
 using Lanlavik.Data.MetaData;
 using Lanlavik.Data.PropertyDescription;

@@ -12,7 +12,7 @@ namespace Lanlavik.Windows.Data.PropertyDescription
 	/// </summary>
 	/// <typeparam name="TEntity">The type of the business entity</typeparam>
 	/// <typeparam name="TEntityView">The type of the view handling the business entity</typeparam>
-	public class InputPropertyDescriptorEventArgs<TEntity, TEntityView> : WeakEventArgs, IBusinessResultContextProxy
+	public class InputPropertyDescriptorEventArgs<TEntity, TEntityView> : WeakEventArgs, IBusinessResultContextProxy, IBusinessResultEntitySource
 		where TEntity : class
 		where TEntityView : ViewBase<TEntity>
 	{

@@ -6,7 +6,6 @@ using Lanlavik.Data;
 using System.ComponentModel;
 using Lanlavik.Data.PropertyDescription;
 using System.Diagnostics.CodeAnalysis;
-using Lanlavik.Linq;
 
 namespace Lanlavik.Windows.Data.PropertyDescription
 {

@@ -5,7 +5,6 @@ using Lanlavik.Data;
 using Lanlavik.Data.IO;
 using Lanlavik.Diagnostics;
 using Lanlavik.Windows.Data;
-using Lanlavik.Windows.Data.DocumentManagement.Attachment;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Data.Internal;
 using Lanlavik.Windows.Controls;

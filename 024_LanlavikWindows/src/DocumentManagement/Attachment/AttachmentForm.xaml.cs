@@ -2,7 +2,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using Lanlavik.Windows.Host;
 using Lanlavik.Windows.IO;
-using Microsoft.WindowsAPICodePack.Shell;
 
 namespace Lanlavik.Windows.DocumentManagement.Attachment
 {

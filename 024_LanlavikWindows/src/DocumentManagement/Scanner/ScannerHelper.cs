@@ -1,5 +1,4 @@
 using Lanlavik.Configuration;
-using Lanlavik.Configuration.ObjectModel;
 using Lanlavik.Data;
 
 namespace Lanlavik.Windows.DocumentManagement.Scanner

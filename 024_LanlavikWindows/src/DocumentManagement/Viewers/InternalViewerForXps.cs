@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Xps.Packaging;
 using Lanlavik.Rights;
-using LanlavikMainDocument = Lanlavik.Data.Converters.Document;
 using Microsoft.Win32;
 
 namespace Lanlavik.Windows.DocumentManagement.Viewers

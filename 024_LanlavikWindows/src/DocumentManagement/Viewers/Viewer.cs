@@ -30,7 +30,7 @@ namespace Lanlavik.Windows.DocumentManagement.Viewers
     /// extensions.
     /// </summary>
     private static readonly RefObjectDescriptionEx<InternalViewerBase> Description =
-      new RefObjectDescriptionEx<InternalViewerBase>(ObjectScope.Singleton);
+      new RefObjectDescriptionEx<InternalViewerBase>(ObjectScope.Context);
 
     private bool _internalViewerInitialized;
 
@@ -253,7 +253,7 @@ namespace Lanlavik.Windows.DocumentManagement.Viewers
         ScalingHelper.EnableScaling(oldValue);
         oldValue = null;
         // On appelle le ramasse miette pour éviter le Critical Finalize... avec NE_SMALL_OBJ_HEAP (Ticket #28538)
-        System.Windows.Threading.Dispatcher.CurrentDispatcher.BeginInvoke(new Action(() => GC.Collect(2, GCCollectionMode.Forced)), System.Windows.Threading.DispatcherPriority.ContextIdle);
+        System.Windows.Threading.Dispatcher.CurrentDispatcher.BeginInvoke(new System.Action(() => GC.Collect(2, GCCollectionMode.Forced)), System.Windows.Threading.DispatcherPriority.ContextIdle);
       }
 
       // When a new viewer is attached, commands are refreshed later by InitializeInternalViewer
@@ -278,7 +278,7 @@ namespace Lanlavik.Windows.DocumentManagement.Viewers
       // the file. It is reset whenever a new internal viewer is attached.
       if (isVisible && !_internalViewerInitialized)
       {
-        Dispatcher.BeginInvoke(new Action(() => InitializeInternalViewer(this, internalViewer)), System.Windows.Threading.DispatcherPriority.Background);
+        Dispatcher.BeginInvoke(new System.Action(() => InitializeInternalViewer(this, internalViewer)), System.Windows.Threading.DispatcherPriority.Background);
         _internalViewerInitialized = true;
       }
     }
@@ -355,7 +355,7 @@ namespace Lanlavik.Windows.DocumentManagement.Viewers
         // duplicate among the static registrations would therefore make the type initializer fail.
         if (!replace)
         {
-          var d = Description[ext];
+          IObjectDescription d = Description[ext];
           if (d.TranlateDescription != null)
           {
             var msg = FrameworkResources.Instance.GetString("DocumentManagement.Viewers.ExtensionAlreadyRegistered", extension);

@@ -1,8 +1,6 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
-using Lanlavik.Windows.Data.Action;
 using Lanlavik.Windows.Data;
-using Lanlavik.Windows.Menu;
 
 namespace Lanlavik.Windows.DocumentManagement.Viewers
 {

@@ -1,5 +1,5 @@
 using Lanlavik.Windows.Data;
-using Lanlavik.Windows.Data.Description;
+using PropertyDescription = Lanlavik.Windows.Data.PropertyDescription;
 using System;
 using System.Diagnostics.CodeAnalysis;
 

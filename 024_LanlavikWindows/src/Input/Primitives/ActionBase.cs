@@ -25,6 +25,11 @@ namespace Lanlavik.Windows.Input.Primitives
         /// </summary>
         public static bool CanUseCanExecuteChangedCommand = true;
 
+        /// <summary>
+        /// The data context of the actions (FrameworkElement's property, which the menu actions inherit and hand on).
+        /// </summary>
+        public static readonly DependencyProperty DataContextProperty = FrameworkElement.DataContextProperty;
+
         public static readonly DependencyProperty NameProperty =
             DependencyProperty.Register("Name", typeof(string), typeof(ActionBase),
             new UIPropertyMetadata(string.Empty, new PropertyChangedCallback(OnNameChanged)));

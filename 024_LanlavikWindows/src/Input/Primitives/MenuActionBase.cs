@@ -237,6 +237,22 @@ namespace Lanlavik.Windows.Input.Primitives
 		}
 
 		/// <summary>
+		/// The right type forced on the action (FunctionManager's OverrideRightType).
+		/// </summary>
+		internal Lanlavik.Rights.RightType GetOverrideRightType()
+		{
+			return Lanlavik.Windows.Rights.FunctionManager.GetOverrideRightType(this);
+		}
+
+		/// <summary>
+		/// Forces the right type of the action (FunctionManager's OverrideRightType).
+		/// </summary>
+		internal void SetOverrideRightType(Lanlavik.Rights.RightType rightType)
+		{
+			Lanlavik.Windows.Rights.FunctionManager.SetOverrideRightType(this, rightType);
+		}
+
+		/// <summary>
 		/// Accès à la propriété de dépendance IsExpanded
 		/// </summary>
 		public bool IsExpanded

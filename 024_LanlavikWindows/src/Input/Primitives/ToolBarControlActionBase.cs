@@ -1,3 +1,4 @@
+using Lanlavik.Windows.Markup;
 namespace Lanlavik.Windows.Input.Primitives
 {
     using System;

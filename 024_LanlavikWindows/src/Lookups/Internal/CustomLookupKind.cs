@@ -6,7 +6,6 @@ using Lanlavik.Windows.Lookups.Descriptor;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Data.PropertyDescription;
-using Lanlavik.Windows.Lookups.Viewers;
 
 namespace Lanlavik.Windows.Lookups.Internal
 {

@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using System.Reflection;
 using Lanlavik.ComponentModel;
 using Lanlavik.Windows.Lookups.Internal.LookupKinds;
-using Lanlavik.Windows.Annotations;
-using Lanlavik.Windows.Lookups.Structure;
-using Lanlavik.Windows.Lookups.Internal.Events.Descriptors;
 using Lanlavik.Windows.Lookups.Managers;
 
 namespace Lanlavik.Windows.Lookups.Internal

@@ -4,9 +4,6 @@ using System.Windows.Controls.Primitives;
 using Lanlavik.Windows.Lookups.Internal.Containers;
 using Lanlavik.Windows.Lookups.Internal.Events;
 using Lanlavik.Windows.Lookups.Internal.Events.Providers;
-using Lanlavik.Windows.Lookups.Internal.Filterings.Engines.Parameters;
-using Lanlavik.Windows.Lookups.Internal.Keyboard;
-using Lanlavik.Windows.Lookups.Internal.Searchings.Engines.Parameters;
 using Lanlavik.Windows.Lookups.Managers;
 
 namespace Lanlavik.Windows.Lookups.Internal

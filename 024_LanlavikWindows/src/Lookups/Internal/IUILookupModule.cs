@@ -6,7 +6,6 @@ using System.ComponentModel;
 using Lanlavik.Windows.IO;
 using System.Windows.Controls.Primitives;
 using Lanlavik.Windows.Controls.Primitives;
-using Lanlavik.Windows.Properties;
 
 namespace Lanlavik.Windows.Lookups.Internal
 {

@@ -12,7 +12,6 @@ namespace Lanlavik.Windows.Lookups.Internal
     using Lanlavik.Windows.Data.Internal;
     using Lanlavik.Windows.Data.PropertyDescription;
     using Lanlavik.Windows.Lookups.Managers;
-    using Lanlavik.Lookups.Managers.Behaviors;
 
     /// <summary>
     /// LookupBindingBehavior

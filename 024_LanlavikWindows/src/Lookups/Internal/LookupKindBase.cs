@@ -7,10 +7,7 @@ using System.Windows;
 using System.Windows.Automation.Peers;
 using System.Windows.Controls;
 using System.Windows.Markup;
-using ExpressionBuilder;
-using ExpressionBuilder.Generics;
 using Lanlavik.Data;
-using Lanlavik.Extensions;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Controls.Internal;
 
@@ -362,7 +359,7 @@ namespace Lanlavik.Windows.Lookups.Internal
                 }
 
                 // Plugins are appended, so setting BasedOn twice adds the base plugins twice.
-                foreach (QueryPluginBase plugin in basedOn.Plugins)
+                foreach (IQueryPlugin plugin in basedOn.Plugins)
                 {
                     kind.Plugins.Add(plugin);
                 }

@@ -6,7 +6,6 @@ namespace Lanlavik.Windows.Lookups.Managers
     using Lanlavik.Windows.Lookups.Internal.Events.Providers;
     using Lanlavik.Windows.Data.PropertyDescription;
     using Lanlavik.Data.PropertyDescription;
-    using Lanlavik.Windows.Internal;
 
 
     /// <summary>

@@ -455,7 +455,7 @@ namespace Lanlavik.Windows.Lookups.Managers
                 BusinessViolationCollection viocol = br2.EntitiesRef[lookupEntity].PropertiesRef[SelectionProperty.Name].Violations;
                 // Copies kind, level, message and parameters of each violation; the original
                 // entity and property targets are dropped.
-                foreach (Lanlavik.Data.Internal.BusinessViolation vio in br.AllViolations())
+                foreach (Lanlavik.Data.BusinessViolation vio in br.AllViolations())
                 {
                     viocol.Add(vio.ErrorKind, vio.Level, vio.Message, vio.Parameters);
                 }

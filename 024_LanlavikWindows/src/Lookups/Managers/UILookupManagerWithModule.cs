@@ -5,7 +5,6 @@ using Lanlavik.Data;
 using Lanlavik.Data.Internal;
 using Lanlavik.Data.Query;
 using Lanlavik.Windows.Controls;
-using Lanlavik.Windows.Informer;
 using Lanlavik.Windows.Lookups.Internal;
 using Lanlavik.Windows.Lookups.Internal.Containers;
 using Lanlavik.Windows.Lookups.Internal.Events;
@@ -18,6 +17,7 @@ using System.ComponentModel;
 using System.Linq;
 using Lanlavik.Windows.Host;
 using Lanlavik.Windows.Data.Internal;
+using KellermanSoftware.CompareNetObjects;
 
 namespace Lanlavik.Windows.Lookups.Managers
 {
@@ -69,8 +69,8 @@ namespace Lanlavik.Windows.Lookups.Managers
         /// </summary>
         private static bool CompareParams(object p1, object p2)
         {
-            var comparisonObjects = new CompareObjects();
-            return comparisonObjects.Compare(p1, p2);
+            var comparisonObjects = new CompareLogic();
+            return comparisonObjects.Compare(p1, p2).AreEqual;
         }
 
         /// <summary>

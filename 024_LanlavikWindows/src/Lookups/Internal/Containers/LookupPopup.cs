@@ -7,7 +7,6 @@ using System.Windows.Data;
 using System.Windows.Input;
 using System.Windows.Media;
 using Lanlavik.Windows.Controls;
-using Lanlavik.Windows.Controls.Internal.Containers;
 using Lanlavik.Windows.Input;
 using Lanlavik.Windows.Lookups.Internal.Containers;
 using Lanlavik.Windows.Media;

@@ -1,8 +1,6 @@
 namespace Lanlavik.Windows.Transformer.Paml.Designer
 {
-    using Lanlavik.Transformer.Paml.Designer.Data;
     using Lanlavik.Transformer.Paml.Designer.Model;
-    using Lanlavik.Windows.Transformer.Paml.Designer.Internal;
 
     #region ButtonElementView<TElement>
 

@@ -1,9 +1,7 @@
 namespace Lanlavik.Windows.Transformer.Paml.Designer
 {
-    using Lanlavik.Transformer.Paml.Designer.Data;
     using Lanlavik.Transformer.Paml.Designer.Model;
     using Lanlavik.Windows.Input;
-    using Lanlavik.Windows.Transformer.Paml.Designer.Internal;
     using Lanlavik.Windows.Data;
     using Lanlavik.Windows.Data.Internal;
 

@@ -2,10 +2,8 @@ namespace Lanlavik.Windows.Transformer.Paml.Designer
 {
     using System;
     using System.Collections.Generic;
-    using Lanlavik.Transformer.Paml.Designer.Data;
     using Lanlavik.Transformer.Paml.Designer.Model;
     using Lanlavik.Windows.Input;
-    using Lanlavik.Windows.Transformer.Paml.Designer.Internal;
 
     #region ContextMenuItemElementView<TElement>
 

@@ -3,9 +3,7 @@ namespace Lanlavik.Windows.Transformer.Paml.Designer
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using Lanlavik.Transformer.Paml.Designer.Data;
     using Lanlavik.Transformer.Paml.Designer.Model;
-    using Lanlavik.Windows.Transformer.Paml.Designer.Internal;
 
     #region DataGridElementView<TElement>
 

@@ -15,6 +15,7 @@ namespace Lanlavik.Windows.Transformer.Paml.Designer
     using Lanlavik.Windows.Data.Internal;
     using Lanlavik.Windows.Data.PropertyDescription;
     using Action = Lanlavik.Windows.Input.Action;
+    using IEditableObject = System.ComponentModel.IEditableObject;
 
     /// <summary>
     /// Base view for every node of the schema tree. Parent and child links are not held as
@@ -365,7 +366,7 @@ namespace Lanlavik.Windows.Transformer.Paml.Designer
                 }
             }
 
-            var childrenTypeBaseTypeNames = childCandidateType.GetAncestorsBaseNames();
+            var childrenTypeBaseTypeNames = TypeHelper.GetAncestorsBaseNames(childCandidateType);
 
             foreach (Type t in this.AllowedChildrenAncestorsTypes)
             {

@@ -1,9 +1,7 @@
 namespace Lanlavik.Windows.Transformer.Paml.Designer
 {
     using System.Collections.Generic;
-    using Lanlavik.Transformer.Paml.Designer.Data;
     using Lanlavik.Transformer.Paml.Designer.Model;
-    using Lanlavik.Windows.Transformer.Paml.Designer.Internal;
 
     #region NavigatorElementView<TElement>
 

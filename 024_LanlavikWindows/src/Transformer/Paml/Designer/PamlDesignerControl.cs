@@ -388,7 +388,7 @@ namespace Lanlavik.Windows.Transformer.Paml.Designer
 			if(_previewForm != null)
 			{
 				_previewForm.SetValue(DevModeHelper.IsDevModeProperty, DebugMode);
-				_previewForm.xXAMLPresenter.Mode = DebugMode ? PresentationMode.DEBUG : PresentationMode.EXECUTE;
+				_previewForm.xXAMLPresenter.Mode = DebugMode ? PresentationMode.Both : PresentationMode.Visual;
 			}
         }
 		#endregion
@@ -419,7 +419,7 @@ namespace Lanlavik.Windows.Transformer.Paml.Designer
             }
             // The lambda clears the field after running so the next request does not abort an
             // operation that has already completed.
-            _highlightControlDispatcherOperation = Dispatcher.CurrentDispatcher.BeginInvoke(new Action(() =>
+            _highlightControlDispatcherOperation = Dispatcher.CurrentDispatcher.BeginInvoke(new System.Action(() =>
             {
                 HighlightControl(element);
                 _highlightControlDispatcherOperation = null;
@@ -1009,7 +1009,7 @@ namespace Lanlavik.Windows.Transformer.Paml.Designer
             {
                 _highlightControlDispatcherOperation.Abort();
             }
-            _highlightControlDispatcherOperation = Dispatcher.CurrentDispatcher.BeginInvoke(new Action(() =>
+            _highlightControlDispatcherOperation = Dispatcher.CurrentDispatcher.BeginInvoke(new System.Action(() =>
             {
                 HighlightControl(currentElement);
                 _highlightControlDispatcherOperation = null;

@@ -7,7 +7,6 @@ using Lanlavik.ComponentModel;
 using Lanlavik.Data;
 using Lanlavik.Resources;
 using Lanlavik.Transformer.Base;
-using Lanlavik.Transformer.Base.Internal;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.Internal;
 using Lanlavik.Windows.Data.PropertyDescription;
@@ -24,7 +23,7 @@ namespace Lanlavik.Windows.Transformer.Paml.Designer
     /// </summary>
     public class PamlDesignerModule : UICustomModule<PamlDesignerRootEntity, PamlDesignerModuleManager>
     {
-        public static readonly ObjectDescription<PamlDesignerModule> Description = new ObjectDescription<PamlDesignerModule>(ObjectScope.Module);
+        public static readonly ObjectDescription<PamlDesignerModule> Description = new ObjectDescription<PamlDesignerModule>(ObjectScope.Context);
 
         #region Module Owner
         /// <summary>
@@ -485,7 +484,7 @@ namespace Lanlavik.Windows.Transformer.Paml.Designer
                 {
                     // The error goes into the BusinessResult of the changing event, so the
                     // proposed value is reported there rather than thrown.
-                    e.BusinessResult.AddError(BusinessMessageType.Error, "Il existe déjà un autre élément portant le même identifiant.");
+                    e.BusinessResult.AddError(BusinessErrorKinds.Empty, "Il existe déjà un autre élément portant le même identifiant.");
                 }
             }
         }

@@ -4,7 +4,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using System.Windows.Threading;
 using Lanlavik.Windows.Data;
-using Lanlavik.Windows.Dialog;
 
 namespace Lanlavik.Windows.Transformer.Paml.Designer {
 	/// <summary>The Transformer module manager class.</summary>

@@ -7,7 +7,6 @@ using System.Windows.Input;
 using System.Windows.Markup;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Controls;
-using Lanlavik.Windows.Dialog;
 using Lanlavik.Windows.Media;
 
 namespace Lanlavik.Windows.Transformer.Paml.Designer {

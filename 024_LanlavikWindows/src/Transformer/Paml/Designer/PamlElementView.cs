@@ -3,20 +3,10 @@ namespace Lanlavik.Windows.Transformer.Paml.Designer
     using System;
     using System.Collections.Generic;
     using Lanlavik.Data;
-    using Lanlavik.Transformer.Paml.Designer.Data;
     using Lanlavik.Transformer.Paml.Designer.Model;
-    using Lanlavik.Windows.Designer;
-    using Lanlavik.Windows.Designer.Internal;
     using Lanlavik.Windows.Input;
-    using Lanlavik.Windows.Internal;
     using Lanlavik.Windows.Data;
-    using Lanlavik.Windows.Server;
-    using Lanlavik.Windows.Data.ComponentModel;
     using Lanlavik.Windows.Data.PropertyDescription;
-    using Lanlavik.Windows.Transformer.Paml.Designer.Internal;
-    using Lanlavik.Windows.Transformer.Paml.Designer.Properties;
-    using Lanlavik.Windows.Transformer.Paml.Designer.Undo;
-    using UndoRedoModel.UndoActions;
     using Lanlavik.Windows.Data.Internal;
     using System.Diagnostics.CodeAnalysis;
 

@@ -1,4 +1,5 @@
 using System;
+using Lanlavik.Data;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Lookups;
 using IE = Lanlavik.Transformer.Paml.Designer.Model;

@@ -1,9 +1,6 @@
 namespace Lanlavik.Windows.Transformer.Paml.Designer
 {
-    using Lanlavik.Transformer.Paml.Designer.Data;
     using Lanlavik.Transformer.Paml.Designer.Model;
-    using Lanlavik.Windows.Internal;
-    using Lanlavik.Windows.Transformer.Paml.Designer.Internal;
     using Lanlavik.Windows.Data;
 
     #region ValuesElementView<TElement>

@@ -4,27 +4,13 @@ namespace Lanlavik.Windows.Transformer.Paml.Designer
     using System.Collections.Generic;
     using System.Linq;
     using Lanlavik.Data;
-    using Lanlavik.Transformer.Paml.Designer.Data;
     using Lanlavik.Transformer.Paml.Designer.Model;
-    using Lanlavik.Windows.Designer;
-    using Lanlavik.Windows.Designer.Internal;
     using Lanlavik.Windows.Input;
-    using Lanlavik.Windows.Internal;
     using Lanlavik.Windows.Data;
-    using Lanlavik.Windows.Server;
-    using Lanlavik.Windows.Data.ComponentModel;
     using Lanlavik.Windows.Data.PropertyDescription;
-    using Lanlavik.Windows.Transformer.Paml.Designer.Internal;
-    using Lanlavik.Windows.Transformer.Paml.Designer.Properties;
-    using Lanlavik.Windows.Transformer.Paml.Designer.Undo;
-    using UndoRedoModel.UndoActions;
     using Lanlavik.Windows.Data.Internal;
     using System.Diagnostics.CodeAnalysis;
     using System.ComponentModel;
-    using Lanlavik.Data.PropertyChangeCommand;
-    using Lanlavik.Windows.Data.MetadataDescription;
-    using CommentRule = Lanlavik.Data.Rules.BusinessRule<Lanlavik.Transformer.Paml.Designer.Model.CommentElement>;
-    using Lanlavik.Windows.Transformer.Paml.Designer.Rules;
 
     #region ElementBaseView<TElement>
 

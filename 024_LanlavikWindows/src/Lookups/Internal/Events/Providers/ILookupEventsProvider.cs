@@ -1,6 +1,5 @@
 using System;
 using Lanlavik.Windows.Lookups.Managers;
-using Lanlavik.Windows.Core;
 using Lanlavik.Windows.Controls;
 
 namespace Lanlavik.Windows.Lookups.Internal.Events.Providers

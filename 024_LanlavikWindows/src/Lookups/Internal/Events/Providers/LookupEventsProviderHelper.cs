@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Lanlavik.Windows.Lookups.Internal.Events;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Controls.Internal;
-using Lanlavik.Windows.Controls.Grid.Columns;
 
 
 namespace Lanlavik.Windows.Lookups.Internal.Events.Providers

@@ -1,0 +1,11 @@
+using Microsoft.Windows.Controls;
+
+namespace Lanlavik.Windows.Controls
+{
+    /// <summary>
+    /// Colonne à modèle d'une grille étendue.
+    /// </summary>
+    public class ExtendedDataGridTemplateColumn : DataGridTemplateColumn
+    {
+    }
+}
