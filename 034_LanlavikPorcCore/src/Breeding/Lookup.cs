@@ -641,6 +641,15 @@ namespace Lanlavik.Porc.Core.Breeding
         WeaningAdoptive = WeaningAdoptif,
         CullingSoldToMarket = CoveringEntry,
         Induced = OutputTransfer,
+        // The VSI export's checks (ExportBreedingVsiIfipImplementation): an entry of a sow that brings the earlier
+        // events of her parity (the export's loading does so for a purchase), the negative and positive
+        // ultrasonographies (one asks for a heat or a covering next, the other for a farrowing or an abortion),
+        // the first (partial) and second (final) weanings of one litter.
+        C = Purchase,
+        P = UltrasonographyNegative,
+        D = UltrasonographyPositive,
+        FSTSW = WeaningPartial,
+        SECSTW = WeaningStandard,
     }
 
     /// <summary>
@@ -1034,5 +1043,13 @@ namespace Lanlavik.Porc.Core.Breeding
         CullingAccident = Covering,
         Ultrason = Ultrasonography,
         FarrowingPigletCounting = Adoption,
+        // The VSI export's checks (ExportBreedingVsiIfipImplementation): covering (the mating its abortion interval
+        // is counted from), farrowing (its weaning ages are counted from), abortion, ultrasonography, heat, weaning.
+        M = Covering,
+        X = Farrowing,
+        A = Abortion,
+        E = Ultrasonography,
+        B = Heat,
+        WEAN = Weaning,
     }
 }

@@ -1,12 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Breeding.Boars.Exports;
 using Lanlavik.Porc.Core.Breeding.Boars.Imports;
 using Lanlavik.Porc.Core.Breeding.Boars.Imports.Readers;
 using Lanlavik.Porc.Core.Breeding.Exports;
+using Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings;
 using Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings.Readers;
+using Lanlavik.Porc.Core.Common.Preferences;
 using Lanlavik.Porc.Core.Company;
 using Lanlavik.Porc.Core.Thirds;
 using Xunit;
@@ -56,6 +59,53 @@ namespace Lanlavik.Tests.Porc
                 Assert.Equal("FRCIAX", read.CenterAICode);
                 Assert.Equal("FR75CIA", read.FarmAINumber);
             }
+        }
+
+        // The breeding-career export, as the export service formats it (ExportBreedingVsiIfipImplementation.Writer), read back
+        // by the breeding import: the sow's entry, her covering by the AI boar, her farrowing and her weaning.
+        [Fact]
+        public void BreedingCareerExportReadsBack()
+        {
+            var farm = new Farm { Id = Guid.NewGuid(), Name = "EARL Kerlann" };
+            var unit = new ProductionUnit { Id = Guid.NewGuid(), FarmId = farm.Id, SiteNumber = "FR12345" };
+            var boar = new ExportBreedingBoarAI { Id = Guid.NewGuid(), AdditionalNo = "FRP000320230003", BirthDate = new DateTime(2023, 4, 2), StartDate = new DateTime(2023, 12, 1), CenterAINumber = "FRCIAX", FarmAINumber = "FR75CIA" };
+            var sow = new ExportBreedingBreeder { Id = Guid.NewGuid(), AdditionalNo = "FRL000420230004", Sex = Sex.Female, BirthDate = new DateTime(2023, 3, 1) };
+            var career = new ExportBreedingProductionUnitBreeder { Id = sow.Id, Sex = Sex.Female, RegisterNo = "4", Entry = new ExportBreedingEntry { EventDate = new DateTime(2023, 9, 1) } };
+            var covering = new ExportBreedingCovering { EventDate = new DateTime(2024, 1, 8), Parity = 1 };
+            covering.BoarIds.Add(boar.Id);
+            career.BreedingEvents.Add(covering);
+            career.BreedingEvents.Add(new ExportBreedingFarrowing { EventDate = new DateTime(2024, 5, 1), Parity = 1, LivebornNumber = 13, StillbornNumber = 1 });
+            career.BreedingEvents.Add(new ExportBreedingWeaning { EventDate = new DateTime(2024, 5, 29), Parity = 1, WeanedByNumber = 12, WeanedAverageAge = 28 });
+            var data = new ExportBreedingData { ApplicationVersion = new Version(5, 2), LicenceCountry = "FR" };
+            data.Farms.Add(farm);
+            data.ProductionUnits.Add(unit);
+            data.Breeders[sow.Id] = sow;
+            data.Breeders[boar.Id] = boar;
+            data.ProductionUnitBreeders[unit.Id] = new Dictionary<Guid, ExportBreedingProductionUnitBreeder> { { sow.Id, career } };
+
+            Stream stream = new ExportBreedingVsiIfipImplementation().Writer.FormatData(data);
+
+            var streams = new Dictionary<string, Stream> { { "VSIGTTT_BRT_GTTTP_FR12345.xml", stream } };
+            var reader = new ImportBreedingVSIReader();
+            var units = reader.ReadImportBreedingProductionUnits(streams, Lanlavik.Resources.CountryCode.FR);
+            Assert.True(units.IsSuccess);
+            ImportBreedingProductionUnitSelect site = Assert.Single(units.Value);
+            site.FarmId = Guid.NewGuid();
+            site.ProductionUnitId = Guid.NewGuid();
+            site.IdentificationKind = IdentificationKind.Free;
+            var read = reader.ReadImportBreedingBreeder(streams, units.Value, Lanlavik.Resources.CountryCode.FR, new DateTime(2024, 6, 1), new PreferenceSpecification(), null, false);
+
+            Assert.True(read.IsSuccess);
+            Assert.Empty(read.Value.Errors);
+            var events = read.Value.Events.Values.OrderBy(item => item.EventDate).ToList();
+            Assert.Equal(new[] { BreedingEventKind.Entry, BreedingEventKind.Covering, BreedingEventKind.Farrowing, BreedingEventKind.Weaning }, events.Select(item => item.EventKind).ToArray());
+            Assert.Equal(new DateTime(2024, 1, 8), events[1].EventDate);
+            Assert.Equal("FRP000320230003", events[1].CodeNoBoar1);
+            Assert.Equal(13, events[2].LiveBorn);
+            Assert.Equal(1, events[2].StillBorn);
+            Assert.Equal(12, events[3].WeanedBy);
+            Assert.Equal(28, events[3].WeanedAverageAge);
+            Assert.All(events.Skip(1), item => Assert.Equal(1, item.EventParityOrigin));
         }
     }
 }

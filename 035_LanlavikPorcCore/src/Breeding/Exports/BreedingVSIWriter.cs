@@ -3,6 +3,9 @@ namespace Lanlavik.Porc.Core.Breeding.Exports
   using System;
   using System.Collections.Generic;
   using System.Globalization;
+  using System.IO;
+  using System.Linq;
+  using System.Text;
   using System.Xml;
 
   using Lanlavik.Porc.Core.Company;
@@ -10,7 +13,7 @@ namespace Lanlavik.Porc.Core.Breeding.Exports
   /// <summary>
   ///   Export des données d'élevage au format XML - VSI.
   /// </summary>
-  public class BreedingVSIWriter
+  public class BreedingVSIWriter : IBreedingWriter
   {
     #region Constants
 
@@ -54,7 +57,342 @@ namespace Lanlavik.Porc.Core.Breeding.Exports
 
     #endregion
 
+    #region IBreedingWriter Membres
+
+    /// <summary>
+    ///   Formate la carrière des reproducteurs (un élément COORD par site, un ANI par reproducteur, un CYC par parité)
+    /// </summary>
+    /// <param name="data">Données à exporter</param>
+    /// <returns>Données formatées</returns>
+    public Stream FormatData(ExportBreedingData data)
+    {
+      Requires.NotNull(data, "data");
+
+      // As in BoarAIVsiWriter, the stream is returned only once the document is complete.
+      MemoryStream memoryStream = null;
+      MemoryStream resultStream = null;
+      try
+      {
+        memoryStream = new MemoryStream();
+        XmlWriterSettings xmlWriterSettings = new XmlWriterSettings();
+        xmlWriterSettings.Encoding = new UTF8Encoding(false);
+        xmlWriterSettings.Indent = true;
+        using (XmlWriter xmlWriter = XmlWriter.Create(memoryStream, xmlWriterSettings))
+        {
+          xmlWriter.WriteStartDocument();
+          xmlWriter.WriteStartElement("VSIGTTT", "http://www.ifip.asso.fr/Ageporc/2012/Vsigttt");
+          // The file is named VSIGTTT_BRT_GTTTP_<site>.xml, after the module and the information kind.
+          CreateDocumentAttributes(xmlWriter, "04.03", data.ApplicationVersion, "GTTTP", "GTTT", null);
+
+          foreach (KeyValuePair<Guid, Dictionary<Guid, ExportBreedingProductionUnitBreeder>> productionUnitBreeders in data.ProductionUnitBreeders)
+          {
+            // A unit or a farm that was not loaded gets no COORD (SendData reports a unit it cannot find).
+            ProductionUnit productionUnit = data.ProductionUnits.FirstOrDefault(item => GuidHelper.IsEqual(item.Id, productionUnitBreeders.Key));
+            Farm farm = productionUnit == null ? null : data.Farms.FirstOrDefault(item => GuidHelper.IsEqual(item.Id, productionUnit.FarmId));
+            if (farm == null)
+            {
+              continue;
+            }
+
+            xmlWriter.WriteStartElement("COORD");
+            CreateProductionUnitAttributes(xmlWriter, farm, productionUnit, data.LicenceCountry);
+
+            foreach (ExportBreedingProductionUnitBreeder productionUnitBreeder in productionUnitBreeders.Value.Values)
+            {
+              ExportBreedingBreeder breeder;
+              if (data.Breeders.TryGetValue(productionUnitBreeder.Id, out breeder))
+              {
+                WriteBreeder(xmlWriter, data, breeder, productionUnitBreeder);
+              }
+            }
+
+            // The AI boars are written in each unit, so that the coverings' SAIVER find them there.
+            foreach (ExportBreedingBoarAI boarAI in data.Breeders.Values.OfType<ExportBreedingBoarAI>().Where(item => !productionUnitBreeders.Value.ContainsKey(item.Id)))
+            {
+              xmlWriter.WriteStartElement("ANI");
+              CreateBreederAttributes(xmlWriter, boarAI, data.Breeders, null);
+              xmlWriter.WriteStartElement("INFOCIA");
+              CreateBoarAIAttributes(xmlWriter, boarAI);
+              xmlWriter.WriteEndElement(); // INFOCIA
+              xmlWriter.WriteEndElement(); // ANI
+            }
+
+            xmlWriter.WriteEndElement(); // COORD
+          }
+
+          xmlWriter.WriteEndElement(); // VSIGTTT
+          xmlWriter.WriteEndDocument();
+          xmlWriter.Flush();
+          resultStream = memoryStream;
+          memoryStream = null;
+        }
+
+        resultStream.Seek(0, SeekOrigin.Begin);
+      }
+      finally
+      {
+        if (memoryStream != null)
+        {
+          memoryStream.Close();
+        }
+      }
+
+      return resultStream;
+    }
+
+    #endregion
+
     #region Methods
+
+    /// <summary>
+    ///   Écrit un reproducteur du site (élément ANI) : son entrée, sa puce, ses cycles puis sa sortie
+    /// </summary>
+    private static void WriteBreeder(XmlWriter writer, ExportBreedingData data, ExportBreedingBreeder breeder, ExportBreedingProductionUnitBreeder productionUnitBreeder)
+    {
+      writer.WriteStartElement("ANI");
+      CreateBreederAttributes(writer, breeder, data.Breeders, null);
+
+      // The readers take the presence in the unit from ENT and REF: a breeder without an entry is not imported.
+      if (productionUnitBreeder.Entry != null)
+      {
+        writer.WriteStartElement("ENT");
+        writer.WriteAttributeString("DateEntrRep", FormatDate(productionUnitBreeder.Entry.EventDate));
+        if (productionUnitBreeder.Entry.DeliveryDate.HasValue)
+        {
+          writer.WriteAttributeString("DateLivrais", FormatDate(productionUnitBreeder.Entry.DeliveryDate.Value));
+        }
+
+        WriteOptionalAttribute(writer, "NoTravail", productionUnitBreeder.RegisterNo);
+        WriteOptionalAttribute(writer, "Nom", breeder.Name);
+        writer.WriteAttributeString("NoCycleEntr", FormatNumber(productionUnitBreeder.Entry.Parity));
+        writer.WriteEndElement(); // ENT
+      }
+
+      if (!string.IsNullOrWhiteSpace(productionUnitBreeder.EarTagNo))
+      {
+        writer.WriteStartElement("IDPUCE");
+        writer.WriteAttributeString("NoPuce", productionUnitBreeder.EarTagNo);
+        writer.WriteEndElement(); // IDPUCE
+      }
+
+      // The events come in career order; a CYC holds the events of one parity, its covering first, so that
+      // the reader ties the farrowing to its covering and the weanings to their farrowing or abortion.
+      int? parity = null;
+      ExportBreedingFarrowing farrowing = null;
+      foreach (ExportBreedingEvent breedingEvent in productionUnitBreeder.BreedingEvents.Where(item => !item.IsExclude))
+      {
+        if (parity != breedingEvent.Parity)
+        {
+          if (parity.HasValue)
+          {
+            writer.WriteEndElement(); // CYC
+          }
+
+          parity = breedingEvent.Parity;
+          farrowing = null;
+          writer.WriteStartElement("CYC");
+          writer.WriteAttributeString("NoCyc", FormatNumber(breedingEvent.Parity));
+        }
+
+        if (breedingEvent is ExportBreedingFarrowing)
+        {
+          farrowing = (ExportBreedingFarrowing)breedingEvent;
+        }
+
+        WriteEvent(writer, data, breedingEvent, farrowing);
+        if (breedingEvent is ExportBreedingWeaning)
+        {
+          farrowing = null;
+        }
+      }
+
+      if (parity.HasValue)
+      {
+        writer.WriteEndElement(); // CYC
+      }
+
+      if (productionUnitBreeder.Output != null)
+      {
+        ExportBreedingOutput output = productionUnitBreeder.Output;
+        writer.WriteStartElement("REF");
+        writer.WriteAttributeString("DateRef", FormatDate(output.EventDate));
+        // The readers read E as a deletion, M as a death and every other mode as a culling.
+        writer.WriteAttributeString("ModeSortie", output.LeavingReason == LeavingMode.Death ? "M" : output.LeavingReason == LeavingMode.Euthanasia ? "E" : "R");
+        if (output.PregnancyState == PregnancyState.Full || output.PregnancyState == PregnancyState.Empty)
+        {
+          writer.WriteAttributeString("StatutGest", output.PregnancyState == PregnancyState.Full ? "1" : "2");
+        }
+
+        WriteOptionalAttribute(writer, "CauseRef", output.RepositoryCullingCauseCode);
+        writer.WriteEndElement(); // REF
+      }
+
+      writer.WriteEndElement(); // ANI
+    }
+
+    /// <summary>
+    ///   Écrit un événement de la carrière (SAI, ECHO, REG, MBA, AVO ou SEV)
+    /// </summary>
+    /// <param name="farrowing">La mise-bas du cycle tant qu'elle n'est pas sevrée : le premier sevrage en reprend les adoptés et les retirés</param>
+    private static void WriteEvent(XmlWriter writer, ExportBreedingData data, ExportBreedingEvent breedingEvent, ExportBreedingFarrowing farrowing)
+    {
+      ExportBreedingCovering covering = breedingEvent as ExportBreedingCovering;
+      if (covering != null)
+      {
+        writer.WriteStartElement("SAI");
+        writer.WriteAttributeString("DateSai", FormatDate(covering.EventDate));
+        WriteOptionalAttribute(writer, "TypeSai", covering.RepositoryCoveringTypeCode);
+        foreach (Guid boarId in covering.BoarIds)
+        {
+          ExportBreedingBreeder boar;
+          if (data.Breeders.TryGetValue(boarId, out boar) && !string.IsNullOrWhiteSpace(boar.AdditionalNo))
+          {
+            writer.WriteStartElement("SAIVER");
+            writer.WriteAttributeString("NoNatVer", boar.AdditionalNo);
+            WriteOptionalAttribute(writer, "CtgVer", boar.RepositoryBreedCode ?? covering.RepositoryBoarBreedCode);
+            writer.WriteEndElement(); // SAIVER
+          }
+        }
+
+        // Without a known boar, only the boars' breed is given.
+        if (covering.BoarIds.Count == 0 && !string.IsNullOrWhiteSpace(covering.RepositoryBoarBreedCode))
+        {
+          writer.WriteStartElement("SAIVER");
+          writer.WriteAttributeString("CtgVer", covering.RepositoryBoarBreedCode);
+          writer.WriteEndElement(); // SAIVER
+        }
+
+        writer.WriteEndElement(); // SAI
+        return;
+      }
+
+      if (breedingEvent is ExportBreedingUltrasonography)
+      {
+        writer.WriteStartElement("ECHO");
+        writer.WriteAttributeString("DateEcho", FormatDate(breedingEvent.EventDate));
+        writer.WriteAttributeString("ResultEcho", breedingEvent.Nature == BreedingEventNature.UltrasonographyPositive ? "P" : breedingEvent.Nature == BreedingEventNature.UltrasonographyNegative ? "N" : "I");
+        writer.WriteEndElement(); // ECHO
+        return;
+      }
+
+      if (breedingEvent is ExportBreedingHeat)
+      {
+        writer.WriteStartElement("REG");
+        writer.WriteAttributeString("DateFinReg", FormatDate(breedingEvent.EventDate));
+        writer.WriteEndElement(); // REG
+        return;
+      }
+
+      if (breedingEvent is ExportBreedingFarrowing)
+      {
+        writer.WriteStartElement("MBA");
+        writer.WriteAttributeString("DateMba", FormatDate(farrowing.EventDate));
+        writer.WriteAttributeString("NbNv", FormatNumber(farrowing.LivebornNumber));
+        writer.WriteAttributeString("NbMn", FormatNumber(farrowing.StillbornNumber));
+        if (farrowing.MummifiedNumber.HasValue)
+        {
+          writer.WriteAttributeString("NbMom", FormatNumber(farrowing.MummifiedNumber.Value));
+        }
+
+        writer.WriteAttributeString("MbaNbAd", FormatNumber(farrowing.AdoptedNumber));
+        writer.WriteAttributeString("MbaNbRe", FormatNumber(farrowing.RemovedNumber));
+        if (farrowing.LivebornTotalWeight.HasValue)
+        {
+          writer.WriteStartElement("PESP");
+          writer.WriteAttributeString("DatePeses", FormatDate(farrowing.EventDate));
+          writer.WriteAttributeString("PdsPeses", farrowing.LivebornTotalWeight.Value.ToString(CultureInfo.InvariantCulture));
+          writer.WriteAttributeString("TypePeses", "NV");
+          writer.WriteEndElement(); // PESP
+        }
+
+        foreach (ExportBreedingTattooing tattooing in farrowing.Tattooings)
+        {
+          writer.WriteStartElement("TAT");
+          writer.WriteAttributeString("NoPclt", tattooing.TattooingNo ?? string.Empty);
+          writer.WriteAttributeString("TypeTat", tattooing.IsStillborn ? "MN" : "NV");
+          writer.WriteAttributeString("Sexe", tattooing.IsCastrated ? "C" : tattooing.Sex == Sex.Female ? "F" : "M");
+          WriteOptionalAttribute(writer, "Ctg", tattooing.RepositoryBreedCode);
+          WriteOptionalAttribute(writer, "NoPuce", tattooing.EarTagNo);
+          WriteOptionalAttribute(writer, "NoCplt", tattooing.SpecificNo);
+          writer.WriteEndElement(); // TAT
+        }
+
+        writer.WriteEndElement(); // MBA
+        return;
+      }
+
+      ExportBreedingAbortion abortion = breedingEvent as ExportBreedingAbortion;
+      if (abortion != null)
+      {
+        writer.WriteStartElement("AVO");
+        writer.WriteAttributeString("DateAvo", FormatDate(abortion.EventDate));
+        if (abortion.Runt.HasValue)
+        {
+          writer.WriteAttributeString("NbAvo", FormatNumber(abortion.Runt.Value));
+        }
+
+        writer.WriteEndElement(); // AVO
+        return;
+      }
+
+      ExportBreedingWeaning weaning = breedingEvent as ExportBreedingWeaning;
+      if (weaning != null)
+      {
+        // The reader books the adopted and removed piglets of the first weaning on the farrowing.
+        writer.WriteStartElement("SEV");
+        writer.WriteAttributeString("DateSev", FormatDate(weaning.EventDate));
+        writer.WriteAttributeString("NbSev", FormatNumber(weaning.WeanedByNumber));
+        writer.WriteAttributeString("AgeSev", FormatNumber((int)Math.Round(weaning.WeanedAverageAge, MidpointRounding.AwayFromZero)));
+        if (farrowing != null)
+        {
+          writer.WriteAttributeString("NbAd", FormatNumber(farrowing.AdoptedNumber));
+          writer.WriteAttributeString("NbRe", FormatNumber(farrowing.RemovedNumber));
+        }
+
+        if (weaning.WeanedTotalWeight.HasValue)
+        {
+          writer.WriteAttributeString("PdsSev", weaning.WeanedTotalWeight.Value.ToString(CultureInfo.InvariantCulture));
+        }
+
+        writer.WriteEndElement(); // SEV
+        return;
+      }
+
+      ExportBreedingAdoptiveWeaning adoptiveWeaning = breedingEvent as ExportBreedingAdoptiveWeaning;
+      if (adoptiveWeaning != null)
+      {
+        writer.WriteStartElement("SEV");
+        writer.WriteAttributeString("DateSev", FormatDate(adoptiveWeaning.EventDate));
+        writer.WriteAttributeString("NbSev", FormatNumber(adoptiveWeaning.WeanedByNumber));
+        writer.WriteAttributeString("AgeSev", FormatNumber(adoptiveWeaning.WeanedAverageAge));
+        writer.WriteAttributeString("NbAd", FormatNumber(adoptiveWeaning.AdoptedNumber));
+        writer.WriteAttributeString("NbRe", FormatNumber(adoptiveWeaning.RemovedNumber));
+        if (adoptiveWeaning.WeanedTotalWeight.HasValue)
+        {
+          writer.WriteAttributeString("PdsSev", adoptiveWeaning.WeanedTotalWeight.Value.ToString(CultureInfo.InvariantCulture));
+        }
+
+        writer.WriteEndElement(); // SEV
+      }
+    }
+
+    private static void WriteOptionalAttribute(XmlWriter writer, string name, string value)
+    {
+      if (!string.IsNullOrWhiteSpace(value))
+      {
+        writer.WriteAttributeString(name, value);
+      }
+    }
+
+    private static string FormatDate(DateTime value)
+    {
+      return value.ToString(DateFormat, CultureInfo.InvariantCulture);
+    }
+
+    private static string FormatNumber(int value)
+    {
+      return value.ToString(CultureInfo.InvariantCulture);
+    }
 
     /// <summary>
     ///   Crée les attributs du document (élément VSIGTTT)

@@ -404,7 +404,7 @@ namespace Lanlavik.Porc.Core.Breeding.Exports
             Encoding encoding = new UTF8Encoding(false);
             // Only the Path target kind is handled; for any other kind, nothing is written and an
             // empty result is returned.
-            if (target.TargetKind == ExportDataTargetKind.Path)
+            if (target.TargetKind == ExportDataTargetKind.File)
             {
                 if (!target.IsCompress)
                 {
