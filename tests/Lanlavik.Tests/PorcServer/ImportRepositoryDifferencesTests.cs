@@ -4,7 +4,11 @@ using System.Linq;
 using Lanlavik.Porc.Common;
 using Lanlavik.Porc.Core.Breeding.Repositories;
 using Lanlavik.Porc.Core.Breeding.Repositories.Imports;
+using Lanlavik.Porc.Core.Common;
+using Lanlavik.Porc.Core.Common.Remarks;
+using Lanlavik.Porc.Core.Common.Repositories;
 using Lanlavik.Porc.Core.Common.Repositories.Imports;
+using Lanlavik.ServiceModel.Web;
 using Xunit;
 
 namespace Lanlavik.Tests.PorcServer
@@ -79,6 +83,28 @@ namespace Lanlavik.Tests.PorcServer
 
             Assert.False(DifferenceHelper.HasDifferences(DifferenceHelper.GetDifferences(breeds, breeds.ToList(), new ImportRepositoryBreedComparer())));
             Assert.False(DifferenceHelper.HasDifferences<ImportRepositoryBreed>(null));
+        }
+
+        // A repository import file read as the streaming import reads it: the kind (stored letter) picks the loaded
+        // type, the remarks' kinds and the category's operator (a number) become enum values, dates come back as written.
+        [Fact]
+        public void RemarkRepositoryImportIsReadWithItsConverters()
+        {
+            const string json = "{\"Id\":\"5c0d2f4e-43a1-4d0b-9a55-0f3f6b1c2a02\",\"CreationDate\":\"2020-03-05T14:07:09\",\"Version\":3,\"Kind\":\"E\","
+                + "\"Remarks\":[{\"Code\":\"LAME\",\"Kind\":\"N\",\"ConceptKind\":\"B\",\"SubConceptKind\":\"1\"}],"
+                + "\"RemarksCategories\":[{\"Code\":\"LEGS\",\"Kind\":\"S\",\"ConceptKind\":\"E\",\"SubConceptKind\":\"\",\"Operator\":7,\"ControlField\":null}]}";
+            bool isValid;
+            string error;
+
+            var loaded = Assert.IsType<ImportRepositoryRemarkLoaded>(JsonHelper.Deserialize<ImportRepository>(json, ImportRepositoryHelper.GetJavascriptConverters(), out isValid, out error));
+
+            Assert.True(isValid, error);
+            Assert.Equal(RepositoryKind.Remark, loaded.Kind);
+            Assert.Equal(new DateTime(2020, 3, 5, 14, 7, 9), loaded.CreationDate);
+            Assert.Equal(RemarkKind.Numeric, Assert.Single(loaded.Remarks).Kind);
+            Assert.Equal(RemarkSubConceptKind.Sow, loaded.Remarks[0].SubConceptKind);
+            Assert.Equal(CompareOperator.Between, Assert.Single(loaded.RemarksCategories).Operator);
+            Assert.Null(loaded.RemarksCategories[0].ControlField);
         }
     }
 }

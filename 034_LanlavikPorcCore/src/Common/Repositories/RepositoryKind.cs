@@ -52,6 +52,13 @@ namespace Lanlavik.Porc.Core.Common.Repositories
         /// HealthReason
         /// </summary>
         [EnumValueDescription("HealthReason", "I")]
-        HealthReason = 8
+        HealthReason = 8,
+        BreedLoaded = Breed,
+        CoveringTypeLoaded = CoveringType,
+        CullingCauseLoaded = CullingCause,
+        RemarkLoaded = Remark,
+        PigletMortalityLoaded = PigletMortality,
+        VeterinaryProductLoaded = VeterinaryProduct,
+        HealthReasonLoaded = HealthReason,
     }
 }
