@@ -10,7 +10,6 @@ using Lanlavik.Porc.Core.Thirds;
 using Lanlavik.Resources;
 using Direction = System.ComponentModel.ListSortDirection;
 using Val = Lanlavik.Porc.Core.Common.Constants;
-using Res = Lanlavik.Porc.Core.Resources;
 using Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings;
 using Lanlavik.Porc.Core.Common.DataExchange;
 
@@ -190,7 +189,7 @@ namespace Lanlavik.Porc.Core.Breeding.ImportDeliveries
                     brResult = BreederRule.CheckAdditionalNo(breeder.AdditionalNo, preferenceInputFarm.IdentificationKind, countries, today, true, null, null, null, null, false);
                     if (!brResult.IsSuccess)
                     {
-                        breeder.ErrorKind = ImportDeliveryErrorKind.XmlError;
+                        breeder.ErrorKind = ImportDeliveryErrorKind.AdditionNoInvalid;
                         brTestOK.Merge(brResult);
                     }
                 }
@@ -252,7 +251,7 @@ namespace Lanlavik.Porc.Core.Breeding.ImportDeliveries
                         brResult = BreederRule.CheckRegisterNo(breeder.AdditionalNo);
                         if (!brResult.IsSuccess)
                         {
-                            breeder.ErrorKind = ImportDeliveryErrorKind.XmlError;
+                            breeder.ErrorKind = ImportDeliveryErrorKind.AdditionNoInvalid;
                             brTestOK.Merge(brResult);
                         }
                     }
@@ -321,13 +320,13 @@ namespace Lanlavik.Porc.Core.Breeding.ImportDeliveries
             if (String.IsNullOrEmpty(breeder.AdditionalNo))
             {
                 brResult.AddError<String>(() => breeder.AdditionalNo, BusinessErrorKindsCore.ImportDelivery.AdditionalNoMandatory, "Core.Breeding.ImportDeliveries.Errors.AdditionalNoMandatory");
-                breeder.ErrorKind = ImportDeliveryErrorKind.XmlError;
+                breeder.ErrorKind = ImportDeliveryErrorKind.AdditionNoInvalid;
             }
 
             if (String.IsNullOrEmpty(breeder.OriginSiteNumber))
             {
                 brResult.AddError<String>(() => breeder.OriginSiteNumber, BusinessErrorKindsCore.ImportDelivery.OriginSiteNumberMandatory, "Core.Breeding.ImportDeliveries.Errors.BirthDateMandatory");
-                breeder.ErrorKind = ImportDeliveryErrorKind.OriginSiteMandatory;
+                breeder.ErrorKind = ImportDeliveryErrorKind.Others;
             }
 
             if (!breeder.Sex.HasValue)
