@@ -107,5 +107,24 @@ namespace Lanlavik.Tests.Porc
             Assert.Equal(28, events[3].WeanedAverageAge);
             Assert.All(events.Skip(1), item => Assert.Equal(1, item.EventParityOrigin));
         }
+    
+
+        // The Topigs International export: one file per production unit, holding the breeders gone out in the last 18 months
+        // unless every breeder or all the data since a date is asked; the IFIP filter is not its own.
+        [Fact]
+        public void TopigsInternationalExportGoesUnitByUnit()
+        {
+            var export = new ExportBreedingVsiTopigsInternationalImplementation();
+            var units = new List<ExportBreedingProductionUnit> { new ExportBreedingProductionUnit { Id = Guid.NewGuid() }, new ExportBreedingProductionUnit { Id = Guid.NewGuid() } };
+            var today = new DateTime(2024, 6, 1);
+
+            var steps = export.GetFormatSteps(units, new ExportBreedingVsiTopigsInternationalFilter(), today);
+            var all = export.GetFormatSteps(units, new ExportBreedingVsiTopigsInternationalFilter { SendAllBreeder = true }, today);
+
+            Assert.Equal(units.Select(item => item.Id), steps.Select(item => Assert.Single(item.ProductionUnitIds)));
+            Assert.All(steps, item => Assert.Equal(new DateTime(2022, 12, 1), item.MinOutputDate));
+            Assert.All(all, item => Assert.Null(item.MinOutputDate));
+            Assert.Throws<ArgumentException>(() => export.GetFormatSteps(units, new ExportBreedingVsiIfipFilter(), today));
+        }
     }
 }
