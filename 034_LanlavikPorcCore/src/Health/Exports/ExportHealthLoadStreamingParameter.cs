@@ -18,50 +18,50 @@ namespace Lanlavik.Porc.Core.Health.Exports
         /// <summary>
         /// Id du lot
         /// </summary>
-        [MessageHeader(Name = "FarmGroupId", Order = 60000)]
+        [MessageHeader(Name = "FarmGroupId")]
         public Guid? FarmGroupId { get; set; }
 
         /// <summary>
         /// Id de la ferme
         /// </summary>
-        [MessageHeader(Name = "FarmId", Order = 20000)]
+        [MessageHeader(Name = "FarmId")]
         public Guid? FarmId { get; set; }
 
         /// <summary>
         /// Liste des unités de production
         /// </summary>
         [SuppressMessage("Microsoft.Usage", "CA2227:CollectionPropertiesShouldBeReadOnly", Justification = "Autorisé dans le projet Entities")]
-        [MessageHeader(Name = "ProductionUnitIds", Order = 30000)]
+        [MessageHeader(Name = "ProductionUnitIds")]
         public List<Guid> ProductionUnitIds { get; set; }
 
         /// <summary>
         /// Date minimum de la date de traitement
         /// </summary>
-        [MessageHeader(Name = "StartTreatmentDate", Order = 10000)]
+        [MessageHeader(Name = "StartTreatmentDate")]
         public DateTime? StartTreatmentDate { get; set; }
 
         /// <summary>
         /// Date maximum de la date de traitement
         /// </summary>
-        [MessageHeader(Name = "EndTreatmentDate", Order = 10100)]
+        [MessageHeader(Name = "EndTreatmentDate")]
         public DateTime? EndTreatmentDate { get; set; }
 
         /// <summary>
         /// Référentiel et données des concepts (spécification)
         /// </summary>
-        [MessageHeader(Name = "RepositoryExportKey", Order = 40000)]
+        [MessageHeader(Name = "RepositoryExportKey")]
         public RepositoryConceptEntityKey RepositoryExportKey { get; set; }
 
         /// <summary>
         /// Spécification d'export
         /// </summary>
-        [MessageHeader(Name = "SpecificationId", Order = 40100)]
+        [MessageHeader(Name = "SpecificationId")]
         public int SpecificationId { get; set; }
 
         /// <summary>
         /// Identifiant du rapport de traitement
         /// </summary>
-        [MessageHeader(Name = "TreatmentReportId", Order = 40200)]
+        [MessageHeader(Name = "TreatmentReportId")]
         public Guid TreatmentReportId { get; set; }
 
         #endregion
