@@ -37,6 +37,22 @@ namespace Lanlavik.IO
             return null;
         }
 
+        /// <summary>
+        /// Number of lines (keys) of the section, repeated keys included.
+        /// </summary>
+        public int ItemCount
+        {
+            get { return _items.Count; }
+        }
+
+        /// <summary>
+        /// Line at that position, in the order of the file: its key and its value.
+        /// </summary>
+        public KeyValuePair<string, string> GetItem(int index)
+        {
+            return _items[index];
+        }
+
         internal void Add(string key, string value)
         {
             _items.Add(new KeyValuePair<string, string>(key, value));

@@ -18,6 +18,22 @@ namespace Lanlavik.IO
             get { return _sections.Find(section => string.Equals(section.Name, name, StringComparison.OrdinalIgnoreCase)); }
         }
 
+        /// <summary>
+        /// Section at that position, in the order of the file.
+        /// </summary>
+        public IniSection this[int index]
+        {
+            get { return _sections[index]; }
+        }
+
+        /// <summary>
+        /// Number of sections of the file.
+        /// </summary>
+        public int Count
+        {
+            get { return _sections.Count; }
+        }
+
         internal void Add(IniSection section)
         {
             _sections.Add(section);

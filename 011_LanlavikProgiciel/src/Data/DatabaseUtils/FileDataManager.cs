@@ -701,7 +701,7 @@ namespace Lanlavik.Progiciel.Data.DatabaseUtils
                         }
                         // One failing script aborts the remaining sections, since the catch is
                         // outside the loop.
-                        helper.ExecuteScriptStream(requete, baseName);
+                        helper.ExecuteScriptStream(new StringReader(requete), baseName);
                     }
                 }
                 else
