@@ -186,11 +186,11 @@ namespace Lanlavik.Progiciel.DashBoard
                 foreach (var msg in response.Value)
                 {
                     if (msg == null) break;
-                    UIDashBoardMessage uimsg = new UIDashBoardMessage(msg.Id, msg.Title, msg.SendDate, msg.Content, msg.Important, msg.DisplayContext, new List<UIDashBoardVisualAction>());
+                    UIDashBoardMessage uimsg = new UIDashBoardMessage(msg.Id, msg.Title, msg.SendDate, msg.Content, msg.Important, (Data.DashBoard.DisplayContext)msg.DisplayContext, new List<UIDashBoardVisualAction>());
                     foreach (var act in msg.Actions)
                     {
                         if (act == null) break;
-                        uimsg.Actions.Add(new UIDashBoardVisualAction(uimsg.Id, act.ActionId, act.ActionTypeId, act.Arguments, act.Title, msg.DisplayContext));
+                        uimsg.Actions.Add(new UIDashBoardVisualAction(uimsg.Id, act.ActionId, act.ActionTypeId, act.Arguments, act.Title, (Data.DashBoard.DisplayContext)msg.DisplayContext));
                     }
                     lumsg.Add(uimsg);
                 }
@@ -422,7 +422,7 @@ namespace Lanlavik.Progiciel.DashBoard
             }
             catch (System.Net.WebException e)
             {
-                Trace.Write(e, TraceLevel.Normal);
+                Trace.Write(e, TraceLevel.Info);
                 br.AddError(BusinessErrorKinds.DashBoard.AttachedFileAdressIncorrectError, "DashBoard.Common.DownloadFileImpossibleNoConnection", uri.ToString());
                 return br;
             }
@@ -444,7 +444,7 @@ namespace Lanlavik.Progiciel.DashBoard
             }
 
             Lanlavik.Net.HttpFileDownloader downloader = new Lanlavik.Net.HttpFileDownloader();
-            downloader.DownloadFile(uri, maintenancePackagingLocalPath, WaitOptions.Show, 
+            downloader.DownloadFile(uri, maintenancePackagingLocalPath, WaitOptions.Default, 
                                     FrameworkResources.Instance.GetString("DashBoard.Common.TitleDownloadAttachedFile"),
                                     FrameworkResources.Instance.GetString("DashBoard.Common.DonwloadingFile"));
 
@@ -462,7 +462,7 @@ namespace Lanlavik.Progiciel.DashBoard
             else if (downloader.DownloadException != null)
             {
                 brl.Merge(AfterDownloadError(downloader.DownloadException));
-                Trace.Write(downloader.DownloadException, TraceLevel.Normal);
+                Trace.Write(downloader.DownloadException, TraceLevel.Info);
             }
 
             br.Merge(brl);
@@ -536,7 +536,7 @@ namespace Lanlavik.Progiciel.DashBoard
         protected virtual BusinessResult AfterDownloadCanceled()
         {
             BusinessResult res = new BusinessResult();
-            res.AddError(BusinessErrorKinds.DashBoard.AttachedFileDownloadCanceledError);
+            res.AddError(BusinessErrorKinds.DashBoard.AttachedFileDownloadCanceledError, null);
             return res;
         }
     }
@@ -665,7 +665,7 @@ namespace Lanlavik.Progiciel.DashBoard
         {
             BusinessResult res = new BusinessResult();
 
-            ObjectContext context = new ObjectContext();
+            ObjectContext context = new ObjectContext(null);
             BusinessResult br = context.InstanceFor(DashBoardMessageDataProviderBase.Description).DoProcessAttachedFile(filePath, _fileType);
 
             res.Merge(br);
@@ -683,7 +683,7 @@ namespace Lanlavik.Progiciel.DashBoard
             Data.DashBoard.ActionDownloadFileAndExecuteArguments args = DataContractSerializerHelper.Deserialize<Data.DashBoard.ActionDownloadFileAndExecuteArguments>(arguments);
             if (args.BellaTroTreatmentOnce)
             {
-                ObjectContext context = new ObjectContext();
+                ObjectContext context = new ObjectContext(null);
                 DashBoardMessageDataProviderBase manager = context.InstanceFor(DashBoardMessageDataProviderBase.Description);
 
                 if (manager != null) return manager.MarkExecutedAction(messageId, actionId);

@@ -99,7 +99,7 @@ namespace Lanlavik.Progiciel.DashBoard
             Title = title;
             ExecutionContext = executionContext;
 
-            ObjectContext context = new ObjectContext();
+            ObjectContext context = new ObjectContext(null);
             UIDashBoardActionBase actionBase = context.InstanceFor(UIDashBoardActionBase.Description[actionTypeId]);
 
             if (actionBase != null)
