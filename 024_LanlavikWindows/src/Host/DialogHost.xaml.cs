@@ -12,6 +12,7 @@ using System.Windows.Input;
 using System.Windows.Markup;
 using System.Windows.Threading;
 using Lanlavik.Windows.Controls;
+using Lanlavik.Windows.Automation;
 using Lanlavik.Windows.Help;
 using Lanlavik.Windows.Input;
 using Lanlavik.Windows.Rights;
