@@ -887,7 +887,8 @@ namespace Lanlavik.Progiciel.Deployment.Patch.Installer
                     }
                     catch ( Exception e )
                     {
-                        foreach ( KeyValuePair<string, string> fileTobackup in backupFiles ){ File.Copy( fileTobackup.Key, fileTobackup.Value, true ); }
+                        // A file the patch added has no backup: it is removed, the others are copied back.
+                        foreach ( KeyValuePair<string, string> fileTobackup in backupFiles ){ if ( File.Exists( fileTobackup.Key ) ){ File.Copy( fileTobackup.Key, fileTobackup.Value, true ); } else { File.Delete( fileTobackup.Value ); } }
                         _patchErrorManager.AddApplicationError( e );
                     }
                     finally
@@ -982,7 +983,8 @@ namespace Lanlavik.Progiciel.Deployment.Patch.Installer
                 string name = file.Name;
                 // The folder part is the entry's full name minus its file name. For example,
                 // "bin/x.dll" gives "bin/". A folder entry such as "bin/" has an empty name and
-                // keeps "bin/" as its path.
+                // holds no file to patch: it is skipped.
+                if ( name.Length == 0 ){ continue; }
                 string directory = file.FullName.Remove( file.FullName.Length - name.Length );
                 patchPackageDescription.Files.Add( new TargetedFileDescription { Name = name, TargetPath = directory } );
             }

@@ -38,18 +38,37 @@ namespace Lanlavik.Tests.Patch
         }
 
         [Fact]
-        public void AFailureMidwayRestoresTheFilesAlreadyReplacedFromTheBackup()
+        public void AZipWithFolderEntriesPatchesTheFilesInTheFolder()
         {
             using (var site = new PatchSite())
             {
-                // Core.dll is replaced first; New.dll does not exist and a patch may not add a dll.
-                site.AddPackage("client.zip", Entry("LayerDescription.xml", site.Manifest(4, "Fourth")), Entry("Core.dll", "new core"), Entry("New.dll", "new"));
+                Directory.CreateDirectory(Path.Combine(site.Client, "bin"));
+                site.Write("bin/sub.txt", "old sub");
+                site.AddPackage("client.zip", Entry("LayerDescription.xml", site.Manifest(4, "Fourth")), Entry("bin/", ""), Entry("bin/sub.txt", "new sub"));
+
+                Assert.True(Patcher.Patch(true, site.Config));
+
+                Assert.Equal("new sub", site.Read("bin/sub.txt"));
+            }
+        }
+
+        [Fact]
+        public void AFailureMidwayRestoresTheReplacedFilesRemovesTheAddedOnesAndLogsTheCause()
+        {
+            using (var site = new PatchSite())
+            {
+                // The manifest and Core.dll are replaced and app.js added first; New.dll does not exist and a patch may not add a dll.
+                site.AddPackage("client.zip", Entry("LayerDescription.xml", site.Manifest(4, "Fourth")), Entry("Core.dll", "new core"), Entry("app.js", "new"), Entry("New.dll", "new"));
 
                 Assert.False(Patcher.Patch(true, site.Config));
 
                 Assert.Equal("old core", site.Read("Core.dll"));
+                Assert.Equal(3, LayerDescription.GetLayerDescriptionFromManifest(new FileInfo(Path.Combine(site.Client, "LayerDescription.xml"))).Revision);
+                Assert.False(File.Exists(Path.Combine(site.Client, "app.js")));
                 Assert.False(File.Exists(Path.Combine(site.Client, "New.dll")));
-                Assert.Contains("<ErrorType>Application</ErrorType>", File.ReadAllText(site.LogXml));
+                string log = File.ReadAllText(site.LogXml);
+                Assert.Contains("<ErrorType>Application</ErrorType>", log);
+                Assert.Contains("New.dll does not exist", log);
             }
         }
 
