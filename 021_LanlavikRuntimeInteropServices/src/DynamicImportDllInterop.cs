@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 using System.Windows;
-using Lanlavik.Log;
 using Lanlavik.Win32;
 using Lanlavik.Windows.Controls;
 using System.Text;
@@ -9,7 +8,6 @@ using System.ComponentModel;
 using System.Globalization;
 using System.Xml.Serialization;
 using System.IO;
-using Lanlavik.Helpers;
 
 namespace Lanlavik.Runtime.InteropServices
 {

@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Threading;
 using System.Windows.Input;
-using Lanlavik.Windows.Memento;
 using Lanlavik.Windows.Media;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Win32;

@@ -1,6 +1,5 @@
 using System;
 using System.Globalization;
-using Lanlavik.Helpers;
 
 namespace Lanlavik.Runtime.InteropServices
 {

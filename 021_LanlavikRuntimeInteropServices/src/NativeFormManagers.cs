@@ -14,7 +14,6 @@ using Lanlavik.Windows;
 using Lanlavik.Windows.Host;
 using Lanlavik.Windows.Input;
 using Lanlavik.Windows.Input.Primitives;
-using UIEnvironment = Lanlavik.Windows.UIEnvironment;
 
 namespace Lanlavik.Runtime.InteropServices
 {

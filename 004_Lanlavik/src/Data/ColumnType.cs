@@ -26,6 +26,10 @@ namespace Lanlavik.Data
         ListObjects = 15,
         ListValues = 16,
         TimeSpan = 17,
+        Unknown = 18,
+        Numeric = 19,
+        Formula = 20,
+        Date = 21,
         Int32 = Integer,
     }
 }

@@ -25,7 +25,8 @@ namespace Lanlavik.Reporting.Data.Behaviors
         /// <summary>
         /// Validation failed
         /// </summary>
-        ValidationError
+        ValidationError,
+        DataNotFound
     }
 
     /// <summary>

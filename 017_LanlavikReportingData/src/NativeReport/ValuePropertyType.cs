@@ -1,5 +1,4 @@
 using System;
-using ZALNETRO.Data;
 
 namespace Lanlavik.Reporting.Data.NativeReport
 {

@@ -1,6 +1,4 @@
 using System.Xml.Serialization;
-using Lanlavik.Invoicing.Data.DBSchema.Enums;
-using Lanlavik.Invoicing.Data.DBSchema.Enums.Validation;
 using System;
 
 namespace Lanlavik.Reporting.Data.ReportDescription

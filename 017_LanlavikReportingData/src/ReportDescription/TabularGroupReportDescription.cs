@@ -1,4 +1,3 @@
-using Lanlavik.Invoicing.Data.DBSchema.Enums.Validation;
 using System;
 using System.Collections.ObjectModel;
 using System.Xml.Serialization;

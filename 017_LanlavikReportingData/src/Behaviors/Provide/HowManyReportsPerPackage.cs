@@ -6,6 +6,7 @@ namespace Lanlavik.Reporting.Data.Behaviors.Provide
     internal enum HowManyReportsPerPackage
     {
         Several,
-        OnlyOne
+        OnlyOne,
+        AllInOne
     }
 }

@@ -4,7 +4,6 @@ using System.Security;
 using Lanlavik.Data;
 using Lanlavik.IO;
 using Lanlavik.Diagnostics;
-using Lanlavik.Reporting.Data.Behaviors.Render;
 using Lanlavik.Reporting.Data.IO.ReportData;
 
 namespace Lanlavik.Reporting.Data.Behaviors.Provide
@@ -242,7 +241,7 @@ namespace Lanlavik.Reporting.Data.Behaviors.Provide
         /// </summary>
         /// <param name="sender">The sender of the event ; <c>null</c> if the sender is unknown or is not important.</param>
         /// <param name="e">An instance of the FormNotGeneratedEventArgs class.</param>
-        void IRenderBehavior.FormNotGenerated(object sender, Render.FormNotGeneratedEventArgs e)
+        void IRenderBehavior.FormNotGenerated(object sender, FormNotGeneratedEventArgs e)
         { }
 
         /// <summary>
@@ -250,7 +249,7 @@ namespace Lanlavik.Reporting.Data.Behaviors.Provide
         /// </summary>
         /// <param name="sender">The sender of the event ; <c>null</c> if the sender is unknown or is not important.</param>
         /// <param name="e">An instance of the NewPassGenerationEventArgs class.</param>
-        void IRenderBehavior.NewPassGeneration(object sender, Render.NewPassGenerationEventArgs e)
+        void IRenderBehavior.NewPassGeneration(object sender, NewPassGenerationEventArgs e)
         {
             // A new rendering pass closes the current writer; data for the pass comes through a
             // new ProvideReport call that opens a fresh one.
@@ -262,7 +261,7 @@ namespace Lanlavik.Reporting.Data.Behaviors.Provide
         /// </summary>
         /// <param name="sender">The sender of the event ; <c>null</c> if the sender is unknown or is not important.</param>
         /// <param name="e">An instance of the GenerationStepEventArgs class.</param>
-        void IRenderBehavior.GenerationStep(object sender, Render.GenerationStepEventArgs e)
+        void IRenderBehavior.GenerationStep(object sender, GenerationStepEventArgs e)
         { }
 
         /// <summary>
@@ -270,7 +269,7 @@ namespace Lanlavik.Reporting.Data.Behaviors.Provide
         /// </summary>
         /// <param name="sender">The sender of the event ; <c>null</c> if the sender is unknown or is not important.</param>
         /// <param name="e">An instance of the ProvidePageNumberEventArgs class.</param>
-        void IRenderBehavior.ProvidePageNumber(object sender, Render.ProvidePageNumberEventArgs e)
+        void IRenderBehavior.ProvidePageNumber(object sender, ProvidePageNumberEventArgs e)
         {}
 
         /// <summary>
@@ -278,7 +277,7 @@ namespace Lanlavik.Reporting.Data.Behaviors.Provide
         /// </summary>
         /// <param name="sender">The sender of the event ; <c>null</c> if the sender is unknown or is not important.</param>
         /// <param name="e">An instance of the ReportLoadedEventArgs class.</param>
-        void IRenderBehavior.ReportLoaded(object sender, Render.ReportLoadedEventArgs e)
+        void IRenderBehavior.ReportLoaded(object sender, ReportLoadedEventArgs e)
         { }
 
         /// <summary>

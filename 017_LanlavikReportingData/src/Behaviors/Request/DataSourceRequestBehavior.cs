@@ -1,6 +1,3 @@
-using Lanlavik.Reporting.Data.DataLoader;
-using Lanlavik.Reporting.Event;
-using Lanlavik.Reporting.Event.Data;
 
 using System;
 namespace Lanlavik.Reporting.Data.Behaviors.Request

@@ -3,10 +3,6 @@ using System.Data;
 using System.Globalization;
 using Lanlavik.Diagnostics;
 using Lanlavik.Reporting.Data.ReportDescription;
-using Lanlavik.Reporting.Data.ReportGeneration;
-using Lanlavik.Reporting.Data.ReportGeneration.Packaging;
-using Lanlavik.Reporting.Data.Structures;
-using Lanlavik.Reporting.Data.Structures.String;
 
 namespace Lanlavik.Reporting.Data.Behaviors.Request
 {

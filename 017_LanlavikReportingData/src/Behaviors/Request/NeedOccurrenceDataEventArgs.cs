@@ -8,7 +8,6 @@ namespace Lanlavik.Reporting.Data.Behaviors.Request
 	/// Données nécessaires lorsque la description de l'occurence souhaitée est en attente.
 	/// </summary>
 	public abstract class NeedOccurrenceDataEventArgs<T> : NeedFieldsDataEventArgs, INeedOccurrenceDataEventArgs<T>
-        where T : Iteration
 	{
 		/// <summary>
 		/// Initializes a new instance of the <see cref="NeedOccurrenceDataEventArgs{T}"/> class.

@@ -471,7 +471,7 @@ namespace Lanlavik.Reporting.Data.IO.DocumentPackage
 		{
 			// New packages start uncompressed; CompressionMode can change this before entries are
 			// added.
-			_fileSetWriter = FileSetHelper.CreateFileSetWriter(stream, FileSetCompressionLevel.None);
+			_fileSetWriter = FileSetHelper.CreateFileSetWriter(stream, FileSetCompressionLevel.NotCompressed);
 			UpdatePackageInfo();
 		}
 

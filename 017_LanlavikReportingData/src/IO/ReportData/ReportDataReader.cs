@@ -9,7 +9,6 @@ using Lanlavik.Reporting.Data.ReportDescription.Graphic;
 using Lanlavik.Reporting.ReportDescription;
 using System.Globalization;
 using Lanlavik.Reporting.Data.Behaviors.Request;
-using Lanlavik.Reporting.Data.ReportDescription.Chart;
 using System.Diagnostics.CodeAnalysis;
 using Lanlavik.Data;
 using System.IO;

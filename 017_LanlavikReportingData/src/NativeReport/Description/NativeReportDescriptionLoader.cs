@@ -490,7 +490,7 @@ namespace Lanlavik.Reporting.Data.NativeReport.Description
                             ifmResult.FieldTypeValue = NativeReportComponent.GetFieldType(natifValueType);
                         // Only text and image fields can carry a fixed value. Any other field type
                         // is always treated as bound to data.
-                        if (ifmResult.FieldTypeValue == NatifFieldType.Text)
+                        if (ifmResult.FieldTypeValue == NatifFieldType.Alpha)
                         {
                             var fixedValue = this._reader.GetPropertyValue(PROPNAME_VFIELD_FIXEDVALUE, null);
                             newVisualElement.IsFixedValue = (fixedValue != null);

@@ -1304,7 +1304,7 @@ namespace Lanlavik.Reporting.Data.ReportDescription.Internal
                                     {
                                         SortDirection directiontri =
                                             this._reader.ComponentValueProperties.ContainsKey(string.Format(CultureInfo.InvariantCulture, "SortField{0}Kind", indexTri))
-                                            ? SortDirection.Descending : SortDirection.Ascending;
+                                            ? SortDirection.Descendant : SortDirection.Ascendant;
                                         it.SortDescriptions.Add(new SortDescription(fieldtri, directiontri));
                                     }
 

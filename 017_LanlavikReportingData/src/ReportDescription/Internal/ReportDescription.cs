@@ -1,9 +1,6 @@
 using System;
 using System.Data;
-using Lanlavik.Reporting.Define;
-using Lanlavik.Reporting.Enums;
 using Lanlavik.Reporting.ReportDescription;
-using Global=Lanlavik.Reporting.Define.Global;
 using Lanlavik.Reporting.Data.ReportDescription.Internal;
 
 
@@ -15,7 +12,7 @@ namespace Lanlavik.Reporting.Data.ReportDescription.Internal
     /// serialize.
     /// </summary>
     [Serializable]
-    internal class FieldArray : Lanlavik.Reporting.Data.ReportDescription.Internal.Field, IListBox
+    internal class FieldArray : Lanlavik.Reporting.Data.ReportDescription.Field, IListBox
     {
         #region Constructors
 
@@ -41,7 +38,7 @@ namespace Lanlavik.Reporting.Data.ReportDescription.Internal
 
     #region FieldDetail
     [Serializable]
-    internal class FieldDetail : Lanlavik.Reporting.Data.ReportDescription.Internal.Field, IListBox
+    internal class FieldDetail : Lanlavik.Reporting.Data.ReportDescription.Field, IListBox
     {
         #region Constructors
 
@@ -63,7 +60,7 @@ namespace Lanlavik.Reporting.Data.ReportDescription.Internal
 
     #region FieldIterate
     [Serializable]
-    internal class FieldIterate : Lanlavik.Reporting.Data.ReportDescription.Internal.Field, IListBox
+    internal class FieldIterate : Lanlavik.Reporting.Data.ReportDescription.Field, IListBox
     {
         #region Public Properties
 

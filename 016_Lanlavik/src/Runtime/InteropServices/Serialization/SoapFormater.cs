@@ -12,5 +12,17 @@ namespace Lanlavik.Runtime.InteropServices.Serialization
         {
             new XmlSerializer(value.GetType()).Serialize(stream, value);
         }
+
+        public static string Serialize(object value)
+        {
+            var writer = new StringWriter(System.Globalization.CultureInfo.InvariantCulture);
+            new XmlSerializer(value.GetType()).Serialize(writer, value);
+            return writer.ToString();
+        }
+
+        public static void Deserialize<T>(Stream stream, out T value)
+        {
+            value = (T)new XmlSerializer(typeof(T)).Deserialize(stream);
+        }
     }
 }

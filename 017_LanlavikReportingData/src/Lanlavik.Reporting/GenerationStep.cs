@@ -1,0 +1,15 @@
+namespace Lanlavik.Reporting.NativeInterop
+{
+    /// <summary>
+    /// The step that the report engine has reached when it notifies a generation step (its number
+    /// in the engine's GenerationStep message).
+    /// </summary>
+    public enum GenerationStep
+    {
+        Before = 0,
+        DocumentDataRequesting = 1,
+        PreviewAutomaticDataRequesting = 2,
+        EndOfPage = 3,
+        After = 4
+    }
+}
