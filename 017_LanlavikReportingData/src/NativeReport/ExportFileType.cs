@@ -7,6 +7,8 @@ namespace Lanlavik.Reporting.Data.NativeReport
     {
         Text,
         Xml,
-        Rtf
+        Rtf,
+        Native,
+        Pdf
     }
 }

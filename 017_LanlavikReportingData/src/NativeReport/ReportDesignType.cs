@@ -14,6 +14,9 @@ namespace Lanlavik.Reporting.Data.NativeReport
         /// Classic is 0 and is the default value.
         /// </summary>
         Classic,
-        WordProcessing
+        WordProcessing,
+        Report = Classic,
+        Form = WordProcessing,
+        Design
     }
 }

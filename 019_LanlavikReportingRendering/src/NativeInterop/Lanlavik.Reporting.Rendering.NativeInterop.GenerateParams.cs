@@ -137,7 +137,7 @@ namespace Lanlavik.Reporting.Rendering.NativeInterop
         public GenerateParams(RenderSettings renderSettings, ExportTxtSettings exportTxtSettings)
             : this(renderSettings, (ExportBaseSettings)exportTxtSettings)
         {
-            ExportFileType = ExportFileType.Txt;
+            ExportFileType = ExportFileType.Text;
             AutorizedRichFormat = exportTxtSettings.AutorizedRichFormat;
         }
 
@@ -288,9 +288,9 @@ namespace Lanlavik.Reporting.Rendering.NativeInterop
             }
             ExportFilePath = parameters[32];
             DoNotGenerateMultiFile = parameters[33] == bool.TrueString;
-            if (ExportFileType.Txt.ToString() == parameters[34])
+            if (ExportFileType.Text.ToString() == parameters[34])
             {
-                ExportFileType = ExportFileType.Txt;
+                ExportFileType = ExportFileType.Text;
             }
             else if (ExportFileType.Xml.ToString() == parameters[34])
             {

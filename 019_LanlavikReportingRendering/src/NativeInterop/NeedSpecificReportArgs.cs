@@ -4,8 +4,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
 using System.Text;
 using Lanlavik.Data;
-using Lanlavik.Reporting.Data.NativeReport.Behaviors;
-using Lanlavik.Reporting.Data.StrongTypesDataSets;
 using Lanlavik.Reporting.NativeInterop;
 #endregion
 

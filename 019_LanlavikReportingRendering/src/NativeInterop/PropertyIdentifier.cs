@@ -74,7 +74,25 @@ namespace Lanlavik.Reporting.Rendering.NativeInterop
         /// <summary>
         /// Structure trié Sort
         /// </summary>
-        Sort = 8
+        Sort = 8,
+
+        Unknown = 9,
+
+        Constant = 10,
+
+        UserData = 11,
+
+        UserDataTiles = 12,
+
+        UserDataArray = 13,
+
+        SaoData = 14,
+
+        Label = 15,
+
+        AdditionnalData = 16,
+
+        SetupData = 17
     }
 
     /// <summary>
