@@ -1,5 +1,4 @@
 using Lanlavik.Progiciel.Data.HelpVideos;
-using Lanlavik.Progiciel.Windows.Properties;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Input;
 using Lanlavik.Windows.Themes;

@@ -9,6 +9,8 @@ namespace Lanlavik.Diagnostics
         /// No level: a message traced without parameters
         /// </summary>
         Off = -1,
+        /// <summary>No level (callers' name).</summary>
+        None = Off,
         /// <summary>
         /// Error 1
         /// </summary>

@@ -37,5 +37,8 @@ namespace Lanlavik.Rights
         FullControl = All,
         Modification = All,
         WRITING = All,
+        Nothing = None,
+        AutorizeSignature = All,
+        Optional = All,
     }
 }

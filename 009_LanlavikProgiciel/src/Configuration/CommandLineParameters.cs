@@ -17,6 +17,7 @@ namespace Lanlavik.Progiciel.Configuration
         private AuthenticationSection _authentication;
         private RestoreBackupSection _restoreBackup;
         private DomainInitializationSection _domainInitialization;
+        private UISection _ui;
 
         /// <summary>
         /// Instance par défaut (une par thread).
@@ -30,6 +31,21 @@ namespace Lanlavik.Progiciel.Configuration
                     defaultInstance = (CommandLineParameters)SettingsBase.Synchronized(new CommandLineParameters());
                 }
                 return defaultInstance;
+            }
+        }
+
+        /// <summary>
+        /// Section "Default.IP.UI" (the theme given on the command line).
+        /// </summary>
+        public UISection UI
+        {
+            get
+            {
+                if (_ui == null)
+                {
+                    _ui = new UISection(this);
+                }
+                return _ui;
             }
         }
 

@@ -29,8 +29,6 @@ using Lanlavik.Progiciel.Windows.Controls.HelpVideos;
 using Lanlavik.Progiciel.Data.HelpVideos;
 using Lanlavik.Windows.Help;
 using Lanlavik.Progiciel.Windows.Host;
-using Lanlavik.Progiciel.Windows.Helpers;
-using Lanlavik.Progiciel.Configuration.Traces;
 using System.Runtime.InteropServices;
 namespace Lanlavik.Progiciel.Windows.Controls
 {

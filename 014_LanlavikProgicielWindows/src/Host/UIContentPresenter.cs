@@ -131,6 +131,12 @@ namespace Lanlavik.Progiciel.Windows.Host
             return true;
         }
 
+        public override bool IsShowing(UIFormBase form)
+        {
+            // Shown when it is the content of the presenter.
+            return _contentPresenter != null && _contentPresenter.Content == form;
+        }
+
         #region INotifyPropertyChanged Members
 
         public event PropertyChangedEventHandler PropertyChanged;

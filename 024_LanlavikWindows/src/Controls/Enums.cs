@@ -8,6 +8,8 @@ namespace Lanlavik.Windows.Controls
     {
         Menu = 0,
         TreeView = 1,
+        /// <summary>Group of the task bar.</summary>
+        TaskBar = 2,
     }
 
     public enum BevelDirection
@@ -329,6 +331,12 @@ namespace Lanlavik.Windows.Controls
         DoublePanel = 1,
         HelpPanel = 2,
         FloatingPanel = 3,
+        /// <summary>One panel (callers' name).</summary>
+        Single = SinglePanel,
+        /// <summary>Two panels side by side (callers' name).</summary>
+        HorizontalDouble = DoublePanel,
+        /// <summary>Two panels one above the other.</summary>
+        VerticalDouble = 4,
     }
 
     public enum SwapperSelector
@@ -337,6 +345,10 @@ namespace Lanlavik.Windows.Controls
         Secondary = 1,
         Current = 2,
         DefaultSelector = 3,
+        /// <summary>The left (first) panel (callers' name).</summary>
+        Left = Primary,
+        /// <summary>The right (second) panel (callers' name).</summary>
+        Right = Secondary,
     }
 
     public enum TabControlMode
@@ -350,6 +362,14 @@ namespace Lanlavik.Windows.Controls
     {
         Normal = 0,
         Minimized = 1,
+        /// <summary>Docked in its column, with the width the user gave it (callers' name).</summary>
+        RealView = Normal,
+        /// <summary>Collapsed, shown over the forms when opened (callers' name).</summary>
+        Popup = Minimized,
+        /// <summary>Expanded (callers' name).</summary>
+        Expanded = Normal,
+        /// <summary>Collapsed (callers' name).</summary>
+        Collapsed = Minimized,
     }
 
     public enum TextType
@@ -376,6 +396,10 @@ namespace Lanlavik.Windows.Controls
     {
         Minimized = 0,
         Normal = 1,
+        /// <summary>Classic tool bar (model 2000).</summary>
+        ToolBar = 2,
+        /// <summary>Ribbon (model 2010).</summary>
+        Ribbon = 3,
     }
 
     public enum TreeSearchMode

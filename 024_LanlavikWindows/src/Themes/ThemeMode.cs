@@ -22,5 +22,7 @@ namespace Lanlavik.Windows.Themes
     /// Thème Office 2003.
     /// </summary>
     Office2003,
+    /// <summary>Classic look (model 2000 menus).</summary>
+    Classic,
   }
 }

@@ -310,6 +310,16 @@ namespace Lanlavik.Windows.Controls.Primitives
         }
 
         /// <summary>
+        /// Gives the whole room to one side (primary or secondary).
+        /// </summary>
+        public void Maximize(SwapperSelector swapper)
+        {
+            bool primary = swapper != SwapperSelector.Secondary;
+            PrimarySize = new GridLength(primary ? 1 : 0, GridUnitType.Star);
+            SecondarySize = new GridLength(primary ? 0 : 1, GridUnitType.Star);
+        }
+
+        /// <summary>
         /// Creates DefaultSelector.
         /// </summary>
         protected abstract void InitializeDefaultSelector();
