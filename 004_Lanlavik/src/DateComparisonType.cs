@@ -8,6 +8,7 @@ namespace Lanlavik
         /// </summary>
         DateAndTime = 0,
         DateOnly = 1,
-        TimeOnly = 2
+        TimeOnly = 2,
+        DateAndTimeDay = DateOnly,
     }
 }

@@ -17,7 +17,9 @@ namespace Lanlavik
             /// <summary>Vers l'inférieur.</summary>
             ToInferior,
             /// <summary>Vers le supérieur.</summary>
-            Up
+            Up,
+            ClassicRounding = Near,
+            AlwaysUp = Up,
         }
 
         /// <summary>

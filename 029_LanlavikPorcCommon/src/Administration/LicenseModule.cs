@@ -62,5 +62,7 @@ namespace Lanlavik.Porc.Common.Administration
 
         /// <summary>Web service.</summary>
         WebService,
+        ModuleGenetic = Genetic,
+        ElementHealth = ReproductionSanitaire,
     }
 }

@@ -24,6 +24,7 @@ namespace Lanlavik.Porc.Core.Administration
         /// Tous les objets
         /// </summary>
         All = Directory,
+        None = Default,
     }
 }
 
@@ -69,6 +70,7 @@ namespace Lanlavik.Porc.Core
         FarmGroup = 2,
         Farm = 3,
         ProductionUnit = 4,
+        Dossier = Farm,
         User = ProductionUnit,
         Site = ProductionUnit,
         Multisite = FarmGroup,

@@ -85,5 +85,17 @@ namespace Lanlavik.Porc.Core.Common
         Smaller = Lower,
         SmallerOrEqual = LowerOrEqual,
         EqualBetweenTwoValues = Between,
+        Eq = Equal,
+        GreaterThanOrEqual = HigherOrEqual,
+        GreaterThanOrEqualTo = HigherOrEqual,
+        LesserThan = Lower,
+        LesserThanOrEqualTo = LowerOrEqual,
+        between = Between,
+        different = Different,
+        equal = Equal,
+        equalOrInferior = LowerOrEqual,
+        equalOrSuperior = HigherOrEqual,
+        inferior = Lower,
+        superior = Higher,
     }
 }

@@ -134,5 +134,27 @@ namespace Lanlavik.Porc.Core.Common
         /// </summary>
         [EnumValueDescription("CoveringOrGestationNegative", "6")]
         CoveringOrGestationNegative = 19,
+        AdoptiveFarrowing = Farrowing,
+        ArtificialWeaning = Weaning,
+        Biological = Covering,
+        CoveringArtificial = Covering,
+        CoveringNatural = Covering,
+        Cycle = Heat,
+        EffectiveFarrowing = Farrowing,
+        FarrowingTheoretical = LastPregnancyEnd,
+        ForcedCovering = Covering,
+        IntraUterineInsemination = Covering,
+        MedicalTreatmentElement = BreederHealthTreatment,
+        MedicalTreatmentPiglets = PigletHealthTreatment,
+        MixedCovering = Covering,
+        NaturalCovering = Covering,
+        PigletTattoo = Tattooing,
+        PregnancyDiagnosed = Ultrasonography,
+        ReformingOut = Output,
+        WeaningAll = Weaning,
+        WeaningIn = Weaning,
+        WeaningOut = Weaning,
+        loeFarrowingDate = Farrowing,
+        loeWeaningDate = Weaning,
     }
 }

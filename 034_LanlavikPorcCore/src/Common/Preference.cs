@@ -1046,6 +1046,9 @@ namespace Lanlavik.Porc.Core.Common
         /// IsActivateTatooingMaskIncrementOrder représentant l'activation de la règle de l'incrémentation du marquage.
         /// </summary>
         IsInputTattooingMaskIncrementOrder = 1000,
+        ImportExport301 = IsInputAdditionalNo,
+        PreferenceEventDateCalculation = 1008,
+        PreferenceShowOnlyTheFirstSowInputBetweenTwoWeaningsInSowBreedingResultsScreen = 1009,
 
         #endregion Tattooing
 

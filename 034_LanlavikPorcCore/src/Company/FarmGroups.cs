@@ -65,5 +65,6 @@ namespace Lanlavik.Porc.Core.Company
         /// <summary>Non équippé</summary>
         [EnumValueDescription("//Core.Company.FarmGroupType.NotEquipped", 4)]
         NotEquipped = 3,
+        Domain = Integrated,
     }
 }

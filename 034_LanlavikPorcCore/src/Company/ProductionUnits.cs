@@ -42,6 +42,11 @@ namespace Lanlavik.Porc.Core.Company
 
         /// <summary>Toutes les parties.</summary>
         All = Address,
+        DataObject = Default,
+        NULL = Default,
+        Name = Default,
+        NoVirtualProperty = Default,
+        SectorAI = Default,
     }
 
     /// <summary>

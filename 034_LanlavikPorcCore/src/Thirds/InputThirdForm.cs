@@ -46,6 +46,14 @@ namespace Lanlavik.Porc.Core.Thirds
     Contact = 5,
 
     #endregion Enum values
+        AgreedOperator = Operator,
+        Employee = Labour,
+        ExploitationOperator = Operator,
+        ExternalThird = Company,
+        Farmer = Company,
+        Personal = Labour,
+        PigletsBuyer = Company,
+        Technician = Operator,
   }
 
   /// <summary>
@@ -131,6 +139,13 @@ namespace Lanlavik.Porc.Core.Thirds
     /// </summary>
     [Lanlavik.Data.EnumValueDescription("OtherOperator", 15)]
     OtherOperator,
+    AI = IACenter,
+    AssemblyCenter = OtherCustomer,
+    CollectionCenter = OtherCustomer,
+    FatteningCenter = OtherCustomer,
+    Slaughterhous = Slaughterhouse,
+    Trader = OtherCustomer,
+    po_filiere_Produire = Farm,
     Farmer = Farm,
     AISubcontractor = IACenter,
     Veterinarian = Veterinary,
@@ -188,6 +203,11 @@ namespace Lanlavik.Porc.Core.Thirds
     /// Toutes
     /// </summary>
     All = Function | Registration | Driver | Used | Address | FarmAI | Repository,
+    AdminInformations = Registration,
+    DataObject = None,
+    Functions = Function,
+    General = None,
+    NULL = None,
 
     #endregion Business enum values
   }

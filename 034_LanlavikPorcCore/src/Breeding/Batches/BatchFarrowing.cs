@@ -112,5 +112,6 @@ namespace Lanlavik.Porc.Core.Breeding.Batches
         WeeksPartialFarrowingsCorrected = BatchsWeaning3At42Days,
         WeeksOfFarrowingsCorrected = BatchsWeaning4At42Days,
         WeeksOfCoveringsCorrected = BatchsWeaning7At42Days,
+        MixGilts = Other,
     }  
 }

@@ -32,5 +32,24 @@ namespace Lanlavik.Porc.Core.Breeding.Batches
         /// Charge toutes les données
         /// </summary>
         All = 7,
+        ActionOnly = BatchesIntervals,
+        ActiveBatches = Batches,
+        ArtificialWeaning = Batches,
+        BatchState = Batches,
+        BatchesSchedule = Batches,
+        BatchingParam = Batches,
+        CategoryBreeding = Batches,
+        Covering = Batches,
+        Coverings = Batches,
+        Current = Batches,
+        Farrow = Batches,
+        PartA = All,
+        Pattern = Batches,
+        Schedule = Batches,
+        Scheduled = Batches,
+        Sow = Batches,
+        SowFarrowingPart = Batches,
+        Undefined = None,
+        Weanings = Batches,
     }
 }

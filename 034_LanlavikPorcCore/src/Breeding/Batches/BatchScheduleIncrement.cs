@@ -28,5 +28,6 @@ namespace Lanlavik.Porc.Core.Breeding.Batches
         EveryWeaning = Batch,
         Weekly = Sequence,
         Yearly = Year,
+        SlidingWeek = Sequence,
     }
 }

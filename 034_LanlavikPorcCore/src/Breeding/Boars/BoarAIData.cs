@@ -39,6 +39,7 @@ namespace Lanlavik.Porc.Core.Breeding.Boars
         Imported = Import,
         ImportedAndTattooed = TattooingImport,
         Order = Input,
+        ThirdPartyImport = Import,
     }
 
     /// <summary>
@@ -66,5 +67,9 @@ namespace Lanlavik.Porc.Core.Breeding.Boars
         /// Charge toutes les données
         /// </summary>
         All = IsUsed | Parents,
+        Boar = Default,
+        Genealogy = Parents,
+        Tattooing = Parents,
+        Use = IsUsed,
     }
 }

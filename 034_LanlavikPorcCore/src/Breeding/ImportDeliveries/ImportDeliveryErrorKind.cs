@@ -36,7 +36,11 @@ namespace Lanlavik.Porc.Core.Breeding.ImportDeliveries
         /// Autre erreur
         /// </summary>
         [Lanlavik.Data.EnumValueDescription("Others", "4")]
-        Others
+        Others,
+        ErrDeliveryAdditionalNo = AdditionNoInvalid,
+        ErrDeliveryExist = AlreadyExist,
+        ErrDeliveryOther = Others,
+        NoError = Valid,
     }
 
 }

@@ -25,6 +25,14 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
     /// <summary>
     /// Les deux
     /// </summary>
-    All = IsUsed | Repository
+    All = IsUsed | Repository,
+    AnimalsBag = Default,
+    BasePart = Default,
+    Breed = Default,
+    Main = Default,
+    None = Default,
+    RepositoryConceptLinks = Repository,
+    RepositoryConceptsLinks = Repository,
+    UsedBreeds = IsUsed,
   }
 }

@@ -46,6 +46,9 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
     /// </summary>
     [EnumValueDescription("Other", 5)]
     Others = 5,
+    NaturalVerrat = NaturalInsemination,
+    SperminDoseFresh = AIFromCenter,
+    Stud = AIFromFarm,
     Fresh = AIFromCenter,
     CenterAI = AIFromCenter,
     Center = DeepFrozenSemen,

@@ -25,6 +25,9 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
     /// <summary>
     /// Les deux
     /// </summary>
-    All = IsUsed | Repository
+    All = IsUsed | Repository,
+    NoVirtualProperty = Default,
+    None = Default,
+    RepositoryLinks = Repository,
   }
 }

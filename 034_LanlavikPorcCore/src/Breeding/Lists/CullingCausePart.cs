@@ -25,6 +25,12 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
     /// <summary>
     /// Les deux
     /// </summary>
-    All = IsUsed | Repository
+    All = IsUsed | Repository,
+    Code = Default,
+    Common = Default,
+    Name = Default,
+    None = Default,
+    RepositoryConceptLinks = Repository,
+    SexUsage = IsUsed,
   }
 }

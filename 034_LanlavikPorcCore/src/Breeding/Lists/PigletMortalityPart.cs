@@ -19,6 +19,11 @@ namespace Lanlavik.Porc.Core.Breeding.Lists {
     /// <summary>
     /// Tous
     /// </summary>
-    All = Repository
+    All = Repository,
+    Base = Default,
+    Farrowing = Default,
+    Identification = Default,
+    None = Default,
+    RepositoryConceptLinks = Repository,
   }
 }

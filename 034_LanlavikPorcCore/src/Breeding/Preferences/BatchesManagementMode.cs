@@ -35,6 +35,17 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
     /// </summary>
     [EnumValueDescription("FarrowingBatchSchedule", 3)]
     FarrowingBatchSchedule = 3,
+    Anouilage = CoveringBatchSchedule,
+    BatchesDisabled = None,
+    Lengthwise = WeanedBatchSchedule,
+    Manual = None,
+    NoBatch = None,
+    NoManaged = None,
+    ReferenceAnouilage = WeanedBatchSchedule,
+    ReferenceMiseBas = FarrowingBatchSchedule,
+    SelectedBatch = None,
+    Standard = WeanedBatchSchedule,
+    WithoutBatch = None,
     WeaningDate = WeanedBatchSchedule,
     CoveringDate = CoveringBatchSchedule,
     FarrowingDate = FarrowingBatchSchedule,

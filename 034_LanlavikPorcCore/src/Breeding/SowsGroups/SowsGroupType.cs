@@ -22,6 +22,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowsGroups
         /// Sow group is dynamic.
         /// </summary>
         [EnumValueDescription("Dynamic", "D")]
-        Dynamic
+        Dynamic,
+        Normal = Static,
     }
 }

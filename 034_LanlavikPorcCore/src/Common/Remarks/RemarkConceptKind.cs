@@ -51,5 +51,14 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         TattooingRemark = Tattooing,
         TimSpan = Piglets,
         Sow = Piglets,
+        Bred = Breeder,
+        BreedingEvent_Farrowing_Piglets = Piglets,
+        BreedingFarrowing = Event,
+        Farrowing = Piglets,
+        Reproduction = Event,
+        SowCareerRemark = Breeder,
+        SowFertilityAnalysis = Event,
+        SowSheet = Event,
+        Weaning = Event,
     }
 }

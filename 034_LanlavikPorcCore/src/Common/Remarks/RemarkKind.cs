@@ -64,5 +64,11 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         QuantitativeRemark = Numeric,
         DateTimeRemark = Date,
         TimeSpanRemark = Hour,
+        BodyCondition = Numeric,
+        DateValue = Date,
+        Exist = Boolean,
+        StringList = List,
+        TextValue = Text,
+        TimeValue = Hour,
     }
 }

@@ -21,6 +21,8 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         /// le#170079 : [UT] Var ERP - Les référentiels de porcIS qui ne sont pas partagés sur un ERP ne doivent pas s'afficher.
         /// Vrai dans tous les cas
         /// </summary>
-        All = 1
+        All = 1,
+        Undefined = None,
+        Unspecified = None,
     }
 }

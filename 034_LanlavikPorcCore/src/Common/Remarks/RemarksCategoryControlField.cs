@@ -66,5 +66,11 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         SowBreedingHeatCheck = Adopted,
         SowBreedingPregnancyCheck = Removed,
         PigletsWeaned = Weaned,
+        BornAlive = Liveborn,
+        BornDead = Stillborns,
+        BornMummy = Mummified,
+        PiletsDead = Dead,
+        RemovedBorn = Removed,
+        Stillborn = Stillborns,
     }
 }

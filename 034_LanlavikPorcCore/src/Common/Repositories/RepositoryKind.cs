@@ -60,5 +60,15 @@ namespace Lanlavik.Porc.Core.Common.Repositories
         PigletMortalityLoaded = PigletMortality,
         VeterinaryProductLoaded = VeterinaryProduct,
         HealthReasonLoaded = HealthReason,
+        Band = 9,
+        BreedingBreedEditor = Breed,
+        BreedingEntryDevice = Third,
+        BreedingParentBreederSexeEditor = Breed,
+        CausesDeReforme = CullingCause,
+        CoveringTypes = CoveringType,
+        DEFAULT = Breed,
+        Pedigree = Third,
+        Room = 10,
+        Source = Third,
     }
 }

@@ -30,6 +30,8 @@ namespace Lanlavik.Porc.Core.Common.TreatmentReports
 
         /// <summary>Mise à jour des référentiels.</summary>
         [EnumValueDescription("UpdateRepositories", (int)UpdateRepositories)]
-        UpdateRepositories = (int)UpdateDatabase + 1
+        UpdateRepositories = (int)UpdateDatabase + 1,
+        ExportBreeding = Export,
+        Breeding_BoarAI = Export,
     }
 }

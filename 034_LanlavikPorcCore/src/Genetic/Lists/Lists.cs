@@ -56,6 +56,7 @@ namespace Lanlavik.Porc.Core.Genetic.Lists
         /// </summary>
         [EnumValueDescription("Automatic", "A")]
         Automatic,
+        FemailTattooing = Automatic,
         Chronological = Automatic,
         AutoNumbering = Automatic,
         Manual = Free,

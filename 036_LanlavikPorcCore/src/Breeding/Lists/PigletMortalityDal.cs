@@ -4,7 +4,6 @@ using System.Linq;
 using Microsoft.SqlServer.Server;
 
 using Lanlavik.Data;
-using Data = Lanlavik.Data.SqlClient;
 
 using Lanlavik.Porc.Core.Common.Repositories;
 using Lanlavik.Porc.Core.Breeding.PigletMortalityValues;
@@ -13,6 +12,8 @@ using Lanlavik.Porc.Core;
 
 namespace Lanlavik.Porc.Core.Breeding.Lists
 {
+    using Data = Lanlavik.Data.SqlClient;
+
     /// <summary>
     /// Data access for piglet mortality codes and their mortality counts. Every method returns a
     /// BusinessResult and opens a PODataAccessSession bound to that result, so SQL errors show up

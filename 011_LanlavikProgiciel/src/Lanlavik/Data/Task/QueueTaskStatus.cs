@@ -23,6 +23,11 @@ namespace Lanlavik.Data.Task
         Succeeded = 4,
 
         /// <summary>Terminée en échec.</summary>
-        Completed = 5
+        Completed = 5,
+        Error = Completed,
+        Errored = Completed,
+        InWork = Running,
+        Terminated = Succeeded,
+        Working = Running,
     }
 }

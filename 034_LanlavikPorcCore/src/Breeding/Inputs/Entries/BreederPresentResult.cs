@@ -24,5 +24,8 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries
     /// Présent comme verrat né par IA
     /// </summary>
     BoarAIPresent,  
+    Absent = None,
+    AlreadyPresent = FarmPresent,
+    AlreadyPresentAsBoarAI = BoarAIPresent,
   }
 }

@@ -30,5 +30,21 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries {
     /// </summary>
     [EnumValueDescription("Free", "F")]
     Free = 3,
+    AllotedOutside = Free,
+    Birth = Tattooing,
+    Counter = Free,
+    Evolution = TattooingTempHerd,
+    ExternalRepository = TempHerd,
+    ExternalRepositoryWithSuggestion = TattooingTempHerd,
+    FarmSource = TattooingTempHerd,
+    Farming = Tattooing,
+    Green = TattooingTempHerd,
+    Init = Free,
+    OwnSource = Tattooing,
+    Tattoo = Tattooing,
+    TattooingAndTempHerd = TattooingTempHerd,
+    TransferWithParturition = TempHerd,
+    White = TempHerd,
+    iBuy = TempHerd,
   }
 }

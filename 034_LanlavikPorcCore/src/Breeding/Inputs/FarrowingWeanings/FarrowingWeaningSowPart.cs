@@ -27,5 +27,8 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings {
     /// Toutes
     /// </summary>
     All = Events | SowsGroup | RangePresence,
+    Header = None,
+    Presences = RangePresence,
+    SowsGroups = SowsGroup,
   }
 }

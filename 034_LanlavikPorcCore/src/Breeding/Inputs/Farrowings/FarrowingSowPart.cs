@@ -26,5 +26,8 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Farrowings {
     /// Toutes
     /// </summary>
     All = Events | SowsGroup | RangePresence,
+    Covering = Events,
+    Parity = Events,
+    Presence = RangePresence,
   }
 }

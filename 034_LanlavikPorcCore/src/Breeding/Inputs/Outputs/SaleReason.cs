@@ -36,5 +36,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
     /// </summary>
     [EnumValueDescription("LocalSale", "D")]
     LocalSale = 5,
+    None = Unknow,
+    Unspecified = Unknow,
   }
 }

@@ -32,5 +32,7 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Weanings
     /// </summary>
     [EnumValueDescription("Artificial")]
     Artificial = 3,
+    Deleted = Partial,
+    Natural = Normal,
   }
 }

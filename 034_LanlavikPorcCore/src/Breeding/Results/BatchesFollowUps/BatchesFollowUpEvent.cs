@@ -20,5 +20,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps {
     /// </summary>
     [EnumValueDescription("LastWeanedBatches", "B")]
     LastWeanedBatches = 1,
+    Coverings = LastCoveredBatches,
+    Weanings = LastWeanedBatches,
   }
 }

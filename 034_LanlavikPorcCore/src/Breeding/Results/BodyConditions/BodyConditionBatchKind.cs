@@ -21,5 +21,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions {
     /// </summary>
     [EnumValueDescription("LastWeanedBatches", "B")]
     LastWeanedBatches = 1,
+    Covering = LastCoveredBatches,
+    Weaning = LastWeanedBatches,
   }
 }

@@ -41,6 +41,12 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions {
     /// </summary>
     [EnumValueDescription("Weaning", "M")]
     Weaning = 5,
+    SowAge = Entry,
+    Parity = Covering,
+    ProductionCode3 = EarlyPregnancy,
+    NbDaysSinceFarrowing = Pregnancy,
+    LitterSize = Farrowing,
+    NbDaysSinceWeaning = Weaning,
     ConfirmedMating = EarlyPregnancy,
     ReactingState = EarlyPregnancy,
     Diagnosis = EarlyPregnancy,

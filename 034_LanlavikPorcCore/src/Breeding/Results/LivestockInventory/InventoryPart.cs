@@ -24,5 +24,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.LivestockInventory
     /// Tous
     /// </summary>
     All = Genealogy | Piglets,
+    Animals = Genealogy,
+    Results = None,
   }
 }

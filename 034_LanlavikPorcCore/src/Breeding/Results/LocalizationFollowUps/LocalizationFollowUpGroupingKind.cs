@@ -33,5 +33,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.LocalizationFollowUps {
     Pen = 3,
     Parquet = Barn,
     LineCage = Room,
+        Monitoring = None,
+        PenFarrowing = Pen,
   }
 }

@@ -38,5 +38,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
     DifferenceGauge = 4,
     Present = Period,
     Differecence = DifferenceValue,
+        Filter = Period,
+        MonitoringG3TBreeding = Period,
   }
 }

@@ -21,5 +21,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PigletMortalityAnalyses {
     /// </summary>
     [EnumValueDescription("Weaning", "B")]
     Weaning = 1,
+    FarrowingDate = Farrowing,
+    WeaningDate = Weaning,
   }
 }

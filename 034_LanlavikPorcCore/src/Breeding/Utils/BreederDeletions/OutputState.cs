@@ -29,6 +29,8 @@ namespace Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions
         /// Represents only the outputs of non-culling type.
         /// </summary>
         [EnumValueDescription("NotCulling", "N")]
-        NotCulling
+        NotCulling,
+        NotJustOutputted = NotCulling,
+        NotSinceSeveralMonths = Culling,
     }
 }

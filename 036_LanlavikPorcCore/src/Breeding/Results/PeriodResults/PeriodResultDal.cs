@@ -776,7 +776,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
 					item = new SowCareerResultBreedingFarrowing();
 					break;
 				case BreedingEventKind.Weaning:
-					if (nature == BreedingEventNature.SowWeaning || nature == BreedingEventNature.NursingRobotWeaning)
+					if (nature == BreedingEventNature.WeaningSow || nature == BreedingEventNature.NursingRobotWeaning)
 					{
 						item = new SowCareerResultBreedingWeaning();
 					}
@@ -842,7 +842,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
 					item = bFar;
 					break;
 				case BreedingEventKind.Weaning:
-					if (nature == BreedingEventNature.SowWeaning || nature == BreedingEventNature.NursingRobotWeaning)
+					if (nature == BreedingEventNature.WeaningSow || nature == BreedingEventNature.NursingRobotWeaning)
 					{
 						(eventSow as SowCareerResultBreedingWeaning).WeanedByNumber = dataReader.GetValue<short>(Columns.WeanedBy.ToString());
 						(eventSow as SowCareerResultBreedingWeaning).WeanedOfNumber = dataReader.GetNullableValue<short>(Columns.WeanedOf.ToString());

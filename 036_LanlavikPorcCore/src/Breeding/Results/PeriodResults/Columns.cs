@@ -1,0 +1,52 @@
+namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
+{
+	/// <summary>
+	/// Noms des colonnes lues par <see cref="PeriodResultDal"/> dans les résultats de ses requêtes (le nom du membre est celui de la colonne).
+	/// </summary>
+	internal enum Columns
+	{
+		AdditionalNo,
+		Adopted,
+		AdoptiveWeanedBy,
+		AdoptiveWeanedTotalWeight,
+		AdoptiveWeaningAdopted,
+		AdoptiveWeaningRemoved,
+		BatchId,
+		BirthDate,
+		BreederId,
+		Code,
+		CullingCauseId,
+		Dead,
+		EntryNature,
+		EventDate,
+		EventInUP,
+		Id,
+		IsReal,
+		Kept,
+		Kind,
+		LeavingReason,
+		LiveBorn,
+		LiveBornWeight,
+		LocalizationId,
+		MaleLiveBorn,
+		Mummified,
+		Nature,
+		NursingRobotId,
+		OutputDate,
+		Parity,
+		Pregnancy,
+		ProductionUnitEventId,
+		ProductionUnitId,
+		Removed,
+		Runt,
+		Sex,
+		StillBorn,
+		WeanedAverageAge,
+		WeanedBy,
+		WeanedOf,
+		WeanedTotalWeight,
+		WeaningAdopted,
+		WeaningDate,
+		WeaningRemoved,
+	}
+}
