@@ -5,6 +5,7 @@ using Lanlavik.ServiceModel;
 // reach its internal classes (e.g. the patch installer's Patcher).
 [assembly: AssemblyContracts]
 [assembly: InternalsVisibleTo("PatchInstaller")]
+[assembly: InternalsVisibleTo("DiagnosticSynchro")]
 [assembly: InternalsVisibleTo("Lanlavik.Tests")]
 
 // The library's XAML namespace: the PAML transformer's XAML (prefix "i", PamlTemplateBase.LanlavikNamespace) and the

@@ -818,7 +818,7 @@ namespace DiagnosticSynchro.Managers
 						{
 							// The body is decoded as ASCII, so any non-ASCII characters in the
 							// JSON are replaced before parsing.
-							var syncroAppDirInfo = JSONHelper.Deserialize<List<AppDirService>>(sr.ReadToEnd(), out bool correctDeserialization, out string errorMessage)
+							var syncroAppDirInfo = Lanlavik.ServiceModel.Web.JsonHelper.Deserialize<List<AppDirService>>(sr.ReadToEnd(), out bool correctDeserialization, out string errorMessage)
 								.OrderBy(i => i.ApplicationVersion);
 
 							if (correctDeserialization)
