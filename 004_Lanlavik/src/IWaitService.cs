@@ -47,7 +47,9 @@ namespace Lanlavik
         Jauge = 0,
         Message = 1,
         Animate = 2,
-        Indeterminate = Animate
+        Indeterminate = Animate,
+        /// <summary>La fenêtre d'attente tourne sur son propre thread (l'appelant garde le sien).</summary>
+        DisplayOnSeparateThread = 3
     }
 
     /// <summary>

@@ -87,5 +87,13 @@ namespace Lanlavik
             }
             return count;
         }
+
+        /// <summary>
+        /// True when both strings are equal, case ignored (ordinal); two nulls are equal.
+        /// </summary>
+        public static bool EqualsIgnoreCase(string first, string second)
+        {
+            return String.Equals(first, second, StringComparison.OrdinalIgnoreCase);
+        }
     }
 }

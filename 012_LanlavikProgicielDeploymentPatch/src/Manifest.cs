@@ -18,11 +18,11 @@ namespace Lanlavik.Progiciel.Deployment.Patch
 	/// </summary>
 	[SuppressMessage("Microsoft.Usage", "CA2218:OverrideGetHashCodeOnOverridingEquals")]
 	[SuppressMessage("Préconisations", "IN3002:String / Guid comparison.", Justification = "Hors Lanlavik")]
-	public sealed class LayerDescription
+	public sealed partial class LayerDescription
 	{
 		#region Xml Constants
 		private const string LayerDescriptionNode = "LayerDescription";
-		private const string RevisionAttribute = "Revision";
+		public const string RevisionAttribute = "Revision";
 		private const string ModeleIdAttribute = "ModeleId";
 		private const string LayerAttribute = "Layer";
 		private const string VersionAttribute = "Version";
@@ -31,7 +31,7 @@ namespace Lanlavik.Progiciel.Deployment.Patch
 		private const string PatchNode = "Patch";
 		private const string ApplicationDateAttribute = "ApplicationDate";
 		private const string RequiredModeleIdAttribute = "RequiredModeleId";
-		private const string LastCompatibilityBreakingServicesRevisionAttribute = "LastCompatibilityBreakingServicesRevision";
+		public const string LastCompatibilityBreakingServicesRevisionAttribute = "LastCompatibilityBreakingServicesRevision";
 		private const string MinimumRevisionAttribute = "MinRevision";
 		private const string PatchDescriptionNode = "Description";
 		private const string TargetedFilesNode = "TargetedFiles";

@@ -48,5 +48,9 @@ namespace Lanlavik.ComponentModel
         LocalSession = Context,
         /// <summary>Propre à l'instance qui le demande (jamais partagé avec un autre contexte).</summary>
         Instance = Private,
+        /// <summary>Partagé par tout le conteneur de l'application.</summary>
+        Container = Application,
+        /// <summary>Partagé dans le contexte (le document) courant.</summary>
+        Document = Context,
     }
 }

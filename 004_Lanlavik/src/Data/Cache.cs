@@ -65,6 +65,25 @@ namespace Lanlavik.Data
         }
 
         /// <summary>
+        /// Adds or replaces each value under its technical key (<see cref="EntityKey.GetKey"/>, the cache being keyed by
+        /// <see cref="EntityKey"/>); a null sequence adds nothing.
+        /// </summary>
+        public void Add(IEnumerable<TValue> values)
+        {
+            if (values == null)
+            {
+                return;
+            }
+            lock (_lock)
+            {
+                foreach (TValue value in values)
+                {
+                    _items[(TKey)(object)EntityKey.GetKey(value)] = value;
+                }
+            }
+        }
+
+        /// <summary>
         /// True when a value is held for the key.
         /// </summary>
         public bool ContainsByTechnicalKey(TKey key)

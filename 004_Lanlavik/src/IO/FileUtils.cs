@@ -15,5 +15,14 @@ namespace Lanlavik.IO
         {
             return Path.Combine(directory, id.ToString("N"));
         }
+
+        /// <summary>
+        /// A path in the directory named after <paramref name="name"/> followed by a new identifier, so two calls never give
+        /// the same file.
+        /// </summary>
+        public static string GetUniqueFileName(string directory, string name)
+        {
+            return Path.Combine(directory, name + Guid.NewGuid().ToString("N"));
+        }
     }
 }

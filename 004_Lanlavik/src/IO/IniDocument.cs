@@ -61,6 +61,16 @@ namespace Lanlavik.IO
         }
 
         /// <summary>
+        /// Lit le fichier Ini indiqué, écrit au format donné ; tous les formats "Clé = Valeur" se lisent de même.
+        /// </summary>
+        /// <param name="filePath">Chemin du fichier.</param>
+        /// <param name="fileType">Format du fichier.</param>
+        public IniDocument(string filePath, IniFileType fileType)
+            : this(filePath)
+        {
+        }
+
+        /// <summary>
         /// Sections du fichier, dans l'ordre du fichier.
         /// </summary>
         public IniSectionCollection Sections

@@ -31,6 +31,10 @@ namespace Lanlavik.IO
         /// Format de fichier Ini ModeleSetup
         /// </summary>
         SetupModeleStyle,
+        /// <summary>
+        /// Format de fichier Ini écrit par le setup : Clé = Valeur
+        /// </summary>
+        FileWriter,
     }
 
     /// <summary>

@@ -107,5 +107,22 @@ namespace Lanlavik.Progiciel.Configuration
                 return _domainInitialization;
             }
         }
+
+        private DebugSection _debug;
+
+        /// <summary>
+        /// Section "Default.IP.Debug".
+        /// </summary>
+        public DebugSection Debug
+        {
+            get
+            {
+                if (_debug == null)
+                {
+                    _debug = new DebugSection(this);
+                }
+                return _debug;
+            }
+        }
     }
 }

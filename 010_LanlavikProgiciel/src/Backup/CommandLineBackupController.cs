@@ -15,18 +15,11 @@ using Lanlavik.Data.Internal;
 using Lanlavik.Data.Package;
 using Lanlavik.Data.Backup;
 using Lanlavik.Startup;
-using Lanlavik.Startup.Modules;
 using Lanlavik.Rights;
 using Lanlavik.Diagnostics;
-using Lanlavik.Performance;
 using Lanlavik.Progiciel.Configuration;
-using Lanlavik.Progiciel.Diagnostics;
 using Lanlavik.Progiciel.Data.Backup;
 using Lanlavik.Progiciel.Startup;
-using Lanlavik.Progiciel.Backup.Forms;
-using Lanlavik.Progiciel.Startup.Modules;
-using Lanlavik.Progiciel.Backup.Description;
-using Lanlavik.Configuration.Parameters;
 
 namespace Lanlavik.Progiciel.Backup
 {

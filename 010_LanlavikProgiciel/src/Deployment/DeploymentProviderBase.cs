@@ -15,6 +15,7 @@ namespace Lanlavik.Progiciel.Deployment
     using Lanlavik.Data.Deployment;
     using Lanlavik.Data.Package;
     using Lanlavik.Deployment;
+    using Lanlavik.Progiciel.Deployment.Patch;
     using Lanlavik.IO;
     using Lanlavik.Progiciel.Data.Domain;
     using Lanlavik.ServiceModel;
@@ -294,7 +295,7 @@ namespace Lanlavik.Progiciel.Deployment
             var autoInstFilePath = string.Empty;
             if (filesPaths.Length == 1)
             {
-                autoInstFilePath = PathUtils.GetAbsolutePath(filesPaths.First());
+                autoInstFilePath = PathUtils.GetPhysicalPath(filesPaths.First());
             }
             else
             {
@@ -346,7 +347,7 @@ namespace Lanlavik.Progiciel.Deployment
                 return null;
             }
 
-            string autoInstFilePath = PathUtils.GetAbsolutePath(filesPaths.First());
+            string autoInstFilePath = PathUtils.GetPhysicalPath(filesPaths.First());
             var autoInst = new IniDocument(autoInstFilePath);
 
             // Refresh des infos liées au service
@@ -699,7 +700,7 @@ namespace Lanlavik.Progiciel.Deployment
             var autoInstFilePath = String.Empty;
             if (filesPaths.Length == 1)
             {
-                autoInstFilePath = PathUtils.GetAbsolutePath(filesPaths.First());
+                autoInstFilePath = PathUtils.GetPhysicalPath(filesPaths.First());
                 argumentAutoInst = String.Format(CultureInfo.CurrentCulture, DeploymentConst.SetupOptionsAutoInst, autoInstFilePath);
             }
 

@@ -7,6 +7,8 @@ using Lanlavik.ServiceModel.Streaming;
 using Lanlavik;
 using Lanlavik.IO;
 using Lanlavik.Data.Deployment;
+using Lanlavik.Deployment;
+using Lanlavik.Progiciel.Deployment.Patch;
 using Lanlavik.Configuration;
 using System.Diagnostics.CodeAnalysis;
 using System.Threading;

@@ -76,7 +76,7 @@ namespace Lanlavik.Progiciel.Deployment
                         // service provider, while "centralized" and "local" both use the local
                         // client updater provider.
                         if (string.Equals(
-                                Configuration.SetupParameters.Default.Client.DownloadServer,
+                                global::Lanlavik.Configuration.SetupParameters.Default.Client.DownloadServer,
                                 "Dynamic",
                                 StringComparison.OrdinalIgnoreCase))
                         {
@@ -84,14 +84,14 @@ namespace Lanlavik.Progiciel.Deployment
                                 ServiceProvider.Instance.GetService<IDeploymentServiceV2>();
                         }
                         else if (string.Equals(
-                                 Configuration.SetupParameters.Default.Client.DownloadServer,
+                                 global::Lanlavik.Configuration.SetupParameters.Default.Client.DownloadServer,
                                  "centralized",
                                  StringComparison.OrdinalIgnoreCase))
                         {
                             _downloadServerUpdaterService = LocalClientServiceProviderInstance.GetService<IDeploymentServiceV2>();
                         }
                         else if(string.Equals(
-                                 Configuration.SetupParameters.Default.Client.DownloadServer,
+                                 global::Lanlavik.Configuration.SetupParameters.Default.Client.DownloadServer,
                                  "local",
                                  StringComparison.OrdinalIgnoreCase))
                         {
@@ -102,7 +102,7 @@ namespace Lanlavik.Progiciel.Deployment
                             // Any other DownloadServer value leaves the service null; callers must
                             // check for null rather than expect an exception.
                             Trace.WriteLine("Erreur lors de l'acquisition des paquets : le paramétrage de déploiement utilisé : DownloadServer = \"" +
-                                            Configuration.SetupParameters.Default.Client.DownloadServer +
+                                            global::Lanlavik.Configuration.SetupParameters.Default.Client.DownloadServer +
                                             "\"n'est pas supporté par le système de déploiement actuel.",
                                             TraceLevel.Error);
                         }
@@ -112,7 +112,7 @@ namespace Lanlavik.Progiciel.Deployment
                         // Resolution failures are swallowed and logged, and the property then
                         // returns null, the same as for an unsupported setting.
                         Trace.WriteLine("Erreur lors de l'acquisition des paquets : le paramétrage de déploiement utilisé : DownloadServer = \"" +
-                                        Configuration.SetupParameters.Default.Client.DownloadServer +
+                                        global::Lanlavik.Configuration.SetupParameters.Default.Client.DownloadServer +
                                         "\".",
                             TraceLevel.Error);
                         Trace.WriteLine(e.ToString(), TraceLevel.Error);
@@ -145,7 +145,7 @@ namespace Lanlavik.Progiciel.Deployment
                     catch (Exception e)
                     {
                         Trace.WriteLine("Erreur lors de l'acquisition des paquets : le paramétrage de déploiement utilisé : DownloadServer = \"" +
-                                        Configuration.SetupParameters.Default.Client.DownloadServer +
+                                        global::Lanlavik.Configuration.SetupParameters.Default.Client.DownloadServer +
                                         "\".",
                             TraceLevel.Error);
                         Trace.WriteLine(e.ToString(), TraceLevel.Error);
@@ -265,10 +265,10 @@ namespace Lanlavik.Progiciel.Deployment
             if (DownloadServerDeploymentService == null)
             {
                 result.AddError(0, "Erreur lors de l'acquisition des paquets : La determinisation du service updater à échoué : DownloadServer = \"" +
-                                        Configuration.SetupParameters.Default.Client.DownloadServer + "\".");
+                                        global::Lanlavik.Configuration.SetupParameters.Default.Client.DownloadServer + "\".");
 
                 Trace.WriteLine("Erreur lors de l'acquisition des paquets : La determinisation du service updater à échoué : DownloadServer = \"" +
-                                Configuration.SetupParameters.Default.Client.DownloadServer +
+                                global::Lanlavik.Configuration.SetupParameters.Default.Client.DownloadServer +
                                 "\".", TraceLevel.Error);
             }
             else
@@ -540,7 +540,7 @@ namespace Lanlavik.Progiciel.Deployment
                     currentVersion,
                     IdentificationKind.Device,
                     modelKey,
-                    Lanlavik.Data.Deployment.LayerDescription.RevisionNumberForCurrentLayer,
+                    Lanlavik.Progiciel.Deployment.Patch.LayerDescription.RevisionNumberForCurrentLayer,
                     -1);
             }
             catch (Exception e)

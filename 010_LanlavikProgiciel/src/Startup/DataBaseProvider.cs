@@ -2,7 +2,6 @@ using Lanlavik.ComponentModel;
 using Lanlavik.Data;
 using Lanlavik.Progiciel.Domain;
 using Lanlavik.Security;
-using Lanlavik.Security.Client;
 using Lanlavik.Progiciel.Configuration;
 using Lanlavik.ServiceModel;
 

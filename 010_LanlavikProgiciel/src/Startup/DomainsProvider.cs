@@ -8,7 +8,6 @@ using Lanlavik.ServiceModel;
 using Lanlavik.Progiciel.Configuration;
 using Lanlavik.Progiciel.Domain;
 using Lanlavik.Security;
-using Lanlavik.Security.Client;
 using Lanlavik.Progiciel.Data.Domain;
 
 namespace Lanlavik.Progiciel.Startup

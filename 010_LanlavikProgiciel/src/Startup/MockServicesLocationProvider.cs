@@ -1,6 +1,5 @@
 using System;
 using Lanlavik.ComponentModel;
-using Lanlavik.Security.Client;
 using Lanlavik.Startup;
 
 namespace Lanlavik.Progiciel.Startup

@@ -8,7 +8,6 @@ namespace Lanlavik.Progiciel.Backup
     using Lanlavik.Data.Process;
     using Lanlavik.Data.SqlClient;
     using Lanlavik.Diagnostics;
-    using Lanlavik.Process;
     using Lanlavik.Progiciel.Data.Backup;
     using Lanlavik.Progiciel.Data.Domain;
     using Lanlavik.Progiciel.Data.DatabaseUtils;

@@ -15,9 +15,7 @@ using Lanlavik.Data.Internal;
 using Lanlavik.Data.Package;
 using Lanlavik.Data.SqlClient;
 using Lanlavik.Diagnostics;
-using Lanlavik.Process;
 using Lanlavik.Progiciel.Data.Backup;
-using Lanlavik.Progiciel.Data.Master;
 using Lanlavik.ServiceModel.Configuration;
 using Lanlavik.Data.Process;
 using Lanlavik.Progiciel.ServiceModel;
@@ -157,7 +155,7 @@ namespace Lanlavik.Progiciel.Backup
                 result.Value = new BackupFilter()
                 {
                     DomainFilter = new DomainFilter(
-                        context.RadicalApplication,
+                        context.RadicalApplication.GetValueOfEnum<RadicalApplication>(),
                         null,
                         context.ClientId,
                         context.DomainId,
@@ -292,7 +290,7 @@ namespace Lanlavik.Progiciel.Backup
                 {
                     // GetSettings may create and save default settings for the domain as a side
                     // effect of listing locations.
-                    BusinessResult<BackupSettings> settingsLoc = GetSettings(new DomainFilter(context.RadicalApplication, null, context.ClientId, context.DomainId, context.DataSetLabel));
+                    BusinessResult<BackupSettings> settingsLoc = GetSettings(new DomainFilter(context.RadicalApplication.GetValueOfEnum<RadicalApplication>(), null, context.ClientId, context.DomainId, context.DataSetLabel));
 
                     if (settingsLoc.IsSuccess && settingsLoc.Value != null)
                     {

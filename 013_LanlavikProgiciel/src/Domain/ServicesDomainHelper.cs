@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Collections.Generic;
 using System.Linq;
 using Lanlavik.Data;
@@ -328,7 +329,7 @@ namespace Lanlavik.Progiciel.Domain
                                         // in the finally block must reach the same base without
                                         // going through the cached connection rules.
                                         parameterConnectionString = sqlBase.CurrentConnection.ConnectionString;
-                                        sqlBase.ExecuteScriptStream(req);
+                                        sqlBase.ExecuteScriptStream(new StringReader(req));
                                     }
                                     catch (Exception ex)
                                     {
@@ -369,7 +370,7 @@ namespace Lanlavik.Progiciel.Domain
                             // never ran, the string is empty and the error is only traced.
                             string req = String.Format(CultureInfo.InvariantCulture, "EXEC sys.sp_updateextendedproperty @name=N'{0}', @value=N'{1}'", ATTRIBUTE_ASSOCIATEDDATASETLABEL, EscapeSqlLiteral(databaseLabelValue));
                             sqlBase.Open();
-                            sqlBase.ExecuteScriptStream(req);
+                            sqlBase.ExecuteScriptStream(new StringReader(req));
                         }
                         catch (Exception ex)
                         {

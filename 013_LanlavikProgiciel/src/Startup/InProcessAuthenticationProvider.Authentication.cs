@@ -17,6 +17,7 @@ namespace Lanlavik.Progiciel.Startup
     using global::Lanlavik.Data.Internal;
     using global::Lanlavik.Data.SqlClient;
     using global::Lanlavik.Diagnostics;
+    using global::Lanlavik.Progiciel.Deployment.Patch;
     using global::Lanlavik.Progiciel.Domain;
     using global::Lanlavik.Progiciel.ServiceModel;
     using global::Lanlavik.Security;

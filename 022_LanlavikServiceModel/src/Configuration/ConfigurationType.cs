@@ -21,5 +21,8 @@ namespace Lanlavik.ServiceModel.Configuration
         LocalConfiguration = Local,
         Centralized = Reseau,
         ServerClient = Local,
+        /// <summary>Client installé par lui-même (setup automatique), ses services sur un serveur.</summary>
+        [EnumMember]
+        ClientAutoInstallation = 3,
     }
 }

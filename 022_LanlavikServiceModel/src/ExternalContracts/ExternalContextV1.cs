@@ -26,5 +26,29 @@ namespace Lanlavik.Progiciel.ServiceModel
             get { return GetValue(ContextNames.DataSetLabel); }
             set { SetValue(ContextNames.DataSetLabel, value); }
         }
+
+        public string RadicalApplication
+        {
+            get { return GetValue(ContextNames.RadicalApplication); }
+            set { SetValue(ContextNames.RadicalApplication, value); }
+        }
+
+        public string Language
+        {
+            get { return GetValue(Lanlavik.ServiceModel.Description.ContextNamesBase.Language); }
+            set { SetValue(Lanlavik.ServiceModel.Description.ContextNamesBase.Language, value); }
+        }
+
+        public string ClientId
+        {
+            get { return GetValue(ContextNames.ClientId); }
+            set { SetValue(ContextNames.ClientId, value); }
+        }
+
+        public string UserId
+        {
+            get { return GetValue(ContextNames.UserId); }
+            set { SetValue(ContextNames.UserId, value); }
+        }
     }
 }

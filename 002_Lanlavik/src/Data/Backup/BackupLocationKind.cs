@@ -27,5 +27,7 @@ namespace Lanlavik.Data.Backup
         DirectoryPath = Client,
         /// <summary>The server's folder, for a call made by the services.</summary>
         WebLocalData = Server,
+        /// <summary>Kept in memory only: the package is not stored in a location nor recorded in the history.</summary>
+        Memory = 3,
     }
 }

@@ -11,5 +11,14 @@ namespace Lanlavik.Data.Backup
         /// <summary>Aucune gestion par l'utilisateur.</summary>
         [EnumMember]
         NoGestion = 0,
+        /// <summary>La sauvegarde part du poste source (poste salarié) pour être reprise ailleurs.</summary>
+        [EnumMember]
+        Source = 1,
+        /// <summary>La sauvegarde arrive sur le poste destination (poste salarié).</summary>
+        [EnumMember]
+        Destination = 2,
+        /// <summary>Sauvegarde intermédiaire d'une copie de domaine, entre deux domaines.</summary>
+        [EnumMember]
+        Intermittent = 3,
     }
 }

@@ -32,5 +32,9 @@ namespace Lanlavik.Data.Backup
         /// <summary>Ce que l'utilisateur fait de la sauvegarde générée.</summary>
         [DataMember]
         public BackupUserDestination UserDestination { get; set; }
+
+        /// <summary>La sauvegarde est faite depuis un poste salarié.</summary>
+        [DataMember]
+        public bool IsEmployeeMachine { get; set; }
     }
 }

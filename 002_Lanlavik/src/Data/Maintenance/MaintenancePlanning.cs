@@ -27,5 +27,9 @@ namespace Lanlavik.Data.Maintenance
 
         [DataMember]
         public MaintenanceType Type { get; set; }
+
+        /// <summary>Clé de ressource du message d'alerte montré aux utilisateurs pendant la maintenance (fin en {2} {3}).</summary>
+        [DataMember]
+        public string AlertMessageId { get; set; }
     }
 }

@@ -31,5 +31,11 @@ namespace Lanlavik.Data.Process
         Finalized = End,
         /// <summary>No process (history of a backup that has none).</summary>
         NotExist = 7,
+        /// <summary>Running (service side name).</summary>
+        InProgress = Running,
+        /// <summary>Ended in success (service side name).</summary>
+        Complete = End,
+        /// <summary>Ended in success (service side name).</summary>
+        WS_SUCCEED = End,
     }
 }

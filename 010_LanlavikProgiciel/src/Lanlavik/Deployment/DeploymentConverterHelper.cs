@@ -119,7 +119,7 @@ namespace Lanlavik.Deployment
             return result;
         }
 
-        internal static SetupFileLocation GetFileLocationFromString(string fileLocationInfo)
+        internal static SetupFileLocation GetFileLocationFromString(this string fileLocationInfo)
         {
             // A null location yields a null SetupFileLocation instead of an exception; callers
             // must handle a null FileLocationInfo.

@@ -14,6 +14,22 @@ namespace Lanlavik.Progiciel.Data.Authentication
 		/// <summary>
 		/// Migration des users : de Listes.ini (Isya), de base Infowin, Win : de l'AD ?
 		/// </summary>
-		Migration = 1
+		Migration = 1,
+		/// <summary>
+		/// Aucune gestion d'utilisateurs : le domaine est créé avec son administrateur seul.
+		/// </summary>
+		None = 2,
+		/// <summary>
+		/// Les utilisateurs passent par le gestionnaire d'utilisateurs (conversion d'un ancien domaine).
+		/// </summary>
+		UserManager = 3,
+		/// <summary>
+		/// Gestion Lanlavik embarquée.
+		/// </summary>
+		Lanlavik = 4,
+		/// <summary>
+		/// Utilisateurs d'un annuaire branché (Isadroit).
+		/// </summary>
+		Isadroit = 5
 	}
 }

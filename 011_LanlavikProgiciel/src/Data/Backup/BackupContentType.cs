@@ -17,5 +17,7 @@ namespace Lanlavik.Progiciel.Data.Backup
 		/// <summary>Domaine, sauvegarde à ne pas partager.</summary>
 		[EnumMember]
 		DoNotShare = 1,
+		/// <summary>Sauvegarde complète du domaine (nom des appelants de Domain).</summary>
+		Full = Domain,
 	}
 }

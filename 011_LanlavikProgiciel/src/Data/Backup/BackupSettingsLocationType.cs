@@ -17,5 +17,13 @@ namespace Lanlavik.Progiciel.Data.Backup
 		/// les paramètres se trouvent dans le domaine en cours
 		/// </summary>
 		EndDomain = 0x0002,
+		/// <summary>
+		/// emplacement de fin de domaine (nom des appelants de EndDomain)
+		/// </summary>
+		End = EndDomain,
+		/// <summary>
+		/// emplacement local du poste client
+		/// </summary>
+		Local = 0x0003,
 	}
 }

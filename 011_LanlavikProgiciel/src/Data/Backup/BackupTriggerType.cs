@@ -35,5 +35,9 @@ namespace Lanlavik.Progiciel.Data.Backup
 		/// <summary>Sauvegarde demandée par programme (API).</summary>
 		[EnumMember]
 		API = 0x0020,
+		/// <summary>Réglages par défaut du serveur : utilisateur, application et ligne de commande.</summary>
+		RestoreServeur = User | Application | CommandLine,
+		/// <summary>Réglages par défaut complets du serveur : ceux de RestoreServeur plus la fin de domaine.</summary>
+		FullServeurRestoreDomaine = RestoreServeur | EndDomain,
 	}
 }

@@ -10,6 +10,10 @@ namespace Lanlavik.Progiciel.Data.Domain
 		Undefined = 2,
       OverVersion = 3,
       UnderVersion = 4,
-      Ok = Upgraded
+      Ok = Upgraded,
+      /// <summary>Base plus ancienne que l'application (nom des appelants de UnderVersion).</summary>
+      OlderVersion = UnderVersion,
+      /// <summary>Base plus récente que l'application (nom des appelants de OverVersion).</summary>
+      UpperVersion = OverVersion
 	}
 }

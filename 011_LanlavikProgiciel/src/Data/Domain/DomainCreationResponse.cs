@@ -20,6 +20,14 @@ namespace Lanlavik.Progiciel.Data.Domain
 		/// <summary>
 		/// Aucune action.
 		/// </summary>
-		None
+		None,
+		/// <summary>Création "from scratch" (nom des appelants de Create).</summary>
+		CreateNew = Create,
+		/// <summary>Restauration depuis un fichier de sauvegarde (nom des appelants de Restore).</summary>
+		FromFile = Restore,
+		/// <summary>Conversion d'un ancien domaine (nom des appelants de Migrate).</summary>
+		ConvertOldDomain = Migrate,
+		/// <summary>Création annulée : aucune action (nom des appelants de None).</summary>
+		Cancel = None
 	}
 }

@@ -14,6 +14,18 @@ namespace Lanlavik.Progiciel.Data.Domain
 		[EnumMember]
 		SingleUserWithPass = 1,
 		[EnumMember]
-		SingleUserWithoutPass = 2
+		SingleUserWithoutPass = 2,
+		[EnumMember]
+		FirstSynchro = 3,
+		/// <summary>Plus d'un utilisateur (nom des appelants de MultiUser).</summary>
+		IsNormal = MultiUser,
+		/// <summary>Un seul utilisateur, avec mot de passe (nom des appelants de SingleUserWithPass).</summary>
+		IsExCommonBase = SingleUserWithPass,
+		/// <summary>Un seul utilisateur, avec mot de passe : il le saisit.</summary>
+		SingleUserIn = SingleUserWithPass,
+		/// <summary>Aucun utilisateur avec mot de passe : connexion automatique, mot de passe vide.</summary>
+		SingleUserOut = SingleUserWithoutPass,
+		/// <summary>Etat de départ du décompte : aucun utilisateur avec mot de passe trouvé.</summary>
+		UnInitialized = SingleUserWithoutPass
 	}
 }

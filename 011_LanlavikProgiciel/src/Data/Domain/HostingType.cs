@@ -16,6 +16,22 @@ namespace Lanlavik.Progiciel.Data.Domain
 		[EnumValueDescription(null, "Fah")]
 		Fah = 3,
 		[EnumValueDescription(null, "FahFree")]
-		FahFree = 4
+		FahFree = 4,
+		[EnumValueDescription(null, "HostedLanlavik")]
+		HostedLanlavik = 5,
+		[EnumValueDescription(null, "HostedISP")]
+		HostedISP = 6,
+		[EnumValueDescription(null, "Mono")]
+		Mono = 7,
+		[EnumValueDescription(null, "Portal")]
+		Portal = 8,
+		/// <summary>
+		/// The callers' names of Default: not hosted, the application server on the customer's site.
+		/// </summary>
+		None = Default,
+		OnPremise = Default,
+		OnPremiseServer = Default,
+		StandAlone = Default,
+		SingleDomain = Default
 	}
 }

@@ -20,6 +20,18 @@ namespace Lanlavik.Progiciel.Data.Domain
 		/// <summary>
 		/// Shares 0, 1 and 3 with AfterDomainIsSelectedResult.
 		/// </summary>
-		None = 3
+		None = 3,
+		/// <summary>Echec du démarrage (nom des appelants de Error).</summary>
+		Nok = Error,
+		/// <summary>Démarrage annulé (nom des appelants de Cancel).</summary>
+		CancelStartup = Cancel,
+		/// <summary>
+		/// Démarrage réussi.
+		/// </summary>
+		Ok = 4,
+		/// <summary>
+		/// Démarrage réussi, le domaine de l'application était déjà initialisé.
+		/// </summary>
+		ApplicationAlreadyInitialized = 5
 	}
 }
