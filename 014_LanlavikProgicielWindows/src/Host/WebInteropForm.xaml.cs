@@ -3,8 +3,6 @@ using System.Resources;
 using System.Windows;
 using System.Windows.Controls;
 using Lanlavik.Data;
-using Lanlavik.Progiciel.Data.Domain.Host;
-using Lanlavik.Windows.Converter;
 using Lanlavik.Windows.Lookups;
 
 namespace Lanlavik.Progiciel.Windows.Host

@@ -50,7 +50,7 @@ namespace Lanlavik.Progiciel.Windows.Diagnostics.ServiceAudit
             InitializeComponent();
             MonContentPresenter.Content = AuditForm;
             // On paramètre le Topmost en mémoire pour qu'il soit correct au moment du markup (la window a pris le focus avant)
-            this.Topmost = Lanlavik.Progiciel.Windows.Diagnostics.ServiceAudit.Parameters.Default.ServiceAudit.KeepWindowOnTop.Value;
+            this.Topmost = Lanlavik.Progiciel.Windows.Parameters.Default.ServiceAudit.KeepWindowOnTop.Value;
         }
         /// <summary>
         /// Calls BeforeClosed before the form is dropped, then stores the window's final Topmost
@@ -63,7 +63,7 @@ namespace Lanlavik.Progiciel.Windows.Diagnostics.ServiceAudit
             _instance = null;
             if (sender is Window)
             {
-                Lanlavik.Progiciel.Windows.Diagnostics.ServiceAudit.Parameters.Default.ServiceAudit.KeepWindowOnTop = (sender as Window).Topmost;
+                Lanlavik.Progiciel.Windows.Parameters.Default.ServiceAudit.KeepWindowOnTop = (sender as Window).Topmost;
             }
         }
     }
