@@ -1,6 +1,5 @@
 using System.Windows.Media;
 using Lanlavik.Progiciel.Configuration;
-using Lanlavik.Progiciel.Windows.Diagnostics.ApplicationDirectory;
 
 namespace Lanlavik.Progiciel.Windows.Diagnostics
 {

@@ -122,9 +122,9 @@ namespace Lanlavik.Progiciel.Windows.Diagnostics
             // The tab is only attached when an application control exists; otherwise the features
             // stay registered but no ribbon tab is shown. The cast uses "as", so a control named
             // "ToolBarActionControl" of another type gives null on the next line.
-            if (Lanlavik.Windows.ApplicationBase.Current.ApplicationControl != null)
+            if (Lanlavik.Progiciel.Windows.Application.Current.ApplicationControl != null)
             {
-                var toolbarActionControl = Lanlavik.Windows.ApplicationBase.Current.ApplicationControl.FindName("ToolBarActionControl") as Lanlavik.Windows.Controls.ToolBarActionControl;
+                var toolbarActionControl = Lanlavik.Progiciel.Windows.Application.Current.ApplicationControl.FindName("ToolBarActionControl") as Lanlavik.Windows.Controls.ToolBarActionControl;
                 toolbarActionControl.Action.Tabs.Add(outilDiagnostic);
             }
 

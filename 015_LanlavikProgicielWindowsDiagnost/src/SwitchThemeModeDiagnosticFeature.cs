@@ -3,7 +3,6 @@ using System.Windows;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Diagnostics;
 using Lanlavik.Windows.Input.Primitives;
-using Lanlavik.Windows.Services;
 using Lanlavik.Windows.Themes;
 
 namespace Lanlavik.Progiciel.Windows.Diagnostics

@@ -180,7 +180,7 @@ namespace Lanlavik.Progiciel.Windows.Diagnostics
         /// This is a replaceable public static delegate, so the button runs whatever action is
         /// currently assigned here.
         /// </summary>
-        public static Action ResourceIdVisualizerExecute = ()=>
+        public static System.Action ResourceIdVisualizerExecute = ()=>
         {		
 			// Only sets this flag; it does not clear ShowOnlyResourceIds or PreviewResourceSize,
 			// so modes set earlier stay combined until the reset feature clears them.
@@ -208,7 +208,7 @@ namespace Lanlavik.Progiciel.Windows.Diagnostics
             ResourceIdVisualizerExecute();
         }
 
-        public static Action ResourceIdVisualizerExecute = () =>
+        public static System.Action ResourceIdVisualizerExecute = () =>
         {
             // Only sets this flag; the other display modes are left as they are.
             ResourceStringExtension.ShowOnlyResourceIds = true;

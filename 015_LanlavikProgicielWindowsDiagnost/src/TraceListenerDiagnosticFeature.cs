@@ -4,7 +4,6 @@ using System.Windows.Media;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Diagnostics;
 using Lanlavik.Windows.Input.Primitives;
-using Lanlavik.Windows.Services;
 
 namespace Lanlavik.Progiciel.Windows.Diagnostics
 {

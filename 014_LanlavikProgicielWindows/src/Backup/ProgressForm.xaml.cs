@@ -11,7 +11,6 @@ using System.ServiceModel;
 using Lanlavik.Windows;
 using Lanlavik.Data;
 using Lanlavik.Data.Backup;
-using Lanlavik.Data.Common;
 using Lanlavik.Data.Package;
 using Lanlavik.Windows.Host;
 using Lanlavik.ComponentModel;

@@ -10,7 +10,6 @@ using Lanlavik.Data;
 using Lanlavik.Data.Internal;
 using Lanlavik.Data.Backup;
 using Lanlavik.Windows.Controls;
-using Lanlavik.Progiciel.Client;
 
 namespace Lanlavik.Progiciel.Windows.Backup
 {

@@ -3,28 +3,13 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using Lanlavik.Data.Deployment;
-using Lanlavik.Diagnostic;
 using Lanlavik.Progiciel.Deployment;
 using Lanlavik.Progiciel.Windows;
 using Lanlavik.Windows;
-using Lanlavik.Windows.Application;
 using Lanlavik.Windows.Data;
-using Lanlavik.Windows.DisplayMacros;
-using Lanlavik.Windows.DisplayMacros.Models;
-using Lanlavik.Windows.DisplayMacros.Notations;
-using Lanlavik.Windows.DisplayMacros.Notations.Attributes;
-using Lanlavik.Windows.DisplayMacros.Notations.Metadata;
-using Lanlavik.Windows.DisplayMacros.Notations.Metadata.Items;
-using Lanlavik.Windows.DisplayMacros.Properties;
 using Lanlavik.Windows.Input;
-using Lanlavik.Windows.Metadata;
-using Lanlavik.Windows.SubWindows;
-using Lanlavik.Progiciel.DisplayMacros;
-using Lanlavik.Progiciel.Windows.AppContract;
-using Lanlavik.Windows.Data.Messages;
 using Lanlavik.Deployment;
 using Lanlavik.Data;
-using Lanlavik.Utility;
 
 namespace Lanlavik.Progiciel.Windows.Deployment
 {

@@ -7,7 +7,6 @@ using Lanlavik.Diagnostics;
 using Lanlavik.IO;
 using Lanlavik.Progiciel.Configuration;
 using Lanlavik.Progiciel.ServiceModel;
-using Lanlavik.Progiciel.ServiceModel.Runtime;
 using Lanlavik.Security;
 using Lanlavik.ServiceModel;
 using Lanlavik.ServiceModel.Configuration;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Lanlavik.Progiciel.Data.Translation;
 
 namespace Lanlavik.Progiciel.Windows.Translation
 {

@@ -240,7 +240,7 @@ namespace Lanlavik.Progiciel.Windows.Diagnostics.CommandAudit
             StringBuilder sb = new StringBuilder();
             // Empties pending Background work first so earlier queued requeries do not inflate the
             // first round.
-            Dispatcher.Invoke(DispatcherPriority.Background, new Action(delegate { }));
+            Dispatcher.Invoke(DispatcherPriority.Background, new System.Action(delegate { }));
             for (int i = 1; i <= 10; i++)
             {
                 Stopwatch sw = new Stopwatch();
@@ -250,7 +250,7 @@ namespace Lanlavik.Progiciel.Windows.Diagnostics.CommandAudit
                     CommandManager.InvalidateRequerySuggested();
                     // InvalidateRequerySuggested only queues the requery; waiting on a
                     // Background-priority no-op makes the handlers run inside the timed span.
-                    Dispatcher.Invoke(DispatcherPriority.Background, new Action(delegate { }));
+                    Dispatcher.Invoke(DispatcherPriority.Background, new System.Action(delegate { }));
                 }
                 sw.Stop();
                 sb.AppendLine(string.Format(System.Globalization.CultureInfo.InvariantCulture, "Test {0} : {1:0.00} ms. / InvalidateRequerySuggested", i, sw.ElapsedMilliseconds));

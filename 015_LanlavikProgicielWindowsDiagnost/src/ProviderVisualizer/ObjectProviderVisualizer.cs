@@ -8,7 +8,6 @@ using Lanlavik.ComponentModel.Internal;
 using System.ComponentModel;
 using System.Windows.Data;
 using System.Diagnostics.CodeAnalysis;
-using Lanlavik.Properties;
 
 
 namespace Lanlavik.Progiciel.Windows.Diagnostics.ProviderVisualizer {

@@ -4,7 +4,6 @@ using System.Windows.Media.Animation;
 using Lanlavik.ComponentModel;
 using System;
 using System.ComponentModel;
-using Lanlavik.Properties;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows.Threading;
 

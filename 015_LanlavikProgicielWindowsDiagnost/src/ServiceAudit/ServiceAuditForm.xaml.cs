@@ -6,8 +6,6 @@ using System.Windows.Controls;
 using Lanlavik.Data;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Data.Internal;
-using Lanlavik.Windows.Security;
-using Lanlavik.Windows.Services;
 using Lanlavik.Windows.Diagnostics;
 
 namespace Lanlavik.Progiciel.Windows.Diagnostics.ServiceAudit

@@ -25,7 +25,6 @@ using System.ServiceModel;
 using System.Windows;
 using System.Windows.Controls;
 using Lanlavik.Data;
-using Lanlavik.Diagnostics.Traces;
 using Lanlavik.Progiciel;
 using Lanlavik.ServiceModel;
 using Lanlavik.ServiceModel.Extensibility;
@@ -33,7 +32,6 @@ using Lanlavik.Windows;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Input;
-using Lanlavik.Windows.InteropTools.Documents;
 using System.Threading;
 using System.Globalization;
 
@@ -1224,7 +1222,7 @@ namespace Lanlavik.Progiciel.Windows.Diagnostics.ServiceAudit
         if (dispatcher.CheckAccess())
           AddNewCallInMainThread(newCall);
         else
-          dispatcher.BeginInvoke(new Action(() => AddNewCallInMainThread(newCall)));
+          dispatcher.BeginInvoke(new System.Action(() => AddNewCallInMainThread(newCall)));
       }
     }
 

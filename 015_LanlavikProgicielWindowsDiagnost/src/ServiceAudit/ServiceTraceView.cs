@@ -6,7 +6,6 @@ using Lanlavik.Data.PropertyDescription;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Windows.Hierarchical;
 
 namespace Lanlavik.Progiciel.Windows.Diagnostics.ServiceAudit
 {

@@ -4,7 +4,6 @@ using System.Globalization;
 using System.Windows;
 using Lanlavik.Data.PropertyDescription;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Windows.Hierarchical;
 using Lanlavik.Data;
 using Lanlavik.Windows.Data;
 

@@ -15,6 +15,12 @@ namespace Lanlavik.ServiceModel.Extensibility
         [Description("Mode maximum (recommandé pour le débugage pas à pas) : Les valeurs des quotas sont les valeurs maximales accceptées par le Framework WCF.")]
         Maximum,
         [Description("Mode personalisé : les valeurs des quotas sont personalisables.")]
-        Custom
+        Custom,
+        /// <summary>Normal mode (callers' name): no overload.</summary>
+        Normal = None,
+        /// <summary>Development mode (callers' name): restricted quotas.</summary>
+        Dev = Restrict,
+        /// <summary>No timeout ratio applied (callers' name).</summary>
+        RangerMode = None,
     }
 }

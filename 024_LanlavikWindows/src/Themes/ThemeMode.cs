@@ -24,5 +24,9 @@ namespace Lanlavik.Windows.Themes
     Office2003,
     /// <summary>Classic look (model 2000 menus).</summary>
     Classic,
+    /// <summary>The usual look (callers' name).</summary>
+    Normal = Unique,
+    /// <summary>Look easier on the eyes.</summary>
+    Eyes = 4,
   }
 }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Lanlavik.Windows.Lookups;
-using Lanlavik.Progiciel.Windows.PostalAddress.Internal;
 using Lanlavik.Progiciel.Data.PostalAddress;
 using System.Windows;
 using Lanlavik.Progiciel.PostalAddress;
@@ -9,7 +8,6 @@ using Lanlavik.Data.Query.Internal;
 using Lanlavik.Windows.Data;
 using Lanlavik.ComponentModel;
 using Lanlavik.Windows.Lookups.Internal;
-using Lanlavik.Windows.Offline;
 
 namespace Lanlavik.Progiciel.Windows.Controls.PostalAddress
 {

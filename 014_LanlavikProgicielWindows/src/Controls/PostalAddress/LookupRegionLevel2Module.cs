@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Lanlavik.Windows.Lookups;
 using Lanlavik.ComponentModel;
-using Lanlavik.Progiciel.Windows.PostalAddress.Internal;
 using Lanlavik.Progiciel.Data.PostalAddress;
 using System.Windows;
 using Lanlavik.Progiciel.PostalAddress;
@@ -14,7 +13,6 @@ using Lanlavik.Windows.Lookups.Internal;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Rights;
 using System.ComponentModel;
-using Lanlavik.Windows.Offline;
 
 namespace Lanlavik.Progiciel.Windows.Controls.PostalAddress
 {

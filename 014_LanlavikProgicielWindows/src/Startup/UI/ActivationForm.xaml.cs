@@ -1,12 +1,10 @@
 using Lanlavik.Data;
 using Lanlavik.Progiciel.Data.Licence;
 using Lanlavik.Progiciel.Data.Licence.ActivationProcess;
-using Lanlavik.Progiciel.Data.Licence.Client.Common;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.Internal;
-using Lanlavik.Windows.Helpers;
 using System;
 using System.Collections.Generic;
 using System.Windows;

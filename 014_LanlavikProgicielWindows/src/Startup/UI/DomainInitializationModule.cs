@@ -14,13 +14,11 @@ using Lanlavik.Progiciel.Domain;
 using Lanlavik.Progiciel.Licence;
 using Lanlavik.Progiciel.Startup;
 using Lanlavik.Progiciel.Windows.Startup.UI.Initialization;
-using Lanlavik.Progiciel.Windows.Startup.UI.ViewModel.ApplicationInitialization;
 using Lanlavik.Rights;
 using Lanlavik.ServiceModel;
 using Lanlavik.ServiceModel.Configuration;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Progiciel.Domain.Internal;
 
 namespace Lanlavik.Progiciel.Windows.Startup.UI
 {

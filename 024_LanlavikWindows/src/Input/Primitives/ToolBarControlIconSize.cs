@@ -16,6 +16,14 @@ namespace Lanlavik.Windows.Input.Primitives
     /// <summary>
     /// Icones de taille large.
     /// </summary>
-    Large
+    Large,
+
+    /// <summary>Callers' names.</summary>
+    Default = Small,
+    SmallIcon = Small,
+    Medium = Small,
+    LargeIcon = Large,
+    Bigger = Large,
+    RibbonLike = Large,
   }
 }

@@ -4,14 +4,11 @@ using System.Collections.Generic;
 using System.Linq;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Data;
-using Lanlavik.Windows.Globalization;
 using Lanlavik.Windows.Input;
 using System.Diagnostics.CodeAnalysis;
 using Lanlavik.Diagnostics;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Rights;
-using Lanlavik.Progiciel.Registry;
-using Lanlavik.Windows.Registry;
 using Lanlavik.Progiciel.Data.Domain;
 using Lanlavik.Progiciel.Windows.Controls;
 using System.Windows.Controls;
@@ -21,8 +18,6 @@ using System.Windows;
 using System.Windows.Data;
 using System.Windows.Input;
 using Lanlavik.ComponentModel;
-using Lanlavik.Windows.Control;
-using Lanlavik.Windows.Container;
 using Action = Lanlavik.Windows.Input.Action;
 
 namespace Lanlavik.Progiciel.Windows.Startup.UI.Authentication

@@ -1,9 +1,6 @@
 using System.Collections.Generic;
-using Lanlavik.Progiciel.Startup.Providers;
 using System;
 using Lanlavik.ComponentModel;
-using Lanlavik.Windows.Container;
-using Lanlavik.Progiciel.Registry;
 using System.Diagnostics.CodeAnalysis;
 using Lanlavik.Diagnostics;
 using Lanlavik.Progiciel.Data.Domain;

@@ -2,25 +2,18 @@ using System;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Data;
 using System.Windows.Data;
-using Lanlavik.Windows.Globalization;
 using Lanlavik.Windows.Input;
-using Lanlavik.Windows.Presentation;
 using System.Diagnostics.CodeAnalysis;
 using Lanlavik.Diagnostics;
 using Lanlavik.Windows;
 using System.Globalization;
-using Lanlavik.Windows.Registry;
-using Lanlavik.Progiciel.Windows.Startup.Localization;
-using Lanlavik.Windows.Container;
 using Lanlavik.Windows.Rights;
-using Lanlavik.Progiciel.Registry;
 using Lanlavik.Progiciel.Data.Domain;
 using System.Windows.Controls;
 using Lanlavik.Windows.Lookups;
 using Lanlavik.Data;
 using System.Windows;
 using Lanlavik.ComponentModel;
-using Lanlavik.Windows.Control;
 
 namespace Lanlavik.Progiciel.Windows.Startup.UI.Authentication
 {

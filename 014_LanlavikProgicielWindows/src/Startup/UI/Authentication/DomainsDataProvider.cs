@@ -2,21 +2,14 @@ using Lanlavik.Data;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Lanlavik.Data.Crud;
 using Lanlavik.Progiciel.Data;
 using Lanlavik.Progiciel.Data.Domain;
-using Lanlavik.Progiciel.Registry;
 using System.Data.Common;
 using Lanlavik.Progiciel.Security;
 using Lanlavik.Progiciel.Startup;
-using Lanlavik.Windows.Globalization;
 using Lanlavik.Windows;
-using Lanlavik.Progiciel.Windows.Presentation;
-using Lanlavik.Progiciel.Windows.Common.Description;
 using Lanlavik.ComponentModel;
 using Lanlavik.Diagnostics;
-using Lanlavik.Progiciel.Windows.Startup.Providers;
-using Lanlavik.Windows.Registry;
 
 namespace Lanlavik.Progiciel.Windows.Startup.UI.Authentication
 {

@@ -3,21 +3,14 @@ using System.Linq;
 using Lanlavik.Windows.Lookups;
 using Lanlavik.Data;
 using Lanlavik.Windows;
-using Lanlavik.Progiciel.Windows.Startup.Providers;
 using Lanlavik.Progiciel.Startup;
 using Lanlavik.Windows.Data.Internal;
-using Lanlavik.Windows.Container;
-using Lanlavik.Windows.Registry;
 using Lanlavik.Diagnostics;
-using Lanlavik.Progiciel.Registry;
 using Lanlavik.Progiciel.Data.Domain;
 using System.Windows;
-using Lanlavik.Data.Crud;
-using Lanlavik.Windows.Reflection;
 using Lanlavik.ComponentModel;
 using Lanlavik.Data.Internal;
 using System.Collections;
-using Lanlavik.Windows.Localization;
 
 namespace Lanlavik.Progiciel.Windows.Startup.UI.Authentication
 {
