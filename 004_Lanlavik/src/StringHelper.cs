@@ -30,6 +30,14 @@ namespace Lanlavik
         }
 
         /// <summary>
+        /// True when the value holds the text searched, whatever the case.
+        /// </summary>
+        public static bool ContainsIgnoreCase(this string value, string searched)
+        {
+            return value != null && searched != null && value.IndexOf(searched, StringComparison.OrdinalIgnoreCase) >= 0;
+        }
+
+        /// <summary>
         /// True when the value is null or empty.
         /// </summary>
         public static bool IsNullOrEmpty(this string value)

@@ -10,5 +10,9 @@ namespace Lanlavik.Diagnostics
         End = 2,
         Started = Begin,
         Ended = End,
+        /// <summary>A line that opens a block: the lines after it are indented (callers' name).</summary>
+        IncreaseIndentLevel = Begin,
+        /// <summary>A line that closes a block (callers' name).</summary>
+        ReduceIndentLevel = End,
     }
 }

@@ -87,6 +87,19 @@ namespace Lanlavik.Diagnostics
         }
 
         /// <summary>
+        /// Mode of a line written by <see cref="AppendLine"/>, read back from its mark: "&gt; " opens a block, "&lt; "
+        /// closes it, anything else is a line within the block.
+        /// </summary>
+        public static TraceAppendLineMode ParseLineMode(string line)
+        {
+            if (line != null && line.StartsWith("> ", StringComparison.Ordinal))
+                return TraceAppendLineMode.Begin;
+            if (line != null && line.StartsWith("< ", StringComparison.Ordinal))
+                return TraceAppendLineMode.End;
+            return TraceAppendLineMode.InLine;
+        }
+
+        /// <summary>
         /// Writes the line of the call <paramref name="parameter"/> (mode, sender, call, argument, target, comments) at
         /// the debug level.
         /// </summary>

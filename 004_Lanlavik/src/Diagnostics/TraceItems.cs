@@ -23,4 +23,32 @@ namespace Lanlavik.Diagnostics
             : base(num, ts, "-", currentIndentLevel, previousItem)
         { }
     }
+
+    /// <summary>
+    /// A traced line: its text and the delay since the previous traced line.
+    /// </summary>
+    public class TraceItem : TraceItemBase
+    {
+        public TraceItem(int num, TimeSpan ts, string description, int currentIndentLevel, TraceItemBase previousItem)
+            : base(num, ts, description, currentIndentLevel, previousItem)
+        { }
+
+        /// <summary>
+        /// Delay since the previous traced line, in milliseconds.
+        /// </summary>
+        public double PreviousTotalMilliseconds
+        {
+            get { return Duration.TotalMilliseconds; }
+        }
+    }
+
+    /// <summary>
+    /// A separator line ("-" traced alone).
+    /// </summary>
+    public class TraceItemLine : TraceItemBase
+    {
+        public TraceItemLine(int num, TimeSpan ts, int currentIndentLevel, TraceItemBase previousItem)
+            : base(num, ts, "-", currentIndentLevel, previousItem)
+        { }
+    }
 }

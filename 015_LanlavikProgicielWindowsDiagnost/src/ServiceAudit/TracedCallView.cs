@@ -5,6 +5,7 @@ using System.Windows;
 using Lanlavik.Data.PropertyDescription;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Data;
+using Lanlavik.Windows;
 using Lanlavik.Windows.Data;
 
 namespace Lanlavik.Progiciel.Windows.Diagnostics.ServiceAudit
