@@ -24,7 +24,6 @@ namespace Lanlavik.Porc.Core.Administration
         /// Tous les objets
         /// </summary>
         All = Directory,
-        None = Default,
     }
 }
 

@@ -24,7 +24,6 @@ namespace Lanlavik.Porc.Core.Breeding
         /// </summary>
         [EnumValueDescription("Male", "M")]
         Male,
-        Queen = Female,
         Unknown = 2,
     }
 

@@ -30,7 +30,6 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
     BasePart = Default,
     Breed = Default,
     Main = Default,
-    None = Default,
     RepositoryConceptLinks = Repository,
     RepositoryConceptsLinks = Repository,
     UsedBreeds = IsUsed,

@@ -52,7 +52,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries
             var breedingPreferenceService = new PreferenceService();
 
             //Chargement des préférences
-            var prodUnitResult = ProductionUnitDal.LoadProductionUnit(ServiceContext.Current.DomainId, productionUnitId);
+            var prodUnitResult = ProductionUnitDal.LoadProductionUnit(ServiceContext.Current.DomainId, productionUnitId, ProductionUnitPart.Default);
             result.Merge(prodUnitResult);
             // This only catches a successful load that found nothing. A failed load already left
             // its errors in result and goes on with result.IsSuccess false.

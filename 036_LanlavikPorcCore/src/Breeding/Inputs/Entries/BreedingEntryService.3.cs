@@ -407,7 +407,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries
             if (result.IsSuccess && (tattooing != null || tempHerdItem != null))
             {
                 //On cherche le no de site
-                var pu = ProductionUnitDal.LoadProductionUnit(domainId, productionUnitId);
+                var pu = ProductionUnitDal.LoadProductionUnit(domainId, productionUnitId, ProductionUnitPart.Default);
                 result.Merge(pu);
                 if (result.IsSuccess && pu.Value != null)
                 {

@@ -11,7 +11,7 @@ using Lanlavik.Porc.Core.Common.Preferences;
 using Lanlavik.Porc.Core.Thirds;
 using Lanlavik.Progiciel.Data.Licence;
 using System.Linq;
-using Rules = Lanlavik.Porc.Core.Rules;
+using Lanlavik.ServiceModel;
 using Lanlavik.Porc.Core.Common;
 #endregion
 

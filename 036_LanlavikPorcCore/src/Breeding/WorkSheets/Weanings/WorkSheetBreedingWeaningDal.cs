@@ -123,7 +123,7 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Weanings
 			                OR (lastEventLastParity.Kind = '{5}')			
 			                OR (lastEventLastParity.Kind = '{6}' and lastEventLastParity.Nature = '{7}'))
                     ORDER BY b.Id",
-                    EnumHelper.GetDataValue(Sex.Queen),
+                    EnumHelper.GetDataValue(Sex.Female),
                     EnumHelper.GetDataValue(BreedingEventKind.Covering),
                     EnumHelper.GetDataValue(BreedingEventKind.Abortion),
                     EnumHelper.GetDataValue(BreedingEventNature.Spontaneous),
