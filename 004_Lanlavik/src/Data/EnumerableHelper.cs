@@ -4,7 +4,7 @@ using System.Linq;
 namespace Lanlavik.Data
 {
     /// <summary>
-    /// Emptiness tests on sequences (lists, arrays, dictionaries, strings).
+    /// Emptiness tests on sequences (lists, arrays, dictionaries, strings), and an action run on each item.
     /// </summary>
     public static class EnumerableHelper
     {
@@ -30,6 +30,17 @@ namespace Lanlavik.Data
         public static bool IsEmpty<T>(this IEnumerable<T> collection)
         {
             return !collection.Any();
+        }
+
+        /// <summary>
+        /// Runs the action on each item of the sequence, in order.
+        /// </summary>
+        public static void ForEach<T>(this IEnumerable<T> source, System.Action<T> action)
+        {
+            foreach (T item in source)
+            {
+                action(item);
+            }
         }
     }
 }

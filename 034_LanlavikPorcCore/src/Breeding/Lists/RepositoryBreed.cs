@@ -1,6 +1,7 @@
 namespace Lanlavik.Porc.Core.Breeding.Lists
 {
     using System;
+    using System.Collections.Generic;
     using System.Runtime.Serialization;
     using Lanlavik.Data;
     using Lanlavik.Porc.Core.Common.Repositories;
@@ -41,5 +42,11 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
         /// </summary>
         [DataMember]
         public RepositoryConceptEntityKey? PigBreedingOrganization { get; set; }
+
+        /// <summary>
+        /// Gets or sets the keys of the repository items linked to this one.
+        /// </summary>
+        [DataMember]
+        public List<RepositoryConceptEntityKey> InnerLinks { get; set; }
     }
 }

@@ -1,5 +1,6 @@
 namespace Lanlavik.Porc.Core.Breeding.Lists
 {
+    using System.Collections.Generic;
     using System.Runtime.Serialization;
     using Lanlavik.Data;
     using Lanlavik.Porc.Core.Common.Repositories;
@@ -34,5 +35,11 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
         /// </summary>
         [DataMember]
         public CoveringTypeBoarOrigin BoarOrigin { get; set; }
+
+        /// <summary>
+        /// Gets or sets the keys of the repository items linked to this one.
+        /// </summary>
+        [DataMember]
+        public List<RepositoryConceptEntityKey> InnerLinks { get; set; }
     }
 }

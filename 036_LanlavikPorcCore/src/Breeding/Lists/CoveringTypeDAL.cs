@@ -1480,7 +1480,7 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
                 // Name.
                 sqlDataRecord.SetString(3, coveringType.Code);
                 sqlDataRecord.SetString(4, coveringType.Name);
-                sqlDataRecord.SetInt32(5, EnumHelper.GetNumericValue(coveringType.BoarOrigin));
+                sqlDataRecord.SetInt32(5, EnumHelper.GetNumericValue(coveringType.BoarOrigin).Value);
                 sqlDataRecord.SetBoolean(6, coveringType.Visible);
                 sqlDataRecordList.Add(sqlDataRecord);
             }

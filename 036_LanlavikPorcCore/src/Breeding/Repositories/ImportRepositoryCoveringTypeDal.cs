@@ -445,7 +445,7 @@ namespace Lanlavik.Porc.Core.Breeding.Repositories
                     record.SetGuid(1, coveringType.Id);
                     record.SetString(2, coveringType.NameResourceId);
                     record.SetString(3, coveringType.Code);
-                    record.SetInt32(4, Lanlavik.Data.EnumHelper.GetNumericValue<CoveringTypeBoarOrigin>(coveringType.BoarOrigin));
+                    record.SetInt32(4, Lanlavik.Data.EnumHelper.GetNumericValue<CoveringTypeBoarOrigin>(coveringType.BoarOrigin).Value);
                     records.Add(record);
                 }
 
@@ -520,7 +520,7 @@ namespace Lanlavik.Porc.Core.Breeding.Repositories
                             record.SetString(4, names[link.ConceptId]);
                         }
 
-                        record.SetInt32(5, Lanlavik.Data.EnumHelper.GetNumericValue<CoveringTypeBoarOrigin>(repositoryCoveringType.BoarOrigin));
+                        record.SetInt32(5, Lanlavik.Data.EnumHelper.GetNumericValue<CoveringTypeBoarOrigin>(repositoryCoveringType.BoarOrigin).Value);
                         record.SetBoolean(6, false);
                         records.Add(record);
                     }

@@ -438,7 +438,7 @@ namespace Lanlavik.Porc.Core.Breeding.Repositories
                     line.SetBoolean(6, cullingCause.IsUsedForBoar);
                     // Mode is always sent as its numeric value, even for a cause read with a null
                     // LeavingReason.
-                    line.SetInt32(7, EnumHelper.GetNumericValue(cullingCause.Mode));
+                    line.SetInt32(7, EnumHelper.GetNumericValue(cullingCause.Mode).Value);
 
                     data.Add(line);
                 }
@@ -529,7 +529,7 @@ namespace Lanlavik.Porc.Core.Breeding.Repositories
                         }
                         line.SetBoolean(6, repositoryCullingCause.IsUsedForSow);
                         line.SetBoolean(7, repositoryCullingCause.IsUsedForBoar);
-                        line.SetInt32(8, EnumHelper.GetNumericValue(repositoryCullingCause.Mode));
+                        line.SetInt32(8, EnumHelper.GetNumericValue(repositoryCullingCause.Mode).Value);
                         // Visible is also only there to fill the table type; neither update
                         // statement copies it to PO.CullingCause.
                         line.SetBoolean(9, false);

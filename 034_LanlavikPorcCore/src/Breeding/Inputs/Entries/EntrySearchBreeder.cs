@@ -231,5 +231,10 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries
         /// </summary>
         [DataMember]
         public string CoveringBoarAdditionalNo { get; set; }
+        /// <summary>
+        /// Covering boar id (null while its additional number is not recognised)
+        /// </summary>
+        [DataMember]
+        public Guid? CoveringBoarId { get; set; }
     }
 }

@@ -656,7 +656,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Coverings
                 && !covering.BatchId.IsNullOrEmpty()
                 && brBatches.Value.Contains(covering.Id))
             {
-                brCheck.AddError(() => covering.BatchId, BusinessErrorKindsCore.BatchInvalid, brBatches.Violations.First().IdResource[0]);
+                brCheck.AddError(() => covering.BatchId, BusinessErrorKindsCore.BatchInvalid, brBatches.Violations.First().MessageKey);
             }
 
             // Only a new covering is checked against the sow's last parity event and output date.

@@ -266,19 +266,19 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries
                 if (result.IsSuccess && brCheckSex.Value.Count > 0)
                 {
                     //On nettoie les champs mères
-                    foreach (var item in result.Value.Where(item => brCheckSex.Value.Contains(item.MotherAdditionalNo)))
+                    foreach (var item in result.Value.Where(item => brCheckSex.Value.Any(breeder => breeder.AdditionalNo == item.MotherAdditionalNo)))
                     {
                         item.MotherAdditionalNo = null;
                     }
 
                     //On nettoie les champs pères
-                    foreach (var item in result.Value.Where(item => brCheckSex.Value.Contains(item.FatherAdditionalNo)))
+                    foreach (var item in result.Value.Where(item => brCheckSex.Value.Any(breeder => breeder.AdditionalNo == item.FatherAdditionalNo)))
                     {
                         item.FatherAdditionalNo = null;
                     }
 
                     //On la nettoie le champs verrat de monte ?
-                    foreach (var item in result.Value.Where(item => brCheckSex.Value.Contains(item.CoveringBoarAdditionalNo)))
+                    foreach (var item in result.Value.Where(item => brCheckSex.Value.Any(breeder => breeder.AdditionalNo == item.CoveringBoarAdditionalNo)))
                     {
                         item.CoveringBoarAdditionalNo = null;
                     }

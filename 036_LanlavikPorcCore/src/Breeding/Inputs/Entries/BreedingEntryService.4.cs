@@ -73,7 +73,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries
                 }
                 else
                 {
-                    DateTime? tempHerdFatherBirthDate = (tempHerdFather != null) ? new DateTime?(tempHerdFather.BirthDate) : null;
+                    DateTime? tempHerdFatherBirthDate = (tempHerdFather != null) ? tempHerdFather.BirthDate : null;
                     fatherBirthDate = tempHerdFatherBirthDate;
                 }
                 fatherBirthDateTarget.FatherBirthDate = fatherBirthDate;
@@ -85,7 +85,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries
                 }
                 else
                 {
-                    DateTime? tempHerdMotherBirthDate = (tempHerdMother != null) ? new DateTime?(tempHerdMother.BirthDate) : null;
+                    DateTime? tempHerdMotherBirthDate = (tempHerdMother != null) ? tempHerdMother.BirthDate : null;
                     motherBirthDate = tempHerdMotherBirthDate;
                 }
                 motherBirthDateTarget.MotherBirthDate = motherBirthDate;

@@ -84,7 +84,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries
 				// Mother and father ids are pooled into one distinct list. If no item has a
 				// parent, the DAL is not called and tempHerdParentResult.Value stays null, which
 				// is why the parent lookups below test for null.
-				List<Guid> tempHerdParentIds = tempHerdItemResult.Value.Where(t => t.MotherId.HasValue).Select(t => t.MotherId.Value).Union(tempHerdItemResult.Value.Where(t => t.FatherId.HasValue).Select(t => t.FatherId.Value)).Distinct().ToList();
+				List<Guid> tempHerdParentIds = tempHerdItemResult.Value.Where(t => t.MotherBreederId.HasValue).Select(t => t.MotherBreederId.Value).Union(tempHerdItemResult.Value.Where(t => t.FatherBreederId.HasValue).Select(t => t.FatherBreederId.Value)).Distinct().ToList();
 				if (!EnumerableHelper.IsNullOrEmpty(tempHerdParentIds))
 				{
 					tempHerdParentResult = BreedingEntryDAL.LoadTempHerdParents(Lanlavik.Progiciel.ServiceModel.ServiceContext.Current.DomainId, tempHerdParentIds);
@@ -95,7 +95,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries
 			//si la maternité accepte seulement reproductrice tatouée
 			if (searchBreederResult.IsSuccess && pInputFarmResult.Value.IsInputAdditionalNo)
 			{
-				List<string> animalNos = tempHerdItemResult.Value.Select(t => t.AnimalNo).Distinct().ToList();
+				List<string> animalNos = tempHerdItemResult.Value.Select(t => t.AdditionalNo).Distinct().ToList();
 
 				//vérifier s'il existe des animaux présents ou ayant été présents dans la maternité
 				BusinessResult<List<string>> brCheckPresent = BreederDAL.CheckPresentOrWasPresent(domainId, farmId, animalNos.ToList());
@@ -112,7 +112,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries
 						// In France, animals already present are reported with their number and
 						// dropped from the search. Elsewhere they get an error without a number
 						// but stay in the list.
-						tempHerdItemResult.Value.RemoveAll(t => brCheckPresent.Value.Contains(t.AnimalNo));
+						tempHerdItemResult.Value.RemoveAll(t => brCheckPresent.Value.Contains(t.AdditionalNo));
 					}
 					else
 					{
@@ -137,7 +137,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries
 						}
 						// As with present animals, only France drops insemination boars from the
 						// list. Other countries only report them.
-						tempHerdItemResult.Value.RemoveAll(t => brExistBoarAIs.Value.Contains(t.AnimalNo));
+						tempHerdItemResult.Value.RemoveAll(t => brExistBoarAIs.Value.Contains(t.AdditionalNo));
 					}
 					else
 					{
@@ -160,7 +160,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries
 				if (instCtry == CountryCode.FRANCE && pInputFarmResult.Value.IsInputAdditionalNo)
 				{
 					//chercher les tatouages
-					List<string> animalNos = tempHerdItemResult.Value.Select(t => t.AnimalNo).ToList();
+					List<string> animalNos = tempHerdItemResult.Value.Select(t => t.AdditionalNo).ToList();
 					BusinessResult<Dictionary<string, List<EntryTattooing>>> brSearchTattooing = BreedingEntryDAL.SearchTattooings(domainId, animalNos.ToList());
 					searchBreederResult.Merge(brSearchTattooing);
 
@@ -179,12 +179,12 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries
 									// even if another tattoo listed under the same number is
 									// valid. The dictionary being iterated is not modified, only
 									// the item list.
-									tempHerdItemResult.Value.RemoveAll(t => t.AnimalNo == tattoo.AnimalNo);
+									tempHerdItemResult.Value.RemoveAll(t => t.AdditionalNo == tattoo.AdditionalNo);
 								}
 								else if (tattoo.IsCastrated)
 								{
 									result.AddError(BusinessErrorKindsCore.TattooIsCastrated, "Core.Breeding.Inputs.Entries.Errors.TattooIsCastratedWithNo", tattoo.AdditionalNo);
-									tempHerdItemResult.Value.RemoveAll(t => t.AnimalNo == tattoo.AnimalNo);
+									tempHerdItemResult.Value.RemoveAll(t => t.AdditionalNo == tattoo.AdditionalNo);
 								}
 								else
 								{
@@ -218,12 +218,12 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries
 							EntryTempHerdParent father = null;
 							if (tempHerdParentResult.Value != null)
 							{
-								mother = tempHerdParentResult.Value.FirstOrDefault(p => p.Id == tempHerdItem.MotherId);
-								father = tempHerdParentResult.Value.FirstOrDefault(p => p.Id == tempHerdItem.FatherId);
+								mother = tempHerdParentResult.Value.FirstOrDefault(p => p.Id == tempHerdItem.MotherBreederId);
+								father = tempHerdParentResult.Value.FirstOrDefault(p => p.Id == tempHerdItem.FatherBreederId);
 							}
 
 							//valeurs par défaut selon le temp herd item et les préférences
-							BusinessResult<EntrySearchBreeder> searchBreearderResult = CreateEntrySearchBreeder(specificationId, farmId, tattooings.FirstOrDefault(t => t.AnimalNo == tempHerdItem.AnimalNo), tempHerdItem, siteBirthNumber, mother, father, today, productionUnitId);
+							BusinessResult<EntrySearchBreeder> searchBreearderResult = CreateEntrySearchBreeder(specificationId, farmId, tattooings.FirstOrDefault(t => t.AdditionalNo == tempHerdItem.AdditionalNo), tempHerdItem, siteBirthNumber, mother, father, today, productionUnitId);
 							searchBreederResult.Merge(searchBreearderResult);
 							// The first breeder that fails to build stops the loop. Breeders
 							// already added are discarded later, because Value is set to null on
@@ -246,8 +246,8 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries
 						EntryTempHerdParent father = null;
 						if (tempHerdParentResult.Value != null)
 						{
-							mother = tempHerdParentResult.Value.FirstOrDefault(p => p.Id == tempHerdItem.MotherId);
-							father = tempHerdParentResult.Value.FirstOrDefault(p => p.Id == tempHerdItem.FatherId);
+							mother = tempHerdParentResult.Value.FirstOrDefault(p => p.Id == tempHerdItem.MotherBreederId);
+							father = tempHerdParentResult.Value.FirstOrDefault(p => p.Id == tempHerdItem.FatherBreederId);
 						}
 
 						// Without tattoo lookup, breeders are built with no tattoo and no birth
@@ -269,7 +269,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries
 			if (searchBreederResult.IsSuccess && searchBreederResult.Value.SearchBreeders.Count > 0 && !pInputFarmResult.Value.IsInputAdditionalNo)
 			{
 				//voir si le numéro de boucle existe avec un autre numéro interne
-				List<string> registerNos = searchBreederResult.Value.SearchBreeders.Select(sb => sb.Number).ToList();
+				List<string> registerNos = searchBreederResult.Value.SearchBreeders.Select(sb => sb.RegisterNo).ToList();
 				// Only done when the farm accepts breeders without a tattoo number. The breeder
 				// Number is matched against register numbers of the production unit.
 				BusinessResult<List<RegisterNoUse>> searchRegisterNoUseResult = BreederDAL.ExistRegisterNos(domainId, productionUnitId, registerNos);
@@ -281,7 +281,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries
 					{
 						// If several breeders share the same number, only the first one gets the
 						// register-number flags.
-						EntrySearchBreeder existedId = searchBreederResult.Value.SearchBreeders.FirstOrDefault(sb => sb.Number == registerNoUse.RegisterNo);
+						EntrySearchBreeder existedId = searchBreederResult.Value.SearchBreeders.FirstOrDefault(sb => sb.RegisterNo == registerNoUse.RegisterNo);
 						if (existedId != null)
 						{
 							existedId.IsRegisterNoUse = registerNoUse.IsRegisterNoUse;
@@ -305,7 +305,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries
 				// Unknown parent and covering boar numbers are sent together in one CheckSex call.
 				List<EntryBreeder> entryBreeders = parentNos.Select(sa => new EntryBreeder() { AdditionalNo = sa }).Union(noCoveringBoar.Select(sa => new EntryBreeder() { AdditionalNo = sa })).ToList();
 
-				BusinessResult<List<EntrySexBreeder>> brCheckSex = BreedingEntryDAL.CheckSex(domainId, farmId, entryBreeders);
+				BusinessResult<List<EntryBreeder>> brCheckSex = BreedingEntryDAL.CheckSex(domainId, farmId, entryBreeders);
 				searchBreederResult.Merge(brCheckSex);
 
 				if (searchBreederResult.IsSuccess)

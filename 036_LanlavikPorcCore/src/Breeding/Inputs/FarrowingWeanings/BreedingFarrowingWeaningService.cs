@@ -345,7 +345,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings
                             }
                             else
                             {
-                                br.Merge(BreedingFarrowingWeaningRule.Check(farrowingWeaning, sow, productionUnitId, resultPreferenceInputProductionUnit.Value, resultPreferencesLimits.Value, resultPreferencesAverageValues.Value, eventBatches, isMaternityTaking: false));
+                                br.Merge(BreedingFarrowingWeaningRule.Check(farrowingWeaning, sow, productionUnitId, resultPreferenceInputProductionUnit.Value, resultPreferencesLimits.Value, resultPreferencesAverageValues.Value, eventBatches));
                             }
                         }
                     }
@@ -406,7 +406,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings
                                         fertilizeCoveringDeletedIds.Add(fertilizeCovering.Id);
                                     }
 
-                                    br.Merge(BreedingFarrowingWeaningRule.Check(farrowingWeaning, sow, productionUnitId, resultPreferenceInputProductionUnit.Value, resultPreferencesLimits.Value, resultPreferencesAverageValues.Value, eventBatches, isMaternityTaking: false));
+                                    br.Merge(BreedingFarrowingWeaningRule.Check(farrowingWeaning, sow, productionUnitId, resultPreferenceInputProductionUnit.Value, resultPreferencesLimits.Value, resultPreferencesAverageValues.Value, eventBatches));
                                     if (br.IsSuccess)
                                     {
                                         farrowingIds.Add(farrowingWeaning.FarrowingId);

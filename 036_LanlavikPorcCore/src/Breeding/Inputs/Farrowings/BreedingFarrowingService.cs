@@ -584,6 +584,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Farrowings
                                             farrowing.PigletMortalityValues,
                                             farrowing.LivebornNumber,
                                             farrowing.AdoptedNumber,
+                                            null,
                                             null
                                         );
 

@@ -1752,7 +1752,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
                     }
 
                     // LeavingReason is always written, so it is never null in the table.
-                    record.SetInt32(5, EnumHelper.GetNumericValue(row.LeavingReason));
+                    record.SetInt32(5, EnumHelper.GetNumericValue(row.LeavingReason).Value);
 
                     if (!string.IsNullOrEmpty(row.InvoiceNumber))
                     {

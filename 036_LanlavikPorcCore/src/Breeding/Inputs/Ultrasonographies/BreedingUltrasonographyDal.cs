@@ -957,11 +957,11 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Ultrasonographies
             BusinessResult<Dictionary<Guid, List<ProductionUnitBreeder>>> uniquePlaceOccupiedResult = new BusinessResult<Dictionary<Guid, List<ProductionUnitBreeder>>>();
 
             // Chargement des tiers
-            BusinessResult<List<Third>> thirdsResult = ThirdDAL.LoadThirds(domainId, thirdIds);
+            BusinessResult<List<Third>> thirdsResult = ThirdDAL.LoadThirds(domainId, thirdIds, ThirdPart.All);
             result.Merge(thirdsResult);
 
             // Chargement des animaux regroupés
-            BusinessResult<List<Guid>> sowsGroupIdsResult = SowsGroupDal.LoadSowsGroupIds(domainId, productionUnitId);
+            BusinessResult<List<Guid>> sowsGroupIdsResult = SowsGroupDal.LoadSowsGroupIds(domainId, productionUnitId, null);
             result.Merge(sowsGroupIdsResult);
 
             // Chargement des localisations dès lors des positions sont renseignées

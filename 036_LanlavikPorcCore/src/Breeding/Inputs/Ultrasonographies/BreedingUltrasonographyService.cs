@@ -312,7 +312,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Ultrasonographies
                     dictionarySowsNewLocalization = addedEntities.ToDictionary(item => item.BreederId, item => item.LocalizationId);
                     addedEntitiesSows = businessResultSows.Value.Where(entity => addedEntities.Select(addedEntity => addedEntity.BreederId).ToList().Contains(entity.Id)).ToList();
 
-					BusinessResult<List<Guid>> businessResultAdd = BreedingUltrasonographyDal.AddBreedingUltrasonographies(specificationId, domainId, farmId, productionUnitId,
+					BusinessResult businessResultAdd = BreedingUltrasonographyDal.AddBreedingUltrasonographies(specificationId, domainId, farmId, productionUnitId,
 																		addedEntities, addedEntitiesSows, preferenceBatchesManagement.Value.BatchesManagementMode);
 					businessResult.Merge(businessResultAdd);
 				}
@@ -335,7 +335,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Ultrasonographies
 						}
 					}
 					updatedEntitiesSows = businessResultSows.Value.Where(entity => updatedEntities.Select(updatedEntity => updatedEntity.BreederId).ToList().Contains(entity.Id)).ToList();
-					BusinessResult<List<Guid>> businessResultUpdate = BreedingUltrasonographyDal.UpdateBreedingUltrasonographies(
+					BusinessResult businessResultUpdate = BreedingUltrasonographyDal.UpdateBreedingUltrasonographies(
 						domainId, farmId, productionUnitId, updatedEntities, updatedEntitiesSows);
 					businessResult.Merge(businessResultUpdate);
 				}
@@ -374,7 +374,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Ultrasonographies
 						// location step below reads it.
 						addedEntitiesSows = businessResultSows.Value.Where(entity => entitiesToDelete.Select(entityToDelete => entityToDelete.BreederId).ToList().Contains(entity.Id)).ToList();
 
-						BusinessResult<List<Guid>> businessResultDelete = BreedingUltrasonographyDal.DeleteBreedingUltrasonographies(domainId, entitiesToDelete);
+						BusinessResult businessResultDelete = BreedingUltrasonographyDal.DeleteBreedingUltrasonographies(domainId, entitiesToDelete);
 						businessResult.Merge(businessResultDelete);
 
 						#region Suppression du numéro de lot de transfert

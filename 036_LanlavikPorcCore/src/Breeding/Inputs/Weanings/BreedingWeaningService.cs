@@ -598,10 +598,10 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Weanings
 
                         result.Merge(BreedingWeaningRule.Check(
                             weaning: bw,
-                            isAddedWeaning: true,            
-                            preferenceInputProductionUnit: preferenceInput,
+                            isAdded: true,            
+                            preferenceInput: preferenceInput,
                             preferenceLimit: preferenceLimit,
-                            isManualSaving: true));
+                            checkWarning: true));
                     }
                     // Nothing is written unless every added weaning passes the rule check, so a
                     // batch is never half inserted.
@@ -628,10 +628,10 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Weanings
 
                         result.Merge(BreedingWeaningRule.Check(
                             weaning: bw,
-                            isAddedWeaning: false,
-                            preferenceInputProductionUnit: preferenceInput,
+                            isAdded: false,
+                            preferenceInput: preferenceInput,
                             preferenceLimit: preferenceLimit,
-                            isManualSaving: true));
+                            checkWarning: true));
                     }
                     if (result.IsSuccess)
                     {

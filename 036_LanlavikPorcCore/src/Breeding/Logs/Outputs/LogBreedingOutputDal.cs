@@ -239,7 +239,7 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Outputs
                     cmd.SetParam("dateStart", filter.DateFrom);
                     cmd.SetParam("dateEnd", filter.DateTo);
                     cmd.SetParam("sex", filter.Sex.IsNullOrEmpty() ? null : String.Concat(filter.Sex.Select(s => EnumHelper.GetDataValue(s))));
-                    cmd.SetParam("leavingModes", filter.LeavingModes.IsNullOrEmpty() ? null : String.Concat(filter.LeavingModes.Select(lm => EnumHelper.GetNumericValue(lm).ToString(CultureInfo.CurrentCulture))));
+                    cmd.SetParam("leavingModes", filter.LeavingModes.IsNullOrEmpty() ? null : String.Concat(filter.LeavingModes.Select(lm => EnumHelper.GetNumericValue(lm).Value.ToString(CultureInfo.CurrentCulture))));
                     cmd.SetParam("pregnancyStates", filter.PregnancyStates.IsNullOrEmpty() ? null : String.Concat(filter.PregnancyStates.Select(ps => EnumHelper.GetDataValue(ps))));
                     cmd.SetParam("outputNatures", filter.BreedingOutputNatures.IsNullOrEmpty() ? null : String.Concat(filter.BreedingOutputNatures.Select(n => EnumHelper.GetDataValue(n))));
                     cmd.SetParam("invoiceNumber", String.IsNullOrWhiteSpace(filter.InvoiceNumber) ? null : filter.InvoiceNumber);

@@ -143,7 +143,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults
 							AND p.Active = 1 
                             AND p.Activity & {0} > 0
 							AND g.Type != @farmGroupType",
-                        (int)ActivityTypeEnum.PigFarm))
+                        (int)ProductionUnitActivity.FarrowToFeederUnit))
                     {
                         command.SetParam("domainId", domainId);
                         command.SetParam("farmGroupType", EnumHelper.GetNumericValue(FarmGroupType.Domain));
@@ -176,7 +176,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults
 							WHERE d.DomainId = @domainId
                                 AND d.Data = 1
 								AND p.activity & {0} > 0",
-                            (int)ActivityTypeEnum.PigFarm))
+                            (int)ProductionUnitActivity.FarrowToFeederUnit))
                         {
                             command.SetParam("domainId", domainId);
                             using (DataAccessReaderResult reader = command.ExecuteReader())
@@ -201,7 +201,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults
 							AND p.Active = 1
                             AND p.activity & {0} > 0
 							AND f.FarmGroupId= @farmGroupId",
-                        (int)ActivityTypeEnum.PigFarm))
+                        (int)ProductionUnitActivity.FarrowToFeederUnit))
                     {
                         command.SetParam("domainId", domainId);
                         command.SetParam("farmGroupId", farmGroupId);
@@ -289,7 +289,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults
                         whereConditionOnFarmGroup = @" AND f.FarmGroupId = @farmGroupId ";
                     }
 
-                    command.CommandText = string.Format(sqlQuery, (int)ActivityTypeEnum.PigFarm, joinFarm, whereConditionOnFarmGroup);
+                    command.CommandText = string.Format(sqlQuery, (int)ProductionUnitActivity.FarrowToFeederUnit, joinFarm, whereConditionOnFarmGroup);
 
                     using (DataAccessReaderResult reader = command.ExecuteReader())
                     {
@@ -452,7 +452,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults
 	                    ON p.DomainId = pf.DomainId
 		                    AND p.Id = pf.ProductionUnitId
                     WHERE p.DomainId = @domainId AND p.Active=1 and p.activity & {0} > 0"
-                    , (int)ActivityTypeEnum.PigFarm))
+                    , (int)ProductionUnitActivity.FarrowToFeederUnit))
                 {
                     command.SetParam("domainId", domainId);
                     // The user ids are passed as a table-valued parameter joined on UserProjectId;

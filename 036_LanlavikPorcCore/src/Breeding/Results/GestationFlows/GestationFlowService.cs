@@ -413,7 +413,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows
             if (result.IsSuccess && businessResultEventCareer.Value != null && result.IsSuccess)
             {
                 //Calculation of the covering criterias by range of value
-                result.Value = GestationFlowRule.CalculationGestationFlowCriteriaCounters(observationDate: observationDate, batch: businessResultPreferenceBatch.Value.BatchesManagementMode != BatchesManagementMode.SelectedBatch, fromCoveringDate, toCoveringDate, businessResultEventCareer.Value, batches, dicCoveringPeriod, isSowsDetail, businessResultPreferenceLimit.Value, businessResultPreferenceAverageValue.Value);
+                result.Value = GestationFlowRule.CalculationGestationFlowCriteriaCounters(observationDate: observationDate, isBatchManagement: businessResultPreferenceBatch.Value.BatchesManagementMode != BatchesManagementMode.SelectedBatch, fromCoveringDate, toCoveringDate, businessResultEventCareer.Value, batches, dicCoveringPeriod, isSowsDetail, businessResultPreferenceLimit.Value, businessResultPreferenceAverageValue.Value);
             }
             #endregion Calculation of all coverings
 
@@ -459,7 +459,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows
                 {
                     // The last covering is moved to the last day of its week using the licence
                     // country's week. That way the covering periods line up on whole weeks.
-                    filter.LastCoveringDate = businessResultCovering.Value.Value.GetLastDayOfWeek(ServiceContext.Current.InstalledLicence.Country);
+                    filter.LastCoveringDate = PODateHelper.GetLastDayOfWeek(businessResultCovering.Value.Value, ServiceContext.Current.InstalledLicence.Country);
 
                     //Default number of periods to retrieve
                     filter.CoveringGroupNumber = !filter.CoveringGroupNumber.HasValue ? Constants.CoveringGroupNumber : filter.CoveringGroupNumber;

@@ -247,7 +247,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.LiveStockLists
 							case CompareOperator.Different: whereMore +=
 									@" AND CASE When (l.LastEventLastParityId IS NULL) THEN l.EntryParity
                                                ELSE lastEventLastParity.Parity END != @parity "; break;
-							case CompareOperator.Equals: whereMore +=
+							case CompareOperator.Equal: whereMore +=
 									@"  AND CASE When (l.LastEventLastParityId IS NULL) THEN l.EntryParity
                                                ELSE lastEventLastParity.Parity END = @parity "; break;
 							case CompareOperator.GreaterThan: whereMore +=

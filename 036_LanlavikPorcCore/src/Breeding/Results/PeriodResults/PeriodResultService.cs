@@ -284,8 +284,8 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
 
             BusinessResult<Dictionary<String, String>> brDefaultValue = DefaultValueDal.Load(
                             ServiceContext.Current.DomainId,
-                            userId,
-                            formKind: DefaultValueForm.FilterPeriodResult.GetDataValue()
+                            userId, null, null, null, DefaultValueConceptKind.User,
+                            DefaultValueForm.FilterPeriodResult.GetDataValue()
                             );
             brPeriodResult.Merge(brDefaultValue);
             if (brPeriodResult.IsSuccess)
@@ -485,9 +485,9 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
 
             return DefaultValueDal.Save(
                 ServiceContext.Current.DomainId,
-                userId,
-                formKind: DefaultValueForm.FilterPeriodResult.GetDataValue(),
-                values: defaultValues
+                userId, null, null, null, DefaultValueConceptKind.User,
+                DefaultValueForm.FilterPeriodResult.GetDataValue(),
+                defaultValues
                 );
 
         }

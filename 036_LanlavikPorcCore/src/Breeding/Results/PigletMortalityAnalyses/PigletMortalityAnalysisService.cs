@@ -79,7 +79,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PigletMortalityAnalyses
             // A null starting id asks the data layer to load from the first breeding event. Only
             // this single call is made here.
             Guid? firstBreedingEventId = null;
-            breedingEvent = PigletMortalityAnalysisDal.LoadPigletMortalityAnalysisAnimals(ServiceContext.Current.DomainId, farmId, filter, firstBreedingEventId);
+            breedingEvent = PigletMortalityAnalysisDal.LoadPigletMortalityAnalysisAnimals(ServiceContext.Current.DomainId, farmId, filter, firstBreedingEventId, null);
             animals.AddRange(breedingEvent.Value);
             // The result is merged after the animals are copied, so an empty list from a failed
             // load still flows into the sort below.

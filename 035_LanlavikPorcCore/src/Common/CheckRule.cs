@@ -1,0 +1,36 @@
+using System;
+using Lanlavik.Data;
+
+namespace Lanlavik.Porc.Core.Common
+{
+    /// <summary>
+    /// Checks shared by the input forms and the server: an event date against today and the tolerances (in days) of the
+    /// preference specification.
+    /// </summary>
+    public static class CheckRule
+    {
+        /// <summary>
+        /// A date later than today plus <paramref name="toleranceMax"/> days is refused; later than today plus
+        /// <paramref name="toleranceMaxWarning"/> days, it gives a warning.
+        /// </summary>
+        /// <param name="date">Date entered</param>
+        /// <param name="toleranceMax">Days after today still accepted</param>
+        /// <param name="toleranceMaxWarning">Days after today accepted without a warning</param>
+        /// <param name="today">Today's date (the machine's date when null)</param>
+        public static BusinessResult CheckCurrentDate(DateTime date, int toleranceMax, int toleranceMaxWarning, DateTime? today)
+        {
+            var result = new BusinessResult();
+            DateTime reference = (today ?? DateTime.Today).Date;
+            if (date.Date > reference.AddDays(toleranceMax))
+            {
+                result.AddError(BusinessErrorKindsCore.DateLowerThanToday, "Core.Common.Errors.DateLowerThanToday", date);
+            }
+            else if (date.Date > reference.AddDays(toleranceMaxWarning))
+            {
+                result.AddWarning(BusinessErrorKindsCore.DateLowerThanToday, "Core.Common.Errors.DateLowerThanToday", date);
+            }
+
+            return result;
+        }
+    }
+}
