@@ -8,6 +8,8 @@ namespace Lanlavik
         /// </summary>
         DateAndTime = 0,
         DateOnly = 1,
-        TimeOnly = 2
+        TimeOnly = 2,
+        /// <summary>Date et heure, une date nulle ne comparant jamais.</summary>
+        DateCanBeNull = DateAndTime,
     }
 }

@@ -41,5 +41,18 @@ namespace Lanlavik
                 return complete2 == null ? 0 : -1;
             return complete1.CompareTo(complete2);
         }
+
+        /// <summary>
+        /// Lit une version écrite en texte (null ou vide donne faux) et la rend sous sa forme complète.
+        /// </summary>
+        public static bool TryParse(string text, out Version version)
+        {
+            version = null;
+            Version parsed;
+            if (string.IsNullOrEmpty(text) || !Version.TryParse(text, out parsed))
+                return false;
+            version = GetCompleteVersion(parsed);
+            return true;
+        }
     }
 }

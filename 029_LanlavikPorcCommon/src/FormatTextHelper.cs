@@ -48,6 +48,22 @@ namespace Lanlavik.Porc.Common
         }
 
         /// <summary>
+        /// Borne minimale ramenée à la précision du format (arrondie à ses décimales), nulle si elle est nulle.
+        /// </summary>
+        public static decimal? FormatMinValue(string formatText, decimal? minValue)
+        {
+            return minValue.HasValue ? System.Math.Round(minValue.Value, formatText.NbDecimalInFormat(), MidpointRounding.AwayFromZero) : minValue;
+        }
+
+        /// <summary>
+        /// Borne maximale ramenée à la précision du format (arrondie à ses décimales), nulle si elle est nulle.
+        /// </summary>
+        public static decimal? FormatMaxValue(string formatText, decimal? maxValue)
+        {
+            return maxValue.HasValue ? System.Math.Round(maxValue.Value, formatText.NbDecimalInFormat(), MidpointRounding.AwayFromZero) : maxValue;
+        }
+
+        /// <summary>
         /// Le format tel que l'utilisateur le lit : le point décimal du format est remplacé par le séparateur de la culture.
         /// </summary>
         public static string SystemToUserFormatText(this string formatText, IFormatProvider culture)

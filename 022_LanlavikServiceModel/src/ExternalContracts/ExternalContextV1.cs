@@ -2,6 +2,7 @@ using System.Globalization;
 using System.Runtime.Serialization;
 using Lanlavik.Progiciel.ServiceModel.Description;
 using Lanlavik.ServiceModel;
+using Lanlavik.ServiceModel.Description;
 
 namespace Lanlavik.Progiciel.ServiceModel
 {
@@ -25,6 +26,18 @@ namespace Lanlavik.Progiciel.ServiceModel
         {
             get { return GetValue(ContextNames.DataSetLabel); }
             set { SetValue(ContextNames.DataSetLabel, value); }
+        }
+
+        public string RadicalApplication
+        {
+            get { return GetValue(ContextNames.RadicalApplication); }
+            set { SetValue(ContextNames.RadicalApplication, value); }
+        }
+
+        public string Language
+        {
+            get { return GetValue(ContextNamesBase.Language); }
+            set { SetValue(ContextNamesBase.Language, value); }
         }
     }
 }

@@ -62,5 +62,9 @@ namespace Lanlavik.Porc.Common.Administration
 
         /// <summary>Web service.</summary>
         WebService,
+        /// <summary>Cockpit (tableau de bord).</summary>
+        Cockpit,
+        /// <summary>Technical results.</summary>
+        Technique,
     }
 }

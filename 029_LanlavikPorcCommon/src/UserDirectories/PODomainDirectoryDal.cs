@@ -1,6 +1,5 @@
 using Lanlavik.Data;
 using Lanlavik.Data.SqlClient;
-using Lanlavik.Porc.Common.ServiceModel;
 using Lanlavik.Progiciel.Data;
 using Lanlavik.Progiciel.Data.Domain;
 using System.Collections.Generic;

@@ -4,12 +4,10 @@ using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
 using System.Linq;
 using Lanlavik.Data;
-using Lanlavik.Data.Tools;
 using Lanlavik.Progiciel.Data;
 using Lanlavik.Progiciel.Data.Authentication;
 using Lanlavik.Progiciel.Data.Domain;
 using Lanlavik.Progiciel.ServiceModel;
-using ProgicielServices = Lanlavik.Progiciel.Services;
 
 namespace Lanlavik.Porc.Common.UserDirectories
 {
@@ -25,7 +23,7 @@ namespace Lanlavik.Porc.Common.UserDirectories
             br = new BusinessResult();
             if (authenticationUserInfo.UserLogin == null)
             {
-                br.AddError(FrameworkBusinessErrorKinds.DomainRef.UserLogOnNotFound);
+                br.AddError(FrameworkBusinessErrorKinds.DomainRef.UserLogOnNotFound, null);
                 return null;
             }
 
@@ -43,7 +41,7 @@ namespace Lanlavik.Porc.Common.UserDirectories
                 br.Merge(brc);
                 // DomainIdNotFound is added only when the existence check itself succeeded, so a
                 // data access failure is not reported twice under two different errors.
-                if (domainId != null && !brc.Value && br.IsSuccess) br.AddError(FrameworkBusinessErrorKinds.DomainRef.DomainIdNotFound);
+                if (domainId != null && !brc.Value && br.IsSuccess) br.AddError(FrameworkBusinessErrorKinds.DomainRef.DomainIdNotFound, null);
             }
 
             // Recherche du domaine s'il n'a pas été fourni
@@ -70,7 +68,7 @@ namespace Lanlavik.Porc.Common.UserDirectories
             // Authentification
             if (br.IsSuccess && brt.Value != null && !Lanlavik.Security.PasswordHelper.CheckPassword(authenticationUserInfo.UserPass, brt.Value.Password))
             {
-                br.AddError(FrameworkBusinessErrorKinds.DomainRef.WrongPassword);
+                br.AddError(FrameworkBusinessErrorKinds.DomainRef.WrongPassword, null);
             }
 
             // Any error found along the way clears the user, so a loaded user is never returned
@@ -96,7 +94,7 @@ namespace Lanlavik.Porc.Common.UserDirectories
                 User user = GetUser(userId, out br);
                 // The stored password is compared with PasswordHelper rather than by string
                 // equality.
-                if (br.IsSuccess && !Lanlavik.Security.PasswordHelper.CheckPassword(oldPassword, user.Password)) br.AddError(FrameworkBusinessErrorKinds.DomainRef.WrongOldPassword);
+                if (br.IsSuccess && !Lanlavik.Security.PasswordHelper.CheckPassword(oldPassword, user.Password)) br.AddError(FrameworkBusinessErrorKinds.DomainRef.WrongOldPassword, null);
 
                 if (br.IsSuccess)
                 {
@@ -132,7 +130,7 @@ namespace Lanlavik.Porc.Common.UserDirectories
                 }
                 // A user without a domain is accepted only when IsRoot is set; with a domain, the
                 // error is added only if the existence check itself succeeded.
-                if ((userInfo.Domain == null && !userInfo.IsRoot) || (userInfo.Domain != null && !domainIdExist.Value && br.IsSuccess)) br.AddError(FrameworkBusinessErrorKinds.DomainRef.DomainIdNotFound);
+                if ((userInfo.Domain == null && !userInfo.IsRoot) || (userInfo.Domain != null && !domainIdExist.Value && br.IsSuccess)) br.AddError(FrameworkBusinessErrorKinds.DomainRef.DomainIdNotFound, null);
 
                 // An id is generated only when none is supplied, so a caller-provided id is kept
                 // and returned on success.
@@ -153,7 +151,7 @@ namespace Lanlavik.Porc.Common.UserDirectories
         {
             // Logins longer than 20 characters are rejected, as are null and empty ones.
             Int32 maxLogin = 20;
-            if (String.IsNullOrEmpty(login) || (login.Length > maxLogin)) br.AddError(FrameworkBusinessErrorKinds.DomainRef.InvalidLogOn);
+            if (String.IsNullOrEmpty(login) || (login.Length > maxLogin)) br.AddError(FrameworkBusinessErrorKinds.DomainRef.InvalidLogOn, null);
         }
 
         private static void CheckPassword(String password, BusinessResult br)
@@ -164,12 +162,12 @@ namespace Lanlavik.Porc.Common.UserDirectories
             if (String.IsNullOrEmpty(password) // Null, empty
                 || password.Length < minLengthPassword
                 )
-                br.AddError(FrameworkBusinessErrorKinds.DomainRef.InvalidPassword);
+                br.AddError(FrameworkBusinessErrorKinds.DomainRef.InvalidPassword, null);
         }
 
         private static void CheckDomainName(String name, BusinessResult br)
         {
-            if (String.IsNullOrEmpty(name)) br.AddError(FrameworkBusinessErrorKinds.DomainRef.InvalidDomainName);
+            if (String.IsNullOrEmpty(name)) br.AddError(FrameworkBusinessErrorKinds.DomainRef.InvalidDomainName, null);
         }
 
         public override void CreateUserDirectoryAdmin(User userDirectoryAdmin, out BusinessResult br)
@@ -184,7 +182,7 @@ namespace Lanlavik.Porc.Common.UserDirectories
         public override void DeleteDomain(Int32 domainId, out BusinessResult br)
         {
             // Recherche si le domaine existe
-            if (GetDomain(domainId, out br) == null) br.AddError(FrameworkBusinessErrorKinds.DomainRef.DomainIdNotFound);
+            if (GetDomain(domainId, out br) == null) br.AddError(FrameworkBusinessErrorKinds.DomainRef.DomainIdNotFound, null);
             // The delete is merged whether or not the domain was found, so it runs even after the
             // not-found error.
             br.Merge(PODomainDirectoryDal.DeleteDomain(domainId));
@@ -199,7 +197,7 @@ namespace Lanlavik.Porc.Common.UserDirectories
             // of relying on what DeleteUser does with an unknown id.
             BusinessResult<Boolean> userExist = POUserDirectoryDal.ExistUserId(userId);
             br.Merge(userExist);
-            if (br.IsSuccess && !userExist.Value) br.AddError(FrameworkBusinessErrorKinds.DomainRef.UserIdNotFound);
+            if (br.IsSuccess && !userExist.Value) br.AddError(FrameworkBusinessErrorKinds.DomainRef.UserIdNotFound, null);
             #endregion
 
             if (br.IsSuccess)
@@ -225,7 +223,7 @@ namespace Lanlavik.Porc.Common.UserDirectories
             br.Merge(brt);
             // An empty domain list is reported as an error, and on any error an empty list is
             // returned rather than null.
-            if (br.IsSuccess && brt.Value.Count == 0) br.AddError(FrameworkBusinessErrorKinds.DomainRef.DomainsNotFound);
+            if (br.IsSuccess && brt.Value.Count == 0) br.AddError(FrameworkBusinessErrorKinds.DomainRef.DomainsNotFound, null);
             if (!br.IsSuccess) brt.Value = new List<DomainDescription>();
             return brt.Value;
         }
@@ -254,7 +252,7 @@ namespace Lanlavik.Porc.Common.UserDirectories
             br = new BusinessResult();
             BusinessResult<Boolean> domainIdExist = PODomainDirectoryDal.ExistDomainId(domainId);
             br.Merge(domainIdExist);
-            if (br.IsSuccess && !domainIdExist.Value) br.AddError(FrameworkBusinessErrorKinds.DomainRef.DomainIdNotFound);
+            if (br.IsSuccess && !domainIdExist.Value) br.AddError(FrameworkBusinessErrorKinds.DomainRef.DomainIdNotFound, null);
 
             // Users are loaded even when the domain check failed; the filter is skipped and null
             // is returned in that case.
@@ -292,7 +290,7 @@ namespace Lanlavik.Porc.Common.UserDirectories
             uniqueUser = null;
             BusinessResult<Boolean> domainIdExist = PODomainDirectoryDal.ExistDomainId(domainId);
             br.Merge(domainIdExist);
-            if (br.IsSuccess && !domainIdExist.Value) br.AddError(FrameworkBusinessErrorKinds.DomainRef.DomainIdNotFound);
+            if (br.IsSuccess && !domainIdExist.Value) br.AddError(FrameworkBusinessErrorKinds.DomainRef.DomainIdNotFound, null);
 
             // A null id means the domain has no single user, and the method returns false with no
             // error.
@@ -378,7 +376,7 @@ namespace Lanlavik.Porc.Common.UserDirectories
             {
                 BusinessResult<Boolean> domainIdExist = PODomainDirectoryDal.ExistDomainId(userInfo.Domain.Id);
                 br.Merge(domainIdExist);
-                if (br.IsSuccess && !domainIdExist.Value) br.AddError(FrameworkBusinessErrorKinds.DomainRef.DomainIdNotFound);
+                if (br.IsSuccess && !domainIdExist.Value) br.AddError(FrameworkBusinessErrorKinds.DomainRef.DomainIdNotFound, null);
             }
             if (br.IsSuccess)
             {

@@ -24,6 +24,12 @@ namespace Lanlavik.Porc.Core.Administration
         /// Tous les objets
         /// </summary>
         All = Directory,
+        /// <summary>Aucune partie.</summary>
+        None = Default,
+        /// <summary>Annuaire.</summary>
+        UserDirectory = Directory,
+        /// <summary>Utilisateur du socle.</summary>
+        IWUser = 1 << 1,
     }
 }
 
@@ -72,5 +78,23 @@ namespace Lanlavik.Porc.Core
         User = ProductionUnit,
         Site = ProductionUnit,
         Multisite = FarmGroup,
+        /// <summary>Par défaut (hors domaine).</summary>
+        Default = OutsideDomain,
+        /// <summary>Niveau de la spécification (hors domaine).</summary>
+        Specification = OutsideDomain,
+        /// <summary>Tout le domaine.</summary>
+        ApplyToAll = Domain,
+        /// <summary>Entreprise (le domaine).</summary>
+        Company = Domain,
+        /// <summary>Groupe d'exploitations.</summary>
+        Group = FarmGroup,
+        /// <summary>Exploitation.</summary>
+        Exploitation = Farm,
+        /// <summary>Unité de production.</summary>
+        ProductionUnit2 = ProductionUnit,
+        /// <summary>Unité de production.</summary>
+        PO_ProductionUnit = ProductionUnit,
+        /// <summary>Utilisateur ou unité de production.</summary>
+        UserOrProductionUnit = ProductionUnit,
     }
 }

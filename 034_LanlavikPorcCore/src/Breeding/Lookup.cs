@@ -76,6 +76,8 @@ namespace Lanlavik.Porc.Core.Breeding
         Other = ToCalculate,
         Paro = ToCopy,
         None = ToCover,
+        /// <summary>Quarantaine.</summary>
+        Quarantine = 5,
     }
 
     /// <summary>
@@ -650,6 +652,38 @@ namespace Lanlavik.Porc.Core.Breeding
         D = UltrasonographyPositive,
         FSTSW = WeaningPartial,
         SECSTW = WeaningStandard,
+        /// <summary>Saillie à venir.</summary>
+        FutureCovering = CoveringEntry,
+        /// <summary>Sortie (écart).</summary>
+        Gap = OutputStandard,
+        /// <summary>Entrée (effective).</summary>
+        Actual = EntryStandard,
+        /// <summary>Première saillie.</summary>
+        First = CoveringStandard,
+        /// <summary>Sevrage global.</summary>
+        GlobalWeaning = WeaningStandard,
+        /// <summary>En lactation.</summary>
+        Lactational = WeaningPartial,
+        /// <summary>Sans effet.</summary>
+        NoEffect = None,
+        /// <summary>Non définie.</summary>
+        NotDefined = None,
+        /// <summary>Ordinaire.</summary>
+        Ordinary = None,
+        /// <summary>Sevrage partiel.</summary>
+        Partial_Weaning = WeaningPartial,
+        /// <summary>Productive.</summary>
+        Productive = None,
+        /// <summary>Reprise du sevrage.</summary>
+        ReStartWean = WeaningStandard,
+        /// <summary>IA refusée.</summary>
+        RefusedAI = None,
+        /// <summary>Libération.</summary>
+        Release = OutputStandard,
+        /// <summary>Inconnue.</summary>
+        Unknown = None,
+        /// <summary>Sevrage avec retrait de batterie.</summary>
+        WeaningBatteryRemoving = WeaningStandard,
     }
 
     /// <summary>
@@ -721,6 +755,16 @@ namespace Lanlavik.Porc.Core.Breeding
         Free,
         EarTag = French,
         Individual = French,
+        /// <summary>Tatouage.</summary>
+        Tattooing = French,
+        /// <summary>Visuelle.</summary>
+        Visual = French,
+        /// <summary>Identifié.</summary>
+        Identified = Free,
+        /// <summary>Finistère (numéro de site sur 11 caractères).</summary>
+        Finistere = 3,
+        /// <summary>Date de naissance.</summary>
+        Birthdate = 4,
     }
 
     /// <summary>
@@ -1051,5 +1095,25 @@ namespace Lanlavik.Porc.Core.Breeding
         E = Ultrasonography,
         B = Heat,
         WEAN = Weaning,
+        /// <summary>Tous les événements (filtre).</summary>
+        All = 21,
+        /// <summary>Naissance (entrée).</summary>
+        Birth = Entry,
+        /// <summary>Saillie.</summary>
+        CoveringService = Covering,
+        /// <summary>Fin de mise-bas.</summary>
+        FarrowingEnd = Farrowing,
+        /// <summary>Mise-bas.</summary>
+        FarrowingEvent = Farrowing,
+        /// <summary>Saillie.</summary>
+        MatingEvent = Covering,
+        /// <summary>Gestation en cours.</summary>
+        OnGoingPregnancy = Covering,
+        /// <summary>Sortie.</summary>
+        Removal = Output,
+        /// <summary>Transfert.</summary>
+        Transfer = Output,
+        /// <summary>Sevrage confirmé.</summary>
+        WeaningConfirmed = Weaning,
     }
 }

@@ -85,5 +85,17 @@ namespace Lanlavik.Porc.Core.Common
         Smaller = Lower,
         SmallerOrEqual = LowerOrEqual,
         EqualBetweenTwoValues = Between,
+        /// <summary>Egal à.</summary>
+        EqualTo = Equal,
+        /// <summary>Supérieur à.</summary>
+        GreatherThan = Higher,
+        /// <summary>Supérieur ou égal à.</summary>
+        GreatherThanOrEqual = HigherOrEqual,
+        /// <summary>Inférieur ou égal à.</summary>
+        LessThanOrEqual = LowerOrEqual,
+        /// <summary>Compris entre.</summary>
+        IsBetween = Between,
+        /// <summary>Dans la liste.</summary>
+        In = 10,
     }
 }

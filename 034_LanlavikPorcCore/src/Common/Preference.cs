@@ -1071,6 +1071,14 @@ namespace Lanlavik.Porc.Core.Common
         NursingSowLengthMax = LactationDurationMax,
         FirstCoveringAge = GiltFirstCoveringAgeMin,
         IntervalWeaningCoveringInDay = Weaning1stCoveringIntervalAverageValue,
+        /// <summary>Contrôle du système d'identification lié aux unités de production à la création d'un animal.</summary>
+        IdeopathCheckSelectedIdentificationSystemLinkedWithProductionUnitsAtAnimalCreation = 1007,
+        /// <summary>Indicateur laboratoire alpha.</summary>
+        IndicatorLaboAlpha = 1008,
+        /// <summary>Saisie de la généalogie.</summary>
+        InputGenealogy = IsInputGenealogy,
+        /// <summary>Chargement manuel des bandes requis.</summary>
+        IsManualBatchLoadRequired = 1009,
     }
 
     /// <summary>
@@ -1161,6 +1169,24 @@ namespace Lanlavik.Porc.Core.Common
         /// "Généalogie" intégrées dans un type Rd.
         /// </summary>
         [EnumValueDescription("", 13)]
-        GeneticProductionUnit = 13
+        GeneticProductionUnit = 13,
+        /// <summary>Valeurs moyennes (bandes).</summary>
+        BatchAverageValue = BreedingAverageValue,
+        /// <summary>Gestion des bandes.</summary>
+        BatchesManagement = BreedingBatchesManagement,
+        /// <summary>Saisie (exploitation).</summary>
+        InputFarm = BreedingInputFarm,
+        /// <summary>Saisie (unité de production).</summary>
+        InputProductionUnit = BreedingInputProductionUnit,
+        /// <summary>Limites.</summary>
+        Limit = BreedingLimit,
+        /// <summary>Spécification.</summary>
+        PreferenceSpecification = Specification,
+        /// <summary>Objectifs et alertes.</summary>
+        TargetAlert = BreedingTargetAlert,
+        /// <summary>Saisie de l'utilisateur.</summary>
+        UserInput = User,
+        /// <summary>Séparation.</summary>
+        Separation = 14,
     }
 }

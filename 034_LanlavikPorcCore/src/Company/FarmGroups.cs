@@ -65,5 +65,17 @@ namespace Lanlavik.Porc.Core.Company
         /// <summary>Non équippé</summary>
         [EnumValueDescription("//Core.Company.FarmGroupType.NotEquipped", 4)]
         NotEquipped = 3,
+        /// <summary>Individuel.</summary>
+        Solo = Individual,
+        /// <summary>Exploitation.</summary>
+        Farm = Individual,
+        /// <summary>Coopérative.</summary>
+        Cooperative = Integrated,
+        /// <summary>Commun.</summary>
+        Common = Partner,
+        /// <summary>Producteur.</summary>
+        Producer = Partner,
+        /// <summary>Administration.</summary>
+        Administration = 4,
     }
 }

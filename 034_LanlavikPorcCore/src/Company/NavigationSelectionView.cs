@@ -23,5 +23,7 @@ namespace Lanlavik.Porc.Core.Company
         /// <summary>Bâtiment.</summary>
         [EnumValueDescription("ProductionUnit", "C")]
         ProductionUnit = 3,
+        /// <summary>Arborescence.</summary>
+        Tree = 4,
     }
 }

@@ -25,6 +25,22 @@ namespace Lanlavik.Porc.Core.Company
         PostWeaningUnit = 4,
         Breeding = FarrowToFeederUnit,
         BreedingPigProduction = FarrowToFeederUnit,
+        /// <summary>Non définie.</summary>
+        Undefined = None,
+        /// <summary>Naisseur.</summary>
+        Breeder = FarrowToFeederUnit,
+        /// <summary>Engraisseur.</summary>
+        Finisher = FatteningUnit,
+        /// <summary>Sélection / multiplication.</summary>
+        SeedStock = 8,
+        /// <summary>Centre d'insémination.</summary>
+        Semination = 16,
+        /// <summary>Production.</summary>
+        Production = 32,
+        /// <summary>Quai d'embarquement.</summary>
+        Landing = 64,
+        /// <summary>Unité avec des animaux.</summary>
+        Animals = 128,
     }
 
     /// <summary>
@@ -42,6 +58,16 @@ namespace Lanlavik.Porc.Core.Company
 
         /// <summary>Toutes les parties.</summary>
         All = Address,
+        /// <summary>Aucune partie.</summary>
+        None = Default,
+        /// <summary>Activités de l'unité.</summary>
+        Activities = 1 << 1,
+        /// <summary>Exploitation de l'unité.</summary>
+        Farm = 1 << 2,
+        /// <summary>Identification de l'unité.</summary>
+        Identity = 1 << 3,
+        /// <summary>Tétines de l'unité.</summary>
+        Teat = 1 << 4,
     }
 
     /// <summary>

@@ -45,7 +45,15 @@ namespace Lanlavik.Porc.Core.Health
         Repository = 1 << 0,
 
         /// <summary>Toutes les parties.</summary>
-        All = Repository
+        All = Repository,
+        /// <summary>Aucune partie.</summary>
+        None = Default,
+        /// <summary>Lien au référentiel.</summary>
+        RepositoryLink = Repository,
+        /// <summary>Familles seulement.</summary>
+        OnlyFamily = 1 << 1,
+        /// <summary>Remplacements.</summary>
+        ReplacingTo = 1 << 2,
     }
 
     /// <summary>
@@ -71,6 +79,12 @@ namespace Lanlavik.Porc.Core.Health
         Curative,
         NotDefined = None,
         Other = Preventive,
+        /// <summary>Vaccination par stade.</summary>
+        VaccinationByStage = Vaccine,
+        /// <summary>Traitement de masse préventif.</summary>
+        PreventiveMassTreatment = Preventive,
+        /// <summary>Traitement de masse curatif.</summary>
+        CurativeMassTreatment = Curative,
     }
 
     /// <summary>

@@ -46,6 +46,8 @@ namespace Lanlavik.Porc.Core.Thirds
     Contact = 5,
 
     #endregion Enum values
+    /// <summary>Site (IA).</summary>
+    Site = 6,
   }
 
   /// <summary>
@@ -142,6 +144,10 @@ namespace Lanlavik.Porc.Core.Thirds
     NotSet = 15,
 
     #endregion Enum values
+    /// <summary>Centre IA.</summary>
+    AiCenter = IACenter,
+    /// <summary>Site IA.</summary>
+    AiSite = 16,
   }
 
   /// <summary>
@@ -190,6 +196,26 @@ namespace Lanlavik.Porc.Core.Thirds
     All = Function | Registration | Driver | Used | Address | FarmAI | Repository,
 
     #endregion Business enum values
+    /// <summary>Adresse postale.</summary>
+    PostalAddress = Address,
+    /// <summary>Liens aux référentiels.</summary>
+    RepositoryConceptLinks = Repository,
+    /// <summary>Chauffeurs.</summary>
+    ThirdDrivers = Driver,
+    /// <summary>Exploitations IA.</summary>
+    ThirdFarmAIs = FarmAI,
+    /// <summary>Fonctions.</summary>
+    ThirdFunctions = Function,
+    /// <summary>Immatriculations.</summary>
+    ThirdRegistrations = Registration,
+    /// <summary>Utilisations.</summary>
+    ThirdUsed = Used,
+    /// <summary>Coordonnées.</summary>
+    Contact = Address,
+    /// <summary>Exécutants et fournisseurs (par fonction).</summary>
+    ExecutorSupplier = Function,
+    /// <summary>Tatoueurs (par fonction).</summary>
+    Tattooist = Function,
   }
 
   /// <summary>

@@ -240,7 +240,7 @@ namespace Lanlavik.Porc.Core.Administration
                         cmd.SetParam("id", profile.Id);
                         cmd.SetParam("domainId", domainId);
                         cmd.SetParam("farmGroupId", profile.FarmGroupId);
-                        cmd.SetParam("type", profile.ProfileType.GetNumericValue<POProfileType>());
+                        cmd.SetParam("type", profile.ProfileType.GetNumericValue());
                         cmd.SetParam("name", profile.Name);
                         cmd.SetParam("description", profile.Description);
 
@@ -291,7 +291,7 @@ namespace Lanlavik.Porc.Core.Administration
                         {
                             cmd.SetParam("farmGroupId", profile.FarmGroupId);
                             cmd.SetParam("name", profile.Name);
-                            cmd.SetParam("type", profile.ProfileType.GetNumericValue<POProfileType>());
+                            cmd.SetParam("type", profile.ProfileType.GetNumericValue());
                             cmd.SetParam("description", profile.Description);
 
                             cmd.SetParam("domainId", domainId);

@@ -676,7 +676,7 @@ namespace Lanlavik.Porc.Core.Company
                             command.SetParam("id", farmGroup.Id);
                             command.SetParam("name", farmGroup.Name);
 
-                            DataAccessCommandResult commandResult = command.ExecuteScalar();
+                            DataAccessScalarResult commandResult = command.ExecuteScalar();
                             // A null scalar means no other group in the domain has this name.
                             if (commandResult.CommandResult != null)
                                 result.AddError(() => farmGroup.Name, BusinessErrorKindsCore.FarmGroupExist, "//Core.Company.Errors.FarmGroupExist", farmGroup.Name);

@@ -6,6 +6,7 @@ using Lanlavik.Data;
 using Lanlavik.Data.SqlClient;
 using Lanlavik.Porc.Core;
 using Lanlavik.Porc.Common;
+using Lanlavik.Porc.Common.Administration;
 using Lanlavik.Porc.Core.Thirds;
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Breeding.Batches;

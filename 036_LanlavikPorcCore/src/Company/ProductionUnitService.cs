@@ -88,7 +88,7 @@ namespace Lanlavik.Porc.Core.Company
                                     // setting and the loop moves on to the next farm.
                                     continue;
                                 }
-                                result.Merge(PreferenceDal.SavePreferenceValue(ServiceContext.Current.DomainId, Preference.IdeopathCheckSelectedIdentificationSystemLinkedWithProductionUnitsAtAnimalCreation, null, SaveLevel.Exploitation, farmId, false));
+                                result.Merge(PreferenceDal.SavePreferenceValue<bool>(ServiceContext.Current.DomainId, Preference.IdeopathCheckSelectedIdentificationSystemLinkedWithProductionUnitsAtAnimalCreation, null, SaveLevel.Exploitation, farmId, false));
                             }
                         }
                     }
@@ -154,7 +154,7 @@ namespace Lanlavik.Porc.Core.Company
                         // relies on LoadProductionUnits returning a value whenever it succeeds.
                         if (result.IsSuccess && prodResult.Value.Count(item => item.Activities.Contains(ProductionUnitActivity.Animals)) < 2)
                         {
-                            result.Merge(PreferenceDal.SavePreferenceValue(ServiceContext.Current.DomainId, Preference.IdeopathCheckSelectedIdentificationSystemLinkedWithProductionUnitsAtAnimalCreation, null, SaveLevel.Exploitation, productionUnit.FarmId, false));
+                            result.Merge(PreferenceDal.SavePreferenceValue<bool>(ServiceContext.Current.DomainId, Preference.IdeopathCheckSelectedIdentificationSystemLinkedWithProductionUnitsAtAnimalCreation, null, SaveLevel.Exploitation, productionUnit.FarmId, false));
                         }
                     }
                 }

@@ -580,7 +580,7 @@ namespace Lanlavik.Porc.Core.Company
 							cmd.SetParam("name", site.Name);
 							if (site.Specialization.HasValue)
 							{
-								cmd.SetParam("specialization", site.Specialization.GetNumericValue<ProductionUnitSpecialization?>());
+								cmd.SetParam("specialization", EnumHelper.GetNumericValue(site.Specialization));
 							}
 							else
 							{
@@ -693,7 +693,7 @@ namespace Lanlavik.Porc.Core.Company
 
 							if (site.Specialization.HasValue)
 							{
-								cmd.SetParam("specialization", site.Specialization.GetNumericValue<ProductionUnitSpecialization?>());
+								cmd.SetParam("specialization", EnumHelper.GetNumericValue(site.Specialization));
 							}
 							else
 							{

@@ -30,7 +30,7 @@ namespace Lanlavik.Porc.Core.Mobility
     /// <summary>
     ///  Used by mobile module.
     /// </summary>
-    public class MobileSyncService : Lanlavik.ServiceModel.ServiceBase,
+    public partial class MobileSyncService : Lanlavik.ServiceModel.ServiceBase,
         IExternalMobileSyncServiceV1
     {
         /// <summary>

@@ -15,7 +15,7 @@ namespace Lanlavik.Porc.Core.Mobility
     /// emits one copy per mobile unit, so two mobile units mapped to the same production unit each
     /// get their own full set.
     /// </summary>
-    public class MobileSyncService : ServiceBase, IExternalMobileSyncServiceV1
+    public partial class MobileSyncService : ServiceBase, IExternalMobileSyncServiceV1
     {
         #region Methods (SndToMob)
 

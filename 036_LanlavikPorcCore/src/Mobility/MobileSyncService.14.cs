@@ -13,6 +13,7 @@ using Lanlavik.ServiceModel;
 using Lanlavik.Progiciel.Data.Licence;
 
 using Lanlavik.Porc.Common;
+using Lanlavik.Porc.Common.Administration;
 using Lanlavik.Porc.Core.Administration;
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Health.Inputs.BreederHealthTreatments;

@@ -7,6 +7,7 @@ using System.ServiceModel;
 using System.ServiceModel.Web;
 
 using Lanlavik.Data;
+using Lanlavik.Porc.Common.Administration;
 using Lanlavik.Data.Task;
 using Lanlavik.Diagnostics;
 using Lanlavik.Porc.Core.Administration;

@@ -6,7 +6,7 @@ using Lanlavik.Porc.Core.Mobility.SendToMobile;
 
 namespace Lanlavik.Porc.Core.Mobility
 {
-    public partial class MobileSyncService : Lanlavik.ServiceModel.ServiceBase, Lanlavik.Porc.Core.ExternalContracts.IExternalMobileSyncServiceV1
+    public partial class MobileSyncService : Lanlavik.ServiceModel.ServiceBase, IExternalMobileSyncServiceV1
     {
         /// <summary>
         /// Builds the localized message list sent to the mobile app for every production unit. Ids

@@ -2756,7 +2756,7 @@ namespace Lanlavik.Porc.Core.Thirds
                         SqlDataRecord record = new SqlDataRecord(metaDatas);
                         record.SetInt32(0, domainId);
                         record.SetGuid(1, third.Id);
-                        record.SetInt32(2, EnumHelper.GetNumericValue<ThirdFunction>(thirdFunction));
+                        record.SetInt32(2, EnumHelper.GetNumericValue<ThirdFunction>(thirdFunction).Value);
 
                         records.Add(record);
                     }
@@ -3050,7 +3050,7 @@ namespace Lanlavik.Porc.Core.Thirds
                     record.SetGuid(4, thirdItem.UserId);
 
                     record.SetGuid(5, farmId);
-                    record.SetInt32(6, EnumHelper.GetNumericValue<ThirdType>(thirdItem.ThirdType));
+                    record.SetInt32(6, EnumHelper.GetNumericValue<ThirdType>(thirdItem.ThirdType).Value);
                     // Name is written without a null check, so a null Name throws here; only the
                     // optional columns are guarded.
                     record.SetString(7, thirdItem.Name);

@@ -24,6 +24,12 @@ namespace Lanlavik.Progiciel.Data.Treatment
         Succeeded = Ok,
         Failed = KO,
         Unknown = 5,
-        Completed = 6
+        Completed = 6,
+        /// <summary>Succès.</summary>
+        Success = Ok,
+        /// <summary>Echec.</summary>
+        Failure = KO,
+        /// <summary>Non applicable.</summary>
+        NotApplicable = 7,
     }
 }

@@ -32,5 +32,7 @@ namespace Lanlavik.Porc.Core.Breeding.Batches
         /// Charge toutes les données
         /// </summary>
         All = 7,
+        /// <summary>Bandes et leurs événements.</summary>
+        Breedings = Batches,
     }
 }

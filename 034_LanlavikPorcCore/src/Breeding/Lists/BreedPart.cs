@@ -25,6 +25,10 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
     /// <summary>
     /// Les deux
     /// </summary>
-    All = IsUsed | Repository
+    All = IsUsed | Repository,
+    /// <summary>Aucune partie.</summary>
+    None = Default,
+    /// <summary>Partie standard.</summary>
+    Standard = Default,
   }
 }

@@ -49,5 +49,9 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
     CoveringBatches = CoveringBatchSchedule,
     NoMode = None,
     FemaleMinusWeaning = WeanedBatchSchedule,
+    /// <summary>Sans gestion des bandes.</summary>
+    WithoutManagement = None,
+    /// <summary>Bande unique.</summary>
+    Single = WeanedBatchSchedule,
   }
 }

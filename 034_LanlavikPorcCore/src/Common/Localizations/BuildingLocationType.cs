@@ -46,5 +46,7 @@ namespace Lanlavik.Porc.Core.Common.Localizations
         Parquet = Barn,
         LineCage = Room,
         MaleCageRow = Pen,
+        /// <summary>Localisation non définie.</summary>
+        UndefinedLocation = None,
     }
 }

@@ -21,6 +21,8 @@ namespace Lanlavik.Porc.Core.Common.Localizations
         /// <summary>
         /// Used.
         /// </summary>
-        Used          = 1
+        Used          = 1,
+        /// <summary>Utilisation.</summary>
+        Usage = Used,
     }
 }

@@ -51,5 +51,17 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         TattooingRemark = Tattooing,
         TimSpan = Piglets,
         Sow = Piglets,
+        /// <summary>Attribution (tatouage).</summary>
+        Attributation = Tattooing,
+        /// <summary>Evénement d'un animal de consommation.</summary>
+        EdibleAnimalEvent = 7,
+        /// <summary>Fiche de vie de lot.</summary>
+        LotFicheVie = 8,
+        /// <summary>Fiche de contrôles de lot.</summary>
+        LotFicheControles = 9,
+        /// <summary>Culture de parc.</summary>
+        ParcCulture = 10,
+        /// <summary>Aménagement de parc.</summary>
+        ParcAmenagement = 11,
     }
 }

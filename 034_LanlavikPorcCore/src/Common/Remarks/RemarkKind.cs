@@ -64,5 +64,7 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         QuantitativeRemark = Numeric,
         DateTimeRemark = Date,
         TimeSpanRemark = Hour,
+        /// <summary>Numérique décimal.</summary>
+        Double = Numeric,
     }
 }

@@ -77,5 +77,23 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         PigletFarrowing = Farrowing,
         FarrowingNonProductive = Abortion,
         Piglet = Weaning,
+        /// <summary>Livraison (mâle ou femelle).</summary>
+        Delivery = SowOrBoar,
+        /// <summary>Livraison d'un mâle.</summary>
+        DeliveryMale = Boar,
+        /// <summary>Livraison d'une femelle.</summary>
+        DeliveryFemale = Sow,
+        /// <summary>Tatouage (mâle ou femelle).</summary>
+        TattooingLiterature = SowOrBoar,
+        /// <summary>Tatouage d'un mâle.</summary>
+        TattooingLiteratureMale = Boar,
+        /// <summary>Tatouage d'une femelle.</summary>
+        TattooingLiteratureFemale = Sow,
+        /// <summary>Saillie (truie).</summary>
+        Service = Sow,
+        /// <summary>Qualification (verrat).</summary>
+        Qualification = Boar,
+        /// <summary>Saillie et qualification.</summary>
+        ServiceBoth = SowOrBoar,
     }
 }

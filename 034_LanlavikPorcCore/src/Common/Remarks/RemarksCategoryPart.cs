@@ -22,6 +22,10 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         /// le#170079 : [UT] Var ERP - Les référentiels de porcIS qui ne sont pas partagés sur un ERP ne doivent pas s'afficher.
         /// Vrai dans tous les cas
         /// </summary>
-        All = 1
+        All = 1,
+        /// <summary>Lien au référentiel.</summary>
+        RepositoryConceptLink = Repository,
+        /// <summary>Liens aux concepts.</summary>
+        ConceptLinks = 2,
     }
 }

@@ -60,5 +60,13 @@ namespace Lanlavik.Porc.Core.Common.Repositories
         PigletMortalityLoaded = PigletMortality,
         VeterinaryProductLoaded = VeterinaryProduct,
         HealthReasonLoaded = HealthReason,
+        /// <summary>Médicaments.</summary>
+        MedicinalProducts = VeterinaryProduct,
+        /// <summary>Mortalité des porcelets.</summary>
+        PigletsMortality = PigletMortality,
+        /// <summary>Remarques.</summary>
+        Remarks = Remark,
+        /// <summary>Races de l'éditeur tiers.</summary>
+        ThirdRacesEditor = Breed,
     }
 }

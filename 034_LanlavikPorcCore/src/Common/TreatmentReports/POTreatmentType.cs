@@ -30,6 +30,22 @@ namespace Lanlavik.Porc.Core.Common.TreatmentReports
 
         /// <summary>Mise à jour des référentiels.</summary>
         [EnumValueDescription("UpdateRepositories", (int)UpdateRepositories)]
-        UpdateRepositories = (int)UpdateDatabase + 1
+        UpdateRepositories = (int)UpdateDatabase + 1,
+        /// <summary>Import des généalogies.</summary>
+        GeneticServiceGenealogyImport = Import,
+        /// <summary>Export des données.</summary>
+        ExportData = Export,
+        /// <summary>Export sanitaire.</summary>
+        ExportHealth = Export,
+        /// <summary>Export Topigs Sesame.</summary>
+        TopigsSesameExport = Export,
+        /// <summary>Import des référentiels.</summary>
+        Task_ImportRepositories = UpdateRepositories,
+        /// <summary>Mise à jour des référentiels.</summary>
+        TreatmentReportUpdateRepositories = UpdateRepositories,
+        /// <summary>Synchronisation mobile.</summary>
+        TTMOBILITY = MobileSync,
+        /// <summary>Synchronisation de l'application mobile.</summary>
+        Treatment008MobileAppSync = MobileSync,
     }
 }

@@ -23,5 +23,9 @@ namespace Lanlavik.Porc.Core.Common.Views
         /// <summary>Utilisateurs</summary>
         [EnumValueDescription("User")]
         User,
+        /// <summary>Commune.</summary>
+        Common = 4,
+        /// <summary>Spécification.</summary>
+        Specification = 5,
     }
 }

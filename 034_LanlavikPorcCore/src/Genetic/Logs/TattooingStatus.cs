@@ -29,5 +29,9 @@ namespace Lanlavik.Porc.Core.Genetic.Logs
         /// </summary>
         [EnumValueDescription("Dead", "D")]
         Dead,
+        /// <summary>Vendu.</summary>
+        Sold = SoldAsBreeder,
+        /// <summary>Renouvellement.</summary>
+        Renewable = Renewal,
     }
 }

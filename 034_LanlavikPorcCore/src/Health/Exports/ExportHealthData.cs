@@ -16,7 +16,7 @@ namespace Lanlavik.Porc.Core.Health.Exports
         /// </summary>
         public ExportHealthData()
         {
-            ProductionUnits = new List<ExportHealthProductionUnit>();
+            ProductionUnits = new List<ProductionUnit>();
             Farms = new List<Farm>();
             AdministrationRoutes = new List<string>();
             HealthUnitFactors = new List<ExportHealthUnitFactor>();
@@ -34,9 +34,12 @@ namespace Lanlavik.Porc.Core.Health.Exports
         /// <summary>Fin de la période des traitements</summary>
         public DateTime? EndPeriodDate { get; set; }
 
+        /// <summary>Version de l'application qui a fait l'export</summary>
+        public Version ApplicationVersion { get; set; }
+
         /// <summary>Unités de production exportées</summary>
         [SuppressMessage("Microsoft.Usage", "CA2227:CollectionPropertiesShouldBeReadOnly", Justification = "Autorisé dans le projet Entities")]
-        public List<ExportHealthProductionUnit> ProductionUnits { get; set; }
+        public List<ProductionUnit> ProductionUnits { get; set; }
 
         /// <summary>Exploitations des unités de production</summary>
         [SuppressMessage("Microsoft.Usage", "CA2227:CollectionPropertiesShouldBeReadOnly", Justification = "Autorisé dans le projet Entities")]

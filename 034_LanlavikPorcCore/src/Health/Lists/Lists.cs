@@ -110,6 +110,28 @@ namespace Lanlavik.Porc.Core.Health.Lists
         Sows,
         BreedingMales = Boars,
         Group = Females,
+        /// <summary>Tous les reproducteurs femelles.</summary>
+        AllBreeder = Females,
+        /// <summary>Toutes les truies.</summary>
+        AllSow = Sows,
+        /// <summary>Tous les verrats.</summary>
+        AllBoar = Boars,
+        /// <summary>Porcelets.</summary>
+        Pigs = SucklingPiglets,
+        /// <summary>Cochette.</summary>
+        Gilt = Gilts,
+        /// <summary>Reproductrice.</summary>
+        Breeder = Females,
+        /// <summary>Verrat.</summary>
+        BreedingMale = Boars,
+        /// <summary>Porcelet.</summary>
+        Piglet = SucklingPiglets,
+        /// <summary>Cochettes (tarie).</summary>
+        TARIE = Gilts,
+        /// <summary>Reproductrices.</summary>
+        BREEDER = Females,
+        /// <summary>Truies (saillie).</summary>
+        MATING = Sows,
     }
 
     /// <summary>
@@ -166,7 +188,15 @@ namespace Lanlavik.Porc.Core.Health.Lists
         Repository = 1 << 0,
 
         /// <summary>Toutes les parties.</summary>
-        All = Repository
+        All = Repository,
+        /// <summary>Aucune partie.</summary>
+        None = Default,
+        /// <summary>Liens aux référentiels.</summary>
+        RepositoryConceptLinks = Repository,
+        /// <summary>Remplacements.</summary>
+        ReplacingTo = 1 << 1,
+        /// <summary>Liens aux motifs du référentiel.</summary>
+        RepositoryHealthReasonLink = 1 << 2,
     }
 
     /// <summary>
@@ -186,6 +216,16 @@ namespace Lanlavik.Porc.Core.Health.Lists
         Repository = 1 << 1,
 
         /// <summary>Toutes les parties.</summary>
-        All = IsUsed | Repository
+        All = IsUsed | Repository,
+        /// <summary>Aucune partie.</summary>
+        None = Default,
+        /// <summary>Remplacements de l'exploitation.</summary>
+        FarmReplacingTo = 1 << 2,
+        /// <summary>Instructions.</summary>
+        Instructions = 1 << 3,
+        /// <summary>Eléments.</summary>
+        Items = 1 << 4,
+        /// <summary>Données affectées aux protocoles sanitaires.</summary>
+        WithEnabledData = 1 << 5,
     }
 }

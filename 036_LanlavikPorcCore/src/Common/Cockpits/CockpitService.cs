@@ -6,6 +6,7 @@ using Lanlavik;
 using Lanlavik.Data;
 using Lanlavik.ServiceModel;
 using Lanlavik.Porc.Common;
+using Lanlavik.Porc.Common.Administration;
 using Lanlavik.Porc.Core.Administration;
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Breeding.Batches;

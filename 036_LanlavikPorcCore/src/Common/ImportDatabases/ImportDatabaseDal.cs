@@ -443,7 +443,7 @@ namespace Lanlavik.Porc.Core.Common.ImportDatabases
 
             List<Guid> UPIds = new List<Guid>();
 
-            BusinessResult<List<Farm>> loFarmresult = FarmDal.LoadFarms(domainId, farmGroupId);
+            BusinessResult<List<Farm>> loFarmresult = FarmDal.LoadFarms(domainId, farmGroupId, null);
             // Both loads are merged into the result, so a failure in either one skips the insert.
             loBusinessResult.Merge(loFarmresult);
 

@@ -5,6 +5,7 @@ using System.ServiceModel;
 
 using Lanlavik.Data;
 using Lanlavik.Porc.Common;
+using Lanlavik.Porc.Common.Administration;
 using Lanlavik.Porc.Core.Administration;
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Breeding.Batches;

@@ -261,7 +261,7 @@ namespace Lanlavik.Porc.Core.Common.Remarks
 		/// <param name="remarksCategoryId">Remarks category id</param>
 		/// <param name="part">Load part</param>
 		/// <returns>Business Result with List of Remarks</returns>
-		public static LanlavikData.BusinessResult<List<Remark>> LoadRemarks(int domainId, Guid farmId, RemarkConceptKind conceptKind, Guid? remarksCategoryId, RemarkPart part)
+		public static LanlavikData.BusinessResult<List<Remark>> LoadRemarks(int domainId, Guid farmId, RemarkConceptKind conceptKind, Guid? remarksCategoryId = null, RemarkPart part = RemarkPart.None)
 		{
 			var result = new LanlavikData.BusinessResult<List<Remark>>();
 			var remarks = new List<Remark>();

@@ -584,9 +584,6 @@ namespace Lanlavik.Porc.Core.Common.Remarks
 							case RemarkConceptKind.Breeder:
 								conceptKind2 = EnumHelper.GetDataValue(RemarkConceptKind.Breeder);
 								break;
-							case RemarkConceptKind.Breeder:
-								conceptKind2 = EnumHelper.GetDataValue(RemarkConceptKind.Breeder);
-								break;
 						}
 						cmde.SetParam("conceptKind2", conceptKind2);
 

@@ -13,6 +13,8 @@ namespace Lanlavik.Porc.Core.Common.Reports
 	using Lanlavik.Data;
 	using Lanlavik.Data.SqlClient;
 	using Lanlavik.Porc.Common;
+	using Lanlavik.Porc.Common.Administration;
+	using Lanlavik.Resources;
 	using Lanlavik.Progiciel.Data.Licence;
 
 	/// <summary>
@@ -99,7 +101,7 @@ namespace Lanlavik.Porc.Core.Common.Reports
                         // and reports.Add rejects a repeated report Id.
                         foreach (var functionalThemeId in functionalThemeIds)
                         {
-                            tableFunctionalThemes.AddLine(EnumHelper.GetNumericValue(functionalThemeId));
+                            tableFunctionalThemes.AddLine(EnumHelper.GetNumericValue(functionalThemeId).Value);
                         }
                         cmd.SetParam(tableFunctionalThemes);
                     }
@@ -203,7 +205,7 @@ namespace Lanlavik.Porc.Core.Common.Reports
 
 							using (var scalarResult = cmd.ExecuteScalar())
 							{
-								result.Merge(scalarResult.BusinessResult);
+								result.Merge(session.BusinessResult);
 
 								// A null scalar counts as 0. A result of 0 or null hides the
 								// report, and any non-zero value keeps it.

@@ -10,6 +10,7 @@ using Lanlavik.Data;
 using Lanlavik.Data.FormatState;
 using Lanlavik.Data.SqlClient;
 using Lanlavik.Porc.Common;
+using Lanlavik.Porc.Common.FormatStates;
 using Lanlavik.Porc.Core.Common.Reports;
 using Lanlavik.Progiciel.ServiceModel;
 using Lanlavik.ServiceModel;

@@ -26,7 +26,7 @@ namespace Lanlavik.Porc.Core.Health.Lists
         /// Loads one page of a unit's protocols, sorted by Id, with their product lines. Pass the
         /// previous result's NextKey to get the next page, or null to get the first.
         /// </summary>
-        public static PaginatedBusinessResult<Guid?, List<HealthProtocol>> LoadHealthProtocols(int domainId, Guid productionUnitId, int nbMax, Guid? firstHealthProtocolId)
+        public static PaginatedBusinessResult<Guid?, List<HealthProtocol>> LoadHealthProtocols(int domainId, Guid productionUnitId, int nbMax, Guid? firstHealthProtocolId = null)
         {
             PaginatedBusinessResult<Guid?, List<HealthProtocol>> result = new PaginatedBusinessResult<Guid?, List<HealthProtocol>>();
             result.Value = new List<HealthProtocol>();
@@ -711,7 +711,7 @@ namespace Lanlavik.Porc.Core.Health.Lists
                             // Each parity's numeric value is appended as text, for example
                             // parities 1, 3 and 6 give "136". Reading splits the string one
                             // character at a time, so only single-digit values round-trip.
-                            parities += EnumHelper.GetNumericValue(item).ToString(CultureInfo.InvariantCulture);
+                            parities += EnumHelper.GetNumericValue(item).Value.ToString(CultureInfo.InvariantCulture);
                         }
                     }
 
@@ -1067,7 +1067,7 @@ namespace Lanlavik.Porc.Core.Health.Lists
                         foreach (HealthProtocolParity item in healthProtocol.ParityList)
                         {
                             // The digit string must fit NVarChar(7), so at most seven parities.
-                            parities += EnumHelper.GetNumericValue(item).ToString(CultureInfo.InvariantCulture);
+                            parities += EnumHelper.GetNumericValue(item).Value.ToString(CultureInfo.InvariantCulture);
                         }
 
                         record.SetString(8, parities);

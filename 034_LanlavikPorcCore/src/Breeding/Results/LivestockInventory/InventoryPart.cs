@@ -24,5 +24,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.LivestockInventory
     /// Tous
     /// </summary>
     All = Genealogy | Piglets,
+    /// <summary>Partie par défaut.</summary>
+    Default = None,
   }
 }

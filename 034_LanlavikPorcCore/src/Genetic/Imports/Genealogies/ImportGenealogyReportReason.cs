@@ -26,5 +26,9 @@ namespace Lanlavik.Porc.Core.Genetic.Imports.Genealogies
         MissingParentNotUsed = 6,
         /// <summary>Incompatible avec les animaux de la base.</summary>
         IncompatibleWithDatabase = 7,
+        /// <summary>Date de naissance invalide.</summary>
+        InvalidBirthdate = InvalidBirthDate,
+        /// <summary>Sexe invalide (numéro spécifique d'origine).</summary>
+        InvalidSexOrigineSpecific = InvalidSexOriginSpecificNo,
     }
 }

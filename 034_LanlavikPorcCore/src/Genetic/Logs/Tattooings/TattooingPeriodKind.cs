@@ -31,5 +31,15 @@ namespace Lanlavik.Porc.Core.Genetic.Logs.Tattooings
         /// </summary>
         [EnumValueDescription("TattooingIssued", "I", VisibleInLookup = false)]
         TattooingIssued,
+        /// <summary>Date d'événement (mise-bas).</summary>
+        EventDate = Farrowing,
+        /// <summary>Date de naissance.</summary>
+        BirthDate = TattooingIssued,
+        /// <summary>Naissance.</summary>
+        Birth = TattooingIssued,
+        /// <summary>Date d'insémination.</summary>
+        MatingDate = 4,
+        /// <summary>Cycle.</summary>
+        Cycle = 5,
     }
 }

@@ -12,6 +12,8 @@ namespace Lanlavik.Porc.Core.Health.Inputs.BreederHealthTreatments
         None = 0,
 
         /// <summary>Batch.</summary>
-        Batch = 1 << 0
+        Batch = 1 << 0,
+        /// <summary>Traitements.</summary>
+        Treatment = 1 << 1,
     }
 }

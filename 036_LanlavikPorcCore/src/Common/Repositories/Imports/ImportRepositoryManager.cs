@@ -7,6 +7,7 @@ namespace Lanlavik.Porc.Core.Common.Repositories.Imports
 
     using Lanlavik;
     using Lanlavik.Data;
+    using Lanlavik.Data.Resources;
     using Lanlavik.Porc;
     using Lanlavik.Porc.Common;
     using Lanlavik.Porc.Core.Breeding.Repositories;

@@ -766,7 +766,7 @@ namespace Lanlavik.Porc.Core.Common.Repositories.Imports
                     // Operator is stored by its numeric value in an Int column, while ControlField
                     // uses its one-character data value. Either one is DBNull when not set.
                     if (remarksCategory.Operator != null)
-                        sqlDataRecord.SetInt32(8, EnumHelper.GetNumericValue(remarksCategory.Operator.Value));
+                        sqlDataRecord.SetInt32(8, EnumHelper.GetNumericValue(remarksCategory.Operator.Value).Value);
                     if (remarksCategory.ControlField != null)
                         sqlDataRecord.SetString(9, EnumHelper.GetDataValue(remarksCategory.ControlField.Value));
 
@@ -852,7 +852,7 @@ namespace Lanlavik.Porc.Core.Common.Repositories.Imports
                         sqlDataRecord.SetBoolean(9, false);
                         sqlDataRecord.SetBoolean(11, false);
                         if (remarksCategory.Operator != null)
-                            sqlDataRecord.SetInt32(12, EnumHelper.GetNumericValue(remarksCategory.Operator.Value));
+                            sqlDataRecord.SetInt32(12, EnumHelper.GetNumericValue(remarksCategory.Operator.Value).Value);
                         if (remarksCategory.ControlField != null)
                             sqlDataRecord.SetString(13, EnumHelper.GetDataValue(remarksCategory.ControlField.Value));
 

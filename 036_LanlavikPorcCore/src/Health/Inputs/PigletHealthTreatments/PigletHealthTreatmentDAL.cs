@@ -638,7 +638,7 @@ namespace Lanlavik.Porc.Core.Health.Inputs.PigletHealthTreatments
             item.RegisterNo = dataReader.GetStringValue("RegisterNo");
             // Sex is set to Gilt for every row. The Sex column selected by one of the queries is
             // not read here.
-            item.Sex = Sex.Gilt;
+            item.Sex = Sex.Female;
             item.EntryDate = dataReader.GetValue<DateTime>("EntryDate");
             item.EntryParity = dataReader.GetNullableValue<Int16>("EntryParity");
 

@@ -327,7 +327,7 @@ namespace Lanlavik.Porc.Core.Health.Logs.BreederHealthTreatments
                 };
 
                 // Si la truie est un verraton ou si il n'y a pas de filtre car hors d'un lot ou d'une localisation, on l'ajout directement à la liste.
-                if (t.Sex == Sex.Boar_stud && filter.BatchIds.IsNullOrEmpty() && filter.LocalizationIds.IsNullOrEmpty())
+                if (t.Sex == Sex.Male && filter.BatchIds.IsNullOrEmpty() && filter.LocalizationIds.IsNullOrEmpty())
                 {
                     result.Value.Add(t);
                 }
