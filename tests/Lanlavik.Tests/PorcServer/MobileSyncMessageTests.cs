@@ -1,0 +1,49 @@
+using System;
+using System.Collections.Generic;
+using System.Web.Script.Serialization;
+using Lanlavik.Porc.Common;
+using Lanlavik.Porc.Common.JSON;
+using Lanlavik.Porc.Core.Mobility.ReceiveFromMobile;
+using Lanlavik.ServiceModel.Web;
+using Xunit;
+
+namespace Lanlavik.Tests.PorcServer
+{
+    public class MobileSyncMessageTests
+    {
+        // The mobile's upload (MobileSyncService.SendDataToServer) is read as JSON, then its text is packed with the
+        // treatment report id into the queued task's parameter; the task (MobileConnectionParameterService) unpacks
+        // that parameter and reads the same JSON again.
+        [Fact]
+        public void TheUploadCrossesTheTaskQueueIntact()
+        {
+            Guid unitId = Guid.NewGuid(), eventId = Guid.NewGuid(), reportId = Guid.NewGuid();
+            string body = "{\"ClientId\":\"C42\",\"DomainId\":3,\"Logon\":\"tech\",\"SynchronizationDateTime\":\"2024-03-05T14:07:09\","
+                + "\"ProductionUnits\":[{\"Id\":\"" + unitId + "\"}],"
+                + "\"BreedingEvents\":[{\"Id\":\"" + eventId + "\",\"ProductionUnitId\":\"" + unitId + "\",\"EventDate\":\"2024-03-01T00:00:00\",\"EventKind\":\"K\",\"EventParity\":2,\"BackfatThickness\":12.5}],"
+                + "\"Tattooings\":[{\"BreedingEventId\":\"" + eventId + "\",\"TattooingNo\":\"T1 <&>\",\"IsDead\":true}]}";
+            var converters = new List<JavaScriptConverter> { new DateTimeJSONConverter() };
+
+            bool success;
+            string error;
+            var upload = JsonHelper.Deserialize<MobileProductionUnitData>(body, converters, out success, out error);
+            Assert.True(success, error);
+
+            string packed = SerializerHelper.Serialize(typeof(MobileTaskParameter), new MobileTaskParameter { Data = body, TreatmentReportId = reportId });
+            var unpacked = SerializerHelper.Deserialize(typeof(MobileTaskParameter), packed) as MobileTaskParameter;
+            var read = JsonHelper.Deserialize<MobileProductionUnitData>(unpacked.Data, converters, out success, out error);
+
+            Assert.True(success, error);
+            Assert.Equal(reportId, unpacked.TreatmentReportId);
+            Assert.Equal(upload.ProductionUnits[0].Id, read.ProductionUnits[0].Id);
+            Assert.Equal(unitId, read.ProductionUnits[0].Id);
+            Assert.Equal(new DateTime(2024, 3, 5, 14, 7, 9), read.SynchronizationDateTime);
+            Assert.Equal(new DateTime(2024, 3, 1), read.BreedingEvents[0].EventDate);
+            Assert.Equal("K", read.BreedingEvents[0].EventKind);
+            Assert.Equal(12.5m, read.BreedingEvents[0].BackfatThickness);
+            Assert.Equal("T1 <&>", read.Tattooings[0].TattooingNo);
+            Assert.True(read.Tattooings[0].IsDead);
+            Assert.Empty(read.BreedingHealthTreatments);
+        }
+    }
+}
