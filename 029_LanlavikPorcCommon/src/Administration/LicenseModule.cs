@@ -64,5 +64,9 @@ namespace Lanlavik.Porc.Common.Administration
         WebService,
         ModuleGenetic = Genetic,
         ElementHealth = ReproductionSanitaire,
+        /// <summary>Cockpit (tableau de bord).</summary>
+        Cockpit,
+        /// <summary>Technical results.</summary>
+        Technique,
     }
 }

@@ -33,5 +33,9 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
     RepositoryConceptLinks = Repository,
     RepositoryConceptsLinks = Repository,
     UsedBreeds = IsUsed,
+    /// <summary>Aucune partie.</summary>
+    None = Default,
+    /// <summary>Partie standard.</summary>
+    Standard = Default,
   }
 }

@@ -70,5 +70,7 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         StringList = List,
         TextValue = Text,
         TimeValue = Hour,
+        /// <summary>Numérique décimal.</summary>
+        Double = Numeric,
     }
 }

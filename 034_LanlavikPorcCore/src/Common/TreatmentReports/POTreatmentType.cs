@@ -33,5 +33,21 @@ namespace Lanlavik.Porc.Core.Common.TreatmentReports
         UpdateRepositories = (int)UpdateDatabase + 1,
         ExportBreeding = Export,
         Breeding_BoarAI = Export,
+        /// <summary>Import des généalogies.</summary>
+        GeneticServiceGenealogyImport = Import,
+        /// <summary>Export des données.</summary>
+        ExportData = Export,
+        /// <summary>Export sanitaire.</summary>
+        ExportHealth = Export,
+        /// <summary>Export Topigs Sesame.</summary>
+        TopigsSesameExport = Export,
+        /// <summary>Import des référentiels.</summary>
+        Task_ImportRepositories = UpdateRepositories,
+        /// <summary>Mise à jour des référentiels.</summary>
+        TreatmentReportUpdateRepositories = UpdateRepositories,
+        /// <summary>Synchronisation mobile.</summary>
+        TTMOBILITY = MobileSync,
+        /// <summary>Synchronisation de l'application mobile.</summary>
+        Treatment008MobileAppSync = MobileSync,
     }
 }
