@@ -10,5 +10,7 @@ namespace Lanlavik
         DateOnly = 1,
         TimeOnly = 2,
         DateAndTimeDay = DateOnly,
+        /// <summary>Date et heure, une date nulle ne comparant jamais.</summary>
+        DateCanBeNull = DateAndTime,
     }
 }

@@ -70,5 +70,13 @@ namespace Lanlavik.Porc.Core.Common.Repositories
         Pedigree = Third,
         Room = 10,
         Source = Third,
+        /// <summary>Médicaments.</summary>
+        MedicinalProducts = VeterinaryProduct,
+        /// <summary>Mortalité des porcelets.</summary>
+        PigletsMortality = PigletMortality,
+        /// <summary>Remarques.</summary>
+        Remarks = Remark,
+        /// <summary>Races de l'éditeur tiers.</summary>
+        ThirdRacesEditor = Breed,
     }
 }

@@ -26,5 +26,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.LivestockInventory
     All = Genealogy | Piglets,
     Animals = Genealogy,
     Results = None,
+    /// <summary>Partie par défaut.</summary>
+    Default = None,
   }
 }
