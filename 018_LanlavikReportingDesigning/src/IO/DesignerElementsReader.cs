@@ -8,7 +8,6 @@ using System.IO;
 using System.Linq;
 using System.Text;
 
-using Lanlavik.CSExtensions;
 using Lanlavik.IO;
 using Lanlavik.Reporting.ReportDescription;
 
@@ -423,7 +422,7 @@ namespace Lanlavik.Reporting.Designing.IO
                     return;
                 else if (_internalReader.Type == IniType.Section)
                     return;
-                else if (_internalReader.Type == IniType.KeyValue)
+                else if (_internalReader.Type == IniType.Key)
                 {
                     if (string.IsNullOrEmpty(_internalReader.Name) || string.IsNullOrEmpty(_internalReader.Value))
                         return;
@@ -471,7 +470,7 @@ namespace Lanlavik.Reporting.Designing.IO
                     return;
                 else if (_internalReader.Type == IniType.Section)
                     return;
-                else if (_internalReader.Type == IniType.KeyValue)
+                else if (_internalReader.Type == IniType.Key)
                 {
                     if (string.IsNullOrEmpty(_internalReader.Name))
                         return;
@@ -506,7 +505,7 @@ namespace Lanlavik.Reporting.Designing.IO
                     return;
                 else if (_internalReader.Type == IniType.Section)
                     return;
-                else if (_internalReader.Type == IniType.KeyValue)
+                else if (_internalReader.Type == IniType.Key)
                 {
                     if (string.IsNullOrEmpty(_internalReader.Name) || string.IsNullOrEmpty(_internalReader.Value))
                         return;

@@ -5,7 +5,6 @@ using System;
 using System.Globalization;
 using System.Linq;
 
-using Lanlavik.CSExtensions;
 using Lanlavik.Reporting.ReportDescription;
 
 namespace Lanlavik.Reporting.Designing.IO

@@ -4,7 +4,6 @@ using System.Diagnostics.CodeAnalysis;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Lanlavik.CSExtensions;
 
 namespace Lanlavik.Reporting.Designing.IO
 {
