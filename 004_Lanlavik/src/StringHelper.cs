@@ -87,5 +87,18 @@ namespace Lanlavik
             }
             return count;
         }
-    }
+    
+
+        /// <summary>
+        /// The text without any occurrence of the pattern ("A_UPPERCASE" less "_UPPERCASE" gives "A"; null text gives null).
+        /// </summary>
+        public static string RemoveTextPatternOccurences(this string text, string pattern)
+        {
+            if (string.IsNullOrEmpty(text) || string.IsNullOrEmpty(pattern))
+            {
+                return text;
+            }
+            return text.Replace(pattern, string.Empty);
+        }
+}
 }

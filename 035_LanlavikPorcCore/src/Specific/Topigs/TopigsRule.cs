@@ -65,7 +65,7 @@ namespace Lanlavik.Porc.Core.Specific.Topigs
 			}
 			if (preferenceDelivery.DeliveryCopyDriver)
 			{
-				list.Add(new ReportDeliveryCopyKindName() { KindId = (int)ReportDeliveryCopyKind.Carrier, KindName = ApplicationResources.Instance.GetString("Core.Genetic.Reports.Deliveries.ReportDeliveryTopigs.DeliveryCopyKindCarrier") });
+				list.Add(new ReportDeliveryCopyKindName() { KindId = (int)ReportDeliveryCopyKind.Driver, KindName = ApplicationResources.Instance.GetString("Core.Genetic.Reports.Deliveries.ReportDeliveryTopigs.DeliveryCopyKindCarrier") });
 			}
 			return list;
 		}
