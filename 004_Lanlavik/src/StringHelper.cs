@@ -103,5 +103,17 @@ namespace Lanlavik
         {
             return String.Equals(first, second, StringComparison.OrdinalIgnoreCase);
         }
+
+        /// <summary>
+        /// The text without any occurrence of the pattern ("A_UPPERCASE" less "_UPPERCASE" gives "A"; null text gives null).
+        /// </summary>
+        public static string RemoveTextPatternOccurences(this string text, string pattern)
+        {
+            if (string.IsNullOrEmpty(text) || string.IsNullOrEmpty(pattern))
+            {
+                return text;
+            }
+            return text.Replace(pattern, string.Empty);
+        }
     }
 }
