@@ -18,6 +18,11 @@ namespace Lanlavik.Progiciel.Deployment.Patch
         /// <summary>
         /// L'attribut peut manquer : sa valeur est alors la valeur par défaut du type.
         /// </summary>
-        AttributeCanBeIgnored
+        AttributeCanBeIgnored,
+
+        /// <summary>
+        /// The updater's name for <see cref="ValueRequired"/>.
+        /// </summary>
+        Required = ValueRequired
     }
 }

@@ -295,6 +295,18 @@ namespace Lanlavik.Progiciel.Deployment.Patch
 		}
 
 		/// <summary>
+		/// Le ModeleId requis par les patchs des deux couches (une couche absente est ignorée, Guid.Empty si aucun patch
+		/// n'en requiert) ; faux quand les patchs en requièrent plusieurs différents.
+		/// </summary>
+		public static bool TryGetRequiredModeleId(LayerDescription clientDescription, LayerDescription serviceDescription, out Guid requiredModeleId)
+		{
+			var modeleIds = new[] { clientDescription, serviceDescription }.Where(description => description != null)
+				.SelectMany(description => description.Patches).Select(patch => patch.RequiredModeleId).Where(id => id != Guid.Empty).Distinct().ToList();
+			requiredModeleId = modeleIds.FirstOrDefault();
+			return modeleIds.Count <= 1;
+		}
+
+		/// <summary>
 		/// Initialise une instance à partir du flux connecté en lecteur du fichier XML.
 		/// </summary>
 		/// <param name="reader">Flux de l'objet à charger.</param>

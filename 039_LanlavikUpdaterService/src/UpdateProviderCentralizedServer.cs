@@ -5,7 +5,7 @@ using System.Globalization;
 using System.Linq;
 using Lanlavik.Data;
 using Lanlavik.Data.Deployment;
-using Lanlavik.Data.Exceptions;
+using Lanlavik.Progiciel.Deployment.Patch;
 using Lanlavik.Data.Package;
 using Lanlavik.Deployment;
 using Lanlavik.Diagnostics;
@@ -171,8 +171,8 @@ namespace Lanlavik.UpdaterService
 					where
 						String.Equals(app.ApplicationName, infos.ApplicationInfos.ApplicationName,
 						  StringComparison.OrdinalIgnoreCase) &&
-						VersionHelper.WithoutRevision(app.CurrentVersion) ==
-						VersionHelper.WithoutRevision(new Version(infos.ApplicationInfos.Version))
+						Data.VersionHelper.WithoutRevision(app.CurrentVersion) ==
+						Data.VersionHelper.WithoutRevision(new Version(infos.ApplicationInfos.Version))
 					select app;
 				
 				if (EnumerableHelper.IsNotNullOrEmpty(equivalent))

@@ -20,6 +20,7 @@ namespace Lanlavik.UpdaterService
     using Lanlavik.Security.Cryptography;
     using Lanlavik.UpdaterService.Data;
     using Lanlavik.UpdaterService.Packages;
+    using Lanlavik.Progiciel.Deployment.Patch;
 
     /// <summary>
     /// DeploymentProvider by File.
@@ -431,7 +432,7 @@ namespace Lanlavik.UpdaterService
             Requires.NotNull(setupDescription, "setupDescription");
             var setupFileName = setupDescription.Id + DeploymentConst.SetupPackageExtention;
 
-            return PathUtils.GetAbsolutePath(Path.Combine(RepositoryFolder, setupFileName));
+            return PathUtils.GetPhysicalPath(Path.Combine(RepositoryFolder, setupFileName));
         }
 
         internal void InitializeFileTree()
@@ -700,9 +701,9 @@ namespace Lanlavik.UpdaterService
                                         File.Delete(toDelete);
                                     }
 
-                                    if (File.Exists(toDelete + "." + DeploymentConst.SetupCheckSumExtention))
+                                    if (File.Exists(toDelete + DeploymentConst.SetupCheckSumExtention))
                                     {
-                                        File.Delete(toDelete + "." + DeploymentConst.SetupCheckSumExtention);
+                                        File.Delete(toDelete + DeploymentConst.SetupCheckSumExtention);
                                     }
 
                                     patchesHistory.RemoveChild(patch);
@@ -754,9 +755,9 @@ namespace Lanlavik.UpdaterService
                                         File.Delete(toDelete);
                                     }
 
-                                    if (File.Exists(toDelete + "." + DeploymentConst.SetupCheckSumExtention))
+                                    if (File.Exists(toDelete + DeploymentConst.SetupCheckSumExtention))
                                     {
-                                        File.Delete(toDelete + "." + DeploymentConst.SetupCheckSumExtention);
+                                        File.Delete(toDelete + DeploymentConst.SetupCheckSumExtention);
                                     }
 
                                     setupHistory.RemoveChild(setup);
