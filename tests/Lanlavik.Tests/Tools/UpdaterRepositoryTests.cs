@@ -1,18 +1,36 @@
 using System;
+using System.Collections.ObjectModel;
 using System.IO;
+using System.Linq;
 using Lanlavik.Configuration;
 using Lanlavik.Data;
 using Lanlavik.Data.Deployment;
+using Lanlavik.Deployment;
+using Lanlavik.Tests.PorcClient;
 using Lanlavik.UpdaterService;
+using Lanlavik.UpdaterService.UpdateManager;
+using Lanlavik.UpdaterService.UpdateManager.Data;
 using Xunit;
 
 namespace Lanlavik.Tests.Tools
 {
+    [Collection(PorcServicesCollection.Name)]
     public class UpdaterRepositoryTests
     {
+        /// <summary>The download server: it knows every package asked for and describes it as valid.</summary>
+        public class DownloadServer : IUpdateServiceV1
+        {
+            public SimpleBusinessResult<UpdateDescriptionV1Collection> GetUpdates(AuthenticationHeaderV1 header, GetUpdatesParametersV1 parameters) => new SimpleBusinessResult<UpdateDescriptionV1Collection>();
+
+            public SimpleBusinessResult<Collection<PackageUpdateV1>> GetUpdatePackagesInfos(AuthenticationHeaderV1 header, Collection<string> updateIds) =>
+                new SimpleBusinessResult<Collection<PackageUpdateV1>> { Value = new Collection<PackageUpdateV1>(updateIds.Select(id => new PackageUpdateV1 { PackageDescription = new SetupDescriptionV1 { Id = Guid.Parse(id), Title = "server" }, IsValid = true }).ToList()) };
+
+            public SimpleBusinessResult Notify(AuthenticationHeaderV1 header, string transactionId, string message, int errorCode) => new SimpleBusinessResult();
+        }
+
         /// <summary>
         /// A setup package dropped in the updater's download folder is imported into the repository (index and file)
-        /// and offered to an older version of its application only.
+        /// and offered to an older version of its application only, as the download server describes it.
         /// </summary>
         [Fact]
         public void ImportsADownloadedSetupAndOffersItToOlderVersions()
@@ -24,20 +42,23 @@ namespace Lanlavik.Tests.Tools
             UpdateProviderFile.Instance.RepositoryFolder = Path.Combine(folder, DeploymentConst.RepositoryFolder);
             try
             {
-                string content = Path.Combine(folder, "Setup.exe");
-                File.WriteAllText(content, "setup");
-                var setup = new SetupDescription { Id = Guid.NewGuid(), ApplicationName = "PorcW", PackageDataType = SetupPackageType.Program, Version = "5.3.0.0", VersionMin = "5.0.0.0", VersionMax = "5.3.0.0" };
-                SetupPackageHelper.CreatePackage(setup, content, Path.Combine(downloads, "PorcW.dplx"));
+                using (new PorcServices(typeof(DownloadServer)))
+                {
+                    string content = Path.Combine(folder, "Setup.exe");
+                    File.WriteAllText(content, "setup");
+                    var setup = new SetupDescription { Id = Guid.NewGuid(), ApplicationName = "PorcW", PackageDataType = SetupPackageType.Program, Version = "5.3.0.0", VersionMin = "5.0.0.0", VersionMax = "5.3.0.0" };
+                    SetupPackageHelper.CreatePackage(setup, content, Path.Combine(downloads, "PorcW.dplx"));
 
-                UpdateProviderFile.Instance.UpdateRepository();
+                    UpdateProviderFile.Instance.UpdateRepository();
 
-                Assert.Empty(Directory.GetFiles(downloads));
-                Assert.True(File.Exists(Path.Combine(folder, "Repository", setup.Id + ".dplx")));
-                var updates = UpdateProviderFile.Instance.GetSetupUpdates(Infos("5.2.1.0"));
-                var update = Assert.Single(updates);
-                Assert.Equal(setup.Id, update.PackageUpdateInformations.PackageDescription.Id);
-                Assert.Equal(Path.Combine(folder, "Repository", setup.Id + ".dplx"), update.FileLocation.Address);
-                Assert.Empty(UpdateProviderFile.Instance.GetSetupUpdates(Infos("5.3.0.0")));
+                    Assert.Empty(Directory.GetFiles(downloads));
+                    Assert.True(File.Exists(Path.Combine(folder, "Repository", setup.Id + ".dplx")));
+                    var updates = UpdateProviderFile.Instance.GetSetupUpdates(Infos("5.2.1.0"));
+                    var update = Assert.Single(updates);
+                    Assert.Equal("server", update.PackageUpdateInformations.PackageDescription.Title);
+                    Assert.Equal(Path.Combine(folder, "Repository", setup.Id + ".dplx"), update.FileLocation.Address);
+                    Assert.Empty(UpdateProviderFile.Instance.GetSetupUpdates(Infos("5.3.0.0")));
+                }
             }
             finally
             {
