@@ -23,6 +23,11 @@ namespace Lanlavik.Progiciel.Deployment.Patch
         /// <summary>
         /// The updater's name for <see cref="ValueRequired"/>.
         /// </summary>
-        Required = ValueRequired
+        Required = ValueRequired,
+
+        /// <summary>
+        /// The deployment client's name for <see cref="ValueRequired"/>.
+        /// </summary>
+        Mandatory = ValueRequired
     }
 }

@@ -9,6 +9,8 @@ namespace Lanlavik.Diagnostics
         /// No level: a message traced without parameters
         /// </summary>
         Off = -1,
+        /// <summary>No level (callers' name).</summary>
+        None = Off,
         /// <summary>
         /// Error 1
         /// </summary>
@@ -29,5 +31,11 @@ namespace Lanlavik.Diagnostics
         Information = Info,
         /// <summary>Debug: the most detailed level, beyond verbose.</summary>
         Debug = 3,
+        /// <summary>Message important.</summary>
+        Important = Warning,
+        /// <summary>Avertissement.</summary>
+        Warn = Warning,
+        /// <summary>Information (Porc).</summary>
+        PoInfo = Info,
     }
 }

@@ -24,6 +24,7 @@ namespace Lanlavik.Porc.Core.Breeding
         /// </summary>
         [EnumValueDescription("Male", "M")]
         Male,
+        Unknown = 2,
     }
 
     /// <summary>
@@ -61,6 +62,10 @@ namespace Lanlavik.Porc.Core.Breeding
         /// </summary>
         [EnumValueDescription("", "C", VisibleInLookup = false)]
         ToCopy,
+        Female = ToCover,
+        Gravid = Pregnant,
+        Lactant = Nursing,
+        Sow = ToCalculate,
         Weaning = Nursing,
         Abortion = Pregnant,
         ActualHerd = ToCover,
@@ -76,6 +81,8 @@ namespace Lanlavik.Porc.Core.Breeding
         Other = ToCalculate,
         Paro = ToCopy,
         None = ToCover,
+        /// <summary>Quarantaine.</summary>
+        Quarantine = 5,
     }
 
     /// <summary>
@@ -133,6 +140,8 @@ namespace Lanlavik.Porc.Core.Breeding
         /// </summary>
         [EnumValueDescription("NotUsed", "N")]
         NotUsed,
+        No = NotUsed,
+        Yes = Used,
     }
 
     /// <summary>
@@ -183,6 +192,8 @@ namespace Lanlavik.Porc.Core.Breeding
         /// </summary>
         [EnumValueDescription("Culled")]
         Culled,
+        Exit = Culled,
+        None = All,
     }
 
     /// <summary>
@@ -216,6 +227,23 @@ namespace Lanlavik.Porc.Core.Breeding
         [EnumValueDescription("Gilt")]
         Gilt,
         None = All,
+        Alive = Present,
+        Career = All,
+        Departed = Culled,
+        Departure = Culled,
+        Exit = Culled,
+        GiltInDepartment = Gilt,
+        Gilts = Gilt,
+        HybridGilts = Gilt,
+        Nulliparous = Gilt,
+        Out = Culled,
+        OutsideEntering = 4,
+        PresentOrNotAnimalID = All,
+        Presents = Present,
+        Prevision = 5,
+        SowAbsent = Culled,
+        SowPresent = Present,
+        SowsInPU = Present,
     }
 
     /// <summary>
@@ -330,6 +358,10 @@ namespace Lanlavik.Porc.Core.Breeding
         /// </summary>
         [EnumValueDescription("AICenter")]
         AICenter,
+        Boar = Farm,
+        BoarAI = AICenter,
+        BoarAi = AICenter,
+        RegisterNo = Farm,
         All = None,
         FromFarm = Farm,
         FromAI = AICenter,
@@ -479,6 +511,93 @@ namespace Lanlavik.Porc.Core.Breeding
         /// </summary>
         [EnumValueDescription("ToInput", "Y", VisibleInLookup=false)]
         ToInput,
+        Weaner = WeaningStandard,
+        AdoptedWeaning = WeaningAdoptif,
+        Adopter = WeaningAdoptif,
+        AdoptiveWeaned = WeaningAdoptif,
+        AfterFarrowing = WeaningStandard,
+        ArtificialWeaning = WeaningStandard,
+        BeforeEntry = CoveringEntry,
+        Belated = UltrasonographyNegative,
+        Breeding = EntryStandard,
+        BreedingTransfer = EntryTransfer,
+        CareerCovering = CoveringStandard,
+        CareerEntry = EntryStandard,
+        CareerPreviousCovering = CoveringEntry,
+        CareerWeaning = WeaningStandard,
+        Common = None,
+        Confirmed = UltrasonographyPositive,
+        CoveringStart = CoveringStandard,
+        CullingResult = OutputStandard,
+        DeadLitter = WeaningPartial,
+        Declaration = OutputStandard,
+        Deleted = WeaningPartial,
+        Deputing = OutputTransfer,
+        Doubtful = UltrasonographyDoubtful,
+        End = WeaningAdoptif,
+        Entering = EntryStandard,
+        EntryPurchase = EntryStandard,
+        FarrowingWeaning = WeaningStandard,
+        FemaleComposite = EntryTransfer,
+        FemaleSwitchOut = OutputTransfer,
+        FirstWeaning = WeaningPartial,
+        FullWeaning = WeaningStandard,
+        FullWeaningByStage = WeaningPartial,
+        Generic = None,
+        Hormonal = ToInput,
+        Important = CoveringEntry,
+        InputNursing = WeaningPartial,
+        InputPurchase = EntryStandard,
+        InputTransfer = EntryTransfer,
+        IsolationWeaning = WeaningAdoptif,
+        Leaving = OutputStandard,
+        LinkGilts = CoveringEntry,
+        LossDuringLactation = WeaningAdoptif,
+        MassalAdoptiveWeaning = WeaningAdoptif,
+        MassalWeaning = WeaningStandard,
+        Mixed = WeaningAdoptif,
+        Move = EntryTransfer,
+        Natural = WeaningStandard,
+        Nil = CoveringStandard,
+        NormalEntry = EntryStandard,
+        NormalOutput = OutputStandard,
+        NursingRobotWeaning = WeaningPartial,
+        OnlyWeaning = WeaningAdoptif,
+        OtherSow = UltrasonographyDoubtful,
+        Out = CoveringEntry,
+        PartialMassalWeaning = WeaningPartial,
+        PigletOtherIdentity = EntryStandard,
+        PigletsWeaning = WeaningStandard,
+        Placement = CoveringEntry,
+        PlanningClosing = CoveringStandard,
+        Pregnancy = WeaningStandard,
+        Provoqued = AbortionLate,
+        Real = None,
+        Resyncronisation = WeaningAdoptif,
+        SailliEntry = CoveringEntry,
+        SoloWeaning = WeaningStandard,
+        SowDry = WeaningAdoptif,
+        SowGestating = UltrasonographyNegative,
+        SowNoReturn = UltrasonographyDoubtful,
+        SowPositiveTest = UltrasonographyPositive,
+        Split = WeaningAdoptif,
+        Spontaneous = AbortionPremature,
+        Standard = None,
+        StandardDone = WeaningStandard,
+        StandardWeaning = WeaningStandard,
+        Start = WeaningAdoptif,
+        Stop = None,
+        Suckling = WeaningStandard,
+        ToBeConfirmed = UltrasonographyDoubtful,
+        TransferExit = OutputTransfer,
+        TransferWeaning = WeaningAdoptif,
+        TransferedEntry = EntryTransfer,
+        TransferedOutput = OutputTransfer,
+        Transfering = OutputTransfer,
+        UltrasonographyPositiveDoubtful = UltrasonographyDoubtful,
+        Water = OutputTransfer,
+        WeaningAndAdopting = WeaningAdoptif,
+        WeaningNoFarrowing = WeaningAdoptif,
         Desertion = WeaningAdoptif,
         Cessation = WeaningAdoptif,
         FemaleAbsorption = CoveringEntry,
@@ -650,6 +769,38 @@ namespace Lanlavik.Porc.Core.Breeding
         D = UltrasonographyPositive,
         FSTSW = WeaningPartial,
         SECSTW = WeaningStandard,
+        /// <summary>Saillie à venir.</summary>
+        FutureCovering = CoveringEntry,
+        /// <summary>Sortie (écart).</summary>
+        Gap = OutputStandard,
+        /// <summary>Entrée (effective).</summary>
+        Actual = EntryStandard,
+        /// <summary>Première saillie.</summary>
+        First = CoveringStandard,
+        /// <summary>Sevrage global.</summary>
+        GlobalWeaning = WeaningStandard,
+        /// <summary>En lactation.</summary>
+        Lactational = WeaningPartial,
+        /// <summary>Sans effet.</summary>
+        NoEffect = None,
+        /// <summary>Non définie.</summary>
+        NotDefined = None,
+        /// <summary>Ordinaire.</summary>
+        Ordinary = None,
+        /// <summary>Sevrage partiel.</summary>
+        Partial_Weaning = WeaningPartial,
+        /// <summary>Productive.</summary>
+        Productive = None,
+        /// <summary>Reprise du sevrage.</summary>
+        ReStartWean = WeaningStandard,
+        /// <summary>IA refusée.</summary>
+        RefusedAI = None,
+        /// <summary>Libération.</summary>
+        Release = OutputStandard,
+        /// <summary>Inconnue.</summary>
+        Unknown = None,
+        /// <summary>Sevrage avec retrait de batterie.</summary>
+        WeaningBatteryRemoving = WeaningStandard,
     }
 
     /// <summary>
@@ -681,6 +832,7 @@ namespace Lanlavik.Porc.Core.Breeding
         /// </summary>
         [EnumValueDescription("Full", "F")]
         Full,
+        Positive = Full,
         Pregnant = Full,
         NotPregnant = Empty,
         PendingDiagnosis = Unknown,
@@ -719,8 +871,21 @@ namespace Lanlavik.Porc.Core.Breeding
         /// </summary>
         [EnumValueDescription("Free", 2)]
         Free,
+        Boucle = French,
+        ById = French,
+        Decimal = Free,
         EarTag = French,
         Individual = French,
+        /// <summary>Tatouage.</summary>
+        Tattooing = French,
+        /// <summary>Visuelle.</summary>
+        Visual = French,
+        /// <summary>Identifié.</summary>
+        Identified = Free,
+        /// <summary>Finistère (numéro de site sur 11 caractères).</summary>
+        Finistere = 3,
+        /// <summary>Date de naissance.</summary>
+        Birthdate = 4,
     }
 
     /// <summary>
@@ -758,6 +923,10 @@ namespace Lanlavik.Porc.Core.Breeding
         /// </summary>
         [EnumValueDescription("SaleAsBreeder", 4)]
         SaleAsBreeder,
+        DeadAnimalOutput = Death,
+        OldCulling = Euthanasia,
+        Other = None,
+        SpecificMovement = None,
         Unknown = None,
         /// <summary>
         /// Inactive
@@ -917,6 +1086,57 @@ namespace Lanlavik.Porc.Core.Breeding
         /// </summary>
         [EnumValueDescription("LastPregnancyEnd", "Y", VisibleInLookup = false)]
         LastPregnancyEnd,
+        Weaned = Weaning,
+        WeaningWithoutCovering = Heat,
+        WeaningFirstCoveringInterval = Covering,
+        CoveringWithoutFarrowing = Ultrasonography,
+        AdjustedTurnover = Farrowing,
+        AdoptiveOutput = Weaning,
+        AskingForTail = Heat,
+        BreedingFarrowingWeaning = Output,
+        BreedingInput = Entry,
+        BreedingOutput = Output,
+        Census = Entry,
+        Check = Ultrasonography,
+        Checkup = Ultrasonography,
+        CoveringNatural = Covering,
+        CoveringSow = Covering,
+        CoveringStart = Covering,
+        Culling = Output,
+        Disease = Output,
+        Empty = Ultrasonography,
+        Enter = Entry,
+        EntryOfSow = Entry,
+        FailedMating = Heat,
+        Failure = Abortion,
+        FemaleCulled = Output,
+        FemaleTransferOut = Output,
+        Identification = Entry,
+        IndividualRemark = Heat,
+        Input = Entry,
+        Leaving = Output,
+        LocationChange = Ultrasonography,
+        MassalSevrage = Weaning,
+        NaturalMating = Covering,
+        Oestrus = Heat,
+        Other = None,
+        OutputOfUltrasound = Output,
+        Parturition = Farrowing,
+        Penning = Covering,
+        PregnancyChecking = Ultrasonography,
+        Pregnant = Ultrasonography,
+        Result = Farrowing,
+        Scanning = Ultrasonography,
+        SonographyPregnancyDiagnosis = Ultrasonography,
+        SowCovering = Covering,
+        SowStart = Entry,
+        SowStatus = Ultrasonography,
+        StartHeat = Heat,
+        SuspectedHeat = Heat,
+        Tattooing = Farrowing,
+        ValorisationEvent = Weaning,
+        WeaningOut = Weaning,
+        WeaningPerformed = Weaning,
         InputCovering = Covering,
         OutputFarrowing = Farrowing,
         OutputWeaning = Weaning,
@@ -1051,5 +1271,25 @@ namespace Lanlavik.Porc.Core.Breeding
         E = Ultrasonography,
         B = Heat,
         WEAN = Weaning,
+        /// <summary>Tous les événements (filtre).</summary>
+        All = 21,
+        /// <summary>Naissance (entrée).</summary>
+        Birth = Entry,
+        /// <summary>Saillie.</summary>
+        CoveringService = Covering,
+        /// <summary>Fin de mise-bas.</summary>
+        FarrowingEnd = Farrowing,
+        /// <summary>Mise-bas.</summary>
+        FarrowingEvent = Farrowing,
+        /// <summary>Saillie.</summary>
+        MatingEvent = Covering,
+        /// <summary>Gestation en cours.</summary>
+        OnGoingPregnancy = Covering,
+        /// <summary>Sortie.</summary>
+        Removal = Output,
+        /// <summary>Transfert.</summary>
+        Transfer = Output,
+        /// <summary>Sevrage confirmé.</summary>
+        WeaningConfirmed = Weaning,
     }
 }

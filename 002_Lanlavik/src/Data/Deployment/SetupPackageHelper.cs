@@ -29,5 +29,17 @@ namespace Lanlavik.Data.Deployment
                 writer.Save();
             }
         }
+
+        /// <summary>
+        /// Extracts every file of the package file into the folder (created when missing).
+        /// </summary>
+        public static void ExtractPackage(string packageFile, string extractFolder)
+        {
+            Directory.CreateDirectory(extractFolder);
+            using (IFileSetReader reader = FileSetHelper.CreateFileSetReader(packageFile))
+            {
+                reader.ExtractAll(extractFolder);
+            }
+        }
     }
 }

@@ -25,6 +25,17 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
     /// <summary>
     /// Les deux
     /// </summary>
-    All = IsUsed | Repository
+    All = IsUsed | Repository,
+    AnimalsBag = Default,
+    BasePart = Default,
+    Breed = Default,
+    Main = Default,
+    RepositoryConceptLinks = Repository,
+    RepositoryConceptsLinks = Repository,
+    UsedBreeds = IsUsed,
+    /// <summary>Aucune partie.</summary>
+    None = Default,
+    /// <summary>Partie standard.</summary>
+    Standard = Default,
   }
 }

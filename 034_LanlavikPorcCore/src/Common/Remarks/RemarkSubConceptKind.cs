@@ -77,5 +77,45 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         PigletFarrowing = Farrowing,
         FarrowingNonProductive = Abortion,
         Piglet = Weaning,
+        AboutBreedingFarrowing = Farrowing,
+        ArtificialInsemination = Covering,
+        Breeder = Sow,
+        BreedingEvent = Weaning,
+        Ebeauche = Farrowing,
+        Fifth = Farrowing,
+        First = Entry,
+        General = None,
+        LitterSize = Farrowing,
+        LogPreFarrowing = Farrowing,
+        NoSubConcept = None,
+        Normal = Sow,
+        Output = Culling,
+        Owner = Covering,
+        Parity = Sow,
+        ProductionCode3 = Sow,
+        Second = Covering,
+        Sixth = Weaning,
+        SowAge = Sow,
+        SowFertilityAnalysisDetail = Covering,
+        SowSheetOutput = Culling,
+        Weanings = Weaning,
+        /// <summary>Livraison (mâle ou femelle).</summary>
+        Delivery = SowOrBoar,
+        /// <summary>Livraison d'un mâle.</summary>
+        DeliveryMale = Boar,
+        /// <summary>Livraison d'une femelle.</summary>
+        DeliveryFemale = Sow,
+        /// <summary>Tatouage (mâle ou femelle).</summary>
+        TattooingLiterature = SowOrBoar,
+        /// <summary>Tatouage d'un mâle.</summary>
+        TattooingLiteratureMale = Boar,
+        /// <summary>Tatouage d'une femelle.</summary>
+        TattooingLiteratureFemale = Sow,
+        /// <summary>Saillie (truie).</summary>
+        Service = Sow,
+        /// <summary>Qualification (verrat).</summary>
+        Qualification = Boar,
+        /// <summary>Saillie et qualification.</summary>
+        ServiceBoth = SowOrBoar,
     }
 }

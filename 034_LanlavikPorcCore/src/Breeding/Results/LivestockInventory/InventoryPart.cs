@@ -24,5 +24,9 @@ namespace Lanlavik.Porc.Core.Breeding.Results.LivestockInventory
     /// Tous
     /// </summary>
     All = Genealogy | Piglets,
+    Animals = Genealogy,
+    Results = None,
+    /// <summary>Partie par défaut.</summary>
+    Default = None,
   }
 }
