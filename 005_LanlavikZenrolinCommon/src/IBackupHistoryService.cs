@@ -10,7 +10,7 @@ namespace Lanlavik.Zenrolin.Common
 {
 	[StandardFaults]
 	[ServiceContract]
-	public interface IBackupHistoryService : IServiceProvider
+	public interface IBackupHistoryService : System.IServiceProvider
 	{
 		/// <summary>
 		/// Results are reported through the out BusinessResult rather than only by exception, so

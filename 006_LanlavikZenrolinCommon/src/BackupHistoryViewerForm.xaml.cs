@@ -1,7 +1,5 @@
 using System.Windows.Controls;
 using System.Windows.Input;
-using Lanlavik.Windows.Controls.Map;
-using Lanlavik.Windows.Resources;
 
 using Lanlavik.Progiciel.Backup;
 using Lanlavik.Progiciel.Windows;

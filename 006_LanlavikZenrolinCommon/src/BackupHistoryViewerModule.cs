@@ -2,16 +2,12 @@ using System.Collections.Generic;
 using System.Linq;
 using Lanlavik.Data;
 using Lanlavik.Progiciel.Windows.Backup;
-using Lanlavik.Progiciel.Windows.Controls.SqlSelector;
-using Lanlavik.Progiciel.Windows.Localization;
 using Lanlavik.Rights;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Input;
 using Lanlavik.ComponentModel;
 using System;
-using Lanlavik.Base;
-using Lanlavik.Windows.Localization;
 using System.Windows.Input;
 using Lanlavik.Progiciel.Data.Backup;
 

@@ -5,10 +5,6 @@ using Lanlavik.Resources;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Windows.Data.Validation.ValidationAttributes;
-using Lanlavik.Windows.Entity;
-using Lanlavik.Windows.Entity.Data;
-using Lanlavik.Windows.Entity.Services;
 
 namespace Lanlavik.Zenrolin.Common
 {

@@ -14,10 +14,6 @@ using Lanlavik.Windows;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.Internal;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Windows.Data.Validation.ValidationAttributes;
-using Lanlavik.Windows.Entity;
-using Lanlavik.Windows.Entity.Data;
-using Lanlavik.Windows.Entity.Services;
 
 namespace Lanlavik.Zenrolin.Common
 {
@@ -263,13 +259,13 @@ namespace Lanlavik.Zenrolin.Common
                 else
                 {
                     e.EntityView.TypeViewerControl = TypeViewerControl.GenericPackageViewer;
-                    e.EntityView.DisplayContentRights = RightType.Open;
+                    e.EntityView.DisplayContentRights = RightType.All;
                 }
             }
             else
             {
                 e.EntityView.TypeViewerControl = TypeViewerControl.DefaultViewer;
-                e.EntityView.DisplayContentRights = RightType.Open;
+                e.EntityView.DisplayContentRights = RightType.All;
             }
         }
 

@@ -121,7 +121,7 @@ namespace Lanlavik.Zenrolin.Common
             // FilterIndex is 1-based; 0 falls back to the first filter, "all files".
             openFileDialog.FilterIndex = 0;
 
-            if (openFileDialog.ShowDialog() == DialogResult.OK)
+            if (openFileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 this.Module.PathFile = openFileDialog.FileName;
             }

@@ -19,6 +19,8 @@ namespace Lanlavik.Zenrolin.Common
 	using System.Windows.Forms;
 	using System.Windows.Input;
 	using Lanlavik.IO;
+	using DialogResult = System.Windows.Forms.DialogResult;
+	using FileDialog = System.Windows.Forms.FileDialog;
 	
 	/// <summary>
 	/// This class provides the 'FileSetViewer' screen with an interface to manage logical operations

@@ -13,28 +13,15 @@ using System.Windows;
 using System.Windows.Data;
 using System.Windows.Input;
 using Lanlavik.Data;
-using Lanlavik.Collections.Generic;
 using Lanlavik.Progiciel.Windows.Controls;
-using Lanlavik.SqlTypes;
 using Lanlavik.Windows;
-using Lanlavik.Windows.Core.Navigation;
 using Lanlavik.Windows.Data;
 using System.Text;
-using Lanlavik.Zenrolin.Common.Client.Common_FileSystem;
 using System.Security;
-using Lanlavik.Zenrolin.Common.Core.Common;
-using Lanlavik.Data.Serializer;
-using Lanlavik.Zenrolin.Common.Client.Common_DataBase;
 using Lanlavik.Zenrolin.Common.GestionBase;
 using Lanlavik.Windows.Controls;
 using System.Windows.Controls;
-using Lanlavik.Windows.Controls.RichText;
 using System.Windows.Forms;
-using Lanlavik.Services;
-using Lanlavik.Progiciel.ServiceModel.Infrastructure;
-using Lanlavik.Windows.Controls.Internal.Helpers;
-using Lanlavik.Data.Reporting;
-using Lanlavik.Zenrolin.Common.Client;
 
 #endregion
 

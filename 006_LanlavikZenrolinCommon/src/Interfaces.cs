@@ -1,7 +1,5 @@
 using Lanlavik.Data;
-using Lanlavik.Windows.Forms;
 using Lanlavik.Windows.Input;
-using LanlavikHelp;
 using System;
 
 namespace Lanlavik.Zenrolin.Common

@@ -1,6 +1,5 @@
 using Lanlavik.Zenrolin.Common.SaisieGestionWPF;
 using Lanlavik.Windows.Data;
-using Lanlavik.Windows.Data.Resources;
 using System.Collections.Generic;
 
 namespace Lanlavik.Zenrolin.Common {

@@ -139,7 +139,7 @@ namespace Lanlavik.Zenrolin.Common {
                     string letter = selectedDrive.Name[0].ToString();
                     if (selectedDrive.IsAlreadyMapped) {
                         var result = SubstituteDriveHelper.UnMapDrive(letter);
-                        if (result != DriveMappingResult.Success) {
+                        if (result != DriveMappingResult.Ok) {
                             // Any result other than Success is raised so that the catch below
                             // shows it in xResult.
                             throw new NotSupportedException("An error occured : " + result);
@@ -156,7 +156,7 @@ namespace Lanlavik.Zenrolin.Common {
                         this.xResult.Text = ApplicationResources.Instance.GetString("Application.SubstitutedDrive.DriveDeletedLabel");
                     } else if (System.IO.Directory.Exists(this.xFolderPath.Text)) {
                         var result = SubstituteDriveHelper.MapFolderToDrive(letter, this.xFolderPath.Text, true);
-                        if (result != DriveMappingResult.Success) {
+                        if (result != DriveMappingResult.Ok) {
                             throw new NotSupportedException("An error occured : " + result);
                         }
 

@@ -8,14 +8,12 @@ namespace Lanlavik.Zenrolin.Common {
 	using System.Windows.Input;
 	using Lanlavik;
 	using Lanlavik.Data;
-	using Lanlavik.Data.Common;
 	using Lanlavik.Diagnostics;
 	using Lanlavik.Windows;
 	using Lanlavik.Windows.Data;
 	using Lanlavik.Windows.Data.Internal;
 	using Lanlavik.Windows.Data.PropertyDescription;
 	using Lanlavik.Windows.Input;
-	using Lanlavik.Windows.Resources;
 
 	/// <summary>
 	/// Ecran de gestion de nettoyage temporaire.

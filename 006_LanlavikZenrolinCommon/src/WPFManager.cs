@@ -6,6 +6,7 @@ using System.Windows.Interop;
 using System.Diagnostics.CodeAnalysis;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Configuration;
+using Lanlavik.Progiciel;
 using Lanlavik.Progiciel.Configuration;
 
 namespace Lanlavik.Zenrolin.Common

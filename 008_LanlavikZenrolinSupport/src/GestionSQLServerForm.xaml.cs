@@ -5,7 +5,6 @@ using System.ComponentModel;
 using Lanlavik.Windows.Data.Internal;
 using Lanlavik.Zenrolin.Support;
 using Lanlavik.Zenrolin.Common;
-using Lanlavik.Zenrolin.Common.Model;
 using System.Diagnostics.CodeAnalysis;
 
 namespace Lanlavik.Zenrolin.Support

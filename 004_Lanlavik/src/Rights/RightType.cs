@@ -19,6 +19,10 @@ namespace Lanlavik.Rights
         /// Function called through the API.
         /// </summary>
         ApiRight = 4,
+        /// <summary>Right not worked out yet (a view's initial state).</summary>
+        Undefined = 5,
+        /// <summary>Shown but disabled.</summary>
+        DISABLED = 6,
         /// <summary>No right (callers' name).</summary>
         Forbidden = None,
         /// <summary>Every right (callers' name).</summary>

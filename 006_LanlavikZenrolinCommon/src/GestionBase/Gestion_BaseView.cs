@@ -10,19 +10,12 @@ using System.Linq;
 using Lanlavik.Data;
 using Lanlavik.Data.PropertyDescription;
 using Lanlavik.Data.SqlClient;
-using Lanlavik.Zenrolin.Common.Resources;
-using Lanlavik.Process;
-using Lanlavik.Progiciel.Windows.Controls.SqlSelector;
 using Lanlavik.Rights;
 using Lanlavik.Windows;
-using Lanlavik.Windows.BusinessError;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Windows.Data.UICommands;
-using Lanlavik.Windows.Internal;
 using Lanlavik.Windows.Lookups;
-using Lanlavik.Windows.Resources;
 
 namespace Lanlavik.Zenrolin.Common.GestionBase
 {

@@ -1,7 +1,6 @@
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
 using System.Diagnostics.CodeAnalysis;
-using Lanlavik.Globalization;
 using Lanlavik.Data;
 
 namespace Lanlavik.Zenrolin.Common.SaisieSQLNotification

@@ -1,19 +1,10 @@
-using FileSetAccessInterfaces;
-using Lanlavik.Common.Core;
 using Lanlavik.Data;
-using Lanlavik.Data.Entity;
 using Lanlavik.Data.Internal;
-using Lanlavik.Data.Internal.Common;
 using Lanlavik.Data.PropertyDescription;
-using Lanlavik.Data.RuleEngine;
 using Lanlavik.Reporting;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Data;
-using Lanlavik.Windows.Data.Common;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Windows.Forms;
-using Zenrolin.LanlavikService;
-using Zenrolin.LogicialService;
 using System;
 using System.CodeDom.Compiler;
 using System.Windows;
@@ -36,7 +27,7 @@ namespace Lanlavik.Zenrolin.Common.SaisieSQLNotification
         /// a setter here.
         /// </summary>
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<global::Lanlavik.Zenrolin.Common.SaisieSQLNotification.SQLNotification, global::Lanlavik.Zenrolin.Common.SaisieSQLNotification.SQLNotificationView, global::Lanlavik.Zenrolin.Common.SaisieSQLNotification.Gestion_Base, global::Lanlavik.Zenrolin.Common.GestionBase.Gestion_BaseView> ServerDataBaseProperty;
+        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<global::Lanlavik.Zenrolin.Common.SaisieSQLNotification.SQLNotification, global::Lanlavik.Zenrolin.Common.SaisieSQLNotification.SQLNotificationView, global::Lanlavik.Zenrolin.Common.GestionBase.Gestion_Base, global::Lanlavik.Zenrolin.Common.GestionBase.Gestion_BaseView> ServerDataBaseProperty;
         
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
         public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<global::Lanlavik.Zenrolin.Common.SaisieSQLNotification.SQLNotification, global::Lanlavik.Zenrolin.Common.SaisieSQLNotification.SQLNotificationView, global::Lanlavik.Zenrolin.Common.SaisieSQLNotification.EMailProxySMTP, global::Lanlavik.Zenrolin.Common.SaisieSQLNotification.EMailProxySMTPView> ServerMessengerProperty;
@@ -80,7 +71,7 @@ namespace Lanlavik.Zenrolin.Common.SaisieSQLNotification
         static SQLNotificationView()
         {
             SQLNotificationView.SQLNotificationViewInstance = new global::Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<global::Lanlavik.Zenrolin.Common.SaisieSQLNotification.SQLNotification, global::Lanlavik.Zenrolin.Common.SaisieSQLNotification.SQLNotificationView>();
-            SQLNotificationView.ServerDataBaseProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<global::Lanlavik.Zenrolin.Common.SaisieSQLNotification.SQLNotification, global::Lanlavik.Zenrolin.Common.SaisieSQLNotification.SQLNotificationView, global::Lanlavik.Zenrolin.Common.SaisieSQLNotification.Gestion_Base, global::Lanlavik.Zenrolin.Common.GestionBase.Gestion_BaseView>("ServerDataBase");
+            SQLNotificationView.ServerDataBaseProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<global::Lanlavik.Zenrolin.Common.SaisieSQLNotification.SQLNotification, global::Lanlavik.Zenrolin.Common.SaisieSQLNotification.SQLNotificationView, global::Lanlavik.Zenrolin.Common.GestionBase.Gestion_Base, global::Lanlavik.Zenrolin.Common.GestionBase.Gestion_BaseView>("ServerDataBase");
             SQLNotificationView.ServerMessengerProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<global::Lanlavik.Zenrolin.Common.SaisieSQLNotification.SQLNotification, global::Lanlavik.Zenrolin.Common.SaisieSQLNotification.SQLNotificationView, global::Lanlavik.Zenrolin.Common.SaisieSQLNotification.EMailProxySMTP, global::Lanlavik.Zenrolin.Common.SaisieSQLNotification.EMailProxySMTPView>("ServerMessenger");
             SQLNotificationView.SenderProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<global::Lanlavik.Zenrolin.Common.SaisieSQLNotification.SQLNotification, global::Lanlavik.Zenrolin.Common.SaisieSQLNotification.SQLNotificationView, global::Lanlavik.Zenrolin.Common.SaisieSQLNotification.EMailNotification, global::Lanlavik.Zenrolin.Common.SaisieSQLNotification.EMailNotificationView>("Sender");
             SQLNotificationView.ReceiverProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<global::Lanlavik.Zenrolin.Common.SaisieSQLNotification.SQLNotification, global::Lanlavik.Zenrolin.Common.SaisieSQLNotification.SQLNotificationView, global::Lanlavik.Zenrolin.Common.SaisieSQLNotification.EMailNotification, global::Lanlavik.Zenrolin.Common.SaisieSQLNotification.EMailNotificationView>("Receiver");

@@ -13,15 +13,8 @@ namespace Lanlavik.Zenrolin.Support.GestionSQLServer
     
     using System;
     
-    using IP.Core.IPCal;
-    using IP.Core.IPCAD;
-    using IP.Core.IPServices;
-    using IP.Data;
-    using IP.EJBLink;
     using Lanlavik.Data;
-    using Lanlavik.Data.Serialization;
     using Lanlavik.Windows.Data;
-    using Lanlavik.Windows.Data.EntityViewCollectionExtenders;
     using Lanlavik.Windows.Data.PropertyDescription;
 
     using Lanlavik.Zenrolin.Common;
@@ -134,7 +127,7 @@ namespace Lanlavik.Zenrolin.Support.GestionSQLServer
             {
                 if (EtatBaseSQL != null && string.Equals(EtatBaseSQL, Lanlavik.ApplicationResources.Instance.GetString("Support.Diagnostic.Detachee")))
                     return Lanlavik.Rights.RightType.DISABLED;
-                return Lanlavik.Rights.RightType.READONLY;
+                return Lanlavik.Rights.RightType.ReadOnly;
             }
         }
 
@@ -148,7 +141,7 @@ namespace Lanlavik.Zenrolin.Support.GestionSQLServer
             {
                 if (EtatBaseSQL != null && string.Equals(EtatBaseSQL, "ONLINE", StringComparison.OrdinalIgnoreCase))
                     return Lanlavik.Rights.RightType.DISABLED;
-                return Lanlavik.Rights.RightType.READONLY;
+                return Lanlavik.Rights.RightType.ReadOnly;
             }
         }
         #endregion

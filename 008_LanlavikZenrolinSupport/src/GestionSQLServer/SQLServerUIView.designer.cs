@@ -13,14 +13,8 @@ namespace Lanlavik.Zenrolin.Support.GestionSQLServer
     
     using System;
     
-    using IP.Business.IPPrpgen;
-    using IP.Core.IPCal;
-    using IP.Core.IPCAD;
-    using IP.Core.IPServices;
     using Lanlavik.Data;
-    using Lanlavik.Data.Serialization;
     using Lanlavik.Windows.Data;
-    using Lanlavik.Windows.Data.EntityViewCollectionExtenders;
     using Lanlavik.Windows.Data.PropertyDescription;
 
     using Lanlavik.Zenrolin.Common;

@@ -1,0 +1,69 @@
+namespace Lanlavik.Zenrolin.Common
+{
+    /// <summary>
+    /// Actions of the database administration (<see cref="GestionBaseActionLookupModule"/>, <see cref="GestionBaseForm"/>).
+    /// </summary>
+    public enum GestionBaseAction
+    {
+        None,
+        Supervision,
+        Synchronisation,
+        SynchronisationPartielle,
+        SynchronisationTransfert,
+        SynchronisationReprise,
+        WorkloadPrediction,
+        SpareceParts,
+        Jobpacking,
+        Travel,
+        WorkingHours,
+        Avail,
+        Availability,
+        Reservation,
+        ExtensionEquipment,
+        ExtensionBehavior,
+        SpecificTreatment,
+        Notification,
+        GammeAndPlanning,
+        DetailsBase,
+        Administration,
+        CustomConsolidation,
+        Lifecycle,
+        History,
+        Attach,
+        BaseAttach,
+        BaseBackUp,
+        BaseCreation,
+        BaseDetach,
+        BaseMove,
+        BaseRestore,
+        BaseRestoreControl,
+        CheckDatabaseIntegrity,
+        CreateSqlServerInstance,
+        CreateSqlTablesScript,
+        DatabaseUpgrade,
+        DisableDatabaseIndex,
+        ExecuteSqlQuery,
+        GetInfoSqlServer,
+        ListingTable,
+        NoBackupScripts,
+        RebuildIndex,
+        RestoreBase,
+        RestoreBaseAndOptimize,
+        SetOfflineDatabase,
+        SetOnlineDatabase,
+    }
+
+    /// <summary>
+    /// State of a database, as <see cref="GestionBaseActionLookupParams.DataBaseState"/> holds it.
+    /// </summary>
+    public enum GestionBaseState
+    {
+        Declared,
+        Prepared,
+        Installed,
+        Restored,
+        Treatment,
+        Blocked,
+        Clotured,
+    }
+}
