@@ -1,5 +1,5 @@
 using System;
-using System.Collections.Generic;
+using System.Collections.ObjectModel;
 
 namespace Lanlavik.Zenrolin.Common
 {
@@ -10,8 +10,8 @@ namespace Lanlavik.Zenrolin.Common
     {
         public string PathFile { get; set; }
         public long? SizeFile { get; set; }
-        public List<FileSetElementInfo> PhysicalContent { get; set; } = new List<FileSetElementInfo>();
-        public List<FileSetElementInfo> LogicalContent { get; set; } = new List<FileSetElementInfo>();
-        public List<ComplementInfo> ComplementInfos { get; set; } = new List<ComplementInfo>();
+        public Collection<FileSetElementInfo> PhysicalContent { get; set; } = new Collection<FileSetElementInfo>();
+        public Collection<FileSetElementInfo> LogicalContent { get; set; } = new Collection<FileSetElementInfo>();
+        public Collection<ComplementInfo> ComplementInfos { get; set; } = new Collection<ComplementInfo>();
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Runtime.Serialization;
@@ -11,7 +12,7 @@ namespace Lanlavik.Data.Package
     /// </summary>
     [DataContract]
     [KnownType(typeof(ContainerRootDescription))]
-    public class ContainerDescription
+    public class ContainerDescription : ElementBaseDescription
     {
         [DataMember]
         private Collection<ContainerDescription> _containerDescriptions;
@@ -58,8 +59,14 @@ namespace Lanlavik.Data.Package
             get { return _containerDescriptions ?? (_containerDescriptions = new Collection<ContainerDescription>()); }
         }
 
+        /// <summary>The elements under this one (the containers: this engine stores no other element).</summary>
+        public IEnumerable<ElementBaseDescription> Descriptions
+        {
+            get { return ContainerDescriptions; }
+        }
+
         /// <summary>The business informations describing the container (one per id).</summary>
-        public Collection<BusinessInfo> BusinessInfos
+        public override Collection<BusinessInfo> BusinessInfos
         {
             get { return _businessInfos ?? (_businessInfos = new Collection<BusinessInfo>()); }
         }
