@@ -13,8 +13,9 @@ using Lanlavik.Progiciel.Data.Domain;
 namespace Lanlavik.Progiciel.Backup
 {
     /// <summary>
-    /// Historique des sauvegardes des domaines en base (table IP.BackupHistory) : une ligne par sauvegarde, le
-    /// fichier de sauvegarde gardé en XML (contrat de données).
+    /// Historique des sauvegardes des domaines en base (table IP.BackupHistory, celle de l'état des processus de
+    /// sauvegarde) : la ligne du processus de la sauvegarde (IdProcess : son identifiant) garde aussi son domaine, son
+    /// contenu, sa taille et le fichier de sauvegarde en XML (contrat de données).
     /// </summary>
     internal static class BackupHistoryAccessor
     {
@@ -28,7 +29,7 @@ namespace Lanlavik.Progiciel.Backup
             var history = new Collection<BackupFileInfo>();
             Run(br, command =>
             {
-                command.CommandText = "SELECT FileInfo FROM IP.BackupHistory WHERE @DomainId IS NULL OR DomainId = @DomainId ORDER BY GeneratedDate DESC";
+                command.CommandText = "SELECT FileInfo FROM IP.BackupHistory WHERE FileInfo IS NOT NULL AND (@DomainId IS NULL OR DomainId = @DomainId) ORDER BY GeneratedDate DESC";
                 command.SetParam("@DomainId", DomainId(domainFilter));
                 using (SqlDataReader reader = command.ExecuteReader())
                 {
@@ -53,7 +54,7 @@ namespace Lanlavik.Progiciel.Backup
             long? size = null;
             Run(br, command =>
             {
-                command.CommandText = "SELECT TOP 1 Size FROM IP.BackupHistory WHERE (@DomainId IS NULL OR DomainId = @DomainId) AND ContentType = @ContentType ORDER BY GeneratedDate DESC";
+                command.CommandText = "SELECT TOP 1 Size FROM IP.BackupHistory WHERE FileInfo IS NOT NULL AND (@DomainId IS NULL OR DomainId = @DomainId) AND ContentType = @ContentType ORDER BY GeneratedDate DESC";
                 command.SetParam("@DomainId", DomainId(domainFilter));
                 command.SetParam("@ContentType", (int)contentType);
                 object value = command.ExecuteScalar();
@@ -77,14 +78,14 @@ namespace Lanlavik.Progiciel.Backup
             long? size = !string.IsNullOrEmpty(backupInfo.FileName) && File.Exists(backupInfo.FileName) ? new FileInfo(backupInfo.FileName).Length : (long?)null;
             Run(br, command =>
             {
-                command.CommandText = "UPDATE IP.BackupHistory SET DomainId = @DomainId, ContentType = @ContentType, GeneratedDate = @GeneratedDate, Size = @Size, Status = @Status, FileInfo = @FileInfo WHERE Id = @Id;"
-                    + " IF @@ROWCOUNT = 0 INSERT INTO IP.BackupHistory (Id, DomainId, ContentType, GeneratedDate, Size, Status, FileInfo) VALUES (@Id, @DomainId, @ContentType, @GeneratedDate, @Size, @Status, @FileInfo)";
+                command.CommandText = "UPDATE IP.BackupHistory SET DomainId = @DomainId, ContentType = @ContentType, GeneratedDate = @GeneratedDate, Size = @Size, State = ISNULL(@State, State), FileInfo = @FileInfo WHERE IdProcess = @Id;"
+                    + " IF @@ROWCOUNT = 0 INSERT INTO IP.BackupHistory (IdProcess, State, Rate, LastRequest, DomainId, ContentType, GeneratedDate, Size, FileInfo) VALUES (@Id, ISNULL(@State, 0), 0, 0, @DomainId, @ContentType, @GeneratedDate, @Size, @FileInfo)";
                 command.SetParam("@Id", (Guid?)backupInfo.Id);
                 command.SetParam("@DomainId", description == null ? (int?)null : description.IdDomain);
                 command.SetParam("@ContentType", description == null ? (int?)null : (int)description.ContentType);
                 command.SetParam("@GeneratedDate", backupInfo.ContainerRootDescription == null ? null : backupInfo.ContainerRootDescription.GeneratedDate);
                 command.SetParam("@Size", size);
-                command.SetParam("@Status", statusInfo == null ? (int?)null : (int)statusInfo.Status);
+                command.SetParam("@State", statusInfo == null ? (int?)null : (int)statusInfo.Status);
                 command.SetParam("@FileInfo", text.ToString());
                 command.ExecuteNonQuery();
             });
