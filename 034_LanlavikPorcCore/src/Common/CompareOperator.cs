@@ -85,5 +85,29 @@ namespace Lanlavik.Porc.Core.Common
         Smaller = Lower,
         SmallerOrEqual = LowerOrEqual,
         EqualBetweenTwoValues = Between,
+        Eq = Equal,
+        GreaterThanOrEqual = HigherOrEqual,
+        GreaterThanOrEqualTo = HigherOrEqual,
+        LesserThan = Lower,
+        LesserThanOrEqualTo = LowerOrEqual,
+        between = Between,
+        different = Different,
+        equal = Equal,
+        equalOrInferior = LowerOrEqual,
+        equalOrSuperior = HigherOrEqual,
+        inferior = Lower,
+        superior = Higher,
+        /// <summary>Egal à.</summary>
+        EqualTo = Equal,
+        /// <summary>Supérieur à.</summary>
+        GreatherThan = Higher,
+        /// <summary>Supérieur ou égal à.</summary>
+        GreatherThanOrEqual = HigherOrEqual,
+        /// <summary>Inférieur ou égal à.</summary>
+        LessThanOrEqual = LowerOrEqual,
+        /// <summary>Compris entre.</summary>
+        IsBetween = Between,
+        /// <summary>Dans la liste.</summary>
+        In = 10,
     }
 }

@@ -46,6 +46,16 @@ namespace Lanlavik.Porc.Core.Thirds
     Contact = 5,
 
     #endregion Enum values
+        AgreedOperator = Operator,
+        Employee = Labour,
+        ExploitationOperator = Operator,
+        ExternalThird = Company,
+        Farmer = Company,
+        Personal = Labour,
+        PigletsBuyer = Company,
+        Technician = Operator,
+    /// <summary>Site (IA).</summary>
+    Site = 6,
   }
 
   /// <summary>
@@ -131,6 +141,13 @@ namespace Lanlavik.Porc.Core.Thirds
     /// </summary>
     [Lanlavik.Data.EnumValueDescription("OtherOperator", 15)]
     OtherOperator,
+    AI = IACenter,
+    AssemblyCenter = OtherCustomer,
+    CollectionCenter = OtherCustomer,
+    FatteningCenter = OtherCustomer,
+    Slaughterhous = Slaughterhouse,
+    Trader = OtherCustomer,
+    po_filiere_Produire = Farm,
     Farmer = Farm,
     AISubcontractor = IACenter,
     Veterinarian = Veterinary,
@@ -142,6 +159,10 @@ namespace Lanlavik.Porc.Core.Thirds
     NotSet = 15,
 
     #endregion Enum values
+    /// <summary>Centre IA.</summary>
+    AiCenter = IACenter,
+    /// <summary>Site IA.</summary>
+    AiSite = 16,
   }
 
   /// <summary>
@@ -188,8 +209,33 @@ namespace Lanlavik.Porc.Core.Thirds
     /// Toutes
     /// </summary>
     All = Function | Registration | Driver | Used | Address | FarmAI | Repository,
+    AdminInformations = Registration,
+    DataObject = None,
+    Functions = Function,
+    General = None,
+    NULL = None,
 
     #endregion Business enum values
+    /// <summary>Adresse postale.</summary>
+    PostalAddress = Address,
+    /// <summary>Liens aux référentiels.</summary>
+    RepositoryConceptLinks = Repository,
+    /// <summary>Chauffeurs.</summary>
+    ThirdDrivers = Driver,
+    /// <summary>Exploitations IA.</summary>
+    ThirdFarmAIs = FarmAI,
+    /// <summary>Fonctions.</summary>
+    ThirdFunctions = Function,
+    /// <summary>Immatriculations.</summary>
+    ThirdRegistrations = Registration,
+    /// <summary>Utilisations.</summary>
+    ThirdUsed = Used,
+    /// <summary>Coordonnées.</summary>
+    Contact = Address,
+    /// <summary>Exécutants et fournisseurs (par fonction).</summary>
+    ExecutorSupplier = Function,
+    /// <summary>Tatoueurs (par fonction).</summary>
+    Tattooist = Function,
   }
 
   /// <summary>

@@ -60,5 +60,23 @@ namespace Lanlavik.Porc.Core.Common.Repositories
         PigletMortalityLoaded = PigletMortality,
         VeterinaryProductLoaded = VeterinaryProduct,
         HealthReasonLoaded = HealthReason,
+        Band = 9,
+        BreedingBreedEditor = Breed,
+        BreedingEntryDevice = Third,
+        BreedingParentBreederSexeEditor = Breed,
+        CausesDeReforme = CullingCause,
+        CoveringTypes = CoveringType,
+        DEFAULT = Breed,
+        Pedigree = Third,
+        Room = 10,
+        Source = Third,
+        /// <summary>Médicaments.</summary>
+        MedicinalProducts = VeterinaryProduct,
+        /// <summary>Mortalité des porcelets.</summary>
+        PigletsMortality = PigletMortality,
+        /// <summary>Remarques.</summary>
+        Remarks = Remark,
+        /// <summary>Races de l'éditeur tiers.</summary>
+        ThirdRacesEditor = Breed,
     }
 }
