@@ -1,13 +1,16 @@
 using System;
 using System.ComponentModel;
 using System.Windows;
+using System.Windows.Input;
 using Lanlavik.Data;
 using Lanlavik.Progiciel.Data.About;
 using Lanlavik.Progiciel.Data.Domain;
+using Lanlavik.Progiciel.Windows.About;
 using Lanlavik.Progiciel.Windows.Configuration;
 using Lanlavik.Progiciel.Windows.Controls;
 using Lanlavik.Progiciel.Windows.Host;
 using Lanlavik.Windows;
+using Lanlavik.Windows.Commands;
 using Lanlavik.Windows.Host;
 
 namespace Lanlavik.Progiciel.Windows
@@ -231,6 +234,8 @@ namespace Lanlavik.Progiciel.Windows
             ApplicationControlHost host = new ApplicationControlHost();
             MainWindow = host;
             host.Closing += MainWindow_Closing;
+            // Alt+F1 and the About action of the help button show the About form.
+            host.CommandBindings.Add(new CommandBinding(RoutedCommands.AboutCommand, (sender, args) => new AboutForm().ShowDialog()));
             ApplicationControl = new ApplicationControl();
             host.Content = ApplicationControl;
             host.Show();
