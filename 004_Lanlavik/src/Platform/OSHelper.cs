@@ -9,6 +9,22 @@ namespace Lanlavik.Platform
     public static class OSHelper
     {
         /// <summary>
+        /// True when the machine is a terminal (Remote Desktop Session Host) server: its terminal server runs in
+        /// application mode (TSAppCompat = 1).
+        /// </summary>
+        public static bool IsTerminalServerInstalled
+        {
+            get
+            {
+                using (RegistryKey key = Registry.LocalMachine.OpenSubKey(@"SYSTEM\CurrentControlSet\Control\Terminal Server"))
+                {
+                    object value = key != null ? key.GetValue("TSAppCompat") : null;
+                    return value is int && (int)value == 1;
+                }
+            }
+        }
+
+        /// <summary>
         /// The operating system's version text, e.g. "Microsoft Windows NT 6.1.7601 Service Pack 1".
         /// </summary>
         public static string OSVersion
