@@ -19,7 +19,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
             this.PigletsRemarkValues = new RemarkValues()
                 {
                     ConceptKind = RemarkConceptKind.Farrowing,
-                    SubConceptKind = RemarkSubConceptKind.Piglets
+                    SubConceptKind = RemarkSubConceptKind.Piglet
                 };
 
             // Mortality causes start empty, never null, so they can be filled one cause at a time

@@ -4,7 +4,6 @@ Do not create another file with the same class name and namespace in the sam pro
 */
 using Lanlavik.Windows;
 using System.Windows.Controls;
-using Lanlavik.Porc.Core.Entities.Health;
 
 namespace Lanlavik.Porc.Core.Health.Inputs.ScheduledHealthTreatments
 {

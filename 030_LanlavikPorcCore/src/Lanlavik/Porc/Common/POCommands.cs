@@ -8,10 +8,8 @@ namespace Lanlavik.Porc.Common
     using Lanlavik.Windows.Controls;
     using Lanlavik.Windows.Data;
     using Lanlavik.Windows.Input;
-    using Lanlavik.Growth.Common.Shared;
     using Lanlavik.Progiciel.Windows.Host;
     using Microsoft.Windows.Controls;
-    using Lanlavik.Windows.Input.AutomaticCommands;
     using Lanlavik.Porc.UIContracts.Menus;
     using System.Globalization;
     using System.Diagnostics;

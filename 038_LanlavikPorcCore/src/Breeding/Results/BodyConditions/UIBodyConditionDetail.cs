@@ -3,7 +3,6 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions
     using System;
     using System.Collections.Generic;
     using System.Diagnostics.CodeAnalysis;
-    using Lanlavik.Porc.Core.Breeding.Results.Enums;
     using Lanlavik.Porc.Core.Common.Remarks;
 
     /// <summary>
