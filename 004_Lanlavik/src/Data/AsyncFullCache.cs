@@ -239,7 +239,7 @@ namespace Lanlavik.Data
         /// The key of a value: an <see cref="EntityKey"/> of its key properties, else the value of its property marked
         /// with <see cref="KeyAttribute"/>.
         /// </summary>
-        private static TKey GetKey(TValue value)
+        internal static TKey GetKey(TValue value)
         {
             if (typeof(TKey) == typeof(EntityKey))
             {

@@ -65,6 +65,21 @@ namespace Lanlavik.Data
         }
 
         /// <summary>
+        /// Adds each value under its key (its <see cref="EntityKey"/>, else its property marked with <see cref="KeyAttribute"/>).
+        /// </summary>
+        public void Add(IEnumerable<TValue> values)
+        {
+            if (values == null)
+            {
+                throw new ArgumentNullException("values");
+            }
+            foreach (TValue value in values)
+            {
+                Add(AsyncFullCache<TKey, TValue>.GetKey(value), value);
+            }
+        }
+
+        /// <summary>
         /// True when a value is held for the key.
         /// </summary>
         public bool ContainsByTechnicalKey(TKey key)
@@ -135,6 +150,19 @@ namespace Lanlavik.Data
             lock (_lock)
             {
                 return _items.Remove(key);
+            }
+        }
+
+        /// <summary>
+        /// Removes the entries holding the value; false when none did.
+        /// </summary>
+        public bool Remove(TValue value)
+        {
+            lock (_lock)
+            {
+                List<TKey> keys = _items.Where(item => EqualityComparer<TValue>.Default.Equals(item.Value, value)).Select(item => item.Key).ToList();
+                keys.ForEach(key => _items.Remove(key));
+                return keys.Count > 0;
             }
         }
 

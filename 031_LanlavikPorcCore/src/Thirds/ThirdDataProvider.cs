@@ -363,7 +363,7 @@ namespace Lanlavik.Porc.Core.Thirds
 
             ThirdParam parameters = new ThirdParam();
             parameters.FarmId = farmId;
-            parameters.ThirdTypes.Add(ThirdType.KeyTier);
+            parameters.ThirdTypes.Add(ThirdType.Site);
             parameters.ThirdFunctions = new List<ThirdFunction> { ThirdFunction.Laboratory };
             // The visibility filter applies only when no ids are given and hidden thirds are not
             // allowed; an explicit id list also returns hidden thirds.
@@ -407,7 +407,7 @@ namespace Lanlavik.Porc.Core.Thirds
 
             ThirdParam parameters = new ThirdParam();
             parameters.FarmId = farmId;
-            parameters.ThirdTypes.Add(ThirdType.KeyTier);
+            parameters.ThirdTypes.Add(ThirdType.Site);
             parameters.ThirdFunctions = new List<ThirdFunction> { ThirdFunction.Laboratory };
             // Hidden laboratories are searched too, so a hidden centre can still be found by its
             // id.

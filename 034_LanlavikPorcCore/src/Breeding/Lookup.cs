@@ -165,6 +165,11 @@ namespace Lanlavik.Porc.Core.Breeding
         /// </summary>
         [EnumValueDescription("Unavailable")]
         Unavailable,
+
+        /// <summary>
+        /// Obsolète (date de fin d'utilisation passée).
+        /// </summary>
+        ObsoleteForOneYear = 3,
     }
 
     /// <summary>

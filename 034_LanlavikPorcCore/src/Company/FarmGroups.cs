@@ -66,5 +66,9 @@ namespace Lanlavik.Porc.Core.Company
         [EnumValueDescription("//Core.Company.FarmGroupType.NotEquipped", 4)]
         NotEquipped = 3,
         Domain = Integrated,
+        /// <summary>Intégré et associé (écarté du portefeuille).</summary>
+        Both = 5,
+        /// <summary>Non défini (écarté du portefeuille).</summary>
+        Unknown = 6,
     }
 }

@@ -54,6 +54,8 @@ namespace Lanlavik.Porc.Core.Thirds
         Personal = Labour,
         PigletsBuyer = Company,
         Technician = Operator,
+    /// <summary>Site (IA).</summary>
+    Site = 6,
   }
 
   /// <summary>

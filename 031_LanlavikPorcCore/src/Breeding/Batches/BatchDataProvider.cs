@@ -127,8 +127,8 @@ namespace Lanlavik.Porc.Core.Breeding.Batches
                 List<DateTimeInterval> intervalResultList;
                 // Only the regular and irregular modes set nextBatchEventDateFarrowing. In every
                 // other mode it stays null for all batches.
-                if (batchSchedule.BatchesManagementMode == BatchesManagementMode.RegularInterval
-                    || batchSchedule.BatchesManagementMode == BatchesManagementMode.IrregularInterval)
+                if (batchSchedule.BatchesManagementMode == BatchesManagementMode.CoveringBatchSchedule
+                    || batchSchedule.BatchesManagementMode == BatchesManagementMode.FarrowingBatchSchedule)
                 {
                     if (index + 1 < batchSchedule.Batches.Count)
                     {

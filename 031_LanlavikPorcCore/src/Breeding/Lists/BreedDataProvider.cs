@@ -81,7 +81,7 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
 			Guid farmId;
 			// The parameter is read as a Guid, so PreloadAsync must always be given a farm id.
 			e.GetParameter(out farmId);
-			return ServiceProviderHelper<IBreedService>.Instance.LoadBreeds(farmId, BreedPart.StandardItemParts);
+			return ServiceProviderHelper<IBreedService>.Instance.LoadBreeds(farmId, BreedPart.All);
 		}
 		#endregion
 

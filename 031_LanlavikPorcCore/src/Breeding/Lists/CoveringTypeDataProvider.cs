@@ -63,7 +63,7 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
 			// The parameter must be the Guid passed to PreloadAsync. Only the standard item parts
 			// are requested.
 			e.GetParameter(out farmId);
-			return ServiceProviderHelper<ICoveringTypeService>.Instance.LoadCoveringTypes(farmId, CoveringTypePart.StandardItemParts);
+			return ServiceProviderHelper<ICoveringTypeService>.Instance.LoadCoveringTypes(farmId, CoveringTypePart.All);
 		}
 
 		/// <summary>

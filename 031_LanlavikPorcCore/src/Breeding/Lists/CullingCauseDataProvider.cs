@@ -60,7 +60,7 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
 		{
 			Guid farmId;
 			e.GetParameter(out farmId);
-			return ServiceProviderHelper<ICullingCauseService>.Instance.LoadCullingCauses(farmId, CullingCausePart.StandardItemParts);
+			return ServiceProviderHelper<ICullingCauseService>.Instance.LoadCullingCauses(farmId, CullingCausePart.All);
 		}
 
 		/// <summary>

@@ -70,8 +70,8 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
 			// filters.
 			return cachedResult.Where(
 				item => ((publicQuery.Availability == Availability.All) ||
-				         ((publicQuery.Availability == Availability.Available) && ((!item.EndOfUse.HasValue) || DateHelper.IsGreaterThan(item.EndOfUse, DateTime.Today, DateComparisonType.Date))) ||
-				         ((publicQuery.Availability == Availability.Expired) && DateHelper.IsLessThanOrEqualTo(item.EndOfUse, DateTime.Today, DateComparisonType.Date))) &&
+				         ((publicQuery.Availability == Availability.Available) && ((!item.EndOfUse.HasValue) || DateHelper.IsGreaterThan(item.EndOfUse, DateTime.Today, DateComparisonType.DateOnly))) ||
+				         ((publicQuery.Availability == Availability.Unavailable) && DateHelper.IsLessThanOrEqualTo(item.EndOfUse, DateTime.Today, DateComparisonType.DateOnly))) &&
 				        (((publicQuery.ElementsToShow.Count == 0) || publicQuery.ElementsToShow.Contains(item.Key)) &&
 				         ((publicQuery.ElementsToHide.Count == 0) || !publicQuery.ElementsToHide.Contains(item.Key))) &&
 				        (((string.IsNullOrEmpty(publicQuery.Code)) || (POStringHelper.Contains(item.Code, publicQuery.Code)))) &&

@@ -36,7 +36,7 @@ namespace Lanlavik.Porc.Core.Common.Localizations
 
             e.GetParameter(out farmId);
             return ServiceProviderHelper<ILocalizationService>.Instance
-                                                              .LoadLocalizations(farmId, LocalizationPart.Common);
+                                                              .LoadLocalizations(farmId, LocalizationPart.None);
         }
 
         public void Clear()
@@ -57,7 +57,7 @@ namespace Lanlavik.Porc.Core.Common.Localizations
             result.Merge(resultLocalization);
             if (result.IsSuccess && resultLocalization.Value != null)
             {
-                if (resultLocalization.Value.BuildingLocationType == BuildingLocationType.Theoretical)
+                if (resultLocalization.Value.BuildingLocationType == BuildingLocationType.Stage)
                 {
                     result.Value = resultLocalization.Value.Name;
                 }
@@ -66,7 +66,7 @@ namespace Lanlavik.Porc.Core.Common.Localizations
                     result.Value = resultLocalization.Value.Code;
                     if (resultLocalization.Value.ParentId != null)
                     {
-                        if (resultLocalization.Value.BuildingLocationType == BuildingLocationType.Localization ||
+                        if (resultLocalization.Value.BuildingLocationType == BuildingLocationType.Barn ||
                             resultLocalization.Value.BuildingLocationType == BuildingLocationType.Room)
                         {
                             // Parents are read through LoadLocalization, which tolerates a missing
@@ -308,7 +308,7 @@ namespace Lanlavik.Porc.Core.Common.Localizations
                 // SubStageType.None takes every visible theoretical location. A general type also
                 // takes every specific type whose general type equals it.
                 foreach (var subStageType in resultLocalizations.Value.Where(l => l.ProductionUnitId.IsEqual(productionUnitId) &&
-                                            l.BuildingLocationType == BuildingLocationType.Theoretical &&
+                                            l.BuildingLocationType == BuildingLocationType.Stage &&
                                             l.Visible &&
                                             (filter == SubStageType.None || filter == l.SubStageType || (LocalizationRule.IsGeneralSubStageType(filter) && LocalizationRule.GetGeneralSubStageType(l.SubStageType) == filter))).OrderBy(l => l.SubStageType))
                 {
@@ -327,7 +327,7 @@ namespace Lanlavik.Porc.Core.Common.Localizations
             if (result.IsSuccess)
             {
                 // When several locations match, only the first one in cache order is returned.
-                var localization = resultLocalizations.Value.FirstOrDefault(l => l.ProductionUnitId.IsEqual(productionUnitId) && l.BuildingLocationType == BuildingLocationType.Theoretical && l.SubStageType == subStageType);
+                var localization = resultLocalizations.Value.FirstOrDefault(l => l.ProductionUnitId.IsEqual(productionUnitId) && l.BuildingLocationType == BuildingLocationType.Stage && l.SubStageType == subStageType);
                 if (localization != null)
                 {
                     result.Value = localization.DeepCopy();
@@ -363,7 +363,7 @@ namespace Lanlavik.Porc.Core.Common.Localizations
                     localization.Childs = new List<Localization>();
                     switch (localization.BuildingLocationType)
                     {
-                        case BuildingLocationType.Theoretical:
+                        case BuildingLocationType.Stage:
                             // Only visible stages of a general sub stage type become roots.
                             if (localization.Visible && LocalizationRule.IsGeneralSubStageType(localization.SubStageType))
                             {
@@ -372,7 +372,7 @@ namespace Lanlavik.Porc.Core.Common.Localizations
                             }
                             break;
                         case BuildingLocationType.Farm:
-                        case BuildingLocationType.Localization:
+                        case BuildingLocationType.Barn:
                             if (!visibleOnly || localization.Visible)
                             {
                                 resultValues.Add(localization.Id, localization);

@@ -61,7 +61,7 @@ namespace Lanlavik.Porc.Core.Common.Partnerships
             if (!loadedPartnerships.IsNullOrEmpty())
             {
                 result = ServiceProviderHelper<IPartnershipService>.Instance
-                                                                    .LoadPartnerships(loadedPartnerships, PartnershipPart.Common);
+                                                                    .LoadPartnerships(loadedPartnerships, PartnershipPart.Default);
 
                 if (result.IsSuccess && !result.Value.IsNullOrEmpty())
                 {

@@ -79,7 +79,7 @@ namespace Lanlavik.Porc.Core.Common.Remarks
                 // sub-concept plus the Unspecified ones are returned.
                 if (conceptKind == RemarkConceptKind.CmdAltServices)
                 {
-                    result.Value = remarks.Value.Where(item => item.ConceptKind == conceptKind && (subConceptKind == RemarkSubConceptKind.NoSubConcept || item.SubConceptKind == subConceptKind || item.SubConceptKind == RemarkSubConceptKind.Unspecified));
+                    result.Value = remarks.Value.Where(item => item.ConceptKind == conceptKind && (subConceptKind == RemarkSubConceptKind.NoSubConcept || item.SubConceptKind == subConceptKind || item.SubConceptKind == RemarkSubConceptKind.None));
                 }
                 else if (conceptKind == RemarkConceptKind.Animal)
                 {
@@ -119,7 +119,7 @@ namespace Lanlavik.Porc.Core.Common.Remarks
                                 {
                                     if (brRemarksCategory.Value.ControlField.HasValue)
                                     {
-                                        if (!RemarkRule.IsRemarkControlFieldCompatible((RemarkControlField)brRemarksCategory.Value.ControlField, subConceptKind))
+                                        if (!RemarkRule.IsRemarkControlFieldCompatible((RemarksCategoryControlField)brRemarksCategory.Value.ControlField, subConceptKind))
                                         {
                                             // contrôle non compatible avec type de mvt animal => on n'ajoute pas à la liste
                                             continue;
@@ -134,7 +134,7 @@ namespace Lanlavik.Porc.Core.Common.Remarks
                 else if (conceptKind == RemarkConceptKind.CmdAltGoods)
                 {
                     // cmaltGoods : pas de sous-concept, pas de filtre sur category, on remonte toute la liste
-                    if (subConceptKind == RemarkSubConceptKind.Unspecified)
+                    if (subConceptKind == RemarkSubConceptKind.None)
                     {
                         // For goods, Unspecified returns every goods remark. Any other value,
                         // NoSubConcept included, keeps exact matches plus Unspecified ones.
@@ -143,7 +143,7 @@ namespace Lanlavik.Porc.Core.Common.Remarks
                     else
                     {
                         // filtre sur le sous-concept ou sur le concept + sous-concept non défini
-                        result.Value = remarks.Value.Where(item => item.ConceptKind == conceptKind && (item.SubConceptKind == subConceptKind || item.SubConceptKind == RemarkSubConceptKind.Unspecified)).ToList();
+                        result.Value = remarks.Value.Where(item => item.ConceptKind == conceptKind && (item.SubConceptKind == subConceptKind || item.SubConceptKind == RemarkSubConceptKind.None)).ToList();
                     }
                 }
                 else
@@ -190,7 +190,7 @@ namespace Lanlavik.Porc.Core.Common.Remarks
                 // it requires a category.
                 if (conceptKind == RemarkConceptKind.CmdAltServices || conceptKind == RemarkConceptKind.CmdAltGoods)
                 {
-                    result = remarks.Value.Any(r => r.ConceptKind == conceptKind && (subConceptKind == RemarkSubConceptKind.NoSubConcept || r.SubConceptKind == subConceptKind || r.SubConceptKind == RemarkSubConceptKind.Unspecified) && !r.RemarksCategoryId.IsNullOrEmpty());
+                    result = remarks.Value.Any(r => r.ConceptKind == conceptKind && (subConceptKind == RemarkSubConceptKind.NoSubConcept || r.SubConceptKind == subConceptKind || r.SubConceptKind == RemarkSubConceptKind.None) && !r.RemarksCategoryId.IsNullOrEmpty());
                 }
                 else if (conceptKind == RemarkConceptKind.Animal)
                 {
@@ -221,7 +221,7 @@ namespace Lanlavik.Porc.Core.Common.Remarks
                             {
                                 if (brRemarksCategory.Value.ControlField.HasValue)
                                 {
-                                    if (!RemarkRule.IsRemarkControlFieldCompatible((RemarkControlField)brRemarksCategory.Value.ControlField, subConceptKind))
+                                    if (!RemarkRule.IsRemarkControlFieldCompatible((RemarksCategoryControlField)brRemarksCategory.Value.ControlField, subConceptKind))
                                     {
                                         // contrôle non compatible avec type de mvt animal => on n'ajoute pas à la liste
                                         continue;

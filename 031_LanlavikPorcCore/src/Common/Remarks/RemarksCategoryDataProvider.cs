@@ -80,7 +80,7 @@ namespace Lanlavik.Porc.Core.Common.Remarks
                 {
                     // les services et la marchandise on les mêmes catégories de remarque, juste une règle de validation sur le contenu du champ associé au controle FreeCategory qui change
                     // se retrouve aussi dans RemarkDataProvider
-                    result.Value = remarksCategories.Value.Where(item => item.ConceptKind == conceptKind && (!subConceptKind.HasValue || subConceptKind.Value == RemarkSubConceptKind.NoSubConcept || item.SubConceptKind == subConceptKind.Value || item.SubConceptKind == RemarkSubConceptKind.Unspecified));
+                    result.Value = remarksCategories.Value.Where(item => item.ConceptKind == conceptKind && (!subConceptKind.HasValue || subConceptKind.Value == RemarkSubConceptKind.NoSubConcept || item.SubConceptKind == subConceptKind.Value || item.SubConceptKind == RemarkSubConceptKind.None));
                 }
                 else if (conceptKind == RemarkConceptKind.Animal)
                 {

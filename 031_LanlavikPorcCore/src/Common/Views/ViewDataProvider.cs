@@ -71,7 +71,7 @@ namespace Lanlavik.Porc.Core.Common.Views
         /// <returns></returns>
         public View LoadDefaultView(string formId, Version formVersion)
         {
-            IEnumerable<View> formViews = _viewCache.Values.Where(item => (item.FormId == formId) && VersionUtils.IsEquals(item.FormVersion, formVersion));
+            IEnumerable<View> formViews = _viewCache.Values.Where(item => (item.FormId == formId) && VersionExtensions.IsEquals(item.FormVersion, formVersion));
             // A view flagged as last used for this screen and version takes priority over every
             // other candidate.
             View view = formViews.FirstOrDefault(item => item.IsLastUsed);
@@ -104,7 +104,7 @@ namespace Lanlavik.Porc.Core.Common.Views
         {
             // Views replaced by another one through ReplaceFactoryView are hidden; the list is
             // sorted by name, then by kind, and every item is a copy.
-            return _viewCache.Values.Where(item => (item.FormId == formId) && VersionUtils.IsEquals(item.FormVersion, formVersion)
+            return _viewCache.Values.Where(item => (item.FormId == formId) && VersionExtensions.IsEquals(item.FormVersion, formVersion)
                 && !_viewCache.Values.Any(item2 => item2.ReplaceFactoryView && GuidHelper.IsEqual(item2.FactoryViewId, item.Id))).Select(item => item.DeepCopy()).OrderBy(item => item.Name).ThenBy(item => item.Kind).ToList();
         }
 
@@ -176,7 +176,7 @@ namespace Lanlavik.Porc.Core.Common.Views
 
             // At most one view per screen and version keeps IsLastUsed, which is what
             // LoadDefaultView relies on.
-            foreach (View view in _viewCache.Values.Where(item => (item.FormId == formId) && VersionUtils.IsEquals(item.FormVersion, formVersion) && item.IsLastUsed))
+            foreach (View view in _viewCache.Values.Where(item => (item.FormId == formId) && VersionExtensions.IsEquals(item.FormVersion, formVersion) && item.IsLastUsed))
             {
                 view.IsLastUsed = false;
             }

@@ -215,7 +215,7 @@ namespace Lanlavik.Porc.Core.Health.Lists
             {
                 foreach (Guid intrsaNouv in repositoryIds)
                 {
-                    GetEntities(new RepositoryVeterinaryProductParams() { RepositoryId = intrsaNouv, Utilization = Utilization.AllLiveStock });
+                    GetEntities(new RepositoryVeterinaryProductParams() { RepositoryId = intrsaNouv, Utilization = Utilization.All });
                 }
             }
 

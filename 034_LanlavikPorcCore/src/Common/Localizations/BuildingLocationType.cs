@@ -46,5 +46,9 @@ namespace Lanlavik.Porc.Core.Common.Localizations
         Parquet = Barn,
         LineCage = Room,
         MaleCageRow = Pen,
+        /// <summary>
+        /// Exploitation (niveau bâtiment sous un stade).
+        /// </summary>
+        Farm = 5,
     }
 }

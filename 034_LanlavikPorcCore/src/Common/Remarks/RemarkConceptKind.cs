@@ -60,5 +60,9 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         SowFertilityAnalysis = Event,
         SowSheet = Event,
         Weaning = Event,
+        /// <summary>Commandes alternatives : prestations.</summary>
+        CmdAltServices = 12,
+        /// <summary>Commandes alternatives : marchandises.</summary>
+        CmdAltGoods = 13,
     }
 }

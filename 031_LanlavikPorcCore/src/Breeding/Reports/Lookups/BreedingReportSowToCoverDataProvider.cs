@@ -160,8 +160,8 @@ namespace Lanlavik.Porc.Core.Breeding.Reports.Lookups
 							BatchBreedingEventParams data = new BatchBreedingEventParams()
 							{
 								CoveringDate = sow.ExpectedDate,
-								Kind = BreedingEventKind.SaillieFecondante,
-								Nature = BreedingEventNature.Lot
+								Kind = BreedingEventKind.Covering,
+								Nature = BreedingEventNature.CoveringStandard
 							};
 							BusinessResult<Guid?> batchResult = BatchRule.GetDefaultBatch(data, scheduleResult.Value);
 

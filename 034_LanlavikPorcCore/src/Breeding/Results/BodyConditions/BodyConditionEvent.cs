@@ -63,5 +63,13 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions {
     Sale = Weaning,
     Deletion = EarlyPregnancy,
     ExpectedFarrowingDate = Pregnancy,
+    /// <summary>
+    /// Remarque sans événement de naissance (critère sans événement).
+    /// </summary>
+    NoBirthEvent = 6,
+    /// <summary>
+    /// Remarque à l'événement de naissance (critère sans événement).
+    /// </summary>
+    BirthEvent = 7,
   }
 }

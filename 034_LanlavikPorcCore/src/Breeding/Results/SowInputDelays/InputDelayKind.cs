@@ -38,5 +38,9 @@ namespace Lanlavik.Porc.Core.Breeding.Results.SowInputDelays
         OnlySowToCover = Covering,
         SowWithIA = Farrowing,
         SowFarrowed = Weaning,
+        /// <summary>
+        /// Age à date (filtre par défaut).
+        /// </summary>
+        AgeOnDate = 4,
     }
 }
