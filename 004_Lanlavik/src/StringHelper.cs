@@ -30,6 +30,14 @@ namespace Lanlavik
         }
 
         /// <summary>
+        /// True when the value holds the text searched, whatever the case.
+        /// </summary>
+        public static bool ContainsIgnoreCase(this string value, string searched)
+        {
+            return value != null && searched != null && value.IndexOf(searched, StringComparison.OrdinalIgnoreCase) >= 0;
+        }
+
+        /// <summary>
         /// True when the value is null or empty.
         /// </summary>
         public static bool IsNullOrEmpty(this string value)
@@ -86,6 +94,26 @@ namespace Lanlavik
                 count++;
             }
             return count;
+        }
+
+        /// <summary>
+        /// True when both strings are equal, case ignored (ordinal); two nulls are equal.
+        /// </summary>
+        public static bool EqualsIgnoreCase(string first, string second)
+        {
+            return String.Equals(first, second, StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>
+        /// The text without any occurrence of the pattern ("A_UPPERCASE" less "_UPPERCASE" gives "A"; null text gives null).
+        /// </summary>
+        public static string RemoveTextPatternOccurences(this string text, string pattern)
+        {
+            if (string.IsNullOrEmpty(text) || string.IsNullOrEmpty(pattern))
+            {
+                return text;
+            }
+            return text.Replace(pattern, string.Empty);
         }
     }
 }

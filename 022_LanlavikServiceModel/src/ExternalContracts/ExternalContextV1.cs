@@ -2,7 +2,6 @@ using System.Globalization;
 using System.Runtime.Serialization;
 using Lanlavik.Progiciel.ServiceModel.Description;
 using Lanlavik.ServiceModel;
-using Lanlavik.ServiceModel.Description;
 
 namespace Lanlavik.Progiciel.ServiceModel
 {
@@ -36,8 +35,20 @@ namespace Lanlavik.Progiciel.ServiceModel
 
         public string Language
         {
-            get { return GetValue(ContextNamesBase.Language); }
-            set { SetValue(ContextNamesBase.Language, value); }
+            get { return GetValue(Lanlavik.ServiceModel.Description.ContextNamesBase.Language); }
+            set { SetValue(Lanlavik.ServiceModel.Description.ContextNamesBase.Language, value); }
+        }
+
+        public string ClientId
+        {
+            get { return GetValue(ContextNames.ClientId); }
+            set { SetValue(ContextNames.ClientId, value); }
+        }
+
+        public string UserId
+        {
+            get { return GetValue(ContextNames.UserId); }
+            set { SetValue(ContextNames.UserId, value); }
         }
     }
 }

@@ -22,5 +22,11 @@ namespace Lanlavik.Windows.Themes
     /// Thème Office 2003.
     /// </summary>
     Office2003,
+    /// <summary>Classic look (model 2000 menus).</summary>
+    Classic,
+    /// <summary>The usual look (callers' name).</summary>
+    Normal = Unique,
+    /// <summary>Look easier on the eyes.</summary>
+    Eyes = 4,
   }
 }
