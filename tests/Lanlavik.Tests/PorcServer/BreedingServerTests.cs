@@ -1,0 +1,71 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using Lanlavik.Data;
+using Lanlavik.Porc.Core;
+using Lanlavik.Porc.Core.Breeding.Lists;
+using Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps;
+using Lanlavik.Progiciel.ServiceModel;
+using Lanlavik.ServiceModel;
+using Lanlavik.Tests.PorcClient;
+using Microsoft.SqlServer.Server;
+using Xunit;
+
+namespace Lanlavik.Tests.PorcServer
+{
+    [Collection(PorcServicesCollection.Name)]
+    public class BreedingServerTests
+    {
+        // No server listens on this local port: the duplicate-code query the service runs after its rule fails at once.
+        private const string UnreachableServer = "Data Source=tcp:127.0.0.1,1;Initial Catalog=PO;User ID=u;Password=p;Connect Timeout=1;Pooling=false";
+
+        // A piglet mortality cause entered without its code is refused by the service's rule, on the code field, and is not added.
+        [Fact]
+        public void ACauseWithoutCodeIsRefused()
+        {
+            BusinessResult result;
+            using (new PorcServices(typeof(PigletMortalityService)))
+            using (new ConnectionStringRuleContext(new SettableConnectionStringRule(UnreachableServer)))
+            {
+                // the calling client's domain, as the service reads it from its context
+                ServiceContextBase.SetCurrentContext("net.pipe", new ClientContext { ClientId = "C1", DomainId = 3 });
+                try
+                {
+                    IPigletMortalityService service = ServiceProviderHelper<IPigletMortalityService>.Instance;
+                    result = service.AddPigletMortalities(Guid.NewGuid(), new List<PigletMortality> { new PigletMortality { Id = Guid.NewGuid(), Code = " ", Name = "Crushed" } });
+                }
+                finally
+                {
+                    ServiceContextBase.NonWcfContext = null;
+                }
+            }
+
+            Assert.False(result.IsSuccess);
+            BusinessViolation refusal = Assert.Single(result.AllErrors(), error => error.ErrorKind == BusinessErrorKindsCore.PigletMortalityCodeMandatory);
+            Assert.Equal("Code", refusal.PropertyName);
+        }
+
+        // The sows of a batch result go to SQL Server as one [PO].[TypeTableSowParity] table: the domain on every row, the parity
+        // as a small int, an unknown value left NULL; no sow sends no table.
+        [Fact]
+        public void BatchResultSowsBecomeATableTypeParameter()
+        {
+            var sow = new BatchesFollowUpSowParity { SowId = Guid.NewGuid(), AdditionalNo = "FR123", Parity = 3, ToCull = true };
+
+            var parameter = BatchesFollowUpDal.CreateTableBatchesFollowupSowParitySqlParameter(7, new List<BatchesFollowUpSowParity> { sow }, "tableIds");
+
+            Assert.Equal("@tableIds", parameter.ParameterName);
+            Assert.Equal(SqlDbType.Structured, parameter.SqlDbType);
+            Assert.Equal("[PO].[TypeTableSowParity]", parameter.TypeName);
+            SqlDataRecord row = Assert.Single(Assert.IsType<List<SqlDataRecord>>(parameter.Value));
+            Assert.Equal(7, row.GetInt32(0));
+            Assert.Equal(sow.SowId, row.GetGuid(1));
+            Assert.True(row.IsDBNull(2));
+            Assert.Equal("FR123", row.GetString(3));
+            Assert.Equal((short)3, row.GetInt16(7));
+            Assert.True(row.GetBoolean(9));
+            Assert.Null(BatchesFollowUpDal.CreateTableBatchesFollowupSowParitySqlParameter(7, new List<BatchesFollowUpSowParity>(), "@tableIds").Value);
+        }
+    }
+}
