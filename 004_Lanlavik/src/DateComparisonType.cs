@@ -9,6 +9,7 @@ namespace Lanlavik
         DateAndTime = 0,
         DateOnly = 1,
         TimeOnly = 2,
+        DateAndTimeDay = DateOnly,
         /// <summary>Date et heure, une date nulle ne comparant jamais.</summary>
         DateCanBeNull = DateAndTime,
     }

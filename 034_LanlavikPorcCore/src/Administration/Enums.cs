@@ -24,7 +24,6 @@ namespace Lanlavik.Porc.Core.Administration
         /// Tous les objets
         /// </summary>
         All = Directory,
-        /// <summary>Aucune partie.</summary>
         None = Default,
         /// <summary>Annuaire.</summary>
         UserDirectory = Directory,
@@ -75,6 +74,7 @@ namespace Lanlavik.Porc.Core
         FarmGroup = 2,
         Farm = 3,
         ProductionUnit = 4,
+        Dossier = Farm,
         User = ProductionUnit,
         Site = ProductionUnit,
         Multisite = FarmGroup,

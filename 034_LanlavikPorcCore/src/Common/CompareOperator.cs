@@ -85,6 +85,18 @@ namespace Lanlavik.Porc.Core.Common
         Smaller = Lower,
         SmallerOrEqual = LowerOrEqual,
         EqualBetweenTwoValues = Between,
+        Eq = Equal,
+        GreaterThanOrEqual = HigherOrEqual,
+        GreaterThanOrEqualTo = HigherOrEqual,
+        LesserThan = Lower,
+        LesserThanOrEqualTo = LowerOrEqual,
+        between = Between,
+        different = Different,
+        equal = Equal,
+        equalOrInferior = LowerOrEqual,
+        equalOrSuperior = HigherOrEqual,
+        inferior = Lower,
+        superior = Higher,
         /// <summary>Egal à.</summary>
         EqualTo = Equal,
         /// <summary>Supérieur à.</summary>

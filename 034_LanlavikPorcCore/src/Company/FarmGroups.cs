@@ -65,6 +65,7 @@ namespace Lanlavik.Porc.Core.Company
         /// <summary>Non équippé</summary>
         [EnumValueDescription("//Core.Company.FarmGroupType.NotEquipped", 4)]
         NotEquipped = 3,
+        Domain = Integrated,
         /// <summary>Individuel.</summary>
         Solo = Individual,
         /// <summary>Exploitation.</summary>

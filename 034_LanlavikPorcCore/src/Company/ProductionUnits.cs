@@ -58,6 +58,11 @@ namespace Lanlavik.Porc.Core.Company
 
         /// <summary>Toutes les parties.</summary>
         All = Address,
+        DataObject = Default,
+        NULL = Default,
+        Name = Default,
+        NoVirtualProperty = Default,
+        SectorAI = Default,
         /// <summary>Aucune partie.</summary>
         None = Default,
         /// <summary>Activités de l'unité.</summary>

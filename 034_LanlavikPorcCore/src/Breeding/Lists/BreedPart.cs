@@ -26,8 +26,14 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
     /// Les deux
     /// </summary>
     All = IsUsed | Repository,
-    /// <summary>Aucune partie.</summary>
+    AnimalsBag = Default,
+    BasePart = Default,
+    Breed = Default,
+    Main = Default,
     None = Default,
+    RepositoryConceptLinks = Repository,
+    RepositoryConceptsLinks = Repository,
+    UsedBreeds = IsUsed,
     /// <summary>Partie standard.</summary>
     Standard = Default,
   }

@@ -51,6 +51,15 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         TattooingRemark = Tattooing,
         TimSpan = Piglets,
         Sow = Piglets,
+        Bred = Breeder,
+        BreedingEvent_Farrowing_Piglets = Piglets,
+        BreedingFarrowing = Event,
+        Farrowing = Piglets,
+        Reproduction = Event,
+        SowCareerRemark = Breeder,
+        SowFertilityAnalysis = Event,
+        SowSheet = Event,
+        Weaning = Event,
         /// <summary>Attribution (tatouage).</summary>
         Attributation = Tattooing,
         /// <summary>Evénement d'un animal de consommation.</summary>

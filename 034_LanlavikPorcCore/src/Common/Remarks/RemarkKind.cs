@@ -64,6 +64,12 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         QuantitativeRemark = Numeric,
         DateTimeRemark = Date,
         TimeSpanRemark = Hour,
+        BodyCondition = Numeric,
+        DateValue = Date,
+        Exist = Boolean,
+        StringList = List,
+        TextValue = Text,
+        TimeValue = Hour,
         /// <summary>Numérique décimal.</summary>
         Double = Numeric,
     }

@@ -60,6 +60,16 @@ namespace Lanlavik.Porc.Core.Common.Repositories
         PigletMortalityLoaded = PigletMortality,
         VeterinaryProductLoaded = VeterinaryProduct,
         HealthReasonLoaded = HealthReason,
+        Band = 9,
+        BreedingBreedEditor = Breed,
+        BreedingEntryDevice = Third,
+        BreedingParentBreederSexeEditor = Breed,
+        CausesDeReforme = CullingCause,
+        CoveringTypes = CoveringType,
+        DEFAULT = Breed,
+        Pedigree = Third,
+        Room = 10,
+        Source = Third,
         /// <summary>Médicaments.</summary>
         MedicinalProducts = VeterinaryProduct,
         /// <summary>Mortalité des porcelets.</summary>

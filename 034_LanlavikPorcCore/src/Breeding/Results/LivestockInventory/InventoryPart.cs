@@ -24,6 +24,8 @@ namespace Lanlavik.Porc.Core.Breeding.Results.LivestockInventory
     /// Tous
     /// </summary>
     All = Genealogy | Piglets,
+    Animals = Genealogy,
+    Results = None,
     /// <summary>Partie par défaut.</summary>
     Default = None,
   }
