@@ -116,9 +116,5 @@ namespace Lanlavik.Progiciel
 		None = NONE,
 		/// <summary>Non défini (nom des appelants).</summary>
 		NotDefined = NONE,
-		/// <summary>Porc.</summary>
-		POPTI = PO,
-		/// <summary>Porc.</summary>
-		PORC = PO,
 	}
 }

@@ -31,11 +31,5 @@ namespace Lanlavik.Diagnostics
         Information = Info,
         /// <summary>Debug: the most detailed level, beyond verbose.</summary>
         Debug = 3,
-        /// <summary>Message important.</summary>
-        Important = Warning,
-        /// <summary>Avertissement.</summary>
-        Warn = Warning,
-        /// <summary>Information (Porc).</summary>
-        PoInfo = Info,
     }
 }

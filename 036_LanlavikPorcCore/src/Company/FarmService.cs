@@ -74,7 +74,7 @@ namespace Lanlavik.Porc.Core.Company
             return FarmDal.DeleteFarms(
                 ServiceContext.Current.DomainId, 
                 ids,
-                ServiceContext.Current.InstalledLicence.ClientKind == ClientKind.EuroExploitant || ServiceContext.Current.InstalledLicence.ClientKind == ClientKind.Exploitant,
+                ServiceContext.Current.InstalledLicence.ClientKind == ClientKind.DomainIndependantFarm || ServiceContext.Current.InstalledLicence.ClientKind == ClientKind.Individual,
                 deleteFarmGroup);
         }
 

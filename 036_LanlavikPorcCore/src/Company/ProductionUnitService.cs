@@ -60,7 +60,7 @@ namespace Lanlavik.Porc.Core.Company
                 {
                     // The last argument is true only for the Edition and DemoEdition licence
                     // kinds; every other client kind passes false.
-                    result = ProductionUnitDal.DeleteProductionUnits(ServiceContext.Current.DomainId, ids, ServiceContext.Current.InstalledLicence.ClientKind == Progiciel.Data.Licence.ClientKind.Edition || ServiceContext.Current.InstalledLicence.ClientKind == Progiciel.Data.Licence.ClientKind.DemoEdition);
+                    result = ProductionUnitDal.DeleteProductionUnits(ServiceContext.Current.DomainId, ids, ServiceContext.Current.InstalledLicence.ClientKind == Progiciel.Data.Licence.ClientKind.Lanlavik || ServiceContext.Current.InstalledLicence.ClientKind == Progiciel.Data.Licence.ClientKind.DemoEdition);
                 }
                 if (result.IsSuccess)
                 {
@@ -140,7 +140,7 @@ namespace Lanlavik.Porc.Core.Company
                 {
                     // The edition flag is true only for Edition and DemoEdition licences, and the
                     // country code comes from the installed licence.
-                    result.Merge(ProductionUnitDal.UpdateProductionUnit(ServiceContext.Current.DomainId, farmsResult.Value[0].FarmGroupId, productionUnit, ServiceContext.Current.InstalledLicence.ClientKind == Progiciel.Data.Licence.ClientKind.Edition || ServiceContext.Current.InstalledLicence.ClientKind == Progiciel.Data.Licence.ClientKind.DemoEdition, POCountryHelper.GetCountryCode(ServiceContext.Current.InstalledLicence.Country)));
+                    result.Merge(ProductionUnitDal.UpdateProductionUnit(ServiceContext.Current.DomainId, farmsResult.Value[0].FarmGroupId, productionUnit, ServiceContext.Current.InstalledLicence.ClientKind == Progiciel.Data.Licence.ClientKind.Lanlavik || ServiceContext.Current.InstalledLicence.ClientKind == Progiciel.Data.Licence.ClientKind.DemoEdition, POCountryHelper.GetCountryCode(ServiceContext.Current.InstalledLicence.Country)));
                 }
                 if (result.IsSuccess)
                 {

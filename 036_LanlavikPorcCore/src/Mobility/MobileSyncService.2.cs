@@ -45,7 +45,7 @@ namespace Lanlavik.Porc.Core.Mobility
                                                 , string dataSetLabel, string logon, string password, string taskQueueId, string productionUnitId)
         {
             // on trace
-            Trace.WriteLine(string.Format(CultureInfo.InvariantCulture, "MobileSyncService.ReceiveDataFromServer - {0} - {1} - {2} - {3}", clientId, domainId, dataSetLabel, logon), TraceLevel.PoInfo);
+            Trace.WriteLine(string.Format(CultureInfo.InvariantCulture, "MobileSyncService.ReceiveDataFromServer - {0} - {1} - {2} - {3}", clientId, domainId, dataSetLabel, logon), TraceLevel.Info);
 
             // on controle les paramètres et on effectue l'authentification si Ok.
             InsertResponseHeaders();
@@ -1004,7 +1004,7 @@ namespace Lanlavik.Porc.Core.Mobility
                     // in one fixed format.
                     Stream result = JsonHelper.Serialize(productionUnitData, new List<JavaScriptConverter> { new DateTimeJSONConverter() });
 
-                    if (Trace.CurrentTraceLevel == TraceLevel.PoInfo)
+                    if (Trace.CurrentTraceLevel == TraceLevel.Info)
                     {
                         string contentString = string.Empty;
 

@@ -37,7 +37,7 @@ namespace Lanlavik.Porc.Core.Monitoring
 				// Throws on a non-numeric domainId, so a bad id fails the check instead of
 				// returning "Ok".
 				context.DomainId = int.Parse(domainId, CultureInfo.InvariantCulture);
-				context.RadicalApplication = RadicalApplication.POPTI.ToString();
+				context.RadicalApplication = RadicalApplication.PO.ToString();
 				context.DataSetLabel = String.Empty;
 				context.Language = "fr-FR";
 				// The DAL call below reads the domain and language from the current service

@@ -22,12 +22,6 @@ namespace Lanlavik.Progiciel.Data.Licence
 		Domain = 4,
 		[EnumValueDescription("DomainIndependantFarm", ResourcesSource.Framework)]
 		DomainIndependantFarm = 5,
-		/// <summary>Exploitant.</summary>
-		Exploitant = Individual,
-		/// <summary>Exploitant (euro).</summary>
-		EuroExploitant = DomainIndependantFarm,
-		/// <summary>Edition.</summary>
-		Edition = Lanlavik,
 		/// <summary>Edition de démonstration.</summary>
 		DemoEdition = 6,
 	}

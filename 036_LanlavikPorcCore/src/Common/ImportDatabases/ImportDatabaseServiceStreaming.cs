@@ -423,7 +423,7 @@ namespace Lanlavik.Porc.Core.Common.ImportDatabases
 			} 
 			catch (Exception e)
 			{
-				Trace.WriteLine(e.Message, TraceLevel.Warn);
+				Trace.WriteLine(e.Message, TraceLevel.Warning);
 			}
 		}
 

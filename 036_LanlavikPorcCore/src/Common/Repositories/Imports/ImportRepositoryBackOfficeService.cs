@@ -43,7 +43,7 @@ namespace Lanlavik.Porc.Core.Common.Repositories.Imports
 				{
 					Language = ServiceContext.Current.Language.Name,
 					UserId = null,
-					RadicalApplication = RadicalApplication.PORC.ToString(),
+					RadicalApplication = RadicalApplication.PO.ToString(),
 					DomainId = DomainId,
 					DataSetLabel = DataSetLabel,
 					ClientId = ClientId

@@ -27,7 +27,7 @@ namespace Lanlavik.Porc.Core.Common.Repositories.Imports
                 throw new ArgumentNullException("importRepository");
             }
 
-            Diagnostics.Trace.WriteLine(string.Format("Import du référentiel {0} - Version {1}", importRepository.Id, importRepository.Version), Lanlavik.Diagnostics.TraceLevel.Important);
+            Diagnostics.Trace.WriteLine(string.Format("Import du référentiel {0} - Version {1}", importRepository.Id, importRepository.Version), Lanlavik.Diagnostics.TraceLevel.Warning);
 
             BusinessResult result = new BusinessResult();
 
@@ -94,7 +94,7 @@ namespace Lanlavik.Porc.Core.Common.Repositories.Imports
             // Recheche des différences
             if (result.IsSuccess)
             {
-                Lanlavik.Diagnostics.Trace.WriteLine("Import référentiel : Recherche des différences", Lanlavik.Diagnostics.TraceLevel.Important);
+                Lanlavik.Diagnostics.Trace.WriteLine("Import référentiel : Recherche des différences", Lanlavik.Diagnostics.TraceLevel.Warning);
 
                 // Called even when repositoryFromDatabase is null, so the manager must handle a
                 // first import, where every item is new.
@@ -136,7 +136,7 @@ namespace Lanlavik.Porc.Core.Common.Repositories.Imports
             BusinessResult result = new BusinessResult();
 
             // Enregistrement du référentiel
-            Diagnostics.Trace.WriteLine("Import référentiel : Début enregistrement du référentiel", Lanlavik.Diagnostics.TraceLevel.Important);
+            Diagnostics.Trace.WriteLine("Import référentiel : Début enregistrement du référentiel", Lanlavik.Diagnostics.TraceLevel.Warning);
             // A single session wraps every save step, and Complete runs only when all of them
             // succeed. Otherwise disposal without completion discards the partial import.
             using (PODataAccessSession session = new PODataAccessSession(result))
@@ -144,7 +144,7 @@ namespace Lanlavik.Porc.Core.Common.Repositories.Imports
                 // Enregistrement des ressources traductibles
                 if (result.IsSuccess && !importRepository.Resources.IsNullOrEmpty())
                 {
-                    Lanlavik.Diagnostics.Trace.WriteLine("Import référentiel : Enregistrement des ressources traductibles", Lanlavik.Diagnostics.TraceLevel.Important);
+                    Lanlavik.Diagnostics.Trace.WriteLine("Import référentiel : Enregistrement des ressources traductibles", Lanlavik.Diagnostics.TraceLevel.Warning);
                     ReadOnlyCollection<ResourceParameter> resourcesParameter = new ReadOnlyCollection<ResourceParameter>(
                                                                                         importRepository.Resources
                                                                                             .Select(item => new ResourceParameter { CountryId = item.Country, LanguageId = item.Language, ResourceId = item.Id, ResourceValue = item.Text, Target = null })
@@ -156,7 +156,7 @@ namespace Lanlavik.Porc.Core.Common.Repositories.Imports
                 // Enregistrement de l'éditeur
                 if (result.IsSuccess)
                 {
-                    Lanlavik.Diagnostics.Trace.WriteLine("Import référentiel : Enregistrement de l'éditeur", Lanlavik.Diagnostics.TraceLevel.Important);
+                    Lanlavik.Diagnostics.Trace.WriteLine("Import référentiel : Enregistrement de l'éditeur", Lanlavik.Diagnostics.TraceLevel.Warning);
 
                     // The editor and definition are saved before the content and links, which
                     // refer to the catalogue.
@@ -166,14 +166,14 @@ namespace Lanlavik.Porc.Core.Common.Repositories.Imports
                 // Enregistrement de la définition
                 if (result.IsSuccess)
                 {
-                    Lanlavik.Diagnostics.Trace.WriteLine("Import référentiel : Enregistrement de la définition", Lanlavik.Diagnostics.TraceLevel.Important);
+                    Lanlavik.Diagnostics.Trace.WriteLine("Import référentiel : Enregistrement de la définition", Lanlavik.Diagnostics.TraceLevel.Warning);
                     result.Merge(RepositoryDal.SaveRepository(importRepository));
                 }
 
                 // Enregistrement du contenu
                 if (result.IsSuccess)
                 {
-                    Lanlavik.Diagnostics.Trace.WriteLine("Import référentiel : Enregistrement du contenu", Lanlavik.Diagnostics.TraceLevel.Important);
+                    Lanlavik.Diagnostics.Trace.WriteLine("Import référentiel : Enregistrement du contenu", Lanlavik.Diagnostics.TraceLevel.Warning);
 
                     result.Merge(resourceManager.SaveRepository(importRepository));
                 }
@@ -181,7 +181,7 @@ namespace Lanlavik.Porc.Core.Common.Repositories.Imports
                 // Enregistrement des liens entre référentiels
                 if (result.IsSuccess)
                 {
-                    Lanlavik.Diagnostics.Trace.WriteLine("Import référentiel : Enregistrement des liens entre référentiel", Lanlavik.Diagnostics.TraceLevel.Important);
+                    Lanlavik.Diagnostics.Trace.WriteLine("Import référentiel : Enregistrement des liens entre référentiel", Lanlavik.Diagnostics.TraceLevel.Warning);
 
                     result.Merge(ImportRepositoryDal.SaveRepositoryLinks(importRepository.Id, importRepository.Links));
                 }
@@ -189,7 +189,7 @@ namespace Lanlavik.Porc.Core.Common.Repositories.Imports
                 if (result.IsSuccess)
                 {
                     // Mise à jour des liens avec les fermes, groupes et domaines
-                    Lanlavik.Diagnostics.Trace.WriteLine("Import référentiel : Mise à jour des liens entre les référentiels et les ressources propres", Lanlavik.Diagnostics.TraceLevel.Important);
+                    Lanlavik.Diagnostics.Trace.WriteLine("Import référentiel : Mise à jour des liens entre les référentiels et les ressources propres", Lanlavik.Diagnostics.TraceLevel.Warning);
 
                     // Concept links are recomputed only after the new catalogue links are saved,
                     // because they are derived from importRepository.Links.
@@ -198,7 +198,7 @@ namespace Lanlavik.Porc.Core.Common.Repositories.Imports
 
                 if (result.IsSuccess)
                 {
-                    Lanlavik.Diagnostics.Trace.WriteLine("Import référentiel : Mise à jour des ressources propres en lien", Lanlavik.Diagnostics.TraceLevel.Important);
+                    Lanlavik.Diagnostics.Trace.WriteLine("Import référentiel : Mise à jour des ressources propres en lien", Lanlavik.Diagnostics.TraceLevel.Warning);
 
                     // Mise à jour des ressources propres en lien avec les référentiels
                     result.Merge(UpdateUserConcepts(databaseRepository, importRepository, resourceManager));
@@ -210,7 +210,7 @@ namespace Lanlavik.Porc.Core.Common.Repositories.Imports
                 }
             }
 
-            Lanlavik.Diagnostics.Trace.WriteLine("Import référentiel : Fin enregistrement du référentiel", Lanlavik.Diagnostics.TraceLevel.Important);
+            Lanlavik.Diagnostics.Trace.WriteLine("Import référentiel : Fin enregistrement du référentiel", Lanlavik.Diagnostics.TraceLevel.Warning);
 
             return result;
         }
