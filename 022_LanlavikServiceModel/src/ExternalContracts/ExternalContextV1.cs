@@ -39,5 +39,17 @@ namespace Lanlavik.Progiciel.ServiceModel
             get { return GetValue(ContextNamesBase.Language); }
             set { SetValue(ContextNamesBase.Language, value); }
         }
+
+        public string UserId
+        {
+            get { return GetValue(ContextNames.UserId); }
+            set { SetValue(ContextNames.UserId, value); }
+        }
+
+        public string ClientId
+        {
+            get { return GetValue(ContextNames.ClientId); }
+            set { SetValue(ContextNames.ClientId, value); }
+        }
     }
 }

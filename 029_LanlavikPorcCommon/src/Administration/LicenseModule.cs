@@ -65,8 +65,24 @@ namespace Lanlavik.Porc.Common.Administration
         ModuleGenetic = Genetic,
         ElementHealth = ReproductionSanitaire,
         /// <summary>Cockpit (tableau de bord).</summary>
-        Cockpit,
+        Cockpit = 18,
         /// <summary>Technical results.</summary>
-        Technique,
+        Technique = 19,
+        /// <summary>Mobility.</summary>
+        Mobility = 20,
+        /// <summary>Production verification.</summary>
+        ProductionVerification = 21,
+        /// <summary>Tattooing management.</summary>
+        TattooingManagement = 22,
+        /// <summary>Farm name on the J230 form.</summary>
+        PodJ230NomFerme = 23,
+        /// <summary>Common health register.</summary>
+        CommonHealthRegister = 24,
+        /// <summary>Core tattooing.</summary>
+        CoreTattooing = 25,
+        /// <summary>Electronic identification management.</summary>
+        ElectronicIdentificationManagement = 26,
+        /// <summary>Health.</summary>
+        Health = 27,
     }
 }

@@ -276,7 +276,7 @@ namespace Lanlavik.Porc.Core.Administration
         {
             // The domain and client always come from the service context, never from the caller.
             int domainId = ServiceContext.Current.DomainId;
-            Guid clientId = ServiceContext.Current.ClientId;
+            string clientId = ServiceContext.Current.ClientId;
             return POUserDal.AddUser(domainId, clientId, farmGroupId, user);
         }
 
@@ -304,7 +304,7 @@ namespace Lanlavik.Porc.Core.Administration
         public BusinessResult<Guid> UpdateUser(Guid? farmGroupId, POUser user)
         {
             int domainId = ServiceContext.Current.DomainId;
-            Guid clientId = ServiceContext.Current.ClientId;
+            string clientId = ServiceContext.Current.ClientId;
             return POUserDal.UpdateUser(domainId, clientId, farmGroupId, user);
         }
 

@@ -62,5 +62,15 @@ namespace Lanlavik.Porc.Core.Common.Partnerships
         /// Vrai seulement si Repository et Function
         /// </summary>
         All = 3,
+        /// <summary>Fonctions.</summary>
+        Functions = Function,
+        /// <summary>Référentiels.</summary>
+        Repositories = Repository,
+        /// <summary>Aucune partie.</summary>
+        None = Default,
+        /// <summary>Partie commune.</summary>
+        Common = Default,
+        /// <summary>Paramètre statique.</summary>
+        StaticParameter = 4,
     }
 }
