@@ -801,6 +801,8 @@ namespace Lanlavik.Porc.Core.Breeding
         Unknown = None,
         /// <summary>Sevrage avec retrait de batterie.</summary>
         WeaningBatteryRemoving = WeaningStandard,
+        /// <summary>Entrée en maternité erronée.</summary>
+        WrongEntryIntoFarrowing = 26,
     }
 
     /// <summary>
@@ -886,6 +888,8 @@ namespace Lanlavik.Porc.Core.Breeding
         Finistere = 3,
         /// <summary>Date de naissance.</summary>
         Birthdate = 4,
+        /// <summary>Numéro d'exploitation avec le numéro de site.</summary>
+        FarmNumberWithSiteNumber = Finistere,
     }
 
     /// <summary>
@@ -1291,5 +1295,13 @@ namespace Lanlavik.Porc.Core.Breeding
         Transfer = Output,
         /// <summary>Sevrage confirmé.</summary>
         WeaningConfirmed = Weaning,
+        /// <summary>Naissance (mise-bas).</summary>
+        Birthday = Farrowing,
+        /// <summary>Mise-bas du reproducteur.</summary>
+        BreederFarrowing = Farrowing,
+        /// <summary>Pesée.</summary>
+        Weighing = 22,
+        /// <summary>Evénement marqué supprimé.</summary>
+        MarkedAsRemoved = 23,
     }
 }

@@ -85,6 +85,10 @@ namespace Lanlavik.Porc.Core.Health
         PreventiveMassTreatment = Preventive,
         /// <summary>Traitement de masse curatif.</summary>
         CurativeMassTreatment = Curative,
+        /// <summary>Traitement collectif.</summary>
+        Collective = Preventive,
+        /// <summary>Traitement individuel.</summary>
+        Individual = Curative,
     }
 
     /// <summary>

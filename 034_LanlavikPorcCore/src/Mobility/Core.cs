@@ -44,6 +44,10 @@ namespace Lanlavik.Porc.Core.Mobility
 
         [EnumValueDescription("", "S")]
         Specific,
+        /// <summary>Numéro de tatouage.</summary>
+        TattooingNumber = Tattooing,
+        /// <summary>Numéro spécifique.</summary>
+        SpecificNumber = Specific,
     }
 
     /// <summary>

@@ -476,5 +476,19 @@ namespace Lanlavik.Porc.Core.Mobility
     NoError = None,
 
     #endregion Traitements sanitaires
+    /// <summary>Contrôle de remarque : date d'entrée.</summary>
+    RemarksCategoryControlFieldErrorMessageEntryDate = 92,
+    /// <summary>Contrôle de remarque : mortalité.</summary>
+    RemarksCategoryControlFieldErrorMessageBadImageEatMortaltity = 93,
+    /// <summary>Contrôle de remarque : aliment des porcelets.</summary>
+    RemarksCategoryControlFieldErrorMessageFeedForPiglets = 94,
+    /// <summary>Contrôle de remarque : tué avant 48 heures.</summary>
+    RemarksCategoryControlFieldErrorMessageKillBefore48Hours = 95,
+    /// <summary>Contrôle de remarque : suivi du poids.</summary>
+    RemarksCategoryControlFieldErrorMessageMonitoringWeightOfPig = 96,
+    /// <summary>Contrôle de remarque : castration.</summary>
+    RemarksCategoryControlFieldErrorMessageSowCastration = 97,
+    /// <summary>Contrôle de remarque : commentaire de réforme.</summary>
+    RemarksCategoryControlFieldErrorMessageSowReformComment = 98,
   }
 }

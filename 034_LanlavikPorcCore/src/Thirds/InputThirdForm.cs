@@ -163,6 +163,8 @@ namespace Lanlavik.Porc.Core.Thirds
     AiCenter = IACenter,
     /// <summary>Site IA.</summary>
     AiSite = 16,
+    /// <summary>Vétérinaire praticien.</summary>
+    VeterinaryPractician = Veterinary,
   }
 
   /// <summary>

@@ -3,16 +3,6 @@ namespace Lanlavik.Porc.Core.Mobility
     using System;
     using System.Collections.Generic;
     using Lanlavik.Porc.Common;
-    using IC = Lanlavik.Porc.Core.Contracts.Breeding.Covering;
-    using B = Lanlavik.Porc.Core.Contracts.Breeding.Boars;
-    using OLD_BF = Lanlavik.Porc.Core.Contracts.Breeding.Farrowing;
-    using BF = Lanlavik.Porc.Core.Contracts.Breeding.BreedingFarrowings;
-    using T = Lanlavik.Porc.Core.Contracts.Breeding.BreedingEvent;
-    using AW = Lanlavik.Porc.Core.Contracts.Breeding.AdoptiveWeanings;
-    using B_WEANING = Lanlavik.Porc.Core.Contracts.Breeding.BreedingWeaning;
-    using AB = Lanlavik.Porc.Core.Contracts.Breeding.Abortions;
-    using V = Lanlavik.Porc.Core.Contracts.Breeding.Valuations;
-    using PM = Lanlavik.Porc.Core.Contracts.Breeding.ValueLists.PigletMortality;
     using Lanlavik.Data.SqlClient;
     using Lanlavik.Porc.Core.Common.Localizations;
     using Lanlavik.Porc.Core.Common;

@@ -10,6 +10,7 @@ using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Breeding.Lists;
 using Lanlavik.Porc.Core.Health;
 using Lanlavik.Porc.Core.Thirds;
+using MobileHealthRule = Lanlavik.Porc.Core.Mobility.Health.MobileHealthRule;
 
 namespace Lanlavik.Porc.Core.Mobility
 {

@@ -11,6 +11,7 @@ using Lanlavik.Porc.Core.Health;
 using Lanlavik.Porc.Core.Mobility.SendToMobile.Health;
 using Lanlavik.Porc.Core.Mobility.SendToMobile.Genetic;
 using Lanlavik.Porc.Core.Mobility.ReceiveFromMobile.Genetic;
+using MobileTattooingRemarkValue = Lanlavik.Porc.Core.Mobility.SendToMobile.Genetic.MobileTattooingRemarkValue;
 
 namespace Lanlavik.Porc.Core.Mobility
 {

@@ -518,7 +518,7 @@ namespace Lanlavik.Porc.Core.Mobility
 								ProductionUnitActivity activity = dataReader.GetValue<ProductionUnitActivity>("Activity");
 								// The activity filter runs in memory after the SQL filter, so
 								// non-breeding units are still fetched but not returned.
-								if (activity.HasFlag(ProductionUnitActivity.Beeding))
+								if (activity.HasFlag(ProductionUnitActivity.Breeding))
 								{
 									MobileProductionUnitInfo productionUnitInfo = new MobileProductionUnitInfo();
 									productionUnitInfo.ProductionUnitId = dataReader.GetGuidValue("Id");

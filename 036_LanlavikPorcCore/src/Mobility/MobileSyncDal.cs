@@ -9,6 +9,8 @@ using IPB = Lanlavik.Porc.Core.Mobility.SendToMobile.Breeding;
 
 namespace Lanlavik.Porc.Core.Mobility
 {
+    using Common = Lanlavik.Porc.Common;
+
     internal static partial class MobileSyncDal
     {
         #region Commun
@@ -117,7 +119,7 @@ namespace Lanlavik.Porc.Core.Mobility
                     WHERE b.Sex = '{0}' AND (l.OutputDate IS NULL OR l.LastEventDateInUP >= t.Value)
                     ORDER BY pb.ProductionUnitId
                         , REPLICATE('0', 20 - DATALENGTH(pb.RegisterNo)) + pb.RegisterNo",
-                    Data.EnumHelper.GetDataValue(Breeding.Sex.Female)))
+                    Data.EnumHelper.GetDataValue(Core.Breeding.Sex.Female)))
                 {
                     // The table parameter pairs each production unit id (t.Id) with its cut-off
                     // date (t.Value), which the WHERE clause compares with LastEventDateInUP.
@@ -171,7 +173,7 @@ namespace Lanlavik.Porc.Core.Mobility
 	                    INNER JOIN PO.Breeder b
                             ON t.DomainId = b.DomainId AND t.Id = b.Id
                         WHERE b.Sex = '{0}' AND l.OutputDate IS NULL",
-                    Data.EnumHelper.GetDataValue(Breeding.Sex.Female)))
+                    Data.EnumHelper.GetDataValue(Core.Breeding.Sex.Female)))
                 {
                     // Il semble que ce parametre "domainId" ne soit plus utilisé dans la nouvelle version de la requete
                     cmd.SetParam("domainId", domainId);

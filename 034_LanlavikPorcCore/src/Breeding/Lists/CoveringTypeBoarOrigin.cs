@@ -62,5 +62,15 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
     Production = AIFromCenter,
     DiscBoar = Others,
     Unknown = None,    
+    /// <summary>Centre IA, semence congelée.</summary>
+    AICenterFrozenSemen = DeepFrozenSemen,
+    /// <summary>Sélection.</summary>
+    Selection = 6,
+    /// <summary>Multiplication.</summary>
+    Multiplication = 7,
+    /// <summary>Centre IA.</summary>
+    AICenter = 8,
+    /// <summary>Production et centre IA.</summary>
+    ProductionAndAICenter = 9,
   }
 }

@@ -33,6 +33,8 @@ namespace Lanlavik.Porc.Core.Common.Localizations
         /// Fattening.
         /// </summary>
         [EnumValueDescription("", "C")]
-        Fattening
+        Fattening,
+        /// <summary>Reproducteurs.</summary>
+        Breeding = Breeder,
     }
 }

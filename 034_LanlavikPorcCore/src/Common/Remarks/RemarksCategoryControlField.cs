@@ -72,5 +72,21 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         PiletsDead = Dead,
         RemovedBorn = Removed,
         Stillborn = Stillborns,
+        /// <summary>Date d'entrée.</summary>
+        EntryDate = 7,
+        /// <summary>Mortalité (mauvaise image, mangé).</summary>
+        BadImageEatMortaltity = 8,
+        /// <summary>Aliment des porcelets.</summary>
+        FeedForPiglets = 9,
+        /// <summary>Tué avant 48 heures.</summary>
+        KillBefore48Hours = 10,
+        /// <summary>Suivi du poids du porc.</summary>
+        MonitoringWeightOfPig = 11,
+        /// <summary>Castration (truie).</summary>
+        SowCastration = 12,
+        /// <summary>Commentaire de réforme de la truie.</summary>
+        SowReformComment = 13,
+        /// <summary>Aucun contrôle.</summary>
+        None = 14,
     }
 }

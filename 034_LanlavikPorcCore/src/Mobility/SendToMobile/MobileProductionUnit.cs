@@ -8,6 +8,41 @@ namespace Lanlavik.Porc.Core.Mobility.SendToMobile
     public class MobileProductionUnit
     {
         /// <summary>
+        /// Identifiant de l'unité de production
+        /// </summary>
+        public Guid Id { get; set; }
+
+        /// <summary>
+        /// Identifiant du domaine
+        /// </summary>
+        public Int32 DomainId { get; set; }
+
+        /// <summary>
+        /// Nom du domaine
+        /// </summary>
+        public string DomainName { get; set; }
+
+        /// <summary>
+        /// Identifiant de l'exploitation
+        /// </summary>
+        public Guid FarmId { get; set; }
+
+        /// <summary>
+        /// Nom de l'exploitation
+        /// </summary>
+        public string FarmName { get; set; }
+
+        /// <summary>
+        /// Nom de l'unité de production
+        /// </summary>
+        public string Name { get; set; }
+
+        /// <summary>
+        /// Numéro de site
+        /// </summary>
+        public string SiteNumber { get; set; }
+
+        /// <summary>
         /// Age minimum des porcelets au sevrage, en jours
         /// </summary>
         public Int32 WeanedByAgeMin { get; set; }
