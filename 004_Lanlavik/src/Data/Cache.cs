@@ -65,7 +65,7 @@ namespace Lanlavik.Data
         }
 
         /// <summary>
-        /// Adds each value under its key (its <see cref="EntityKey"/>, else its property marked with <see cref="KeyAttribute"/>);
+        /// Adds or replaces each value under its key (its <see cref="EntityKey"/>, else its property marked with <see cref="KeyAttribute"/>);
         /// a null sequence adds nothing.
         /// </summary>
         public void Add(IEnumerable<TValue> values)
@@ -74,9 +74,12 @@ namespace Lanlavik.Data
             {
                 return;
             }
-            foreach (TValue value in values)
+            lock (_lock)
             {
-                Add(AsyncFullCache<TKey, TValue>.GetKey(value), value);
+                foreach (TValue value in values)
+                {
+                    _items[AsyncFullCache<TKey, TValue>.GetKey(value)] = value;
+                }
             }
         }
 

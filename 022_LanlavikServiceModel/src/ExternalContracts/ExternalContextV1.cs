@@ -50,5 +50,17 @@ namespace Lanlavik.Progiciel.ServiceModel
             get { return GetValue(ContextNames.UserId); }
             set { SetValue(ContextNames.UserId, value); }
         }
+
+        public string UserId
+        {
+            get { return GetValue(ContextNames.UserId); }
+            set { SetValue(ContextNames.UserId, value); }
+        }
+
+        public string ClientId
+        {
+            get { return GetValue(ContextNames.ClientId); }
+            set { SetValue(ContextNames.ClientId, value); }
+        }
     }
 }
