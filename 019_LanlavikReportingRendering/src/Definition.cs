@@ -301,7 +301,13 @@ namespace Lanlavik.Reporting.Rendering
         /// <summary>
         /// Rendu en deux passes.
         /// </summary>
-        TwoPass
+        TwoPass,
+
+        MultiplePass = TwoPass,
+
+        Two = TwoPass,
+
+        Unknown
     }
 
     /// <summary>

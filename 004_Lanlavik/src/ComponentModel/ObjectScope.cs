@@ -48,5 +48,7 @@ namespace Lanlavik.ComponentModel
         LocalSession = Context,
         /// <summary>Propre à l'instance qui le demande (jamais partagé avec un autre contexte).</summary>
         Instance = Private,
+        Ruban = Context,
+        GUISkin = Context,
     }
 }

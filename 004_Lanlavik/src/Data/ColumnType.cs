@@ -30,6 +30,7 @@ namespace Lanlavik.Data
         Numeric = 19,
         Formula = 20,
         Date = 21,
+        Picture = 22,
         Int32 = Integer,
     }
 }

@@ -15,5 +15,27 @@ namespace Lanlavik.IO
         {
             return Path.Combine(directory, id.ToString("N"));
         }
-    }
+    
+
+        /// <summary>
+        /// Copies the stream (from its start when it can seek) into a new file of the temporary
+        /// directory given, creating that directory under the system temp folder on first use.
+        /// </summary>
+        public static string CreateTempFileFromStream(ref string tempDirectory, Stream stream)
+        {
+            if (string.IsNullOrEmpty(tempDirectory) || !Directory.Exists(tempDirectory))
+            {
+                tempDirectory = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+                Directory.CreateDirectory(tempDirectory);
+            }
+            string path = GetUniqueFileName(tempDirectory, Guid.NewGuid());
+            if (stream.CanSeek)
+                stream.Seek(0, SeekOrigin.Begin);
+            using (FileStream file = new FileStream(path, FileMode.Create, FileAccess.Write))
+            {
+                stream.CopyTo(file);
+            }
+            return path;
+        }
+}
 }

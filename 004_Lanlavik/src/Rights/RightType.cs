@@ -28,6 +28,8 @@ namespace Lanlavik.Rights
         FullAccess = All,
         Read = ReadOnly,
         R = ReadOnly,
+        Administrator = Admin,
+        Editable = All,
         Denied = None,
         Consultation = ReadOnly,
         Hidden = None,

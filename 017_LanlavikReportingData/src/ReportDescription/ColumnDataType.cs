@@ -39,6 +39,10 @@ namespace Lanlavik.Reporting.Data.ReportDescription
         /// Image : XDonnée image
         /// </summary>
         [Description("Image")]
-        Image
+        Image,
+
+        PlainText = AlphaNum,
+        Number = Num,
+        Picture = Image
     }
 }

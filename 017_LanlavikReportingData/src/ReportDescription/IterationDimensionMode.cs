@@ -26,6 +26,8 @@ namespace Lanlavik.Reporting.Data.ReportDescription
         /// Fixe
         /// </summary>
         [Description("Vertical fixe")]
-        VerticalFixe = 2
+        VerticalFixe = 2,
+
+        Static = 3
     }
 }

@@ -9,16 +9,12 @@ namespace Lanlavik.Reporting.Rendering
     using Lanlavik.Data.Messaging;
     using Lanlavik.Reporting.Data;
     using Lanlavik.Reporting.Data.Behaviors;
-    using Lanlavik.Reporting.Rendering.Menus;
     using Lanlavik.Reporting.Data.Behaviors.Provide;
     using Lanlavik.Runtime.InteropServices;
     using Lanlavik.Windows.Input;
-    using Lanlavik.Windows.UI.Dialogs;
     using Lanlavik.Windows.Messaging;
     using Lanlavik.Rights;
     using Lanlavik.Reporting.Windows.Controls;
-    using Lanlavik.Data.Messaging.ProgicielImplementation;
-    using Lanlavik.Globalization;
     using System.IO;
     using System.Windows;
     using Lanlavik.Progiciel.Data.Messaging;

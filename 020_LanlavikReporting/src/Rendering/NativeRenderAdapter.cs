@@ -106,6 +106,18 @@ namespace Lanlavik.Reporting.Rendering
         {
             this.CallFromNativeWorld(sender, e);
         }
+
+        /// <summary>
+        /// The same, for a callback that the managed render has already wrapped with its business
+        /// result: the engine's answer and result are copied back into it.
+        /// </summary>
+        internal void InternalCallFromNativeWorld(object sender, BusinessResultCallBackEventArgs e)
+        {
+            var callBack = new CallBackEventArgs(e.Command, e.Arguments) { BusinessResult = e.BusinessResult };
+            this.CallFromNativeWorld(sender, callBack);
+            e.Result = callBack.Result;
+            e.BusinessResult = callBack.BusinessResult as Lanlavik.Data.BusinessResult;
+        }
         #endregion
 
         protected override void DisposeManagedResources()
@@ -1941,7 +1953,7 @@ namespace Lanlavik.Reporting.Rendering
         /// </summary>
         internal bool NeedReportFromManagedRenderAdapter(NeedNativeReportCommandArgs args)
         {
-            return ((NativeReporting)this).NeedReport(args);
+            return this.NeedReport(args);
         }
 
         #region Nested type: AdapterCommands

@@ -363,6 +363,10 @@ namespace Lanlavik.Windows.Controls
         Decimal = 6,
         Financial = 7,
         Reference = 8,
+        NumericAllowSignedInteger = 9,
+        DateTime = 10,
+        Numeric = Integer,
+        DecimalNumeric = Decimal,
     }
 
     public enum ToggleButtonPosition

@@ -34,7 +34,7 @@ namespace Lanlavik.Windows.Data
         /// <summary>
         /// Permet de simuler une entité pour que les contrôles de l'IHM arrive à produire une UI lorsque l'on affiche un résultat de contrôle.
         /// </summary>
-        public static void ShowViolations(BusinessResult businessResult, bool immediateDisplay = false)
+        public static void ShowViolations(this BusinessResult businessResult, bool immediateDisplay = false)
         {
             // A null result shows nothing.
             if (businessResult == null)

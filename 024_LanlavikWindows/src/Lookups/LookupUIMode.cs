@@ -14,6 +14,11 @@ namespace Lanlavik.Windows.Lookups
     /// Hidden from editor completion but still usable.
     /// </summary>
     [EditorBrowsable(EditorBrowsableState.Never)]
-    External = 2
+    External = 2,
+
+    /// <summary>
+    /// A form list where several values are picked.
+    /// </summary>
+    SelectMultiple = 3
   }
 }

@@ -16,6 +16,11 @@ namespace Lanlavik.Windows.Messaging
     /// <summary>
     /// Envoi custom.
     /// </summary>
-    Custom
+    Custom,
+
+    /// <summary>
+    /// Mail shown in a dialog before it is sent.
+    /// </summary>
+    ShowDialog
   }
 }

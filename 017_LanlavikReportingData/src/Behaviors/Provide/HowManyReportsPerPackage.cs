@@ -7,6 +7,7 @@ namespace Lanlavik.Reporting.Data.Behaviors.Provide
     {
         Several,
         OnlyOne,
-        AllInOne
+        AllInOne,
+        One = OnlyOne
     }
 }

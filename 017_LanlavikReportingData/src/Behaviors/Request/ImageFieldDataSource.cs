@@ -10,6 +10,9 @@ namespace Lanlavik.Reporting.Data.Behaviors.Request
         EmfData,
         TilesData,
         PngData,
-        JpgData
+        JpgData,
+        TilesCollection = TilesData,
+        VectorFile = EmfData,
+        Element
     }
 }

@@ -40,6 +40,18 @@ namespace Lanlavik.Reporting.Data.ReportDescription.Graphic
         /// <summary>
         /// microsoft spécifique à la largeur, 5 pixels, (comme le crayon Solid, InsideFrame)
         /// </summary>
-        InsideFrame
+        InsideFrame,
+
+        // The designer's names for the styles above, then the styles it adds.
+        Continuous = Solid,
+        Interrupted = Dash,
+        Dots = Dot,
+        Semicolon = DashDot,
+        AlternateDotDotBar = DashDotDot,
+        Erased = Clear,
+        Inverted = InsideFrame,
+        Unknown,
+        Inherit,
+        None
     }
 }

@@ -56,6 +56,9 @@ namespace Lanlavik.Reporting.Data.ReportDescription.Graphic
         /// DiagonalCross : alternance de lignes croisées diagonales et de blancs
         /// </summary>
         [Description("Croisés diagonales")]
-        DiagonalCross
+        DiagonalCross,
+
+        NoFill = Clear,
+        Transparent = Clear
     }
 }

@@ -1,6 +1,6 @@
 using Lanlavik.Windows.Controls;
 using Lanlavik.Reporting.Windows.Controls;
-using Lanlavik.Windows.Controls.Lookup;
+using static Lanlavik.Windows.Controls.Lookup;
 using Lanlavik.Windows.Lookups;
 using Lanlavik.Windows.Data;
 
@@ -50,11 +50,11 @@ namespace Lanlavik.Reporting.Windows.Controls.LineStylePicker
 
             // Items must be EnumView of LineStyle; the typed foreach throws InvalidCastException
             // on any other item.
-            foreach (EnumView<Data.ReportDescription.Graphic.LineStyle> item in e.AddedItems)
+            foreach (EnumView<Lanlavik.Reporting.Data.ReportDescription.Graphic.LineStyle> item in e.AddedItems)
             {
                 item.IsSelected = true;
             }
-            foreach (EnumView<Data.ReportDescription.Graphic.LineStyle> item in e.RemovedItems)
+            foreach (EnumView<Lanlavik.Reporting.Data.ReportDescription.Graphic.LineStyle> item in e.RemovedItems)
             {
                 item.IsSelected = false;
             }
