@@ -87,7 +87,6 @@ namespace Lanlavik
             }
             return count;
         }
-    
 
         /// <summary>
         /// The text without any occurrence of the pattern ("A_UPPERCASE" less "_UPPERCASE" gives "A"; null text gives null).

@@ -15,7 +15,6 @@ namespace Lanlavik.IO
         {
             return Path.Combine(directory, id.ToString("N"));
         }
-    
 
         /// <summary>
         /// Copies the stream (from its start when it can seek) into a new file of the temporary

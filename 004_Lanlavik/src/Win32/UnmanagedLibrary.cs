@@ -3,6 +3,8 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Globalization;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Runtime.InteropServices;
 
 namespace Lanlavik.Win32
@@ -10,12 +12,14 @@ namespace Lanlavik.Win32
     /// <summary>
     /// A native library loaded at run time: setting <see cref="FileName"/> loads it, checks its file version
     /// against <see cref="RequiredMinimalVersion"/> and lets the derived class bind its exports to delegates;
-    /// disposing frees it.
+    /// disposing frees it. A file that is a .NET assembly (a managed stand-in for the library) is loaded as
+    /// such, and each export is bound to the public static method of that name in its public types.
     /// </summary>
     public abstract class UnmanagedLibrary : DisposableBase
     {
         private string _fileName;
         private IntPtr _handle = IntPtr.Zero;
+        private Assembly _managedLibrary;
 
         /// <summary>
         /// The lowest file version accepted; null accepts any version.
@@ -44,7 +48,7 @@ namespace Lanlavik.Win32
 
         public bool IsLoaded
         {
-            get { return _handle != IntPtr.Zero; }
+            get { return _handle != IntPtr.Zero || _managedLibrary != null; }
         }
 
         /// <summary>
@@ -68,6 +72,13 @@ namespace Lanlavik.Win32
                 }
             }
 
+            if (IsManagedAssembly(_fileName))
+            {
+                _managedLibrary = Assembly.LoadFrom(_fileName);
+                LoadFunctions();
+                return;
+            }
+
             _handle = NativeMethods.LoadLibrary(_fileName);
             if (_handle == IntPtr.Zero)
             {
@@ -81,6 +92,18 @@ namespace Lanlavik.Win32
         /// </summary>
         protected void SetDelegateForFunction<T>(out T functionDelegate, string functionName) where T : class
         {
+            if (_managedLibrary != null)
+            {
+                MethodInfo method = _managedLibrary.GetExportedTypes()
+                    .Select(type => type.GetMethod(functionName, BindingFlags.Public | BindingFlags.Static))
+                    .FirstOrDefault(found => found != null);
+                if (method == null)
+                {
+                    throw new Win32Exception(127, string.Format(CultureInfo.InvariantCulture, "The function {0} is not found in {1}.", functionName, _fileName));
+                }
+                functionDelegate = Delegate.CreateDelegate(typeof(T), method) as T;
+                return;
+            }
             IntPtr address = NativeMethods.GetProcAddress(_handle, functionName);
             if (address == IntPtr.Zero)
             {
@@ -107,6 +130,12 @@ namespace Lanlavik.Win32
             if (IsLoaded)
             {
                 FreeFunctions();
+                if (_managedLibrary != null)
+                {
+                    // An assembly is not unloaded; its exports are only released.
+                    _managedLibrary = null;
+                    return;
+                }
                 NativeMethods.FreeLibrary(_handle);
                 _handle = IntPtr.Zero;
             }
@@ -116,6 +145,23 @@ namespace Lanlavik.Win32
         {
             FreeLibrary();
             base.DisposeUnmanagedResources();
+        }
+
+        private static bool IsManagedAssembly(string fileName)
+        {
+            try
+            {
+                AssemblyName.GetAssemblyName(fileName);
+                return true;
+            }
+            catch (BadImageFormatException)
+            {
+                return false;
+            }
+            catch (FileNotFoundException)
+            {
+                return false;
+            }
         }
     }
 }

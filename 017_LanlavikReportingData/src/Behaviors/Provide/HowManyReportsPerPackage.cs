@@ -7,7 +7,7 @@ namespace Lanlavik.Reporting.Data.Behaviors.Provide
     {
         Several,
         OnlyOne,
-        AllInOne,
+        AllInOne = Several,
         One = OnlyOne
     }
 }
