@@ -52,5 +52,7 @@ namespace Lanlavik.ComponentModel
         Container = Application,
         /// <summary>Partagé dans le contexte (le document) courant.</summary>
         Document = Context,
+        Ruban = Context,
+        GUISkin = Context,
     }
 }
