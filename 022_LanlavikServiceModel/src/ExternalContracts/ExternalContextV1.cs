@@ -51,16 +51,5 @@ namespace Lanlavik.Progiciel.ServiceModel
             set { SetValue(ContextNames.UserId, value); }
         }
 
-        public string UserId
-        {
-            get { return GetValue(ContextNames.UserId); }
-            set { SetValue(ContextNames.UserId, value); }
-        }
-
-        public string ClientId
-        {
-            get { return GetValue(ContextNames.ClientId); }
-            set { SetValue(ContextNames.ClientId, value); }
-        }
     }
 }
