@@ -125,7 +125,7 @@ namespace Lanlavik.Porc.Core.Breeding.Batches
 
                 //  Appel de la regle metier pour calculer le borne
                 List<DateTimeInterval> intervalResultList;
-                // Only the regular and irregular modes set nextBatchEventDateFarrowing. In every
+                // Only the covering and farrowing schedules set nextBatchEventDateFarrowing. In every
                 // other mode it stays null for all batches.
                 if (batchSchedule.BatchesManagementMode == BatchesManagementMode.CoveringBatchSchedule
                     || batchSchedule.BatchesManagementMode == BatchesManagementMode.FarrowingBatchSchedule)

@@ -29,13 +29,11 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
 		private static bool QueryCacheDescription_AreEqualsEvent(RepositoryBreedsParams publicQuery, RepositoryBreedsParams cachedQuery)
 		{
 			// Besides the repository, code, name and id lists, this also compares availability and
-			// breeding organisation. Matching requires the new query to have an organisation
-			// value.
+			// breeding organisation (two queries without one match).
 			return (GuidHelper.IsEqual(publicQuery.RepositoryId, cachedQuery.RepositoryId))
 				&& (publicQuery.Availability == cachedQuery.Availability)
 				&& (publicQuery.Code == cachedQuery.Code)
 				&& (publicQuery.Name == cachedQuery.Name)
-				&& (publicQuery.PigBreedingOrganization.HasValue)
 				&& (publicQuery.PigBreedingOrganization == cachedQuery.PigBreedingOrganization)
 				&& (ListHelper.Compare(publicQuery.ElementsToShow, cachedQuery.ElementsToShow))
 				&& (ListHelper.Compare(publicQuery.ElementsToHide, cachedQuery.ElementsToHide));

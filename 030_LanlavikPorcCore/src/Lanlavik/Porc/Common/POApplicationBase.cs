@@ -1,0 +1,75 @@
+namespace Lanlavik.Porc.Common
+{
+    using System.Collections.Generic;
+    using System.Globalization;
+    using System.Linq;
+    using Lanlavik.Porc.Common.Startup;
+    using Lanlavik.Progiciel.Windows;
+    using Lanlavik.ServiceModel;
+
+    /// <summary>
+    /// Application class of the Porc client: the PO modules' startup initialisers, registered by the client, are started
+    /// with the application and logged off with the session; the location of the application server.
+    /// </summary>
+    public abstract class POApplicationBase : Application<POApplicationBase>
+    {
+        private readonly List<IStartupInitializer> _startupInitializers = new List<IStartupInitializer>();
+
+        /// <summary>
+        /// Registers the startup initialiser of a PO module (commands, data providers, behaviours).
+        /// </summary>
+        protected void RegisterStartupInitializer(IStartupInitializer startupInitializer)
+        {
+            _startupInitializers.Add(startupInitializer);
+        }
+
+        /// <summary>
+        /// Host of the application server: the machine address (host[:port]) of the client configuration's deployment
+        /// groups, "localhost" when none is set.
+        /// </summary>
+        public string ServiceLocationAddress
+        {
+            get { return ServiceLocation[0]; }
+        }
+
+        /// <summary>
+        /// Port of the application server, 80 when its machine address gives none.
+        /// </summary>
+        public int ServiceLocationPort
+        {
+            get
+            {
+                string[] location = ServiceLocation;
+                return location.Length > 1 ? int.Parse(location[1], CultureInfo.InvariantCulture) : 80;
+            }
+        }
+
+        private static string[] ServiceLocation
+        {
+            get
+            {
+                var configuration = ServiceProvider.Instance.ClientConfiguration;
+                string machineAddress = configuration == null ? null : configuration.DeploymentGroupConfigs.Values
+                    .Select(group => group.MachineAddress).FirstOrDefault(address => !string.IsNullOrEmpty(address));
+                return (machineAddress ?? "localhost").Split(':');
+            }
+        }
+
+        /// <summary>
+        /// Starts the registered PO modules.
+        /// </summary>
+        protected override void Start()
+        {
+            base.Start();
+            _startupInitializers.ForEach(startupInitializer => startupInitializer.Startup());
+        }
+
+        /// <summary>
+        /// Closes the session: the forms, then each PO module's user data. False when a form refused to close.
+        /// </summary>
+        public override bool LogOff()
+        {
+            return base.LogOff() && _startupInitializers.All(startupInitializer => startupInitializer.LogOff());
+        }
+    }
+}
