@@ -5,6 +5,7 @@ using System.Linq;
 using System.Text;
 using Lanlavik.Data;
 using Lanlavik.Reporting.Data;
+using Lanlavik.Reporting.Data.Behaviors;
 using Lanlavik.Reporting.Data.Behaviors.Request;
 using Lanlavik.Reporting.Data.IO.DocumentPackage;
 using Xunit;
@@ -39,34 +40,63 @@ namespace Lanlavik.Tests.Reporting
             return stream;
         }
 
-        // As the sow card service does it: the report, its unique fields and its iterations' rows come from the
-        // request behavior's NeedData events; the document package that the renderer reads holds them.
-        [Fact]
-        public void RequestDataGathersTheRowsIntoTheDocumentPackage()
+        private static DocumentPackage RequestSowCard(string reportName, string sowNo)
         {
             var request = new DocumentRequest();
             var behavior = new DataSourceRequestBehavior();
-            behavior.NeedReport += (sender, e) => { e.ReportName = "SowCard"; e.ReportStream = SowCardReport(); e.IsDocumentCompleted = true; };
+            behavior.NeedReport += (sender, e) => { e.ReportName = reportName; e.ReportStream = SowCardReport(); e.IsDocumentCompleted = true; };
             behavior.NeedUniqueFieldsData += (sender, e) =>
             {
                 foreach (FieldData fieldData in e.FieldsData)
                     fieldData.Value = "Farm of the Hills";
             };
-            behavior.NeedIterationData += (sender, e) => e.DataSource = new ListDataReader<Sow>(new List<Sow> { new Sow { SOWNO = "FR-1001" }, new Sow { SOWNO = "FR-1002" } });
+            behavior.NeedIterationData += (sender, e) => e.DataSource = new ListDataReader<Sow>(new List<Sow> { new Sow { SOWNO = sowNo }, new Sow { SOWNO = sowNo + "-bis" } });
             request.RequestBehaviors.Add(behavior);
-
             BusinessResult<DocumentPackage> result = request.RequestData();
-
             Assert.True(result.IsSuccess);
-            using (var reader = new DocumentPackageReader(result.Value.ToStream()))
+            return result.Value;
+        }
+
+        // As the sow card service does it: the report, its unique fields and its iterations' rows come from the
+        // request behavior's NeedData events; the document package that the renderer reads holds them.
+        [Fact]
+        public void RequestDataGathersTheRowsIntoTheDocumentPackage()
+        {
+            using (var reader = new DocumentPackageReader(RequestSowCard("SowCard", "FR-1001").ToStream()))
             using (var data = new MemoryStream())
             {
                 reader.GetReportData("SowCard", data);
                 string reportData = Encoding.UTF8.GetString(data.ToArray());
                 Assert.Contains("Farm of the Hills", reportData);
                 Assert.Contains("FR-1001", reportData);
-                Assert.Contains("FR-1002", reportData);
+                Assert.Contains("FR-1001-bis", reportData);
             }
+        }
+
+        // As the sow card screens render page after page: the package request asks for packages while its handler
+        // leaves a context, merges them into one, and hands the renderer their reports in order.
+        [Fact]
+        public void PackagesRequestedPageAfterPageAreMergedForTheRenderer()
+        {
+            var pages = new Queue<DocumentPackage>(new[] { RequestSowCard("SowCardA", "FR-1001"), RequestSowCard("SowCardB", "FR-2001") });
+            var behavior = new DocumentPackageRequestBehavior();
+            behavior.NeedDocumentPackage += (sender, e) =>
+            {
+                e.Package = pages.Dequeue();
+                e.Context = pages.Count > 0 ? new ReportDataContext() : null;
+            };
+            ((IBehavior)behavior).InitializeDocument(this, new DocumentEventArgs());
+
+            var first = new NeedReportEventArgs();
+            ((IRequestBehavior)behavior).NeedReport(this, first);
+            var second = new NeedReportEventArgs();
+            ((IRequestBehavior)behavior).NeedReport(this, second);
+
+            Assert.True(first.BusinessResult.IsSuccess);
+            Assert.Equal(new[] { "SowCardA", "SowCardB" }, new[] { first.ReportName, second.ReportName });
+            Assert.False(first.IsDocumentCompleted);
+            Assert.True(second.IsDocumentCompleted);
+            Assert.NotNull(second.ReportStream);
         }
     }
 }
