@@ -44,6 +44,31 @@ namespace Lanlavik.Tests.Progiciel
         [Fact]
         public void TheLoginTokenIsReadBackAndAnAlteredOneIsRefused()
         {
+            BusinessResult br;
+            string token = Login("s3cret", out br);
+
+            ClaimsPrincipal principal = JsonWebTokenManager.GetPrincipal(token);
+            Assert.Equal("jdupont", principal.FindFirst("Login").Value);
+            Assert.Equal("7", principal.FindFirst("DomainId").Value);
+            Assert.Equal("Principal", principal.FindFirst("DataSetLabel").Value);
+
+            string[] parts = token.Split('.');
+            parts[2] = parts[2].Substring(1) + parts[2][0];
+            Assert.Null(JsonWebTokenManager.GetPrincipal(string.Join(".", parts)));
+        }
+
+        [Fact]
+        public void AWrongPasswordGivesNoToken()
+        {
+            BusinessResult br;
+
+            Assert.Null(Login("S3CRET", out br));
+            Assert.True(br.HasViolations(FrameworkBusinessErrorKinds.DomainRef.WrongPassword));
+        }
+
+        /// <summary>Logs jdupont in, in a call context on data set "Principal", as the services do.</summary>
+        private static string Login(string password, out BusinessResult br)
+        {
             ServiceSection service = SetupParameters.Default.Service;
             string hostingType = service.HostingType, paramsFolder = service.ServicesParamsDirectoryPath;
             service.HostingType = "Shared";
@@ -55,18 +80,8 @@ namespace Lanlavik.Tests.Progiciel
             {
                 ServiceContext.Current.DataSetLabel = "Principal";
                 bool initialized;
-                BusinessResult br;
-                string token = new AuthenticationService().AuthenticateForToken(
-                    new AuthenticationInfo { DomainId = 7, DomainName = "Ferme", UserLogin = "jdupont", UserPass = "s3cret" }, false, out initialized, out br);
-
-                ClaimsPrincipal principal = JsonWebTokenManager.GetPrincipal(token);
-                Assert.Equal("jdupont", principal.FindFirst("Login").Value);
-                Assert.Equal("7", principal.FindFirst("DomainId").Value);
-                Assert.Equal("Principal", principal.FindFirst("DataSetLabel").Value);
-
-                string[] parts = token.Split('.');
-                parts[2] = parts[2].Substring(1) + parts[2][0];
-                Assert.Null(JsonWebTokenManager.GetPrincipal(string.Join(".", parts)));
+                return new AuthenticationService().AuthenticateForToken(
+                    new AuthenticationInfo { DomainId = 7, DomainName = "Ferme", UserLogin = "jdupont", UserPass = password }, false, out initialized, out br);
             }
             finally
             {
