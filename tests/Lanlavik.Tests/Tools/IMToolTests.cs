@@ -4,6 +4,8 @@ using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using Lanlavik.Data.Package;
+using Lanlavik.IO;
 using Lanlavik.Zenrolin.Common;
 using Xunit;
 
@@ -11,7 +13,7 @@ namespace Lanlavik.Tests.Tools
 {
     /// <summary>
     /// The IM maintenance tool's jobs whose code runs without WPF: its config file (im.config beside the entry
-    /// program) and the temporary cleaning's search of the Paradox lock files. (The plug-in manager finds the
+    /// program) the temporary cleaning's search of the Paradox lock files, and the file-set viewer's reading of a package's description. (The plug-in manager finds the
     /// support plug-in's class, but creating it loads its WPF toolbar type, which Mono cannot.)
     /// </summary>
     public class IMToolTests
@@ -79,6 +81,40 @@ namespace Lanlavik.Tests.Tools
             finally
             {
                 Directory.Delete(root, true);
+            }
+        }
+
+        [Fact]
+        public void FileSetViewerShowsThePackageDescriptionAsATree()
+        {
+            var root = new ContainerRootDescription();
+            Guid provider = Guid.NewGuid();
+            new ContainerDescription(provider, root);
+            string package = Path.Combine(Path.GetTempPath(), "imtool-" + Guid.NewGuid().ToString("N") + ".zip");
+            try
+            {
+                using (IFileSetWriter writer = FileSetHelper.CreateFileSetWriter(package, FileSetMode.Create, FileSetCompressionLevel.Normal))
+                {
+                    ContainerRootHelper.SaveDescriptionToPackage(root, writer);
+                    writer.Save();
+                }
+
+                var entity = new FileSetPackageInfo();
+                entity.PhysicalContent.Add(new FileSetElementInfo("DescriptionModel", 1));
+                using (var stream = File.OpenRead(package))
+                {
+                    FileSetPackageHelper.LoadBackup(stream, entity);
+                }
+
+                FileSetElementInfo rootElement = Assert.Single(entity.LogicalContent);
+                Assert.Equal("ContainerRootDescription", rootElement.Name);
+                FileSetElementInfo child = Assert.Single(rootElement.Content);
+                Assert.Contains(child.ComplementInfos, info => info.Label == FileSetPackageHelper.KeyIdProvider && info.Value == provider.ToString());
+                Assert.Same(rootElement.ComplementInfos, entity.ComplementInfos);
+            }
+            finally
+            {
+                File.Delete(package);
             }
         }
     }
