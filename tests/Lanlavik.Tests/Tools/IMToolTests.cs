@@ -4,6 +4,7 @@ using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using Lanlavik.Data;
 using Lanlavik.Data.Package;
 using Lanlavik.IO;
 using Lanlavik.Zenrolin.Common;
@@ -13,7 +14,7 @@ namespace Lanlavik.Tests.Tools
 {
     /// <summary>
     /// The IM maintenance tool's jobs whose code runs without WPF: its config file (im.config beside the entry
-    /// program) the temporary cleaning's search of the Paradox lock files, and the file-set viewer's reading of a package's description. (The plug-in manager finds the
+    /// program) the temporary cleaning's search of the Paradox lock files, the file-set viewer's reading of a package's description, and the backup history read from a database that cannot be reached. (The plug-in manager finds the
     /// support plug-in's class, but creating it loads its WPF toolbar type, which Mono cannot.)
     /// </summary>
     public class IMToolTests
@@ -116,6 +117,16 @@ namespace Lanlavik.Tests.Tools
             {
                 File.Delete(package);
             }
+        }
+
+        [Fact]
+        public void BackupHistoryOfAnUnreachableServerIsEmptyWithAnError()
+        {
+            BusinessResult br;
+            var history = BackupHistoryServiceInstanceProxy.Instance.GetFullHistory("nohost.invalid", "PO", out br);
+
+            Assert.Empty(history);
+            Assert.Equal(BusinessErrorKinds.BackupServices.AccessorHistoryLoadError, br.Violations.Single().ErrorKind);
         }
     }
 }
