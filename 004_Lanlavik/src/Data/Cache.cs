@@ -65,6 +65,25 @@ namespace Lanlavik.Data
         }
 
         /// <summary>
+        /// Adds or replaces each value under its key (its <see cref="EntityKey"/>, else its property marked with <see cref="KeyAttribute"/>);
+        /// a null sequence adds nothing.
+        /// </summary>
+        public void Add(IEnumerable<TValue> values)
+        {
+            if (values == null)
+            {
+                return;
+            }
+            lock (_lock)
+            {
+                foreach (TValue value in values)
+                {
+                    _items[AsyncFullCache<TKey, TValue>.GetKey(value)] = value;
+                }
+            }
+        }
+
+        /// <summary>
         /// True when a value is held for the key.
         /// </summary>
         public bool ContainsByTechnicalKey(TKey key)
@@ -135,6 +154,19 @@ namespace Lanlavik.Data
             lock (_lock)
             {
                 return _items.Remove(key);
+            }
+        }
+
+        /// <summary>
+        /// Removes the entries holding the value; false when none did.
+        /// </summary>
+        public bool Remove(TValue value)
+        {
+            lock (_lock)
+            {
+                List<TKey> keys = _items.Where(item => EqualityComparer<TValue>.Default.Equals(item.Value, value)).Select(item => item.Key).ToList();
+                keys.ForEach(key => _items.Remove(key));
+                return keys.Count > 0;
             }
         }
 

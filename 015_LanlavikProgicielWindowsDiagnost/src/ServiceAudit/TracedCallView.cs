@@ -4,8 +4,8 @@ using System.Globalization;
 using System.Windows;
 using Lanlavik.Data.PropertyDescription;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Windows.Hierarchical;
 using Lanlavik.Data;
+using Lanlavik.Windows;
 using Lanlavik.Windows.Data;
 
 namespace Lanlavik.Progiciel.Windows.Diagnostics.ServiceAudit

@@ -60,7 +60,7 @@ namespace Lanlavik.Porc.Core.Company
                 {
                     // The last argument is true only for the Edition and DemoEdition licence
                     // kinds; every other client kind passes false.
-                    result = ProductionUnitDal.DeleteProductionUnits(ServiceContext.Current.DomainId, ids, ServiceContext.Current.InstalledLicence.ClientKind == Progiciel.Data.Licence.ClientKind.Edition || ServiceContext.Current.InstalledLicence.ClientKind == Progiciel.Data.Licence.ClientKind.DemoEdition);
+                    result = ProductionUnitDal.DeleteProductionUnits(ServiceContext.Current.DomainId, ids, ServiceContext.Current.InstalledLicence.ClientKind == Progiciel.Data.Licence.ClientKind.Lanlavik || ServiceContext.Current.InstalledLicence.ClientKind == Progiciel.Data.Licence.ClientKind.DemoEdition);
                 }
                 if (result.IsSuccess)
                 {
@@ -88,7 +88,7 @@ namespace Lanlavik.Porc.Core.Company
                                     // setting and the loop moves on to the next farm.
                                     continue;
                                 }
-                                result.Merge(PreferenceDal.SavePreferenceValue(ServiceContext.Current.DomainId, Preference.IdeopathCheckSelectedIdentificationSystemLinkedWithProductionUnitsAtAnimalCreation, null, SaveLevel.Exploitation, farmId, false));
+                                result.Merge(PreferenceDal.SavePreferenceValue<bool>(ServiceContext.Current.DomainId, Preference.IdeopathCheckSelectedIdentificationSystemLinkedWithProductionUnitsAtAnimalCreation, null, SaveLevel.Exploitation, farmId, false));
                             }
                         }
                     }
@@ -140,7 +140,7 @@ namespace Lanlavik.Porc.Core.Company
                 {
                     // The edition flag is true only for Edition and DemoEdition licences, and the
                     // country code comes from the installed licence.
-                    result.Merge(ProductionUnitDal.UpdateProductionUnit(ServiceContext.Current.DomainId, farmsResult.Value[0].FarmGroupId, productionUnit, ServiceContext.Current.InstalledLicence.ClientKind == Progiciel.Data.Licence.ClientKind.Edition || ServiceContext.Current.InstalledLicence.ClientKind == Progiciel.Data.Licence.ClientKind.DemoEdition, POCountryHelper.GetCountryCode(ServiceContext.Current.InstalledLicence.Country)));
+                    result.Merge(ProductionUnitDal.UpdateProductionUnit(ServiceContext.Current.DomainId, farmsResult.Value[0].FarmGroupId, productionUnit, ServiceContext.Current.InstalledLicence.ClientKind == Progiciel.Data.Licence.ClientKind.Lanlavik || ServiceContext.Current.InstalledLicence.ClientKind == Progiciel.Data.Licence.ClientKind.DemoEdition, POCountryHelper.GetCountryCode(ServiceContext.Current.InstalledLicence.Country)));
                 }
                 if (result.IsSuccess)
                 {
@@ -154,7 +154,7 @@ namespace Lanlavik.Porc.Core.Company
                         // relies on LoadProductionUnits returning a value whenever it succeeds.
                         if (result.IsSuccess && prodResult.Value.Count(item => item.Activities.Contains(ProductionUnitActivity.Animals)) < 2)
                         {
-                            result.Merge(PreferenceDal.SavePreferenceValue(ServiceContext.Current.DomainId, Preference.IdeopathCheckSelectedIdentificationSystemLinkedWithProductionUnitsAtAnimalCreation, null, SaveLevel.Exploitation, productionUnit.FarmId, false));
+                            result.Merge(PreferenceDal.SavePreferenceValue<bool>(ServiceContext.Current.DomainId, Preference.IdeopathCheckSelectedIdentificationSystemLinkedWithProductionUnitsAtAnimalCreation, null, SaveLevel.Exploitation, productionUnit.FarmId, false));
                         }
                     }
                 }

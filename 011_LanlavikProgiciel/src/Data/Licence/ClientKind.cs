@@ -22,5 +22,7 @@ namespace Lanlavik.Progiciel.Data.Licence
 		Domain = 4,
 		[EnumValueDescription("DomainIndependantFarm", ResourcesSource.Framework)]
 		DomainIndependantFarm = 5,
+		/// <summary>Edition de démonstration.</summary>
+		DemoEdition = 6,
 	}
 }

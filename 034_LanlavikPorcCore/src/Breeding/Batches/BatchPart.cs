@@ -51,5 +51,7 @@ namespace Lanlavik.Porc.Core.Breeding.Batches
         SowFarrowingPart = Batches,
         Undefined = None,
         Weanings = Batches,
+        /// <summary>Bandes et leurs événements.</summary>
+        Breedings = Batches,
     }
 }

@@ -30,9 +30,12 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
     BasePart = Default,
     Breed = Default,
     Main = Default,
-    None = Default,
     RepositoryConceptLinks = Repository,
     RepositoryConceptsLinks = Repository,
     UsedBreeds = IsUsed,
+    /// <summary>Aucune partie.</summary>
+    None = Default,
+    /// <summary>Partie standard.</summary>
+    Standard = Default,
   }
 }

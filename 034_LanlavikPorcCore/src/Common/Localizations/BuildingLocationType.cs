@@ -46,5 +46,11 @@ namespace Lanlavik.Porc.Core.Common.Localizations
         Parquet = Barn,
         LineCage = Room,
         MaleCageRow = Pen,
+        /// <summary>Localisation non définie.</summary>
+        UndefinedLocation = None,
+        /// <summary>
+        /// Exploitation (niveau bâtiment sous un stade).
+        /// </summary>
+        Farm = 5,
     }
 }

@@ -60,5 +60,21 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         SowFertilityAnalysis = Event,
         SowSheet = Event,
         Weaning = Event,
+        /// <summary>Attribution (tatouage).</summary>
+        Attributation = Tattooing,
+        /// <summary>Evénement d'un animal de consommation.</summary>
+        EdibleAnimalEvent = 7,
+        /// <summary>Fiche de vie de lot.</summary>
+        LotFicheVie = 8,
+        /// <summary>Fiche de contrôles de lot.</summary>
+        LotFicheControles = 9,
+        /// <summary>Culture de parc.</summary>
+        ParcCulture = 10,
+        /// <summary>Aménagement de parc.</summary>
+        ParcAmenagement = 11,
+        /// <summary>Commandes alternatives : prestations.</summary>
+        CmdAltServices = 12,
+        /// <summary>Commandes alternatives : marchandises.</summary>
+        CmdAltGoods = 13,
     }
 }
