@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Lanlavik.Data;
-using Lanlavik.Data.Service;
 using Lanlavik.Progiciel.Data.Domain;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Lookups;
