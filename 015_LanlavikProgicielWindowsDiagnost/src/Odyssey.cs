@@ -153,7 +153,7 @@ namespace Lanlavik.Progiciel.Windows.Diagnostics
         {
             CommandLineActionType action;
             if (Enum.TryParse(
-                Configuration.CommandLineParameters.Default.Action.Type,
+                CommandLineParameters.Default.Action.Type,
                 true,
                 out action) && action == CommandLineActionType.UIFormProxy)
             {

@@ -38,6 +38,8 @@ namespace Lanlavik.Progiciel.Configuration
         /// <summary>
         /// Modifie un paramètre du Progiciel
         /// </summary>
-        ParamUpdate
+        ParamUpdate,
+        /// <summary>Opens every form of the application in turn (diagnostics).</summary>
+        UIFormProxy
     }
 }

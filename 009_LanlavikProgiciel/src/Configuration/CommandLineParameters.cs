@@ -18,6 +18,7 @@ namespace Lanlavik.Progiciel.Configuration
         private RestoreBackupSection _restoreBackup;
         private DomainInitializationSection _domainInitialization;
         private UISection _ui;
+        private ActionSection _action;
 
         /// <summary>
         /// Instance par défaut (une par thread).
@@ -31,6 +32,21 @@ namespace Lanlavik.Progiciel.Configuration
                     defaultInstance = (CommandLineParameters)SettingsBase.Synchronized(new CommandLineParameters());
                 }
                 return defaultInstance;
+            }
+        }
+
+        /// <summary>
+        /// Section "Default.IP.Action" (the job asked on the command line).
+        /// </summary>
+        public ActionSection Action
+        {
+            get
+            {
+                if (_action == null)
+                {
+                    _action = new ActionSection(this);
+                }
+                return _action;
             }
         }
 

@@ -535,7 +535,7 @@ namespace Lanlavik.Progiciel.Windows.Diagnostics.UIFormProxyOpener
             public static String MachineName { get { return Environment.MachineName; } }
             public static String ExecutableName { get { return AppDomain.CurrentDomain.FriendlyName; } }
             public static String LanlavikNetVersion { get { return Assembly.GetExecutingAssembly().GetName().Version.ToString(); } }
-            public static String ApplicationVersion { get { return ((ApplicationBase)Application.Current).ApplicationInfo.Version; } }
+            public static String ApplicationVersion { get { return Application.Current.ApplicationInfo.Version; } }
             public String ProxyName { get; set; }
             public String Category { get; set; }
             public String ScreenshotPath { get; set; }
