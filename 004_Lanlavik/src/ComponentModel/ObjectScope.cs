@@ -48,5 +48,7 @@ namespace Lanlavik.ComponentModel
         LocalSession = Context,
         /// <summary>Propre à l'instance qui le demande (jamais partagé avec un autre contexte).</summary>
         Instance = Private,
+        /// <summary>Partagé dans le contexte de l'objet qui le demande (callers' name).</summary>
+        PerOwner = Context,
     }
 }

@@ -116,7 +116,7 @@ namespace Lanlavik.Progiciel.Windows.Startup.UI.Authentication
                     // to the cache.
                     if (!DomainsEntityCache.Values.Contains(domainLocation))
                     {
-                        DomainsEntityCache.Add(domainLocation);
+                        DomainsEntityCache.Add(EntityKey.GetKey(domainLocation), domainLocation);
                     }
 
                     if (!string.IsNullOrEmpty(domainContext.DataSetLabel))
