@@ -224,12 +224,18 @@ namespace Lanlavik.Progiciel.Windows
         }
 
         /// <summary>
-        /// Starts the application: its own start, then the main window with the shell control.
+        /// Starts the application: its own start, the user's session (login and licence check), then the main window
+        /// with the shell control. Without a session the application stops.
         /// </summary>
         protected override void OnStartup(StartupEventArgs e)
         {
             base.OnStartup(e);
             Start();
+            if (!OpenSession())
+            {
+                Shutdown();
+                return;
+            }
 
             ApplicationControlHost host = new ApplicationControlHost();
             MainWindow = host;
@@ -241,6 +247,16 @@ namespace Lanlavik.Progiciel.Windows
             host.Show();
             OnLoaded();
             Started();
+        }
+
+        /// <summary>
+        /// Opens the user's session: authentication, domain and licence check, the sequence of 010's StartupManager.
+        /// That sequence is not in the build yet, so no session opens and nothing passes without its licence check.
+        /// </summary>
+        private static bool OpenSession()
+        {
+            Lanlavik.Diagnostics.Trace.WriteLine("No session: the login and licence sequence (StartupManager) is not in the build.", Lanlavik.Diagnostics.TraceLevel.Error);
+            return false;
         }
 
         private void MainWindow_Closing(object sender, CancelEventArgs e)
