@@ -54,5 +54,7 @@ namespace Lanlavik.ComponentModel
         Document = Context,
         Ruban = Context,
         GUISkin = Context,
+        /// <summary>Partagé dans le contexte de l'objet qui le demande (callers' name).</summary>
+        PerOwner = Context,
     }
 }
