@@ -26,7 +26,7 @@ namespace Lanlavik.Data
         /// <summary>
         /// Gets the value stored in data for an enum value or a nullable one (null gives null).
         /// </summary>
-        public static string GetDataValue<T>(T value)
+        public static string GetDataValue<T>(this T value)
         {
             return GetDataValue(value as Enum);
         }

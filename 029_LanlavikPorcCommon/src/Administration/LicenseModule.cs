@@ -62,8 +62,6 @@ namespace Lanlavik.Porc.Common.Administration
 
         /// <summary>Web service.</summary>
         WebService,
-        ModuleGenetic = Genetic,
-        ElementHealth = ReproductionSanitaire,
         /// <summary>Cockpit (tableau de bord).</summary>
         Cockpit,
         /// <summary>Technical results.</summary>

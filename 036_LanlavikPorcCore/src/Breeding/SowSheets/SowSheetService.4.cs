@@ -100,7 +100,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
 
             SowSheet sow = null;
 
-            BusinessResult<SowSheet> loadedSowResult = this.LoadSowSheet(farmId, sowId);
+            BusinessResult<SowSheet> loadedSowResult = LoadSowSheet(farmId, sowId);
             businessResult.Merge(loadedSowResult);
 
             if (businessResult.IsSuccess)

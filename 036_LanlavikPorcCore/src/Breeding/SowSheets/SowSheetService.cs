@@ -185,7 +185,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
 
             if (result.IsSuccess) {
                 //chargement des fiches de sorties reproductrices pour les sorties
-                List<SowSheetBreedingEvent> breedingOutputs = result.Value.ProductionUnitIdentities.Where(item => item.Output != null && item.Output.EventDate.HasValue).Select(item => item.Output).ToList();
+                List<SowSheetBreedingEvent> breedingOutputs = result.Value.ProductionUnitIdentities.Where(item => item.Output != null && item.Output.EventDate.HasValue).Select(item => (SowSheetBreedingEvent)item.Output).ToList();
                 if (!EnumerableHelper.IsNullOrEmpty(breedingOutputs)) {
                     BusinessResult resultBreedingOutputs = SowSheetDal.LoadBreedingOutputs(domainId, breedingOutputs);
                     result.Merge(resultBreedingOutputs);
@@ -194,7 +194,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
 
             if (result.IsSuccess) {
                 //chargement des fiches de sorties reproductrices pour les sorties de transfert
-                List<SowSheetBreedingEvent> breedingTransferOutputs = result.Value.ProductionUnitIdentities.Where(item => item.TransferOutput != null && item.TransferOutput.EventDate.HasValue).Select(item => item.TransferOutput).ToList();
+                List<SowSheetBreedingEvent> breedingTransferOutputs = result.Value.ProductionUnitIdentities.Where(item => item.TransferOutput != null && item.TransferOutput.EventDate.HasValue).Select(item => (SowSheetBreedingEvent)item.TransferOutput).ToList();
                 if (!EnumerableHelper.IsNullOrEmpty(breedingTransferOutputs)) {
                     BusinessResult resultBreedingTransferOutputs = SowSheetDal.LoadBreedingTransferOutputs(domainId, breedingTransferOutputs);
                     result.Merge(resultBreedingTransferOutputs);

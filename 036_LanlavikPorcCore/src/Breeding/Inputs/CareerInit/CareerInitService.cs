@@ -263,7 +263,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.CareerInit
                 // The preference decides whether the additional number must be entered. When it is
                 // unset, the default is true, meaning the number is required and is checked
                 // against the herd data.
-                BusinessResult<bool?> brIsAdditionalNoInput = PreferenceDal.LoadPreferenceValue<bool>(specificationId, domainId, Preference.ImportExport301, null, saveLevel : SaveLevel.Dossier, contexteEntityId: poContext.FarmId);
+                BusinessResult<bool?> brIsAdditionalNoInput = PreferenceDal.LoadPreferenceValue<bool>(specificationId, domainId, Preference.ImportExport301, null, level : SaveLevel.Dossier, levelId: poContext.FarmId);
                 br.Merge(brIsAdditionalNoInput);
                 if (brIsAdditionalNoInput.IsSuccess)
                 {

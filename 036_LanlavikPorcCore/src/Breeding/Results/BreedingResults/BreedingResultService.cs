@@ -350,7 +350,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BreedingResults
                 businessResult.Value.Add(GetBreedingLastInformation(loadLastInformationResult.Value, BreedingEventKind.Weaned));
 
                 // Tatouage
-                if (businessResult.IsSuccess && Lanlavik.Porc.Core.Administration.LicenseHelper.HasLicenseModule(ServiceContext.Current.InstalledLicence, Lanlavik.Porc.Common.Administration.LicenseModule.ModuleGenetic))
+                if (businessResult.IsSuccess && Lanlavik.Porc.Core.Administration.LicenseHelper.HasLicenseModule(ServiceContext.Current.InstalledLicence, Lanlavik.Porc.Common.Administration.LicenseModule.Genetic))
                 {
                     loadTattooingLastInformationResult = BreedingResultDal.LoadTattooingLastInformation(ServiceContext.Current.DomainId, productionUnitId);
                     businessResult.Merge(loadTattooingLastInformationResult);
@@ -390,7 +390,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BreedingResults
             }
 
             // Chargement du traitement de santé : Element
-            if (ServiceContext.Current.InstalledLicence.Modules.Any(module => EnumHelper.GetValueOfEnum<Lanlavik.Porc.Common.Administration.LicenseModule>(module.Code) == Lanlavik.Porc.Common.Administration.LicenseModule.ElementHealth))
+            if (ServiceContext.Current.InstalledLicence.Modules.Any(module => EnumHelper.GetValueOfEnum<Lanlavik.Porc.Common.Administration.LicenseModule>(module.Code) == Lanlavik.Porc.Common.Administration.LicenseModule.ReproductionSanitaire))
             {
                 // If an earlier step failed, Value may still be null here while the result is
                 // already failed, so the additions below go through the else branches.

@@ -6,6 +6,7 @@ using Lanlavik.Data;
 using Lanlavik.Data.SqlClient;
 using Lanlavik.ServiceModel;
 using Lanlavik.Porc.Common;
+using Lanlavik.Porc.Common.Administration;
 using Lanlavik.Porc.Core.Administration;
 using Lanlavik.Progiciel.Data.Licence;
 using Lanlavik.Progiciel.ServiceModel;

@@ -4,6 +4,7 @@ using System.Linq;
 using Lanlavik.Data;
 using Lanlavik.Data.SqlClient;
 using Lanlavik.Porc.Common;
+using Lanlavik.Porc.Common.Administration;
 using Lanlavik.Porc.Core.Administration;
 using Lanlavik.Porc.Core.Breeding.SowsGroups;
 using Lanlavik.Progiciel.ServiceModel;

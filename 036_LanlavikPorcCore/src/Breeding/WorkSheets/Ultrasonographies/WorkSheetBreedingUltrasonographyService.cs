@@ -76,7 +76,7 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Ultrasonographies
                     if (result.IsSuccess && !EnumerableHelper.IsNullOrEmpty(businessResultBreedingEvents.Value))
                     {
                         //Comptage principal par truie
-                        Dictionary<SowCareerResultCriterionKey, SowCareerResultCriterion> sowCriteriaCounter = SowCareerCriterionRule.CalculationCareerCriteriaCounters(businessResultBreedingEvents.Value,
+                        List<SowCareerResultSemiElaboratedCriterion> sowCriteriaCounter = SowCareerCriterionRule.CalculationCareerCriteriaCounters(businessResultBreedingEvents.Value,
                                                                                                                         today,
                                                                                                                         businessResultPreference.Value.CoveringFarrowingIntervalMax.GetValueOrDefault(),
                                                                                                                         businessResultPreference.Value.CoveringAbortionNewParityIntervalMin.GetValueOrDefault(),
