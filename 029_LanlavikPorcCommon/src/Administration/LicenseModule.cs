@@ -66,5 +66,9 @@ namespace Lanlavik.Porc.Common.Administration
         Cockpit,
         /// <summary>Technical results.</summary>
         Technique,
+        /// <summary>Health (sanitary) module.</summary>
+        SAN,
+        /// <summary>Lewisens module (slaughter dates of the treated sows).</summary>
+        Lewisens,
     }
 }
