@@ -328,7 +328,7 @@ namespace Lanlavik.Porc.Core.Health.Repositories
                         {
                             // The name text comes from the resources of both the current and the
                             // new repository, matched against the user's current name.
-                            var curLocalizedResource = ImportRepositoryHelper.GetCorrespondingLocalizedResource(importHealthReason.NameResourceId, userHealthReason.Name, repositoryConceptTranslation: currentRepository.Resources, conceptTranslation: newRepository.Resources);
+                            var curLocalizedResource = ImportRepositoryHelper.GetCorrespondingLocalizedResource(importHealthReason.NameResourceId, userHealthReason.Name, currentRepository.Resources, newRepository.Resources);
                             if (curLocalizedResource != null)
                             {
                                 updatedResources.Add(userHealthReason.Id, curLocalizedResource.Text);
