@@ -24,6 +24,7 @@ namespace Lanlavik.Porc.Core.Administration
         /// Tous les objets
         /// </summary>
         All = Directory,
+        /// <summary>Aucune partie.</summary>
         None = Default,
         /// <summary>Annuaire.</summary>
         UserDirectory = Directory,

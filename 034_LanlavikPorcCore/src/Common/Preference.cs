@@ -1047,8 +1047,8 @@ namespace Lanlavik.Porc.Core.Common
         /// </summary>
         IsInputTattooingMaskIncrementOrder = 1000,
         ImportExport301 = IsInputAdditionalNo,
-        PreferenceEventDateCalculation = 1008,
-        PreferenceShowOnlyTheFirstSowInputBetweenTwoWeaningsInSowBreedingResultsScreen = 1009,
+        PreferenceEventDateCalculation = 1010,
+        PreferenceShowOnlyTheFirstSowInputBetweenTwoWeaningsInSowBreedingResultsScreen = 1011,
 
         #endregion Tattooing
 

@@ -30,10 +30,11 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
     BasePart = Default,
     Breed = Default,
     Main = Default,
-    None = Default,
     RepositoryConceptLinks = Repository,
     RepositoryConceptsLinks = Repository,
     UsedBreeds = IsUsed,
+    /// <summary>Aucune partie.</summary>
+    None = Default,
     /// <summary>Partie standard.</summary>
     Standard = Default,
   }
