@@ -65,8 +65,8 @@ namespace Lanlavik.Data
         }
 
         /// <summary>
-        /// Adds or replaces each value under its technical key (<see cref="EntityKey.GetKey"/>, the cache being keyed by
-        /// <see cref="EntityKey"/>); a null sequence adds nothing.
+        /// Adds or replaces each value under its key (its <see cref="EntityKey"/>, else its property marked with <see cref="KeyAttribute"/>);
+        /// a null sequence adds nothing.
         /// </summary>
         public void Add(IEnumerable<TValue> values)
         {
@@ -78,7 +78,7 @@ namespace Lanlavik.Data
             {
                 foreach (TValue value in values)
                 {
-                    _items[(TKey)(object)EntityKey.GetKey(value)] = value;
+                    _items[AsyncFullCache<TKey, TValue>.GetKey(value)] = value;
                 }
             }
         }
@@ -154,6 +154,19 @@ namespace Lanlavik.Data
             lock (_lock)
             {
                 return _items.Remove(key);
+            }
+        }
+
+        /// <summary>
+        /// Removes the entries holding the value; false when none did.
+        /// </summary>
+        public bool Remove(TValue value)
+        {
+            lock (_lock)
+            {
+                List<TKey> keys = _items.Where(item => EqualityComparer<TValue>.Default.Equals(item.Value, value)).Select(item => item.Key).ToList();
+                keys.ForEach(key => _items.Remove(key));
+                return keys.Count > 0;
             }
         }
 

@@ -19,6 +19,10 @@ namespace Lanlavik.Rights
         /// Function called through the API.
         /// </summary>
         ApiRight = 4,
+        /// <summary>Right not worked out yet (a view's initial state).</summary>
+        Undefined = 5,
+        /// <summary>Shown but disabled.</summary>
+        DISABLED = 6,
         /// <summary>No right (callers' name).</summary>
         Forbidden = None,
         /// <summary>Every right (callers' name).</summary>
@@ -28,6 +32,8 @@ namespace Lanlavik.Rights
         FullAccess = All,
         Read = ReadOnly,
         R = ReadOnly,
+        Administrator = Admin,
+        Editable = All,
         Denied = None,
         Consultation = ReadOnly,
         Hidden = None,

@@ -50,5 +50,6 @@ namespace Lanlavik.Progiciel.ServiceModel
             get { return GetValue(ContextNames.UserId); }
             set { SetValue(ContextNames.UserId, value); }
         }
+
     }
 }

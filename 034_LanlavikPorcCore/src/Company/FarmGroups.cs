@@ -78,5 +78,9 @@ namespace Lanlavik.Porc.Core.Company
         Producer = Partner,
         /// <summary>Administration.</summary>
         Administration = 4,
+        /// <summary>Intégré et associé (écarté du portefeuille).</summary>
+        Both = 5,
+        /// <summary>Non défini (écarté du portefeuille).</summary>
+        Unknown = 6,
     }
 }

@@ -48,5 +48,9 @@ namespace Lanlavik.Porc.Core.Common.Localizations
         MaleCageRow = Pen,
         /// <summary>Localisation non définie.</summary>
         UndefinedLocation = None,
+        /// <summary>
+        /// Exploitation (niveau bâtiment sous un stade).
+        /// </summary>
+        Farm = 5,
     }
 }

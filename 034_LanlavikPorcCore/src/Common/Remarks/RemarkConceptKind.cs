@@ -72,5 +72,9 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         ParcCulture = 10,
         /// <summary>Aménagement de parc.</summary>
         ParcAmenagement = 11,
+        /// <summary>Commandes alternatives : prestations.</summary>
+        CmdAltServices = 12,
+        /// <summary>Commandes alternatives : marchandises.</summary>
+        CmdAltGoods = 13,
     }
 }
