@@ -2,6 +2,7 @@ using System;
 using Lanlavik.Reporting.Data.ReportDescription;
 
 using Microsoft.Windows.Controls;
+using DataGridColumn = System.Windows.Controls.DataGridColumn;
 
 namespace Lanlavik.Reporting.Windows
 {

@@ -21,6 +21,7 @@ using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Input;
 using System.Windows.Data;
 using Microsoft.Windows.Controls;
+using DataGridColumn = System.Windows.Controls.DataGridColumn;
 using Lanlavik.Reporting.Rendering;
 using TextAlignment = Lanlavik.Reporting.Data.ReportDescription.TextAlignment;
 
@@ -489,7 +490,7 @@ namespace Lanlavik.Reporting.Windows
 					if (dataContainerForDataWithoutDataGroup == null)
 					{
 						ColumnDescriptionCollection _columns = new ColumnDescriptionCollection() {
-							 new ColumnDescription("ID",ColumnType.Int),
+							 new ColumnDescription("ID",ColumnType.Integer),
 						};
 
 						foreach (KeyValuePair<string, string> __datagridColumn in __totals)
@@ -497,7 +498,7 @@ namespace Lanlavik.Reporting.Windows
 							// Dots are stripped from the column names here and from the keys when
 							// values are written below, so that both spellings resolve to the same
 							// column.
-							_columns.Add(new ColumnDescription(__datagridColumn.Key.Replace(".", string.Empty), ColumnType.Text));
+							_columns.Add(new ColumnDescription(__datagridColumn.Key.Replace(".", string.Empty), ColumnType.String));
 						}
 
 						// The stream is created once, on the first run boundary, and its columns
@@ -603,6 +604,29 @@ namespace Lanlavik.Reporting.Windows
         }
 
 		/// <summary>
+		/// The value of a group on a row, as text: the item's property named by the group (without
+		/// its "Group_" prefix); empty when null.
+		/// </summary>
+		private static string GetGroupDataReport(object data, string group)
+		{
+			string propertyName = group.StartsWith("Group_", StringComparison.CurrentCulture) ? group.Remove(0, 6) : group;
+			object value = GetDataSource(data, propertyName);
+			return value == null ? string.Empty : Convert.ToString(value, CultureInfo.CurrentCulture);
+		}
+
+		/// <summary>
+		/// Adds to the totals of a row the value of each group read from the totals (those named
+		/// "Group_..."), under the group's name.
+		/// </summary>
+		private void CustomizeGroups(Dictionary<string, string> totals, object data)
+		{
+			foreach (TabularGroupReportDescription group in TabularReportDescription.Groups.Where(g => g.PropertyName.StartsWith("Group_", StringComparison.CurrentCulture)))
+			{
+				totals[group.PropertyName] = GetGroupDataReport(data, group.PropertyName);
+			}
+		}
+
+		/// <summary>
 		/// Walks down the counter tree one group level per call. The values dictionary is consumed
 		/// in order, and each group's row count is stored under its property name.
 		/// </summary>
@@ -639,7 +663,7 @@ namespace Lanlavik.Reporting.Windows
 				string columnDescriptionName = fieldsDescriptions[columDescriptionCurrentIndex].ColumnName;
 				if (columnDescriptionName != "TotalsId")
 				{
-					fieldDataContainer[indexColum] = GetGroupDataReport(data, columnDescriptionName);
+					fieldDataContainer[columDescriptionCurrentIndex] = GetGroupDataReport(data, columnDescriptionName);
 				}
 			}
 		}

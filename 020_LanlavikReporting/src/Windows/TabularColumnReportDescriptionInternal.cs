@@ -1,6 +1,7 @@
 using Lanlavik.Reporting.Data.ReportDescription;
 using Lanlavik.Windows.Controls;
 using Microsoft.Windows.Controls;
+using DataGridColumn = System.Windows.Controls.DataGridColumn;
 using System.Windows.Data;
 
 namespace Lanlavik.Reporting.Windows

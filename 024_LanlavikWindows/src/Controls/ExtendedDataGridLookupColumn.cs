@@ -51,6 +51,7 @@ namespace Lanlavik.Windows.Controls
         private readonly Collection<WeakReference> _cells = new Collection<WeakReference>();
         private BindingBase _reportContentBinding;
         private Binding _selectedKeyBinding;
+        private Binding _selectedKeysBinding;
         private LookupManagerBase _manager;
         private Lookup _currentEditingLookup;
         private Visibility _lastVisibility = Visibility.Visible;
@@ -95,6 +96,22 @@ namespace Lanlavik.Windows.Controls
                 {
                     _selectedKeyBinding = value;
                     NotifyPropertyChanged("SelectedKeyBinding");
+                }
+            }
+        }
+
+        /// <summary>
+        /// Gets or sets the binding of the keys of the row (a lookup choosing several keys).
+        /// </summary>
+        public Binding SelectedKeysBinding
+        {
+            get { return _selectedKeysBinding; }
+            set
+            {
+                if (_selectedKeysBinding != value)
+                {
+                    _selectedKeysBinding = value;
+                    NotifyPropertyChanged("SelectedKeysBinding");
                 }
             }
         }
@@ -393,6 +410,10 @@ namespace Lanlavik.Windows.Controls
             if (_selectedKeyBinding != null)
             {
                 BindingOperations.SetBinding(lookup, Lookup.SelectedKeyProperty, _selectedKeyBinding);
+            }
+            if (_selectedKeysBinding != null)
+            {
+                BindingOperations.SetBinding(lookup, Lookup.SelectedKeysProperty, _selectedKeysBinding);
             }
             _currentEditingLookup = lookup;
             lookup.Manager = Manager;
