@@ -34,6 +34,13 @@ namespace Lanlavik.Progiciel.Data.PostalAddress
 		[EnumValueDescription("", "gb")]
 		GB,
 		[EnumValueDescription("", "ro")]
-		RO
+		RO,
+		TA,
+		// Three-letter codes of the countries whose cities the PO client reads by postal or zip code.
+		FRA,
+		MCO,
+		BEL,
+		CHE,
+		ESP
 	}
 }
