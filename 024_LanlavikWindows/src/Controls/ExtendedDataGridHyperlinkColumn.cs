@@ -8,6 +8,7 @@ using System.Windows.Documents;
 using System.Windows.Markup;
 using System.Windows.Media;
 using Lanlavik.Rights;
+using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Rights;
 using DataGridCell = System.Windows.Controls.DataGridCell;
 using DataGridHyperlinkColumn = Microsoft.Windows.Controls.DataGridHyperlinkColumn;
@@ -18,7 +19,7 @@ namespace Lanlavik.Windows.Controls
     /// Hyperlink column of the <see cref="ExtendedDataGrid"/>: named, rights-aware, filterable.
     /// </summary>
     [RuntimeNameProperty("Name")]
-    public class ExtendedDataGridHyperlinkColumn : DataGridHyperlinkColumn, IInternalExtendedDataGridColumn, IExtendedDataGridColumnWithParam, IFilterableColumn, IColumnWithDataTypeForFilter
+    public class ExtendedDataGridHyperlinkColumn : DataGridHyperlinkColumn, IInternalExtendedDataGridColumn, IExtendedDataGridColumnWithParam, IFilterableColumn, IColumnWithDataTypeForFilter, IDataReportProvider
     {
         #region Dependency properties
 
@@ -245,6 +246,22 @@ namespace Lanlavik.Windows.Controls
         #endregion
 
         #region Methods
+
+        /// <summary>
+        /// The value reports and cell tooltips show for a row: the value of the column's report binding.
+        /// </summary>
+        public object GetDataReport(object dataItem)
+        {
+            return ExtendedDataGridUtils.GetDataReport(this, dataItem);
+        }
+
+        /// <summary>
+        /// A report value is the data itself.
+        /// </summary>
+        public object FormatDataReport(object value)
+        {
+            return value;
+        }
 
         /// <summary>
         /// Builds the filter parameters of the column from its bound path.

@@ -25,7 +25,7 @@ namespace Lanlavik.Windows.Controls
     /// named, rights-aware, filterable, with an optional total in the grid's footer.
     /// </summary>
     [RuntimeNameProperty("Name")]
-    public class ExtendedDataGridTextColumn : DataGridTextColumn, IInternalExtendedDataGridColumn, IExtendedDataGridColumnWithParam, IFilterableColumn, IColumnWithDataTypeForFilter
+    public class ExtendedDataGridTextColumn : DataGridTextColumn, IInternalExtendedDataGridColumn, IExtendedDataGridColumnWithParam, IFilterableColumn, IColumnWithDataTypeForFilter, IDataReportProvider
     {
         #region Dependency properties
 
@@ -362,6 +362,22 @@ namespace Lanlavik.Windows.Controls
         #endregion
 
         #region Methods
+
+        /// <summary>
+        /// The value reports and cell tooltips show for a row: the value of the column's report binding.
+        /// </summary>
+        public object GetDataReport(object dataItem)
+        {
+            return ExtendedDataGridUtils.GetDataReport(this, dataItem);
+        }
+
+        /// <summary>
+        /// A report value is the data itself.
+        /// </summary>
+        public object FormatDataReport(object value)
+        {
+            return value;
+        }
 
         /// <summary>
         /// Puts the column's binding, formatted by FormatText, on a property of an element showing the value.
