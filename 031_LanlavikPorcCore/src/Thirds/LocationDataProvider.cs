@@ -46,7 +46,8 @@ namespace Lanlavik.Porc.Core.Thirds
         {
             // Countries not listed below, including codes that do not map to a TargetCountries
             // value, fall back to CityWithoutCode.
-            var convertedEnum = EnumHelper.GetValueOfEnum<TargetCountries>(countryCodeISO);
+            TargetCountries convertedEnum;
+            EnumHelper.Parse(countryCodeISO, out convertedEnum);
             switch (convertedEnum)
             {
                 case TargetCountries.FRA:

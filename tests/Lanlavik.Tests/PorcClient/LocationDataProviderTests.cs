@@ -58,13 +58,14 @@ namespace Lanlavik.Tests.PorcClient
         }
 
         [Fact]
-        public void TheLookupsGetThePOProviderWhichFiltersACountrysCitiesByPostalCode()
+        public void TheLookupsGetThePOProviderFilteringCitiesByPostalCodeAndGivingEachCountrysKind()
         {
             BusinessResult<List<City>> cities = _provider.GetCities(new LocationFilter { CountryCodeISO = "FRA", PostalCode = "35" }, null);
 
             Assert.IsType<LocationDataProvider>(_provider);
             Assert.Equal(new[] { "Rennes", "Vitré" }, cities.Value.Select(c => c.Name));
             Assert.Equal(LocationKinds.PostalCodeCity, _provider.GetLocationKindsForCountry("FRA"));
+            Assert.Equal(LocationKinds.CityWithoutCode, _provider.GetLocationKindsForCountry("DEU"));
         }
 
         [Fact]
