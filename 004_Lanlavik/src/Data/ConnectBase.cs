@@ -1,3 +1,4 @@
+using System.Data.Common;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -32,7 +33,7 @@ namespace Lanlavik.Data
         /// <summary>
         /// The connection, created on first use by <see cref="CreateNewConnection"/>.
         /// </summary>
-        protected SqlConnection _connection;
+        protected DbConnection _connection;
 
         /// <summary>
         /// Initializes a connection to the application database.
@@ -193,7 +194,7 @@ namespace Lanlavik.Data
         /// <summary>
         /// Gets the connection (created on first use, not opened).
         /// </summary>
-        public SqlConnection CurrentConnection
+        public DbConnection CurrentConnection
         {
             get { return _connection ?? (_connection = CreateNewConnection()); }
         }
@@ -252,9 +253,9 @@ namespace Lanlavik.Data
         /// <summary>
         /// Creates a command on the connection, opening it if needed.
         /// </summary>
-        public SqlCommand CreateSqlCommand(string commandText)
+        public DbCommand CreateSqlCommand(string commandText)
         {
-            SqlCommand command = CreateCommand();
+            DbCommand command = CreateCommand();
             command.CommandText = commandText;
             return command;
         }
@@ -262,7 +263,7 @@ namespace Lanlavik.Data
         /// <summary>
         /// Creates a command on the connection, opening it if needed.
         /// </summary>
-        public SqlCommand CreateCommand()
+        public DbCommand CreateCommand()
         {
             Open();
             return CurrentConnection.CreateCommand();
@@ -284,7 +285,7 @@ namespace Lanlavik.Data
                 {
                     continue;
                 }
-                using (SqlCommand command = CreateSqlCommand(batch))
+                using (DbCommand command = CreateSqlCommand(batch))
                 {
                     if (parameters != null)
                     {
@@ -303,7 +304,11 @@ namespace Lanlavik.Data
         /// </summary>
         public void ClearPool()
         {
-            SqlConnection.ClearPool(CurrentConnection);
+            var sqlConnection = CurrentConnection as SqlConnection;
+            if (sqlConnection != null)
+            {
+                SqlConnection.ClearPool(sqlConnection);
+            }
         }
 
         /// <summary>
@@ -319,9 +324,9 @@ namespace Lanlavik.Data
         /// Creates a new connection on <see cref="ConnectionString"/> through the data access provider;
         /// the registered tracers are told when it opens and closes.
         /// </summary>
-        protected SqlConnection CreateNewConnection()
+        protected DbConnection CreateNewConnection()
         {
-            var connection = (SqlConnection)DataAccessProvider.Factory.CreateConnection();
+            var connection = (DbConnection)DataAccessProvider.Factory.CreateConnection();
             connection.ConnectionString = ConnectionString;
             connection.StateChange += OnConnectionStateChange;
             return connection;
@@ -349,7 +354,7 @@ namespace Lanlavik.Data
         {
             if (e.CurrentState == ConnectionState.Open)
             {
-                StartTraces((SqlConnection)sender);
+                StartTraces((DbConnection)sender);
             }
             else if (e.CurrentState == ConnectionState.Closed)
             {
@@ -357,7 +362,7 @@ namespace Lanlavik.Data
             }
         }
 
-        private void StartTraces(SqlConnection connection)
+        private void StartTraces(DbConnection connection)
         {
             IConnectBaseListener[] tracers;
             lock (SqlConnectionTracers)
@@ -369,7 +374,7 @@ namespace Lanlavik.Data
                 return;
             }
             int sid;
-            using (SqlCommand command = connection.CreateCommand())
+            using (DbCommand command = connection.CreateCommand())
             {
                 command.CommandText = "SELECT @@SPID";
                 sid = Convert.ToInt32(command.ExecuteScalar());

@@ -31,7 +31,7 @@ namespace Lanlavik.Progiciel.Backup
             {
                 command.CommandText = "SELECT FileInfo FROM IP.BackupHistory WHERE FileInfo IS NOT NULL AND (@DomainId IS NULL OR DomainId = @DomainId) ORDER BY GeneratedDate DESC";
                 command.SetParam("@DomainId", DomainId(domainFilter));
-                using (SqlDataReader reader = command.ExecuteReader())
+                using (var reader = command.ExecuteReader())
                 {
                     while (reader.Read())
                     {

@@ -139,7 +139,7 @@ namespace Lanlavik.Progiciel.Backup
                                           sqlDomainIdColumn,
                                           sqlDomainIdCondition);
 
-                        using (SqlDataReader reader = command.ExecuteReader())
+                        using (var reader = command.ExecuteReader())
                         {
                             // Reading stops at the first row whose conversion recorded a
                             // violation. Whatever was gathered up to then is still returned.
@@ -689,7 +689,7 @@ namespace Lanlavik.Progiciel.Backup
                             command.SetParam(BackupSettingsNamesHelper.DomainIdParam, domainId);
                             try
                             {
-                                using (SqlDataReader results = command.ExecuteReader())
+                                using (var results = command.ExecuteReader())
                                 {
                                     if (results.Read() && br.IsSuccess)
                                     {
@@ -900,7 +900,7 @@ namespace Lanlavik.Progiciel.Backup
         /// <param name="br">Résultat d'execution de la methode en cours</param>
         /// <returns>Paramètres des fins de domaines</returns>
         [SuppressMessage("Microsoft.Performance", "CA1804:RemoveUnusedLocals", MessageId="seh")]
-        private static BackupSettings SqlReaderToBackupSettings(DomainFilter domainFilter, SqlDataReader reader, BusinessResult br)
+        private static BackupSettings SqlReaderToBackupSettings(DomainFilter domainFilter, System.Data.Common.DbDataReader reader, BusinessResult br)
         {
             BackupSettings backupSettings = null;
             // When the caller gave no filter, a new one is built from the row's domain id, so
@@ -974,7 +974,7 @@ namespace Lanlavik.Progiciel.Backup
         /// <param name="br">Résultat d'execution de la methode en cours</param>
         /// <returns>Location des documents</returns>
         [SuppressMessage("Microsoft.Performance", "CA1804:RemoveUnusedLocals", MessageId = "seh")]
-        private static KeyValuePair<BackupSettingsLocationType, BackupLocation> SqlReaderToBackupLocations(SqlDataReader reader, BusinessResult br)
+        private static KeyValuePair<BackupSettingsLocationType, BackupLocation> SqlReaderToBackupLocations(System.Data.Common.DbDataReader reader, BusinessResult br)
         {
             // On a read failure the default pair is returned, with the default key and a null
             // location. A violation is recorded in br.

@@ -25,7 +25,7 @@ namespace Lanlavik.Data.Backup
             try
             {
                 using (var connection = new ConnectBase(ConnectionType.BackupConnections))
-                using (SqlCommand command = connection.CreateSqlCommand(string.Format(
+                using (var command = connection.CreateSqlCommand(string.Format(
                     CultureInfo.InvariantCulture,
                     "SELECT TOP 1 {0}, {1}, {2}, {3}, {4}, {5} FROM IP.BackupLocation WHERE {1} = @LocationType",
                     BackupLocationNamesHelper.IdColumnName,
@@ -36,7 +36,7 @@ namespace Lanlavik.Data.Backup
                     BackupLocationNamesHelper.LabelColumnName)))
                 {
                     command.Parameters.Add("@LocationType", SqlDbType.Int).Value = (int)kind;
-                    using (SqlDataReader reader = command.ExecuteReader())
+                    using (var reader = command.ExecuteReader())
                     {
                         return reader.Read() ? SqlReaderToBackupLocation(reader, br) : null;
                     }
@@ -69,7 +69,7 @@ namespace Lanlavik.Data.Backup
             try
             {
                 using (var connection = new ConnectBase(ConnectionType.BackupConnections))
-                using (SqlCommand command = connection.CreateSqlCommand(string.Format(
+                using (var command = connection.CreateSqlCommand(string.Format(
                     CultureInfo.InvariantCulture,
                     "UPDATE IP.BackupLocation SET {1} = @LocationType, {2} = @WebLocationType, {3} = @Path, {4} = @ComputerName, {5} = @Label WHERE {0} = @Id;"
                     + " IF @@ROWCOUNT = 0 INSERT INTO IP.BackupLocation ({0}, {1}, {2}, {3}, {4}, {5}) VALUES (@Id, @LocationType, @WebLocationType, @Path, @ComputerName, @Label);",
@@ -99,7 +99,7 @@ namespace Lanlavik.Data.Backup
         /// Construit l'emplacement de la ligne courante du lecteur : un répertoire (chemin, machine) ou un stockage
         /// web (adresse du service, identité du client, type web).
         /// </summary>
-        public static BackupLocation SqlReaderToBackupLocation(SqlDataReader reader, BusinessResult br)
+        public static BackupLocation SqlReaderToBackupLocation(System.Data.Common.DbDataReader reader, BusinessResult br)
         {
             if (reader == null)
             {

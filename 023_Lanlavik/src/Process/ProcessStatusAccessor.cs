@@ -55,7 +55,7 @@ namespace Lanlavik.Data.Process
             {
                 command.CommandText = "SELECT " + Columns + " FROM " + _table + " WHERE IdProcess = @IdProcess";
                 command.Parameters.Add("@IdProcess", SqlDbType.UniqueIdentifier).Value = idProcess;
-                using (SqlDataReader reader = command.ExecuteReader())
+                using (var reader = command.ExecuteReader())
                 {
                     if (!reader.Read())
                     {
@@ -117,12 +117,12 @@ namespace Lanlavik.Data.Process
             });
         }
 
-        private T Run<T>(BusinessResult br, int errorKind, Func<SqlCommand, T> execute)
+        private T Run<T>(BusinessResult br, int errorKind, Func<System.Data.Common.DbCommand, T> execute)
         {
             try
             {
                 using (var connection = ContextConnection == null ? new ConnectBase() : new ConnectBase(ContextConnection.GetConnection(ContextConnection).ConnectionString, null))
-                using (SqlCommand command = connection.CreateCommand())
+                using (var command = connection.CreateCommand())
                 {
                     return execute(command);
                 }

@@ -1,3 +1,4 @@
+using System.Data.Common;
 using System;
 using System.Collections;
 using System.Data;
@@ -25,7 +26,7 @@ namespace Lanlavik.Data.SqlClient
         /// <summary>
         /// Initializes a command over a SQL command; errors go into <paramref name="businessResult"/>.
         /// </summary>
-        protected internal DataAccessCommand(SqlCommand command, BusinessResult businessResult, DataAccessExceptionHandlerBase exceptionHandler)
+        protected internal DataAccessCommand(DbCommand command, BusinessResult businessResult, DataAccessExceptionHandlerBase exceptionHandler)
             : base(command)
         {
             _businessResult = businessResult;
@@ -65,7 +66,7 @@ namespace Lanlavik.Data.SqlClient
             return new DataAccessScalarResult(Execute(c => c.ExecuteScalar(), _businessResult));
         }
 
-        private T Execute<T>(Func<SqlCommand, T> execute, BusinessResult br)
+        private T Execute<T>(Func<DbCommand, T> execute, BusinessResult br)
         {
             try
             {

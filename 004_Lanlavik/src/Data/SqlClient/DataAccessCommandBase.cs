@@ -1,3 +1,4 @@
+using System.Data.Common;
 using System;
 using System.Collections;
 using System.Data;
@@ -12,12 +13,12 @@ namespace Lanlavik.Data.SqlClient
     /// </summary>
     public abstract class DataAccessCommandBase : IDisposable
     {
-        private SqlCommand _command;
+        private DbCommand _command;
 
         /// <summary>
         /// Initializes the command over a SQL command.
         /// </summary>
-        protected DataAccessCommandBase(SqlCommand command)
+        protected DataAccessCommandBase(DbCommand command)
         {
             if (command == null)
             {
@@ -27,7 +28,7 @@ namespace Lanlavik.Data.SqlClient
         }
 
         /// <summary>Gets the SQL command.</summary>
-        public SqlCommand Command
+        public DbCommand Command
         {
             get { return _command; }
         }
@@ -54,7 +55,7 @@ namespace Lanlavik.Data.SqlClient
         }
 
         /// <summary>Gets the parameters of the command.</summary>
-        public SqlParameterCollection Parameters
+        public DbParameterCollection Parameters
         {
             get { return _command.Parameters; }
         }

@@ -1,3 +1,4 @@
+using System.Data.Common;
 using System;
 using System.Data;
 using System.Globalization;
@@ -79,7 +80,7 @@ namespace Lanlavik.Data.SqlClient
         /// </summary>
         public DataAccessCommand CreateSqlCommand(string commandText)
         {
-            SqlCommand command = Connection.CurrentConnection.CreateCommand();
+            DbCommand command = Connection.CurrentConnection.CreateCommand();
             command.CommandText = commandText;
             return new DataAccessCommand(command, _businessResult, ExceptionHandler);
         }

@@ -1,3 +1,4 @@
+using System.Data.Common;
 using System.Data.SqlClient;
 
 namespace Lanlavik.Data.SqlClient
@@ -27,7 +28,7 @@ namespace Lanlavik.Data.SqlClient
         /// <summary>
         /// Runs the command and gives its reader.
         /// </summary>
-        public SqlDataReader ExecuteReader()
+        public DbDataReader ExecuteReader()
         {
             OpenConnection();
             return Command.ExecuteReader();

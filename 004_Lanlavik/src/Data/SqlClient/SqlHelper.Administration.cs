@@ -1,3 +1,4 @@
+using System.Data.Common;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -554,7 +555,7 @@ namespace Lanlavik.Data.SqlClient
                 using (var command = connection.CreateSqlCommand(commandText))
                 {
                     command.Parameters.AddRange(parameters);
-                    using (SqlDataReader reader = command.ExecuteReader())
+                    using (DbDataReader reader = command.ExecuteReader())
                     {
                         while (reader.Read())
                         {

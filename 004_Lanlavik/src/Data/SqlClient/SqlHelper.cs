@@ -1,3 +1,4 @@
+using System.Data.Common;
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
@@ -51,9 +52,9 @@ namespace Lanlavik.Data.SqlClient
         /// <summary>
         /// Creates (not opened) an administration connection to a database of an instance.
         /// </summary>
-        public static SqlConnection GetSqlConnectionWithAdminIP(string dataSource, string baseName)
+        public static DbConnection GetSqlConnectionWithAdminIP(string dataSource, string baseName)
         {
-            var connection = (SqlConnection)DataAccessProvider.Factory.CreateConnection();
+            var connection = (DbConnection)DataAccessProvider.Factory.CreateConnection();
             connection.ConnectionString = GetConnectionStringWithAdminIP(dataSource, baseName, new SqlConnectionStringBuilder().ConnectTimeout);
             return connection;
         }

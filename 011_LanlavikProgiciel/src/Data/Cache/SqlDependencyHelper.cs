@@ -69,7 +69,7 @@ namespace Lanlavik.Progiciel.Data.Cache
 
                     // The dependency must be attached before the command runs, since the
                     // subscription is registered when it executes.
-                    var dependency = new SqlDependency(command.Command);
+                    var dependency = new SqlDependency((SqlCommand)command.Command);
                
                     // The reader is opened only to run the request and register the notification;
                     // the rows are not needed.

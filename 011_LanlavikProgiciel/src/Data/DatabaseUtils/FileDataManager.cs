@@ -202,7 +202,7 @@ namespace Lanlavik.Progiciel.Data.DatabaseUtils
             string temporaryTableCreationStatement = string.Empty;
             // The stored procedure returns a CREATE statement text that is then executed as-is, so
             // the temporary table's shape comes from the server, not from the XML.
-            using (SqlCommand temporaryTableSchemaQuery = connection.CreateSqlCommand("IW.PSCreateTemporaryTable"))
+            using (var temporaryTableSchemaQuery = connection.CreateSqlCommand("IW.PSCreateTemporaryTable"))
             {
                 temporaryTableSchemaQuery.CommandType = CommandType.StoredProcedure;
                 temporaryTableSchemaQuery.Parameters.Add(new SqlParameter("@eTableSource", tableName));
@@ -212,7 +212,7 @@ namespace Lanlavik.Progiciel.Data.DatabaseUtils
 
             // Run on the same connection as the bulk copy and merge; a different connection would
             // not see the session temporary table.
-            using (SqlCommand temporaryTableCreationQuery = connection.CreateSqlCommand(temporaryTableCreationStatement))
+            using (var temporaryTableCreationQuery = connection.CreateSqlCommand(temporaryTableCreationStatement))
             {
                 temporaryTableCreationQuery.ExecuteNonQuery();
             }
@@ -226,7 +226,7 @@ namespace Lanlavik.Progiciel.Data.DatabaseUtils
 
             using (XmlReader reader = XmlReader.Create(stream, settings))
             {
-                using (SqlBulkCopy bulkCopier = new SqlBulkCopy(connection.CurrentConnection))
+                using (SqlBulkCopy bulkCopier = new SqlBulkCopy((SqlConnection)connection.CurrentConnection))
                 {
                     // Positions the XmlReader on its first node before it is handed to the reader
                     // type, which receives it already advanced.
@@ -444,7 +444,7 @@ namespace Lanlavik.Progiciel.Data.DatabaseUtils
                             QUOTENAME(CONSTRAINT_NAME)), 'IsPrimaryKey') = 1 AND TABLE_SCHEMA = @schemaName AND TABLE_NAME = @tableName";
             }
 
-            using (SqlCommand command = connection.CreateSqlCommand(pkQueryString))
+            using (var command = connection.CreateSqlCommand(pkQueryString))
             {
                 command.Parameters.AddWithValue("@schemaName", schemaName);
                 command.Parameters.AddWithValue("@tableName", simpleTableName);
@@ -481,7 +481,7 @@ namespace Lanlavik.Progiciel.Data.DatabaseUtils
                         WHERE TABLE_SCHEMA = @schemaName AND TABLE_NAME = @tableName";
             }
 
-            using (SqlCommand command = connection.CreateSqlCommand(columnsQueryString))
+            using (var command = connection.CreateSqlCommand(columnsQueryString))
             {
                 command.Parameters.AddWithValue("@schemaName", schemaName);
                 command.Parameters.AddWithValue("@tableName", simpleTableName);
@@ -518,7 +518,7 @@ namespace Lanlavik.Progiciel.Data.DatabaseUtils
 
             if (tableName.StartsWith("#", StringComparison.OrdinalIgnoreCase))
             {
-                using (SqlCommand command = connection.CreateSqlCommand(
+                using (var command = connection.CreateSqlCommand(
                            "SELECT column_name FROM tempdb.information_schema.key_column_usage WHERE TABLE_SCHEMA = @schemaName AND TABLE_NAME LIKE '%' + @tableName + '%'"))
                 {
                     command.Parameters.AddWithValue("@schemaName", schemaName);
@@ -531,7 +531,7 @@ namespace Lanlavik.Progiciel.Data.DatabaseUtils
             }
             else
             {
-                using (SqlCommand command = connection.CreateSqlCommand(
+                using (var command = connection.CreateSqlCommand(
                            "SELECT column_name FROM information_schema.key_column_usage WHERE TABLE_SCHEMA = @schemaName AND TABLE_NAME = @tableName"))
                 {
                     command.Parameters.AddWithValue("@schemaName", schemaName);
@@ -610,7 +610,7 @@ namespace Lanlavik.Progiciel.Data.DatabaseUtils
                                     personnelActionsSqlCommand.CommandType = CommandType.Text;
 
                                     // Récupération du résultat de la requête
-                                    using (SqlDataReader returnValue = personnelActionsSqlCommand.ExecuteReader())
+                                    using (var returnValue = personnelActionsSqlCommand.ExecuteReader())
                                     {
                                         // Empty tables produce no file, so a stale file from an
                                         // earlier export is left in place.

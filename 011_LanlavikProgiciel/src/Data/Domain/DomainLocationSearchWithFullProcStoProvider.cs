@@ -40,7 +40,7 @@ namespace Lanlavik.Progiciel.Data.Domain //Ugly, but a repository doesn't allow 
                 // transaction the caller has open.
                 using (TransactionScopeHelper.GetNewTransactionScope(TransactionScopeOption.Suppress))
                 {
-                    using (SqlConnection conn = SqlHelper.GetSqlConnectionWithAdminIP(dataSource, "IW-Master"))
+                    using (var conn = SqlHelper.GetSqlConnectionWithAdminIP(dataSource, "IW-Master"))
                     {
 
                         try
@@ -60,7 +60,7 @@ namespace Lanlavik.Progiciel.Data.Domain //Ugly, but a repository doesn't allow 
                         // treated as a failure.
                         connectionIsOpen = true;
 
-                        using (SqlCommand command = new SqlCommand("IW.GetApplicationDomains", conn))
+                        using (var command = conn.CreateCommand("IW.GetApplicationDomains"))
                         {
                             command.CommandType = CommandType.StoredProcedure;
 
@@ -70,7 +70,7 @@ namespace Lanlavik.Progiciel.Data.Domain //Ugly, but a repository doesn't allow 
                             // The timeout is in seconds, so each server gets up to two minutes.
                             command.CommandTimeout = 120;
 
-                            using (SqlDataReader reader = command.ExecuteReader())
+                            using (var reader = command.ExecuteReader())
                             {
                                 while (reader.Read())
                                 {

@@ -135,11 +135,11 @@ namespace Lanlavik.Progiciel.Data.Domain
             // transaction.
             using (TransactionScopeHelper.GetNewTransactionScope(TransactionScopeOption.Suppress))
             {
-                using (SqlConnection cnx = SqlHelper.GetSqlConnectionWithAdminIP(dataSource, "IW-Master"))
+                using (var cnx = SqlHelper.GetSqlConnectionWithAdminIP(dataSource, "IW-Master"))
                 {
                     cnx.Open();
 
-                    using (SqlCommand cmd = new SqlCommand(SQL_CMD, cnx))
+                    using (var cmd = cnx.CreateCommand(SQL_CMD))
                     {
                         cmd.CommandType = CommandType.StoredProcedure;
 
@@ -162,7 +162,7 @@ namespace Lanlavik.Progiciel.Data.Domain
                         // Two-minute timeout.
                         cmd.CommandTimeout = 120;
 
-                        using (SqlDataReader sqlReader = cmd.ExecuteReader())
+                        using (var sqlReader = cmd.ExecuteReader())
                         {
                             while (sqlReader.Read())
                             {

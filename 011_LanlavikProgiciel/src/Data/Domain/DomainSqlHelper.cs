@@ -192,10 +192,10 @@ namespace Lanlavik.Progiciel.Data.Domain
 		/// <returns></returns>
 		public static string GetProviderClientIdForCurrentDomain(DomainLocation domainLocation, string applicationName)
 		{
-			using (SqlConnection sqlConnection = new Connect(domainLocation.DataSource, domainLocation.DataBaseName, string.Empty, string.Empty, ConnectionType.OleDb).CurrentConnection)
+			using (var sqlConnection = new Connect(domainLocation.DataSource, domainLocation.DataBaseName, string.Empty, string.Empty, ConnectionType.OleDb).CurrentConnection)
 			{
 				sqlConnection.Open();
-				using (SqlCommand sqlCommand = new SqlCommand("SELECT ProviderClientId FROM IP.Licence WHERE ApplicationName = @ApplicationName and DomainId=@DomainId and ClientId=ProviderClientId", sqlConnection))
+				using (var sqlCommand = sqlConnection.CreateCommand("SELECT ProviderClientId FROM IP.Licence WHERE ApplicationName = @ApplicationName and DomainId=@DomainId and ClientId=ProviderClientId"))
 				{
 					sqlCommand.Parameters.Add(SqlParameterHelper.GetParameter("DomainId", domainLocation.Id));
 					sqlCommand.Parameters.Add(SqlParameterHelper.GetParameter("ApplicationName", applicationName));
@@ -218,7 +218,7 @@ namespace Lanlavik.Progiciel.Data.Domain
 			{
 				connect.Open();
 				var query = "SELECT ProviderClientId FROM IP.Licence WHERE ApplicationName = @ApplicationName and DomainId=@DomainId and ClientId=ProviderClientId";
-				using (SqlCommand sqlCommand = connect.CreateSqlCommand(query))
+				using (var sqlCommand = connect.CreateSqlCommand(query))
 				{
 					sqlCommand.Parameters.Add(SqlParameterHelper.GetParameter("DomainId", domainId));
 					sqlCommand.Parameters.Add(SqlParameterHelper.GetParameter("ApplicationName", applicationName));
@@ -684,7 +684,7 @@ namespace Lanlavik.Progiciel.Data.Domain
 
 						// chercher la collation de la base de données
 						string dataBaseCollation = string.Empty;
-						SqlCommand collationCommand = sqlConnection.CreateSqlCommand("SELECT TOP 1 collation_name FROM sys.databases WHERE name = @Name");
+						var collationCommand = sqlConnection.CreateSqlCommand("SELECT TOP 1 collation_name FROM sys.databases WHERE name = @Name");
 						collationCommand.Parameters.Add(SqlParameterHelper.GetParameter("Name", logicalBaseName));
 						object o = collationCommand.ExecuteScalar();
 						if (o != null)
@@ -751,7 +751,7 @@ namespace Lanlavik.Progiciel.Data.Domain
 			{
 				sqlConnection.Open();
 				string query = "INSERT INTO [IP].[Domain]([Id],[IsActivated],[Name]) VALUES(@Id,1,@Name)";
-				using (SqlCommand sqlCommand = sqlConnection.CreateSqlCommand(query))
+				using (var sqlCommand = sqlConnection.CreateSqlCommand(query))
 				{
 					sqlCommand.Parameters.Add(SqlParameterHelper.GetParameter("Id", domainInfo.Id));
 					sqlCommand.Parameters.Add(SqlParameterHelper.GetParameter("Name", domainInfo.Name));
@@ -784,10 +784,10 @@ namespace Lanlavik.Progiciel.Data.Domain
 			using (Connect sqlConnection = new Connect(dataSource, baseName, string.Empty, string.Empty, ConnectionType.OleDb))
 			{
 				sqlConnection.Open();
-				using (SqlCommand sqlCommand = sqlConnection.CreateSqlCommand(query))
+				using (var sqlCommand = sqlConnection.CreateSqlCommand(query))
 				{
 					// The reader is closed only when its command and connection are disposed.
-					SqlDataReader sqlDataReader = sqlCommand.ExecuteReader();
+					var sqlDataReader = sqlCommand.ExecuteReader();
 
 					while (sqlDataReader.Read())
 					{
@@ -811,11 +811,11 @@ namespace Lanlavik.Progiciel.Data.Domain
 			{
 				sqlConnection.Open();
 				string query = @"Select ClientId from [IP].[Licence] where DomainId = @DomainId and ApplicationName = @ApplicationName";
-				using (SqlCommand sqlCommand = sqlConnection.CreateSqlCommand(query))
+				using (var sqlCommand = sqlConnection.CreateSqlCommand(query))
 				{
 					sqlCommand.Parameters.Add(SqlParameterHelper.GetParameter("DomainId", domainId));
 					sqlCommand.Parameters.Add(SqlParameterHelper.GetParameter("ApplicationName", applicationName));
-					SqlDataReader sqlDataReader = sqlCommand.ExecuteReader();
+					var sqlDataReader = sqlCommand.ExecuteReader();
 
 					while (sqlDataReader.Read())
 					{
@@ -885,7 +885,7 @@ namespace Lanlavik.Progiciel.Data.Domain
 				// joins a transaction the caller may have open.
 				using (TransactionScopeHelper.GetNewTransactionScope(TransactionScopeOption.Suppress))
 				{
-					using (SqlConnection con = SqlHelper.GetSqlConnectionWithAdminIP(dataSource, "IW-Master"))
+					using (var con = SqlHelper.GetSqlConnectionWithAdminIP(dataSource, "IW-Master"))
 					{
 						try
 						{
@@ -900,12 +900,12 @@ namespace Lanlavik.Progiciel.Data.Domain
 							continue;
 						}
 
-						using (SqlCommand cmd = new SqlCommand("IW.GetDataBasesList", con))
+						using (var cmd = con.CreateCommand("IW.GetDataBasesList"))
 						{
 							cmd.CommandType = CommandType.StoredProcedure;
 							cmd.CommandTimeout = 120;
 
-							using (SqlDataReader sqlDR = cmd.ExecuteReader())
+							using (var sqlDR = cmd.ExecuteReader())
 							{
 								while (sqlDR.Read())
 								{

@@ -261,7 +261,7 @@ namespace Lanlavik.Progiciel.Data.Licence
                             sqlCommand = "Select Infos, CLSID, Updated,LicenceId from [IP].[Licence] where ApplicationName = @ApplicationName and ClientId = @ClientId and DomainId = @DomainId";
                         }
 
-                        using (SqlCommand command = connection.CreateSqlCommand(sqlCommand))
+                        using (var command = connection.CreateSqlCommand(sqlCommand))
                         {
                             SqlParameter[] array = new SqlParameter[3];
                             array[0] = SqlParameterHelper.GetParameter("ApplicationName", applicationName);
@@ -273,7 +273,7 @@ namespace Lanlavik.Progiciel.Data.Licence
                             byte[] bytesLicence = null;
                             byte[] bytesUsedVolumes = null;
 
-                            using (SqlDataReader reader = command.ExecuteReader())
+                            using (var reader = command.ExecuteReader())
                             {
                                 if (reader.Read())
                                 {
@@ -870,7 +870,7 @@ namespace Lanlavik.Progiciel.Data.Licence
                             sqlCommand = "Select CLSID from [IP].[Licence] where ApplicationName = @ApplicationName and ClientId = @ClientId and DomainId = @DomainId";
 
                             String guidInBase;
-                            using (SqlCommand command = connection.CreateSqlCommand(sqlCommand))
+                            using (var command = connection.CreateSqlCommand(sqlCommand))
                             {
                                 SqlParameter[] array = new SqlParameter[] { SqlParameterHelper.GetParameter("ApplicationName", applicationName), 
                                                                             SqlParameterHelper.GetParameter("DomainId", domainId), 
@@ -909,7 +909,7 @@ namespace Lanlavik.Progiciel.Data.Licence
                         // braces) that the check above reads.
                         sqlCommand = "Update [IP].[Licence] Set CLSID = @CLSID where ApplicationName = @ApplicationName and ClientId = @ClientId and DomainId = @DomainId";
 
-                        using (SqlCommand command = connection.CreateSqlCommand(sqlCommand))
+                        using (var command = connection.CreateSqlCommand(sqlCommand))
                         {
                             SqlParameter[] array = new SqlParameter[4];
                             array[0] = SqlParameterHelper.GetParameter("ApplicationName", applicationName);
@@ -999,7 +999,7 @@ namespace Lanlavik.Progiciel.Data.Licence
                     connection.Open();
                     String sqlCommand = "Update [IP].[Licence] Set Updated = 'FALSE' where ApplicationName = @ApplicationName and ClientId = @ClientId and DomainId = @DomainId";
 
-                    using (SqlCommand command = connection.CreateSqlCommand(sqlCommand))
+                    using (var command = connection.CreateSqlCommand(sqlCommand))
                     {
                         SqlParameter[] array = new SqlParameter[3];
                         array[0] = SqlParameterHelper.GetParameter("ApplicationName", applicationName);
@@ -1115,7 +1115,7 @@ namespace Lanlavik.Progiciel.Data.Licence
 
                     string sqlCommand = "Select LicenceId from [IP].[Licence] where ApplicationName = @ApplicationName and ClientId = @ClientId and DomainId = @DomainId";
 
-                    using (SqlCommand command = connection.CreateSqlCommand(sqlCommand))
+                    using (var command = connection.CreateSqlCommand(sqlCommand))
                     {
                         // The ClientId parameter is filled from ProviderClientId, and the
                         // application name comes from the domain's extended properties. A missing

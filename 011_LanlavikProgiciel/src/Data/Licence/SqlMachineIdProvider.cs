@@ -27,7 +27,7 @@ namespace Lanlavik.Progiciel.Data.Licence
                       Assembly.GetExecutingAssembly().
                         GetManifestResourceStream("Lanlavik.Progiciel.Data.Licence.Ressources.RegReadMachineId.sql")))
                     {
-                        using (SqlCommand command = database.CreateSqlCommand(reader.ReadToEnd()))
+                        using (var command = database.CreateSqlCommand(reader.ReadToEnd()))
                         {
                             // ExecuteScalar must yield a Guid-shaped string; a bad format raises
                             // FormatException, handled below.

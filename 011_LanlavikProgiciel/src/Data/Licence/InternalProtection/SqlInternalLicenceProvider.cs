@@ -38,7 +38,7 @@ namespace Lanlavik.Progiciel.Data.Licence.InternalProtection
                     sqlServerDateTimeNow = (new SqlHelper(connect.DataSource)).DateTimeNow;
                     connect.Open();
 
-                    using (SqlCommand com = connect.CreateSqlCommand("SELECT TOP 1 InternalLicence FROM InternalLicence"))
+                    using (var com = connect.CreateSqlCommand("SELECT TOP 1 InternalLicence FROM InternalLicence"))
                     {
                         try
                         {

@@ -1,0 +1,364 @@
+// Stand-in for SQL Server's batch execution: a T-SQL batch, parsed by ScriptDom (Microsoft's T-SQL parser), runs on
+// PostgreSQL statement by statement. The batch's control flow (DECLARE, SET, IF, BEGIN...END, EXEC of a string) is
+// carried out here, each condition or value asked of PostgreSQL with the batch's variables as parameters; the other
+// statements are translated to PostgreSQL's dialect (TSqlTranslator) and run with the variables they name as
+// parameters. The administration statements (CREATE/DROP DATABASE, BACKUP/RESTORE DATABASE) are done with
+// PostgreSQL's own means (CREATE/DROP DATABASE, pg_dump/pg_restore).
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.Common;
+using System.Data.SqlClient;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using Microsoft.SqlServer.TransactSql.ScriptDom;
+using Npgsql;
+using NpgsqlTypes;
+
+namespace Lanlavik.SqlServer.PostgreSql
+{
+    internal sealed class TSqlBatch
+    {
+        private readonly SqlServerConnection _owner;
+        private readonly NpgsqlTransaction _transaction;
+        private readonly int _timeout;
+        private readonly Dictionary<string, Variable> _variables = new Dictionary<string, Variable>(StringComparer.OrdinalIgnoreCase);
+        private int _affected = -1;
+
+        internal sealed class Variable
+        {
+            public object Value;
+            public bool IsString;
+            public DataTable Table;
+            public string TypeName;
+        }
+
+        public TSqlBatch(SqlServerConnection owner, NpgsqlTransaction transaction, int timeout, IEnumerable<DbParameter> parameters)
+        {
+            _owner = owner;
+            _transaction = transaction;
+            _timeout = timeout;
+            foreach (DbParameter parameter in parameters)
+            {
+                var sqlParameter = parameter as SqlParameter;
+                var variable = new Variable
+                {
+                    Value = parameter.Value ?? DBNull.Value,
+                    IsString = parameter.Value is string || parameter.DbType == DbType.String || parameter.DbType == DbType.AnsiString,
+                };
+                if (sqlParameter != null && sqlParameter.SqlDbType == SqlDbType.Structured)
+                {
+                    variable.Table = parameter.Value as DataTable;
+                    variable.TypeName = sqlParameter.TypeName;
+                }
+                _variables[parameter.ParameterName.TrimStart('@')] = variable;
+            }
+        }
+
+        internal Variable GetVariable(string name)
+        {
+            Variable variable;
+            return _variables.TryGetValue(name.TrimStart('@'), out variable) ? variable : null;
+        }
+
+        private NpgsqlConnection Connection
+        {
+            get { return _owner.Inner; }
+        }
+
+        public int ExecuteNonQuery(string text)
+        {
+            Run(Parse(text), false);
+            return _affected;
+        }
+
+        public DbDataReader ExecuteReader(string text, CommandBehavior behavior)
+        {
+            return Run(Parse(text), true) ?? Execute("SELECT NULL WHERE false", null, true);
+        }
+
+        private static IList<TSqlStatement> Parse(string text)
+        {
+            IList<ParseError> errors;
+            var script = (TSqlScript)new TSql160Parser(true).Parse(new StringReader(text), out errors);
+            if (errors.Count > 0)
+            {
+                throw new InvalidOperationException("T-SQL parse error: " + string.Join("; ", errors.Select(e => e.Line + ":" + e.Column + " " + e.Message)) + " in: " + text);
+            }
+            return script.Batches.SelectMany(b => b.Statements).ToList();
+        }
+
+        /// <summary>Runs the statements; with <paramref name="wantReader"/>, the trailing plain statements are run together as a reader.</summary>
+        private DbDataReader Run(IList<TSqlStatement> statements, bool wantReader)
+        {
+            int tail = statements.Count;
+            if (wantReader)
+            {
+                while (tail > 0 && IsPlain(statements[tail - 1]))
+                {
+                    tail--;
+                }
+            }
+            for (int i = 0; i < tail; i++)
+            {
+                RunStatement(statements[i]);
+            }
+            if (!wantReader || tail == statements.Count)
+            {
+                return null;
+            }
+            var translator = new TSqlTranslator(this);
+            string sql = string.Join(";\n", statements.Skip(tail).Select(s => translator.Translate(s)));
+            return Execute(sql, translator.UsedVariables, true);
+        }
+
+        private static bool IsPlain(TSqlStatement statement)
+        {
+            return !(statement is DeclareVariableStatement || statement is SetVariableStatement || statement is IfStatement
+                || statement is BeginEndBlockStatement || statement is ExecuteStatement || statement is PredicateSetStatement
+                || statement is PrintStatement || statement is UseStatement || statement is CreateDatabaseStatement
+                || statement is DropDatabaseStatement || statement is BackupDatabaseStatement || statement is RestoreStatement
+                || statement is AlterDatabaseStatement || statement is WhileStatement || statement is SetOnOffStatement);
+        }
+
+        private void RunStatement(TSqlStatement statement)
+        {
+            var declare = statement as DeclareVariableStatement;
+            if (declare != null)
+            {
+                foreach (DeclareVariableElement element in declare.Declarations)
+                {
+                    var type = element.DataType as SqlDataTypeReference;
+                    _variables[element.VariableName.Value.TrimStart('@')] = new Variable
+                    {
+                        Value = element.Value == null ? DBNull.Value : Evaluate(element.Value),
+                        IsString = type != null && TSqlTranslator.IsStringType(type.SqlDataTypeOption),
+                    };
+                }
+                return;
+            }
+            var set = statement as SetVariableStatement;
+            if (set != null)
+            {
+                Variable variable = GetVariable(set.Variable.Name);
+                object value = Evaluate(set.Expression);
+                if (set.AssignmentKind == AssignmentKind.AddEquals)
+                {
+                    value = variable.IsString ? (object)(Convert.ToString(variable.Value) + Convert.ToString(value)) : Convert.ToDecimal(variable.Value) + Convert.ToDecimal(value);
+                }
+                variable.Value = value ?? DBNull.Value;
+                return;
+            }
+            var ifStatement = statement as IfStatement;
+            if (ifStatement != null)
+            {
+                var translator = new TSqlTranslator(this);
+                string condition = "SELECT CASE WHEN " + translator.Translate(ifStatement.Predicate) + " THEN 1 ELSE 0 END";
+                if (Convert.ToInt32(Scalar(condition, translator.UsedVariables)) == 1)
+                {
+                    RunStatement(ifStatement.ThenStatement);
+                }
+                else if (ifStatement.ElseStatement != null)
+                {
+                    RunStatement(ifStatement.ElseStatement);
+                }
+                return;
+            }
+            var block = statement as BeginEndBlockStatement;
+            if (block != null)
+            {
+                foreach (TSqlStatement inner in block.StatementList.Statements)
+                {
+                    RunStatement(inner);
+                }
+                return;
+            }
+            var execute = statement as ExecuteStatement;
+            if (execute != null && execute.ExecuteSpecification.ExecutableEntity is ExecutableStringList)
+            {
+                var strings = (ExecutableStringList)execute.ExecuteSpecification.ExecutableEntity;
+                Run(Parse(string.Concat(strings.Strings.Select(s => Convert.ToString(Evaluate(s))))), false);
+                return;
+            }
+            if (statement is PredicateSetStatement || statement is PrintStatement || statement is UseStatement || statement is SetOnOffStatement)
+            {
+                return;
+            }
+            var createDatabase = statement as CreateDatabaseStatement;
+            if (createDatabase != null)
+            {
+                CreateDatabase(createDatabase.DatabaseName.Value);
+                return;
+            }
+            var dropDatabase = statement as DropDatabaseStatement;
+            if (dropDatabase != null)
+            {
+                foreach (Identifier name in dropDatabase.Databases)
+                {
+                    NonQuery("DROP DATABASE " + (dropDatabase.IsIfExists ? "IF EXISTS " : string.Empty) + QuoteDatabase(name.Value) + " WITH (FORCE)", null);
+                }
+                return;
+            }
+            var backup = statement as BackupDatabaseStatement;
+            if (backup != null)
+            {
+                Backup(NameOf(backup.DatabaseName), Convert.ToString(Evaluate(backup.Devices[0].PhysicalDevice)));
+                return;
+            }
+            var restore = statement as RestoreStatement;
+            if (restore != null)
+            {
+                Restore(NameOf(restore.DatabaseName), Convert.ToString(Evaluate(restore.Devices[0].PhysicalDevice)));
+                return;
+            }
+            if (statement is AlterDatabaseStatement)
+            {
+                // Recovery models, user modes and file settings: PostgreSQL has none of them.
+                return;
+            }
+            var translate = new TSqlTranslator(this);
+            string sql = translate.Translate(statement);
+            NonQuery(sql, translate.UsedVariables);
+        }
+
+        private string NameOf(IdentifierOrValueExpression name)
+        {
+            return name.Identifier != null ? name.Identifier.Value : Convert.ToString(Evaluate(name.ValueExpression));
+        }
+
+        internal static string QuoteDatabase(string name)
+        {
+            return "\"" + name.Replace("\"", "\"\"") + "\"";
+        }
+
+        /// <summary>Creates a database, where an integer compares with a boolean column (1/0 for SQL Server's bit).</summary>
+        private void CreateDatabase(string name)
+        {
+            NonQuery("CREATE DATABASE " + QuoteDatabase(name), null);
+            using (var connection = new NpgsqlConnection(SqlServerConnection.ToNpgsql(_owner.ConnectionString, name) + ";Enlist=false"))
+            {
+                connection.Open();
+                using (var command = new NpgsqlCommand("UPDATE pg_catalog.pg_cast SET castcontext = 'i' WHERE castsource = 'integer'::regtype AND casttarget = 'boolean'::regtype", connection))
+                {
+                    command.ExecuteNonQuery();
+                }
+            }
+        }
+
+        private ProcessStartInfo PgTool(string tool, string database, string arguments)
+        {
+            var builder = new NpgsqlConnectionStringBuilder(SqlServerConnection.ToNpgsql(_owner.ConnectionString, database));
+            var info = new ProcessStartInfo(tool, "--host=\"" + builder.Host + "\" --port=" + builder.Port + " --username=\"" + builder.Username + "\" --dbname=\"" + builder.Database + "\" " + arguments)
+            {
+                UseShellExecute = false,
+                RedirectStandardError = true,
+                RedirectStandardOutput = true,
+            };
+            info.EnvironmentVariables["PGPASSWORD"] = builder.Password ?? string.Empty;
+            return info;
+        }
+
+        private static void RunTool(ProcessStartInfo info)
+        {
+            using (Process process = Process.Start(info))
+            {
+                string output = process.StandardOutput.ReadToEnd();
+                string error = process.StandardError.ReadToEnd();
+                process.WaitForExit();
+                if (process.ExitCode != 0)
+                {
+                    throw new InvalidOperationException(Path.GetFileName(info.FileName) + " failed: " + error + output);
+                }
+            }
+        }
+
+        /// <summary>BACKUP DATABASE ... TO DISK: the database dumped by pg_dump (custom format) to the file.</summary>
+        private void Backup(string database, string file)
+        {
+            RunTool(PgTool("pg_dump", database, "--format=custom --no-owner --file=\"" + file + "\""));
+        }
+
+        /// <summary>RESTORE DATABASE ... FROM DISK: the database made anew and filled by pg_restore from the file.</summary>
+        private void Restore(string database, string file)
+        {
+            NonQuery("DROP DATABASE IF EXISTS " + QuoteDatabase(database) + " WITH (FORCE)", null);
+            CreateDatabase(database);
+            RunTool(PgTool("pg_restore", database, "--no-owner \"" + file + "\""));
+        }
+
+        /// <summary>The value of an expression: literals and variables as they are, the others asked of PostgreSQL.</summary>
+        private object Evaluate(ScalarExpression expression)
+        {
+            var literal = expression as StringLiteral;
+            if (literal != null)
+            {
+                return literal.Value;
+            }
+            var reference = expression as VariableReference;
+            if (reference != null)
+            {
+                return GetVariable(reference.Name).Value;
+            }
+            var translator = new TSqlTranslator(this);
+            string sql = "SELECT " + translator.Translate(expression);
+            object value = Scalar(sql, translator.UsedVariables);
+            return value;
+        }
+
+        private object Scalar(string sql, IEnumerable<string> variables)
+        {
+            using (NpgsqlCommand command = Command(sql, variables))
+            {
+                return command.ExecuteScalar();
+            }
+        }
+
+        private void NonQuery(string sql, IEnumerable<string> variables)
+        {
+            using (NpgsqlCommand command = Command(sql, variables))
+            {
+                int affected = command.ExecuteNonQuery();
+                if (affected >= 0)
+                {
+                    _affected = Math.Max(_affected, 0) + affected;
+                }
+            }
+        }
+
+        private DbDataReader Execute(string sql, IEnumerable<string> variables, bool reader)
+        {
+            NpgsqlCommand command = Command(sql, variables);
+            return command.ExecuteReader();
+        }
+
+        private NpgsqlCommand Command(string sql, IEnumerable<string> variables)
+        {
+            var command = new NpgsqlCommand(sql, Connection, _transaction) { CommandTimeout = _timeout };
+            foreach (string name in (variables ?? Enumerable.Empty<string>()).Distinct(StringComparer.OrdinalIgnoreCase))
+            {
+                Variable variable = GetVariable(name);
+                if (variable == null)
+                {
+                    continue;
+                }
+                var parameter = new NpgsqlParameter(name.TrimStart('@'), variable.Value ?? DBNull.Value);
+                if (variable.Table != null)
+                {
+                    parameter.Value = TSqlTranslator.ToJson(variable.Table);
+                    parameter.NpgsqlDbType = NpgsqlDbType.Text;
+                }
+                else if (variable.Value == null || variable.Value == DBNull.Value)
+                {
+                    parameter.NpgsqlDbType = variable.IsString ? NpgsqlDbType.Text : NpgsqlDbType.Unknown;
+                }
+                else if (variable.Value is byte)
+                {
+                    parameter.Value = (short)(byte)variable.Value;
+                }
+                command.Parameters.Add(parameter);
+            }
+            return command;
+        }
+    }
+}

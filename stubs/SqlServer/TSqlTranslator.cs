@@ -1,0 +1,519 @@
+// Stand-in for SQL Server's dialect: renders a T-SQL statement or expression, parsed by ScriptDom, in PostgreSQL's
+// dialect. Names are case-insensitive in T-SQL, so every name is written quoted in lower case ([IP].Domain is
+// "ip"."domain"); N'...' strings, the data types, TOP, ISNULL, GETDATE, NEWID, LEN, DATEADD, DATEDIFF, DATEPART,
+// CONVERT, QUOTENAME, DB_ID, SCHEMA_ID, OBJECT_ID, string concatenation with +, table hints, CROSS/OUTER APPLY,
+// MERGE's BY TARGET and a table-valued parameter (its rows as a JSON record set) are rewritten; the rest is passed on.
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Globalization;
+using System.Linq;
+using System.Text;
+using Microsoft.SqlServer.TransactSql.ScriptDom;
+
+namespace Lanlavik.SqlServer.PostgreSql
+{
+    internal sealed class TSqlTranslator
+    {
+        private readonly TSqlBatch _batch;
+        private readonly Dictionary<int, KeyValuePair<int, Func<string>>> _edits = new Dictionary<int, KeyValuePair<int, Func<string>>>();
+        private readonly Dictionary<int, string> _suffixes = new Dictionary<int, string>();
+        private readonly List<string> _usedVariables = new List<string>();
+        private IList<TSqlParserToken> _tokens;
+
+        public TSqlTranslator(TSqlBatch batch)
+        {
+            _batch = batch;
+        }
+
+        /// <summary>Gets the names of the variables (parameters) that the translated text reads.</summary>
+        public IEnumerable<string> UsedVariables
+        {
+            get { return _usedVariables; }
+        }
+
+        public string Translate(TSqlFragment fragment)
+        {
+            _tokens = fragment.ScriptTokenStream;
+            fragment.Accept(new EditVisitor(this));
+            return Render(fragment.FirstTokenIndex, fragment.LastTokenIndex).Trim();
+        }
+
+        private string Render(TSqlFragment fragment)
+        {
+            return Render(fragment.FirstTokenIndex, fragment.LastTokenIndex);
+        }
+
+        private string Render(int first, int last)
+        {
+            var text = new StringBuilder();
+            int i = first;
+            while (i <= last)
+            {
+                KeyValuePair<int, Func<string>> edit;
+                int end = i;
+                if (_edits.TryGetValue(i, out edit) && edit.Key <= last)
+                {
+                    text.Append(edit.Value());
+                    end = edit.Key;
+                }
+                else
+                {
+                    text.Append(RenderToken(_tokens[i]));
+                }
+                for (int k = i; k <= end; k++)
+                {
+                    string suffix;
+                    if (_suffixes.TryGetValue(k, out suffix))
+                    {
+                        text.Append(suffix);
+                    }
+                }
+                i = end + 1;
+            }
+            return text.ToString();
+        }
+
+        private string RenderToken(TSqlParserToken token)
+        {
+            switch (token.TokenType)
+            {
+                case TSqlTokenType.UnicodeStringLiteral:
+                    return token.Text.Substring(1);
+                case TSqlTokenType.Variable:
+                    _usedVariables.Add(token.Text);
+                    return token.Text;
+                case TSqlTokenType.QuotedIdentifier:
+                    return Quote(token.Text.Substring(1, token.Text.Length - 2));
+                default:
+                    return token.Text;
+            }
+        }
+
+        private static string Quote(string name)
+        {
+            return "\"" + name.ToLowerInvariant().Replace("\"", "\"\"") + "\"";
+        }
+
+        private void Edit(TSqlFragment fragment, Func<string> text)
+        {
+            Edit(fragment.FirstTokenIndex, fragment.LastTokenIndex, text);
+        }
+
+        private void Edit(int first, int last, Func<string> text)
+        {
+            if (first >= 0 && !_edits.ContainsKey(first))
+            {
+                _edits[first] = new KeyValuePair<int, Func<string>>(last, text);
+            }
+        }
+
+        internal static bool IsStringType(SqlDataTypeOption option)
+        {
+            return option == SqlDataTypeOption.NVarChar || option == SqlDataTypeOption.VarChar || option == SqlDataTypeOption.NChar
+                || option == SqlDataTypeOption.Char || option == SqlDataTypeOption.NText || option == SqlDataTypeOption.Text;
+        }
+
+        private static string MapType(SqlDataTypeReference type)
+        {
+            string size = type.Parameters.Count == 0 ? string.Empty
+                : "(" + string.Join(", ", type.Parameters.Select(p => p.Value)) + ")";
+            bool max = type.Parameters.Count > 0 && type.Parameters[0] is MaxLiteral;
+            switch (type.SqlDataTypeOption)
+            {
+                case SqlDataTypeOption.NVarChar:
+                case SqlDataTypeOption.VarChar:
+                    return max || size.Length == 0 ? "text" : "varchar" + size;
+                case SqlDataTypeOption.NChar:
+                case SqlDataTypeOption.Char:
+                    return "char" + size;
+                case SqlDataTypeOption.NText:
+                case SqlDataTypeOption.Text:
+                case SqlDataTypeOption.Sql_Variant:
+                    return "text";
+                case SqlDataTypeOption.UniqueIdentifier:
+                    return "uuid";
+                case SqlDataTypeOption.Bit:
+                    return "boolean";
+                case SqlDataTypeOption.TinyInt:
+                case SqlDataTypeOption.SmallInt:
+                    return "smallint";
+                case SqlDataTypeOption.Int:
+                    return "int";
+                case SqlDataTypeOption.BigInt:
+                    return "bigint";
+                case SqlDataTypeOption.Float:
+                    return "double precision";
+                case SqlDataTypeOption.Real:
+                    return "real";
+                case SqlDataTypeOption.Decimal:
+                case SqlDataTypeOption.Numeric:
+                    return "numeric" + size;
+                case SqlDataTypeOption.Money:
+                case SqlDataTypeOption.SmallMoney:
+                    return "numeric(19, 4)";
+                case SqlDataTypeOption.DateTime:
+                case SqlDataTypeOption.DateTime2:
+                case SqlDataTypeOption.SmallDateTime:
+                    return "timestamp";
+                case SqlDataTypeOption.DateTimeOffset:
+                    return "timestamptz";
+                case SqlDataTypeOption.Date:
+                    return "date";
+                case SqlDataTypeOption.Time:
+                    return "time";
+                case SqlDataTypeOption.VarBinary:
+                case SqlDataTypeOption.Binary:
+                case SqlDataTypeOption.Image:
+                case SqlDataTypeOption.Timestamp:
+                case SqlDataTypeOption.Rowversion:
+                    return "bytea";
+                default:
+                    return type.SqlDataTypeOption.ToString().ToLowerInvariant() + size;
+            }
+        }
+
+        private static string DatePart(ScalarExpression part)
+        {
+            var column = part as ColumnReferenceExpression;
+            string name = column != null ? column.MultiPartIdentifier.Identifiers.Last().Value : ((Literal)part).Value;
+            switch (name.ToLowerInvariant())
+            {
+                case "yy": case "yyyy": case "year": return "year";
+                case "qq": case "q": case "quarter": return "quarter";
+                case "mm": case "m": case "month": return "month";
+                case "dy": case "y": case "dayofyear": return "doy";
+                case "dd": case "d": case "day": return "day";
+                case "wk": case "ww": case "week": return "week";
+                case "dw": case "w": case "weekday": return "dow";
+                case "hh": case "hour": return "hour";
+                case "mi": case "n": case "minute": return "minute";
+                case "ss": case "s": case "second": return "second";
+                default: return "millisecond";
+            }
+        }
+
+        private bool IsString(ScalarExpression expression)
+        {
+            if (expression is StringLiteral)
+            {
+                return true;
+            }
+            var parenthesis = expression as ParenthesisExpression;
+            if (parenthesis != null)
+            {
+                return IsString(parenthesis.Expression);
+            }
+            var binary = expression as BinaryExpression;
+            if (binary != null)
+            {
+                return binary.BinaryExpressionType == BinaryExpressionType.Add && (IsString(binary.FirstExpression) || IsString(binary.SecondExpression));
+            }
+            var variable = expression as VariableReference;
+            if (variable != null)
+            {
+                TSqlBatch.Variable value = _batch.GetVariable(variable.Name);
+                return value != null && (value.IsString || value.Value is string);
+            }
+            var cast = expression as CastCall;
+            if (cast != null)
+            {
+                return cast.DataType is SqlDataTypeReference && IsStringType(((SqlDataTypeReference)cast.DataType).SqlDataTypeOption);
+            }
+            var convert = expression as ConvertCall;
+            if (convert != null)
+            {
+                return convert.DataType is SqlDataTypeReference && IsStringType(((SqlDataTypeReference)convert.DataType).SqlDataTypeOption);
+            }
+            var function = expression as FunctionCall;
+            if (function != null)
+            {
+                switch (function.FunctionName.Value.ToUpperInvariant())
+                {
+                    case "QUOTENAME": case "REPLACE": case "LEFT": case "RIGHT": case "SUBSTRING": case "LTRIM": case "RTRIM":
+                    case "UPPER": case "LOWER": case "CONCAT": case "DB_NAME": case "NEWID":
+                        return true;
+                    case "ISNULL": case "COALESCE":
+                        return function.Parameters.Any(IsString);
+                }
+            }
+            return false;
+        }
+
+        /// <summary>The rows of a table-valued parameter as a JSON array of objects (json_to_recordset reads it).</summary>
+        internal static string ToJson(DataTable table)
+        {
+            var json = new StringBuilder("[");
+            foreach (DataRow row in table.Rows)
+            {
+                json.Append(json.Length > 1 ? ",{" : "{");
+                for (int c = 0; c < table.Columns.Count; c++)
+                {
+                    json.Append(c > 0 ? "," : string.Empty).Append(JsonString(table.Columns[c].ColumnName.ToLowerInvariant())).Append(':');
+                    object value = row[c];
+                    if (value == null || value == DBNull.Value)
+                    {
+                        json.Append("null");
+                    }
+                    else if (value is bool)
+                    {
+                        json.Append((bool)value ? "true" : "false");
+                    }
+                    else if (value is DateTime)
+                    {
+                        json.Append(JsonString(((DateTime)value).ToString("yyyy-MM-ddTHH:mm:ss.fffffff", CultureInfo.InvariantCulture)));
+                    }
+                    else if (value is IConvertible && !(value is string) && !(value is char))
+                    {
+                        json.Append(Convert.ToString(value, CultureInfo.InvariantCulture));
+                    }
+                    else
+                    {
+                        json.Append(JsonString(Convert.ToString(value, CultureInfo.InvariantCulture)));
+                    }
+                }
+                json.Append('}');
+            }
+            return json.Append(']').ToString();
+        }
+
+        private static string JsonString(string text)
+        {
+            var json = new StringBuilder("\"");
+            foreach (char c in text)
+            {
+                if (c == '"' || c == '\\')
+                {
+                    json.Append('\\').Append(c);
+                }
+                else if (c < ' ')
+                {
+                    json.Append("\\u").Append(((int)c).ToString("x4", CultureInfo.InvariantCulture));
+                }
+                else
+                {
+                    json.Append(c);
+                }
+            }
+            return json.Append('"').ToString();
+        }
+
+        private static string ColumnType(Type type)
+        {
+            if (type == typeof(Guid)) return "uuid";
+            if (type == typeof(int)) return "int";
+            if (type == typeof(short) || type == typeof(byte)) return "smallint";
+            if (type == typeof(long)) return "bigint";
+            if (type == typeof(bool)) return "boolean";
+            if (type == typeof(DateTime)) return "timestamp";
+            if (type == typeof(decimal)) return "numeric";
+            if (type == typeof(double) || type == typeof(float)) return "double precision";
+            return "text";
+        }
+
+        private sealed class EditVisitor : TSqlFragmentVisitor
+        {
+            private readonly TSqlTranslator _t;
+
+            public EditVisitor(TSqlTranslator translator)
+            {
+                _t = translator;
+            }
+
+            public override void Visit(Identifier node)
+            {
+                _t.Edit(node, () => Quote(node.Value));
+            }
+
+            public override void Visit(SqlDataTypeReference node)
+            {
+                _t.Edit(node, () => MapType(node));
+            }
+
+            public override void Visit(UserDataTypeReference node)
+            {
+                string name = node.Name.BaseIdentifier.Value.ToLowerInvariant();
+                _t.Edit(node, () => name == "sysname" ? "varchar(128)" : name);
+            }
+
+            public override void Visit(BinaryExpression node)
+            {
+                if (node.BinaryExpressionType == BinaryExpressionType.Add && (_t.IsString(node.FirstExpression) || _t.IsString(node.SecondExpression)))
+                {
+                    for (int i = node.FirstExpression.LastTokenIndex + 1; i < node.SecondExpression.FirstTokenIndex; i++)
+                    {
+                        if (_t._tokens[i].TokenType == TSqlTokenType.Plus)
+                        {
+                            _t.Edit(i, i, () => "||");
+                        }
+                    }
+                }
+            }
+
+            public override void Visit(QuerySpecification node)
+            {
+                if (node.TopRowFilter != null)
+                {
+                    _t.Edit(node.TopRowFilter, () => string.Empty);
+                    _t._suffixes[node.LastTokenIndex] = " LIMIT " + _t.Render(node.TopRowFilter.Expression);
+                }
+            }
+
+            public override void Visit(NamedTableReference node)
+            {
+                if (node.TableHints.Count > 0)
+                {
+                    int first = node.TableHints[0].FirstTokenIndex;
+                    int last = node.TableHints[node.TableHints.Count - 1].LastTokenIndex;
+                    while (first > node.FirstTokenIndex && _t._tokens[first].TokenType != TSqlTokenType.With)
+                    {
+                        first--;
+                    }
+                    while (last < node.LastTokenIndex && _t._tokens[last].TokenType != TSqlTokenType.RightParenthesis)
+                    {
+                        last++;
+                    }
+                    _t.Edit(first, last, () => string.Empty);
+                }
+            }
+
+            public override void Visit(VariableTableReference node)
+            {
+                TSqlBatch.Variable variable = _t._batch.GetVariable(node.Variable.Name);
+                if (variable == null || variable.Table == null)
+                {
+                    return;
+                }
+                string name = node.Variable.Name;
+                string columns = string.Join(", ", variable.Table.Columns.Cast<DataColumn>().Select(c => Quote(c.ColumnName) + " " + ColumnType(c.DataType)));
+                string alias = node.Alias == null ? Quote(name.TrimStart('@')) : Quote(node.Alias.Value);
+                _t.Edit(node, () =>
+                {
+                    _t._usedVariables.Add(name);
+                    return "json_to_recordset(" + name + "::json) AS " + alias + "(" + columns + ")";
+                });
+            }
+
+            public override void Visit(UnqualifiedJoin node)
+            {
+                if (node.UnqualifiedJoinType == UnqualifiedJoinType.CrossApply || node.UnqualifiedJoinType == UnqualifiedJoinType.OuterApply)
+                {
+                    bool outer = node.UnqualifiedJoinType == UnqualifiedJoinType.OuterApply;
+                    _t.Edit(node, () => _t.Render(node.FirstTableReference) + (outer ? " LEFT JOIN LATERAL " : " CROSS JOIN LATERAL ")
+                        + _t.Render(node.SecondTableReference) + (outer ? " ON true" : string.Empty));
+                }
+            }
+
+            public override void Visit(MergeActionClause node)
+            {
+                if (node.Condition == MergeCondition.NotMatchedByTarget)
+                {
+                    _t.Edit(node.FirstTokenIndex, node.Action.FirstTokenIndex - 1, () => "WHEN NOT MATCHED THEN ");
+                }
+            }
+
+            public override void Visit(AssignmentSetClause node)
+            {
+                if (node.Column != null && node.Column.MultiPartIdentifier.Count > 1)
+                {
+                    _t.Edit(node.Column, () => Quote(node.Column.MultiPartIdentifier.Identifiers.Last().Value));
+                }
+            }
+
+            public override void Visit(ConvertCall node)
+            {
+                _t.Edit(node, () => "CAST(" + _t.Render(node.Parameter) + " AS " + _t.Render(node.DataType) + ")");
+            }
+
+            public override void Visit(FunctionCall node)
+            {
+                IList<ScalarExpression> p = node.Parameters;
+                Func<int, string> arg = i => _t.Render(p[i]);
+                switch (node.FunctionName.Value.ToUpperInvariant())
+                {
+                    case "ISNULL":
+                        _t.Edit(node.FunctionName, () => "COALESCE");
+                        break;
+                    case "COUNT":
+                        // T-SQL's COUNT is an int, PostgreSQL's a bigint.
+                        _t.Edit(node.FunctionName, () => "CAST(count");
+                        _t._suffixes[node.LastTokenIndex] = " AS int)";
+                        break;
+                    case "LEN":
+                        _t.Edit(node.FunctionName, () => "length");
+                        break;
+                    case "GETDATE":
+                    case "SYSDATETIME":
+                        _t.Edit(node, () => "LOCALTIMESTAMP");
+                        break;
+                    case "GETUTCDATE":
+                    case "SYSUTCDATETIME":
+                        _t.Edit(node, () => "(now() AT TIME ZONE 'utc')");
+                        break;
+                    case "NEWID":
+                        _t.Edit(node, () => "gen_random_uuid()");
+                        break;
+                    case "DB_ID":
+                        _t.Edit(node, () => "(SELECT oid::int FROM pg_database WHERE datname = " + (p.Count == 0 ? "current_database()" : arg(0)) + ")");
+                        break;
+                    case "DB_NAME":
+                        _t.Edit(node, () => "current_database()");
+                        break;
+                    case "SCHEMA_ID":
+                        _t.Edit(node, () => "(SELECT oid::int FROM pg_namespace WHERE nspname = lower(" + arg(0) + "))");
+                        break;
+                    case "OBJECT_ID":
+                        _t.Edit(node, () => "to_regclass(lower(" + arg(0) + "))::oid::int");
+                        break;
+                    case "QUOTENAME":
+                        _t.Edit(node, () => "('[' || replace(" + arg(0) + ", ']', ']]') || ']')");
+                        break;
+                    case "DATEADD":
+                        _t.Edit(node, () => "(" + arg(2) + " + (" + arg(1) + ") * interval '1 " + DatePart(p[0]) + "')");
+                        break;
+                    case "DATEPART":
+                        _t.Edit(node, () => "date_part('" + DatePart(p[0]) + "', " + arg(1) + ")::int");
+                        break;
+                    case "YEAR":
+                    case "MONTH":
+                    case "DAY":
+                        _t.Edit(node, () => "date_part('" + node.FunctionName.Value.ToLowerInvariant() + "', " + arg(0) + ")::int");
+                        break;
+                    case "DATEDIFF":
+                        _t.Edit(node, () => DateDiff(DatePart(p[0]), arg(1), arg(2)));
+                        break;
+                    case "SERVERPROPERTY":
+                        // The engine edition of a full server (3): no Express size limit.
+                        _t.Edit(node, () => "CASE lower(" + arg(0) + ") WHEN 'engineedition' THEN 3 END");
+                        break;
+                    default:
+                        _t.Edit(node.FunctionName, () => node.FunctionName.Value);
+                        break;
+                }
+            }
+
+            private static string DateDiff(string part, string start, string end)
+            {
+                switch (part)
+                {
+                    case "year":
+                        return "(date_part('year', " + end + ") - date_part('year', " + start + "))::int";
+                    case "month":
+                        return "((date_part('year', " + end + ") - date_part('year', " + start + ")) * 12 + date_part('month', " + end + ") - date_part('month', " + start + "))::int";
+                    case "day":
+                        return "(CAST(" + end + " AS date) - CAST(" + start + " AS date))";
+                    case "week":
+                        return "((CAST(" + end + " AS date) - CAST(" + start + " AS date)) / 7)";
+                    case "hour":
+                        return "floor(extract(epoch FROM (" + end + ") - (" + start + ")) / 3600)::int";
+                    case "minute":
+                        return "floor(extract(epoch FROM (" + end + ") - (" + start + ")) / 60)::int";
+                    case "second":
+                        return "floor(extract(epoch FROM (" + end + ") - (" + start + ")))::int";
+                    default:
+                        return "floor(extract(epoch FROM (" + end + ") - (" + start + ")) * 1000)::bigint";
+                }
+            }
+        }
+    }
+}
