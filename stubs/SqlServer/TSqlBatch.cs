@@ -93,6 +93,14 @@ namespace Lanlavik.SqlServer.PostgreSql
         private DbDataReader Run(IList<TSqlStatement> statements, bool wantReader)
         {
             int tail = statements.Count;
+            if (wantReader && tail > 0 && ProcedureOf(statements[tail - 1]) != null)
+            {
+                for (int i = 0; i < tail - 1; i++)
+                {
+                    RunStatement(statements[i]);
+                }
+                return ExecuteProcedure((ExecuteStatement)statements[tail - 1], true);
+            }
             if (wantReader)
             {
                 while (tail > 0 && IsPlain(statements[tail - 1]))
@@ -119,7 +127,62 @@ namespace Lanlavik.SqlServer.PostgreSql
                 || statement is BeginEndBlockStatement || statement is ExecuteStatement || statement is PredicateSetStatement
                 || statement is PrintStatement || statement is UseStatement || statement is CreateDatabaseStatement
                 || statement is DropDatabaseStatement || statement is BackupDatabaseStatement || statement is RestoreStatement
-                || statement is AlterDatabaseStatement || statement is WhileStatement || statement is SetOnOffStatement);
+                || statement is AlterDatabaseStatement || statement is WhileStatement || statement is SetOnOffStatement
+                || statement is ProcedureStatementBody || statement is DropProcedureStatement);
+        }
+
+        private static ExecutableProcedureReference ProcedureOf(TSqlStatement statement)
+        {
+            var execute = statement as ExecuteStatement;
+            return execute == null ? null : execute.ExecuteSpecification.ExecutableEntity as ExecutableProcedureReference;
+        }
+
+        private static string ProcedureName(SchemaObjectName name)
+        {
+            return string.Join(".", name.Identifiers.Where(i => i != null).Select(i => i.Value)).ToLowerInvariant();
+        }
+
+        /// <summary>
+        /// CREATE (or ALTER) PROCEDURE: PostgreSQL keeps the procedure's T-SQL text (table lanlavik_procedure of the
+        /// database), which EXEC runs as a batch of its own over the parameters.
+        /// </summary>
+        private void CreateProcedure(ProcedureStatementBody procedure)
+        {
+            string text = string.Concat(procedure.ScriptTokenStream.Skip(procedure.FirstTokenIndex).Take(procedure.LastTokenIndex - procedure.FirstTokenIndex + 1).Select(t => t.Text));
+            _variables["lanlavik_name"] = new Variable { Value = ProcedureName(procedure.ProcedureReference.Name), IsString = true };
+            _variables["lanlavik_text"] = new Variable { Value = text, IsString = true };
+            NonQuery("INSERT INTO public.lanlavik_procedure (name, text) VALUES (@lanlavik_name, @lanlavik_text) ON CONFLICT (name) DO UPDATE SET text = excluded.text", new[] { "lanlavik_name", "lanlavik_text" });
+        }
+
+        private DbDataReader ExecuteProcedure(ExecuteStatement execute, bool wantReader)
+        {
+            var reference = (ExecutableProcedureReference)execute.ExecuteSpecification.ExecutableEntity;
+            _variables["lanlavik_name"] = new Variable { Value = ProcedureName(reference.ProcedureReference.ProcedureReference.Name), IsString = true };
+            var text = Scalar("SELECT text FROM public.lanlavik_procedure WHERE name = @lanlavik_name", new[] { "lanlavik_name" }) as string;
+            if (text == null)
+            {
+                throw new InvalidOperationException("Could not find stored procedure '" + _variables["lanlavik_name"].Value + "'.");
+            }
+            var procedure = (ProcedureStatementBody)Parse(text).Single();
+            var body = new TSqlBatch(_owner, _transaction, _timeout, Enumerable.Empty<DbParameter>());
+            for (int i = 0; i < procedure.Parameters.Count; i++)
+            {
+                ProcedureParameter parameter = procedure.Parameters[i];
+                string name = parameter.VariableName.Value.TrimStart('@');
+                ExecuteParameter given = reference.Parameters.FirstOrDefault(p => p.Variable != null && string.Equals(p.Variable.Name.TrimStart('@'), name, StringComparison.OrdinalIgnoreCase))
+                    ?? (i < reference.Parameters.Count && reference.Parameters[i].Variable == null ? reference.Parameters[i] : null);
+                ScalarExpression value = given != null ? given.ParameterValue : parameter.Value;
+                var type = parameter.DataType as SqlDataTypeReference;
+                Variable table = given != null && given.ParameterValue is VariableReference ? GetVariable(((VariableReference)given.ParameterValue).Name) : null;
+                body._variables[name] = table != null && table.Table != null ? table : new Variable
+                {
+                    Value = value == null ? DBNull.Value : Evaluate(value) ?? DBNull.Value,
+                    IsString = type != null && TSqlTranslator.IsStringType(type.SqlDataTypeOption),
+                };
+            }
+            DbDataReader reader = body.Run(procedure.StatementList.Statements, wantReader);
+            _affected = body._affected;
+            return reader;
         }
 
         private void RunStatement(TSqlStatement statement)
@@ -171,6 +234,29 @@ namespace Lanlavik.SqlServer.PostgreSql
                 foreach (TSqlStatement inner in block.StatementList.Statements)
                 {
                     RunStatement(inner);
+                }
+                return;
+            }
+            var procedure = statement as ProcedureStatementBody;
+            if (procedure != null)
+            {
+                CreateProcedure(procedure);
+                return;
+            }
+            var dropProcedure = statement as DropProcedureStatement;
+            if (dropProcedure != null)
+            {
+                foreach (SchemaObjectName name in dropProcedure.Objects)
+                {
+                    _variables["lanlavik_name"] = new Variable { Value = ProcedureName(name), IsString = true };
+                    NonQuery("DELETE FROM public.lanlavik_procedure WHERE name = @lanlavik_name", new[] { "lanlavik_name" });
+                }
+                return;
+            }
+            if (ProcedureOf(statement) != null)
+            {
+                using (ExecuteProcedure((ExecuteStatement)statement, false))
+                {
                 }
                 return;
             }
@@ -232,14 +318,18 @@ namespace Lanlavik.SqlServer.PostgreSql
             return "\"" + name.Replace("\"", "\"\"") + "\"";
         }
 
-        /// <summary>Creates a database, where an integer compares with a boolean column (1/0 for SQL Server's bit).</summary>
-        private void CreateDatabase(string name)
+        /// <summary>
+        /// Creates a database, where an integer compares with a boolean column (1/0 for SQL Server's bit), with the
+        /// table of its procedures' T-SQL.
+        /// </summary>
+        private void CreateDatabase(string name, bool withProcedures = true)
         {
             NonQuery("CREATE DATABASE " + QuoteDatabase(name), null);
             using (var connection = new NpgsqlConnection(SqlServerConnection.ToNpgsql(_owner.ConnectionString, name) + ";Enlist=false"))
             {
                 connection.Open();
-                using (var command = new NpgsqlCommand("UPDATE pg_catalog.pg_cast SET castcontext = 'i' WHERE castsource = 'integer'::regtype AND casttarget = 'boolean'::regtype", connection))
+                using (var command = new NpgsqlCommand("UPDATE pg_catalog.pg_cast SET castcontext = 'i' WHERE castsource = 'integer'::regtype AND casttarget = 'boolean'::regtype;"
+                    + (withProcedures ? " CREATE TABLE public.lanlavik_procedure (name text PRIMARY KEY, text text NOT NULL)" : string.Empty), connection))
                 {
                     command.ExecuteNonQuery();
                 }
@@ -283,7 +373,7 @@ namespace Lanlavik.SqlServer.PostgreSql
         private void Restore(string database, string file)
         {
             NonQuery("DROP DATABASE IF EXISTS " + QuoteDatabase(database) + " WITH (FORCE)", null);
-            CreateDatabase(database);
+            CreateDatabase(database, false);
             RunTool(PgTool("pg_restore", database, "--no-owner \"" + file + "\""));
         }
 

@@ -463,7 +463,8 @@ namespace Lanlavik.SqlServer.PostgreSql
                         _t.Edit(node, () => "(SELECT oid::int FROM pg_namespace WHERE nspname = lower(" + arg(0) + "))");
                         break;
                     case "OBJECT_ID":
-                        _t.Edit(node, () => "to_regclass(lower(" + arg(0) + "))::oid::int");
+                        _t.Edit(node, () => "COALESCE(to_regclass(lower(" + arg(0) + "))::oid::int, (SELECT 0 FROM public.lanlavik_procedure WHERE name = lower(replace(replace("
+                            + arg(0) + ", '[', ''), ']', ''))))");
                         break;
                     case "QUOTENAME":
                         _t.Edit(node, () => "('[' || replace(" + arg(0) + ", ']', ']]') || ']')");

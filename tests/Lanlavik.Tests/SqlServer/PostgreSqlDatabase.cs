@@ -20,6 +20,12 @@ namespace Lanlavik.Tests.SqlServer
 
         public string Name { get; private set; }
 
+        /// <summary>Gets the connection string of the database (the administration one pointed at it).</summary>
+        public string ConnectionString
+        {
+            get { return SqlHelper.GetConnectionStringWithAdminIP(DataSource, Name, 15); }
+        }
+
         public static object Execute(string database, string sql)
         {
             using (DbConnection connection = SqlHelper.GetSqlConnectionWithAdminIP(DataSource, database))

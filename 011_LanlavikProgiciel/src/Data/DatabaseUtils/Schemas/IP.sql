@@ -188,3 +188,28 @@ CREATE TABLE IP.TreatmentReportInformation (
     PRIMARY KEY (TreatmentReportId, Id)
 )
 GO
+IF OBJECT_ID('IP.PSScheduledTaskSettingMAJ') IS NOT NULL DROP PROCEDURE IP.PSScheduledTaskSettingMAJ
+GO
+-- Stores a scheduled task (TaskManagerService.AddScheduledTaskSetting/UpdateScheduledTaskSetting): updated when its Id
+-- is known, else added.
+CREATE PROCEDURE IP.PSScheduledTaskSettingMAJ
+    @eId uniqueidentifier, @eDomainId int, @eTaskId uniqueidentifier, @eOwnerId uniqueidentifier, @eOwnerInfos nvarchar(max),
+    @eLaunchingParameters nvarchar(max), @eLaunchingCommand nvarchar(max), @eToken nvarchar(max), @eBeginDate datetime,
+    @eNextExecutionDate datetime, @eIsDisabled bit, @eMonthsFrequency smallint, @eDaysOfWeek int, @ePriority int,
+    @eMinDate datetime, @eMaxDate datetime
+AS
+BEGIN
+    SET NOCOUNT ON
+    IF EXISTS (SELECT 1 FROM IP.ScheduledTaskSetting WHERE Id = @eId)
+        UPDATE IP.ScheduledTaskSetting SET DomainId = @eDomainId, TaskId = @eTaskId, OwnerId = @eOwnerId, OwnerInfos = @eOwnerInfos,
+            LaunchingParameters = @eLaunchingParameters, LaunchingCommand = @eLaunchingCommand, Token = @eToken, BeginDate = @eBeginDate,
+            NextExecutionDate = @eNextExecutionDate, IsDisabled = @eIsDisabled, MonthsFrequency = @eMonthsFrequency,
+            DaysOfWeek = @eDaysOfWeek, Priority = @ePriority, MinDate = @eMinDate, MaxDate = @eMaxDate
+        WHERE Id = @eId
+    ELSE
+        INSERT INTO IP.ScheduledTaskSetting (Id, DomainId, TaskId, OwnerId, OwnerInfos, LaunchingParameters, LaunchingCommand, Token,
+            BeginDate, NextExecutionDate, IsDisabled, MonthsFrequency, DaysOfWeek, Priority, MinDate, MaxDate)
+        VALUES (@eId, @eDomainId, @eTaskId, @eOwnerId, @eOwnerInfos, @eLaunchingParameters, @eLaunchingCommand, @eToken,
+            @eBeginDate, @eNextExecutionDate, @eIsDisabled, @eMonthsFrequency, @eDaysOfWeek, @ePriority, @eMinDate, @eMaxDate)
+END
+GO
