@@ -32,6 +32,7 @@ namespace Lanlavik.SqlServer.PostgreSql
             public bool IsString;
             public DataTable Table;
             public string TypeName;
+            public DbType? DbType;
         }
 
         public TSqlBatch(SqlServerConnection owner, NpgsqlTransaction transaction, int timeout, IEnumerable<DbParameter> parameters)
@@ -46,6 +47,7 @@ namespace Lanlavik.SqlServer.PostgreSql
                 {
                     Value = parameter.Value ?? DBNull.Value,
                     IsString = parameter.Value is string || parameter.DbType == DbType.String || parameter.DbType == DbType.AnsiString,
+                    DbType = parameter.DbType,
                 };
                 if (sqlParameter != null && sqlParameter.SqlDbType == SqlDbType.Structured)
                 {
@@ -283,6 +285,7 @@ namespace Lanlavik.SqlServer.PostgreSql
                 foreach (Identifier name in dropDatabase.Databases)
                 {
                     NonQuery("DROP DATABASE " + (dropDatabase.IsIfExists ? "IF EXISTS " : string.Empty) + QuoteDatabase(name.Value) + " WITH (FORCE)", null);
+                    NpgsqlConnection.ClearAllPools();
                 }
                 return;
             }
@@ -293,6 +296,11 @@ namespace Lanlavik.SqlServer.PostgreSql
                 return;
             }
             var restore = statement as RestoreStatement;
+            if (restore != null && restore.Kind != RestoreStatementKind.Database)
+            {
+                // FILELISTONLY, HEADERONLY, VERIFYONLY: a dump has no files to move.
+                return;
+            }
             if (restore != null)
             {
                 Restore(NameOf(restore.DatabaseName), Convert.ToString(Evaluate(restore.Devices[0].PhysicalDevice)));
@@ -325,7 +333,7 @@ namespace Lanlavik.SqlServer.PostgreSql
         private void CreateDatabase(string name, bool withProcedures = true)
         {
             NonQuery("CREATE DATABASE " + QuoteDatabase(name), null);
-            using (var connection = new NpgsqlConnection(SqlServerConnection.ToNpgsql(_owner.ConnectionString, name) + ";Enlist=false"))
+            using (var connection = new NpgsqlConnection(SqlServerConnection.ToNpgsql(_owner.ConnectionString, name) + ";Enlist=false;Pooling=false"))
             {
                 connection.Open();
                 using (var command = new NpgsqlCommand("UPDATE pg_catalog.pg_cast SET castcontext = 'i' WHERE castsource = 'integer'::regtype AND casttarget = 'boolean'::regtype;"
@@ -373,6 +381,7 @@ namespace Lanlavik.SqlServer.PostgreSql
         private void Restore(string database, string file)
         {
             NonQuery("DROP DATABASE IF EXISTS " + QuoteDatabase(database) + " WITH (FORCE)", null);
+            NpgsqlConnection.ClearAllPools();
             CreateDatabase(database, false);
             RunTool(PgTool("pg_restore", database, "--no-owner \"" + file + "\""));
         }
@@ -413,6 +422,7 @@ namespace Lanlavik.SqlServer.PostgreSql
                 {
                     _affected = Math.Max(_affected, 0) + affected;
                 }
+                _variables[TSqlTranslator.RowCount] = new Variable { Value = Math.Max(affected, 0) };
             }
         }
 
@@ -420,6 +430,24 @@ namespace Lanlavik.SqlServer.PostgreSql
         {
             NpgsqlCommand command = Command(sql, variables);
             return command.ExecuteReader();
+        }
+
+        /// <summary>The PostgreSQL type of a null parameter, from the type the code gave it.</summary>
+        private static NpgsqlDbType NullType(DbType? type)
+        {
+            switch (type)
+            {
+                case DbType.Int32: return NpgsqlDbType.Integer;
+                case DbType.Int16: case DbType.Byte: return NpgsqlDbType.Smallint;
+                case DbType.Int64: return NpgsqlDbType.Bigint;
+                case DbType.Guid: return NpgsqlDbType.Uuid;
+                case DbType.Boolean: return NpgsqlDbType.Boolean;
+                case DbType.DateTime: case DbType.DateTime2: case DbType.Date: return NpgsqlDbType.Timestamp;
+                case DbType.Decimal: case DbType.Currency: return NpgsqlDbType.Numeric;
+                case DbType.Double: return NpgsqlDbType.Double;
+                case DbType.Binary: return NpgsqlDbType.Bytea;
+                default: return NpgsqlDbType.Unknown;
+            }
         }
 
         private NpgsqlCommand Command(string sql, IEnumerable<string> variables)

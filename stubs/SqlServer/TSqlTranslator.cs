@@ -15,6 +15,9 @@ namespace Lanlavik.SqlServer.PostgreSql
 {
     internal sealed class TSqlTranslator
     {
+        /// <summary>The batch variable holding @@ROWCOUNT (the rows of the last statement run).</summary>
+        internal const string RowCount = "lanlavik_rowcount";
+
         private readonly TSqlBatch _batch;
         private readonly Dictionary<int, KeyValuePair<int, Func<string>>> _edits = new Dictionary<int, KeyValuePair<int, Func<string>>>();
         private readonly Dictionary<int, string> _suffixes = new Dictionary<int, string>();
@@ -323,6 +326,18 @@ namespace Lanlavik.SqlServer.PostgreSql
             public override void Visit(Identifier node)
             {
                 _t.Edit(node, () => Quote(node.Value));
+            }
+
+            public override void Visit(GlobalVariableExpression node)
+            {
+                if (string.Equals(node.Name, "@@ROWCOUNT", StringComparison.OrdinalIgnoreCase))
+                {
+                    _t.Edit(node, () =>
+                    {
+                        _t._usedVariables.Add("@" + RowCount);
+                        return "@" + RowCount;
+                    });
+                }
             }
 
             public override void Visit(SqlDataTypeReference node)

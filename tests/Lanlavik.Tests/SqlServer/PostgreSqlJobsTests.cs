@@ -1,8 +1,15 @@
 using System;
+using System.IO;
 using System.Linq;
 using Lanlavik.Data;
 using Lanlavik.Data.Task;
+using Lanlavik.Data.Process;
+using Lanlavik.Data.SqlClient;
+using Lanlavik.Progiciel;
+using Lanlavik.Progiciel.Backup;
+using Lanlavik.Progiciel.Data.Backup;
 using Lanlavik.Progiciel.Data.DatabaseUtils;
+using Lanlavik.Progiciel.Data.Domain;
 using Lanlavik.Progiciel.Task;
 using Lanlavik.ServiceModel;
 using Lanlavik.Tests.PorcClient;
@@ -50,6 +57,31 @@ namespace Lanlavik.Tests.SqlServer
                 Assert.Equal(task.Id, stored.Id);
                 Assert.Equal(task.Token, stored.Token);
                 Assert.Equal(task.BeginDate, stored.NextExecutionDate);
+            }
+        }
+    
+        [Fact]
+        public void ADomainDatabaseBackupIsRestoredAndListedInTheHistory()
+        {
+            using (var database = new PostgreSqlDatabase())
+            using (var restored = new PostgreSqlDatabase())
+            using (new PorcServices(typeof(BackupService)))
+            using (new ConnectionStringRuleContext(new SettableConnectionStringRule(database.ConnectionString)))
+            {
+                DataBaseManager.UpgradeOrCreateFrameworkSchemas(PostgreSqlDatabase.DataSource, database.Name);
+                database.Scalar("INSERT INTO IP.Domain (Id, IsActivated, Name) VALUES (7, 1, N'Ferme')");
+                var helper = new SqlHelper(PostgreSqlDatabase.DataSource);
+                var farm = new DomainFilter(RadicalApplication.PO, new Version(5, 2), "C1", 7);
+                var description = new BackupDescription(farm, BackupTriggerType.User, BackupContentType.Domain) { Id = Guid.NewGuid(), GeneratedDate = DateTime.Now };
+                IBackupService service = ServiceProviderHelper<IBackupService>.Instance;
+
+                string file = helper.BackupDatabase(database.Name, Path.GetTempPath(), false).Single();
+                Assert.True(service.UpdateHistory(new BackupFileInfo(description, null, file), new BackupStatusInfo(false, WorkStateProcessus.End, new BusinessResult())).IsSuccess);
+                helper.RestoreBase(file, restored.Name, restored.Name, null, null, null, 60, null);
+
+                Assert.Equal(file, service.GetHistory(farm).Value.Single().FileName);
+                Assert.Equal("Ferme", restored.Scalar("SELECT Name FROM IP.Domain WHERE Id = 7"));
+                File.Delete(file);
             }
         }
     }
