@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using Lanlavik.Configuration;
 using Lanlavik.Data;
 using Lanlavik.Data.Task;
 using Lanlavik.Data.Process;
@@ -9,7 +11,12 @@ using Lanlavik.Progiciel;
 using Lanlavik.Progiciel.Backup;
 using Lanlavik.Progiciel.Data.Backup;
 using Lanlavik.Progiciel.Data.DatabaseUtils;
+using Lanlavik.Progiciel.Data;
+using Lanlavik.Progiciel.Data.Authentication;
 using Lanlavik.Progiciel.Data.Domain;
+using Lanlavik.Progiciel.Domain;
+using Lanlavik.Progiciel.ServiceModel;
+using Lanlavik.Progiciel.Startup;
 using Lanlavik.Progiciel.Task;
 using Lanlavik.ServiceModel;
 using Lanlavik.Tests.PorcClient;
@@ -23,6 +30,27 @@ namespace Lanlavik.Tests.SqlServer
     [Collection(PorcServicesCollection.Name)]
     public class PostgreSqlJobsTests
     {
+        private sealed class Directory : MemoryUserDirectory
+        {
+            public Directory()
+            {
+                var farm = new DomainDescription(7) { Name = "Ferme" };
+                RegisterDomain(farm);
+                RegisterUser(new User { Id = Guid.NewGuid(), Login = "jdupont", Password = "s3cret", Domain = farm });
+            }
+        }
+
+        /// <summary>The server application: every domain initialized, the maintenance planning (IW) read after login.</summary>
+        private sealed class Farm : ServiceApplication
+        {
+            public override bool IsApplicationDomainInitialized(int domainId, ref BusinessResult br) { return true; }
+            public override bool CheckActiveMaintenanceAfterAuthentication() { return true; }
+            public override DataBaseCreationMode ApplicationDataBaseCreationMode { get { return default(DataBaseCreationMode); } }
+            public override BusinessResult GetDataBaseInitializationByCode(DataBaseCreationContext dbCreationContext, string dataSource, string logicalDataBaseName) { return new BusinessResult(); }
+            public override IEnumerable<string> GetDataBaseInitializationSqlRequests(DataBaseCreationContext dbCreationContext) { return new string[0]; }
+            public override DataBaseFiles GetApplicationDataBaseReferenceFiles(DataBaseCreationContext dbCreationContext) { return null; }
+        }
+
         [Fact]
         public void TheFrameworkSchemasAreCreatedOnAnEmptyDatabase()
         {
@@ -82,6 +110,43 @@ namespace Lanlavik.Tests.SqlServer
                 Assert.Equal(file, service.GetHistory(farm).Value.Single().FileName);
                 Assert.Equal("Ferme", restored.Scalar("SELECT Name FROM IP.Domain WHERE Id = 7"));
                 File.Delete(file);
+            }
+        }
+    
+        [Fact]
+        public void AUserLogsInAfterTheMaintenanceCheckAndAWrongPasswordIsRefused()
+        {
+            using (var database = new PostgreSqlDatabase())
+            using (new ConnectionStringRuleContext(new SettableConnectionStringRule(database.ConnectionString)))
+            {
+                DataBaseManager.UpgradeOrCreateFrameworkSchemas(PostgreSqlDatabase.DataSource, database.Name);
+                ServiceSection service = SetupParameters.Default.Service;
+                string hostingType = service.HostingType, paramsFolder = service.ServicesParamsDirectoryPath;
+                service.HostingType = "Shared";
+                service.ServicesParamsDirectoryPath = Path.GetTempPath();
+                UserDirectoryManager.LoadUserDirectoryService(new Directory());
+                InProcessAuthenticationProvider.ServiceApplicationInstance = new Farm();
+                ServiceContextBase.SetCurrentContext("net.pipe", new ServiceContextBase("net.pipe"));
+                try
+                {
+                    bool initialized;
+                    BusinessResult br, refusal;
+                    User user = new AuthenticationService().Authenticate(new AuthenticationInfo { DomainId = 7, DomainName = "Ferme", UserLogin = "jdupont", UserPass = "s3cret" }, out initialized, out br);
+                    User refused = new AuthenticationService().Authenticate(new AuthenticationInfo { DomainId = 7, DomainName = "Ferme", UserLogin = "jdupont", UserPass = "S3CRET" }, out initialized, out refusal);
+
+                    Assert.True(br.IsSuccess);
+                    Assert.Equal("jdupont", user.Login);
+                    Assert.Null(refused);
+                    Assert.Equal(FrameworkBusinessErrorKinds.DomainRef.WrongPassword, refusal.Violations.Single().ErrorKind);
+                }
+                finally
+                {
+                    ServiceContextBase.NonWcfContext = null;
+                    InProcessAuthenticationProvider.ServiceApplicationInstance = null;
+                    UserDirectoryManager.DirectoryService = null;
+                    service.HostingType = hostingType;
+                    service.ServicesParamsDirectoryPath = paramsFolder;
+                }
             }
         }
     }
