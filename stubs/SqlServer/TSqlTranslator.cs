@@ -314,6 +314,15 @@ namespace Lanlavik.SqlServer.PostgreSql
             return "text";
         }
 
+        /// <summary>SQL Server's catalog views that the code reads, from PostgreSQL's catalog.</summary>
+        private static readonly Dictionary<string, string> SystemViews = new Dictionary<string, string>
+        {
+            { "databases", "SELECT datname AS name, oid::int AS database_id, 0 AS state, datcollate AS collation_name FROM pg_database WHERE NOT datistemplate" },
+            { "schemas", "SELECT nspname AS name, oid::int AS schema_id FROM pg_namespace" },
+            { "tables", "SELECT c.relname AS name, c.relnamespace::int AS schema_id, 0 AS is_ms_shipped FROM pg_class c JOIN pg_namespace n ON n.oid = c.relnamespace"
+                + " WHERE c.relkind = 'r' AND n.nspname NOT IN ('pg_catalog', 'information_schema') AND c.relname <> 'lanlavik_procedure'" },
+        };
+
         private sealed class EditVisitor : TSqlFragmentVisitor
         {
             private readonly TSqlTranslator _t;
@@ -376,6 +385,13 @@ namespace Lanlavik.SqlServer.PostgreSql
 
             public override void Visit(NamedTableReference node)
             {
+                SchemaObjectName name = node.SchemaObject;
+                string view;
+                if (name.SchemaIdentifier != null && string.Equals(name.SchemaIdentifier.Value, "sys", StringComparison.OrdinalIgnoreCase)
+                    && SystemViews.TryGetValue(name.BaseIdentifier.Value.ToLowerInvariant(), out view))
+                {
+                    _t.Edit(name, () => "(" + view + ")" + (node.Alias == null ? " AS " + Quote(name.BaseIdentifier.Value) : string.Empty));
+                }
                 if (node.TableHints.Count > 0)
                 {
                     int first = node.TableHints[0].FirstTokenIndex;

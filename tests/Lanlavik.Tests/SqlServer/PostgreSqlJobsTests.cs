@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Lanlavik.Configuration;
 using Lanlavik.Data;
 using Lanlavik.Data.Task;
@@ -147,6 +148,42 @@ namespace Lanlavik.Tests.SqlServer
                     service.HostingType = hostingType;
                     service.ServicesParamsDirectoryPath = paramsFolder;
                 }
+            }
+        }
+    
+        [Fact]
+        public void ADomainIsNotInitializedWithoutALicenceAndNoDatabaseIsCreated()
+        {
+            ServiceSection service = SetupParameters.Default.Service;
+            string hostingType = service.HostingType, paramsFolder = service.ServicesParamsDirectoryPath;
+            service.HostingType = "Shared";
+            service.ServicesParamsDirectoryPath = Path.GetTempPath();
+            FieldInfo application = typeof(ServiceApplicationBase).GetField("_instanceServiceApplicationBase", BindingFlags.NonPublic | BindingFlags.Static);
+            application.SetValue(null, new Farm());
+            try
+            {
+                using (new PorcServices(typeof(ApplicationInitializationService)))
+                {
+                    var parameters = new DomainInitializationParameters
+                    {
+                        CurrentApplicationInfo = new ApplicationDescription("PO", null) { ApplicationName = "PorcW" },
+                        DomainInfo = new DomainDescription(4242) { Name = "Ferme" },
+                        SqlServerInstance = PostgreSqlDatabase.DataSource,
+                        LicenceStream = new MemoryStream(),
+                    };
+
+                    DomainInitializationResponse response = ServiceProviderHelper<IApplicationInitializationService>.Instance.CreateDomain(parameters);
+
+                    Assert.Null(response.CreatedDomain);
+                    Assert.Equal(FrameworkBusinessErrorKinds.ProtectionRef.EmptyLicenceStream, response.Br.Violations.Single().ErrorKind);
+                    Assert.False(new SqlHelper(PostgreSqlDatabase.DataSource).ExistBase(DomainSqlHelper.GenerateDatabaseName(true, "PO", 4242, null)));
+                }
+            }
+            finally
+            {
+                application.SetValue(null, null);
+                service.HostingType = hostingType;
+                service.ServicesParamsDirectoryPath = paramsFolder;
             }
         }
     }
