@@ -55,7 +55,7 @@ namespace Lanlavik.SqlServer.PostgreSql
 
         private string Text
         {
-            get { return CommandType == CommandType.StoredProcedure ? "EXEC " + CommandText + " " + string.Join(", ", _parameters.Cast<DbParameter>().Select(p => p.ParameterName + " = " + p.ParameterName)) : CommandText; }
+            get { return CommandType == CommandType.StoredProcedure ? "EXEC " + CommandText + " " + string.Join(", ", _parameters.Cast<DbParameter>().Select(p => "@" + p.ParameterName.TrimStart('@') + " = @" + p.ParameterName.TrimStart('@'))) : CommandText; }
         }
 
         public override int ExecuteNonQuery()

@@ -26,6 +26,9 @@ namespace Lanlavik.SqlServer.PostgreSql
         /// <summary>Gets the PostgreSQL connection (open while this one is).</summary>
         internal NpgsqlConnection Inner { get; private set; }
 
+        /// <summary>Gets or sets whether the database keeps procedures (table lanlavik_procedure); null until asked.</summary>
+        internal bool? HasProcedures { get; set; }
+
         public override string ConnectionString
         {
             get { return _connectionString; }
@@ -99,6 +102,7 @@ namespace Lanlavik.SqlServer.PostgreSql
                 return;
             }
             Inner = new NpgsqlConnection(ToNpgsql(_connectionString, _database));
+            HasProcedures = null;
             try
             {
                 Inner.Open();

@@ -12,6 +12,7 @@ using System.Data.SqlClient;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using Microsoft.SqlServer.Server;
 using Microsoft.SqlServer.TransactSql.ScriptDom;
 using Npgsql;
 using NpgsqlTypes;
@@ -51,10 +52,47 @@ namespace Lanlavik.SqlServer.PostgreSql
                 };
                 if (sqlParameter != null && sqlParameter.SqlDbType == SqlDbType.Structured)
                 {
-                    variable.Table = parameter.Value as DataTable;
+                    variable.Table = parameter.Value as DataTable ?? ToTable(parameter.Value as IEnumerable<SqlDataRecord>);
                     variable.TypeName = sqlParameter.TypeName;
                 }
                 _variables[parameter.ParameterName.TrimStart('@')] = variable;
+            }
+        }
+
+        /// <summary>The rows of a table-valued parameter given as records (the DAL's form).</summary>
+        private static DataTable ToTable(IEnumerable<SqlDataRecord> records)
+        {
+            if (records == null)
+            {
+                return null;
+            }
+            var table = new DataTable();
+            foreach (SqlDataRecord record in records)
+            {
+                if (table.Columns.Count == 0)
+                {
+                    for (int i = 0; i < record.FieldCount; i++)
+                    {
+                        table.Columns.Add(record.GetName(i), record.GetFieldType(i));
+                    }
+                }
+                var values = new object[record.FieldCount];
+                record.GetValues(values);
+                table.Rows.Add(values);
+            }
+            return table;
+        }
+
+        /// <summary>Gets whether the database keeps procedures (one that the stand-in created).</summary>
+        internal bool HasProcedures
+        {
+            get
+            {
+                if (_owner.HasProcedures == null)
+                {
+                    _owner.HasProcedures = (bool)Scalar("SELECT to_regclass('public.lanlavik_procedure') IS NOT NULL", null);
+                }
+                return _owner.HasProcedures.Value;
             }
         }
 
@@ -95,13 +133,25 @@ namespace Lanlavik.SqlServer.PostgreSql
         private DbDataReader Run(IList<TSqlStatement> statements, bool wantReader)
         {
             int tail = statements.Count;
-            if (wantReader && tail > 0 && ProcedureOf(statements[tail - 1]) != null)
+            TSqlStatement last = tail > 0 ? statements[tail - 1] : null;
+            if (wantReader && (ProcedureOf(last) != null || last is IfStatement || last is BeginEndBlockStatement))
             {
                 for (int i = 0; i < tail - 1; i++)
                 {
                     RunStatement(statements[i]);
                 }
-                return ExecuteProcedure((ExecuteStatement)statements[tail - 1], true);
+                var ifStatement = last as IfStatement;
+                if (ifStatement != null)
+                {
+                    TSqlStatement branch = Condition(ifStatement.Predicate) ? ifStatement.ThenStatement : ifStatement.ElseStatement;
+                    return branch == null ? null : Run(new[] { branch }, true);
+                }
+                var block = last as BeginEndBlockStatement;
+                if (block != null)
+                {
+                    return Run(block.StatementList.Statements, true);
+                }
+                return ExecuteProcedure((ExecuteStatement)last, true);
             }
             if (wantReader)
             {
@@ -153,6 +203,8 @@ namespace Lanlavik.SqlServer.PostgreSql
             string text = string.Concat(procedure.ScriptTokenStream.Skip(procedure.FirstTokenIndex).Take(procedure.LastTokenIndex - procedure.FirstTokenIndex + 1).Select(t => t.Text));
             _variables["lanlavik_name"] = new Variable { Value = ProcedureName(procedure.ProcedureReference.Name), IsString = true };
             _variables["lanlavik_text"] = new Variable { Value = text, IsString = true };
+            NonQuery("CREATE TABLE IF NOT EXISTS public.lanlavik_procedure (name text PRIMARY KEY, text text NOT NULL)", null);
+            _owner.HasProcedures = true;
             NonQuery("INSERT INTO public.lanlavik_procedure (name, text) VALUES (@lanlavik_name, @lanlavik_text) ON CONFLICT (name) DO UPDATE SET text = excluded.text", new[] { "lanlavik_name", "lanlavik_text" });
         }
 
@@ -218,9 +270,7 @@ namespace Lanlavik.SqlServer.PostgreSql
             var ifStatement = statement as IfStatement;
             if (ifStatement != null)
             {
-                var translator = new TSqlTranslator(this);
-                string condition = "SELECT CASE WHEN " + translator.Translate(ifStatement.Predicate) + " THEN 1 ELSE 0 END";
-                if (Convert.ToInt32(Scalar(condition, translator.UsedVariables)) == 1)
+                if (Condition(ifStatement.Predicate))
                 {
                     RunStatement(ifStatement.ThenStatement);
                 }
@@ -314,6 +364,14 @@ namespace Lanlavik.SqlServer.PostgreSql
             var translate = new TSqlTranslator(this);
             string sql = translate.Translate(statement);
             NonQuery(sql, translate.UsedVariables);
+        }
+
+        /// <summary>The truth of a condition, asked of PostgreSQL.</summary>
+        private bool Condition(BooleanExpression predicate)
+        {
+            var translator = new TSqlTranslator(this);
+            string condition = "SELECT CASE WHEN " + translator.Translate(predicate) + " THEN 1 ELSE 0 END";
+            return Convert.ToInt32(Scalar(condition, translator.UsedVariables)) == 1;
         }
 
         private string NameOf(IdentifierOrValueExpression name)

@@ -19,8 +19,17 @@ namespace Lanlavik.SqlServer.PostgreSql
         internal const string RowCount = "lanlavik_rowcount";
 
         private readonly TSqlBatch _batch;
-        private readonly Dictionary<int, KeyValuePair<int, Func<string>>> _edits = new Dictionary<int, KeyValuePair<int, Func<string>>>();
+        private readonly Dictionary<int, List<Edit>> _edits = new Dictionary<int, List<Edit>>();
         private readonly Dictionary<int, string> _suffixes = new Dictionary<int, string>();
+        private readonly HashSet<int> _emittedSuffixes = new HashSet<int>();
+
+        /// <summary>A rewrite of the tokens from a start to <see cref="Last"/> (the outermost fragment's first).</summary>
+        private sealed class Edit
+        {
+            public int Last;
+            public Func<string> Text;
+            public bool Rendering;
+        }
         private readonly List<string> _usedVariables = new List<string>();
         private IList<TSqlParserToken> _tokens;
 
@@ -53,12 +62,15 @@ namespace Lanlavik.SqlServer.PostgreSql
             int i = first;
             while (i <= last)
             {
-                KeyValuePair<int, Func<string>> edit;
+                List<Edit> edits;
+                Edit edit = _edits.TryGetValue(i, out edits) ? edits.FirstOrDefault(e => e.Last <= last && !e.Rendering) : null;
                 int end = i;
-                if (_edits.TryGetValue(i, out edit) && edit.Key <= last)
+                if (edit != null)
                 {
-                    text.Append(edit.Value());
-                    end = edit.Key;
+                    edit.Rendering = true;
+                    text.Append(edit.Text());
+                    edit.Rendering = false;
+                    end = edit.Last;
                 }
                 else
                 {
@@ -67,7 +79,7 @@ namespace Lanlavik.SqlServer.PostgreSql
                 for (int k = i; k <= end; k++)
                 {
                     string suffix;
-                    if (_suffixes.TryGetValue(k, out suffix))
+                    if (_suffixes.TryGetValue(k, out suffix) && _emittedSuffixes.Add(k))
                     {
                         text.Append(suffix);
                     }
@@ -98,17 +110,23 @@ namespace Lanlavik.SqlServer.PostgreSql
             return "\"" + name.ToLowerInvariant().Replace("\"", "\"\"") + "\"";
         }
 
-        private void Edit(TSqlFragment fragment, Func<string> text)
+        private void AddEdit(TSqlFragment fragment, Func<string> text)
         {
-            Edit(fragment.FirstTokenIndex, fragment.LastTokenIndex, text);
+            AddEdit(fragment.FirstTokenIndex, fragment.LastTokenIndex, text);
         }
 
-        private void Edit(int first, int last, Func<string> text)
+        private void AddEdit(int first, int last, Func<string> text)
         {
-            if (first >= 0 && !_edits.ContainsKey(first))
+            if (first < 0 || last < first)
             {
-                _edits[first] = new KeyValuePair<int, Func<string>>(last, text);
+                return;
             }
+            List<Edit> edits;
+            if (!_edits.TryGetValue(first, out edits))
+            {
+                _edits[first] = edits = new List<Edit>();
+            }
+            edits.Add(new Edit { Last = last, Text = text });
         }
 
         internal static bool IsStringType(SqlDataTypeOption option)
@@ -332,16 +350,32 @@ namespace Lanlavik.SqlServer.PostgreSql
                 _t = translator;
             }
 
+            public override void Visit(SchemaObjectName node)
+            {
+                if (node.SchemaIdentifier != null && string.Equals(node.SchemaIdentifier.Value, "dbo", StringComparison.OrdinalIgnoreCase))
+                {
+                    _t.AddEdit(node.SchemaIdentifier, () => "public");
+                }
+            }
+
+            public override void Visit(ExistsPredicate node)
+            {
+                if (_t._tokens[node.FirstTokenIndex].TokenType != TSqlTokenType.Exists)
+                {
+                    _t.AddEdit(node, () => "EXISTS " + _t.Render(node.Subquery));
+                }
+            }
+
             public override void Visit(Identifier node)
             {
-                _t.Edit(node, () => Quote(node.Value));
+                _t.AddEdit(node, () => Quote(node.Value));
             }
 
             public override void Visit(GlobalVariableExpression node)
             {
                 if (string.Equals(node.Name, "@@ROWCOUNT", StringComparison.OrdinalIgnoreCase))
                 {
-                    _t.Edit(node, () =>
+                    _t.AddEdit(node, () =>
                     {
                         _t._usedVariables.Add("@" + RowCount);
                         return "@" + RowCount;
@@ -351,13 +385,13 @@ namespace Lanlavik.SqlServer.PostgreSql
 
             public override void Visit(SqlDataTypeReference node)
             {
-                _t.Edit(node, () => MapType(node));
+                _t.AddEdit(node, () => MapType(node));
             }
 
             public override void Visit(UserDataTypeReference node)
             {
                 string name = node.Name.BaseIdentifier.Value.ToLowerInvariant();
-                _t.Edit(node, () => name == "sysname" ? "varchar(128)" : name);
+                _t.AddEdit(node, () => name == "sysname" ? "varchar(128)" : name);
             }
 
             public override void Visit(BinaryExpression node)
@@ -368,7 +402,7 @@ namespace Lanlavik.SqlServer.PostgreSql
                     {
                         if (_t._tokens[i].TokenType == TSqlTokenType.Plus)
                         {
-                            _t.Edit(i, i, () => "||");
+                            _t.AddEdit(i, i, () => "||");
                         }
                     }
                 }
@@ -378,7 +412,7 @@ namespace Lanlavik.SqlServer.PostgreSql
             {
                 if (node.TopRowFilter != null)
                 {
-                    _t.Edit(node.TopRowFilter, () => string.Empty);
+                    _t.AddEdit(node.TopRowFilter, () => string.Empty);
                     _t._suffixes[node.LastTokenIndex] = " LIMIT " + _t.Render(node.TopRowFilter.Expression);
                 }
             }
@@ -390,7 +424,7 @@ namespace Lanlavik.SqlServer.PostgreSql
                 if (name.SchemaIdentifier != null && string.Equals(name.SchemaIdentifier.Value, "sys", StringComparison.OrdinalIgnoreCase)
                     && SystemViews.TryGetValue(name.BaseIdentifier.Value.ToLowerInvariant(), out view))
                 {
-                    _t.Edit(name, () => "(" + view + ")" + (node.Alias == null ? " AS " + Quote(name.BaseIdentifier.Value) : string.Empty));
+                    _t.AddEdit(name, () => "(" + view + ")" + (node.Alias == null ? " AS " + Quote(name.BaseIdentifier.Value) : string.Empty));
                 }
                 if (node.TableHints.Count > 0)
                 {
@@ -404,7 +438,7 @@ namespace Lanlavik.SqlServer.PostgreSql
                     {
                         last++;
                     }
-                    _t.Edit(first, last, () => string.Empty);
+                    _t.AddEdit(first, last, () => string.Empty);
                 }
             }
 
@@ -418,7 +452,7 @@ namespace Lanlavik.SqlServer.PostgreSql
                 string name = node.Variable.Name;
                 string columns = string.Join(", ", variable.Table.Columns.Cast<DataColumn>().Select(c => Quote(c.ColumnName) + " " + ColumnType(c.DataType)));
                 string alias = node.Alias == null ? Quote(name.TrimStart('@')) : Quote(node.Alias.Value);
-                _t.Edit(node, () =>
+                _t.AddEdit(node, () =>
                 {
                     _t._usedVariables.Add(name);
                     return "json_to_recordset(" + name + "::json) AS " + alias + "(" + columns + ")";
@@ -430,16 +464,28 @@ namespace Lanlavik.SqlServer.PostgreSql
                 if (node.UnqualifiedJoinType == UnqualifiedJoinType.CrossApply || node.UnqualifiedJoinType == UnqualifiedJoinType.OuterApply)
                 {
                     bool outer = node.UnqualifiedJoinType == UnqualifiedJoinType.OuterApply;
-                    _t.Edit(node, () => _t.Render(node.FirstTableReference) + (outer ? " LEFT JOIN LATERAL " : " CROSS JOIN LATERAL ")
+                    _t.AddEdit(node, () => _t.Render(node.FirstTableReference) + (outer ? " LEFT JOIN LATERAL " : " CROSS JOIN LATERAL ")
                         + _t.Render(node.SecondTableReference) + (outer ? " ON true" : string.Empty));
                 }
             }
 
-            public override void Visit(MergeActionClause node)
+            public override void Visit(MergeSpecification node)
             {
-                if (node.Condition == MergeCondition.NotMatchedByTarget)
+                // WHEN NOT MATCHED BY TARGET is PostgreSQL's WHEN NOT MATCHED.
+                for (int i = node.FirstTokenIndex; i < node.LastTokenIndex; i++)
                 {
-                    _t.Edit(node.FirstTokenIndex, node.Action.FirstTokenIndex - 1, () => "WHEN NOT MATCHED THEN ");
+                    if (string.Equals(_t._tokens[i].Text, "BY", StringComparison.OrdinalIgnoreCase))
+                    {
+                        int next = i + 1;
+                        while (next < node.LastTokenIndex && _t._tokens[next].TokenType == TSqlTokenType.WhiteSpace)
+                        {
+                            next++;
+                        }
+                        if (string.Equals(_t._tokens[next].Text, "TARGET", StringComparison.OrdinalIgnoreCase))
+                        {
+                            _t.AddEdit(i, next, () => string.Empty);
+                        }
+                    }
                 }
             }
 
@@ -447,13 +493,13 @@ namespace Lanlavik.SqlServer.PostgreSql
             {
                 if (node.Column != null && node.Column.MultiPartIdentifier.Count > 1)
                 {
-                    _t.Edit(node.Column, () => Quote(node.Column.MultiPartIdentifier.Identifiers.Last().Value));
+                    _t.AddEdit(node.Column, () => Quote(node.Column.MultiPartIdentifier.Identifiers.Last().Value));
                 }
             }
 
             public override void Visit(ConvertCall node)
             {
-                _t.Edit(node, () => "CAST(" + _t.Render(node.Parameter) + " AS " + _t.Render(node.DataType) + ")");
+                _t.AddEdit(node, () => "CAST(" + _t.Render(node.Parameter) + " AS " + _t.Render(node.DataType) + ")");
             }
 
             public override void Visit(FunctionCall node)
@@ -463,63 +509,64 @@ namespace Lanlavik.SqlServer.PostgreSql
                 switch (node.FunctionName.Value.ToUpperInvariant())
                 {
                     case "ISNULL":
-                        _t.Edit(node.FunctionName, () => "COALESCE");
+                        _t.AddEdit(node.FunctionName, () => "COALESCE");
                         break;
                     case "COUNT":
                         // T-SQL's COUNT is an int, PostgreSQL's a bigint.
-                        _t.Edit(node.FunctionName, () => "CAST(count");
+                        _t.AddEdit(node.FunctionName, () => "CAST(count");
                         _t._suffixes[node.LastTokenIndex] = " AS int)";
                         break;
                     case "LEN":
-                        _t.Edit(node.FunctionName, () => "length");
+                        _t.AddEdit(node.FunctionName, () => "length");
                         break;
                     case "GETDATE":
                     case "SYSDATETIME":
-                        _t.Edit(node, () => "LOCALTIMESTAMP");
+                        _t.AddEdit(node, () => "LOCALTIMESTAMP");
                         break;
                     case "GETUTCDATE":
                     case "SYSUTCDATETIME":
-                        _t.Edit(node, () => "(now() AT TIME ZONE 'utc')");
+                        _t.AddEdit(node, () => "(now() AT TIME ZONE 'utc')");
                         break;
                     case "NEWID":
-                        _t.Edit(node, () => "gen_random_uuid()");
+                        _t.AddEdit(node, () => "gen_random_uuid()");
                         break;
                     case "DB_ID":
-                        _t.Edit(node, () => "(SELECT oid::int FROM pg_database WHERE datname = " + (p.Count == 0 ? "current_database()" : arg(0)) + ")");
+                        _t.AddEdit(node, () => "(SELECT oid::int FROM pg_database WHERE datname = " + (p.Count == 0 ? "current_database()" : arg(0)) + ")");
                         break;
                     case "DB_NAME":
-                        _t.Edit(node, () => "current_database()");
+                        _t.AddEdit(node, () => "current_database()");
                         break;
                     case "SCHEMA_ID":
-                        _t.Edit(node, () => "(SELECT oid::int FROM pg_namespace WHERE nspname = lower(" + arg(0) + "))");
+                        _t.AddEdit(node, () => "(SELECT oid::int FROM pg_namespace WHERE nspname = lower(" + arg(0) + "))");
                         break;
                     case "OBJECT_ID":
-                        _t.Edit(node, () => "COALESCE(to_regclass(lower(" + arg(0) + "))::oid::int, (SELECT 0 FROM public.lanlavik_procedure WHERE name = lower(replace(replace("
+                        _t.AddEdit(node, () => !_t._batch.HasProcedures ? "to_regclass(lower(" + arg(0) + "))::oid::int"
+                            : "COALESCE(to_regclass(lower(" + arg(0) + "))::oid::int, (SELECT 0 FROM public.lanlavik_procedure WHERE name = lower(replace(replace("
                             + arg(0) + ", '[', ''), ']', ''))))");
                         break;
                     case "QUOTENAME":
-                        _t.Edit(node, () => "('[' || replace(" + arg(0) + ", ']', ']]') || ']')");
+                        _t.AddEdit(node, () => "('[' || replace(" + arg(0) + ", ']', ']]') || ']')");
                         break;
                     case "DATEADD":
-                        _t.Edit(node, () => "(" + arg(2) + " + (" + arg(1) + ") * interval '1 " + DatePart(p[0]) + "')");
+                        _t.AddEdit(node, () => "(" + arg(2) + " + (" + arg(1) + ") * interval '1 " + DatePart(p[0]) + "')");
                         break;
                     case "DATEPART":
-                        _t.Edit(node, () => "date_part('" + DatePart(p[0]) + "', " + arg(1) + ")::int");
+                        _t.AddEdit(node, () => "date_part('" + DatePart(p[0]) + "', " + arg(1) + ")::int");
                         break;
                     case "YEAR":
                     case "MONTH":
                     case "DAY":
-                        _t.Edit(node, () => "date_part('" + node.FunctionName.Value.ToLowerInvariant() + "', " + arg(0) + ")::int");
+                        _t.AddEdit(node, () => "date_part('" + node.FunctionName.Value.ToLowerInvariant() + "', " + arg(0) + ")::int");
                         break;
                     case "DATEDIFF":
-                        _t.Edit(node, () => DateDiff(DatePart(p[0]), arg(1), arg(2)));
+                        _t.AddEdit(node, () => DateDiff(DatePart(p[0]), arg(1), arg(2)));
                         break;
                     case "SERVERPROPERTY":
                         // The engine edition of a full server (3): no Express size limit.
-                        _t.Edit(node, () => "CASE lower(" + arg(0) + ") WHEN 'engineedition' THEN 3 END");
+                        _t.AddEdit(node, () => "CASE lower(" + arg(0) + ") WHEN 'engineedition' THEN 3 END");
                         break;
                     default:
-                        _t.Edit(node.FunctionName, () => node.FunctionName.Value);
+                        _t.AddEdit(node.FunctionName, () => node.FunctionName.Value);
                         break;
                 }
             }
