@@ -1,0 +1,540 @@
+// Stand-in for SQL Server's batch execution: a T-SQL batch, parsed by ScriptDom (Microsoft's T-SQL parser), runs on
+// PostgreSQL statement by statement. The batch's control flow (DECLARE, SET, IF, BEGIN...END, EXEC of a string) is
+// carried out here, each condition or value asked of PostgreSQL with the batch's variables as parameters; the other
+// statements are translated to PostgreSQL's dialect (TSqlTranslator) and run with the variables they name as
+// parameters. The administration statements (CREATE/DROP DATABASE, BACKUP/RESTORE DATABASE) are done with
+// PostgreSQL's own means (CREATE/DROP DATABASE, pg_dump/pg_restore).
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.Common;
+using System.Data.SqlClient;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using Microsoft.SqlServer.Server;
+using Microsoft.SqlServer.TransactSql.ScriptDom;
+using Npgsql;
+using NpgsqlTypes;
+
+namespace Lanlavik.SqlServer.PostgreSql
+{
+    internal sealed class TSqlBatch
+    {
+        private readonly SqlServerConnection _owner;
+        private readonly NpgsqlTransaction _transaction;
+        private readonly int _timeout;
+        private readonly Dictionary<string, Variable> _variables = new Dictionary<string, Variable>(StringComparer.OrdinalIgnoreCase);
+        private int _affected = -1;
+
+        internal sealed class Variable
+        {
+            public object Value;
+            public bool IsString;
+            public DataTable Table;
+            public string TypeName;
+            public DbType? DbType;
+        }
+
+        public TSqlBatch(SqlServerConnection owner, NpgsqlTransaction transaction, int timeout, IEnumerable<DbParameter> parameters)
+        {
+            _owner = owner;
+            _transaction = transaction;
+            _timeout = timeout;
+            foreach (DbParameter parameter in parameters)
+            {
+                var sqlParameter = parameter as SqlParameter;
+                var variable = new Variable
+                {
+                    Value = parameter.Value ?? DBNull.Value,
+                    IsString = parameter.Value is string || parameter.DbType == DbType.String || parameter.DbType == DbType.AnsiString,
+                    DbType = parameter.DbType,
+                };
+                if (sqlParameter != null && sqlParameter.SqlDbType == SqlDbType.Structured)
+                {
+                    variable.Table = parameter.Value as DataTable ?? ToTable(parameter.Value as IEnumerable<SqlDataRecord>);
+                    variable.TypeName = sqlParameter.TypeName;
+                }
+                _variables[parameter.ParameterName.TrimStart('@')] = variable;
+            }
+        }
+
+        /// <summary>The rows of a table-valued parameter given as records (the DAL's form).</summary>
+        private static DataTable ToTable(IEnumerable<SqlDataRecord> records)
+        {
+            if (records == null)
+            {
+                return null;
+            }
+            var table = new DataTable();
+            foreach (SqlDataRecord record in records)
+            {
+                if (table.Columns.Count == 0)
+                {
+                    for (int i = 0; i < record.FieldCount; i++)
+                    {
+                        table.Columns.Add(record.GetName(i), record.GetFieldType(i));
+                    }
+                }
+                var values = new object[record.FieldCount];
+                record.GetValues(values);
+                table.Rows.Add(values);
+            }
+            return table;
+        }
+
+        /// <summary>Gets whether the database keeps procedures (one that the stand-in created).</summary>
+        internal bool HasProcedures
+        {
+            get
+            {
+                if (_owner.HasProcedures == null)
+                {
+                    _owner.HasProcedures = (bool)Scalar("SELECT to_regclass('public.lanlavik_procedure') IS NOT NULL", null);
+                }
+                return _owner.HasProcedures.Value;
+            }
+        }
+
+        internal Variable GetVariable(string name)
+        {
+            Variable variable;
+            return _variables.TryGetValue(name.TrimStart('@'), out variable) ? variable : null;
+        }
+
+        private NpgsqlConnection Connection
+        {
+            get { return _owner.Inner; }
+        }
+
+        public int ExecuteNonQuery(string text)
+        {
+            Run(Parse(text), false);
+            return _affected;
+        }
+
+        public DbDataReader ExecuteReader(string text, CommandBehavior behavior)
+        {
+            return Run(Parse(text), true) ?? Execute("SELECT NULL WHERE false", null, true);
+        }
+
+        private static IList<TSqlStatement> Parse(string text)
+        {
+            IList<ParseError> errors;
+            var script = (TSqlScript)new TSql160Parser(true).Parse(new StringReader(text), out errors);
+            if (errors.Count > 0)
+            {
+                throw new InvalidOperationException("T-SQL parse error: " + string.Join("; ", errors.Select(e => e.Line + ":" + e.Column + " " + e.Message)) + " in: " + text);
+            }
+            return script.Batches.SelectMany(b => b.Statements).ToList();
+        }
+
+        /// <summary>Runs the statements; with <paramref name="wantReader"/>, the trailing plain statements are run together as a reader.</summary>
+        private DbDataReader Run(IList<TSqlStatement> statements, bool wantReader)
+        {
+            int tail = statements.Count;
+            TSqlStatement last = tail > 0 ? statements[tail - 1] : null;
+            if (wantReader && (ProcedureOf(last) != null || last is IfStatement || last is BeginEndBlockStatement))
+            {
+                for (int i = 0; i < tail - 1; i++)
+                {
+                    RunStatement(statements[i]);
+                }
+                var ifStatement = last as IfStatement;
+                if (ifStatement != null)
+                {
+                    TSqlStatement branch = Condition(ifStatement.Predicate) ? ifStatement.ThenStatement : ifStatement.ElseStatement;
+                    return branch == null ? null : Run(new[] { branch }, true);
+                }
+                var block = last as BeginEndBlockStatement;
+                if (block != null)
+                {
+                    return Run(block.StatementList.Statements, true);
+                }
+                return ExecuteProcedure((ExecuteStatement)last, true);
+            }
+            if (wantReader)
+            {
+                while (tail > 0 && IsPlain(statements[tail - 1]))
+                {
+                    tail--;
+                }
+            }
+            for (int i = 0; i < tail; i++)
+            {
+                RunStatement(statements[i]);
+            }
+            if (!wantReader || tail == statements.Count)
+            {
+                return null;
+            }
+            var translator = new TSqlTranslator(this);
+            string sql = string.Join(";\n", statements.Skip(tail).Select(s => translator.Translate(s)));
+            return Execute(sql, translator.UsedVariables, true);
+        }
+
+        private static bool IsPlain(TSqlStatement statement)
+        {
+            return !(statement is DeclareVariableStatement || statement is SetVariableStatement || statement is IfStatement
+                || statement is BeginEndBlockStatement || statement is ExecuteStatement || statement is PredicateSetStatement
+                || statement is PrintStatement || statement is UseStatement || statement is CreateDatabaseStatement
+                || statement is DropDatabaseStatement || statement is BackupDatabaseStatement || statement is RestoreStatement
+                || statement is AlterDatabaseStatement || statement is WhileStatement || statement is SetOnOffStatement
+                || statement is ProcedureStatementBody || statement is DropProcedureStatement);
+        }
+
+        private static ExecutableProcedureReference ProcedureOf(TSqlStatement statement)
+        {
+            var execute = statement as ExecuteStatement;
+            return execute == null ? null : execute.ExecuteSpecification.ExecutableEntity as ExecutableProcedureReference;
+        }
+
+        private static string ProcedureName(SchemaObjectName name)
+        {
+            return string.Join(".", name.Identifiers.Where(i => i != null).Select(i => i.Value)).ToLowerInvariant();
+        }
+
+        /// <summary>
+        /// CREATE (or ALTER) PROCEDURE: PostgreSQL keeps the procedure's T-SQL text (table lanlavik_procedure of the
+        /// database), which EXEC runs as a batch of its own over the parameters.
+        /// </summary>
+        private void CreateProcedure(ProcedureStatementBody procedure)
+        {
+            string text = string.Concat(procedure.ScriptTokenStream.Skip(procedure.FirstTokenIndex).Take(procedure.LastTokenIndex - procedure.FirstTokenIndex + 1).Select(t => t.Text));
+            _variables["lanlavik_name"] = new Variable { Value = ProcedureName(procedure.ProcedureReference.Name), IsString = true };
+            _variables["lanlavik_text"] = new Variable { Value = text, IsString = true };
+            NonQuery("CREATE TABLE IF NOT EXISTS public.lanlavik_procedure (name text PRIMARY KEY, text text NOT NULL)", null);
+            _owner.HasProcedures = true;
+            NonQuery("INSERT INTO public.lanlavik_procedure (name, text) VALUES (@lanlavik_name, @lanlavik_text) ON CONFLICT (name) DO UPDATE SET text = excluded.text", new[] { "lanlavik_name", "lanlavik_text" });
+        }
+
+        private DbDataReader ExecuteProcedure(ExecuteStatement execute, bool wantReader)
+        {
+            var reference = (ExecutableProcedureReference)execute.ExecuteSpecification.ExecutableEntity;
+            _variables["lanlavik_name"] = new Variable { Value = ProcedureName(reference.ProcedureReference.ProcedureReference.Name), IsString = true };
+            var text = Scalar("SELECT text FROM public.lanlavik_procedure WHERE name = @lanlavik_name", new[] { "lanlavik_name" }) as string;
+            if (text == null)
+            {
+                throw new InvalidOperationException("Could not find stored procedure '" + _variables["lanlavik_name"].Value + "'.");
+            }
+            var procedure = (ProcedureStatementBody)Parse(text).Single();
+            var body = new TSqlBatch(_owner, _transaction, _timeout, Enumerable.Empty<DbParameter>());
+            for (int i = 0; i < procedure.Parameters.Count; i++)
+            {
+                ProcedureParameter parameter = procedure.Parameters[i];
+                string name = parameter.VariableName.Value.TrimStart('@');
+                ExecuteParameter given = reference.Parameters.FirstOrDefault(p => p.Variable != null && string.Equals(p.Variable.Name.TrimStart('@'), name, StringComparison.OrdinalIgnoreCase))
+                    ?? (i < reference.Parameters.Count && reference.Parameters[i].Variable == null ? reference.Parameters[i] : null);
+                ScalarExpression value = given != null ? given.ParameterValue : parameter.Value;
+                var type = parameter.DataType as SqlDataTypeReference;
+                Variable table = given != null && given.ParameterValue is VariableReference ? GetVariable(((VariableReference)given.ParameterValue).Name) : null;
+                body._variables[name] = table != null && table.Table != null ? table : new Variable
+                {
+                    Value = value == null ? DBNull.Value : Evaluate(value) ?? DBNull.Value,
+                    IsString = type != null && TSqlTranslator.IsStringType(type.SqlDataTypeOption),
+                };
+            }
+            DbDataReader reader = body.Run(procedure.StatementList.Statements, wantReader);
+            _affected = body._affected;
+            return reader;
+        }
+
+        private void RunStatement(TSqlStatement statement)
+        {
+            var declare = statement as DeclareVariableStatement;
+            if (declare != null)
+            {
+                foreach (DeclareVariableElement element in declare.Declarations)
+                {
+                    var type = element.DataType as SqlDataTypeReference;
+                    _variables[element.VariableName.Value.TrimStart('@')] = new Variable
+                    {
+                        Value = element.Value == null ? DBNull.Value : Evaluate(element.Value),
+                        IsString = type != null && TSqlTranslator.IsStringType(type.SqlDataTypeOption),
+                    };
+                }
+                return;
+            }
+            var set = statement as SetVariableStatement;
+            if (set != null)
+            {
+                Variable variable = GetVariable(set.Variable.Name);
+                object value = Evaluate(set.Expression);
+                if (set.AssignmentKind == AssignmentKind.AddEquals)
+                {
+                    value = variable.IsString ? (object)(Convert.ToString(variable.Value) + Convert.ToString(value)) : Convert.ToDecimal(variable.Value) + Convert.ToDecimal(value);
+                }
+                variable.Value = value ?? DBNull.Value;
+                return;
+            }
+            var ifStatement = statement as IfStatement;
+            if (ifStatement != null)
+            {
+                if (Condition(ifStatement.Predicate))
+                {
+                    RunStatement(ifStatement.ThenStatement);
+                }
+                else if (ifStatement.ElseStatement != null)
+                {
+                    RunStatement(ifStatement.ElseStatement);
+                }
+                return;
+            }
+            var block = statement as BeginEndBlockStatement;
+            if (block != null)
+            {
+                foreach (TSqlStatement inner in block.StatementList.Statements)
+                {
+                    RunStatement(inner);
+                }
+                return;
+            }
+            var procedure = statement as ProcedureStatementBody;
+            if (procedure != null)
+            {
+                CreateProcedure(procedure);
+                return;
+            }
+            var dropProcedure = statement as DropProcedureStatement;
+            if (dropProcedure != null)
+            {
+                foreach (SchemaObjectName name in dropProcedure.Objects)
+                {
+                    _variables["lanlavik_name"] = new Variable { Value = ProcedureName(name), IsString = true };
+                    NonQuery("DELETE FROM public.lanlavik_procedure WHERE name = @lanlavik_name", new[] { "lanlavik_name" });
+                }
+                return;
+            }
+            if (ProcedureOf(statement) != null)
+            {
+                using (ExecuteProcedure((ExecuteStatement)statement, false))
+                {
+                }
+                return;
+            }
+            var execute = statement as ExecuteStatement;
+            if (execute != null && execute.ExecuteSpecification.ExecutableEntity is ExecutableStringList)
+            {
+                var strings = (ExecutableStringList)execute.ExecuteSpecification.ExecutableEntity;
+                Run(Parse(string.Concat(strings.Strings.Select(s => Convert.ToString(Evaluate(s))))), false);
+                return;
+            }
+            if (statement is PredicateSetStatement || statement is PrintStatement || statement is UseStatement || statement is SetOnOffStatement)
+            {
+                return;
+            }
+            var createDatabase = statement as CreateDatabaseStatement;
+            if (createDatabase != null)
+            {
+                CreateDatabase(createDatabase.DatabaseName.Value);
+                return;
+            }
+            var dropDatabase = statement as DropDatabaseStatement;
+            if (dropDatabase != null)
+            {
+                foreach (Identifier name in dropDatabase.Databases)
+                {
+                    NonQuery("DROP DATABASE " + (dropDatabase.IsIfExists ? "IF EXISTS " : string.Empty) + QuoteDatabase(name.Value) + " WITH (FORCE)", null);
+                    NpgsqlConnection.ClearAllPools();
+                }
+                return;
+            }
+            var backup = statement as BackupDatabaseStatement;
+            if (backup != null)
+            {
+                Backup(NameOf(backup.DatabaseName), Convert.ToString(Evaluate(backup.Devices[0].PhysicalDevice)));
+                return;
+            }
+            var restore = statement as RestoreStatement;
+            if (restore != null && restore.Kind != RestoreStatementKind.Database)
+            {
+                // FILELISTONLY, HEADERONLY, VERIFYONLY: a dump has no files to move.
+                return;
+            }
+            if (restore != null)
+            {
+                Restore(NameOf(restore.DatabaseName), Convert.ToString(Evaluate(restore.Devices[0].PhysicalDevice)));
+                return;
+            }
+            if (statement is AlterDatabaseStatement)
+            {
+                // Recovery models, user modes and file settings: PostgreSQL has none of them.
+                return;
+            }
+            var translate = new TSqlTranslator(this);
+            string sql = translate.Translate(statement);
+            NonQuery(sql, translate.UsedVariables);
+        }
+
+        /// <summary>The truth of a condition, asked of PostgreSQL.</summary>
+        private bool Condition(BooleanExpression predicate)
+        {
+            var translator = new TSqlTranslator(this);
+            string condition = "SELECT CASE WHEN " + translator.Translate(predicate) + " THEN 1 ELSE 0 END";
+            return Convert.ToInt32(Scalar(condition, translator.UsedVariables)) == 1;
+        }
+
+        private string NameOf(IdentifierOrValueExpression name)
+        {
+            return name.Identifier != null ? name.Identifier.Value : Convert.ToString(Evaluate(name.ValueExpression));
+        }
+
+        internal static string QuoteDatabase(string name)
+        {
+            return "\"" + name.Replace("\"", "\"\"") + "\"";
+        }
+
+        /// <summary>
+        /// Creates a database, where an integer compares with a boolean column (1/0 for SQL Server's bit), with the
+        /// table of its procedures' T-SQL.
+        /// </summary>
+        private void CreateDatabase(string name, bool withProcedures = true)
+        {
+            NonQuery("CREATE DATABASE " + QuoteDatabase(name), null);
+            using (var connection = new NpgsqlConnection(SqlServerConnection.ToNpgsql(_owner.ConnectionString, name) + ";Enlist=false;Pooling=false"))
+            {
+                connection.Open();
+                using (var command = new NpgsqlCommand("UPDATE pg_catalog.pg_cast SET castcontext = 'i' WHERE castsource = 'integer'::regtype AND casttarget = 'boolean'::regtype;"
+                    + (withProcedures ? " CREATE TABLE public.lanlavik_procedure (name text PRIMARY KEY, text text NOT NULL)" : string.Empty), connection))
+                {
+                    command.ExecuteNonQuery();
+                }
+            }
+        }
+
+        private ProcessStartInfo PgTool(string tool, string database, string arguments)
+        {
+            var builder = new NpgsqlConnectionStringBuilder(SqlServerConnection.ToNpgsql(_owner.ConnectionString, database));
+            var info = new ProcessStartInfo(tool, "--host=\"" + builder.Host + "\" --port=" + builder.Port + " --username=\"" + builder.Username + "\" --dbname=\"" + builder.Database + "\" " + arguments)
+            {
+                UseShellExecute = false,
+                RedirectStandardError = true,
+                RedirectStandardOutput = true,
+            };
+            info.EnvironmentVariables["PGPASSWORD"] = builder.Password ?? string.Empty;
+            return info;
+        }
+
+        private static void RunTool(ProcessStartInfo info)
+        {
+            using (Process process = Process.Start(info))
+            {
+                string output = process.StandardOutput.ReadToEnd();
+                string error = process.StandardError.ReadToEnd();
+                process.WaitForExit();
+                if (process.ExitCode != 0)
+                {
+                    throw new InvalidOperationException(Path.GetFileName(info.FileName) + " failed: " + error + output);
+                }
+            }
+        }
+
+        /// <summary>BACKUP DATABASE ... TO DISK: the database dumped by pg_dump (custom format) to the file.</summary>
+        private void Backup(string database, string file)
+        {
+            RunTool(PgTool("pg_dump", database, "--format=custom --no-owner --file=\"" + file + "\""));
+        }
+
+        /// <summary>RESTORE DATABASE ... FROM DISK: the database made anew and filled by pg_restore from the file.</summary>
+        private void Restore(string database, string file)
+        {
+            NonQuery("DROP DATABASE IF EXISTS " + QuoteDatabase(database) + " WITH (FORCE)", null);
+            NpgsqlConnection.ClearAllPools();
+            CreateDatabase(database, false);
+            RunTool(PgTool("pg_restore", database, "--no-owner \"" + file + "\""));
+        }
+
+        /// <summary>The value of an expression: literals and variables as they are, the others asked of PostgreSQL.</summary>
+        private object Evaluate(ScalarExpression expression)
+        {
+            var literal = expression as StringLiteral;
+            if (literal != null)
+            {
+                return literal.Value;
+            }
+            var reference = expression as VariableReference;
+            if (reference != null)
+            {
+                return GetVariable(reference.Name).Value;
+            }
+            var translator = new TSqlTranslator(this);
+            string sql = "SELECT " + translator.Translate(expression);
+            object value = Scalar(sql, translator.UsedVariables);
+            return value;
+        }
+
+        private object Scalar(string sql, IEnumerable<string> variables)
+        {
+            using (NpgsqlCommand command = Command(sql, variables))
+            {
+                return command.ExecuteScalar();
+            }
+        }
+
+        private void NonQuery(string sql, IEnumerable<string> variables)
+        {
+            using (NpgsqlCommand command = Command(sql, variables))
+            {
+                int affected = command.ExecuteNonQuery();
+                if (affected >= 0)
+                {
+                    _affected = Math.Max(_affected, 0) + affected;
+                }
+                _variables[TSqlTranslator.RowCount] = new Variable { Value = Math.Max(affected, 0) };
+            }
+        }
+
+        private DbDataReader Execute(string sql, IEnumerable<string> variables, bool reader)
+        {
+            NpgsqlCommand command = Command(sql, variables);
+            return command.ExecuteReader();
+        }
+
+        /// <summary>The PostgreSQL type of a null parameter, from the type the code gave it.</summary>
+        private static NpgsqlDbType NullType(DbType? type)
+        {
+            switch (type)
+            {
+                case DbType.Int32: return NpgsqlDbType.Integer;
+                case DbType.Int16: case DbType.Byte: return NpgsqlDbType.Smallint;
+                case DbType.Int64: return NpgsqlDbType.Bigint;
+                case DbType.Guid: return NpgsqlDbType.Uuid;
+                case DbType.Boolean: return NpgsqlDbType.Boolean;
+                case DbType.DateTime: case DbType.DateTime2: case DbType.Date: return NpgsqlDbType.Timestamp;
+                case DbType.Decimal: case DbType.Currency: return NpgsqlDbType.Numeric;
+                case DbType.Double: return NpgsqlDbType.Double;
+                case DbType.Binary: return NpgsqlDbType.Bytea;
+                default: return NpgsqlDbType.Unknown;
+            }
+        }
+
+        private NpgsqlCommand Command(string sql, IEnumerable<string> variables)
+        {
+            var command = new NpgsqlCommand(sql, Connection, _transaction) { CommandTimeout = _timeout };
+            foreach (string name in (variables ?? Enumerable.Empty<string>()).Distinct(StringComparer.OrdinalIgnoreCase))
+            {
+                Variable variable = GetVariable(name);
+                if (variable == null)
+                {
+                    continue;
+                }
+                var parameter = new NpgsqlParameter(name.TrimStart('@'), variable.Value ?? DBNull.Value);
+                if (variable.Table != null)
+                {
+                    parameter.Value = TSqlTranslator.ToJson(variable.Table);
+                    parameter.NpgsqlDbType = NpgsqlDbType.Text;
+                }
+                else if (variable.Value == null || variable.Value == DBNull.Value)
+                {
+                    parameter.NpgsqlDbType = variable.IsString ? NpgsqlDbType.Text : NpgsqlDbType.Unknown;
+                }
+                else if (variable.Value is byte)
+                {
+                    parameter.Value = (short)(byte)variable.Value;
+                }
+                command.Parameters.Add(parameter);
+            }
+            return command;
+        }
+    }
+}
