@@ -5,12 +5,14 @@ using System.Windows.Input;
 using Lanlavik.Data;
 using Lanlavik.Progiciel.Data.About;
 using Lanlavik.Progiciel.Data.Domain;
+using Lanlavik.Progiciel.Startup;
 using Lanlavik.Progiciel.Windows.About;
 using Lanlavik.Progiciel.Windows.Configuration;
 using Lanlavik.Progiciel.Windows.Controls;
 using Lanlavik.Progiciel.Windows.Host;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Commands;
+using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Host;
 
 namespace Lanlavik.Progiciel.Windows
@@ -250,13 +252,41 @@ namespace Lanlavik.Progiciel.Windows
         }
 
         /// <summary>
-        /// Opens the user's session: authentication, domain and licence check, the sequence of 010's StartupManager.
-        /// That sequence is not in the build yet, so no session opens and nothing passes without its licence check.
+        /// The start sequence of the session (010's <see cref="Lanlavik.Progiciel.Startup.StartupManager"/>): server
+        /// configuration, domain creation or restoration, update check, login and licence check.
         /// </summary>
-        private static bool OpenSession()
+        public StartupManager StartupManager { get; private set; }
+
+        /// <summary>
+        /// Builds the start sequence with the application's providers (login and initialisation forms, licence input,
+        /// deployment, backup). Null when the application gives none: then no session opens.
+        /// </summary>
+        protected virtual StartupManager CreateStartupManager()
         {
-            Lanlavik.Diagnostics.Trace.WriteLine("No session: the login and licence sequence (StartupManager) is not in the build.", Lanlavik.Diagnostics.TraceLevel.Error);
-            return false;
+            return null;
+        }
+
+        /// <summary>
+        /// Opens the user's session through the <see cref="StartupManager"/>: authentication, domain and licence
+        /// check. False when the sequence was cancelled or refused, or when the application has no start sequence.
+        /// </summary>
+        private bool OpenSession()
+        {
+            StartupManager = CreateStartupManager();
+            if (StartupManager == null)
+            {
+                Lanlavik.Diagnostics.Trace.WriteLine("No session: the application gives no start sequence (StartupManager).", Lanlavik.Diagnostics.TraceLevel.Error);
+                return false;
+            }
+
+            BusinessResult startupBr;
+            UserDirectoryInfo userDirectoryInfo;
+            StartedResult result = StartupManager.Startup(out startupBr, out userDirectoryInfo, ForcingMode.None);
+            if (startupBr != null && startupBr.HasViolations())
+            {
+                UIBusinessResultHelper.ShowViolations(startupBr, false);
+            }
+            return result == StartedResult.Ok || result == StartedResult.ApplicationAlreadyInitialized;
         }
 
         private void MainWindow_Closing(object sender, CancelEventArgs e)

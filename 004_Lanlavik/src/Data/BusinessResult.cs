@@ -94,6 +94,14 @@ namespace Lanlavik.Data
         }
 
         /// <summary>
+        /// Gets the violations of the error kind.
+        /// </summary>
+        public IList<BusinessViolation> AllViolations(int errorKind)
+        {
+            return Every.Where(v => v.ErrorKind == errorKind).ToList();
+        }
+
+        /// <summary>
         /// Gets the errors of the result.
         /// </summary>
         public IList<BusinessViolation> AllErrors()

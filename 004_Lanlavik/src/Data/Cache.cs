@@ -7,7 +7,7 @@ namespace Lanlavik.Data
     /// <summary>
     /// Entities a data provider keeps by technical key (thread-safe), with the state the provider records on it.
     /// </summary>
-    public class Cache<TKey, TValue>
+    public class Cache<TKey, TValue> : ICache
     {
         private readonly Dictionary<TKey, TValue> _items;
         private readonly object _lock = new object();
@@ -37,6 +37,14 @@ namespace Lanlavik.Data
                     return _items.Values.ToList();
                 }
             }
+        }
+
+        /// <summary>
+        /// Gets a copy of the values held (as <see cref="ICache"/> shows them).
+        /// </summary>
+        System.Collections.IEnumerable ICache.Contents
+        {
+            get { return Values; }
         }
 
         /// <summary>

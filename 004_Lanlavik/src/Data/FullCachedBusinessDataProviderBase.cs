@@ -122,6 +122,16 @@ namespace Lanlavik.Data
         }
 
         /// <summary>
+        /// The entity of the key (as <see cref="KeyToEntity(TKey)"/>), the result of the load given apart.
+        /// </summary>
+        public TEntity KeyToEntity(TKey key, out BusinessResult result)
+        {
+            BusinessResult<TEntity> entity = KeyToEntity(key);
+            result = entity;
+            return entity.Value;
+        }
+
+        /// <summary>
         /// The key of an entity: the entity itself when it is a key, else the value of its property marked with <see cref="KeyAttribute"/>.
         /// </summary>
         protected virtual TKey GetKey(TEntity entity)

@@ -93,7 +93,7 @@ namespace Lanlavik.Progiciel.Windows.Backup
         {
             Close();
             // A canceled wizard maps to Cancel; any other finish maps to Ok.
-            DialogResult = e.IsCanceled ? DialogResult.Cancel : DialogResult.Ok;
+            DialogResult = e.IsCanceled ? DialogResult.Cancel : DialogResult.OK;
             e.Handled = true;
         }
 

@@ -175,12 +175,12 @@ namespace Lanlavik.Progiciel.Windows.Deployment
       if (result.IsSuccess && updaterSettings != null)
       {
         updaterSettings.RecommendedUpdates = settingsView.CanAutomaticallyDownloadRecommendedUpdates;
-        updaterSettings.PlanningSettings.DownloadScheduledTime = settingsView.DownloadScheduledTime;
+        updaterSettings.PlanningSettings.DownloadScheduledTime = (int)settingsView.DownloadScheduledTime;
         updaterSettings.PlanningSettings.MustDownloadAtScheduledTime = settingsView.MustDownloadAtScheduledTime;
         updaterSettings.PlanningSettings.ParamUpdateIsScheduled = settingsView.ParamUpdateIsScheduled;
-        updaterSettings.PlanningSettings.ParamUpdateScheduledTime = settingsView.ParamUpdateScheduledTime;
+        updaterSettings.PlanningSettings.ParamUpdateScheduledTime = (int)settingsView.ParamUpdateScheduledTime;
         updaterSettings.PlanningSettings.PatchUpdateIsScheduled = settingsView.PatchUpdateIsScheduled;
-        updaterSettings.PlanningSettings.PatchUpdateScheduledTime = settingsView.PatchUpdateScheduledTime;
+        updaterSettings.PlanningSettings.PatchUpdateScheduledTime = (int)settingsView.PatchUpdateScheduledTime;
         // The list is cleared before the form's addresses are added, so addresses removed in the
         // form do not remain in the saved settings.
         updaterSettings.NotifyAddresses.Clear();

@@ -38,9 +38,9 @@ namespace Lanlavik.Progiciel.Windows.Startup.UI
                 // indeterminate state. If both are checked, CreateDomain wins because it is tested
                 // first. If neither is checked, the answer is Cancel.
                 if (xCreateDomain.IsChecked.Value)
-                    return DomainCreationResponse.CreateDomain;
+                    return DomainCreationResponse.Create;
                 else if (xRestoreDomain.IsChecked.Value)
-                    return DomainCreationResponse.RestoreDomain;
+                    return DomainCreationResponse.Restore;
                 else
                     return DomainCreationResponse.Cancel; ;
             }

@@ -114,7 +114,7 @@ namespace Lanlavik.Progiciel.Windows.Startup.UI
             // The dialog result is taken from the Finished event: a cancelled wizard maps to
             // Cancel and anything else to Ok.
             Close();
-            DialogResult = e.IsCanceled ? DialogResult.Cancel : DialogResult.Ok;
+            DialogResult = e.IsCanceled ? DialogResult.Cancel : DialogResult.OK;
             // Marking the event handled stops the routed Finished event from bubbling to parent
             // elements.
             e.Handled = true;

@@ -223,7 +223,7 @@ namespace Lanlavik.Progiciel.Windows.Startup.UI
                 // Email is required except for SaaS hosting. The non-short-circuit & makes
                 // DomainsProvider.HostingType get read even when Email is filled in.
                 if (string.IsNullOrEmpty(e.EntityView.Email) &
-                    !(DomainsProvider.HostingType == HostingType.SaaS))
+                    !(DomainsProvider.HostingType == HostingType.HostedLanlavik))
                 {
                     e.BusinessResult.EntitiesRef[e.EntityView.Entity].
                       PropertiesRef[UserView.EmailProperty.Name].Violations.Add(FrameworkBusinessErrorKinds.StartupRef.DomainAdminEntryInformationError,
@@ -432,7 +432,7 @@ namespace Lanlavik.Progiciel.Windows.Startup.UI
                 {
                     // A secondary-licence mode shows separate wording, because the file asked for
                     // there is the secondary licence.
-                    case LicenceSelectionMode.LocalOrWebPrimaryAndSecondaryLicenceFile:
+                    case LicenceSelectionMode.SecondaryLicenceGC:
                         return FrameworkResources.Instance.GetString("Startup.DomainInitialization.SecondaryLicenceGCFileEntryPreamble");
                     default:
                         return FrameworkResources.Instance.GetString("Startup.DomainInitialization.LicenceFileEntryPreamble");
@@ -451,7 +451,7 @@ namespace Lanlavik.Progiciel.Windows.Startup.UI
         {
             get
             {
-                if (_licenceSelectionMode == LicenceSelectionMode.LocalOrWebPrimaryAndSecondaryLicenceFile)
+                if (_licenceSelectionMode == LicenceSelectionMode.SecondaryLicenceGC)
                 {
                     return FrameworkResources.Instance.GetString("Startup.DomainInitialization.SecondaryLicenseGCFileField");
                 }
@@ -474,10 +474,10 @@ namespace Lanlavik.Progiciel.Windows.Startup.UI
             {
                 switch (this._licenceSelectionMode)
                 {
-                    case LicenceSelectionMode.LocalOnlyLicenceFile:
-                    case LicenceSelectionMode.LocalOrWebPrimaryAndSecondaryLicenceFile:
+                    case LicenceSelectionMode.File:
+                    case LicenceSelectionMode.SecondaryLicenceGC:
                         return RightType.Forbidden;
-                    case LicenceSelectionMode.ExistingWebLicenceOnly:
+                    case LicenceSelectionMode.Id:
                         return RightType.Optional;
                     default:
                         // In other modes, the code is allowed only with an internet connection,
@@ -507,10 +507,10 @@ namespace Lanlavik.Progiciel.Windows.Startup.UI
             {
                 switch (this._licenceSelectionMode)
                 {
-                    case LicenceSelectionMode.LocalOnlyLicenceFile:
-                    case LicenceSelectionMode.LocalOrWebPrimaryAndSecondaryLicenceFile:
+                    case LicenceSelectionMode.File:
+                    case LicenceSelectionMode.SecondaryLicenceGC:
                         return RightType.Optional;
-                    case LicenceSelectionMode.ExistingWebLicenceOnly:
+                    case LicenceSelectionMode.Id:
                         return RightType.Forbidden;
                     default:
                         if (!this._hasInternetConnection)
@@ -550,9 +550,9 @@ namespace Lanlavik.Progiciel.Windows.Startup.UI
             if (br.IsSuccess && base.CurrentItem.LicenceInfo != null)
             {
                 this.Domain = base.CurrentEntity.LicenceInfo.Licence.Domain;
-                // br is passed by ref, so a failed service call adds its errors to br. This check
+                // br (a success so far) takes the result of the service call. This check
                 // stops the same domain from being installed twice for this application name.
-                bool domainExistsInDatabase = ServiceProviderHelper<IApplicationInitializationService>.Instance.DomainExistsInDatabase(this.Domain.Id, ApplicationProvider.ApplicationInfo.ApplicationName, ref br);
+                bool domainExistsInDatabase = ServiceProviderHelper<IApplicationInitializationService>.Instance.DomainExistsInDatabase(this.Domain.Id, ApplicationProvider.ApplicationInfo.ApplicationName, out br);
                 if (domainExistsInDatabase)
                 {
                     br.Violations.Add(FrameworkBusinessErrorKinds.StartupRef.DomainAlreadyInstalled,
@@ -644,7 +644,7 @@ namespace Lanlavik.Progiciel.Windows.Startup.UI
 
             // In LocalOrWebPrimaryAndSecondaryLicenceFile mode, only a secondary licence is
             // accepted. When no licence could be read, this gives a format error instead.
-            if (this._licenceSelectionMode == LicenceSelectionMode.LocalOrWebPrimaryAndSecondaryLicenceFile)
+            if (this._licenceSelectionMode == LicenceSelectionMode.SecondaryLicenceGC)
             {
                 if (base.CurrentEntity.LicenceInfo != null && base.CurrentEntity.LicenceInfo.Licence != null && !base.CurrentEntity.LicenceInfo.Licence.IsSecondaryLicence)
                 {

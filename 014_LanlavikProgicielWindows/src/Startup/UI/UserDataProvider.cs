@@ -69,6 +69,6 @@ namespace Lanlavik.Progiciel.Windows.Startup.UI
         }
         #endregion
 
-        public static readonly CacheDescription<Guid, User> EntityCacheDescription = new CacheDescription<Guid, User>(ObjectScope.None);
+        public static readonly CacheDescription<Guid, User> EntityCacheDescription = new CacheDescription<Guid, User>(ObjectScope.Transient);
     }
 }

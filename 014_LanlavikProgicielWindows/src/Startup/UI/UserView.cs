@@ -158,12 +158,12 @@ namespace Lanlavik.Progiciel.Windows.Startup.UI
 			get 
 			{
 				if (!ProtectAccountWithPassword.HasValue)
-					return RightType.Disabled;
+					return RightType.DISABLED;
 
 				if (!ProtectAccountWithPassword.Value)
-					return RightType.Disabled;
+					return RightType.DISABLED;
 
-				return RightType.Modifiable;
+				return RightType.Editable;
 			}
 		}
 

@@ -6,6 +6,10 @@ namespace Lanlavik.Windows.Data.PropertyDescription
   public enum PropertyChangeTrigger
   {
     ByUI,
-    ByView
+    ByView,
+    /// <summary>
+    /// The value is being read into the view.
+    /// </summary>
+    Read
   }
 }

@@ -9,6 +9,14 @@ namespace Lanlavik.Windows.Data.PropertyDescription
   public enum ViewPropertyOptions
   {
     None = 0,
-    NeedEdit = 1
+    NeedEdit = 1,
+    /// <summary>
+    /// The property is not recorded with the entity.
+    /// </summary>
+    NotRecordable = 2,
+    /// <summary>
+    /// The property is not validated.
+    /// </summary>
+    NoValidation = 4
   }
 }
