@@ -63,7 +63,7 @@ namespace Lanlavik.Progiciel.Windows.Deployment
         /// </summary>
         private static void InstallNowCommandProperty_Execute(object sender, ViewCommandExecutedEventArgs<UIPatchChoiceModule> e)
         {
-            e.EntityView.Entity.CurrentItem.ResultAction = SetupAction.Install;
+            e.EntityView.Entity.CurrentItem.ResultAction = SetupAction.CloseAndInstall;
             UICommands.Ok.Execute(null, null);
         }
 
@@ -84,7 +84,7 @@ namespace Lanlavik.Progiciel.Windows.Deployment
         /// </summary>
         private static void InstallLaterCommandProperty_Execute(object sender, ViewCommandExecutedEventArgs<UIPatchChoiceModule> e)
         {
-            e.EntityView.Entity.CurrentItem.ResultAction = SetupAction.Postpone;
+            e.EntityView.Entity.CurrentItem.ResultAction = SetupAction.CancelInstall;
             UICommands.Ok.Execute(null, null);
         }
 
