@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data.Common;
 using System.Data.SqlClient;
 using System.IO;
 using System.Runtime.Serialization;
@@ -27,7 +28,7 @@ namespace Lanlavik.Zenrolin.Common
 			Run(instanceName, dataBaseName, command =>
 			{
 				command.CommandText = "SELECT FileInfo FROM IP.BackupHistory ORDER BY GeneratedDate DESC";
-				using (SqlDataReader reader = command.ExecuteReader())
+				using (DbDataReader reader = command.ExecuteReader())
 				{
 					while (reader.Read())
 					{
@@ -49,7 +50,7 @@ namespace Lanlavik.Zenrolin.Common
 			Run(instanceName, dataBaseName, command =>
 			{
 				command.CommandText = "DELETE FROM IP.BackupHistory WHERE Id = @Id";
-				SqlParameter id = command.Parameters.Add("@Id", System.Data.SqlDbType.UniqueIdentifier);
+				DbParameter id = command.Parameters.Add("@Id", System.Data.SqlDbType.UniqueIdentifier);
 				foreach (Guid idToDelete in idsToDelete)
 				{
 					id.Value = idToDelete;
@@ -61,14 +62,14 @@ namespace Lanlavik.Zenrolin.Common
 		/// <summary>
 		/// Une erreur SQL devient une <see cref="SqlCriticalException"/> : la base n'est pas lisible d'ici.
 		/// </summary>
-		private static void Run(string instanceName, string dataBaseName, Action<SqlCommand> action)
+		private static void Run(string instanceName, string dataBaseName, Action<DbCommand> action)
 		{
 			try
 			{
-				using (SqlConnection connection = SqlHelper.GetSqlConnectionWithAdminIP(instanceName, dataBaseName))
+				using (DbConnection connection = SqlHelper.GetSqlConnectionWithAdminIP(instanceName, dataBaseName))
 				{
 					connection.Open();
-					using (SqlCommand command = connection.CreateCommand())
+					using (DbCommand command = connection.CreateCommand())
 					{
 						action(command);
 					}

@@ -107,8 +107,9 @@ namespace Lanlavik.SqlServer.PostgreSql
             {
                 Inner.Open();
             }
-            catch (NpgsqlException ex)
+            catch (Exception ex) when (ex is NpgsqlException || ex is System.Net.Sockets.SocketException)
             {
+                // an unknown or unreachable server is SQL Server's network error (53), as for a refused connection
                 Inner.Dispose();
                 Inner = null;
                 throw SqlErrors.ToSqlException(ex);

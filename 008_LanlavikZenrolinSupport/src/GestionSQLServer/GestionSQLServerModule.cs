@@ -50,7 +50,7 @@ namespace Lanlavik.Zenrolin.Support
                 string dataSource = string.IsNullOrEmpty(instance.InstanceName) ? instance.ServerName : instance.ServerName + "\\" + instance.InstanceName;
                 try
                 {
-                    using (SqlConnection connection = SqlHelper.GetSqlConnectionWithAdminIP(dataSource, "master"))
+                    using (SqlConnection connection = (SqlConnection)SqlHelper.GetSqlConnectionWithAdminIP(dataSource, "master"))
                     {
                         connection.Open();
                         using (SqlCommand command = connection.CreateCommand())

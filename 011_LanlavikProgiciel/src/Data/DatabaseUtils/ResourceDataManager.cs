@@ -95,7 +95,7 @@ namespace Lanlavik.Progiciel.Data.DatabaseUtils
                     dr.Schemas.Add("Currency", IWDomaine);
                     dr.Schemas.Add("CurrencySymbol", IWDomaine);
 
-                    using (SqlBulkCopy bulk = new SqlBulkCopy(connect.CurrentConnection))
+                    using (SqlBulkCopy bulk = new SqlBulkCopy((SqlConnection)connect.CurrentConnection))
                     {
                         bulk.DestinationTableName = "#tResources";
                         // Maps the reader's column order (0 id, 1 language, 2 country, 3 text, 4
@@ -114,7 +114,7 @@ namespace Lanlavik.Progiciel.Data.DatabaseUtils
 
                             //chargement de la table temporaire locale
                             SqlDataAdapter daTemp = new SqlDataAdapter { TableMappings = { { "Table", "tResources" } } };
-                            SqlCommand loadTempResourcesCmd = connect.CreateSqlCommand("SELECT * FROM #tResources");
+                            SqlCommand loadTempResourcesCmd = (SqlCommand)connect.CreateSqlCommand("SELECT * FROM #tResources");
                             daTemp.SelectCommand = loadTempResourcesCmd;
 
                             DataSet dsTemp = new DataSet("tResources");
@@ -124,10 +124,10 @@ namespace Lanlavik.Progiciel.Data.DatabaseUtils
                             SqlDataAdapter da = new SqlDataAdapter();
                             da.TableMappings.Add("Table", "IW.Resource");
 
-                            SqlCommand loadResourcesCmd = connect.CreateSqlCommand("SELECT Id FROM IW.Resource");
+                            SqlCommand loadResourcesCmd = (SqlCommand)connect.CreateSqlCommand("SELECT Id FROM IW.Resource");
                             da.SelectCommand = loadResourcesCmd;
 
-                            SqlCommand createResourcesCmd = connect.CreateSqlCommand("INSERT INTO IW.Resource (Id) Values (@ResourceId)");
+                            SqlCommand createResourcesCmd = (SqlCommand)connect.CreateSqlCommand("INSERT INTO IW.Resource (Id) Values (@ResourceId)");
                             createResourcesCmd.Parameters.Add("@ResourceId", SqlDbType.VarChar, 100, "Id");
                             da.InsertCommand = createResourcesCmd;
 
@@ -141,10 +141,10 @@ namespace Lanlavik.Progiciel.Data.DatabaseUtils
                             SqlDataAdapter dr2 = new SqlDataAdapter();
                             dr2.TableMappings.Add("Table", "IW.ResourceString");
 
-                            SqlCommand loadResourceStringsCmd = connect.CreateSqlCommand("SELECT ResourceId, LanguageId, CountryId, Text, Target FROM IW.ResourceString");
+                            SqlCommand loadResourceStringsCmd = (SqlCommand)connect.CreateSqlCommand("SELECT ResourceId, LanguageId, CountryId, Text, Target FROM IW.ResourceString");
                             dr2.SelectCommand = loadResourceStringsCmd;
 
-                            SqlCommand createResourceStringsCmd = connect.CreateSqlCommand("INSERT INTO IW.ResourceString (ResourceId, LanguageId, CountryId, Text, Target) VALUES (@ResourceId, @LanguageId, @CountryId, @Text, @Target)");
+                            SqlCommand createResourceStringsCmd = (SqlCommand)connect.CreateSqlCommand("INSERT INTO IW.ResourceString (ResourceId, LanguageId, CountryId, Text, Target) VALUES (@ResourceId, @LanguageId, @CountryId, @Text, @Target)");
                             createResourceStringsCmd.Parameters.Add("@ResourceId", SqlDbType.VarChar, 100, "ResourceId");
                             createResourceStringsCmd.Parameters.Add("@LanguageId", SqlDbType.VarChar, 2, "LanguageId");
                             createResourceStringsCmd.Parameters.Add("@CountryId", SqlDbType.VarChar, 2, "CountryId");
@@ -156,7 +156,7 @@ namespace Lanlavik.Progiciel.Data.DatabaseUtils
 
                             // Only Text is updated; the key columns are matched on their original
                             // values.
-                            SqlCommand updateResourceStringsCmd = connect.CreateSqlCommand("UPDATE IW.ResourceString SET Text=@Text WHERE ResourceId=@OldResourceId AND LanguageId=@OldLanguageId AND CountryId=@OldCountryId AND Target=@OldTarget");
+                            SqlCommand updateResourceStringsCmd = (SqlCommand)connect.CreateSqlCommand("UPDATE IW.ResourceString SET Text=@Text WHERE ResourceId=@OldResourceId AND LanguageId=@OldLanguageId AND CountryId=@OldCountryId AND Target=@OldTarget");
                             updateResourceStringsCmd.Parameters.Add("@OldResourceId", SqlDbType.VarChar, 100, "ResourceId").SourceVersion = DataRowVersion.Original;
                             updateResourceStringsCmd.Parameters.Add("@OldLanguageId", SqlDbType.VarChar, 2, "LanguageId").SourceVersion = DataRowVersion.Original;
                             updateResourceStringsCmd.Parameters.Add("@OldCountryId", SqlDbType.VarChar, 2, "CountryId").SourceVersion = DataRowVersion.Original;
@@ -306,7 +306,7 @@ namespace Lanlavik.Progiciel.Data.DatabaseUtils
                     connect.Open();
 
                     SqlDataAdapter da = new SqlDataAdapter { TableMappings = { { "Table", "ResourceString" } } };
-                    SqlCommand loadResourceStrings = connect.CreateSqlCommand("SELECT * FROM IW.ResourceString WHERE languageId=@Language AND countryId=@Country");
+                    SqlCommand loadResourceStrings = (SqlCommand)connect.CreateSqlCommand("SELECT * FROM IW.ResourceString WHERE languageId=@Language AND countryId=@Country");
                     da.SelectCommand = loadResourceStrings;
                     loadResourceStrings.Parameters.Add("@Language", SqlDbType.VarChar, 2).Value = language;
                     loadResourceStrings.Parameters.Add("@Country", SqlDbType.VarChar, 2).Value = country;
@@ -430,7 +430,7 @@ namespace Lanlavik.Progiciel.Data.DatabaseUtils
                 return true;
             }
             // Only user tables (type 'U') count as module tables.
-            SqlCommand existsCmd = connect.CreateSqlCommand("SELECT 1 FROM sys.objects WHERE type in (N'u') and object_id = OBJECT_ID(@ModuleName)");
+            SqlCommand existsCmd = (SqlCommand)connect.CreateSqlCommand("SELECT 1 FROM sys.objects WHERE type in (N'u') and object_id = OBJECT_ID(@ModuleName)");
             existsCmd.Parameters.Add("@ModuleName", SqlDbType.NVarChar, 776).Value = (object)moduleName ?? DBNull.Value;
             if (existsCmd.ExecuteScalar() != null)
             {
@@ -451,11 +451,11 @@ namespace Lanlavik.Progiciel.Data.DatabaseUtils
             {
                 SqlDataAdapter da = new SqlDataAdapter();
                 da.TableMappings.Add("Table", "Module");
-                SqlCommand loadResourcesCms = connect.CreateSqlCommand("SELECT * FROM " + moduleName);
+                SqlCommand loadResourcesCms = (SqlCommand)connect.CreateSqlCommand("SELECT * FROM " + moduleName);
                 da.SelectCommand = loadResourcesCms;
                 // The {0} and {1} placeholders are filled once the table has been read, since its
                 // column names are only known then.
-                SqlCommand createResourcesCmd = connect.CreateSqlCommand("INSERT INTO " + moduleName + " ({0}, {1}) VALUES (@ResourceName, @ResourceId)");
+                SqlCommand createResourcesCmd = (SqlCommand)connect.CreateSqlCommand("INSERT INTO " + moduleName + " ({0}, {1}) VALUES (@ResourceName, @ResourceId)");
                 createResourcesCmd.Parameters.Add("@ResourceName", SqlDbType.NVarChar, 1000, "ResourceName");
                 createResourcesCmd.Parameters.Add("@ResourceId", SqlDbType.VarChar, 100, "ResourceId");
                 da.InsertCommand = createResourcesCmd;
