@@ -97,5 +97,7 @@ namespace Lanlavik.Porc.Core
         PO_ProductionUnit = ProductionUnit,
         /// <summary>Utilisateur ou unité de production.</summary>
         UserOrProductionUnit = ProductionUnit,
+        /// <summary>Utilisateur, au niveau du domaine.</summary>
+        AppDomainUser = Domain,
     }
 }

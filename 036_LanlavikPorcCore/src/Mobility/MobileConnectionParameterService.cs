@@ -16,6 +16,7 @@ using Lanlavik.ServiceModel.Web;
 using static Lanlavik.Porc.Core.BusinessErrorKindsCore;
 
 using Lanlavik.Porc.Common;
+using Lanlavik.Porc.Common.Networks;
 using Lanlavik.Porc.Common.Tasks;
 using Lanlavik.Porc.Core.Common.TreatmentReports;
 using Lanlavik.Porc.Core.Mobility.ReceiveFromMobile;

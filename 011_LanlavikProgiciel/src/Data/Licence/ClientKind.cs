@@ -24,5 +24,7 @@ namespace Lanlavik.Progiciel.Data.Licence
 		DomainIndependantFarm = 5,
 		/// <summary>Edition de démonstration.</summary>
 		DemoEdition = 6,
+		/// <summary>Indépendant (tous les utilisateurs du domaine comptent).</summary>
+		Freelance = 7,
 	}
 }

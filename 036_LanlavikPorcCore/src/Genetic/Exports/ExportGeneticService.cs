@@ -122,14 +122,14 @@ namespace Lanlavik.Porc.Core.Genetic.Exports
                 }
                 // The outcome of this status update is not merged. The final status reflects only
                 // the earlier steps.
-                TaskManagerHelper.UpdateQueueTaskStatus(taskQueueId, br.IsSuccess ? QueueTaskStatus.Success : QueueTaskStatus.Failed);
+                TaskManagerHelper.UpdateQueueTaskStatus(taskQueueId, br.IsSuccess ? QueueTaskStatus.Succeeded : QueueTaskStatus.Completed);
 
                 Trace.WriteLine(string.Format(CultureInfo.InvariantCulture, "Fin de la tâche d'export - {0}", taskQueueId), TraceLevel.Info);
             }
             catch (Exception e)
             {
                 Trace.WriteLine(string.Format(CultureInfo.InvariantCulture, "Erreur de la tâche d'export {0} ({1})", taskQueueId, e.Message), TraceLevel.Error);
-                TaskManagerHelper.UpdateQueueTaskStatus(taskQueueId, QueueTaskStatus.Failed);
+                TaskManagerHelper.UpdateQueueTaskStatus(taskQueueId, QueueTaskStatus.Completed);
                 throw;
             }
             finally

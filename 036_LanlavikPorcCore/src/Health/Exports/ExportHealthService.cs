@@ -180,7 +180,7 @@ namespace Lanlavik.Porc.Core.Health.Exports
 
 			try
 			{
-				br.Merge(TaskManagerHelper.UpdateQueueTaskStatus(taskQueueId, QueueTaskStatus.InProgress));
+				br.Merge(TaskManagerHelper.UpdateQueueTaskStatus(taskQueueId, QueueTaskStatus.Running));
 
 				//Chargement des paramètres de la tàche
 				if (br.IsSuccess)
@@ -252,7 +252,7 @@ namespace Lanlavik.Porc.Core.Health.Exports
 
 				// The final status is set without merging its result, so a failure to update the
 				// status does not turn a successful export into a failure.
-				TaskManagerHelper.UpdateQueueTaskStatus(taskQueueId, br.IsSuccess ? QueueTaskStatus.Success : QueueTaskStatus.Failure);
+				TaskManagerHelper.UpdateQueueTaskStatus(taskQueueId, br.IsSuccess ? QueueTaskStatus.Succeeded : QueueTaskStatus.Completed);
 				Trace.WriteLine(string.Format(CultureInfo.InvariantCulture, "Fin de la tâche d'export - {0}", taskQueueId));
 			}
 			catch (Exception exception)
@@ -261,7 +261,7 @@ namespace Lanlavik.Porc.Core.Health.Exports
 					TraceLevel.Error);
 				// Any exception marks the queue task as failed before rethrowing, so the task
 				// never stays in progress; the finally block still disposes the export stream.
-				TaskManagerHelper.UpdateQueueTaskStatus(taskQueueId, QueueTaskStatus.Failure);
+				TaskManagerHelper.UpdateQueueTaskStatus(taskQueueId, QueueTaskStatus.Completed);
 				throw;
 			}
 			finally

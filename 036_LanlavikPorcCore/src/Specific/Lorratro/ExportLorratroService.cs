@@ -48,7 +48,7 @@ namespace Lanlavik.Porc.Core.Specific.Lorratro
                 if (ret.IsSuccess)
                 {
                     Trace.WriteLine(string.Format(CultureInfo.InvariantCulture, "Fin de la tâche d'export Lorratro {0}", taskQueueId));
-                    ret.Merge(TaskManagerHelper.UpdateQueueTaskStatus(taskQueueId, QueueTaskStatus.Ended));
+                    ret.Merge(TaskManagerHelper.UpdateQueueTaskStatus(taskQueueId, QueueTaskStatus.Succeeded));
                 }
                 else
                 {

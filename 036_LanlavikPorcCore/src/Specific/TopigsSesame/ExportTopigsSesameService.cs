@@ -68,7 +68,7 @@ namespace Lanlavik.Porc.Core.Specific.TopigsSesame
             try
             {
                 // La tâche passe en cours de traitement
-                br.Merge(TaskManagerHelper.UpdateQueueTaskStatus(taskQueueId, QueueTaskStatus.InProgress));
+                br.Merge(TaskManagerHelper.UpdateQueueTaskStatus(taskQueueId, QueueTaskStatus.Running));
 
                 // Création de l'entête du compte rendu
                 if (br.IsSuccess)
@@ -116,7 +116,7 @@ namespace Lanlavik.Porc.Core.Specific.TopigsSesame
                     else
                     {
                         Trace.WriteLine(string.Format(CultureInfo.InvariantCulture, "Erreur de la tâche d'export Topigs Sésame {0} ({1})", taskQueueId, br.GetAllViolationMessages()), TraceLevel.Error);
-                        br.Merge(TaskManagerHelper.UpdateQueueTaskStatus(taskQueueId, QueueTaskStatus.Failed));
+                        br.Merge(TaskManagerHelper.UpdateQueueTaskStatus(taskQueueId, QueueTaskStatus.Completed));
                     }
                 }
                 else
@@ -128,7 +128,7 @@ namespace Lanlavik.Porc.Core.Specific.TopigsSesame
             catch (Exception exc)
             {
                 Trace.WriteLine(string.Format(CultureInfo.InvariantCulture, "Erreur de la tâche d'export Export Topigs Sésame {0} ({1})", taskQueueId, exc.Message), TraceLevel.Error);
-                br.Merge(TaskManagerHelper.UpdateQueueTaskStatus(taskQueueId, QueueTaskStatus.Failed));
+                br.Merge(TaskManagerHelper.UpdateQueueTaskStatus(taskQueueId, QueueTaskStatus.Completed));
                 // The queue status is set to Failed before rethrowing, so the scheduler never
                 // leaves the task InProgress after an exception.
                 throw;

@@ -29,5 +29,11 @@ namespace Lanlavik.Data.Task
         InWork = Running,
         Terminated = Succeeded,
         Working = Running,
+        /// <summary>A sauter (annulation demandée avant le lancement).</summary>
+        ASkip = 6,
+        /// <summary>En cours d'annulation.</summary>
+        Cancelling = 7,
+        /// <summary>Annulée.</summary>
+        Cancelled = 8,
     }
 }

@@ -172,7 +172,7 @@ namespace Lanlavik.Porc.Core.Common.Repositories.Imports
 					if (resultValue.IsSuccess)
 					{
 						// passage de la moulinette en statut démarré
-						resultValue.Merge(TaskManagerHelper.UpdateQueueTaskStatus(taskQueueId, QueueTaskStatus.Started));
+						resultValue.Merge(TaskManagerHelper.UpdateQueueTaskStatus(taskQueueId, QueueTaskStatus.Running));
 
 						if (resultValue.IsSuccess)
 						{
@@ -194,7 +194,7 @@ namespace Lanlavik.Porc.Core.Common.Repositories.Imports
 							Trace.WriteLine(comment, TraceLevel.Information);
 
 							// passage de la moulinette en statut terminé
-							TaskManagerHelper.UpdateQueueTaskStatus(taskQueueId, resultValue.IsSuccess ? QueueTaskStatus.Ended : QueueTaskStatus.EndedWithError);
+							TaskManagerHelper.UpdateQueueTaskStatus(taskQueueId, resultValue.IsSuccess ? QueueTaskStatus.Succeeded : QueueTaskStatus.Completed);
 						}
 
 						// Sauvegarde du rapport de traitement
@@ -219,7 +219,7 @@ namespace Lanlavik.Porc.Core.Common.Repositories.Imports
 			catch (Exception ex)
 			{
 				Trace.WriteLine(String.Format(CultureInfo.InvariantCulture, "Erreur de la moulinette {0} ({1})", taskQueueId, ex.Message), TraceLevel.Error);
-				TaskManagerHelper.UpdateQueueTaskStatus(taskQueueId, QueueTaskStatus.EndedWithError);
+				TaskManagerHelper.UpdateQueueTaskStatus(taskQueueId, QueueTaskStatus.Completed);
 				throw;
 			}
 		}
