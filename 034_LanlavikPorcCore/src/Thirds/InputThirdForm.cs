@@ -238,6 +238,8 @@ namespace Lanlavik.Porc.Core.Thirds
     ExecutorSupplier = Function,
     /// <summary>Tatoueurs (par fonction).</summary>
     Tattooist = Function,
+    /// <summary>Identité seule (aucune partie).</summary>
+    Identity = None,
   }
 
   /// <summary>

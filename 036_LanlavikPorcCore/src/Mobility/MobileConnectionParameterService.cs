@@ -17,6 +17,7 @@ using static Lanlavik.Porc.Core.BusinessErrorKindsCore;
 
 using Lanlavik.Porc.Common;
 using Lanlavik.Porc.Common.Networks;
+using Lanlavik.Porc.Common.JSON;
 using Lanlavik.Porc.Common.Tasks;
 using Lanlavik.Porc.Core.Common.TreatmentReports;
 using Lanlavik.Porc.Core.Mobility.ReceiveFromMobile;
@@ -55,7 +56,7 @@ namespace Lanlavik.Porc.Core.Mobility
 
             try
             {
-                _ret.Merge(TaskManagerHelper.UpdateQueueTaskStatus(taskQueueId, QueueTaskStatus.Processing));
+                _ret.Merge(TaskManagerHelper.UpdateQueueTaskStatus(taskQueueId, QueueTaskStatus.Running));
 
                 if (_ret.IsSuccess)
                 {
@@ -89,7 +90,7 @@ namespace Lanlavik.Porc.Core.Mobility
                 // enregistrer etat queue
                 if (_ret.IsSuccess)
                 {
-                    _ret.Merge(TaskManagerHelper.UpdateQueueTaskStatus(taskQueueId, QueueTaskStatus.Done));
+                    _ret.Merge(TaskManagerHelper.UpdateQueueTaskStatus(taskQueueId, QueueTaskStatus.Succeeded));
                 }
                 else
                 {
@@ -113,7 +114,7 @@ namespace Lanlavik.Porc.Core.Mobility
                 {
                     // The report state follows the merged result, so a failed status update alone
                     // also ends the report as Error.
-                    TreatmentState _ts = _ret.IsSuccess ? TreatmentState.Ok : TreatmentState.Error;
+                    TreatmentState _ts = _ret.IsSuccess ? TreatmentState.Ok : TreatmentState.Failed;
 
                     POTreatmentReportHelper.EndTreatmentReport(ServiceContext.Current.DomainId, _mtp.TreatmentReportId, POTreatmentType.MobileSync, _ts, DateTime.Now);
                 }

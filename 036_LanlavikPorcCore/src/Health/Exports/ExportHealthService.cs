@@ -307,7 +307,7 @@ namespace Lanlavik.Porc.Core.Health.Exports
 				treatmentReport.TreatmentType = new TreatmentType();
 				// The report is typed as a health export so the comments completed for it at the
 				// end of this method are filed under that treatment type.
-				treatmentReport.TreatmentType.Id = (short)POTreatmentType.ExportHealth.ToNumericValue<POTreatmentType>();
+				treatmentReport.TreatmentType.Id = (short)POTreatmentType.ExportHealth.GetNumericValue();
 				#endregion
 
 				//Chargement du format d'export
