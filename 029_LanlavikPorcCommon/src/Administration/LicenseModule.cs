@@ -62,8 +62,6 @@ namespace Lanlavik.Porc.Common.Administration
 
         /// <summary>Web service.</summary>
         WebService,
-        ModuleGenetic = Genetic,
-        ElementHealth = ReproductionSanitaire,
         /// <summary>Cockpit (tableau de bord).</summary>
         Cockpit = 18,
         /// <summary>Technical results.</summary>
@@ -84,5 +82,9 @@ namespace Lanlavik.Porc.Common.Administration
         ElectronicIdentificationManagement = 26,
         /// <summary>Health.</summary>
         Health = 27,
+        /// <summary>Health (sanitary) module.</summary>
+        SAN = 28,
+        /// <summary>Lewisens module (slaughter dates of the treated sows).</summary>
+        Lewisens = 29,
     }
 }
