@@ -180,7 +180,7 @@ namespace Lanlavik.Porc.Core.Health.Exports
 
 			try
 			{
-				br.Merge(TaskManagerHelper.UpdateQueueTaskStatus(taskQueueId, QueueTaskStatus.InProgress));
+				br.Merge(TaskManagerHelper.UpdateQueueTaskStatus(taskQueueId, QueueTaskStatus.Running));
 
 				//Chargement des paramètres de la tàche
 				if (br.IsSuccess)
@@ -252,7 +252,7 @@ namespace Lanlavik.Porc.Core.Health.Exports
 
 				// The final status is set without merging its result, so a failure to update the
 				// status does not turn a successful export into a failure.
-				TaskManagerHelper.UpdateQueueTaskStatus(taskQueueId, br.IsSuccess ? QueueTaskStatus.Success : QueueTaskStatus.Failure);
+				TaskManagerHelper.UpdateQueueTaskStatus(taskQueueId, br.IsSuccess ? QueueTaskStatus.Succeeded : QueueTaskStatus.Completed);
 				Trace.WriteLine(string.Format(CultureInfo.InvariantCulture, "Fin de la tâche d'export - {0}", taskQueueId));
 			}
 			catch (Exception exception)
@@ -261,7 +261,7 @@ namespace Lanlavik.Porc.Core.Health.Exports
 					TraceLevel.Error);
 				// Any exception marks the queue task as failed before rethrowing, so the task
 				// never stays in progress; the finally block still disposes the export stream.
-				TaskManagerHelper.UpdateQueueTaskStatus(taskQueueId, QueueTaskStatus.Failure);
+				TaskManagerHelper.UpdateQueueTaskStatus(taskQueueId, QueueTaskStatus.Completed);
 				throw;
 			}
 			finally
@@ -307,7 +307,7 @@ namespace Lanlavik.Porc.Core.Health.Exports
 				treatmentReport.TreatmentType = new TreatmentType();
 				// The report is typed as a health export so the comments completed for it at the
 				// end of this method are filed under that treatment type.
-				treatmentReport.TreatmentType.Id = (short)POTreatmentType.ExportHealth.ToNumericValue<POTreatmentType>();
+				treatmentReport.TreatmentType.Id = (short)POTreatmentType.ExportHealth.GetNumericValue();
 				#endregion
 
 				//Chargement du format d'export
