@@ -45,7 +45,7 @@ namespace Lanlavik.Zenrolin.Common
         /// Remove the delayed refresh of ClearBusinessResult method
         /// </summary>
         /// <param name="element">the focused element</param>
-        public static void RemoveRefreshByDelay(ExtendedTextBox element)
+        public static void RemoveRefreshByDelay(this ExtendedTextBox element)
         {
             if(element == null)
             {

@@ -23,6 +23,8 @@ namespace Lanlavik.Rights
         Undefined = 5,
         /// <summary>Shown but disabled.</summary>
         DISABLED = 6,
+        /// <summary>Details only (the IM tool's right without the support code).</summary>
+        Details = 7,
         /// <summary>No right (callers' name).</summary>
         Forbidden = None,
         /// <summary>Every right (callers' name).</summary>

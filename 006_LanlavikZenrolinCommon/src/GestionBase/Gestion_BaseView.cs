@@ -204,7 +204,7 @@ namespace Lanlavik.Zenrolin.Common.GestionBase
             {
                 // Si le nom logique vient d'\u00eatre d\u00e9fini par l'utilisateur, on ne va pas le remodifier.
                 if (String.IsNullOrEmpty(e.EntityView.LogicalBaseName)
-                    || (e.EntityView.LogicalBaseName.Equals(e.OldValue) && e.PropertyChangeTrigger == PropertyChangeTrigger.UserModification))
+                    || (e.EntityView.LogicalBaseName.Equals(e.OldValue) && e.PropertyChangeTrigger == PropertyChangeTrigger.ByUI))
                 {
                     e.EntityView.LogicalBaseName = e.CurrentValue;
                 }
@@ -394,7 +394,7 @@ namespace Lanlavik.Zenrolin.Common.GestionBase
         /// <param name="e">Les informations relatives \u00e0 l'\u00e9v\u00e8nement.</param>
         private void GestionBaseModule_Initialize(object sender, InitializeLookupModuleEventArgs<GestionBaseActionLookupParams> e)
         {
-            if (e.CurrentTrigger == InitializeTrigger.ImeModeChanged)
+            if (e.CurrentTrigger == InitializeTrigger.LoadEntities)
             {
                 e.Params.Instance = ServerNameAndInstance;
                 e.Params.DataBaseState = this.DatabaseState;
