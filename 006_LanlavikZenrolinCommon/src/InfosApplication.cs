@@ -120,6 +120,14 @@ namespace Lanlavik.Zenrolin.Common
         }
 
         /// <summary>
+        /// Chiffre un mot de passe (celui du serveur de messagerie) avant qu'il soit écrit dans le fichier de configuration.
+        /// </summary>
+        public static string Crypt(string password)
+        {
+            return Lanlavik.Security.Cryptography.SymetricCryptography.EncryptString(password);
+        }
+
+        /// <summary>
         /// Vrai quand le nom d'hôte désigne cette machine.
         /// </summary>
         public static bool IsLocal(string hostName)

@@ -9,7 +9,6 @@ using System.IO;
 using Lanlavik.Progiciel.Configuration;
 using Lanlavik.Progiciel.Data.DatabaseUtils;
 using Lanlavik.Data.SqlClient;
-using Lanlavik.Zenrolin.Common.Properties;
 using Lanlavik.Data;
 using System.Globalization;
 using System.Diagnostics;
