@@ -128,7 +128,7 @@ namespace Lanlavik.Zenrolin.Common
         /// <value>Type de droit surchargé sur le domain column.</value>
 		public RightType DomainColumnRightType
 		{
-			get { return RightType.View; }
+			get { return RightType.ReadOnly; }
 		}
 		
 		public string InstanceName

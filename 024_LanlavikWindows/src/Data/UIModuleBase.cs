@@ -509,6 +509,17 @@ namespace Lanlavik.Windows.Data
     }
 
     /// <summary>
+    /// Gets the user object of the description that the type declares (its static Description).
+    /// </summary>
+    /// <typeparam name="T">The type of the object.</typeparam>
+    /// <returns>The user object for the type's description and the module locator.</returns>
+    public T InstanceFor<T>() where T : class
+    {
+      System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(T).TypeHandle);
+      return InstanceFor(System.Linq.Enumerable.First(System.Linq.Enumerable.OfType<IObjectDescription<T>>(ObjectDescriptionHelper.AllDescriptions)));
+    }
+
+    /// <summary>
     /// Call back method for the ProvidersFactory. It is called for all Owners by the ProvidersFactory
     /// </summary>
     /// <param name="refDescription">IObjectDescription</param>
