@@ -129,7 +129,7 @@ namespace Lanlavik.Zenrolin.Common
           // is found by its display name, not its id, so two jobs with the same name get the same
           // command. Success here only means the task was created; the change to the job happens
           // later.
-          isTaskCreated = WindowTaskManager.AddWindowsTask(taskName, string.Format(CultureInfo.InvariantCulture, "{0} /{1} \"\"{2}\"\"", bitsFile.FullName, action.ToString().ToUpperInvariant(), safeJobName), WindowTaskRate.Once, DateTime.Now.AddMinutes(1), WindowTaskManager.NTSystemAccountName, true);
+          isTaskCreated = WindowTaskManager.AddWindowsTask(taskName, string.Format(CultureInfo.InvariantCulture, "{0} /{1} \"\"{2}\"\"", bitsFile.FullName, action.ToString().ToUpperInvariant(), safeJobName), WindowTaskRate.Once, DateTime.Now.AddMinutes(1), WindowTaskManager.SystemAccountName, true);
         }
       }
       finally

@@ -12,6 +12,8 @@ namespace Lanlavik.Platform
     {
         /// <summary>Tous les jours, à l'heure de départ.</summary>
         Daily = 0,
+        /// <summary>Une seule fois, à l'heure de départ.</summary>
+        Once = 1,
     }
 
     /// <summary>
@@ -44,17 +46,27 @@ namespace Lanlavik.Platform
         /// </summary>
         public static bool AddWindowsTask(string taskName, string commandLine, WindowTaskRate rate, DateTime startTime, string accountName)
         {
-            if (rate != WindowTaskRate.Daily)
+            return AddWindowsTask(taskName, commandLine, rate, startTime, accountName, false);
+        }
+
+        /// <summary>
+        /// Comme ci-dessus ; <paramref name="highestPrivileges"/> fait tourner la tâche avec les droits les plus élevés du compte.
+        /// </summary>
+        public static bool AddWindowsTask(string taskName, string commandLine, WindowTaskRate rate, DateTime startTime, string accountName, bool highestPrivileges)
+        {
+            if (rate != WindowTaskRate.Daily && rate != WindowTaskRate.Once)
             {
                 throw new ArgumentOutOfRangeException("rate", rate, "Unknown task rate.");
             }
             return RunSchTasks(string.Format(
                 CultureInfo.InvariantCulture,
-                "/Create /F /TN \"{0}\" /TR \"{1}\" /SC DAILY /ST {2:HH:mm} /RU \"{3}\"",
+                "/Create /F /TN \"{0}\" /TR \"{1}\" /SC {4} /ST {2:HH:mm} /RU \"{3}\"{5}",
                 taskName,
                 commandLine.Replace("\"", "\\\""),
                 startTime,
-                accountName)) == 0;
+                accountName,
+                rate == WindowTaskRate.Once ? "ONCE" : "DAILY",
+                highestPrivileges ? " /RL HIGHEST" : string.Empty)) == 0;
         }
 
         /// <summary>
