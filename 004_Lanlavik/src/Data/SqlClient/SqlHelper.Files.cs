@@ -17,7 +17,7 @@ namespace Lanlavik.Data.SqlClient
             var files = new List<SqlDatabaseFile>();
             Read(
                 "master",
-                "DECLARE @sql nvarchar(max) = N'DBCC CHECKPRIMARYFILE (' + " + PathLiteral("@file") + " + N', 3) WITH NO_INFOMSGS'; EXEC (@sql);",
+                "DECLARE @sql nvarchar(max) = N'DBCC CHECKPRIMARYFILE (' + " + PathLiteral("@file") + " + N', 3)'; EXEC (@sql);",
                 record => files.Add(new SqlDatabaseFile { LogicalName = ((string)record["name"]).Trim(), PhysicalName = ((string)record["filename"]).Trim() }),
                 new SqlParameter("@file", databaseFilePath));
             return files;
