@@ -441,12 +441,12 @@ namespace Lanlavik.Zenrolin.Common.GestionBase
             var item = CurrentItem;
             RunAction(() =>
             {
-                using (SqlConnection connection = SqlHelper.GetSqlConnectionWithAdminIP(item.ServerNameAndInstance, item.LogicalBaseName))
-                using (SqlCommand command = connection.CreateCommand())
+                using (System.Data.Common.DbConnection connection = SqlHelper.GetSqlConnectionWithAdminIP(item.ServerNameAndInstance, item.LogicalBaseName))
+                using (System.Data.Common.DbCommand command = connection.CreateCommand())
                 {
                     connection.Open();
                     command.CommandText = item.Query;
-                    using (SqlDataReader reader = command.ExecuteReader())
+                    using (System.Data.Common.DbDataReader reader = command.ExecuteReader())
                     {
                         if (reader.FieldCount > 0)
                         {
