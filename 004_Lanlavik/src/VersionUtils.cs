@@ -43,6 +43,14 @@ namespace Lanlavik
         }
 
         /// <summary>
+        /// Lit une version écrite en texte (null ou vide donne null) sous sa forme complète.
+        /// </summary>
+        public static Version Parse(string text)
+        {
+            return GetCompleteVersion(text);
+        }
+
+        /// <summary>
         /// Lit une version écrite en texte (null ou vide donne faux) et la rend sous sa forme complète.
         /// </summary>
         public static bool TryParse(string text, out Version version)

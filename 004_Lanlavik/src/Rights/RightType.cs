@@ -36,6 +36,7 @@ namespace Lanlavik.Rights
         Editable = All,
         Denied = None,
         Consultation = ReadOnly,
+        ReadWrite = All,
         Hidden = None,
         NoRight = None,
         NoAccess = None,

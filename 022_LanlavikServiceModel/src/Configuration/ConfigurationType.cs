@@ -24,5 +24,11 @@ namespace Lanlavik.ServiceModel.Configuration
         /// <summary>Client installé par lui-même (setup automatique), ses services sur un serveur.</summary>
         [EnumMember]
         ClientAutoInstallation = 3,
+        /// <summary>Poste FAH (nom des appelants de la mobilité).</summary>
+        Client = FAH,
+        /// <summary>Client d'un serveur en réseau (nom des appelants de la mobilité).</summary>
+        Server = Reseau,
+        /// <summary>Serveur local sur le poste (nom des appelants de la mobilité).</summary>
+        StandAlone = Local,
     }
 }

@@ -920,6 +920,11 @@ namespace Lanlavik.Porc.Core.Common.Reports
         /// Paysage.
         /// </summary>
         [EnumValueDescription ("Landscape", "L")]
-        Landscape = 0x1
+        Landscape = 0x1,
+
+        /// <summary>
+        /// Aucune orientation choisie (celle par défaut, portrait).
+        /// </summary>
+        None = Portrait
     }
 }

@@ -27,5 +27,12 @@ namespace Lanlavik.Porc.Core.Common.Views
         Common = 4,
         /// <summary>Spécification.</summary>
         Specification = 5,
+        /// <summary>Vue personnelle (de l'utilisateur).</summary>
+        Personal = User,
+        /// <summary>Vue protégée (d'usine).</summary>
+        Protected = Factory,
+        UserView = User,
+        CommonView = Common,
+        FarmGroupView = FarmGroup,
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Lanlavik.Data;
-using Lanlavik.Data.ClientServer;
 using Lanlavik.Data.FormatState;
 
 namespace Lanlavik.Porc.Core.Common.Views
