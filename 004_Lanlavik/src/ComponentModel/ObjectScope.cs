@@ -54,5 +54,9 @@ namespace Lanlavik.ComponentModel
         Document = Context,
         Ruban = Context,
         GUISkin = Context,
+        /// <summary>Partagé dans la session (le contexte) courante.</summary>
+        Session = Context,
+        /// <summary>Partagé dans le contexte de l'objet qui le demande.</summary>
+        Object = Context,
     }
 }

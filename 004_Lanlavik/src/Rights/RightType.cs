@@ -37,6 +37,10 @@ namespace Lanlavik.Rights
         Denied = None,
         Consultation = ReadOnly,
         ReadWrite = All,
+        /// <summary>Colonne ou champ montré (nom des appelants).</summary>
+        Show = ReadOnly,
+        Hide = None,
+        Invisible = None,
         Hidden = None,
         NoRight = None,
         NoAccess = None,

@@ -263,6 +263,8 @@ namespace Lanlavik.Porc.Core.Thirds
     /// </summary>
     [Lanlavik.Data.EnumValueDescription("NotUsed", "N")]
     NotUsed,
+    /// <summary>Non utilisé (nom des appelants).</summary>
+    New = NotUsed,
 
     #endregion Enum values
   }

@@ -1,4 +1,3 @@
-using Lanlavik.Porc.Core.POSpkDataAccess;
 using System.Windows;
 using Lanlavik.Windows;
 

@@ -11,7 +11,6 @@ using Lanlavik.Porc.Core.Breeding.Lists;
 using Lanlavik.Porc.Core.Breeding.NursingRobots;
 using Lanlavik.Porc.Core.Breeding.Results.BodyConditions;
 using Lanlavik.Porc.Core.Breeding.SowsGroups;
-using Lanlavik.Porc.Core.Common.Items;
 using Lanlavik.Porc.Core.Common.Remarks;
 using Lanlavik.Porc.Core.Health.Lists;
 using Lanlavik.Porc.Core.Health.Results;
@@ -20,11 +19,7 @@ using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Administration;
 using Lanlavik.Porc.Core;
 using Lanlavik.Porc.Core.Common;
-using Lanlavik.Porc.Core.Common.Items.ItemEntered;
 using Lanlavik.Data;
-using Lanlavik.Porc.Core.BehavioralData.CompteRendu;
-using Lanlavik.Porc.Core.Common.Items.ListException;
-using Lanlavik.Porc.Core.BehavioralData.InterventionCommunication;
 namespace Lanlavik.Porc.Core.Common
 {
   /// <summary>

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
-using IW.Resources;
 using Lanlavik.ComponentModel;
 using Lanlavik.Data;
 using Lanlavik.Windows.Data;
-using Lanlavik.Windows.Data.Common;
 
 namespace Lanlavik.Porc.Core.Thirds
 {

@@ -13,7 +13,6 @@ using Lanlavik.Reporting.Data;
 using Lanlavik.Reporting.Windows;
 using Lanlavik.Reporting.Data.Behaviors;
 using Lanlavik.Reporting.Data.Behaviors.Request;
-using Visifire.Charts;
 using System.Linq;
 using Lanlavik.Porc.Core.Breeding.Preferences;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Lanlavik.Data;
 using Lanlavik.Windows.Data;
-using Lanlavik.Windows.Framework;
 using Lanlavik.Windows.Data.Internal;
 using System.ComponentModel;
 using Lanlavik.Windows.Lookups;
@@ -11,7 +10,6 @@ using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Common.Partnerships;
 using Lanlavik.ComponentModel;
 using Lanlavik.Porc.Core.Company;
-using Lanlavik.Porc.Core.Common.Common;
 using Lanlavik.Rights;
 using Lanlavik.ServiceModel;
 

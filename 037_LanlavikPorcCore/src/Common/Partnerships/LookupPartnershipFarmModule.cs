@@ -5,6 +5,7 @@ using Lanlavik.Porc.Core.Company;
 using Lanlavik.Porc.Core.Company.Navigations;
 using Lanlavik.Windows.Lookups;
 using Lanlavik;
+using Lanlavik.Windows.Data;
 
 namespace Lanlavik.Porc.Core.Common.Partnerships
 {

@@ -1,5 +1,4 @@
 using System;
-using Lanlavik.Porc.Core.POSpkDataAccess;
 using System.Windows;
 
 namespace Lanlavik.Porc.Core.Common.Preferences

@@ -1,15 +1,10 @@
 #region Imports directives
 
 using System.Collections.Generic;
-using Lanlavik.Dynamic;
-using Lanlavik.Navigation;
-using Lanlavik.Porc.Core.Client;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Porc.Core.Common.Modules;
 using Lanlavik.Data;
-using Lanlavik.Windows.Interfaces;
 using Lanlavik.Windows.Lookups;
-using Lanlavik.Windows.Popups;
 using Lanlavik.Rights;
 using Lanlavik.Windows.Rights;
 

@@ -30,7 +30,6 @@ using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Input;
 using Lanlavik.Windows.Lookups.Internal;
 using Lanlavik.Windows.Themes;
-using Visifire.Charts;
 using Window = System.Windows.Window;
 
 namespace Lanlavik.Porc.Core.Common.Reports

@@ -3,7 +3,6 @@ using Lanlavik;
 using Lanlavik.Data;
 using Lanlavik.Reporting.Data.Behaviors;
 using Lanlavik.Reporting.Data.Behaviors.Request;
-using Lanlavik.Reporting.Data.Models;
 
 namespace Lanlavik.Porc.Core.Common.Reports
 {

@@ -6,6 +6,7 @@ using Lanlavik.Porc.Core.Common;
 using Lanlavik.Rights;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Lookups;
+using Lanlavik.Data;
 
 namespace Lanlavik.Porc.Core.Health.Lists
 {

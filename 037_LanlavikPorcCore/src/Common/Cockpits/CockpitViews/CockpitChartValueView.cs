@@ -8,9 +8,7 @@ using Lanlavik.Windows;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Windows.Rules;
 
-using Lanlavik.Windows.Reporting.Controls;
 
 namespace Lanlavik.Porc.Core.Common.Cockpits.CockpitViews
 {

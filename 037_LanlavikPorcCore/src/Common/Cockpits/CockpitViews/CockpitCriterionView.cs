@@ -13,7 +13,7 @@ using Lanlavik.Windows;
 using Lanlavik.Windows.Controls;
 using Lanlavik.ComponentModel;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Windows.Rules;
+using Lanlavik.Windows.Data;
 
 
 namespace Lanlavik.Porc.Core.Common.Cockpits.CockpitViews

@@ -4,7 +4,6 @@ using System.Globalization;
 using System.Linq;
 using Lanlavik.Data;
 using Lanlavik.Porc.Core.Breeding;
-using Lanlavik.Porc.Core.Common.Lists;
 using Lanlavik.Porc.Core.Genetic.Inputs.Tattooings;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Data;

@@ -7,7 +7,6 @@ namespace Lanlavik.Porc.Core.Genetic.Lists.InputCrossBreed
     using Lanlavik.Windows;
     using Lanlavik.Windows.Data;
     using Lanlavik.Windows.Data.PropertyDescription;
-    using Lanlavik.Windows.Data.Rules;
     using Lanlavik.Porc.Core.Common.Repositories;
     
     public partial class RepositoryCrossBreedView : Lanlavik.Windows.Data.EntityViewBase<RepositoryCrossBreed>

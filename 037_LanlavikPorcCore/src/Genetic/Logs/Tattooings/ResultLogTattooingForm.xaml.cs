@@ -5,14 +5,12 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Lanlavik.Data;
-using Lanlavik.Porc.Common.Input;
 using Lanlavik.Porc.Core.Common.Remarks;
 using Lanlavik.Porc.Core.Common.Reports;
 using Lanlavik.Progiciel.Windows;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Input;
-using Visifire.Charts;
 
 namespace Lanlavik.Porc.Core.Genetic.Logs.Tattooings
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Lanlavik.Build.Core;
 using Lanlavik.ComponentModel;
 using Lanlavik.Data;
 using Lanlavik.Windows;
@@ -10,12 +9,9 @@ using Lanlavik.Windows.Lookups;
 using Lanlavik.Porc;
 using Lanlavik.Porc.Core;
 using Lanlavik.Porc.Core.Health;
-using Lanlavik.Porc.Core.Business;
 using Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct;
-using Lanlavik.Porc.Core.Common.POTask;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Common.Repositories;
-using Lanlavik.Porc.Core.Common.Animals.AdministrativeAnimals;
 using Lanlavik.Porc.Core.Health.Inputs;
 using Lanlavik.Rights;
 

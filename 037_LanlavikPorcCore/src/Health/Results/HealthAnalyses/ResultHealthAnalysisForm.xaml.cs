@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using Lanlavik.Porc.Core.Health;
 using Lanlavik.Progiciel.Windows;
-using Visifire.Charts;
 using Lanlavik.Porc.Core.Common.Reports;
 
 namespace Lanlavik.Porc.Core.Health.Results.HealthAnalyses

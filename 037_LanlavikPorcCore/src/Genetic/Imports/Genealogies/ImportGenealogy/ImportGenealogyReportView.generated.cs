@@ -3,9 +3,9 @@ namespace Lanlavik.Porc.Core.Genetic.Imports.Genealogies.ImportGenealogy
 	using System;
 	using System.Runtime.CompilerServices;
 
-    using Lanlavik.Windows.Data.ComponentModel;
     using Lanlavik.Windows.Data.PropertyDescription;
     using Lanlavik.Windows.Data.Internal;
+    using Lanlavik.Windows.Data;
 
     /// <summary>
     /// Vue sur l'entité ImportGenealogyReport

@@ -3,10 +3,10 @@ namespace Lanlavik.Porc.Core.Genetic.Imports.Genealogies.ImportGenealogy
 	using System;
 	using System.Runtime.CompilerServices;
 
-    using Lanlavik.Windows.Data.ComponentModel;
     using Lanlavik.Windows.Data.PropertyDescription;
     using Lanlavik.Windows.Data.Internal;
 	using Lanlavik.Porc.Core.Common.Repositories;
+	using Lanlavik.Windows.Data;
 
     /// <summary>
     /// Vue sur l'entité ImportGenealogySetting

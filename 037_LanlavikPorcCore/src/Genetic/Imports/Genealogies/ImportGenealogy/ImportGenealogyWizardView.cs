@@ -4,8 +4,6 @@ namespace Lanlavik.Porc.Core.Genetic.Imports.Genealogies.ImportGenealogy
     using System.CodeDom.Compiler;
     using System.Diagnostics.CodeAnalysis;
 
-    using Lanlavik.Porc.Core.Entities.Genetic;
-    using Lanlavik.Porc.Core.UIEntities;
     using Lanlavik.Windows.Data;
     using Lanlavik.Windows.Data.PropertyDescription;
 

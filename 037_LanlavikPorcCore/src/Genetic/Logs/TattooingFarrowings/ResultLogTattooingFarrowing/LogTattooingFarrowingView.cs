@@ -4,7 +4,6 @@ namespace Lanlavik.Porc.Core.Genetic.Logs.TattooingFarrowings.ResultLogTattooing
     using Lanlavik;
     using Lanlavik.ComponentModel;
     using Lanlavik.Data;
-    using Lanlavik.Entities;
     using Lanlavik.Porc.Core.Breeding;
     using Lanlavik.Porc.Core.Breeding.Batches;
     using Lanlavik.Porc.Core.Common.Localizations;

@@ -15,14 +15,12 @@ using Lanlavik.Porc.Core.Health;
 using Lanlavik.Porc.Core.Health.Inputs;
 using Lanlavik.Porc.Core.Health.Lists;
 using Lanlavik.Porc.Core.Thirds;
-using Lanlavik.Progiciel.Client;
 using Lanlavik.Progiciel.ServiceModel;
 using Lanlavik.Rights;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.Internal;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Input;
-using Lanlavik.Windows.Input.EventRoute;
 using Lanlavik.Windows.Lookups;
 using Lanlavik.Windows.Rights;
 

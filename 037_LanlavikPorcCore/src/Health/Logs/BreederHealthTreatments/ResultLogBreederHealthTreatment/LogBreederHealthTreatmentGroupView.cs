@@ -6,7 +6,6 @@ using Lanlavik.Porc.Core.Breeding.Batches;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Health;
 using Lanlavik.Porc.Core.Health.Lists;
-using Lanlavik.Porc.Core.Rules;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
 namespace Lanlavik.Porc.Core.Health.Logs.BreederHealthTreatments.ResultLogBreederHealthTreatment

@@ -1,12 +1,10 @@
 using System;
-using Lanlavik.ComponentModel.Data;
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Breeding.Lists;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Common.Localizations;
 using Lanlavik.Porc.Core.Health;
 using Lanlavik.Porc.Core.Health.Lists;
-using Lanlavik.Porc.Core.Reproduction.Lists;
 using Lanlavik.Windows.Data.PropertyDescription;
 using System.Collections.Generic;
 using Lanlavik.Data;

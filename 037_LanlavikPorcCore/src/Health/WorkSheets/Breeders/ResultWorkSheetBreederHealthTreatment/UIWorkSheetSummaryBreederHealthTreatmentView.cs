@@ -1,6 +1,5 @@
 namespace Lanlavik.Porc.Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHealthTreatment
 {
-  using Lanlavik.Windows.Contracts;
   
   using Lanlavik.Windows.Data;
   
