@@ -58,5 +58,7 @@ namespace Lanlavik.ComponentModel
         Session = Context,
         /// <summary>Partagé dans le contexte de l'objet qui le demande.</summary>
         Object = Context,
+        /// <summary>Partagé dans le contexte du module (l'écran) courant.</summary>
+        Module = Context,
     }
 }

@@ -37,6 +37,7 @@ namespace Lanlavik.Rights
         Denied = None,
         Consultation = ReadOnly,
         ReadWrite = All,
+        Write = All,
         /// <summary>Colonne ou champ montré (nom des appelants).</summary>
         Show = ReadOnly,
         Hide = None,

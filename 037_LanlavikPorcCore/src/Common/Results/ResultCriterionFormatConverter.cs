@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using System.Windows.Data;
 using Lanlavik.Windows;
+using Lanlavik.ComponentModel;
 
 namespace Lanlavik.Porc.Core.Common.Results
 {
