@@ -56,5 +56,11 @@ namespace Lanlavik.ComponentModel
         GUISkin = Context,
         /// <summary>Partagé dans le contexte de l'objet qui le demande (callers' name).</summary>
         PerOwner = Context,
+        /// <summary>Partagé dans la session (le contexte) courante.</summary>
+        Session = Context,
+        /// <summary>Partagé dans le contexte de l'objet qui le demande.</summary>
+        Object = Context,
+        /// <summary>Partagé dans le contexte du module (l'écran) courant.</summary>
+        Module = Context,
     }
 }

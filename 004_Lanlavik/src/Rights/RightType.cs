@@ -38,6 +38,12 @@ namespace Lanlavik.Rights
         Editable = All,
         Denied = None,
         Consultation = ReadOnly,
+        ReadWrite = All,
+        Write = All,
+        /// <summary>Colonne ou champ montré (nom des appelants).</summary>
+        Show = ReadOnly,
+        Hide = None,
+        Invisible = None,
         Hidden = None,
         NoRight = None,
         NoAccess = None,

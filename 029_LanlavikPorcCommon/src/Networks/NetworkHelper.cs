@@ -1,4 +1,8 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 
 namespace Lanlavik.Porc.Common.Networks
 {
@@ -14,5 +18,24 @@ namespace Lanlavik.Porc.Common.Networks
         {
             return Environment.MachineName;
         }
+
+        /// <summary>
+        /// Adresses IP v4 de la machine, que le mobile peut joindre.
+        /// </summary>
+        public static List<IPAddressItem> GetIPAddresses()
+        {
+            return Dns.GetHostAddresses(Dns.GetHostName())
+                .Where(a => a.AddressFamily == AddressFamily.InterNetwork && !IPAddress.IsLoopback(a))
+                .Select(a => new IPAddressItem { IPAddress = a.ToString() })
+                .ToList();
+        }
+    }
+
+    /// <summary>
+    /// Une adresse IP de la machine.
+    /// </summary>
+    public class IPAddressItem
+    {
+        public string IPAddress { get; set; }
     }
 }
