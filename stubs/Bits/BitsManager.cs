@@ -1,11 +1,9 @@
 // Stand-in for the BITS job manager (Background Intelligent Transfer Service: a Windows service reached through its
-// COM interfaces, wrapped by Lanlavik.Net.Bits): the jobs are kept by this process, and a resumed job downloads its
-// files in turn through WebClient, its progress, state and times kept as BITS keeps them.
+// COM interfaces, wrapped by Lanlavik.Net.Bits). The jobs are created by the updater service, which is in no part and
+// does not run here: the manager lists the jobs it holds (none), and a cancelled job is removed and notified of.
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Linq;
-using System.Net;
 
 namespace Lanlavik.Net.Bits
 {
@@ -84,7 +82,7 @@ namespace Lanlavik.Net.Bits
     }
 
     /// <summary>
-    /// The jobs: created, listed, and notified of (when <see cref="BitsJob.NotificationSupportEnabled"/>).
+    /// The jobs: listed, and notified of (when <see cref="BitsJob.NotificationSupportEnabled"/>).
     /// </summary>
     public class BitsManager
     {
@@ -113,17 +111,6 @@ namespace Lanlavik.Net.Bits
             return Jobs;
         }
 
-        /// <summary>Creates a job (queued, with no file yet).</summary>
-        public BitsJob CreateJob(string displayName)
-        {
-            var job = new BitsJob(this, displayName);
-            lock (_jobs)
-            {
-                _jobs.Add(job.JobId, job);
-            }
-            return job;
-        }
-
         internal void Remove(BitsJob job)
         {
             lock (_jobs)
@@ -138,16 +125,6 @@ namespace Lanlavik.Net.Bits
             Notify(OnJobModified, new NotificationEventArgs(job));
         }
 
-        internal void Transferred(BitsJob job)
-        {
-            Notify(OnJobTransferred, new NotificationEventArgs(job));
-        }
-
-        internal void Failed(BitsJob job, Exception error)
-        {
-            Notify(OnJobError, new ErrorNotificationEventArgs(job, error));
-        }
-
         private void Notify<TArgs>(EventHandler<TArgs> handler, TArgs args) where TArgs : EventArgs
         {
             if (BitsJob.NotificationSupportEnabled && handler != null)
@@ -158,13 +135,12 @@ namespace Lanlavik.Net.Bits
     }
 
     /// <summary>
-    /// A download job: its files come one after the other once it is resumed.
+    /// A download job of the BITS service.
     /// </summary>
     public class BitsJob
     {
         private readonly BitsManager _manager;
         private readonly List<BitsFile> _files = new List<BitsFile>();
-        private WebClient _client;
 
         internal BitsJob(BitsManager manager, string displayName)
         {
@@ -196,102 +172,12 @@ namespace Lanlavik.Net.Bits
             return _files.ToList();
         }
 
-        /// <summary>Adds a file to download (remote URL) to a local path.</summary>
-        public void AddFile(string remoteName, string localName)
-        {
-            _files.Add(new BitsFile(remoteName, localName));
-            Touch();
-        }
-
-        /// <summary>Starts (or starts again) the download of the files not yet come.</summary>
-        public void Resume()
-        {
-            if (State == JobState.Cancelled || State == JobState.Transferred || _client != null)
-            {
-                return;
-            }
-            State = JobState.Connecting;
-            _client = new WebClient();
-            _client.DownloadProgressChanged += Client_DownloadProgressChanged;
-            _client.DownloadFileCompleted += Client_DownloadFileCompleted;
-            Touch();
-            DownloadNext();
-        }
-
-        /// <summary>Stops the download; it goes on from the current file at the next resume.</summary>
-        public void Suspend()
-        {
-            StopClient();
-            State = JobState.Suspended;
-            Touch();
-        }
-
-        /// <summary>Cancels the job: the download stops and the job is removed.</summary>
+        /// <summary>Cancels the job: it is removed.</summary>
         public void Cancel()
         {
-            StopClient();
             State = JobState.Cancelled;
             Touch();
             _manager.Remove(this);
-        }
-
-        private void DownloadNext()
-        {
-            BitsFile file = _files.FirstOrDefault(f => f.Progress.BytesTotal == 0 || f.Progress.BytesTransferred < f.Progress.BytesTotal);
-            if (file == null)
-            {
-                StopClient();
-                State = JobState.Transferred;
-                JobTimes.TransferCompletionTime = DateTime.Now;
-                Touch();
-                _manager.Transferred(this);
-                return;
-            }
-            _client.DownloadFileAsync(new Uri(file.RemoteName), file.LocalName, file);
-        }
-
-        private void Client_DownloadProgressChanged(object sender, DownloadProgressChangedEventArgs e)
-        {
-            var file = (BitsFile)e.UserState;
-            file.Progress.BytesTotal = e.TotalBytesToReceive;
-            file.Progress.BytesTransferred = e.BytesReceived;
-            State = JobState.Transferring;
-            Touch();
-        }
-
-        private void Client_DownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
-        {
-            if (e.Cancelled || sender != _client)
-            {
-                return;
-            }
-            var file = (BitsFile)e.UserState;
-            if (e.Error != null)
-            {
-                StopClient();
-                State = JobState.Error;
-                Touch();
-                _manager.Failed(this, e.Error);
-                return;
-            }
-            file.Progress.BytesTotal = Math.Max(file.Progress.BytesTotal, file.Progress.BytesTransferred);
-            if (file.Progress.BytesTotal <= 0)
-            {
-                file.Progress.BytesTotal = file.Progress.BytesTransferred = new System.IO.FileInfo(file.LocalName).Length;
-            }
-            file.Progress.BytesTransferred = file.Progress.BytesTotal;
-            DownloadNext();
-        }
-
-        private void StopClient()
-        {
-            if (_client != null)
-            {
-                WebClient client = _client;
-                _client = null;
-                client.CancelAsync();
-                client.Dispose();
-            }
         }
 
         private void Touch()
