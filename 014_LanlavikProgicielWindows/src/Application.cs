@@ -5,11 +5,18 @@ using System.Windows.Input;
 using Lanlavik.Data;
 using Lanlavik.Progiciel.Data.About;
 using Lanlavik.Progiciel.Data.Domain;
+using Lanlavik.Progiciel.Licence;
+using Lanlavik.Progiciel.ServiceModel;
 using Lanlavik.Progiciel.Startup;
 using Lanlavik.Progiciel.Windows.About;
 using Lanlavik.Progiciel.Windows.Configuration;
 using Lanlavik.Progiciel.Windows.Controls;
+using Lanlavik.Progiciel.Windows.Deployment;
 using Lanlavik.Progiciel.Windows.Host;
+using Lanlavik.Progiciel.Windows.Startup;
+using Lanlavik.Progiciel.Windows.Task;
+using Lanlavik.ServiceModel;
+using Lanlavik.ServiceModel.Configuration;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Commands;
 using Lanlavik.Windows.Data;
@@ -226,6 +233,23 @@ namespace Lanlavik.Progiciel.Windows
         }
 
         /// <summary>
+        /// Starts the application: the client's WCF configuration and the service provider with the IP client context
+        /// (domain, user, licence of the session), through which the start sequence calls the services.
+        /// </summary>
+        protected override void Start()
+        {
+            base.Start();
+            string configFilePrefix = Lanlavik.Configuration.SetupParameters.Default.Client.RadicalApplication;
+            if (string.IsNullOrEmpty(configFilePrefix))
+            {
+                configFilePrefix = Lanlavik.Configuration.SetupParameters.Default.Service.ConfigFilePrefix;
+            }
+            ConfigDeployment.DeployClientConfiguration(configFilePrefix);
+            ServiceProvider.Initialize(new ServiceParameters(Side.Client) { LibrariesWithoutContracts = new System.Collections.ObjectModel.Collection<string>() });
+            ServiceProvider.CreateSingletonInstance(new ClientContext());
+        }
+
+        /// <summary>
         /// Starts the application: its own start, the user's session (login and licence check), then the main window
         /// with the shell control. Without a session the application stops.
         /// </summary>
@@ -258,27 +282,24 @@ namespace Lanlavik.Progiciel.Windows
         public StartupManager StartupManager { get; private set; }
 
         /// <summary>
-        /// Builds the start sequence with the application's providers (login and initialisation forms, licence input,
-        /// deployment, backup). Null when the application gives none: then no session opens.
+        /// Builds the start sequence with the application's providers: the domains and database providers and the
+        /// licence check of 010, the login, domain initialisation, licence input, backup and deployment of the client.
         /// </summary>
         protected virtual StartupManager CreateStartupManager()
         {
-            return null;
+            return new StartupManager(MockServicesLocationProvider.Description, DomainsProvider.Description, LicenceProvider.Description,
+                UIDeploymentProvider.Description, UIBackupProvider.Description, UIInitializationInputProvider.Description,
+                UIAuthenticationInputProvider.Description, ApplicationInfoProvider.Description, DataBaseProvider.Description,
+                UILicenceInputProvider.Description, IsDebugMode);
         }
 
         /// <summary>
         /// Opens the user's session through the <see cref="StartupManager"/>: authentication, domain and licence
-        /// check. False when the sequence was cancelled or refused, or when the application has no start sequence.
+        /// check. False when the sequence was cancelled or refused.
         /// </summary>
         private bool OpenSession()
         {
             StartupManager = CreateStartupManager();
-            if (StartupManager == null)
-            {
-                Lanlavik.Diagnostics.Trace.WriteLine("No session: the application gives no start sequence (StartupManager).", Lanlavik.Diagnostics.TraceLevel.Error);
-                return false;
-            }
-
             BusinessResult startupBr;
             UserDirectoryInfo userDirectoryInfo;
             StartedResult result = StartupManager.Startup(out startupBr, out userDirectoryInfo, ForcingMode.None);
