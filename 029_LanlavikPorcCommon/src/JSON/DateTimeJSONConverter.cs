@@ -32,11 +32,10 @@ namespace Lanlavik.Porc.Common.JSON
 		/// </summary>
 		/// <param name="obj">The object.</param>
 		/// <param name="serializer">The serializer.</param>
-		/// <exception cref="System.NotSupportedException">Serialization is not supported</exception>
+		/// <returns>The date as a JSON string in the ISO 8601 form of JsonHelper.GetIsoFormatDate (2020-03-05T14:07:09).</returns>
 		public override IDictionary<string, object> Serialize(object obj, JavaScriptSerializer serializer)
 		{
-			// Writing is not supported; any serialization attempt through this converter throws.
-			throw new NotSupportedException();
+			return new JsonStringValue(Lanlavik.ServiceModel.Web.JsonHelper.GetIsoFormatDate((DateTime)obj));
 		}
 
 		/// <summary>

@@ -1143,7 +1143,8 @@ namespace Lanlavik.Porc.Core.Breeding
         StartHeat = Heat,
         SuspectedHeat = Heat,
         Tattooing = Farrowing,
-        ValorisationEvent = Weaning,
+        /// <summary>Valorisation (export Grow Finish : compté à part des sevrages ; aucun code stocké connu).</summary>
+        ValorisationEvent = 24,
         WeaningOut = Weaning,
         WeaningPerformed = Weaning,
         InputCovering = Covering,

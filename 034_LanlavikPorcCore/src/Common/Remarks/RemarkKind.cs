@@ -66,7 +66,7 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         TimeSpanRemark = Hour,
         BodyCondition = Numeric,
         DateValue = Date,
-        Exist = Boolean,
+        Exist = Simple,
         StringList = List,
         TextValue = Text,
         TimeValue = Hour,

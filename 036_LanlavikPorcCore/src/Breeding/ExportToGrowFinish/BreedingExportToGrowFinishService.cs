@@ -1,6 +1,7 @@
 using Lanlavik.Data;
 using Lanlavik.Data.SqlClient;
 using Lanlavik.Porc.Common;
+using Lanlavik.Porc.Common.JSON;
 using Lanlavik.Porc.Core.Administration;
 using Lanlavik.Porc.Core.Breeding.Batches;
 using Lanlavik.Porc.Core.Breeding.NursingRobots;

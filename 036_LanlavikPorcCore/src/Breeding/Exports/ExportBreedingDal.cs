@@ -321,7 +321,7 @@ namespace Lanlavik.Porc.Core.Breeding.Exports
                                             abortions.Add(breedingEvent.Id, breedingEvent as ExportBreedingAbortion);
                                             break;
 
-                                        case BreedingEventKind.Nursing:
+                                        case BreedingEventKind.Weaning:
                                             currentBreeder.BreedingEvents.Add(breedingEvent);
                                             // Nursing events split by nature into adoptive
                                             // weanings and ordinary weanings, which include
@@ -1320,7 +1320,7 @@ namespace Lanlavik.Porc.Core.Breeding.Exports
                 case BreedingEventKind.Abortion:
                     result = new ExportBreedingAbortion();
                     break;
-                case BreedingEventKind.Nursing:
+                case BreedingEventKind.Weaning:
                     // Both Weaning and AdoptedWeaning natures share the weaning entity. Only
                     // AdoptiveWeaning gets the adoptive entity, whose detail table has its own
                     // columns.

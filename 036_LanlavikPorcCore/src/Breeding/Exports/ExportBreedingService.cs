@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using Ionic.Zlib;
 using Lanlavik.Data;
 using Lanlavik.Data.SqlClient;
 using Lanlavik.Data.Task;

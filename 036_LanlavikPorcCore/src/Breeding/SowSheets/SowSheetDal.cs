@@ -3301,8 +3301,8 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
 
                         switch (item.ValueKind)
                         {
-                            case RemarkKind.List:
-                                // A list-kind remark is stored as a bit: true only for Yes and
+                            case RemarkKind.Boolean:
+                                // A boolean (yes/no/unknown) remark is stored as a bit: true only for Yes and
                                 // false for any other answer.
                                 var remarkListValue = (RemarkBooleanListValue)item.Value == RemarkBooleanListValue.Yes;
                                 sqlRow.SetBoolean(4, remarkListValue);
@@ -3330,9 +3330,9 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
                                 var textValue = item.Value.ToString();
                                 sqlRow.SetString(6, textValue);
                                 break;
-                            // A boolean remark writes no value column, so its row carries the
+                            // A simple remark writes no value column, so its row carries the
                             // remark id with every value left NULL.
-                            case RemarkKind.Boolean:
+                            case RemarkKind.Simple:
                                 break;
                         }
 

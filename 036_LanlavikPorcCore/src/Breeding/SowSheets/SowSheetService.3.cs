@@ -475,7 +475,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
                                 // a non-empty Guid. Unset remarks are removed before saving, so
                                 // their id is not required to exist.
                                 if ((remarkValue.ValueKind == RemarkKind.Exist && (bool)remarkValue.Value) ||
-                                   (remarkValue.ValueKind == RemarkKind.List && (RemarkBooleanListValue)remarkValue.Value != 0)
+                                   (remarkValue.ValueKind == RemarkKind.Boolean && (RemarkBooleanListValue)remarkValue.Value != 0)
                                     || (remarkValue.ValueKind == RemarkKind.StringList && !((Guid)remarkValue.Value).IsNullOrEmpty()))
                                 {
                                     if (!remarks.Any(item => item.Id.IsEqual(remarkValue.RemarkId)))
@@ -610,7 +610,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
                                 if (remarkValue.Value != null)
                                 {
                                     if ((remarkValue.ValueKind == RemarkKind.Exist && (bool)remarkValue.Value) ||
-                                       (remarkValue.ValueKind == RemarkKind.List && (RemarkBooleanListValue)remarkValue.Value != 0)
+                                       (remarkValue.ValueKind == RemarkKind.Boolean && (RemarkBooleanListValue)remarkValue.Value != 0)
                                         || (remarkValue.ValueKind == RemarkKind.StringList && !((Guid)remarkValue.Value).IsNullOrEmpty()))
                                     {
                                         if (!remarks.Any(item => item.Id.IsEqual(remarkValue.RemarkId)))
@@ -673,7 +673,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
                                 if (remarkValue.Value != null)
                                 {
                                     if ((remarkValue.ValueKind == RemarkKind.Exist && (bool)remarkValue.Value) ||
-                                       (remarkValue.ValueKind == RemarkKind.List && (RemarkBooleanListValue)remarkValue.Value != 0)
+                                       (remarkValue.ValueKind == RemarkKind.Boolean && (RemarkBooleanListValue)remarkValue.Value != 0)
                                         || (remarkValue.ValueKind == RemarkKind.StringList && !((Guid)remarkValue.Value).IsNullOrEmpty()))
                                     {
                                         if (!remarks.Any(item => item.Id.IsEqual(remarkValue.RemarkId)))
@@ -1298,7 +1298,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
                                                                            remarkValue.RemarkId.IsNullOrEmpty() ||
                                                                            remarkValue.Value == null ||
                                                                            (remarkValue.ValueKind == RemarkKind.Exist && !(bool)remarkValue.Value) ||
-                                                                            (remarkValue.ValueKind == RemarkKind.List && (RemarkBooleanListValue)remarkValue.Value == RemarkBooleanListValue.Empty) ||
+                                                                            (remarkValue.ValueKind == RemarkKind.Boolean && (RemarkBooleanListValue)remarkValue.Value == RemarkBooleanListValue.Empty) ||
                                                                             (remarkValue.ValueKind == RemarkKind.StringList && ((Guid)remarkValue.Value) == Guid.Empty));
                                 #region Remarques de porcelets
 
@@ -1308,7 +1308,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
                                                                            remarkValue.RemarkId.IsNullOrEmpty() ||
                                                                            remarkValue.Value == null ||
                                                                            (remarkValue.ValueKind == RemarkKind.Exist && !(bool)remarkValue.Value) ||
-                                                                            (remarkValue.ValueKind == RemarkKind.List && (RemarkBooleanListValue)remarkValue.Value == RemarkBooleanListValue.Empty) ||
+                                                                            (remarkValue.ValueKind == RemarkKind.Boolean && (RemarkBooleanListValue)remarkValue.Value == RemarkBooleanListValue.Empty) ||
                                                                             (remarkValue.ValueKind == RemarkKind.StringList && ((Guid)remarkValue.Value) == Guid.Empty));
                                 }
                                 else if (breedingEvent is SowSheetBreedingAdoptiveWeaning)
@@ -1317,7 +1317,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
                                                                           remarkValue.RemarkId.IsNullOrEmpty() ||
                                                                           remarkValue.Value == null ||
                                                                           (remarkValue.ValueKind == RemarkKind.Exist && !(bool)remarkValue.Value) ||
-                                                                           (remarkValue.ValueKind == RemarkKind.List && (RemarkBooleanListValue)remarkValue.Value == RemarkBooleanListValue.Empty) ||
+                                                                           (remarkValue.ValueKind == RemarkKind.Boolean && (RemarkBooleanListValue)remarkValue.Value == RemarkBooleanListValue.Empty) ||
                                                                            (remarkValue.ValueKind == RemarkKind.StringList && ((Guid)remarkValue.Value) == Guid.Empty));
 
                                 }

@@ -230,9 +230,6 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
                                 case BreedingEventKind.Weaning:
                                     breedingEvents[remarkId].RemarkValues.SubConceptKind = RemarkSubConceptKind.Weanings;
                                     break;
-                                case BreedingEventKind.AdoptiveWeaning:
-                                    breedingEvents[remarkId].RemarkValues.SubConceptKind = RemarkSubConceptKind.AdoptiveWeaning;
-                                    break;
                                 case BreedingEventKind.Covering:
                                     breedingEvents[remarkId].RemarkValues.SubConceptKind = RemarkSubConceptKind.Covering;
                                     break;

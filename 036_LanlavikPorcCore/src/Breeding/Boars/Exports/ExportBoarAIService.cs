@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.ServiceModel;
 using System.Text;
-using Ionic.Zlib;
 using Lanlavik.Data;
 using Lanlavik.Data.Task;
 using Lanlavik.Diagnostics;

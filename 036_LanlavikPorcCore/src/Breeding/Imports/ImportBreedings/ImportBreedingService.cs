@@ -116,7 +116,7 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings
             {
                 // Without a catalogue id, the cross-breeds are saved as imported, with no
                 // catalogue settings applied.
-                BusinessResult<List<RepositoryCrossBreed>> loadResult = new CrossBreedService().LoadRepositoryCrossBreeds(repositoryId.Value);
+                BusinessResult<List<RepositoryCrossBreed>> loadResult = new CrossBreedService().LoadRepositoryCrossBreeds(repositoryId.Value, null);
                 result.Merge(loadResult);
                 if (result.IsSuccess)
                 {
