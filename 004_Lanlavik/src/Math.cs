@@ -20,6 +20,10 @@ namespace Lanlavik
             Up,
             ClassicRounding = Near,
             AlwaysUp = Up,
+            Down = ToInferior,
+            Full = Near,
+            HalfAwayFromZero = Near,
+            Normal = Near,
         }
 
         /// <summary>

@@ -32,6 +32,7 @@ namespace Lanlavik.Windows
         Custom1 = 5,
         Custom2 = 6,
         Custom3 = 7,
+        Ok = OK,
     }
 
     /// <summary>

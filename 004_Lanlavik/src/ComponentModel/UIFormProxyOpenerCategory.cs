@@ -14,6 +14,7 @@ namespace Lanlavik.ComponentModel
         [Description("Intégration continue")]
         ContinuousIntegration = 2,
         [Description("Ignorée")]
-        Ignored = 5
+        Ignored = 5,
+        CallerParam = All,
     }
 }

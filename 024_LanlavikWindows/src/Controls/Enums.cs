@@ -107,6 +107,12 @@ namespace Lanlavik.Windows.Controls
     {
         Authorized = 0,
         Unauthorized = 1,
+        BeginningOnly = Authorized,
+        IgnoreAfterFirst = Authorized,
+        Include = Authorized,
+        IsDigit = Authorized,
+        Left = Authorized,
+        OnlyAuthorizedChar = Authorized,
     }
 
     [EnumDescription("Controls")]
@@ -150,6 +156,14 @@ namespace Lanlavik.Windows.Controls
         /// All is 7, which is 1 | 2 | 4, the three triggers combined.
         /// </summary>
         All = 7,
+        BeforeLookup = LoadEntities,
+        CurrentButtonClick = KeyToEntity,
+        ElementLoaded = LoadEntities,
+        Explicit = KeyToEntity,
+        InitializeViewBindings = LoadEntities,
+        Load = LoadEntities,
+        Static = LoadEntities,
+        User = TextToEntity,
     }
 
     public enum LookupColumnPropertyBinding

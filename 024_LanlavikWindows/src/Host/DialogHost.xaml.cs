@@ -941,7 +941,11 @@ namespace Lanlavik.Windows.Host
         /// </summary>
         Custom1 = 1024,
         Custom2 = 2048,
-        Custom3 = 4096
+        Custom3 = 4096,
+        Button1 = Custom1,
+        Button2 = Custom2,
+        Button4 = Custom3,
+        Validate = OK,
     }
 
     /// <summary>
@@ -960,6 +964,8 @@ namespace Lanlavik.Windows.Host
         OKApplyCancel = DialogHostFlags.OK | DialogHostFlags.Apply | DialogHostFlags.Cancel,
         YesNo = DialogHostFlags.Yes | DialogHostFlags.No,
         YesNoCancel = DialogHostFlags.Yes | DialogHostFlags.No | DialogHostFlags.Cancel,
-        Cancel = DialogHostFlags.Cancel
+        Cancel = DialogHostFlags.Cancel,
+        Ok = OK,
+        OkCancel = OKCancel,
     }
 }

@@ -10,6 +10,7 @@ namespace Lanlavik.Windows.Input
     /// </summary>
     None = 0,
     Explicit = 1,
-    Automatic = 2
+    Automatic = 2,
+    DependOn = Automatic,
   }
 }

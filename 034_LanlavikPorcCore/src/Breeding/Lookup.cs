@@ -83,6 +83,9 @@ namespace Lanlavik.Porc.Core.Breeding
         None = ToCover,
         /// <summary>Quarantaine.</summary>
         Quarantine = 5,
+        Farrowing = Nursing,
+        GestationDiagnostic = Pregnant,
+        NaturalMating = ToCover,
     }
 
     /// <summary>
@@ -115,6 +118,8 @@ namespace Lanlavik.Porc.Core.Breeding
         Cycle = Cycled,
         NoCycle = NotCycled,
         Prepubertal = NotCycled,
+        All = None,
+        NonCycledGilt = NotCycled,
     }
 
     /// <summary>
@@ -142,6 +147,15 @@ namespace Lanlavik.Porc.Core.Breeding
         NotUsed,
         No = NotUsed,
         Yes = Used,
+        Both = All,
+        Culling = Used,
+        Gestation = Used,
+        GestationAndLactation = All,
+        Lactation = NotUsed,
+        None = NotUsed,
+        OnlyRepositoryPigletMortality = Used,
+        Unknown = All,
+        Unused = NotUsed,
     }
 
     /// <summary>
@@ -172,6 +186,7 @@ namespace Lanlavik.Porc.Core.Breeding
         /// Obsolète (date de fin d'utilisation passée).
         /// </summary>
         ObsoleteForOneYear = 3,
+        Current = Available,
     }
 
     /// <summary>
@@ -370,6 +385,10 @@ namespace Lanlavik.Porc.Core.Breeding
         All = None,
         FromFarm = Farm,
         FromAI = AICenter,
+        BonPied = Farm,
+        ParkBoar = Farm,
+        SainSaillie = Farm,
+        StationDeSaturation = AICenter,
     }
 
     /// <summary>
@@ -808,6 +827,26 @@ namespace Lanlavik.Porc.Core.Breeding
         WeaningBatteryRemoving = WeaningStandard,
         /// <summary>Entrée en maternité erronée.</summary>
         WrongEntryIntoFarrowing = 26,
+        AD = WeaningAdoptif,
+        AtDate = ToCalculate,
+        Bilan = ToInput,
+        BoarWeaning = WeaningAdoptif,
+        Classic = CoveringStandard,
+        Discontinuation = WeaningPartial,
+        EarlyAbortion = AbortionPremature,
+        Effective = WeaningStandard,
+        Empty = UltrasonographyNegative,
+        Expulsion = AbortionLate,
+        Full = UltrasonographyPositive,
+        InFarm = EntryStandard,
+        Local = CoveringStandard,
+        LocalAbortion = AbortionPremature,
+        MoveOut = OutputTransfer,
+        OutputIdle = OutputStandard,
+        SowEntry = EntryStandard,
+        SowRemoving = OutputStandard,
+        TransferInput = EntryTransfer,
+        WeaningRemarks = WeaningStandard,
     }
 
     /// <summary>
@@ -965,6 +1004,9 @@ namespace Lanlavik.Porc.Core.Breeding
         /// </summary>
         [EnumValueDescription("ExportSale", 8)]
         ExportSale = 8,
+        Inside = None,
+        Sell = Sale,
+        Slaughter = Sale,
     }
 
     /// <summary>
@@ -1308,5 +1350,16 @@ namespace Lanlavik.Porc.Core.Breeding
         Weighing = 22,
         /// <summary>Evénement marqué supprimé.</summary>
         MarkedAsRemoved = 23,
+        BreedingCovering = Covering,
+        EmptyCovering = Ultrasonography,
+        FirstCovering = Covering,
+        Introduction = Entry,
+        Managment = None,
+        Mummy = MummyFetuses,
+        OutputNature = Output,
+        PiggyWeaning = Weaning,
+        PigletHealthTreatment = None,
+        UltrasonographyResult = Ultrasonography,
+        Ultrasound = Ultrasonography,
     }
 }

@@ -82,5 +82,7 @@ namespace Lanlavik.Porc.Core.Company
         Both = 5,
         /// <summary>Non défini (écarté du portefeuille).</summary>
         Unknown = 6,
+        Husbandry = Individual,
+        Primary = Integrated,
     }
 }

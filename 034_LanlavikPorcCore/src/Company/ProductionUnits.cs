@@ -41,6 +41,8 @@ namespace Lanlavik.Porc.Core.Company
         Landing = 64,
         /// <summary>Unité avec des animaux.</summary>
         Animals = 128,
+        BreedingActivity = FarrowToFeederUnit,
+        Gestation = FarrowToFeederUnit,
     }
 
     /// <summary>

@@ -29,6 +29,7 @@ namespace Lanlavik.Porc.Core.Health
         Dosage = Mandatory,
         Package = None,
         FactorToEnter = Mandatory,
+        NoEditable = None,
     }
 
     /// <summary>
@@ -89,6 +90,10 @@ namespace Lanlavik.Porc.Core.Health
         Collective = Preventive,
         /// <summary>Traitement individuel.</summary>
         Individual = Curative,
+        MassTreatment = Preventive,
+        Piglet = Curative,
+        Preconisation = Preventive,
+        Traitement = Curative,
     }
 
     /// <summary>
@@ -112,5 +117,6 @@ namespace Lanlavik.Porc.Core.Health
         /// <summary>Traitement planifié.</summary>
         [EnumValueDescription("ScheduledHealthTreatment", "S")]
         ScheduledHealthTreatment,
+        Unplanned = Individual,
     }
 }

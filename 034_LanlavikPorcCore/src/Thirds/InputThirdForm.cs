@@ -56,6 +56,25 @@ namespace Lanlavik.Porc.Core.Thirds
         Technician = Operator,
     /// <summary>Site (IA).</summary>
     Site = 6,
+    Breeder = Company,
+    BreedingUnit = Company,
+    Doctor = Operator,
+    Establishment = Company,
+    FieldOperator = Operator,
+    Interne = Labour,
+    Organization = Company,
+    Payroll = Labour,
+    Permanent = Labour,
+    PersonResponsible = Operator,
+    Prescriber = Operator,
+    ProductionUnitOwner = Company,
+    SaleManagerAssistant = Labour,
+    Saleswoman = Labour,
+    SowsShopEmployee = Labour,
+    TechnicalOperator = Operator,
+    Technicien = Operator,
+    Veterinary = Operator,
+    Worker = Labour,
   }
 
   /// <summary>
@@ -165,6 +184,20 @@ namespace Lanlavik.Porc.Core.Thirds
     AiSite = 16,
     /// <summary>Vétérinaire praticien.</summary>
     VeterinaryPractician = Veterinary,
+    AveragePorkAdvance = OtherPartner,
+    BoarAI = IACenter,
+    Customer = OtherCustomer,
+    CustomerDepartment = OtherCustomer,
+    Fattening = Farm,
+    Other = OtherPartner,
+    Others = OtherPartner,
+    OvenBreder = Farm,
+    Producer = Farm,
+    Purchaser = OtherCustomer,
+    PurchasingDepartment = OtherCustomer,
+    Sacrifice = Slaughterhouse,
+    Supplier = FeedSupplier,
+    VealFolio = OtherPartner,
   }
 
   /// <summary>

@@ -32,6 +32,8 @@ namespace Lanlavik.Progiciel.Data.Domain
 		OnPremise = Default,
 		OnPremiseServer = Default,
 		StandAlone = Default,
-		SingleDomain = Default
+		SingleDomain = Default,
+		ASP = HostedISP,
+		FAH = Fah,
 	}
 }

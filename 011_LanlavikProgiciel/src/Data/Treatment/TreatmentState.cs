@@ -31,5 +31,8 @@ namespace Lanlavik.Progiciel.Data.Treatment
         Failure = KO,
         /// <summary>Non applicable.</summary>
         NotApplicable = 7,
+        Cancelled = Canceled,
+        Successful = Ok,
+        SuccessfulWithWarning = Warning,
     }
 }

@@ -13,6 +13,7 @@ namespace Lanlavik.Reporting.Data.Behaviors.Request
         JpgData,
         TilesCollection = TilesData,
         VectorFile = EmfData,
-        Element
+        Element,
+        ImageField = Element,
     }
 }

@@ -99,5 +99,9 @@ namespace Lanlavik.Porc.Core.Breeding.Batches
         /// </summary>
         [Lanlavik.Data.EnumValueDescription("SowNumber", "O")]
         SowNumber = 15,
+        NotUsed = Empty,
+        Other = Free,
+        Radium = Free,
+        Separator = Free,
     }
 }

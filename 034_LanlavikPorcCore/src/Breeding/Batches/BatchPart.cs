@@ -53,5 +53,6 @@ namespace Lanlavik.Porc.Core.Breeding.Batches
         Weanings = Batches,
         /// <summary>Bandes et leurs événements.</summary>
         Breedings = Batches,
+        Batch = Batches,
     }
 }

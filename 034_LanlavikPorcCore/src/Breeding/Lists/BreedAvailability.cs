@@ -26,6 +26,8 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
     /// Tous 
     /// </summary>
     [EnumValueDescription("All")]
-    All
+    All,
+    InUse = Available,
+    NotInUse = NotAvailable,
   }
 }

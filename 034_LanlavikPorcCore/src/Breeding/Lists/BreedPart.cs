@@ -37,5 +37,7 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
     None = Default,
     /// <summary>Partie standard.</summary>
     Standard = Default,
+    BasicInformation = Default,
+    BreedRepositories = Repository,
   }
 }

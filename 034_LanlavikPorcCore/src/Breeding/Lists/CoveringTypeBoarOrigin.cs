@@ -72,5 +72,9 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
     AICenter = 8,
     /// <summary>Production et centre IA.</summary>
     ProductionAndAICenter = 9,
+    AllBoar = None,
+    FarmBought = AIFromCenter,
+    FarmProducer = AIFromFarm,
+    OwnerAI = AIFromFarm,
   }
 }

@@ -32,5 +32,6 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
     None = Default,
     RepositoryConceptLinks = Repository,
     SexUsage = IsUsed,
+    Details = Default,
   }
 }

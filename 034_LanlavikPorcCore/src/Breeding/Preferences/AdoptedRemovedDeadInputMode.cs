@@ -54,5 +54,11 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
     OnlyAdopted = InputDead,
     ImpactDead = InputAdoptedRemoved,
     Hide = InputDead,
+    AdoptedRemoved = InputAdoptedRemoved,
+    AdoptedRemovedDeath = InputAll,
+    DeadCalculate = InputAdoptedRemoved,
+    DeathAdoptedAndRemoved = InputAll,
+    Recalculation = CalculateWeaned,
+    RemovedCalculate = InputDead,
   }
 }

@@ -24,5 +24,6 @@ namespace Lanlavik.Porc.Core.Breeding.SowsGroups
         [EnumValueDescription("Dynamic", "D")]
         Dynamic,
         Normal = Static,
+        Manual = Static,
     }
 }

@@ -39,5 +39,6 @@ namespace Lanlavik.Porc.Core.Common.DataExchange
         /// </summary>
         [EnumValueDescription("", "D")]
         Breeding = 4,
+        Import = BoarAI,
     }        
 }

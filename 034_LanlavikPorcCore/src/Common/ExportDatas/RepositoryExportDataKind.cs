@@ -40,5 +40,6 @@ namespace Lanlavik.Porc.Core.Common.ExportDatas
         /// </summary>
         [EnumValueDescription("", "E")]
         SpecificBreeding,
+        Boar = DefaultBoarAI,
     }
 }

@@ -102,5 +102,16 @@ namespace Lanlavik.Porc.Core.Common.Localizations
         OtherHealing = FatteningPreFattening,
         OtherQuarantine = FatteningGrowth,
         Scrapping = FatteningFinish,
+        Bat = BreederGeneral,
+        Breeding = BreederGeneral,
+        BreedingSubStage = BreederGeneral,
+        COV = BreederWaitingCovering,
+        Covering = BreederWaitingCovering,
+        Farrowing = BreederMaternity,
+        Lactation = BreederMaternity,
+        Nursery = PostWeaningNursery,
+        ProductionUnit = None,
+        Reproduction = BreederGeneral,
+        Sow = BreederGeneral,
     }
 }

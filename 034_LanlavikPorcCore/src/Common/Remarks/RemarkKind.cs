@@ -72,5 +72,6 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         TimeValue = Hour,
         /// <summary>Numérique décimal.</summary>
         Double = Numeric,
+        Logical = Boolean,
     }
 }

@@ -88,5 +88,19 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         SowReformComment = 13,
         /// <summary>Aucun contrôle.</summary>
         None = 14,
+        AdoptedCount = Adopted,
+        Borns = Liveborn,
+        DeadCount = Dead,
+        Deads = Dead,
+        LivebornCount = Liveborn,
+        MummifiedCount = Mummified,
+        NbAdoptedPigletsRemark = Adopted,
+        NbDeadPigletsRemark = Dead,
+        NbRemovedPigletsRemark = Removed,
+        NbWeanedPigletsRemark = Weaned,
+        PigSow = None,
+        RemovedCount = Removed,
+        StillbornCount = Stillborns,
+        WeanedByCount = Weaned,
     }
 }

@@ -49,5 +49,6 @@ namespace Lanlavik.Porc.Core.Common.TreatmentReports
         TTMOBILITY = MobileSync,
         /// <summary>Synchronisation de l'application mobile.</summary>
         Treatment008MobileAppSync = MobileSync,
+        BoarAI = Export,
     }
 }

@@ -1,7 +1,6 @@
 using Lanlavik.ComponentModel;
 using Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule;
 using Lanlavik.Porc.Core.Common.Modules;
-using Lanlavik.Windows.Data.PropertyDescription.Validation.FluentApi;
 
 namespace Lanlavik.Porc.Core.Breeding.Batches
 {

@@ -5,8 +5,6 @@ using Lanlavik.Progiciel.Windows;
 using Lanlavik.ServiceModel;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Data;
-using Lanlavik.Porc.Core.Common.Tests;
-using Lanlavik.Porc.Core.UIEntities.Internal;
 using Lanlavik.Porc.Core.Common;
 
 namespace Lanlavik.Porc.Core.Breeding.Batches

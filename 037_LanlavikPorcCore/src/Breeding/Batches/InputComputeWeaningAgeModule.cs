@@ -6,13 +6,11 @@ using Lanlavik.Windows;
 using Lanlavik.Windows.Data;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Common.Modules;
-using Lanlavik.Progiciel.Windows.Resources;
 using System.Windows;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Porc.Core.Breeding.Batches.InputComputeWeaningAge;
 using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Windows.Lookups;
-using Lanlavik.Porc.Core.Common.Breeding;
 using Lanlavik.Windows.Data.PropertyDescription;
 
 namespace Lanlavik.Porc.Core.Breeding.Batches

@@ -1,6 +1,4 @@
 using Lanlavik.Porc.Core.Breeding.Batches.ToolsBatchChange;
-using Lanlavik.Porc.Core.Common.Helpers;
-using Lanlavik.Porc.Core.Properties;
 using Lanlavik.Progiciel.Windows;
 using Lanlavik.Windows;
 using System.Windows;

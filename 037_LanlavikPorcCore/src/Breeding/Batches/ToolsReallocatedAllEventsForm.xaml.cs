@@ -1,5 +1,3 @@
-using Lanlavik.Porc.Core.Common.Helpers;
-using Lanlavik.Porc.Core.Properties;
 using Lanlavik.Progiciel.Windows;
 using System.Windows;
 using System.Windows.Controls;

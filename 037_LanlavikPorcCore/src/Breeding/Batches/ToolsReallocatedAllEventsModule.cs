@@ -12,7 +12,6 @@ using Lanlavik.Porc.Core.Breeding.Batches.ToolsReallocatedAllEvents;
 using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Common.Modules;
-using Lanlavik.Porc.Core.Common.Navigations;
 using Lanlavik.Porc.Core.Company;
 using Lanlavik.Porc.Core.Company.Navigations;
 using Lanlavik.Rights;

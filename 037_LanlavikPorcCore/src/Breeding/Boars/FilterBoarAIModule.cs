@@ -1,22 +1,16 @@
 using System.Collections.Generic;
 
 using Lanlavik.ComponentModel;
-using Lanlavik.ComponentModel.ComponentSystem;
 using Lanlavik.Data;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.Internal;
 using Lanlavik.Windows.Lookups;
-using Lanlavik.Windows.Windows.Controls;
 
-using Lanlavik.Porc.Core.Animals;
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Breeding.Boars;
 using Lanlavik.Porc.Core.Breeding.Preferences;
-using Lanlavik.Porc.Core.Breeding.Statuses;
 using Lanlavik.Porc.Core.Common;
-using Lanlavik.Porc.Core.Rations;
-using Lanlavik.Porc.Core.Rations.Breeding;
 using Lanlavik.Porc.Core.Thirds;
 using Lanlavik.Porc.Core.Company.Navigations;
 using Lanlavik.Porc.Core.Common.Modules;

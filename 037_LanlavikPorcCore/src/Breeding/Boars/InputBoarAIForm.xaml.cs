@@ -9,10 +9,7 @@ using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Porc.Core.Breeding.Boars;
 using Lanlavik.Progiciel.Windows;
-using Lanlavik.Windows.Windows;
-using Lanlavik.ComponentModel.ComponentSystem;
 using System.Diagnostics.CodeAnalysis;
-using Lanlavik.Porc.Core.Animals;
 using Lanlavik.Windows.Lookups;
 using Lanlavik.Windows.Lookups.Internal;
 

@@ -353,7 +353,7 @@ namespace Lanlavik.Porc.Core.Breeding.Boars
         private BoarLookup AddBoarFarm(string text)
         {
             BoarFarmLookup newBoarFarm = null;
-            EntrySingleAddModeDefaultValue defaultValue = new EntrySingleAddModeDefaultValue { Sex = global::Lanlavik.Porc.Core.Breeding.Sex.Boar };
+            EntrySingleAddModeDefaultValue defaultValue = new EntrySingleAddModeDefaultValue { Sex = global::Lanlavik.Porc.Core.Breeding.Sex.Male };
             // Text that is a valid register number fills the register number. Any other text is
             // used as the name.
             if (BreederRule.CheckRegisterNo(text).IsSuccess) { defaultValue.RegisterNo = text; } else { defaultValue.Name = text; }

@@ -15,18 +15,11 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
     using Lanlavik.Windows;
     using Lanlavik.Windows.Data;
     using Lanlavik.Windows.Data.PropertyDescription;
-    using Lanlavik.Windows.Converters;
-    using Lanlavik.Windows.Documents;
-    using Lanlavik.Windows.Filters;
     using Lanlavik.Windows.Input;
-    using Lanlavik.Windows.Reporting;
-    using Lanlavik.Windows.Reporting.Data;
-    using Lanlavik.Windows.Converters.Reporting;
     using Lanlavik.Windows.Rights;
     using Lanlavik.Windows.Lookups;
     using Lanlavik.Windows.Controls;
     using Lanlavik.Porc.Core.Common.Modules;
-    using Lanlavik.Porc.Common.Modules;
     using Lanlavik.Porc.Core.Common;
     using Lanlavik.Porc.Core.Common.Repositories;
     using Lanlavik.Porc.Core.Company.Navigations;

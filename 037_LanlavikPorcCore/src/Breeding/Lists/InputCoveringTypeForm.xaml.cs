@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 
 using Lanlavik.Windows;
-using Lanlavik.Windows.UICommands;
 using Lanlavik.Windows.Lookups;
 using Lanlavik.Windows.Lookups.Internal;
 using Lanlavik.Windows.Data;
@@ -14,15 +13,11 @@ using Lanlavik.Windows.IO;
 using Lanlavik.Progiciel;
 using Lanlavik.ComponentModel;
 using Lanlavik.Data;
-using Lanlavik.Porc.Core.UI.ViewInterfaces;
-using Lanlavik.Porc.Core.UI.Lookups;
 
 using Lanlavik.Windows.Diagnostics;
 using Lanlavik.Progiciel.Windows;
-using Lanlavik.ApplicationMessages;
 using Lanlavik.Windows.Controls;
 
-using Lanlavik.Porc.Core.UIContracts;
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Common.Repositories;
 using Lanlavik.Porc.Core.Common.Controls;

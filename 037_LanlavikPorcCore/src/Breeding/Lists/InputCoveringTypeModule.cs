@@ -24,12 +24,7 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
     using Lanlavik.Windows.Lookups;
     using Lanlavik.Windows.Lookups.Internal;
     using Lanlavik.Windows.Rights;
-    using Lanlavik.Windows.Tools;
-    using Lanlavik.Porc.Common.Modules;
     using Lanlavik.Porc.Common.Repositories;
-    using Lanlavik.Porc.Core.Breeding.Lists.InputGenotype;
-    using Lanlavik.Porc.Core.Common.Lots;
-    using Lanlavik.Porc.Core.UIEntities;
     using Microsoft.Windows.Controls;
 
     /// <summary>

@@ -15,7 +15,6 @@ using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Data;
 using Lanlavik.ServiceModel;
-using Lanlavik.Porc.Core.Common.Lookups;
 using Lanlavik.Windows.Input;
 using Lanlavik.Windows.Lookups.Internal;
 using Lanlavik.Porc.Core.Common;
@@ -24,7 +23,6 @@ using Lanlavik.Porc.Core.Company.Navigations;
 using Lanlavik.Rights;
 using Lanlavik.Windows.Rights;
 using Lanlavik.Windows.Controls;
-using Lanlavik.Porc.Common.Modules;
 using Lanlavik.ComponentModel;
 using Lanlavik.Porc.Core.Breeding;
 

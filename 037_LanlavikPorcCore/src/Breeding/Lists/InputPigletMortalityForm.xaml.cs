@@ -4,7 +4,6 @@ using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Common.Controls;
 using Lanlavik.Porc.Core.Common.Repositories;
 using Lanlavik.Windows.Data.Internal;
-using Lanlavik.Windows.DragDrop;
 using Lanlavik.Windows.Input;
 using Lanlavik.Windows.Lookups.Internal;
 using System.Windows;

@@ -6,7 +6,6 @@ using System.Windows;
 using Lanlavik.ComponentModel;
 using Lanlavik.Data;
 using Lanlavik.Data.PropertyDescription;
-using Lanlavik.Porc.Common.Modules;
 using Lanlavik.Porc.Common.Repositories;
 using Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality;
 using Lanlavik.Porc.Core.Common;

@@ -49,31 +49,31 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
 
       // Each child form is taken out of being its own validation scope, and the same help key is
       // given to every tab.
-      xInputEntryRemarkEventForm.SetValue(Lanlavik.Windows.Controls.ValidationScopeManager.IsValidationScopeProperty, false);
+      xInputEntryRemarkEventForm.SetValue(Lanlavik.Windows.ValidationScopeManager.IsValidationScopeProperty, false);
       Lanlavik.Windows.Help.HelpProvider.SetHelpString(xInputEntryRemarkEventForm, "InputRemarkEventsForm");
 
-      xInputHeatRemarkEventForm.SetValue(Lanlavik.Windows.Controls.ValidationScopeManager.IsValidationScopeProperty, false);
+      xInputHeatRemarkEventForm.SetValue(Lanlavik.Windows.ValidationScopeManager.IsValidationScopeProperty, false);
       Lanlavik.Windows.Help.HelpProvider.SetHelpString(xInputHeatRemarkEventForm, "InputRemarkEventsForm");
 
-      xInputCoveringRemarkEventForm.SetValue(Lanlavik.Windows.Controls.ValidationScopeManager.IsValidationScopeProperty, false);
+      xInputCoveringRemarkEventForm.SetValue(Lanlavik.Windows.ValidationScopeManager.IsValidationScopeProperty, false);
       Lanlavik.Windows.Help.HelpProvider.SetHelpString(xInputCoveringRemarkEventForm, "InputRemarkEventsForm");
 
-      xInputUltrasonRemarkEventForm.SetValue(Lanlavik.Windows.Controls.ValidationScopeManager.IsValidationScopeProperty, false);
+      xInputUltrasonRemarkEventForm.SetValue(Lanlavik.Windows.ValidationScopeManager.IsValidationScopeProperty, false);
       Lanlavik.Windows.Help.HelpProvider.SetHelpString(xInputUltrasonRemarkEventForm, "InputRemarkEventsForm");
 
-      xInputAbortionRemarkEventForm.SetValue(Lanlavik.Windows.Controls.ValidationScopeManager.IsValidationScopeProperty, false);
+      xInputAbortionRemarkEventForm.SetValue(Lanlavik.Windows.ValidationScopeManager.IsValidationScopeProperty, false);
       Lanlavik.Windows.Help.HelpProvider.SetHelpString(xInputAbortionRemarkEventForm, "InputRemarkEventsForm");
 
-      xInputFarrowingRemarkEventForm.SetValue(Lanlavik.Windows.Controls.ValidationScopeManager.IsValidationScopeProperty, false);
+      xInputFarrowingRemarkEventForm.SetValue(Lanlavik.Windows.ValidationScopeManager.IsValidationScopeProperty, false);
       Lanlavik.Windows.Help.HelpProvider.SetHelpString(xInputFarrowingRemarkEventForm, "InputRemarkEventsForm");
 
-      xInputPigletsRemarkEventForm.SetValue(Lanlavik.Windows.Controls.ValidationScopeManager.IsValidationScopeProperty, false);
+      xInputPigletsRemarkEventForm.SetValue(Lanlavik.Windows.ValidationScopeManager.IsValidationScopeProperty, false);
       Lanlavik.Windows.Help.HelpProvider.SetHelpString(xInputPigletsRemarkEventForm, "InputRemarkEventsForm");
 
-      xInputWeaningRemarkEventForm.SetValue(Lanlavik.Windows.Controls.ValidationScopeManager.IsValidationScopeProperty, false);
+      xInputWeaningRemarkEventForm.SetValue(Lanlavik.Windows.ValidationScopeManager.IsValidationScopeProperty, false);
       Lanlavik.Windows.Help.HelpProvider.SetHelpString(xInputWeaningRemarkEventForm, "InputRemarkEventsForm");
 
-      xInputCullingRemarkEventForm.SetValue(Lanlavik.Windows.Controls.ValidationScopeManager.IsValidationScopeProperty, false);
+      xInputCullingRemarkEventForm.SetValue(Lanlavik.Windows.ValidationScopeManager.IsValidationScopeProperty, false);
       Lanlavik.Windows.Help.HelpProvider.SetHelpString(xInputCullingRemarkEventForm, "InputRemarkEventsForm");
     }
 

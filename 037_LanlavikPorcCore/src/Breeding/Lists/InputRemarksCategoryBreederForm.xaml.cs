@@ -2,7 +2,6 @@ using Lanlavik.Data;
 using Lanlavik.Porc.Core.Common.Controls;
 using Lanlavik.Porc.Core.Common.Remarks;
 using Lanlavik.Porc.Core.Common.Repositories;
-using Lanlavik.Windows.Core;
 using Lanlavik.Windows.Data;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows.Controls;

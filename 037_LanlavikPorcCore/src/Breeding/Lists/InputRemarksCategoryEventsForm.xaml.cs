@@ -47,15 +47,15 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
 
       // None of the nine category forms acts as its own validation scope. Unlike the remark tabs,
       // no help string is set on them.
-      xInputEntryRemarkCategoryForm.SetValue(Lanlavik.Windows.Controls.ValidationScopeManager.IsValidationScopeProperty, false);
-      xInputHeatRemarkCategoryForm.SetValue(Lanlavik.Windows.Controls.ValidationScopeManager.IsValidationScopeProperty, false);
-      xInputCoveringRemarkCategoryForm.SetValue(Lanlavik.Windows.Controls.ValidationScopeManager.IsValidationScopeProperty, false);
-      xInputUltrasonRemarkCategoryForm.SetValue(Lanlavik.Windows.Controls.ValidationScopeManager.IsValidationScopeProperty, false);
-      xInputAbortionRemarkCategoryForm.SetValue(Lanlavik.Windows.Controls.ValidationScopeManager.IsValidationScopeProperty, false);
-      xInputFarrowingRemarkCategoryForm.SetValue(Lanlavik.Windows.Controls.ValidationScopeManager.IsValidationScopeProperty, false);
-      xInputPigletsRemarkCategoryForm.SetValue(Lanlavik.Windows.Controls.ValidationScopeManager.IsValidationScopeProperty, false);
-      xInputWeaningRemarkCategoryForm.SetValue(Lanlavik.Windows.Controls.ValidationScopeManager.IsValidationScopeProperty, false);
-      xInputCullingRemarkCategoryForm.SetValue(Lanlavik.Windows.Controls.ValidationScopeManager.IsValidationScopeProperty, false);
+      xInputEntryRemarkCategoryForm.SetValue(Lanlavik.Windows.ValidationScopeManager.IsValidationScopeProperty, false);
+      xInputHeatRemarkCategoryForm.SetValue(Lanlavik.Windows.ValidationScopeManager.IsValidationScopeProperty, false);
+      xInputCoveringRemarkCategoryForm.SetValue(Lanlavik.Windows.ValidationScopeManager.IsValidationScopeProperty, false);
+      xInputUltrasonRemarkCategoryForm.SetValue(Lanlavik.Windows.ValidationScopeManager.IsValidationScopeProperty, false);
+      xInputAbortionRemarkCategoryForm.SetValue(Lanlavik.Windows.ValidationScopeManager.IsValidationScopeProperty, false);
+      xInputFarrowingRemarkCategoryForm.SetValue(Lanlavik.Windows.ValidationScopeManager.IsValidationScopeProperty, false);
+      xInputPigletsRemarkCategoryForm.SetValue(Lanlavik.Windows.ValidationScopeManager.IsValidationScopeProperty, false);
+      xInputWeaningRemarkCategoryForm.SetValue(Lanlavik.Windows.ValidationScopeManager.IsValidationScopeProperty, false);
+      xInputCullingRemarkCategoryForm.SetValue(Lanlavik.Windows.ValidationScopeManager.IsValidationScopeProperty, false);
     }
 
     private void InputRemarksCategoryEventsForm_Closing(object sender, System.ComponentModel.CancelEventArgs e)

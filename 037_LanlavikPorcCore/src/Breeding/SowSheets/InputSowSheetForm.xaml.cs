@@ -7,7 +7,6 @@ using Lanlavik.Porc.Core.Common.Remarks;
 using Lanlavik.Porc.Core.Company.Navigations;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Controls;
-using Lanlavik.Windows.Controls.Factory;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Help;
 using Lanlavik.Windows.Input;

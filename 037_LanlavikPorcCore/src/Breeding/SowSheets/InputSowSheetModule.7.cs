@@ -5,36 +5,24 @@ using System.Text;
 using Lanlavik.Data;
 using Lanlavik.Porc.Common.Administration;
 using Lanlavik.Porc.Core.Administration;
-using Lanlavik.Porc.Core.Administration.IdentityType;
-using Lanlavik.Porc.Core.Breeding.Constants;
 using Lanlavik.Porc.Core.Breeding.PigletMortalityValues;
 using Lanlavik.Porc.Core.Breeding.Results;
-using Lanlavik.Porc.Core.Breeding.SowBatches.DisplayError;
 using Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet;
-using Lanlavik.Porc.Core.Breeding.SowSheets.StateDescribers;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Common.Modules;
 using Lanlavik.Porc.Core.Common.Remarks;
 using Lanlavik.Porc.Core.Company;
-using Lanlavik.Porc.Core.Company.PreferenceViews;
-using Lanlavik.Porc.Core.Company.RemarksSchemes;
 using Lanlavik.Porc.Core.Health;
 using Lanlavik.Porc.Core.Health.Lists;
 using Lanlavik.Porc.Core.Health.Preferences;
-using Lanlavik.Porc.Core.Health.Preferences.UIModules;
-using Lanlavik.Porc.Core.Health.ProductLists;
-using Lanlavik.Progiciel.Administration;
 using Lanlavik.Progiciel.Data;
 using Lanlavik.Progiciel.ServiceModel;
 using Lanlavik.Rights;
 using Lanlavik.ServiceModel;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Data;
-using Lanlavik.Windows.Data.Editing;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Input;
-using Lanlavik.Porc.Core.Breeding.InternalDataFeedPreferenceResolvers;
-using Lanlavik.Porc.Core.Breeding.SowSheets.PreferenceViews;
 
 namespace Lanlavik.Porc.Core.Breeding.SowSheets
 {

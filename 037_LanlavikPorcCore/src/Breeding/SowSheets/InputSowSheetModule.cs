@@ -9,7 +9,6 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
 
     using Lanlavik.ComponentModel;
     using Lanlavik.Data;
-    using Lanlavik.Porc.Core.Breeding.Animals.Insemination;
     using Lanlavik.Porc.Core.Breeding.Boars;
     using Lanlavik.Porc.Core.Breeding.Inputs.Entries;
     using Lanlavik.Porc.Core.Breeding.Lists;
@@ -19,7 +18,6 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
     using Lanlavik.Porc.Core.Common;
     using Lanlavik.Porc.Core.Common.Modules;
     using Lanlavik.Porc.Core.Common.Remarks;
-    using Lanlavik.Porc.Core.UserInterfaces.Breeding.SowSheets.InputSowSheet;
     using Lanlavik.Windows;
     using Lanlavik.Windows.Data;
     using Lanlavik.Windows.Data.Internal;

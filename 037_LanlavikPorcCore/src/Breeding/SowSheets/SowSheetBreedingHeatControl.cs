@@ -1,16 +1,12 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using Lanlavik.Dlm;
 using PO.Common.Entities;
 using PO.Common.UIContracts;
 using PO.Core.Contracts;
 using PO.Core.Entities;
 using PO.Core.UIEntities;
 using Lanlavik.Windows;
-using Lanlavik.Windows.Business;
-using Lanlavik.Windows.Security;
-using Lanlavik.Windows.MVVM;
 using PO.Common.Rules;
 using PO.Common.Entities.Filters;
 using System.Diagnostics.CodeAnalysis;
@@ -19,15 +15,11 @@ using PO.Common.Entities;
 using System.Windows.Controls.DataVisualization;
 using System.Windows.Controls.DataVisualization.Charting;
 using PO.Common.UI;
-using Lanlavik.Windows.Dialogs;
 using Lanlavik.Windows.Controls;
-using Lanlavik.Windows.Controls.Helpers;
 using System.Windows.Controls.Primitives;
 using PO.Common.UI;
 using System.Windows.Controls.Ribbon;
 using PO.Common.Entities.Filters;
-using Lanlavik.Porc.Core.Breeding.DetectionHearts;
-using Lanlavik.Windows.Controls.Helpers;
 
 namespace Lanlavik.Porc.Core.Breeding.SowSheets
 {

@@ -1,8 +1,6 @@
 using System;
 using Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet;
 using Lanlavik.Data;
-using Lanlavik.Porc.Core.Breeding.SowSheets.PreferenceViews;
-using Lanlavik.ReportingNet.Rendering;
 
 namespace Lanlavik.Porc.Core.Breeding.SowSheets
 {

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Breeding.SowsGroups.InputSowsGroup;
-using Lanlavik.Porc.Common.Modules;
 using Lanlavik.Data.PropertyDescription;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Data;

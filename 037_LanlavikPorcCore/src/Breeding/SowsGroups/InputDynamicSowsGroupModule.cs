@@ -4,7 +4,6 @@ using System.Linq;
 using System.ComponentModel;
 
 using Lanlavik.Data;
-using Lanlavik.Data.Schema;
 using Lanlavik.ComponentModel;
 using Lanlavik.ServiceModel;
 using Lanlavik.Windows;
@@ -15,7 +14,6 @@ using Lanlavik.Windows.Data.PropertyDescription;
 
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Common.Modules;
-using Lanlavik.Porc.Core.Common.Internationalization;
 using Lanlavik.Porc.Core.Breeding.SowsGroups.InputSowsGroup;
 
 namespace Lanlavik.Porc.Core.Breeding.SowsGroups

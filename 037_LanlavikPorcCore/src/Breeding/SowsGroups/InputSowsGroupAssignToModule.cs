@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Lanlavik.Data;
-using Lanlavik.Porc.Common.Modules;
 using Lanlavik.Porc.Core.Breeding.SowsGroups.InputSowsGroup;
 using Lanlavik.Porc.Core.Common.Modules;
 using Lanlavik.Porc.Core.Common;
@@ -12,7 +11,6 @@ using Lanlavik.Windows.Data.Internal;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Lookups;
 using Lanlavik.ComponentModel;
-using Lanlavik.Porc.Core.Breeding.HachParameter;
 
 namespace Lanlavik.Porc.Core.Breeding.SowsGroups {
     /// <summary>

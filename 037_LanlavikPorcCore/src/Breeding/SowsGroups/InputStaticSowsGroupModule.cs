@@ -7,9 +7,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowsGroups
     using Lanlavik.Data;
     using Lanlavik.Data.MetaData;
     using Lanlavik.Porc.Core.Breeding.Preferences;
-    using Lanlavik.Porc.Core.Breeding.RecordingStatuses;
     using Lanlavik.Porc.Core.Breeding.Reports;
-    using Lanlavik.Porc.Core.Breeding.Utilities;
     using Lanlavik.Porc.Core.Common;
     using Lanlavik.Porc.Core.Common.Modules;
     using Lanlavik.Porc.Core.Common.Reports;

@@ -4,7 +4,6 @@ using System.Linq;
 using System.ComponentModel;
 
 using Lanlavik.Data;
-using Lanlavik.Data.Schema;
 using Lanlavik.ComponentModel;
 using Lanlavik.ServiceModel;
 using Lanlavik.Windows;
@@ -15,11 +14,7 @@ using Lanlavik.Windows.Lookups;
 using Lanlavik.Windows.Data.PropertyDescription;
 
 using Lanlavik.Porc.Core.Common;
-using Lanlavik.Porc.Core.Common.Data;
-using Lanlavik.Porc.Core.Ruminants.Ewes;
-using Lanlavik.Porc.Core.Speciality.ProcessingStepsBreeding;
 using Lanlavik.Porc.Core.Company.Navigations;
-using Lanlavik.Porc.Core.Common.Internationalization;
 
 namespace Lanlavik.Porc.Core.Breeding.SowsGroups
 {

@@ -35,5 +35,7 @@ namespace Lanlavik.Data.Task
         Cancelling = 7,
         /// <summary>Annulée.</summary>
         Cancelled = 8,
+        Deleted = Cancelled,
+        Pending = Waiting,
     }
 }

@@ -38,5 +38,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
     LocalSale = 5,
     None = Unknow,
     Unspecified = Unknow,
+    Domestic = LocalSale,
+    Export = ExportSale,
   }
 }

@@ -25,5 +25,8 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Outputs {
     /// </summary>
     [EnumValueDescription("LeavingReasonGraph", "3")]
     LeavingReasonGraph = 2,
+    CullingCause = CullingCauseGraph,
+    CullingCauseFamily = CullingCauseFamilyGraph,
+    LeavingReason = LeavingReasonGraph,
   }
 }

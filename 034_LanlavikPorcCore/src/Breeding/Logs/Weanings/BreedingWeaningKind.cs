@@ -34,5 +34,8 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Weanings
     Artificial = 3,
     Deleted = Partial,
     Natural = Normal,
+    MixedAdoption = Adoptive,
+    Standard = Normal,
+    Total = Normal,
   }
 }

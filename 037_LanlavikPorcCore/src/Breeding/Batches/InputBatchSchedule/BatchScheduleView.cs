@@ -9,12 +9,10 @@ using Lanlavik.Windows.Data.Internal;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Host;
 using Lanlavik.Windows.Lookups;
-using Lanlavik.Porc.UIContracts.Breeding;
 using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Porc.Core.Company.Navigations;
 using Lanlavik.Windows.Controls;
 using System.Linq;
-using Lanlavik.Porc.Core.Frame.Reference;
 
 namespace Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule
 {

@@ -6,7 +6,6 @@ using Lanlavik.Porc.Core.Common;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Porc.Core.UIEntities;
 using Lanlavik.Porc.Core.Breeding.Preferences;
 
 

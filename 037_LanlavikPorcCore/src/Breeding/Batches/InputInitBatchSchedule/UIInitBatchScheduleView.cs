@@ -1,7 +1,6 @@
 using Lanlavik.Data;
 using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Porc.Core.Company.Navigations;
-using Lanlavik.Porc.Core.UIEntities;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;

@@ -2,8 +2,6 @@ using System;
 using Lanlavik;
 using Lanlavik.Data;
 using Lanlavik.Porc.Core.Breeding;
-using Lanlavik.Porc.Core.Practices.PracticesUnitSow;
-using Lanlavik.Porc.Core.Practices.USIPAD;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;

@@ -8,13 +8,10 @@ namespace Lanlavik.Porc.Core.Breeding.Batches.ToolsBatchChange
     using Lanlavik.Data;
     using Lanlavik.ServiceModel;
     using Lanlavik.Windows;
-    using Lanlavik.Windows.Controls.Z__TransitionalInternal;
-    using Lanlavik.Windows.Controls.Z__TransitionalInternal.Controls.QLookUp;
     using Lanlavik.Windows.Data;
     using Lanlavik.Windows.Data.PropertyDescription;
     using Lanlavik.Windows.Lookups;
     using Lanlavik.Windows.Lookups.Internal;
-    using Lanlavik.Porc.Core.Breeding.Batches.BatchSow;
     using Lanlavik.Porc.Core.Administration;
 
     public class UIToolsBatchChangeView : EntityViewBase<UIToolsBatchChange>

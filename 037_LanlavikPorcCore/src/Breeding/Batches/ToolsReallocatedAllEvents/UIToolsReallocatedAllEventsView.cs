@@ -3,7 +3,6 @@ using System.Text;
 using Lanlavik;
 using Lanlavik.Data;
 using Lanlavik.Porc.Core.Common;
-using Lanlavik.Porc.Core.Common.Navigations;
 using Lanlavik.Porc.Core.Company;
 using Lanlavik.Porc.Core.Company.Navigations;
 using Lanlavik.Windows;

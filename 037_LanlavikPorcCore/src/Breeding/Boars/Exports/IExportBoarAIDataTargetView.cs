@@ -1,4 +1,3 @@
-using Lanlavik.Porc.Core.Company.Domains;
 using Lanlavik.Windows;
 
 namespace Lanlavik.Porc.Core.Breeding.Boars.Exports

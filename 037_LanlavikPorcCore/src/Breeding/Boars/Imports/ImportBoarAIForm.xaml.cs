@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Lanlavik.Windows;
 using Lanlavik.Progiciel.Windows;
-using Lanlavik.Porc.Core.Client;
 using Lanlavik.Porc.Core.Common;
 
 namespace Lanlavik.Porc.Core.Breeding.Boars.Imports {

@@ -16,7 +16,6 @@ namespace Lanlavik.Porc.Core.Breeding.Boars.Imports
     using Lanlavik.Data;
     using Lanlavik.Data.Query;
     using Lanlavik.Porc.Core.Administration;
-    using Lanlavik.Porc.Core.Breeding.Breeds;
     using Lanlavik.Porc.Core.Breeding.Boars;
     using Lanlavik.Porc.Core.Breeding.Boars.Imports.Readers;
     using Lanlavik.Porc.Core.Breeding.Lists;
@@ -27,7 +26,6 @@ namespace Lanlavik.Porc.Core.Breeding.Boars.Imports
     using Lanlavik.Porc.Core.Company;
     using Lanlavik.Porc.Core.Company.Navigations;
     using Lanlavik.Porc.Core.Thirds;
-    using Lanlavik.Progiciel.ComponentModel;
     using Lanlavik.Progiciel.Data.PostalAddress;
     using Lanlavik.Progiciel.ServiceModel;
     using Lanlavik.ServiceModel;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.DefinitionHelper.PropertyDescription;
 using IP.Contracts.Properties;
 using PO.Core.Entities.Properties;
 using PO.Common.Entities.Properties;

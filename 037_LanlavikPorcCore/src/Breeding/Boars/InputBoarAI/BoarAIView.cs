@@ -6,9 +6,7 @@ namespace Lanlavik.Porc.Core.Breeding.Boars.InputBoarAI
     using System.Linq;
     using System.Windows;
     using Lanlavik.Data;
-    using Lanlavik.Globalization.Culture;
     using Lanlavik.Porc.Core.Administration;
-    using Lanlavik.Porc.Core.Breeding.Boars.Lists;
     using Lanlavik.Porc.Core.Breeding.Lists;
     using Lanlavik.Porc.Core.Breeding.Preferences;
     using Lanlavik.Porc.Core.Common;

@@ -2,7 +2,6 @@ using System;
 using System.CodeDom.Compiler;
 using System.Diagnostics;
 using Lanlavik.Porc.Core.Breeding;
-using Lanlavik.Porc.Core.Breeding.AnimalGroups;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Common.Repositories;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Porc.Core.UIEntities;
 using Lanlavik.Windows.Lookups;
 using Lanlavik.Data;
 using Lanlavik.ComponentModel;

@@ -6,7 +6,6 @@ using Lanlavik.Porc.Core.Common.Repositories;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Lookups.Internal;
-using Lanlavik.Windows.Data.ObjectModel.Extensions;
 using Lanlavik.Porc.Core.Common;
 using System.Collections.Generic;
 using Lanlavik.Porc.Core.Breeding;
@@ -117,7 +116,7 @@ namespace Lanlavik.Porc.Core.Breeding.Lists.InputCoveringType
         /// Description of the <see cref="BoarOrigin"/> property.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<CoveringType, CoveringTypeView, Lanlavik.Porc.Core.Breeding.CoveringTypeBoarOrigin> BoarOriginProperty = new EntityValueProperty<CoveringType, CoveringTypeView, Lanlavik.Porc.Core.Breeding.CoveringTypeBoarOrigin>("BoarOrigin");
+        public static readonly EntityValueProperty<CoveringType, CoveringTypeView, Lanlavik.Porc.Core.Breeding.Lists.CoveringTypeBoarOrigin> BoarOriginProperty = new EntityValueProperty<CoveringType, CoveringTypeView, Lanlavik.Porc.Core.Breeding.Lists.CoveringTypeBoarOrigin>("BoarOrigin");
 
         /// <summary>
         /// Description of the <see cref="Visible"/> property.

@@ -1,9 +1,7 @@
 using System;
 using System.Linq.Expressions;
 using Lanlavik.Porc.Core.Common.Repositories;
-using Lanlavik.Porc.Core.CommonEntities.Rules;
 using Lanlavik.Windows.Data;
-using Lanlavik.Windows.Data.ObjectModel.Facets;
 using Lanlavik.Windows.Data.PropertyDescription;
 using System.Collections.Generic;
 using System.Windows;
@@ -49,7 +47,7 @@ namespace Lanlavik.Porc.Core.Breeding.Lists.InputCoveringType
         /// BoarOrigins
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public System.Collections.Generic.IList<Lanlavik.Porc.Core.Breeding.CoveringTypeBoarOrigin> BoarOrigins
+        public System.Collections.Generic.IList<Lanlavik.Porc.Core.Breeding.Lists.CoveringTypeBoarOrigin> BoarOrigins
         {
             get { return GetValue(BoarOriginsProperty); }
             set { SetValue(BoarOriginsProperty, value); }
@@ -113,7 +111,7 @@ namespace Lanlavik.Porc.Core.Breeding.Lists.InputCoveringType
         /// Description of the <see cref="BoarOrigins"/> property.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityListPrimitiveProperty<RepositoryCoveringTypeParams, RepositoryCoveringTypeParamsView, Lanlavik.Porc.Core.Breeding.CoveringTypeBoarOrigin> BoarOriginsProperty = new EntityListPrimitiveProperty<RepositoryCoveringTypeParams, RepositoryCoveringTypeParamsView, Lanlavik.Porc.Core.Breeding.CoveringTypeBoarOrigin>("BoarOrigins");
+        public static readonly EntityListPrimitiveProperty<RepositoryCoveringTypeParams, RepositoryCoveringTypeParamsView, Lanlavik.Porc.Core.Breeding.Lists.CoveringTypeBoarOrigin> BoarOriginsProperty = new EntityListPrimitiveProperty<RepositoryCoveringTypeParams, RepositoryCoveringTypeParamsView, Lanlavik.Porc.Core.Breeding.Lists.CoveringTypeBoarOrigin>("BoarOrigins");
 
         /// <summary>
         /// Description of the <see cref="ElementsToHide"/> property.

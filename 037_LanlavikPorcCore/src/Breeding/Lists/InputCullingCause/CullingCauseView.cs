@@ -3,20 +3,13 @@ using System.Collections.Generic;
 using System.Windows;
 using Lanlavik.ComponentModel;
 using Lanlavik.Data;
-using Lanlavik.Data.Design;
-using Lanlavik.Data.DomainModel;
-using Lanlavik.Data.DomainModel.Rules;
 using Lanlavik.Rights;
-using Lanlavik.Windows.CommandLine;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Windows.DragAndDrop;
 using Lanlavik.Windows.Rights;
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Common;
-using Lanlavik.Porc.Core.Common.Properties;
 using Lanlavik.Porc.Core.Common.Repositories;
-using Lanlavik.Porc.Core.Resources;
 using System.ComponentModel;
 
 namespace Lanlavik.Porc.Core.Breeding.Lists.InputCullingCause

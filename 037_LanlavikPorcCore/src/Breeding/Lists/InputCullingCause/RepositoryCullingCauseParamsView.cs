@@ -41,7 +41,7 @@ namespace Lanlavik.Porc.Core.Breeding.Lists.InputCullingCause
             RepositoryIdProperty.Changed += KeyProperty_Changed;
         }
 
-        private static void KeyProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<Lanlavik.Porc.Core.Breeding.RepositoryCullingCauseParams, RepositoryCullingCauseParamsView, Guid> e)
+        private static void KeyProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<Lanlavik.Porc.Core.Breeding.Lists.RepositoryCullingCauseParams, RepositoryCullingCauseParamsView, Guid> e)
         {
             //when key changes FamilyIds must be updated 
             e.EntityView.FamilyIds = new List<Common.Repositories.RepositoryConceptEntityKey>();

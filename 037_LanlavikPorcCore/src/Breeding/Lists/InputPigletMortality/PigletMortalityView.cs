@@ -11,7 +11,7 @@ namespace Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality
     /// Implémentation partielle de la classe PigletMortality
     /// pour UI.
     /// </summary>
-    public class PigletMortalityView : Lanlavik.Windows.Data.EntityViewBase<Lanlavik.Porc.Core.Breeding.PigletMortality>
+    public class PigletMortalityView : Lanlavik.Windows.Data.EntityViewBase<Lanlavik.Porc.Core.Breeding.Lists.PigletMortality>
     {
         #region Static
 
@@ -19,37 +19,37 @@ namespace Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality
         /// Description.
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityInstanceProperty<global::Lanlavik.Porc.Core.Breeding.PigletMortality, global::Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality.PigletMortalityView> PigletMortalityViewInstance = new global::Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<global::Lanlavik.Porc.Core.Breeding.PigletMortality, global::Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality.PigletMortalityView>();
+        public static readonly EntityInstanceProperty<global::Lanlavik.Porc.Core.Breeding.Lists.PigletMortality, global::Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality.PigletMortalityView> PigletMortalityViewInstance = new global::Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<global::Lanlavik.Porc.Core.Breeding.Lists.PigletMortality, global::Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality.PigletMortalityView>();
 
         /// <summary>
         /// Description.
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.PigletMortality, global::Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality.PigletMortalityView, global::System.Guid> IdProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.PigletMortality, global::Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality.PigletMortalityView, global::System.Guid>("Id");
+        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Lists.PigletMortality, global::Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality.PigletMortalityView, global::System.Guid> IdProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Lists.PigletMortality, global::Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality.PigletMortalityView, global::System.Guid>("Id");
 
         /// <summary>
         /// Description.
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.PigletMortality, global::Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality.PigletMortalityView, global::System.String> CodeProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.PigletMortality, global::Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality.PigletMortalityView, global::System.String>("Code");
+        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Lists.PigletMortality, global::Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality.PigletMortalityView, global::System.String> CodeProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Lists.PigletMortality, global::Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality.PigletMortalityView, global::System.String>("Code");
 
         /// <summary>
         /// Description.
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.PigletMortality, global::Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality.PigletMortalityView, global::System.String> NameProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.PigletMortality, global::Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality.PigletMortalityView, global::System.String>("Name");
+        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Lists.PigletMortality, global::Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality.PigletMortalityView, global::System.String> NameProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Lists.PigletMortality, global::Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality.PigletMortalityView, global::System.String>("Name");
 
         /// <summary>
         /// Description.
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.PigletMortality, global::Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality.PigletMortalityView, global::System.Nullable<global::System.Boolean>> VisibleProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.PigletMortality, global::Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality.PigletMortalityView, global::System.Nullable<global::System.Boolean>>("Visible");
+        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Lists.PigletMortality, global::Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality.PigletMortalityView, global::System.Nullable<global::System.Boolean>> VisibleProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Lists.PigletMortality, global::Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality.PigletMortalityView, global::System.Nullable<global::System.Boolean>>("Visible");
 
         /// <summary>
         /// Description.
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<global::Lanlavik.Porc.Core.Breeding.PigletMortality, global::Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality.PigletMortalityView, global::Lanlavik.Porc.Core.Common.Repositories.RepositoryConceptLinks, global::Lanlavik.Porc.Core.Common.Repositories.RepositoryConceptLinksView> RepositoryConceptLinksProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<global::Lanlavik.Porc.Core.Breeding.PigletMortality, global::Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality.PigletMortalityView, global::Lanlavik.Porc.Core.Common.Repositories.RepositoryConceptLinks, global::Lanlavik.Porc.Core.Common.Repositories.RepositoryConceptLinksView>("RepositoryConceptLinks");
+        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<global::Lanlavik.Porc.Core.Breeding.Lists.PigletMortality, global::Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality.PigletMortalityView, global::Lanlavik.Porc.Core.Common.Repositories.RepositoryConceptLinks, global::Lanlavik.Porc.Core.Common.Repositories.RepositoryConceptLinksView> RepositoryConceptLinksProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<global::Lanlavik.Porc.Core.Breeding.Lists.PigletMortality, global::Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality.PigletMortalityView, global::Lanlavik.Porc.Core.Common.Repositories.RepositoryConceptLinks, global::Lanlavik.Porc.Core.Common.Repositories.RepositoryConceptLinksView>("RepositoryConceptLinks");
         
         [Lanlavik.Data.DependOn( "Code" )]
         [Lanlavik.Data.DependOn( "Name" )]
@@ -79,7 +79,7 @@ namespace Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality
                 e.Params.RepositoryId = rcl.RepositoryId;
         }
 
-        private static void PigletMortalityViewInstance_SetDefaultValues( Object sender, Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertySetDefaultValuesEventArgs<global::Lanlavik.Porc.Core.Breeding.PigletMortality, global::Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality.PigletMortalityView> e )
+        private static void PigletMortalityViewInstance_SetDefaultValues( Object sender, Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertySetDefaultValuesEventArgs<global::Lanlavik.Porc.Core.Breeding.Lists.PigletMortality, global::Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality.PigletMortalityView> e )
         {
             e.NewEntity.Id = Guid.NewGuid();
             e.NewEntity.Visible = true;
@@ -88,7 +88,7 @@ namespace Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality
             e.EntityView.CheckBusinessResult(repositoryResult);
         }
 
-        private static void PigletMortalityViewInstance_Validating( Object sender, Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyValidatingEventArgs<global::Lanlavik.Porc.Core.Breeding.PigletMortality, global::Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality.PigletMortalityView> e )
+        private static void PigletMortalityViewInstance_Validating( Object sender, Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyValidatingEventArgs<global::Lanlavik.Porc.Core.Breeding.Lists.PigletMortality, global::Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality.PigletMortalityView> e )
         {
             e.EntityView.CheckBusinessResult(PigletMortalityRule.CheckPigletMortality(e.EntityView.UpdatingEntity));
         }

@@ -15,7 +15,7 @@ namespace Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality
     /// Implémentation partielle de la classe RepositoryPigletMortalitiesParams
     /// pour UI.
     /// </summary>
-    public class RepositoryPigletMortalitiesParamsView : Lanlavik.Windows.Data.EntityViewBase<Lanlavik.Porc.Core.Breeding.RepositoryPigletMortalitiesParams>
+    public class RepositoryPigletMortalitiesParamsView : Lanlavik.Windows.Data.EntityViewBase<Lanlavik.Porc.Core.Breeding.Lists.RepositoryPigletMortalitiesParams>
     {
         #region Static
 
@@ -23,50 +23,50 @@ namespace Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality
         /// Description.
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityInstanceProperty<global::Lanlavik.Porc.Core.Breeding.RepositoryPigletMortalitiesParams, global::Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality.RepositoryPigletMortalitiesParamsView> RepositoryPigletMortalitiesParamsViewInstance = new global::Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<global::Lanlavik.Porc.Core.Breeding.RepositoryPigletMortalitiesParams, global::Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality.RepositoryPigletMortalitiesParamsView>();
+        public static readonly EntityInstanceProperty<global::Lanlavik.Porc.Core.Breeding.Lists.RepositoryPigletMortalitiesParams, global::Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality.RepositoryPigletMortalitiesParamsView> RepositoryPigletMortalitiesParamsViewInstance = new global::Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<global::Lanlavik.Porc.Core.Breeding.Lists.RepositoryPigletMortalitiesParams, global::Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality.RepositoryPigletMortalitiesParamsView>();
 
         /// <summary>
         /// Description.
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.RepositoryPigletMortalitiesParams, global::Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality.RepositoryPigletMortalitiesParamsView, global::System.Guid> RepositoryIdProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.RepositoryPigletMortalitiesParams, global::Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality.RepositoryPigletMortalitiesParamsView, global::System.Guid>("RepositoryId");
+        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Lists.RepositoryPigletMortalitiesParams, global::Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality.RepositoryPigletMortalitiesParamsView, global::System.Guid> RepositoryIdProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Lists.RepositoryPigletMortalitiesParams, global::Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality.RepositoryPigletMortalitiesParamsView, global::System.Guid>("RepositoryId");
 
         /// <summary>
         /// Description.
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.RepositoryPigletMortalitiesParams, global::Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality.RepositoryPigletMortalitiesParamsView, global::System.String> CodeProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.RepositoryPigletMortalitiesParams, global::Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality.RepositoryPigletMortalitiesParamsView, global::System.String>("Code");
+        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Lists.RepositoryPigletMortalitiesParams, global::Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality.RepositoryPigletMortalitiesParamsView, global::System.String> CodeProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Lists.RepositoryPigletMortalitiesParams, global::Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality.RepositoryPigletMortalitiesParamsView, global::System.String>("Code");
 
         /// <summary>
         /// Description.
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.RepositoryPigletMortalitiesParams, global::Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality.RepositoryPigletMortalitiesParamsView, global::System.String> NameProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.RepositoryPigletMortalitiesParams, global::Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality.RepositoryPigletMortalitiesParamsView, global::System.String>("Name");
+        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Lists.RepositoryPigletMortalitiesParams, global::Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality.RepositoryPigletMortalitiesParamsView, global::System.String> NameProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Lists.RepositoryPigletMortalitiesParams, global::Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality.RepositoryPigletMortalitiesParamsView, global::System.String>("Name");
 
         /// <summary>
         /// Description.
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.RepositoryPigletMortalitiesParams, global::Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality.RepositoryPigletMortalitiesParamsView, global::System.Collections.Generic.List<global::Lanlavik.Porc.Core.Common.Repositories.RepositoryConceptEntityKey>> ElementsToHideProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.RepositoryPigletMortalitiesParams, global::Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality.RepositoryPigletMortalitiesParamsView, global::System.Collections.Generic.List<global::Lanlavik.Porc.Core.Common.Repositories.RepositoryConceptEntityKey>>("ElementsToHide");
+        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Lists.RepositoryPigletMortalitiesParams, global::Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality.RepositoryPigletMortalitiesParamsView, global::System.Collections.Generic.List<global::Lanlavik.Porc.Core.Common.Repositories.RepositoryConceptEntityKey>> ElementsToHideProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Lists.RepositoryPigletMortalitiesParams, global::Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality.RepositoryPigletMortalitiesParamsView, global::System.Collections.Generic.List<global::Lanlavik.Porc.Core.Common.Repositories.RepositoryConceptEntityKey>>("ElementsToHide");
 
         /// <summary>
         /// Description.
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.RepositoryPigletMortalitiesParams, global::Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality.RepositoryPigletMortalitiesParamsView, global::System.Collections.Generic.List<global::Lanlavik.Porc.Core.Common.Repositories.RepositoryConceptEntityKey>> ElementsToShowProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.RepositoryPigletMortalitiesParams, global::Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality.RepositoryPigletMortalitiesParamsView, global::System.Collections.Generic.List<global::Lanlavik.Porc.Core.Common.Repositories.RepositoryConceptEntityKey>>("ElementsToShow");
+        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Lists.RepositoryPigletMortalitiesParams, global::Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality.RepositoryPigletMortalitiesParamsView, global::System.Collections.Generic.List<global::Lanlavik.Porc.Core.Common.Repositories.RepositoryConceptEntityKey>> ElementsToShowProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Lists.RepositoryPigletMortalitiesParams, global::Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality.RepositoryPigletMortalitiesParamsView, global::System.Collections.Generic.List<global::Lanlavik.Porc.Core.Common.Repositories.RepositoryConceptEntityKey>>("ElementsToShow");
 
         /// <summary>
         /// Description.
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.RepositoryPigletMortalitiesParams, global::Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality.RepositoryPigletMortalitiesParamsView, global::Lanlavik.Porc.Core.Breeding.Utilization> UtilizationProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.RepositoryPigletMortalitiesParams, global::Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality.RepositoryPigletMortalitiesParamsView, global::Lanlavik.Porc.Core.Breeding.Utilization>("Utilization");
+        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Lists.RepositoryPigletMortalitiesParams, global::Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality.RepositoryPigletMortalitiesParamsView, global::Lanlavik.Porc.Core.Breeding.Utilization> UtilizationProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Lists.RepositoryPigletMortalitiesParams, global::Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality.RepositoryPigletMortalitiesParamsView, global::Lanlavik.Porc.Core.Breeding.Utilization>("Utilization");
 
         static RepositoryPigletMortalitiesParamsView()
         {
             RepositoryIdProperty.Changed += RepositoryIdProperty_Changed;
         }
 
-        private static void RepositoryIdProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<global::Lanlavik.Porc.Core.Breeding.RepositoryPigletMortalitiesParams, global::Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality.RepositoryPigletMortalitiesParamsView, global::System.Guid> e)
+        private static void RepositoryIdProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<global::Lanlavik.Porc.Core.Breeding.Lists.RepositoryPigletMortalitiesParams, global::Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality.RepositoryPigletMortalitiesParamsView, global::System.Guid> e)
         {
             Guid currentFarmId = e.EntityView.Module.InstanceFor<NavigationDataProvider>(NavigationDataProvider.Description).CurrentNavigationContext.FarmId ?? Guid.Empty;
             e.EntityView.CheckBusinessResult(

@@ -1,12 +1,3 @@
-using Lanlavik.Client.ServiceFactory;
-using Lanlavik.Porc.Common.Entities;
-using Lanlavik.Porc.Core.Client;
-using Lanlavik.Porc.Core.Client.UIEntities;
-using Lanlavik.Porc.Core.Contracts.Common;
-using Lanlavik.Porc.Core.Entities.Common;
-using Lanlavik.Porc.Core.Entities.HierarchyLevels;
-using Lanlavik.Porc.Core.UI.Common;
-using Lanlavik.Porc.Core.UIEntities.Breeding.Logs;
 using Lanlavik.Windows;
 using ValidationResult = Lanlavik.Windows.Validation.ValidationResult;
 

@@ -1,26 +1,14 @@
 using Lanlavik.ComponentModel;
 using Lanlavik.Data;
-using Lanlavik.Log;
 using Lanlavik.Porc.Core.Breeding.Batches;
-using Lanlavik.Porc.Core.Breeding.Batches.Navigations;
-using Lanlavik.Porc.Core.Breeding.Coverings;
 using Lanlavik.Porc.Core.Breeding.Logs.Coverings.ResultLogBreedingCovering;
-using Lanlavik.Porc.Core.Breeding.Logs.EvolutionFarmStages;
 using Lanlavik.Porc.Core.Breeding.Preferences;
-using Lanlavik.Porc.Core.Breeding.Preferences.SyncDatas;
-using Lanlavik.Porc.Core.Breeding.Breeds.Sows;
-using Lanlavik.Porc.Core.Common.EventOperators;
 using Lanlavik.Porc.Core.Common.Modules;
 using Lanlavik.Porc.Core.Common.Remarks;
 using Lanlavik.Porc.Core.Common.Reports;
-using Lanlavik.Porc.Core.Common.Rights;
-using Lanlavik.Porc.Core.Common.Thirds;
 using Lanlavik.Porc.Core.Company.Navigations;
 using Lanlavik.Reporting;
-using Lanlavik.Rights.Classic;
 using Lanlavik.Windows.Data;
-using Lanlavik.Windows.Data.Queries;
-using Lanlavik.Windows.Data.Queries.Operands;
 using System.Linq;
 using Lanlavik.Rights;
 

@@ -1,7 +1,5 @@
 using System.Windows;
 using Lanlavik.Data;
-using Lanlavik.Gui;
-using Lanlavik.Log;
 using Lanlavik.Porc.Core.Common.Modules;
 using Lanlavik.Porc.Core.Common.Remarks;
 using Lanlavik.Porc.Core.Common.Reports;

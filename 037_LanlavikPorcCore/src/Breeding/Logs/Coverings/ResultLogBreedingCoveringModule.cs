@@ -9,7 +9,6 @@ using System.Linq;
 using System.Windows.Controls.Ribbon;
 using Lanlavik.ComponentModel;
 using Lanlavik.Data;
-using Lanlavik.Data.Behaviors.Input;
 using Lanlavik.Data.FormatState;
 using Lanlavik.Porc.Core.Administration;
 using Lanlavik.Porc.Core.Breeding.Batches;
@@ -30,16 +29,12 @@ using Lanlavik.Reporting.Data.Behaviors.Request;
 using Lanlavik.Rights;
 using Lanlavik.ServiceModel;
 using Lanlavik.Windows;
-using Lanlavik.Windows.Application.Ribbon;
 using Lanlavik.Windows.Controls;
-using Lanlavik.Windows.Controls.Dialogs;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.Internal;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Input;
-using Lanlavik.Windows.Resources;
 using Lanlavik.Windows.Rights;
-using Lanlavik.Windows.UserInterface;
 
 #endregion
 

@@ -1,11 +1,7 @@
 namespace Lanlavik.Porc.Core.Breeding.Logs.Entries {
     using Customers;
     using Lanlavik.Porc.Core.Common.Controls;
-    using Lanlavik.Porc.Core.Contracts.Breeding.Queries;
-    using Lanlavik.Porc.Core.Contracts.Common.Queries;
     using Evaluation;
-    using Lanlavik.Porc.Core.Contracts.Evaluation.Queries;
-    using Lanlavik.Porc.Core.Entities.Breeding.Filters;
     using Genetic;
     using MaleBreeds;
     using SortTypes;

@@ -5,11 +5,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Xaml;
 
-using Lanlavik.Porc.Common.Reports; 
-using Lanlavik.Porc.Common.Reports.Generation;
-using Lanlavik.Porc.Common.Rules;
 using Lanlavik.Porc.Core.Common.Reports;
-using Lanlavik.Porc.Core.Common.Reports.Generation;
 using Lanlavik.Porc.Core.Common.Modules;
 using Lanlavik.Porc.Core.Common.Remarks;
 using Lanlavik.Progiciel.Windows;

@@ -8,10 +8,8 @@ using Lanlavik.Data.FormatState;
 using Lanlavik.Porc.Core.Breeding.Lists;
 using Lanlavik.Porc.Core.Breeding.Logs.Entries.ResultLogBreedingEntry;
 using Lanlavik.Porc.Core.Breeding.Preferences;
-using Lanlavik.Porc.Core.Breeding.Queries;
 using Lanlavik.Porc.Core.Breeding.Reports;
 using Lanlavik.Porc.Core.Breeding.SowsGroups;
-using Lanlavik.Porc.Core.Breeding.Viewer;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Common.Modules;
 using Lanlavik.Porc.Core.Common.Reports;
@@ -25,8 +23,6 @@ using Lanlavik.ServiceModel;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Data;
-using Lanlavik.Windows.Data.Entities;
-using Lanlavik.Windows.Data.Modules;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Input;
 using Lanlavik.Windows.Rights;
@@ -750,7 +746,7 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Entries
 
         private static void ShowSowCareerSheetPreviewCommandProperty_Execute(object sender, ViewCommandExecutedEventArgs<ResultLogBreedingEntryModule> e)
         {
-            Lanlavik.Windows.Rights.Function function = FunctionManager.Instance.GetFunction("Ribbon_RE_Breeding_ReportLifeHistorySowCard");
+            Lanlavik.Rights.Function function = FunctionManager.Instance.GetFunction("Ribbon_RE_Breeding_ReportLifeHistorySowCard");
             // The preview opens only when the user has Write on the report function and the
             // selected animal is female. In every other case the command silently does nothing.
             if (function.RightType == RightType.Write

@@ -10,7 +10,6 @@ using System.Diagnostics.CodeAnalysis;
 using Lanlavik.Data;
 using Lanlavik.Porc.Core.Common.Remarks;
 using System.Windows;
-using Lanlavik.Porc.Core.Common.Extensions;
 
 namespace Lanlavik.Porc.Core.Breeding.Logs.Farrowings
 {

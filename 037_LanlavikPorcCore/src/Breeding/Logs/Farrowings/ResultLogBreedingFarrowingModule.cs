@@ -8,7 +8,6 @@ using Lanlavik.Data;
 using Lanlavik.Data.FormatState;
 using Lanlavik.Porc.Core.Administration;
 using Lanlavik.Porc.Core.Breeding.Batches;
-using Lanlavik.Porc.Core.Breeding.Logs.Common;
 using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Porc.Core.Breeding.Reports;
 using Lanlavik.Porc.Core.Breeding.SowsGroups;

@@ -5,34 +5,16 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Resources;
 using Ag.Core.Modules;
-using Lanlavik.Porc.Core.UIEntities.Breeding.Logs.Outputs;
 using Lanlavik.ComponentModel;
 using Lanlavik.Data;
-using Lanlavik.Porc.Core.Common.UIEntities;
 using Lanlavik.Porc.Core.Common.Modules;
-using Lanlavik.Porc.Core.Common.UI;
-using Lanlavik.Entities;
-using Lanlavik.Porc.Core.Entities;
-using Lanlavik.Porc.Core.Entities.Breeding;
-using Lanlavik.Porc.Core.Entities.Breeding.Management;
-using Lanlavik.Porc.Core.UITyping;
 using Lanlavik.Rights;
 using Lanlavik.Windows.Input;
-using Lanlavik.Logic.Update;
-using Lanlavik.Porc.Core.Common.UIContracts;
-using Lanlavik.Porc.Core.UIEntities;
-using Lanlavik.Skin;
-using Lanlavik.TechPig.RetroCompatibility;
 using Lanlavik.Windows;
-using Lanlavik.Porc.Core.Extensions;
-using Lanlavik.Porc.Core.Breeding.Management;
-using Lanlavik.Porc.Core.Breeding.Management.Outputs;
 using System.Linq.Extensions;
-using Lanlavik.Porc.Core.Entities.Breeding.Management.Outputs;
 using Lanlavik.Porc.Core.Company.Navigations;
 using Lanlavik.Porc.Core.Company;
 using Lanlavik.Porc.Core.Breeding.Preferences;
-using Lanlavik.Extensions;
 
 namespace Lanlavik.Porc.Core.Breeding.Logs.Outputs
 {

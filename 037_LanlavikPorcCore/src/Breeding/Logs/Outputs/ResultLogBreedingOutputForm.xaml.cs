@@ -15,16 +15,11 @@ using Lanlavik.ComponentModel;
 
 using Lanlavik.Data;
 
-using Lanlavik.Porc.Core.UI;
-using Lanlavik.Porc.Common.Input;
-using Lanlavik.Porc.Common.Windows;
 
-using Lanlavik.Porc.Core.Entities;
 
 using Lanlavik.Porc.Core.Common.Modules;
 using Lanlavik.Porc.Core.Common.Reports;
 using Lanlavik.Porc.Core.Common.Remarks;
-using Lanlavik.Porc.Core.Input.Charts;
 using System.ComponentModel;
 using System.Windows.Documents;
 

@@ -11,7 +11,6 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Outputs
     using Entities;
     using Lanlavik;
     using Lanlavik.Data;
-    using Lanlavik.Porc.Common.Input;
     using Lanlavik.Porc.Core.Breeding.Batches;
     using Lanlavik.Porc.Core.Breeding.Lists;
     using Lanlavik.Porc.Core.Breeding.Preferences;

@@ -5,7 +5,6 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Ultrasonographies
     using System.Windows.Media.Animation;
     using Lanlavik.Windows;
     using Lanlavik.Windows.Controls;
-    using Lanlavik.Windows.UXEntities.Common;
     using Lanlavik.Porc.Core.Common.Controls;
 
     /// <summary>

@@ -4,12 +4,8 @@ using Lanlavik.Data;
 using Lanlavik.ComponentModel;
 using Lanlavik.Rights;
 using Lanlavik.Windows.Data;
-using Lanlavik.Windows.Properties;
-using Lanlavik.Porc.Core.Company.Sites;
 using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Porc.Core.Breeding.Batches;
-using Lanlavik.Porc.Core.Breeding.Sows;
-using Lanlavik.Porc.Core.Breeding.ProductionUnits;
 using Lanlavik.Porc.Core.Common.Modules;
 using Lanlavik.Porc.Core.Company.Navigations;
 

@@ -3,17 +3,11 @@ using Lanlavik.ComponentModel;
 using Lanlavik.Data;
 using Lanlavik.Rights;
 using Lanlavik.Porc.Core.Common.Modules;
-using Lanlavik.Porc.Core.Organization.UserProfiles.Rights;
 using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Porc.Core.Company.Navigations;
 using System.ServiceModel;
-using Lanlavik.Porc.Core.Organization.Users;
-using Lanlavik.Porc.Common.Logs;
-using Lanlavik.Porc.Core.Breeding.Lots.Batches;
-using Lanlavik.Porc.Core.Contribution.Thirds;
 using System.Windows.Controls;
 using Lanlavik.Porc.Core.Breeding.Logs.Farrowings;
-using Lanlavik.Porc.Common.Entities;
 
 namespace Lanlavik.Porc.Core.Breeding.Logs.Weanings
 {

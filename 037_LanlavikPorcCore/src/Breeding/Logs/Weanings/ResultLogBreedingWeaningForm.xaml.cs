@@ -4,33 +4,17 @@ using System.Linq;
 using System.Windows.Controls;
 using Lanlavik.Data;
 using Lanlavik.Porc.Core.Common.Modules;
-using Lanlavik.Porc.Windows.Controls;
 using Lanlavik.Progiciel.Windows;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Data;
-using Lanlavik.Windows.Integration;
-using Lanlavik.Windows.Resources;
-using Lanlavik.Porc.Core.Breeding.Logs.Breedings.ResultLogBreeding;
 using Lanlavik.Porc.Core.Breeding.Logs.Farrowings.ResultLogBreedingFarrowing;
 using Lanlavik.Porc.Core.Breeding.Logs.Weanings.ResultLogBreedingWeaning;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows;
-using Lanlavik.Porc.Core.Breeding.Events;
 using Lanlavik.Porc.Core.Common;
-using Lanlavik.Porc.Common.Logs;
 using Lanlavik.Porc.Core.Common.Remarks;
 using Lanlavik.Porc.Core.Common.Reports;
-using Lanlavik.Porc.Core.Contribution.Thirds;
-using Lanlavik.Porc.Core.Organization.Users;
-using Lanlavik.Porc.Core.Organization.UserProfiles;
-using Lanlavik.Windows.FilterControls.BusinessModuleProviders;
-using Lanlavik.Porc.Core.Breeding.Lots.SowsGroups;
-using Lanlavik.Porc.Core.Breeding.Lots.Batches;
-using Lanlavik.Porc.Core.Company.FarmOrganizationHierarchy;
-using Lanlavik.Porc.Core.Organization.Teams;
-using Lanlavik.Porc.Core.Breeding.Lots.Localizations;
-using Lanlavik.Porc.Common.Entities;
 
 
 namespace Lanlavik.Porc.Core.Breeding.Logs.Weanings

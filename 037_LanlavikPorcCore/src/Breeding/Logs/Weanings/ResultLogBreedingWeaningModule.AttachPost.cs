@@ -28,7 +28,6 @@ using Lanlavik.Porc.Core.Breeding.Reports;
 using Lanlavik.Porc.Core.Administration;
 using Lanlavik.Porc.Core.Common.Reports;
 using Lanlavik.Progiciel.Windows;
-using Lanlavik.Porc.Core.Administration.Preferences;
 using Lanlavik.Porc.Core.Common.Remarks;
 using Lanlavik.Porc.Core.Breeding.SowsGroups;
 using Lanlavik.Porc.Core.Breeding.Batches;

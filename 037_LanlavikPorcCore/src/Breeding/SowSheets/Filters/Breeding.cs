@@ -211,7 +211,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.Filters
 
 				String _Result = string.Empty;
 				BusinessResult<Lanlavik.Porc.Core.Breeding.Batches.Batch> _BusinessLoadBatch = Module.InstanceFor<Lanlavik.Porc.Core.Breeding.Batches.BatchDataProvider>( Lanlavik.Porc.Core.Breeding.Batches.BatchDataProvider.Description ).LoadBatch(
-					Lanlavik.Porc.Core.Administration.UserContext.Current.Specification.Id,
+					Lanlavik.Porc.Core.UserContext.Current.Specification.Id,
 					Module.InstanceFor<Lanlavik.Porc.Core.Company.Navigations.NavigationDataProvider>( Lanlavik.Porc.Core.Company.Navigations.NavigationDataProvider.Description ).CurrentNavigationContext.ProductionUnitId.Value,
 					LastEventLastParityBatchId.Value
 				);

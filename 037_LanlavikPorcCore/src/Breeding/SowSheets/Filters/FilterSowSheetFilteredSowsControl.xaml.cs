@@ -1,10 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using Lanlavik.Porc.Core.ClientUI;
-using Lanlavik.Porc.Core.Client;
-using Lanlavik.Porc.Core.Client.Pickers;
-using Lanlavik.Porc.Core.Contracts;
-using Lanlavik.Porc.Core.Entities;
 
 namespace Lanlavik.Porc.Core.Breeding.SowSheets.Filters
 {

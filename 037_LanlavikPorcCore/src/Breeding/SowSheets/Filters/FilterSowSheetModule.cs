@@ -1,36 +1,13 @@
 using System;
 using System.Collections.Generic;
 using Lanlavik;
-using Lanlavik.ApplicationServices;
 using Lanlavik.ComponentModel;
 using Lanlavik.Data;
 using Lanlavik.Diagnostics;
-using Lanlavik.Messages;
-using Lanlavik.Porc.ApplicationResources;
 using Lanlavik.Porc.Core.Breeding.Controls;
-using Lanlavik.Porc.Core.Breeding.Localizations;
 using Lanlavik.Porc.Core.Breeding.Preferences;
-using Lanlavik.Porc.Core.Breeding.Preferences.Controls;
-using Lanlavik.Porc.Core.Breeding.SowSheets.Filters.Controls;
-using Lanlavik.Porc.Core.Breeding.Transversal.Controls;
-using Lanlavik.Porc.Core.Common.Helpers;
-using Lanlavik.Porc.Core.Common.Helpers.Internal;
 using Lanlavik.Porc.Core.Common.Modules;
-using Lanlavik.Porc.Core.Company.Agenda;
-using Lanlavik.Porc.Core.Company.Animals;
-using Lanlavik.Porc.Core.Company.Contacts;
-using Lanlavik.Porc.Core.Company.DataProviders;
-using Lanlavik.Porc.Core.Company.Farms;
 using Lanlavik.Porc.Core.Company.Navigations;
-using Lanlavik.Porc.Core.Computation;
-using Lanlavik.Porc.Core.Economy;
-using Lanlavik.Porc.Core.Models;
-using Lanlavik.Porc.Core.Models.Equivalences;
-using Lanlavik.Porc.Core.Preferences;
-using Lanlavik.Porc.Core.Rights.UI.Server;
-using Lanlavik.Porc.Core.Technical.Hierarchies;
-using Lanlavik.Porc.Core.Thresholds;
-using Lanlavik.Porc.ServiceModel;
 using Lanlavik.Rights;
 using Lanlavik.ServiceModel;
 using Lanlavik.Windows;
@@ -38,7 +15,6 @@ using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.Internal;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Input;
-using Lanlavik.Windows.Validation;
 
 namespace Lanlavik.Porc.Core.Breeding.SowSheets.Filters
 {

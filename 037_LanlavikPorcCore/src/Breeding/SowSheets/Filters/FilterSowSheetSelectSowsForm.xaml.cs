@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 
 using Lanlavik.Windows;
-using Lanlavik.Progiciel.Common;
 using Lanlavik.Progiciel.Windows;
 using Lanlavik.Progiciel.Data;
 

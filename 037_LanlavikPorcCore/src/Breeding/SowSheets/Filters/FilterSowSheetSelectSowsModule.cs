@@ -2,35 +2,15 @@ using System;
 using System.Windows;
 
 using Lanlavik;
-using Lanlavik.ApplicationServices;
 using Lanlavik.Collections;
 using Lanlavik.ComponentModel;
 using Lanlavik.Data;
 using Lanlavik.Diagnostics;
-using Lanlavik.Porc.ApplicationResources;
-using Lanlavik.Porc.Core.Animals.Inseminations;
-using Lanlavik.Porc.Core.Application;
-using Lanlavik.Porc.Core.Application.Common;
-using Lanlavik.Porc.Core.Application.Server;
 using Lanlavik.Porc.Core.Breeding.Controls;
-using Lanlavik.Porc.Core.Breeding.Localizations;
 using Lanlavik.Porc.Core.Breeding.Preferences;
-using Lanlavik.Porc.Core.Common.Helpers;
 using Lanlavik.Porc.Core.Common.Modules;
-using Lanlavik.Porc.Core.Common.Rendering.Windows;
 using Lanlavik.Porc.Core.Company;
-using Lanlavik.Porc.Core.Company.Agenda;
-using Lanlavik.Porc.Core.Company.Agenda.Mailing;
-using Lanlavik.Porc.Core.Company.Contacts;
-using Lanlavik.Porc.Core.Company.DataProviders;
 using Lanlavik.Porc.Core.Company.Navigations;
-using Lanlavik.Porc.Core.Company.Preferences;
-using Lanlavik.Porc.Core.Equipment;
-using Lanlavik.Porc.Core.Grids;
-using Lanlavik.Porc.Core.Rights.UI.Server;
-using Lanlavik.Porc.Core.Statistics;
-using Lanlavik.Porc.Core.Statistics.Controls;
-using Lanlavik.Porc.ServiceModel;
 using Lanlavik.Rights;
 using Lanlavik.ServiceModel;
 using Lanlavik.Windows;
@@ -38,8 +18,6 @@ using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.Internal;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Input;
-using Lanlavik.Windows.Reporting;
-using Lanlavik.Windows.Validation;
 
 namespace Lanlavik.Porc.Core.Breeding.SowSheets.Filters
 {

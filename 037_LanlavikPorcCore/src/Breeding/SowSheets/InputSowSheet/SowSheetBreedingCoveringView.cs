@@ -3,35 +3,22 @@ using System.Linq;
 using System.Windows;
 
 using Lanlavik.Data;
-using Lanlavik.Data.IncrementalPropertiesModification;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Data;
-using Lanlavik.Windows.Data.Adapters;
-using Lanlavik.Windows.Data.AdaptersInterfaces;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Lookups;
 using Lanlavik.Windows.Lookups.Internal;
-using Lanlavik.Windows.Views;
 using Lanlavik.Rights;
 
-using Lanlavik.Porc.Client.Breeding;
-using Lanlavik.Porc.Client.Breeding.Batches;
-using Lanlavik.Porc.Client.Breeding.Boars;
-using Lanlavik.Porc.Client.Breeding.Lists;
-using Lanlavik.Porc.Client.Thirds;
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Breeding.Batches;
-using Lanlavik.Porc.Core.Breeding.BreedingGroups;
 using Lanlavik.Porc.Core.Breeding.Lists;
 using Lanlavik.Porc.Core.Breeding.Preferences;
-using Lanlavik.Porc.Core.Breeding.ProductionUnits;
 using Lanlavik.Porc.Core.Common;
 using System.Linq;
 using System.Windows.Media;
 using Lanlavik.Data;
-using Lanlavik.Data.IncrementalPropertiesModification;
 using Lanlavik.Progiciel.Windows;
-using Lanlavik.Porc.Client.Breeding.Batches;
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Breeding.Batches;
 using Lanlavik.Porc.Core.Breeding.Boars;
@@ -39,9 +26,7 @@ using Lanlavik.Porc.Core.Breeding.Lists;
 using Lanlavik.Porc.Core.Thirds;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Data;
-using Lanlavik.Windows.Data.Adapters;
 using Lanlavik.Windows.Lookups;
-using Lanlavik.Windows.Views;
 using Lanlavik.Windows.Lookups.Internal;
 
 namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
@@ -377,7 +362,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
         /// Define the input property description metadata.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetBreedingCoveringView, Nullable<Guid>> CoveringTypeIdProperty = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetBreedingCoveringView, Nullable<Guid>>("CoveringTypeId");
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCoveringView, Nullable<Guid>> CoveringTypeIdProperty = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCoveringView, Nullable<Guid>>("CoveringTypeId");
 
         #endregion
 
@@ -387,7 +372,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
         /// Define the input property description metadata.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetBreedingCoveringView, Nullable<Guid>> BoarId1Property = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetBreedingCoveringView, Nullable<Guid>>("BoarId1");
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCoveringView, Nullable<Guid>> BoarId1Property = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCoveringView, Nullable<Guid>>("BoarId1");
 
         #endregion
 
@@ -397,7 +382,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
         /// Define the input property description metadata.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetBreedingCoveringView, Nullable<Guid>> BoarId2Property = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetBreedingCoveringView, Nullable<Guid>>("BoarId2");
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCoveringView, Nullable<Guid>> BoarId2Property = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCoveringView, Nullable<Guid>>("BoarId2");
 
         #endregion
 
@@ -407,7 +392,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
         /// Define the input property description metadata.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetBreedingCoveringView, Nullable<Guid>> BoarId3Property = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetBreedingCoveringView, Nullable<Guid>>("BoarId3");
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCoveringView, Nullable<Guid>> BoarId3Property = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCoveringView, Nullable<Guid>>("BoarId3");
 
         #endregion
 
@@ -417,7 +402,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
         /// Define the input property description metadata.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetBreedingCoveringView, Nullable<Guid>> BoarId4Property = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetBreedingCoveringView, Nullable<Guid>>("BoarId4");
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCoveringView, Nullable<Guid>> BoarId4Property = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCoveringView, Nullable<Guid>>("BoarId4");
 
         #endregion
 
@@ -427,7 +412,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
         /// Define the input property description metadata.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetBreedingCoveringView, Nullable<Guid>> OperatorThirdIdProperty = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetBreedingCoveringView, Nullable<Guid>>("OperatorThirdId");
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCoveringView, Nullable<Guid>> OperatorThirdIdProperty = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCoveringView, Nullable<Guid>>("OperatorThirdId");
 
         #endregion
 
@@ -437,7 +422,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
         /// Define the input property description metadata.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetBreedingCoveringView, Nullable<DayMoment>> DayMomentProperty = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetBreedingCoveringView, Nullable<DayMoment>>("DayMoment");
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCoveringView, Nullable<DayMoment>> DayMomentProperty = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCoveringView, Nullable<DayMoment>>("DayMoment");
 
         #endregion
 
@@ -447,7 +432,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
         /// Define the input property description metadata.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityInstanceProperty<Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetBreedingCoveringView> SowSheetBreedingCoveringViewInstance = new EntityInstanceProperty<Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetBreedingCoveringView>();
+        public static readonly EntityInstanceProperty<Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCoveringView> SowSheetBreedingCoveringViewInstance = new EntityInstanceProperty<Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCoveringView>();
 
         #endregion
 
@@ -457,7 +442,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
         /// Define the input property description metadata.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetBreedingCoveringView, Nullable<Guid>> BoarBreedIdProperty = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetBreedingCoveringView, Nullable<Guid>>("BoarBreedId");
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCoveringView, Nullable<Guid>> BoarBreedIdProperty = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCoveringView, Nullable<Guid>>("BoarBreedId");
 
         #endregion
         #endregion

@@ -3,14 +3,10 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
 	using System;
 	using System.CodeDom.Compiler;
 	using Lanlavik.Data;
-	using Lanlavik.Porc.Core.Contracts;
-	using Lanlavik.Porc.Core.Entities;
-	using Lanlavik.Porc.Core.Breeding.Contracts;
 	using Lanlavik.Porc.Core.Breeding.Inputs.Entries;
 	using Lanlavik.Porc.Core.Breeding.Preferences;
 	using Lanlavik.Porc.Core.Breeding.SowSheets;
 	using Lanlavik.Porc.Core.Common;
-	using Lanlavik.Porc.Core.Entities.Breeding.Inputs.Entries;
 	using Lanlavik.Windows.Data;
 	using Lanlavik.Windows.Data.Internal;
 	using Lanlavik.Windows.Data.PropertyDescription;

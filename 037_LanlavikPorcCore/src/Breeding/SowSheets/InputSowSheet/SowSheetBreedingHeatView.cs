@@ -1,10 +1,8 @@
 using System;
 using System.Windows.Media;
 using Lanlavik.Data;
-using Lanlavik.Models.PO.Core.Breeding;
 using Lanlavik.Progiciel;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Windows.Integration;
 using Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet;
 using System.Windows;
 

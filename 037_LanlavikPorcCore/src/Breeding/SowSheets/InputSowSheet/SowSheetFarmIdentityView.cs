@@ -129,7 +129,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
         {
             if(e.ProposedValue.HasValue)
             {
-                e.EntityView.CheckBusinessResult(Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetRule.CheckTeatsNumber(e.ProposedValue.Value, Lanlavik.Porc.Core.Breeding.Preferences.BreedingPreferenceContext.DefaultContext.PreferenceLimit));
+                e.EntityView.CheckBusinessResult(Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetRule.CheckTeatsNumber(e.ProposedValue.Value, Lanlavik.Porc.Core.Breeding.Preferences.BreedingPreferenceContext.DefaultContext.PreferenceLimit));
             }
         }
 

@@ -3,21 +3,15 @@ using System.Collections.Generic;
 using Lanlavik.Data;
 using Lanlavik.Rights;
 using Lanlavik.Windows.Lookups;
-using Lanlavik.Porc.Core.Breeding.Sow.Scenes.InputSow.Reproduction;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Common.Preferences;
-using Lanlavik.Porc.Core.Common.Rights;
 using Lanlavik.Porc.Core.Company.Navigations;
 using Lanlavik.Porc.Core.Health;
 using Lanlavik.Porc.Core.Health.Lists;
 using Lanlavik.Porc.Core.Thirds;
 using Lanlavik.Windows.Data;
-using Lanlavik.Porc.Core.Common.Rules;
-using Lanlavik.Porc.Core.Breeding.Sow.Scenes.InputSow.Common;
-using Lanlavik.Porc.Core.Breeding.Sow.Scenes.InputSow.Substitution;
 using Lanlavik.Windows.Data.PropertyDescription;
 using PropertyKind = Lanlavik.Porc.Core.Common.POPropertyType;
-using Lanlavik.Porc.Core.Common.UI;
 
 namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
 {

@@ -1,17 +1,13 @@
 using System;
 using System.CodeDom.Compiler;
 using Lanlavik.Data;
-using Lanlavik.Data.Localization;
 using Lanlavik.Porc.Core;
 using Lanlavik.Porc.Core.Breeding.Inputs.Weanings;
 using Lanlavik.Porc.Core.Breeding.Lists;
-using Lanlavik.Porc.Core.Breeding.PigletMortalities;
 using Lanlavik.Porc.Core.Breeding.PigletMortalityValues;
 using Lanlavik.Porc.Core.Common;
-using Lanlavik.Porc.Core.Common.Accounts;
 using Lanlavik.Porc.Core.Common.Remarks;
 using Lanlavik.Rights;
-using Lanlavik.Windows.Contracts;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Porc.Core.Breeding;
 

@@ -15,40 +15,20 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
 	using Lanlavik.Windows.Data;
 	using Lanlavik.Windows.Data.Internal;
 	using Lanlavik.Windows.Data.PropertyDescription;
-	using Lanlavik.Windows.Data.Query;
-	using Lanlavik.Windows.Reporting;
 
 	using Lanlavik.Porc.Core;
 	using Lanlavik.Porc.Core.Administration;
 	using Lanlavik.Porc.Core.Common.Remarks;
 	using Lanlavik.Porc.Core.Breeding;
-	using Lanlavik.Porc.Core.Breeding.SowCards;
 	using Lanlavik.Porc.Core.Breeding.SowSheets;
 	using Lanlavik.Porc.Core.Breeding.Batches;
-	using Lanlavik.Porc.Core.Breeding.Coverings;
-	using Lanlavik.Porc.Core.Breeding.Farrowings;
-	using Lanlavik.Porc.Core.Breeding.Abortions;
-	using Lanlavik.Porc.Core.Breeding.Diagnoses;
 	using Lanlavik.Porc.Core.Breeding.Inputs.Coverings;
 	using Lanlavik.Porc.Core.Breeding.Inputs.Farrowings;
-	using Lanlavik.Porc.Core.Breeding.Inputs.Abortions;
-	using Lanlavik.Porc.Core.Breeding.Inputs.Diagnoses;
-	using Lanlavik.Porc.Core.Breeding.Inputs.Fosterings;
-	using Lanlavik.Porc.Core.Breeding.InventoryAndAdjustments;
-	using Lanlavik.Porc.Core.Breeding.Interventions;
 	using Lanlavik.Porc.Core.Breeding.Preferences;
-	using Lanlavik.Porc.Core.Breeding.Select;
 	using Lanlavik.Porc.Core.Health;
 	using Lanlavik.Porc.Core.Health.Preferences;
-	using Lanlavik.Porc.Core.Stock;
-	using Lanlavik.Porc.Core.Stock.Partners;
-	using Lanlavik.Porc.Core.Stock.Reasons;
-	using Lanlavik.Porc.Core.Stock.Preferences;
 	using Core.Breeding.Inputs.Weaning;
-	using Lanlavik.Porc.Core.HerdMulti;
-	using Lanlavik.Porc.Core.Common.Messages;
 	using Lanlavik.Porc.Core.Breeding.PigletMortalityValues;
-	using Lanlavik.Porc.Core.Data;
 
 	public partial class UISowSheetView : EntityViewBase<UISowSheet>
 	{

@@ -7,30 +7,18 @@ using Lanlavik.Data;
 using Lanlavik.Porc.Core.Administration;
 using Lanlavik.Porc.Core.Breeding.Batches;
 using Lanlavik.Porc.Core.Breeding.Preferences;
-using Lanlavik.Porc.Core.Breeding.ProductionUnits;
-using Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetPigBehaviours;
 using Lanlavik.Porc.Core.Health;
-using Lanlavik.Porc.Core.Sanitary.HealthTreatments;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Porc.Core.Breeding.Inputs;
 using Lanlavik.Porc.Core.Common;
-using Lanlavik.Porc.Core.Breeding.Breeders;
-using Lanlavik.Porc.Core.Breeding.Sows;
 using Lanlavik.Porc.Core.Common.Remarks;
 using Lanlavik.Porc.Core.Breeding.PigletMortalityValues;
-using Lanlavik.Porc.Core.Breeding.PigletWeighings;
 using Lanlavik.Porc.Core.Breeding.Inputs.Outputs;
 using System.Windows;
 using Lanlavik.Porc.Core.Breeding.Inputs.Transfers;
 using Lanlavik.Porc.Core.Breeding.Inputs.Entries;
 using Lanlavik.Porc.Core.Common.Preferences;
-using Lanlavik.Porc.Core.Breeding.PigBehaviours;
-using Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.Remarks;
-using Lanlavik.Porc.Core.Breeding.PigWeighings;
-using Lanlavik.Porc.Core.Common.Genealogy;
-using Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.Sanitary;
-using Lanlavik.Porc.Core.Sanitary.HealthTreatments.Errors;
 
 namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
 {

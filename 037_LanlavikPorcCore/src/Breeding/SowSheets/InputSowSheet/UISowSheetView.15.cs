@@ -6,7 +6,6 @@ using Lanlavik.Windows.Data.Internal;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Porc.Core.Breeding.Inputs.Entries;
 using Lanlavik.Porc.Core.Common;
-using Lanlavik.Porc.Core.Common.Contracts;
 using Lanlavik.Porc.Core.Common.Preferences;
 using Lanlavik.Porc.Core.Company.Navigations;
 using Lanlavik.Windows;

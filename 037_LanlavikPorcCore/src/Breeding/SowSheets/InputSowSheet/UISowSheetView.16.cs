@@ -5,18 +5,11 @@ using System.Linq;
 using Lanlavik.Data;
 using Lanlavik.Porc.Core.Administration;
 using Lanlavik.Porc.Core.Breeding.Batches;
-using Lanlavik.Porc.Core.Breeding.Configurations.LifeCycles.LifeDays;
-using Lanlavik.Porc.Core.Breeding.DownTimeSettings;
 using Lanlavik.Porc.Core.Breeding.Lists;
 using Lanlavik.Porc.Core.Breeding.Preferences;
-using Lanlavik.Porc.Core.Breeding.ProductionUnits;
-using Lanlavik.Porc.Core.Breeding.ResultCriterions;
-using Lanlavik.Porc.Core.Breeding.SowResultCriterions;
-using Lanlavik.Porc.Core.Breeding.SowSheetDownTimeGraphSeries;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Common.Localizations;
 using Lanlavik.Porc.Core.Company.Navigations;
-using Lanlavik.Porc.Core.Company.Specification;
 using Lanlavik.Porc.Core.Health;
 using Lanlavik.Porc.Core.Health.Inputs.BreederHealthTreatments;
 using Lanlavik.Porc.Core.Health.Inputs.PigletHealthTreatments;
@@ -25,7 +18,6 @@ using Lanlavik.Porc.Core.Thirds;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Porc.Core.Breeding.LifeCycles;
 using Lanlavik.Porc.Core.Breeding;
 #endregion
 

@@ -3,17 +3,9 @@ using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Data.Internal;
 using IW.Data.Rules;
-using Lanlavik.Porc.Common.Entities;
-using Lanlavik.Porc.Common.UIEntities;
-using Lanlavik.Windows.Client;
-using Lanlavik.Windows.Common.Data;
 using IS = Lanlavik.Porc.Core.IntermediateState;
 using Lanlavik.Porc.Core.Breeding.PigletMortalityValues;
-using Lanlavik.Porc.Core.Breeding.StayRelocationReasons;
-using Lanlavik.Porc.Core.Breeding.RelocationReasons;
 using Lanlavik.Porc.Core.Breeding;
-using Lanlavik.Porc.Core.Localizations;
-using Lanlavik.Porc.Core.Localizations.Contracts;
 using Lanlavik.Porc.Core.Common;
 namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
 {

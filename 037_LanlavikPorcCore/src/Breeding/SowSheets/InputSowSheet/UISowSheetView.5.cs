@@ -11,8 +11,6 @@ using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
 
-using Lanlavik.Porc.Core.Breeding.SowSheets.Events.HeatUP;
-using Lanlavik.Porc.Core.Breeding.SowSheets.Events.CoveringUP;
 
 namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
 {

@@ -8,7 +8,6 @@ using Lanlavik.Porc.Core.Breeding.Batches;
 using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Common.Preferences;
-using Lanlavik.Porc.Core.UIEntities.Breeding;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.Internal;
 using Lanlavik.Windows.Data.PropertyDescription;

@@ -1,7 +1,6 @@
 using System;
 using System.CodeDom.Compiler;
 using Lanlavik.Data;
-using Lanlavik.Windows.Contracts;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Porc.Core;
 using Lanlavik.Porc.Core.Breeding;

@@ -5,7 +5,6 @@ using Lanlavik.Windows.Data;
 using Lanlavik.Porc.Core.Company;
 using Lanlavik.Porc.Core.Breeding.NavigationManagers;
 using Lanlavik.Porc.Core.Common.Modules;
-using Lanlavik.Porc.Core.Settings;
 
 namespace Lanlavik.Porc.Core.Breeding.WorkSheets.BatchSows {
     public partial class FilterWorkSheetBreedingBatchSowControl {

@@ -5,12 +5,8 @@ using Lanlavik.Data;
 using Lanlavik.Porc.Core.Common.Reports;
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Common.Views;
-using Lanlavik.Porc.Core.Company.DataElements;
 using Lanlavik.Porc.Core.Common.Modules;
 using Lanlavik.Windows.Data;
-using Lanlavik.Porc.Core.Rules;
-using Lanlavik.Porc.Core.Settings;
-using Lanlavik.Porc.Core.Common.DataElements;
 using Lanlavik.Porc.Core.Common;
 
 namespace Lanlavik.Porc.Core.Breeding.WorkSheets.BatchSows {

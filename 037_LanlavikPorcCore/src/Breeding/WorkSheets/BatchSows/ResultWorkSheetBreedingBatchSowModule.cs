@@ -12,7 +12,6 @@ using Lanlavik.Porc.Core.Common.Modules;
 using Lanlavik.Porc.Core.Breeding.WorkSheets.BatchSows.ResultWorkSheetBreedingBatchSow;
 using Lanlavik.Porc.Core.Common.Reports;
 using Lanlavik.Porc.Core.Breeding.Reports;
-using Lanlavik.Porc.Common.Reports;
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Common.Views;
 using Lanlavik.Porc.Core.Breeding.Preferences;
@@ -20,7 +19,6 @@ using Lanlavik.Porc.Core.Company;
 using Lanlavik.Porc.Core.Health.Preferences;
 using Lanlavik.Porc.Core.Company.Navigations;
 using Lanlavik.Porc.Core.Breeding.Batches;
-using Lanlavik.Porc.Common.Logs;
 
 using Lanlavik.Data;
 using Lanlavik.Reporting.Windows;
@@ -35,7 +33,6 @@ using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Rights;
 using Lanlavik.Progiciel.Windows;
 using Lanlavik.Progiciel.ServiceModel;
-using Lanlavik.Progiciel.Windows.Forms;
 
 using OSLog = Lanlavik.Porc.Core.Common.Logs.OSLog;
 

@@ -3,10 +3,7 @@ using System.Collections.Generic;
 using Lanlavik.Porc.Core.Common.Modules;
 using Lanlavik.Windows.Data;
 using Lanlavik.Porc.Core.Company.Navigations;
-using Lanlavik.Porc.Core.UIEntities.Breeding.Preferences;
-using Lanlavik.Porc.Core.UIEntities.Breeding.WorkSheets.Coverings;
 using Lanlavik.Porc.Core.Breeding.WorkSheets.Coverings.ResultWorkSheetBreedingCovering;
-using Lanlavik.Porc.Core.Rules.Breeding;
 using Lanlavik.ComponentModel;
 using Lanlavik.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
@@ -17,8 +14,6 @@ using Lanlavik.Porc.Core.Breeding.SowsGroups;
 using Lanlavik.Rights;
 using Lanlavik.Windows.Lookups;
 using Lanlavik.Windows.Lookups.Internal;
-using Lanlavik.Porc.Core.UIEntities.Breeding.SowsGroups;
-using Lanlavik.Porc.Core.UIEntities.Common.Localizations;
 
 namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Coverings
 {

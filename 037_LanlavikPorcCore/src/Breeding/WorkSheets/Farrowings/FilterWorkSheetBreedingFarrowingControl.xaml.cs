@@ -14,7 +14,6 @@ using Lanlavik.Windows.Lookups;
 using Lanlavik.Windows.Lookups.Internal;
 
 using Lanlavik.Data;
-using Lanlavik.Data.Command;
 
 using Lanlavik.ComponentModel;
 
@@ -22,14 +21,12 @@ using Lanlavik.Rights;
 
 using Lanlavik.ServiceModel;
 
-using Lanlavik.Porc.Structures;
 
 using Lanlavik.Porc.Core.Common.Controls;
 using Lanlavik.Porc.Core.Common.Modules;
 using Lanlavik.Porc.Core.Company.Navigations;
 using Lanlavik.Porc.Core.Breeding.WorkSheets.Farrowings.ResultWorkSheetBreedingFarrowing;
 using Lanlavik.Porc.Core.Breeding.WorkSheets.Farrowings;
-using Lanlavik.Porc.Core.Preferences;
 using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Porc.Core.Common.Localizations;
 

@@ -19,7 +19,6 @@ using Lanlavik.Porc.Core.Common.Reports;
 using Lanlavik.Porc.Core.Common.Remarks;
 using Lanlavik.Porc.Core.Company;
 using Lanlavik.Porc.Core.Company.Navigations;
-using Lanlavik.Porc.Core.Rules;
 using Lanlavik.Progiciel.ServiceModel;
 using Lanlavik.Rights;
 using Lanlavik.ServiceModel;
@@ -29,9 +28,7 @@ using Lanlavik.Windows.Data.Internal;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Input;
 using Lanlavik.Windows.Lookups;
-using Lanlavik.Windows.Modules;
 using Lanlavik.Windows.Rights;
-using Lanlavik.Windows.Views;
 using Lanlavik.Reporting.Data.Behaviors.Request;
 
 namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Farrowings

@@ -13,7 +13,6 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Gilts
     using Lanlavik.Porc.Core.Common.Views;
     using Lanlavik.Windows;
     using Lanlavik.Windows.Data;
-    using Lanlavik.Windows.Data.Descriptions;
 
     /// <summary>
     /// Logique d'interaction pour ResultWorkSheetGiltForm.xaml

@@ -4,7 +4,6 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.HeatReturns
     using System.Diagnostics.CodeAnalysis;
     using System.Windows;
 
-    using Lanlavik.ApplicationResources;
     using Lanlavik.Data;
     using Lanlavik.Data.FormatState;
     using Lanlavik.Porc.Core.Common.Remarks;

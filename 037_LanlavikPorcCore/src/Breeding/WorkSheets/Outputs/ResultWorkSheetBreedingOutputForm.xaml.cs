@@ -7,12 +7,10 @@ using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Controls.Primitives;
 using Lanlavik.Windows.Data;
 using Lanlavik.Data;
-using Lanlavik.Data.Entities;
 using Lanlavik.Runtime;
 using Lanlavik.Windows;
 using Lanlavik.Porc.Core.Common.Views;
 using Lanlavik.Porc.Core.Common.Remarks;
-using Lanlavik.Porc.Entities;
 using Lanlavik.Porc.Core.Common.Reports;
 
 namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Outputs

@@ -3,21 +3,16 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 
-using Lanlavik.ApplicationResources;
 using Lanlavik.Data;
 using Lanlavik.Data.FormatState;
 using Lanlavik.Porc.Core.Common;
-using Lanlavik.Porc.Core.Common.Entities;
 using Lanlavik.Porc.Core.Common.Modules;
 using Lanlavik.Porc.Core.Common.Remarks;
 using Lanlavik.Porc.Core.Common.Reports;
-using Lanlavik.Porc.Core.Common.Resources;
 using Lanlavik.Progiciel.Windows;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Data;
-using Lanlavik.Windows.Data.ReportData;
-using Lanlavik.Windows.Reports;
 
 namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Ultrasonographies
 {

@@ -7,20 +7,13 @@ using Lanlavik.Porc.Core.Common.Localizations;
 using Lanlavik.Porc.Core.Common.Localizations.InputLocalization;
 using Lanlavik.Porc.Core.Common.Modules;
 using Lanlavik.Porc.Core.Company.Navigations;
-using Lanlavik.Porc.Core.Preferences;
-using Lanlavik.Porc.Core.Preferences.Internal;
 using Lanlavik.Rights;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Lookups;
 using Lanlavik.Windows.Lookups.Internal;
-using Lanlavik.Windows.Services;
-using Lanlavik.Windows.Report;
 using System.Collections.Generic;
 using Lanlavik.Porc.Core.Breeding.WorkSheets.Weanings.ResultWorkSheetBreedingWeaning;
-using Lanlavik.Progiciel.Data.Reporting;
-using Lanlavik.Progiciel.Reporting;
-using Lanlavik.Windows.Menus;
 
 namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Weanings
 {

@@ -2,7 +2,6 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Weanings
 {
 	using Lanlavik;
 	using Lanlavik.Data;
-	using Lanlavik.Data.Behaviors.Request;
 	using Lanlavik.Progiciel.Data.Licence;
 	using Lanlavik.Progiciel.ServiceModel;
 	using Lanlavik.Reporting.Data.Behaviors.Request;

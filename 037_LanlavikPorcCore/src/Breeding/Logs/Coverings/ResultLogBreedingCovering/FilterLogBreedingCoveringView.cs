@@ -17,12 +17,10 @@ using Lanlavik.Porc.Core.Common.Localizations;
 using Lanlavik.Porc.Core.Common.Localizations.InputLocalization;
 using Lanlavik.Porc.Core.Company.Navigations;
 using Lanlavik.Porc.Core.Company;
-using Lanlavik.Porc.Core.Common.ComponentModel;
 using Lanlavik.Porc.Core.Thirds;
 using Lanlavik.Porc.Core.Breeding.SowsGroups;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Breeding.Lists;
-using Lanlavik.Data.ComponentModel;
 
 namespace Lanlavik.Porc.Core.Breeding.Logs.Coverings.ResultLogBreedingCovering
 {

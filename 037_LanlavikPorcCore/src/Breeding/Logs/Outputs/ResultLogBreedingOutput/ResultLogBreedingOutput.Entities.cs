@@ -152,8 +152,8 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Outputs.ResultLogBreedingOutput
 
         private void CullingCauseIdsLookup_Initialize(object sender, Windows.Lookups.InitializeLookupModuleEventArgs<Porc.Core.Breeding.Lists.CullingCauseParam> e)
         {
-            e.Params.IsUsedForSow = this.Sex.IsNullOrEmpty() || this.Sex.Contains(Porc.Core.Breeding.Sex.Sow);
-            e.Params.IsUsedForBoar = this.Sex.IsNullOrEmpty() || this.Sex.Contains(Porc.Core.Breeding.Sex.Boar);
+            e.Params.IsUsedForSow = this.Sex.IsNullOrEmpty() || this.Sex.Contains(Porc.Core.Breeding.Sex.Female);
+            e.Params.IsUsedForBoar = this.Sex.IsNullOrEmpty() || this.Sex.Contains(Porc.Core.Breeding.Sex.Male);
         }
 
         private static void BreedIdsLookup_Initialize(object sender, Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<Porc.Core.Breeding.Lists.BreedParam> e)

@@ -12,8 +12,6 @@ namespace  Lanlavik.Porc.Core.Breeding.WorkSheets.BatchSows.ResultWorkSheetBreed
     using Lanlavik.Windows.Lookups;
     using Lanlavik.Porc.Core.Breeding.Batches;
     using Lanlavik.Porc.Core.Breeding.Preferences;
-    using Lanlavik.Windows.Data.DataExchange;
-    using Lanlavik.Windows.Data.Remote;
     using System.Windows;
     
     #endregion

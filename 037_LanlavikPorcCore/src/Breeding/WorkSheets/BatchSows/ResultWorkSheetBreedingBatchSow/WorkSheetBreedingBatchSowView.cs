@@ -4,16 +4,10 @@ using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Breeding.Batches;
 using Lanlavik.Porc.Core.Company.Navigations;
 using Lanlavik.Porc.Core.Common.Localizations;
-using Lanlavik.Porc.Core.Common.Parameters;
 using System;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Data;
-using Lanlavik.ComponentModel.Execution;
-using Lanlavik.Porc.Core.Common.I18N;
-using Lanlavik.ComponentModel.Descriptors;
-using Lanlavik.Porc.Core.Administration.Specifications;
-using Lanlavik.Porc.Core.Common.Parameters.Descriptors;
 
 namespace Lanlavik.Porc.Core.Breeding.WorkSheets.BatchSows.ResultWorkSheetBreedingBatchSow
 {

@@ -4,9 +4,6 @@ using System.Collections.Generic;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Porc.Core.Common;
-using Lanlavik.Porc.Core.Entities.Farrowings;
-using Lanlavik.Porc.CommonUI.CommonEntities;
-using Lanlavik.Porc.Core.Entities.Breeding.Farrowings;
 
 namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Farrowings.ResultWorkSheetBreedingFarrowing
 {

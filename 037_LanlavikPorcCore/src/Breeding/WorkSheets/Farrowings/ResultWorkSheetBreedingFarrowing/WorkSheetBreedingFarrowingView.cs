@@ -8,7 +8,6 @@ using Lanlavik.Porc.Common;
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Breeding.Results;
 using Lanlavik.Progiciel.ServiceModel;
-using Lanlavik.Porc.Core.Breeding.WorkOrders.Coverings;
 using Lanlavik.Data;
 using Lanlavik.Porc.Core.Common.Localizations;
 using Lanlavik.Porc.Core.Common;

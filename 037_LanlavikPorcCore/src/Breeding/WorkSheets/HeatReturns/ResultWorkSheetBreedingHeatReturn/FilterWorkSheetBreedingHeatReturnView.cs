@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Lanlavik.Windows.Data;
 using Lanlavik.Porc.Core.Common;
-using Lanlavik.Porc.Core.Entities;
 using Lanlavik.Windows.Data.PropertyDescription;
 
 namespace Lanlavik.Porc.Core.Breeding.WorkSheets.HeatReturns.ResultWorkSheetBreedingHeatReturn

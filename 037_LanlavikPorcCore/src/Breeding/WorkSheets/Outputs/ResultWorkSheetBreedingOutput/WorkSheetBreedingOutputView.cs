@@ -4,7 +4,6 @@ using Lanlavik.Porc.Core.Breeding.Results;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
 using System.CodeDom.Compiler;
-using Lanlavik.Windows.Data.ServiceDescription;
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.ComponentModel;
 using Lanlavik.Data;

@@ -7,28 +7,19 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Ultrasonographies.ResultWorkShe
     using PODataHelper = Lanlavik.Porc.Common.PODataHelper;
     using PODateHelper = Lanlavik.Porc.Common.PODateHelper;
 
-    using Lanlavik.Client;
     using Lanlavik.Data;
     using Lanlavik.Reporting;
-    using Lanlavik.Server;
-    using Lanlavik.Linq.Entities;
     using Lanlavik.ComponentModel;
     using Lanlavik.Progiciel.ServiceModel;
 
     using Lanlavik.Porc.Core.Breeding;
-    using Lanlavik.Porc.Core.Breeding.Catalog;
     using Lanlavik.Porc.Core.Breeding.Results;
-    using Lanlavik.Porc.Core.Breeding.Results.MovementNatures;
     using Lanlavik.Porc.Core.Common;
-    using Lanlavik.Porc.Core.Common.Farms;
     using Lanlavik.Porc.Core.Common.Localizations;
     using Lanlavik.Porc.Core.Common.Remarks;
 
     using Lanlavik.Windows.Data;
-    using Lanlavik.Windows.Reporting;
-    using Lanlavik.Windows.Reporting.PropertyDescription;
     using Lanlavik.Windows.Data.PropertyDescription;
-    using Lanlavik.Windows.Data.Rules;
 
     public class WorkSheetBreedingUltrasonographyView : EntityViewBase<WorkSheetBreedingUltrasonography>
     {

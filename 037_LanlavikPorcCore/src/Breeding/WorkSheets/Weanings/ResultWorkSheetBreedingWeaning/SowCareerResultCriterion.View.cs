@@ -2,7 +2,6 @@ using System;
 using System.CodeDom.Compiler;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Windows.Rules.Control;
 using Lanlavik.Porc.Core.Breeding.Results;
 
 namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Weanings.ResultWorkSheetBreedingWeaning
