@@ -1,5 +1,4 @@
 using Lanlavik.Diagnostics;
-using Lanlavik.Zenrolin.Common.Client;
 using Lanlavik.Zenrolin.Common.DataBaseBackUpsControl;
 using Lanlavik.Zenrolin.Common.Menus;
 using Lanlavik.Progiciel;
@@ -481,18 +480,18 @@ namespace Lanlavik.Zenrolin.Common
         private static bool OnAdminSwitchCommandCanExecute(object parameter)
         {
             // Admin switching is offered only while the admin function is not already at
-            // RightType.Z.
-            return Functions.AdminFunction.RightType != RightType.Z;
+            // RightType.Admin.
+            return Functions.AdminFunction.RightType != RightType.Admin;
         }
 
         private static void OnAdminSwitchCommandExecute(object parameter)
         {
-            // A valid support code grants RightType.Z; any other answer resets the function to the
+            // A valid support code grants RightType.Admin; any other answer resets the function to the
             // non-admin right, which can take admin rights away.
             bool isAdmin = Lanlavik.Progiciel.Windows.Controls.SavCodeForm.AskSavCode();
             if (isAdmin)
             {
-                Functions.AdminFunction.RightType = RightType.Z;
+                Functions.AdminFunction.RightType = RightType.Admin;
             }
             else
             {

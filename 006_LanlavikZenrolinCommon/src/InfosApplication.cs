@@ -128,6 +128,14 @@ namespace Lanlavik.Zenrolin.Common
         }
 
         /// <summary>
+        /// Relance l'outil en mode debug (option -Debug de la ligne de commande, voir ApplicationBase.IsDebugMode).
+        /// </summary>
+        public static void LaunchDebugApplication()
+        {
+            System.Diagnostics.Process.Start(Assembly.GetEntryAssembly().Location, "-Debug");
+        }
+
+        /// <summary>
         /// Vrai quand le nom d'hôte désigne cette machine.
         /// </summary>
         public static bool IsLocal(string hostName)

@@ -244,6 +244,19 @@ namespace Lanlavik.Progiciel.Windows
             host.Closing += MainWindow_Closing;
             // Alt+F1 and the About action of the help button show the About form.
             host.CommandBindings.Add(new CommandBinding(RoutedCommands.AboutCommand, (sender, args) => new AboutForm().ShowDialog()));
+            // The application's menus and toolbar (the types it gives) are the sources of the shell control.
+            if (GetMainMenuType() != null)
+            {
+                UIManager.Instance.MenuSource = (Lanlavik.Windows.Input.Action)Activator.CreateInstance(GetMainMenuType());
+            }
+            if (GetSettingsMenuType() != null)
+            {
+                UIManager.Instance.SettingsSource = (Lanlavik.Windows.Input.Action)Activator.CreateInstance(GetSettingsMenuType());
+            }
+            if (GetToolBarType() != null)
+            {
+                UIManager.Instance.ToolBarSource = (Lanlavik.Windows.Input.ToolBarRootAction)Activator.CreateInstance(GetToolBarType());
+            }
             ApplicationControl = new ApplicationControl();
             host.Content = ApplicationControl;
             host.Show();
