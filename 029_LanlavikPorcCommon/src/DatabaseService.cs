@@ -9,18 +9,14 @@ using System.Linq;
 using System.Security.AccessControl;
 using System.Text;
 
-using LanlavikControls.InteropHelpers;
 using Lanlavik.Data;
 using Lanlavik.Data.SqlClient;
 using Lanlavik.Diagnostics;
-using Lanlavik.DotNetSqlHelper;
-using Lanlavik.Portability.Runtime;
 using Lanlavik.Progiciel.ServiceModel;
 using Lanlavik.Progiciel.Data;
 using Lanlavik.Progiciel.Data.Domain;
-using Lanlavik.Progiciel.Entities;
 using Lanlavik.Progiciel.Data.DatabaseUtils;
-using Lanlavik.Services.Sequence;
+using Lanlavik.ServiceModel;
 using Lanlavik.Progiciel.Data.SqlClient;
 
 namespace Lanlavik.Porc.Common
@@ -475,8 +471,8 @@ namespace Lanlavik.Porc.Common
 
                                     // Files are read from the detached MDF to find the log and any
                                     // extra .ndf data files, which must be passed to the attach.
-                                    IEnumerable<DatabaseFile> logAndData = oldSqlHelper.GetFilesFromDatabaseFile(mdfFilePath);
-                                    DatabaseFile log = logAndData.FirstOrDefault(dbFile =>
+                                    IEnumerable<SqlDatabaseFile> logAndData = oldSqlHelper.GetFilesFromDatabaseFile(mdfFilePath);
+                                    SqlDatabaseFile log = logAndData.FirstOrDefault(dbFile =>
                                                                 string.Equals(Path.GetExtension(dbFile.PhysicalName), ".ldf", StringComparison.OrdinalIgnoreCase));
                                     Dictionary<string, string> additionalDataFiles = logAndData.Where(dbFile =>
                                                                 string.Equals(Path.GetExtension(dbFile.PhysicalName), ".ndf", StringComparison.OrdinalIgnoreCase))

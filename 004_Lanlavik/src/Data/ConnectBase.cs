@@ -275,6 +275,15 @@ namespace Lanlavik.Data
         /// </summary>
         public void ExecuteScriptStream(TextReader script, params SqlParameter[] parameters)
         {
+            ExecuteScriptStream(script, null, parameters);
+        }
+
+        /// <summary>
+        /// Runs a SQL script as <see cref="ExecuteScriptStream(TextReader, SqlParameter[])"/>, each batch given
+        /// <paramref name="timeout"/> seconds when it is set (0: no limit).
+        /// </summary>
+        public void ExecuteScriptStream(TextReader script, int? timeout, SqlParameter[] parameters)
+        {
             if (script == null)
             {
                 throw new ArgumentNullException("script");
@@ -287,6 +296,10 @@ namespace Lanlavik.Data
                 }
                 using (DbCommand command = CreateSqlCommand(batch))
                 {
+                    if (timeout.HasValue)
+                    {
+                        command.CommandTimeout = timeout.Value;
+                    }
                     if (parameters != null)
                     {
                         foreach (SqlParameter parameter in parameters)
