@@ -4,7 +4,9 @@ using System.Data;
 using System.Linq;
 using Lanlavik.Data;
 using Lanlavik.Porc.Core;
+using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Breeding.Lists;
+using Lanlavik.Porc.Core.Breeding.Results.PeriodResults;
 using Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps;
 using Lanlavik.Progiciel.ServiceModel;
 using Lanlavik.ServiceModel;
@@ -66,6 +68,26 @@ namespace Lanlavik.Tests.PorcServer
             Assert.Equal((short)3, row.GetInt16(7));
             Assert.True(row.GetBoolean(9));
             Assert.Null(BatchesFollowUpDal.CreateTableBatchesFollowupSowParitySqlParameter(7, new List<BatchesFollowUpSowParity>(), "@tableIds").Value);
+        }
+
+        // The sows of a period result go to SQL Server as one [PO].[TypeTableLivestock] table: the domain, the unit and the
+        // breeder on every row, the entry nature as its one-letter stored code; no sow sends no table.
+        [Fact]
+        public void PeriodResultSowsBecomeATableTypeParameter()
+        {
+            var sow = new SowPeriodResult { ProductionUnitId = Guid.NewGuid(), BreederId = Guid.NewGuid(), EntryNature = BreedingEventNature.EntryTransfer };
+
+            var parameter = PeriodResultDal.CreateTableIdSowPeriodResultSqlParameter(7, new List<SowPeriodResult> { sow }, "tableIds");
+
+            Assert.Equal("@tableIds", parameter.ParameterName);
+            Assert.Equal(SqlDbType.Structured, parameter.SqlDbType);
+            Assert.Equal("[PO].[TypeTableLivestock]", parameter.TypeName);
+            SqlDataRecord row = Assert.Single(Assert.IsType<List<SqlDataRecord>>(parameter.Value));
+            Assert.Equal(7, row.GetInt32(0));
+            Assert.Equal(sow.ProductionUnitId, row.GetGuid(1));
+            Assert.Equal(sow.BreederId, row.GetGuid(2));
+            Assert.Equal("B", row.GetString(3));
+            Assert.Null(PeriodResultDal.CreateTableIdSowPeriodResultSqlParameter(7, new List<SowPeriodResult>(), "@tableIds").Value);
         }
     }
 }
