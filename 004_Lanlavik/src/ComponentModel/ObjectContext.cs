@@ -98,6 +98,14 @@ namespace Lanlavik.ComponentModel
         #region Constructors
 
         /// <summary>
+        /// Initialise une nouvelle instance de la classe <see cref="ObjectContext"/> sans propriétaire.
+        /// </summary>
+        public ObjectContext()
+            : this(null, null)
+        {
+        }
+
+        /// <summary>
         /// Initialise une nouvelle instance de la classe <see cref="ObjectContext"/>.
         /// </summary>
         /// <param name="owner">Le propriétaire du context.</param>

@@ -808,6 +808,12 @@ namespace Lanlavik.Porc.Core.Breeding
         WeaningBatteryRemoving = WeaningStandard,
         /// <summary>Entrée en maternité erronée.</summary>
         WrongEntryIntoFarrowing = 26,
+        /// <summary>Non sevrés.</summary>
+        [EnumValueDescription("Unweaned")]
+        Unweaned = 27,
+        /// <summary>Engraissement.</summary>
+        [EnumValueDescription("Finishing")]
+        Finishing = 28,
     }
 
     /// <summary>
@@ -1308,5 +1314,20 @@ namespace Lanlavik.Porc.Core.Breeding
         Weighing = 22,
         /// <summary>Evénement marqué supprimé.</summary>
         MarkedAsRemoved = 23,
+        /// <summary>Mortalité.</summary>
+        [EnumValueDescription("Mortality")]
+        Mortality = 24,
+        /// <summary>Mouvement.</summary>
+        [EnumValueDescription("Move")]
+        Move = 25,
+        /// <summary>Remise en place.</summary>
+        [EnumValueDescription("Restock")]
+        Restock = 26,
+        /// <summary>Entrée en bande (tout plein).</summary>
+        [EnumValueDescription("AllIn")]
+        AllIn = 27,
+        /// <summary>Synchronisation des portées.</summary>
+        [EnumValueDescription("LittersSynchronization")]
+        LittersSynchronization = 28,
     }
 }

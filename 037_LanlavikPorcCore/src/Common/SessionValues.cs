@@ -85,7 +85,7 @@ namespace Lanlavik.Porc.Core.Common
     {
       get
       {
-        return LicenseHelper.HasLicenseModule(ClientContext.Current.InstalledLicence, Lanlavik.Porc.Common.Administration.LicenseModule.MultiFarm);
+        return LicenseHelper.HasLicenseModule(ClientContext.Current.InstalledLicence, Lanlavik.Porc.Common.Administration.LicenseModule.MultiExploitation);
       }
     }
 

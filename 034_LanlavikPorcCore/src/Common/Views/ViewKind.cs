@@ -34,5 +34,7 @@ namespace Lanlavik.Porc.Core.Common.Views
         UserView = User,
         CommonView = Common,
         FarmGroupView = FarmGroup,
+        /// <summary>Vues des résultats de production (groupe).</summary>
+        ProductionResult = 6,
     }
 }

@@ -8,7 +8,7 @@ namespace Lanlavik.Porc.Core.Breeding.Controls
 {
     public class BreedingEventKindNatureDataProvider : BusinessDataProviderBase
     {
-        public static readonly BusinessDataProviderDescription<BreedingEventKindNatureDataProvider> Description = new BusinessDataProviderDescription<BreedingEventKindNatureDataProvider>(ObjectScope.Shared);
+        public static readonly BusinessDataProviderDescription<BreedingEventKindNatureDataProvider> Description = new BusinessDataProviderDescription<BreedingEventKindNatureDataProvider>(ObjectScope.Application);
 
         /// <summary>
         /// The identifiers are not in list order (Birth is 11) and must stay unique, since lookups

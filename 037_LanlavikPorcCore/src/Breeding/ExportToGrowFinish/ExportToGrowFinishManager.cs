@@ -289,7 +289,7 @@ namespace Lanlavik.Porc.Core.Breeding.ExportToGrowFinish
                 if (this._port == null)
                 {
                     if (ServiceProvider.Instance.CurrentConfigurationType == ConfigurationType.Local
-                        || ServiceProvider.Instance.CurrentConfigurationType == ConfigurationType.Mobile)
+                        || ServiceProvider.Instance.CurrentConfigurationType == ConfigurationType.FAH)
                     {
                         MobileConnectionParameter mobileConnectionParameter = ServiceProviderHelper<Lanlavik.Porc.Core.Mobility.IMobileConnectionParameterService>.Instance.GetComputerNameAndMobilityPort();
 
@@ -324,7 +324,7 @@ namespace Lanlavik.Porc.Core.Breeding.ExportToGrowFinish
                     connectionParameter.Password = null;
                 }
 
-                BusinessResult<List<ProductionUnit>> result = ((IObjectProvider)new ObjectContext(null)).
+                BusinessResult<List<Lanlavik.Porc.Core.Company.ProductionUnit>> result = ((IObjectProvider)new ObjectContext(null)).
                     InstanceFor<FarmDataProvider>(FarmDataProvider.Description).LoadProductionUnitsFromCache(farmId);
 
                 if ((result as BusinessResult).IsSuccess)

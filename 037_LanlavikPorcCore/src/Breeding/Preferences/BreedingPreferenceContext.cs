@@ -7,12 +7,8 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
 	using Lanlavik.Data;
 	using Lanlavik.Windows;
 	using Lanlavik.Windows.Data;
-	using Lanlavik.Windows.Logistic;
-	using Lanlavik.Windows.Contexts;
 	using Lanlavik.Progiciel.Windows;
 	using Lanlavik.ComponentModel;
-	using Lanlavik.ComponentModel.Security;
-	using Lanlavik.ModelDescription;
 	using Lanlavik.ServiceModel;
 	using Lanlavik.Porc.Core.Common;
 	using Lanlavik.Porc.Core.Company.Navigations;

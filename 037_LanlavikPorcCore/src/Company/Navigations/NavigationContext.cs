@@ -80,7 +80,7 @@ namespace Lanlavik.Porc.Core.Company.Navigations {
                     if (uniteProduction.IsSuccess && uniteProduction.Value != null) {
                         // Only active units with weaning activity are counted. "Many" means more
                         // than one, so exactly one unit gives false.
-                        result = uniteProduction.Value.Count(item => item.IsActive && item.Activities.Contains(ProductionUnitActivity.Weaning)) > 1;
+                        result = uniteProduction.Value.Count(item => item.IsActive && item.Activities.Contains(ProductionUnitActivity.FarrowToFeederUnit)) > 1;
                     }
                 }
                 return result;
@@ -95,8 +95,8 @@ namespace Lanlavik.Porc.Core.Company.Navigations {
                 // selected.
                 FarmGroupType? result = null; //Valeur par défaut
                 if (FarmGroupId.HasValue) {
-                    // FarmData is the fallback when a farm group is selected but cannot be loaded.
-                    result = FarmGroupType.FarmData;
+                    // Farm is the fallback when a farm group is selected but cannot be loaded.
+                    result = FarmGroupType.Farm;
                     BusinessResult<FarmGroup> busResult = ((IObjectProvider)new ObjectContext(null)).InstanceFor<FarmGroupDataProvider>(FarmGroupDataProvider.Description).LoadFarmGroup(FarmGroupId.Value);
                     if (busResult.IsSuccess && busResult.Value != null) {
                         result = busResult.Value.FarmGroupType;

@@ -11,8 +11,6 @@ namespace Lanlavik.Porc.Core.Company.Navigations
 	using Lanlavik.Porc.Common;
 	using Lanlavik.Porc.Core.Administration;
 	using Lanlavik.Porc.Core.Administration.Delegations;
-	using Lanlavik.Porc.Core.Administration.Menus;
-	using Lanlavik.Porc.Core.Administration.Rights;
 	using Lanlavik.Porc.Core.Breeding;
 	using Lanlavik.Porc.Core.Breeding.Boars;
 	using Lanlavik.Porc.Core.Breeding.ExportToGrowFinish;
@@ -177,7 +175,7 @@ namespace Lanlavik.Porc.Core.Company.Navigations
 				}
 
 				// Mise à jour des datas d'export relatives aux repositories
-				BusinessResult<List<Repository>> repositoriesResul = InstanceFor<RepositoryDataProvider>(RepositoryDataProvider.Description).LoadRepositories(RepositoryKind.Export, null, null, null);
+				BusinessResult<List<Repository>> repositoriesResul = InstanceFor<RepositoryDataProvider>(RepositoryDataProvider.Description).LoadRepositories(RepositoryKind.ExportData, null, null, null);
 				if (repositoriesResul.IsSuccess)
 				{
 					// Export data is requested only for the ids of export repositories, and only
@@ -204,7 +202,7 @@ namespace Lanlavik.Porc.Core.Company.Navigations
 			// Results preferences are considered only at production-group level, and only when the
 			// level or the group changes. This must be evaluated before the global context is
 			// overwritten.
-			bool loadCockpitPreference = navigationContext.Level == AppLevel.ProductionGroup && (_globalNavigationContext.Level != navigationContext.Level || !GuidHelper.IsEqual(_globalNavigationContext.FarmGroupId, navigationContext.FarmGroupId));
+			bool loadCockpitPreference = navigationContext.Level == AppLevel.FarmGroup && (_globalNavigationContext.Level != navigationContext.Level || !GuidHelper.IsEqual(_globalNavigationContext.FarmGroupId, navigationContext.FarmGroupId));
 
 			// chargement préférence pour le cockpit et résultats par lots
 			bool loadCockpitUserFarmPreference = false;
@@ -285,7 +283,7 @@ namespace Lanlavik.Porc.Core.Company.Navigations
 						{
 							// The results form opens only when it is the group's chosen automatic
 							// form and the user has read-write rights on it.
-							if (userPreferenceFarmGroupResult.Value.FormAutomaticLaunch == FormAutomaticLaunch.ProductionResults && FunctionManager.Instance.GetFunction("Ribbon_RM_Analysis_CollectivePeriodResults").RightType == RightType.ReadWrite)
+							if (userPreferenceFarmGroupResult.Value.FormAutomaticLaunch == FormAutomaticLaunch.CollectivePeriodResults && FunctionManager.Instance.GetFunction("Ribbon_RM_Analysis_CollectivePeriodResults").RightType == RightType.ReadWrite)
 							{
 								// demande de lancement des résultats par lots
 								UIFormProxy<ResultCollectivePeriodResultFormProxy>.Instance.Show();
@@ -400,7 +398,7 @@ namespace Lanlavik.Porc.Core.Company.Navigations
 				// A delegation is loaded only for a production group when the user has no group of
 				// their own. Otherwise the empty result is returned, and its value is stored as
 				// the delegation by the caller.
-				if (farmGroupKind == FarmGroupType.Production && GuidHelper.IsNullOrEmpty(UserContext.Current.UserFarmGroupId))
+				if (farmGroupKind == FarmGroupType.Producer && GuidHelper.IsNullOrEmpty(UserContext.Current.UserFarmGroupId))
 				{
 					// Récupère la délégation
 					result = ServiceProviderHelper<IDelegationService>.Instance.LoadDelegation(farmGroupId.Value);
@@ -485,7 +483,7 @@ namespace Lanlavik.Porc.Core.Company.Navigations
 
 			// At company level the title shows the user's domain instead of the group and farm
 			// names.
-			if (_globalNavigationContext.Level == AppLevel.Company)
+			if (_globalNavigationContext.Level == AppLevel.Domain)
 			{
 				strApplicationTitle = strApplicationTitle + " - " + Lanlavik.Progiciel.ServiceModel.ClientContext.Current.AuthenticatedUser.Domain.Name + " - " + ApplicationResources.Instance.GetString("//Application.Main.GroupAnalysis");
 			}
@@ -582,12 +580,12 @@ namespace Lanlavik.Porc.Core.Company.Navigations
 			switch (_globalNavigationContext.Level)
 			{
 				// Grp Analysis
-				case AppLevel.Company:
+				case AppLevel.Domain:
 					toolBarTabAction = ActionManager.Instance.GetActionByName("RC_Home_0") as ToolBarTabAction;
 					break;
 
 				// Grp Management
-				case AppLevel.ProductionGroup:
+				case AppLevel.FarmGroup:
 					toolBarTabAction = ActionManager.Instance.GetActionByName("RM_Home_0") as ToolBarTabAction;
 					break;
 

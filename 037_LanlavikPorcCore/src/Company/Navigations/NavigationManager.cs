@@ -68,7 +68,7 @@ namespace Lanlavik.Porc.Core.Company.Navigations {
                 throw new ArgumentNullException("productionUnitParams");
             // These filters limit the production-unit lookup to active weaning units in the
             // portfolio that have a site number.
-            productionUnitParams.Activity = ProductionUnitActivity.Weaning;
+            productionUnitParams.Activity = ProductionUnitActivity.FarrowToFeederUnit;
             productionUnitParams.OnlyActive = true;
             productionUnitParams.OnlyInPortFolio = true;
             productionUnitParams.OnlySiteNumber = true;
