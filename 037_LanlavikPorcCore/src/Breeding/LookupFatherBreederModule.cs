@@ -71,7 +71,7 @@ namespace Lanlavik.Porc.Core.Breeding
                 if (CheckBusinessResult(countries))
                 {
                     var additionalNo = BreederRule.CheckAdditionalNo(text,
-                        DefaultContext.PreferenceInputFarm.IdentificationKind, countries.Value, DateTime.Today);
+                        BreedingPreferenceContext.DefaultContext.PreferenceInputFarm.IdentificationKind, countries.Value, DateTime.Today);
 
                     if (CheckBusinessResult(additionalNo))
                     {

@@ -69,7 +69,7 @@ namespace Lanlavik.Porc.Core.Breeding
                 if (CheckBusinessResult(countries))
                 {
                     var additionalNo = BreederRule.CheckAdditionalNo(text,
-                        DefaultContext.PreferenceInputFarm.IdentificationKind,
+                        BreedingPreferenceContext.DefaultContext.PreferenceInputFarm.IdentificationKind,
                         countries.Value, DateTime.Today);
 
                     if (CheckBusinessResult(additionalNo))
