@@ -3,131 +3,123 @@ namespace Lanlavik.Porc.Core.Breeding.Reports.Lookups
 	using System;
 	using System.CodeDom.Compiler;
 	using Lanlavik.Data;
-	using Lanlavik.ModelDescription;
 	using Lanlavik.ServiceModel;
 	using Lanlavik.ComponentModel;
-	using Lanlavik.ComponentModel.Security;
-	using Lanlavik.Windows.Helpers;
-	using Lanlavik.Windows.Resources;
 	using Lanlavik.Windows.Data;
-	using Lanlavik.Windows.Data.EntityDataSource;
-	using Lanlavik.Windows.Data.EntityManager;
-	using Lanlavik.Windows.Data.EntityPager;
-	using Lanlavik.Data.Transactions;
 	using Lanlavik.Porc.Core.Breeding;
 	
 	/// <summary>
 	/// Vue représentant la classe SowResult
 	/// </summary>
-	public class SowResultView : Lanlavik.Windows.Data.EntityViewBase<Lanlavik.Porc.Core.Breeding.SowResult>
+	public class SowResultView : Lanlavik.Windows.Data.EntityViewBase<Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResult>
 	{
 		/// <summary>
 		/// Propriété représentant EntityInstanceProperty SowResultViewInstance
 		/// </summary>
 		[GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.Porc.Core.Breeding.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView> SowResultViewInstance = new Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.Porc.Core.Breeding.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView>();
+		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView> SowResultViewInstance = new Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView>();
 		
 		/// <summary>
 		/// Propriété représentant EntityValueProperty Id
 		/// </summary>
 		[GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, System.Guid> IdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, System.Guid>("Id");
+		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, System.Guid> IdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, System.Guid>("Id");
 		
 		/// <summary>
 		/// Propriété représentant EntityValueProperty ProductionUnitId
 		/// </summary>
 		[GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, System.Guid> ProductionUnitIdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, System.Guid>("ProductionUnitId");
+		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, System.Guid> ProductionUnitIdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, System.Guid>("ProductionUnitId");
 		
 		/// <summary>
 		/// Propriété représentant EntityValueProperty RegisterNo
 		/// </summary>
 		[GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, string> RegisterNoProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, string>("RegisterNo");
+		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, string> RegisterNoProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, string>("RegisterNo");
 		
 		/// <summary>
 		/// Propriété représentant EntityValueProperty AdditionalNo
 		/// </summary>
 		[GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, string> AdditionalNoProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, string>("AdditionalNo");
+		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, string> AdditionalNoProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, string>("AdditionalNo");
 		
 		/// <summary>
 		/// Propriété représentant EntityValueProperty EarTagNo
 		/// </summary>
 		[GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, string> EarTagNoProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, string>("EarTagNo");
+		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, string> EarTagNoProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, string>("EarTagNo");
 		
 		/// <summary>
 		/// Propriété représentant EntityValueProperty BirthDate
 		/// </summary>
 		[GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, System.Nullable<System.DateTime>> BirthDateProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, System.Nullable<System.DateTime>>("BirthDate");
+		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, System.Nullable<System.DateTime>> BirthDateProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, System.Nullable<System.DateTime>>("BirthDate");
 		
 		/// <summary>
 		/// Propriété représentant EntityValueProperty EntryDate
 		/// </summary>
 		[GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, System.Nullable<System.DateTime>> EntryDateProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, System.Nullable<System.DateTime>>("EntryDate");
+		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, System.Nullable<System.DateTime>> EntryDateProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, System.Nullable<System.DateTime>>("EntryDate");
 		
 		/// <summary>
 		/// Propriété représentant EntityValueProperty EntryParity
 		/// </summary>
 		[GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, System.Nullable<int>> EntryParityProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, System.Nullable<int>>("EntryParity");
+		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, System.Nullable<int>> EntryParityProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, System.Nullable<int>>("EntryParity");
 		
 		/// <summary>
 		/// Propriété représentant EntityValueProperty OutputDate
 		/// </summary>
 		[GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, System.Nullable<System.DateTime>> OutputDateProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, System.Nullable<System.DateTime>>("OutputDate");
+		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, System.Nullable<System.DateTime>> OutputDateProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, System.Nullable<System.DateTime>>("OutputDate");
 		
 		/// <summary>
 		/// Propriété représentant EntityValueProperty OutputNature
 		/// </summary>
 		[GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, Lanlavik.Porc.Core.Breeding.BreedingEventNature?> OutputNatureProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, Lanlavik.Porc.Core.Breeding.BreedingEventNature?>("OutputNature");
+		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, Lanlavik.Porc.Core.Breeding.BreedingEventNature?> OutputNatureProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, Lanlavik.Porc.Core.Breeding.BreedingEventNature?>("OutputNature");
 		
 		/// <summary>
 		/// Propriété représentant EntityValueProperty LocalizationId
 		/// </summary>
 		[GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, System.Nullable<System.Guid>> LocalizationIdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, System.Nullable<System.Guid>>("LocalizationId");
+		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, System.Nullable<System.Guid>> LocalizationIdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, System.Nullable<System.Guid>>("LocalizationId");
 		
 		/// <summary>
 		/// Propriété représentant EntityValueProperty LastEventLastParityKind
 		/// </summary>
 		[GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, Lanlavik.Porc.Core.Breeding.BreedingEventKind?> LastEventLastParityKindProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, Lanlavik.Porc.Core.Breeding.BreedingEventKind?>("LastEventLastParityKind");
+		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, Lanlavik.Porc.Core.Breeding.BreedingEventKind?> LastEventLastParityKindProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, Lanlavik.Porc.Core.Breeding.BreedingEventKind?>("LastEventLastParityKind");
 		
 		/// <summary>
 		/// Propriété représentant EntityValueProperty LastEventLastParityNature
 		/// </summary>
 		[GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, Lanlavik.Porc.Core.Breeding.BreedingEventNature?> LastEventLastParityNatureProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, Lanlavik.Porc.Core.Breeding.BreedingEventNature?>("LastEventLastParityNature");
+		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, Lanlavik.Porc.Core.Breeding.BreedingEventNature?> LastEventLastParityNatureProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, Lanlavik.Porc.Core.Breeding.BreedingEventNature?>("LastEventLastParityNature");
 		
 		/// <summary>
 		/// Propriété représentant EntityValueProperty LastEventLastParityDate
 		/// </summary>
 		[GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, System.Nullable<System.DateTime>> LastEventLastParityDateProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, System.Nullable<System.DateTime>>("LastEventLastParityDate");
+		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, System.Nullable<System.DateTime>> LastEventLastParityDateProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, System.Nullable<System.DateTime>>("LastEventLastParityDate");
 		
 		/// <summary>
 		/// Propriété représentant EntityValueProperty LastEventLastParityParity
 		/// </summary>
 		[GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, System.Nullable<int>> LastEventLastParityParityProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, System.Nullable<int>>("LastEventLastParityParity");
+		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, System.Nullable<int>> LastEventLastParityParityProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, System.Nullable<int>>("LastEventLastParityParity");
 		
 		/// <summary>
 		/// Propriété représentant EntityValueProperty LastEventLastParityBatchId
 		/// </summary>
 		[GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, System.Nullable<System.Guid>> LastEventLastParityBatchIdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, System.Nullable<System.Guid>>("LastEventLastParityBatchId");
+		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, System.Nullable<System.Guid>> LastEventLastParityBatchIdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, System.Nullable<System.Guid>>("LastEventLastParityBatchId");
 		
 		/// <summary>
 		/// Propriété représentant EntityValueProperty ExistsCovering
 		/// </summary>
 		[GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, System.Nullable<bool>> ExistsCoveringProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, System.Nullable<bool>>("ExistsCovering");
+		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, System.Nullable<bool>> ExistsCoveringProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResult, Lanlavik.Porc.Core.Breeding.Reports.Lookups.SowResultView, System.Nullable<bool>>("ExistsCovering");
 		public string LastEventKindDisplay { get {return Lanlavik.Porc.Core.Breeding.BreederRule.GetLastEventKindLabel(this.EntryDate.Value, this.LastEventLastParityDate, this.LastEventLastParityKind, this.LastEventLastParityNature, this.OutputDate, this.OutputNature);} }
 		
 		public string LastEventParityDisplay { get {return Lanlavik.Porc.Core.Breeding.SowRule.GetParityLabel(this.EntryParity.GetValueOrDefault(0), this.LastEventLastParityParity, this.ExistsCovering.GetValueOrDefault());} }

@@ -4,9 +4,7 @@ namespace Lanlavik.Porc.Core.Breeding.Reports.SelectBreedingReportParameter
     using Lanlavik.Data;
     using Lanlavik.Porc.Common.Administration;
     using Lanlavik.Porc.Core.Administration;
-    using Lanlavik.Porc.Core.BusinessErrorKindsCore;
     using Lanlavik.Porc.Core.Common;
-    using Lanlavik.Porc.Core.UI;
     using Lanlavik.Rights;
     using Lanlavik.Windows;
     using Lanlavik.Windows.Data;

@@ -2,7 +2,6 @@
 using System;
 using System.Globalization;
 using System.Windows.Data;
-using Lanlavik.Porc.Core.Common.Entities;
 
 #endregion
 

@@ -5,17 +5,13 @@ using System.Windows.Automation;
 using System.Windows.Automation.Peers;
 using System.Windows.Controls;
 using System.Windows.Markup;
-using Lanlavik.Client;
 using Lanlavik.Configuration;
 using Lanlavik.ComponentModel;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Automation;
 using Lanlavik.Windows.Input;
 using Lanlavik.Windows.Controls;
-using Lanlavik.Windows.Controls.TreeViewItemGroup;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Windows.Data.PropertyDescription.Internal;
-using Lanlavik.Windows.Navigation;
 using System.Diagnostics.CodeAnalysis;
 
 namespace Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps

@@ -7,16 +7,13 @@ using Lanlavik.Windows;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Data.Internal;
 using Lanlavik.Windows.Input;
-using Lanlavik.Porc.Common.Input;
 using Microsoft.Windows.Controls;
-using Lanlavik.Porc.Core.Common.Entities;
-using Lanlavik.Porc.Core.Common.UI.Breeding.Results.ActivityFollowUps;
 using Lanlavik.Porc.Core.Common.Reports;
 using Lanlavik.Windows.Data;
-using Visifire.Charts;
 using System.Globalization;
 #endregion
 namespace Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps
+using Visifire.Charts;
 {
 	/// <summary>interaction logic for ResultActivityFollowUpForm.xaml</summary>
 	[System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1001:TypesThatOwnDisposableFieldsShouldBeDisposable")]

@@ -1,10 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using Lanlavik.Porc.Core.Breeding.Results.BatchResults.ResultBatchResult;
-using Lanlavik.Porc.Core.Common.Entities;
-using Lanlavik.Porc.Core.Common.Preferences.ProductionMode;
-using Lanlavik.Porc.Core.Common.UILookups.Preferences;
-using Lanlavik.Porc.Core.Common.UILookups.Preferences.Breedings;
 using Lanlavik.Porc.Core.Company.Navigations;
 using Lanlavik.Windows.Lookups;
 

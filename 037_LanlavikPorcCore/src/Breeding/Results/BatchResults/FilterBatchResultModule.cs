@@ -2,19 +2,11 @@ using System;
 using Lanlavik.Data;
 using Lanlavik.Data.AdvancedFilter;
 using Lanlavik.Porc.Core.Breeding.Results.BatchResults.ResultBatchResult;
-using Lanlavik.Porc.Core.Common.Entities;
-using Lanlavik.Porc.Core.Common.Lookups;
 using Lanlavik.Porc.Core.Common.Modules;
 using Lanlavik.Windows.Data;
 using Lanlavik.Rights;
 using Lanlavik.ComponentModel;
 using Lanlavik.Porc.Core.Company.Navigations;
-using Lanlavik.Data.Preferences;
-using Lanlavik.Porc.Core.Common.UILookups.Preferences.Breedings;
-using Lanlavik.Porc.Core.Common.BreedingUnits.BreedingUnitControls;
-using Lanlavik.Porc.Core.BreedingUnits.UnitControlQualities;
-using Lanlavik.Api.Data.V2.Entities.Preferences.ProductionMode;
-using Lanlavik.Porc.Core.Common.Preferences.ProductionMode;
 
 namespace Lanlavik.Porc.Core.Breeding.Results.BatchResults
 {

@@ -1,4 +1,3 @@
-using Lanlavik.ApplicationResources;
 using Lanlavik.Data;
 using Lanlavik.Porc.Core.Common.Modules;
 using Lanlavik.Porc.Core.Common.Reports;

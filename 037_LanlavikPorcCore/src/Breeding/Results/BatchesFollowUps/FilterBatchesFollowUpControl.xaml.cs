@@ -13,8 +13,6 @@ using System.Windows.Threading;
 using Lanlavik.ComponentModel;
 using Lanlavik.Data;
 using Lanlavik.Windows;
-using Lanlavik.Windows.Network;
-using Lanlavik.Application.Common;
 using Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp;
 using Lanlavik.Windows.Controls;
 using Microsoft.Windows.Controls;

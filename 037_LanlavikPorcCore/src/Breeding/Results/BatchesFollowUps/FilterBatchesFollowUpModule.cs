@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using Lanlavik.Data;
 using Lanlavik.Windows;
-using Lanlavik.Application.Common;
 using Lanlavik.Rights;
 using Lanlavik.Windows.Rights;
 using Lanlavik.Windows.Data;

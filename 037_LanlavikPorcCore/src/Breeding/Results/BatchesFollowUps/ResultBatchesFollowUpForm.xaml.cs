@@ -6,11 +6,9 @@ using System.Windows.Input;
 using Visifire.Charts;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Input;
-using Lanlavik.Porc.Common.Input;
 using Lanlavik.Porc.Core.Common.Reports;
 using Lanlavik.Progiciel.Windows;
 using Lanlavik.Windows;
-using Lanlavik.Porc.Core.Entities.PO.Batches;
 
 namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
 {

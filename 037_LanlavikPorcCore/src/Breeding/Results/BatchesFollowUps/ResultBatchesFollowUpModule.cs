@@ -9,14 +9,8 @@ using Lanlavik.Data;
 using Lanlavik.ServiceModel;
 using Lanlavik.Data.PropertyDescription;
 using Lanlavik.Data.FormatState;
-using Lanlavik.Porc.Common.Input;
 using Lanlavik.Porc.Core.Breeding.Results.BatchResults;
-using Lanlavik.Porc.Core.Breeding.Results.StockPerAgeOverview;
 using Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp;
-using Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUpGraph;
-using Lanlavik.Porc.Core.Breeding.Results.Events;
-using Lanlavik.Porc.Core.Breeding.Queries;
-using Lanlavik.Porc.Core.Breeding.Queries.DataProvider;
 using Lanlavik.Porc.Core.Breeding.Batches;
 using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Porc.Core.Company.Navigations;
@@ -26,12 +20,10 @@ using Lanlavik.Porc.Core.Common.Views;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Administration;
 using Lanlavik.Porc.Core.Common.Reports;
-using Lanlavik.Porc.Core.UI.Admin.UserCustomizedLists;
 using Lanlavik.Progiciel.Windows;
 using Lanlavik.Reporting.Data.Behaviors.Request;
 using Lanlavik.Reporting.Data.Behaviors;
 using Lanlavik.Windows.Controls;
-using Lanlavik.Windows.Controls.InputItem;
 using Microsoft.Win32;
 using System;
 using System.Collections.Generic;
@@ -40,13 +32,7 @@ using System.Globalization;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using Visifire.Charts;
 using static Lanlavik.Math;
-using Lanlavik.Data.CustomizedList;
-using Lanlavik.Porc.Core.Breeding.Charges.Intervention;
-using Lanlavik.Porc.Core.Breeding.MeansOfProduction;
-using Lanlavik.Data.CustomizedGrid;
-using IC.Windows;
 
 namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
 {
@@ -54,6 +40,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
     {
         #region IsGrid property
 
+using Visifire.Charts;
         /// <summary>
         /// Is Grid property
         /// </summary>

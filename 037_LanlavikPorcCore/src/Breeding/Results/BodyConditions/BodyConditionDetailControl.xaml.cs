@@ -3,12 +3,8 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions {
     using System;
     using System.Windows;
     using System.Windows.Controls;
-    using Lanlavik.Porc.ServiceModel.Data;
-    using Lanlavik.Porc.UIEntities;
-    using Lanlavik.Porc.Common.Entities;
     using Lanlavik.Windows;
     using Lanlavik.Windows.Controls;
-    using Lanlavik.WindowsBase;
     using iso = Lanlavik.Porc.Contracts.Operations;
 
     /// <summary>

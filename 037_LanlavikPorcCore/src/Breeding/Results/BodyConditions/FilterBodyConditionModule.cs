@@ -1,16 +1,13 @@
 using Lanlavik.Porc.Core.Administration;
 using Lanlavik.Porc.Core.Breeding.Results.BodyConditions.ResultBodyCondition;
-using Lanlavik.Porc.Core.Breeding.BodyCondition;
 using System;
 using System.Linq;
 using Lanlavik.Porc.Core.Common.Modules;
 using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Company.Navigations;
-using Lanlavik.Porc.Core.Breeding.Migrations;
 using Lanlavik.Porc.Core.Company;
 using System.Collections.Generic;
-using Lanlavik.Porc.Core.Breeding.Exploitations;
 using Lanlavik.ServiceModel;
 using Lanlavik.ComponentModel;
 using Lanlavik.Data;

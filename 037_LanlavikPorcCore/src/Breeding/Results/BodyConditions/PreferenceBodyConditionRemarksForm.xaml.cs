@@ -3,7 +3,6 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions
     using System.Windows.Controls;
     using System.Diagnostics.CodeAnalysis;
 
-    using Lanlavik.Windows.Common;
     using Lanlavik.Windows.Controls;
     using Lanlavik.Windows.Data;
     using Lanlavik.Windows.Data.Internal;

@@ -8,24 +8,16 @@ using System.ComponentModel;
 using System.Windows;
 
 using Lanlavik.Data;
-using Lanlavik.Data.Caching;
 using Lanlavik.ComponentModel;
-using Lanlavik.ComponentModel.Transactions;
-using Lanlavik.Controls.Transactions;
-using Lanlavik.Progiciel.ComponentModel;
 using Lanlavik.Rights;
 using Lanlavik.Data.PropertyDescription;
 using Lanlavik.ServiceModel;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Data.Internal;
-using Lanlavik.Windows.Navigation;
 using Lanlavik.Windows.Input;
 using Lanlavik.Windows.Controls;
-using Lanlavik.Windows.Controls.PropertyGridInternal;
-using Lanlavik.Windows.Controls.DataGridInternal;
 using Lanlavik.Windows.Rights;
-using Lanlavik.Windows.Modules;
 
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Common.Modules;

@@ -8,24 +8,19 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions
     using Lanlavik.Porc.Core.Breeding.Results.BodyConditions.ResultBodyCondition;
     using Lanlavik.Porc.Core.Common.Reports;
     using Lanlavik.Porc.Core.Common.Views;
-    using Lanlavik.Porc.Core.Rules;
-    using Lanlavik.Porc.Core.UIEntities;
-    using Lanlavik.Porc.UIEntities;
     using Lanlavik.Progiciel.Windows;
     using Lanlavik.Windows;
     using Lanlavik.Windows.Controls;
     using Lanlavik.Windows.Data;
     using Lanlavik.Windows.Input;
-    using Lanlavik.Porc.Common.Input;
-    using Lanlavik.Windows.Client;
     using Lanlavik.Windows.Controls.Primitives;
     
-    using Visifire.Charts;
     
     /// <summary>
     /// Interaction logic for ResultBodyConditionForm.xaml.
     /// </summary>
     public partial class ResultBodyConditionForm : UIForm
+using Visifire.Charts;
     {
         /// <summary>
         /// Initializes module contained in the form

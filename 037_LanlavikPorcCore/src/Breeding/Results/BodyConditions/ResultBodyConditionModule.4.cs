@@ -1,40 +1,19 @@
 using System;
 using System.Linq;
 using Lanlavik.Windows.Data;
-using Lanlavik.Windows.Data.MVVM;
-using Lanlavik.Windows.PropertyList;
-using Lanlavik.Windows.PropertyList.MVVM;
-using Lanlavik.Windows.Data.PropertyDescription.MVVM;
-using Lanlavik.Windows.Documents;
 using Lanlavik.Windows.Lookups;
-using Lanlavik.Windows.Reports;
 using Lanlavik.Data;
 using Lanlavik.Rights;
 using Lanlavik.Porc.Core.Common;
-using Lanlavik.Porc.Core.Common.Diagram;
 using Lanlavik.Porc.Core.Common.Remarks;
-using Lanlavik.Porc.Core.UIContracts.Work;
-using Lanlavik.Porc.Core.Client.Common;
 using Lanlavik.Porc.Core.Company;
 using Lanlavik.Porc.Core.Breeding.Results;
 using Lanlavik.Porc.Core.Breeding.Preferences;
-using Lanlavik.Porc.Core.Pig;
-using Lanlavik.Porc.Core.Pig.Meats;
-using Lanlavik.Porc.Core.Pig.Batches;
-using Lanlavik.Porc.Core.Pig.Events;
-using Lanlavik.Porc.Core.Pig.Weights;
-using Lanlavik.Porc.Core.Pig.Results;
-using Lanlavik.Porc.Core.Pig.Batches.Selections;
 using Lanlavik.Porc.Core.Common.Modules;
-using Lanlavik.Porc.Core.Work.Processes;
 using Lanlavik.Windows.Rights;
 using Lanlavik.Windows;
 using IwContracts = Lanlavik.WindowsClient.Contracts;
 using System.Windows;
-using Lanlavik.Windows.Charts;
-using Visifire.Commons;
-using Visifire.Charts;
-using Lanlavik.Windows.Lookups.Generic;
 using Lanlavik.Windows.Lookups.Internal;
 using Lanlavik.Porc.Core.Common.Views;
 
@@ -53,6 +32,8 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions
         [DependOn("HeaderFilterChanged")]
         public string NotePregnancyGainFormatText
         {
+using Visifire.Commons;
+using Visifire.Charts;
             get
             {
                 // The score columns use the BodyConditionScore kind, and the preference remarks

@@ -6,13 +6,8 @@ using System.Globalization;
 using System.Linq;
 using Lanlavik.Data;
 using Lanlavik.Porc.Core.Common;
-using Lanlavik.Porc.Core.Common.UIResults;
 using Lanlavik.Porc.Core.Common.Modules;
-using Lanlavik.Porc.Core.Breeding.Datasets.Batches;
 using Lanlavik.Porc.Core.Breeding.Results.BodyConditions.ResultBodyCondition;
-using Lanlavik.Porc.Core.ModelEntities;
-using Lanlavik.Windows.Invocation;
-using Lanlavik.Windows.Access;
 using Lanlavik.ComponentModel;
 
 namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions

@@ -3,20 +3,15 @@ using System.Linq;
 using System.Windows.Data;
 using Lanlavik.ComponentModel;
 using Lanlavik.Data;
-using Lanlavik.Data.ExtensionMethods;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Common.Modules;
 using Lanlavik.Porc.Core.Common.Preferences;
-using Lanlavik.Porc.Core.Common.PreferencesContracts;
 using Lanlavik.Porc.Core.Common.Remarks;
-using Lanlavik.Porc.Core.Common.Reporting;
 using Lanlavik.Porc.Core.Common.Reports;
 using Lanlavik.Porc.Core.Common.Results;
 using Lanlavik.Porc.Core.Breeding.Batches;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Input;
-using Lanlavik.Windows.ViewModels.Services;
-using Lanlavik.Porc.Core.Breeding.Animals.Sows;
 using Lanlavik.Porc.Core.Breeding.Results.BodyConditions.ResultBodyCondition;
 
 namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions

@@ -5,7 +5,6 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions
     using System.ComponentModel;
     using System.Linq;
     using System.Windows.Data;
-    using Entities.Reporting.Contracts.UserSettings;
     using Lanlavik.ComponentModel;
     using Lanlavik.Data;
     using Lanlavik.Data.FormatState;
@@ -17,18 +16,15 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions
     using Lanlavik.Porc.Core.Common.Remarks;
     using Lanlavik.Porc.Core.Common.Reports;
     using Lanlavik.Porc.Core.Common.Views;
-    using Lanlavik.Porc.Core.Production.Preferences;
     using Lanlavik.Reporting.Data.Behaviors.Request;
     using Lanlavik.ServiceModel;
-    using Lanlavik.Windows.Application;
     using Lanlavik.Windows.Data;
     using Lanlavik.Porc.Core.Company.Navigations;
     using Lanlavik.Windows.Data.PropertyDescription;
-    using Visifire.Charts;
     using Application = System.Windows.Application;
     using DateTimeInterval = Lanlavik.Porc.Core.Common.DateTimeInterval;
-    using Entities.Reporting.Contracts.Views.BodyConditionAnalysis;
     using Lanlavik.Porc.Core.Breeding.Preferences;
+using Visifire.Charts;
 
     public partial class ResultBodyConditionModule : POItemModule<UIBodyConditionAnalysis, UIBodyConditionAnalysisView>
     {

@@ -6,7 +6,6 @@ using System.Globalization;
 using System.Linq;
 using Lanlavik.ComponentModel;
 using Lanlavik.Data;
-using Lanlavik.Data.Commons;
 using Lanlavik.Rights;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Data;
@@ -15,8 +14,6 @@ using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Input;
 using Lanlavik.Windows.Lookups;
 using Lanlavik.Windows.Rights;
-using Lanlavik.Windows.UIRuntime;
-using Lanlavik.Porc.Core.BusinessErrorKindsCore;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Common.Modules;
 using Lanlavik.Porc.Core.Common.Repositories;
@@ -24,9 +21,7 @@ using Lanlavik.Porc.Core.Company.Navigations;
 using Lanlavik.Porc.Core.Administration;
 using ResultCollectivePeriodResult = Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultCollectivePeriodResult;
 using Lanlavik.ServiceModel;
-using Lanlavik.Data.ServiceModel;
 using Lanlavik.Progiciel.ServiceModel;
-using Lanlavik.Porc.Core.Common.Session;
 using Lanlavik.Windows;
 
 namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults

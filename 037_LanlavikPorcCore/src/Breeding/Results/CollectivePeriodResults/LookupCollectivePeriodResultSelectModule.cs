@@ -4,15 +4,10 @@ using System.Linq;
 using Lanlavik.ComponentModel;
 using Lanlavik.Data;
 using Lanlavik.Porc.Core.Common.Modules;
-using Lanlavik.Porc.Core.Data;
-using Lanlavik.Porc.Core.Services.Breeding.Productions.Filters.BusinessObject;
-using Lanlavik.Validation;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Lookups;
-using Lanlavik.Porc.Core.Authorization;
-using Lanlavik.Porc.Core.Server.Client.Breeding.Productions;
 using Lanlavik.Windows.Data.Internal;
 
 namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults

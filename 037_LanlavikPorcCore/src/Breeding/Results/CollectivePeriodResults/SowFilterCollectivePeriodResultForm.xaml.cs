@@ -1,10 +1,7 @@
 using Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultCollectivePeriodResult;
-using Lanlavik.Porc.Core.Data;
-using Lanlavik.Porc.Core.UI.Client.Breeding.PigsClient;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Data;
-using Lanlavik.Windows.Designer.Help;
 using System.Diagnostics.CodeAnalysis;
 using Lanlavik.Data;
 using Lanlavik.Porc.Core.Breeding.Lists;

@@ -1,12 +1,7 @@
 using System;
 using Lanlavik.ComponentModel;
-using Lanlavik.Porc.Core.Common.Breedings;
-using Lanlavik.Porc.Core.Common.Dictionnaries;
-using Lanlavik.Porc.Core.Common.Lookups;
 using Lanlavik.Porc.Core.Common.Modules;
 using Lanlavik.Porc.Core.Common.Remarks;
-using Lanlavik.Porc.Core.Common.Reports.SowReport;
-using Lanlavik.Porc.Core.Common.UILookups.Preferences;
 using Lanlavik.Windows.Lookups;
 
 namespace Lanlavik.Porc.Core.Breeding.Results.Controls

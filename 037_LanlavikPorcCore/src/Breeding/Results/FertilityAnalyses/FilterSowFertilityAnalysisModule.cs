@@ -6,7 +6,6 @@ namespace Lanlavik.Porc.Core.Breeding.Results.FertilityAnalyses
     using Lanlavik.Porc.Core.Breeding.Preferences;
     using Lanlavik.Porc.Core.Breeding.Results.FertilityAnalyses.SowFertilityAnalysis;
     using Lanlavik.Porc.Core.Common;
-    using Lanlavik.Porc.Core.Common.Lookups;
     using Lanlavik.Porc.Core.Common.Modules;
     using Lanlavik.Porc.Core.Common.Remarks;
     using Lanlavik.Porc.Core.Company.Navigations;

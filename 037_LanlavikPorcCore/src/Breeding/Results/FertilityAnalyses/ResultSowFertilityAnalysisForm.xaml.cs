@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Collections.Generic;
 using Lanlavik.Data;
-using Lanlavik.Porc.Common.Input;
 using Lanlavik.Porc.Core.Breeding.Results.FertilityAnalyses;
 using Lanlavik.Porc.Core.Common.Reports;
 using Lanlavik.Porc.Core.Common.Remarks;

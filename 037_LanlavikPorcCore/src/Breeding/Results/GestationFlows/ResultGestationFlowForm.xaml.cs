@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using System.Text;
-using Lanlavik.Porc.Common.Input;
 using Lanlavik.Porc.Core.Breeding.Results;
 using Lanlavik.Progiciel.Windows;
 using Lanlavik.Windows;
@@ -10,9 +9,9 @@ using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Input;
 using Lanlavik.Porc.Core.Common.Reports;
 using System.Reflection;
+using System.Windows;
 using Visifire.Charts;
 using Visifire.Commons;
-using System.Windows;
 using System.Windows.Input;
 using System.Windows.Controls;
 

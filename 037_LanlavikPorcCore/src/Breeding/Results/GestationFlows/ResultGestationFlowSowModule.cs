@@ -20,9 +20,6 @@ using System.Collections.Generic;
 using System.Windows;
 using Lanlavik.Reporting.Data;
 using Lanlavik.Reporting.Data.Behaviors.Request;
-using Lanlavik.Reporting.Data.BusinessEntities;
-using Lanlavik.Reporting.Windows.Wpf.Modules;
-using Lanlavik.Porc.Core.Breeding.Results.GestationFlows.PiglingsBirthsFromCoveredSow;
 namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows
 {
     public class ResultGestationFlowSowModule : POItemModule<UIGestationFlowSow, UIGestationFlowSowView>

@@ -4,29 +4,15 @@ using System.ComponentModel;
 using Lanlavik.Data;
 using Lanlavik.Rights; //LanlavikRights.dll
 using Lanlavik.Windows.Data;
-using Lanlavik.Windows.Runtime;
 using Lanlavik.Porc.Core.Common; //PO.Core.contracts.dll
-using Lanlavik.Porc.Core.Results;
-using Lanlavik.Porc.Core.Results.UI;
-using Lanlavik.Porc.Core.Manure;
 using Lanlavik.Porc.Core.Administration;
-using Lanlavik.Porc.Core.Breeding.Exits;
-using Lanlavik.Porc.Core.Breeding.Entries;
 using Lanlavik.Porc.Core.Breeding.Results.BreedingResults;
-using Lanlavik.Porc.Core.Common.Exports;
 using Lanlavik.Porc.Core.Common.Indicators; //PO.Core.contracts.dll
-using Lanlavik.Porc.Core.Common.Previews;
 using Lanlavik.Porc.Core.Common.Imports;
 using Lanlavik.Porc.Core.Common.Modules;
 using Lanlavik.Porc.Core.Breeding.Results;
-using Lanlavik.Porc.Core.Administration.UI;
-using Lanlavik.Porc.Core.Reporting;
-using Lanlavik.Porc.Core.Reporting.Background;
-using Lanlavik.Porc.Core.Reporting.UI;
 using Lanlavik.Porc.Core.Company.Navigations;
-using Lanlavik.Porc.Core.Company.Navigations.Controls;
 using Lanlavik.Porc.Core.Breeding.Preferences;
-using Lanlavik.Porc.Core.Manure.Events;
 using Lanlavik.Porc.Core.Breeding.Batches;
 
 namespace Lanlavik.Porc.Core.Breeding.Results.LastInformations

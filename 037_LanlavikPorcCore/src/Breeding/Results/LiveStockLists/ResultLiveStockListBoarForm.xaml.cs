@@ -1,6 +1,5 @@
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Common.Reports;
-using Lanlavik.Porc.Core.Desktop.Client;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.Internal;

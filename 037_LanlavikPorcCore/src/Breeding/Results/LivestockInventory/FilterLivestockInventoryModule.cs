@@ -3,17 +3,13 @@ using System.Diagnostics.CodeAnalysis;
 using Lanlavik;
 using Lanlavik.ComponentModel;
 using Lanlavik.Data;
-using Lanlavik.Licensing;
 using Lanlavik.Rights;
-using Lanlavik.Services.Security.Core;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Lookups;
 using Lanlavik.Porc.Core.Breeding.Lists;
 using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Porc.Core.Breeding.Results.LivestockInventory.ResultLivestockInventory;
 using Lanlavik.Porc.Core.Common.Modules;
-using Lanlavik.Porc.Core.Company.Electronics;
-using Lanlavik.Porc.Core.Company.Lists;
 using Lanlavik.Porc.Core.Company.Navigations;
 using Lanlavik.Resources;
 

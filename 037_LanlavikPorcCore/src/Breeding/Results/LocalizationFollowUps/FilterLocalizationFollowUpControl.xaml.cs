@@ -3,12 +3,9 @@ using System.Windows.Controls;
 using Lanlavik.ComponentModel;
 using Lanlavik.Data;
 using Lanlavik.Windows;
-using Lanlavik.Windows.Client;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Data;
-using Lanlavik.Windows.Data.Errors;
 using Lanlavik.Porc.Core.Common.Controls;
-using Lanlavik.Porc.Core.Common.ResultGrouping;
 using Lanlavik.Porc.Core.Company.Navigations;
 
 namespace Lanlavik.Porc.Core.Breeding.Results.LocalizationFollowUps

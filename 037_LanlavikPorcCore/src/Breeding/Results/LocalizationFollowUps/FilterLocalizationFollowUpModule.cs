@@ -2,14 +2,11 @@ using Lanlavik.ComponentModel;
 using Lanlavik.Data;
 using Lanlavik.Rights;
 using Lanlavik.Windows.Data;
-using Lanlavik.Windows.Data.Adapters;
 using Lanlavik.Windows.Data.Internal;
 using Lanlavik.Porc.Core.Common.Controls;
 using Lanlavik.Porc.Core.Common.Modules;
 using Lanlavik.Porc.Core.Breeding.Results.LocalizationFollowUps.ResultLocalizationFollowUp;
-using Lanlavik.Porc.Core.Common.Localizations.Entities;
 using Lanlavik.Porc.Core.Company.Navigations;
-using Lanlavik.Porc.Core.Common.Entities;
 using Lanlavik.Porc.Core.Common.Localizations;
 
 namespace Lanlavik.Porc.Core.Breeding.Results.LocalizationFollowUps

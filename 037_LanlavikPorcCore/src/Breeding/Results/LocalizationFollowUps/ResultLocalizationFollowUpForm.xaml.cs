@@ -9,10 +9,8 @@ using Lanlavik.Progiciel.Windows;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Data;
-using Lanlavik.Windows.Data.Input;
 using Lanlavik.Windows.Input;
 using Lanlavik.Porc.Core.Common.Reports;
-using Lanlavik.Porc.Core.Breeding.Entities.Results.LocalizationFollowUps;
 #endregion
 
 namespace Lanlavik.Porc.Core.Breeding.Results.LocalizationFollowUps {

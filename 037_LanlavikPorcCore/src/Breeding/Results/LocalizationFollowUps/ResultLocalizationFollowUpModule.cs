@@ -15,7 +15,6 @@ namespace Lanlavik.Porc.Core.Breeding.Results.LocalizationFollowUps
     using Lanlavik.Porc.Core.Company;
     using Lanlavik.Porc.Core.Company.Navigations;
     using Lanlavik.Reporting.Data.Behaviors.Request;
-    using Lanlavik.Reporting.Data.Definitions.Query;
     using Lanlavik.Rights;
     using Lanlavik.ServiceModel;
     using Lanlavik.Windows;

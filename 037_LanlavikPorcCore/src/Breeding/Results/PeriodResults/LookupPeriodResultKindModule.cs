@@ -4,7 +4,6 @@ using Lanlavik.Windows;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Input;
 using Lanlavik.Windows.Lookups;
-using Lanlavik.Windows.Navigate;
 using Lanlavik.Porc.Core.Breeding.Results.PeriodResults;
 
 namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults

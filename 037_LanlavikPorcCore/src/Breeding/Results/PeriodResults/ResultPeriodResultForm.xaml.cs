@@ -1,13 +1,9 @@
-using Lanlavik.Environment;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.Internal;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Input;
-using Lanlavik.Windows.Navigate;
 using Lanlavik.Progiciel.Windows;
 using Lanlavik.Porc.Core.Breeding.Results.PeriodResults.ResultPeriodResult;
-using Lanlavik.Porc.Core.Consultation.GridBreeding;
-using Lanlavik.Porc.Common.Windows;
 using Lanlavik.Windows.Help;
 
 namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults

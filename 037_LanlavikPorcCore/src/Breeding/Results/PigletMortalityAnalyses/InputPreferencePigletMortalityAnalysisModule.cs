@@ -1,20 +1,11 @@
 using System;
 
-using Lanlavik.Porc.Core.POBreedingService;
-using Lanlavik.Porc.Core.POService;
-using Lanlavik.Porc.Core.Properties;
-using Lanlavik.Porc.Core.UIConstants;
-using Lanlavik.Porc.Core.ViewHelpers;
 using Lanlavik.Porc.Core.Breeding.Results.PigletMortalityAnalyses.ResultPigletMortalityAnalysis;
 
 using Lanlavik.Data;
-using Lanlavik.Porc.Core.Common.Entities;
 using Lanlavik.Porc.Core.Common.Modules;
-using Lanlavik.Porc.Core.Common.Properties;
-using Lanlavik.Porc.Core.Common.UIConstants;
 using Lanlavik.ServiceModel;
 using Lanlavik.Windows;
-using Lanlavik.Windows.UIEntities;
 using Lanlavik.Windows.Data;
 
 namespace Lanlavik.Porc.Core.Breeding.Results.PigletMortalityAnalyses

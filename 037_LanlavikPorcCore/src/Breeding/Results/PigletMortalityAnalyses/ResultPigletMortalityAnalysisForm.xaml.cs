@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Input;
-using Lanlavik.Porc.Common.Input;
 using Lanlavik.Porc.Core.Common.Reports;
 using Lanlavik.Progiciel.Windows;
 using Lanlavik.Windows;
@@ -10,9 +9,9 @@ using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Input;
 using System.Diagnostics.CodeAnalysis;
 using Lanlavik.Porc.Core.Breeding.Results.PigletMortalityAnalyses.ResultPigletMortalityAnalysis;
+
 using Visifire.Charts;
 using Visifire.Commons;
-
 namespace Lanlavik.Porc.Core.Breeding.Results.PigletMortalityAnalyses
 {
     /// <summary>

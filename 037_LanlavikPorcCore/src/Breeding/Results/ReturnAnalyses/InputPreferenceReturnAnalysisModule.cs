@@ -2,8 +2,6 @@ using Lanlavik.Porc.Core.Common.Modules;
 using Lanlavik.Rights;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Data;
-using Lanlavik.Porc.Core.Company.Sessions;
-using Lanlavik.Porc.Core.Company.Staffs;
 using Lanlavik.ServiceModel;
 
 namespace Lanlavik.Porc.Core.Breeding.Results.ReturnAnalyses

@@ -11,7 +11,6 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ReturnAnalyses
     using Lanlavik.Windows.Data.Internal;
     using Lanlavik.Progiciel.Windows;
     using Lanlavik.Porc.Core.Common.Remarks;
-    using Lanlavik.Porc.Common.Input;
     using Lanlavik.Porc.Core.Common.Reports;
     using System.Diagnostics.CodeAnalysis;
 

@@ -2,10 +2,8 @@ using System;
 
 using System.Windows;
 using Lanlavik.Porc.Core.Administration;
-using Lanlavik.Porc.Core.Breeding.Animals;
 using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Porc.Core.Common.Reports;
-using Lanlavik.Porc.Core.Common.Resources;
 using Lanlavik.Porc.Core.Common.Modules;
 using Lanlavik.Porc.Core.Company.Navigations;
 using Lanlavik.Windows;

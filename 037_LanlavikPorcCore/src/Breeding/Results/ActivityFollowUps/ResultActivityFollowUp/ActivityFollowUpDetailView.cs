@@ -10,7 +10,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFo
 	/// <summary>
 	/// Class ActivityFollowUpDetailView
 	/// </summary>
-	public class ActivityFollowUpDetailView : Lanlavik.Windows.Data.EntityViewBase<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpDetail>
+	public class ActivityFollowUpDetailView : Lanlavik.Windows.Data.EntityViewBase<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ActivityFollowUpDetail>
 	{
         #region Editable EntityViews
 
@@ -28,10 +28,10 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFo
         /// Type du critère
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpKind Kind
+        public Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ActivityFollowUpKind Kind
         {
-            get => GetValue<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpKind>(KindProperty);
-            set => SetValue<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpKind>(KindProperty, value);
+            get => GetValue<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ActivityFollowUpKind>(KindProperty);
+            set => SetValue<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ActivityFollowUpKind>(KindProperty, value);
         }
 
         /// <summary>
@@ -48,10 +48,10 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFo
         /// Fiche du résultat au critère
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpSheet Sheet
+        public Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ActivityFollowUpSheet Sheet
         {
-            get => GetValue<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpSheet>(SheetProperty);
-            set => SetValue<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpSheet>(SheetProperty, value);
+            get => GetValue<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ActivityFollowUpSheet>(SheetProperty);
+            set => SetValue<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ActivityFollowUpSheet>(SheetProperty, value);
         }
 
         /// <summary>
@@ -146,49 +146,49 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFo
         /// Describes the <see cref="ActivityFollowUpDetailViewInstance" /> property.
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpDetail, Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpDetailView> ActivityFollowUpDetailViewInstance = new Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpDetail, Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpDetailView>();
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ActivityFollowUpDetail, Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpDetailView> ActivityFollowUpDetailViewInstance = new Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ActivityFollowUpDetail, Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpDetailView>();
 
         /// <summary>
         /// Describes the <see cref="CriterionIdProperty" /> property.
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpDetail, Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpDetailView, Lanlavik.Porc.Core.Common.Results.Result> CriterionIdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpDetail, Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpDetailView, Lanlavik.Porc.Core.Common.Results.Result>("CriterionId");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ActivityFollowUpDetail, Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpDetailView, Lanlavik.Porc.Core.Common.Results.Result> CriterionIdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ActivityFollowUpDetail, Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpDetailView, Lanlavik.Porc.Core.Common.Results.Result>("CriterionId");
 
         /// <summary>
         /// Describes the <see cref="KindProperty" /> property.
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpDetail, Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpDetailView, Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpKind> KindProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpDetail, Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpDetailView, Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpKind>("Kind");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ActivityFollowUpDetail, Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpDetailView, Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ActivityFollowUpKind> KindProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ActivityFollowUpDetail, Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpDetailView, Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ActivityFollowUpKind>("Kind");
 
         /// <summary>
         /// Describes the <see cref="SortNumberProperty" /> property.
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpDetail, Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpDetailView, int?> SortNumberProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpDetail, Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpDetailView, int?>("SortNumber");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ActivityFollowUpDetail, Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpDetailView, int?> SortNumberProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ActivityFollowUpDetail, Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpDetailView, int?>("SortNumber");
 
         /// <summary>
         /// Describes the <see cref="SheetProperty" /> property.
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpDetail, Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpDetailView, Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpSheet> SheetProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpDetail, Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpDetailView, Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpSheet>("Sheet");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ActivityFollowUpDetail, Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpDetailView, Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ActivityFollowUpSheet> SheetProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ActivityFollowUpDetail, Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpDetailView, Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ActivityFollowUpSheet>("Sheet");
 
         /// <summary>
         /// Describes the <see cref="ResultValuesProperty" /> property.
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpDetail, Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpDetailView, System.Collections.Generic.List<decimal?>> ResultValuesProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpDetail, Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpDetailView, System.Collections.Generic.List<decimal?>>("ResultValues");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ActivityFollowUpDetail, Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpDetailView, System.Collections.Generic.List<decimal?>> ResultValuesProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ActivityFollowUpDetail, Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpDetailView, System.Collections.Generic.List<decimal?>>("ResultValues");
 
         /// <summary>
         /// Describes the <see cref="TotalProperty" /> property.
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpDetail, Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpDetailView, decimal?> TotalProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpDetail, Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpDetailView, decimal?>("Total");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ActivityFollowUpDetail, Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpDetailView, decimal?> TotalProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ActivityFollowUpDetail, Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpDetailView, decimal?>("Total");
 
         /// <summary>
         /// Describes the <see cref="AverageProperty" /> property.
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpDetail, Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpDetailView, decimal?> AverageProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpDetail, Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpDetailView, decimal?>("Average");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ActivityFollowUpDetail, Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpDetailView, decimal?> AverageProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ActivityFollowUpDetail, Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpDetailView, decimal?>("Average");
         #endregion
 
     }

@@ -8,7 +8,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFo
 	/// <summary>
 	/// Class ActivityFollowUpGraphView
 	/// </summary>
-	public class ActivityFollowUpGraphView : Lanlavik.Windows.Data.EntityViewBase<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpGraph>
+	public class ActivityFollowUpGraphView : Lanlavik.Windows.Data.EntityViewBase<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ActivityFollowUpGraph>
 	{
         #region Editable EntityViews
 
@@ -81,37 +81,37 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFo
         /// Describes the <see cref="ActivityFollowUpGraphViewInstance" /> property.
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpGraph, Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpGraphView> ActivityFollowUpGraphViewInstance = new Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpGraph, Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpGraphView>();
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ActivityFollowUpGraph, Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpGraphView> ActivityFollowUpGraphViewInstance = new Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ActivityFollowUpGraph, Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpGraphView>();
 
         /// <summary>
         /// Describes the <see cref="IdProperty" /> property.
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpGraph, Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpGraphView, int?> IdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpGraph, Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpGraphView, int?>("Id");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ActivityFollowUpGraph, Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpGraphView, int?> IdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ActivityFollowUpGraph, Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpGraphView, int?>("Id");
 
         /// <summary>
         /// Describes the <see cref="IntervalNameProperty" /> property.
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpGraph, Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpGraphView, string> IntervalNameProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpGraph, Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpGraphView, string>("IntervalName");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ActivityFollowUpGraph, Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpGraphView, string> IntervalNameProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ActivityFollowUpGraph, Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpGraphView, string>("IntervalName");
 
         /// <summary>
         /// Describes the <see cref="Serie1Property" /> property.
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpGraph, Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpGraphView, decimal?> Serie1Property = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpGraph, Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpGraphView, decimal?>("Serie1");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ActivityFollowUpGraph, Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpGraphView, decimal?> Serie1Property = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ActivityFollowUpGraph, Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpGraphView, decimal?>("Serie1");
 
         /// <summary>
         /// Describes the <see cref="Serie2Property" /> property.
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpGraph, Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpGraphView, decimal?> Serie2Property = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpGraph, Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpGraphView, decimal?>("Serie2");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ActivityFollowUpGraph, Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpGraphView, decimal?> Serie2Property = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ActivityFollowUpGraph, Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpGraphView, decimal?>("Serie2");
 
         /// <summary>
         /// Describes the <see cref="Serie3Property" /> property.
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpGraph, Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpGraphView, decimal?> Serie3Property = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpGraph, Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpGraphView, decimal?>("Serie3");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ActivityFollowUpGraph, Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpGraphView, decimal?> Serie3Property = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ActivityFollowUpGraph, Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps.ResultActivityFollowUp.ActivityFollowUpGraphView, decimal?>("Serie3");
 
         #endregion
 

@@ -1,7 +1,6 @@
 using Lanlavik.Data;
 using Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps;
 using Lanlavik.Porc.Core.Common;
-using Lanlavik.Porc.Core.Entities;
 using Lanlavik.Rights;
 using Lanlavik.ServiceModel;
 using Lanlavik.Windows.Data;

@@ -4,7 +4,6 @@ using Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps;
 using Lanlavik.Porc.Core.Breeding.Results.BreedingResults;
 using Lanlavik.Porc.Core.Breeding.Results.LastInformations;
 using Lanlavik.Porc.Core.Common;
-using Lanlavik.Porc.Core.Entities;
 using Lanlavik.Progiciel.ServiceModel;
 using Lanlavik.Rights;
 using Lanlavik.ServiceModel;

@@ -1,16 +1,9 @@
 using System;
-using Lanlavik.Windows.Entities;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Windows.Validation;
-using Lanlavik.Windows.Resources;
-using Lanlavik.Porc.Core.Breeding.Medical.Treatments;
 using Lanlavik.Porc.Core.Breeding.Batches;
-using Lanlavik.Porc.Core.Breeding.Batches.BatchesFollowUp;
 using Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps;
 using Lanlavik.Porc.Core.Breeding.Results.BatchResults;
-using Lanlavik.Porc.Core.Breeding.Reproducers;
-using Lanlavik.Porc.Core.Medical;
 using Lanlavik.Windows;
 using Lanlavik.Porc.Core.Breeding.Results.BatchResults;
 

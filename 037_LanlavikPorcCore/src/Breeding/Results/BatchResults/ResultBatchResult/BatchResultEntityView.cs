@@ -3,19 +3,12 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq.Expressions;
 using Lanlavik.ComponentModel;
 using Lanlavik.Data;
-using Lanlavik.Data.Linq;
-using Lanlavik.Grid;
 using Lanlavik.Porc.Core.Breeding.Batches;
-using Lanlavik.Porc.Core.Breeding.FarrowingAnalysis;
 using Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps;
 using Lanlavik.Windows;
-using Lanlavik.Windows.Contracts;
-using Lanlavik.Windows.Contracts.Blue;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Lookups;
-using Lanlavik.Windows.Reporting.Data;
-using Lanlavik.Porc.Core.Specifications.Settings;
 
 
 namespace Lanlavik.Porc.Core.Breeding.Results.BatchResults.ResultBatchResult

@@ -2,8 +2,7 @@ using System;
 using System.CodeDom.Compiler;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Windows.Data.Metadata;
-using Lanlavik.Windows.Resources;
+using PropertyDescription = Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Porc.Core.Breeding.Results;
 using Lanlavik.Porc.Core.Breeding.Results.BatchResults.ResultBatchResult;
 namespace Lanlavik.Porc.Core.Breeding.Results.BatchResults.ResultBatchResult

@@ -3,10 +3,8 @@ using System;
 using System.Windows;
 using Lanlavik.Rights;
 using Lanlavik.Porc.Core.Common.Results;
-using Lanlavik.Porc.Core.Common.Results.UIEntities;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Windows.Data.Interfaces;
 using Lanlavik.Data;
 
 namespace Lanlavik.Porc.Core.Breeding.Results.BatchResults.ResultBatchResult

@@ -1,9 +1,7 @@
 using System;
 using Lanlavik.Porc.Core.Common.Results;
-using Lanlavik.Porc.Core.Common.Results.UIEntities;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Windows.Data.Interfaces;
 
 namespace Lanlavik.Porc.Core.Breeding.Results.BatchResults.ResultBatchResult
 {

@@ -4,7 +4,6 @@ using Entities = Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatc
 using System.CodeDom.Compiler;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows;
-using Lanlavik.Windows.Rules;
 using Lanlavik.Progiciel.Windows;
 using System.Windows.Media;
 

@@ -36,17 +36,17 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFoll
         /// Provides access to the IInputPropertyDescriptor&lt;BatchesFollowUpView&gt; associated to the BatchesFollowUp property
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.UIBatchesFollowUp, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp.UIBatchesFollowUpView, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.BatchesFollowUp, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.BatchesFollowUpView> BatchesFollowUpProperty =
-            new global::Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.UIBatchesFollowUp, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp.UIBatchesFollowUpView, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.BatchesFollowUp, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.BatchesFollowUpView>("BatchesFollowUp");
+        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.UIBatchesFollowUp, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp.UIBatchesFollowUpView, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.BatchesFollowUp, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp.BatchesFollowUpView> BatchesFollowUpProperty =
+            new global::Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.UIBatchesFollowUp, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp.UIBatchesFollowUpView, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.BatchesFollowUp, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp.BatchesFollowUpView>("BatchesFollowUp");
         /// <summary>
         /// Provides access to the BatchesFollowUpView associated to this view
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.BatchesFollowUpView BatchesFollowUp
+        public global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp.BatchesFollowUpView BatchesFollowUp
         {
             get
             {
-                return GetValue<global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.BatchesFollowUpView>(BatchesFollowUpProperty);
+                return GetValue<global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp.BatchesFollowUpView>(BatchesFollowUpProperty);
             }
         }
         #endregion
@@ -57,8 +57,8 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFoll
         /// Provides access to the IInputPropertyDescriptor&lt;BatchResultCriterionView&gt; associated to the TargetCriteria property
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.UIBatchesFollowUp, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp.UIBatchesFollowUpView, global::Lanlavik.Porc.Core.Breeding.Results.BatchResultCriterion, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.BatchResultCriterionView> TargetCriteriaProperty =
-            new global::Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.UIBatchesFollowUp, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp.UIBatchesFollowUpView, global::Lanlavik.Porc.Core.Breeding.Results.BatchResultCriterion, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.BatchResultCriterionView>("TargetCriteria");
+        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.UIBatchesFollowUp, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp.UIBatchesFollowUpView, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.BatchResultCriterion, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.BatchResultCriterionView> TargetCriteriaProperty =
+            new global::Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.UIBatchesFollowUp, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp.UIBatchesFollowUpView, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.BatchResultCriterion, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.BatchResultCriterionView>("TargetCriteria");
         /// <summary>
         /// Provides access to the BatchesFollowUpView.BatchResultCriterionView associated to this view
         /// </summary>
@@ -78,8 +78,8 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFoll
         /// Provides access to the IInputPropertyDescriptor&lt;BatchResultCriterionView&gt; associated to the TotalCriteria property
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.UIBatchesFollowUp, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp.UIBatchesFollowUpView, global::Lanlavik.Porc.Core.Breeding.Results.BatchResultCriterion, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.BatchResultCriterionView> TotalCriteriaProperty =
-            new global::Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.UIBatchesFollowUp, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp.UIBatchesFollowUpView, global::Lanlavik.Porc.Core.Breeding.Results.BatchResultCriterion, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.BatchResultCriterionView>("TotalCriteria");
+        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.UIBatchesFollowUp, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp.UIBatchesFollowUpView, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.BatchResultCriterion, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.BatchResultCriterionView> TotalCriteriaProperty =
+            new global::Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.UIBatchesFollowUp, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp.UIBatchesFollowUpView, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.BatchResultCriterion, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.BatchResultCriterionView>("TotalCriteria");
         /// <summary>
         /// Provides access to the BatchesFollowUpView.BatchResultCriterionView associated to this view
         /// </summary>
@@ -99,17 +99,17 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFoll
         /// Provides access to the IInputPropertyDescriptor&lt;AverageBatchResultCriterionView&gt; associated to the AverageCriteria property
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.UIBatchesFollowUp, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp.UIBatchesFollowUpView, global::Lanlavik.Porc.Core.Breeding.Results.AverageBatchResultCriterion, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.AverageBatchResultCriterionView> AverageCriteriaProperty =
-            new global::Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.UIBatchesFollowUp, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp.UIBatchesFollowUpView, global::Lanlavik.Porc.Core.Breeding.Results.AverageBatchResultCriterion, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.AverageBatchResultCriterionView>("AverageCriteria");
+        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.UIBatchesFollowUp, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp.UIBatchesFollowUpView, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.AverageBatchResultCriterion, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp.AverageBatchResultCriterionView> AverageCriteriaProperty =
+            new global::Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.UIBatchesFollowUp, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp.UIBatchesFollowUpView, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.AverageBatchResultCriterion, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp.AverageBatchResultCriterionView>("AverageCriteria");
         /// <summary>
         /// Provides access to the BatchesFollowUpView.AverageBatchResultCriterionView associated to this view
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.AverageBatchResultCriterionView AverageCriteria
+        public global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp.AverageBatchResultCriterionView AverageCriteria
         {
             get
             {
-                return GetValue<global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.AverageBatchResultCriterionView>(AverageCriteriaProperty);
+                return GetValue<global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp.AverageBatchResultCriterionView>(AverageCriteriaProperty);
             }
         }
         #endregion
@@ -120,8 +120,8 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFoll
         /// Provides access to the IInputPropertyDescriptor&lt;ListView&lt;BatchResultCriterionView&gt;&gt; associated to the TargetWeanedCriteria property
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityListProperty<global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.UIBatchesFollowUp, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp.UIBatchesFollowUpView, global::Lanlavik.Porc.Core.Breeding.Results.BatchResultCriterion, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.BatchResultCriterionView> TargetWeanedCriteriaProperty =
-            new global::Lanlavik.Windows.Data.PropertyDescription.EntityListProperty<global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.UIBatchesFollowUp, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp.UIBatchesFollowUpView, global::Lanlavik.Porc.Core.Breeding.Results.BatchResultCriterion, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.BatchResultCriterionView>("TargetWeanedCriteria");
+        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityListProperty<global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.UIBatchesFollowUp, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp.UIBatchesFollowUpView, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.BatchResultCriterion, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.BatchResultCriterionView> TargetWeanedCriteriaProperty =
+            new global::Lanlavik.Windows.Data.PropertyDescription.EntityListProperty<global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.UIBatchesFollowUp, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp.UIBatchesFollowUpView, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.BatchResultCriterion, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.BatchResultCriterionView>("TargetWeanedCriteria");
         /// <summary>
         /// Provides access to the BatchesFollowUpView.ListView associated to this view
         /// </summary>
@@ -141,8 +141,8 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFoll
         /// Provides access to the IInputPropertyDescriptor&lt;ListView&lt;BatchResultCriterionView&gt;&gt; associated to the TargetFarrowingsCriteria property
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityListProperty<global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.UIBatchesFollowUp, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp.UIBatchesFollowUpView, global::Lanlavik.Porc.Core.Breeding.Results.BatchResultCriterion, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.BatchResultCriterionView> TargetFarrowingsCriteriaProperty =
-            new global::Lanlavik.Windows.Data.PropertyDescription.EntityListProperty<global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.UIBatchesFollowUp, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp.UIBatchesFollowUpView, global::Lanlavik.Porc.Core.Breeding.Results.BatchResultCriterion, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.BatchResultCriterionView>("TargetFarrowingsCriteria");
+        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityListProperty<global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.UIBatchesFollowUp, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp.UIBatchesFollowUpView, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.BatchResultCriterion, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.BatchResultCriterionView> TargetFarrowingsCriteriaProperty =
+            new global::Lanlavik.Windows.Data.PropertyDescription.EntityListProperty<global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.UIBatchesFollowUp, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp.UIBatchesFollowUpView, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.BatchResultCriterion, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.BatchResultCriterionView>("TargetFarrowingsCriteria");
         /// <summary>
         /// Provides access to the BatchesFollowUpView.ListView associated to this view
         /// </summary>

@@ -2,15 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Lanlavik.Data;
-using Lanlavik.Data.i18n;
-using Lanlavik.Data.Validation;
 using Lanlavik.Rights;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Data;
-using Lanlavik.Windows.Data.i18n;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Porc.Core.Common;
-using Lanlavik.Porc.Core.BusinessRules;
 
 namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions.InputPreferenceBodyConditionClass
 {

@@ -1,13 +1,9 @@
 using System;
 using System.CodeDom.Compiler;
 using Lanlavik.Data;
-using Lanlavik.Data.Validation;
-using Lanlavik.Data.i18n;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Windows.Data.i18n;
-using Lanlavik.Porc.Core.BusinessRules;
 namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions.InputPreferenceBodyConditionClass
 {	
 	public partial class PreferenceBodyConditionClassView : Lanlavik.Windows.Data.EntityViewBase<PreferenceBodyConditionClass>

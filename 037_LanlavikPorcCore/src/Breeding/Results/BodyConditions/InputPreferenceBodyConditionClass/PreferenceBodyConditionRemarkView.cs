@@ -8,7 +8,6 @@ using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.ComponentModel;
-using Lanlavik.Application.Common;
 using Lanlavik.Porc.Core.Breeding.Results.BodyConditions.InputPreferenceBodyConditionClass;
 #pragma warning disable 1591
 namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions.InputPreferenceBodyConditionClass {

@@ -5,7 +5,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions.ResultBodyCondition
   /// property descriptors, so bindings and editors address them by descriptor rather than by
   /// reflection on the CLR properties.
   /// </summary>
-  public class BodyConditionDetailKeyView : Lanlavik.Windows.Data.EntityViewBase<Lanlavik.Porc.Core.Breeding.Results.BodyConditions.ResultBodyCondition.BodyConditionDetailKey>
+  public class BodyConditionDetailKeyView : Lanlavik.Windows.Data.EntityViewBase<Lanlavik.Porc.Core.Breeding.Results.BodyConditions.BodyConditionDetailKey>
   {
     /// <summary>Identifiant de l'éleveur.</summary>
     [global::System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
@@ -45,14 +45,14 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions.ResultBodyCondition
     
     /// <summary>Instance courante de BodyConditionDetailKeyView.</summary>
     [global::System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-    public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.Porc.Core.Breeding.Results.BodyConditions.ResultBodyCondition.BodyConditionDetailKey, Lanlavik.Porc.Core.Breeding.Results.BodyConditions.ResultBodyCondition.BodyConditionDetailKeyView> BodyConditionDetailKeyViewInstance = new Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.Porc.Core.Breeding.Results.BodyConditions.ResultBodyCondition.BodyConditionDetailKey, Lanlavik.Porc.Core.Breeding.Results.BodyConditions.ResultBodyCondition.BodyConditionDetailKeyView>();
+    public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.Porc.Core.Breeding.Results.BodyConditions.BodyConditionDetailKey, Lanlavik.Porc.Core.Breeding.Results.BodyConditions.ResultBodyCondition.BodyConditionDetailKeyView> BodyConditionDetailKeyViewInstance = new Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.Porc.Core.Breeding.Results.BodyConditions.BodyConditionDetailKey, Lanlavik.Porc.Core.Breeding.Results.BodyConditions.ResultBodyCondition.BodyConditionDetailKeyView>();
     
     /// <summary>Identifiant de l'éleveur.</summary>
     [global::System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-    public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Results.BodyConditions.ResultBodyCondition.BodyConditionDetailKey, Lanlavik.Porc.Core.Breeding.Results.BodyConditions.ResultBodyCondition.BodyConditionDetailKeyView, global::System.Guid> BreederIdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Results.BodyConditions.ResultBodyCondition.BodyConditionDetailKey, Lanlavik.Porc.Core.Breeding.Results.BodyConditions.ResultBodyCondition.BodyConditionDetailKeyView, global::System.Guid>("BreederId");
+    public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Results.BodyConditions.BodyConditionDetailKey, Lanlavik.Porc.Core.Breeding.Results.BodyConditions.ResultBodyCondition.BodyConditionDetailKeyView, global::System.Guid> BreederIdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Results.BodyConditions.BodyConditionDetailKey, Lanlavik.Porc.Core.Breeding.Results.BodyConditions.ResultBodyCondition.BodyConditionDetailKeyView, global::System.Guid>("BreederId");
     
     /// <summary>Parité</summary>
     [global::System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-    public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Results.BodyConditions.ResultBodyCondition.BodyConditionDetailKey, Lanlavik.Porc.Core.Breeding.Results.BodyConditions.ResultBodyCondition.BodyConditionDetailKeyView, int?> ParityProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Results.BodyConditions.ResultBodyCondition.BodyConditionDetailKey, Lanlavik.Porc.Core.Breeding.Results.BodyConditions.ResultBodyCondition.BodyConditionDetailKeyView, int?>("Parity");
+    public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Results.BodyConditions.BodyConditionDetailKey, Lanlavik.Porc.Core.Breeding.Results.BodyConditions.ResultBodyCondition.BodyConditionDetailKeyView, int?> ParityProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Results.BodyConditions.BodyConditionDetailKey, Lanlavik.Porc.Core.Breeding.Results.BodyConditions.ResultBodyCondition.BodyConditionDetailKeyView, int?>("Parity");
   }
 }

@@ -39,7 +39,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions.ResultBodyCondition
 		public static readonly EntityInstanceProperty<UIBodyConditionEvolutionSummary, UIBodyConditionEvolutionSummaryView> UIBodyConditionEvolutionSummaryViewInstance = new EntityInstanceProperty<UIBodyConditionEvolutionSummary, UIBodyConditionEvolutionSummaryView>();
 
 		[System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly EntityValueProperty<UIBodyConditionEvolutionSummary, UIBodyConditionEvolutionSummaryView, Lanlavik.Porc.Core.Breeding.Results.BodyConditions.ResultBodyCondition.BodyConditionKey> BodyConditionKeyProperty = new EntityValueProperty<UIBodyConditionEvolutionSummary, UIBodyConditionEvolutionSummaryView, Lanlavik.Porc.Core.Breeding.Results.BodyConditions.ResultBodyCondition.BodyConditionKey>("BodyConditionKey");
+		public static readonly EntityValueProperty<UIBodyConditionEvolutionSummary, UIBodyConditionEvolutionSummaryView, Lanlavik.Porc.Core.Breeding.Results.BodyConditions.BodyConditionKey> BodyConditionKeyProperty = new EntityValueProperty<UIBodyConditionEvolutionSummary, UIBodyConditionEvolutionSummaryView, Lanlavik.Porc.Core.Breeding.Results.BodyConditions.BodyConditionKey>("BodyConditionKey");
 
 		[System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
 		public static readonly EntityValueProperty<UIBodyConditionEvolutionSummary, UIBodyConditionEvolutionSummaryView, System.Nullable<int>> GroupProperty = new EntityValueProperty<UIBodyConditionEvolutionSummary, UIBodyConditionEvolutionSummaryView, System.Nullable<int>>("Group");
@@ -101,11 +101,11 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions.ResultBodyCondition
 		#region Public properties
 
 		[System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public Lanlavik.Porc.Core.Breeding.Results.BodyConditions.ResultBodyCondition.BodyConditionKey BodyConditionKey
+		public Lanlavik.Porc.Core.Breeding.Results.BodyConditions.BodyConditionKey BodyConditionKey
 		{
 			get
 			{
-				return this.GetValue<Lanlavik.Porc.Core.Breeding.Results.BodyConditions.ResultBodyCondition.BodyConditionKey>(BodyConditionKeyProperty);
+				return this.GetValue<Lanlavik.Porc.Core.Breeding.Results.BodyConditions.BodyConditionKey>(BodyConditionKeyProperty);
 			}
 			set
 			{

@@ -28,11 +28,11 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultColl
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
         public static readonly EntityInstanceProperty<
-            Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultCollectivePeriodResult.CollectivePeriodResultProductionUnitParams,
+            Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.CollectivePeriodResultProductionUnitParams,
             CollectivePeriodResultProductionUnitParamsView
         > CollectivePeriodResultProductionUnitParamsViewInstance = 
             new EntityInstanceProperty<
-                Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultCollectivePeriodResult.CollectivePeriodResultProductionUnitParams,
+                Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.CollectivePeriodResultProductionUnitParams,
                 CollectivePeriodResultProductionUnitParamsView
             >();
         
@@ -41,11 +41,11 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultColl
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
         public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<
-            Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultCollectivePeriodResult.CollectivePeriodResultProductionUnitParams, 
+            Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.CollectivePeriodResultProductionUnitParams, 
             CollectivePeriodResultProductionUnitParamsView,
             string
         > FarmGroupNameProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<
-            Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultCollectivePeriodResult.CollectivePeriodResultProductionUnitParams, 
+            Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.CollectivePeriodResultProductionUnitParams, 
             CollectivePeriodResultProductionUnitParamsView,
             string
         >("FarmGroupName");
@@ -55,11 +55,11 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultColl
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
         public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<
-            Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultCollectivePeriodResult.CollectivePeriodResultProductionUnitParams, 
+            Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.CollectivePeriodResultProductionUnitParams, 
             CollectivePeriodResultProductionUnitParamsView,
             string
         > FarmNameProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<
-            Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultCollectivePeriodResult.CollectivePeriodResultProductionUnitParams, 
+            Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.CollectivePeriodResultProductionUnitParams, 
             CollectivePeriodResultProductionUnitParamsView,
             string
         >("FarmName");
@@ -69,11 +69,11 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultColl
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
         public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<
-            Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultCollectivePeriodResult.CollectivePeriodResultProductionUnitParams, 
+            Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.CollectivePeriodResultProductionUnitParams, 
             CollectivePeriodResultProductionUnitParamsView,
             string
         > MainSiteNumberProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<
-            Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultCollectivePeriodResult.CollectivePeriodResultProductionUnitParams, 
+            Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.CollectivePeriodResultProductionUnitParams, 
             CollectivePeriodResultProductionUnitParamsView,
             string
         >("MainSiteNumber");
@@ -131,11 +131,11 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultColl
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
         public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityListPrimitiveProperty<
-            Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultCollectivePeriodResult.CollectivePeriodResultProductionUnitParams, 
+            Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.CollectivePeriodResultProductionUnitParams, 
             CollectivePeriodResultProductionUnitParamsView,
             FarmActivity
         > FarmActivitiesProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityListPrimitiveProperty<
-            Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultCollectivePeriodResult.CollectivePeriodResultProductionUnitParams, 
+            Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.CollectivePeriodResultProductionUnitParams, 
             CollectivePeriodResultProductionUnitParamsView,
             FarmActivity
         >("FarmActivities");
@@ -161,11 +161,11 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultColl
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
         public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<
-            Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultCollectivePeriodResult.CollectivePeriodResultProductionUnitParams, 
+            Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.CollectivePeriodResultProductionUnitParams, 
             CollectivePeriodResultProductionUnitParamsView,
             string
         > SiteNumberProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<
-            Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultCollectivePeriodResult.CollectivePeriodResultProductionUnitParams, 
+            Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.CollectivePeriodResultProductionUnitParams, 
             CollectivePeriodResultProductionUnitParamsView,
             string
         >("SiteNumber");
@@ -175,11 +175,11 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultColl
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
         public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<
-            Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultCollectivePeriodResult.CollectivePeriodResultProductionUnitParams, 
+            Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.CollectivePeriodResultProductionUnitParams, 
             CollectivePeriodResultProductionUnitParamsView,
             string
         > SitePostalCodeProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<
-            Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultCollectivePeriodResult.CollectivePeriodResultProductionUnitParams, 
+            Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.CollectivePeriodResultProductionUnitParams, 
             CollectivePeriodResultProductionUnitParamsView,
             string
         >("SitePostalCode");
@@ -189,11 +189,11 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultColl
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
         public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<
-            Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultCollectivePeriodResult.CollectivePeriodResultProductionUnitParams, 
+            Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.CollectivePeriodResultProductionUnitParams, 
             CollectivePeriodResultProductionUnitParamsView,
             string
         > SiteCityNameProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<
-            Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultCollectivePeriodResult.CollectivePeriodResultProductionUnitParams, 
+            Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.CollectivePeriodResultProductionUnitParams, 
             CollectivePeriodResultProductionUnitParamsView,
             string
         >("SiteCityName");
@@ -251,11 +251,11 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultColl
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
         public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityListPrimitiveProperty<
-            Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultCollectivePeriodResult.CollectivePeriodResultProductionUnitParams, 
+            Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.CollectivePeriodResultProductionUnitParams, 
             CollectivePeriodResultProductionUnitParamsView,
             ProductionUnitSpecialization
         > SpecializationsProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityListPrimitiveProperty<
-            Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultCollectivePeriodResult.CollectivePeriodResultProductionUnitParams, 
+            Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.CollectivePeriodResultProductionUnitParams, 
             CollectivePeriodResultProductionUnitParamsView,
             ProductionUnitSpecialization
         >("Specializations");
@@ -281,11 +281,11 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultColl
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
         public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityListPrimitiveProperty<
-            Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultCollectivePeriodResult.CollectivePeriodResultProductionUnitParams, 
+            Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.CollectivePeriodResultProductionUnitParams, 
             CollectivePeriodResultProductionUnitParamsView,
             System.Guid
         > UserIdsProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityListPrimitiveProperty<
-            Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultCollectivePeriodResult.CollectivePeriodResultProductionUnitParams, 
+            Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.CollectivePeriodResultProductionUnitParams, 
             CollectivePeriodResultProductionUnitParamsView,
             System.Guid
         >("UserIds");
@@ -311,11 +311,11 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultColl
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
         public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityListPrimitiveProperty<
-            Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultCollectivePeriodResult.CollectivePeriodResultProductionUnitParams, 
+            Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.CollectivePeriodResultProductionUnitParams, 
             CollectivePeriodResultProductionUnitParamsView,
             System.Guid
         > AllowedProductionUnitIdsProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityListPrimitiveProperty<
-            Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultCollectivePeriodResult.CollectivePeriodResultProductionUnitParams, 
+            Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.CollectivePeriodResultProductionUnitParams, 
             CollectivePeriodResultProductionUnitParamsView,
             System.Guid
         >("AllowedProductionUnitIds");

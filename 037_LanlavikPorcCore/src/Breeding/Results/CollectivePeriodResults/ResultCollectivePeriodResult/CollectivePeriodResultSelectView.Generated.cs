@@ -25,11 +25,11 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultColl
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
         public static readonly EntityInstanceProperty<
-            Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultCollectivePeriodResult.CollectivePeriodResultSelect,
+            Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.CollectivePeriodResultSelect,
             CollectivePeriodResultSelectView
         > CollectivePeriodResultSelectViewInstance = 
             new EntityInstanceProperty<
-                Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultCollectivePeriodResult.CollectivePeriodResultSelect,
+                Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.CollectivePeriodResultSelect,
                 CollectivePeriodResultSelectView
             >();
         
@@ -38,11 +38,11 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultColl
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
         public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<
-            Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultCollectivePeriodResult.CollectivePeriodResultSelect, 
+            Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.CollectivePeriodResultSelect, 
             CollectivePeriodResultSelectView,
             string
         > IdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<
-            Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultCollectivePeriodResult.CollectivePeriodResultSelect, 
+            Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.CollectivePeriodResultSelect, 
             CollectivePeriodResultSelectView,
             string
         >("Id");
@@ -52,11 +52,11 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultColl
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
         public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<
-            Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultCollectivePeriodResult.CollectivePeriodResultSelect, 
+            Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.CollectivePeriodResultSelect, 
             CollectivePeriodResultSelectView,
             string
         > NameProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<
-            Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultCollectivePeriodResult.CollectivePeriodResultSelect, 
+            Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.CollectivePeriodResultSelect, 
             CollectivePeriodResultSelectView,
             string
         >("Name");
@@ -66,11 +66,11 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultColl
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
         public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<
-            Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultCollectivePeriodResult.CollectivePeriodResultSelect, 
+            Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.CollectivePeriodResultSelect, 
             CollectivePeriodResultSelectView,
             Nullable<System.DateTime>
         > StartDateProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<
-            Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultCollectivePeriodResult.CollectivePeriodResultSelect, 
+            Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.CollectivePeriodResultSelect, 
             CollectivePeriodResultSelectView,
             Nullable<System.DateTime>
         >("StartDate");
@@ -80,11 +80,11 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultColl
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
         public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<
-            Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultCollectivePeriodResult.CollectivePeriodResultSelect, 
+            Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.CollectivePeriodResultSelect, 
             CollectivePeriodResultSelectView,
             Nullable<System.DateTime>
         > EndDateProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<
-            Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultCollectivePeriodResult.CollectivePeriodResultSelect, 
+            Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.CollectivePeriodResultSelect, 
             CollectivePeriodResultSelectView,
             Nullable<System.DateTime>
         >("EndDate");

@@ -1,19 +1,11 @@
 #pragma warning disable 1591
 using System.CodeDom.Compiler;
 using System.Linq.Expressions;
-using Lanlavik.Common.Linq;
 using Lanlavik.Windows.Data;
-using Lanlavik.Windows.Data.EditableDataStructure;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Windows.Data.ViewState;
-using Lanlavik.Windows.Utility;
 using IView = Lanlavik.Windows.Data.IView;
 using Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults;
 using Lanlavik.Porc.Core.Breeding.Results.PeriodResults;
-using Lanlavik.Porc.Core.Performances.CarcassFatAndMeat;
-using Lanlavik.Porc.Core.Performances.FarmOutput;
-using Lanlavik.Porc.Core.Performances.Growth;
-using Lanlavik.Porc.Core.Performances.SowPerformance;
 
 // ReSharper disable once CheckNamespace
 namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultCollectivePeriodResult

@@ -8,9 +8,7 @@ using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Company;
 using Lanlavik.Porc.Core.Company.Navigations;
 using Lanlavik.ComponentModel;
-using Lanlavik.Windows.Core;
 using System;
-using Lanlavik.WPF.Imaging;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Data;
 

@@ -9,7 +9,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultColl
     /// <summary>
     /// Implémentation C# de la vue d'entité SowFilterCollectivePeriodResultView
     /// </summary>
-    public class SowFilterCollectivePeriodResultView : Lanlavik.Windows.Data.EntityViewBase<Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultCollectivePeriodResult.SowFilterCollectivePeriodResult>
+    public class SowFilterCollectivePeriodResultView : Lanlavik.Windows.Data.EntityViewBase<Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.SowFilterCollectivePeriodResult>
     {
         /// <summary>
         /// Vrai si tous les champs du filtre pour le résultat SOW sont vides
@@ -50,13 +50,13 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultColl
         /// Fields definition SowFilterCollectivePeriodResultViewInstance
         /// </summary>
 		[GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityInstanceProperty<Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultCollectivePeriodResult.SowFilterCollectivePeriodResult, SowFilterCollectivePeriodResultView> SowFilterCollectivePeriodResultViewInstance = new EntityInstanceProperty<Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultCollectivePeriodResult.SowFilterCollectivePeriodResult, SowFilterCollectivePeriodResultView>();
+        public static readonly EntityInstanceProperty<Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.SowFilterCollectivePeriodResult, SowFilterCollectivePeriodResultView> SowFilterCollectivePeriodResultViewInstance = new EntityInstanceProperty<Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.SowFilterCollectivePeriodResult, SowFilterCollectivePeriodResultView>();
 
         /// <summary>
         /// Fields definition RepositoryBreedIdsProperty
         /// </summary>
 		[GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultCollectivePeriodResult.SowFilterCollectivePeriodResult, SowFilterCollectivePeriodResultView, List<RepositoryConceptEntityKey>> RepositoryBreedIdsProperty = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultCollectivePeriodResult.SowFilterCollectivePeriodResult, SowFilterCollectivePeriodResultView, List<RepositoryConceptEntityKey>>("RepositoryBreedIds");
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.SowFilterCollectivePeriodResult, SowFilterCollectivePeriodResultView, List<RepositoryConceptEntityKey>> RepositoryBreedIdsProperty = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.SowFilterCollectivePeriodResult, SowFilterCollectivePeriodResultView, List<RepositoryConceptEntityKey>>("RepositoryBreedIds");
 
         #endregion Generated Fields
     }

@@ -3,7 +3,6 @@ using Lanlavik.Data;
 using Lanlavik.Porc.Core.Company.Navigations;
 using Lanlavik.Rights;
 using Lanlavik.Windows.Data;
-using Lanlavik.Windows.Data.ModelMapping;
 using Lanlavik.Windows.Data.PropertyDescription;
 
 namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultCollectivePeriodResult

@@ -1,7 +1,6 @@
 namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultCollectivePeriodResult
 {
     using Lanlavik.Windows.Data;
-    using Lanlavik.Windows.Data.ModelMapping;
     using Lanlavik.Windows.Data.PropertyDescription;
     using System;
     using System.Collections.Generic;

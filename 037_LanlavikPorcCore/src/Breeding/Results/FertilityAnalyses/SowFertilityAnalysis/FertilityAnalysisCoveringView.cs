@@ -1,11 +1,9 @@
-using Lanlavik.Porc.Core.FertilityAnalyses;
 using Lanlavik.Porc.Core.Breeding.Boars.Results;
 using Lanlavik.Porc.Core.Breeding.Batches;
 using Lanlavik.Porc.Core.Common.Localizations;
 using Lanlavik.Porc.Core.Administration;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Breeding;
-using Lanlavik.Porc.Core.Common.Facts;
 using Lanlavik.Porc.Core.Company;
 using Lanlavik.Porc.Core.Company.Navigations;
 using Lanlavik.Porc.Core.Thirds;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Media;
 using Lanlavik.Data;
-using Lanlavik.Porc.Core.Breeding.Entities.Results.GestationFlows.ResultGestationFlow;
 using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Data;
@@ -279,7 +278,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow
         {
             get
             {
-                if (GestationFlowKind != GestationFlowKind.PrevisionFlow)
+                if (GestationFlowKind != GestationFlowKind.Prevision)
                     return FarrowingNumber;
                 else
                     return FarrowingExpectedNumber;
@@ -296,7 +295,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow
         {
             get
             {
-                if (GestationFlowKind != GestationFlowKind.PrevisionFlow)
+                if (GestationFlowKind != GestationFlowKind.Prevision)
                     return FarrowingTargetGapNumber;
                 else
                     return FarrowingExpectedTargetGapNumber;
@@ -314,7 +313,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow
         {
             get
             {
-                if (GestationFlowKind != GestationFlowKind.PrevisionFlow)
+                if (GestationFlowKind != GestationFlowKind.Prevision)
                     return FarrowingRate;
                 else
                     return FarrowingExpectedRate;
@@ -331,7 +330,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow
         {
             get
             {
-                if (GestationFlowKind != GestationFlowKind.PrevisionFlow)
+                if (GestationFlowKind != GestationFlowKind.Prevision)
                     return LiveBornNumber;
                 else
                     return LiveBornExpectedNumber;
@@ -348,7 +347,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow
         {
             get
             {
-                if (GestationFlowKind != GestationFlowKind.PrevisionFlow)
+                if (GestationFlowKind != GestationFlowKind.Prevision)
                     return TotalWeanedByNumber;
                 else
                     return TotalWeanedByExpectedNumber;
@@ -599,7 +598,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow
             string color = regularBlack;
 
             // En le flux avec prévisions, afficher les valeurs d'entrée en italique et en bleu s'il y a une prévision.
-            if (kind == GestationFlowKind.PrevisionFlow)
+            if (kind == GestationFlowKind.Prevision)
             {
                 if (weeks[index].PregnancyNumber != weeks[index].PregnancyExpectedNumber)
                 {
@@ -824,7 +823,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow
             FontStyle style = FontStyles.Normal;
 
             // En flux avec prévisions, afficher en italique s'il n'y a pas de valeur mesurée.
-            if (kind == GestationFlowKind.PrevisionFlow)
+            if (kind == GestationFlowKind.Prevision)
             {
                 if (weeks[index].PregnancyNumber == null)
                 {
@@ -844,7 +843,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow
         {
             get
             {
-                if (GestationFlowKind != GestationFlowKind.PrevisionFlow)
+                if (GestationFlowKind != GestationFlowKind.Prevision)
                     return FontStyles.Normal;
 
                 return FarrowingRate != null ? FontStyles.Normal : FontStyles.Oblique;
@@ -861,7 +860,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow
         {
             get
             {
-                if (GestationFlowKind == GestationFlowKind.PrevisionFlow
+                if (GestationFlowKind == GestationFlowKind.Prevision
                     && (FarrowingRate == null || TotalWeanedByNumber != TotalWeanedByExpectedNumber))
                     return FontStyles.Oblique;
 
@@ -882,7 +881,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow
                 BrushConverter converter = new BrushConverter();
 
                 // S'il n'y a pas de taux de mise bas, interdit d'afficher les valeurs en rouge ni en bleu.
-                if (GestationFlowKind == GestationFlowKind.PrevisionFlow && FarrowingRate == null)
+                if (GestationFlowKind == GestationFlowKind.Prevision && FarrowingRate == null)
                     return GestationFlowOthersForeground;
 
                 return (Brush)converter.ConvertFromString(FarrowingTargetGapNumber < 0 ? alertRed : regularBlack);
@@ -902,7 +901,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow
                 BrushConverter converter = new BrushConverter();
 
                 // En flux avec prévision afficher en bleu.
-                if (GestationFlowKind == GestationFlowKind.PrevisionFlow && FarrowingRate == null)
+                if (GestationFlowKind == GestationFlowKind.Prevision && FarrowingRate == null)
                     return (Brush)converter.ConvertFromString(previsionBlue);
 
                 // Si objectif min en-dessous de la moyenne, afficher en rouge.
@@ -927,7 +926,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow
                 BrushConverter converter = new BrushConverter();
 
                 // En flux avec prévision afficher en bleu.
-                if (GestationFlowKind == GestationFlowKind.PrevisionFlow && FarrowingRate == null)
+                if (GestationFlowKind == GestationFlowKind.Prevision && FarrowingRate == null)
                     return (Brush)converter.ConvertFromString(previsionBlue);
 
                 // Si objectif min en-dessous de la moyenne, afficher en rouge.
@@ -952,9 +951,9 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow
                 BrushConverter converter = new BrushConverter();
 
                 // En flux avec prévision afficher en bleu si nb mesurés différents des prévisions.
-                if ((GestationFlowKind == GestationFlowKind.PrevisionFlow && FarrowingRate != null
+                if ((GestationFlowKind == GestationFlowKind.Prevision && FarrowingRate != null
                     && TotalWeanedByNumber != TotalWeanedByExpectedNumber)
-                    || (GestationFlowKind == GestationFlowKind.PrevisionFlow && FarrowingRate == null))
+                    || (GestationFlowKind == GestationFlowKind.Prevision && FarrowingRate == null))
                     return (Brush)converter.ConvertFromString(previsionBlue);
 
                 // Si objectif min en-dessous de la moyenne, afficher en rouge.
@@ -978,7 +977,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow
             {
                 BrushConverter converter = new BrushConverter();
 
-                return (Brush)converter.ConvertFromString(GestationFlowKind == GestationFlowKind.PrevisionFlow && FarrowingRate == null ? previsionBlue : regularBlack);
+                return (Brush)converter.ConvertFromString(GestationFlowKind == GestationFlowKind.Prevision && FarrowingRate == null ? previsionBlue : regularBlack);
             }
         }
         #endregion GestationFlowOthersForeground

@@ -9,14 +9,14 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow
 	/// descriptor, and the descriptor must be declared in this class so the getter and setter can
 	/// reach it.
 	/// </summary>
-	public class UIGestationFlowExitGraphView: global::Lanlavik.Windows.Data.EntityViewBase<global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGraph>
+	public class UIGestationFlowExitGraphView: global::Lanlavik.Windows.Data.EntityViewBase<global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.UIGestationFlowExitGraph>
 	{
 		/// <summary>
 		/// Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGraphView's instance property. 
 		/// </summary>
 		/// <remarks>Just a shortcut</remarks>
 		[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGraph, global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGraphView> UIGestationFlowExitGraphViewInstance = new global::Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGraph, global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGraphView>();
+		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.UIGestationFlowExitGraph, global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGraphView> UIGestationFlowExitGraphViewInstance = new global::Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.UIGestationFlowExitGraph, global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGraphView>();
 		
 		/// <summary>
 		/// Gets or sets the Id Value.
@@ -34,32 +34,32 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow
 		}
 		
 		/// <summary>
-		/// Identifie Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGraph.Id property. It is linked to the <see cref="P:Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGraphView.Id" /> property.
+		/// Identifie Lanlavik.Porc.Core.Breeding.Results.GestationFlows.UIGestationFlowExitGraph.Id property. It is linked to the <see cref="P:Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGraphView.Id" /> property.
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGraph, global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGraphView, global::System.Nullable<int>> IdProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGraph, global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGraphView, global::System.Nullable<int>>("Id");
+		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.UIGestationFlowExitGraph, global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGraphView, global::System.Nullable<int>> IdProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.UIGestationFlowExitGraph, global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGraphView, global::System.Nullable<int>>("Id");
 		
 		/// <summary>
 		/// Gets or sets the BatchExitKindId Value.
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.BatchExitKind BatchExitKindId
+		public global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.BatchExitKind BatchExitKindId
 		{
 			// BatchExitKindId is typed as the BatchExitKind enum rather than an int, so callers
 			// get the enum directly and need no cast. Unlike the other columns it is not nullable,
 			// so a row always holds some BatchExitKind value.
-			get { return base.GetValue<global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.BatchExitKind>(global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGraphView.BatchExitKindIdProperty); }
+			get { return base.GetValue<global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.BatchExitKind>(global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGraphView.BatchExitKindIdProperty); }
 			// The setter uses the same generic type and descriptor as the getter. Changing the
 			// enum type on one side only would leave the property and BatchExitKindIdProperty out
 			// of step.
-			set { base.SetValue<global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.BatchExitKind>(global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGraphView.BatchExitKindIdProperty, value); }
+			set { base.SetValue<global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.BatchExitKind>(global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGraphView.BatchExitKindIdProperty, value); }
 		}
 		
 		/// <summary>
-		/// Identifie Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGraph.BatchExitKindId property. It is linked to the <see cref="P:Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGraphView.BatchExitKindId" /> property.
+		/// Identifie Lanlavik.Porc.Core.Breeding.Results.GestationFlows.UIGestationFlowExitGraph.BatchExitKindId property. It is linked to the <see cref="P:Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGraphView.BatchExitKindId" /> property.
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGraph, global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGraphView, global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.BatchExitKind> BatchExitKindIdProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGraph, global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGraphView, global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.BatchExitKind>("BatchExitKindId");
+		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.UIGestationFlowExitGraph, global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGraphView, global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.BatchExitKind> BatchExitKindIdProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.UIGestationFlowExitGraph, global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGraphView, global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.BatchExitKind>("BatchExitKindId");
 		
 		/// <summary>
 		/// Gets or sets the GestationExitLabel Value.
@@ -75,10 +75,10 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow
 		}
 		
 		/// <summary>
-		/// Identifie Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGraph.GestationExitLabel property. It is linked to the <see cref="P:Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGraphView.GestationExitLabel" /> property.
+		/// Identifie Lanlavik.Porc.Core.Breeding.Results.GestationFlows.UIGestationFlowExitGraph.GestationExitLabel property. It is linked to the <see cref="P:Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGraphView.GestationExitLabel" /> property.
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGraph, global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGraphView, string> GestationExitLabelProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGraph, global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGraphView, string>("GestationExitLabel");
+		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.UIGestationFlowExitGraph, global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGraphView, string> GestationExitLabelProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.UIGestationFlowExitGraph, global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGraphView, string>("GestationExitLabel");
 		
 		/// <summary>
 		/// Gets or sets the ExitRateName Value.
@@ -95,10 +95,10 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow
 		}
 		
 		/// <summary>
-		/// Identifie Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGraph.ExitRateName property. It is linked to the <see cref="P:Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGraphView.ExitRateName" /> property.
+		/// Identifie Lanlavik.Porc.Core.Breeding.Results.GestationFlows.UIGestationFlowExitGraph.ExitRateName property. It is linked to the <see cref="P:Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGraphView.ExitRateName" /> property.
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGraph, global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGraphView, string> ExitRateNameProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGraph, global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGraphView, string>("ExitRateName");
+		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.UIGestationFlowExitGraph, global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGraphView, string> ExitRateNameProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.UIGestationFlowExitGraph, global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGraphView, string>("ExitRateName");
 		
 		/// <summary>
 		/// Gets or sets the ExitNumber Value.
@@ -114,9 +114,9 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow
 		}
 		
 		/// <summary>
-		/// Identifie Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGraph.ExitNumber property. It is linked to the <see cref="P:Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGraphView.ExitNumber" /> property.
+		/// Identifie Lanlavik.Porc.Core.Breeding.Results.GestationFlows.UIGestationFlowExitGraph.ExitNumber property. It is linked to the <see cref="P:Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGraphView.ExitNumber" /> property.
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGraph, global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGraphView, global::System.Nullable<int>> ExitNumberProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGraph, global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGraphView, global::System.Nullable<int>>("ExitNumber");
+		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.UIGestationFlowExitGraph, global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGraphView, global::System.Nullable<int>> ExitNumberProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.UIGestationFlowExitGraph, global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGraphView, global::System.Nullable<int>>("ExitNumber");
 	}
 }

@@ -8,14 +8,14 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow
 	/// declared after it. The ExitRateName and ExitNumber names repeat across both classes, but
 	/// each class declares its own descriptors, and those are the ones used.
 	/// </summary>
-	public class UIGestationFlowExitGroupGraphView: global::Lanlavik.Windows.Data.EntityViewBase<global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGroupGraph>
+	public class UIGestationFlowExitGroupGraphView: global::Lanlavik.Windows.Data.EntityViewBase<global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.UIGestationFlowExitGroupGraph>
 	{
 		/// <summary>
 		/// Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGroupGraphView's instance property. 
 		/// </summary>
 		/// <remarks>Just a shortcut</remarks>
 		[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGroupGraph, global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGroupGraphView> UIGestationFlowExitGroupGraphViewInstance = new global::Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGroupGraph, global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGroupGraphView>();
+		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.UIGestationFlowExitGroupGraph, global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGroupGraphView> UIGestationFlowExitGroupGraphViewInstance = new global::Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.UIGestationFlowExitGroupGraph, global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGroupGraphView>();
 		
 		/// <summary>
 		/// Gets or sets the DisplayIndex Value.
@@ -32,10 +32,10 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow
 		}
 		
 		/// <summary>
-		/// Identifie Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGroupGraph.DisplayIndex property. It is linked to the <see cref="P:Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGroupGraphView.DisplayIndex" /> property.
+		/// Identifie Lanlavik.Porc.Core.Breeding.Results.GestationFlows.UIGestationFlowExitGroupGraph.DisplayIndex property. It is linked to the <see cref="P:Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGroupGraphView.DisplayIndex" /> property.
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGroupGraph, global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGroupGraphView, global::System.Nullable<int>> DisplayIndexProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGroupGraph, global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGroupGraphView, global::System.Nullable<int>>("DisplayIndex");
+		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.UIGestationFlowExitGroupGraph, global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGroupGraphView, global::System.Nullable<int>> DisplayIndexProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.UIGestationFlowExitGroupGraph, global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGroupGraphView, global::System.Nullable<int>>("DisplayIndex");
 		
 		/// <summary>
 		/// Gets or sets the GroupId Value.
@@ -51,10 +51,10 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow
 		}
 		
 		/// <summary>
-		/// Identifie Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGroupGraph.GroupId property. It is linked to the <see cref="P:Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGroupGraphView.GroupId" /> property.
+		/// Identifie Lanlavik.Porc.Core.Breeding.Results.GestationFlows.UIGestationFlowExitGroupGraph.GroupId property. It is linked to the <see cref="P:Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGroupGraphView.GroupId" /> property.
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGroupGraph, global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGroupGraphView, global::System.Nullable<int>> GroupIdProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGroupGraph, global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGroupGraphView, global::System.Nullable<int>>("GroupId");
+		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.UIGestationFlowExitGroupGraph, global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGroupGraphView, global::System.Nullable<int>> GroupIdProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.UIGestationFlowExitGroupGraph, global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGroupGraphView, global::System.Nullable<int>>("GroupId");
 		
 		/// <summary>
 		/// Gets or sets the GroupName Value.
@@ -70,10 +70,10 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow
 		}
 		
 		/// <summary>
-		/// Identifie Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGroupGraph.GroupName property. It is linked to the <see cref="P:Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGroupGraphView.GroupName" /> property.
+		/// Identifie Lanlavik.Porc.Core.Breeding.Results.GestationFlows.UIGestationFlowExitGroupGraph.GroupName property. It is linked to the <see cref="P:Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGroupGraphView.GroupName" /> property.
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGroupGraph, global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGroupGraphView, string> GroupNameProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGroupGraph, global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGroupGraphView, string>("GroupName");
+		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.UIGestationFlowExitGroupGraph, global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGroupGraphView, string> GroupNameProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.UIGestationFlowExitGroupGraph, global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGroupGraphView, string>("GroupName");
 		
 		/// <summary>
 		/// Gets or sets the ExitRateName Value.
@@ -90,10 +90,10 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow
 		}
 		
 		/// <summary>
-		/// Identifie Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGroupGraph.ExitRateName property. It is linked to the <see cref="P:Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGroupGraphView.ExitRateName" /> property.
+		/// Identifie Lanlavik.Porc.Core.Breeding.Results.GestationFlows.UIGestationFlowExitGroupGraph.ExitRateName property. It is linked to the <see cref="P:Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGroupGraphView.ExitRateName" /> property.
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGroupGraph, global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGroupGraphView, string> ExitRateNameProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGroupGraph, global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGroupGraphView, string>("ExitRateName");
+		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.UIGestationFlowExitGroupGraph, global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGroupGraphView, string> ExitRateNameProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.UIGestationFlowExitGroupGraph, global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGroupGraphView, string>("ExitRateName");
 		
 		/// <summary>
 		/// Gets or sets the ExitNumber Value.
@@ -108,9 +108,9 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow
 		}
 		
 		/// <summary>
-		/// Identifie Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGroupGraph.ExitNumber property. It is linked to the <see cref="P:Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGroupGraphView.ExitNumber" /> property.
+		/// Identifie Lanlavik.Porc.Core.Breeding.Results.GestationFlows.UIGestationFlowExitGroupGraph.ExitNumber property. It is linked to the <see cref="P:Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGroupGraphView.ExitNumber" /> property.
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGroupGraph, global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGroupGraphView, global::System.Nullable<int>> ExitNumberProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGroupGraph, global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGroupGraphView, global::System.Nullable<int>>("ExitNumber");
+		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.UIGestationFlowExitGroupGraph, global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGroupGraphView, global::System.Nullable<int>> ExitNumberProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.UIGestationFlowExitGroupGraph, global::Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow.UIGestationFlowExitGroupGraphView, global::System.Nullable<int>>("ExitNumber");
 	}
 }

@@ -6,7 +6,6 @@ using Lanlavik.Windows.Data;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Data.Internal;
-using Lanlavik.Windows.Messaging.Commands;
 #endregion
 
 #region Types internes

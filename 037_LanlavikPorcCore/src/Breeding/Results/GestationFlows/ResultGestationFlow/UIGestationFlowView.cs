@@ -1,12 +1,8 @@
 using System.Collections.Generic;
 using Lanlavik.Windows.Data;
-using Lanlavik.Windows.Data.Linq;
 using System.Security.Permissions;
-using Lanlavik.Windows.Interop;
 using System.Windows;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Windows.Data.PropertyDescription.Linq;
-using Lanlavik.Windows.Data.PropertyDescription.Expression;
 
 namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow
 {

@@ -2,33 +2,18 @@ using System;
 using System.ComponentModel;
 using Lanlavik.ComponentModel;
 using Lanlavik.Data;
-using Lanlavik.Data.Entity;
 using Lanlavik.Rights; //LanlavikRights.dll
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Runtime; //LanlavikWindowsRuntime.dll
 using Lanlavik.Porc.Core;
 using Lanlavik.Porc.Core.Common; //PO.Core.contracts.dll
-using Lanlavik.Porc.Core.Results;
-using Lanlavik.Porc.Core.Results.UI;
-using Lanlavik.Porc.Core.Manure;
 using Lanlavik.Porc.Core.Administration;
-using Lanlavik.Porc.Core.Breeding.Exits;
-using Lanlavik.Porc.Core.Breeding.Entries;
-using Lanlavik.Porc.Core.Common.Exports;
 using Lanlavik.Porc.Core.Common.Indicators; //PO.Core.contracts.dll
-using Lanlavik.Porc.Core.Common.Previews;
 using Lanlavik.Porc.Core.Common.Imports;
-using Lanlavik.Porc.Core.Reporting;
 using Lanlavik.Porc.Core.Common.Modules;
 using Lanlavik.Porc.Core.Breeding.Results.BreedingResults; //ResultsBreedingResult.cs
-using Lanlavik.Porc.Core.Manure.Events;
-using Lanlavik.Porc.Core.Breeding.Administration;
-using Lanlavik.Porc.Core.Feed.Formulations;
-using Lanlavik.Porc.Core.Feed.Corrections;
 using Lanlavik.Porc.Core.Breeding.Results.Performances; //PO.Core.UI.contracts.dll
-using Lanlavik.Porc.Core.Feed.Administration;
-using Lanlavik.Porc.Core.Feed.Administration.Entries;
 using Lanlavik.Porc.Core.Breeding.Batches;
 
 namespace Lanlavik.Porc.Core.Breeding.Results.LastInformations.ResultBreedingLastInformation

@@ -6,7 +6,6 @@ namespace Lanlavik.Porc.Core.Breeding.Results.LivestockInventory.ResultLivestock
 	using Lanlavik.Porc.Core.Administration;
 	using Lanlavik.Porc.Core.Breeding;
 	using Lanlavik.Porc.Core.Breeding.Batches;
-	using Lanlavik.Porc.Core.Client.Breeding.Results.LivestockInventory.ResultLivestockInventory;
 	using Lanlavik.Porc.Core.Common.Localizations;
 	using Lanlavik.Porc.Core.Company.Navigations;
 	using Lanlavik.Porc.Core.Thirds;

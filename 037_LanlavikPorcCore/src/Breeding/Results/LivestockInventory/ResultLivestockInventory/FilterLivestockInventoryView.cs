@@ -17,7 +17,6 @@ using Lanlavik.Porc.Core.Common.Localizations;
 using Lanlavik.Porc.Core.Common.Localizations.InputLocalization;
 using Lanlavik.Porc.Core.Company;
 using Lanlavik.Porc.Core.Company.Navigations;
-using Lanlavik.Porc.Core.Company.Navigations.BaseNavigations;
 using Lanlavik.Porc.Core.Thirds;
 using System;
 using System.Collections.Generic;

@@ -1,19 +1,11 @@
 using System;
 using System.Text;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Windows.Data.Metadata;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows;
 using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Porc.Core.Common;
-using Lanlavik.Windows.Data.UIEntities;
-using Lanlavik.Data.Client;
 using Lanlavik.Data;
-using Lanlavik.Porc.Core.Breeding.Offer;
-using Lanlavik.Forms;
-using Lanlavik.Windows.Controls.Wpf;
-using Lanlavik.Porc.Core.Animals.AnimalInformation;
-using Lanlavik.Windows.Data.PropertyDescription.Metadata;
 
 namespace Lanlavik.Porc.Core.Breeding.Results.LivestockInventory.ResultLivestockInventory
 {

@@ -1,8 +1,6 @@
 using Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps;
 using Lanlavik.Windows.Data;
-using Lanlavik.Windows.Data.Assistant.ViewModel;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Windows.Data.ViewConverters;
 using System.Linq.Expressions;
 
 namespace Lanlavik.Porc.Core.Breeding.Results.LocalizationFollowUps.ResultLocalizationFollowUp

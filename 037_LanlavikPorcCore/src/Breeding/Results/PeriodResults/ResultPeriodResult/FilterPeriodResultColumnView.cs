@@ -3,14 +3,12 @@ using System.CodeDom.Compiler;
 using System.Collections.Generic;
 using System.Text;
 using Lanlavik.Data;
-using Lanlavik.Data.Lookups;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Lookups;
 using Lanlavik.Windows.Lookups.Internal;
 using Lanlavik.ComponentModel;
 using Lanlavik.Rights;
-using Lanlavik.Data.Lookups.Validations;
 
 using Lanlavik.Porc.Core.Breeding.Results;
 using Lanlavik.Porc.Core.Breeding.Results.Controls;
@@ -19,16 +17,7 @@ using Lanlavik.Porc.Core.Breeding.Results.BreedingResults;
 using Lanlavik.Porc.Core.Common;
 
 using Lanlavik.Porc.Core.Company;
-using Lanlavik.Porc.Core.Company.FarmStructure;
 using Lanlavik.Porc.Core.Company.Navigations;
-using Lanlavik.Porc.Core.Company.Stallion;
-using Lanlavik.Porc.Core.Breeding.Sow;
-using Lanlavik.Porc.Core.Breeding.Sow.Productions;
-using Lanlavik.Porc.Core.Breeding.Results.Litter;
-using Lanlavik.Porc.Core.Breeding.Results.PigResults;
-using Lanlavik.Porc.Core.Breeding.Results.PigResults.RearingPigResult;
-using Lanlavik.Porc.Core.Breeding.Stallion.Productions;
-using Lanlavik.Porc.Core.Nutrition;
 
 namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults.ResultPeriodResult
 {

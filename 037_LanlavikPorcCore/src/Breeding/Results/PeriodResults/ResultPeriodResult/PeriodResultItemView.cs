@@ -5,10 +5,8 @@ using Lanlavik.ComponentModel;
 using Lanlavik.Data;
 using Lanlavik.Rights;
 using Lanlavik.Data.Query;
-using Lanlavik.Windows.Client;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Data;
-using Lanlavik.Windows.Data.Adapters;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Porc.Core.Common.Results;
 

@@ -3,10 +3,8 @@ using Lanlavik.ComponentModel;
 using Lanlavik.Data;
 using Lanlavik.Rights;
 using Lanlavik.Data.Query;
-using Lanlavik.Windows.Client;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Data;
-using Lanlavik.Windows.Data.Adapters;
 using Lanlavik.Windows.Data.PropertyDescription;
 
 namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults.ResultPeriodResult

@@ -14,7 +14,6 @@ using Lanlavik.Porc.Core.Breeding.Batches;
 using Lanlavik.Porc.Core.Breeding.Lists;
 using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Porc.Core.Breeding.SowsGroups;
-using Lanlavik.Porc.Core.Breeding.SowsGroups.EarAnimalLists;
 using Lanlavik.Porc.Core.Common.Localizations;
 using Lanlavik.Porc.Core.Common.Localizations.InputLocalization;
 

@@ -1,6 +1,5 @@
 using System;
 using System.CodeDom.Compiler;
-using Lanlavik.Data.Querying;
 using Lanlavik.Windows.Data.PropertyDescription;
 
 namespace Lanlavik.Porc.Core.Breeding.Results.PigletMortalityAnalyses.ResultPigletMortalityAnalysis

@@ -1,7 +1,6 @@
 using System.CodeDom.Compiler;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Data;
-using Lanlavik.Software.UIContracts;
 using Lanlavik.Windows.Data;
 
 namespace Lanlavik.Porc.Core.Breeding.Results.PigletMortalityAnalyses.ResultPigletMortalityAnalysis

@@ -1,11 +1,8 @@
 using Lanlavik.Data;
-using Lanlavik.Data.TextConversion;
 using Lanlavik.Rights;
-using Lanlavik.Software.Contracts;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Input;
-using Lanlavik.Windows.Reporting;
 
 
 namespace Lanlavik.Porc.Core.Breeding.Results.PigletMortalityAnalyses.ResultPigletMortalityAnalysis

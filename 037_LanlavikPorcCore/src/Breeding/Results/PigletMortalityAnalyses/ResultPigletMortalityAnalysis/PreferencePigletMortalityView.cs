@@ -6,26 +6,10 @@ using System.Xml.Schema;
 
 using Lanlavik.Data;
 using Lanlavik.Windows.Data;
-using Lanlavik.Windows.Data.ComponentModel;
-using Lanlavik.Data.Linq;
-using Lanlavik.Data.Manager;
-using Lanlavik.Data.Validation.Provider;
-using Lanlavik.Data.Validation;
-using Lanlavik.Data.Conversion;
-using Lanlavik.Data.Helpers;
-using Lanlavik.Data.Dynamic;
 using Lanlavik.Resources;
 using Lanlavik.Rights;
-using Lanlavik.Windows.Data.UICommands;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Resources.ElementModel;
-using Lanlavik.Porc.Core.Entities;
-using Lanlavik.Porc.Core.Entities.SYS;
-using Lanlavik.Porc.Core.Entities.GLO;
-using Lanlavik.Porc.Common.Entities;
 using Lanlavik.Porc.Core;
-using Lanlavik.Porc.Core.Contracts;
-using Lanlavik.Porc.Common.Contracts;
 
 namespace Lanlavik.Porc.Core.Breeding.Results.PigletMortalityAnalyses.ResultPigletMortalityAnalysis
 {

@@ -6,9 +6,7 @@ using Lanlavik.Windows.Lookups;
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Breeding.Boars;
 using Lanlavik.Porc.Core.Breeding.Boars.Results;
-using Lanlavik.Porc.Core.Breeding.Sows;
 using Lanlavik.Porc.Core.Breeding.Batches;
-using Lanlavik.Porc.Core.Breeding.Moves;
 using Lanlavik.Porc.Core.Company;
 using Lanlavik.Porc.Core.Company.Navigations;
 using Lanlavik.Porc.Core.Common;
@@ -16,7 +14,6 @@ using Lanlavik.Porc.Core.Common.Localizations;
 using Lanlavik.Porc.Core.Thirds;
 using Lanlavik.Porc.Core.Common.Remarks;
 using Lanlavik.Porc.Core.Administration;
-using Lanlavik.Porc.Core.Breeding.Breeds;
 using System.Globalization;
 namespace Lanlavik.Porc.Core.Breeding.Results.ReturnAnalyses.ResultReturnAnalysis
 {

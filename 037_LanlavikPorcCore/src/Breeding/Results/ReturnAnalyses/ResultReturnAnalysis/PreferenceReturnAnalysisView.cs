@@ -2,10 +2,7 @@ using System;
 using System.Windows;
 using System.CodeDom.Compiler;
 using Lanlavik.Windows.Data;
-using Lanlavik.Windows.Data.Contract;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Windows.Data.PropertyDescription.ModificationTracking;
-using Lanlavik.Windows.Data.Visitor;
 
 using Lanlavik.Porc.Core.Breeding.Results.ReturnAnalyses.ResultReturnAnalysis;
 

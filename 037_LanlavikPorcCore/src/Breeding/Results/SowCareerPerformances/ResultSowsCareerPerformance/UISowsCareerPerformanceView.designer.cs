@@ -2,7 +2,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.CodeDom.Compiler;
 using System.Security.Permissions;
 using System.Xml.Serialization;
-using Lanlavik.Building;
 using Lanlavik.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Porc.Core.Breeding.Results.SowCareerPerformances.ResultSowsCareerPerformance;
