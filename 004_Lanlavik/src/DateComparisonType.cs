@@ -12,5 +12,15 @@ namespace Lanlavik
         DateAndTimeDay = DateOnly,
         /// <summary>Date et heure, une date nulle ne comparant jamais.</summary>
         DateCanBeNull = DateAndTime,
+        ByDay = DateOnly,
+        Date = DateOnly,
+        DatePart = DateOnly,
+        Day = DateOnly,
+        Fifteen = DateOnly,
+        OnlyDate = DateOnly,
+        TruncateToDateWihoutTime = DateOnly,
+        WithoutTime = DateOnly,
+        ZeroTime = DateOnly,
+
     }
 }

@@ -221,6 +221,10 @@ namespace Lanlavik.Porc.Core
         /// Aucun transporteur n'est identifié avec cet identifiant.
         /// </summary>
         public static readonly int RegistrationInvalid = GetNewId(_thirdErrorBase, 33);
+        /// <summary>
+        /// Le numéro d'entreprise (SIRET en France) est invalide.
+        /// </summary>
+        public static readonly int CompanyNumberInvalid = GetNewId(_thirdErrorBase, 34);
         #endregion Tier
 
         #region Breeding

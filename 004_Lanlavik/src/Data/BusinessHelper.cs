@@ -40,5 +40,15 @@ namespace Lanlavik.Data
                 result.Add(new BusinessViolation(BusinessErrorKinds.Rule.EmailFormat, level, ResourceTypes.Error, "Errors.FormatEmailIncorrect", email));
             }
         }
+
+        /// <summary>
+        /// Checks that the value is a web address (absolute, or a host name without its scheme); an empty value passes.
+        /// </summary>
+        public static bool CheckUri(string uri)
+        {
+            return string.IsNullOrEmpty(uri)
+                || Uri.IsWellFormedUriString(uri, UriKind.Absolute)
+                || (Uri.IsWellFormedUriString("http://" + uri, UriKind.Absolute) && uri.Contains("."));
+        }
     }
 }

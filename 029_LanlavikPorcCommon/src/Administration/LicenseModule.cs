@@ -86,5 +86,11 @@ namespace Lanlavik.Porc.Common.Administration
         SAN = 28,
         /// <summary>Lewisens module (slaughter dates of the treated sows).</summary>
         Lewisens = 29,
+        /// <summary>Genetics, first level.</summary>
+        Genetic1 = 30,
+        /// <summary>Several users.</summary>
+        MultiUsers = 31,
+        Finance = GlobalAccounting,
+        DevGestion = 32,
     }
 }

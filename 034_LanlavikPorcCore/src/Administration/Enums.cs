@@ -59,6 +59,9 @@ namespace Lanlavik.Porc.Core
         /// </summary>
         [Lanlavik.Data.EnumValueDescription("", "ReadOnly")]
         ReadOnly = 4,
+        Exploitation = Farm,
+        Site = ProductionUnit,
+        Group = FarmGroup,
     }
 
     /// <summary>

@@ -45,6 +45,7 @@ namespace Lanlavik.Porc.Core.Company
         MixedFatteningUnit = 8,
         Breeding = FarrowToFeederUnit,
         BreedingPigProduction = FarrowToFeederUnit,
+        Untyped = None,
     }
 
     /// <summary>Les types possibles pour les "Groupes d'animaux".</summary>
@@ -82,5 +83,11 @@ namespace Lanlavik.Porc.Core.Company
         Both = 5,
         /// <summary>Non défini (écarté du portefeuille).</summary>
         Unknown = 6,
+        Husbandry = Individual,
+        Primary = Integrated,
+        Field = 7,
+        POStandard = 8,
+        CustomerGroup = 9,
+        Group = 10,
     }
 }

@@ -25,5 +25,8 @@ namespace Lanlavik.Porc.Core.Company
         ProductionUnit = 3,
         /// <summary>Arborescence.</summary>
         Tree = 4,
+        FromFarmGroup = FarmGroup,
+        FromFarm = Farm,
+        FromProductionUnit = ProductionUnit,
     }
 }

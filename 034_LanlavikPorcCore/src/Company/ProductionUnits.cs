@@ -41,6 +41,8 @@ namespace Lanlavik.Porc.Core.Company
         Landing = 64,
         /// <summary>Unité avec des animaux.</summary>
         Animals = 128,
+        BreedingActivity = FarrowToFeederUnit,
+        Gestation = FarrowToFeederUnit,
     }
 
     /// <summary>
@@ -97,6 +99,7 @@ namespace Lanlavik.Porc.Core.Company
         [EnumValueDescription("Other", 0)]
         Other = 3,
         PigBreeding = Breeder,
+        BOVIN = 4,
     }
 
     /// <summary>

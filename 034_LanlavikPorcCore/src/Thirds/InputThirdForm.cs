@@ -56,6 +56,32 @@ namespace Lanlavik.Porc.Core.Thirds
         Technician = Operator,
     /// <summary>Site (IA).</summary>
     Site = 6,
+    Breeder = Company,
+    BreedingUnit = Company,
+    Doctor = Operator,
+    Establishment = Company,
+    FieldOperator = Operator,
+    Interne = Labour,
+    Organization = Company,
+    Payroll = Labour,
+    Permanent = Labour,
+    PersonResponsible = Operator,
+    Prescriber = Operator,
+    ProductionUnitOwner = Company,
+    SaleManagerAssistant = Labour,
+    Saleswoman = Labour,
+    SowsShopEmployee = Labour,
+    TechnicalOperator = Operator,
+    Technicien = Operator,
+    Veterinary = Operator,
+    Worker = Labour,
+    Labourer = Labour,
+    Person = Operator,
+    Client = Company,
+    Intervener = Operator,
+    Corporation = 7,
+    Both = 8,
+    Supplier = Both,
   }
 
   /// <summary>
@@ -165,6 +191,36 @@ namespace Lanlavik.Porc.Core.Thirds
     AiSite = 16,
     /// <summary>Vétérinaire praticien.</summary>
     VeterinaryPractician = Veterinary,
+    AveragePorkAdvance = OtherPartner,
+    BoarAI = IACenter,
+    Customer = OtherCustomer,
+    CustomerDepartment = OtherCustomer,
+    Fattening = Farm,
+    Other = OtherPartner,
+    Others = OtherPartner,
+    OvenBreder = Farm,
+    Producer = Farm,
+    Purchaser = OtherCustomer,
+    PurchasingDepartment = OtherCustomer,
+    Sacrifice = Slaughterhouse,
+    Supplier = FeedSupplier,
+    VealFolio = OtherPartner,
+    AICenter = IACenter,
+    CompanyStableman = 17,
+    CompanyYouth = 18,
+    CompanyPigFertilization = 19,
+    CompanyBSPAGrower = 20,
+    CompanyVeterinaryClinic = 21,
+    CompanyFarmingSchool = 22,
+    CompanyInseminator = 23,
+    CompanyOSCompany = 24,
+    CompanyOSCollectingCenter = 25,
+    CompanySlaugterhouse = 26,
+    CompanyCollectingCenter = 27,
+    CompanyFarm = 28,
+    CorporationProducer = 29,
+    CorporationInseminationCenter = 30,
+    CorporationCoveringCenter = 31,
   }
 
   /// <summary>
@@ -240,6 +296,7 @@ namespace Lanlavik.Porc.Core.Thirds
     Tattooist = Function,
     /// <summary>Identité seule (aucune partie).</summary>
     Identity = None,
+    Site = FarmAI,
   }
 
   /// <summary>

@@ -1,7 +1,6 @@
 namespace Lanlavik.Porc.Core.Administration
 {
 	using Lanlavik.Data;
-	using Lanlavik.Progiciel.Client;
 	using Lanlavik.Windows;
 	using Lanlavik.Windows.Commands;
 	using Lanlavik.Windows.Controls;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using Lanlavik.Porc.Core.Common.Modules;
-using Lanlavik.Porc.Core.Administration.InputHostedUser;
 using Lanlavik.Porc.Common.Administration;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;

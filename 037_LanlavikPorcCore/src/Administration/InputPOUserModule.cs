@@ -8,41 +8,25 @@ namespace Lanlavik.Porc.Core.Administration
 	using System.Windows.Controls;
 	using System.Reflection;
 	using Lanlavik.Data;
-	using Lanlavik.ApplicationContext.Properties;
-	using Lanlavik.ApplicationContext;
 	using Lanlavik;
 	using Lanlavik.Windows.Data;
 	using Lanlavik.Windows.Data.Internal;
 	using Lanlavik.Windows.Data.PropertyDescription;
-	using Lanlavik.Windows.Edition.Table;
 	using Lanlavik.Windows;
 	using Lanlavik.Windows.Input;
 	using Lanlavik.Windows.Lookups;
-	using Lanlavik.Windows.Statistics;
 	using Lanlavik.Windows.Controls;
-	using Lanlavik.Windows.Filters;
-	using Lanlavik.Windows.Edition;
-	using Lanlavik.Windows.Integration.Modules;
 	using Lanlavik.ComponentModel;
-	using Lanlavik.ComponentModel.Features;
-	using Lanlavik.Data.Client;
 	using Lanlavik.Porc.Core.Administration.InputPOUser;
 	using Lanlavik.Porc.Core.Common;
 	using Lanlavik.ServiceModel;
 	using Lanlavik.Porc.Common;
-	using Lanlavik.Porc.Common.Data;
-	using Lanlavik.Porc.ServiceModel;
 	using Lanlavik.Progiciel.Data.Domain;
 	using Lanlavik.Progiciel.Data.Authentication;
 	using Lanlavik.Porc.Core;
 	using Lanlavik.Porc.Core.Common.Modules;
 	using System.Diagnostics.CodeAnalysis;
-	using Lanlavik.ServiceModel.Progiciel;
 	using Lanlavik.Progiciel.ServiceModel;
-	using Lanlavik.Progiciel.ServiceModel.Metamodel;
-	using Lanlavik.Progiciel.Metamodel;
-	using Lanlavik.Porc.Core.Common.Reporting;
-	using Lanlavik.Progiciel.ServiceModel.Authentication;
 	
 	/// <summary>
 	/// Module d'entrée pour les utilisateurs.

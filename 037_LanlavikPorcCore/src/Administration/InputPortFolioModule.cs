@@ -3,20 +3,13 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using Lanlavik;
-using Lanlavik.ApplicationContracts;
 using Lanlavik.ComponentModel;
 using Lanlavik.Data;
-using Lanlavik.Data.DataSource;
-using Lanlavik.Data.DataSource.Local.Definition;
-using Lanlavik.Log;
 using Lanlavik.Porc.Core.Administration.InputPortFolio;
 using Lanlavik.Porc.Core.Common;
-using Lanlavik.Porc.Core.Common.Listing;
 using Lanlavik.Porc.Core.Common.Modules;
 using Lanlavik.Porc.Core.Company;
-using Lanlavik.Porc.Core.Productions.Palmipedes.Gaveurs;
 using Lanlavik.Reporting.Rendering;
-using Lanlavik.Reporting.Windows.Forms;
 using Lanlavik.Security;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Controls;
@@ -24,9 +17,7 @@ using Lanlavik.Windows.Controls.Internal;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.Internal;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Windows.Formatters;
 using Lanlavik.Windows.Input;
-using Lanlavik.Windows.Long;
 using Lanlavik.Windows.Lookups;
 using Lanlavik.Windows.Lookups.Internal;
 
@@ -117,7 +108,7 @@ namespace Lanlavik.Porc.Core.Administration
 
             if (productionUnitChanged != null && productionUnitChanged.Count > 0)
             {
-                 new Lanlavik.Windows.WaitService().ShowWaitStatus();//affichage du cercle d'attente
+                 new Lanlavik.Windows.Host.WaitService().ShowWaitStatus();//affichage du cercle d'attente
                 //ajout de nouveau site
                 foreach (Guid id in productionUnitChanged)
                 {

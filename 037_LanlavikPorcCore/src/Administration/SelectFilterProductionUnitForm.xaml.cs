@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using Lanlavik.Porc.Core.Administration.SelectFilterProductionUnit;
 using Lanlavik.Porc.Core.Company;
-using Lanlavik.Porc.Core.Resources;
 using Lanlavik.Progiciel.Windows.Application;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Data;
-using Lanlavik.Windows.Navigation;
 
 namespace Lanlavik.Porc.Core.Administration
 {

@@ -6,7 +6,6 @@ namespace Lanlavik.Porc.Core.Administration
 
 	using Lanlavik.ComponentModel;
 	using Lanlavik.Data;
-	using Lanlavik.Porc.Common.Controls.ListToList;
 	using Lanlavik.Porc.Core.Administration.InputPortFolio;
 	using Lanlavik.Porc.Core.Administration.SelectFilterProductionUnit;
 	using Lanlavik.Porc.Core.Common;
@@ -14,7 +13,6 @@ namespace Lanlavik.Porc.Core.Administration
 	using Lanlavik.Porc.Core.Company;
 	using Lanlavik.Porc.Core.Company.Navigations;
 	using Lanlavik.Porc.Core.Thirds;
-	using Lanlavik.Progiciel.Client;
 	using Lanlavik.Progiciel.Data.PostalAddress;
 	using Lanlavik.Progiciel.PostalAddress;
 	using Lanlavik.Progiciel.ServiceModel;

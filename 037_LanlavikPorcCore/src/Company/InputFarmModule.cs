@@ -8,25 +8,17 @@ using Lanlavik.Data.Query;
 using Lanlavik.Porc.Core.Company.InputFarm;
 using Lanlavik.Porc.Core.Company.Navigations;
 using Lanlavik.Porc.Core.Common.Modules;
-using Lanlavik.Porc.Core.HerdingBook;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Windows.Controls;
-using Lanlavik.Windows.GridView;
 using Lanlavik.Windows.Lookups;
-using Lanlavik.Windows.Lookups.Input;
 using Lanlavik.Porc.Core.Administration;
 using Lanlavik.Data;
 using Lanlavik.Windows.Data;
-using Lanlavik.Porc.HerdManagement.OtherCheck;
-using Lanlavik.Porc.HerdManagement.OtherAction;
 using Lanlavik.Windows;
-using Lanlavik.ApplicationModel;
 using Lanlavik.Windows.Input;
 using Lanlavik.Progiciel.ServiceModel;
-using Lanlavik.Porc.Core.Thirds.Input;
 using Lanlavik.Rights;
 using Lanlavik.Windows.Rights;
-using Lanlavik.Porc.Common.Input.Administration.Input;
 using Lanlavik.Porc.Common.Administration;
 
 namespace Lanlavik.Porc.Core.Company

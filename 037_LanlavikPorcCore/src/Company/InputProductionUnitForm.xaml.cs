@@ -1,4 +1,3 @@
-using Lanlavik.Progiciel.Contracts;
 using Lanlavik.Progiciel.Windows;
 
 namespace Lanlavik.Porc.Core.Company

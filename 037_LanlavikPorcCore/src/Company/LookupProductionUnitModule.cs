@@ -1,14 +1,10 @@
 using Lanlavik.Data;
 using Lanlavik.Porc.Core.Administration;
-using Lanlavik.Porc.Core.Breeding.Events;
 using Lanlavik.Porc.Core.Breeding.Preferences;
-using Lanlavik.Porc.Core.Common.Available;
 using Lanlavik.Porc.Core.Common.Modules;
 using Lanlavik.Porc.Core.Company.Navigations;
-using Lanlavik.SqlClient;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Data;
-using Lanlavik.Windows.Registrations;
 using System;
 using System.Linq;
 using System.Windows.Controls;

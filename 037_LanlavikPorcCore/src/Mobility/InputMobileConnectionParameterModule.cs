@@ -3,16 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 using System.ServiceModel;
 using System.IO;
-using Lanlavik.Addons.Resources.Helpers;
 using Lanlavik.Data;
-using Lanlavik.Common.Networks;
 using Lanlavik.Porc.Common;
-using Lanlavik.Porc.Common.Entities;
 using Lanlavik.Porc.Common.Networks;
 using Lanlavik.Porc.Core;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Common.Modules;
-using Lanlavik.Porc.Core.Entities;
 using Lanlavik.Progiciel.Windows;
 using Lanlavik.Rights;
 using Lanlavik.ServiceModel;
@@ -20,9 +16,7 @@ using Lanlavik.ServiceModel.Configuration;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Porc.Core.Mobility.InputMobileConnectionParameter;
-using Lanlavik.Rights.EntityView;
 using System.Windows.Media.Imaging;
-using Lanlavik.Data.Types;
 using System.Drawing.Imaging;
 
 namespace Lanlavik.Porc.Core.Mobility

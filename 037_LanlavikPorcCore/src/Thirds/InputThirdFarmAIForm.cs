@@ -2,7 +2,6 @@ using System;
 using Lanlavik.Progiciel.Windows;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Data;
-using Lanlavik.Windows.Internal;
 using Lanlavik.Windows.Controls;
 
 namespace Lanlavik.Porc.Core.Thirds

@@ -1,12 +1,10 @@
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Company.Navigations;
-using Lanlavik.Progiciel.Form;
 using Lanlavik.Progiciel.Windows;
 using Lanlavik.Rights;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Data;
-using Lanlavik.Windows.Data.Templates;
 using Lanlavik.Windows.Lookups.Internal;
 using System.Windows;
 using System.Windows.Controls;

@@ -6,7 +6,6 @@ using System.Text;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Data;
-using Lanlavik.Porc.Common.Modules;
 using Lanlavik.Porc.Core.Common.Modules;
 using Lanlavik.Porc.Core.Thirds.InputThird;
 using Lanlavik.Windows.Data.PropertyDescription;

@@ -26,5 +26,7 @@ namespace Lanlavik.Progiciel.Data.Licence
 		DemoEdition = 6,
 		/// <summary>Indépendant (tous les utilisateurs du domaine comptent).</summary>
 		Freelance = 7,
+		Mono = Individual,
+		ClientServer = Domain,
 	}
 }

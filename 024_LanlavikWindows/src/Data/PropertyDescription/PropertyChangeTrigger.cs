@@ -10,6 +10,14 @@ namespace Lanlavik.Windows.Data.PropertyDescription
     /// <summary>
     /// The value is being read into the view.
     /// </summary>
-    Read
+    Read,
+    Command = ByView,
+    Edition = ByUI,
+    User = ByUI,
+    UserInput = ByUI,
+    UserInterface = ByUI,
+    PropertyChanging = ByView,
+    UserInteraction = ByUI,
+    InternalSet = ByView,
   }
 }

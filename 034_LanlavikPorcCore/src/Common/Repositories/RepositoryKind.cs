@@ -78,5 +78,22 @@ namespace Lanlavik.Porc.Core.Common.Repositories
         Remarks = Remark,
         /// <summary>Races de l'éditeur tiers.</summary>
         ThirdRacesEditor = Breed,
+        CoveringReason = CoveringType,
+        DestinationType = CoveringType,
+        ExpandedDates = Remark,
+        FarmStatus = Remark,
+        ForCulling = CullingCause,
+        General = CoveringType,
+        ICpig = Breed,
+        LinkCullingCause = CullingCause,
+        Normal = Breed,
+        Paritye = PigletMortality,
+        PigParameters = Breed,
+        Piglet = PigletMortality,
+        PigletMortalities = PigletMortality,
+        ReferentialOfRemark = Remark,
+        UNKNOWN = Breed,
+        Labor = Third,
+        Export = ExportData,
     }
 }

@@ -3,12 +3,9 @@ using System.CodeDom.Compiler;
 using System.Collections.Generic;
 using System.Linq.Expressions;
 using Lanlavik.Data;
-using Lanlavik.Porc.Core.Administration.InputPOFunctionContext;
-using Lanlavik.Porc.Core.Administration.POFunctions;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Porc.Core.Company;
-using Lanlavik.Porc.Core.Company.Contracts;
 using Lanlavik.Porc.Core.Company.Navigations;
 
 namespace Lanlavik.Porc.Core.Administration.InputPOProfile

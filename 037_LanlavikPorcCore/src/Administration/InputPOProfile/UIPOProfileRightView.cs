@@ -1,5 +1,3 @@
-using Lanlavik.Build.UIEntities;
-using Lanlavik.Porc.Core.UIEntities.User;
 using System.CodeDom.Compiler;
 using Lanlavik.Porc.Core.Company;
 using Lanlavik.Windows.Data;

@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Lanlavik.Build.UIEntities;
 using System.CodeDom.Compiler;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Porc.Core.UIEntities.User;
 using Lanlavik.Porc.Core.Company;
 using Lanlavik.Porc;
 

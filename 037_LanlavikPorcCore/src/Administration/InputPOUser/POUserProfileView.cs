@@ -1,13 +1,9 @@
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Progiciel.Windows;
 using Lanlavik.Windows.Data;
-using Lanlavik.Windows.Controls.Converters;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Controls.Internal;
-using Lanlavik.Windows.Controls.ViewModels;
-using Lanlavik.Windows.Controls.PropertyDescription;
 using System;
-using Lanlavik.Windows.Filters;
 using Lanlavik.Windows.Lookups;
 
 namespace Lanlavik.Porc.Core.Administration.InputPOUser

@@ -2,12 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.CodeDom.Compiler;
 using Lanlavik.Data;
-using Lanlavik.Data.Metadata;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Windows.Data.Expressions;
-using Lanlavik.Windows.Data.Commands;
-using Lanlavik.Windows.Data.Presentations;
 
 namespace Lanlavik.Porc.Core.Administration.InputPortFolio
 {

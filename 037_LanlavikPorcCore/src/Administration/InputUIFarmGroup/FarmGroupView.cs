@@ -1,9 +1,7 @@
 using System;
 using System.CodeDom.Compiler;
 using Lanlavik.Porc.Core.Administration.InputUIFarmGroup;
-using Lanlavik.Porc.Core.Administration.UIEntities;
 using Lanlavik.Porc.Core.Company;
-using Lanlavik.Porc.Core.Resources;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Lookups;

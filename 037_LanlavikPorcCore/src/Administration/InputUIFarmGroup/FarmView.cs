@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Lanlavik.Porc.Core.Company;
 using Lanlavik.Porc.Core.Company.InputProductionUnit;
-using Lanlavik.Porc.Core.Resources;
 using Lanlavik.Porc.Core.Thirds.Address;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;

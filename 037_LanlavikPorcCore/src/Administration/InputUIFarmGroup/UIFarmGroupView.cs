@@ -1,12 +1,8 @@
 using System.Collections.Generic;
 using System.CodeDom.Compiler;
 using Lanlavik.Data;
-using Lanlavik.Data.Metadata;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Windows.Data.Expressions;
-using Lanlavik.Windows.Data.Commands;
-using Lanlavik.Windows.Data.Presentations;
 using Lanlavik.Porc.Core.Company;
 
 namespace Lanlavik.Porc.Core.Administration.InputUIFarmGroup

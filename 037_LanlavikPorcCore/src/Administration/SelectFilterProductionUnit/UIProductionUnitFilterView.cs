@@ -3,7 +3,6 @@ namespace Lanlavik.Porc.Core.Administration.SelectFilterProductionUnit
 	using System.Collections.Generic;
 	using System.Diagnostics.CodeAnalysis;
 	using Lanlavik.Porc.Core.Company;
-	using Lanlavik.Porc.Core.Resources;
 	using Lanlavik.Windows.Data;
 	using Lanlavik.Windows.Data.PropertyDescription;
 

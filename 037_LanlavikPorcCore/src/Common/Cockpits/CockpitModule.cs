@@ -7,7 +7,6 @@ namespace Lanlavik.Porc.Core.Common.Cockpits
     using System.Windows;
     using Lanlavik;
     using Lanlavik.Data;
-    using Lanlavik.Data.RuleDescription;
     using Lanlavik.Diagnostics;
     using Lanlavik.Progiciel.ServiceModel;
     using Lanlavik.Porc.Common;

@@ -6,7 +6,6 @@ using System.Text;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using Lanlavik.Porc.Common.Converter;
 using Lanlavik.Porc.Core.Common.Repositories;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Controls;

@@ -11,7 +11,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using Lanlavik.Data;
-using Lanlavik.Data.Design;
 using Lanlavik.Diagnostics;
 using Lanlavik.Porc.Common;
 using Lanlavik.Porc.Common.Administration;
@@ -23,7 +22,6 @@ using Lanlavik.Porc.Core.Common.Modules;
 using Lanlavik.Porc.Core.Company;
 using Lanlavik.Progiciel;
 using Lanlavik.Rights;
-using Lanlavik.WindowsBase.Data;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.Internal;
@@ -37,7 +35,6 @@ using System.Net;
 using System.Runtime.InteropServices;
 using Lanlavik.Progiciel.Windows;
 using Forms = System.Windows.Forms;
-using Lanlavik.Porc.Core.Common.ToolsImportDatabase;
 using Microsoft.CSharp.RuntimeBinder;
 
 namespace Lanlavik.Porc.Core.Common.ImportDatabases

@@ -3,7 +3,6 @@ using Lanlavik.Data;
 using Lanlavik.Progiciel.Windows;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.Internal;
-using Lanlavik.Windows.Data.Resources;
 using Lanlavik.Windows;
 
 namespace Lanlavik.Porc.Core.Common.Initialization

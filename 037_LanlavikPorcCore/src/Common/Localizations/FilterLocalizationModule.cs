@@ -1,7 +1,6 @@
 using Lanlavik.ComponentModel;
 using Lanlavik.Porc.Core.Common.Localizations.InputLocalization;
 using Lanlavik.Porc.Core.Common.Modules;
-using Lanlavik.Windows.Data.UIFilterBlock.FilterElements;
 
 namespace Lanlavik.Porc.Core.Common.Localizations
 {

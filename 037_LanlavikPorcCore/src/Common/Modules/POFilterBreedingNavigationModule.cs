@@ -1,10 +1,8 @@
-using Lanlavik.Porc.Core.Common.Modules.Internal;
 using Lanlavik.Porc.Core.Company.Navigations;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.Internal;
 using Lanlavik.ComponentModel;
 using Lanlavik.Rights;
-using Lanlavik.Porc.Core.UIEntities;
 
 
 namespace Lanlavik.Porc.Core.Common.Modules

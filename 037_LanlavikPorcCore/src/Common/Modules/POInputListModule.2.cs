@@ -5,13 +5,11 @@ using System.Linq;
 using Lanlavik.Data;
 using Lanlavik.Porc.Common;
 using Lanlavik.Porc.Core.Common.Controls;
-using Lanlavik.Porc.Core.Common.Templates;
 using Lanlavik.Porc.Core.Company.Navigations;
 using Lanlavik.Rights;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.Internal;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Windows.Data.UIFilterBlock;
 using Lanlavik.Windows.Rights;
 
 namespace Lanlavik.Porc.Core.Common.Modules

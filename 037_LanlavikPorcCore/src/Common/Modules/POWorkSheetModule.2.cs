@@ -1,13 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Lanlavik.Trace;
 using Lanlavik.Data;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Input;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Data.Internal;
-using Lanlavik.Porc.Core.Common.Help;
 using System.Diagnostics.CodeAnalysis;
 using Lanlavik.Porc.Core.Common.Reports;
 using Lanlavik.Porc.Core.Breeding.WorkSheets;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Lanlavik.Data;
 using Lanlavik.Windows.Data;
-using Lanlavik.Windows.Framework;
 using Lanlavik.Windows.Lookups;
 using Lanlavik.ComponentModel;
 using Lanlavik.Porc.Core.Company;

@@ -3,7 +3,6 @@ using Lanlavik.Windows;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Data;
 using Lanlavik.Progiciel.Windows;
-using Lanlavik.Progiciel.Windows.Data;
 
 namespace Lanlavik.Porc.Core.Common.Remarks
 {

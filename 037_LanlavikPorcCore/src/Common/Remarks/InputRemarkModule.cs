@@ -28,7 +28,6 @@ using Lanlavik.Porc.Core.Common.Remarks.InputRemarkEvent;
 
 #region Imports
 
-using Lanlavik.Porc.Common.Modules;
 using Lanlavik.Porc.Core.Company;
 using Lanlavik.Porc.Core.Company.Navigations;
 using Lanlavik.Windows.Lookups;

@@ -4,18 +4,10 @@ using System;
 
 using Lanlavik.ComponentModel;
 using Lanlavik.Data;
-using Lanlavik.Dynamic;
-using Lanlavik.Navigation;
-using Lanlavik.Porc.Core.Client;
 using Lanlavik.Porc.Core.Common.Modules;
 using Lanlavik.Rights;
 using Lanlavik.Windows.Controls;
-using Lanlavik.Windows.Controls.BaseControls;
 using Lanlavik.Windows.Data;
-using Lanlavik.Windows.Interfaces;
-using Lanlavik.Windows.Procedures;
-using Lanlavik.Windows.Popups;
-using Lanlavik.Windows.Events;
 using Lanlavik.Windows.Lookups;
 using Lanlavik.Windows.Rights;
 

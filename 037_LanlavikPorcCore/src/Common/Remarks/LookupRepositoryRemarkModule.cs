@@ -6,7 +6,6 @@ using System.Linq;
 using System.Text;
 using Lanlavik.Windows.Lookups;
 using Lanlavik.Porc.Core.Common.Repositories;
-using Lanlavik.Dynamic;
 using Lanlavik.Data;
 using Lanlavik.Porc.Core.Common.Remarks.InputRemarkEvent;
 using Lanlavik.Rights;

@@ -3,9 +3,6 @@
 using System.Collections.Generic;
 using System.Linq;
 
-using Lanlavik.Dynamic;
-using Lanlavik.Navigation;
-using Lanlavik.Porc.Core.Client;
 using Lanlavik.Porc.Core.Common.Repositories;
 using Lanlavik.Porc.Core.Common.Remarks.InputRemarksCategoryEvent;
 using Lanlavik.Rights;

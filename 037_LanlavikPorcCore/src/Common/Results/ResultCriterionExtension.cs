@@ -3,7 +3,6 @@ using System.ComponentModel;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Markup;
 using Lanlavik.ComponentModel;
-using Lanlavik.Applic;
 using Lanlavik.Data;
 using System.Windows;
 using System.Windows.Markup;

@@ -3,8 +3,6 @@ using Lanlavik.Porc.Core;
 using Lanlavik.Porc.Core.Administration;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Progiciel.Windows;
-using Lanlavik.Queries;
-using Lanlavik.Queries.Linq;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Data;

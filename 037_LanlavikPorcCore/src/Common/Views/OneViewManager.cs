@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Lanlavik.ComponentModel;
-using Lanlavik.Data.Compatibility;
 using Lanlavik.Data.FormatState;
 using Lanlavik.Porc.Core.Administration;
 using Lanlavik.Porc.Core.Common.Reports;

@@ -16,37 +16,37 @@ namespace Lanlavik.Porc.Core.Company.InputFarm
 		/// Description de la propriété <see cref="FarmGroupView"/>.
 		/// </summary>
 		[System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly EntityInstanceProperty<FarmGroup, FarmGroupView> FarmGroupViewInstance = new EntityInstanceProperty<Lanlavik.Porc.Core.Company.InputFarm.FarmGroup, Lanlavik.Porc.Core.Company.InputFarm.FarmGroupView>();
+		public static readonly EntityInstanceProperty<FarmGroup, FarmGroupView> FarmGroupViewInstance = new EntityInstanceProperty<Lanlavik.Porc.Core.Company.FarmGroup, Lanlavik.Porc.Core.Company.InputFarm.FarmGroupView>();
         
 		/// <summary>
-		/// Description de la propriété <see cref="Lanlavik.Porc.Core.Company.InputFarm.FarmGroup.Id"/>.
+		/// Description de la propriété <see cref="Lanlavik.Porc.Core.Company.FarmGroup.Id"/>.
 		/// </summary>
 		[System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly EntityValueProperty<FarmGroup, FarmGroupView, System.Guid> IdProperty = new EntityValueProperty<Lanlavik.Porc.Core.Company.InputFarm.FarmGroup, Lanlavik.Porc.Core.Company.InputFarm.FarmGroupView, System.Guid>("Id");
+		public static readonly EntityValueProperty<FarmGroup, FarmGroupView, System.Guid> IdProperty = new EntityValueProperty<Lanlavik.Porc.Core.Company.FarmGroup, Lanlavik.Porc.Core.Company.InputFarm.FarmGroupView, System.Guid>("Id");
 		
 		/// <summary>
-		/// Description de la propriété <see cref="Lanlavik.Porc.Core.Company.InputFarm.FarmGroup.Name"/>.
+		/// Description de la propriété <see cref="Lanlavik.Porc.Core.Company.FarmGroup.Name"/>.
 		/// </summary>
 		[System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly EntityValueProperty<FarmGroup, FarmGroupView, string> NameProperty = new EntityValueProperty<Lanlavik.Porc.Core.Company.InputFarm.FarmGroup, Lanlavik.Porc.Core.Company.InputFarm.FarmGroupView, string>("Name");
+		public static readonly EntityValueProperty<FarmGroup, FarmGroupView, string> NameProperty = new EntityValueProperty<Lanlavik.Porc.Core.Company.FarmGroup, Lanlavik.Porc.Core.Company.InputFarm.FarmGroupView, string>("Name");
 		
 		/// <summary>
-		/// Description de la propriété <see cref="Lanlavik.Porc.Core.Company.InputFarm.FarmGroup.FarmGroupType"/>.
+		/// Description de la propriété <see cref="Lanlavik.Porc.Core.Company.FarmGroup.FarmGroupType"/>.
 		/// </summary>
 		[System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly EntityValueProperty<FarmGroup, FarmGroupView, Lanlavik.Porc.Core.Company.InputFarm.FarmGroupType> FarmGroupTypeProperty = new EntityValueProperty<Lanlavik.Porc.Core.Company.InputFarm.FarmGroup, Lanlavik.Porc.Core.Company.InputFarm.FarmGroupView, Lanlavik.Porc.Core.Company.InputFarm.FarmGroupType>("FarmGroupType");
+		public static readonly EntityValueProperty<FarmGroup, FarmGroupView, Lanlavik.Porc.Core.Company.FarmGroupType> FarmGroupTypeProperty = new EntityValueProperty<Lanlavik.Porc.Core.Company.FarmGroup, Lanlavik.Porc.Core.Company.InputFarm.FarmGroupView, Lanlavik.Porc.Core.Company.FarmGroupType>("FarmGroupType");
 		
 		/// <summary>
-		/// Description de la propriété <see cref="Lanlavik.Porc.Core.Company.InputFarm.FarmGroup.IntegratedProfileId"/>.
+		/// Description de la propriété <see cref="Lanlavik.Porc.Core.Company.FarmGroup.IntegratedProfileId"/>.
 		/// </summary>
 		[System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly EntityValueProperty<FarmGroup, FarmGroupView, System.Nullable<System.Guid>> IntegratedProfileIdProperty = new EntityValueProperty<Lanlavik.Porc.Core.Company.InputFarm.FarmGroup, Lanlavik.Porc.Core.Company.InputFarm.FarmGroupView, System.Nullable<System.Guid>>("IntegratedProfileId");
+		public static readonly EntityValueProperty<FarmGroup, FarmGroupView, System.Nullable<System.Guid>> IntegratedProfileIdProperty = new EntityValueProperty<Lanlavik.Porc.Core.Company.FarmGroup, Lanlavik.Porc.Core.Company.InputFarm.FarmGroupView, System.Nullable<System.Guid>>("IntegratedProfileId");
 		
 		/// <summary>
-		/// Description de la propriété <see cref="Lanlavik.Porc.Core.Company.InputFarm.FarmGroup.ClientId"/>.
+		/// Description de la propriété <see cref="Lanlavik.Porc.Core.Company.FarmGroup.ClientId"/>.
 		/// </summary>
 		[System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly EntityValueProperty<FarmGroup, FarmGroupView, string> ClientIdProperty = new EntityValueProperty<Lanlavik.Porc.Core.Company.InputFarm.FarmGroup, Lanlavik.Porc.Core.Company.InputFarm.FarmGroupView, string>("ClientId");
+		public static readonly EntityValueProperty<FarmGroup, FarmGroupView, string> ClientIdProperty = new EntityValueProperty<Lanlavik.Porc.Core.Company.FarmGroup, Lanlavik.Porc.Core.Company.InputFarm.FarmGroupView, string>("ClientId");
 		#endregion
 
         #region Propriétés
@@ -74,10 +74,10 @@ namespace Lanlavik.Porc.Core.Company.InputFarm
         /// Type du Groupe d'élevages.
         /// </summary>
 		[System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public Lanlavik.Porc.Core.Company.InputFarm.FarmGroupType FarmGroupType
+		public Lanlavik.Porc.Core.Company.FarmGroupType FarmGroupType
 		{
-			get { return GetValue<Lanlavik.Porc.Core.Company.InputFarm.FarmGroupType>(FarmGroupTypeProperty); }
-			set { SetValue<Lanlavik.Porc.Core.Company.InputFarm.FarmGroupType>(FarmGroupTypeProperty, value); }
+			get { return GetValue<Lanlavik.Porc.Core.Company.FarmGroupType>(FarmGroupTypeProperty); }
+			set { SetValue<Lanlavik.Porc.Core.Company.FarmGroupType>(FarmGroupTypeProperty, value); }
 		}
 
         /// <summary>

@@ -18,121 +18,121 @@ namespace Lanlavik.Porc.Core.Company.InputFarm
 		/// Description de la propriété <see cref="ProductionUnitView"/>.
 		/// </summary>
 		[System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly EntityInstanceProperty<ProductionUnit, ProductionUnitView> ProductionUnitViewInstance = new EntityInstanceProperty<Lanlavik.Porc.Core.Company.InputFarm.ProductionUnit, Lanlavik.Porc.Core.Company.InputFarm.ProductionUnitView>();
+		public static readonly EntityInstanceProperty<ProductionUnit, ProductionUnitView> ProductionUnitViewInstance = new EntityInstanceProperty<Lanlavik.Porc.Core.Company.ProductionUnit, Lanlavik.Porc.Core.Company.InputFarm.ProductionUnitView>();
         
 		/// <summary>
-		/// Description de la propriété <see cref="Lanlavik.Porc.Core.Company.InputFarm.ProductionUnit.Id"/>.
+		/// Description de la propriété <see cref="Lanlavik.Porc.Core.Company.ProductionUnit.Id"/>.
 		/// </summary>
 		[System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly EntityValueProperty<ProductionUnit, ProductionUnitView, System.Guid> IdProperty = new EntityValueProperty<Lanlavik.Porc.Core.Company.InputFarm.ProductionUnit, Lanlavik.Porc.Core.Company.InputFarm.ProductionUnitView, System.Guid>("Id");
+		public static readonly EntityValueProperty<ProductionUnit, ProductionUnitView, System.Guid> IdProperty = new EntityValueProperty<Lanlavik.Porc.Core.Company.ProductionUnit, Lanlavik.Porc.Core.Company.InputFarm.ProductionUnitView, System.Guid>("Id");
 		
 		/// <summary>
-		/// Description de la propriété <see cref="Lanlavik.Porc.Core.Company.InputFarm.ProductionUnit.SiteId"/>.
+		/// Description de la propriété <see cref="Lanlavik.Porc.Core.Company.ProductionUnit.SiteId"/>.
 		/// </summary>
 		[System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly EntityValueProperty<ProductionUnit, ProductionUnitView, System.Guid> SiteIdProperty = new EntityValueProperty<Lanlavik.Porc.Core.Company.InputFarm.ProductionUnit, Lanlavik.Porc.Core.Company.InputFarm.ProductionUnitView, System.Guid>("SiteId");
+		public static readonly EntityValueProperty<ProductionUnit, ProductionUnitView, System.Guid> SiteIdProperty = new EntityValueProperty<Lanlavik.Porc.Core.Company.ProductionUnit, Lanlavik.Porc.Core.Company.InputFarm.ProductionUnitView, System.Guid>("SiteId");
 		
 		/// <summary>
-		/// Description de la propriété <see cref="Lanlavik.Porc.Core.Company.InputFarm.ProductionUnit.FarmId"/>.
+		/// Description de la propriété <see cref="Lanlavik.Porc.Core.Company.ProductionUnit.FarmId"/>.
 		/// </summary>
 		[System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly EntityValueProperty<ProductionUnit, ProductionUnitView, System.Guid> FarmIdProperty = new EntityValueProperty<Lanlavik.Porc.Core.Company.InputFarm.ProductionUnit, Lanlavik.Porc.Core.Company.InputFarm.ProductionUnitView, System.Guid>("FarmId");
+		public static readonly EntityValueProperty<ProductionUnit, ProductionUnitView, System.Guid> FarmIdProperty = new EntityValueProperty<Lanlavik.Porc.Core.Company.ProductionUnit, Lanlavik.Porc.Core.Company.InputFarm.ProductionUnitView, System.Guid>("FarmId");
 		
 		/// <summary>
-		/// Description de la propriété <see cref="Lanlavik.Porc.Core.Company.InputFarm.ProductionUnit.Name"/>.
+		/// Description de la propriété <see cref="Lanlavik.Porc.Core.Company.ProductionUnit.Name"/>.
 		/// </summary>
 		[System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly EntityValueProperty<ProductionUnit, ProductionUnitView, string> NameProperty = new EntityValueProperty<Lanlavik.Porc.Core.Company.InputFarm.ProductionUnit, Lanlavik.Porc.Core.Company.InputFarm.ProductionUnitView, string>("Name");
+		public static readonly EntityValueProperty<ProductionUnit, ProductionUnitView, string> NameProperty = new EntityValueProperty<Lanlavik.Porc.Core.Company.ProductionUnit, Lanlavik.Porc.Core.Company.InputFarm.ProductionUnitView, string>("Name");
 		
 		/// <summary>
-		/// Description de la propriété <see cref="Lanlavik.Porc.Core.Company.InputFarm.ProductionUnit.SiteNumber"/>.
+		/// Description de la propriété <see cref="Lanlavik.Porc.Core.Company.ProductionUnit.SiteNumber"/>.
 		/// </summary>
 		[System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly EntityValueProperty<ProductionUnit, ProductionUnitView, string> SiteNumberProperty = new EntityValueProperty<Lanlavik.Porc.Core.Company.InputFarm.ProductionUnit, Lanlavik.Porc.Core.Company.InputFarm.ProductionUnitView, string>("SiteNumber");
+		public static readonly EntityValueProperty<ProductionUnit, ProductionUnitView, string> SiteNumberProperty = new EntityValueProperty<Lanlavik.Porc.Core.Company.ProductionUnit, Lanlavik.Porc.Core.Company.InputFarm.ProductionUnitView, string>("SiteNumber");
 		
 		/// <summary>
-		/// Description de la propriété <see cref="Lanlavik.Porc.Core.Company.InputFarm.ProductionUnit.CompanyNumber"/>.
+		/// Description de la propriété <see cref="Lanlavik.Porc.Core.Company.ProductionUnit.CompanyNumber"/>.
 		/// </summary>
 		[System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly EntityValueProperty<ProductionUnit, ProductionUnitView, string> CompanyNumberProperty = new EntityValueProperty<Lanlavik.Porc.Core.Company.InputFarm.ProductionUnit, Lanlavik.Porc.Core.Company.InputFarm.ProductionUnitView, string>("CompanyNumber");
+		public static readonly EntityValueProperty<ProductionUnit, ProductionUnitView, string> CompanyNumberProperty = new EntityValueProperty<Lanlavik.Porc.Core.Company.ProductionUnit, Lanlavik.Porc.Core.Company.InputFarm.ProductionUnitView, string>("CompanyNumber");
 		
 		/// <summary>
-		/// Description de la propriété <see cref="Lanlavik.Porc.Core.Company.InputFarm.ProductionUnit.LivestockNumber"/>.
+		/// Description de la propriété <see cref="Lanlavik.Porc.Core.Company.ProductionUnit.LivestockNumber"/>.
 		/// </summary>
 		[System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly EntityValueProperty<ProductionUnit, ProductionUnitView, string> LivestockNumberProperty = new EntityValueProperty<Lanlavik.Porc.Core.Company.InputFarm.ProductionUnit, Lanlavik.Porc.Core.Company.InputFarm.ProductionUnitView, string>("LivestockNumber");
+		public static readonly EntityValueProperty<ProductionUnit, ProductionUnitView, string> LivestockNumberProperty = new EntityValueProperty<Lanlavik.Porc.Core.Company.ProductionUnit, Lanlavik.Porc.Core.Company.InputFarm.ProductionUnitView, string>("LivestockNumber");
 		
 		/// <summary>
-		/// Description de la propriété <see cref="Lanlavik.Porc.Core.Company.InputFarm.ProductionUnit.Activities"/>.
+		/// Description de la propriété <see cref="Lanlavik.Porc.Core.Company.ProductionUnit.Activities"/>.
 		/// </summary>
 		[System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly EntityListPrimitiveProperty<ProductionUnit, ProductionUnitView, Lanlavik.Porc.Core.Company.InputFarm.ProductionUnitActivity> ActivitiesProperty = new EntityListPrimitiveProperty<Lanlavik.Porc.Core.Company.InputFarm.ProductionUnit, Lanlavik.Porc.Core.Company.InputFarm.ProductionUnitView, Lanlavik.Porc.Core.Company.InputFarm.ProductionUnitActivity>("Activities");
+		public static readonly EntityListPrimitiveProperty<ProductionUnit, ProductionUnitView, Lanlavik.Porc.Core.Company.ProductionUnitActivity> ActivitiesProperty = new EntityListPrimitiveProperty<Lanlavik.Porc.Core.Company.ProductionUnit, Lanlavik.Porc.Core.Company.InputFarm.ProductionUnitView, Lanlavik.Porc.Core.Company.ProductionUnitActivity>("Activities");
 		
 		/// <summary>
-		/// Description de la propriété <see cref="Lanlavik.Porc.Core.Company.InputFarm.ProductionUnit.ProductionUnitType"/>.
+		/// Description de la propriété <see cref="Lanlavik.Porc.Core.Company.ProductionUnit.ProductionUnitType"/>.
 		/// </summary>
 		[System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly EntityValueProperty<ProductionUnit, ProductionUnitView, Lanlavik.Porc.Core.Company.InputFarm.ProductionUnitType> ProductionUnitTypeProperty = new EntityValueProperty<Lanlavik.Porc.Core.Company.InputFarm.ProductionUnit, Lanlavik.Porc.Core.Company.InputFarm.ProductionUnitView, Lanlavik.Porc.Core.Company.InputFarm.ProductionUnitType>("ProductionUnitType");
+		public static readonly EntityValueProperty<ProductionUnit, ProductionUnitView, Lanlavik.Porc.Core.Company.ProductionUnitType> ProductionUnitTypeProperty = new EntityValueProperty<Lanlavik.Porc.Core.Company.ProductionUnit, Lanlavik.Porc.Core.Company.InputFarm.ProductionUnitView, Lanlavik.Porc.Core.Company.ProductionUnitType>("ProductionUnitType");
 		
 		/// <summary>
-		/// Description de la propriété <see cref="Lanlavik.Porc.Core.Company.InputFarm.ProductionUnit.Address"/>.
+		/// Description de la propriété <see cref="Lanlavik.Porc.Core.Company.ProductionUnit.Address"/>.
 		/// </summary>
 		[System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly EntityReferenceProperty<ProductionUnit, ProductionUnitView, Lanlavik.Porc.Core.Thirds.PostalAddress, Lanlavik.Porc.Core.Thirds.Address.PostalAddressView> AddressProperty = new EntityReferenceProperty<Lanlavik.Porc.Core.Company.InputFarm.ProductionUnit, Lanlavik.Porc.Core.Company.InputFarm.ProductionUnitView, Lanlavik.Porc.Core.Thirds.PostalAddress, Lanlavik.Porc.Core.Thirds.Address.PostalAddressView>("Address");
+		public static readonly EntityReferenceProperty<ProductionUnit, ProductionUnitView, Lanlavik.Porc.Core.Thirds.PostalAddress, Lanlavik.Porc.Core.Thirds.Address.PostalAddressView> AddressProperty = new EntityReferenceProperty<Lanlavik.Porc.Core.Company.ProductionUnit, Lanlavik.Porc.Core.Company.InputFarm.ProductionUnitView, Lanlavik.Porc.Core.Thirds.PostalAddress, Lanlavik.Porc.Core.Thirds.Address.PostalAddressView>("Address");
 		
 		/// <summary>
-		/// Description de la propriété <see cref="Lanlavik.Porc.Core.Company.InputFarm.ProductionUnit.Tel"/>.
+		/// Description de la propriété <see cref="Lanlavik.Porc.Core.Company.ProductionUnit.Tel"/>.
 		/// </summary>
 		[System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly EntityValueProperty<ProductionUnit, ProductionUnitView, string> TelProperty = new EntityValueProperty<Lanlavik.Porc.Core.Company.InputFarm.ProductionUnit, Lanlavik.Porc.Core.Company.InputFarm.ProductionUnitView, string>("Tel");
+		public static readonly EntityValueProperty<ProductionUnit, ProductionUnitView, string> TelProperty = new EntityValueProperty<Lanlavik.Porc.Core.Company.ProductionUnit, Lanlavik.Porc.Core.Company.InputFarm.ProductionUnitView, string>("Tel");
 		
 		/// <summary>
-		/// Description de la propriété <see cref="Lanlavik.Porc.Core.Company.InputFarm.ProductionUnit.Mobile"/>.
+		/// Description de la propriété <see cref="Lanlavik.Porc.Core.Company.ProductionUnit.Mobile"/>.
 		/// </summary>
 		[System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly EntityValueProperty<ProductionUnit, ProductionUnitView, string> MobileProperty = new EntityValueProperty<Lanlavik.Porc.Core.Company.InputFarm.ProductionUnit, Lanlavik.Porc.Core.Company.InputFarm.ProductionUnitView, string>("Mobile");
+		public static readonly EntityValueProperty<ProductionUnit, ProductionUnitView, string> MobileProperty = new EntityValueProperty<Lanlavik.Porc.Core.Company.ProductionUnit, Lanlavik.Porc.Core.Company.InputFarm.ProductionUnitView, string>("Mobile");
 		
 		/// <summary>
-		/// Description de la propriété <see cref="Lanlavik.Porc.Core.Company.InputFarm.ProductionUnit.Fax"/>.
+		/// Description de la propriété <see cref="Lanlavik.Porc.Core.Company.ProductionUnit.Fax"/>.
 		/// </summary>
 		[System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly EntityValueProperty<ProductionUnit, ProductionUnitView, string> FaxProperty = new EntityValueProperty<Lanlavik.Porc.Core.Company.InputFarm.ProductionUnit, Lanlavik.Porc.Core.Company.InputFarm.ProductionUnitView, string>("Fax");
+		public static readonly EntityValueProperty<ProductionUnit, ProductionUnitView, string> FaxProperty = new EntityValueProperty<Lanlavik.Porc.Core.Company.ProductionUnit, Lanlavik.Porc.Core.Company.InputFarm.ProductionUnitView, string>("Fax");
 		
 		/// <summary>
-		/// Description de la propriété <see cref="Lanlavik.Porc.Core.Company.InputFarm.ProductionUnit.EMail"/>.
+		/// Description de la propriété <see cref="Lanlavik.Porc.Core.Company.ProductionUnit.EMail"/>.
 		/// </summary>
 		[System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly EntityValueProperty<ProductionUnit, ProductionUnitView, string> EMailProperty = new EntityValueProperty<Lanlavik.Porc.Core.Company.InputFarm.ProductionUnit, Lanlavik.Porc.Core.Company.InputFarm.ProductionUnitView, string>("EMail");
+		public static readonly EntityValueProperty<ProductionUnit, ProductionUnitView, string> EMailProperty = new EntityValueProperty<Lanlavik.Porc.Core.Company.ProductionUnit, Lanlavik.Porc.Core.Company.InputFarm.ProductionUnitView, string>("EMail");
 		
 		/// <summary>
-		/// Description de la propriété <see cref="Lanlavik.Porc.Core.Company.InputFarm.ProductionUnit.IsMain"/>.
+		/// Description de la propriété <see cref="Lanlavik.Porc.Core.Company.ProductionUnit.IsMain"/>.
 		/// </summary>
 		[System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly EntityValueProperty<ProductionUnit, ProductionUnitView, System.Nullable<bool>> IsMainProperty = new EntityValueProperty<Lanlavik.Porc.Core.Company.InputFarm.ProductionUnit, Lanlavik.Porc.Core.Company.InputFarm.ProductionUnitView, System.Nullable<bool>>("IsMain");
+		public static readonly EntityValueProperty<ProductionUnit, ProductionUnitView, System.Nullable<bool>> IsMainProperty = new EntityValueProperty<Lanlavik.Porc.Core.Company.ProductionUnit, Lanlavik.Porc.Core.Company.InputFarm.ProductionUnitView, System.Nullable<bool>>("IsMain");
 		
 		/// <summary>
-		/// Description de la propriété <see cref="Lanlavik.Porc.Core.Company.InputFarm.ProductionUnit.IsActive"/>.
+		/// Description de la propriété <see cref="Lanlavik.Porc.Core.Company.ProductionUnit.IsActive"/>.
 		/// </summary>
 		[System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly EntityValueProperty<ProductionUnit, ProductionUnitView, System.Nullable<bool>> IsActiveProperty = new EntityValueProperty<Lanlavik.Porc.Core.Company.InputFarm.ProductionUnit, Lanlavik.Porc.Core.Company.InputFarm.ProductionUnitView, System.Nullable<bool>>("IsActive");
+		public static readonly EntityValueProperty<ProductionUnit, ProductionUnitView, System.Nullable<bool>> IsActiveProperty = new EntityValueProperty<Lanlavik.Porc.Core.Company.ProductionUnit, Lanlavik.Porc.Core.Company.InputFarm.ProductionUnitView, System.Nullable<bool>>("IsActive");
 		
 		/// <summary>
-		/// Description de la propriété <see cref="Lanlavik.Porc.Core.Company.InputFarm.ProductionUnit.Specialization"/>.
+		/// Description de la propriété <see cref="Lanlavik.Porc.Core.Company.ProductionUnit.Specialization"/>.
 		/// </summary>
 		[System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly EntityValueProperty<ProductionUnit, ProductionUnitView, System.Nullable<Lanlavik.Porc.Core.Company.InputFarm.ProductionUnitSpecialization>> SpecializationProperty = new EntityValueProperty<Lanlavik.Porc.Core.Company.InputFarm.ProductionUnit, Lanlavik.Porc.Core.Company.InputFarm.ProductionUnitView, System.Nullable<Lanlavik.Porc.Core.Company.InputFarm.ProductionUnitSpecialization>>("Specialization");
+		public static readonly EntityValueProperty<ProductionUnit, ProductionUnitView, System.Nullable<Lanlavik.Porc.Core.Company.ProductionUnitSpecialization>> SpecializationProperty = new EntityValueProperty<Lanlavik.Porc.Core.Company.ProductionUnit, Lanlavik.Porc.Core.Company.InputFarm.ProductionUnitView, System.Nullable<Lanlavik.Porc.Core.Company.ProductionUnitSpecialization>>("Specialization");
 		
 		/// <summary>
-		/// Description de la propriété <see cref="Lanlavik.Porc.Core.Company.InputFarm.ProductionUnit.ObservationDateMax"/>.
+		/// Description de la propriété <see cref="Lanlavik.Porc.Core.Company.ProductionUnit.ObservationDateMax"/>.
 		/// </summary>
 		[System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly EntityValueProperty<ProductionUnit, ProductionUnitView, System.Nullable<System.DateTime>> ObservationDateMaxProperty = new EntityValueProperty<Lanlavik.Porc.Core.Company.InputFarm.ProductionUnit, Lanlavik.Porc.Core.Company.InputFarm.ProductionUnitView, System.Nullable<System.DateTime>>("ObservationDateMax");
+		public static readonly EntityValueProperty<ProductionUnit, ProductionUnitView, System.Nullable<System.DateTime>> ObservationDateMaxProperty = new EntityValueProperty<Lanlavik.Porc.Core.Company.ProductionUnit, Lanlavik.Porc.Core.Company.InputFarm.ProductionUnitView, System.Nullable<System.DateTime>>("ObservationDateMax");
 		
 		/// <summary>
-		/// Description de la propriété <see cref="Lanlavik.Porc.Core.Company.InputFarm.ProductionUnit.LastWeaningDate"/>.
+		/// Description de la propriété <see cref="Lanlavik.Porc.Core.Company.ProductionUnit.LastWeaningDate"/>.
 		/// </summary>
 		[System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly EntityValueProperty<ProductionUnit, ProductionUnitView, System.Nullable<System.DateTime>> LastWeaningDateProperty = new EntityValueProperty<Lanlavik.Porc.Core.Company.InputFarm.ProductionUnit, Lanlavik.Porc.Core.Company.InputFarm.ProductionUnitView, System.Nullable<System.DateTime>>("LastWeaningDate");
+		public static readonly EntityValueProperty<ProductionUnit, ProductionUnitView, System.Nullable<System.DateTime>> LastWeaningDateProperty = new EntityValueProperty<Lanlavik.Porc.Core.Company.ProductionUnit, Lanlavik.Porc.Core.Company.InputFarm.ProductionUnitView, System.Nullable<System.DateTime>>("LastWeaningDate");
 		#endregion
 
         #region Propriétés
@@ -211,20 +211,20 @@ namespace Lanlavik.Porc.Core.Company.InputFarm
         /// Liste des activités associées à l'élevage.
         /// </summary>
 		[System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public System.Collections.Generic.IList<Lanlavik.Porc.Core.Company.InputFarm.ProductionUnitActivity> Activities
+		public System.Collections.Generic.IList<Lanlavik.Porc.Core.Company.ProductionUnitActivity> Activities
 		{
-			get { return GetValue<System.Collections.Generic.IList<Lanlavik.Porc.Core.Company.InputFarm.ProductionUnitActivity>>(ActivitiesProperty); }
-			set { SetValue<System.Collections.Generic.IList<Lanlavik.Porc.Core.Company.InputFarm.ProductionUnitActivity>>(ActivitiesProperty, value); }
+			get { return GetValue<System.Collections.Generic.IList<Lanlavik.Porc.Core.Company.ProductionUnitActivity>>(ActivitiesProperty); }
+			set { SetValue<System.Collections.Generic.IList<Lanlavik.Porc.Core.Company.ProductionUnitActivity>>(ActivitiesProperty, value); }
 		}
 		
         /// <summary>
         /// Type de l'élevage.
         /// </summary>
 		[System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public Lanlavik.Porc.Core.Company.InputFarm.ProductionUnitType ProductionUnitType
+		public Lanlavik.Porc.Core.Company.ProductionUnitType ProductionUnitType
 		{
-			get { return GetValue<Lanlavik.Porc.Core.Company.InputFarm.ProductionUnitType>(ProductionUnitTypeProperty); }
-			set { SetValue<Lanlavik.Porc.Core.Company.InputFarm.ProductionUnitType>(ProductionUnitTypeProperty, value); }
+			get { return GetValue<Lanlavik.Porc.Core.Company.ProductionUnitType>(ProductionUnitTypeProperty); }
+			set { SetValue<Lanlavik.Porc.Core.Company.ProductionUnitType>(ProductionUnitTypeProperty, value); }
 		}
 		
         /// <summary>
@@ -300,10 +300,10 @@ namespace Lanlavik.Porc.Core.Company.InputFarm
         /// Spécialisation de l'élevage.
         /// </summary>
 		[System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public System.Nullable<Lanlavik.Porc.Core.Company.InputFarm.ProductionUnitSpecialization> Specialization
+		public System.Nullable<Lanlavik.Porc.Core.Company.ProductionUnitSpecialization> Specialization
 		{
-			get { return GetValue<System.Nullable<Lanlavik.Porc.Core.Company.InputFarm.ProductionUnitSpecialization>>(SpecializationProperty); }
-			set { SetValue<System.Nullable<Lanlavik.Porc.Core.Company.InputFarm.ProductionUnitSpecialization>>(SpecializationProperty, value); }
+			get { return GetValue<System.Nullable<Lanlavik.Porc.Core.Company.ProductionUnitSpecialization>>(SpecializationProperty); }
+			set { SetValue<System.Nullable<Lanlavik.Porc.Core.Company.ProductionUnitSpecialization>>(SpecializationProperty, value); }
 		}
 		
         /// <summary>

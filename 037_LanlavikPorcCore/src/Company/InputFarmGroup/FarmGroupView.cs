@@ -2,21 +2,14 @@ using System;
 using System.Collections.Generic;
 using Lanlavik.Porc.Core;
 using Lanlavik.ComponentModel;
-using Lanlavik.Client;
-using Lanlavik.Client.Windows;
 using Lanlavik.Data;
-using Lanlavik.Data.Linq;
 using Lanlavik.Data.PropertyDescription;
 using Lanlavik.Data.Query;
-using Lanlavik.Data.Shared;
 using Lanlavik.Progiciel.ServiceModel;
 using Lanlavik.Rights;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Windows.Data.Query;
-using Lanlavik.Windows.Form;
 using Lanlavik.Porc.Core.Common;
-using Lanlavik.Data.Validation;
 
 namespace Lanlavik.Porc.Core.Company.InputFarmGroup
 {

@@ -5,12 +5,12 @@ namespace Lanlavik.Porc.Core.Company.InputProductionUnit {
 	// *** Entity "ProductionUnitView" : Implementation of EntityView ***
 
 	[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-	public class ProductionUnitView : global::Lanlavik.Windows.Data.EntityViewBase<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnit> {
+	public class ProductionUnitView : global::Lanlavik.Windows.Data.EntityViewBase<global::Lanlavik.Porc.Core.Company.ProductionUnit> {
 		
 		
 		#region WriteValueProperty : MethodCallWriteValueProperty
 		
-		private static void SiteIdProperty_Changed(object sender, global::Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.Guid> e)
+		private static void SiteIdProperty_Changed(object sender, global::Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<global::Lanlavik.Porc.Core.Company.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.Guid> e)
 		{
 		global::Lanlavik.Data.BusinessResult<Lanlavik.Porc.Core.Company.Site> result = e.EntityView.Module.InstanceFor<global::Lanlavik.Porc.Core.Company.SiteDataProvider>(global::Lanlavik.Porc.Core.Company.SiteDataProvider.Description).LoadSite(e.EntityView.SiteId);
 			
@@ -55,7 +55,7 @@ namespace Lanlavik.Porc.Core.Company.InputProductionUnit {
 
 		#region WritePropertyChanging : PropertyChanging
 
-		private static void IsActiveProperty_Changing(object sender, global::Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangingEventArgs<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.Nullable<bool>> e)
+		private static void IsActiveProperty_Changing(object sender, global::Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangingEventArgs<global::Lanlavik.Porc.Core.Company.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.Nullable<bool>> e)
 		{
 			if (e.ProposedValue.HasValue && !e.ProposedValue.Value)
 			{
@@ -67,7 +67,7 @@ namespace Lanlavik.Porc.Core.Company.InputProductionUnit {
 
 		#region EntityInstanceProperty : WriteEntityInstancePropertySetDefaultValues
 		
-		private static void ProductionUnitViewInstance_SetDefaultValues(object sender, global::Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertySetDefaultValuesEventArgs<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView> e)
+		private static void ProductionUnitViewInstance_SetDefaultValues(object sender, global::Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertySetDefaultValuesEventArgs<global::Lanlavik.Porc.Core.Company.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView> e)
 		{
 			e.NewEntity.Id = global::System.Guid.NewGuid();
 			e.NewEntity.Address = new Lanlavik.Porc.Core.Thirds.PostalAddress { CountryCodeISO = global::Lanlavik.Progiciel.ServiceModel.ClientContext.Current.InstalledLicence.Country.ToUpperInvariant() };
@@ -80,17 +80,17 @@ namespace Lanlavik.Porc.Core.Company.InputProductionUnit {
 
 		#region WriteInputPropertyChanging : PhoneChanging
 
-		private static void CompanyNumberProperty_Changing(object sender, global::Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangingEventArgs<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.String> e)
+		private static void CompanyNumberProperty_Changing(object sender, global::Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangingEventArgs<global::Lanlavik.Porc.Core.Company.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.String> e)
 		{
 			e.EntityView.CheckBusinessResult(global::Lanlavik.Porc.Core.Common.POBusinessHelper.CheckLocationIdentCompany(e.ProposedValue, global::Lanlavik.Porc.Core.Thirds.POCountryHelper.GetCountryCode(e.EntityView.Address.CountryCodeISO)));
 		}
 
-		private static void Phone_Changing(object sender, global::Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangingEventArgs<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.String> e)
+		private static void Phone_Changing(object sender, global::Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangingEventArgs<global::Lanlavik.Porc.Core.Company.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.String> e)
 		{
 			e.EntityView.CheckBusinessResult(global::Lanlavik.Porc.Core.Common.POBusinessHelper.CheckPhoneFax(e.ProposedValue, global::Lanlavik.Porc.Core.Thirds.POCountryHelper.GetCountryCode(e.EntityView.Address.CountryCodeISO)));
 		}
 
-		private static void EMailProperty_Changing(object sender, global::Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangingEventArgs<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.String> e)
+		private static void EMailProperty_Changing(object sender, global::Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangingEventArgs<global::Lanlavik.Porc.Core.Company.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.String> e)
 		{
 		    global::Lanlavik.Data.BusinessResult businessResult;
 			global::Lanlavik.Data.BusinessHelper.CheckEmail(e.ProposedValue, out businessResult);
@@ -101,9 +101,9 @@ namespace Lanlavik.Porc.Core.Company.InputProductionUnit {
 
 		#region EntityInstanceProperty : ValidationEntityInstanceProperty
 		
-		private static void ProductionUnitViewInstance_Validating(object sender, global::Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyValidatingEventArgs<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView> e)
+		private static void ProductionUnitViewInstance_Validating(object sender, global::Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyValidatingEventArgs<global::Lanlavik.Porc.Core.Company.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView> e)
 		{
-		     Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnit productionUnit = e.EntityView.UpdatingEntity;
+		     Lanlavik.Porc.Core.Company.ProductionUnit productionUnit = e.EntityView.UpdatingEntity;
             if (string.IsNullOrEmpty(productionUnit.Name))
             {
                 e.EntityView.CheckBusinessError<global::System.String>(() => productionUnit.Name, Porc.Core.BusinessErrorKindsCore.ProductionUnitMandatoryValue, "//Core.Company.Errors.ProductionUnitNameMandatoryValue");
@@ -112,7 +112,7 @@ namespace Lanlavik.Porc.Core.Company.InputProductionUnit {
             {
                 e.EntityView.CheckBusinessError<global::System.Collections.Generic.List<ProductionUnitActivity>>(() => productionUnit.Activities, Porc.Core.BusinessErrorKindsCore.ProductionUnitMandatoryValue, "//Core.Company.Errors.ProductionUnitActivityMandatoryValue");
             }
-            if (productionUnit.ProductionUnitType == Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitType.None)
+            if (productionUnit.ProductionUnitType == Lanlavik.Porc.Core.Company.ProductionUnitType.None)
             {
                 e.EntityView.CheckBusinessError<ProductionUnitType>(() => productionUnit.ProductionUnitType, Porc.Core.BusinessErrorKindsCore.ProductionUnitMandatoryValue, "//Core.Company.Errors.ProductionUnitTypeMandatoryValue");
             }
@@ -135,7 +135,7 @@ namespace Lanlavik.Porc.Core.Company.InputProductionUnit {
 		/// Static instance which describes the <see cref="Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView" /> entity.
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView> ProductionUnitViewInstance;
+		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<global::Lanlavik.Porc.Core.Company.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView> ProductionUnitViewInstance;
         #endregion
 
         #region ValueProperty : IdProperty
@@ -144,7 +144,7 @@ namespace Lanlavik.Porc.Core.Company.InputProductionUnit {
 		/// Static property which describes " Id " : the entity's field <see cref="Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView.Id" />.
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.Guid> IdProperty;
+		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.Guid> IdProperty;
         #endregion
 
         #region ValueProperty : SiteIdProperty
@@ -153,7 +153,7 @@ namespace Lanlavik.Porc.Core.Company.InputProductionUnit {
 		/// Static property which describes " Id du site " : the entity's field <see cref="Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView.SiteId" />.
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.Guid> SiteIdProperty;
+		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.Guid> SiteIdProperty;
         #endregion
 
         #region ValueProperty : FarmIdProperty
@@ -162,7 +162,7 @@ namespace Lanlavik.Porc.Core.Company.InputProductionUnit {
 		/// Static property which describes " Id de l'exploitation " : the entity's field <see cref="Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView.FarmId" />.
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.Guid> FarmIdProperty;
+		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.Guid> FarmIdProperty;
         #endregion
 
         #region ValueProperty : NameProperty
@@ -171,7 +171,7 @@ namespace Lanlavik.Porc.Core.Company.InputProductionUnit {
 		/// Static property which describes " Nom de l'établissement " : the entity's field <see cref="Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView.Name" />.
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.String> NameProperty;
+		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.String> NameProperty;
         #endregion
 
         #region ValueProperty : SiteNumberProperty
@@ -180,7 +180,7 @@ namespace Lanlavik.Porc.Core.Company.InputProductionUnit {
 		/// Static property which describes " N° SIRET " : the entity's field <see cref="Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView.SiteNumber" />.
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.String> SiteNumberProperty;
+		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.String> SiteNumberProperty;
         #endregion
 
         #region ValueProperty : CompanyNumberProperty
@@ -189,7 +189,7 @@ namespace Lanlavik.Porc.Core.Company.InputProductionUnit {
 		/// Static property which describes " N° MSA / TVA " : the entity's field <see cref="Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView.CompanyNumber" />.
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.String> CompanyNumberProperty;
+		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.String> CompanyNumberProperty;
         #endregion
 
         #region ValueProperty : LivestockNumberProperty
@@ -198,7 +198,7 @@ namespace Lanlavik.Porc.Core.Company.InputProductionUnit {
 		/// Static property which describes " N° Elev " : the entity's field <see cref="Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView.LivestockNumber" />.
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.String> LivestockNumberProperty;
+		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.String> LivestockNumberProperty;
         #endregion
 
         #region ValueCollectionProperty : ActivitiesProperty
@@ -207,7 +207,7 @@ namespace Lanlavik.Porc.Core.Company.InputProductionUnit {
 		/// Static property which describes " Liste des activités " : the entity's field <see cref="Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView.Activities" />.
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityListPrimitiveProperty<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitActivity> ActivitiesProperty;
+		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityListPrimitiveProperty<global::Lanlavik.Porc.Core.Company.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::Lanlavik.Porc.Core.Company.ProductionUnitActivity> ActivitiesProperty;
         #endregion
 
         #region ValueProperty : ProductionUnitTypeProperty
@@ -216,7 +216,7 @@ namespace Lanlavik.Porc.Core.Company.InputProductionUnit {
 		/// Static property which describes " Type de l'établissement " : the entity's field <see cref="Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView.ProductionUnitType" />.
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitType> ProductionUnitTypeProperty;
+		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::Lanlavik.Porc.Core.Company.ProductionUnitType> ProductionUnitTypeProperty;
         #endregion
 
         #region ReferenceProperty : AddressProperty
@@ -225,7 +225,7 @@ namespace Lanlavik.Porc.Core.Company.InputProductionUnit {
 		/// Static property which describes " Adresse postale " : the entity's field <see cref="Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView.Address" />.
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::Lanlavik.Porc.Core.Thirds.PostalAddress, global::Lanlavik.Porc.Core.Thirds.Address.PostalAddressView> AddressProperty;
+		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<global::Lanlavik.Porc.Core.Company.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::Lanlavik.Porc.Core.Thirds.PostalAddress, global::Lanlavik.Porc.Core.Thirds.Address.PostalAddressView> AddressProperty;
         #endregion
 
         #region ValueProperty : TelProperty
@@ -234,7 +234,7 @@ namespace Lanlavik.Porc.Core.Company.InputProductionUnit {
 		/// Static property which describes " Téléphone " : the entity's field <see cref="Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView.Tel" />.
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.String> TelProperty;
+		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.String> TelProperty;
         #endregion
 
         #region ValueProperty : MobileProperty
@@ -243,7 +243,7 @@ namespace Lanlavik.Porc.Core.Company.InputProductionUnit {
 		/// Static property which describes " Mobile " : the entity's field <see cref="Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView.Mobile" />.
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.String> MobileProperty;
+		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.String> MobileProperty;
         #endregion
 
         #region ValueProperty : FaxProperty
@@ -252,7 +252,7 @@ namespace Lanlavik.Porc.Core.Company.InputProductionUnit {
 		/// Static property which describes " Fax " : the entity's field <see cref="Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView.Fax" />.
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.String> FaxProperty;
+		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.String> FaxProperty;
         #endregion
 
         #region ValueProperty : EMailProperty
@@ -261,7 +261,7 @@ namespace Lanlavik.Porc.Core.Company.InputProductionUnit {
 		/// Static property which describes " Email " : the entity's field <see cref="Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView.EMail" />.
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.String> EMailProperty;
+		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.String> EMailProperty;
         #endregion
 
         #region ValueProperty : IsMainProperty
@@ -270,7 +270,7 @@ namespace Lanlavik.Porc.Core.Company.InputProductionUnit {
 		/// Static property which describes " Est établissement principal " : the entity's field <see cref="Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView.IsMain" />.
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.Nullable<bool>> IsMainProperty;
+		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.Nullable<bool>> IsMainProperty;
         #endregion
 
         #region ValueProperty : IsActiveProperty
@@ -279,7 +279,7 @@ namespace Lanlavik.Porc.Core.Company.InputProductionUnit {
 		/// Static property which describes " Actif " : the entity's field <see cref="Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView.IsActive" />.
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.Nullable<bool>> IsActiveProperty;
+		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.Nullable<bool>> IsActiveProperty;
         #endregion
 
         #region ValueProperty : SpecializationProperty
@@ -288,7 +288,7 @@ namespace Lanlavik.Porc.Core.Company.InputProductionUnit {
 		/// Static property which describes " Spécialisation de site " : the entity's field <see cref="Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView.Specialization" />.
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.Nullable<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitSpecialization>> SpecializationProperty;
+		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.Nullable<global::Lanlavik.Porc.Core.Company.ProductionUnitSpecialization>> SpecializationProperty;
         #endregion
 
         #region ValueProperty : ObservationDateMaxProperty
@@ -297,7 +297,7 @@ namespace Lanlavik.Porc.Core.Company.InputProductionUnit {
 		/// Static property which describes " Date de fin d'observation " : the entity's field <see cref="Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView.ObservationDateMax" />.
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.Nullable<global::System.DateTime>> ObservationDateMaxProperty;
+		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.Nullable<global::System.DateTime>> ObservationDateMaxProperty;
         #endregion
 
         #region ValueProperty : LastWeaningDateProperty
@@ -306,7 +306,7 @@ namespace Lanlavik.Porc.Core.Company.InputProductionUnit {
 		/// Static property which describes " Date du dernier sevrage " : the entity's field <see cref="Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView.LastWeaningDate" />.
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.Nullable<global::System.DateTime>> LastWeaningDateProperty;
+		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.Nullable<global::System.DateTime>> LastWeaningDateProperty;
         #endregion
 
 		
@@ -315,122 +315,122 @@ namespace Lanlavik.Porc.Core.Company.InputProductionUnit {
 			#region EntityInstancePropertyCreateInstance : CreateEntityInstanceDescriptionProperty
 			
 			ProductionUnitViewInstance =
-			    new global::Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView>();
+			    new global::Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<global::Lanlavik.Porc.Core.Company.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView>();
 			#endregion
 
 			#region ValuePropertyCreateInstance : CreateValueProperty
 			IdProperty = 
-			   new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.Guid>("Id");
+			   new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.Guid>("Id");
 			#endregion
 			#region ValuePropertyCreateInstance : CreateValueProperty
 			SiteIdProperty = 
-			   new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.Guid>("SiteId");
+			   new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.Guid>("SiteId");
 			#endregion
 			#region ValuePropertyCreateInstance : CreateValueProperty
 			FarmIdProperty = 
-			   new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.Guid>("FarmId");
+			   new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.Guid>("FarmId");
 			#endregion
 			#region ValuePropertyCreateInstance : CreateValueProperty
 			NameProperty = 
-			   new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.String>("Name");
+			   new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.String>("Name");
 			#endregion
 			#region ValuePropertyCreateInstance : CreateValueProperty
 			SiteNumberProperty = 
-			   new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.String>("SiteNumber");
+			   new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.String>("SiteNumber");
 			#endregion
 			#region ValuePropertyCreateInstance : CreateValueProperty
 			CompanyNumberProperty = 
-			   new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.String>("CompanyNumber");
+			   new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.String>("CompanyNumber");
 			#endregion
 			#region ValuePropertyCreateInstance : CreateValueProperty
 			LivestockNumberProperty = 
-			   new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.String>("LivestockNumber");
+			   new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.String>("LivestockNumber");
 			#endregion
 			#region ValueCollectionPrimitivePropertyCreateInstance	: CreateValueCollectionPrimitiveProperty
 			ActivitiesProperty = 
-			   new global::Lanlavik.Windows.Data.PropertyDescription.EntityListPrimitiveProperty<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitActivity>("Activities");
+			   new global::Lanlavik.Windows.Data.PropertyDescription.EntityListPrimitiveProperty<global::Lanlavik.Porc.Core.Company.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::Lanlavik.Porc.Core.Company.ProductionUnitActivity>("Activities");
 			#endregion			
 			#region ValuePropertyCreateInstance : CreateValueProperty
 			ProductionUnitTypeProperty = 
-			   new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitType>("ProductionUnitType");
+			   new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::Lanlavik.Porc.Core.Company.ProductionUnitType>("ProductionUnitType");
 			#endregion
 			#region ReferencePropertyCreateInstance : CreateReferenceProperty
 			AddressProperty = 
-			   new global::Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::Lanlavik.Porc.Core.Thirds.PostalAddress,  global::Lanlavik.Porc.Core.Thirds.Address.PostalAddressView>("Address");
+			   new global::Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<global::Lanlavik.Porc.Core.Company.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::Lanlavik.Porc.Core.Thirds.PostalAddress,  global::Lanlavik.Porc.Core.Thirds.Address.PostalAddressView>("Address");
 			#endregion
 			#region ValuePropertyCreateInstance : CreateValueProperty
 			TelProperty = 
-			   new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.String>("Tel");
+			   new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.String>("Tel");
 			#endregion
 			#region ValuePropertyCreateInstance : CreateValueProperty
 			MobileProperty = 
-			   new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.String>("Mobile");
+			   new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.String>("Mobile");
 			#endregion
 			#region ValuePropertyCreateInstance : CreateValueProperty
 			FaxProperty = 
-			   new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.String>("Fax");
+			   new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.String>("Fax");
 			#endregion
 			#region ValuePropertyCreateInstance : CreateValueProperty
 			EMailProperty = 
-			   new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.String>("EMail");
+			   new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.String>("EMail");
 			#endregion
 			#region ValuePropertyCreateInstance : CreateValueProperty
 			IsMainProperty = 
-			   new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.Nullable<bool>>("IsMain");
+			   new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.Nullable<bool>>("IsMain");
 			#endregion
 			#region ValuePropertyCreateInstance : CreateValueProperty
 			IsActiveProperty = 
-			   new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.Nullable<bool>>("IsActive");
+			   new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.Nullable<bool>>("IsActive");
 			#endregion
 			#region ValuePropertyCreateInstance : CreateValueProperty
 			SpecializationProperty = 
-			   new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.Nullable<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitSpecialization>>("Specialization");
+			   new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.Nullable<global::Lanlavik.Porc.Core.Company.ProductionUnitSpecialization>>("Specialization");
 			#endregion
 			#region ValuePropertyCreateInstance : CreateValueProperty
 			ObservationDateMaxProperty = 
-			   new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.Nullable<global::System.DateTime>>("ObservationDateMax");
+			   new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.Nullable<global::System.DateTime>>("ObservationDateMax");
 			#endregion
 			#region ValuePropertyCreateInstance : CreateValueProperty
 			LastWeaningDateProperty = 
-			   new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.Nullable<global::System.DateTime>>("LastWeaningDate");
+			   new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Company.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.Nullable<global::System.DateTime>>("LastWeaningDate");
 			#endregion
 
 			#region EntityInstancePropertyEventSetDefaultValues : DefineWriteEntityInstancePropertySetDefaultValues
 			ProductionUnitViewInstance.SetDefaultValues += 
-			     new global::System.EventHandler<global::Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertySetDefaultValuesEventArgs<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView>>(
+			     new global::System.EventHandler<global::Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertySetDefaultValuesEventArgs<global::Lanlavik.Porc.Core.Company.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView>>(
 				ProductionUnitViewInstance_SetDefaultValues);
 			#endregion
 			
 			#region EntityInstancePropertyEventValidating : WriteEntityInstanceValidation
 			ProductionUnitViewInstance.Validating += 
-			     new global::System.EventHandler<global::Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyValidatingEventArgs<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView>>(
+			     new global::System.EventHandler<global::Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyValidatingEventArgs<global::Lanlavik.Porc.Core.Company.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView>>(
 				ProductionUnitViewInstance_Validating);
 			#endregion
 
 		    #region WriteValueProperty : DefineWriteValuePropertyChanging
-			((global::Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyDescriptor<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.String>)EMailProperty).Changing += 
-			    new global::System.EventHandler<global::Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangingEventArgs<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.String>>(
+			((global::Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyDescriptor<global::Lanlavik.Porc.Core.Company.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.String>)EMailProperty).Changing += 
+			    new global::System.EventHandler<global::Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangingEventArgs<global::Lanlavik.Porc.Core.Company.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.String>>(
 				EMailProperty_Changing);
 
-			((global::Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyDescriptor<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.String>)TelProperty).Changing += 
-			    new global::System.EventHandler<global::Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangingEventArgs<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.String>>(
+			((global::Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyDescriptor<global::Lanlavik.Porc.Core.Company.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.String>)TelProperty).Changing += 
+			    new global::System.EventHandler<global::Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangingEventArgs<global::Lanlavik.Porc.Core.Company.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.String>>(
 				Phone_Changing);
 
-			((global::Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyDescriptor<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.String>)FaxProperty).Changing += 
-			    new global::System.EventHandler<global::Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangingEventArgs<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.String>>(
+			((global::Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyDescriptor<global::Lanlavik.Porc.Core.Company.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.String>)FaxProperty).Changing += 
+			    new global::System.EventHandler<global::Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangingEventArgs<global::Lanlavik.Porc.Core.Company.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.String>>(
 				Phone_Changing);
 
-			((global::Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyDescriptor<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.String>)MobileProperty).Changing += 
-			    new global::System.EventHandler<global::Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangingEventArgs<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.String>>(
+			((global::Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyDescriptor<global::Lanlavik.Porc.Core.Company.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.String>)MobileProperty).Changing += 
+			    new global::System.EventHandler<global::Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangingEventArgs<global::Lanlavik.Porc.Core.Company.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.String>>(
 				Phone_Changing);
             
 
-			((global::Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyDescriptor<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.Guid>)SiteIdProperty).Changed += SiteIdProperty_Changed;
+			((global::Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyDescriptor<global::Lanlavik.Porc.Core.Company.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.Guid>)SiteIdProperty).Changed += SiteIdProperty_Changed;
 
-			((global::Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyDescriptor<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.String>)CompanyNumberProperty).Changing += CompanyNumberProperty_Changing;
+			((global::Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyDescriptor<global::Lanlavik.Porc.Core.Company.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.String>)CompanyNumberProperty).Changing += CompanyNumberProperty_Changing;
 
-			((global::Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyDescriptor<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.Nullable<bool>>)IsActiveProperty).Changing += 
-			    new global::System.EventHandler<global::Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangingEventArgs<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.Nullable<bool>>>(
+			((global::Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyDescriptor<global::Lanlavik.Porc.Core.Company.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.Nullable<bool>>)IsActiveProperty).Changing += 
+			    new global::System.EventHandler<global::Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangingEventArgs<global::Lanlavik.Porc.Core.Company.ProductionUnit, global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitView, global::System.Nullable<bool>>>(
 				IsActiveProperty_Changing);
 
             #endregion
@@ -546,28 +546,28 @@ namespace Lanlavik.Porc.Core.Company.InputProductionUnit {
 		}
 		
 		[global::System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public global::System.Collections.Generic.IList<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitActivity> Activities
+		public global::System.Collections.Generic.IList<global::Lanlavik.Porc.Core.Company.ProductionUnitActivity> Activities
 		{
 			get
 			{
-				return this.GetValue<global::System.Collections.Generic.IList<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitActivity>>(ActivitiesProperty);
+				return this.GetValue<global::System.Collections.Generic.IList<global::Lanlavik.Porc.Core.Company.ProductionUnitActivity>>(ActivitiesProperty);
 			}
 			set
 			{
-				this.SetValue<global::System.Collections.Generic.IList<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitActivity>>(ActivitiesProperty, value);
+				this.SetValue<global::System.Collections.Generic.IList<global::Lanlavik.Porc.Core.Company.ProductionUnitActivity>>(ActivitiesProperty, value);
 			}
 		}
 		
 		[global::System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitType ProductionUnitType
+		public Lanlavik.Porc.Core.Company.ProductionUnitType ProductionUnitType
 		{
 			get
 			{
-				return this.GetValue<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitType>(ProductionUnitTypeProperty);
+				return this.GetValue<global::Lanlavik.Porc.Core.Company.ProductionUnitType>(ProductionUnitTypeProperty);
 			}
 			set
 			{
-				this.SetValue<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitType>(ProductionUnitTypeProperty, value);
+				this.SetValue<global::Lanlavik.Porc.Core.Company.ProductionUnitType>(ProductionUnitTypeProperty, value);
 			}
 		}
 		
@@ -659,15 +659,15 @@ namespace Lanlavik.Porc.Core.Company.InputProductionUnit {
 		}
 		
 		[global::System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public global::System.Nullable<Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitSpecialization> Specialization
+		public global::System.Nullable<Lanlavik.Porc.Core.Company.ProductionUnitSpecialization> Specialization
 		{
 			get
 			{
-				return this.GetValue<global::System.Nullable<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitSpecialization>>(SpecializationProperty);
+				return this.GetValue<global::System.Nullable<global::Lanlavik.Porc.Core.Company.ProductionUnitSpecialization>>(SpecializationProperty);
 			}
 			set
 			{
-				this.SetValue<global::System.Nullable<global::Lanlavik.Porc.Core.Company.InputProductionUnit.ProductionUnitSpecialization>>(SpecializationProperty, value);
+				this.SetValue<global::System.Nullable<global::Lanlavik.Porc.Core.Company.ProductionUnitSpecialization>>(SpecializationProperty, value);
 			}
 		}
 		

@@ -1,5 +1,4 @@
 using Lanlavik.Data;
-using Lanlavik.Frameworks.Object;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Thirds;
 using Lanlavik.Porc.Core.Thirds.Address;

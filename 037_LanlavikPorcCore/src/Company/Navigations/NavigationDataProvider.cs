@@ -11,8 +11,6 @@ namespace Lanlavik.Porc.Core.Company.Navigations
 	using Lanlavik.Porc.Common;
 	using Lanlavik.Porc.Core.Administration;
 	using Lanlavik.Porc.Core.Administration.Delegations;
-	using Lanlavik.Porc.Core.Administration.Menus;
-	using Lanlavik.Porc.Core.Administration.Rights;
 	using Lanlavik.Porc.Core.Breeding;
 	using Lanlavik.Porc.Core.Breeding.Boars;
 	using Lanlavik.Porc.Core.Breeding.ExportToGrowFinish;

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Linq;
 using Lanlavik.ComponentModel;
 using Lanlavik.Data;
-using Lanlavik.Linq.Expressions;
 using Lanlavik.Porc.Core.Administration;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Common.Modules;

@@ -1,9 +1,7 @@
 using Lanlavik.Data;
 using Lanlavik.Porc.Core.Administration;
 using Lanlavik.Porc.Core.Common;
-using Lanlavik.Porc.Core.Common.Helpers;
 using Lanlavik.Porc.Core.Common.Modules;
-using Lanlavik.Porc.Core.Company.Helpers;
 using Lanlavik.Porc.Core.Company.Navigations.Filters;
 using Lanlavik.Porc.Core.Company.Navigations.SelectFarm;
 using Lanlavik.Rights;

@@ -6,7 +6,6 @@ using Lanlavik.Data.MetaData;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Data.Internal;
-using Lanlavik.Porc.Windows;
 using Lanlavik.Porc.Core.Common.Remarks;
 using Lanlavik.Porc.Core.Common.Repositories;
 using Lanlavik.ServiceModel;

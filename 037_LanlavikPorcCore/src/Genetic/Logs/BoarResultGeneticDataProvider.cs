@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 
 using Lanlavik.Data;
-using Lanlavik.Linq;
 using Lanlavik.Rights;
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Breeding.Boars.Results;
-using Lanlavik.Porc.Core.Register.Equipments;
 
 namespace Lanlavik.Porc.Core.Genetic.Logs
 {

@@ -9,12 +9,8 @@ using System.IO;
 using System.Data;
 using System.Threading;
 using Lanlavik.Data;
-using Lanlavik.Data.Controls;
 using Lanlavik.Windows;
-using Lanlavik.Windows.MessageBoxes;
-using Lanlavik.Windows.Mvvm;
 using Lanlavik.Windows.Input;
-using Lanlavik.Windows.Modules;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Data.Task;
 using Lanlavik.ComponentModel;
@@ -30,12 +26,9 @@ using Lanlavik.ServiceModel;
 using Lanlavik.Porc.Core.Health.Exports.ExportHealth;
 using Lanlavik.Progiciel.ServiceModel;
 using Lanlavik.Progiciel.Treatment;
-using Lanlavik.Porc.Common.Rules;
-using Lanlavik.Porc.Common.Extensions;
 using Lanlavik.Porc.Common;
 using Lanlavik.Porc.Common.Tasks;
 using Lanlavik.Progiciel.Task;
-using Lanlavik.Data.ObjectModel;
 
 namespace Lanlavik.Porc.Core.Health.Exports
 {

@@ -16,7 +16,6 @@ using Lanlavik.Porc.Core.Thirds;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Lookups;
-using Lanlavik.Porc.Core.Compatibility.Internal.PropertyPanel;
 
 namespace Lanlavik.Porc.Core.Health.Inputs
 {

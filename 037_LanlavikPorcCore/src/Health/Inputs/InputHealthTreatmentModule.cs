@@ -10,7 +10,6 @@ using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.Internal;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Input;
-using Lanlavik.Windows.Modules;
 using Lanlavik.Windows.Rights;
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Breeding.Preferences;
@@ -19,7 +18,6 @@ using Lanlavik.Porc.Core.Common.Modules;
 using Lanlavik.Porc.Core.Health.Preferences;
 using Lanlavik.Porc.Core.Health.Lists;
 using Lanlavik.Porc.Core.Thirds;
-using Lanlavik.Porc.Core.Common.Rules;
 
 namespace Lanlavik.Porc.Core.Health.Inputs
 {

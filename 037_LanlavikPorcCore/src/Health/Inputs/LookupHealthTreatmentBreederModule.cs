@@ -5,8 +5,6 @@ using Lanlavik.Porc.Core.Company.Navigations;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.Internal;
-using Lanlavik.Windows.Data.Query;
-using Lanlavik.Windows.Data.Query.Input;
 using Lanlavik.Windows.Lookups;
 using System;
 using System.Collections.Generic;

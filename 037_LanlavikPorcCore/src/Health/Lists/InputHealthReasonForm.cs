@@ -10,9 +10,6 @@ using Lanlavik.Windows.Data.Internal;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Porc.Core.Common.Controls;
 using Lanlavik.Porc.Core.Common.Repositories;
-using Lanlavik.Progiciel.Entities;
-using Lanlavik.Progiciel.Entities.Common;
-using Lanlavik.Progiciel.Entities.Core;
 using Lanlavik.Progiciel.Windows;
 
 #endregion // using directives.

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Lanlavik.Porc.Core.Entities;
 using Lanlavik.Porc.Core.Health.Lists.InputHealthProtocol;
 using Lanlavik.Windows.Lookups;
 using Lanlavik.Data;

@@ -8,10 +8,8 @@ using Lanlavik.Porc.Core.Common.Repositories;
 using Lanlavik.Porc.Core.Common.Modules;
 using Lanlavik.Porc.Core.Health.Lists.InputHealthReason;
 using Lanlavik.Rights;
-using Lanlavik.Windows.AppHosting;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Data;
-using Lanlavik.Windows.Context;
 using Lanlavik.Windows.Rights;
 
 namespace Lanlavik.Porc.Core.Health.Lists

@@ -9,8 +9,6 @@ using Lanlavik.Porc.Core.Common.Modules;
 using Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct;
 using Lanlavik.Porc.Core.Health.Preferences;
 using Lanlavik.Rights;
-using Lanlavik.Windows.AppHosting;
-using Lanlavik.Windows.Context;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Rights;

@@ -3,7 +3,6 @@ using System.Security;
 using Lanlavik.Progiciel.Data.Licence;
 using Lanlavik.Progiciel.ServiceModel;
 using Lanlavik.Windows.Data;
-using Lanlavik.Windows.Data.Common.Properties;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Progiciel.Data.PostalAddress;
 

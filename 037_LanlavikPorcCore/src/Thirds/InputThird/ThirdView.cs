@@ -6,14 +6,12 @@ using Lanlavik.Resources;
 using Lanlavik.Rights;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Windows.Layout;
 using Lanlavik.Windows.Lookups;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Common.Repositories;
 using Lanlavik.Porc.Core.Thirds.Address;
 using Lanlavik.Porc.Core.Company;
 using Lanlavik.Windows.Commands;
-using Lanlavik.Progiciel.Data.Security;
 
 #pragma warning disable 436
 namespace Lanlavik.Porc.Core.Thirds.InputThird

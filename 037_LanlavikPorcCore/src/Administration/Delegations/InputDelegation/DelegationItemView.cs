@@ -1,15 +1,9 @@
-using Lanlavik.Build.UIEntities;
 using Lanlavik.ComponentModel;
 using Lanlavik.Data;
 using Lanlavik.Porc.Core.Company;
 using Lanlavik.Porc.Core.Company.Navigations;
-using Lanlavik.Porc.Core.UIEntities.User;
-using Lanlavik.Porc.Core.UIEntities.User.POUserDataProvider;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Windows.Presentation.Localization;
-using Lanlavik.Windows.WPF.Forms;
-using Lanlavik.Windows.WPF.Forms.Descriptions;
 using System;
 using System.CodeDom.Compiler;
 namespace Lanlavik.Porc.Core.Administration.Delegations.InputDelegation

@@ -6,10 +6,6 @@ using System.Windows;
 using LanlavikAppRes = Lanlavik.ApplicationResources;
 
 using Lanlavik.Data;
-using Lanlavik.Principal;
-using Lanlavik.Client.Services;
-using Lanlavik.ServiceModel.Proxy;
-using Lanlavik.Porc.Common.Referential.Pig;
 using Lanlavik.Rights;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Data;

@@ -13,7 +13,6 @@ using Lanlavik.Windows;
 using Lanlavik.Windows.Controls;
 using Lanlavik.ComponentModel;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Windows.Rules;
 
 
 namespace Lanlavik.Porc.Core.Common.Cockpits.CockpitViews

@@ -4,7 +4,6 @@ using System.CodeDom.Compiler;
 using Lanlavik.Porc.Core.Company;
 using Lanlavik.Porc.Core.Administration;
 using Lanlavik.ServiceModel;
-using Lanlavik.Data.Settings;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Data;

@@ -1,15 +1,7 @@
 using Lanlavik.ComponentModel;
-using Lanlavik.Porc.Core.Common.Localizations.LanguageLocalization;
-using Lanlavik.Porc.Core.Common.Localizations.TranslationLocalization;
 using Lanlavik.Porc.Core.Company.Navigations;
-using Lanlavik.Porc.Core.Contracts;
-using Lanlavik.Porc.Core.Entities;
-using Lanlavik.Porc.Core.Service;
-using Lanlavik.RemoteProxy.Entities;
-using Lanlavik.Windows.Common;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Windows.Forms;
 using Lanlavik.Windows.Lookups.Internal;
 using System.CodeDom.Compiler;
 

@@ -2,17 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
-using Lanlavik.Annotation.SmartGen.Generators;
 using Lanlavik.Data;
 using Lanlavik.Rights;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Lookups;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Data.Metadata;
 using Lanlavik.Porc.Core.Common.Localizations.InputLocalization;
-using Lanlavik.Arc.Breed;
-using Lanlavik.Arc.Breed.UI;
 using Lanlavik.Porc.Core.BusinessErrorKindsCore;
  using System.CodeDom.Compiler;using Lanlavik.Windows.Controls;using System.Linq.Expressions; 
 // Auto-generated code

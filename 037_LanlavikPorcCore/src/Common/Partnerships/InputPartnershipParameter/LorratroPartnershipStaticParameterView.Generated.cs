@@ -2,12 +2,6 @@ using System;
 using System.Linq.Expressions;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Windows.Data.Rules;
-using Lanlavik.Windows.Data.Map;
-using Lanlavik.Windows.Data.View;
-using Lanlavik.Windows.ComponentModel;
-using Lanlavik.Windows.DataAnnotations;
-using Lanlavik.Windows.Resources;
 using Lanlavik.ComponentModel;
 
 using System.CodeDom.Compiler;

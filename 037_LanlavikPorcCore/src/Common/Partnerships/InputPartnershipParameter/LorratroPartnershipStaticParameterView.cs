@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using Lanlavik.Porc.Core.Specific.Lorratro;
 using Lanlavik.Windows.Data;
-using Lanlavik.Windows.Data.Map;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Windows.Data.Rules;
 
 
 namespace Lanlavik.Porc.Core.Common.Partnerships.InputPartnershipParameter

@@ -13,18 +13,12 @@ using Lanlavik.Windows.Data.Internal;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Input;
 using Lanlavik.Windows.Lookups;
-using Lanlavik.Windows.Presentation;
-using Lanlavik.Windows.Scripting;
-using Lanlavik.Windows.Services;
 using Lanlavik.Serialization;
 
 using Lanlavik.Porc.Core.Common.Partnerships;
-using Lanlavik.Porc.Common.UI;
 using Lanlavik.Porc.Core.Common;
-using Lanlavik.Porc.Core.Common.Partnerships.Navigations.InputParameterPartnership;
 using Lanlavik.Porc.Core.Company;
 using Lanlavik.Porc.Core.Company.Navigations;
-using Lanlavik.Porc.Core.UI;
 using Lanlavik.Porc.Core.Company.Navigations.SelectProductionUnit;
 using Lanlavik.Porc.Core.Company.Navigations.SelectFarm;
 

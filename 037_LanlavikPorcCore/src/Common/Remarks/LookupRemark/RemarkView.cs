@@ -2,13 +2,8 @@ namespace Lanlavik.Porc.Core.Common.Remarks.LookupRemark
 {
 	using System;
 	using System.CodeDom.Compiler;
-	using Lanlavik.Windows.Framework;
 	using Lanlavik.Windows.Data;
-	using Lanlavik.Windows.Data.Conversion;
-	using Lanlavik.Windows.Data.Enrichment;
-	using Lanlavik.Windows.Data.Mapping;
 	using Lanlavik.Windows.Data.PropertyDescription;
-	using Lanlavik.Windows.Metadata;
 	
 	public class RemarkView : EntityViewBase<Remark>
 	{

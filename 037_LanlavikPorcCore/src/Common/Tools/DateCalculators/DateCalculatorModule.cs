@@ -13,7 +13,6 @@ using Lanlavik.Porc.Core.Breeding.Batches;
 using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Porc.Core.Company;
 using Lanlavik.Porc.Core.Company.Navigations;
-using Lanlavik.Porc.Core.Entities;
 using Lanlavik.Windows.Data.PropertyDescription;
 using UpdatablePropertyChangedEventArgs=Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<Lanlavik.Porc.Core.Common.Tools.DateCalculators.DateCalculator, Lanlavik.Porc.Core.Common.Tools.DateCalculators.Views.DateCalculatorView, System.Nullable<int>>;
 using Lanlavik.Porc.Core.Common.Tools.DateCalculators.Views;

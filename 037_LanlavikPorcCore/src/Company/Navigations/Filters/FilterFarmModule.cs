@@ -2,10 +2,8 @@ using System.Windows;
 using System.ComponentModel;
 
 using Lanlavik.ComponentModel;
-using Lanlavik.Windows.Resources;
 using Lanlavik.Porc;
 using Lanlavik.Porc.Core.Common.Modules;
-using Lanlavik.Porc.Core.Common.Permissions;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Porc.Core.Administration;
 using Lanlavik.Rights;

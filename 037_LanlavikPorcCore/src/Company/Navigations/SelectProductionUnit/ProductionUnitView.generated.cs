@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Threading;
 using Lanlavik.Data;
 using Lanlavik.Windows.Data;
-using Lanlavik.Windows.Data.BindableColumn;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Porc.Core.Company;
 using Lanlavik.Porc.Core.Thirds.Address;

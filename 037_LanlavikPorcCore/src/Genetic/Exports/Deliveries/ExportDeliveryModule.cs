@@ -11,18 +11,15 @@ namespace Lanlavik.Porc.Core.Genetic.Exports.Deliveries {
     using Lanlavik.Windows.Data;
     using Lanlavik.ServiceModel;
     using Lanlavik.Windows;
-    using Lanlavik.Windows.Status;
     using Lanlavik.Progiciel.ServiceModel;
     using Lanlavik.Progiciel.Data.Domain;
     using Lanlavik.Porc.Core.Common.Modules;
     using Lanlavik.Porc.Core.Common.Tasks;
-    using Lanlavik.Porc.Core.Appear;
     using Lanlavik.Porc.Core.Common.TreatmentReports;
     using Lanlavik.Porc.Core.Administration;
     using Lanlavik.Porc.Core.Company.Navigations;
     using Lanlavik.Porc.Core.Common.ExportDatas;
     using Progiciel.Task;
-    using Lanlavik.IO.Ionic.Zlib;
     using Lanlavik.Porc.Core.Common.Repositories;
 
 

@@ -12,7 +12,6 @@ namespace Lanlavik.Porc.Core.Genetic.Imports.Genealogies
     using Lanlavik.ComponentModel;
     using Lanlavik.Data;
     using Lanlavik.Data.Query.Internal;
-    using Lanlavik.Globalization;
     using Lanlavik.IO;
     using Lanlavik.Porc.Common;
     using Lanlavik.Porc.Core.Administration;
@@ -31,7 +30,6 @@ namespace Lanlavik.Porc.Core.Genetic.Imports.Genealogies
     using Lanlavik.Progiciel.PostalAddress;
     using Lanlavik.Progiciel.ServiceModel;
     using Lanlavik.Progiciel.Treatment;
-    using Lanlavik.Progiciel.Windows.Controls.Treatment;
     using Lanlavik.Runtime.InteropServices;
     using Lanlavik.ServiceModel;
     using Lanlavik.ServiceModel.Streaming;

@@ -7,7 +7,6 @@ using Lanlavik.Porc.Core.Company.Navigations;
 using Lanlavik.Porc.Core.Genetic.Inputs.Deliveries.Filters;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Controls;
-using Lanlavik.Windows.Controls.Menus;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Rights;
 using Lanlavik.Porc.Core.Common.Remarks;

@@ -11,16 +11,13 @@ using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Input;
-using Lanlavik.Windows.Tools;
 using Lanlavik.Porc.Core.Administration;
 using Lanlavik.Porc.Core.Common;
-using Lanlavik.Porc.Core.Common.DataProviders;
 using Lanlavik.Porc.Core.Common.Modules;
 using Lanlavik.Porc.Core.Common.Remarks;
 using Lanlavik.Porc.Core.Common.Reports;
 using Lanlavik.Porc.Core.Company.Navigations;
 using Lanlavik.Porc.Core.Thirds;
-using Lanlavik.Porc.Core.Thirds.Lists;
 
 
 namespace Lanlavik.Porc.Core.Genetic.Inputs.Deliveries

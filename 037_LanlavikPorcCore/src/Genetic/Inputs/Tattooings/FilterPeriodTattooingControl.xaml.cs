@@ -2,15 +2,8 @@ using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using System.Windows.Controls;
 using Lanlavik.Windows;
-using Lanlavik.Windows.Actions;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Data;
-using Lanlavik.Windows.Facilities;
-using Lanlavik.Windows.Localization;
-using Lanlavik.Windows.Resources;
-using Lanlavik.Windows.Dates;
-using Lanlavik.Windows.Facilities.Converters;
-using Lanlavik.Windows.Collections;
 
 namespace Lanlavik.Porc.Core.Genetic.Inputs.Tattooings
 {

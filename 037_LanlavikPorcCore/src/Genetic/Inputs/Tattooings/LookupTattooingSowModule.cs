@@ -5,13 +5,9 @@ using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Breeding.Lists;
 using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Porc.Core.Common;
-using Lanlavik.Porc.Core.Common.Configurations;
-using Lanlavik.Porc.Core.Common.History.DataGrids;
-using Lanlavik.Porc.Core.Common.Lists;
 using Lanlavik.Porc.Core.Genetic.Inputs.Tattooings;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Data;
-using Lanlavik.Windows.Data.Query.Lookup;
 using Lanlavik.Windows.Lookups;
 
 namespace Lanlavik.Porc.Core.Genetic.Inputs.Tattooings

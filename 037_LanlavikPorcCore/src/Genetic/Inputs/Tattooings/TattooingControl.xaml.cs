@@ -6,10 +6,7 @@ using Lanlavik.ComponentModel;
 using Lanlavik.Rights;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Rights;
-using Lanlavik.Windows.Navigation;
-using Lanlavik.Windows.Forms;
 using Lanlavik.Windows.Controls;
-using Lanlavik.Windows.Helpers;
 using Lanlavik.Porc.Core.Genetic.Inputs.Tattooings;
 using Lanlavik.Porc.Core.Common.Remarks;
 

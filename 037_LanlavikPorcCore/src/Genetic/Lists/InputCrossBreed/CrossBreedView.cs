@@ -12,12 +12,9 @@ using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Data;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Common.Repositories;
-using Lanlavik.Porc.Core.Contracts.Companies;
 using Lanlavik.Porc.Core.Breeding.Lists;
-using Lanlavik.Porc.Core.Common.Lists;
 using Lanlavik.Porc.Core.Genetic.Preferences;
 using Lanlavik.Porc.Core.Breeding;
-using Lanlavik.Porc.Core.Common.References;
 using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Porc.Core.Company.Navigations;
 

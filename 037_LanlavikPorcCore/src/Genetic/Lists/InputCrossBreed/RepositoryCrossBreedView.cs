@@ -5,7 +5,6 @@ using Lanlavik.Porc.Core.Genetic.Preferences;
 using Lanlavik.Data;
 
 using Lanlavik.Windows.Data;
-using Lanlavik.Windows.Data.Rules;
 using Lanlavik.Windows.Data.PropertyDescription;
 
 namespace Lanlavik.Porc.Core.Genetic.Lists.InputCrossBreed

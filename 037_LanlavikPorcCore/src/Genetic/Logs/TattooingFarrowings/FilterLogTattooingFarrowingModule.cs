@@ -5,7 +5,6 @@ using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Porc.Core.Common.Modules;
 using Lanlavik.Porc.Core.Company.Navigations;
 using Lanlavik.Rights;
-using Lanlavik.Windows.Modules;
 using Lanlavik.Porc.Core.Genetic.Logs.TattooingFarrowings.ResultLogTattooingFarrowing;
 
 namespace Lanlavik.Porc.Core.Genetic.Logs.TattooingFarrowings

@@ -5,7 +5,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Lanlavik.Data;
-using Lanlavik.Porc.Common.Input;
 using Lanlavik.Porc.Core.Common.Remarks;
 using Lanlavik.Porc.Core.Common.Reports;
 using Lanlavik.Progiciel.Windows;

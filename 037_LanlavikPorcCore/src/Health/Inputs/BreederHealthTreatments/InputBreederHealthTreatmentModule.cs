@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using Lanlavik.Common.Entities;
 using Lanlavik.Data;
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Breeding.Reports;
@@ -17,10 +16,8 @@ using Lanlavik.Porc.Core.Administration;
 using Lanlavik.ServiceModel;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Controls;
-using Lanlavik.Windows.Controls.EditableDataGrid;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Porc.Core.Breeding.Preferences;
-using Lanlavik.Porc.Core.Administration.Preferences;
 using System.Globalization;
 
 namespace Lanlavik.Porc.Core.Health.Inputs.BreederHealthTreatments

@@ -1,15 +1,10 @@
 using Lanlavik.Windows.Controls;
-using Lanlavik.Progiciel.Entities;
 using Lanlavik.Progiciel.Windows;
 using System.Windows;
 using Microsoft.Windows.Controls;
 using Lanlavik.Porc.Common;
-using Lanlavik.Porc.Common.Core;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows.Controls;
-using Lanlavik.Progiciel.UI.Entities;
-using Lanlavik.Porc.Core.Entities;
-using Lanlavik.Porc.Entities.Health;
 
 namespace Lanlavik.Porc.Core.Health.Inputs.PigletHealthTreatments
 {

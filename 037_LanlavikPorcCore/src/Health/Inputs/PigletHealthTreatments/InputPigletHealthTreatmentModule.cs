@@ -13,17 +13,12 @@ namespace Lanlavik.Porc.Core.Health.Inputs.PigletHealthTreatments
     using Lanlavik.Porc.Core.Health.Inputs.PreloadedHealthTreatments;
     using Lanlavik.Porc.Core.Health.Inputs.ScheduledHealthTreatments;
     using Lanlavik.Porc.Core.Health.Inputs.ScheduledHealthTreatments.InputScheduledHealthTreatmentDetail;
-    using Lanlavik.Porc.Core.Health.Inputs.SowHealthTreatments.InputSowHealthTreatment;
     using Lanlavik.Porc.Core.Health.Lists;
-    using Lanlavik.Porc.Core.Health.Reports.FarrowingSow;
-    using Lanlavik.Porc.Core.Health.Reports.InputPigletHealthTreatmentDetail;
-    using Lanlavik.Porc.Core.Reports._internal;
     using Lanlavik.Porc.Core.Thirds;
     using Lanlavik.Rights;
     using Lanlavik.ServiceModel;
     using Lanlavik.Windows;
     using Lanlavik.Windows.Controls;
-    using Lanlavik.Windows.Data.Layout;
 
     /// <summary>
     /// input piglet healthtreatment module

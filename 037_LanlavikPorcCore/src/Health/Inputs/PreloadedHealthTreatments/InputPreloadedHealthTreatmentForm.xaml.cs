@@ -3,8 +3,6 @@ using System.Windows;
 using System.Windows.Data;
 using Lanlavik.Porc.Common;
 using Lanlavik.Porc.Core.Common;
-using Lanlavik.Porc.Core.Common.Converters;
-using Lanlavik.Porc.Core.Common.PropertyDescriptions;
 using Lanlavik.Porc.Core.Health.Inputs.PreloadedHealthTreatments.InputPreloadedHealthTreatment;
 using Lanlavik.Porc.Core.Health.Lists;
 using Lanlavik.Windows;

@@ -5,16 +5,12 @@ namespace Lanlavik.Porc.Core.Health.Lists.InputHealthProtocol
     using Lanlavik;
     using Lanlavik.Rights;
     using Lanlavik.Data;
-    using Lanlavik.Data.Networking.Providing;
     using Lanlavik.Data.Internal;
-    using Lanlavik.Data.Network;
-    using Lanlavik.Data.Notification;
     using Lanlavik.Data.PropertyDescription;
     using Lanlavik.Serialization;
     using Lanlavik.Windows.Data;
     using Lanlavik.Windows.Data.PropertyDescription;
     using Lanlavik.Windows.Lookups;
-    using Lanlavik.Windows.Lookups.Platform;
     using Lanlavik.Windows.Lookups.Internal;
 	
     public partial class HealthProtocolVeterinaryProductView : EntityViewBase<HealthProtocolVeterinaryProduct>

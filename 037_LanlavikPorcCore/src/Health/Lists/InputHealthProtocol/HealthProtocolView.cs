@@ -14,7 +14,6 @@ using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core;
 using Lanlavik.Porc.Core.Company.Navigations;
 using Lanlavik.Porc.Core.Breeding.Preferences;
-using Lanlavik.Data.Integrity;
 using Lanlavik.Porc.Core.Health.Preferences;
 
 namespace Lanlavik.Porc.Core.Health.Lists.InputHealthProtocol

@@ -103,7 +103,7 @@ namespace Lanlavik.Porc.Core.Health.Lists.InputHealthReason
         private void KeyProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<RepositoryHealthReasonParams, RepositoryHealthReasonParamsView, Guid> e)
         {
             var farmId = Module.InstanceFor(NavigationDataProvider.Description).CurrentNavigationContext.FarmId.GetValueOrDefault();
-            CheckBusinessResult(ServiceProviderHelper<Lanlavik.Porc.Core.Health.IHealthResourceService>.Instance.SaveLastHealthRepository(farmId, e.CurrentValue, RepositoryKind.Health));
+            CheckBusinessResult(ServiceProviderHelper<Lanlavik.Porc.Core.Health.Lists.IHealthResourceService>.Instance.SaveLastHealthRepository(farmId, e.CurrentValue, RepositoryKind.Health));
         }
 
         #endregion

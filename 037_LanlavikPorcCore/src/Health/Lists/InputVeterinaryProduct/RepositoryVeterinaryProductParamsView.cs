@@ -5,12 +5,10 @@ using Lanlavik.ServiceModel;
 
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Common.Repositories;
-using Lanlavik.Porc.Core.Common.Repositories.EntityViews;
 using Lanlavik.Porc.Core.Company;
 using Lanlavik.Porc.Core.Company.Navigations;
 using Lanlavik.Porc.Core.Health;
 using Lanlavik.Porc.Common.Repositories;
-using Lanlavik.Porc.Common.Repositories.EntityViews;
 using System.Collections.Generic;
 
 namespace Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct

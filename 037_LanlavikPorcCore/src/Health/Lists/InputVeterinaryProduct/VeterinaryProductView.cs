@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Lanlavik.Build.Core;
 using Lanlavik.ComponentModel;
 using Lanlavik.Data;
 using Lanlavik.Windows;
@@ -10,12 +9,9 @@ using Lanlavik.Windows.Lookups;
 using Lanlavik.Porc;
 using Lanlavik.Porc.Core;
 using Lanlavik.Porc.Core.Health;
-using Lanlavik.Porc.Core.Business;
 using Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct;
-using Lanlavik.Porc.Core.Common.POTask;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Common.Repositories;
-using Lanlavik.Porc.Core.Common.Animals.AdministrativeAnimals;
 using Lanlavik.Porc.Core.Health.Inputs;
 using Lanlavik.Rights;
 
@@ -26,98 +22,98 @@ namespace Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct
 	public class VeterinaryProductView : Lanlavik.Windows.Data.EntityViewBase<VeterinaryProduct>
 	{
 		[System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView> VeterinaryProductViewInstance;
+		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView> VeterinaryProductViewInstance;
 		
 		[System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Guid> IdProperty;
+		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Guid> IdProperty;
 		
 		[System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.Guid>> HealthReasonIdProperty;
+		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.Guid>> HealthReasonIdProperty;
 		
 		[System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.String> NameProperty;
+		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.String> NameProperty;
 		
 		[System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.String> ShortNameProperty;
+		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.String> ShortNameProperty;
 		
 		[System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.Boolean>> VisibleProperty;
+		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.Boolean>> VisibleProperty;
 		
 		[System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.DateTime>> StartUseDateProperty;
+		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.DateTime>> StartUseDateProperty;
 		
 		[System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.DateTime>> EndUseDateProperty;
+		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.DateTime>> EndUseDateProperty;
 		
 		[System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.Int32>> WithdrawalPeriodProperty;
+		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.Int32>> WithdrawalPeriodProperty;
 		
 		[System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.Int32>> ChineWithdrawalPeriodProperty;
+		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.Int32>> ChineWithdrawalPeriodProperty;
 		
 		[System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.String> MarketingAuthorizationNoProperty;
+		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.String> MarketingAuthorizationNoProperty;
 		
 		[System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.String> CommentProperty;
+		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.String> CommentProperty;
 		
 		[System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.Decimal>> DoseLevelProperty;
+		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.Decimal>> DoseLevelProperty;
 		
 		[System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.Int32>> HealthUnitIdProperty;
+		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.Int32>> HealthUnitIdProperty;
 		
 		[System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.Int32>> UnitFactorIdProperty;
+		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.Int32>> UnitFactorIdProperty;
 		
 		[System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.String> AdministrationRouteIdProperty;
+		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.String> AdministrationRouteIdProperty;
 		
 		[System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.Int32>> DurationProperty;
+		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.Int32>> DurationProperty;
 		
 		[System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.Int32>> MedicationIntervalProperty;
+		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.Int32>> MedicationIntervalProperty;
 		
 		[System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.String> TherapeuticClassIdProperty;
+		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.String> TherapeuticClassIdProperty;
 		
 		[System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.Boolean>> IsUsedProperty;
+		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.Boolean>> IsUsedProperty;
 		
 		[System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, Lanlavik.Porc.Core.Common.Repositories.RepositoryConceptLinks, Lanlavik.Porc.Core.Common.Repositories.RepositoryConceptLinksView> RepositoryConceptLinksProperty;
+		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, Lanlavik.Porc.Core.Common.Repositories.RepositoryConceptLinks, Lanlavik.Porc.Core.Common.Repositories.RepositoryConceptLinksView> RepositoryConceptLinksProperty;
 		
 		[System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<Lanlavik.Porc.Core.Common.Repositories.RepositoryConceptEntityKey>> RepositoryConceptEntityKeyProperty;
+		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<Lanlavik.Porc.Core.Common.Repositories.RepositoryConceptEntityKey>> RepositoryConceptEntityKeyProperty;
 		/// <summary>
 		/// Static constructor of <see cref="Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView"/>
 		/// </summary>
 		static VeterinaryProductView()
 		{
 			// Set view constraints
-			VeterinaryProductViewInstance = new EntityInstanceProperty<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView>();
-			IdProperty = new EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Guid>("Id");
-			HealthReasonIdProperty = new EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.Guid>>("HealthReasonId");
-			NameProperty = new EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.String>("Name");
-			ShortNameProperty = new EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.String>("ShortName");
-			VisibleProperty = new EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.Boolean>>("Visible");
-			StartUseDateProperty = new EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.DateTime>>("StartUseDate");
-			EndUseDateProperty = new EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.DateTime>>("EndUseDate");
-			WithdrawalPeriodProperty = new EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.Int32>>("WithdrawalPeriod");
-			ChineWithdrawalPeriodProperty = new EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.Int32>>("ChineWithdrawalPeriod");
-			MarketingAuthorizationNoProperty = new EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.String>("MarketingAuthorizationNo");
-			CommentProperty = new EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.String>("Comment");
-			DoseLevelProperty = new EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.Decimal>>("DoseLevel");
-			HealthUnitIdProperty = new EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.Int32>>("HealthUnitId");
-			UnitFactorIdProperty = new EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.Int32>>("UnitFactorId");
-			AdministrationRouteIdProperty = new EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.String>("AdministrationRouteId");
-			DurationProperty = new EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.Int32>>("Duration");
-			MedicationIntervalProperty = new EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.Int32>>("MedicationInterval");
-			TherapeuticClassIdProperty = new EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.String>("TherapeuticClassId");
-			IsUsedProperty = new EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.Boolean>>("IsUsed");
-			RepositoryConceptLinksProperty = new EntityReferenceProperty<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, Lanlavik.Porc.Core.Common.Repositories.RepositoryConceptLinks, Lanlavik.Porc.Core.Common.Repositories.RepositoryConceptLinksView>("RepositoryConceptLinks");
-			RepositoryConceptEntityKeyProperty = new EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<Lanlavik.Porc.Core.Common.Repositories.RepositoryConceptEntityKey>>("RepositoryConceptEntityKey");
+			VeterinaryProductViewInstance = new EntityInstanceProperty<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView>();
+			IdProperty = new EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Guid>("Id");
+			HealthReasonIdProperty = new EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.Guid>>("HealthReasonId");
+			NameProperty = new EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.String>("Name");
+			ShortNameProperty = new EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.String>("ShortName");
+			VisibleProperty = new EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.Boolean>>("Visible");
+			StartUseDateProperty = new EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.DateTime>>("StartUseDate");
+			EndUseDateProperty = new EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.DateTime>>("EndUseDate");
+			WithdrawalPeriodProperty = new EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.Int32>>("WithdrawalPeriod");
+			ChineWithdrawalPeriodProperty = new EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.Int32>>("ChineWithdrawalPeriod");
+			MarketingAuthorizationNoProperty = new EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.String>("MarketingAuthorizationNo");
+			CommentProperty = new EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.String>("Comment");
+			DoseLevelProperty = new EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.Decimal>>("DoseLevel");
+			HealthUnitIdProperty = new EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.Int32>>("HealthUnitId");
+			UnitFactorIdProperty = new EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.Int32>>("UnitFactorId");
+			AdministrationRouteIdProperty = new EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.String>("AdministrationRouteId");
+			DurationProperty = new EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.Int32>>("Duration");
+			MedicationIntervalProperty = new EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.Int32>>("MedicationInterval");
+			TherapeuticClassIdProperty = new EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.String>("TherapeuticClassId");
+			IsUsedProperty = new EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.Boolean>>("IsUsed");
+			RepositoryConceptLinksProperty = new EntityReferenceProperty<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, Lanlavik.Porc.Core.Common.Repositories.RepositoryConceptLinks, Lanlavik.Porc.Core.Common.Repositories.RepositoryConceptLinksView>("RepositoryConceptLinks");
+			RepositoryConceptEntityKeyProperty = new EntityValueProperty<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<Lanlavik.Porc.Core.Common.Repositories.RepositoryConceptEntityKey>>("RepositoryConceptEntityKey");
 			
 			VeterinaryProductViewInstance.SetDefaultValues += VeterinaryProductViewInstance_SetDefaultValues;
 			VeterinaryProductViewInstance.Validating += VeterinaryProductViewInstance_Validating;
@@ -139,22 +135,22 @@ namespace Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct
 			LookupRepositoryVeterinaryProductModule.LookupEvents[RepositoryConceptLinkView.KeyProperty].Initialize += LookupRepositoryVeterinaryProductModule_Initialize;
 			
 			
-			((UpdatablePropertyDescriptor<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.String>)TherapeuticClassIdProperty).Changed += TherapeuticClassIdProperty_Changed;
-			((UpdatablePropertyDescriptor<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.Int32>>)DurationProperty).Changing += DurationProperty_Changing;
-			((UpdatablePropertyDescriptor<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.Int32>>)DurationProperty).Changed += DurationProperty_Changed;
-			((UpdatablePropertyDescriptor<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.Int32>>)HealthUnitIdProperty).Changed += HealthUnitIdProperty_Changed;
-			((UpdatablePropertyDescriptor<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.Int32>>)MedicationIntervalProperty).Changing += MedicationIntervalProperty_Changing;
-			((UpdatablePropertyDescriptor<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.DateTime>>)StartUseDateProperty).Changing += StartUseDateProperty_Changing;
-			((UpdatablePropertyDescriptor<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.DateTime>>)EndUseDateProperty).Changing += EndUseDateProperty_Changing;
-			((UpdatablePropertyDescriptor<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.String>)TherapeuticClassIdProperty).Changing += Lanlavik.Porc.Core.Common.Repositories.RepositoryConceptLinksView.MinimalAttributePropertyChanging<VeterinaryProduct, VeterinaryProductView, String>;
-	((UpdatablePropertyDescriptor<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.String>)TherapeuticClassIdProperty).Changed += Lanlavik.Porc.Core.Common.Repositories.RepositoryConceptLinksView.MinimalAttributePropertyChanged<VeterinaryProduct, VeterinaryProductView, String>;
-((UpdatablePropertyDescriptor<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.Int32>>)WithdrawalPeriodProperty).Changing += Lanlavik.Porc.Core.Common.Repositories.RepositoryConceptLinksView.MinimalAttributePropertyChanging<VeterinaryProduct, VeterinaryProductView, Nullable<System.Int32>>;
-	((UpdatablePropertyDescriptor<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.Int32>>)WithdrawalPeriodProperty).Changed += Lanlavik.Porc.Core.Common.Repositories.RepositoryConceptLinksView.MinimalAttributePropertyChanged<VeterinaryProduct, VeterinaryProductView, Nullable<System.Int32>>;
-((UpdatablePropertyDescriptor<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.Int32>>)ChineWithdrawalPeriodProperty).Changing += Lanlavik.Porc.Core.Common.Repositories.RepositoryConceptLinksView.MinimalAttributePropertyChanging<VeterinaryProduct, VeterinaryProductView, Nullable<System.Int32>>;
-	((UpdatablePropertyDescriptor<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.Int32>>)ChineWithdrawalPeriodProperty).Changed += Lanlavik.Porc.Core.Common.Repositories.RepositoryConceptLinksView.MinimalAttributePropertyChanged<VeterinaryProduct, VeterinaryProductView, Nullable<System.Int32>>;
+			((UpdatablePropertyDescriptor<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.String>)TherapeuticClassIdProperty).Changed += TherapeuticClassIdProperty_Changed;
+			((UpdatablePropertyDescriptor<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.Int32>>)DurationProperty).Changing += DurationProperty_Changing;
+			((UpdatablePropertyDescriptor<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.Int32>>)DurationProperty).Changed += DurationProperty_Changed;
+			((UpdatablePropertyDescriptor<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.Int32>>)HealthUnitIdProperty).Changed += HealthUnitIdProperty_Changed;
+			((UpdatablePropertyDescriptor<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.Int32>>)MedicationIntervalProperty).Changing += MedicationIntervalProperty_Changing;
+			((UpdatablePropertyDescriptor<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.DateTime>>)StartUseDateProperty).Changing += StartUseDateProperty_Changing;
+			((UpdatablePropertyDescriptor<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.DateTime>>)EndUseDateProperty).Changing += EndUseDateProperty_Changing;
+			((UpdatablePropertyDescriptor<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.String>)TherapeuticClassIdProperty).Changing += Lanlavik.Porc.Core.Common.Repositories.RepositoryConceptLinksView.MinimalAttributePropertyChanging<VeterinaryProduct, VeterinaryProductView, String>;
+	((UpdatablePropertyDescriptor<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.String>)TherapeuticClassIdProperty).Changed += Lanlavik.Porc.Core.Common.Repositories.RepositoryConceptLinksView.MinimalAttributePropertyChanged<VeterinaryProduct, VeterinaryProductView, String>;
+((UpdatablePropertyDescriptor<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.Int32>>)WithdrawalPeriodProperty).Changing += Lanlavik.Porc.Core.Common.Repositories.RepositoryConceptLinksView.MinimalAttributePropertyChanging<VeterinaryProduct, VeterinaryProductView, Nullable<System.Int32>>;
+	((UpdatablePropertyDescriptor<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.Int32>>)WithdrawalPeriodProperty).Changed += Lanlavik.Porc.Core.Common.Repositories.RepositoryConceptLinksView.MinimalAttributePropertyChanged<VeterinaryProduct, VeterinaryProductView, Nullable<System.Int32>>;
+((UpdatablePropertyDescriptor<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.Int32>>)ChineWithdrawalPeriodProperty).Changing += Lanlavik.Porc.Core.Common.Repositories.RepositoryConceptLinksView.MinimalAttributePropertyChanging<VeterinaryProduct, VeterinaryProductView, Nullable<System.Int32>>;
+	((UpdatablePropertyDescriptor<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.Int32>>)ChineWithdrawalPeriodProperty).Changed += Lanlavik.Porc.Core.Common.Repositories.RepositoryConceptLinksView.MinimalAttributePropertyChanged<VeterinaryProduct, VeterinaryProductView, Nullable<System.Int32>>;
 		}
 
-		private static void HealthUnitIdProperty_Changed(Object sender, UpdatablePropertyChangedEventArgs<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, Nullable<System.Int32>> e)
+		private static void HealthUnitIdProperty_Changed(Object sender, UpdatablePropertyChangedEventArgs<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, Nullable<System.Int32>> e)
 		{
 			if ( e.CurrentValue.HasValue )
 			{
@@ -194,7 +190,7 @@ namespace Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct
 				e.Params.RepositoryId = repoLink.RepositoryId;
 		}
 
-		private static void StartUseDateProperty_Changing(Object sender, UpdatablePropertyChangingEventArgs<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.DateTime>> e)
+		private static void StartUseDateProperty_Changing(Object sender, UpdatablePropertyChangingEventArgs<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.DateTime>> e)
 		{
 			if ( e.ProposedValue.HasValue )
 			{
@@ -205,7 +201,7 @@ namespace Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct
 			}
 		}
 
-		private static void EndUseDateProperty_Changing(Object sender, UpdatablePropertyChangingEventArgs<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.DateTime>> e)
+		private static void EndUseDateProperty_Changing(Object sender, UpdatablePropertyChangingEventArgs<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, System.Nullable<System.DateTime>> e)
 		{
 			if ( e.ProposedValue.HasValue )
 			{
@@ -216,7 +212,7 @@ namespace Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct
 			}
 		}
 
-		private static void MedicationIntervalProperty_Changing( Object sender, UpdatablePropertyChangingEventArgs<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, Nullable<System.Int32> > e )
+		private static void MedicationIntervalProperty_Changing( Object sender, UpdatablePropertyChangingEventArgs<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, Nullable<System.Int32> > e )
 		{
 			if ( e.EntityView.TherapeuticClassId != null )
 			{
@@ -231,7 +227,7 @@ namespace Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct
 			}
 		}
 
-		private static void DurationProperty_Changing(Object sender, UpdatablePropertyChangingEventArgs<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, Nullable<System.Int32> > e)
+		private static void DurationProperty_Changing(Object sender, UpdatablePropertyChangingEventArgs<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, Nullable<System.Int32> > e)
 		{
 			if ( e.ProposedValue != null )
 			{
@@ -242,7 +238,7 @@ namespace Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct
 			}
 		}
 
-		private static void DurationProperty_Changed( Object sender, UpdatablePropertyChangedEventArgs<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, Nullable<System.Int32> > e )
+		private static void DurationProperty_Changed( Object sender, UpdatablePropertyChangedEventArgs<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, Nullable<System.Int32> > e )
 		{
 			if ( e.EntityView.TherapeuticClassId != null )
 			{
@@ -263,7 +259,7 @@ namespace Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct
 			}
 		}
 
-		private static void TherapeuticClassIdProperty_Changed( Object sender, UpdatablePropertyChangedEventArgs<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, string > e )
+		private static void TherapeuticClassIdProperty_Changed( Object sender, UpdatablePropertyChangedEventArgs<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView, string > e )
 		{
 			if ( e.EntityView.TherapeuticClassId != null )
 			{
@@ -279,7 +275,7 @@ namespace Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct
 			}
 		}
 
-		private static void VeterinaryProductViewInstance_Validating( Object sender, Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyValidatingEventArgs<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView> e )
+		private static void VeterinaryProductViewInstance_Validating( Object sender, Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyValidatingEventArgs<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView> e )
 		{
 			// TherapeuticClass
 			TherapeuticClass therapeuticClass = null;
@@ -304,7 +300,7 @@ namespace Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct
 			e.EntityView.CheckBusinessResult( VeterinaryProductRule.CheckVeterinaryProduct( e.EntityView.UpdatingEntity, therapeuticClass, healthUnit ) );
 		}
 
-		private static void VeterinaryProductViewInstance_SetDefaultValues(Object sender, Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertySetDefaultValuesEventArgs<Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView> e)
+		private static void VeterinaryProductViewInstance_SetDefaultValues(Object sender, Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertySetDefaultValuesEventArgs<Lanlavik.Porc.Core.Health.Lists.VeterinaryProduct, Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct.VeterinaryProductView> e)
 		{
 			e.NewEntity.Id = Guid.NewGuid();
 			e.NewEntity.Visible = true;

@@ -12,7 +12,6 @@ namespace Lanlavik.Porc.Core.Health.Logs.BreederHealthTreatments
     using Lanlavik.Windows;
     using Lanlavik.Windows.Data.Internal;
     using Lanlavik.Windows.Data.PropertyDescription;
-    using Lanlavik.Windows.UI.ServiceModel;
     
     /// <summary>
     /// Module logic for filters for LogBreederHealthTreatment array

@@ -1,6 +1,5 @@
 using Lanlavik.Porc.Core.Common.Modules;
 using Lanlavik.Porc.Core.Common.Reports;
-using Lanlavik.Porc.Core.Common.UI;
 using Lanlavik.Progiciel.Windows;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Controls;

@@ -4,8 +4,6 @@ using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Porc.Core.Common.Localizations;
 using Lanlavik.Porc.Core.Company.Navigations;
 using Lanlavik.Porc.Core.Health.Results.BreederPersistences.ResultBreederPersistence;
-using Lanlavik.Porc.Core.Contracts;
-using Lanlavik.Porc.Core.Entities;
 using Lanlavik.Rights;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.Internal;

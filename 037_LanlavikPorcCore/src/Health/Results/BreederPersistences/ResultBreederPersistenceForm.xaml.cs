@@ -3,13 +3,10 @@ using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Common.Controls;
 using Lanlavik.Porc.Core.Common.Localizations;
 using Lanlavik.Porc.Core.Common.Reports;
-using Lanlavik.Porc.Core.Health.Rules;
-using Lanlavik.Porc.Core.Health.Treatments;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.Internal;
 using System.Windows;
-using Lanlavik.Porc.Core.Common.BaseFilters;
 
 namespace Lanlavik.Porc.Core.Health.Results.BreederPersistences
 {

@@ -12,8 +12,6 @@ namespace Lanlavik.Porc.Core.Health.Results.HealthAnalyses
     using Lanlavik.Windows.Data.PropertyDescription;
 
     using Lanlavik.Porc.Core.Health.Results.HealthAnalyses.ResultHealthTreatment;
-using Lanlavik.Porc.Core.Common.Contracts.HealthTreatments;
-using Lanlavik.Porc.Core.Common.Contracts;
 
     /// <summary>
     /// Contract module for FilterHealthAnalysisModule

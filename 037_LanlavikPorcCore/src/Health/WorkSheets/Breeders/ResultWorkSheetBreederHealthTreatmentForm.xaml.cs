@@ -7,9 +7,6 @@ using Lanlavik.Windows.Input;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Data;
-using Lanlavik.Porc.Core.Common.WorkSheets;
-using Lanlavik.Porc.Core.Common.Rules.Base;
-using Lanlavik.Porc.Core.Common.UIEntities;
 using System.Diagnostics.CodeAnalysis;
 using Lanlavik.Porc.Core.Common.Reports;
 

@@ -8,8 +8,6 @@ using System.Linq;
 using Lanlavik;
 using Lanlavik.Data;
 using Lanlavik.Porc.Common;
-using Lanlavik.Porc.Core.Administration.Navigations;
-using Lanlavik.Porc.Core.Administration.Preferences;
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Breeding.Batches;
 using Lanlavik.Porc.Core.Breeding.Inputs;

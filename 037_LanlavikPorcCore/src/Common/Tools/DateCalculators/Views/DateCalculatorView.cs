@@ -2,7 +2,6 @@ using System;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.Internal;
-using Lanlavik.Applic;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Data.PropertyDescription;
 
@@ -198,7 +197,6 @@ namespace Lanlavik.Porc.Core.Common.Tools.DateCalculators.Views
 	}
 
 	/// <summary/>
-	[System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
 	public partial class DateCalculatorView
 	{
 		static DateCalculatorView()

@@ -6,7 +6,6 @@ namespace Lanlavik.Porc.Core.Genetic.Imports.Genealogies.ImportGenealogy
 	using Lanlavik.Windows;
     using Lanlavik.Windows.Data;
     using Lanlavik.Rights;
-    using Lanlavik.Porc.Core.Rules.Rights;
 
     /// <summary>
     /// Vue sur l'entité ImportGenealogySetting

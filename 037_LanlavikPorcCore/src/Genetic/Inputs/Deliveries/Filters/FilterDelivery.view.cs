@@ -10,7 +10,6 @@ using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Lookups;
 using Lanlavik.Windows.Lookups.Internal;
-using Lanlavik.Matrix;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Common.Modules;
 using Lanlavik.Porc.Core.Company.Navigations;

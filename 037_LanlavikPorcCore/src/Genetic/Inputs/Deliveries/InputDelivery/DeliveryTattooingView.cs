@@ -6,18 +6,14 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Deliveries.InputDelivery
     using Lanlavik.ComponentModel;
     using Lanlavik.Data;
     using Lanlavik.Porc.Core.Common;
-    using Lanlavik.Porc.Core.Common.Parameters;
     using Lanlavik.Porc.Core.Common.Preferences;
     using Lanlavik.Porc.Core.Common.Remarks;
-    using Lanlavik.Porc.Core.Core.Accounts;
     using Lanlavik.Porc.Core.Genetic.Inputs;
     using Lanlavik.Porc.Core.Genetic.Inputs.Deliveries;
-    using Lanlavik.Porc.Core.UI.Common;
     using Lanlavik.Windows;
     using Lanlavik.Windows.Data;
     using Lanlavik.Porc.Core.Breeding.Preferences;
     using System.Windows;
-    using Lanlavik.Porc.Core.Common.Rules;
     using Lanlavik.Porc.Core.Breeding;
     using Lanlavik.Porc.Core.Breeding.Lists;
 

@@ -2,7 +2,6 @@ using Lanlavik.Porc.Core;
 using Lanlavik.Porc.Core.Genetic.Inputs;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Porc.Core.Genetic.Inputs.Deliveries.InputAgenda;
 using Lanlavik.Porc.Core.Genetic.Inputs.Deliveries.InputDelivery;
 
 namespace Lanlavik.Porc.Core.Genetic.Inputs.Deliveries.InputPreferenceDelivery

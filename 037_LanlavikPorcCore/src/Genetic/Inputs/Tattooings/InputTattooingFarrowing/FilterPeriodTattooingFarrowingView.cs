@@ -9,18 +9,14 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing
     using Lanlavik.Porc.Core.Breeding;
     using Lanlavik.Porc.Core.Breeding.Batches;
     using Lanlavik.Porc.Core.Breeding.Preferences;
-    using Lanlavik.Porc.Core.Breeding.Sows;
     using Lanlavik.Porc.Core.Common;
     using Lanlavik.Porc.Core.Company.Navigations;
-    using Lanlavik.Porc.Core.Properties;
     using Lanlavik.Windows;
     using Lanlavik.Windows.Controls;
     using Lanlavik.Windows.Data;
     using Lanlavik.Windows.Data.PropertyDescription;
     using Lanlavik.Windows.Lookups;
     using Lanlavik.Windows.Lookups.Internal;
-    using Lanlavik.Windows.Navigation;
-    using Lanlavik.Windows.UI;
 
     using Tools.IW.Windows.PO.Common;
 

@@ -3,33 +3,17 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using Lanlavik.Data;
-using Lanlavik.Data.Entities;
 using Lanlavik.Rights;
-using Lanlavik.Windows.Dependency;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.Internal;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Windows.Dialogs;
-using Lanlavik.Windows.Dialogs.Globalization;
 using Lanlavik.Windows.Lookups;
 using Lanlavik.Windows.Lookups.Internal;
-using Lanlavik.Windows.Lookups.Queries;
-using Lanlavik.Windows.Messages;
-using Lanlavik.Windows.Metadata;
-using Lanlavik.Windows.Mvp;
 using Lanlavik.Windows.Rights;
-using Lanlavik.Windows.Search.Internal;
-using Lanlavik.Windows.Validation;
 
-using Lanlavik.Porc.Core.Breeding.Factories;
 using Lanlavik.Porc.Core.Breeding.Lists;
 using Lanlavik.Porc.Core.Common;
-using Lanlavik.Porc.Core.Genetic.Factories;
-using Lanlavik.Porc.Core.Genetic.Internal;
 using Lanlavik.Porc.Core.Genetic.Lists;
-using Lanlavik.Porc.Core.Inputs.Lookups;
-using Lanlavik.Porc.Core.Regulatory.Internal;
-using Lanlavik.Porc.Core.Technical.Internal;
 
 namespace Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing
 {

@@ -3,18 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using Lanlavik.Data;
 using Lanlavik.Porc.Core.Breeding;
-using Lanlavik.Porc.Core.Genetic.Entities;
-using Lanlavik.Porc.Core.Genetic.WorkUnits;
-using Lanlavik.Porc.Core.Genetic.Lookups;
 using Lanlavik.Porc.Core.Genetic.Lists;
 using Lanlavik.Windows.Data;
-using Lanlavik.Porc.Core.Genetic.Inputs.Sows;
-using Lanlavik.Porc.Core.Genetic.WorkUnits.TattooingFarrowings;
-using Lanlavik.Porc.Core.Genetic.LookupCriteria.Inputs.Sows;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Lookups;
 using Lanlavik.Porc.Core.Genetic.Inputs.Tattooings;
-using Lanlavik.Porc.Core.Genetic.Lookups.Tattooings;
 
 namespace Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing
 {

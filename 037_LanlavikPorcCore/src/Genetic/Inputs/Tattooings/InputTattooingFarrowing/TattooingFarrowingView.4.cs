@@ -4,18 +4,15 @@ using System.Globalization;
 using System.Linq;
 using Lanlavik.ComponentModel;
 using Lanlavik.Data;
-using Lanlavik.Porc.Core.BackgroundLogics.Common;
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Porc.Core.Common;
-using Lanlavik.Porc.Core.Common.Entities;
 using Lanlavik.Porc.Core.Company.Navigations;
 using Lanlavik.Porc.Core.Genetic.Inputs.Tattooings;
 using Lanlavik.Porc.Core.Genetic.Lists;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Porc.Core.UI.Breeding.Preferences;
 
 namespace Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing
 {

@@ -4,19 +4,14 @@ using System.Collections.Generic;
 using System.Linq;
 
 using Lanlavik.Data;
-using Lanlavik.Data.Validation;
 using Lanlavik.Windows.Data;
 using Lanlavik.Porc.Core.Administration;
 using Lanlavik.Porc.Core.Company.Navigations;
-using Lanlavik.Porc.Core.ServiceContract;
 using Lanlavik.ServiceModel;
 using Lanlavik.Porc.Core.Common;
-using Lanlavik.Porc.Core.UIContracts.Resources;
 using Lanlavik.Porc.Core.Genetic.Lists;
 using Lanlavik.Porc.Core.Breeding.Preferences;
-using Lanlavik.Porc.Core.Common.Settings;
 using Lanlavik.Porc.Core.Breeding;
-using Lanlavik.Porc.Core.Genetic.UIEntities;
 namespace Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing
 {
   /// <summary>

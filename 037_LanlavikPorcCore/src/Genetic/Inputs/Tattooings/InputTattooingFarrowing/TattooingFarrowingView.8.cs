@@ -5,7 +5,6 @@ using System.Windows;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing;
-using Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooing;
 
 namespace Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing
 {

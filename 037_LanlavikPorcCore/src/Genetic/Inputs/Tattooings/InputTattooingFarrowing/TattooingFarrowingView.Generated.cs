@@ -1,9 +1,5 @@
 using Lanlavik.Windows.Data;
-using Lanlavik.Windows.Data.Core.Rules;
-using Lanlavik.Windows.Data.Core.Rules.Factories;
-using Lanlavik.Windows.Data.Core.Rules.Factories.Focus;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Windows.Data.PropertyDescription.EqualityComparersFactories;
 using System.CodeDom.Compiler;
 using System.ComponentModel.DataAnnotations;
 

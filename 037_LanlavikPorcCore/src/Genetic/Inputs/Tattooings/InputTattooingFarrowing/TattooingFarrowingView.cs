@@ -5,7 +5,6 @@ using System.Linq;
 using Lanlavik.Data;
 using Lanlavik.ComponentModel;
 using Lanlavik.Windows;
-using Lanlavik.Windows.Applications;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Data.Internal;
@@ -19,7 +18,6 @@ using Lanlavik.Porc.Core.Breeding.Lists;
 using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Porc.Core.Genetic;
 using Lanlavik.Porc.Core.Genetic.Lists;
-using Lanlavik.Porc.Core.Genetic.Parameters;
 
 namespace Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing
 {

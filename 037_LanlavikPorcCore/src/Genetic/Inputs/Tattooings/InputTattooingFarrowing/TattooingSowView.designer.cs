@@ -3,10 +3,10 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing
     
     
     /// <summary>
-    /// Vue fonctionnelle sur l'entité <see cref="Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSow"/>.
+    /// Vue fonctionnelle sur l'entité <see cref="Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.TattooingSow"/>.
     /// </summary>
 	[System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-	public  partial class TattooingSowView : Lanlavik.Windows.Data.EntityViewBase<Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSow>
+	public  partial class TattooingSowView : Lanlavik.Windows.Data.EntityViewBase<Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.TattooingSow>
     {
         /// <summary>
         /// Obtient ou définit la valeur de la propriété référencée par <see cref="BreedingEventIdProperty"/>.
@@ -172,66 +172,66 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing
 		/// Propriété représentant l'instance dans les options d'enregistrement d'un module d'entités.
 		/// </summary>
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSow, Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSowView> TattooingSowViewInstance = new Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSow, Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSowView>();
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.TattooingSow, Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSowView> TattooingSowViewInstance = new Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.TattooingSow, Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSowView>();
         
         /// <summary>
         /// Propriété représentant la valeur de la propriété <see cref="BreedingEventId"/>.
         /// </summary>
 		[System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSow, Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSowView, System.Guid> BreedingEventIdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSow, Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSowView, System.Guid>("BreedingEventId");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.TattooingSow, Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSowView, System.Guid> BreedingEventIdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.TattooingSow, Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSowView, System.Guid>("BreedingEventId");
         
         /// <summary>
         /// Propriété représentant la valeur de la propriété <see cref="SowId"/>.
         /// </summary>
 		[System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSow, Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSowView, System.Guid> SowIdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSow, Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSowView, System.Guid>("SowId");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.TattooingSow, Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSowView, System.Guid> SowIdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.TattooingSow, Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSowView, System.Guid>("SowId");
         
         /// <summary>
         /// Propriété représentant la valeur de la propriété <see cref="RegisterNo"/>.
         /// </summary>
 		[System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSow, Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSowView, string> RegisterNoProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSow, Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSowView, string>("RegisterNo");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.TattooingSow, Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSowView, string> RegisterNoProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.TattooingSow, Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSowView, string>("RegisterNo");
         
         /// <summary>
         /// Propriété représentant la valeur de la propriété <see cref="AdditionalNo"/>.
         /// </summary>
 		[System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSow, Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSowView, string> AdditionalNoProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSow, Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSowView, string>("AdditionalNo");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.TattooingSow, Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSowView, string> AdditionalNoProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.TattooingSow, Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSowView, string>("AdditionalNo");
         
         /// <summary>
         /// Propriété représentant la valeur de la propriété <see cref="EarTagNo"/>.
         /// </summary>
 		[System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSow, Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSowView, string> EarTagNoProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSow, Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSowView, string>("EarTagNo");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.TattooingSow, Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSowView, string> EarTagNoProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.TattooingSow, Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSowView, string>("EarTagNo");
         
         /// <summary>
         /// Propriété représentant la valeur de la propriété <see cref="SpecificNo"/>.
         /// </summary>
 		[System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSow, Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSowView, string> SpecificNoProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSow, Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSowView, string>("SpecificNo");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.TattooingSow, Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSowView, string> SpecificNoProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.TattooingSow, Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSowView, string>("SpecificNo");
         
         /// <summary>
         /// Propriété représentant la valeur de la propriété <see cref="SowBreedId"/>.
         /// </summary>
 		[System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSow, Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSowView, System.Nullable<System.Guid>> SowBreedIdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSow, Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSowView, System.Nullable<System.Guid>>("SowBreedId");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.TattooingSow, Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSowView, System.Nullable<System.Guid>> SowBreedIdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.TattooingSow, Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSowView, System.Nullable<System.Guid>>("SowBreedId");
         
         /// <summary>
         /// Propriété représentant la valeur de la propriété <see cref="Parity"/>.
         /// </summary>
 		[System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSow, Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSowView, System.Nullable<int>> ParityProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSow, Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSowView, System.Nullable<int>>("Parity");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.TattooingSow, Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSowView, System.Nullable<int>> ParityProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.TattooingSow, Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSowView, System.Nullable<int>>("Parity");
         
         /// <summary>
         /// Propriété représentant la valeur de la propriété <see cref="FarrowingDate"/>.
         /// </summary>
 		[System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSow, Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSowView, System.Nullable<System.DateTime>> FarrowingDateProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSow, Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSowView, System.Nullable<System.DateTime>>("FarrowingDate");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.TattooingSow, Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSowView, System.Nullable<System.DateTime>> FarrowingDateProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.TattooingSow, Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSowView, System.Nullable<System.DateTime>>("FarrowingDate");
         
         /// <summary>
         /// Propriété représentant la valeur de la propriété <see cref="IsTattooed"/>.
         /// </summary>
 		[System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSow, Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSowView, System.Nullable<bool>> IsTattooedProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSow, Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSowView, System.Nullable<bool>>("IsTattooed");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.TattooingSow, Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSowView, System.Nullable<bool>> IsTattooedProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.TattooingSow, Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing.TattooingSowView, System.Nullable<bool>>("IsTattooed");
     }
 }

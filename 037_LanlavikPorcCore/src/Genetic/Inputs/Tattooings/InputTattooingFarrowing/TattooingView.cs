@@ -13,7 +13,6 @@ using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.Internal;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Rights;
-using Lanlavik.Windows.UI;
 
 namespace Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing {
     public class TattooingView : EntityViewBase<Tattooing> {

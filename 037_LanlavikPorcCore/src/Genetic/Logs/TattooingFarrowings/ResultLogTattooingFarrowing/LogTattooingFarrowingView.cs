@@ -4,7 +4,6 @@ namespace Lanlavik.Porc.Core.Genetic.Logs.TattooingFarrowings.ResultLogTattooing
     using Lanlavik;
     using Lanlavik.ComponentModel;
     using Lanlavik.Data;
-    using Lanlavik.Entities;
     using Lanlavik.Porc.Core.Breeding;
     using Lanlavik.Porc.Core.Breeding.Batches;
     using Lanlavik.Porc.Core.Common.Localizations;
@@ -17,7 +16,7 @@ namespace Lanlavik.Porc.Core.Genetic.Logs.TattooingFarrowings.ResultLogTattooing
     /// <summary>
     /// Print view of a LogTattooingFarrowing entity.
     /// </summary>
-    public class LogTattooingFarrowingView : Lanlavik.Windows.Data.EntityViewBase<Lanlavik.Porc.Core.Genetic.Logs.TattooingFarrowings.ResultLogTattooingFarrowing.LogTattooingFarrowing>
+    public class LogTattooingFarrowingView : Lanlavik.Windows.Data.EntityViewBase<Lanlavik.Porc.Core.Genetic.Logs.TattooingFarrowings.LogTattooingFarrowing>
     {
         
         // STEP2 : Boolean pour déterminer si la liste des détails est imprimée sous forme simple (Tatoué N° X) ou complet (Tatoué N° X Mâle Brun(e) Actif)
@@ -208,7 +207,7 @@ namespace Lanlavik.Porc.Core.Genetic.Logs.TattooingFarrowings.ResultLogTattooing
                 {
                     return string.Empty;
                 }
-                return Lanlavik.Porc.Core.Genetic.Logs.TattooingFarrowings.ResultLogTattooingFarrowing.LogTattooingFarrowingRule.GetTattooingNoListFmt(this.TattooingNoList, (base.Module as Lanlavik.Porc.Core.Genetic.Logs.TattooingFarrowings.ResultLogTattooingFarrowing.ResultLogTattooingFarrowingModule).IsSimpleList);
+                return Lanlavik.Porc.Core.Genetic.Logs.TattooingFarrowings.LogTattooingFarrowingRule.GetTattooingNoListFmt(this.TattooingNoList, (base.Module as Lanlavik.Porc.Core.Genetic.Logs.TattooingFarrowings.ResultLogTattooingFarrowingModule).IsSimpleList);
             }
         }
 
@@ -221,7 +220,7 @@ namespace Lanlavik.Porc.Core.Genetic.Logs.TattooingFarrowings.ResultLogTattooing
                 {
                     return string.Empty;
                 }
-                return Lanlavik.Porc.Core.Genetic.Logs.TattooingFarrowings.ResultLogTattooingFarrowing.LogTattooingFarrowingRule.GetTattooingNoListFmt(this.TattooingOrderNoList, (base.Module as Lanlavik.Porc.Core.Genetic.Logs.TattooingFarrowings.ResultLogTattooingFarrowing.ResultLogTattooingFarrowingModule).IsSimpleList);
+                return Lanlavik.Porc.Core.Genetic.Logs.TattooingFarrowings.LogTattooingFarrowingRule.GetTattooingNoListFmt(this.TattooingOrderNoList, (base.Module as Lanlavik.Porc.Core.Genetic.Logs.TattooingFarrowings.ResultLogTattooingFarrowingModule).IsSimpleList);
             }
         }
 
@@ -234,7 +233,7 @@ namespace Lanlavik.Porc.Core.Genetic.Logs.TattooingFarrowings.ResultLogTattooing
                 {
                     return string.Empty;
                 }
-                return Lanlavik.Porc.Core.Genetic.Logs.TattooingFarrowings.ResultLogTattooingFarrowing.LogTattooingFarrowingRule.GetTattooingNoListFmt(this.TattooingSpecificNoList, (base.Module as Lanlavik.Porc.Core.Genetic.Logs.TattooingFarrowings.ResultLogTattooingFarrowing.ResultLogTattooingFarrowingModule).IsSimpleList);
+                return Lanlavik.Porc.Core.Genetic.Logs.TattooingFarrowings.LogTattooingFarrowingRule.GetTattooingNoListFmt(this.TattooingSpecificNoList, (base.Module as Lanlavik.Porc.Core.Genetic.Logs.TattooingFarrowings.ResultLogTattooingFarrowingModule).IsSimpleList);
             }
         }
 
@@ -247,7 +246,7 @@ namespace Lanlavik.Porc.Core.Genetic.Logs.TattooingFarrowings.ResultLogTattooing
                 {
                     return string.Empty;
                 }
-                return Lanlavik.Porc.Core.Genetic.Logs.TattooingFarrowings.ResultLogTattooingFarrowing.LogTattooingFarrowingRule.GetTattooingSexListFmt(this.TattooingSexList, (base.Module as Lanlavik.Porc.Core.Genetic.Logs.TattooingFarrowings.ResultLogTattooingFarrowing.ResultLogTattooingFarrowingModule).IsSimpleList);
+                return Lanlavik.Porc.Core.Genetic.Logs.TattooingFarrowings.LogTattooingFarrowingRule.GetTattooingSexListFmt(this.TattooingSexList, (base.Module as Lanlavik.Porc.Core.Genetic.Logs.TattooingFarrowings.ResultLogTattooingFarrowingModule).IsSimpleList);
             }
         }
 
@@ -260,7 +259,7 @@ namespace Lanlavik.Porc.Core.Genetic.Logs.TattooingFarrowings.ResultLogTattooing
                 {
                     return string.Empty;
                 }
-                return Lanlavik.Porc.Core.Genetic.Logs.TattooingFarrowings.ResultLogTattooingFarrowing.LogTattooingFarrowingRule.GetTattooingStatusListFmt(this.TattooingStatusList, (base.Module as Lanlavik.Porc.Core.Genetic.Logs.TattooingFarrowings.ResultLogTattooingFarrowing.ResultLogTattooingFarrowingModule).IsSimpleList);
+                return Lanlavik.Porc.Core.Genetic.Logs.TattooingFarrowings.LogTattooingFarrowingRule.GetTattooingStatusListFmt(this.TattooingStatusList, (base.Module as Lanlavik.Porc.Core.Genetic.Logs.TattooingFarrowings.ResultLogTattooingFarrowingModule).IsSimpleList);
             }
         }
 
@@ -274,7 +273,7 @@ namespace Lanlavik.Porc.Core.Genetic.Logs.TattooingFarrowings.ResultLogTattooing
                 string bN = string.Empty;
                 if(BatchId.HasValue)
                 {
-                    Lanlavik.Data.BusinessResult<Lanlavik.Porc.Core.Breeding.Batches.Batch> bR = this.Module.InstanceFor<Lanlavik.Porc.Core.Breeding.Batches.BatchDataProvider>(Lanlavik.Porc.Core.Breeding.Batches.BatchDataProvider.Description).LoadBatch(Lanlavik.Porc.Core.Administration.UserContext.Current.Specification.Id, this.ProductionUnitId, BatchId.Value);
+                    Lanlavik.Data.BusinessResult<Lanlavik.Porc.Core.Breeding.Batches.Batch> bR = this.Module.InstanceFor<Lanlavik.Porc.Core.Breeding.Batches.BatchDataProvider>(Lanlavik.Porc.Core.Breeding.Batches.BatchDataProvider.Description).LoadBatch(Lanlavik.Porc.Core.UserContext.Current.Specification.Id, this.ProductionUnitId, BatchId.Value);
                     if(bR.IsSuccess && bR.Value != null)
                     {
                         bN = bR.Value.Name;

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Linq.Expressions;
 using Lanlavik.Data;
 using Lanlavik.ComponentModel;
-using Lanlavik.Core.CodeDom;
 using Lanlavik.Data;
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Breeding.Preferences;

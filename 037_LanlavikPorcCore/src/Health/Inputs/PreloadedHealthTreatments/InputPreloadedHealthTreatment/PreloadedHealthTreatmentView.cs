@@ -1,5 +1,3 @@
-using Lanlavik.Porc.Core.Common.PropertyDescriptions;
-using Lanlavik.Porc.Core.Health.Properties;
 using Lanlavik.Windows.Data.PropertyDescription;
 
 namespace Lanlavik.Porc.Core.Health.Inputs.PreloadedHealthTreatments.InputPreloadedHealthTreatment

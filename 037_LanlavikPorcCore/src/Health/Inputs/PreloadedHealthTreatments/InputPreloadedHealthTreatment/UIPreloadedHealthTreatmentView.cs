@@ -9,11 +9,8 @@ namespace Lanlavik.Porc.Core.Health.Inputs.PreloadedHealthTreatments.InputPreloa
 	using System.Linq.Expressions;
 	using Lanlavik;   
 	using Lanlavik.Data;     
-	using Lanlavik.Data.Queries;   
 	using Lanlavik.Porc;
-	using Lanlavik.Porc.Controls;
 	using Lanlavik.Porc.Core;
-	using Lanlavik.Porc.Core.Fifo;
 	using Lanlavik.Porc.Core.Health;
 	using Lanlavik.Porc.Core.Health.Inputs;
 	using Lanlavik.Porc.Core.Health.Inputs.BreederHealthTreatments;

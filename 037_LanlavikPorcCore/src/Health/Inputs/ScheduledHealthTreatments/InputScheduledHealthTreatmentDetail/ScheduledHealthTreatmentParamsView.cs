@@ -43,7 +43,7 @@ namespace Lanlavik.Porc.Core.Health.Inputs.ScheduledHealthTreatments.InputSchedu
         public bool PreferenceBatches
         {
             // Batches are offered only when the unit's batch management mode is not None.
-            get { return (BreedingPreferenceContext.DefaultContext.GetPreferenceBatchesManagement(ProductionUnitId).BatchesManagementMode != global::Lanlavik.Porc.Core.Common.Preferences.BatchesManagementMode.None); }
+            get { return (BreedingPreferenceContext.DefaultContext.GetPreferenceBatchesManagement(ProductionUnitId).BatchesManagementMode != global::Lanlavik.Porc.Core.Breeding.Preferences.BatchesManagementMode.None); }
         }
         public bool PreferenceInputSowGroup
         {

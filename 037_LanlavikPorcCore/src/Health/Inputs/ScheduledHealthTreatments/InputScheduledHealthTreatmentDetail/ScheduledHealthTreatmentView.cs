@@ -15,14 +15,12 @@ using Lanlavik.Porc.Core.Health;
 using Lanlavik.Porc.Core.Health.Inputs;
 using Lanlavik.Porc.Core.Health.Lists;
 using Lanlavik.Porc.Core.Thirds;
-using Lanlavik.Progiciel.Client;
 using Lanlavik.Progiciel.ServiceModel;
 using Lanlavik.Rights;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.Internal;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Input;
-using Lanlavik.Windows.Input.EventRoute;
 using Lanlavik.Windows.Lookups;
 using Lanlavik.Windows.Rights;
 
@@ -142,8 +140,8 @@ namespace Lanlavik.Porc.Core.Health.Inputs.ScheduledHealthTreatments.InputSchedu
         /// Both flags are marked ReadOnly, but the handlers in this class still set them through
         /// the property setters.
         /// </summary>
-        public static readonly ViewBase<ScheduledHealthTreatment>.ViewValueProperty<ScheduledHealthTreatmentView, bool> IsPreventiveTreatmentProperty = new ViewBase<Lanlavik.Porc.Core.Health.ScheduledHealthTreatment>.ViewValueProperty<ScheduledHealthTreatmentView, bool>("IsPreventiveTreatment", ViewPropertyOptions.ReadOnly);
-        public static readonly ViewBase<ScheduledHealthTreatment>.ViewValueProperty<ScheduledHealthTreatmentView, bool> IsCurrativeTreatmentProperty = new ViewBase<Lanlavik.Porc.Core.Health.ScheduledHealthTreatment>.ViewValueProperty<ScheduledHealthTreatmentView, bool>("IsCurrativeTreatment", ViewPropertyOptions.ReadOnly);
+        public static readonly ViewBase<ScheduledHealthTreatment>.ViewValueProperty<ScheduledHealthTreatmentView, bool> IsPreventiveTreatmentProperty = new ViewBase<Lanlavik.Porc.Core.Health.Inputs.ScheduledHealthTreatments.ScheduledHealthTreatment>.ViewValueProperty<ScheduledHealthTreatmentView, bool>("IsPreventiveTreatment", ViewPropertyOptions.ReadOnly);
+        public static readonly ViewBase<ScheduledHealthTreatment>.ViewValueProperty<ScheduledHealthTreatmentView, bool> IsCurrativeTreatmentProperty = new ViewBase<Lanlavik.Porc.Core.Health.Inputs.ScheduledHealthTreatments.ScheduledHealthTreatment>.ViewValueProperty<ScheduledHealthTreatmentView, bool>("IsCurrativeTreatment", ViewPropertyOptions.ReadOnly);
 
         public static readonly ViewBase<ScheduledHealthTreatment>.ViewCommandProperty<ScheduledHealthTreatmentView> TreatmentDetailCommandProperty = new ViewBase<ScheduledHealthTreatment>.ViewCommandProperty<ScheduledHealthTreatmentView>("TreatmentDetailCommand", TreatmentDetailCommandProperty_Execute);
 

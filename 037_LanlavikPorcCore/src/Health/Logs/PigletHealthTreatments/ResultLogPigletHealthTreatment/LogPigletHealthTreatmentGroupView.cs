@@ -8,7 +8,6 @@ using Lanlavik.Porc.Core.Administration;
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Breeding.Batches;
 using Lanlavik.Porc.Core.Common;
-using Lanlavik.Porc.Core.Common.Lists;
 using Lanlavik.Porc.Core.Health;
 using Lanlavik.Porc.Core.Health.Lists;
 using Lanlavik.Windows.Data;

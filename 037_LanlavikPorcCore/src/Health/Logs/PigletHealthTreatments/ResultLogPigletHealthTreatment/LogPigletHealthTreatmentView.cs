@@ -27,7 +27,7 @@ namespace Lanlavik.Porc.Core.Health.Logs.PigletHealthTreatments.ResultLogPigletH
 
         #region Redefined properties
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public readonly static EntityInstanceProperty<Lanlavik.Porc.Core.Health.Logs.PigletHealthTreatments.ResultLogPigletHealthTreatment.LogPigletHealthTreatment, Lanlavik.Porc.Core.Health.Logs.PigletHealthTreatments.ResultLogPigletHealthTreatment.LogPigletHealthTreatmentView> LogPigletHealthTreatmentViewInstance = new EntityInstanceProperty<LogPigletHealthTreatment, LogPigletHealthTreatmentView>();
+		public readonly static EntityInstanceProperty<Lanlavik.Porc.Core.Health.Logs.PigletHealthTreatments.LogPigletHealthTreatment, Lanlavik.Porc.Core.Health.Logs.PigletHealthTreatments.ResultLogPigletHealthTreatment.LogPigletHealthTreatmentView> LogPigletHealthTreatmentViewInstance = new EntityInstanceProperty<LogPigletHealthTreatment, LogPigletHealthTreatmentView>();
 
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
 		public static readonly EntityValueProperty<LogPigletHealthTreatment, LogPigletHealthTreatmentView, System.Guid> IdProperty = new EntityValueProperty<LogPigletHealthTreatment, LogPigletHealthTreatmentView, System.Guid>("Id");

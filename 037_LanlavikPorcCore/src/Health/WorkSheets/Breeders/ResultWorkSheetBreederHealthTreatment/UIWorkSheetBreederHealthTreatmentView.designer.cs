@@ -6,11 +6,7 @@ namespace Lanlavik.Porc.Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHe
 	using System.Windows;
 	using System.Windows.Controls;
     using Lanlavik.Windows.Data;
-    using Lanlavik.Windows.Data.Manager;
     using Lanlavik.Windows.Data.PropertyDescription;
-    using Lanlavik.Windows.UI.Rules;
-    using Lanlavik.Windows.Rules;
-    using Lanlavik.Porc.Core.Configurations;
 
 	/// <summary>
 	/// This is the view class that was created to display Lanlavik.Porc.Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHealthTreatment.UIWorkSheetBreederHealthTreatment entity objects.

@@ -5,7 +5,7 @@ namespace Lanlavik.Porc.Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHe
     /// Implementation of the View UIWorkSheetSummaryBreederVeterinaryProductView 
     /// </summary>
     #pragma warning disable
-    public class UIWorkSheetSummaryBreederVeterinaryProductView : global::Lanlavik.Windows.Data.EntityViewBase<global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHealthTreatment.UIWorkSheetSummaryBreederVeterinaryProduct>
+    public class UIWorkSheetSummaryBreederVeterinaryProductView : global::Lanlavik.Windows.Data.EntityViewBase<global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.UIWorkSheetSummaryBreederVeterinaryProduct>
     {
         
         #region Type decalaration
@@ -18,7 +18,7 @@ namespace Lanlavik.Porc.Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHe
         /// validation rather than a single field.
         /// </summary>
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHealthTreatment.UIWorkSheetSummaryBreederVeterinaryProduct, global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHealthTreatment.UIWorkSheetSummaryBreederVeterinaryProductView> UIWorkSheetSummaryBreederVeterinaryProductViewInstance;
+        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.UIWorkSheetSummaryBreederVeterinaryProduct, global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHealthTreatment.UIWorkSheetSummaryBreederVeterinaryProductView> UIWorkSheetSummaryBreederVeterinaryProductViewInstance;
         
         #pragma warning restore
         
@@ -32,36 +32,36 @@ namespace Lanlavik.Porc.Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHe
         /// GetValue and SetValue stay typed per field.
         /// </summary>
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHealthTreatment.UIWorkSheetSummaryBreederVeterinaryProduct, global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHealthTreatment.UIWorkSheetSummaryBreederVeterinaryProductView, string> VeterinaryProductNameProperty;
+        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.UIWorkSheetSummaryBreederVeterinaryProduct, global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHealthTreatment.UIWorkSheetSummaryBreederVeterinaryProductView, string> VeterinaryProductNameProperty;
         
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHealthTreatment.UIWorkSheetSummaryBreederVeterinaryProduct, global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHealthTreatment.UIWorkSheetSummaryBreederVeterinaryProductView, string> VeterinaryProductShortNameProperty;
+        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.UIWorkSheetSummaryBreederVeterinaryProduct, global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHealthTreatment.UIWorkSheetSummaryBreederVeterinaryProductView, string> VeterinaryProductShortNameProperty;
         
         /// <summary>
         /// Count properties are nullable, so a product with no recorded count holds null rather
         /// than zero.
         /// </summary>
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHealthTreatment.UIWorkSheetSummaryBreederVeterinaryProduct, global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHealthTreatment.UIWorkSheetSummaryBreederVeterinaryProductView, global::System.Nullable<int>> FemalesNumberProperty;
+        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.UIWorkSheetSummaryBreederVeterinaryProduct, global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHealthTreatment.UIWorkSheetSummaryBreederVeterinaryProductView, global::System.Nullable<int>> FemalesNumberProperty;
         
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHealthTreatment.UIWorkSheetSummaryBreederVeterinaryProduct, global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHealthTreatment.UIWorkSheetSummaryBreederVeterinaryProductView, global::System.Nullable<int>> BoarsNumberProperty;
+        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.UIWorkSheetSummaryBreederVeterinaryProduct, global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHealthTreatment.UIWorkSheetSummaryBreederVeterinaryProductView, global::System.Nullable<int>> BoarsNumberProperty;
         
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHealthTreatment.UIWorkSheetSummaryBreederVeterinaryProduct, global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHealthTreatment.UIWorkSheetSummaryBreederVeterinaryProductView, global::System.Nullable<int>> GiltsNumberProperty;
+        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.UIWorkSheetSummaryBreederVeterinaryProduct, global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHealthTreatment.UIWorkSheetSummaryBreederVeterinaryProductView, global::System.Nullable<int>> GiltsNumberProperty;
         
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHealthTreatment.UIWorkSheetSummaryBreederVeterinaryProduct, global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHealthTreatment.UIWorkSheetSummaryBreederVeterinaryProductView, global::System.Nullable<int>> FirstParitySowsNumberProperty;
+        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.UIWorkSheetSummaryBreederVeterinaryProduct, global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHealthTreatment.UIWorkSheetSummaryBreederVeterinaryProductView, global::System.Nullable<int>> FirstParitySowsNumberProperty;
         
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHealthTreatment.UIWorkSheetSummaryBreederVeterinaryProduct, global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHealthTreatment.UIWorkSheetSummaryBreederVeterinaryProductView, global::System.Nullable<int>> ParityTwoSowsNumberProperty;
+        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.UIWorkSheetSummaryBreederVeterinaryProduct, global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHealthTreatment.UIWorkSheetSummaryBreederVeterinaryProductView, global::System.Nullable<int>> ParityTwoSowsNumberProperty;
         
         /// <summary>
         /// The breeders count is stored as its own value next to the category counts; nothing here
         /// sums or checks it against them.
         /// </summary>
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHealthTreatment.UIWorkSheetSummaryBreederVeterinaryProduct, global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHealthTreatment.UIWorkSheetSummaryBreederVeterinaryProductView, global::System.Nullable<int>> BreedersNumberProperty;
+        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.UIWorkSheetSummaryBreederVeterinaryProduct, global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHealthTreatment.UIWorkSheetSummaryBreederVeterinaryProductView, global::System.Nullable<int>> BreedersNumberProperty;
 
         #pragma warning restore
 
@@ -79,21 +79,21 @@ namespace Lanlavik.Porc.Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHe
 
             // All descriptors are built once in the static constructor, before any instance can
             // read or write a value through them.
-            UIWorkSheetSummaryBreederVeterinaryProductViewInstance = new global::Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHealthTreatment.UIWorkSheetSummaryBreederVeterinaryProduct, global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHealthTreatment.UIWorkSheetSummaryBreederVeterinaryProductView>();
+            UIWorkSheetSummaryBreederVeterinaryProductViewInstance = new global::Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.UIWorkSheetSummaryBreederVeterinaryProduct, global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHealthTreatment.UIWorkSheetSummaryBreederVeterinaryProductView>();
             // The string passed to each descriptor must match the entity member name exactly; a
             // rename on one side alone breaks the link between view and entity.
-            VeterinaryProductNameProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHealthTreatment.UIWorkSheetSummaryBreederVeterinaryProduct, global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHealthTreatment.UIWorkSheetSummaryBreederVeterinaryProductView, string>("VeterinaryProductName");
-            VeterinaryProductShortNameProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHealthTreatment.UIWorkSheetSummaryBreederVeterinaryProduct, global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHealthTreatment.UIWorkSheetSummaryBreederVeterinaryProductView, string>("VeterinaryProductShortName");
+            VeterinaryProductNameProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.UIWorkSheetSummaryBreederVeterinaryProduct, global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHealthTreatment.UIWorkSheetSummaryBreederVeterinaryProductView, string>("VeterinaryProductName");
+            VeterinaryProductShortNameProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.UIWorkSheetSummaryBreederVeterinaryProduct, global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHealthTreatment.UIWorkSheetSummaryBreederVeterinaryProductView, string>("VeterinaryProductShortName");
             // Nullable int descriptors must keep the same value type as the matching public
             // property, or the typed GetValue call no longer lines up with its descriptor.
-            FemalesNumberProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHealthTreatment.UIWorkSheetSummaryBreederVeterinaryProduct, global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHealthTreatment.UIWorkSheetSummaryBreederVeterinaryProductView, global::System.Nullable<int>>("FemalesNumber");
-            BoarsNumberProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHealthTreatment.UIWorkSheetSummaryBreederVeterinaryProduct, global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHealthTreatment.UIWorkSheetSummaryBreederVeterinaryProductView, global::System.Nullable<int>>("BoarsNumber");
-            GiltsNumberProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHealthTreatment.UIWorkSheetSummaryBreederVeterinaryProduct, global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHealthTreatment.UIWorkSheetSummaryBreederVeterinaryProductView, global::System.Nullable<int>>("GiltsNumber");
-            FirstParitySowsNumberProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHealthTreatment.UIWorkSheetSummaryBreederVeterinaryProduct, global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHealthTreatment.UIWorkSheetSummaryBreederVeterinaryProductView, global::System.Nullable<int>>("FirstParitySowsNumber");
-            ParityTwoSowsNumberProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHealthTreatment.UIWorkSheetSummaryBreederVeterinaryProduct, global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHealthTreatment.UIWorkSheetSummaryBreederVeterinaryProductView, global::System.Nullable<int>>("ParityTwoSowsNumber");
+            FemalesNumberProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.UIWorkSheetSummaryBreederVeterinaryProduct, global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHealthTreatment.UIWorkSheetSummaryBreederVeterinaryProductView, global::System.Nullable<int>>("FemalesNumber");
+            BoarsNumberProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.UIWorkSheetSummaryBreederVeterinaryProduct, global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHealthTreatment.UIWorkSheetSummaryBreederVeterinaryProductView, global::System.Nullable<int>>("BoarsNumber");
+            GiltsNumberProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.UIWorkSheetSummaryBreederVeterinaryProduct, global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHealthTreatment.UIWorkSheetSummaryBreederVeterinaryProductView, global::System.Nullable<int>>("GiltsNumber");
+            FirstParitySowsNumberProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.UIWorkSheetSummaryBreederVeterinaryProduct, global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHealthTreatment.UIWorkSheetSummaryBreederVeterinaryProductView, global::System.Nullable<int>>("FirstParitySowsNumber");
+            ParityTwoSowsNumberProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.UIWorkSheetSummaryBreederVeterinaryProduct, global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHealthTreatment.UIWorkSheetSummaryBreederVeterinaryProductView, global::System.Nullable<int>>("ParityTwoSowsNumber");
             // This is the last descriptor set; a property added to the view needs its own field, a
             // line here and a matching accessor.
-            BreedersNumberProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHealthTreatment.UIWorkSheetSummaryBreederVeterinaryProduct, global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHealthTreatment.UIWorkSheetSummaryBreederVeterinaryProductView, global::System.Nullable<int>>("BreedersNumber");
+            BreedersNumberProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.UIWorkSheetSummaryBreederVeterinaryProduct, global::Lanlavik.Porc.Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHealthTreatment.UIWorkSheetSummaryBreederVeterinaryProductView, global::System.Nullable<int>>("BreedersNumber");
         }
         
         #endregion

@@ -5,7 +5,6 @@ using Lanlavik.Porc.Core.Company.Navigations;
 using System.Collections.Generic;
 using Lanlavik.Windows.Data;
 using System;
-using Lanlavik.Data.Workflow;
 using Lanlavik.Windows.Lookups;
 
 namespace Lanlavik.Porc.Common.Repositories
