@@ -76,5 +76,6 @@ namespace Lanlavik.ComponentModel
         View = Context,
         ViewModel = Context,
         Workstation = Application,
+        Assembly = Application,
     }
 }

@@ -45,6 +45,7 @@ namespace Lanlavik.Porc.Core.Company
         MixedFatteningUnit = 8,
         Breeding = FarrowToFeederUnit,
         BreedingPigProduction = FarrowToFeederUnit,
+        Untyped = None,
     }
 
     /// <summary>Les types possibles pour les "Groupes d'animaux".</summary>
@@ -84,5 +85,9 @@ namespace Lanlavik.Porc.Core.Company
         Unknown = 6,
         Husbandry = Individual,
         Primary = Integrated,
+        Field = 7,
+        POStandard = 8,
+        CustomerGroup = 9,
+        Group = 10,
     }
 }

@@ -99,6 +99,7 @@ namespace Lanlavik.Porc.Core.Company
         [EnumValueDescription("Other", 0)]
         Other = 3,
         PigBreeding = Breeder,
+        BOVIN = 4,
     }
 
     /// <summary>

@@ -93,5 +93,7 @@ namespace Lanlavik.Porc.Core.Common.Repositories
         PigletMortalities = PigletMortality,
         ReferentialOfRemark = Remark,
         UNKNOWN = Breed,
+        Labor = Third,
+        Export = ExportData,
     }
 }
