@@ -66,11 +66,12 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         TimeSpanRemark = Hour,
         BodyCondition = Numeric,
         DateValue = Date,
-        Exist = Boolean,
+        Exist = Simple,
         StringList = List,
         TextValue = Text,
         TimeValue = Hour,
         /// <summary>Numérique décimal.</summary>
         Double = Numeric,
+        Logical = Boolean,
     }
 }
