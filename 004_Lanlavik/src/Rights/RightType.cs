@@ -102,5 +102,7 @@ namespace Lanlavik.Rights
         ManyEstablishments = All,
         Profile = ReadOnly,
         Management = All,
+        /// <summary>The user may fill the field in or not (callers' name).</summary>
+        UserAuthorized = All,
     }
 }

@@ -319,6 +319,22 @@ namespace Lanlavik.Windows.Lookups.Internal
             get { return _currentManager != null ? _currentManager.FilterParams : null; }
         }
 
+        /// <summary>
+        /// The query parameters (paging, sort) the lookup is being loaded with, or null.
+        /// </summary>
+        protected Lanlavik.Data.Query.Internal.QueryParamsBase QueryParams
+        {
+            get { return _currentManager != null ? _currentManager.QueryParams : null; }
+        }
+
+        /// <summary>
+        /// The entity that a view of the lookup shows.
+        /// </summary>
+        protected TEntity InstanceOf(TEntityView view)
+        {
+            return view.Entity;
+        }
+
         public LookupKindBase CurrentKind
         {
             get { return _currentManager != null ? _currentManager.Kind : null; }
