@@ -9,6 +9,15 @@ namespace Lanlavik.IO
     public static class FileUtils
     {
         /// <summary>
+        /// The length of the file in its best unit (B, KB, MB...), written with <paramref name="format"/> ({0} the
+        /// value, {1} the unit).
+        /// </summary>
+        public static string GetFormattedLength(FileInfo file, string format)
+        {
+            return (string)Lanlavik.Data.UnitHumanizerHelper.OptimizeValues(file.Length, format, Lanlavik.Data.UnitHumanizer.SizeHumanizer, null);
+        }
+
+        /// <summary>
         /// A path in the directory named after the identifier, so two identifiers never give the same file.
         /// </summary>
         public static string GetUniqueFileName(string directory, Guid id)

@@ -104,5 +104,7 @@ namespace Lanlavik.Rights
         Management = All,
         /// <summary>The user may fill the field in or not (callers' name).</summary>
         UserAuthorized = All,
+        /// <summary>Not offered (callers' name).</summary>
+        Cancelled = None,
     }
 }

@@ -15,6 +15,7 @@ using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Data;
 using System.Diagnostics.CodeAnalysis;
 using Lanlavik.Windows;
+using Lanlavik.Windows.Messaging;
 
 namespace Lanlavik.Progiciel.Windows.Deployment
 {

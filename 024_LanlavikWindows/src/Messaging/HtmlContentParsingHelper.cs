@@ -17,6 +17,19 @@ namespace Lanlavik.Windows.Messaging
 
 		private static readonly Regex UnquotedAttributeRegex = new Regex("(?<name>\\s[\\w-]+\\s*=\\s*)(?:\"[^\"]*\"|'[^']*'|(?<value>[^\\s\"'>]+))", RegexOptions.Singleline);
 
+		private static readonly Regex LineBreakTagRegex = new Regex("<(br|/p|/div|/li|/tr|/h[1-6])\\b[^>]*>", RegexOptions.IgnoreCase);
+
+		private static readonly Regex TagRegex = new Regex("<[^>]*>", RegexOptions.Singleline);
+
+		/// <summary>
+		/// The text of an HTML content: a line break for each line or block end, the other tags dropped (entities are
+		/// left as they are).
+		/// </summary>
+		public static string ConvertHtmlToText(string htmlContent)
+		{
+			return TagRegex.Replace(LineBreakTagRegex.Replace(htmlContent, "\n"), string.Empty).Trim();
+		}
+
 		public static bool ExistHtmlElement(string htmlContent, string htmlElementId)
 		{
 			return FindStartTag(htmlContent, htmlElementId).Success;
