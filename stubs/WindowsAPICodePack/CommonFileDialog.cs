@@ -2,6 +2,7 @@
 // Microsoft.WindowsAPICodePack.Shell.dll). The Vista shell dialog is not rebuilt: the platform is reported as not
 // supporting it, so callers take their Windows Forms fallback; showing it anyway is refused.
 using System;
+using System.Collections.ObjectModel;
 
 namespace Microsoft.WindowsAPICodePack.Dialogs
 {
@@ -34,6 +35,9 @@ namespace Microsoft.WindowsAPICodePack.Dialogs
         /// <summary>The path chosen.</summary>
         public string FileName { get; protected set; }
 
+        /// <summary>The file types offered.</summary>
+        public Collection<CommonFileDialogFilter> Filters { get; } = new Collection<CommonFileDialogFilter>();
+
         /// <summary>Refused: the shell dialog is not available (see <see cref="IsPlatformSupported"/>).</summary>
         public CommonFileDialogResult ShowDialog()
         {
@@ -54,5 +58,40 @@ namespace Microsoft.WindowsAPICodePack.Dialogs
 
         /// <summary>Whether several items can be picked.</summary>
         public bool Multiselect { get; set; }
+    }
+
+    /// <summary>The shell's save dialog.</summary>
+    public class CommonSaveFileDialog : CommonFileDialog
+    {
+        /// <summary>Whether the folder browser is shown.</summary>
+        public bool IsExpandedMode { get; set; }
+
+        /// <summary>Whether replacing an existing file is confirmed.</summary>
+        public bool OverwritePrompt { get; set; }
+
+        /// <summary>Whether the default extension is always appended.</summary>
+        public bool AlwaysAppendDefaultExtension { get; set; }
+
+        /// <summary>Extension appended to a name typed without one.</summary>
+        public string DefaultExtension { get; set; }
+
+        /// <summary>Name offered first.</summary>
+        public string DefaultFileName { get; set; }
+    }
+
+    /// <summary>A file type offered by a dialog: its name and its extensions (e.g. "*.exe").</summary>
+    public class CommonFileDialogFilter
+    {
+        public CommonFileDialogFilter(string displayName, string extensionList)
+        {
+            DisplayName = displayName;
+            ExtensionList = extensionList;
+        }
+
+        /// <summary>Name of the file type.</summary>
+        public string DisplayName { get; private set; }
+
+        /// <summary>Its extensions.</summary>
+        public string ExtensionList { get; private set; }
     }
 }

@@ -34,6 +34,7 @@ namespace Lanlavik.Progiciel.Deployment
 		/// <summary>
 		/// The file is downloaded from an FTP server.
 		/// </summary>
-		Ftp = 5
+		Ftp = 5,
+		FTP = Ftp
 	}
 }

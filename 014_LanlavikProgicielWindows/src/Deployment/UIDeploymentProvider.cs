@@ -13,5 +13,26 @@ namespace Lanlavik.Progiciel.Windows.Deployment
         /// Description of the provider, as the start sequence takes it.
         /// </summary>
         public static readonly ObjectDescription<UIDeploymentProvider> Description = new ObjectDescription<UIDeploymentProvider>(ObjectScope.Session);
+
+        /// <summary>
+        /// What the user chose to do with the prepared update at its last notification.
+        /// </summary>
+        public SetupAction PlannedAction { get; private set; }
+
+        /// <summary>
+        /// Shows the prepared update and asks whether to install it now (the application closes) or later; the answer
+        /// becomes <see cref="PlannedAction"/> (none when the form is closed otherwise).
+        /// </summary>
+        public void ShowNotificationAndSetAction(LaunchTiming timing)
+        {
+            var parameter = new SetupChoiceParameter
+            {
+                SetupDescription = AcquiredPackageDescription.Description,
+                Timing = timing,
+                NotificationEnabled = true,
+            };
+            new UIPatchChoiceForm().ShowDialog(parameter);
+            PlannedAction = parameter.ResultAction;
+        }
     }
 }

@@ -60,7 +60,7 @@ namespace Lanlavik.Progiciel.Windows.Deployment
             // Deferrable updates list one package title per line under the heading. Otherwise only
             // the heading is shown. An empty package list yields the heading alone.
             StringBuilder wBuilder = new StringBuilder();
-            if (wParameter.Timing == SetupChoiceParameter.LaunchTiming.Awaitable)
+            if (wParameter.Timing == LaunchTiming.Awaitable)
             {
                 wBuilder.AppendLine(FrameworkResources.Instance.GetString("Windows.Deployment.UISetupChoiceForm.AwaitableCorrectiveUpdate"));
                 foreach (Lanlavik.Data.Deployment.SetupDescription wDescription in wParameter.SetupDescription.PackagesDescriptions)
@@ -75,7 +75,7 @@ namespace Lanlavik.Progiciel.Windows.Deployment
             Module.PatchDescription = wBuilder.ToString();
             // Write lets the postpone button act. None withholds it, so only deferrable updates
             // can be postponed.
-            Module.LaterRightType = wParameter.Timing == SetupChoiceParameter.LaunchTiming.Awaitable ? RightType.Write : RightType.None;
+            Module.LaterRightType = wParameter.Timing == LaunchTiming.Awaitable ? RightType.Write : RightType.None;
         }
     }
 }

@@ -18,6 +18,14 @@ namespace Lanlavik.Progiciel.Windows.Deployment
 		/// <summary>
 		/// After the update has finished.
 		/// </summary>
-		Close
+		Close,
+		/// <summary>
+		/// The update may wait: the user can install it later.
+		/// </summary>
+		Awaitable,
+		/// <summary>
+		/// Asked from the application (the update centre).
+		/// </summary>
+		FromProgiciel
 	}
 }

@@ -20,6 +20,10 @@ namespace Lanlavik.Progiciel.Windows.Deployment
 		/// <summary>
 		/// Stop the setup and the download.
 		/// </summary>
-		CancelInstall
+		CancelInstall,
+		/// <summary>
+		/// Launch the setup now (callers' name of <see cref="CloseAndInstall"/>).
+		/// </summary>
+		Launch = CloseAndInstall
 	}
 }
