@@ -154,9 +154,43 @@ namespace Lanlavik.Windows.Controls
             remove { RemoveHandler(ComplementButtonClickEvent, value); }
         }
 
+        /// <summary>
+        /// Occurs when the increment spin button is clicked, before the text is incremented; handling it stops the
+        /// increment.
+        /// </summary>
+        public event PreviewSpinButtonClickEventHandler PreviewIncrementButtonClickEvent
+        {
+            add { _previewIncrementButtonClickEventHandler += value; }
+            remove { _previewIncrementButtonClickEventHandler -= value; }
+        }
+        private PreviewSpinButtonClickEventHandler _previewIncrementButtonClickEventHandler;
+
+        /// <summary>
+        /// Occurs when the decrement spin button is clicked, before the text is decremented; handling it stops the
+        /// decrement.
+        /// </summary>
+        public event PreviewSpinButtonClickEventHandler PreviewDecrementButtonClickEvent
+        {
+            add { _previewDecrementButtonClickEventHandler += value; }
+            remove { _previewDecrementButtonClickEventHandler -= value; }
+        }
+        private PreviewSpinButtonClickEventHandler _previewDecrementButtonClickEventHandler;
+
+        private static void OnPreviewSpinButtonClick(PreviewSpinButtonClickEventHandler handler, object sender, RoutedEventArgs e)
+        {
+            if (handler != null)
+            {
+                var args = new PreviewSpinButtonClickEventArgs();
+                handler(sender, args);
+                e.Handled = args.Handled;
+            }
+        }
+
         static ExtendedTextBox()
         {
             EventManager.RegisterClassHandler(typeof(ExtendedTextBox), CommandManager.PreviewExecutedEvent, new ExecutedRoutedEventHandler(OnPreviewCommandExecuted));
+            EventManager.RegisterClassHandler(typeof(ExtendedTextBox), SpinButtons.PreviewIncrementButtonClickEvent, new RoutedEventHandler((sender, e) => OnPreviewSpinButtonClick(((ExtendedTextBox)sender)._previewIncrementButtonClickEventHandler, sender, e)));
+            EventManager.RegisterClassHandler(typeof(ExtendedTextBox), SpinButtons.PreviewDecrementButtonClickEvent, new RoutedEventHandler((sender, e) => OnPreviewSpinButtonClick(((ExtendedTextBox)sender)._previewDecrementButtonClickEventHandler, sender, e)));
             MaxLengthProperty.OverrideMetadata(typeof(ExtendedTextBox), new FrameworkPropertyMetadata(0, null, (d, v) => CoerceEvaluatedProperty(d, MaxLengthProperty, v)));
             CharacterCasingProperty.OverrideMetadata(typeof(ExtendedTextBox), new FrameworkPropertyMetadata(CharacterCasing.Normal, null, (d, v) => CoerceEvaluatedProperty(d, CharacterCasingProperty, v)));
         }
