@@ -49,7 +49,11 @@ namespace Lanlavik
         Animate = 2,
         Indeterminate = Animate,
         /// <summary>La fenêtre d'attente tourne sur son propre thread (l'appelant garde le sien).</summary>
-        DisplayOnSeparateThread = 3
+        DisplayOnSeparateThread = 3,
+        /// <summary>Progress bar (callers' name of <see cref="Jauge"/>).</summary>
+        Progress = Jauge,
+        /// <summary>Animated display (callers' name of <see cref="Animate"/>).</summary>
+        Display = Animate
     }
 
     /// <summary>

@@ -29,5 +29,9 @@ namespace Lanlavik.Data.Backup
         WebLocalData = Server,
         /// <summary>Kept in memory only: the package is not stored in a location nor recorded in the history.</summary>
         Memory = 3,
+        /// <summary>The web document store (callers' name of <see cref="Web"/>).</summary>
+        DmsSecurity = Web,
+        /// <summary>A distant location, on the server (callers' name of <see cref="Server"/>).</summary>
+        Distance = Server,
     }
 }

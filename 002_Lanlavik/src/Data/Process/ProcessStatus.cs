@@ -45,5 +45,9 @@ namespace Lanlavik.Data.Process
         /// <summary>Last step of the current stage.</summary>
         [DataMember]
         public int? StepEnd { get; set; }
+
+        /// <summary>True when the process gives no end to its progress: its bar runs without a scale.</summary>
+        [DataMember]
+        public bool ProgressUnlimited { get; set; }
     }
 }
