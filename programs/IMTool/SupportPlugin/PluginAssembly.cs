@@ -9,3 +9,5 @@ using Lanlavik.Zenrolin.Common;
 [assembly: TypeForwardedTo(typeof(Lanlavik.Zenrolin.Support.GestionConnexionReseauModule))]
 [assembly: TypeForwardedTo(typeof(Lanlavik.Zenrolin.Support.GestionSQLServerForm))]
 [assembly: TypeForwardedTo(typeof(Lanlavik.Zenrolin.Support.GestionSQLServerModule))]
+[assembly: TypeForwardedTo(typeof(Lanlavik.Zenrolin.Support.GestionServicesForm))]
+[assembly: TypeForwardedTo(typeof(Lanlavik.Zenrolin.Support.GestionServicesModule))]
