@@ -24,6 +24,9 @@ namespace Lanlavik
             Full = Near,
             HalfAwayFromZero = Near,
             Normal = Near,
+            OneHalfAwayFromZero = Near,
+            /// <summary>Au plus proche, la moitié allant au pair (arrondi bancaire).</summary>
+            OneHalfToEven = 3,
         }
 
         /// <summary>
@@ -38,6 +41,8 @@ namespace Lanlavik
                     return System.Math.Floor(value * factor) / factor;
                 case RoundKind.Up:
                     return System.Math.Ceiling(value * factor) / factor;
+                case RoundKind.OneHalfToEven:
+                    return System.Math.Round(value, decimals, MidpointRounding.ToEven);
                 default:
                     return System.Math.Round(value, decimals, MidpointRounding.AwayFromZero);
             }

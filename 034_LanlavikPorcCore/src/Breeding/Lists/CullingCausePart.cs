@@ -32,6 +32,8 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
     None = Default,
     RepositoryConceptLinks = Repository,
     SexUsage = IsUsed,
+    // Cockpit : les noms seuls.
+    OneOfTwoIfNeeded = Default,
     Details = Default,
   }
 }

@@ -48,6 +48,12 @@ namespace Lanlavik.Porc.Core.Common.Cockpits
         /// Mortalités porcelets.
         /// </summary>
         [EnumValueDescription("PigletMortalities")]
-        PigletMortalities = 1 << 5
+        PigletMortalities = 1 << 5,
+
+        // Thèmes sous les noms du service du cockpit.
+        Period = ResultCriterias,
+        Summary = LivestockInventory,
+        Culling = BreedingOutputs,
+        Diagnostic = PigletMortalities,
     }
 }

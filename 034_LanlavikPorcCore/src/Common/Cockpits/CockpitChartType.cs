@@ -23,6 +23,11 @@ namespace Lanlavik.Porc.Core.Common.Cockpits
         /// <summary>
         /// Graphe de type camenbert.
         /// </summary>
-        Pie
+        Pie,
+
+        /// <summary>
+        /// Graphe de type aire empilée.
+        /// </summary>
+        StackedArea
     }
 }

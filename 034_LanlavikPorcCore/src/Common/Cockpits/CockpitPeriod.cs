@@ -52,5 +52,11 @@ namespace Lanlavik.Porc.Core.Common.Cockpits
         TwelveRecentMonths = LastYear,
         TwentyFourRecentMonths = Last2Years,
         Main = LastWeek,
+        // Périodes sous les noms du service du cockpit (par le nombre de points de ses graphes : 4 semaines, 12 semaines, 6, 12 et 24 mois).
+        Weekly = LastMonth,
+        Monthly = Last3Monthes,
+        Quarter = Last6Monthes,
+        Semiannual = LastYear,
+        Year = Last2Years,
     }
 }

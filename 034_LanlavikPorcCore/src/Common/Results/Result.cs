@@ -2403,5 +2403,32 @@ namespace Lanlavik.Porc.Core.Common.Results
         EntryFemaleNumber = ActivityFollowUpEntryFemaleNumber,
         OutputFemaleNumber = ActivityFollowUpOutputFemaleNumber,
         OutputFemaleDeadNumber = ActivityFollowUpOutputFemaleDeadNumber,
+        // Cockpit : graphes de période (leurs titres nomment ces critères).
+        TauxSevrageParVerracheParAnParPortee = PeriodNumberWeanedByPerProductiveSowPerYear,
+        TauxFecondationParPortee = PeriodFertilizingCoveringRate,
+        TauxNesVivantParPortee = PeriodNumberLiveBornPerFarrowing,
+        TauxPerteSurNesVivant = PeriodLossPercentageOnLiveBorn,
+        EffectifSevreTgeParPortee = PeriodNumberTotalWeanedByPerWeaning,
+        // Cockpit : graphes de suivi des lots (critère de la série que chacun légende).
+        TauxProductiviteParMille = BatchCoveringNumber,
+        NombreNesTotauxParMille = BatchFarrowingNumber,
+        NombreNesVivantsParMille = BatchFertilizingCoveringRate,
+        NombreDePorceletsSevresDansSonPropreEffectif = BatchFarrowingRate,
+        TauxDeProductiviteBrut = BatchTotalBornByParity,
+        MiseBasTotaux = BatchLivebornByParity,
+        MiseBasNesVivants = BatchTotalWeanedByByParity,
+        TauxDeProductiviteSevrage = BatchLossRateOnLiveborn,
+        TauxDeSurviePorcelet = BatchStillbornOnTotalBornRate,
+        EffectifDeSortie = BatchTotalWeanedByNumber,
+        // Cockpit : graphes de suivi d'activité (critère de la série que chacun légende).
+        DureeCycleReproduction = ActivityFollowUpCoveringGiltNumber,
+        TauxPertesElevageChezNullipares = ActivityFollowUpCoveringSowNumber,
+        DureeCyclePourAuditSemaine14 = ActivityFollowUpLiveBornNumber,
+        TauxEliminationNulliparesSemaine14 = ActivityFollowUpStillBornNumber,
+        ProductionPorceletAnnuelleSemaine14Std52 = ActivityFollowUpLiveBornPerFarrowing,
+        NombreDeTruiesEnSemaine14 = ActivityFollowUpDeadNumber,
+        NombreDeTruiesEnProduction = ActivityFollowUpWeanedByNumber,
+        CapaciteddAccueilEffectif = ActivityFollowUpTotalWeanedByPerWeaning,
+        IntervalleSevragePositionnementAvecAbortement = ActivityFollowUpIntervalWeaningFirstCovering,
     }
 }

@@ -63,6 +63,10 @@ namespace Lanlavik.Porc.Core.Common.Results
         Percentage = 1,
         /// <summary>Mesurable.</summary>
         [Data.EnumValueDescription("Mensurable", "M")]
-        Mensurable = 2
+        Mensurable = 2,
+        /// <summary>Nombre entier (mesurable).</summary>
+        Integer = Mensurable,
+        /// <summary>Nombre décimal (mesurable).</summary>
+        Float = Mensurable
     }
 }

@@ -23,5 +23,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PigletMortalityAnalyses {
     Weaning = 1,
     FarrowingDate = Farrowing,
     WeaningDate = Weaning,
+    // Cockpit : mortalité des portées nées dans la période.
+    InstantDeath = Farrowing,
   }
 }
