@@ -2,11 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using System.Reflection;
 using Lanlavik.Data;
 using Lanlavik.Porc.Core;
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Breeding.Lists;
 using Lanlavik.Porc.Core.Breeding.Results.PeriodResults;
+using Lanlavik.Porc.Core.Breeding.SowSheets;
+using Lanlavik.Porc.Core.Common.Remarks;
 using Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps;
 using Lanlavik.Progiciel.ServiceModel;
 using Lanlavik.ServiceModel;
@@ -88,6 +91,33 @@ namespace Lanlavik.Tests.PorcServer
             Assert.Equal(sow.BreederId, row.GetGuid(2));
             Assert.Equal("B", row.GetString(3));
             Assert.Null(PeriodResultDal.CreateTableIdSowPeriodResultSqlParameter(7, new List<SowPeriodResult>(), "@tableIds").Value);
+        }
+
+        // A sow sheet's event remarks go to SQL Server each in the column of its kind, as RemarkDal reads them back: a
+        // yes/no remark as a bit (true only for Yes), a list remark as its list value id, a simple remark (its row is its
+        // value) with no value column.
+        [Fact]
+        public void SowSheetRemarksGoInTheColumnOfTheirKind()
+        {
+            Guid eventId = Guid.NewGuid(), listValueId = Guid.NewGuid();
+            var values = new List<RemarkValue>
+            {
+                new RemarkValue { RemarkId = Guid.NewGuid(), ValueKind = RemarkKind.Boolean, Value = RemarkBooleanListValue.Yes },
+                new RemarkValue { RemarkId = Guid.NewGuid(), ValueKind = RemarkKind.List, Value = listValueId },
+                new RemarkValue { RemarkId = Guid.NewGuid(), ValueKind = RemarkKind.Simple, Value = true },
+            };
+            MethodInfo create = typeof(SowSheetDal).GetMethod("CreateBreedingEventRemarkValueTableParameter", BindingFlags.NonPublic | BindingFlags.Static);
+
+            var parameter = (System.Data.SqlClient.SqlParameter)create.Invoke(null, new object[] { 7, new Dictionary<Guid, List<RemarkValue>> { { eventId, values } }, "@remarks" });
+
+            List<SqlDataRecord> rows = Assert.IsType<List<SqlDataRecord>>(parameter.Value);
+            Assert.Equal(3, rows.Count);
+            Assert.All(rows, row => Assert.Equal(eventId, row.GetGuid(1)));
+            Assert.True(rows[0].GetBoolean(4));
+            Assert.True(rows[0].IsDBNull(3));
+            Assert.Equal(listValueId, rows[1].GetGuid(3));
+            Assert.True(rows[1].IsDBNull(4));
+            Assert.True(Enumerable.Range(3, 6).All(rows[2].IsDBNull));
         }
     }
 }
