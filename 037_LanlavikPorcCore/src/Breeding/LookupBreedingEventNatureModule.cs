@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Lanlavik.Windows.Lookups;
-using Lanlavik.Porc.Core.LookupData;
 namespace Lanlavik.Porc.Core.Breeding
 {
     /// <summary>

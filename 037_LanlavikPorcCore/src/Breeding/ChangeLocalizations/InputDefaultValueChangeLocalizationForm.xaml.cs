@@ -4,11 +4,9 @@ namespace Lanlavik.Porc.Core.Breeding.ChangeLocalizations
 	using System.Diagnostics.CodeAnalysis;
 	using Lanlavik.ComponentModel;
 	using Lanlavik.Porc.Core.Company.Navigations;
-	using Lanlavik.Porc.Core.Identification.Users;
 	using Lanlavik.Progiciel.Windows;
 	using Lanlavik.Windows.Data;
 	using Lanlavik.Windows.Data.Internal;
-	using Lanlavik.Windows.Security;
 
 	partial class InputDefaultValueChangeLocalizationForm : UIForm
 	{

@@ -4,22 +4,12 @@ namespace Lanlavik.Porc.Core.Breeding.ChangeLocalizations
 	using Lanlavik.Windows.Data;
 	using Lanlavik.Windows.Data.PropertyDescription;
 	using Lanlavik.Windows.Lookups;
-	using Lanlavik.Windows.Lookups.PropertyDescription;
-	using Lanlavik.Windows.Validation.Internal;
 	using Lanlavik.Porc.Core.Common.Localizations.InputLocalization;
 	using Lanlavik.Porc.Core.Common.Localizations;
-	using Lanlavik.Porc.Core.Common.Localizations.PropertyDescription;
 	using Lanlavik.Data;
 	using Lanlavik.ComponentModel;
-	using Lanlavik.Windows.Data.PropertyDescription.Internal;
-	using Lanlavik.Windows.Validation;
 	using Lanlavik.Windows.Lookups.Internal;
 	using Lanlavik.Porc.Core.Company.Navigations;
-	using Lanlavik.Windows.Validation.Rule.DataErrorInfo;
-	using Lanlavik.Porc.Core.Common.Localizations.Internal;
-	using Lanlavik.Porc.Core.Company.Navigations.InputNavigationArea;
-	using Lanlavik.Porc.Core.Modules;
-	using Lanlavik.Porc.Core.Common.Localizations.PropertiesModules.Rules;
 	using Lanlavik.Porc.Core.Breeding.ChangeLocalizations.InputDefaultValueChangeLocalization;
 
 	/// <summary>

@@ -6,10 +6,8 @@ namespace Lanlavik.Porc.Core.Breeding.ChangeLocalizations
 	using Lanlavik.Porc.Core.Breeding.Preferences;
 	using Lanlavik.Windows;
 	using Lanlavik.Windows.Lookups;
-	using Lanlavik.Porc.Core.Common.Modules.PropertyDescription;
 	using Lanlavik.Porc.Core.Breeding.ChangeLocalizations.InputChangeLocalization;
 	using Lanlavik.Porc.Core.Company.Navigations;
-	using Lanlavik.Porc.Core.Company.Navigations.PropertyDescription;
 
     public class LookupChangeLocalizationSowModule : UICustomLookupModule<LookupChangeLocalizationSowModule, ChangeLocalizationSow, ChangeLocalizationSowView, Guid, Lanlavik.Windows.Lookups.Internal.LookupParamsEmpty>
 	{

@@ -1,8 +1,6 @@
 using Lanlavik.ComponentModel;
 using Lanlavik.Porc.Core.Common.Modules;
-using Lanlavik.Porc.Core.Company.Contracts;
 using Lanlavik.Windows;
-using Lanlavik.Porc.Core.Common.Breeding;
 namespace Lanlavik.Porc.Core.Breeding.Controls
 {
     /// <summary>

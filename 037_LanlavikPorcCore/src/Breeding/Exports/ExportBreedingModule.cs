@@ -9,11 +9,9 @@ using Lanlavik.ComponentModel;
 using Lanlavik.Data;
 using Lanlavik.Data.PropertyDescription;
 using Lanlavik.Data.Task;
-using Lanlavik.IO.Ionic.Zlib;
 using Lanlavik.Progiciel.Data.Treatment;
 using Lanlavik.Progiciel.ServiceModel;
 using Lanlavik.Progiciel.Treatment;
-using Lanlavik.Progiciel.Windows.Controls.Treatment;
 using Lanlavik.Porc.Common;
 using Lanlavik.Porc.Common.Tasks;
 using Lanlavik.Porc.Core.Administration;
@@ -30,8 +28,6 @@ using Lanlavik.ServiceModel.Streaming;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Input;
-using Lanlavik.WindowsManager;
-using PO.Common.UI;
 
 namespace Lanlavik.Porc.Core.Breeding.Exports
 {

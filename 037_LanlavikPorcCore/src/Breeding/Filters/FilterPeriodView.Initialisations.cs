@@ -5,7 +5,6 @@ using Lanlavik.Porc.Core.Breeding.Batches.LookupBatchResultBlue;
 using Lanlavik.Porc.Core.Company.Navigations;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Windows.Data.PropertyDescription.DomainAttribute;
 using Lanlavik.Windows.Lookups;
 
 namespace Lanlavik.Porc.Core.Breeding.Filters

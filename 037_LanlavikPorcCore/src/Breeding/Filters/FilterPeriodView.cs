@@ -1,7 +1,6 @@
 using System;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Windows.Data.PropertyDescription.DomainAttribute;
 using System.CodeDom.Compiler;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Company.Navigations;

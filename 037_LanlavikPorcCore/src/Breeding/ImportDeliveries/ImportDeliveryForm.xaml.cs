@@ -1,5 +1,4 @@
 using System.Diagnostics.CodeAnalysis;
-using Lanlavik.Porc.Core.Breeding.ImportDeliveries.Manager;
 using Lanlavik.Rights;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Data;

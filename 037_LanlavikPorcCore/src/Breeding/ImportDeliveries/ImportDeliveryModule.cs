@@ -10,7 +10,6 @@ using Lanlavik.Progiciel.Data.Licence;
 using Lanlavik.Progiciel.ServiceModel;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Data;
-using Lanlavik.Data.Types;
 using Lanlavik.Rights;
 using Lanlavik.ServiceModel;
 using Lanlavik.Windows.Data.PropertyDescription;

@@ -7,25 +7,18 @@ using Lanlavik.Rights;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Lookups;
 using Lanlavik.Windows.Rights;
-using Lanlavik.Windows.UIContracts;
 using IData = Lanlavik.Data;
 
 using Lanlavik.Porc.Core.Breeding.Controls;
 using Lanlavik.Porc.Core.Breeding.SowsGroups;
 using Lanlavik.Porc.Core.Breeding.SowsGroups.InputSowsGroup;
 using Lanlavik.Porc.Core.Breeding.Preferences;
-using Lanlavik.Porc.Core.Breeding.UIRights;
 using Lanlavik.Porc.Core.Common;
-using Lanlavik.Porc.Core.Common.Lookups;
 using Lanlavik.Porc.Core.Common.Localizations;
 using Lanlavik.Porc.Core.Common.Localizations.InputLocalization;
 using Lanlavik.Porc.Core.Common.Modules;
 using Lanlavik.Porc.Core.Company.Navigations;
-using Lanlavik.Porc.Core.Companies;
 using Lanlavik.Porc.Core.Company;
-using Lanlavik.Porc.Core.Rules;
-using Lanlavik.Porc.Core.UIContracts;
-using Lanlavik.Porc.Core.UIEntities;
 
 namespace Lanlavik.Porc.Core.Breeding.Inputs
 {

@@ -1,7 +1,6 @@
 using Lanlavik.ComponentModel;
 using Lanlavik.Data;
 using Lanlavik.Data.PropertyDescription;
-using Lanlavik.Porc.Common.Modules;
 using Lanlavik.Porc.Core.Breeding.NursingRobots;
 using Lanlavik.Porc.Core.Breeding.NursingRobots.InputNursingRobot;
 using Lanlavik.Porc.Core.Common;

@@ -1,12 +1,10 @@
 using Lanlavik.ComponentModel;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Windows.Presentation;
 using System;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Breeding.Filters;
-using Lanlavik.Porc.Core.Breeding.PigletMortalities;
 
 namespace Lanlavik.Porc.Core.Breeding.PigletMortalityValues
 {

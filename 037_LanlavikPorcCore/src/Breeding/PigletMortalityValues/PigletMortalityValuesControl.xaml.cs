@@ -2,14 +2,11 @@ using Lanlavik.ComponentModel;
 using Lanlavik.Data;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Data;
-using Lanlavik.Windows.Presentation.Specialized;
-using Lanlavik.Windows.Rules.ValidationRules;
 using Microsoft.Windows.Controls;
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using Lanlavik.Porc.Common;
-using Lanlavik.Porc.Core.Breeding.PigletMortalities;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Breeding.Filters;
 

@@ -1,7 +1,6 @@
 using System;
 using Lanlavik.Porc.Common;
 using System.Collections.Generic;
-using Lanlavik.Porc.Core.Breeding.PigletMortalities;
 using Lanlavik.ComponentModel;
 using Lanlavik.Data;
 using System.Diagnostics.CodeAnalysis;

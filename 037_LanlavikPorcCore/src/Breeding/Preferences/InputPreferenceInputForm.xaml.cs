@@ -6,7 +6,6 @@ using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Data;
 using System.Diagnostics.CodeAnalysis;
 using Lanlavik.Progiciel.Windows;
-using Lanlavik.Progiciel.Common.Entities;
 using System.Windows;
 
 namespace Lanlavik.Porc.Core.Breeding.Preferences

@@ -15,7 +15,6 @@ using Lanlavik.Porc.Core.Common.Preferences;
 using Lanlavik.Rights;
 using Lanlavik.ServiceModel;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Windows.UIContracts;
 using POP = Lanlavik.Porc.Core.Common;
 
 namespace Lanlavik.Porc.Core.Breeding.Preferences

@@ -2,7 +2,6 @@ using Lanlavik.Data;
 using Lanlavik.Porc.Core.Common.DataExchange;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Windows;
-using Lanlavik.Windows.Utils;
 
 namespace Lanlavik.Porc.Core.Breeding.Preferences
 {

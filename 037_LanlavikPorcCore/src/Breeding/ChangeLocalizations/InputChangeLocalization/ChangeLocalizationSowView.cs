@@ -2,11 +2,6 @@ using System;
 using Lanlavik.Windows.Data;
 using Collections = System.Collections.Generic;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Windows.Rules;
-using Lanlavik.Windows.Rules.Contracts;
-using Lanlavik.Windows.Rules.Infragistics;
-using Lanlavik.Windows.PropertyTree;
-using Lanlavik.Porc.Core.Breeding.Sows.SowEvents;
 using Lanlavik.Porc.Core.Breeding;
 
 namespace Lanlavik.Porc.Core.Breeding.ChangeLocalizations.InputChangeLocalization

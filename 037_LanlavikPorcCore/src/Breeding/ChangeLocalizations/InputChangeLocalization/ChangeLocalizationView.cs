@@ -3,22 +3,13 @@ namespace Lanlavik.Porc.Core.Breeding.ChangeLocalizations.InputChangeLocalizatio
 	using System.CodeDom.Compiler;
 	using Lanlavik.ComponentModel;
 	using Lanlavik.Data;
-	using Lanlavik.Porc.Core.Breeders.InputBreederArea;
-	using Lanlavik.Porc.Core.Breeding.BreedingsLocks.InputBreedingLock;
-	using Lanlavik.Porc.Core.Breeding.ConditionsCounts;
-	using Lanlavik.Porc.Core.Breeding.ConditionsCounts.InputConditionCount;
-	using Lanlavik.Porc.Core.Breeding.Loadings.InputTransfer;
 	using Lanlavik.Porc.Core.Breeding.Preferences;
-	using Lanlavik.Porc.Core.Breeding.Sows.InputSowArea;
 	using Lanlavik.Porc.Core.Company.Navigations;
-	using Lanlavik.Porc.Core.Company.Navigations.InputNavigationArea;
-	using Lanlavik.Porc.Core.Common.Func.PropertyDescription;
 	using Lanlavik.Windows.Data;
 	using Lanlavik.Windows.Data.PropertyDescription;
 	using Lanlavik.Windows.Lookups;
 	using Lanlavik.Porc.Core.Common.Localizations;
 	using Lanlavik.Porc.Core.Common.Localizations.InputLocalization;
-	using Lanlavik.Porc.Core.Common.Localizations.PropertyDescription;
 	using Lanlavik.Porc.Core.BusinessErrorKindsCore;
 
 	public class ChangeLocalizationView : EntityViewBase<ChangeLocalization>

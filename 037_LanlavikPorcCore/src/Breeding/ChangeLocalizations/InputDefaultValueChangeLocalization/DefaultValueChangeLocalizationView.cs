@@ -4,10 +4,8 @@ namespace Lanlavik.Porc.Core.Breeding.ChangeLocalizations.InputDefaultValueChang
 	using Lanlavik.ComponentModel;
 	using Lanlavik.Data;
 	using Lanlavik.Porc.Core.Company.Navigations;
-	using Lanlavik.Porc.Core.Company.Navigations.InputNavigationArea;
 	using Lanlavik.Porc.Core.Common.Localizations;
 	using Lanlavik.Porc.Core.Common.Localizations.InputLocalization;
-	using Lanlavik.Porc.Core.Common.Localizations.PropertyDescription;
 	using Lanlavik.Windows.Data;
 	using Lanlavik.Windows.Data.PropertyDescription;
 	using Lanlavik.Windows.Lookups;

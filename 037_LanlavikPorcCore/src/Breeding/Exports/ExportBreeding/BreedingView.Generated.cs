@@ -52,7 +52,7 @@ namespace Lanlavik.Porc.Core.Breeding.Exports.ExportBreeding
 			}
 		}
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityListProperty<global::Lanlavik.Porc.Core.Breeding.Exports.ExportBreeding.UIExportBreeding, global::Lanlavik.Porc.Core.Breeding.Exports.ExportBreeding.UIExportBreedingView, global::Lanlavik.Porc.Core.Breeding.Exports.ExportBreeding.ExportBreedingProductionUnit, ExportBreedingProductionUnitView> ProductionUnitsProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityListProperty<global::Lanlavik.Porc.Core.Breeding.Exports.ExportBreeding.UIExportBreeding, global::Lanlavik.Porc.Core.Breeding.Exports.ExportBreeding.UIExportBreedingView, global::Lanlavik.Porc.Core.Breeding.Exports.ExportBreeding.ExportBreedingProductionUnit, ExportBreedingProductionUnitView>("ProductionUnits");
+        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityListProperty<global::Lanlavik.Porc.Core.Breeding.Exports.ExportBreeding.UIExportBreeding, global::Lanlavik.Porc.Core.Breeding.Exports.ExportBreeding.UIExportBreedingView, global::Lanlavik.Porc.Core.Breeding.Exports.ExportBreedingProductionUnit, ExportBreedingProductionUnitView> ProductionUnitsProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityListProperty<global::Lanlavik.Porc.Core.Breeding.Exports.ExportBreeding.UIExportBreeding, global::Lanlavik.Porc.Core.Breeding.Exports.ExportBreeding.UIExportBreedingView, global::Lanlavik.Porc.Core.Breeding.Exports.ExportBreedingProductionUnit, ExportBreedingProductionUnitView>("ProductionUnits");
 #endregion
 
 #region RepositoryExportKeyProperty

@@ -7,11 +7,11 @@ namespace Lanlavik.Porc.Core.Breeding.ImportDeliveries.ImportDelivery
     /// <summary>
     /// ImportDeliverySettingView
     /// </summary>
-    public class ImportDeliverySettingView : Lanlavik.Windows.Data.EntityViewBase<Lanlavik.Porc.Core.Breeding.ImportDeliveries.ImportDelivery.ImportDeliverySetting>
+    public class ImportDeliverySettingView : Lanlavik.Windows.Data.EntityViewBase<Lanlavik.Porc.Core.Breeding.ImportDeliveries.ImportDeliverySetting>
     {
         #region RepositoryEditorRightType
 
-        public static readonly Lanlavik.Windows.Data.Internal.ViewBase<Lanlavik.Porc.Core.Breeding.ImportDeliveries.ImportDelivery.ImportDeliverySetting>.ViewValueProperty<Lanlavik.Porc.Core.Breeding.ImportDeliveries.ImportDelivery.ImportDeliverySettingView, Lanlavik.Rights.RightType> RepositoryEditorRightTypeProperty = new Lanlavik.Windows.Data.Internal.ViewBase<Lanlavik.Porc.Core.Breeding.ImportDeliveries.ImportDelivery.ImportDeliverySetting>.ViewValueProperty<Lanlavik.Porc.Core.Breeding.ImportDeliveries.ImportDelivery.ImportDeliverySettingView, Lanlavik.Rights.RightType>("RepositoryEditorRightType");
+        public static readonly Lanlavik.Windows.Data.Internal.ViewBase<Lanlavik.Porc.Core.Breeding.ImportDeliveries.ImportDeliverySetting>.ViewValueProperty<Lanlavik.Porc.Core.Breeding.ImportDeliveries.ImportDelivery.ImportDeliverySettingView, Lanlavik.Rights.RightType> RepositoryEditorRightTypeProperty = new Lanlavik.Windows.Data.Internal.ViewBase<Lanlavik.Porc.Core.Breeding.ImportDeliveries.ImportDeliverySetting>.ViewValueProperty<Lanlavik.Porc.Core.Breeding.ImportDeliveries.ImportDelivery.ImportDeliverySettingView, Lanlavik.Rights.RightType>("RepositoryEditorRightType");
 
         /// <summary>
         /// Type de droit d'affichage du dépôt contractant
@@ -26,13 +26,13 @@ namespace Lanlavik.Porc.Core.Breeding.ImportDeliveries.ImportDelivery
         #region  ImportDeliverySettingViewInstance
 
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.Porc.Core.Breeding.ImportDeliveries.ImportDelivery.ImportDeliverySetting, Lanlavik.Porc.Core.Breeding.ImportDeliveries.ImportDelivery.ImportDeliverySettingView> ImportDeliverySettingViewInstance = new Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.Porc.Core.Breeding.ImportDeliveries.ImportDelivery.ImportDeliverySetting, Lanlavik.Porc.Core.Breeding.ImportDeliveries.ImportDelivery.ImportDeliverySettingView>();
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.Porc.Core.Breeding.ImportDeliveries.ImportDeliverySetting, Lanlavik.Porc.Core.Breeding.ImportDeliveries.ImportDelivery.ImportDeliverySettingView> ImportDeliverySettingViewInstance = new Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.Porc.Core.Breeding.ImportDeliveries.ImportDeliverySetting, Lanlavik.Porc.Core.Breeding.ImportDeliveries.ImportDelivery.ImportDeliverySettingView>();
         #endregion
 
         #region RepositoryEditorId
 
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.ImportDeliveries.ImportDelivery.ImportDeliverySetting, Lanlavik.Porc.Core.Breeding.ImportDeliveries.ImportDelivery.ImportDeliverySettingView, System.Nullable<int>> RepositoryEditorIdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.ImportDeliveries.ImportDelivery.ImportDeliverySetting, Lanlavik.Porc.Core.Breeding.ImportDeliveries.ImportDelivery.ImportDeliverySettingView, System.Nullable<int>>("RepositoryEditorId");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.ImportDeliveries.ImportDeliverySetting, Lanlavik.Porc.Core.Breeding.ImportDeliveries.ImportDelivery.ImportDeliverySettingView, System.Nullable<int>> RepositoryEditorIdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.ImportDeliveries.ImportDeliverySetting, Lanlavik.Porc.Core.Breeding.ImportDeliveries.ImportDelivery.ImportDeliverySettingView, System.Nullable<int>>("RepositoryEditorId");
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
         public Nullable<int> RepositoryEditorId
         {

@@ -7,7 +7,6 @@ namespace Lanlavik.Porc.Core.Breeding.ImportDeliveries.Readers
     using System.Xml;
 
     using Lanlavik.Data;
-    using Lanlavik.Data.Common;
     using Lanlavik.Porc.Core.Breeding;
     using Lanlavik.Porc.Core.Common.DataExchange;
     using Lanlavik.Porc.Core.Company;

@@ -16,7 +16,6 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings
     using Lanlavik.Data.PropertyDescription;
     using Lanlavik.IO;
     using Lanlavik.Porc.Common.Administration;
-    using Lanlavik.Porc.Common.Duties;
     using Lanlavik.Porc.Core.Administration;
     using Lanlavik.Porc.Core.Breeding.Boars;
     using Lanlavik.Porc.Core.Breeding.Batches;
@@ -24,7 +23,6 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings
     using Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings.Readers;
     using Lanlavik.Porc.Core.Breeding.Lists;
     using Lanlavik.Porc.Core.Breeding.Preferences;
-    using Lanlavik.Porc.Core.Breeding.Readers;
     using Lanlavik.Porc.Core.Breeding.Utils.CareerIntegrities;
     using Lanlavik.Porc.Core.Common;
     using Lanlavik.Porc.Core.Common.DataExchange;

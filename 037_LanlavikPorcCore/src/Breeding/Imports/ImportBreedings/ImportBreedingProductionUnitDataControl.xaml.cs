@@ -1,7 +1,6 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using System.Windows.Controls;
-using Lanlavik.Porc.Common.Breeding.Imports;
 using Lanlavik.Windows.Controls;
 
 namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings

@@ -7,7 +7,6 @@ using Lanlavik.Windows.Rights;
 using Lanlavik.Porc.Core.Common.Modules;
 using Lanlavik.Porc.Core.Company.Navigations;
 using Lanlavik.Porc.Core.Breeding.Preferences;
-using Lanlavik.Porc.Core.Breeding.OutputParams;
 
 namespace Lanlavik.Porc.Core.Breeding.Inputs.ArtificialWeanings
 {

@@ -8,11 +8,6 @@ using Lanlavik.Progiciel.Windows;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Data;
-using Lanlavik.Windows.Data.Messaging;
-using Lanlavik.Windows.Text.Parsing;
-using Lanlavik.Windows.Utilities;
-using Lanlavik.Windows.Validation.Generic;
-using Lanlavik.Windows.Validation;
 using Lanlavik.Porc.Common;
 
 namespace Lanlavik.Porc.Core.Breeding.Inputs.ArtificialWeanings

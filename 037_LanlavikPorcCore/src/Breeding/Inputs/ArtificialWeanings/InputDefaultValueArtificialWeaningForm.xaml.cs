@@ -1,5 +1,4 @@
 using Lanlavik.ComponentModel;
-using Lanlavik.Windows.Constants;
 
 namespace Lanlavik.Porc.Core.Breeding.Inputs.ArtificialWeanings
 {

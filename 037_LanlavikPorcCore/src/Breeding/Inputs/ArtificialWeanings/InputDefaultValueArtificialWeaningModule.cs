@@ -2,16 +2,13 @@ using System;
 using Lanlavik.Data;
 using Lanlavik.ComponentModel;
 using Lanlavik.Porc.Core.Administration;
-using Lanlavik.Porc.Core.Administration.Managers;
 using Lanlavik.Porc.Core.Breeding.Batches;
 using Lanlavik.Porc.Core.Breeding.Inputs.ArtificialWeanings.InputDefaultValueArtificialWeaning;
 using Lanlavik.Porc.Core.Breeding.Inputs.Weanings;
-using Lanlavik.Porc.Core.Breeding.Managers;
 using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Porc.Core.Common.Modules;
 using Lanlavik.Progiciel.ServiceModel;
 using Lanlavik.Rights;
-using Lanlavik.Windows.Constants;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
 

@@ -13,28 +13,19 @@ using Lanlavik.Windows.Host;
 using Lanlavik.Windows.Input;
 using Lanlavik.Windows.Lookups;
 using Lanlavik.Windows.Lookups.Internal;
-using Lanlavik.Windows.LookupWindows;
-using Lanlavik.Windows.Preferences;
-using Lanlavik.Windows.Search;
 using Lanlavik.Windows.Rights;
 using Lanlavik.Progiciel.Data.PostalAddress;
-using Lanlavik.Progiciel.Client.Administration;
 using Lanlavik.Progiciel.PostalAddress;
 using Lanlavik.Progiciel.ServiceModel;
 using Lanlavik.Porc.Core.Administration;
-using Lanlavik.Porc.Core.Appointments;
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Breeding.Inputs.Entries;
-using Lanlavik.Porc.Core.Breeding.Inputs.Matings;
 using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Porc.Core.Breeding.Boars;
 using Lanlavik.Porc.Core.Breeding.Lists;
 using Lanlavik.Porc.Core.Common.Modules;
-using Lanlavik.Porc.Core.Common.UIEntities;
 using Lanlavik.Porc.Core.Thirds;
-using Lanlavik.Porc.Core.UIEntities.Rights;
 using Lanlavik.Porc.Core.Common;
-using Lanlavik.Porc.Core.Common.Lists;
 
 namespace Lanlavik.Porc.Core.Breeding.Inputs.CareerInit
 {

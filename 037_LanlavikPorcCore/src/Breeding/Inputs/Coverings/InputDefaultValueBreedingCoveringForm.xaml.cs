@@ -1,19 +1,10 @@
 using System.Windows;
 using System.Windows.Controls;
-using Lanlavik.Porc.Core.Common.Client;
-using Lanlavik.Porc.Core.Common.Rules;
-using Lanlavik.Porc.Core.Entities;
-using Lanlavik.Porc.Core.Rules;
 using Lanlavik.ComponentModel;
 using Lanlavik.Windows.Data;
-using Lanlavik.Windows.Client;
 using Lanlavik.Windows.Data.Internal;
-using Lanlavik.Windows.DataAnnotations;
 using Lanlavik.Progiciel.Windows;
-using Lanlavik.Windows.DataAnnotations.Validation;
 using System.Windows.Media.Animation;
-using Lanlavik.Progiciel.Globalization;
-using Lanlavik.Globalization;
 using Lanlavik.Windows.Controls;
 
 namespace Lanlavik.Porc.Core.Breeding.Inputs.Coverings

@@ -18,12 +18,9 @@ using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Lookups;
 using Lanlavik.Windows.Lookups.Internal;
 
-using Lanlavik.Porc.Core.Common.Data;
 using Lanlavik.Porc.Core.Common.Modules;
 
-using Lanlavik.Porc.Windows.Common;
 
-using Lanlavik.Windows.Lookups.Common;
 
 using iw = Lanlavik.Windows;
 using bo = Lanlavik.Porc.Core.Breeding.Inputs.Coverings;

@@ -5,18 +5,14 @@ using System.Windows.Controls;
 using System.ComponentModel;
 using System.Windows.Documents;
 using System.Windows.Media.Animation;
-using Lanlavik.Porc.Common.POControls;
 
 using Lanlavik.Data;
 
-using Lanlavik.Porc.Core.Common.General;
 using Lanlavik.Porc.Core.Common.Remarks;
 using Lanlavik.Progiciel.Windows;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Porc.Common;
-using Lanlavik.Porc.Common.PODataProviders;
-using Lanlavik.Porc.Common.Application;
 using MFormsCommon = Lanlavik.Porc.Core.Breeding.Forms;
 
 namespace Lanlavik.Porc.Core.Breeding.Inputs.Coverings

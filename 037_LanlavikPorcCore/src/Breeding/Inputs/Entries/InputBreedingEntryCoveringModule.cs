@@ -8,7 +8,6 @@ using Lanlavik.Windows.Data;
 using Lanlavik.Porc.Core.Breeding.Inputs.Entries.InputBreedingEntryCovering;
 using Lanlavik.Porc.Core.Breeding.Inputs.Coverings;
 using Lanlavik.Porc.Core.Breeding.Boars;
-using Lanlavik.Porc.Core.Breeding.Common;
 using Lanlavik.Rights;
 
 namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries

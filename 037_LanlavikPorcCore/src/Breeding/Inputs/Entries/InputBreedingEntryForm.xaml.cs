@@ -6,10 +6,8 @@ using Lanlavik.ComponentModel;
 using Lanlavik.Data;
 using Lanlavik.Porc.Core.Breeding.Utils;
 using Lanlavik.Porc.Core.Common.Remarks;
-using Lanlavik.Porc.Core.Company.Farms;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.Internal;
-using Lanlavik.Windows.Lookups.Data;
 using Lanlavik.Windows.Lookups.Internal;
 
 using Lanlavik.Porc.Core.Company.Navigations;

@@ -4,7 +4,6 @@ using System.Linq;
 using Lanlavik.Data;
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Breeding.Inputs.Entries.InputBreedingEntry;
-using Lanlavik.Porc.Core.Breeding.Entries;
 using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Porc.Core.Company.Navigations;
 using Lanlavik.Windows;

@@ -10,35 +10,23 @@ using Lanlavik.Windows;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Windows.DependencyInjection;
 using Lanlavik.Windows.Input;
 using Lanlavik.Windows.Lookups;
-using Lanlavik.Windows.PresentationData;
-using Lanlavik.Windows.Tasks;
 
 using Lanlavik.Porc.Common.Administration;
 using Lanlavik.Porc.Core.Administration;
-using Lanlavik.Porc.Core.Administration.Permissions;
 using Lanlavik.Porc.Core.Breeding.Controls;
 using Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning;
 using Lanlavik.Porc.Core.Breeding.Inputs.Farrowings;
-using Lanlavik.Porc.Core.Breeding.Inputs.Preferences;
-using Lanlavik.Porc.Core.Breeding.InputSowEvents;
 using Lanlavik.Porc.Core.Breeding.PigletMortalityValues;
 using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Porc.Core.Breeding.Results.SowInputDelays;
-using Lanlavik.Porc.Core.Breeding.Results.SowInputDelays.InputSowInputDelay;
-using Lanlavik.Porc.Core.Breeding.SowPregnancies.Controls;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Common.Localizations;
 using Lanlavik.Porc.Core.Common.Modules;
-using Lanlavik.Porc.Core.Panels;
-using Lanlavik.Porc.Core.Panels.Breeding;
-using Lanlavik.Porc.Core.UIEntities.Breeding.Controls;
 
 using Lanlavik.Progiciel.Data.Licence;
 using Lanlavik.Progiciel.ServiceModel;
-using Lanlavik.Progiciel.ServiceModel.Internal;
 
 
 namespace Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings {

@@ -5,7 +5,6 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings
     using Lanlavik.Data.Totalization;
     using Lanlavik.Porc.Core.Breeding;
     using Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning;
-    using Lanlavik.Porc.Core.Breeding.PigletAdoptions.InputBreedingPigletAdoptions;
     using Lanlavik.Porc.Core.Breeding.PigletMortalityValues;
     using Lanlavik.Porc.Core.Breeding.Preferences;
     using Lanlavik.Porc.Core.Common.Localizations;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Lanlavik.Global.Params;
 using Lanlavik.Windows.Data;
 using Lanlavik.Porc.Core.Company.Navigations;
 using Lanlavik.Data;
@@ -12,11 +11,8 @@ using Lanlavik.Porc.Core.Common.Modules;
 using Lanlavik.Porc.Core.Common.Localizations;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputDefaultValueBreedingFarrowingWeaning;
-using Lanlavik.Porc.Core.BaseData.InputProductionUnits.InputAnimalMetricMove;
-using Lanlavik.Porc.Core.BaseData.InputProductionUnits;
 using Lanlavik.Porc.Core.Thirds;
 using Lanlavik.Data.Query.Internal;
-using Lanlavik.Porc.Core.Common.Culture;
 using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Porc.Core.Common.Localizations.InputLocalization;
 using Lanlavik.Porc.Core;

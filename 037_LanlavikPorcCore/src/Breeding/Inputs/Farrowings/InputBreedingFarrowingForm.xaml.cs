@@ -6,11 +6,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Farrowings {
     using System.Windows.Markup;
     using Lanlavik.Data;
     using Lanlavik.Porc.Common;
-    using Lanlavik.Porc.Common.Entities;
-    using Lanlavik.Porc.Core.Client;
     using Lanlavik.Porc.Core.Common.Remarks;
-    using Lanlavik.Porc.Core.Entities;
-    using Lanlavik.Porc.Core.UIEntities;
     using Lanlavik.Progiciel.Windows;
     using Lanlavik.Windows;
     using Lanlavik.Windows.Controls;

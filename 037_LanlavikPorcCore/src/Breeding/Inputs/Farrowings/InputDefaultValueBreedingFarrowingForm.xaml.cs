@@ -2,7 +2,6 @@ using System.CodeDom.Compiler;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows.Controls;
 using Lanlavik.Porc.Core.Common;
-using Lanlavik.Porc.Core.Common.UserControls;
 using Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.InputDefaultValueBreedingFarrowing;
 using Lanlavik.Progiciel.Windows;
 using Lanlavik.Windows.Data;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using Lanlavik.Porc.Core.Common;
-using Lanlavik.Porc.Core.Common.Lookups;
 using Lanlavik.Porc.Core.Company.Navigations;
 using Lanlavik.Windows.Data;
 using Lanlavik.Porc.Core.Breeding.Inputs.Farrowings;

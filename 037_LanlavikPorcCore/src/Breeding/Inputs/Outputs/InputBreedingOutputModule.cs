@@ -4,31 +4,20 @@ using Lanlavik.Porc;
 using Lanlavik.Porc.Core.Administration;
 using Lanlavik.Porc.Core.Breeding.Batches;
 using Lanlavik.Porc.Core.Breeding.Controls;
-using Lanlavik.Porc.Core.Breeding.Coverings.Matings;
-using Lanlavik.Porc.Core.Breeding.Coverings.Testings;
 using Lanlavik.Porc.Core.Breeding.Filters;
 using Lanlavik.Porc.Core.Breeding.Inputs.Weanings;
-using Lanlavik.Porc.Core.Breeding.KillOuts;
 using Lanlavik.Porc.Core.Breeding.Lists;
-using Lanlavik.Porc.Core.Breeding.Outputs.Deads;
 using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Porc.Core.Breeding.Reports;
 using Lanlavik.Porc.Core.Breeding.SowsGroups;
-using Lanlavik.Porc.Core.Breeding.SowsRearings.LearningSelections;
 using Lanlavik.Porc.Core.Common;
-using Lanlavik.Porc.Core.Common.Extensions;
-using Lanlavik.Porc.Core.Common.Lookups;
 using Lanlavik.Porc.Core.Common.Modules;
-using Lanlavik.Porc.Core.Common.Notifications;
 using Lanlavik.Porc.Core.Common.Remarks;
 using Lanlavik.Porc.Core.Common.Reports;
 using Lanlavik.Porc.Core.Thirds;
-using Lanlavik.Porc.Core.Transfer.SelectiveDiscards;
 using Lanlavik.Progiciel.ServiceModel;
 using Lanlavik.Resources;
 using Lanlavik.Rights;
-using Lanlavik.Server;
-using Lanlavik.Service.Contract;
 using Lanlavik.ServiceModel;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Controls;
@@ -747,7 +736,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
                         // The breeder cache is cleared so that LoadBreeder below reads current
                         // data rather than a value cached before the failed save.
                         this.InstanceFor(OutputBreederDataProvider.Description).Clear();
-                        foreach (Lanlavik.Data.Internal.BusinessViolation businessViolation in allViolations)
+                        foreach (Lanlavik.Data.BusinessViolation businessViolation in allViolations)
                         {
                             if (businessViolation.EntityRefKey.Match(breedingOutput))
                             {

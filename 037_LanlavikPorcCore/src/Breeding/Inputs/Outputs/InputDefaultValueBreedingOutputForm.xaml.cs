@@ -1,18 +1,14 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using System.Windows.Controls;
-using Lanlavik.Porc.Core.Breeding.Inputs.Common;
 using Lanlavik.Porc.Core.Breeding.Lists;
 using Lanlavik.Porc.Core.Common;
-using Lanlavik.Porc.Core.Common.Inputs.Common;
-using Lanlavik.Porc.Core.Common.Lists;
 using Lanlavik.Porc.Core.Common.Preferences;
 using Lanlavik.Porc.Core.Thirds;
 using Lanlavik.Progiciel.Windows;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.Internal;
 using Lanlavik.Windows.Lookups;
-using Lanlavik.Windows.WPFToolkit.DataGrids;
 
 namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
 {

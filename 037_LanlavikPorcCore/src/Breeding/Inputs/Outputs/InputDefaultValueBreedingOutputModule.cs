@@ -5,7 +5,6 @@ using Lanlavik.Data;
 using Lanlavik.Porc.Core.Breeding.Lists;
 using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Porc.Core.Common;
-using Lanlavik.Porc.Core.Common.Inputs.Common;
 using Lanlavik.Porc.Core.Common.Preferences;
 using Lanlavik.Porc.Core.Thirds;
 using Lanlavik.Windows.Data;

@@ -3,7 +3,6 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
     #region Using Directives
 
     using System.Collections.Generic;
-    using Lanlavik.Porc.Core.Breeding.Common;
     using Lanlavik.Porc.Core.Breeding.Inputs.Outputs.InputBreedingOutput;
     using Lanlavik.Porc.Core.Breeding.Preferences;
     using Lanlavik.Porc.Core.Common;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 
 using Lanlavik.Windows.Lookups.Internal;
-using Lanlavik.Windows.LookupModules;
 
 using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Porc.Core.Common.Modules;

@@ -13,14 +13,11 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Transfers
   using Lanlavik.Windows.Data.PropertyDescription;
   using Lanlavik.Windows.Lookups;
   using Lanlavik.Windows.Rights;
-  using Lanlavik.Windows.RulesLoader;
-  using Lanlavik.Windows.Static;
   using Lanlavik.Porc.Core.Common.Localizations;
   using Lanlavik.Porc.Core.Administration;
   using Lanlavik.Porc.Core.Breeding.Preferences;
   using Lanlavik.Porc.Core.Common;
   using Lanlavik.Porc.Core.Company;
-  using Lanlavik.Porc.Core.Company.GlobalSearch;
   using Lanlavik.Porc.Core.Common.Modules;
   using Lanlavik.Porc.Core.Company.Navigations;
 

@@ -13,11 +13,8 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Transfers
   using Lanlavik.Porc.Core.Common.Modules;
   using Lanlavik.Porc.Core.Company;
   using Lanlavik.Porc.Core.Company.Navigations;
-  using Lanlavik.Porc.Core.Company.Productions;
-  using Lanlavik.Porc.Core.Company.Productions.Batches;
   using Lanlavik.Porc.Core.Breeding.Preferences;
   using Lanlavik.Windows;
-  using Lanlavik.Porc.Core.PedigreeAndTracability;
 
   /// <summary>
   /// Lookup module for <see cref="SowFilter"/>.

@@ -11,8 +11,6 @@ using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.Internal;
 using Lanlavik.Windows.Rights;
-using Lanlavik.Windows.UIContracts;
-using Lanlavik.Windows.UIEntities;
 using Microsoft.Windows.Controls;
 
 using Lanlavik.Porc.Common;
@@ -20,12 +18,7 @@ using Lanlavik.Porc.Core.Breeding.Filters;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Common.Localizations;
 using Lanlavik.Porc.Core.Common.Remarks;
-using Lanlavik.Porc.Core.Common.UIEntities;
-using Lanlavik.Porc.Core.UIContracts;
-using Lanlavik.Porc.Core.UIEntities;
 using Lanlavik.Porc.Core.Company;
-using Lanlavik.Porc.Core.Company.UIEntities;
-using Lanlavik.Porc.Core.UIActions;
 
 namespace Lanlavik.Porc.Core.Breeding.Inputs.Ultrasonographies
 {

@@ -6,10 +6,7 @@ using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.Internal;
 using Lanlavik.Windows.Rights;
-using Lanlavik.Windows.UIContracts;
-using Lanlavik.Windows.UIEntities;
 
-using Lanlavik.Porc.Core.Breeding.SowsGroups.UIEntities;
 
 namespace Lanlavik.Porc.Core.Breeding.Inputs.Ultrasonographies
 {

@@ -2,8 +2,6 @@ using Lanlavik.Porc.Core.Administration;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Common.Localizations;
 using Lanlavik.Porc.Core.Common.Modules;
-using Lanlavik.Porc.Core.Staffs.Executors;
-using Lanlavik.Porc.Core.Staffs.Users;
 using System;
 using Lanlavik.Porc.Core.Breeding.Preferences;
 using System.Collections.Generic;

@@ -7,14 +7,8 @@ using Lanlavik.Data;
 using Lanlavik.Rights;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Windows.Data.Task;
-using Lanlavik.Windows.Data.GridDescription;
-using Lanlavik.Windows.Data.U2Gui.Grids;
 using Lanlavik.ComponentModel;
-using Lanlavik.Data.DataTable;
-using Lanlavik.Porc.Entities;
 using Lanlavik.Porc.Core.Common;
-using Lanlavik.Porc.Core.Rules;
 
 namespace Lanlavik.Porc.Core.Breeding.Preferences.InputPreferenceInput
 {

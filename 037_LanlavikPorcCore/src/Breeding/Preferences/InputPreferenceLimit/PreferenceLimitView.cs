@@ -1,9 +1,7 @@
-using Lanlavik.Build.Core.CodeGeneration;
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Porc.Core.Resources.Breeding;
 namespace Lanlavik.Porc.Core.Breeding.Preferences.InputPreferenceLimit
 {
     /// <summary>

@@ -7,27 +7,12 @@ using Lanlavik.Rights;
 using Lanlavik.Resources;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Data;
-using Lanlavik.Windows.Navigation;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Windows.Data.Conditions;
-using Lanlavik.Windows.Data.Filters;
 
-using Lanlavik.Porc.Core.Common.Referentials;
-using Lanlavik.Porc.Core.Breeding.Lots;
-using Lanlavik.Porc.Core.Breeding.Pedigree;
-using Lanlavik.Porc.Core.Breeding.Genetics;
-using Lanlavik.Porc.Core.Common.Exceptions;
-using Lanlavik.Porc.Core.Administration.Companies;
-using Lanlavik.Porc.Core.Administration.Users;
-using Lanlavik.Porc.Core.Breeding.AwayLotsManagement;
 using Lanlavik.Porc.Core.Administration;
 using Lanlavik.Porc.Core.Company.Navigations;
 using Lanlavik.Porc.Core.Common.Tools;
-using Lanlavik.Porc.Core.CommonRights;
-using Lanlavik.Porc.Core.Administration.Genetics;
-using Lanlavik.Porc.Core.Administration.Rights;
 using Lanlavik.ComponentModel;
-using Lanlavik.Porc.Core.Common.Rules;
 using Lanlavik.Porc.Core.Breeding.Batches;
 
 

@@ -5,19 +5,13 @@ using Lanlavik.Porc.Core.Breeding.Utils.AdditionalNoChanges.UtilAdditionalNoChan
 using Lanlavik.Porc.Core.Company;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Common.Modules;
-using Lanlavik.Porc.Core.Common.ServiceContracts;
 using Lanlavik.Windows;
 using Lanlavik.Porc.Core.Company.Navigations;
 using Lanlavik.Rights;
-using Lanlavik.Porc.Core.Breeding.Utils.AdditionalNoChanges.UtilAdditionalNoChange.Internal;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Progiciel.Windows;
 using Lanlavik.Data;
-using Lanlavik.Globalization;
-using Lanlavik.Porc.Core.Breeding.Breeders.LookupBreederNoChange;
-using Lanlavik.Porc.Core.Shipments.CalculGeneModule;
-using Lanlavik.Porc.Core.Shipments;
 using Lanlavik.ServiceModel;
 
 namespace Lanlavik.Porc.Core.Breeding.Utils.AdditionalNoChanges

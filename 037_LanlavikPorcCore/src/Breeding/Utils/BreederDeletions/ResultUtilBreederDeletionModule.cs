@@ -436,7 +436,7 @@ namespace Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions
             values.Add(ResultUtilBreederDeletion.FilterBreederDeletionView.IsBoarProperty.Name, filter.IsBoar.ToString(System.Globalization.CultureInfo.InvariantCulture));
             values.Add(ResultUtilBreederDeletion.FilterBreederDeletionView.OutputStateProperty.Name, EnumHelper.GetDataValue<OutputState>(filter.OutputState));
             // The exit delay is saved only for the Sorted state, since other states do not use it.
-            if (filter.OutputState == Lanlavik.Porc.Core.Breeding.OutputState.Sorted)
+            if (filter.OutputState == Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.OutputState.Sorted)
             {
                 values.Add(ResultUtilBreederDeletion.FilterBreederDeletionView.OutputSinceProperty.Name, filter.OutputSince.ToString(System.Globalization.CultureInfo.InvariantCulture));
             }

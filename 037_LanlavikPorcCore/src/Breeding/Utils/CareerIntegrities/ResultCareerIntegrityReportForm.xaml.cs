@@ -8,10 +8,7 @@ namespace Lanlavik.Porc.Core.Breeding.Utils.CareerIntegrities
     using Lanlavik.Windows.Controls;
     using Lanlavik.Windows.Data;
     using Lanlavik.Porc.Core.Common.Reports;
-    using Lanlavik.Porc.Core.Common.Layouts;
     using Lanlavik.Porc.Core.Company;
-    using CareerIntegritiesResult;
-    using CareerIntegritiesParams;
     using Lanlavik.Windows;
     using Lanlavik;
 

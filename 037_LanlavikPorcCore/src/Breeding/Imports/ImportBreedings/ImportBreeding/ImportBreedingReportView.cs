@@ -3,7 +3,6 @@ using System.CodeDom.Compiler;
 using System.Text;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Porc.Core.ProductionUnits.ImportBreedings;
 using Lanlavik.Porc.Core.Company.Navigations;
 using Lanlavik.ComponentModel;
 using Lanlavik.Windows;

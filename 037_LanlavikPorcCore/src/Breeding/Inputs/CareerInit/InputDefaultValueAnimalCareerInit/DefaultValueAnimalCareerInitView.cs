@@ -8,7 +8,6 @@ using Lanlavik.Windows;
 using Lanlavik.Porc.Core.Breeding.Inputs.CareerInit;
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Common;
-using Lanlavik.Data.QueryParameterModeling;
 using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Porc.Core.Company.Navigations;
 namespace Lanlavik.Porc.Core.Breeding.Inputs.CareerInit.InputDefaultValueAnimalCareerInit {

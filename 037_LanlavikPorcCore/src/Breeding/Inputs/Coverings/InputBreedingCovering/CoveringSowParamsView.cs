@@ -185,49 +185,49 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering
     [GeneratedCode(
       "Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator",
       "9.8.12.0")]
-    public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.CoveringSowParams, Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.CoveringSowParamsView> CoveringSowParamsViewInstance =
-      new Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.CoveringSowParams, Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.CoveringSowParamsView>();
+    public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.Porc.Core.Breeding.Inputs.Coverings.CoveringSowParams, Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.CoveringSowParamsView> CoveringSowParamsViewInstance =
+      new Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.Porc.Core.Breeding.Inputs.Coverings.CoveringSowParams, Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.CoveringSowParamsView>();
 
     [GeneratedCode(
       "Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator",
       "9.8.12.0")]
-    public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.CoveringSowParams, Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.CoveringSowParamsView, System.Nullable<System.Guid>> SowBatchIdProperty =
-      new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.CoveringSowParams, Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.CoveringSowParamsView, System.Nullable<System.Guid>>("SowBatchId");
+    public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.Coverings.CoveringSowParams, Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.CoveringSowParamsView, System.Nullable<System.Guid>> SowBatchIdProperty =
+      new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.Coverings.CoveringSowParams, Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.CoveringSowParamsView, System.Nullable<System.Guid>>("SowBatchId");
 
     [GeneratedCode(
       "Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator",
       "9.8.12.0")]
-    public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityListPrimitiveProperty<Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.CoveringSowParams, Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.CoveringSowParamsView, System.Guid> SowsGroupIdsProperty =
-      new Lanlavik.Windows.Data.PropertyDescription.EntityListPrimitiveProperty<Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.CoveringSowParams, Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.CoveringSowParamsView, System.Guid>("SowsGroupIds");
+    public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityListPrimitiveProperty<Lanlavik.Porc.Core.Breeding.Inputs.Coverings.CoveringSowParams, Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.CoveringSowParamsView, System.Guid> SowsGroupIdsProperty =
+      new Lanlavik.Windows.Data.PropertyDescription.EntityListPrimitiveProperty<Lanlavik.Porc.Core.Breeding.Inputs.Coverings.CoveringSowParams, Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.CoveringSowParamsView, System.Guid>("SowsGroupIds");
 
     [GeneratedCode(
       "Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator",
       "9.8.12.0")]
-    public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.CoveringSowParams, Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.CoveringSowParamsView, System.Nullable<int>> FilterWeanedSinceProperty =
-      new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.CoveringSowParams, Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.CoveringSowParamsView, System.Nullable<int>>("FilterWeanedSince");
+    public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.Coverings.CoveringSowParams, Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.CoveringSowParamsView, System.Nullable<int>> FilterWeanedSinceProperty =
+      new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.Coverings.CoveringSowParams, Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.CoveringSowParamsView, System.Nullable<int>>("FilterWeanedSince");
 
     [GeneratedCode(
       "Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator",
       "9.8.12.0")]
-    public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.CoveringSowParams, Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.CoveringSowParamsView, System.Nullable<bool>> IsSowProperty =
-      new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.CoveringSowParams, Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.CoveringSowParamsView, System.Nullable<bool>>("IsSow");
+    public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.Coverings.CoveringSowParams, Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.CoveringSowParamsView, System.Nullable<bool>> IsSowProperty =
+      new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.Coverings.CoveringSowParams, Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.CoveringSowParamsView, System.Nullable<bool>>("IsSow");
 
     [GeneratedCode(
       "Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator",
       "9.8.12.0")]
-    public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.CoveringSowParams, Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.CoveringSowParamsView, System.Nullable<bool>> IsCycledGiltProperty =
-      new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.CoveringSowParams, Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.CoveringSowParamsView, System.Nullable<bool>>("IsCycledGilt");
+    public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.Coverings.CoveringSowParams, Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.CoveringSowParamsView, System.Nullable<bool>> IsCycledGiltProperty =
+      new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.Coverings.CoveringSowParams, Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.CoveringSowParamsView, System.Nullable<bool>>("IsCycledGilt");
 
     [GeneratedCode(
       "Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator",
       "9.8.12.0")]
-    public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.CoveringSowParams, Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.CoveringSowParamsView, System.Nullable<bool>> IsNotCycledGiltProperty =
-      new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.CoveringSowParams, Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.CoveringSowParamsView, System.Nullable<bool>>("IsNotCycledGilt");
+    public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.Coverings.CoveringSowParams, Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.CoveringSowParamsView, System.Nullable<bool>> IsNotCycledGiltProperty =
+      new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.Coverings.CoveringSowParams, Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.CoveringSowParamsView, System.Nullable<bool>>("IsNotCycledGilt");
 
     [GeneratedCode(
       "Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator",
       "9.8.12.0")]
-    public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityListPrimitiveProperty<Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.CoveringSowParams, Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.CoveringSowParamsView, System.Guid> LocalizationIdsProperty =
-      new Lanlavik.Windows.Data.PropertyDescription.EntityListPrimitiveProperty<Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.CoveringSowParams, Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.CoveringSowParamsView, System.Guid>("LocalizationIds");
+    public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityListPrimitiveProperty<Lanlavik.Porc.Core.Breeding.Inputs.Coverings.CoveringSowParams, Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.CoveringSowParamsView, System.Guid> LocalizationIdsProperty =
+      new Lanlavik.Windows.Data.PropertyDescription.EntityListPrimitiveProperty<Lanlavik.Porc.Core.Breeding.Inputs.Coverings.CoveringSowParams, Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.CoveringSowParamsView, System.Guid>("LocalizationIds");
   }
 }

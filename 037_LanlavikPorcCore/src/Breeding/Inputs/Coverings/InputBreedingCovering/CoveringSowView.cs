@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Lanlavik.Windows.Data;
-using Lanlavik.Windows.Data.Genericity;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Windows.Data.Runtime;
 using Lanlavik.Porc.Core.Breeding;
 
 namespace Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering

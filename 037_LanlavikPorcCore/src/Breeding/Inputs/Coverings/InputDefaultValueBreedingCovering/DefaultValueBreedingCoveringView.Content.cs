@@ -16,8 +16,6 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputDefaultValueBreeding
     using Lanlavik.Porc.Core.Common;
     using Lanlavik.Porc.Core.Common.Preferences;
     using Lanlavik.Porc.Core.Company.Navigations;
-    using Lanlavik.Porc.Core.Company.PO03;
-    using Lanlavik.Porc.Core.Company.PO09;
     using Lanlavik.Windows;
     using Lanlavik.Windows.Data;
     using Lanlavik.Windows.Data.PropertyDescription;

@@ -9,19 +9,11 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries.InputBreedingEntry
 	using Lanlavik.Windows.Data.PropertyDescription;
 	using Lanlavik.Porc.Core.Administration;
 	using Lanlavik.Porc.Core.Breeding.Batches;
-	using Lanlavik.Porc.Core.Breeding.Common.Boars;
-	using Lanlavik.Porc.Core.Breeding.Common.FarrowingQualifications;
-	using Lanlavik.Porc.Core.Breeding.Common.FeedingSchedules;
 	using Lanlavik.Porc.Core.Breeding.Inputs.Coverings;
 	using Lanlavik.Porc.Core.Breeding.Inputs.Entries;
-	using Lanlavik.Porc.Core.Breeding.Sows.Niches;
-	using Lanlavik.Porc.Core.Company.Localizations;
 	using Lanlavik.Porc.Core.Common.Remarks;
-	using Lanlavik.Porc.Core.Breeding.Sows;
-	using Lanlavik.Porc.Core.Breeding.Common.RemarkDatas;
 	using Lanlavik.Porc.Core.Common;
 	using Lanlavik.Porc.Core.Company.Navigations;
-	using Lanlavik.Porc.Core.Company.UI.Navigations;
 
 	/// <summary>
 	/// Vue BreedingCoveringView.

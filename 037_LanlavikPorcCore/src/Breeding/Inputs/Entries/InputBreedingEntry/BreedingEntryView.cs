@@ -10,16 +10,12 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries.InputBreedingEntry
     using Lanlavik.Porc.Core.Administration;
     using Lanlavik.Porc.Core.Breeding;
     using Lanlavik.Porc.Core.Breeding.Batches;
-    using Lanlavik.Porc.Core.Breeding.HealthTreatments;
-    using Lanlavik.Porc.Core.Breeding.Inputs.Boars;
     using Lanlavik.Porc.Core.Breeding.Inputs.Coverings;
-    using Lanlavik.Porc.Core.Breeding.Inputs.TempHerd;
     using Lanlavik.Porc.Core.Breeding.Preferences;
     using Lanlavik.Porc.Core.Breeding.SowsGroups;
     using Lanlavik.Porc.Core.Common;
     using Lanlavik.Porc.Core.Common.Preferences;
     using Lanlavik.Porc.Core.Company.Navigations;
-    using Lanlavik.Porc.Core.Locations;
     using Lanlavik.Porc.Core.Thirds;
     using Lanlavik.Progiciel.Data.Licence;
     using Lanlavik.Progiciel.Data.PostalAddress;

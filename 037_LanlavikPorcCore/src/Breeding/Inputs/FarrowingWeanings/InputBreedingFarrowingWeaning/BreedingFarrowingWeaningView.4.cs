@@ -1,21 +1,11 @@
 using Lanlavik.Data;
 using Lanlavik.Porc.Core.Breeding.Batches;
-using Lanlavik.Porc.Core.Breeding.Codifications.BreedingCodifications;
 using Lanlavik.Porc.Core.Breeding.Inputs.Weanings;
-using Lanlavik.Porc.Core.Breeding.Localization.Localizations;
-using Lanlavik.Porc.Core.Breeding.Localization.TransferCategory;
 using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Porc.Core.Company;
 using Lanlavik.Porc.Core.Company.Navigations;
-using Lanlavik.Porc.Core.Localization.Tables;
-using Lanlavik.Porc.Core.Rules;
-using Lanlavik.Porc.Core.Rules.General;
-using Lanlavik.Porc.Core.UI;
-using Lanlavik.Porc.Crush.Simulation;
-using Lanlavik.Porc.Windows;
 using Lanlavik.Progiciel.ServiceModel;
 using Lanlavik.Windows.Data;
-using Lanlavik.Windows.Data.EntityView;
 using Lanlavik.Windows.Data.Internal;
 using Lanlavik.Windows.Data.PropertyDescription;
 using System;
@@ -207,7 +197,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarr
                 // The covering date is passed only when the preference does not recalculate the
                 // covering date from the farrowing date. This call requires a production unit id
                 // in the navigation context.
-                BusinessResult<System.Guid?> result = Lanlavik.Porc.Core.Breeding.Batches.BatchHelper.GetDefaultBatch(e.EntityView.Module, Lanlavik.Porc.Core.Administration.UserContext.Current.Specification.Id, e.EntityView.CurrentNavigationContext.ProductionUnitId.Value, breedingEventCovering != null && !e.EntityView.PreferenceInputProductionUnit.IsCoveringDateRecalculateFromFarrowingDate ? breedingEventCovering.EventDate : null, e.EntityView.FarrowingDate, e.CurrentValue, Lanlavik.Porc.Core.Breeding.BreedingEventKind.FarrowingWeaning, Lanlavik.Porc.Core.Breeding.BreedingEventNature.Weaning, e.EntityView.BatchId, breedingEventCovering != null ? breedingEventCovering.BatchId : null, Lanlavik.Porc.Core.Breeding.Preferences.BreedingPreferenceContext.DefaultContext.GetPreferenceBatchesManagement(e.EntityView.CurrentNavigationContext.ProductionUnitId.Value).BatchesManagementMode, Lanlavik.Porc.Core.Breeding.Preferences.BreedingPreferenceContext.DefaultContext.GetPreferenceAverageValue(e.EntityView.CurrentNavigationContext.ProductionUnitId.Value), ((Lanlavik.Progiciel.Data.Licence.InstalledLicenceBase)ClientContext.Current.InstalledLicence).Country);
+                BusinessResult<System.Guid?> result = Lanlavik.Porc.Core.Breeding.Batches.BatchHelper.GetDefaultBatch(e.EntityView.Module, Lanlavik.Porc.Core.UserContext.Current.Specification.Id, e.EntityView.CurrentNavigationContext.ProductionUnitId.Value, breedingEventCovering != null && !e.EntityView.PreferenceInputProductionUnit.IsCoveringDateRecalculateFromFarrowingDate ? breedingEventCovering.EventDate : null, e.EntityView.FarrowingDate, e.CurrentValue, Lanlavik.Porc.Core.Breeding.BreedingEventKind.FarrowingWeaning, Lanlavik.Porc.Core.Breeding.BreedingEventNature.Weaning, e.EntityView.BatchId, breedingEventCovering != null ? breedingEventCovering.BatchId : null, Lanlavik.Porc.Core.Breeding.Preferences.BreedingPreferenceContext.DefaultContext.GetPreferenceBatchesManagement(e.EntityView.CurrentNavigationContext.ProductionUnitId.Value).BatchesManagementMode, Lanlavik.Porc.Core.Breeding.Preferences.BreedingPreferenceContext.DefaultContext.GetPreferenceAverageValue(e.EntityView.CurrentNavigationContext.ProductionUnitId.Value), ((Lanlavik.Progiciel.Data.Licence.InstalledLicenceBase)ClientContext.Current.InstalledLicence).Country);
                 if (result.IsSuccess)
                     e.EntityView.BatchId = result.Value;
                 // The result is checked even on success, so any messages it carries are reported.

@@ -8,27 +8,16 @@ using System.Windows;
 using System.Windows.Controls;
 using Lanlavik.Configuration;
 using Lanlavik.Data;
-using Lanlavik.DataBinding;
-using Lanlavik.Localization;
 using Lanlavik.Porc.Core.Administration;
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Breeding.Batches;
-using Lanlavik.Porc.Core.Breeding.Events;
 using Lanlavik.Porc.Core.Breeding.PigletMortalityValues;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Common.Remarks;
-using Lanlavik.Porc.Core.Contexts;
 using Lanlavik.Porc.Core.Health;
-using Lanlavik.Porc.Core.Management.PreferenceEntries;
-using Lanlavik.Porc.Core.Management.PreferenceEntries.PreferenceCommonEntries;
-using Lanlavik.Porc.Core.Management.PreferenceEntries.PreferenceLotEntries;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Porc.Core.Breeding.Cycles;
-using Lanlavik.Porc.Core.Breeding.FarrowingAdoptions;
-using Lanlavik.Porc.Core.Breeding.Inputs.Breeders;
-using Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.Converters;
 
 namespace Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning
 {

@@ -11,11 +11,9 @@ using System.CodeDom.Compiler;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Data;
 using System.Collections.Generic;
-using Lanlavik.Porc.Core.Breeding.Stocks;
 using Lanlavik.Porc.Core.Breeding.SowsGroups;
 using Lanlavik.Porc.Core.Breeding.Inputs.Farrowings;
 using Lanlavik.Porc.Core.Breeding.Inputs.Weanings;
-using Lanlavik.MdE;
 using Lanlavik.Windows;
 
 namespace Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputDefaultValueBreedingFarrowingWeaning

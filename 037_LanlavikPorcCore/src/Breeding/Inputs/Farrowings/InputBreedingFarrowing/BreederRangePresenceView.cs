@@ -1,6 +1,5 @@
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Windows.Data;
-using Lanlavik.Windows.Data.EntityDataModel;
 using Lanlavik.Windows.Data.PropertyDescription;
 using System;
 using System.CodeDom.Compiler;

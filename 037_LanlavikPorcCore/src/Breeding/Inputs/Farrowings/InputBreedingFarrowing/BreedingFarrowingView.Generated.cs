@@ -6,7 +6,6 @@ using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq.Expressions;
 using System.Collections.Generic;
-using Lanlavik.Client;
 using Lanlavik;
 using Lanlavik.ComponentModel;
 using Lanlavik.Data;
@@ -22,12 +21,8 @@ using Lanlavik.Porc.Core.Common.Remarks;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Windows;
-using Lanlavik.Windows.Data.Dependency;
 using Lanlavik.Windows.Controls;
-using Lanlavik.Windows.Data.Loaders;
-using Lanlavik.Windows.Input.Internal;
 using Lanlavik.Windows.Lookups.Internal;
-using Lanlavik.Windows.UIModuleInterfaces;
 using Microsoft.CSharp.RuntimeBinder;
 
 #endregion
@@ -229,7 +224,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.InputBreedingFarrowing
         /// </summary>
         /// <remarks>Mise Bas -> BreedingFarrowing -> PigletHealthTreatments</remarks>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityListProperty<BreedingFarrowing, BreedingFarrowingView, Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.InputBreedingFarrowing.FarrowingPigletHealthTreatment, Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.InputBreedingFarrowing.FarrowingPigletHealthTreatmentView> PigletHealthTreatmentsProperty;
+        public static readonly EntityListProperty<BreedingFarrowing, BreedingFarrowingView, Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.FarrowingPigletHealthTreatment, Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.InputBreedingFarrowing.FarrowingPigletHealthTreatmentView> PigletHealthTreatmentsProperty;
 
         /// <summary>
         /// Description de la propriété ChildBreedId
@@ -318,7 +313,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.InputBreedingFarrowing
             LocalizationIdProperty = new EntityValueProperty<BreedingFarrowing, BreedingFarrowingView, Nullable<Guid>>("LocalizationId");
             ToCullProperty = new EntityValueProperty<BreedingFarrowing, BreedingFarrowingView, Nullable<Boolean>>("ToCull");
             MinPigletHealthTreatmentDateProperty = new EntityValueProperty<BreedingFarrowing, BreedingFarrowingView, Nullable<DateTime>>("MinPigletHealthTreatmentDate");
-            PigletHealthTreatmentsProperty = new EntityListProperty<BreedingFarrowing, BreedingFarrowingView, Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.InputBreedingFarrowing.FarrowingPigletHealthTreatment, Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.InputBreedingFarrowing.FarrowingPigletHealthTreatmentView>("PigletHealthTreatments");
+            PigletHealthTreatmentsProperty = new EntityListProperty<BreedingFarrowing, BreedingFarrowingView, Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.FarrowingPigletHealthTreatment, Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.InputBreedingFarrowing.FarrowingPigletHealthTreatmentView>("PigletHealthTreatments");
             ChildBreedIdProperty = new EntityValueProperty<BreedingFarrowing, BreedingFarrowingView, Nullable<Guid>>("ChildBreedId");
             ExistBreederTattooingProperty = new EntityValueProperty<BreedingFarrowing, BreedingFarrowingView, Nullable<Boolean>>("ExistBreederTattooing");
             FemalesTattooingNumberProperty = new EntityValueProperty<BreedingFarrowing, BreedingFarrowingView, Nullable<Int32>>("FemalesTattooingNumber");

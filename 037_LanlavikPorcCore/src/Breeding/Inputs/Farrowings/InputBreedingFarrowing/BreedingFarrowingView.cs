@@ -5,13 +5,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using Lanlavik;
-using Lanlavik.CodeGeneration;
 using Lanlavik.ComponentModel;
 using Lanlavik.Data;
 using Lanlavik.Porc.Core.Administration;
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Breeding.Batches;
-using Lanlavik.Porc.Core.Breeding.Inputs.Tattooings;
 using Lanlavik.Porc.Core.Breeding.PigletMortalityValues;
 using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Porc.Core.Common;
@@ -22,20 +20,17 @@ using Lanlavik.Porc.Core.Common.Remarks;
 using Lanlavik.Porc.Core.Company.Navigations;
 using Lanlavik.Porc.Core.Genetic.Inputs.Tattooings;
 using Lanlavik.Porc.Core.Health;
-using Lanlavik.Porc.Core.Purchases;
 using Lanlavik.Porc.Core.Thirds;
 using Lanlavik.Rights;
 using Lanlavik.ServiceModel;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Data;
-using Lanlavik.Windows.Data.DataAccess;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Host;
 using Lanlavik.Windows.Input;
 using Lanlavik.Windows.Lookups;
 using Lanlavik.Windows.Rights;
-using Lanlavik.Windows.Serialization;
 
 #endregion Namespaces
 

@@ -1,8 +1,6 @@
 using System;
 using Lanlavik.Windows.Data;
-using Lanlavik.Windows.Data.EntityDataModel;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Porc.Core.Rules;
 
 namespace Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.InputBreedingFarrowing
 {	

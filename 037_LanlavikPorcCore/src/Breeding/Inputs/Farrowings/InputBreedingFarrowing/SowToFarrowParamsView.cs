@@ -41,7 +41,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.InputBreedingFarrowing
         #region Properties
 
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.InputBreedingFarrowing.SowToFarrowParams, Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.InputBreedingFarrowing.SowToFarrowParamsView> SowToFarrowParamsViewInstance = new Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.InputBreedingFarrowing.SowToFarrowParams, Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.InputBreedingFarrowing.SowToFarrowParamsView>();
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.SowToFarrowParams, Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.InputBreedingFarrowing.SowToFarrowParamsView> SowToFarrowParamsViewInstance = new Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.SowToFarrowParams, Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.InputBreedingFarrowing.SowToFarrowParamsView>();
 
         /// <summary>
         /// Batch
@@ -53,7 +53,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.InputBreedingFarrowing
             set { this.SetValue(BatchIdProperty, value); }
         }
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.InputBreedingFarrowing.SowToFarrowParams, Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.InputBreedingFarrowing.SowToFarrowParamsView, System.Nullable<System.Guid>> BatchIdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.InputBreedingFarrowing.SowToFarrowParams, Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.InputBreedingFarrowing.SowToFarrowParamsView, System.Nullable<System.Guid>>("BatchId");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.SowToFarrowParams, Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.InputBreedingFarrowing.SowToFarrowParamsView, System.Nullable<System.Guid>> BatchIdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.SowToFarrowParams, Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.InputBreedingFarrowing.SowToFarrowParamsView, System.Nullable<System.Guid>>("BatchId");
 
         private void LookupBatchResult_Initialize(object sender, Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<Lanlavik.Porc.Core.Breeding.Batches.BatchResultParams> e)
         {
@@ -80,7 +80,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.InputBreedingFarrowing
             e.Params.IsActive = true;
         }
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityListPrimitiveProperty<Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.InputBreedingFarrowing.SowToFarrowParams, Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.InputBreedingFarrowing.SowToFarrowParamsView, System.Guid> SowsGroupIdsProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityListPrimitiveProperty<Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.InputBreedingFarrowing.SowToFarrowParams, Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.InputBreedingFarrowing.SowToFarrowParamsView, System.Guid>("SowsGroupIds");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityListPrimitiveProperty<Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.SowToFarrowParams, Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.InputBreedingFarrowing.SowToFarrowParamsView, System.Guid> SowsGroupIdsProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityListPrimitiveProperty<Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.SowToFarrowParams, Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.InputBreedingFarrowing.SowToFarrowParamsView, System.Guid>("SowsGroupIds");
 
         /// <summary>
         /// Shortest interval between covering and farrowing
@@ -92,7 +92,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.InputBreedingFarrowing
             set { this.SetValue(CoveringFarrowingIntervalMinProperty, value); }
         }
 
-        static void CoveringFarrowingIntervalMinProperty_Changing(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangingEventArgs<Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.InputBreedingFarrowing.SowToFarrowParams, Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.InputBreedingFarrowing.SowToFarrowParamsView, System.Nullable<System.Int32>> e)
+        static void CoveringFarrowingIntervalMinProperty_Changing(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangingEventArgs<Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.SowToFarrowParams, Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.InputBreedingFarrowing.SowToFarrowParamsView, System.Nullable<System.Int32>> e)
         {
             System.Nullable<System.Int32> ProposedValue = e.ProposedValue;
             System.Nullable<System.Int32> preferenceValue = Lanlavik.Windows.UIContextBase<Lanlavik.Porc.Core.Breeding.Preferences.BreedingPreferenceContext>.DefaultContext.PreferenceLimit.CoveringFarrowingIntervalMin;
@@ -114,7 +114,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.InputBreedingFarrowing
             }
         }
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.InputBreedingFarrowing.SowToFarrowParams, Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.InputBreedingFarrowing.SowToFarrowParamsView, System.Nullable<System.Int32>> CoveringFarrowingIntervalMinProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.InputBreedingFarrowing.SowToFarrowParams, Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.InputBreedingFarrowing.SowToFarrowParamsView, System.Nullable<System.Int32>>("CoveringFarrowingIntervalMin");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.SowToFarrowParams, Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.InputBreedingFarrowing.SowToFarrowParamsView, System.Nullable<System.Int32>> CoveringFarrowingIntervalMinProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.SowToFarrowParams, Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.InputBreedingFarrowing.SowToFarrowParamsView, System.Nullable<System.Int32>>("CoveringFarrowingIntervalMin");
 
         /// <summary>
         /// DateFrom
@@ -126,7 +126,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.InputBreedingFarrowing
             set { this.SetValue(DateFromProperty, value); }
         }
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.InputBreedingFarrowing.SowToFarrowParams, Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.InputBreedingFarrowing.SowToFarrowParamsView, System.Nullable<System.DateTime>> DateFromProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.InputBreedingFarrowing.SowToFarrowParams, Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.InputBreedingFarrowing.SowToFarrowParamsView, System.Nullable<System.DateTime>>("DateFrom");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.SowToFarrowParams, Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.InputBreedingFarrowing.SowToFarrowParamsView, System.Nullable<System.DateTime>> DateFromProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.SowToFarrowParams, Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.InputBreedingFarrowing.SowToFarrowParamsView, System.Nullable<System.DateTime>>("DateFrom");
 
         /// <summary>
         /// Localization
@@ -138,7 +138,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.InputBreedingFarrowing
             set { this.SetValue(LocalizationIdsProperty, value); }
         }
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityListPrimitiveProperty<Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.InputBreedingFarrowing.SowToFarrowParams, Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.InputBreedingFarrowing.SowToFarrowParamsView, System.Guid> LocalizationIdsProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityListPrimitiveProperty<Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.InputBreedingFarrowing.SowToFarrowParams, Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.InputBreedingFarrowing.SowToFarrowParamsView, System.Guid>("LocalizationIds");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityListPrimitiveProperty<Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.SowToFarrowParams, Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.InputBreedingFarrowing.SowToFarrowParamsView, System.Guid> LocalizationIdsProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityListPrimitiveProperty<Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.SowToFarrowParams, Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.InputBreedingFarrowing.SowToFarrowParamsView, System.Guid>("LocalizationIds");
 
         /// <summary>
         /// Navigation Context

@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using Lanlavik.Windows.Data;
 using Lanlavik;
-using Lanlavik.Windows.Data.PropertyAttributes;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Windows.Extension.ComponentModel;
 using Lanlavik.ComponentModel;
 using Lanlavik.Porc.Core.Breeding;
 

@@ -5,7 +5,6 @@ using Lanlavik.Porc.Core.Breeding.SowsGroups;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Common.Preferences;
 using Lanlavik.Windows.Data;
-using Lanlavik.Windows.Data.EntityDataModel;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Lookups;
 

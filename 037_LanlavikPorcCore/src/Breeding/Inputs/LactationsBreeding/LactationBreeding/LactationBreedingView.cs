@@ -8,16 +8,9 @@ using Lanlavik.Windows;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Windows.Integration;
-using Lanlavik.Windows.Reporting;
-using Lanlavik.Windows.Validation;
-using Lanlavik.Porc.Core.Breeding.Common;
 using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Porc.Core.Breeding.SowsGroups;
-using Lanlavik.Porc.Core.Sanitary;
-using Lanlavik.Porc.Core.Sanitary.Parameters.CheckCodes;
 using Lanlavik.Windows.Lookups;
-using Lanlavik.Porc.Core.Breeding.RoomOccupancies;
 
 namespace Lanlavik.Porc.Core.Breeding.Inputs.LactationsBreeding.LactationBreeding {
 	/// <summary>

@@ -23,7 +23,6 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs.InputBreedingOutput
     using Lanlavik.Porc.Core.Thirds;
     using Lanlavik.Resources;
     using Lanlavik.Rights;
-    using Lanlavik.Technical;
     using Lanlavik.Windows;
     using Lanlavik.Windows.Data;
     using Lanlavik.Windows.Data.Internal;

@@ -7,7 +7,6 @@ using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Breeding.Lists;
 using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Porc.Core.Common;
-using Lanlavik.Porc.Core.Helpers;
 using Lanlavik.Porc.Core.Thirds;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;

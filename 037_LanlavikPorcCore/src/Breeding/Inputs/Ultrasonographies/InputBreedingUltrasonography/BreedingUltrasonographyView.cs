@@ -7,7 +7,6 @@ using Lanlavik.ComponentModel;
 using Lanlavik.Data;
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Breeding.Preferences;
-using Lanlavik.Porc.Core.Breeding.Sows;
 using Lanlavik.Porc.Core.Breeding.SowsGroups;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Common.Localizations;

@@ -16,8 +16,6 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Ultrasonographies.InputDefaultValue
     using Lanlavik.Porc.Core.Common;
     using Lanlavik.Porc.Core.Common.Localizations;
     using Lanlavik.Porc.Core.Common.Preferences;
-    using Lanlavik.Porc.Core.Company.Sites.Environments;
-    using Lanlavik.Porc.Core.Staffs.Executors;
     using Lanlavik.Porc.Core.Thirds;
     using Lanlavik.Porc.Core.Breeding.SowsGroups;
     using Lanlavik.Porc.Core.Breeding.Inputs;

@@ -17,7 +17,6 @@ using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Company.Navigations;
 using Lanlavik.Porc.Core.Health;
 using Lanlavik.Porc.Core.Thirds;
-using Lanlavik.Porc.Core.UIEntities;
 using Lanlavik.ServiceModel;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Data;
@@ -1587,7 +1586,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Weanings.InputBreedingWeaning
 		public static readonly PropertyDescription.EntityValueProperty<BreedingWeaning, BreedingWeaningView, System.Nullable<System.DateTime>> MaxPigletHealthTreatmentDateProperty = new PropertyDescription.EntityValueProperty<BreedingWeaning, BreedingWeaningView, System.Nullable<System.DateTime>>("MaxPigletHealthTreatmentDate");
 
 		[GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-		public static readonly PropertyDescription.EntityListProperty<BreedingWeaning, BreedingWeaningView, Lanlavik.Porc.Core.Breeding.Inputs.Weanings.InputBreedingWeaning.WeaningPigletHealthTreatment, Lanlavik.Porc.Core.Breeding.Inputs.Weanings.InputBreedingWeaning.WeaningPigletHealthTreatmentView> PigletHealthTreatmentsProperty = new PropertyDescription.EntityListProperty<BreedingWeaning, BreedingWeaningView, Lanlavik.Porc.Core.Breeding.Inputs.Weanings.InputBreedingWeaning.WeaningPigletHealthTreatment, Lanlavik.Porc.Core.Breeding.Inputs.Weanings.InputBreedingWeaning.WeaningPigletHealthTreatmentView>("PigletHealthTreatments");
+		public static readonly PropertyDescription.EntityListProperty<BreedingWeaning, BreedingWeaningView, Lanlavik.Porc.Core.Breeding.Inputs.Weanings.WeaningPigletHealthTreatment, Lanlavik.Porc.Core.Breeding.Inputs.Weanings.InputBreedingWeaning.WeaningPigletHealthTreatmentView> PigletHealthTreatmentsProperty = new PropertyDescription.EntityListProperty<BreedingWeaning, BreedingWeaningView, Lanlavik.Porc.Core.Breeding.Inputs.Weanings.WeaningPigletHealthTreatment, Lanlavik.Porc.Core.Breeding.Inputs.Weanings.InputBreedingWeaning.WeaningPigletHealthTreatmentView>("PigletHealthTreatments");
 
 		[GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
 		public static readonly PropertyDescription.EntityValueProperty<BreedingWeaning, BreedingWeaningView, System.Nullable<System.Int32>> TattooingNumberProperty = new PropertyDescription.EntityValueProperty<BreedingWeaning, BreedingWeaningView, System.Nullable<System.Int32>>("TattooingNumber");

@@ -3,11 +3,7 @@ using System.CodeDom.Compiler;
 using Lanlavik;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Windows.Caching;
-using Lanlavik.Windows.Rules;
 using Lanlavik.Windows.Lookups;
-using Lanlavik.Windows.Data.Revision;
-using Lanlavik.Windows.Queries.ServiceModel;
 using Lanlavik.Windows;
 using Lanlavik.Porc.Core.Breeding;
 

@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using Lanlavik.Data;
 using Lanlavik.Porc.Core.Breeding;
-using Lanlavik.Porc.Core.Breeding.Common;
 using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.ServiceModel;
@@ -10,10 +9,7 @@ using Lanlavik.Windows;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Windows.Integration;
 using Lanlavik.Windows.Lookups;
-using Lanlavik.Windows.Reporting;
-using Lanlavik.Windows.Validation;
 
 namespace Lanlavik.Porc.Core.Breeding.Inputs.Weanings.InputBreedingWeaning
 {

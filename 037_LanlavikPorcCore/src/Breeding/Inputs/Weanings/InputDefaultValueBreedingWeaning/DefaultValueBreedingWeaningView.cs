@@ -13,10 +13,7 @@ using Lanlavik.Windows;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Windows.Integration;
 using Lanlavik.Windows.Lookups;
-using Lanlavik.Windows.Reporting;
-using Lanlavik.Windows.Validation;
 
 namespace Lanlavik.Porc.Core.Breeding.Inputs.Weanings.InputDefaultValueBreedingWeaning
 {

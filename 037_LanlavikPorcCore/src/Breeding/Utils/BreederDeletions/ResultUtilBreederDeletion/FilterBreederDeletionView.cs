@@ -24,38 +24,38 @@ namespace Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDe
         /// Instance property descriptor.
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDeletion.FilterBreederDeletion, Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDeletion.FilterBreederDeletionView> FilterBreederDeletionViewInstance = new Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDeletion.FilterBreederDeletion, Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDeletion.FilterBreederDeletionView>();
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.FilterBreederDeletion, Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDeletion.FilterBreederDeletionView> FilterBreederDeletionViewInstance = new Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.FilterBreederDeletion, Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDeletion.FilterBreederDeletionView>();
 
         /// <summary>
         /// <see cref="Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty"/> Descriptor for <see cref="IsSow"/> property.
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDeletion.FilterBreederDeletion, Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDeletion.FilterBreederDeletionView, System.Nullable<bool>> IsSowProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDeletion.FilterBreederDeletion, Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDeletion.FilterBreederDeletionView, System.Nullable<bool>>("IsSow");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.FilterBreederDeletion, Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDeletion.FilterBreederDeletionView, System.Nullable<bool>> IsSowProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.FilterBreederDeletion, Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDeletion.FilterBreederDeletionView, System.Nullable<bool>>("IsSow");
         /// <summary>
         /// <see cref="Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty"/> Descriptor for <see cref="IsBoar"/> property.
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDeletion.FilterBreederDeletion, Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDeletion.FilterBreederDeletionView, System.Nullable<bool>> IsBoarProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDeletion.FilterBreederDeletion, Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDeletion.FilterBreederDeletionView, System.Nullable<bool>>("IsBoar");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.FilterBreederDeletion, Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDeletion.FilterBreederDeletionView, System.Nullable<bool>> IsBoarProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.FilterBreederDeletion, Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDeletion.FilterBreederDeletionView, System.Nullable<bool>>("IsBoar");
         /// <summary>
         /// <see cref="Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty"/> Descriptor for <see cref="ProductionUnitId"/> property.
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDeletion.FilterBreederDeletion, Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDeletion.FilterBreederDeletionView, System.Guid> ProductionUnitIdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDeletion.FilterBreederDeletion, Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDeletion.FilterBreederDeletionView, System.Guid>("ProductionUnitId");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.FilterBreederDeletion, Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDeletion.FilterBreederDeletionView, System.Guid> ProductionUnitIdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.FilterBreederDeletion, Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDeletion.FilterBreederDeletionView, System.Guid>("ProductionUnitId");
         /// <summary>
         /// <see cref="Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty"/> Descriptor for <see cref="OutputState"/> property.
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDeletion.FilterBreederDeletion, Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDeletion.FilterBreederDeletionView, Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDeletion.OutputState> OutputStateProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDeletion.FilterBreederDeletion, Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDeletion.FilterBreederDeletionView, Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDeletion.OutputState>("OutputState");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.FilterBreederDeletion, Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDeletion.FilterBreederDeletionView, Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.OutputState> OutputStateProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.FilterBreederDeletion, Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDeletion.FilterBreederDeletionView, Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.OutputState>("OutputState");
         /// <summary>
         /// <see cref="Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty"/> Descriptor for <see cref="OutputSince"/> property.
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDeletion.FilterBreederDeletion, Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDeletion.FilterBreederDeletionView, System.Nullable<int>> OutputSinceProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDeletion.FilterBreederDeletion, Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDeletion.FilterBreederDeletionView, System.Nullable<int>>("OutputSince");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.FilterBreederDeletion, Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDeletion.FilterBreederDeletionView, System.Nullable<int>> OutputSinceProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.FilterBreederDeletion, Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDeletion.FilterBreederDeletionView, System.Nullable<int>>("OutputSince");
         /// <summary>
         /// <see cref="Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty"/> Descriptor for <see cref="Utilization"/> property.
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDeletion.FilterBreederDeletion, Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDeletion.FilterBreederDeletionView, Lanlavik.Porc.Core.Breeding.Utilization> UtilizationProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDeletion.FilterBreederDeletion, Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDeletion.FilterBreederDeletionView, Lanlavik.Porc.Core.Breeding.Utilization>("Utilization");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.FilterBreederDeletion, Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDeletion.FilterBreederDeletionView, Lanlavik.Porc.Core.Breeding.Utilization> UtilizationProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.FilterBreederDeletion, Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDeletion.FilterBreederDeletionView, Lanlavik.Porc.Core.Breeding.Utilization>("Utilization");
         #endregion Descriptions
 
         /// <summary>
@@ -85,7 +85,7 @@ namespace Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDe
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        static void OutputStateProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDeletion.FilterBreederDeletion, Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDeletion.FilterBreederDeletionView, Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDeletion.OutputState> e)
+        static void OutputStateProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.FilterBreederDeletion, Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDeletion.FilterBreederDeletionView, Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.OutputState> e)
         {
             if (e.CurrentValue == OutputState.Total)
             {
@@ -93,7 +93,7 @@ namespace Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDe
             }
         }
 
-        static void IsBoarProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDeletion.FilterBreederDeletion, Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDeletion.FilterBreederDeletionView, System.Nullable<bool>> e)
+        static void IsBoarProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.FilterBreederDeletion, Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDeletion.FilterBreederDeletionView, System.Nullable<bool>> e)
         {
             if (e.CurrentValue == true)
             {
@@ -102,7 +102,7 @@ namespace Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDe
             e.EntityView.IsSow = e.CurrentValue == null ? (bool?)null : !e.CurrentValue;
         }
 
-        static void IsSowProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDeletion.FilterBreederDeletion, Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDeletion.FilterBreederDeletionView, System.Nullable<bool>> e)
+        static void IsSowProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.FilterBreederDeletion, Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDeletion.FilterBreederDeletionView, System.Nullable<bool>> e)
         {
             e.EntityView.IsBoar = e.CurrentValue == null ? (bool?)null : !e.CurrentValue;
         }
@@ -144,7 +144,7 @@ namespace Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDe
         /// </summary>
         /// <param name="sender">The sender.</param>
         /// <param name="e">The instance containing the event data.</param>
-        void FilterBreederDeletionViewInstance_Validating(object sender, Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyValidatingEventArgs<Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDeletion.FilterBreederDeletion, Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDeletion.FilterBreederDeletionView> e)
+        void FilterBreederDeletionViewInstance_Validating(object sender, Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyValidatingEventArgs<Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.FilterBreederDeletion, Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDeletion.FilterBreederDeletionView> e)
         {
             if (e.EntityView.IsSow != true && e.EntityView.IsBoar != true)
             {
@@ -240,7 +240,7 @@ namespace Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDe
         /// Property descriptor
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDeletion.OutputState OutputState
+        public Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.OutputState OutputState
         {
             get
             {
