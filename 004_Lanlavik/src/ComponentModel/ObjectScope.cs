@@ -62,5 +62,21 @@ namespace Lanlavik.ComponentModel
         Object = Context,
         /// <summary>Partagé dans le contexte du module (l'écran) courant.</summary>
         Module = Context,
+        ApplicationContext = Application,
+        ApplicationInstance = Application,
+        ApplicationSession = Context,
+        Composer = Context,
+        Dependency = Context,
+        InstanceScope = Private,
+        Manager = Context,
+        Process = Application,
+        Public = Application,
+        UserControl = Context,
+        UserView = Context,
+        View = Context,
+        ViewModel = Context,
+        Workstation = Application,
+        Assembly = Application,
+        Singleton = Application,
     }
 }

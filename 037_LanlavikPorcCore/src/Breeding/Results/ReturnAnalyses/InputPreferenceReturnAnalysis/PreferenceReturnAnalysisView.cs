@@ -899,7 +899,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ReturnAnalyses.InputPreferenceRetu
 		void Group2LastProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<PreferenceReturnAnalysis, PreferenceReturnAnalysisView, Nullable<Int32>> e)
 		{
 			// if is for cow only
-			if (e.EntityView.Class == ClassPreferenceReturnAnalysis.Cow)
+			if (e.EntityView.Class == ClassPreferenceReturnAnalysis.IntervalCoveringOnCovering)
 			{
 				int minValueInclusiveForTwentyOneDays = 21;
 				if ((e.EntityView.Group1Last >= minValueInclusiveForTwentyOneDays)
@@ -919,7 +919,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ReturnAnalyses.InputPreferenceRetu
 		void Group4LastProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<PreferenceReturnAnalysis, PreferenceReturnAnalysisView, Nullable<Int32>> e)
 		{
 			// if is for cow only
-			if (e.EntityView.Class == ClassPreferenceReturnAnalysis.Cow)
+			if (e.EntityView.Class == ClassPreferenceReturnAnalysis.IntervalCoveringOnCovering)
 			{
 				int minValueInclusiveForFortyTwoDays = 42;
 				// si non renseigné pour le max 3eme periode
@@ -1290,7 +1290,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ReturnAnalyses.InputPreferenceRetu
 				e.EntityView.CheckBusinessResult(result);
 			}
 
-			if (e.EntityView.Class == ClassPreferenceReturnAnalysis.Cow)
+			if (e.EntityView.Class == ClassPreferenceReturnAnalysis.IntervalCoveringOnCovering)
 			{
 				if (e.EntityView.Group1Last >= 21)
 				{

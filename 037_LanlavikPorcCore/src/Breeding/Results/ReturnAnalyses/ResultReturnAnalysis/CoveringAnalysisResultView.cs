@@ -36,15 +36,15 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ReturnAnalyses.ResultReturnAnalysi
 
                         switch (this.CriteriaId)
                         {
-                            case Result.EliminationCoverture:
-                                preanalyzeCriterion = ((IObjectProvider)base.Module).InstanceFor<PreferenceReturnAnalysisDataProvider>(PreferenceReturnAnalysisDataProvider.Description).LoadPreference(ClassPreferenceReturnAnalysis.CoveringAnalysis);
+                            case Result.IntervalBetweenCoveringOnCovering:
+                                preanalyzeCriterion = ((IObjectProvider)base.Module).InstanceFor<PreferenceReturnAnalysisDataProvider>(PreferenceReturnAnalysisDataProvider.Description).LoadPreference(ClassPreferenceReturnAnalysis.IntervalCoveringOnCovering);
                                 if (preanalyzeCriterion != null)
                                 {
                                     return ReturnAnalysisRule.GetIntervalCoveringOnCoveringLabel(this.SubCriterionIndex.Value, preanalyzeCriterion.MaxGroup1, preanalyzeCriterion.MaxGroup2, preanalyzeCriterion.MaxGroup3, preanalyzeCriterion.MaxGroup4);
                                 }
                                 break;
-                            case Result.EliminationISS1:
-                                preanalyzeCriterion = ((IObjectProvider)base.Module).InstanceFor<PreferenceReturnAnalysisDataProvider>(PreferenceReturnAnalysisDataProvider.Description).LoadPreference(ClassPreferenceReturnAnalysis.ISSAnalysis);
+                            case Result.NumberOfFollowUpToCoveringOnCoveringKnowIntervalWeaningFirstCovering:
+                                preanalyzeCriterion = ((IObjectProvider)base.Module).InstanceFor<PreferenceReturnAnalysisDataProvider>(PreferenceReturnAnalysisDataProvider.Description).LoadPreference(ClassPreferenceReturnAnalysis.IntervalWeaningFirstCovering);
                                 if (preanalyzeCriterion != null)
                                 {
                                     return ReturnAnalysisRule.GetIntervalISS1Label(this.SubCriterionIndex.Value, preanalyzeCriterion.MaxGroup1, preanalyzeCriterion.MaxGroup2, preanalyzeCriterion.MaxGroup3, preanalyzeCriterion.MaxGroup4, preanalyzeCriterion.MaxGroup5, preanalyzeCriterion.MaxGroup6, preanalyzeCriterion.MaxGroup7, preanalyzeCriterion.MaxGroup8, preanalyzeCriterion.MaxGroup9);
