@@ -1,0 +1,136 @@
+// Stand-in for Visifire charts (Visifire.Charts, IW.WPFVisifire.Charts.dll): a chart whose data series (their data
+// points, X and Y values) are drawn as columns, or as a polyline for a line series, scaled to the chart's size and its
+// first Y axis' minimum when one is set; each drawn element carries an ElementData tag naming its data point, as the
+// forms read it on a click.
+using System;
+using System.Collections.ObjectModel;
+using System.Globalization;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+using System.Windows.Shapes;
+
+namespace Visifire.Charts
+{
+    /// <summary>How a data series is drawn.</summary>
+    public enum RenderAs
+    {
+        Column,
+        Line,
+        Pie,
+        Bar,
+        StackedColumn,
+    }
+
+    /// <summary>The tag of a drawn element: the chart element (a data point) it shows.</summary>
+    public class ElementData
+    {
+        public FrameworkElement Element { get; set; }
+
+        public string VisualElementName { get; set; }
+    }
+
+    /// <summary>An axis of a chart; a null minimum lets the chart take the lowest value.</summary>
+    public class Axis : FrameworkElement
+    {
+        public object AxisMinimum { get; set; }
+    }
+
+    /// <summary>A value of a data series.</summary>
+    public class DataPoint : FrameworkElement
+    {
+        public object XValue { get; set; }
+
+        public double YValue { get; set; }
+    }
+
+    /// <summary>A series of data points.</summary>
+    public class DataSeries : FrameworkElement
+    {
+        public DataSeries()
+        {
+            DataPoints = new ObservableCollection<DataPoint>();
+        }
+
+        public RenderAs RenderAs { get; set; }
+
+        public ObservableCollection<DataPoint> DataPoints { get; private set; }
+    }
+
+    /// <summary>A chart: its series drawn on a canvas.</summary>
+    public class Chart : ContentControl
+    {
+        private readonly Canvas _canvas = new Canvas { ClipToBounds = true };
+
+        public Chart()
+        {
+            Content = _canvas;
+            Series = new ObservableCollection<DataSeries>();
+            AxesX = new ObservableCollection<Axis>();
+            AxesY = new ObservableCollection<Axis>();
+            Series.CollectionChanged += (sender, e) => Redraw();
+            SizeChanged += (sender, e) => Redraw();
+        }
+
+        public ObservableCollection<DataSeries> Series { get; private set; }
+
+        public ObservableCollection<Axis> AxesX { get; private set; }
+
+        public ObservableCollection<Axis> AxesY { get; private set; }
+
+        public bool AnimationEnabled { get; set; }
+
+        /// <summary>Draws the series again (after their points changed).</summary>
+        public void Redraw()
+        {
+            _canvas.Children.Clear();
+            var points = Series.SelectMany(series => series.DataPoints).ToList();
+            if (points.Count == 0 || ActualWidth <= 0 || ActualHeight <= 0)
+            {
+                return;
+            }
+
+            double min = AxesY.Count > 0 && AxesY[0].AxisMinimum != null
+                ? Convert.ToDouble(AxesY[0].AxisMinimum, CultureInfo.InvariantCulture)
+                : Math.Min(0, points.Min(point => point.YValue));
+            double max = Math.Max(min + 1, points.Max(point => point.YValue));
+            int count = Series.Max(series => series.DataPoints.Count);
+            double width = ActualWidth / count;
+            Func<double, double> y = value => ActualHeight * (max - value) / (max - min);
+
+            int index = 0;
+            foreach (DataSeries series in Series)
+            {
+                Brush brush = series.RenderAs == RenderAs.Line ? Brushes.Black : ColorOf(index++);
+                var line = new Polyline { Stroke = brush, StrokeThickness = 2 };
+                for (int i = 0; i < series.DataPoints.Count; i++)
+                {
+                    DataPoint point = series.DataPoints[i];
+                    if (series.RenderAs == RenderAs.Line)
+                    {
+                        line.Points.Add(new Point(width * (i + 0.5), y(point.YValue)));
+                        continue;
+                    }
+
+                    double top = Math.Min(y(point.YValue), y(0)), bottom = Math.Max(y(point.YValue), y(0));
+                    var column = new Rectangle { Width = width * 0.8, Height = bottom - top, Fill = brush, Tag = new ElementData { Element = point, VisualElementName = "Column" } };
+                    Canvas.SetLeft(column, width * (i + 0.1));
+                    Canvas.SetTop(column, top);
+                    _canvas.Children.Add(column);
+                }
+
+                if (line.Points.Count > 0)
+                {
+                    _canvas.Children.Add(line);
+                }
+            }
+        }
+
+        private static Brush ColorOf(int index)
+        {
+            Brush[] brushes = { Brushes.SteelBlue, Brushes.IndianRed, Brushes.SeaGreen, Brushes.Goldenrod, Brushes.SlateGray };
+            return brushes[index % brushes.Length];
+        }
+    }
+}
