@@ -120,6 +120,10 @@ namespace Lanlavik.Porc.Core.Breeding
         Prepubertal = NotCycled,
         All = None,
         NonCycledGilt = NotCycled,
+        /// <summary>
+        /// Cochette d'un an (en attente de saillie)
+        /// </summary>
+        YearlingGilt = 3,
     }
 
     /// <summary>

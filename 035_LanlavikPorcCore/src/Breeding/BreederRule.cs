@@ -1063,7 +1063,7 @@ namespace Lanlavik.Porc.Core.Breeding
         /// <param name="lastEventDate">Last event date</param>
         /// <param name="outputDate">Output date</param>
         /// <returns>GetLastEventDate</returns>
-        public static DateTime GetLastEventDate(DateTime entryDate, DateTime? lastEventDate, DateTime? outputDate)
+        public static DateTime GetLastEventDate(DateTime entryDate, DateTime? lastEventDate, DateTime? outputDate = null)
         {
             if (!outputDate.HasValue)
             {

@@ -46,5 +46,10 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions {
     Height = MuscleThickness,
     RearFat = BackfatThickness,
     ParityTotalBornAlive = MuscleThickness,
+    /// <summary>
+    /// Other measure
+    /// </summary>
+    [EnumValueDescription("Other", "O")]
+    Other = 4,
   }
 }

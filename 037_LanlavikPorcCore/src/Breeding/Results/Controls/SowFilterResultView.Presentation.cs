@@ -862,7 +862,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.Controls
         {
             List<BreedingEventKind> breedingEventKind = new List<BreedingEventKind>();
             breedingEventKind.Add(BreedingEventKind.ForcePregnancyCheck);
-            breedingEventKind.Add(BreedingEventKind.Estrus);
+            breedingEventKind.Add(BreedingEventKind.Heat);
             breedingEventKind.Add(BreedingEventKind.Abort);
             breedingEventKind.Add(BreedingEventKind.Farrowing);
             breedingEventKind.Add(BreedingEventKind.Cull);

@@ -3,7 +3,6 @@ using System.CodeDom.Compiler;
 using System.Linq.Expressions;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
-using IView = Lanlavik.Windows.Data.IView;
 using Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults;
 using Lanlavik.Porc.Core.Breeding.Results.PeriodResults;
 

@@ -69,8 +69,8 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultColl
         public UIFilterCollectivePeriodResultView()
             : base()
         {
-            this.IsSelectPeriodProperty.Changed += this.IsSelectPeriodProperty_Changed;
-            this.IsSelectDateProperty.Changed += this.IsSelectDateProperty_Changed;
+            IsSelectPeriodProperty.Changed += this.IsSelectPeriodProperty_Changed;
+            IsSelectDateProperty.Changed += this.IsSelectDateProperty_Changed;
         }
 
         /// <summary>

@@ -103,7 +103,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow
         // A transfer of reby takes precedence over any exit kind and shows the transfer label,
         // even when BatchExitKind also has a value. This check must therefore stay ahead of the
         // exit-kind lookup below.
-        if (LastEventNature == BreedingEventNature.TransferOfReby)
+        if (LastEventNature == BreedingEventNature.OutputTransfer)
           return ApplicationResources.Instance.GetString("Core.Breeding.Animal.LastEventKindLabel", ApplicationResources.Instance.GetString("Core.Breeding.Animal.Transfer"), String.Empty);
         // Without an exit kind this returns an empty string, not null, so the cell shows blank
         // text.

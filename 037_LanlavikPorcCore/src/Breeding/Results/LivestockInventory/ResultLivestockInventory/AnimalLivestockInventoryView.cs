@@ -215,14 +215,14 @@ namespace Lanlavik.Porc.Core.Breeding.Results.LivestockInventory.ResultLivestock
 				switch (EventKind)
 				{
 					// Evènement estrus => on affiche la saillie en cours
-					case BreedingEventKind.Estrus:
+					case BreedingEventKind.Heat:
 						if (MidCycleCovering.HasValue && MidCycleCovering.Value)
 						{
 							return ApplicationResources.Instance.GetString("//Core.Breeding.Event.MidCycleCovering");
 						}
 						else
 						{
-							return BreedingEventKind.Estrus.GetResourceString();
+							return BreedingEventKind.Heat.GetResourceString();
 						}
 
 					// Evènement échographie

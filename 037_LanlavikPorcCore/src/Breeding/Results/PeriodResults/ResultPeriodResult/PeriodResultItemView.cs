@@ -148,11 +148,11 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults.ResultPeriodResult
         {
             switch (columnKind)
             {
-                case PeriodResultKind.Result:
+                case PeriodResultKind.Period:
                     return this.IsImportant.GetValueOrDefault(false) ? Lanlavik.Windows.Themes.ThemeHelper.FindResource("ResultPeriodImportant") as Style : Lanlavik.Windows.Themes.ThemeHelper.FindResource("ResultPeriodDefault") as Style;
                 case PeriodResultKind.Target:
                     return this.IsImportant.GetValueOrDefault(false) ? Lanlavik.Windows.Themes.ThemeHelper.FindResource("ResultTargetImportant") as Style : Lanlavik.Windows.Themes.ThemeHelper.FindResource("ResultTargetDefault") as Style;
-                case PeriodResultKind.Difference:
+                case PeriodResultKind.DifferenceValue:
                     return this.IsImportant.GetValueOrDefault(false) ? Lanlavik.Windows.Themes.ThemeHelper.FindResource("ResultDifferenceValueImportant") as Style : Lanlavik.Windows.Themes.ThemeHelper.FindResource("ResultDifferenceValueDefault") as Style;
                 default:
                     return Lanlavik.Windows.Themes.ThemeHelper.FindResource("ResultTargetDefault") as Style;

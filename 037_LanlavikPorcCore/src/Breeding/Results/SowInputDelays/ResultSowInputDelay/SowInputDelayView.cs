@@ -89,7 +89,7 @@ public class SowInputDelayView : EntityViewBase<SowInputDelay>
 				// and no covering flag; every other event kind passes zero first and hands over
 				// its nullable parity together with the covering flag. A missing entry parity
 				// becomes 0 through GetValueOrDefault.
-				if ((this.PhysiologicalHerdResult.ReferenceEvent.Kind == BreedingEventKind.SowEntry))
+				if ((this.PhysiologicalHerdResult.ReferenceEvent.Kind == BreedingEventKind.Entry))
 				{
 					return SowRule.GetParityLabel(this.PhysiologicalHerdResult.ReferenceEvent.Parity.GetValueOrDefault(), null, false);
 				}
@@ -144,7 +144,7 @@ public class SowInputDelayView : EntityViewBase<SowInputDelay>
 				// Follows the same split as ReferenceEventParityLabel so the sort key stays
 				// consistent with the label shown on screen. If either branch changes, change both
 				// properties together.
-				if ((this.PhysiologicalHerdResult.ReferenceEvent.Kind == BreedingEventKind.SowEntry))
+				if ((this.PhysiologicalHerdResult.ReferenceEvent.Kind == BreedingEventKind.Entry))
 				{
 					return SowRule.GetParityForSort(this.PhysiologicalHerdResult.ReferenceEvent.Parity.GetValueOrDefault(), null, false);
 				}
