@@ -1,25 +1,13 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using PO.Common.Entities;
-using PO.Common.UIContracts;
-using PO.Core.Contracts;
-using PO.Core.Entities;
-using PO.Core.UIEntities;
 using Lanlavik.Windows;
-using PO.Common.Rules;
-using PO.Common.Entities.Filters;
 using System.Diagnostics.CodeAnalysis;
-using PO.Common.Client;
-using PO.Common.Entities;
 using System.Windows.Controls.DataVisualization;
 using System.Windows.Controls.DataVisualization.Charting;
-using PO.Common.UI;
 using Lanlavik.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using PO.Common.UI;
 using System.Windows.Controls.Ribbon;
-using PO.Common.Entities.Filters;
 
 namespace Lanlavik.Porc.Core.Breeding.SowSheets
 {

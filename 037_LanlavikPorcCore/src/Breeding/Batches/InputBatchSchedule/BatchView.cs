@@ -161,7 +161,7 @@ namespace Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule {
         /// <summary>
         /// A l'initialisation on repercuté la date d'événement sur les dates couvertures et mises bas. 
         /// </summary>
-        void BatchViewInstance_Initialized(object sender, EntityInstancePropertyInitializedEventArgs<Model.Breeding.Batches.Batch, BatchView> e) {
+        void BatchViewInstance_Initialized(object sender, EntityInstancePropertyInitializedEventArgs<Lanlavik.Porc.Core.Breeding.Batches.Batch, BatchView> e) {
             if (this.EventDate.HasValue && this.Module != null) {
                 Int32 coveringFarrowingAverageValue = this.PreferenceAverageValue.CoveringFarrowingAverageValue.GetValueOrDefault();
                 Int32 averageAgeInTheWeaning = this.PreferenceAverageValue.AverageAgeInTheWeaning.GetValueOrDefault();
@@ -193,7 +193,7 @@ namespace Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule {
         /// <summary>
         /// On active l'état de calcul pour éviter les redondances de mise a jour des dates.
         /// </summary>
-        void CoveringDateProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<Model.Breeding.Batches.Batch, BatchView, System.DateTime> e) {
+        void CoveringDateProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<Lanlavik.Porc.Core.Breeding.Batches.Batch, BatchView, System.DateTime> e) {
             if (!e.EntityView.StatesManager.IsActive(e.EntityView.BatchDateChangeState)) {
                 this.StatesManager.Include(this.BatchDateChangeState);
                 this.BatchDateCompute(BreedingEventKind.Covering, e.CurrentValue);
@@ -205,7 +205,7 @@ namespace Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule {
         /// <summary>
         /// On active l'état de calcul pour éviter les redondances de mise a jour des dates.
         /// </summary>
-        void FarrowingDateProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<Model.Breeding.Batches.Batch, BatchView, System.DateTime> e) {
+        void FarrowingDateProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<Lanlavik.Porc.Core.Breeding.Batches.Batch, BatchView, System.DateTime> e) {
             if (!e.EntityView.StatesManager.IsActive(e.EntityView.BatchDateChangeState)) {
                 this.StatesManager.Include(this.BatchDateChangeState);
                 this.BatchDateCompute(BreedingEventKind.Farrowing, e.CurrentValue);
@@ -216,7 +216,7 @@ namespace Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule {
         /// <summary>
         /// On active l'état de calcul pour éviter les redondances de mise a jour des dates.
         /// </summary>
-        void WeaningDateProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<Model.Breeding.Batches.Batch, BatchView, Nullable<DateTime>> e) {
+        void WeaningDateProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<Lanlavik.Porc.Core.Breeding.Batches.Batch, BatchView, Nullable<DateTime>> e) {
             if (!e.EntityView.StatesManager.IsActive(e.EntityView.BatchDateChangeState)) {
                 this.StatesManager.Include(this.BatchDateChangeState);
                 this.BatchDateCompute(BreedingEventKind.Weaning, e.CurrentValue.Value);
@@ -242,12 +242,12 @@ namespace Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule {
         #endregion
 
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityInstanceProperty<Model.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView> BatchViewInstance = new Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Model.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView>();
+        public static readonly EntityInstanceProperty<Lanlavik.Porc.Core.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView> BatchViewInstance = new Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.Porc.Core.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView>();
 
 		#region Identifiant du lot de production
 
 		[GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Model.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, System.Guid> IdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Model.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, System.Guid>("Id");
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, System.Guid> IdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, System.Guid>("Id");
 
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
         public System.Guid Id {
@@ -264,7 +264,7 @@ namespace Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule {
 		#region Nom du lot de production
 
 		[GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Model.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, System.String> NameProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Model.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, System.String>("Name");
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, System.String> NameProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, System.String>("Name");
 
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
         public string Name {
@@ -281,7 +281,7 @@ namespace Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule {
 		#region Date d'événement
 
 		[GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Model.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.DateTime>> EventDateProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Model.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.DateTime>>("EventDate");
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.DateTime>> EventDateProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.DateTime>>("EventDate");
 
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
         public Nullable<System.DateTime> EventDate {
@@ -298,7 +298,7 @@ namespace Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule {
 		#region Groupe de production
 
 		[GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Model.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, System.Byte> GroupNoProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Model.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, System.Byte>("GroupNo");
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, System.Byte> GroupNoProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, System.Byte>("GroupNo");
 
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
         public byte GroupNo {
@@ -315,7 +315,7 @@ namespace Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule {
 		#region Nombre de couvertures
 
 		[GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Model.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.Int16>> NumberOfCoveringProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Model.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.Int16>>("NumberOfCovering");
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.Int16>> NumberOfCoveringProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.Int16>>("NumberOfCovering");
 
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
         public Nullable<short> NumberOfCovering {
@@ -332,7 +332,7 @@ namespace Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule {
 		#region Nombre de mises bas
 
 		[GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Model.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.Int16>> NumberOfFarrowingProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Model.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.Int16>>("NumberOfFarrowing");
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.Int16>> NumberOfFarrowingProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.Int16>>("NumberOfFarrowing");
 
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
         public Nullable<short> NumberOfFarrowing {
@@ -349,7 +349,7 @@ namespace Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule {
 		#region Nombre de sevrages
 
 		[GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Model.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.Int16>> NumberOfWeaningProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Model.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.Int16>>("NumberOfWeaning");
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.Int16>> NumberOfWeaningProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.Int16>>("NumberOfWeaning");
 
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
         public Nullable<short> NumberOfWeaning {
@@ -366,7 +366,7 @@ namespace Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule {
 		#region Code chiffré sur deux chiffres du lot de production
 
 		[GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Model.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.Byte>> Figure99Property = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Model.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.Byte>>("Figure99");
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.Byte>> Figure99Property = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.Byte>>("Figure99");
 
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
         public Nullable<byte> Figure99 {
@@ -383,7 +383,7 @@ namespace Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule {
 		#region Code chiffré sur trois chiffres du lot de production
 
 		[GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Model.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.Int16>> Figure999Property = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Model.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.Int16>>("Figure999");
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.Int16>> Figure999Property = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.Int16>>("Figure999");
 
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
         public Nullable<short> Figure999 {
@@ -400,7 +400,7 @@ namespace Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule {
 		#region Code lettré du lot de production
 
 		[GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Model.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, System.String> LetterProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Model.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, System.String>("Letter");
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, System.String> LetterProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, System.String>("Letter");
 
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
         public string Letter {
@@ -417,7 +417,7 @@ namespace Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule {
 		#region Intervalle de production
 
 		[GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Model.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.Int32>> IntervalProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Model.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.Int32>>("Interval");
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.Int32>> IntervalProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.Int32>>("Interval");
 
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
         public Nullable<int> Interval {
@@ -434,7 +434,7 @@ namespace Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule {
 		#region Ordre de séquence
 
 		[GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Model.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.Int32>> SequenceNoProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Model.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.Int32>>("SequenceNo");
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.Int32>> SequenceNoProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.Int32>>("SequenceNo");
 
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
         public Nullable<int> SequenceNo {
@@ -451,7 +451,7 @@ namespace Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule {
 		#region Nombre de truie couvertes
 
 		[GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Model.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.Int16>> CoveredSowProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Model.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.Int16>>("CoveredSow");
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.Int16>> CoveredSowProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.Int16>>("CoveredSow");
 
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
         public Nullable<short> CoveredSow {
@@ -468,7 +468,7 @@ namespace Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule {
 		#region Nombre de truie mises bas
 
 		[GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Model.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.Int16>> FarrowingSowProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Model.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.Int16>>("FarrowingSow");
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.Int16>> FarrowingSowProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.Int16>>("FarrowingSow");
 
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
         public Nullable<short> FarrowingSow {
@@ -485,7 +485,7 @@ namespace Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule {
 		#region Nombre de truies sevrées
 
 		[GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Model.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.Int16>> WeanedSowProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Model.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.Int16>>("WeanedSow");
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.Int16>> WeanedSowProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.Int16>>("WeanedSow");
 
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
         public Nullable<short> WeanedSow {
@@ -502,7 +502,7 @@ namespace Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule {
 		#region Est cloturé
 
 		[GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Model.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.Boolean>> IsEndedProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Model.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.Boolean>>("IsEnded");
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.Boolean>> IsEndedProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.Boolean>>("IsEnded");
 
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
         public Nullable<bool> IsEnded {
@@ -519,7 +519,7 @@ namespace Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule {
 		#region Date Sevrage
 
 		[GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Model.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.DateTime>> WeaningDateProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Model.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.DateTime>>("WeaningDate");
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.DateTime>> WeaningDateProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.DateTime>>("WeaningDate");
 
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
         public Nullable<System.DateTime> WeaningDate {
@@ -536,7 +536,7 @@ namespace Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule {
 		#region Date minimum de couverture
 
 		[GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Model.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.DateTime>> CoveringAllowedDateMinProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Model.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.DateTime>>("CoveringAllowedDateMin");
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.DateTime>> CoveringAllowedDateMinProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.DateTime>>("CoveringAllowedDateMin");
 
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
         public Nullable<System.DateTime> CoveringAllowedDateMin {
@@ -553,7 +553,7 @@ namespace Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule {
 		#region Date minimum de couverture idéale
 
 		[GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Model.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.DateTime>> CoveringExpectedDateMinProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Model.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.DateTime>>("CoveringExpectedDateMin");
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.DateTime>> CoveringExpectedDateMinProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.DateTime>>("CoveringExpectedDateMin");
 
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
         public Nullable<System.DateTime> CoveringExpectedDateMin {
@@ -570,7 +570,7 @@ namespace Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule {
 		#region Date maximum de couverture idéale
 
 		[GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Model.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.DateTime>> CoveringExpectedDateMaxProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Model.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.DateTime>>("CoveringExpectedDateMax");
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.DateTime>> CoveringExpectedDateMaxProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.DateTime>>("CoveringExpectedDateMax");
 
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
         public Nullable<System.DateTime> CoveringExpectedDateMax {
@@ -587,7 +587,7 @@ namespace Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule {
 		#region Date maximum de couverture
 
 		[GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Model.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.DateTime>> CoveringAllowedDateMaxProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Model.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.DateTime>>("CoveringAllowedDateMax");
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.DateTime>> CoveringAllowedDateMaxProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.DateTime>>("CoveringAllowedDateMax");
 
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
         public Nullable<System.DateTime> CoveringAllowedDateMax {
@@ -604,7 +604,7 @@ namespace Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule {
 		#region Date minimum de mise-bas
 
 		[GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Model.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.DateTime>> FarrowingAllowedDateMinProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Model.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.DateTime>>("FarrowingAllowedDateMin");
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.DateTime>> FarrowingAllowedDateMinProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.DateTime>>("FarrowingAllowedDateMin");
 
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
         public Nullable<System.DateTime> FarrowingAllowedDateMin {
@@ -621,7 +621,7 @@ namespace Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule {
 		#region Date minimum idéale de mise-bas
 
 		[GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Model.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.DateTime>> FarrowingExpectedDateMinProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Model.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.DateTime>>("FarrowingExpectedDateMin");
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.DateTime>> FarrowingExpectedDateMinProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.DateTime>>("FarrowingExpectedDateMin");
 
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
         public Nullable<System.DateTime> FarrowingExpectedDateMin {
@@ -638,7 +638,7 @@ namespace Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule {
 		#region Date maximum idéale de mise-bas
 
 		[GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Model.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.DateTime>> FarrowingExpectedDateMaxProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Model.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.DateTime>>("FarrowingExpectedDateMax");
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.DateTime>> FarrowingExpectedDateMaxProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.DateTime>>("FarrowingExpectedDateMax");
 
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
         public Nullable<System.DateTime> FarrowingExpectedDateMax {
@@ -655,7 +655,7 @@ namespace Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule {
 		#region Date maximum de mise-bas
 
 		[GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Model.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.DateTime>> FarrowingAllowedDateMaxProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Model.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.DateTime>>("FarrowingAllowedDateMax");
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.DateTime>> FarrowingAllowedDateMaxProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.DateTime>>("FarrowingAllowedDateMax");
 
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
         public Nullable<System.DateTime> FarrowingAllowedDateMax {
@@ -672,7 +672,7 @@ namespace Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule {
 		#region Date minimum de weaning date
 
 		[GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Model.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.DateTime>> WeaningAllowedDateMinProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Model.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.DateTime>>("WeaningAllowedDateMin");
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.DateTime>> WeaningAllowedDateMinProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.DateTime>>("WeaningAllowedDateMin");
 
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
         public Nullable<System.DateTime> WeaningAllowedDateMin {
@@ -689,7 +689,7 @@ namespace Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule {
 		#region Date minimum idéale de weaning date
 
 		[GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Model.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.DateTime>> WeaningExpectedDateMinProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Model.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.DateTime>>("WeaningExpectedDateMin");
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.DateTime>> WeaningExpectedDateMinProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.DateTime>>("WeaningExpectedDateMin");
 
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
         public Nullable<System.DateTime> WeaningExpectedDateMin {
@@ -706,7 +706,7 @@ namespace Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule {
 		#region Date maximum ideale de wearing date
 
 		[GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Model.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.DateTime>> WeaningExpectedDateMaxProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Model.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.DateTime>>("WeaningExpectedDateMax");
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.DateTime>> WeaningExpectedDateMaxProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.DateTime>>("WeaningExpectedDateMax");
 
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
         public Nullable<System.DateTime> WeaningExpectedDateMax {
@@ -723,7 +723,7 @@ namespace Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule {
 		#region Date maximum de weaning date
 
 		[GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Model.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.DateTime>> WeaningAllowedDateMaxProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Model.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.DateTime>>("WeaningAllowedDateMax");
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.DateTime>> WeaningAllowedDateMaxProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.Porc.Core.Breeding.Batches.Batch, Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule.BatchView, Nullable<System.DateTime>>("WeaningAllowedDateMax");
 
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
         public Nullable<System.DateTime> WeaningAllowedDateMax {

@@ -4,9 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
-using IP.Contracts.Properties;
-using PO.Core.Entities.Properties;
-using PO.Common.Entities.Properties;
 using Lanlavik.Porc.Core.Common;
 
 namespace Lanlavik.Porc.Core.Breeding.Boars.Imports

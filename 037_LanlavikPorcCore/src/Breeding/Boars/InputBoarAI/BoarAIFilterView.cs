@@ -8,8 +8,8 @@ namespace Lanlavik.Porc.Core.Breeding.Boars.InputBoarAI
     {
         static BoarAIFilterView()
         {
-            global::Lanlavik.Porc.Core.Common.POValuePropertyDescriptorHelper.SetInputProperty<global::Lanlavik.Porc.Core.Breeding.Boars.BoarAIFilter, global::Lanlavik.Porc.Core.Breeding.Boars.BoarAIFilterView, global::System.Nullable<int>>(BornSinceProperty, global::Lanlavik.Porc.Core.Common.POPropertyType.PositiveTwoDigitsIntegerValue);
-            global::Lanlavik.Porc.Core.Common.POValuePropertyDescriptorHelper.SetInputProperty<global::Lanlavik.Porc.Core.Breeding.Boars.BoarAIFilter, global::Lanlavik.Porc.Core.Breeding.Boars.BoarAIFilterView, global::System.Nullable<int>>(InProductionSinceProperty, global::Lanlavik.Porc.Core.Common.POPropertyType.PositiveTwoDigitsIntegerValue);
+            global::Lanlavik.Porc.Core.Common.POValuePropertyDescriptorHelper.SetInputProperty<global::Lanlavik.Porc.Core.Breeding.Boars.BoarAIFilter, global::Lanlavik.Porc.Core.Breeding.Boars.InputBoarAI.BoarAIFilterView, global::System.Nullable<int>>(BornSinceProperty, global::Lanlavik.Porc.Core.Common.POPropertyType.PositiveTwoDigitsIntegerValue);
+            global::Lanlavik.Porc.Core.Common.POValuePropertyDescriptorHelper.SetInputProperty<global::Lanlavik.Porc.Core.Breeding.Boars.BoarAIFilter, global::Lanlavik.Porc.Core.Breeding.Boars.InputBoarAI.BoarAIFilterView, global::System.Nullable<int>>(InProductionSinceProperty, global::Lanlavik.Porc.Core.Common.POPropertyType.PositiveTwoDigitsIntegerValue);
             BornSinceProperty.MinValue = 1;
             InProductionSinceProperty.MinValue = 1;
         }
@@ -33,10 +33,10 @@ namespace Lanlavik.Porc.Core.Breeding.Boars.InputBoarAI
         #region Business properties
 
         [Cdq.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<global::Lanlavik.Porc.Core.Breeding.Boars.BoarAIFilter, global::Lanlavik.Porc.Core.Breeding.Boars.BoarAIFilterView> BoarAIFilterViewInstance = new global::Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<global::Lanlavik.Porc.Core.Breeding.Boars.BoarAIFilter, global::Lanlavik.Porc.Core.Breeding.Boars.BoarAIFilterView>();
+        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<global::Lanlavik.Porc.Core.Breeding.Boars.BoarAIFilter, global::Lanlavik.Porc.Core.Breeding.Boars.InputBoarAI.BoarAIFilterView> BoarAIFilterViewInstance = new global::Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<global::Lanlavik.Porc.Core.Breeding.Boars.BoarAIFilter, global::Lanlavik.Porc.Core.Breeding.Boars.InputBoarAI.BoarAIFilterView>();
 
         [Cdq.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityListPrimitiveProperty<global::Lanlavik.Porc.Core.Breeding.Boars.BoarAIFilter, global::Lanlavik.Porc.Core.Breeding.Boars.BoarAIFilterView, global::System.Guid> BreedIdsProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityListPrimitiveProperty<global::Lanlavik.Porc.Core.Breeding.Boars.BoarAIFilter, global::Lanlavik.Porc.Core.Breeding.Boars.BoarAIFilterView, global::System.Guid>("BreedIds");
+        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityListPrimitiveProperty<global::Lanlavik.Porc.Core.Breeding.Boars.BoarAIFilter, global::Lanlavik.Porc.Core.Breeding.Boars.InputBoarAI.BoarAIFilterView, global::System.Guid> BreedIdsProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityListPrimitiveProperty<global::Lanlavik.Porc.Core.Breeding.Boars.BoarAIFilter, global::Lanlavik.Porc.Core.Breeding.Boars.InputBoarAI.BoarAIFilterView, global::System.Guid>("BreedIds");
         [Cdq.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
         public global::System.Collections.Generic.IList<global::System.Guid> BreedIds
         {
@@ -52,7 +52,7 @@ namespace Lanlavik.Porc.Core.Breeding.Boars.InputBoarAI
         }
 
         [Cdq.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Boars.BoarAIFilter, global::Lanlavik.Porc.Core.Breeding.Boars.BoarAIFilterView, global::System.Nullable<int>> BornSinceProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Boars.BoarAIFilter, global::Lanlavik.Porc.Core.Breeding.Boars.BoarAIFilterView, global::System.Nullable<int>>("BornSince");
+        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Boars.BoarAIFilter, global::Lanlavik.Porc.Core.Breeding.Boars.InputBoarAI.BoarAIFilterView, global::System.Nullable<int>> BornSinceProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Boars.BoarAIFilter, global::Lanlavik.Porc.Core.Breeding.Boars.InputBoarAI.BoarAIFilterView, global::System.Nullable<int>>("BornSince");
         /// <summary>Gets or sets the BornSince.</summary>
         /// <value>The BornSince.</value>
         [Cdq.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
@@ -70,7 +70,7 @@ namespace Lanlavik.Porc.Core.Breeding.Boars.InputBoarAI
         }
 
         [Cdq.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Boars.BoarAIFilter, global::Lanlavik.Porc.Core.Breeding.Boars.BoarAIFilterView, global::System.Nullable<int>> InProductionSinceProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Boars.BoarAIFilter, global::Lanlavik.Porc.Core.Breeding.Boars.BoarAIFilterView, global::System.Nullable<int>>("InProductionSince");
+        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Boars.BoarAIFilter, global::Lanlavik.Porc.Core.Breeding.Boars.InputBoarAI.BoarAIFilterView, global::System.Nullable<int>> InProductionSinceProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Boars.BoarAIFilter, global::Lanlavik.Porc.Core.Breeding.Boars.InputBoarAI.BoarAIFilterView, global::System.Nullable<int>>("InProductionSince");
         /// <summary>Gets or sets the InProductionSince.</summary>
         /// <value>The InProductionSince.</value>
         [Cdq.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
@@ -88,7 +88,7 @@ namespace Lanlavik.Porc.Core.Breeding.Boars.InputBoarAI
         }
 
         [Cdq.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Boars.BoarAIFilter, global::Lanlavik.Porc.Core.Breeding.Boars.BoarAIFilterView, global::System.Nullable<bool>> IsUseProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Boars.BoarAIFilter, global::Lanlavik.Porc.Core.Breeding.Boars.BoarAIFilterView, global::System.Nullable<bool>>("IsUse");
+        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Boars.BoarAIFilter, global::Lanlavik.Porc.Core.Breeding.Boars.InputBoarAI.BoarAIFilterView, global::System.Nullable<bool>> IsUseProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Boars.BoarAIFilter, global::Lanlavik.Porc.Core.Breeding.Boars.InputBoarAI.BoarAIFilterView, global::System.Nullable<bool>>("IsUse");
         /// <summary>Gets or sets the IsUse.</summary>
         /// <value>The IsUse.</value>
         [Cdq.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
@@ -106,7 +106,7 @@ namespace Lanlavik.Porc.Core.Breeding.Boars.InputBoarAI
         }
 
         [Cdq.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Boars.BoarAIFilter, global::Lanlavik.Porc.Core.Breeding.Boars.BoarAIFilterView, global::System.Nullable<bool>> IsImportedProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Boars.BoarAIFilter, global::Lanlavik.Porc.Core.Breeding.Boars.BoarAIFilterView, global::System.Nullable<bool>>("IsImported");
+        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Boars.BoarAIFilter, global::Lanlavik.Porc.Core.Breeding.Boars.InputBoarAI.BoarAIFilterView, global::System.Nullable<bool>> IsImportedProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Boars.BoarAIFilter, global::Lanlavik.Porc.Core.Breeding.Boars.InputBoarAI.BoarAIFilterView, global::System.Nullable<bool>>("IsImported");
         /// <summary>Gets or sets the IsImported.</summary>
         /// <value>The IsImported.</value>
         [Cdq.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
@@ -124,7 +124,7 @@ namespace Lanlavik.Porc.Core.Breeding.Boars.InputBoarAI
         }
 
         [Cdq.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityListPrimitiveProperty<global::Lanlavik.Porc.Core.Breeding.Boars.BoarAIFilter, global::Lanlavik.Porc.Core.Breeding.Boars.BoarAIFilterView, global::System.Guid> CenterAIThirdIdsProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityListPrimitiveProperty<global::Lanlavik.Porc.Core.Breeding.Boars.BoarAIFilter, global::Lanlavik.Porc.Core.Breeding.Boars.BoarAIFilterView, global::System.Guid>("CenterAIThirdIds");
+        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityListPrimitiveProperty<global::Lanlavik.Porc.Core.Breeding.Boars.BoarAIFilter, global::Lanlavik.Porc.Core.Breeding.Boars.InputBoarAI.BoarAIFilterView, global::System.Guid> CenterAIThirdIdsProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityListPrimitiveProperty<global::Lanlavik.Porc.Core.Breeding.Boars.BoarAIFilter, global::Lanlavik.Porc.Core.Breeding.Boars.InputBoarAI.BoarAIFilterView, global::System.Guid>("CenterAIThirdIds");
         /// <summary>Gets or sets the CenterAIThirdIds.</summary>
         /// <value>The CenterAIThirdIds.</value>
         [Cdq.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
@@ -142,7 +142,7 @@ namespace Lanlavik.Porc.Core.Breeding.Boars.InputBoarAI
         }
 
         [Cdq.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityListPrimitiveProperty<global::Lanlavik.Porc.Core.Breeding.Boars.BoarAIFilter, global::Lanlavik.Porc.Core.Breeding.Boars.BoarAIFilterView, global::System.Guid> FarmAIIdsProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityListPrimitiveProperty<global::Lanlavik.Porc.Core.Breeding.Boars.BoarAIFilter, global::Lanlavik.Porc.Core.Breeding.Boars.BoarAIFilterView, global::System.Guid>("FarmAIIds");
+        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityListPrimitiveProperty<global::Lanlavik.Porc.Core.Breeding.Boars.BoarAIFilter, global::Lanlavik.Porc.Core.Breeding.Boars.InputBoarAI.BoarAIFilterView, global::System.Guid> FarmAIIdsProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityListPrimitiveProperty<global::Lanlavik.Porc.Core.Breeding.Boars.BoarAIFilter, global::Lanlavik.Porc.Core.Breeding.Boars.InputBoarAI.BoarAIFilterView, global::System.Guid>("FarmAIIds");
         /// <summary>Gets or sets the FarmAIIds.</summary>
         /// <value>The FarmAIIds.</value>
         [Cdq.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]

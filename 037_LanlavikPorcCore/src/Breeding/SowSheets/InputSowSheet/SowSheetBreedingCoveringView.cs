@@ -362,7 +362,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
         /// Define the input property description metadata.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCoveringView, Nullable<Guid>> CoveringTypeIdProperty = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCoveringView, Nullable<Guid>>("CoveringTypeId");
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetBreedingCoveringView, Nullable<Guid>> CoveringTypeIdProperty = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetBreedingCoveringView, Nullable<Guid>>("CoveringTypeId");
 
         #endregion
 
@@ -372,7 +372,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
         /// Define the input property description metadata.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCoveringView, Nullable<Guid>> BoarId1Property = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCoveringView, Nullable<Guid>>("BoarId1");
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetBreedingCoveringView, Nullable<Guid>> BoarId1Property = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetBreedingCoveringView, Nullable<Guid>>("BoarId1");
 
         #endregion
 
@@ -382,7 +382,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
         /// Define the input property description metadata.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCoveringView, Nullable<Guid>> BoarId2Property = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCoveringView, Nullable<Guid>>("BoarId2");
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetBreedingCoveringView, Nullable<Guid>> BoarId2Property = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetBreedingCoveringView, Nullable<Guid>>("BoarId2");
 
         #endregion
 
@@ -392,7 +392,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
         /// Define the input property description metadata.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCoveringView, Nullable<Guid>> BoarId3Property = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCoveringView, Nullable<Guid>>("BoarId3");
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetBreedingCoveringView, Nullable<Guid>> BoarId3Property = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetBreedingCoveringView, Nullable<Guid>>("BoarId3");
 
         #endregion
 
@@ -402,7 +402,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
         /// Define the input property description metadata.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCoveringView, Nullable<Guid>> BoarId4Property = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCoveringView, Nullable<Guid>>("BoarId4");
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetBreedingCoveringView, Nullable<Guid>> BoarId4Property = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetBreedingCoveringView, Nullable<Guid>>("BoarId4");
 
         #endregion
 
@@ -412,7 +412,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
         /// Define the input property description metadata.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCoveringView, Nullable<Guid>> OperatorThirdIdProperty = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCoveringView, Nullable<Guid>>("OperatorThirdId");
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetBreedingCoveringView, Nullable<Guid>> OperatorThirdIdProperty = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetBreedingCoveringView, Nullable<Guid>>("OperatorThirdId");
 
         #endregion
 
@@ -422,7 +422,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
         /// Define the input property description metadata.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCoveringView, Nullable<DayMoment>> DayMomentProperty = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCoveringView, Nullable<DayMoment>>("DayMoment");
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetBreedingCoveringView, Nullable<DayMoment>> DayMomentProperty = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetBreedingCoveringView, Nullable<DayMoment>>("DayMoment");
 
         #endregion
 
@@ -432,7 +432,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
         /// Define the input property description metadata.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityInstanceProperty<Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCoveringView> SowSheetBreedingCoveringViewInstance = new EntityInstanceProperty<Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCoveringView>();
+        public static readonly EntityInstanceProperty<Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetBreedingCoveringView> SowSheetBreedingCoveringViewInstance = new EntityInstanceProperty<Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetBreedingCoveringView>();
 
         #endregion
 
@@ -442,7 +442,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
         /// Define the input property description metadata.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCoveringView, Nullable<Guid>> BoarBreedIdProperty = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCoveringView, Nullable<Guid>>("BoarBreedId");
+        public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetBreedingCoveringView, Nullable<Guid>> BoarBreedIdProperty = new EntityValueProperty<Lanlavik.Porc.Core.Breeding.SowSheets.SowSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetBreedingCoveringView, Nullable<Guid>>("BoarBreedId");
 
         #endregion
         #endregion

@@ -31,7 +31,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
         public static readonly EntityValueProperty<UISowSheet, UISowSheetView, Guid> IdProperty = new EntityValueProperty<UISowSheet, UISowSheetView, Guid>("Id");
 
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityReferenceProperty<UISowSheet, UISowSheetView, SowSheetFarmIdentity, SowSheetFarmIdentityView> FarmIdentityProperty = new EntityReferenceProperty<UISowSheet, UISowSheetView, SowSheetFarmIdentity, SowSheetFarmIdentityView>("FarmIdentityView");
+        public static readonly EntityReferenceProperty<UISowSheet, UISowSheetView, SowSheetFarmIdentity, SowSheetFarmIdentityView> FarmIdentityProperty = new EntityReferenceProperty<UISowSheet, UISowSheetView, SowSheetFarmIdentity, SowSheetFarmIdentityView>("FarmIdentity");
 
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
         public static readonly EntityListProperty<UISowSheet, UISowSheetView, SowSheetProductionUnitIdentity, SowSheetProductionUnitIdentityView> ProductionUnitIdentitiesProperty = new EntityListProperty<UISowSheet, UISowSheetView, SowSheetProductionUnitIdentity, SowSheetProductionUnitIdentityView>("ProductionUnitIdentities");
