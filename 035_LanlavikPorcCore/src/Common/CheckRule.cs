@@ -32,5 +32,27 @@ namespace Lanlavik.Porc.Core.Common
 
             return result;
         }
+
+        /// <summary>
+        /// <see cref="CheckCurrentDate(DateTime, int, int, DateTime?)"/> against the machine's date.
+        /// </summary>
+        public static BusinessResult CheckCurrentDate(DateTime date, int toleranceMax, int toleranceMaxWarning)
+        {
+            return CheckCurrentDate(date, toleranceMax, toleranceMaxWarning, null);
+        }
+
+        /// <summary>
+        /// A date later than <paramref name="today"/> is refused (a filter's start date); no date passes.
+        /// </summary>
+        public static BusinessResult IsLowerThanToday(DateTime? date, DateTime today)
+        {
+            var result = new BusinessResult();
+            if (date.HasValue && date.Value.Date > today.Date)
+            {
+                result.AddError(BusinessErrorKindsCore.DateLowerThanToday, "Core.Common.Errors.DateLowerThanToday", date.Value);
+            }
+
+            return result;
+        }
     }
 }

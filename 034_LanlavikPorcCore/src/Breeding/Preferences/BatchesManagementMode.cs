@@ -89,5 +89,6 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
     Weaning = WeanedBatchSchedule,
     WeaningBatchSchedule = WeanedBatchSchedule,
     Week = None,
+    Unknown = None,
   }
 }

@@ -95,7 +95,7 @@ namespace Lanlavik.Porc.Core.Breeding.Boars
 
         #region Farm and AI boar filters
 
-        private static void ShowBoarAIProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<Porc.Core.Breeding.BoarLookupParams, Porc.Core.Breeding.Boars.BoarLookupParamsView, System.Nullable<System.Boolean>> e)
+        private static void ShowBoarAIProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<Porc.Core.Breeding.Boars.BoarLookupParams, Porc.Core.Breeding.Boars.BoarLookupParamsView, System.Nullable<System.Boolean>> e)
         {
             if (e.CurrentValue == true)
             {
@@ -110,7 +110,7 @@ namespace Lanlavik.Porc.Core.Breeding.Boars
             }
         }
 
-        private static void ShowFarmBoarProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<Porc.Core.Breeding.BoarLookupParams, Porc.Core.Breeding.Boars.BoarLookupParamsView, System.Nullable<System.Boolean>> e)
+        private static void ShowFarmBoarProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<Porc.Core.Breeding.Boars.BoarLookupParams, Porc.Core.Breeding.Boars.BoarLookupParamsView, System.Nullable<System.Boolean>> e)
         {
             if (e.CurrentValue == true)
             {
@@ -125,7 +125,7 @@ namespace Lanlavik.Porc.Core.Breeding.Boars
             }
         }
 
-        private static void BoarLookupParamsViewInstance_Validating(object sender, Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyValidatingEventArgs<Porc.Core.Breeding.BoarLookupParams, Porc.Core.Breeding.Boars.BoarLookupParamsView> e)
+        private static void BoarLookupParamsViewInstance_Validating(object sender, Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyValidatingEventArgs<Porc.Core.Breeding.Boars.BoarLookupParams, Porc.Core.Breeding.Boars.BoarLookupParamsView> e)
         {
             if (e.EntityView.ShowFarmBoar == true)
             {
@@ -139,7 +139,7 @@ namespace Lanlavik.Porc.Core.Breeding.Boars
             }
         }
 
-        private static void AvailableAtProperty_Changing(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangingEventArgs<Porc.Core.Breeding.BoarLookupParams, Porc.Core.Breeding.Boars.BoarLookupParamsView, System.Nullable<System.DateTime>> e)
+        private static void AvailableAtProperty_Changing(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangingEventArgs<Porc.Core.Breeding.Boars.BoarLookupParams, Porc.Core.Breeding.Boars.BoarLookupParamsView, System.Nullable<System.DateTime>> e)
         {
             if (e.EntityView.ShowBoarAI == true)
             {
@@ -148,7 +148,7 @@ namespace Lanlavik.Porc.Core.Breeding.Boars
             }
         }
 
-        private static void InProductionAtProperty_Changing(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangingEventArgs<Porc.Core.Breeding.BoarLookupParams, Porc.Core.Breeding.Boars.BoarLookupParamsView, System.Nullable<System.DateTime>> e)
+        private static void InProductionAtProperty_Changing(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangingEventArgs<Porc.Core.Breeding.Boars.BoarLookupParams, Porc.Core.Breeding.Boars.BoarLookupParamsView, System.Nullable<System.DateTime>> e)
         {
             if (e.EntityView.ShowFarmBoar == true)
             {
@@ -172,7 +172,7 @@ namespace Lanlavik.Porc.Core.Breeding.Boars
 
         #region Others
 
-        private static void FarmAIIdProperty_Changed(object sender, Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<Porc.Core.Breeding.BoarLookupParams, Porc.Core.Breeding.Boars.BoarLookupParamsView, System.Nullable<System.Guid>> e)
+        private static void FarmAIIdProperty_Changed(object sender, Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<Porc.Core.Breeding.Boars.BoarLookupParams, Porc.Core.Breeding.Boars.BoarLookupParamsView, System.Nullable<System.Guid>> e)
         {
             // Find CenterAI that owns current selected FarmAI and reset Center Id if necessary.
             if (e.CurrentValue.HasValue)
@@ -188,7 +188,7 @@ namespace Lanlavik.Porc.Core.Breeding.Boars
             }
         }
 
-        private static void CenterAIThirdIdProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<Porc.Core.Breeding.BoarLookupParams, Porc.Core.Breeding.Boars.BoarLookupParamsView, System.Nullable<System.Guid>> e)
+        private static void CenterAIThirdIdProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<Porc.Core.Breeding.Boars.BoarLookupParams, Porc.Core.Breeding.Boars.BoarLookupParamsView, System.Nullable<System.Guid>> e)
         {
             // FarmAI - Reset when the center is modified by user
             if (e.PropertyChangeTrigger == Windows.Data.PropertyDescription.PropertyChangeTrigger.User)

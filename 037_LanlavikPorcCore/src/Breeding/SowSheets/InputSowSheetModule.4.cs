@@ -22,7 +22,6 @@ using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.Internal;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Input;
-using Visifire.Charts;
 using Convert = System.Convert;
 using Key = System.Windows.Input.Key;
 using Screen = System.Windows.Forms.Screen;

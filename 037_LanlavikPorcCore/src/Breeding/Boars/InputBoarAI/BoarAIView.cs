@@ -20,6 +20,7 @@ namespace Lanlavik.Porc.Core.Breeding.Boars.InputBoarAI
     using Lanlavik.Windows.Data;
     using Lanlavik.Windows.Data.PropertyDescription;
     using Lanlavik.Windows.Lookups;
+    using Lanlavik.Rights;
 
 #pragma warning disable CC0022
     /// <summary>

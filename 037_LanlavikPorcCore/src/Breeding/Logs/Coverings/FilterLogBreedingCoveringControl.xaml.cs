@@ -1,5 +1,4 @@
 using Lanlavik.Windows;
-using ValidationResult = Lanlavik.Windows.Validation.ValidationResult;
 
 
 namespace Lanlavik.Porc.Core.Breeding.Logs.Coverings

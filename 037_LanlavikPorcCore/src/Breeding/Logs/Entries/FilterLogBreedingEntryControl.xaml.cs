@@ -1,10 +1,6 @@
 namespace Lanlavik.Porc.Core.Breeding.Logs.Entries {
-    using Customers;
     using Lanlavik.Porc.Core.Common.Controls;
-    using Evaluation;
     using Genetic;
-    using MaleBreeds;
-    using SortTypes;
 
     /// <summary>
     /// Filter panel for the breeding entry log.

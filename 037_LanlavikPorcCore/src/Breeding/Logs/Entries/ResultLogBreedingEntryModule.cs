@@ -26,7 +26,6 @@ using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Input;
 using Lanlavik.Windows.Rights;
-using Tools.IW.Windows.PO;
 using Application = Lanlavik.Progiciel.Windows.Application;
 
 namespace Lanlavik.Porc.Core.Breeding.Logs.Entries

@@ -8,7 +8,6 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Outputs
     using System.Windows.Data;
     using Company.Navigations;
     using Data.FormatState;
-    using Entities;
     using Lanlavik;
     using Lanlavik.Data;
     using Lanlavik.Porc.Core.Breeding.Batches;
@@ -28,7 +27,6 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Outputs
     using Lanlavik.Windows.Input;
     using Lanlavik.Windows.Rights;
     using Logs.Outputs.ResultLogBreedingOutput;
-    using Rules;
 
     public class ResultLogBreedingOutputModule : POLogListModule<LogBreedingOutput, LogBreedingOutputView, FilterLogBreedingOutput, FilterLogBreedingOutputView, FilterLogBreedingOutputModule>
     {

@@ -27,7 +27,6 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
 	using Lanlavik.Porc.Core.Breeding.Preferences;
 	using Lanlavik.Porc.Core.Health;
 	using Lanlavik.Porc.Core.Health.Preferences;
-	using Core.Breeding.Inputs.Weaning;
 	using Lanlavik.Porc.Core.Breeding.PigletMortalityValues;
 
 	public partial class UISowSheetView : EntityViewBase<UISowSheet>

@@ -34,7 +34,6 @@ using Lanlavik.Windows.Rights;
 using Lanlavik.Progiciel.Windows;
 using Lanlavik.Progiciel.ServiceModel;
 
-using OSLog = Lanlavik.Porc.Core.Common.Logs.OSLog;
 
 #endregion
 
