@@ -21,5 +21,6 @@ namespace Lanlavik
         TruncateToDateWihoutTime = DateOnly,
         WithoutTime = DateOnly,
         ZeroTime = DateOnly,
+
     }
 }

@@ -847,6 +847,12 @@ namespace Lanlavik.Porc.Core.Breeding
         SowRemoving = OutputStandard,
         TransferInput = EntryTransfer,
         WeaningRemarks = WeaningStandard,
+        /// <summary>Non sevrés.</summary>
+        [EnumValueDescription("Unweaned")]
+        Unweaned = 27,
+        /// <summary>Engraissement.</summary>
+        [EnumValueDescription("Finishing")]
+        Finishing = 28,
     }
 
     /// <summary>
@@ -1185,7 +1191,8 @@ namespace Lanlavik.Porc.Core.Breeding
         StartHeat = Heat,
         SuspectedHeat = Heat,
         Tattooing = Farrowing,
-        ValorisationEvent = Weaning,
+        /// <summary>Valorisation (export Grow Finish : compté à part des sevrages ; aucun code stocké connu).</summary>
+        ValorisationEvent = 24,
         WeaningOut = Weaning,
         WeaningPerformed = Weaning,
         InputCovering = Covering,
@@ -1361,5 +1368,20 @@ namespace Lanlavik.Porc.Core.Breeding
         PigletHealthTreatment = None,
         UltrasonographyResult = Ultrasonography,
         Ultrasound = Ultrasonography,
+        /// <summary>Mortalité.</summary>
+        [EnumValueDescription("Mortality")]
+        Mortality = 25,
+        /// <summary>Mouvement.</summary>
+        [EnumValueDescription("Move")]
+        Move = 26,
+        /// <summary>Remise en place.</summary>
+        [EnumValueDescription("Restock")]
+        Restock = 27,
+        /// <summary>Entrée en bande (tout plein).</summary>
+        [EnumValueDescription("AllIn")]
+        AllIn = 28,
+        /// <summary>Synchronisation des portées.</summary>
+        [EnumValueDescription("LittersSynchronization")]
+        LittersSynchronization = 29,
     }
 }
