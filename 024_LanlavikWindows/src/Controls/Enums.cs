@@ -113,6 +113,10 @@ namespace Lanlavik.Windows.Controls
         IsDigit = Authorized,
         Left = Authorized,
         OnlyAuthorizedChar = Authorized,
+        Allow = Authorized,
+        NotAllow = Unauthorized,
+        Blacklist = Unauthorized,
+        Excluding = Unauthorized,
     }
 
     [EnumDescription("Controls")]

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
-using IW.Resources;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Lookups;
 

@@ -1,4 +1,3 @@
-using IW.Resources;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.Internal;
 using Lanlavik.Windows.Input;

@@ -37,7 +37,7 @@ namespace Lanlavik.Porc.Core.Company.Navigations
             get
             {
                 // Si l'utilisateur appartient au domaine Elevage (ou non) alors on défini le FarmRight en conséquence.               
-                if (GuidHelper.IsNullOrEmpty(Administration.UserContext.Current.UserFarmGroupId))
+                if (GuidHelper.IsNullOrEmpty(UserContext.Current.UserFarmGroupId))
                     return RightType.Undefined;
                 else
                     return RightType.Access;

@@ -9,9 +9,9 @@ using Lanlavik.Windows.Data.PropertyDescription;
 namespace Lanlavik.Porc.Core.Health.Inputs
 {
     /// <summary>
-    /// Class representing a view of <see cref="Porc.Core.Health.HealthTreatmentBreeder"/> entity.
+    /// Class representing a view of <see cref="Porc.Core.Health.Inputs.HealthTreatmentBreeder"/> entity.
     /// </summary>
-    public class HealthTreatmentBreederView : Lanlavik.Windows.Data.EntityViewBase<Porc.Core.Health.HealthTreatmentBreeder>
+    public class HealthTreatmentBreederView : Lanlavik.Windows.Data.EntityViewBase<Porc.Core.Health.Inputs.HealthTreatmentBreeder>
     {
         #region Partial properties
 
@@ -31,20 +31,20 @@ namespace Lanlavik.Porc.Core.Health.Inputs
         #endregion
 
         /// <summary>
-        /// Property representing <see cref="Porc.Core.Health.HealthTreatmentBreeder.Instance"/>
+        /// Property representing <see cref="Porc.Core.Health.Inputs.HealthTreatmentBreeder.Instance"/>
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityInstanceProperty<Porc.Core.Health.HealthTreatmentBreeder, HealthTreatmentBreederView> HealthTreatmentBreederViewInstance = new EntityInstanceProperty<Porc.Core.Health.HealthTreatmentBreeder, HealthTreatmentBreederView>();
+        public static readonly EntityInstanceProperty<Porc.Core.Health.Inputs.HealthTreatmentBreeder, HealthTreatmentBreederView> HealthTreatmentBreederViewInstance = new EntityInstanceProperty<Porc.Core.Health.Inputs.HealthTreatmentBreeder, HealthTreatmentBreederView>();
 
         /// <summary>
-        /// Property representing the link to <see cref="Porc.Core.Health.HealthTreatmentBreeder.Id"/> property.
+        /// Property representing the link to <see cref="Porc.Core.Health.Inputs.HealthTreatmentBreeder.Id"/> property.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Porc.Core.Health.HealthTreatmentBreeder, HealthTreatmentBreederView, Guid> IdProperty = new EntityValueProperty<Porc.Core.Health.HealthTreatmentBreeder, HealthTreatmentBreederView, Guid>("Id");
+        public static readonly EntityValueProperty<Porc.Core.Health.Inputs.HealthTreatmentBreeder, HealthTreatmentBreederView, Guid> IdProperty = new EntityValueProperty<Porc.Core.Health.Inputs.HealthTreatmentBreeder, HealthTreatmentBreederView, Guid>("Id");
 
         /// <summary>
         /// The current value of the property
-        /// <see cref="Porc.Core.Health.HealthTreatmentBreeder.Id"/>.
+        /// <see cref="Porc.Core.Health.Inputs.HealthTreatmentBreeder.Id"/>.
         /// </summary>
         /// <value>The information about the animal.</value>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
@@ -54,14 +54,14 @@ namespace Lanlavik.Porc.Core.Health.Inputs
             set => SetValue(IdProperty, value);
         }
         /// <summary>
-        /// Property representing the link to <see cref="Porc.Core.Health.HealthTreatmentBreeder.AdditionalNo"/> property.
+        /// Property representing the link to <see cref="Porc.Core.Health.Inputs.HealthTreatmentBreeder.AdditionalNo"/> property.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Porc.Core.Health.HealthTreatmentBreeder, HealthTreatmentBreederView, string> AdditionalNoProperty = new EntityValueProperty<Porc.Core.Health.HealthTreatmentBreeder, HealthTreatmentBreederView, string>("AdditionalNo");
+        public static readonly EntityValueProperty<Porc.Core.Health.Inputs.HealthTreatmentBreeder, HealthTreatmentBreederView, string> AdditionalNoProperty = new EntityValueProperty<Porc.Core.Health.Inputs.HealthTreatmentBreeder, HealthTreatmentBreederView, string>("AdditionalNo");
 
         /// <summary>
         /// The current value of the property
-        /// <see cref="Porc.Core.Health.HealthTreatmentBreeder.AdditionalNo"/>.
+        /// <see cref="Porc.Core.Health.Inputs.HealthTreatmentBreeder.AdditionalNo"/>.
         /// </summary>
         /// <value>The information about the animal.</value>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
@@ -71,14 +71,14 @@ namespace Lanlavik.Porc.Core.Health.Inputs
             set => SetValue(AdditionalNoProperty, value);
         }
         /// <summary>
-        /// Property representing the link to <see cref="Porc.Core.Health.HealthTreatmentBreeder.RegisterNo"/> property.
+        /// Property representing the link to <see cref="Porc.Core.Health.Inputs.HealthTreatmentBreeder.RegisterNo"/> property.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Porc.Core.Health.HealthTreatmentBreeder, HealthTreatmentBreederView, string> RegisterNoProperty = new EntityValueProperty<Porc.Core.Health.HealthTreatmentBreeder, HealthTreatmentBreederView, string>("RegisterNo");
+        public static readonly EntityValueProperty<Porc.Core.Health.Inputs.HealthTreatmentBreeder, HealthTreatmentBreederView, string> RegisterNoProperty = new EntityValueProperty<Porc.Core.Health.Inputs.HealthTreatmentBreeder, HealthTreatmentBreederView, string>("RegisterNo");
 
         /// <summary>
         /// The current value of the property
-        /// <see cref="Porc.Core.Health.HealthTreatmentBreeder.RegisterNo"/>.
+        /// <see cref="Porc.Core.Health.Inputs.HealthTreatmentBreeder.RegisterNo"/>.
         /// </summary>
         /// <value>The information about the animal.</value>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
@@ -88,14 +88,14 @@ namespace Lanlavik.Porc.Core.Health.Inputs
             set => SetValue(RegisterNoProperty, value);
         }
         /// <summary>
-        /// Property representing the link to <see cref="Porc.Core.Health.HealthTreatmentBreeder.EarTagNo"/> property.
+        /// Property representing the link to <see cref="Porc.Core.Health.Inputs.HealthTreatmentBreeder.EarTagNo"/> property.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Porc.Core.Health.HealthTreatmentBreeder, HealthTreatmentBreederView, string> EarTagNoProperty = new EntityValueProperty<Porc.Core.Health.HealthTreatmentBreeder, HealthTreatmentBreederView, string>("EarTagNo");
+        public static readonly EntityValueProperty<Porc.Core.Health.Inputs.HealthTreatmentBreeder, HealthTreatmentBreederView, string> EarTagNoProperty = new EntityValueProperty<Porc.Core.Health.Inputs.HealthTreatmentBreeder, HealthTreatmentBreederView, string>("EarTagNo");
 
         /// <summary>
         /// The current value of the property
-        /// <see cref="Porc.Core.Health.HealthTreatmentBreeder.EarTagNo"/>.
+        /// <see cref="Porc.Core.Health.Inputs.HealthTreatmentBreeder.EarTagNo"/>.
         /// </summary>
         /// <value>The information about the animal.</value>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
@@ -105,14 +105,14 @@ namespace Lanlavik.Porc.Core.Health.Inputs
             set => SetValue(EarTagNoProperty, value);
         }
         /// <summary>
-        /// Property representing the link to <see cref="Porc.Core.Health.HealthTreatmentBreeder.Sex"/> property.
+        /// Property representing the link to <see cref="Porc.Core.Health.Inputs.HealthTreatmentBreeder.Sex"/> property.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Porc.Core.Health.HealthTreatmentBreeder, HealthTreatmentBreederView, Porc.Core.Breeding.Sex> SexProperty = new EntityValueProperty<Porc.Core.Health.HealthTreatmentBreeder, HealthTreatmentBreederView, Porc.Core.Breeding.Sex>("Sex");
+        public static readonly EntityValueProperty<Porc.Core.Health.Inputs.HealthTreatmentBreeder, HealthTreatmentBreederView, Porc.Core.Breeding.Sex> SexProperty = new EntityValueProperty<Porc.Core.Health.Inputs.HealthTreatmentBreeder, HealthTreatmentBreederView, Porc.Core.Breeding.Sex>("Sex");
 
         /// <summary>
         /// The current value of the property
-        /// <see cref="Porc.Core.Health.HealthTreatmentBreeder.Sex"/>.
+        /// <see cref="Porc.Core.Health.Inputs.HealthTreatmentBreeder.Sex"/>.
         /// </summary>
         /// <value>The sex of the animal. <c>0</c> for female, <c>1</c> for male.</value>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
@@ -122,14 +122,14 @@ namespace Lanlavik.Porc.Core.Health.Inputs
             set => SetValue(SexProperty, value);
         }
         /// <summary>
-        /// Property representing the link to <see cref="Porc.Core.Health.HealthTreatmentBreeder.EntryDate"/> property.
+        /// Property representing the link to <see cref="Porc.Core.Health.Inputs.HealthTreatmentBreeder.EntryDate"/> property.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Porc.Core.Health.HealthTreatmentBreeder, HealthTreatmentBreederView, DateTime?> EntryDateProperty = new EntityValueProperty<Porc.Core.Health.HealthTreatmentBreeder, HealthTreatmentBreederView, DateTime?>("EntryDate");
+        public static readonly EntityValueProperty<Porc.Core.Health.Inputs.HealthTreatmentBreeder, HealthTreatmentBreederView, DateTime?> EntryDateProperty = new EntityValueProperty<Porc.Core.Health.Inputs.HealthTreatmentBreeder, HealthTreatmentBreederView, DateTime?>("EntryDate");
 
         /// <summary>
         /// The current value of the property
-        /// <see cref="Porc.Core.Health.HealthTreatmentBreeder.EntryDate"/>.
+        /// <see cref="Porc.Core.Health.Inputs.HealthTreatmentBreeder.EntryDate"/>.
         /// </summary>
         /// <value>Data d'entrée - Cette date peut former le motif d'identification de l'animal.</value>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
@@ -140,14 +140,14 @@ namespace Lanlavik.Porc.Core.Health.Inputs
         }
 
         /// <summary>
-        /// Property representing the link to <see cref="Porc.Core.Health.HealthTreatmentBreeder.EntryParity"/> property.
+        /// Property representing the link to <see cref="Porc.Core.Health.Inputs.HealthTreatmentBreeder.EntryParity"/> property.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Porc.Core.Health.HealthTreatmentBreeder, HealthTreatmentBreederView, int?> EntryParityProperty = new EntityValueProperty<Porc.Core.Health.HealthTreatmentBreeder, HealthTreatmentBreederView, int?>("EntryParity");
+        public static readonly EntityValueProperty<Porc.Core.Health.Inputs.HealthTreatmentBreeder, HealthTreatmentBreederView, int?> EntryParityProperty = new EntityValueProperty<Porc.Core.Health.Inputs.HealthTreatmentBreeder, HealthTreatmentBreederView, int?>("EntryParity");
 
         /// <summary>
         /// The current value of the property
-        /// <see cref="Porc.Core.Health.HealthTreatmentBreeder.EntryParity"/>.
+        /// <see cref="Porc.Core.Health.Inputs.HealthTreatmentBreeder.EntryParity"/>.
         /// </summary>
         /// <value>Parité à l'entrée.</value>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
@@ -158,14 +158,14 @@ namespace Lanlavik.Porc.Core.Health.Inputs
         }
 
         /// <summary>
-        /// Property representing the link to <see cref="Porc.Core.Health.HealthTreatmentBreeder.OutputDate"/> property.
+        /// Property representing the link to <see cref="Porc.Core.Health.Inputs.HealthTreatmentBreeder.OutputDate"/> property.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Porc.Core.Health.HealthTreatmentBreeder, HealthTreatmentBreederView, DateTime?> OutputDateProperty = new EntityValueProperty<Porc.Core.Health.HealthTreatmentBreeder, HealthTreatmentBreederView, DateTime?>("OutputDate");
+        public static readonly EntityValueProperty<Porc.Core.Health.Inputs.HealthTreatmentBreeder, HealthTreatmentBreederView, DateTime?> OutputDateProperty = new EntityValueProperty<Porc.Core.Health.Inputs.HealthTreatmentBreeder, HealthTreatmentBreederView, DateTime?>("OutputDate");
 
         /// <summary>
         /// The current value of the property
-        /// <see cref="Porc.Core.Health.HealthTreatmentBreeder.OutputDate"/>.
+        /// <see cref="Porc.Core.Health.Inputs.HealthTreatmentBreeder.OutputDate"/>.
         /// </summary>
         /// <value>Data de sortie.</value>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
@@ -175,27 +175,27 @@ namespace Lanlavik.Porc.Core.Health.Inputs
             set => SetValue(OutputDateProperty, value);
         }
         /// <summary>
-        /// Property representing the link to <see cref="Porc.Core.Health.HealthTreatmentBreeder.BreederRangePresence"/> property.
+        /// Property representing the link to <see cref="Porc.Core.Health.Inputs.HealthTreatmentBreeder.BreederRangePresence"/> property.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityReferenceProperty<Porc.Core.Health.HealthTreatmentBreeder, HealthTreatmentBreederView, Porc.Core.Breeding.BreederRangePresence, BreederRangePresenceView> BreederRangePresenceProperty = new EntityReferenceProperty<Porc.Core.Health.HealthTreatmentBreeder, HealthTreatmentBreederView, Porc.Core.Breeding.BreederRangePresence, BreederRangePresenceView>("BreederRangePresence");
+        public static readonly EntityReferenceProperty<Porc.Core.Health.Inputs.HealthTreatmentBreeder, HealthTreatmentBreederView, Porc.Core.Breeding.BreederRangePresence, BreederRangePresenceView> BreederRangePresenceProperty = new EntityReferenceProperty<Porc.Core.Health.Inputs.HealthTreatmentBreeder, HealthTreatmentBreederView, Porc.Core.Breeding.BreederRangePresence, BreederRangePresenceView>("BreederRangePresence");
 
         /// <summary>
         /// The current value of the property
-        /// <see cref="Porc.Core.Health.HealthTreatmentBreeder.BreederRangePresence"/>.
+        /// <see cref="Porc.Core.Health.Inputs.HealthTreatmentBreeder.BreederRangePresence"/>.
         /// </summary>
         /// <value>Animal.</value>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
         public BreederRangePresenceView BreederRangePresence => GetValue(BreederRangePresenceProperty);
         /// <summary>
-        /// Property representing the link to <see cref="Porc.Core.Health.HealthTreatmentBreeder.OutputNature"/> property.
+        /// Property representing the link to <see cref="Porc.Core.Health.Inputs.HealthTreatmentBreeder.OutputNature"/> property.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Porc.Core.Health.HealthTreatmentBreeder, HealthTreatmentBreederView, Porc.Core.Breeding.BreedingEventNature?> OutputNatureProperty = new EntityValueProperty<Porc.Core.Health.HealthTreatmentBreeder, HealthTreatmentBreederView, Porc.Core.Breeding.BreedingEventNature?>("OutputNature");
+        public static readonly EntityValueProperty<Porc.Core.Health.Inputs.HealthTreatmentBreeder, HealthTreatmentBreederView, Porc.Core.Breeding.BreedingEventNature?> OutputNatureProperty = new EntityValueProperty<Porc.Core.Health.Inputs.HealthTreatmentBreeder, HealthTreatmentBreederView, Porc.Core.Breeding.BreedingEventNature?>("OutputNature");
 
         /// <summary>
         /// The current value of the property
-        /// <see cref="Porc.Core.Health.HealthTreatmentBreeder.OutputNature"/>.
+        /// <see cref="Porc.Core.Health.Inputs.HealthTreatmentBreeder.OutputNature"/>.
         /// </summary>
         /// <value>Nature de la sortie.</value>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
@@ -206,14 +206,14 @@ namespace Lanlavik.Porc.Core.Health.Inputs
         }
 
         /// <summary>
-        /// Property representing the link to <see cref="Porc.Core.Health.HealthTreatmentBreeder.HasCovering"/> property.
+        /// Property representing the link to <see cref="Porc.Core.Health.Inputs.HealthTreatmentBreeder.HasCovering"/> property.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Porc.Core.Health.HealthTreatmentBreeder, HealthTreatmentBreederView, bool?> HasCoveringProperty = new EntityValueProperty<Porc.Core.Health.HealthTreatmentBreeder, HealthTreatmentBreederView, bool?>("HasCovering");
+        public static readonly EntityValueProperty<Porc.Core.Health.Inputs.HealthTreatmentBreeder, HealthTreatmentBreederView, bool?> HasCoveringProperty = new EntityValueProperty<Porc.Core.Health.Inputs.HealthTreatmentBreeder, HealthTreatmentBreederView, bool?>("HasCovering");
 
         /// <summary>
         /// The current value of the property
-        /// <see cref="Porc.Core.Health.HealthTreatmentBreeder.HasCovering"/>.
+        /// <see cref="Porc.Core.Health.Inputs.HealthTreatmentBreeder.HasCovering"/>.
         /// </summary>
         /// <value>Vrai si la gestante a une saillie. (Cette information est remise à la valeur FAUX dès qu'il n'y a plus de lot de saillie en cours).</value>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
@@ -224,14 +224,14 @@ namespace Lanlavik.Porc.Core.Health.Inputs
         }
 
         /// <summary>
-        /// Property representing the link to <see cref="Porc.Core.Health.HealthTreatmentBreeder.PregnancyDuration"/> property.
+        /// Property representing the link to <see cref="Porc.Core.Health.Inputs.HealthTreatmentBreeder.PregnancyDuration"/> property.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Porc.Core.Health.HealthTreatmentBreeder, HealthTreatmentBreederView, int?> PregnancyDurationProperty = new EntityValueProperty<Porc.Core.Health.HealthTreatmentBreeder, HealthTreatmentBreederView, int?>("PregnancyDuration");
+        public static readonly EntityValueProperty<Porc.Core.Health.Inputs.HealthTreatmentBreeder, HealthTreatmentBreederView, int?> PregnancyDurationProperty = new EntityValueProperty<Porc.Core.Health.Inputs.HealthTreatmentBreeder, HealthTreatmentBreederView, int?>("PregnancyDuration");
 
         /// <summary>
         /// The current value of the property
-        /// <see cref="Porc.Core.Health.HealthTreatmentBreeder.PregnancyDuration"/>.
+        /// <see cref="Porc.Core.Health.Inputs.HealthTreatmentBreeder.PregnancyDuration"/>.
         /// </summary>
         /// <value>Durée de gestation (non obligatoire).</value>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
@@ -242,14 +242,14 @@ namespace Lanlavik.Porc.Core.Health.Inputs
         }
 
         /// <summary>
-        /// Property representing the link to <see cref="Porc.Core.Health.HealthTreatmentBreeder.LastEventLastParityKind"/> property.
+        /// Property representing the link to <see cref="Porc.Core.Health.Inputs.HealthTreatmentBreeder.LastEventLastParityKind"/> property.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Porc.Core.Health.HealthTreatmentBreeder, HealthTreatmentBreederView, Porc.Core.Breeding.BreedingEventKind?> LastEventLastParityKindProperty = new EntityValueProperty<Porc.Core.Health.HealthTreatmentBreeder, HealthTreatmentBreederView, Porc.Core.Breeding.BreedingEventKind?>("LastEventLastParityKind");
+        public static readonly EntityValueProperty<Porc.Core.Health.Inputs.HealthTreatmentBreeder, HealthTreatmentBreederView, Porc.Core.Breeding.BreedingEventKind?> LastEventLastParityKindProperty = new EntityValueProperty<Porc.Core.Health.Inputs.HealthTreatmentBreeder, HealthTreatmentBreederView, Porc.Core.Breeding.BreedingEventKind?>("LastEventLastParityKind");
 
         /// <summary>
         /// The current value of the property
-        /// <see cref="Porc.Core.Health.HealthTreatmentBreeder.LastEventLastParityKind"/>.
+        /// <see cref="Porc.Core.Health.Inputs.HealthTreatmentBreeder.LastEventLastParityKind"/>.
         /// </summary>
         /// <value>Dernier évènement parité du dernier événement.</value>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
@@ -260,14 +260,14 @@ namespace Lanlavik.Porc.Core.Health.Inputs
         }
 
         /// <summary>
-        /// Property representing the link to <see cref="Porc.Core.Health.HealthTreatmentBreeder.LastEventLastParityNature"/> property.
+        /// Property representing the link to <see cref="Porc.Core.Health.Inputs.HealthTreatmentBreeder.LastEventLastParityNature"/> property.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Porc.Core.Health.HealthTreatmentBreeder, HealthTreatmentBreederView, Porc.Core.Breeding.BreedingEventNature?> LastEventLastParityNatureProperty = new EntityValueProperty<Porc.Core.Health.HealthTreatmentBreeder, HealthTreatmentBreederView, Porc.Core.Breeding.BreedingEventNature?>("LastEventLastParityNature");
+        public static readonly EntityValueProperty<Porc.Core.Health.Inputs.HealthTreatmentBreeder, HealthTreatmentBreederView, Porc.Core.Breeding.BreedingEventNature?> LastEventLastParityNatureProperty = new EntityValueProperty<Porc.Core.Health.Inputs.HealthTreatmentBreeder, HealthTreatmentBreederView, Porc.Core.Breeding.BreedingEventNature?>("LastEventLastParityNature");
 
         /// <summary>
         /// The current value of the property
-        /// <see cref="Porc.Core.Health.HealthTreatmentBreeder.LastEventLastParityNature"/>.
+        /// <see cref="Porc.Core.Health.Inputs.HealthTreatmentBreeder.LastEventLastParityNature"/>.
         /// </summary>
         /// <value>Dernier évènement nature du dernier événement.</value>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
@@ -278,14 +278,14 @@ namespace Lanlavik.Porc.Core.Health.Inputs
         }
 
         /// <summary>
-        /// Property representing the link to <see cref="Porc.Core.Health.HealthTreatmentBreeder.LastEventLastParityDate"/> property.
+        /// Property representing the link to <see cref="Porc.Core.Health.Inputs.HealthTreatmentBreeder.LastEventLastParityDate"/> property.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Porc.Core.Health.HealthTreatmentBreeder, HealthTreatmentBreederView, DateTime?> LastEventLastParityDateProperty = new EntityValueProperty<Porc.Core.Health.HealthTreatmentBreeder, HealthTreatmentBreederView, DateTime?>("LastEventLastParityDate");
+        public static readonly EntityValueProperty<Porc.Core.Health.Inputs.HealthTreatmentBreeder, HealthTreatmentBreederView, DateTime?> LastEventLastParityDateProperty = new EntityValueProperty<Porc.Core.Health.Inputs.HealthTreatmentBreeder, HealthTreatmentBreederView, DateTime?>("LastEventLastParityDate");
 
         /// <summary>
         /// The current value of the property
-        /// <see cref="Porc.Core.Health.HealthTreatmentBreeder.LastEventLastParityDate"/>.
+        /// <see cref="Porc.Core.Health.Inputs.HealthTreatmentBreeder.LastEventLastParityDate"/>.
         /// </summary>
         /// <value>Date dernier évènement du dernier événement.</value>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
@@ -296,14 +296,14 @@ namespace Lanlavik.Porc.Core.Health.Inputs
         }
 
         /// <summary>
-        /// Property representing the link to <see cref="Porc.Core.Health.HealthTreatmentBreeder.LastEventLastParityParity"/> property.
+        /// Property representing the link to <see cref="Porc.Core.Health.Inputs.HealthTreatmentBreeder.LastEventLastParityParity"/> property.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Porc.Core.Health.HealthTreatmentBreeder, HealthTreatmentBreederView, int?> LastEventLastParityParityProperty = new EntityValueProperty<Porc.Core.Health.HealthTreatmentBreeder, HealthTreatmentBreederView, int?>("LastEventLastParityParity");
+        public static readonly EntityValueProperty<Porc.Core.Health.Inputs.HealthTreatmentBreeder, HealthTreatmentBreederView, int?> LastEventLastParityParityProperty = new EntityValueProperty<Porc.Core.Health.Inputs.HealthTreatmentBreeder, HealthTreatmentBreederView, int?>("LastEventLastParityParity");
 
         /// <summary>
         /// The current value of the property
-        /// <see cref="Porc.Core.Health.HealthTreatmentBreeder.LastEventLastParityParity"/>.
+        /// <see cref="Porc.Core.Health.Inputs.HealthTreatmentBreeder.LastEventLastParityParity"/>.
         /// </summary>
         /// <value>Dernier évènement numéro de parité..</value>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
@@ -314,14 +314,14 @@ namespace Lanlavik.Porc.Core.Health.Inputs
         }
 
         /// <summary>
-        /// Property representing the link to <see cref="Porc.Core.Health.HealthTreatmentBreeder.LastEventLastParityBatchId"/> property.
+        /// Property representing the link to <see cref="Porc.Core.Health.Inputs.HealthTreatmentBreeder.LastEventLastParityBatchId"/> property.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Porc.Core.Health.HealthTreatmentBreeder, HealthTreatmentBreederView, Guid?> LastEventLastParityBatchIdProperty = new EntityValueProperty<Porc.Core.Health.HealthTreatmentBreeder, HealthTreatmentBreederView, Guid?>("LastEventLastParityBatchId");
+        public static readonly EntityValueProperty<Porc.Core.Health.Inputs.HealthTreatmentBreeder, HealthTreatmentBreederView, Guid?> LastEventLastParityBatchIdProperty = new EntityValueProperty<Porc.Core.Health.Inputs.HealthTreatmentBreeder, HealthTreatmentBreederView, Guid?>("LastEventLastParityBatchId");
 
         /// <summary>
         /// The current value of the property
-        /// <see cref="Porc.Core.Health.HealthTreatmentBreeder.LastEventLastParityBatchId"/>.
+        /// <see cref="Porc.Core.Health.Inputs.HealthTreatmentBreeder.LastEventLastParityBatchId"/>.
         /// </summary>
         /// <value>Identifiant du lot de l'évènement.</value>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
@@ -331,26 +331,26 @@ namespace Lanlavik.Porc.Core.Health.Inputs
             set => SetValue(LastEventLastParityBatchIdProperty, value);
         }
         /// <summary>
-        /// Property representing the link to <see cref="Porc.Core.Health.HealthTreatmentBreeder.LactationPeriods"/> property.
+        /// Property representing the link to <see cref="Porc.Core.Health.Inputs.HealthTreatmentBreeder.LactationPeriods"/> property.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityListProperty<Porc.Core.Health.HealthTreatmentBreeder, HealthTreatmentBreederView, Porc.Core.Breeding.LactationPeriod, LactationPeriodView> LactationPeriodsProperty = new EntityListProperty<Porc.Core.Health.HealthTreatmentBreeder, HealthTreatmentBreederView, Porc.Core.Breeding.LactationPeriod, LactationPeriodView>("LactationPeriods");
+        public static readonly EntityListProperty<Porc.Core.Health.Inputs.HealthTreatmentBreeder, HealthTreatmentBreederView, Porc.Core.Breeding.LactationPeriod, LactationPeriodView> LactationPeriodsProperty = new EntityListProperty<Porc.Core.Health.Inputs.HealthTreatmentBreeder, HealthTreatmentBreederView, Porc.Core.Breeding.LactationPeriod, LactationPeriodView>("LactationPeriods");
 
         /// <summary>
         /// The current value of the property
-        /// <see cref="Porc.Core.Health.HealthTreatmentBreeder.LactationPeriods"/>.
+        /// <see cref="Porc.Core.Health.Inputs.HealthTreatmentBreeder.LactationPeriods"/>.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
         public ListView<LactationPeriodView> LactationPeriods => GetValue(LactationPeriodsProperty);
         /// <summary>
-        /// Property representing the link to <see cref="Porc.Core.Health.HealthTreatmentBreeder.GiltStatus"/> property.
+        /// Property representing the link to <see cref="Porc.Core.Health.Inputs.HealthTreatmentBreeder.GiltStatus"/> property.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Porc.Core.Health.HealthTreatmentBreeder, HealthTreatmentBreederView, Porc.Core.Breeding.GiltStatus?> GiltStatusProperty = new EntityValueProperty<Porc.Core.Health.HealthTreatmentBreeder, HealthTreatmentBreederView, Porc.Core.Breeding.GiltStatus?>("GiltStatus");
+        public static readonly EntityValueProperty<Porc.Core.Health.Inputs.HealthTreatmentBreeder, HealthTreatmentBreederView, Porc.Core.Breeding.GiltStatus?> GiltStatusProperty = new EntityValueProperty<Porc.Core.Health.Inputs.HealthTreatmentBreeder, HealthTreatmentBreederView, Porc.Core.Breeding.GiltStatus?>("GiltStatus");
 
         /// <summary>
         /// The current value of the property
-        /// <see cref="Porc.Core.Health.HealthTreatmentBreeder.GiltStatus"/>.
+        /// <see cref="Porc.Core.Health.Inputs.HealthTreatmentBreeder.GiltStatus"/>.
         /// </summary>
         /// <value>Etat de la Cochette.</value>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
@@ -361,14 +361,14 @@ namespace Lanlavik.Porc.Core.Health.Inputs
         }
 
         /// <summary>
-        /// Property representing the link to <see cref="Porc.Core.Health.HealthTreatmentBreeder.LocalizationId"/> property.
+        /// Property representing the link to <see cref="Porc.Core.Health.Inputs.HealthTreatmentBreeder.LocalizationId"/> property.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Porc.Core.Health.HealthTreatmentBreeder, HealthTreatmentBreederView, Guid?> LocalizationIdProperty = new EntityValueProperty<Porc.Core.Health.HealthTreatmentBreeder, HealthTreatmentBreederView, Guid?>("LocalizationId");
+        public static readonly EntityValueProperty<Porc.Core.Health.Inputs.HealthTreatmentBreeder, HealthTreatmentBreederView, Guid?> LocalizationIdProperty = new EntityValueProperty<Porc.Core.Health.Inputs.HealthTreatmentBreeder, HealthTreatmentBreederView, Guid?>("LocalizationId");
 
         /// <summary>
         /// The current value of the property
-        /// <see cref="Porc.Core.Health.HealthTreatmentBreeder.LocalizationId"/>.
+        /// <see cref="Porc.Core.Health.Inputs.HealthTreatmentBreeder.LocalizationId"/>.
         /// </summary>
         /// <value>Identifiant de la localisation.</value>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
@@ -379,14 +379,14 @@ namespace Lanlavik.Porc.Core.Health.Inputs
         }
 
         /// <summary>
-        /// Property representing the link to <see cref="Porc.Core.Health.HealthTreatmentBreeder.ToCull"/> property.
+        /// Property representing the link to <see cref="Porc.Core.Health.Inputs.HealthTreatmentBreeder.ToCull"/> property.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Porc.Core.Health.HealthTreatmentBreeder, HealthTreatmentBreederView, bool?> ToCullProperty = new EntityValueProperty<Porc.Core.Health.HealthTreatmentBreeder, HealthTreatmentBreederView, bool?>("ToCull");
+        public static readonly EntityValueProperty<Porc.Core.Health.Inputs.HealthTreatmentBreeder, HealthTreatmentBreederView, bool?> ToCullProperty = new EntityValueProperty<Porc.Core.Health.Inputs.HealthTreatmentBreeder, HealthTreatmentBreederView, bool?>("ToCull");
 
         /// <summary>
         /// The current value of the property
-        /// <see cref="Porc.Core.Health.HealthTreatmentBreeder.ToCull"/>.
+        /// <see cref="Porc.Core.Health.Inputs.HealthTreatmentBreeder.ToCull"/>.
         /// </summary>
         /// <value>A réformer.</value>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
@@ -397,14 +397,14 @@ namespace Lanlavik.Porc.Core.Health.Inputs
         }
 
         /// <summary>
-        /// Property representing the link to <see cref="Porc.Core.Health.HealthTreatmentBreeder.BreedId"/> property.
+        /// Property representing the link to <see cref="Porc.Core.Health.Inputs.HealthTreatmentBreeder.BreedId"/> property.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Porc.Core.Health.HealthTreatmentBreeder, HealthTreatmentBreederView, Guid?> BreedIdProperty = new EntityValueProperty<Porc.Core.Health.HealthTreatmentBreeder, HealthTreatmentBreederView, Guid?>("BreedId");
+        public static readonly EntityValueProperty<Porc.Core.Health.Inputs.HealthTreatmentBreeder, HealthTreatmentBreederView, Guid?> BreedIdProperty = new EntityValueProperty<Porc.Core.Health.Inputs.HealthTreatmentBreeder, HealthTreatmentBreederView, Guid?>("BreedId");
 
         /// <summary>
         /// The current value of the property
-        /// <see cref="Porc.Core.Health.HealthTreatmentBreeder.BreedId"/>.
+        /// <see cref="Porc.Core.Health.Inputs.HealthTreatmentBreeder.BreedId"/>.
         /// </summary>
         /// <value>Identifiant de la race pour les animaux génétiques.</value>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
@@ -415,14 +415,14 @@ namespace Lanlavik.Porc.Core.Health.Inputs
         }
 
         /// <summary>
-        /// Property representing the link to <see cref="Porc.Core.Health.HealthTreatmentBreeder.SpecificNo"/> property.
+        /// Property representing the link to <see cref="Porc.Core.Health.Inputs.HealthTreatmentBreeder.SpecificNo"/> property.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Porc.Core.Health.HealthTreatmentBreeder, HealthTreatmentBreederView, string> SpecificNoProperty = new EntityValueProperty<Porc.Core.Health.HealthTreatmentBreeder, HealthTreatmentBreederView, string>("SpecificNo");
+        public static readonly EntityValueProperty<Porc.Core.Health.Inputs.HealthTreatmentBreeder, HealthTreatmentBreederView, string> SpecificNoProperty = new EntityValueProperty<Porc.Core.Health.Inputs.HealthTreatmentBreeder, HealthTreatmentBreederView, string>("SpecificNo");
 
         /// <summary>
         /// The current value of the property
-        /// <see cref="Porc.Core.Health.HealthTreatmentBreeder.SpecificNo"/>.
+        /// <see cref="Porc.Core.Health.Inputs.HealthTreatmentBreeder.SpecificNo"/>.
         /// </summary>
         /// <value>N° spécifique du donneur de semence (verrat). Anciennement nomencature en fonction des sexes</value>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
@@ -433,14 +433,14 @@ namespace Lanlavik.Porc.Core.Health.Inputs
         }
 
         /// <summary>
-        /// Property representing the link to <see cref="Porc.Core.Health.HealthTreatmentBreeder.Name"/> property.
+        /// Property representing the link to <see cref="Porc.Core.Health.Inputs.HealthTreatmentBreeder.Name"/> property.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<Porc.Core.Health.HealthTreatmentBreeder, HealthTreatmentBreederView, string> NameProperty = new EntityValueProperty<Porc.Core.Health.HealthTreatmentBreeder, HealthTreatmentBreederView, string>("Name");
+        public static readonly EntityValueProperty<Porc.Core.Health.Inputs.HealthTreatmentBreeder, HealthTreatmentBreederView, string> NameProperty = new EntityValueProperty<Porc.Core.Health.Inputs.HealthTreatmentBreeder, HealthTreatmentBreederView, string>("Name");
 
         /// <summary>
         /// The current value of the property
-        /// <see cref="Porc.Core.Health.HealthTreatmentBreeder.Name"/>.
+        /// <see cref="Porc.Core.Health.Inputs.HealthTreatmentBreeder.Name"/>.
         /// </summary>
         /// <value>Nom du donneur de semence (verrat).</value>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
@@ -451,14 +451,14 @@ namespace Lanlavik.Porc.Core.Health.Inputs
         }
 
         /// <summary>
-        /// Property representing the link to <see cref="Porc.Core.Health.HealthTreatmentBreeder.SowsGroupIds"/> property.
+        /// Property representing the link to <see cref="Porc.Core.Health.Inputs.HealthTreatmentBreeder.SowsGroupIds"/> property.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityListPrimitiveProperty<Porc.Core.Health.HealthTreatmentBreeder, HealthTreatmentBreederView, Guid> SowsGroupIdsProperty = new EntityListPrimitiveProperty<Porc.Core.Health.HealthTreatmentBreeder, HealthTreatmentBreederView, Guid>("SowsGroupIds");
+        public static readonly EntityListPrimitiveProperty<Porc.Core.Health.Inputs.HealthTreatmentBreeder, HealthTreatmentBreederView, Guid> SowsGroupIdsProperty = new EntityListPrimitiveProperty<Porc.Core.Health.Inputs.HealthTreatmentBreeder, HealthTreatmentBreederView, Guid>("SowsGroupIds");
 
         /// <summary>
         /// The current value of the property
-        /// <see cref="Porc.Core.Health.HealthTreatmentBreeder.SowsGroupIds"/>.
+        /// <see cref="Porc.Core.Health.Inputs.HealthTreatmentBreeder.SowsGroupIds"/>.
         /// </summary>
         /// <value>groupe(s) des truies concernée(s).</value>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]

@@ -1,11 +1,6 @@
 using System;
 using System.CodeDom.Compiler;
 using System.Globalization;
-using IW.Data.Server;
-using IW.Data.Server.Rules;
-using IW.Data.Server.Security;
-using IW.Windows;
-using IW.Windows.Controls;
 using Lanlavik.Data;
 using Lanlavik.ComponentModel;
 using Lanlavik.Progiciel.ServiceModel;

@@ -1,10 +1,5 @@
 using System;
 using System.CodeDom.Compiler;
-using IW.Data.Server;
-using IW.Data.Server.Rules;
-using IW.Data.Server.Security;
-using IW.Windows;
-using IW.Windows.Controls;
 using Lanlavik.Data;
 using Lanlavik.ComponentModel;
 using Lanlavik.Windows;

@@ -402,7 +402,7 @@ namespace Lanlavik.Porc.Core.Health.Inputs.BreederHealthTreatments
 
             // The user's last saved filter overrides only the vaccine, treatment and cull flags;
             // the unit and date range always keep the defaults above.
-            var result = ServiceProviderHelper<IScheduledHealthTreatmentService>.Instance.LoadLastFilter(Core.Administration.UserContext.Current.Id, true);
+            var result = ServiceProviderHelper<IScheduledHealthTreatmentService>.Instance.LoadLastFilter(Core.UserContext.Current.Id, true);
 
             if (result.IsSuccess && result.Value != null)
             {

@@ -599,7 +599,7 @@ namespace Lanlavik.Porc.Core.Health.WorkSheets.Breeders
         protected void OnGeneratingColumnDescription(GeneratingColumnDescriptionEventArgs e)
         {
             Guid farmId = InstanceFor<NavigationDataProvider>(NavigationDataProvider.Description).CurrentNavigationContext.FarmId.GetValueOrDefault();
-            BusinessResult<Common.UserPreferenceFarm> result = InstanceFor<Common.PreferenceDataProvider>(Common.PreferenceDataProvider.Description).LoadUserPreferenceFarm(Administration.UserContext.Current.Specification.Id, Administration.UserContext.Current.Id, farmId);
+            BusinessResult<Common.UserPreferenceFarm> result = InstanceFor<Common.PreferenceDataProvider>(Common.PreferenceDataProvider.Description).LoadUserPreferenceFarm(UserContext.Current.Specification.Id, UserContext.Current.Id, farmId);
             if (CheckBusinessResult(result)
                 && result.Value != null
                 && result.Value.AreReportWorkSheetLinesIncreased)
@@ -918,7 +918,7 @@ namespace Lanlavik.Porc.Core.Health.WorkSheets.Breeders
 
                 if (healthTreatment.BatchId.HasValue)
                 {
-                    var batchResult = InstanceFor<BatchDataProvider>(BatchDataProvider.Description).LoadBatch(Administration.UserContext.Current.Specification.Id, productionUnitId, healthTreatment.BatchId.Value);
+                    var batchResult = InstanceFor<BatchDataProvider>(BatchDataProvider.Description).LoadBatch(UserContext.Current.Specification.Id, productionUnitId, healthTreatment.BatchId.Value);
                     result.Merge(batchResult);
                     if (!result.IsSuccess)
                     {
@@ -1337,7 +1337,7 @@ namespace Lanlavik.Porc.Core.Health.WorkSheets.Breeders
                             String fbList = String.Empty;
                             foreach (Guid batch in FilterModule.CurrentEntity.BatchIds)
                             {
-                                var result = InstanceFor<BatchDataProvider>(BatchDataProvider.Description).LoadBatch(Administration.UserContext.Current.Specification.Id, FilterModule.CurrentEntity.ProductionUnitId, batch);
+                                var result = InstanceFor<BatchDataProvider>(BatchDataProvider.Description).LoadBatch(UserContext.Current.Specification.Id, FilterModule.CurrentEntity.ProductionUnitId, batch);
                                 CheckBusinessResult(result);
 
                                 if (result.IsSuccess)

@@ -203,7 +203,7 @@ namespace Lanlavik.Porc.Core.Health.Inputs.ScheduledHealthTreatments.InputSchedu
             // Runs as the last step of every validation pass, even when the date or type checks
             // above have just flagged errors, so the filter being edited is stored as the current
             // user's last filter whatever its state.
-            this.CheckBusinessResult(ServiceProviderHelper<IScheduledHealthTreatmentService>.Instance.SaveLastFilter(Administration.UserContext.Current.Id, e.EntityView.UpdatingEntity));
+            this.CheckBusinessResult(ServiceProviderHelper<IScheduledHealthTreatmentService>.Instance.SaveLastFilter(UserContext.Current.Id, e.EntityView.UpdatingEntity));
 		}
 
         private void LookupHealthProtocolModule_Initialize(object sender, global::Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<HealthProtocolParams> e)

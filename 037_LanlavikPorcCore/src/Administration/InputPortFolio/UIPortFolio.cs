@@ -1,0 +1,27 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+using Lanlavik.Progiciel.ServiceModel;
+using Lanlavik.Porc.Core.Company.Navigations;
+using Lanlavik.Porc.Core.Company;
+using Lanlavik.Windows.Lookups.Internal;
+using Lanlavik.Windows.Data.PropertyDescription;
+using Lanlavik.Windows.Data;
+using Lanlavik.Data;
+using System.CodeDom.Compiler;
+
+namespace Lanlavik.Porc.Core.Administration.InputPortFolio
+{
+    /// <summary>
+    /// Entité de la vue <see cref="UIPortFolioView"/> (écrite d'après les propriétés que la vue déclare).
+    /// </summary>
+    [DataContract]
+    public class UIPortFolio
+    {
+        [DataMember]
+        public PortFolio PortFolio { get; set; }
+
+        [DataMember]
+        public List<UIProductionUnit> ProductionUnitIds { get; set; }
+    }
+}
