@@ -90,5 +90,7 @@ namespace Lanlavik.Porc.Common.Administration
         Genetic1 = 30,
         /// <summary>Several users.</summary>
         MultiUsers = 31,
+        Finance = GlobalAccounting,
+        DevGestion = 32,
     }
 }

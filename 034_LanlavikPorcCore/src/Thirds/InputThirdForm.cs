@@ -75,6 +75,13 @@ namespace Lanlavik.Porc.Core.Thirds
     Technicien = Operator,
     Veterinary = Operator,
     Worker = Labour,
+    Labourer = Labour,
+    Person = Operator,
+    Client = Company,
+    Intervener = Operator,
+    Corporation = 7,
+    Both = 8,
+    Supplier = Both,
   }
 
   /// <summary>
@@ -198,6 +205,22 @@ namespace Lanlavik.Porc.Core.Thirds
     Sacrifice = Slaughterhouse,
     Supplier = FeedSupplier,
     VealFolio = OtherPartner,
+    AICenter = IACenter,
+    CompanyStableman = 17,
+    CompanyYouth = 18,
+    CompanyPigFertilization = 19,
+    CompanyBSPAGrower = 20,
+    CompanyVeterinaryClinic = 21,
+    CompanyFarmingSchool = 22,
+    CompanyInseminator = 23,
+    CompanyOSCompany = 24,
+    CompanyOSCollectingCenter = 25,
+    CompanySlaugterhouse = 26,
+    CompanyCollectingCenter = 27,
+    CompanyFarm = 28,
+    CorporationProducer = 29,
+    CorporationInseminationCenter = 30,
+    CorporationCoveringCenter = 31,
   }
 
   /// <summary>
@@ -273,6 +296,7 @@ namespace Lanlavik.Porc.Core.Thirds
     Tattooist = Function,
     /// <summary>Identité seule (aucune partie).</summary>
     Identity = None,
+    Site = FarmAI,
   }
 
   /// <summary>

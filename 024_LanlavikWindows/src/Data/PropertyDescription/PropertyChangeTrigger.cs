@@ -16,5 +16,8 @@ namespace Lanlavik.Windows.Data.PropertyDescription
     User = ByUI,
     UserInput = ByUI,
     UserInterface = ByUI,
+    PropertyChanging = ByView,
+    UserInteraction = ByUI,
+    InternalSet = ByView,
   }
 }
