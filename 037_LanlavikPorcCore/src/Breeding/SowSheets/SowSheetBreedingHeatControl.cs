@@ -3,8 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Lanlavik.Windows;
 using System.Diagnostics.CodeAnalysis;
-using System.Windows.Controls.DataVisualization;
-using System.Windows.Controls.DataVisualization.Charting;
 using Lanlavik.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Controls.Ribbon;
