@@ -77,5 +77,6 @@ namespace Lanlavik.ComponentModel
         ViewModel = Context,
         Workstation = Application,
         Assembly = Application,
+        Singleton = Application,
     }
 }
