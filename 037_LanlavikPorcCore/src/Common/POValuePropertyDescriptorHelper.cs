@@ -447,7 +447,7 @@ namespace Lanlavik.Porc.Core.Common
       {
         // Only the official kind uses the fixed French length; every other kind, including values
         // added later, falls back to the free maximum.
-        case IdentificationKind.Official:
+        case IdentificationKind.French:
           return Constants.FrenchAdditionalNoLength;  
         default:
           return Constants.FreeAdditionalNoMaxLength;

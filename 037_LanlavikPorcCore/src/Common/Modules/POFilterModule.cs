@@ -33,8 +33,8 @@ namespace Lanlavik.Porc.Core.Common.Modules
             {
                 // Each link may be null; any missing context or an owner that is not an
                 // IIsAliveProvider falls back to the module's own IsAlive.
-                ObjectContext context = Context;
-                ObjectContext parentContext = context == null ? null : context.Context;
+                ObjectContext context = ((IObjectProviderOwner)this).Context;
+                ObjectContext parentContext = context == null ? null : ((IObjectProviderOwner)context).Context;
                 IIsAliveProvider ownerAliveProvider = parentContext == null ? null : parentContext.Owner as IIsAliveProvider;
 
                 // The check against this stops a module that owns its own context from reading its
