@@ -27,7 +27,7 @@ namespace Lanlavik.Porc.Core.Breeding.Filters
                 return RightTypeHelper.VisibilityToRightType(
                     BreedingPreferenceContext.DefaultContext.GetPreferenceBatchesManagement(
                         InstanceFor<NavigationDataProvider>(NavigationDataProvider.Description).CurrentNavigationContext.ProductionUnitId.Value)
-                        .BatchesManagementMode);
+                        .BatchesManagementMode != BatchesManagementMode.None);
             }
         }
         public static readonly ObjectDescription<FilterPeriodModule> Description = new ObjectDescription<FilterPeriodModule>(ObjectScope.Local);
