@@ -23,14 +23,6 @@ namespace Visifire.Charts
         StackedColumn,
     }
 
-    /// <summary>The tag of a drawn element: the chart element (a data point) it shows.</summary>
-    public class ElementData
-    {
-        public FrameworkElement Element { get; set; }
-
-        public string VisualElementName { get; set; }
-    }
-
     /// <summary>An axis of a chart; a null minimum lets the chart take the lowest value.</summary>
     public class Axis : FrameworkElement
     {
@@ -132,5 +124,13 @@ namespace Visifire.Charts
             Brush[] brushes = { Brushes.SteelBlue, Brushes.IndianRed, Brushes.SeaGreen, Brushes.Goldenrod, Brushes.SlateGray };
             return brushes[index % brushes.Length];
         }
+    }
+
+    /// <summary>The tag of a drawn element: the chart element (a data point) it shows.</summary>
+    public class ElementData
+    {
+        public FrameworkElement Element { get; set; }
+
+        public string VisualElementName { get; set; }
     }
 }

@@ -29,5 +29,10 @@ namespace Lanlavik.Porc.Core.Breeding.Reports
         /// Gets or sets the ReportFunctionalityId.
         /// </summary>
         public Lanlavik.Porc.Core.Common.Reports.ReportFunctionalityId ReportFunctionalityId { get; set; }
+
+        /// <summary>
+        /// Gets or sets the ReportParameterDetail.
+        /// </summary>
+        public Lanlavik.Porc.Core.Common.Reports.ReportParameterDetail ReportParameterDetail { get; set; }
     }
 }

@@ -225,7 +225,7 @@ namespace Lanlavik.Porc.Core.Breeding.Reports.Lookups
             // InvalidOperationException when the navigation context has none.
             e.Params.ProductionUnitId = InstanceFor<NavigationDataProvider>(NavigationDataProvider.Description).CurrentNavigationContext.ProductionUnitId.Value;
             // Localizations offered are limited to the GestationNonTransfered sub-stage.
-            e.Params.SubStageTypes = new List<SubStageType>() { SubStageType.GestationNonTransfered };
+            e.Params.SubStageTypes = new List<SubStageType>() { SubStageType.BreederPregnant };
         }
     }
 }

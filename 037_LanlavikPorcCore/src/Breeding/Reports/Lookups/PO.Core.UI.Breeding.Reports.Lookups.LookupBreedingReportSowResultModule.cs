@@ -31,7 +31,7 @@ namespace Lanlavik.Porc.Core.Breeding.Reports.Lookups
 		/// Batch selection is hidden entirely when the production unit does not work in batches,
 		/// and editable otherwise.
 		/// </summary>
-		public RightType IsBatchSelectedRightType { get { return PreferenceBatchesManagement.BatchesManagementMode == BatchesManagementMode.NotBatch ? RightType.None : RightType.ReadAndUpdated; } }
+		public RightType IsBatchSelectedRightType { get { return PreferenceBatchesManagement.BatchesManagementMode == BatchesManagementMode.None ? RightType.None : RightType.All; } }
 		public bool LocalizationVisible { get { return UIContextBase<BreedingPreferenceContext>.DefaultContext.GetPreferenceInputProductionUnit(Params.ProductionUnitId).IsInputLocalization; } }
 
 		protected override SowResult KeyToEntity(Guid key)

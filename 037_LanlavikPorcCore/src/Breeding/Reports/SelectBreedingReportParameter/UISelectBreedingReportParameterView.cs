@@ -9,7 +9,7 @@ namespace Lanlavik.Porc.Core.Breeding.Reports.SelectBreedingReportParameter
     /// <summary>
     /// Vue pour l'écran de sélection des paramètres pour le rapport partagé
     /// </summary>
-    partial class UISelectBreedingReportParameterView
+    public partial class UISelectBreedingReportParameterView
     {
         /// <summary>
         /// Paramètres du rapport

@@ -11,9 +11,9 @@ using Microsoft.Windows.Controls;
 using Lanlavik.Porc.Core.Common.Reports;
 using Lanlavik.Windows.Data;
 using System.Globalization;
+using Visifire.Charts;
 #endregion
 namespace Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps
-using Visifire.Charts;
 {
 	/// <summary>interaction logic for ResultActivityFollowUpForm.xaml</summary>
 	[System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1001:TypesThatOwnDisposableFieldsShouldBeDisposable")]

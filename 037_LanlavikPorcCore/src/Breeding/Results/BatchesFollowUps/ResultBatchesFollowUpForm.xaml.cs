@@ -3,12 +3,12 @@ using System.Text;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Visifire.Charts;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Input;
 using Lanlavik.Porc.Core.Common.Reports;
 using Lanlavik.Progiciel.Windows;
 using Lanlavik.Windows;
+using Visifire.Charts;
 
 namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
 {

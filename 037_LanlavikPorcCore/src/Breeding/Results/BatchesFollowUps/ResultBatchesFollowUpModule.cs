@@ -32,6 +32,7 @@ using System.Globalization;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using Visifire.Charts;
 using static Lanlavik.Math;
 
 namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
@@ -40,7 +41,6 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
     {
         #region IsGrid property
 
-using Visifire.Charts;
         /// <summary>
         /// Is Grid property
         /// </summary>

@@ -14,13 +14,13 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions
     using Lanlavik.Windows.Data;
     using Lanlavik.Windows.Input;
     using Lanlavik.Windows.Controls.Primitives;
+    using Visifire.Charts;
     
     
     /// <summary>
     /// Interaction logic for ResultBodyConditionForm.xaml.
     /// </summary>
     public partial class ResultBodyConditionForm : UIForm
-using Visifire.Charts;
     {
         /// <summary>
         /// Initializes module contained in the form

@@ -16,6 +16,7 @@ using IwContracts = Lanlavik.WindowsClient.Contracts;
 using System.Windows;
 using Lanlavik.Windows.Lookups.Internal;
 using Lanlavik.Porc.Core.Common.Views;
+using Visifire.Charts;
 
 namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions
 {
@@ -32,8 +33,6 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions
         [DependOn("HeaderFilterChanged")]
         public string NotePregnancyGainFormatText
         {
-using Visifire.Commons;
-using Visifire.Charts;
             get
             {
                 // The score columns use the BodyConditionScore kind, and the preference remarks

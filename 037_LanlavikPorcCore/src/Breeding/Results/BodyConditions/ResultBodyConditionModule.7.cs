@@ -62,7 +62,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions
            for (int iData = 0; iData < bodyConditionPerformanceList.Count; iData++)
            {
                if (bodyConditionPerformanceList[iData].Average.HasValue)
-                   bodyConditionPerformanceList[iData].Average = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Standard, bodyConditionPerformanceList[iData].Average.Value, scale);
+                   bodyConditionPerformanceList[iData].Average = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, bodyConditionPerformanceList[iData].Average.Value, scale);
                // Points are numbered by their position after ordering by Id, zero-padded to three
                // digits so "000", "001" sort as text in the same order; above 999 the width grows.
                bodyConditionPerformanceList[iData].XId = iData.ToString("000", CultureInfo.InvariantCulture);

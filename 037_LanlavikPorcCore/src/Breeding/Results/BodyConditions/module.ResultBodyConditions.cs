@@ -24,7 +24,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions
     using Application = System.Windows.Application;
     using DateTimeInterval = Lanlavik.Porc.Core.Common.DateTimeInterval;
     using Lanlavik.Porc.Core.Breeding.Preferences;
-using Visifire.Charts;
+    using Visifire.Charts;
 
     public partial class ResultBodyConditionModule : POItemModule<UIBodyConditionAnalysis, UIBodyConditionAnalysisView>
     {

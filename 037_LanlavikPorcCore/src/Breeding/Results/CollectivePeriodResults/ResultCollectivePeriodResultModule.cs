@@ -30,8 +30,8 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults
     using Lanlavik.Windows.Host;
     using Lanlavik.Windows.Input;
     using Lanlavik.Windows.Lookups;
+    using Visifire.Charts;
 
-using Visifire.Charts;
     /// <summary> Module de transaction pour l'élément de module PeriodResult. </summary>
     /// <remarks>
     /// Module de transaction (Transaction Module) : Il doit être en charge de la gestion de l'ensemble de données

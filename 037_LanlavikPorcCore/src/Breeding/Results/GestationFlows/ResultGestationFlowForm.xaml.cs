@@ -10,10 +10,9 @@ using Lanlavik.Windows.Input;
 using Lanlavik.Porc.Core.Common.Reports;
 using System.Reflection;
 using System.Windows;
-using Visifire.Charts;
-using Visifire.Commons;
 using System.Windows.Input;
 using System.Windows.Controls;
+using Visifire.Charts;
 
 namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows
 {

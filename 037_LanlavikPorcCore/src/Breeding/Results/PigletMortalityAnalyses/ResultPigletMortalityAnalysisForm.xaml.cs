@@ -9,9 +9,8 @@ using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Input;
 using System.Diagnostics.CodeAnalysis;
 using Lanlavik.Porc.Core.Breeding.Results.PigletMortalityAnalyses.ResultPigletMortalityAnalysis;
-
 using Visifire.Charts;
-using Visifire.Commons;
+
 namespace Lanlavik.Porc.Core.Breeding.Results.PigletMortalityAnalyses
 {
     /// <summary>

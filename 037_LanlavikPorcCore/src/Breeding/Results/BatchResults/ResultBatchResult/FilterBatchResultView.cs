@@ -202,7 +202,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchResults.ResultBatchResult
                 {
                     if (filter.EndDate.HasValue)
                     {
-                        if (filter.StartDate.Value.IsGreaterThan(filter.EndDate.Value, DateComparisonType.YearMonthDay))
+                        if (filter.StartDate.Value.IsGreaterThan(filter.EndDate.Value, DateComparisonType.DateOnly))
                         {
                             result.AddError<DateTime?>(() => filter.EndDate, BusinessErrorKindsCore.FilterPeriodDateInvalid, "Core.Breeding.Results.BatchResults.FilterBatchResultControl.FilterPeriodDateInvalid");
                         }

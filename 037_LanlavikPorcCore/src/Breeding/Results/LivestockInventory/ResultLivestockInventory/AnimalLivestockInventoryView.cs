@@ -240,13 +240,13 @@ namespace Lanlavik.Porc.Core.Breeding.Results.LivestockInventory.ResultLivestock
 						}
 
 					// Evènement mouvement
-					case BreedingEventKind.Movement:
+					case BreedingEventKind.Move:
 						switch (EventNature)
 						{
 							case BreedingEventNature.Transfer:
 								return ApplicationResources.Instance.GetString("//Core.Breeding.Event.Transfer");
 							default:
-								return BreedingEventKind.Movement.GetResourceString();
+								return BreedingEventKind.Move.GetResourceString();
 						}
 				}
 
