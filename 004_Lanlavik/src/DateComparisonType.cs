@@ -21,6 +21,9 @@ namespace Lanlavik
         TruncateToDateWihoutTime = DateOnly,
         WithoutTime = DateOnly,
         ZeroTime = DateOnly,
-
+        DateAndHour = DateAndTime,
+        DayOnly = DateOnly,
+        Short = DateOnly,
+        Month = 3,
     }
 }

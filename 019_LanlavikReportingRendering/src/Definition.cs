@@ -238,7 +238,8 @@ namespace Lanlavik.Reporting.Rendering
         /// Police de caractère incorporée.
         /// Ce mode est automatiquement utilisé quand le Pdf est de norme PdfA_1B, il ne peut pas être choisi en mode Export.
         /// </summary>
-        PdfFont_EmbCidF = 7
+        PdfFont_EmbCidF = 7,
+        EmbeddedAndSubset = PdfFont_EmbSubTT_UC,
     }
 
     /// <summary>
@@ -265,6 +266,7 @@ namespace Lanlavik.Reporting.Rendering
         /// Norme PDF applicable à la longue, c’est-à-dire la version 3B : PdfA-3b.
         /// </summary>
         PdfA_3B,
+        PdfA1B = PdfA_1B,
     }
 
     /// <summary>
@@ -285,7 +287,8 @@ namespace Lanlavik.Reporting.Rendering
         /// <summary>
         /// L'utilisateur choisit des paramètres, ils ne sont pas retournées dans <see cref="PreviewSettings.PrinterSettings"/> et <see cref="PreviewSettings.Paper"/>.
         /// </summary>
-        Windows = 2
+        Windows = 2,
+        KeepPrinterName = 3,
     }
 
     /// <summary>

@@ -33,6 +33,7 @@ namespace Lanlavik.Windows
         Custom2 = 6,
         Custom3 = 7,
         Ok = OK,
+        Positive = OK,
     }
 
     /// <summary>

@@ -77,5 +77,16 @@ namespace Lanlavik.ComponentModel
         ViewModel = Context,
         Workstation = Application,
         Assembly = Application,
+        Control = Context,
+        Execution = Application,
+        Model = Context,
+        ObjectContext = Context,
+        OneTab = Context,
+        PerView = Context,
+        Service = Application,
+        TaskForm = Context,
+        UIClonable = Context,
+        UIContext = Context,
+        Workspace = Context,
     }
 }

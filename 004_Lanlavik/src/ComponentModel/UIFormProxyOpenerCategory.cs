@@ -16,5 +16,7 @@ namespace Lanlavik.ComponentModel
         [Description("Ignorée")]
         Ignored = 5,
         CallerParam = All,
+        MustProvideContextOnly = 6,
+        RepositoryBased = 7,
     }
 }

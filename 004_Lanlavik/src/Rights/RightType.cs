@@ -102,5 +102,17 @@ namespace Lanlavik.Rights
         ManyEstablishments = All,
         Profile = ReadOnly,
         Management = All,
+        AccessAllowed = All,
+        AllowModifyMandatoryWithoutDiscreetness = All,
+        Default = All,
+        Empty = None,
+        Enable = All,
+        Enter = All,
+        Forbiden = None,
+        MonoSelection = All,
+        NoSelection = ReadOnly,
+        ReadAndWrite = All,
+        Search = ReadOnly,
+        View = ReadOnly,
     }
 }

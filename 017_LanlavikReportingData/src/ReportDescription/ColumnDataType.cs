@@ -43,6 +43,7 @@ namespace Lanlavik.Reporting.Data.ReportDescription
 
         PlainText = AlphaNum,
         Number = Num,
-        Picture = Image
+        Picture = Image,
+        Label = AlphaNum,
     }
 }

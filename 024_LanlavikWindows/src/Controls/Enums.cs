@@ -117,6 +117,12 @@ namespace Lanlavik.Windows.Controls
         NotAllow = Unauthorized,
         Blacklist = Unauthorized,
         Excluding = Unauthorized,
+        AuthorizedChars = Authorized,
+        Exclude = Unauthorized,
+        Remove = Unauthorized,
+        AlphaNumerical = Authorized,
+        Append = Authorized,
+        AllForthPositions = Authorized,
     }
 
     [EnumDescription("Controls")]
@@ -168,12 +174,17 @@ namespace Lanlavik.Windows.Controls
         Load = LoadEntities,
         Static = LoadEntities,
         User = TextToEntity,
+        Button = CurrentButtonClick,
+        Constructor = LoadEntities,
+        GetList = LoadEntities,
+        OnFirstAccess = LoadEntities,
     }
 
     public enum LookupColumnPropertyBinding
     {
         SelectionKeyBinding = 0,
         SelectionKeysBinding = 1,
+        Id = SelectionKeyBinding,
     }
 
     public enum LookupDisplayMode
@@ -405,6 +416,7 @@ namespace Lanlavik.Windows.Controls
         DateTime = 10,
         Numeric = Integer,
         DecimalNumeric = Decimal,
+        Number = Numeric,
     }
 
     public enum ToggleButtonPosition

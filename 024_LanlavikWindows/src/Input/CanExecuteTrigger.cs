@@ -12,5 +12,6 @@ namespace Lanlavik.Windows.Input
     Explicit = 1,
     Automatic = 2,
     DependOn = Automatic,
+    PropertyChanged = DependOn,
   }
 }

@@ -90,7 +90,12 @@ namespace Lanlavik.Porc.Common.Administration
         Genetic1 = 30,
         /// <summary>Several users.</summary>
         MultiUsers = 31,
-        Finance = GlobalAccounting,
         DevGestion = 32,
+        CHTEAU = 33,
+        EP = 34,
+        Export = 35,
+        FarmType = 36,
+        Pharmacovigilance = 37,
+        Management = 38,
     }
 }

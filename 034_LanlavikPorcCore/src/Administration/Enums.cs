@@ -62,6 +62,7 @@ namespace Lanlavik.Porc.Core
         Exploitation = Farm,
         Site = ProductionUnit,
         Group = FarmGroup,
+        Organization = Domain,
     }
 
     /// <summary>

@@ -27,5 +27,7 @@ namespace Lanlavik.Porc.Core.Administration
         Partner,
         Undefined = None,
         Porc = Integrated,
+        ExternalUser = Partner,
+        PartnerUser = Partner,
     }
 }

@@ -23,5 +23,9 @@ namespace Lanlavik.Porc.Core.Administration
         /// </summary>
         [Lanlavik.Data.EnumValueDescription("//Core.Administration.UserProfileType.AdvancedUser", 3)]
         AdvancedUser,
+        Integrator = Integrated,
+        Provider = Others,
+        Activity = 3,
+        DefaultFarmGroup = 4,
     }
 }

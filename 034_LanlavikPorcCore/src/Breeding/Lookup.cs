@@ -156,6 +156,13 @@ namespace Lanlavik.Porc.Core.Breeding
         OnlyRepositoryPigletMortality = Used,
         Unknown = All,
         Unused = NotUsed,
+        ForHerdDossier = Used,
+        Free = All,
+        InUse = Used,
+        Input = Used,
+        NotInUse = NotUsed,
+        Output = NotUsed,
+        Reform = Culling,
     }
 
     /// <summary>
@@ -187,6 +194,7 @@ namespace Lanlavik.Porc.Core.Breeding
         /// </summary>
         ObsoleteForOneYear = 3,
         Current = Available,
+        None = All,
     }
 
     /// <summary>
@@ -389,6 +397,7 @@ namespace Lanlavik.Porc.Core.Breeding
         ParkBoar = Farm,
         SainSaillie = Farm,
         StationDeSaturation = AICenter,
+        Fixed = Farm,
     }
 
     /// <summary>
@@ -853,6 +862,7 @@ namespace Lanlavik.Porc.Core.Breeding
         /// <summary>Engraissement.</summary>
         [EnumValueDescription("Finishing")]
         Finishing = 28,
+        Service = CoveringStandard,
     }
 
     /// <summary>
@@ -940,6 +950,15 @@ namespace Lanlavik.Porc.Core.Breeding
         Birthdate = 4,
         /// <summary>Numéro d'exploitation avec le numéro de site.</summary>
         FarmNumberWithSiteNumber = Finistere,
+        FRENCH = French,
+        FRExport = 5,
+        FullCode = Free,
+        Global = Free,
+        Official = French,
+        OrderNo = 6,
+        SeparatedAllNos = 7,
+        Siteless = 8,
+        Small = 9,
     }
 
     /// <summary>
@@ -1383,5 +1402,9 @@ namespace Lanlavik.Porc.Core.Breeding
         /// <summary>Synchronisation des portées.</summary>
         [EnumValueDescription("LittersSynchronization")]
         LittersSynchronization = 29,
+        EffectiveCovering = Covering,
+        ReportedOestrus = Heat,
+        WeaningEvent = Weaning,
+        Boar = 30,
     }
 }

@@ -109,5 +109,14 @@ namespace Lanlavik.Porc.Core.Common
         IsBetween = Between,
         /// <summary>Dans la liste.</summary>
         In = 10,
+        GreaterOrEqualThan = HigherOrEqual,
+        GreaterThanEqualTo = HigherOrEqual,
+        LessThanEqualTo = LowerOrEqual,
+        LowerOrEqualThan = LowerOrEqual,
+        LowerThan = Lower,
+        NotEqualTo = Different,
+        ExceptIntersection = 11,
+        Intersection = 12,
+        OrderBy = 13,
     }
 }

@@ -1082,6 +1082,7 @@ namespace Lanlavik.Porc.Core.Common
         InputGenealogy = IsInputGenealogy,
         /// <summary>Chargement manuel des bandes requis.</summary>
         IsManualBatchLoadRequired = 1009,
+        NotDefined = None,
     }
 
     /// <summary>

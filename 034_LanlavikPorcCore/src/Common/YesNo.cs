@@ -18,6 +18,8 @@ namespace Lanlavik.Porc.Core.Common
         ///     Faux.
         /// </summary>
         [EnumValueDescription("No", "N")]
-        No
+        No,
+        YES = Yes,
+        NO = 2,
     }
 }

@@ -89,5 +89,13 @@ namespace Lanlavik.Porc.Core.Company
         POStandard = 8,
         CustomerGroup = 9,
         Group = 10,
+        Internal = Integrated,
+        External = Partner,
+        Establishment = Individual,
+        Unit = Individual,
+        FarmGroup = Integrated,
+        BreedingGroup = Partner,
+        Advisor = 11,
+        Specific = 12,
     }
 }

@@ -43,6 +43,8 @@ namespace Lanlavik.Porc.Core.Company
         Animals = 128,
         BreedingActivity = FarrowToFeederUnit,
         Gestation = FarrowToFeederUnit,
+        Livestock = Animals,
+        SowsFeeding = FarrowToFeederUnit,
     }
 
     /// <summary>

@@ -30,6 +30,9 @@ namespace Lanlavik.Porc.Core.Health
         Package = None,
         FactorToEnter = Mandatory,
         NoEditable = None,
+        Visualization = NoEditable,
+        Number = 3,
+        Unique = 4,
     }
 
     /// <summary>
@@ -94,6 +97,18 @@ namespace Lanlavik.Porc.Core.Health
         Piglet = Curative,
         Preconisation = Preventive,
         Traitement = Curative,
+        Current = Curative,
+        DrugTreatmentAtDate = Curative,
+        DrugTreatmentBreeder = Curative,
+        Injection = Curative,
+        Prophylactic = Preventive,
+        Scheduled = Preventive,
+        Shot = Vaccine,
+        Unknown = None,
+        Vaccination = Vaccine,
+        Butcher = 4,
+        Deworming = 5,
+        Test = 6,
     }
 
     /// <summary>
@@ -118,5 +133,9 @@ namespace Lanlavik.Porc.Core.Health
         [EnumValueDescription("ScheduledHealthTreatment", "S")]
         ScheduledHealthTreatment,
         Unplanned = Individual,
+        Treatment = Individual,
+        Deworming = 4,
+        Vaccination = 5,
+        Vaccine = Vaccination,
     }
 }

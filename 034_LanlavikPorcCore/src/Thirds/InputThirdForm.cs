@@ -82,6 +82,15 @@ namespace Lanlavik.Porc.Core.Thirds
     Corporation = 7,
     Both = 8,
     Supplier = Both,
+    External = Company,
+    Individual = Operator,
+    NonBreedingThird = Company,
+    Partner = Company,
+    PersonalEmployee = Labour,
+    ServiceProvider = Company,
+    SiteFarm = Site,
+    SitePig = Site,
+    Animal = 9,
   }
 
   /// <summary>
@@ -221,6 +230,16 @@ namespace Lanlavik.Porc.Core.Thirds
     CorporationProducer = 29,
     CorporationInseminationCenter = 30,
     CorporationCoveringCenter = 31,
+    AnimalProductionVeterinaryCarePrescribers = Veterinary,
+    Buyer = OtherCustomer,
+    Client = OtherCustomer,
+    ConventionalSlaughterhouse = Slaughterhouse,
+    DeliveryCompany = Carrier,
+    Insemination = IACenter,
+    OrganicSlaughterhouse = Slaughterhouse,
+    Prescriber = Veterinary,
+    Sales = OtherCustomer,
+    WithoutFunction = NotSet,
   }
 
   /// <summary>

@@ -109,7 +109,7 @@ namespace Lanlavik.Porc.Core.Company
             {
                 // The farm group type can be edited only at farm level and only with the Finance
                 // or DevGestion licence module.
-                return RightTypeHelper.EnableToRightType(Level == AppLevel.Exploitation && (LicenseHelper.HasLicenseModule(ClientContext.Current.InstalledLicence, LicenseModule.Finance) || LicenseHelper.HasLicenseModule(ClientContext.Current.InstalledLicence, LicenseModule.DevGestion)));
+                return RightTypeHelper.EnableToRightType(Level == AppLevel.Exploitation && (LicenseHelper.HasLicenseModule(ClientContext.Current.InstalledLicence, LicenseModule.GlobalAccounting) || LicenseHelper.HasLicenseModule(ClientContext.Current.InstalledLicence, LicenseModule.DevGestion)));
             }
         }
 

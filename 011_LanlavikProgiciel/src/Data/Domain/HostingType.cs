@@ -35,5 +35,8 @@ namespace Lanlavik.Progiciel.Data.Domain
 		SingleDomain = Default,
 		ASP = HostedISP,
 		FAH = Fah,
+		FAH_V2 = Fah,
+		Multi = Shared,
+		Web = Portal,
 	}
 }

@@ -28,5 +28,7 @@ namespace Lanlavik.Progiciel.Data.Licence
 		Freelance = 7,
 		Mono = Individual,
 		ClientServer = Domain,
+		Company = 8,
+		Delegation = 9,
 	}
 }

@@ -34,5 +34,9 @@ namespace Lanlavik.Progiciel.Data.Treatment
         Cancelled = Canceled,
         Successful = Ok,
         SuccessfulWithWarning = Warning,
+        Cancel = Canceled,
+        Done = Completed,
+        DoneWithErrors = SuccessfulWithWarning,
+        Error = Failed,
     }
 }

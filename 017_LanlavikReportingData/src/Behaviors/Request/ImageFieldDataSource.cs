@@ -15,5 +15,8 @@ namespace Lanlavik.Reporting.Data.Behaviors.Request
         VectorFile = EmfData,
         Element,
         ImageField = Element,
+        BinaryImage = BmpData,
+        ByValue = ImageField,
+        Control = Element,
     }
 }

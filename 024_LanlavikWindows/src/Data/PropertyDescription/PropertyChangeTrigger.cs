@@ -19,5 +19,6 @@ namespace Lanlavik.Windows.Data.PropertyDescription
     PropertyChanging = ByView,
     UserInteraction = ByUI,
     InternalSet = ByView,
+    None = 3,
   }
 }

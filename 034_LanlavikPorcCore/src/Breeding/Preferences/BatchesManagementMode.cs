@@ -89,5 +89,16 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
     Weaning = WeanedBatchSchedule,
     WeaningBatchSchedule = WeanedBatchSchedule,
     Week = None,
+    Batch = WeanedBatchSchedule,
+    Cover = CoveringBatchSchedule,
+    Disabled = None,
+    Domain = None,
+    Familial = None,
+    Farrowing = FarrowingBatchSchedule,
+    Group = WeanedBatchSchedule,
+    Invisible = None,
+    NotUsed = None,
+    Simplified = WeanedBatchSchedule,
+    Unmanaged = None,
   }
 }

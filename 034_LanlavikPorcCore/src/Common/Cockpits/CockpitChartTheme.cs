@@ -48,6 +48,9 @@ namespace Lanlavik.Porc.Core.Common.Cockpits
         /// Mortalités porcelets.
         /// </summary>
         [EnumValueDescription("PigletMortalities")]
-        PigletMortalities = 1 << 5
+        PigletMortalities = 1 << 5,
+        BatchManagement = BatchesFollowUp,
+        RECockpitChart = ResultCriterias,
+        FinalProduct = 33,
     }
 }

@@ -28,5 +28,8 @@ namespace Lanlavik.Porc.Core.Common.Cockpits
         GoodEvaluation = Ok,
         MoyenEvaluation = Warning,
         BadEvaluation = Alert,
+        Bad = Alert,
+        Good = Ok,
+        Medium = Warning,
     }
 }

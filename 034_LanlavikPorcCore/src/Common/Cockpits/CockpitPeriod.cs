@@ -52,5 +52,12 @@ namespace Lanlavik.Porc.Core.Common.Cockpits
         TwelveRecentMonths = LastYear,
         TwentyFourRecentMonths = Last2Years,
         Main = LastWeek,
+        Period1M = LastMonth,
+        Period1W = LastWeek,
+        Period1Y = LastYear,
+        Period2Y = Last2Years,
+        Period3M = Last3Monthes,
+        Period6M = Last6Monthes,
+        HundredDays = 6,
     }
 }

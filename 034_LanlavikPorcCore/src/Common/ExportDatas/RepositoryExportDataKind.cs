@@ -41,5 +41,7 @@ namespace Lanlavik.Porc.Core.Common.ExportDatas
         [EnumValueDescription("", "E")]
         SpecificBreeding,
         Boar = DefaultBoarAI,
+        Delivery = DefaultDelivery,
+        ByLivestockType = 5,
     }
 }

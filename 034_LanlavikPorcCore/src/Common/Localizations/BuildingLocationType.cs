@@ -52,5 +52,8 @@ namespace Lanlavik.Porc.Core.Common.Localizations
         /// Exploitation (niveau bâtiment sous un stade).
         /// </summary>
         Farm = 5,
+        Agency = Farm,
+        Cage = LineCage,
+        Place = Pen,
     }
 }

@@ -113,5 +113,14 @@ namespace Lanlavik.Porc.Core.Common.Localizations
         ProductionUnit = None,
         Reproduction = BreederGeneral,
         Sow = BreederGeneral,
+        Undefined = Unknown,
+        Animal = 13,
+        Batch = 14,
+        Compartment = 15,
+        CoveringRoom = 16,
+        Pen = 17,
+        Period = 18,
+        Piece = 19,
+        SowHousingLocalSubstage = 20,
     }
 }

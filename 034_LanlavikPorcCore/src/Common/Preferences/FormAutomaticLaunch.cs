@@ -20,6 +20,7 @@ namespace Lanlavik.Porc.Core.Common.Preferences
         /// Période collective
         /// </summary>
         [EnumValueDescription("CollectivePeriodResults", 1)]
-        CollectivePeriodResults = 1
+        CollectivePeriodResults = 1,
+        Cockpit = 2,
     }
 }

@@ -26,5 +26,8 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         YES = Yes,
         Empty = Unknown,
         None = Unknown,
+        False = No,
+        NeitherTrueNorFalse = Unknown,
+        True = Yes,
     }
 }

@@ -73,5 +73,12 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         /// <summary>Numérique décimal.</summary>
         Double = Numeric,
         Logical = Boolean,
+        Combination = List,
+        DynamicList = List,
+        Empty = None,
+        Enumeration = List,
+        Float = Numeric,
+        ListEditable = ListValue,
+        Number = Numeric,
     }
 }

@@ -476,6 +476,18 @@ namespace Lanlavik.Porc.Core.Common.Reports
         GestationFlowSow = GestationFlowSows,
         HealthAnalysisCharts = HealthAnalysis,
         HealthProtocols = InputHealthProtocol,
+        BreederHealthTreatmentsDetailedLogHealth = 78,
+        BreederHealthTreatmentsGroupLogHealth = 79,
+        BreederHealthTreatmentsMonitoringLogHealth = 80,
+        HealthVeterinaryProduct = 81,
+        HealthVeterinaryProductLabels = 82,
+        HealthWorkSheetBreederFormSheet = 83,
+        HealthWorkSheetHeaderSheet = 84,
+        HealthWorkSheetSlaveHeaderSheet = 85,
+        PrintPigletHealthTracingForm = 86,
+        PrintPigletHealthTreatmentList = 87,
+        PrintPigletHealthTreatmentListByGroup = 88,
+        ProtocolSanitaire = 89,
     }
 
     /// <summary>
@@ -902,6 +914,24 @@ namespace Lanlavik.Porc.Core.Common.Reports
         WorkSheetBreedingFarrowing_Result = WorkSheetBreedingFarrowings,
         WorkSheetBreedingOutput = WorkSheetBreedingOutputs,
         WorkSheetGilt = WorkSheetGilts,
+        Card = 70,
+        FrmInputVeterinaryProductList = 71,
+        GeneTattooPRT = 72,
+        GeneTattooTrendPRT = 73,
+        GeneticReportDeliveriesStandard = 74,
+        HealthProtocol = 75,
+        HealthResultBreederPersistenceReport = 76,
+        HealthWorkSheetSlaveHeaderSheet = 77,
+        LogBreederHealthTreatmentFunctionality = 78,
+        LogBreederHealthTreatmentGroupFunctionality = 79,
+        PigletHealthTreatmentSowReportId = 80,
+        PrintSowCareerSheet = 81,
+        ReproductiveSowsEventsReport = 82,
+        ResultLogPigletHealthTreatmentGroupViewModulePrint = 83,
+        ResultLogPigletHealthTreatmentViewModulePrint = 84,
+        ResultLogTattooingFarrowing = 85,
+        SowHistoryForm = 86,
+        SowingCard = 87,
     }
 
     /// <summary>
@@ -927,7 +957,9 @@ namespace Lanlavik.Porc.Core.Common.Reports
         /// <summary>
         /// Export au format pdf
         /// </summary>
-        ExportToPdf
+        ExportToPdf,
+        Print = QuickPrint,
+        PrintSettings = PrintWithSettings,
     }
 
     /// <summary>
@@ -951,6 +983,9 @@ namespace Lanlavik.Porc.Core.Common.Reports
         /// <summary>
         /// Aucune orientation choisie (celle par défaut, portrait).
         /// </summary>
-        None = Portrait
+        None = Portrait,
+        CurrentOrientation = 2,
+        Narrow = 3,
+        ResourceSetting = 4,
     }
 }

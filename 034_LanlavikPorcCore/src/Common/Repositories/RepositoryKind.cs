@@ -95,5 +95,18 @@ namespace Lanlavik.Porc.Core.Common.Repositories
         UNKNOWN = Breed,
         Labor = Third,
         Export = ExportData,
+        Breeding = Breed,
+        Health = HealthReason,
+        Animal = 11,
+        CommonRepository = 12,
+        CrossBreed = 13,
+        Doc = 14,
+        GeneticCategoryActivityCriteria = 15,
+        Input = 16,
+        POrc = 17,
+        Repository = 18,
+        Tatooing = 19,
+        Tests = 20,
+        Vignotage = 21,
     }
 }

@@ -2403,5 +2403,6 @@ namespace Lanlavik.Porc.Core.Common.Results
         EntryFemaleNumber = ActivityFollowUpEntryFemaleNumber,
         OutputFemaleNumber = ActivityFollowUpOutputFemaleNumber,
         OutputFemaleDeadNumber = ActivityFollowUpOutputFemaleDeadNumber,
+        Toxicity = 385,
     }
 }

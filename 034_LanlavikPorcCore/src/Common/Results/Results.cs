@@ -63,6 +63,7 @@ namespace Lanlavik.Porc.Core.Common.Results
         Percentage = 1,
         /// <summary>Mesurable.</summary>
         [Data.EnumValueDescription("Mensurable", "M")]
-        Mensurable = 2
+        Mensurable = 2,
+        percent = Percentage,
     }
 }

@@ -50,5 +50,7 @@ namespace Lanlavik.Porc.Core.Common.TreatmentReports
         /// <summary>Synchronisation de l'application mobile.</summary>
         Treatment008MobileAppSync = MobileSync,
         BoarAI = Export,
+        GeneticGenealogyImport = GeneticServiceGenealogyImport,
+        ExportDelivery = 7002,
     }
 }

@@ -36,5 +36,7 @@ namespace Lanlavik.Porc.Core.Common.Views
         FarmGroupView = FarmGroup,
         /// <summary>Vues des résultats de production (groupe).</summary>
         ProductionResult = 6,
+        StandardView = Common,
+        Company = 7,
     }
 }

@@ -65,6 +65,16 @@ namespace Lanlavik.Porc.Core.Genetic.Lists
         /// </summary>
         [EnumValueDescription("None", "N", VisibleInLookup = false)]
         None = 3,
+        Semiautomatic = SemiAutomatic,
+        Input = Free,
+        Own = Free,
+        Unknown = None,
+        Incrementation = Automatic,
+        Sequence = Automatic,
+        Numeric = Automatic,
+        Unsequenced = Free,
+        YearIncrement = 4,
+        ContentThenRange = 5,
     }
 
     /// <summary>
@@ -90,5 +100,8 @@ namespace Lanlavik.Porc.Core.Genetic.Lists
         /// </summary>
         [EnumValueDescription("Cycle", "C")]
         Cycle = 2,
+        Alternate = Cycle,
+        FemalesThenMales = FemaleMale,
+        MalesThenFemales = MaleFemale,
     }
 }

@@ -33,5 +33,8 @@ namespace Lanlavik.Porc.Core.Genetic.Logs
         Sold = SoldAsBreeder,
         /// <summary>Renouvellement.</summary>
         Renewable = Renewal,
+        Active = 4,
+        Probable = 5,
+        Used = 6,
     }
 }

@@ -132,6 +132,25 @@ namespace Lanlavik.Porc.Core.Health.Lists
         BREEDER = Females,
         /// <summary>Truies (saillie).</summary>
         MATING = Sows,
+        Boar = Boars,
+        Sow = Sows,
+        Piglets = SucklingPiglets,
+        SowReplacements = Gilts,
+        All = 5,
+        All2 = 6,
+        Batch = 7,
+        BoarBatch = 8,
+        BreederBatch = 9,
+        Fattener = 10,
+        GiltBatch = 11,
+        NotDefined = 12,
+        Other = 13,
+        Retired = 14,
+        SowBatch = 15,
+        SowParity = 16,
+        TrialSow = 17,
+        Weaner = 18,
+        Young = 19,
     }
 
     /// <summary>

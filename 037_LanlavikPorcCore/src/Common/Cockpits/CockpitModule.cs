@@ -501,7 +501,7 @@ namespace Lanlavik.Porc.Core.Common.Cockpits
             get
             {
                 // True when the installed licence lists a MobileSync module.
-                return ClientContext.Current.InstalledLicence.Modules.Any(module => module.Code.GetValueOfEnum<LicenseModule>() == LicenseModule.MobileSync);
+                return ClientContext.Current.InstalledLicence.Modules.Any(module => module.Code.GetValueOfEnum<LicenseModule>() == LicenseModule.Mobility);
             }
         }
         #endregion
@@ -511,7 +511,7 @@ namespace Lanlavik.Porc.Core.Common.Cockpits
         {
             get
             {
-                return ClientContext.Current.InstalledLicence.Modules.Any(module => module.Code.GetValueOfEnum<LicenseModule>() == LicenseModule.Sanitary);
+                return ClientContext.Current.InstalledLicence.Modules.Any(module => module.Code.GetValueOfEnum<LicenseModule>() == LicenseModule.ReproductionSanitaire);
             }
         }
         #endregion
@@ -519,7 +519,7 @@ namespace Lanlavik.Porc.Core.Common.Cockpits
         #region HasGenetic Module
         public static bool HasGeneticModule
         {
-            get { return ClientContext.Current.InstalledLicence.HasLicenseModule(LicenseModule.Genetics); }
+            get { return ClientContext.Current.InstalledLicence.HasLicenseModule(LicenseModule.Genetic); }
         }
         #endregion
 

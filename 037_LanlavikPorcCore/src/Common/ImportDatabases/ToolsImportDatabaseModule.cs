@@ -995,7 +995,7 @@ namespace Lanlavik.Porc.Core.Common.ImportDatabases
             }
 
             // Charge les onglets correspondants 
-            if (LicenseHelper.HasLicenseModule(ClientContext.Current.InstalledLicence, LicenseModule.PigletTattooing))
+            if (LicenseHelper.HasLicenseModule(ClientContext.Current.InstalledLicence, LicenseModule.TattooingManagement))
             {
                 listFile += "Delivery;Tattooing;CrossBreed;TattooingRemarkValue;";
             }

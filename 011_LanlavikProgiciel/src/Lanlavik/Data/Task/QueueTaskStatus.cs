@@ -37,5 +37,10 @@ namespace Lanlavik.Data.Task
         Cancelled = 8,
         Deleted = Cancelled,
         Pending = Waiting,
+        Canceled = Cancelled,
+        CancellationRequested = Cancelling,
+        Done = Completed,
+        Inactive = Suspended,
+        WaitingExecution = Waiting,
     }
 }

@@ -13,6 +13,7 @@ namespace Lanlavik.Porc.Core.Common.Tools.DateCalculators
         [Data.EnumValueDescription("Remove", "1")]
 
         Remove = 1,
+        Addition = Add,
     }
 
     /// <summary>Les types de résultat possibles avec le calculateur de date.</summary>
@@ -34,5 +35,8 @@ namespace Lanlavik.Porc.Core.Common.Tools.DateCalculators
         /// <summary>Année.</summary>
         [Data.EnumValueDescription("Year", "3")]
         Year = 3,
+        ByMonthWeekDay = 4,
+        ByYearMonthDay = 5,
+        ByYearWeekDay = 6,
     }
 }

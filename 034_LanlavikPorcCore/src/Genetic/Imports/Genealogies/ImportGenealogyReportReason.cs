@@ -30,5 +30,9 @@ namespace Lanlavik.Porc.Core.Genetic.Imports.Genealogies
         InvalidBirthdate = InvalidBirthDate,
         /// <summary>Sexe invalide (numéro spécifique d'origine).</summary>
         InvalidSexOrigineSpecific = InvalidSexOriginSpecificNo,
+        AdditionalNoInvalid = InvalidAdditionalNo,
+        BirthDateInvalid = InvalidBirthDate,
+        SexInvalid = InvalidSex,
+        SexOriginSpecificInvalid = InvalidSexOriginSpecificNo,
     }
 }

@@ -41,5 +41,7 @@ namespace Lanlavik.Porc.Core.Genetic.Logs.Tattooings
         MatingDate = 4,
         /// <summary>Cycle.</summary>
         Cycle = 5,
+        Fostering = 6,
+        LastDays = 7,
     }
 }

@@ -15,5 +15,6 @@ namespace Lanlavik.Porc.Core.Health.Inputs.BreederHealthTreatments
         Batch = 1 << 0,
         /// <summary>Traitements.</summary>
         Treatment = 1 << 1,
+        Calendar = 4,
     }
 }

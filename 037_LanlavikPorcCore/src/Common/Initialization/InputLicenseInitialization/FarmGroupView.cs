@@ -52,7 +52,7 @@ namespace Lanlavik.Porc.Core.Common.Initialization.InputLicenseInitialization
 
         private static void FarmGroupViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<FarmGroup, FarmGroupView> e)
         {
-            var rightCheckResult = InitializationRule.CheckFarmGroup(LicenseHelper.HasLicenseModule(Lanlavik.Progiciel.ServiceModel.ClientContext.Current.InstalledLicence, Porc.Common.Administration.LicenseModule.Farms), e.EntityView.UpdatingEntity);
+            var rightCheckResult = InitializationRule.CheckFarmGroup(LicenseHelper.HasLicenseModule(Lanlavik.Progiciel.ServiceModel.ClientContext.Current.InstalledLicence, Porc.Common.Administration.LicenseModule.MultiExploitation), e.EntityView.UpdatingEntity);
             e.EntityView.CheckBusinessResult(rightCheckResult);
         }
 

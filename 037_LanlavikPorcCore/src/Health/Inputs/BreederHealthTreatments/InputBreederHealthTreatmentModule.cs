@@ -41,10 +41,10 @@ namespace Lanlavik.Porc.Core.Health.Inputs.BreederHealthTreatments
             {
                 // Only rows that point to an animal of sex Breeder can open the career sheet; if
                 // none is selected nothing is shown.
-                if (CurrentItems.SelectedItems.Any(item => item.BreederId != null && item.Sex == Sex.Breeder))
+                if (CurrentItems.SelectedItems.Any(item => item.BreederId != null && item.Sex == Sex.Female))
                 {
 
-                    var breederIds = CurrentItems.SelectedItems.Where(item => item.BreederId != null && item.Sex == Sex.Breeder).Select(item => item.BreederId.Value).ToList();
+                    var breederIds = CurrentItems.SelectedItems.Where(item => item.BreederId != null && item.Sex == Sex.Female).Select(item => item.BreederId.Value).ToList();
 
                     CheckBusinessResult(BreedingReportManager.ShowPreview(ReportFunctionalityId.SowHistoryForm, breederIds, isFilteredAndSorted: true));
                 }
@@ -101,7 +101,7 @@ namespace Lanlavik.Porc.Core.Health.Inputs.BreederHealthTreatments
 
                                 if (batchAffectationOnAddNotCycled)
                                 {
-                                    if (hltBreeder.Sex == Breeding.Sex.Breeder)
+                                    if (hltBreeder.Sex == Breeding.Sex.Female)
                                     {
                                         // The treatment date is read with .Value, so a vaccine
                                         // line for a Breeder animal must carry a date when batches
@@ -167,7 +167,7 @@ namespace Lanlavik.Porc.Core.Health.Inputs.BreederHealthTreatments
                                     if (BreederHealthTreatmentRule.CheckBreederRangePresence(traitement, breeder.BreederRangePresence).IsSuccess)
                                     {
                                         entities.Add(traitement);
-                                        if (batchAffectationOnAddNotCycled && breeder.Sex == Breeding.Sex.Breeder)
+                                        if (batchAffectationOnAddNotCycled && breeder.Sex == Breeding.Sex.Female)
                                         {
                                             var sowTreatmentDate = new SowHealthTreatmentKey()
                                             {

@@ -645,7 +645,7 @@ namespace Lanlavik.Porc.Core.Health.Logs.BreederHealthTreatments
             // access to that report function.
             if (EnumerableHelper.IsNullOrEmpty(e.EntityView.CurrentItem.Details) == false
                     && e.EntityView.CurrentItem.Details.CurrentItem != null
-                    && e.EntityView.CurrentItem.Details.CurrentItem.Sex == Sex.Femelle
+                    && e.EntityView.CurrentItem.Details.CurrentItem.Sex == Sex.Female
                     && FunctionManager.Instance.GetFunction("Ribbon_RE_Breeding_ReportLifeHistorySowCard").RightType == RightType.FullAccess)
             {
                 e.EntityView.CheckBusinessResult(BreedingReportManager.ShowPreview(ReportFunctionalityId.ReproductiveSowsEventsReport, new List<Guid> { e.EntityView.CurrentItem.Details.CurrentItem.BreederId }));

@@ -274,7 +274,7 @@ namespace Lanlavik.Porc.Core.Health.Results.BreederPersistences
             if (FunctionManager.Instance.GetFunction("Ribbon_RE_Breeding_ReportLifeHistorySowCard").RightType == RightType.Write && 
                 !EnumerableHelper.IsNullOrEmpty(e.EntityView.CurrentItems) && 
                 e.EntityView.CurrentItems.CurrentItem != null &&
-                e.EntityView.CurrentItems.CurrentItem.Sex == Sex.F)
+                e.EntityView.CurrentItems.CurrentItem.Sex == Sex.Female)
             {
                 // A single breeder id is sent even though ShowPreview takes a list. Any failure
                 // result is passed to CheckBusinessResult for display.

@@ -819,7 +819,7 @@ namespace Lanlavik.Porc.Core.Health.WorkSheets.Breeders
                 detailTreatment.EarTagNo = currentBreeder.EarTagNo;
                 detailTreatment.SpecificNo = currentBreeder.SpecificNo;
 
-                if (currentBreeder.Sex == Sex.Boar)
+                if (currentBreeder.Sex == Sex.Male)
                 {
                     detailTreatment.BoarName = currentBreeder.Name;
                 }
@@ -1009,7 +1009,7 @@ namespace Lanlavik.Porc.Core.Health.WorkSheets.Breeders
                     // Every non-boar is counted as a female. A gilt is never counted by parity;
                     // other females with parity 2 or more go to ParityTwoSows, and the rest (0 or
                     // 1) go to FirstParitySows.
-                    if (currentBreeder.Sex == Sex.Boar)
+                    if (currentBreeder.Sex == Sex.Male)
                     {
                         summary.BoarsNumber++;
                         summaryProduct.BoarsNumber++;
@@ -1391,17 +1391,17 @@ namespace Lanlavik.Porc.Core.Health.WorkSheets.Breeders
                         // not selected stays null and adds 0 to the total.
                         if (FilterModule.CurrentEntity.Populations.IsNullOrEmpty() || FilterModule.CurrentEntity.Populations.Contains(HealthProtocolPopulation.SowBatch) == true)
                         {
-                            sowsNumber = details.Where(item => !item.BreederId.IsNullOrEmpty() && item.Sex == Sex.BreedingFemale && item.IsGilt == false).Count();
+                            sowsNumber = details.Where(item => !item.BreederId.IsNullOrEmpty() && item.Sex == Sex.Female && item.IsGilt == false).Count();
                         }
 
                         if (FilterModule.CurrentEntity.Populations.IsNullOrEmpty() || FilterModule.CurrentEntity.Populations.Contains(HealthProtocolPopulation.GiltBatch) == true)
                         {
-                            giltsNumber = details.Where(item => !item.BreederId.IsNullOrEmpty() && item.Sex == Sex.BreedingFemale && item.IsGilt == true).Count();
+                            giltsNumber = details.Where(item => !item.BreederId.IsNullOrEmpty() && item.Sex == Sex.Female && item.IsGilt == true).Count();
                         }
 
                         if (FilterModule.CurrentEntity.Populations.IsNullOrEmpty() || FilterModule.CurrentEntity.Populations.Contains(HealthProtocolPopulation.BoarBatch) == true)
                         {
-                            boarsNumber = details.Where(item => !item.BreederId.IsNullOrEmpty() && item.Sex == Sex.Boar).Count();
+                            boarsNumber = details.Where(item => !item.BreederId.IsNullOrEmpty() && item.Sex == Sex.Male).Count();
                         }
 
                         // A population that is not selected counts as 0. For example, 10 sows, no

@@ -176,7 +176,7 @@ namespace Lanlavik.Porc.Core.Health.Results.BreederPersistences.ResultBreederPer
         {
             get
             {
-                return Sex != Lanlavik.Porc.Core.Breeding.Sex.Boar ? BreederRule.GetLastEventKindLabel(EntryDate.Value, EventDate, EventKind, EventNature, OutputDate, OutputNature) : String.Empty;
+                return Sex != Lanlavik.Porc.Core.Breeding.Sex.Male ? BreederRule.GetLastEventKindLabel(EntryDate.Value, EventDate, EventKind, EventNature, OutputDate, OutputNature) : String.Empty;
             }
         }
 
@@ -194,7 +194,7 @@ namespace Lanlavik.Porc.Core.Health.Results.BreederPersistences.ResultBreederPer
         {
             get
             {
-                return Sex != Lanlavik.Porc.Core.Breeding.Sex.Boar ? SowRule.GetParityLabel(EntryParity.GetValueOrDefault(0), EventParity, ExistCovering.GetValueOrDefault(false)) : String.Empty;
+                return Sex != Lanlavik.Porc.Core.Breeding.Sex.Male ? SowRule.GetParityLabel(EntryParity.GetValueOrDefault(0), EventParity, ExistCovering.GetValueOrDefault(false)) : String.Empty;
             }
         }
 
@@ -203,7 +203,7 @@ namespace Lanlavik.Porc.Core.Health.Results.BreederPersistences.ResultBreederPer
         {
             get
             {
-                return Sex != Lanlavik.Porc.Core.Breeding.Sex.Boar ? BreederRule.GetLastEventDate(EntryDate.Value, EventDate, OutputDate) : default(Nullable<DateTime>);
+                return Sex != Lanlavik.Porc.Core.Breeding.Sex.Male ? BreederRule.GetLastEventDate(EntryDate.Value, EventDate, OutputDate) : default(Nullable<DateTime>);
             }
         }
 
@@ -212,7 +212,7 @@ namespace Lanlavik.Porc.Core.Health.Results.BreederPersistences.ResultBreederPer
         {
             get
             {
-                return Lanlavik.GuidHelper.IsNullOrEmpty(BreederId) || Sex == Porc.Core.Breeding.Sex.Boar ? default(Nullable<int>) : SowRule.GetParityForSort(EntryParity, LastEventParity, ExistCovering);
+                return Lanlavik.GuidHelper.IsNullOrEmpty(BreederId) || Sex == Porc.Core.Breeding.Sex.Male ? default(Nullable<int>) : SowRule.GetParityForSort(EntryParity, LastEventParity, ExistCovering);
             }
         }
 

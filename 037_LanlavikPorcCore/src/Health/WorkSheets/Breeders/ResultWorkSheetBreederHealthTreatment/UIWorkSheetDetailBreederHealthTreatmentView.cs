@@ -835,7 +835,7 @@ namespace Lanlavik.Porc.Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHe
             {
                 // Sex.Value throws InvalidOperationException when Sex is null, so a row without a
                 // sex fails here rather than being treated as a non-boar.
-                if (Sex.Value == Core.Breeding.Sex.Boar)
+                if (Sex.Value == Core.Breeding.Sex.Male)
                 {
                     return null;
                 }
@@ -864,7 +864,7 @@ namespace Lanlavik.Porc.Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHe
                     // for every non-boar row that has a breeder. The last argument is passed as
                     // null on purpose. LastEventDate, LastEventKind, LastEventNature and
                     // OutputDate may all be null and are passed through unchanged.
-                    return Sex.Value != Core.Breeding.Sex.Boar ? BreederRule.GetLastEventKindLabel(
+                    return Sex.Value != Core.Breeding.Sex.Male ? BreederRule.GetLastEventKindLabel(
                         EntryDate.Value, LastEventDate, LastEventKind, LastEventNature, OutputDate, null) : string.Empty;
                 }
                 else
@@ -887,7 +887,7 @@ namespace Lanlavik.Porc.Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHe
                 // A boar gives null. Anything else calls BreederRule. The cast to DateTime? lets
                 // both branches share a type. As with the label, EntryDate must hold a value on
                 // the BreederRule branch.
-                return !BreederId.IsNullOrEmpty() ? Sex.Value != Core.Breeding.Sex.Boar ? (DateTime?)BreederRule.GetLastEventDate(
+                return !BreederId.IsNullOrEmpty() ? Sex.Value != Core.Breeding.Sex.Male ? (DateTime?)BreederRule.GetLastEventDate(
                     EntryDate.Value, LastEventDate, OutputDate) : null : null;
             }
         }
