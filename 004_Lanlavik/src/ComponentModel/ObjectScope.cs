@@ -77,6 +77,7 @@ namespace Lanlavik.ComponentModel
         ViewModel = Context,
         Workstation = Application,
         Assembly = Application,
+        Singleton = Application,
         Control = Context,
         Execution = Application,
         Model = Context,

@@ -102,6 +102,10 @@ namespace Lanlavik.Rights
         ManyEstablishments = All,
         Profile = ReadOnly,
         Management = All,
+        /// <summary>The user may fill the field in or not (callers' name).</summary>
+        UserAuthorized = All,
+        /// <summary>Not offered (callers' name).</summary>
+        Cancelled = None,
         AccessAllowed = All,
         AllowModifyMandatoryWithoutDiscreetness = All,
         Default = All,

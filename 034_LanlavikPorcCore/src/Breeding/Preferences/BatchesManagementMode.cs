@@ -89,6 +89,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
     Weaning = WeanedBatchSchedule,
     WeaningBatchSchedule = WeanedBatchSchedule,
     Week = None,
+    Unknown = None,
     Batch = WeanedBatchSchedule,
     Cover = CoveringBatchSchedule,
     Disabled = None,

@@ -49,6 +49,12 @@ namespace Lanlavik.Porc.Core.Common.Cockpits
         /// </summary>
         [EnumValueDescription("PigletMortalities")]
         PigletMortalities = 1 << 5,
+
+        // Thèmes sous les noms du service du cockpit.
+        Period = ResultCriterias,
+        Summary = LivestockInventory,
+        Culling = BreedingOutputs,
+        Diagnostic = PigletMortalities,
         BatchManagement = BatchesFollowUp,
         RECockpitChart = ResultCriterias,
         FinalProduct = 33,

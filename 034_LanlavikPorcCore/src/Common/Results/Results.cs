@@ -64,6 +64,10 @@ namespace Lanlavik.Porc.Core.Common.Results
         /// <summary>Mesurable.</summary>
         [Data.EnumValueDescription("Mensurable", "M")]
         Mensurable = 2,
+        /// <summary>Nombre entier (mesurable).</summary>
+        Integer = Mensurable,
+        /// <summary>Nombre décimal (mesurable).</summary>
+        Float = Mensurable,
         percent = Percentage,
     }
 }
