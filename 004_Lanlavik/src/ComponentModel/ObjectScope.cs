@@ -78,5 +78,16 @@ namespace Lanlavik.ComponentModel
         Workstation = Application,
         Assembly = Application,
         Singleton = Application,
+        Control = Context,
+        Execution = Application,
+        Model = Context,
+        ObjectContext = Context,
+        OneTab = Context,
+        PerView = Context,
+        Service = Application,
+        TaskForm = Context,
+        UIClonable = Context,
+        UIContext = Context,
+        Workspace = Context,
     }
 }

@@ -58,5 +58,12 @@ namespace Lanlavik.Porc.Core.Common.Cockpits
         Quarter = Last6Monthes,
         Semiannual = LastYear,
         Year = Last2Years,
+        Period1M = LastMonth,
+        Period1W = LastWeek,
+        Period1Y = LastYear,
+        Period2Y = Last2Years,
+        Period3M = Last3Monthes,
+        Period6M = Last6Monthes,
+        HundredDays = 6,
     }
 }

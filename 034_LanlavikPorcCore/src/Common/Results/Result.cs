@@ -2430,5 +2430,6 @@ namespace Lanlavik.Porc.Core.Common.Results
         NombreDeTruiesEnProduction = ActivityFollowUpWeanedByNumber,
         CapaciteddAccueilEffectif = ActivityFollowUpTotalWeanedByPerWeaning,
         IntervalleSevragePositionnementAvecAbortement = ActivityFollowUpIntervalWeaningFirstCovering,
+        Toxicity = 385,
     }
 }
