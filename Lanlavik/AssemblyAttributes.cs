@@ -6,6 +6,7 @@ using Lanlavik.ServiceModel;
 [assembly: AssemblyContracts]
 [assembly: InternalsVisibleTo("PatchInstaller")]
 [assembly: InternalsVisibleTo("DiagnosticSynchro")]
+[assembly: InternalsVisibleTo("PorcServer")]
 [assembly: InternalsVisibleTo("Lanlavik.Tests")]
 
 // The library's XAML namespace: the PAML transformer's XAML (prefix "i", PamlTemplateBase.LanlavikNamespace) and the

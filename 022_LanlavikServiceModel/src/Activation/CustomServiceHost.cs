@@ -51,13 +51,15 @@ namespace Lanlavik.ServiceModel.Activation
         {
             var hostConfigFile = Path.Combine(ConfigDeployment.WcfServiceParamsDirectory, ConstClass.FileHostConfig);
             ServiceElement serviceElement = null;
+            // The service's configuration name is its type's full name (Mono leaves it empty without a ServiceBehavior).
+            string configurationName = string.IsNullOrEmpty(Description.ConfigurationName) ? Description.ServiceType.FullName : Description.ConfigurationName;
             if (File.Exists(hostConfigFile))
             {
                 var configuration = ConfigurationManager.OpenMappedExeConfiguration(new ExeConfigurationFileMap { ExeConfigFilename = hostConfigFile }, ConfigurationUserLevel.None);
                 var serviceModel = ServiceModelSectionGroup.GetSectionGroup(configuration);
                 foreach (ServiceElement element in serviceModel.Services.Services)
                 {
-                    if (string.Equals(element.Name, Description.ConfigurationName, StringComparison.Ordinal))
+                    if (string.Equals(element.Name, configurationName, StringComparison.Ordinal))
                     {
                         serviceElement = element;
                     }

@@ -1,0 +1,62 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Lanlavik.IO;
+using Lanlavik.Porc.Common.UserDirectories;
+using Lanlavik.Porc.Core;
+using Lanlavik.Progiciel.Data.Authentication;
+using Lanlavik.Reflection;
+using Lanlavik.ServiceModel;
+using Lanlavik.ServiceModel.Activation;
+using Lanlavik.ServiceModel.Activation.Configuration;
+using Lanlavik.ServiceModel.Configuration;
+
+namespace Lanlavik.Porc.Server
+{
+    /// <summary>
+    /// Start of the Porc application server: the service application (036's POServiceApplication), then the host of the
+    /// service manager, which opens the host of each service of the program's configuration when a client asks for it
+    /// (IServiceManager.OpenService) and closes it when the client lets it go.
+    /// </summary>
+    internal static class Program
+    {
+        private static void Main()
+        {
+            CustomServiceHost managerHost = Start();
+            Console.WriteLine("Porc application server started. Press Enter to stop.");
+            Console.ReadLine();
+            managerHost.Close();
+            ServiceApplicationBase.Instance.Stop(TypeHost.ServicesHostTools);
+        }
+
+        /// <summary>Starts the service application and opens the service manager, which opens each configured service when a client asks for it.</summary>
+        private static CustomServiceHost Start()
+        {
+            // The WCF files go where the hosts read them (ServicesParamsDirectoryPath/Wcf/<process>/<user>): the host
+            // configuration is the program's own, the binding settings ship beside it.
+            string wcfFolder = ConfigDeployment.WcfServiceParamsDirectory;
+            Directory.CreateDirectory(wcfFolder);
+            File.Copy(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile, Path.Combine(wcfFolder, "Wcf.Host.Config"), true);
+            File.Copy(Path.Combine(PathUtils.GetCurrentAssemblyPath(), "Wcf.Configuration.Config"), Path.Combine(wcfFolder, "Wcf.Configuration.Config"), true);
+
+            // What ServiceApplicationInitBase.InitServiceApplication finds by scanning the server's folder: the service
+            // application and the services, all in the one library (its scan loads the library reflection-only, which
+            // the library's WPF references stop under Mono).
+            Assembly library = typeof(POServiceApplication).Assembly;
+            var services = new Dictionary<string, ServiceParameter>();
+            ServicesConfiguration.LoadConfigurationFromWcfFile(services);
+            AssemblyServicesAttribute.RegisterServicesList = services.Keys
+                .Select(name => new RegisterClassInfo { FullNameType = name, AlmostFullNameType = library.GetType(name, true).GetAlmostFullName() })
+                .ToList();
+            ServiceApplicationBase.ServiceApplicationBaseAlmostFullName = typeof(POServiceApplication).GetAlmostFullName();
+            ServiceApplicationBase.Instance.Start(TypeHost.ServicesHostTools);
+            UserDirectoryManager.LoadUserDirectoryService(new POUserDirectory());
+
+            var managerHost = new CustomServiceHost(typeof(ServiceManager));
+            managerHost.Open();
+            return managerHost;
+        }
+    }
+}
