@@ -1,0 +1,41 @@
+using System;
+using Lanlavik.Porc.Common;
+using Lanlavik.Porc.UIContracts.Menus;
+using Lanlavik.Progiciel;
+
+namespace Lanlavik.Porc.Client
+{
+    /// <summary>
+    /// The Porc client: its start (014's Application) opens the session (login, domain, licence check), then the main
+    /// window whose shell shows the main menu (<see cref="Main"/>) and the Porc ribbon, and opens the forms.
+    /// </summary>
+    public class App : POApplicationBase
+    {
+        public override RadicalApplication RadicalApplication
+        {
+            get { return RadicalApplication.PO; }
+        }
+
+        /// <summary>The application's radical.</summary>
+        public override int ProductCode
+        {
+            get { return (int)RadicalApplication.PO; }
+        }
+
+        public override Type GetMainMenuType()
+        {
+            return typeof(Main);
+        }
+
+        public override Type GetToolBarType()
+        {
+            return typeof(ToolBarAction);
+        }
+
+        [STAThread]
+        private static void Main()
+        {
+            new App().Run();
+        }
+    }
+}
