@@ -27,6 +27,7 @@ namespace Lanlavik
             OneHalfAwayFromZero = Near,
             /// <summary>Au plus proche, la moitié allant au pair (arrondi bancaire).</summary>
             OneHalfToEven = 3,
+            NearestWithHalfAwayFromZero = Near,
         }
 
         /// <summary>

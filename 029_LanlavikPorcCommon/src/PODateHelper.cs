@@ -83,6 +83,15 @@ namespace Lanlavik.Porc.Common
         }
 
         /// <summary>
+        /// Premier jour de la semaine de la date, la semaine commençant le jour donné.
+        /// </summary>
+        public static DateTime GetFirstDayOfWeek(DateTime date, DayOfWeek firstDayOfWeek)
+        {
+            int offset = ((int)date.DayOfWeek - (int)firstDayOfWeek + 7) % 7;
+            return date.Date.AddDays(-offset);
+        }
+
+        /// <summary>
         /// Dernier jour (dimanche) de la semaine de la date.
         /// </summary>
         public static DateTime GetLastDayOfWeek(DateTime date, string countryCode)

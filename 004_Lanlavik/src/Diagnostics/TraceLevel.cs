@@ -31,5 +31,6 @@ namespace Lanlavik.Diagnostics
         Information = Info,
         /// <summary>Debug: the most detailed level, beyond verbose.</summary>
         Debug = 3,
+        Min = Error,
     }
 }

@@ -86,6 +86,11 @@ namespace Lanlavik.Porc.Core.Breeding
         Farrowing = Nursing,
         GestationDiagnostic = Pregnant,
         NaturalMating = ToCover,
+        /// <summary>Noms du service de synchronisation mobile.</summary>
+        Emptiness = ToCover,
+        Service = ToCover,
+        Lactating = Nursing,
+        LactansNoEvaluation = 6,
     }
 
     /// <summary>
@@ -857,6 +862,35 @@ namespace Lanlavik.Porc.Core.Breeding
         /// <summary>Engraissement.</summary>
         [EnumValueDescription("Finishing")]
         Finishing = 28,
+        /// <summary>Noms du service de synchronisation mobile (036 MobileSyncService).</summary>
+        ADOPTIVE = WeaningAdoptif,
+        DEFAULT = None,
+        PARTIAL = WeaningPartial,
+        Pregnant = UltrasonographyPositive,
+        UltrasonographyDoubt = UltrasonographyDoubtful,
+        FARROWING_TO_WEANING = ToCalculate,
+        Saillie = CoveringStandard,
+        AbortionHeat1 = 29,
+        AbortionHeat2 = 30,
+        Accidental = 31,
+        AssociationLivestock = 32,
+        BackToIdol = 33,
+        BirthStillbirth = 34,
+        CoveringAbortion = 35,
+        CoveringWithLocationChange = 36,
+        Death = 37,
+        IdolToBack = 38,
+        Insemination = 39,
+        M = 40,
+        Manual = 41,
+        NSO_WEANING = 42,
+        RealParturition = 43,
+        TattooHistoricMonth = 44,
+        TransferLivestock = 45,
+        V = 46,
+        Viable = 47,
+        WeaningLitter = 48,
+        WeaningPiglets = 49,
     }
 
     /// <summary>
@@ -902,6 +936,8 @@ namespace Lanlavik.Porc.Core.Breeding
         Vet_PregnancyDiagnosticNegative = Empty,
         Vet_PregnancyDiagnosticPositive = Full,
         Undefined = Unknown,
+        /// <summary>Nom du service de synchronisation mobile.</summary>
+        Neutral = None,
     }
 
     /// <summary>
@@ -1017,6 +1053,11 @@ namespace Lanlavik.Porc.Core.Breeding
         Inside = None,
         Sell = Sale,
         Slaughter = Sale,
+        /// <summary>Noms du service de synchronisation mobile.</summary>
+        Deceased = Death,
+        Euthanized = Euthanasia,
+        Sold = Sale,
+        Down = 9,
     }
 
     /// <summary>
@@ -1387,5 +1428,29 @@ namespace Lanlavik.Porc.Core.Breeding
         /// <summary>Synchronisation des portées.</summary>
         [EnumValueDescription("LittersSynchronization")]
         LittersSynchronization = 29,
+        /// <summary>Noms du service de synchronisation mobile (036 MobileSyncService).</summary>
+        ABORTION = Abortion,
+        COVERING = Covering,
+        FARROWING = Farrowing,
+        WEANING = Weaning,
+        OUTPUT = Output,
+        HEAT = Heat,
+        ULTRASONOGRAPHY = Ultrasonography,
+        EXIT = Output,
+        Estrous = Heat,
+        BreederEntry = Entry,
+        CoveringFirst = Covering,
+        CoveringHeat = Heat,
+        CoveringReform = Ultrasonography,
+        COMMON = None,
+        Fostering = Adoption,
+        Loss = Heat,
+        Movement = Move,
+        Departure = Output,
+        Translate = 30,
+        Castration = 31,
+        OtherMovement = 32,
+        PREGNANCYDIAGNOSIS = 33,
+        Completed = 34,
     }
 }

@@ -29,6 +29,16 @@ namespace Lanlavik.Porc.Core.Mobility
         /// </summary>
         [SuppressMessage("Microsoft.Naming", "CA1726:UsePreferredTerms", MessageId = "Login", Justification = "Acceptable")]
         LoginAndPassword = 3,
+
+        /// <summary>
+        /// Fixed logon: the server gives the only user's login, the mobile asks the password only.
+        /// </summary>
+        FixedLogon = PasswordOnly,
+
+        /// <summary>
+        /// Not settled: the mobile asks login and password.
+        /// </summary>
+        Unknown = 4,
     }
 
     /// <summary>
@@ -73,6 +83,15 @@ namespace Lanlavik.Porc.Core.Mobility
 
         [EnumValueDescription("", "C")]
         Copy,
+
+        /// <summary>Nothing to update (MobileSyncService).</summary>
+        Nothing = None,
+        /// <summary>Set the current event's date (U).</summary>
+        SetCurrentEventDate = Update,
+        /// <summary>Clear the date (B).</summary>
+        ClearDate = Blank,
+        /// <summary>Update that sets the covering date and so its batch (U).</summary>
+        BATCHUPDATE = Update,
     }
 
     /// <summary>
@@ -89,5 +108,18 @@ namespace Lanlavik.Porc.Core.Mobility
         Mandatory,
 
         Optional,
+
+        /// <summary>The field is not input (the names MobileSyncService gives None).</summary>
+        Disable = None,
+        Forbidden = None,
+        NotChecked = None,
+        NoInput = None,
+        Skip = None,
+        /// <summary>Input required, prefilled with the last value (the names MobileSyncService gives Mandatory).</summary>
+        Recopied = Mandatory,
+        Checked = Mandatory,
+        UseListRequired = Mandatory,
+        /// <summary>Input free (Optional).</summary>
+        Editable = Optional,
     }
 }

@@ -315,7 +315,7 @@ namespace Lanlavik.Porc.Core.Mobility
         /// Loads veterinary products per farm, restricted to the farms in farmIds. The therapeutic
         /// class join drops any product without a matching class.
         /// </summary>
-        public static BusinessResult<Dictionary<Guid, List<MobileVeterinaryProduct>>> LoadMobileVeterinaryProducts(int domainId, List<Guid> farmIds, List<Guid> productIds, bool loadVisible)
+        public static BusinessResult<Dictionary<Guid, List<MobileVeterinaryProduct>>> LoadMobileVeterinaryProducts(int domainId, List<Guid> farmIds, List<Guid> productIds, bool loadVisible = false)
         {
             BusinessResult<Dictionary<Guid, List<MobileVeterinaryProduct>>> _result = new BusinessResult<Dictionary<Guid, List<MobileVeterinaryProduct>>>();
             _result.Value = new Dictionary<Guid, List<MobileVeterinaryProduct>>();
@@ -459,7 +459,7 @@ namespace Lanlavik.Porc.Core.Mobility
         /// <summary>
         /// Loads vets per farm with the same id-or-visible rule used for products.
         /// </summary>
-        public static BusinessResult<Dictionary<Guid, List<MobileVeterinaryThird>>> LoadMobileVeterinaryThird(int domainId, List<Guid> farmIds, List<Guid> thirdIds, bool loadVisible)
+        public static BusinessResult<Dictionary<Guid, List<MobileVeterinaryThird>>> LoadMobileVeterinaryThird(int domainId, List<Guid> farmIds, List<Guid> thirdIds, bool loadVisible = false)
         {
             BusinessResult<Dictionary<Guid, List<MobileVeterinaryThird>>> _result = new BusinessResult<Dictionary<Guid, List<MobileVeterinaryThird>>>();
             _result.Value = new Dictionary<Guid, List<MobileVeterinaryThird>>();
@@ -527,7 +527,7 @@ namespace Lanlavik.Porc.Core.Mobility
         /// <summary>
         /// Loads health reasons per farm with the same id-or-visible rule used for products.
         /// </summary>
-        public static BusinessResult<Dictionary<Guid, List<MobileHealthReason>>> LoadMobileHealthReasons(int domainId, List<Guid> farmIds, List<Guid> reasonIds, bool loadVisible)
+        public static BusinessResult<Dictionary<Guid, List<MobileHealthReason>>> LoadMobileHealthReasons(int domainId, List<Guid> farmIds, List<Guid> reasonIds, bool loadVisible = false)
         {
             BusinessResult<Dictionary<Guid, List<MobileHealthReason>>> _result = new BusinessResult<Dictionary<Guid, List<MobileHealthReason>>>();
             _result.Value = new Dictionary<Guid, List<MobileHealthReason>>();

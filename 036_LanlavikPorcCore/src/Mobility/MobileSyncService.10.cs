@@ -24,6 +24,9 @@ using Lanlavik.Porc.Core.Mobility.SendToMobile;
 using Lanlavik.Porc.Core.Mobility.SendToMobile.Breeding;
 using Lanlavik.Porc.Core.Mobility.SendToMobile.Health;
 using Lanlavik.Progiciel.Data.Treatment;
+using MobileProductionUnitData = Lanlavik.Porc.Core.Mobility.ReceiveFromMobile.MobileProductionUnitData;
+using MobileLivestock = Lanlavik.Porc.Core.Mobility.SendToMobile.Breeding.MobileLivestock;
+using MobileBreedingHealthTreatment = Lanlavik.Porc.Core.Mobility.ReceiveFromMobile.Health.MobileBreedingHealthTreatment;
 
 namespace Lanlavik.Porc.Core.Mobility
 {

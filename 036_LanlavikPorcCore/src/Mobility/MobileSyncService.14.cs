@@ -25,13 +25,12 @@ using Lanlavik.Porc;
 using Lanlavik.Porc.Core.Mobility.ReceiveFromMobile;
 using Lanlavik.Porc.Core.Mobility.ReceiveFromMobile.Breeding;
 
-using SMM = Lanlavik.Porc.Core.Mobility.SendToMobile.Metrics;
 
 
-using ReceiveMBBReceptionDeclaration = Lanlavik.Porc.Core.Mobility.ReceiveFromMobile.Breeding.MobileBreedingReceptionDeclaration;
-using SendMBBReceptionDeclaration = Lanlavik.Porc.Core.Mobility.SendToMobile.Breeding.MobileBreedingReceptionDeclaration;
 using Lanlavik.Porc.Core.Mobility.Health;
 using Lanlavik.Porc.Core.Mobility.ReceiveFromMobile.Health;
+using MobileLivestock = Lanlavik.Porc.Core.Mobility.SendToMobile.Breeding.MobileLivestock;
+using MobileBreedingEvent = Lanlavik.Porc.Core.Mobility.ReceiveFromMobile.Breeding.MobileBreedingEvent;
 namespace Lanlavik.Porc.Core.Mobility
 {
     [Porc.Common.FeatureAttribute(POFriendlyModuleName.Mobility)]

@@ -29,6 +29,10 @@ using System.ServiceModel;
 using System.Dynamic;
 using Lanlavik.Porc.Core.Genetic.Inputs;
 using Lanlavik.Porc.Core.Mobility.SendToMobile.Breeding;
+using MobileProductionUnitData = Lanlavik.Porc.Core.Mobility.ReceiveFromMobile.MobileProductionUnitData;
+using MobileProductionUnit = Lanlavik.Porc.Core.Mobility.SendToMobile.MobileProductionUnit;
+using MobileTattooing = Lanlavik.Porc.Core.Mobility.ReceiveFromMobile.Genetic.MobileTattooing;
+using MobileTattooingRemarkValue = Lanlavik.Porc.Core.Mobility.ReceiveFromMobile.Genetic.MobileTattooingRemarkValue;
 
 namespace Lanlavik.Porc.Core.Mobility
 {

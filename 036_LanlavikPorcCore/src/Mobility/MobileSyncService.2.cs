@@ -14,6 +14,7 @@ using Lanlavik.Data;
 using Lanlavik.Data.Internal;
 using Lanlavik.Diagnostics;
 using Lanlavik.Porc.Common;
+using Lanlavik.Porc.Common.JSON;
 using Lanlavik.Porc.Common.Administration;
 using Lanlavik.Porc.Core.Administration;
 using static Lanlavik.Porc.Core.BusinessErrorKindsCore;

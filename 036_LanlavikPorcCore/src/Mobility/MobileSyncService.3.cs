@@ -24,7 +24,6 @@ using System.Globalization;
 using Lanlavik.Porc.Core.Common.Preferences;
 using Lanlavik.Porc.Core.Mobility.Health;
 using Lanlavik.Porc.Core.Health;
-using BreedingData = Lanlavik.Porc.Core.Mobility.SendToMobile.Breeding.BreedingData;
 using SendToMobile = Lanlavik.Porc.Core.Mobility.SendToMobile;
 
 namespace Lanlavik.Porc.Core.Mobility

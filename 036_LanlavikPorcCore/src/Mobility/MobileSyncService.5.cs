@@ -43,7 +43,7 @@ namespace Lanlavik.Porc.Core.Mobility
                         entity.IntervalLastEventMinErrorId = MobileMessage.ERROR_ECHOGRAPHIE_MIN_PAR_RAPPORT_A_LA_DERNIERE_ECHO;
                     }
                     break;
-                case BreedingEventKind.Service:
+                case BreedingEventKind.Covering:
                     // Service and abortion always carry a one-day minimum, whatever the previous
                     // event, so they need no guard before the error id is set.
                     entity.IntervalLastEventMin = 1;
@@ -201,28 +201,28 @@ namespace Lanlavik.Porc.Core.Mobility
                     {
                         ProductionUnitId = productionUnitId,
                         Language         = language,
-                        Id               = EnumHelper.GetNumericValue(LeavingMode.Down),
+                        Id               = (int)EnumHelper.GetNumericValue(LeavingMode.Down),
                         Name             = Lanlavik.ApplicationResources.Instance.GetStringByLanguage(resourceContext + EnumHelper.GetResourceId(LeavingMode.Down), culture),
                     });
                     mobileLeavingReasons.Add(new MobileLeavingReason()
                     {
                         ProductionUnitId = productionUnitId,
                         Language         = language,
-                        Id               = EnumHelper.GetNumericValue(LeavingMode.Sold),
+                        Id               = (int)EnumHelper.GetNumericValue(LeavingMode.Sold),
                         Name             = Lanlavik.ApplicationResources.Instance.GetStringByLanguage(resourceContext + EnumHelper.GetResourceId(LeavingMode.Sold), culture),
                     });
                     mobileLeavingReasons.Add(new MobileLeavingReason()
                     {
                         ProductionUnitId = productionUnitId,
                         Language         = language,
-                        Id               = EnumHelper.GetNumericValue(LeavingMode.Deceased),
+                        Id               = (int)EnumHelper.GetNumericValue(LeavingMode.Deceased),
                         Name             = Lanlavik.ApplicationResources.Instance.GetStringByLanguage(resourceContext + EnumHelper.GetResourceId(LeavingMode.Deceased), culture),
                     });
                     mobileLeavingReasons.Add(new MobileLeavingReason()
                     {
                         ProductionUnitId = productionUnitId,
                         Language         = language,
-                        Id               = EnumHelper.GetNumericValue(LeavingMode.Euthanized),
+                        Id               = (int)EnumHelper.GetNumericValue(LeavingMode.Euthanized),
                         Name             = Lanlavik.ApplicationResources.Instance.GetStringByLanguage(resourceContext + EnumHelper.GetResourceId(LeavingMode.Euthanized), culture),
                     });
                 }

@@ -8,7 +8,6 @@ using Lanlavik.Porc.Core.Mobility.SendToMobile;
 using Lanlavik.ServiceModel;
 using Lanlavik.Porc.Core.Common;
 using System.ServiceModel;
-using Lanlavik.ApplicationResources;
 
 namespace Lanlavik.Porc.Core.Mobility
 {

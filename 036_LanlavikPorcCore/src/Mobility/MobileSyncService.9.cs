@@ -30,6 +30,8 @@ using Lanlavik.ServiceModel;
 using Lanlavik.ServiceModel.Streaming;
 using ReceiveFromMobileSm = Lanlavik.Porc.Core.Mobility.ReceiveFromMobile.Breeding;
 using SendToMobileSm = Lanlavik.Porc.Core.Mobility.SendToMobile.Breeding;
+using MobileProductionUnitData = Lanlavik.Porc.Core.Mobility.ReceiveFromMobile.MobileProductionUnitData;
+using MobileProductionUnit = Lanlavik.Porc.Core.Mobility.SendToMobile.MobileProductionUnit;
 
 #endregion
 

@@ -18,6 +18,7 @@ using Lanlavik.ServiceModel.Web;
 using Lanlavik.Porc.Core.Administration;
 using Lanlavik.Diagnostics;
 using Lanlavik.Porc.Common;
+using Lanlavik.Porc.Common.JSON;
 using System.ServiceModel.Web;
 using System.Web.Hosting;
 

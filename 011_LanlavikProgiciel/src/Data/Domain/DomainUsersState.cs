@@ -26,6 +26,7 @@ namespace Lanlavik.Progiciel.Data.Domain
 		/// <summary>Aucun utilisateur avec mot de passe : connexion automatique, mot de passe vide.</summary>
 		SingleUserOut = SingleUserWithoutPass,
 		/// <summary>Etat de départ du décompte : aucun utilisateur avec mot de passe trouvé.</summary>
-		UnInitialized = SingleUserWithoutPass
+		UnInitialized = SingleUserWithoutPass,
+		ContainsUniqueUser = SingleUserWithPass,
 	}
 }

@@ -34,5 +34,6 @@ namespace Lanlavik.Progiciel.Data.Treatment
         Cancelled = Canceled,
         Successful = Ok,
         SuccessfulWithWarning = Warning,
+        Creation = Started,
     }
 }

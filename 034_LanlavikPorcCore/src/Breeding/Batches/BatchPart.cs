@@ -54,5 +54,6 @@ namespace Lanlavik.Porc.Core.Breeding.Batches
         /// <summary>Bandes et leurs événements.</summary>
         Breedings = Batches,
         Batch = Batches,
+        WeanedByTimeframe = Batches,
     }
 }

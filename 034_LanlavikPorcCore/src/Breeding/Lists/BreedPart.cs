@@ -39,5 +39,6 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
     Standard = Default,
     BasicInformation = Default,
     BreedRepositories = Repository,
+      Group = Default,
   }
 }

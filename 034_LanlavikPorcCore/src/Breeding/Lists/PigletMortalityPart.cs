@@ -25,5 +25,6 @@ namespace Lanlavik.Porc.Core.Breeding.Lists {
     Identification = Default,
     None = Default,
     RepositoryConceptLinks = Repository,
+      Marker = Default,
   }
 }

@@ -36,5 +36,6 @@ namespace Lanlavik.Porc.Core.Common.Localizations
         Fattening,
         /// <summary>Reproducteurs.</summary>
         Breeding = Breeder,
+        Type1 = Breeder,
     }
 }

@@ -113,5 +113,10 @@ namespace Lanlavik.Porc.Core.Common.Localizations
         ProductionUnit = None,
         Reproduction = BreederGeneral,
         Sow = BreederGeneral,
+        /// <summary>Names of the mobile sync service.</summary>
+        Servicing = BreederWaitingCovering,
+        Pregnancy = BreederPregnant,
+        Suckling = BreederMaternity,
+        Pregnancy_Farrowing = 13,
     }
 }

@@ -105,5 +105,7 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         WS = Event,
         WorkSheetBreedingFarrowing = Event,
         WorkSheetBreedingUltrasonography = Event,
+        FarrowingRemark = Event,
+        PigletMortalityRemark = Piglets,
     }
 }

@@ -132,6 +132,7 @@ namespace Lanlavik.Porc.Core.Health.Lists
         BREEDER = Females,
         /// <summary>Truies (saillie).</summary>
         MATING = Sows,
+        PorcPiglet = SucklingPiglets,
     }
 
     /// <summary>

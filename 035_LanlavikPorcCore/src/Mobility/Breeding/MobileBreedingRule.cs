@@ -23,6 +23,7 @@ using MobileBreedingEventPigletMortalityValue = Lanlavik.Porc.Core.Mobility.Rece
 using MobileBreedingEventRemarkValue = Lanlavik.Porc.Core.Mobility.ReceiveFromMobile.Breeding.MobileBreedingEventRemarkValue;
 using MobileLivestock = Lanlavik.Porc.Core.Mobility.SendToMobile.Breeding.MobileLivestock;
 using MobileProductionUnit = Lanlavik.Porc.Core.Mobility.SendToMobile.MobileProductionUnit;
+using MobileProductionUnitData = Lanlavik.Porc.Core.Mobility.ReceiveFromMobile.MobileProductionUnitData;
 
 namespace Lanlavik.Porc.Core.Mobility.Breeding
 {

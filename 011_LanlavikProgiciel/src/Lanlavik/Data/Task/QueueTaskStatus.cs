@@ -37,5 +37,6 @@ namespace Lanlavik.Data.Task
         Cancelled = 8,
         Deleted = Cancelled,
         Pending = Waiting,
+        Finished = Succeeded,
     }
 }

@@ -15,6 +15,7 @@ namespace Lanlavik.Data.Task
         Normal = 2,
 
         /// <summary>Haute.</summary>
-        High = 3
+        High = 3,
+        Min = Low,
     }
 }
