@@ -1,9 +1,15 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Web.Script.Serialization;
 using Lanlavik.Porc.Common;
 using Lanlavik.Porc.Common.JSON;
+using Lanlavik.Porc.Core.Mobility;
 using Lanlavik.Porc.Core.Mobility.ReceiveFromMobile;
+using SendToMobile = Lanlavik.Porc.Core.Mobility.SendToMobile;
 using Lanlavik.ServiceModel.Web;
 using Xunit;
 
@@ -44,6 +50,33 @@ namespace Lanlavik.Tests.PorcServer
             Assert.Equal("T1 <&>", read.Tattooings[0].TattooingNo);
             Assert.True(read.Tattooings[0].IsDead);
             Assert.Empty(read.BreedingHealthTreatments);
+        }
+
+        // The download (MobileSyncService.ReceiveDataFromServer) carries, for every message id a unit or a rule holds, one
+        // text per installed language, the Canadian French apart from the French; an unset id sends nothing. The mobile
+        // reads them back from the same JSON.
+        [Fact]
+        public void TheDownloadCarriesEachMessageOncePerLanguage()
+        {
+            Guid unitId = Guid.NewGuid();
+            var data = new SendToMobile.MobileProductionUnitData();
+            data.ProductionUnits.Add(new SendToMobile.MobileProductionUnit { Id = unitId, AllowedBatchErrorId = MobileMessage.BatchNotAuthorized });
+            data.HeatRules.Add(new SendToMobile.Breeding.MobileHeatRule { ProductionUnitId = unitId, IntervalLastEventMaxErrorId = MobileMessage.HeatIntervalLastEventMaxreached });
+            var cultures = new List<CultureInfo> { new CultureInfo("fr-FR"), new CultureInfo("fr-CA") };
+            MethodInfo generate = typeof(MobileSyncService).GetMethod("GenerateMobileInputMessage", BindingFlags.NonPublic | BindingFlags.Static);
+            data.InputMessages = (List<SendToMobile.MobileInputMessage>)generate.Invoke(null, new object[] { data, cultures });
+
+            var converters = new List<JavaScriptConverter> { new DateTimeJSONConverter() };
+            string json = new StreamReader(JsonHelper.Serialize(data, converters)).ReadToEnd();
+            bool success;
+            string error;
+            var read = JsonHelper.Deserialize<SendToMobile.MobileProductionUnitData>(json, converters, out success, out error);
+
+            Assert.True(success, error);
+            Assert.Equal(new[] { "FR", "FR-CA", "FR", "FR-CA" }, read.InputMessages.Select(message => message.Language));
+            Assert.All(read.InputMessages, message => Assert.Equal(unitId, message.ProductionUnitId));
+            Assert.Equal(new[] { (int)MobileMessage.AllowedBatchErrorId, (int)MobileMessage.AllowedBatchErrorId,
+                (int)MobileMessage.HeatIntervalLastEventMaxreached, (int)MobileMessage.HeatIntervalLastEventMaxreached }, read.InputMessages.Select(message => message.Id));
         }
     }
 }
