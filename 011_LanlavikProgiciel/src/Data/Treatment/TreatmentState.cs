@@ -38,5 +38,6 @@ namespace Lanlavik.Progiciel.Data.Treatment
         Done = Completed,
         DoneWithErrors = SuccessfulWithWarning,
         Error = Failed,
+        Creation = Started,
     }
 }

@@ -40,5 +40,6 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
     BasicInformation = Default,
     BreedRepositories = Repository,
     MotherFather = 4,
+      Group = Default,
   }
 }

@@ -122,5 +122,10 @@ namespace Lanlavik.Porc.Core.Common.Localizations
         Period = 18,
         Piece = 19,
         SowHousingLocalSubstage = 20,
+        /// <summary>Names of the mobile sync service.</summary>
+        Servicing = BreederWaitingCovering,
+        Pregnancy = BreederPregnant,
+        Suckling = BreederMaternity,
+        Pregnancy_Farrowing = 21,
     }
 }

@@ -122,5 +122,7 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         RemarkLine = 20,
         TattooingFarrowing = 21,
         TattooingReenumeration = 22,
+        FarrowingRemark = Event,
+        PigletMortalityRemark = Piglets,
     }
 }

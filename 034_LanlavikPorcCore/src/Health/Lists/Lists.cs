@@ -151,6 +151,7 @@ namespace Lanlavik.Porc.Core.Health.Lists
         TrialSow = 17,
         Weaner = 18,
         Young = 19,
+        PorcPiglet = SucklingPiglets,
     }
 
     /// <summary>

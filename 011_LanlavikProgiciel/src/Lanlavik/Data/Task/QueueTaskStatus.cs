@@ -42,5 +42,6 @@ namespace Lanlavik.Data.Task
         Done = Completed,
         Inactive = Suspended,
         WaitingExecution = Waiting,
+        Finished = Succeeded,
     }
 }
