@@ -51,7 +51,7 @@ namespace Lanlavik.ServiceModel.Activation
         {
             var hostConfigFile = Path.Combine(ConfigDeployment.WcfServiceParamsDirectory, ConstClass.FileHostConfig);
             ServiceElement serviceElement = null;
-            // The service's configuration name is its type's full name (Mono leaves it empty without a ServiceBehavior).
+            // The service's configuration name is its type's full name (Mono leaves it empty when no ServiceBehavior names one).
             string configurationName = string.IsNullOrEmpty(Description.ConfigurationName) ? Description.ServiceType.FullName : Description.ConfigurationName;
             if (File.Exists(hostConfigFile))
             {
