@@ -54,5 +54,19 @@ namespace Lanlavik.Porc.Core.Common
 
             return result;
         }
+
+        /// <summary>
+        /// A minimum greater than its maximum is refused (a limit's pair of values); an empty end passes.
+        /// </summary>
+        public static BusinessResult IsGreater(decimal? minValue, decimal? maxValue)
+        {
+            var result = new BusinessResult();
+            if (minValue.HasValue && maxValue.HasValue && minValue.Value > maxValue.Value)
+            {
+                result.AddError(BusinessErrorKindsCore.PreferenceBreedingLimitError, "Core.Common.Errors.MinGreaterThanMax", minValue.Value, maxValue.Value);
+            }
+
+            return result;
+        }
     }
 }

@@ -94,7 +94,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
 				// whose ReadOnly value then decides.
 				var preferenceDefinitionResult = InstanceFor<PreferenceDataProvider>(PreferenceDataProvider.Description).LoadPreferenceDefinition(Lanlavik.Porc.Core.Common.Preference.IsInputBreed); // Chargement de la définition de la préférence
 				if (CheckBusinessResult(preferenceDefinitionResult) && preferenceDefinitionResult.Value != null) { preferenceDefinition = preferenceDefinitionResult.Value; }
-				var hasLicenseModulePig = LicenseHelper.HasLicenseModule(Lanlavik.Progiciel.ServiceModel.ClientContext.Current.InstalledLicence, Lanlavik.Porc.Common.Administration.LicenseModule.Pig);
+				var hasLicenseModulePig = LicenseHelper.HasLicenseModule(Lanlavik.Progiciel.ServiceModel.ClientContext.Current.InstalledLicence, Lanlavik.Porc.Common.Administration.LicenseModule.ReproductionPorc);
 
 				if (!preferenceDefinition.ReadOnly)
 				{
@@ -123,7 +123,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
                 var preferenceDefinitionResult = InstanceFor<PreferenceDataProvider>(PreferenceDataProvider.Description).LoadPreferenceDefinition(Lanlavik.Porc.Core.Common.Preference.IsInputAdditionalNo);
                 if (CheckBusinessResult(preferenceDefinitionResult) && preferenceDefinitionResult.Value != null)
                 { preferenceDefinition = preferenceDefinitionResult.Value; }
-                var hasLicenseModulePig = LicenseHelper.HasLicenseModule(Lanlavik.Progiciel.ServiceModel.ClientContext.Current.InstalledLicence, Lanlavik.Porc.Common.Administration.LicenseModule.Pig);
+                var hasLicenseModulePig = LicenseHelper.HasLicenseModule(Lanlavik.Progiciel.ServiceModel.ClientContext.Current.InstalledLicence, Lanlavik.Porc.Common.Administration.LicenseModule.ReproductionPorc);
                 // The Pig license module makes this field read-only regardless of the definition,
                 // which is the reverse of IsInputBreedRightType.
                 if (preferenceDefinition.ReadOnly || hasLicenseModulePig)
@@ -280,7 +280,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
 		{
 			get
 			{
-				var hasLicenseModulePig = LicenseHelper.HasLicenseModule(Lanlavik.Progiciel.ServiceModel.ClientContext.Current.InstalledLicence, Lanlavik.Porc.Common.Administration.LicenseModule.Pig);
+				var hasLicenseModulePig = LicenseHelper.HasLicenseModule(Lanlavik.Progiciel.ServiceModel.ClientContext.Current.InstalledLicence, Lanlavik.Porc.Common.Administration.LicenseModule.ReproductionPorc);
 				// Without the Pig license module the tattoo form options are hidden, not made
 				// read-only.
 				return hasLicenseModulePig ? RightType.ReadWrite : RightType.Hidden;
@@ -520,7 +520,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
                     // cancelled. If the unit fails to load, the change goes through.
                     if (loadResult.Value != null &&
                         (loadResult.Value.Specialization == Lanlavik.Porc.Core.Company.ProductionUnitSpecialization.Wean || loadResult.Value.Specialization == Lanlavik.Porc.Core.Company.ProductionUnitSpecialization.WeanToFinish) &&
-                        LicenseHelper.HasLicenseModule(Lanlavik.Progiciel.ServiceModel.ClientContext.Current.InstalledLicence, Lanlavik.Porc.Common.Administration.LicenseModule.Pig))
+                        LicenseHelper.HasLicenseModule(Lanlavik.Progiciel.ServiceModel.ClientContext.Current.InstalledLicence, Lanlavik.Porc.Common.Administration.LicenseModule.ReproductionPorc))
                     {
                         const string warningMessage = "//Core.Breeding.Preferences.InputPreferenceInputForm.WarningMessageNoBreedInput";
                         var message = ApplicationResources.Instance.GetString(warningMessage);
