@@ -3,7 +3,8 @@
 // carried out here, each condition or value asked of PostgreSQL with the batch's variables as parameters; the other
 // statements are translated to PostgreSQL's dialect (TSqlTranslator) and run with the variables they name as
 // parameters. The administration statements (CREATE/DROP DATABASE, BACKUP/RESTORE DATABASE) are done with
-// PostgreSQL's own means (CREATE/DROP DATABASE, pg_dump/pg_restore).
+// PostgreSQL's own means (CREATE/DROP DATABASE, pg_dump/pg_restore), as are the system procedures the jobs call
+// (extended properties, xp_instance_regread, INSERT ... EXEC xp_fileexist); a table variable is a temporary table.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -32,6 +33,7 @@ namespace Lanlavik.SqlServer.PostgreSql
             public object Value;
             public bool IsString;
             public DataTable Table;
+            public string TempTable;
             public string TypeName;
             public DbType? DbType;
         }
@@ -94,6 +96,12 @@ namespace Lanlavik.SqlServer.PostgreSql
                 }
                 return _owner.HasProcedures.Value;
             }
+        }
+
+        /// <summary>Gets whether the database keeps extended properties (one that the stand-in created).</summary>
+        internal bool HasExtendedProperties
+        {
+            get { return (bool)Scalar("SELECT to_regclass('public.lanlavik_extended_property') IS NOT NULL", null); }
         }
 
         internal Variable GetVariable(string name)
@@ -180,7 +188,8 @@ namespace Lanlavik.SqlServer.PostgreSql
                 || statement is PrintStatement || statement is UseStatement || statement is CreateDatabaseStatement
                 || statement is DropDatabaseStatement || statement is BackupDatabaseStatement || statement is RestoreStatement
                 || statement is AlterDatabaseStatement || statement is WhileStatement || statement is SetOnOffStatement
-                || statement is ProcedureStatementBody || statement is DropProcedureStatement);
+                || statement is ProcedureStatementBody || statement is DropProcedureStatement || statement is DeclareTableVariableStatement
+                || (statement is InsertStatement && ((InsertStatement)statement).InsertSpecification.InsertSource is ExecuteInsertSource));
         }
 
         private static ExecutableProcedureReference ProcedureOf(TSqlStatement statement)
@@ -211,7 +220,20 @@ namespace Lanlavik.SqlServer.PostgreSql
         private DbDataReader ExecuteProcedure(ExecuteStatement execute, bool wantReader)
         {
             var reference = (ExecutableProcedureReference)execute.ExecuteSpecification.ExecutableEntity;
-            _variables["lanlavik_name"] = new Variable { Value = ProcedureName(reference.ProcedureReference.ProcedureReference.Name), IsString = true };
+            string procedureName = ProcedureName(reference.ProcedureReference.ProcedureReference.Name);
+            if (procedureName.EndsWith("extendedproperty", StringComparison.Ordinal))
+            {
+                ExtendedProperty(procedureName, reference.Parameters);
+                return null;
+            }
+            if (procedureName.EndsWith("xp_instance_regread", StringComparison.Ordinal))
+            {
+                // The instance's registry: its backup folder is PostgreSQL's data folder; no other value is kept.
+                bool backupDirectory = string.Equals(Convert.ToString(Evaluate(reference.Parameters[2].ParameterValue)), "BackupDirectory", StringComparison.OrdinalIgnoreCase);
+                GetVariable(((VariableReference)reference.Parameters[3].ParameterValue).Name).Value = backupDirectory ? Scalar("SELECT current_setting('data_directory')", null) : DBNull.Value;
+                return null;
+            }
+            _variables["lanlavik_name"] = new Variable { Value = procedureName, IsString = true };
             var text = Scalar("SELECT text FROM public.lanlavik_procedure WHERE name = @lanlavik_name", new[] { "lanlavik_name" }) as string;
             if (text == null)
             {
@@ -239,6 +261,49 @@ namespace Lanlavik.SqlServer.PostgreSql
             return reader;
         }
 
+        /// <summary>
+        /// sp_addextendedproperty, sp_updateextendedproperty, sp_dropextendedproperty of the database (@name, @value):
+        /// the properties are kept in the database's table lanlavik_extended_property (sys.extended_properties reads it).
+        /// </summary>
+        private void ExtendedProperty(string procedure, IList<ExecuteParameter> parameters)
+        {
+            Func<string, int, object> argument = (name, position) =>
+            {
+                ExecuteParameter given = parameters.FirstOrDefault(p => p.Variable != null && string.Equals(p.Variable.Name, name, StringComparison.OrdinalIgnoreCase))
+                    ?? (position < parameters.Count && parameters[position].Variable == null ? parameters[position] : null);
+                return given == null ? DBNull.Value : Evaluate(given.ParameterValue) ?? DBNull.Value;
+            };
+            _variables["lanlavik_name"] = new Variable { Value = argument("@name", 0), IsString = true };
+            _variables["lanlavik_value"] = new Variable { Value = Convert.ToString(argument("@value", 1)), IsString = true };
+            NonQuery("CREATE TABLE IF NOT EXISTS public.lanlavik_extended_property (name text PRIMARY KEY, value text)", null);
+            NonQuery(procedure.EndsWith("sp_dropextendedproperty", StringComparison.Ordinal)
+                ? "DELETE FROM public.lanlavik_extended_property WHERE name = @lanlavik_name"
+                : "INSERT INTO public.lanlavik_extended_property (name, value) VALUES (@lanlavik_name, @lanlavik_value) ON CONFLICT (name) DO UPDATE SET value = excluded.value",
+                new[] { "lanlavik_name", "lanlavik_value" });
+        }
+
+        /// <summary>
+        /// INSERT INTO ... EXEC of the extended procedure xp_fileexist (@path): its row (FileExists, IsDirectory,
+        /// ParentExists) read from PostgreSQL's server (pg_stat_file).
+        /// </summary>
+        private void InsertExecute(InsertSpecification insert)
+        {
+            var reference = (ExecutableProcedureReference)((ExecuteInsertSource)insert.InsertSource).Execute.ExecutableEntity;
+            string procedureName = ProcedureName(reference.ProcedureReference.ProcedureReference.Name);
+            if (!procedureName.EndsWith("xp_fileexist", StringComparison.Ordinal))
+            {
+                throw new NotSupportedException("INSERT ... EXEC " + procedureName + " is not translated.");
+            }
+            string path = Convert.ToString(Evaluate(reference.Parameters[0].ParameterValue));
+            _variables["lanlavik_path"] = new Variable { Value = path, IsString = true };
+            _variables["lanlavik_parent"] = new Variable { Value = Path.GetDirectoryName(path) ?? path, IsString = true };
+            var translator = new TSqlTranslator(this);
+            NonQuery("INSERT INTO " + translator.Translate(insert.Target)
+                + " SELECT CASE WHEN (pg_stat_file(@lanlavik_path, true)).isdir = false THEN 1 ELSE 0 END, CASE WHEN (pg_stat_file(@lanlavik_path, true)).isdir THEN 1 ELSE 0 END,"
+                + " CASE WHEN (pg_stat_file(@lanlavik_parent, true)).isdir THEN 1 ELSE 0 END",
+                translator.UsedVariables.Concat(new[] { "lanlavik_path", "lanlavik_parent" }));
+        }
+
         private void RunStatement(TSqlStatement statement)
         {
             var declare = statement as DeclareVariableStatement;
@@ -253,6 +318,23 @@ namespace Lanlavik.SqlServer.PostgreSql
                         IsString = type != null && TSqlTranslator.IsStringType(type.SqlDataTypeOption),
                     };
                 }
+                return;
+            }
+            var declareTable = statement as DeclareTableVariableStatement;
+            if (declareTable != null)
+            {
+                // A table variable is a temporary table of the session, made anew for the batch.
+                string name = declareTable.Body.VariableName.Value.TrimStart('@');
+                var translator = new TSqlTranslator(this);
+                string columns = string.Join(", ", declareTable.Body.Definition.ColumnDefinitions.Select(c => translator.Translate(c)));
+                NonQuery("DROP TABLE IF EXISTS pg_temp.lanlavik_" + name + "; CREATE TEMP TABLE lanlavik_" + name + " (" + columns + ")", null);
+                _variables[name] = new Variable { TempTable = "pg_temp.lanlavik_" + name };
+                return;
+            }
+            var insert = statement as InsertStatement;
+            if (insert != null && insert.InsertSpecification.InsertSource is ExecuteInsertSource)
+            {
+                InsertExecute(insert.InsertSpecification);
                 return;
             }
             var set = statement as SetVariableStatement;
@@ -395,7 +477,8 @@ namespace Lanlavik.SqlServer.PostgreSql
             {
                 connection.Open();
                 using (var command = new NpgsqlCommand("UPDATE pg_catalog.pg_cast SET castcontext = 'i' WHERE castsource = 'integer'::regtype AND casttarget = 'boolean'::regtype;"
-                    + (withProcedures ? " CREATE TABLE public.lanlavik_procedure (name text PRIMARY KEY, text text NOT NULL)" : string.Empty), connection))
+                    + (withProcedures ? " CREATE TABLE public.lanlavik_procedure (name text PRIMARY KEY, text text NOT NULL);"
+                        + " CREATE TABLE public.lanlavik_extended_property (name text PRIMARY KEY, value text)" : string.Empty), connection))
                 {
                     command.ExecuteNonQuery();
                 }
@@ -526,11 +609,16 @@ namespace Lanlavik.SqlServer.PostgreSql
                 }
                 else if (variable.Value == null || variable.Value == DBNull.Value)
                 {
-                    parameter.NpgsqlDbType = variable.IsString ? NpgsqlDbType.Text : NpgsqlDbType.Unknown;
+                    parameter.NpgsqlDbType = variable.IsString ? NpgsqlDbType.Text : NullType(variable.DbType);
                 }
                 else if (variable.Value is byte)
                 {
                     parameter.Value = (short)(byte)variable.Value;
+                }
+                else if (variable.Value is Enum)
+                {
+                    // SqlClient sends an enum as its underlying integer.
+                    parameter.Value = Convert.ChangeType(variable.Value, Enum.GetUnderlyingType(variable.Value.GetType()));
                 }
                 command.Parameters.Add(parameter);
             }

@@ -1,8 +1,10 @@
 // Stand-in for SQL Server's dialect: renders a T-SQL statement or expression, parsed by ScriptDom, in PostgreSQL's
 // dialect. Names are case-insensitive in T-SQL, so every name is written quoted in lower case ([IP].Domain is
 // "ip"."domain"); N'...' strings, the data types, TOP, ISNULL, GETDATE, NEWID, LEN, DATEADD, DATEDIFF, DATEPART,
-// CONVERT, QUOTENAME, DB_ID, SCHEMA_ID, OBJECT_ID, string concatenation with +, table hints, CROSS/OUTER APPLY,
-// MERGE's BY TARGET and a table-valued parameter (its rows as a JSON record set) are rewritten; the rest is passed on.
+// CONVERT, QUOTENAME, DB_ID, SCHEMA_ID, OBJECT_ID, HAS_DBACCESS, SERVERPROPERTY, string concatenation with +, table
+// hints, CROSS/OUTER APPLY, MERGE's BY TARGET, a table-valued parameter (its rows as a JSON record set), a table
+// variable (its temporary table) and the catalog views read (sys.databases, schemas, tables, extended_properties) are
+// rewritten; the rest is passed on.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -338,7 +340,9 @@ namespace Lanlavik.SqlServer.PostgreSql
             { "databases", "SELECT datname AS name, oid::int AS database_id, 0 AS state, datcollate AS collation_name FROM pg_database WHERE NOT datistemplate" },
             { "schemas", "SELECT nspname AS name, oid::int AS schema_id FROM pg_namespace" },
             { "tables", "SELECT c.relname AS name, c.relnamespace::int AS schema_id, 0 AS is_ms_shipped FROM pg_class c JOIN pg_namespace n ON n.oid = c.relnamespace"
-                + " WHERE c.relkind = 'r' AND n.nspname NOT IN ('pg_catalog', 'information_schema') AND c.relname <> 'lanlavik_procedure'" },
+                + " WHERE c.relkind = 'r' AND n.nspname NOT IN ('pg_catalog', 'information_schema') AND c.relname NOT IN ('lanlavik_procedure', 'lanlavik_extended_property')" },
+            { "extended_properties", "SELECT 0 AS class, 0 AS major_id, 0 AS minor_id, name, value FROM public.lanlavik_extended_property" },
+            { "extended_properties-none", "SELECT 0 AS class, 0 AS major_id, 0 AS minor_id, ''::text AS name, ''::text AS value WHERE false" },
         };
 
         private sealed class EditVisitor : TSqlFragmentVisitor
@@ -424,6 +428,11 @@ namespace Lanlavik.SqlServer.PostgreSql
                 if (name.SchemaIdentifier != null && string.Equals(name.SchemaIdentifier.Value, "sys", StringComparison.OrdinalIgnoreCase)
                     && SystemViews.TryGetValue(name.BaseIdentifier.Value.ToLowerInvariant(), out view))
                 {
+                    if (view.Contains("lanlavik_extended_property") && !_t._batch.HasExtendedProperties)
+                    {
+                        // A database that the stand-in did not create has no properties.
+                        view = SystemViews["extended_properties-none"];
+                    }
                     _t.AddEdit(name, () => "(" + view + ")" + (node.Alias == null ? " AS " + Quote(name.BaseIdentifier.Value) : string.Empty));
                 }
                 if (node.TableHints.Count > 0)
@@ -445,6 +454,11 @@ namespace Lanlavik.SqlServer.PostgreSql
             public override void Visit(VariableTableReference node)
             {
                 TSqlBatch.Variable variable = _t._batch.GetVariable(node.Variable.Name);
+                if (variable != null && variable.TempTable != null)
+                {
+                    _t.AddEdit(node, () => variable.TempTable + (node.Alias == null ? string.Empty : " AS " + Quote(node.Alias.Value)));
+                    return;
+                }
                 if (variable == null || variable.Table == null)
                 {
                     return;
@@ -561,9 +575,14 @@ namespace Lanlavik.SqlServer.PostgreSql
                     case "DATEDIFF":
                         _t.AddEdit(node, () => DateDiff(DatePart(p[0]), arg(1), arg(2)));
                         break;
+                    case "HAS_DBACCESS":
+                        _t.AddEdit(node, () => "CASE WHEN has_database_privilege(" + arg(0) + ", 'CONNECT') THEN 1 ELSE 0 END");
+                        break;
                     case "SERVERPROPERTY":
-                        // The engine edition of a full server (3): no Express size limit.
-                        _t.AddEdit(node, () => "CASE lower(" + arg(0) + ") WHEN 'engineedition' THEN 3 END");
+                        // The engine edition of a full server (3): no Express size limit; PostgreSQL's version, data folder, machine.
+                        _t.AddEdit(node, () => "CASE lower(" + arg(0) + ") WHEN 'engineedition' THEN '3' WHEN 'productversion' THEN split_part(current_setting('server_version'), ' ', 1)"
+                            + " WHEN 'instancedefaultdatapath' THEN current_setting('data_directory') WHEN 'instancedefaultlogpath' THEN current_setting('data_directory')"
+                            + " WHEN 'machinename' THEN btrim(pg_read_file('/etc/hostname', 0, 255, true), E' \\n') END");
                         break;
                     default:
                         _t.AddEdit(node.FunctionName, () => node.FunctionName.Value);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
+using System.Data.Common;
 using System.Data.SqlClient;
 using System.Globalization;
 using System.IO;
@@ -623,7 +624,7 @@ namespace Lanlavik.Backup
                     // The target connection comes from the caller's context and not from the
                     // service's own context, because the restore targets a database named by the
                     // client.
-                    using (SqlConnection sc = ContextConnection.GetConnection(contextConnection))
+                    using (DbConnection sc = ContextConnection.GetConnection(contextConnection))
                     {
                         if (sc != null)
                         {
@@ -849,7 +850,7 @@ namespace Lanlavik.Backup
                 // First step: if the target database does not exist yet, the restore has not
                 // started. A placeholder status is returned without touching the process table,
                 // which lives in that database.
-                using (SqlConnection connection = ContextConnection.GetConnection(contextConnection))
+                using (DbConnection connection = ContextConnection.GetConnection(contextConnection))
                 {
                     if (connection != null)
                     {

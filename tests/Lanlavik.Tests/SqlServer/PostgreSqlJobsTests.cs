@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using Lanlavik.Configuration;
+using Lanlavik.Data.Backup;
 using Lanlavik.Data;
 using Lanlavik.Data.Task;
 using Lanlavik.Data.Process;
@@ -19,7 +20,10 @@ using Lanlavik.Progiciel.Domain;
 using Lanlavik.Progiciel.ServiceModel;
 using Lanlavik.Progiciel.Startup;
 using Lanlavik.Progiciel.Task;
+using Lanlavik.Porc.Common.UserDirectories;
+using Lanlavik.Security;
 using Lanlavik.ServiceModel;
+using Lanlavik.ServiceModel.Configuration;
 using Lanlavik.Tests.PorcClient;
 using Xunit;
 
@@ -31,16 +35,6 @@ namespace Lanlavik.Tests.SqlServer
     [Collection(PorcServicesCollection.Name)]
     public class PostgreSqlJobsTests
     {
-        private sealed class Directory : MemoryUserDirectory
-        {
-            public Directory()
-            {
-                var farm = new DomainDescription(7) { Name = "Ferme" };
-                RegisterDomain(farm);
-                RegisterUser(new User { Id = Guid.NewGuid(), Login = "jdupont", Password = "s3cret", Domain = farm });
-            }
-        }
-
         /// <summary>The server application: every domain initialized, the maintenance planning (IW) read after login.</summary>
         private sealed class Farm : ServiceApplication
         {
@@ -90,32 +84,65 @@ namespace Lanlavik.Tests.SqlServer
         }
     
         [Fact]
-        public void ADomainDatabaseBackupIsRestoredAndListedInTheHistory()
+        public void ADomainDatabaseIsBackedUpByTheBackupServiceListedInTheHistoryAndRestored()
         {
+            string folder = Path.Combine(Path.GetTempPath(), "backups-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
             using (var database = new PostgreSqlDatabase())
-            using (var restored = new PostgreSqlDatabase())
-            using (new PorcServices(typeof(BackupService)))
+            using (new PorcServices(typeof(BackupService), typeof(BackupOneWayService)))
             using (new ConnectionStringRuleContext(new SettableConnectionStringRule(database.ConnectionString)))
             {
                 DataBaseManager.UpgradeOrCreateFrameworkSchemas(PostgreSqlDatabase.DataSource, database.Name);
                 database.Scalar("INSERT INTO IP.Domain (Id, IsActivated, Name) VALUES (7, 1, N'Ferme')");
-                var helper = new SqlHelper(PostgreSqlDatabase.DataSource);
+                foreach (Type type in new[] { typeof(BackupProviderRoot), typeof(BackupProviderDomain), typeof(BackupProviderDataset) })
+                {
+                    foreach (BackupRegisterAttribute provider in type.GetCustomAttributes(typeof(BackupRegisterAttribute), false))
+                    {
+                        BackupRegisterAttribute.RegisterClassList[provider.Id] = type.AssemblyQualifiedName;
+                    }
+                }
                 var farm = new DomainFilter(RadicalApplication.PO, new Version(5, 2), "C1", 7);
-                var description = new BackupDescription(farm, BackupTriggerType.User, BackupContentType.Domain) { Id = Guid.NewGuid(), GeneratedDate = DateTime.Now };
-                IBackupService service = ServiceProviderHelper<IBackupService>.Instance;
+                var server = new BackupLocation(Guid.NewGuid(), BackupLocationKind.Server, new BackupLocationDescriptionPath("farm", Environment.MachineName, folder));
+                var args = new GenerateArgs { ContainerRootDescription = new BackupDescription(farm, BackupTriggerType.User, BackupContentType.Domain), LocationToStoreBackup = server };
+                ArgsHelper.CreateDefaultDescription(args);
+                ArgsHelper.UpdateDescriptionForDomainBackup(args, farm);
+                var backups = new BackupDataProvider();
+                BusinessResult configured, generated, listed, restoring;
+                // The domain's database as the domain creation marks it, and the contexts of a logged-in client.
+                database.Scalar("EXEC sys.sp_addextendedproperty @name = N'DataSetLabel', @value = N'FERME'");
+                var client = new ClientContext { ClientId = "C1", DomainId = 7, DataSetLabel = "FERME" };
+                ClientContextBase previousClient = ServiceProvider.Instance._clientContext;
+                ApplicationDescription application = ConfigDeployment._applicationInformations;
+                ServiceProvider.Instance._clientContext = client;
+                ServiceContextBase.SetCurrentContext("net.pipe", client);
+                ServiceContext.Current.DomainLocation = new DomainLocation { Id = 7, BaseExtendedProperties = new BaseExtendedProperties { DataBaseName = database.Name, ExtendedProperties = { { "VersionBase", "5.2" } } } };
+                ConfigDeployment.ApplicationInformations = new ApplicationDescription { ApplicationName = "PorcW", Version = "5.2.1" };
+                try
+                {
+                    backups.UpdateSettings(new BackupSettings(farm, BackupTriggerType.User, new Dictionary<BackupSettingsLocationType, BackupLocation> { { BackupSettingsLocationType.Server, server } }), out configured);
+                    backups.Generate(args, new CommandLineBackupProcessMonitor(), out generated);
+                    BackupFileInfo backup = backups.GetHistory(farm, out listed).Single();
+                    database.Scalar("UPDATE IP.Domain SET Name = N'Renamed' WHERE Id = 7");
+                    backups.Restore(new RestoreArgs { BackupFileInfo = backup, ContextConnection = new ContextConnection { UseConnectionStringRule = true } }, new CommandLineBackupProcessMonitor(), out restoring);
 
-                string file = helper.BackupDatabase(database.Name, Path.GetTempPath(), false).Single();
-                Assert.True(service.UpdateHistory(new BackupFileInfo(description, null, file), new BackupStatusInfo(false, WorkStateProcessus.End, new BusinessResult())).IsSuccess);
-                helper.RestoreBase(file, restored.Name, restored.Name, null, null, null, 60, null);
-
-                Assert.Equal(file, service.GetHistory(farm).Value.Single().FileName);
-                Assert.Equal("Ferme", restored.Scalar("SELECT Name FROM IP.Domain WHERE Id = 7"));
-                File.Delete(file);
+                    Assert.True(configured.IsSuccess, configured.GetAllViolationMessages());
+                    Assert.True(generated.IsSuccess, generated.GetAllViolationMessages());
+                    Assert.Equal(folder, Path.GetDirectoryName(backup.FileName));
+                    Assert.True(restoring.IsSuccess, restoring.GetAllViolationMessages());
+                    Assert.Equal("Ferme", database.Scalar("SELECT Name FROM IP.Domain WHERE Id = 7"));
+                }
+                finally
+                {
+                    ServiceContextBase.NonWcfContext = null;
+                    ServiceProvider.Instance._clientContext = previousClient;
+                    ConfigDeployment.ApplicationInformations = application;
+                }
             }
+            Directory.Delete(folder, true);
         }
     
         [Fact]
-        public void AUserLogsInAfterTheMaintenanceCheckAndAWrongPasswordIsRefused()
+        public void AUserStoredInTheDatabaseLogsInAndIsRefusedOnAWrongPasswordOrDuringAMaintenance()
         {
             using (var database = new PostgreSqlDatabase())
             using (new ConnectionStringRuleContext(new SettableConnectionStringRule(database.ConnectionString)))
@@ -125,20 +152,35 @@ namespace Lanlavik.Tests.SqlServer
                 string hostingType = service.HostingType, paramsFolder = service.ServicesParamsDirectoryPath;
                 service.HostingType = "Shared";
                 service.ServicesParamsDirectoryPath = Path.GetTempPath();
-                UserDirectoryManager.LoadUserDirectoryService(new Directory());
+                // The Porc user directory's tables (no part holds the PO schema script); its own DAL stores the domain and the user.
+                database.Scalar("CREATE SCHEMA PO");
+                database.Scalar("CREATE TABLE PO.DomainDirectory (Id int NOT NULL PRIMARY KEY, Name nvarchar(255) NOT NULL, ProviderClientId nvarchar(50) NULL)");
+                database.Scalar("CREATE TABLE PO.UserDirectory (Id uniqueidentifier NOT NULL PRIMARY KEY, DomainId int NULL, ClientId nvarchar(50) NULL, FirstName nvarchar(100) NULL,"
+                    + " LastName nvarchar(100) NULL, Email nvarchar(255) NULL, Login nvarchar(20) NOT NULL, Password nvarchar(255) NOT NULL, IsRoot bit NOT NULL)");
+                var directory = new POUserDirectory();
+                var farm = new DomainDescription(7) { Name = "Ferme" };
+                BusinessResult stored;
+                directory.CreateDomain(farm, out stored);
+                directory.CreateUser(new User { Login = "jdupont", Password = PasswordHelper.CryptPassword("s3cret"), Domain = farm }, out stored);
+                UserDirectoryManager.LoadUserDirectoryService(directory);
                 InProcessAuthenticationProvider.ServiceApplicationInstance = new Farm();
                 ServiceContextBase.SetCurrentContext("net.pipe", new ServiceContextBase("net.pipe"));
                 try
                 {
                     bool initialized;
-                    BusinessResult br, refusal;
-                    User user = new AuthenticationService().Authenticate(new AuthenticationInfo { DomainId = 7, DomainName = "Ferme", UserLogin = "jdupont", UserPass = "s3cret" }, out initialized, out br);
-                    User refused = new AuthenticationService().Authenticate(new AuthenticationInfo { DomainId = 7, DomainName = "Ferme", UserLogin = "jdupont", UserPass = "S3CRET" }, out initialized, out refusal);
+                    BusinessResult br, refusal, maintenance;
+                    User user = new AuthenticationService().Authenticate(new AuthenticationInfo { DomainId = 7, DomainName = "Ferme", UserLogin = "jdupont", UserPass = PasswordHelper.CryptPassword("s3cret") }, out initialized, out br);
+                    User refused = new AuthenticationService().Authenticate(new AuthenticationInfo { DomainId = 7, DomainName = "Ferme", UserLogin = "jdupont", UserPass = PasswordHelper.CryptPassword("S3CRET") }, out initialized, out refusal);
+                    database.Scalar("INSERT INTO IW.MaintenancePlanning (Id, PlannedBegin, PlannedEnd, PlannedDuration, State, Type) VALUES (NEWID(), DATEADD(hour, -1, GETDATE()), DATEADD(hour, 1, GETDATE()), 120, 0, 0)");
+                    User duringMaintenance = new AuthenticationService().Authenticate(new AuthenticationInfo { DomainId = 7, DomainName = "Ferme", UserLogin = "jdupont", UserPass = PasswordHelper.CryptPassword("s3cret") }, out initialized, out maintenance);
 
-                    Assert.True(br.IsSuccess);
+                    Assert.True(stored.IsSuccess, stored.GetAllViolationMessages());
+                    Assert.True(br.IsSuccess, br.GetAllViolationMessages());
                     Assert.Equal("jdupont", user.Login);
                     Assert.Null(refused);
                     Assert.Equal(FrameworkBusinessErrorKinds.DomainRef.WrongPassword, refusal.Violations.Single().ErrorKind);
+                    Assert.Null(duringMaintenance);
+                    Assert.Equal(FrameworkBusinessErrorKinds.StartupRef.ActiveMaintenanceAlert, maintenance.Violations.Single().ErrorKind);
                 }
                 finally
                 {

@@ -46,6 +46,7 @@ namespace Lanlavik.Data.Backup
                 Directory.CreateDirectory(path.Path);
                 string stored = Path.Combine(path.Path, Path.GetFileName(packageFileInfo.FileName));
                 File.Copy(packageFileInfo.FileName, stored, true);
+                packageFileInfo.FileName = stored;
                 Stored?.Invoke(this, new BackupLocationStoredEventArgs(new PackageFileInfo(packageFileInfo.ContainerRootDescription, destination, stored)));
             }
             catch (IOException exception)

@@ -1,4 +1,5 @@
 using System;
+using System.Data.Common;
 using System.Data.SqlClient;
 using System.Runtime.Serialization;
 using Lanlavik.Data.SqlClient;
@@ -28,7 +29,7 @@ namespace Lanlavik.Data.Backup
         /// dont l'instance et la base sont remplacées par celles du contexte quand il les donne et n'utilise pas la règle.
         /// Aucun contexte : aucune connexion.
         /// </summary>
-        public static SqlConnection GetConnection(ContextConnection contextConnection)
+        public static DbConnection GetConnection(ContextConnection contextConnection)
         {
             if (contextConnection == null)
             {
@@ -46,7 +47,7 @@ namespace Lanlavik.Data.Backup
                     builder.InitialCatalog = contextConnection.BaseName;
                 }
             }
-            var connection = (SqlConnection)DataAccessProvider.Factory.CreateConnection();
+            var connection = DataAccessProvider.Factory.CreateConnection();
             connection.ConnectionString = builder.ConnectionString;
             return connection;
         }

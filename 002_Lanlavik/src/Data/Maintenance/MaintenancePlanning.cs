@@ -28,8 +28,17 @@ namespace Lanlavik.Data.Maintenance
         [DataMember]
         public MaintenanceType Type { get; set; }
 
-        /// <summary>Clé de ressource du message d'alerte montré aux utilisateurs pendant la maintenance (fin en {2} {3}).</summary>
+        /// <summary>
+        /// Clé de ressource du message d'alerte montré aux utilisateurs pendant la maintenance (fin en {2} {3}) : celle de
+        /// son type (la table ne garde pas de message), sauf clé donnée.
+        /// </summary>
         [DataMember]
-        public string AlertMessageId { get; set; }
+        public string AlertMessageId
+        {
+            get { return _alertMessageId ?? "Maintenance.Alert." + Type; }
+            set { _alertMessageId = value; }
+        }
+
+        private string _alertMessageId;
     }
 }

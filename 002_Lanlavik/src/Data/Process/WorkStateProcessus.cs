@@ -11,8 +11,8 @@ namespace Lanlavik.Data.Process
         Pending = 1,
         /// <summary>Running.</summary>
         Running = 2,
-        /// <summary>Running (other name).</summary>
-        Run = Running,
+        /// <summary>Created, waiting for its run (the restore's state when created, on which the client launches it).</summary>
+        Run = Pending,
         /// <summary>Generated, waiting for the client to download it.</summary>
         WaitingDownload = 3,
         /// <summary>Ended in success.</summary>

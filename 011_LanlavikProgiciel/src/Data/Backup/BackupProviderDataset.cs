@@ -99,3 +99,51 @@ namespace Lanlavik.Progiciel.Data.Backup
 		#endregion
 	}
 }
+
+namespace Lanlavik.Progiciel.Data.Backup
+{
+	/// <summary>
+	/// Provider de la base de données d'un domaine (<see cref="BackupProviderTechnicHelper.IdProviderForDescription"/>) :
+	/// sauvegarde la base courante dans le conteneur, la restaure dans la base de la connexion de la restauration.
+	/// </summary>
+	[Lanlavik.Data.Backup.BackupRegister("FA7C82F3-CF02-4275-B2B7-02BDC4CD0FD4")]
+	internal class BackupProviderDataset : ContainerProvider
+	{
+		/// <summary>
+		/// Sauvegarde de la base courante dans le dossier du conteneur.
+		/// </summary>
+		protected override void CreateElementOfContainer(Container containerGenerated)
+		{
+			new SqlHelper(BackupProviderTechnicHelper.GetCurrentInstance()).BackupDatabase(BackupProviderTechnicHelper.GetCurrentBaseName(), containerGenerated.Path, true);
+		}
+
+		/// <summary>
+		/// Restauration de la sauvegarde du conteneur dans la base de la connexion de restauration (la base courante sinon).
+		/// </summary>
+		protected override void RestoreElementOfContainer(Container containerParent)
+		{
+			var context = ProviderContext as Lanlavik.Data.Backup.BackupProviderContext;
+			Lanlavik.Data.Backup.ContextConnection target = context == null || context.RestoreArgs == null ? null : context.RestoreArgs.ContextConnection;
+			string dataSource = target == null || string.IsNullOrEmpty(target.DataSource) ? BackupProviderTechnicHelper.GetCurrentInstance() : target.DataSource;
+			string baseName = target == null || string.IsNullOrEmpty(target.BaseName) ? BackupProviderTechnicHelper.GetCurrentBaseName() : target.BaseName;
+			string file = System.IO.Directory.GetFiles(containerParent.Path, "*.bak")[0];
+			var helper = new SqlHelper(dataSource);
+			helper.RestoreBase(file, baseName, baseName, helper.DatabaseDirectoryPath, helper.DatabaseDirectoryLogPath, null, 0, null);
+		}
+	}
+
+	/// <summary>
+	/// Provider de la description racine d'une sauvegarde (ArgsHelper.IdRootProvider) : ses conteneurs fils portent le contenu.
+	/// </summary>
+	[Lanlavik.Data.Backup.BackupRegister("E423AF7C-FC2D-11d2-B126-00805FC73204")]
+	internal class BackupProviderRoot : ContainerProvider
+	{
+		protected override void CreateElementOfContainer(Container containerGenerated)
+		{
+		}
+
+		protected override void RestoreElementOfContainer(Container containerParent)
+		{
+		}
+	}
+}
