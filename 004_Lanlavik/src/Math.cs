@@ -20,6 +20,14 @@ namespace Lanlavik
             Up,
             ClassicRounding = Near,
             AlwaysUp = Up,
+            Down = ToInferior,
+            Full = Near,
+            HalfAwayFromZero = Near,
+            Normal = Near,
+            OneHalfAwayFromZero = Near,
+            /// <summary>Au plus proche, la moitié allant au pair (arrondi bancaire).</summary>
+            OneHalfToEven = 3,
+            NearestWithHalfAwayFromZero = Near,
         }
 
         /// <summary>
@@ -34,6 +42,8 @@ namespace Lanlavik
                     return System.Math.Floor(value * factor) / factor;
                 case RoundKind.Up:
                     return System.Math.Ceiling(value * factor) / factor;
+                case RoundKind.OneHalfToEven:
+                    return System.Math.Round(value, decimals, MidpointRounding.ToEven);
                 default:
                     return System.Math.Round(value, decimals, MidpointRounding.AwayFromZero);
             }

@@ -32,6 +32,8 @@ namespace Lanlavik.Windows
         Custom1 = 5,
         Custom2 = 6,
         Custom3 = 7,
+        Ok = OK,
+        Positive = OK,
     }
 
     /// <summary>

@@ -107,6 +107,22 @@ namespace Lanlavik.Windows.Controls
     {
         Authorized = 0,
         Unauthorized = 1,
+        BeginningOnly = Authorized,
+        IgnoreAfterFirst = Authorized,
+        Include = Authorized,
+        IsDigit = Authorized,
+        Left = Authorized,
+        OnlyAuthorizedChar = Authorized,
+        Allow = Authorized,
+        NotAllow = Unauthorized,
+        Blacklist = Unauthorized,
+        Excluding = Unauthorized,
+        AuthorizedChars = Authorized,
+        Exclude = Unauthorized,
+        Remove = Unauthorized,
+        AlphaNumerical = Authorized,
+        Append = Authorized,
+        AllForthPositions = Authorized,
     }
 
     [EnumDescription("Controls")]
@@ -150,12 +166,25 @@ namespace Lanlavik.Windows.Controls
         /// All is 7, which is 1 | 2 | 4, the three triggers combined.
         /// </summary>
         All = 7,
+        BeforeLookup = LoadEntities,
+        CurrentButtonClick = KeyToEntity,
+        ElementLoaded = LoadEntities,
+        Explicit = KeyToEntity,
+        InitializeViewBindings = LoadEntities,
+        Load = LoadEntities,
+        Static = LoadEntities,
+        User = TextToEntity,
+        Button = CurrentButtonClick,
+        Constructor = LoadEntities,
+        GetList = LoadEntities,
+        OnFirstAccess = LoadEntities,
     }
 
     public enum LookupColumnPropertyBinding
     {
         SelectionKeyBinding = 0,
         SelectionKeysBinding = 1,
+        Id = SelectionKeyBinding,
     }
 
     public enum LookupDisplayMode
@@ -387,6 +416,7 @@ namespace Lanlavik.Windows.Controls
         DateTime = 10,
         Numeric = Integer,
         DecimalNumeric = Decimal,
+        Number = Numeric,
     }
 
     public enum ToggleButtonPosition

@@ -86,5 +86,16 @@ namespace Lanlavik.Porc.Common.Administration
         SAN = 28,
         /// <summary>Lewisens module (slaughter dates of the treated sows).</summary>
         Lewisens = 29,
+        /// <summary>Genetics, first level.</summary>
+        Genetic1 = 30,
+        /// <summary>Several users.</summary>
+        MultiUsers = 31,
+        DevGestion = 32,
+        CHTEAU = 33,
+        EP = 34,
+        Export = 35,
+        FarmType = 36,
+        Pharmacovigilance = 37,
+        Management = 38,
     }
 }

@@ -83,6 +83,14 @@ namespace Lanlavik.Porc.Core.Breeding
         None = ToCover,
         /// <summary>Quarantaine.</summary>
         Quarantine = 5,
+        Farrowing = Nursing,
+        GestationDiagnostic = Pregnant,
+        NaturalMating = ToCover,
+        /// <summary>Noms du service de synchronisation mobile.</summary>
+        Emptiness = ToCover,
+        Service = ToCover,
+        Lactating = Nursing,
+        LactansNoEvaluation = 6,
     }
 
     /// <summary>
@@ -115,6 +123,12 @@ namespace Lanlavik.Porc.Core.Breeding
         Cycle = Cycled,
         NoCycle = NotCycled,
         Prepubertal = NotCycled,
+        All = None,
+        NonCycledGilt = NotCycled,
+        /// <summary>
+        /// Cochette d'un an (en attente de saillie)
+        /// </summary>
+        YearlingGilt = 3,
     }
 
     /// <summary>
@@ -142,6 +156,22 @@ namespace Lanlavik.Porc.Core.Breeding
         NotUsed,
         No = NotUsed,
         Yes = Used,
+        Both = All,
+        Culling = Used,
+        Gestation = Used,
+        GestationAndLactation = All,
+        Lactation = NotUsed,
+        None = NotUsed,
+        OnlyRepositoryPigletMortality = Used,
+        Unknown = All,
+        Unused = NotUsed,
+        ForHerdDossier = Used,
+        Free = All,
+        InUse = Used,
+        Input = Used,
+        NotInUse = NotUsed,
+        Output = NotUsed,
+        Reform = Culling,
     }
 
     /// <summary>
@@ -172,6 +202,8 @@ namespace Lanlavik.Porc.Core.Breeding
         /// Obsolète (date de fin d'utilisation passée).
         /// </summary>
         ObsoleteForOneYear = 3,
+        Current = Available,
+        None = All,
     }
 
     /// <summary>
@@ -370,6 +402,11 @@ namespace Lanlavik.Porc.Core.Breeding
         All = None,
         FromFarm = Farm,
         FromAI = AICenter,
+        BonPied = Farm,
+        ParkBoar = Farm,
+        SainSaillie = Farm,
+        StationDeSaturation = AICenter,
+        Fixed = Farm,
     }
 
     /// <summary>
@@ -808,6 +845,62 @@ namespace Lanlavik.Porc.Core.Breeding
         WeaningBatteryRemoving = WeaningStandard,
         /// <summary>Entrée en maternité erronée.</summary>
         WrongEntryIntoFarrowing = 26,
+        AD = WeaningAdoptif,
+        AtDate = ToCalculate,
+        Bilan = ToInput,
+        BoarWeaning = WeaningAdoptif,
+        Classic = CoveringStandard,
+        Discontinuation = WeaningPartial,
+        EarlyAbortion = AbortionPremature,
+        Effective = WeaningStandard,
+        Empty = UltrasonographyNegative,
+        Expulsion = AbortionLate,
+        Full = UltrasonographyPositive,
+        InFarm = EntryStandard,
+        Local = CoveringStandard,
+        LocalAbortion = AbortionPremature,
+        MoveOut = OutputTransfer,
+        OutputIdle = OutputStandard,
+        SowEntry = EntryStandard,
+        SowRemoving = OutputStandard,
+        TransferInput = EntryTransfer,
+        WeaningRemarks = WeaningStandard,
+        /// <summary>Non sevrés.</summary>
+        [EnumValueDescription("Unweaned")]
+        Unweaned = 27,
+        /// <summary>Engraissement.</summary>
+        [EnumValueDescription("Finishing")]
+        Finishing = 28,
+        Service = CoveringStandard,
+        /// <summary>Noms du service de synchronisation mobile (036 MobileSyncService).</summary>
+        ADOPTIVE = WeaningAdoptif,
+        DEFAULT = None,
+        PARTIAL = WeaningPartial,
+        Pregnant = UltrasonographyPositive,
+        UltrasonographyDoubt = UltrasonographyDoubtful,
+        FARROWING_TO_WEANING = ToCalculate,
+        Saillie = CoveringStandard,
+        AbortionHeat1 = 29,
+        AbortionHeat2 = 30,
+        Accidental = 31,
+        AssociationLivestock = 32,
+        BackToIdol = 33,
+        BirthStillbirth = 34,
+        CoveringAbortion = 35,
+        CoveringWithLocationChange = 36,
+        Death = 37,
+        IdolToBack = 38,
+        Insemination = 39,
+        M = 40,
+        Manual = 41,
+        NSO_WEANING = 42,
+        RealParturition = 43,
+        TattooHistoricMonth = 44,
+        TransferLivestock = 45,
+        V = 46,
+        Viable = 47,
+        WeaningLitter = 48,
+        WeaningPiglets = 49,
     }
 
     /// <summary>
@@ -853,6 +946,8 @@ namespace Lanlavik.Porc.Core.Breeding
         Vet_PregnancyDiagnosticNegative = Empty,
         Vet_PregnancyDiagnosticPositive = Full,
         Undefined = Unknown,
+        /// <summary>Nom du service de synchronisation mobile.</summary>
+        Neutral = None,
     }
 
     /// <summary>
@@ -895,6 +990,15 @@ namespace Lanlavik.Porc.Core.Breeding
         Birthdate = 4,
         /// <summary>Numéro d'exploitation avec le numéro de site.</summary>
         FarmNumberWithSiteNumber = Finistere,
+        FRENCH = French,
+        FRExport = 5,
+        FullCode = Free,
+        Global = Free,
+        Official = French,
+        OrderNo = 6,
+        SeparatedAllNos = 7,
+        Siteless = 8,
+        Small = 9,
     }
 
     /// <summary>
@@ -965,6 +1069,14 @@ namespace Lanlavik.Porc.Core.Breeding
         /// </summary>
         [EnumValueDescription("ExportSale", 8)]
         ExportSale = 8,
+        Inside = None,
+        Sell = Sale,
+        Slaughter = Sale,
+        /// <summary>Noms du service de synchronisation mobile.</summary>
+        Deceased = Death,
+        Euthanized = Euthanasia,
+        Sold = Sale,
+        Down = 9,
     }
 
     /// <summary>
@@ -1143,7 +1255,8 @@ namespace Lanlavik.Porc.Core.Breeding
         StartHeat = Heat,
         SuspectedHeat = Heat,
         Tattooing = Farrowing,
-        ValorisationEvent = Weaning,
+        /// <summary>Valorisation (export Grow Finish : compté à part des sevrages ; aucun code stocké connu).</summary>
+        ValorisationEvent = 24,
         WeaningOut = Weaning,
         WeaningPerformed = Weaning,
         InputCovering = Covering,
@@ -1308,5 +1421,59 @@ namespace Lanlavik.Porc.Core.Breeding
         Weighing = 22,
         /// <summary>Evénement marqué supprimé.</summary>
         MarkedAsRemoved = 23,
+        BreedingCovering = Covering,
+        EmptyCovering = Ultrasonography,
+        FirstCovering = Covering,
+        Introduction = Entry,
+        Managment = None,
+        Mummy = MummyFetuses,
+        OutputNature = Output,
+        PiggyWeaning = Weaning,
+        PigletHealthTreatment = None,
+        UltrasonographyResult = Ultrasonography,
+        Ultrasound = Ultrasonography,
+        /// <summary>Mortalité.</summary>
+        [EnumValueDescription("Mortality")]
+        Mortality = 25,
+        /// <summary>Mouvement.</summary>
+        [EnumValueDescription("Move")]
+        Move = 26,
+        /// <summary>Remise en place.</summary>
+        [EnumValueDescription("Restock")]
+        Restock = 27,
+        /// <summary>Entrée en bande (tout plein).</summary>
+        [EnumValueDescription("AllIn")]
+        AllIn = 28,
+        /// <summary>Synchronisation des portées.</summary>
+        [EnumValueDescription("LittersSynchronization")]
+        LittersSynchronization = 29,
+        EffectiveCovering = Covering,
+        ReportedOestrus = Heat,
+        WeaningEvent = Weaning,
+        Boar = 30,
+        /// <summary>Noms du service de synchronisation mobile (036 MobileSyncService).</summary>
+        ABORTION = Abortion,
+        COVERING = Covering,
+        FARROWING = Farrowing,
+        WEANING = Weaning,
+        OUTPUT = Output,
+        HEAT = Heat,
+        ULTRASONOGRAPHY = Ultrasonography,
+        EXIT = Output,
+        Estrous = Heat,
+        BreederEntry = Entry,
+        CoveringFirst = Covering,
+        CoveringHeat = Heat,
+        CoveringReform = Ultrasonography,
+        COMMON = None,
+        Fostering = Adoption,
+        Loss = Heat,
+        Movement = Move,
+        Departure = Output,
+        Translate = 31,
+        Castration = 32,
+        OtherMovement = 33,
+        PREGNANCYDIAGNOSIS = 34,
+        Completed = 35,
     }
 }

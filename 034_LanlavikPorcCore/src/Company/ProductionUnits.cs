@@ -41,6 +41,10 @@ namespace Lanlavik.Porc.Core.Company
         Landing = 64,
         /// <summary>Unité avec des animaux.</summary>
         Animals = 128,
+        BreedingActivity = FarrowToFeederUnit,
+        Gestation = FarrowToFeederUnit,
+        Livestock = Animals,
+        SowsFeeding = FarrowToFeederUnit,
     }
 
     /// <summary>
@@ -97,6 +101,7 @@ namespace Lanlavik.Porc.Core.Company
         [EnumValueDescription("Other", 0)]
         Other = 3,
         PigBreeding = Breeder,
+        BOVIN = 4,
     }
 
     /// <summary>

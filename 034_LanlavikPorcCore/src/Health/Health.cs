@@ -29,6 +29,10 @@ namespace Lanlavik.Porc.Core.Health
         Dosage = Mandatory,
         Package = None,
         FactorToEnter = Mandatory,
+        NoEditable = None,
+        Visualization = NoEditable,
+        Number = 3,
+        Unique = 4,
     }
 
     /// <summary>
@@ -89,6 +93,22 @@ namespace Lanlavik.Porc.Core.Health
         Collective = Preventive,
         /// <summary>Traitement individuel.</summary>
         Individual = Curative,
+        MassTreatment = Preventive,
+        Piglet = Curative,
+        Preconisation = Preventive,
+        Traitement = Curative,
+        Current = Curative,
+        DrugTreatmentAtDate = Curative,
+        DrugTreatmentBreeder = Curative,
+        Injection = Curative,
+        Prophylactic = Preventive,
+        Scheduled = Preventive,
+        Shot = Vaccine,
+        Unknown = None,
+        Vaccination = Vaccine,
+        Butcher = 4,
+        Deworming = 5,
+        Test = 6,
     }
 
     /// <summary>
@@ -112,5 +132,10 @@ namespace Lanlavik.Porc.Core.Health
         /// <summary>Traitement planifié.</summary>
         [EnumValueDescription("ScheduledHealthTreatment", "S")]
         ScheduledHealthTreatment,
+        Unplanned = Individual,
+        Treatment = Individual,
+        Deworming = 4,
+        Vaccination = 5,
+        Vaccine = Vaccination,
     }
 }

@@ -2,9 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using System.Reflection;
 using Lanlavik.Data;
 using Lanlavik.Porc.Core;
+using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Breeding.Lists;
+using Lanlavik.Porc.Core.Breeding.Results.PeriodResults;
+using Lanlavik.Porc.Core.Breeding.SowSheets;
+using Lanlavik.Porc.Core.Common.Remarks;
 using Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps;
 using Lanlavik.Progiciel.ServiceModel;
 using Lanlavik.ServiceModel;
@@ -66,6 +71,53 @@ namespace Lanlavik.Tests.PorcServer
             Assert.Equal((short)3, row.GetInt16(7));
             Assert.True(row.GetBoolean(9));
             Assert.Null(BatchesFollowUpDal.CreateTableBatchesFollowupSowParitySqlParameter(7, new List<BatchesFollowUpSowParity>(), "@tableIds").Value);
+        }
+
+        // The sows of a period result go to SQL Server as one [PO].[TypeTableLivestock] table: the domain, the unit and the
+        // breeder on every row, the entry nature as its one-letter stored code; no sow sends no table.
+        [Fact]
+        public void PeriodResultSowsBecomeATableTypeParameter()
+        {
+            var sow = new SowPeriodResult { ProductionUnitId = Guid.NewGuid(), BreederId = Guid.NewGuid(), EntryNature = BreedingEventNature.EntryTransfer };
+
+            var parameter = PeriodResultDal.CreateTableIdSowPeriodResultSqlParameter(7, new List<SowPeriodResult> { sow }, "tableIds");
+
+            Assert.Equal("@tableIds", parameter.ParameterName);
+            Assert.Equal(SqlDbType.Structured, parameter.SqlDbType);
+            Assert.Equal("[PO].[TypeTableLivestock]", parameter.TypeName);
+            SqlDataRecord row = Assert.Single(Assert.IsType<List<SqlDataRecord>>(parameter.Value));
+            Assert.Equal(7, row.GetInt32(0));
+            Assert.Equal(sow.ProductionUnitId, row.GetGuid(1));
+            Assert.Equal(sow.BreederId, row.GetGuid(2));
+            Assert.Equal("B", row.GetString(3));
+            Assert.Null(PeriodResultDal.CreateTableIdSowPeriodResultSqlParameter(7, new List<SowPeriodResult>(), "@tableIds").Value);
+        }
+
+        // A sow sheet's event remarks go to SQL Server each in the column of its kind, as RemarkDal reads them back: a
+        // yes/no remark as a bit (true only for Yes), a list remark as its list value id, a simple remark (its row is its
+        // value) with no value column.
+        [Fact]
+        public void SowSheetRemarksGoInTheColumnOfTheirKind()
+        {
+            Guid eventId = Guid.NewGuid(), listValueId = Guid.NewGuid();
+            var values = new List<RemarkValue>
+            {
+                new RemarkValue { RemarkId = Guid.NewGuid(), ValueKind = RemarkKind.Boolean, Value = RemarkBooleanListValue.Yes },
+                new RemarkValue { RemarkId = Guid.NewGuid(), ValueKind = RemarkKind.List, Value = listValueId },
+                new RemarkValue { RemarkId = Guid.NewGuid(), ValueKind = RemarkKind.Simple, Value = true },
+            };
+            MethodInfo create = typeof(SowSheetDal).GetMethod("CreateBreedingEventRemarkValueTableParameter", BindingFlags.NonPublic | BindingFlags.Static);
+
+            var parameter = (System.Data.SqlClient.SqlParameter)create.Invoke(null, new object[] { 7, new Dictionary<Guid, List<RemarkValue>> { { eventId, values } }, "@remarks" });
+
+            List<SqlDataRecord> rows = Assert.IsType<List<SqlDataRecord>>(parameter.Value);
+            Assert.Equal(3, rows.Count);
+            Assert.All(rows, row => Assert.Equal(eventId, row.GetGuid(1)));
+            Assert.True(rows[0].GetBoolean(4));
+            Assert.True(rows[0].IsDBNull(3));
+            Assert.Equal(listValueId, rows[1].GetGuid(3));
+            Assert.True(rows[1].IsDBNull(4));
+            Assert.True(Enumerable.Range(3, 6).All(rows[2].IsDBNull));
         }
     }
 }

@@ -32,6 +32,11 @@ namespace Lanlavik.Progiciel.Data.Domain
 		OnPremise = Default,
 		OnPremiseServer = Default,
 		StandAlone = Default,
-		SingleDomain = Default
+		SingleDomain = Default,
+		ASP = HostedISP,
+		FAH = Fah,
+		FAH_V2 = Fah,
+		Multi = Shared,
+		Web = Portal,
 	}
 }

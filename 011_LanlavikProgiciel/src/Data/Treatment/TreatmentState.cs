@@ -31,5 +31,13 @@ namespace Lanlavik.Progiciel.Data.Treatment
         Failure = KO,
         /// <summary>Non applicable.</summary>
         NotApplicable = 7,
+        Cancelled = Canceled,
+        Successful = Ok,
+        SuccessfulWithWarning = Warning,
+        Cancel = Canceled,
+        Done = Completed,
+        DoneWithErrors = SuccessfulWithWarning,
+        Error = Failed,
+        Creation = Started,
     }
 }

@@ -13,6 +13,10 @@ namespace Lanlavik.Reporting.Data.Behaviors.Request
         JpgData,
         TilesCollection = TilesData,
         VectorFile = EmfData,
-        Element
+        Element,
+        ImageField = Element,
+        BinaryImage = BmpData,
+        ByValue = ImageField,
+        Control = Element,
     }
 }

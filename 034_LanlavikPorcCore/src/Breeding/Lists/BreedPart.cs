@@ -37,5 +37,9 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
     None = Default,
     /// <summary>Partie standard.</summary>
     Standard = Default,
+    BasicInformation = Default,
+    BreedRepositories = Repository,
+    MotherFather = 4,
+      Group = Default,
   }
 }

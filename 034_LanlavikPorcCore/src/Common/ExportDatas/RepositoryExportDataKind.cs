@@ -40,5 +40,8 @@ namespace Lanlavik.Porc.Core.Common.ExportDatas
         /// </summary>
         [EnumValueDescription("", "E")]
         SpecificBreeding,
+        Boar = DefaultBoarAI,
+        Delivery = DefaultDelivery,
+        ByLivestockType = 5,
     }
 }

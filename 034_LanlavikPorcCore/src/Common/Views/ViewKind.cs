@@ -34,5 +34,9 @@ namespace Lanlavik.Porc.Core.Common.Views
         UserView = User,
         CommonView = Common,
         FarmGroupView = FarmGroup,
+        /// <summary>Vues des résultats de production (groupe).</summary>
+        ProductionResult = 6,
+        StandardView = Common,
+        Company = 7,
     }
 }

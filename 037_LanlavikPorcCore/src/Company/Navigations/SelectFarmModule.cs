@@ -1,9 +1,7 @@
 using Lanlavik.Data;
 using Lanlavik.Porc.Core.Administration;
 using Lanlavik.Porc.Core.Common;
-using Lanlavik.Porc.Core.Common.Helpers;
 using Lanlavik.Porc.Core.Common.Modules;
-using Lanlavik.Porc.Core.Company.Helpers;
 using Lanlavik.Porc.Core.Company.Navigations.Filters;
 using Lanlavik.Porc.Core.Company.Navigations.SelectFarm;
 using Lanlavik.Rights;
@@ -39,7 +37,7 @@ namespace Lanlavik.Porc.Core.Company.Navigations
             get
             {
                 // Si l'utilisateur appartient au domaine Elevage (ou non) alors on défini le FarmRight en conséquence.               
-                if (GuidHelper.IsNullOrEmpty(Administration.UserContext.Current.UserFarmGroupId))
+                if (GuidHelper.IsNullOrEmpty(UserContext.Current.UserFarmGroupId))
                     return RightType.Undefined;
                 else
                     return RightType.Access;

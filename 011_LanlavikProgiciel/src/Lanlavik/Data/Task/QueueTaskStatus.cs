@@ -35,5 +35,13 @@ namespace Lanlavik.Data.Task
         Cancelling = 7,
         /// <summary>Annulée.</summary>
         Cancelled = 8,
+        Deleted = Cancelled,
+        Pending = Waiting,
+        Canceled = Cancelled,
+        CancellationRequested = Cancelling,
+        Done = Completed,
+        Inactive = Suspended,
+        WaitingExecution = Waiting,
+        Finished = Succeeded,
     }
 }

@@ -8,10 +8,8 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Outputs
     using System.Windows.Data;
     using Company.Navigations;
     using Data.FormatState;
-    using Entities;
     using Lanlavik;
     using Lanlavik.Data;
-    using Lanlavik.Porc.Common.Input;
     using Lanlavik.Porc.Core.Breeding.Batches;
     using Lanlavik.Porc.Core.Breeding.Lists;
     using Lanlavik.Porc.Core.Breeding.Preferences;
@@ -29,7 +27,6 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Outputs
     using Lanlavik.Windows.Input;
     using Lanlavik.Windows.Rights;
     using Logs.Outputs.ResultLogBreedingOutput;
-    using Rules;
 
     public class ResultLogBreedingOutputModule : POLogListModule<LogBreedingOutput, LogBreedingOutputView, FilterLogBreedingOutput, FilterLogBreedingOutputView, FilterLogBreedingOutputModule>
     {

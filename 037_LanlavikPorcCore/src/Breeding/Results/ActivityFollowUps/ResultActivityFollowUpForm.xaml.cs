@@ -7,14 +7,11 @@ using Lanlavik.Windows;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Data.Internal;
 using Lanlavik.Windows.Input;
-using Lanlavik.Porc.Common.Input;
 using Microsoft.Windows.Controls;
-using Lanlavik.Porc.Core.Common.Entities;
-using Lanlavik.Porc.Core.Common.UI.Breeding.Results.ActivityFollowUps;
 using Lanlavik.Porc.Core.Common.Reports;
 using Lanlavik.Windows.Data;
-using Visifire.Charts;
 using System.Globalization;
+using Visifire.Charts;
 #endregion
 namespace Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps
 {

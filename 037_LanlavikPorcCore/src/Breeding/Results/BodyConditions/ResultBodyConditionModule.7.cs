@@ -6,13 +6,8 @@ using System.Globalization;
 using System.Linq;
 using Lanlavik.Data;
 using Lanlavik.Porc.Core.Common;
-using Lanlavik.Porc.Core.Common.UIResults;
 using Lanlavik.Porc.Core.Common.Modules;
-using Lanlavik.Porc.Core.Breeding.Datasets.Batches;
 using Lanlavik.Porc.Core.Breeding.Results.BodyConditions.ResultBodyCondition;
-using Lanlavik.Porc.Core.ModelEntities;
-using Lanlavik.Windows.Invocation;
-using Lanlavik.Windows.Access;
 using Lanlavik.ComponentModel;
 
 namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions
@@ -67,7 +62,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions
            for (int iData = 0; iData < bodyConditionPerformanceList.Count; iData++)
            {
                if (bodyConditionPerformanceList[iData].Average.HasValue)
-                   bodyConditionPerformanceList[iData].Average = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Standard, bodyConditionPerformanceList[iData].Average.Value, scale);
+                   bodyConditionPerformanceList[iData].Average = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, bodyConditionPerformanceList[iData].Average.Value, scale);
                // Points are numbered by their position after ordering by Id, zero-padded to three
                // digits so "000", "001" sort as text in the same order; above 999 the width grows.
                bodyConditionPerformanceList[iData].XId = iData.ToString("000", CultureInfo.InvariantCulture);

@@ -10,7 +10,6 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults
     using Lanlavik.Data;
     using Lanlavik.Data.FormatState;
     using Lanlavik.Diagnostics;
-    using Lanlavik.Porc.Common.Input;
     using Lanlavik.Porc.Core.Administration;
     using Lanlavik.Porc.Core.Breeding.Results.PeriodResults;
     using Lanlavik.Porc.Core.Common;

@@ -4,7 +4,6 @@ using System.CodeDom.Compiler;
 using Lanlavik.Porc.Core.Company;
 using Lanlavik.Porc.Core.Administration;
 using Lanlavik.ServiceModel;
-using Lanlavik.Data.Settings;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Data;
@@ -53,7 +52,7 @@ namespace Lanlavik.Porc.Core.Common.Initialization.InputLicenseInitialization
 
         private static void FarmGroupViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<FarmGroup, FarmGroupView> e)
         {
-            var rightCheckResult = InitializationRule.CheckFarmGroup(LicenseHelper.HasLicenseModule(Lanlavik.Progiciel.ServiceModel.ClientContext.Current.InstalledLicence, Porc.Common.Administration.LicenseModule.Farms), e.EntityView.UpdatingEntity);
+            var rightCheckResult = InitializationRule.CheckFarmGroup(LicenseHelper.HasLicenseModule(Lanlavik.Progiciel.ServiceModel.ClientContext.Current.InstalledLicence, Porc.Common.Administration.LicenseModule.MultiExploitation), e.EntityView.UpdatingEntity);
             e.EntityView.CheckBusinessResult(rightCheckResult);
         }
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using Lanlavik.Common.Entities;
 using Lanlavik.Data;
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Breeding.Reports;
@@ -17,10 +16,8 @@ using Lanlavik.Porc.Core.Administration;
 using Lanlavik.ServiceModel;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Controls;
-using Lanlavik.Windows.Controls.EditableDataGrid;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Porc.Core.Breeding.Preferences;
-using Lanlavik.Porc.Core.Administration.Preferences;
 using System.Globalization;
 
 namespace Lanlavik.Porc.Core.Health.Inputs.BreederHealthTreatments
@@ -44,10 +41,10 @@ namespace Lanlavik.Porc.Core.Health.Inputs.BreederHealthTreatments
             {
                 // Only rows that point to an animal of sex Breeder can open the career sheet; if
                 // none is selected nothing is shown.
-                if (CurrentItems.SelectedItems.Any(item => item.BreederId != null && item.Sex == Sex.Breeder))
+                if (CurrentItems.SelectedItems.Any(item => item.BreederId != null && item.Sex == Sex.Female))
                 {
 
-                    var breederIds = CurrentItems.SelectedItems.Where(item => item.BreederId != null && item.Sex == Sex.Breeder).Select(item => item.BreederId.Value).ToList();
+                    var breederIds = CurrentItems.SelectedItems.Where(item => item.BreederId != null && item.Sex == Sex.Female).Select(item => item.BreederId.Value).ToList();
 
                     CheckBusinessResult(BreedingReportManager.ShowPreview(ReportFunctionalityId.SowHistoryForm, breederIds, isFilteredAndSorted: true));
                 }
@@ -104,7 +101,7 @@ namespace Lanlavik.Porc.Core.Health.Inputs.BreederHealthTreatments
 
                                 if (batchAffectationOnAddNotCycled)
                                 {
-                                    if (hltBreeder.Sex == Breeding.Sex.Breeder)
+                                    if (hltBreeder.Sex == Breeding.Sex.Female)
                                     {
                                         // The treatment date is read with .Value, so a vaccine
                                         // line for a Breeder animal must carry a date when batches
@@ -170,7 +167,7 @@ namespace Lanlavik.Porc.Core.Health.Inputs.BreederHealthTreatments
                                     if (BreederHealthTreatmentRule.CheckBreederRangePresence(traitement, breeder.BreederRangePresence).IsSuccess)
                                     {
                                         entities.Add(traitement);
-                                        if (batchAffectationOnAddNotCycled && breeder.Sex == Breeding.Sex.Breeder)
+                                        if (batchAffectationOnAddNotCycled && breeder.Sex == Breeding.Sex.Female)
                                         {
                                             var sowTreatmentDate = new SowHealthTreatmentKey()
                                             {
@@ -405,7 +402,7 @@ namespace Lanlavik.Porc.Core.Health.Inputs.BreederHealthTreatments
 
             // The user's last saved filter overrides only the vaccine, treatment and cull flags;
             // the unit and date range always keep the defaults above.
-            var result = ServiceProviderHelper<IScheduledHealthTreatmentService>.Instance.LoadLastFilter(Core.Administration.UserContext.Current.Id, true);
+            var result = ServiceProviderHelper<IScheduledHealthTreatmentService>.Instance.LoadLastFilter(Core.UserContext.Current.Id, true);
 
             if (result.IsSuccess && result.Value != null)
             {

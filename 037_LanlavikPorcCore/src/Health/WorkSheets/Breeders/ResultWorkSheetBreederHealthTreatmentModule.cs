@@ -8,8 +8,6 @@ using System.Linq;
 using Lanlavik;
 using Lanlavik.Data;
 using Lanlavik.Porc.Common;
-using Lanlavik.Porc.Core.Administration.Navigations;
-using Lanlavik.Porc.Core.Administration.Preferences;
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Breeding.Batches;
 using Lanlavik.Porc.Core.Breeding.Inputs;
@@ -601,7 +599,7 @@ namespace Lanlavik.Porc.Core.Health.WorkSheets.Breeders
         protected void OnGeneratingColumnDescription(GeneratingColumnDescriptionEventArgs e)
         {
             Guid farmId = InstanceFor<NavigationDataProvider>(NavigationDataProvider.Description).CurrentNavigationContext.FarmId.GetValueOrDefault();
-            BusinessResult<Common.UserPreferenceFarm> result = InstanceFor<Common.PreferenceDataProvider>(Common.PreferenceDataProvider.Description).LoadUserPreferenceFarm(Administration.UserContext.Current.Specification.Id, Administration.UserContext.Current.Id, farmId);
+            BusinessResult<Common.UserPreferenceFarm> result = InstanceFor<Common.PreferenceDataProvider>(Common.PreferenceDataProvider.Description).LoadUserPreferenceFarm(UserContext.Current.Specification.Id, UserContext.Current.Id, farmId);
             if (CheckBusinessResult(result)
                 && result.Value != null
                 && result.Value.AreReportWorkSheetLinesIncreased)
@@ -821,7 +819,7 @@ namespace Lanlavik.Porc.Core.Health.WorkSheets.Breeders
                 detailTreatment.EarTagNo = currentBreeder.EarTagNo;
                 detailTreatment.SpecificNo = currentBreeder.SpecificNo;
 
-                if (currentBreeder.Sex == Sex.Boar)
+                if (currentBreeder.Sex == Sex.Male)
                 {
                     detailTreatment.BoarName = currentBreeder.Name;
                 }
@@ -920,7 +918,7 @@ namespace Lanlavik.Porc.Core.Health.WorkSheets.Breeders
 
                 if (healthTreatment.BatchId.HasValue)
                 {
-                    var batchResult = InstanceFor<BatchDataProvider>(BatchDataProvider.Description).LoadBatch(Administration.UserContext.Current.Specification.Id, productionUnitId, healthTreatment.BatchId.Value);
+                    var batchResult = InstanceFor<BatchDataProvider>(BatchDataProvider.Description).LoadBatch(UserContext.Current.Specification.Id, productionUnitId, healthTreatment.BatchId.Value);
                     result.Merge(batchResult);
                     if (!result.IsSuccess)
                     {
@@ -1011,7 +1009,7 @@ namespace Lanlavik.Porc.Core.Health.WorkSheets.Breeders
                     // Every non-boar is counted as a female. A gilt is never counted by parity;
                     // other females with parity 2 or more go to ParityTwoSows, and the rest (0 or
                     // 1) go to FirstParitySows.
-                    if (currentBreeder.Sex == Sex.Boar)
+                    if (currentBreeder.Sex == Sex.Male)
                     {
                         summary.BoarsNumber++;
                         summaryProduct.BoarsNumber++;
@@ -1339,7 +1337,7 @@ namespace Lanlavik.Porc.Core.Health.WorkSheets.Breeders
                             String fbList = String.Empty;
                             foreach (Guid batch in FilterModule.CurrentEntity.BatchIds)
                             {
-                                var result = InstanceFor<BatchDataProvider>(BatchDataProvider.Description).LoadBatch(Administration.UserContext.Current.Specification.Id, FilterModule.CurrentEntity.ProductionUnitId, batch);
+                                var result = InstanceFor<BatchDataProvider>(BatchDataProvider.Description).LoadBatch(UserContext.Current.Specification.Id, FilterModule.CurrentEntity.ProductionUnitId, batch);
                                 CheckBusinessResult(result);
 
                                 if (result.IsSuccess)
@@ -1393,17 +1391,17 @@ namespace Lanlavik.Porc.Core.Health.WorkSheets.Breeders
                         // not selected stays null and adds 0 to the total.
                         if (FilterModule.CurrentEntity.Populations.IsNullOrEmpty() || FilterModule.CurrentEntity.Populations.Contains(HealthProtocolPopulation.SowBatch) == true)
                         {
-                            sowsNumber = details.Where(item => !item.BreederId.IsNullOrEmpty() && item.Sex == Sex.BreedingFemale && item.IsGilt == false).Count();
+                            sowsNumber = details.Where(item => !item.BreederId.IsNullOrEmpty() && item.Sex == Sex.Female && item.IsGilt == false).Count();
                         }
 
                         if (FilterModule.CurrentEntity.Populations.IsNullOrEmpty() || FilterModule.CurrentEntity.Populations.Contains(HealthProtocolPopulation.GiltBatch) == true)
                         {
-                            giltsNumber = details.Where(item => !item.BreederId.IsNullOrEmpty() && item.Sex == Sex.BreedingFemale && item.IsGilt == true).Count();
+                            giltsNumber = details.Where(item => !item.BreederId.IsNullOrEmpty() && item.Sex == Sex.Female && item.IsGilt == true).Count();
                         }
 
                         if (FilterModule.CurrentEntity.Populations.IsNullOrEmpty() || FilterModule.CurrentEntity.Populations.Contains(HealthProtocolPopulation.BoarBatch) == true)
                         {
-                            boarsNumber = details.Where(item => !item.BreederId.IsNullOrEmpty() && item.Sex == Sex.Boar).Count();
+                            boarsNumber = details.Where(item => !item.BreederId.IsNullOrEmpty() && item.Sex == Sex.Male).Count();
                         }
 
                         // A population that is not selected counts as 0. For example, 10 sows, no

@@ -3,7 +3,6 @@ using Lanlavik.Data;
 using Lanlavik.Porc.Core.Company.Navigations;
 using Lanlavik.Rights;
 using Lanlavik.Windows.Data;
-using Lanlavik.Windows.Data.ModelMapping;
 using Lanlavik.Windows.Data.PropertyDescription;
 
 namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultCollectivePeriodResult
@@ -70,8 +69,8 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultColl
         public UIFilterCollectivePeriodResultView()
             : base()
         {
-            this.IsSelectPeriodProperty.Changed += this.IsSelectPeriodProperty_Changed;
-            this.IsSelectDateProperty.Changed += this.IsSelectDateProperty_Changed;
+            IsSelectPeriodProperty.Changed += this.IsSelectPeriodProperty_Changed;
+            IsSelectDateProperty.Changed += this.IsSelectDateProperty_Changed;
         }
 
         /// <summary>

@@ -6,7 +6,6 @@ namespace Lanlavik.Porc.Core.Breeding.Results.LivestockInventory.ResultLivestock
 	using Lanlavik.Porc.Core.Administration;
 	using Lanlavik.Porc.Core.Breeding;
 	using Lanlavik.Porc.Core.Breeding.Batches;
-	using Lanlavik.Porc.Core.Client.Breeding.Results.LivestockInventory.ResultLivestockInventory;
 	using Lanlavik.Porc.Core.Common.Localizations;
 	using Lanlavik.Porc.Core.Company.Navigations;
 	using Lanlavik.Porc.Core.Thirds;
@@ -216,14 +215,14 @@ namespace Lanlavik.Porc.Core.Breeding.Results.LivestockInventory.ResultLivestock
 				switch (EventKind)
 				{
 					// Evènement estrus => on affiche la saillie en cours
-					case BreedingEventKind.Estrus:
+					case BreedingEventKind.Heat:
 						if (MidCycleCovering.HasValue && MidCycleCovering.Value)
 						{
 							return ApplicationResources.Instance.GetString("//Core.Breeding.Event.MidCycleCovering");
 						}
 						else
 						{
-							return BreedingEventKind.Estrus.GetResourceString();
+							return BreedingEventKind.Heat.GetResourceString();
 						}
 
 					// Evènement échographie
@@ -241,13 +240,13 @@ namespace Lanlavik.Porc.Core.Breeding.Results.LivestockInventory.ResultLivestock
 						}
 
 					// Evènement mouvement
-					case BreedingEventKind.Movement:
+					case BreedingEventKind.Move:
 						switch (EventNature)
 						{
 							case BreedingEventNature.Transfer:
 								return ApplicationResources.Instance.GetString("//Core.Breeding.Event.Transfer");
 							default:
-								return BreedingEventKind.Movement.GetResourceString();
+								return BreedingEventKind.Move.GetResourceString();
 						}
 				}
 

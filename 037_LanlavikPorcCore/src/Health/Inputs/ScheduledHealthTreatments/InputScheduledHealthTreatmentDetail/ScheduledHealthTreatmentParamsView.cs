@@ -43,7 +43,7 @@ namespace Lanlavik.Porc.Core.Health.Inputs.ScheduledHealthTreatments.InputSchedu
         public bool PreferenceBatches
         {
             // Batches are offered only when the unit's batch management mode is not None.
-            get { return (BreedingPreferenceContext.DefaultContext.GetPreferenceBatchesManagement(ProductionUnitId).BatchesManagementMode != global::Lanlavik.Porc.Core.Common.Preferences.BatchesManagementMode.None); }
+            get { return (BreedingPreferenceContext.DefaultContext.GetPreferenceBatchesManagement(ProductionUnitId).BatchesManagementMode != global::Lanlavik.Porc.Core.Breeding.Preferences.BatchesManagementMode.None); }
         }
         public bool PreferenceInputSowGroup
         {
@@ -203,7 +203,7 @@ namespace Lanlavik.Porc.Core.Health.Inputs.ScheduledHealthTreatments.InputSchedu
             // Runs as the last step of every validation pass, even when the date or type checks
             // above have just flagged errors, so the filter being edited is stored as the current
             // user's last filter whatever its state.
-            this.CheckBusinessResult(ServiceProviderHelper<IScheduledHealthTreatmentService>.Instance.SaveLastFilter(Administration.UserContext.Current.Id, e.EntityView.UpdatingEntity));
+            this.CheckBusinessResult(ServiceProviderHelper<IScheduledHealthTreatmentService>.Instance.SaveLastFilter(UserContext.Current.Id, e.EntityView.UpdatingEntity));
 		}
 
         private void LookupHealthProtocolModule_Initialize(object sender, global::Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<HealthProtocolParams> e)
