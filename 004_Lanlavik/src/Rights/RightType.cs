@@ -106,5 +106,17 @@ namespace Lanlavik.Rights
         UserAuthorized = All,
         /// <summary>Not offered (callers' name).</summary>
         Cancelled = None,
+        AccessAllowed = All,
+        AllowModifyMandatoryWithoutDiscreetness = All,
+        Default = All,
+        Empty = None,
+        Enable = All,
+        Enter = All,
+        Forbiden = None,
+        MonoSelection = All,
+        NoSelection = ReadOnly,
+        ReadAndWrite = All,
+        Search = ReadOnly,
+        View = ReadOnly,
     }
 }

@@ -34,5 +34,10 @@ namespace Lanlavik.Progiciel.Data.Treatment
         Cancelled = Canceled,
         Successful = Ok,
         SuccessfulWithWarning = Warning,
+        Cancel = Canceled,
+        Done = Completed,
+        DoneWithErrors = SuccessfulWithWarning,
+        Error = Failed,
+        Creation = Started,
     }
 }

@@ -39,5 +39,7 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
     Standard = Default,
     BasicInformation = Default,
     BreedRepositories = Repository,
+    MotherFather = 4,
+      Group = Default,
   }
 }

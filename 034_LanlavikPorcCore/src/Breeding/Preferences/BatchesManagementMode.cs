@@ -90,5 +90,16 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
     WeaningBatchSchedule = WeanedBatchSchedule,
     Week = None,
     Unknown = None,
+    Batch = WeanedBatchSchedule,
+    Cover = CoveringBatchSchedule,
+    Disabled = None,
+    Domain = None,
+    Familial = None,
+    Farrowing = FarrowingBatchSchedule,
+    Group = WeanedBatchSchedule,
+    Invisible = None,
+    NotUsed = None,
+    Simplified = WeanedBatchSchedule,
+    Unmanaged = None,
   }
 }

@@ -55,5 +55,8 @@ namespace Lanlavik.Porc.Core.Common.Cockpits
         Summary = LivestockInventory,
         Culling = BreedingOutputs,
         Diagnostic = PigletMortalities,
+        BatchManagement = BatchesFollowUp,
+        RECockpitChart = ResultCriterias,
+        FinalProduct = 33,
     }
 }

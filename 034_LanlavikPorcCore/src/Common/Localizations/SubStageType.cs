@@ -113,5 +113,19 @@ namespace Lanlavik.Porc.Core.Common.Localizations
         ProductionUnit = None,
         Reproduction = BreederGeneral,
         Sow = BreederGeneral,
+        Undefined = Unknown,
+        Animal = 13,
+        Batch = 14,
+        Compartment = 15,
+        CoveringRoom = 16,
+        Pen = 17,
+        Period = 18,
+        Piece = 19,
+        SowHousingLocalSubstage = 20,
+        /// <summary>Names of the mobile sync service.</summary>
+        Servicing = BreederWaitingCovering,
+        Pregnancy = BreederPregnant,
+        Suckling = BreederMaternity,
+        Pregnancy_Farrowing = 21,
     }
 }

@@ -67,6 +67,7 @@ namespace Lanlavik.Porc.Core.Common.Results
         /// <summary>Nombre entier (mesurable).</summary>
         Integer = Mensurable,
         /// <summary>Nombre décimal (mesurable).</summary>
-        Float = Mensurable
+        Float = Mensurable,
+        percent = Percentage,
     }
 }
