@@ -23,6 +23,15 @@ namespace Lanlavik.Windows.Data
         }
 
         /// <summary>
+        /// Puts the values of <paramref name="entity"/> into the view's entity (a copy of them if
+        /// <paramref name="isDeepCopy"/>), as a list view's <c>SetValues</c> does for each of its rows.
+        /// </summary>
+        public void SetValues(TEntity entity, bool isDeepCopy)
+        {
+            SetValuesInternal(entity, isDeepCopy);
+        }
+
+        /// <summary>
         /// The list view holding this view, or null.
         /// </summary>
         internal IListViewInternal OwnerListView
