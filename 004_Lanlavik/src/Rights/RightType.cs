@@ -104,5 +104,19 @@ namespace Lanlavik.Rights
         Management = All,
         /// <summary>The user may fill the field in or not (callers' name).</summary>
         UserAuthorized = All,
+        /// <summary>Not offered (callers' name).</summary>
+        Cancelled = None,
+        AccessAllowed = All,
+        AllowModifyMandatoryWithoutDiscreetness = All,
+        Default = All,
+        Empty = None,
+        Enable = All,
+        Enter = All,
+        Forbiden = None,
+        MonoSelection = All,
+        NoSelection = ReadOnly,
+        ReadAndWrite = All,
+        Search = ReadOnly,
+        View = ReadOnly,
     }
 }
