@@ -39,6 +39,52 @@ namespace Lanlavik.Windows.Controls
         public static readonly DependencyProperty TimeProperty =
             DependencyProperty.Register("Time", typeof(decimal?), typeof(ExtendedTextBox), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, OnTimeChanged));
 
+        /// <summary>The object whose property (<see cref="Property"/>) the text shows and updates.</summary>
+        public static readonly DependencyProperty SourceProperty =
+            DependencyProperty.Register("Source", typeof(object), typeof(ExtendedTextBox), new PropertyMetadata(null, OnSourceOrPropertyChanged));
+
+        /// <summary>The descriptor of the property of <see cref="Source"/> the text shows and updates.</summary>
+        public static readonly DependencyProperty PropertyProperty =
+            DependencyProperty.Register("Property", typeof(Markup.PropertyDescriptor), typeof(ExtendedTextBox), new PropertyMetadata(null, OnSourceOrPropertyChanged));
+
+        /// <summary>Whether the property of <see cref="Source"/> is updated at each change of the text, else when the box loses the focus.</summary>
+        public static readonly DependencyProperty UpdateDataSourceOnValidValueChangeProperty =
+            DependencyProperty.Register("UpdateDataSourceOnValidValueChange", typeof(bool), typeof(ExtendedTextBox), new PropertyMetadata(true, OnSourceOrPropertyChanged));
+
+        /// <summary>The object whose property (<see cref="Property"/>) the text shows and updates.</summary>
+        public object Source
+        {
+            get { return GetValue(SourceProperty); }
+            set { SetValue(SourceProperty, value); }
+        }
+
+        /// <summary>The descriptor of the property of <see cref="Source"/> the text shows and updates.</summary>
+        public Markup.PropertyDescriptor Property
+        {
+            get { return (Markup.PropertyDescriptor)GetValue(PropertyProperty); }
+            set { SetValue(PropertyProperty, value); }
+        }
+
+        /// <summary>Whether the property of <see cref="Source"/> is updated at each change of the text, else when the box loses the focus.</summary>
+        public bool UpdateDataSourceOnValidValueChange
+        {
+            get { return (bool)GetValue(UpdateDataSourceOnValidValueChangeProperty); }
+            set { SetValue(UpdateDataSourceOnValidValueChangeProperty, value); }
+        }
+
+        private static void OnSourceOrPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            var textBox = (ExtendedTextBox)d;
+            if (textBox.Source != null && textBox.Property != null)
+            {
+                textBox.SetBinding(TextProperty, new System.Windows.Data.Binding(textBox.Property.GetBindingPath(null))
+                {
+                    Source = textBox.Source,
+                    UpdateSourceTrigger = textBox.UpdateDataSourceOnValidValueChange ? System.Windows.Data.UpdateSourceTrigger.PropertyChanged : System.Windows.Data.UpdateSourceTrigger.LostFocus
+                });
+            }
+        }
+
         /// <summary>Raised when the complement button is clicked.</summary>
         public static readonly RoutedEvent ComplementButtonClickEvent = EventManager.RegisterRoutedEvent(
             "ComplementButtonClick", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(ExtendedTextBox));
