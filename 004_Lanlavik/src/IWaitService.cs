@@ -53,7 +53,9 @@ namespace Lanlavik
         /// <summary>Progress bar (callers' name of <see cref="Jauge"/>).</summary>
         Progress = Jauge,
         /// <summary>Animated display (callers' name of <see cref="Animate"/>).</summary>
-        Display = Animate
+        Display = Animate,
+        /// <summary>Progress bar of a process the user may cancel (callers' name of <see cref="Jauge"/>).</summary>
+        Cancellable = Jauge
     }
 
     /// <summary>
@@ -66,6 +68,7 @@ namespace Lanlavik
         None = 0,
         Cancelable = 1,
         Default = None,
-        CanBeStopped = Cancelable
+        CanBeStopped = Cancelable,
+        NoOption = None
     }
 }

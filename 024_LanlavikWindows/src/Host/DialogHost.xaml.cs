@@ -247,6 +247,8 @@ namespace Lanlavik.Windows.Host
                         return Lanlavik.Windows.Host.DialogHostButton.YesNoCancel;
                     case (int)Lanlavik.Windows.Host.DialogHostFlags.Cancel:
                         return Lanlavik.Windows.Host.DialogHostButton.Cancel;
+                    case (int)Lanlavik.Windows.Host.DialogHostFlags.Close:
+                        return Lanlavik.Windows.Host.DialogHostButton.Close;
                     default:
                         return Lanlavik.Windows.Host.DialogHostButton.Specific;
                 }
@@ -426,6 +428,12 @@ namespace Lanlavik.Windows.Host
                             Button = Lanlavik.Windows.Host.DialogHostFlags.OK
                         });
                         break;
+                    case Lanlavik.Windows.Host.DialogHostButton.Close:
+                        buttons.Add(new DialogButtonDescription
+                        {
+                            Button = Lanlavik.Windows.Host.DialogHostFlags.Close
+                        });
+                        break;
                     case Lanlavik.Windows.Host.DialogHostButton.None:
                         break;
                     default:
@@ -519,6 +527,16 @@ namespace Lanlavik.Windows.Host
                                 btn.IsCancel = true;
                                 btn.Command = UICommands.Cancel;
                                 btn.Uid = "PART_CancelButton";
+                                break;
+                            // The close button reaches the form as a click with the Close flag
+                            // (through the custom buttons' command); the form closes itself.
+                            case Lanlavik.Windows.Host.DialogHostFlags.Close:
+                                btn.Type = ExtendedButtonType.CustomButton;
+                                btn.IsCancel = true;
+                                btn.Content = FrameworkResources.Instance.GetString("DialogHost.CloseButton");
+                                btn.CommandParameter = buttonDescription.Button;
+                                btn.Command = this.CustomButtonCommand;
+                                btn.Uid = "PART_CloseButton";
                                 break;
                             // Any flag not handled above (None or a combined value) leaves the
                             // slot hidden and unable to act as default or cancel.
@@ -936,6 +954,10 @@ namespace Lanlavik.Windows.Host
         Cancel = 8,
         Apply = 16,
         /// <summary>
+        /// Close button: the form closes itself (as the progress form once its process ended).
+        /// </summary>
+        Close = 32,
+        /// <summary>
         /// Custom values are kept far above the standard bits so they never overlap with a standard
         /// combination.
         /// </summary>
@@ -965,6 +987,7 @@ namespace Lanlavik.Windows.Host
         YesNo = DialogHostFlags.Yes | DialogHostFlags.No,
         YesNoCancel = DialogHostFlags.Yes | DialogHostFlags.No | DialogHostFlags.Cancel,
         Cancel = DialogHostFlags.Cancel,
+        Close = DialogHostFlags.Close,
         Ok = OK,
         OkCancel = OKCancel,
     }

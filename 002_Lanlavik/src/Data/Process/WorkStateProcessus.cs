@@ -37,5 +37,8 @@ namespace Lanlavik.Data.Process
         Complete = End,
         /// <summary>Ended in success (service side name).</summary>
         WS_SUCCEED = End,
+        Succeed = End,
+        Interruption = Cancel,
+        Failure = Error,
     }
 }

@@ -32,6 +32,7 @@ namespace Lanlavik.Progiciel.Data.Backup
 		ApplicationTimer = CommandLine,
 		/// <summary>Sauvegarde complète automatique de l'application.</summary>
 		AutomaticFullBackup = Application,
+		Automatic = AutomaticFullBackup,
 		/// <summary>Sauvegarde demandée par programme (API).</summary>
 		[EnumMember]
 		API = 0x0020,
