@@ -16,6 +16,8 @@ using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Host;
 using Lanlavik.Windows.Input;
 
+using UIFarmGroup = Lanlavik.Porc.Core.Administration.InputUIFarmGroup.UIFarmGroup;
+
 namespace Lanlavik.Porc.Core.Company.Navigations
 {
     /// <summary>

@@ -3,6 +3,8 @@ using Lanlavik.Porc.Core.Thirds.Address;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
 
+using UIFarmGroup = Lanlavik.Porc.Core.Administration.InputUIFarmGroup.UIFarmGroup;
+
 namespace Lanlavik.Porc.Core.Company.Navigations.SelectFarmGroup
 {
     /// <summary>
