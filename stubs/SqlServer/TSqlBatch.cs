@@ -35,6 +35,7 @@ namespace Lanlavik.SqlServer.PostgreSql
             public DataTable Table;
             public string TempTable;
             public string TypeName;
+            public IList<string[]> TypeColumns;
             public DbType? DbType;
         }
 
@@ -54,7 +55,7 @@ namespace Lanlavik.SqlServer.PostgreSql
                 };
                 if (sqlParameter != null && sqlParameter.SqlDbType == SqlDbType.Structured)
                 {
-                    variable.Table = parameter.Value as DataTable ?? ToTable(parameter.Value as IEnumerable<SqlDataRecord>);
+                    variable.Table = parameter.Value as DataTable ?? ToTable(parameter.Value as IEnumerable<SqlDataRecord>) ?? new DataTable();
                     variable.TypeName = sqlParameter.TypeName;
                 }
                 _variables[parameter.ParameterName.TrimStart('@')] = variable;
@@ -189,6 +190,7 @@ namespace Lanlavik.SqlServer.PostgreSql
                 || statement is DropDatabaseStatement || statement is BackupDatabaseStatement || statement is RestoreStatement
                 || statement is AlterDatabaseStatement || statement is WhileStatement || statement is SetOnOffStatement
                 || statement is ProcedureStatementBody || statement is DropProcedureStatement || statement is DeclareTableVariableStatement
+                || statement is CreateTypeTableStatement
                 || (statement is InsertStatement && ((InsertStatement)statement).InsertSpecification.InsertSource is ExecuteInsertSource));
         }
 
@@ -215,6 +217,45 @@ namespace Lanlavik.SqlServer.PostgreSql
             NonQuery("CREATE TABLE IF NOT EXISTS public.lanlavik_procedure (name text PRIMARY KEY, text text NOT NULL)", null);
             _owner.HasProcedures = true;
             NonQuery("INSERT INTO public.lanlavik_procedure (name, text) VALUES (@lanlavik_name, @lanlavik_text) ON CONFLICT (name) DO UPDATE SET text = excluded.text", new[] { "lanlavik_name", "lanlavik_text" });
+        }
+
+        /// <summary>
+        /// CREATE TYPE ... AS TABLE: a composite type of the columns (names and types; constraints left out), by which a
+        /// table-valued parameter of the type reads its rows.
+        /// </summary>
+        private void CreateTableType(CreateTypeTableStatement type)
+        {
+            var translator = new TSqlTranslator(this);
+            string columns = string.Join(", ", type.Definition.ColumnDefinitions.Select(c => translator.Translate(c.ColumnIdentifier) + " " + translator.Translate(c.DataType)));
+            NonQuery("CREATE TYPE " + translator.Translate(type.Name) + " AS (" + columns + ")", null);
+        }
+
+        /// <summary>
+        /// The columns (name, type) of a table-valued parameter's table type in order, as SQL Server matches them to the
+        /// parameter's columns; null when the database has no such type.
+        /// </summary>
+        internal IList<string[]> TableTypeColumns(Variable variable)
+        {
+            if (variable.TypeName == null)
+            {
+                return null;
+            }
+            if (variable.TypeColumns == null)
+            {
+                _variables["lanlavik_name"] = new Variable { Value = variable.TypeName.Replace("[", string.Empty).Replace("]", string.Empty).ToLowerInvariant(), IsString = true };
+                var columns = new List<string[]>();
+                using (NpgsqlCommand command = Command("SELECT a.attname, format_type(a.atttypid, a.atttypmod) FROM pg_attribute a JOIN pg_type t ON t.typrelid = a.attrelid"
+                    + " WHERE t.oid = to_regtype(@lanlavik_name) AND a.attnum > 0 AND NOT a.attisdropped ORDER BY a.attnum", new[] { "lanlavik_name" }))
+                using (NpgsqlDataReader reader = command.ExecuteReader())
+                {
+                    while (reader.Read())
+                    {
+                        columns.Add(new[] { reader.GetString(0), reader.GetString(1) });
+                    }
+                }
+                variable.TypeColumns = columns;
+            }
+            return variable.TypeColumns.Count == 0 ? null : variable.TypeColumns;
         }
 
         private DbDataReader ExecuteProcedure(ExecuteStatement execute, bool wantReader)
@@ -375,6 +416,12 @@ namespace Lanlavik.SqlServer.PostgreSql
             if (procedure != null)
             {
                 CreateProcedure(procedure);
+                return;
+            }
+            var createType = statement as CreateTypeTableStatement;
+            if (createType != null)
+            {
+                CreateTableType(createType);
                 return;
             }
             var dropProcedure = statement as DropProcedureStatement;
@@ -604,7 +651,7 @@ namespace Lanlavik.SqlServer.PostgreSql
                 var parameter = new NpgsqlParameter(name.TrimStart('@'), variable.Value ?? DBNull.Value);
                 if (variable.Table != null)
                 {
-                    parameter.Value = TSqlTranslator.ToJson(variable.Table);
+                    parameter.Value = TSqlTranslator.ToJson(variable.Table, TableTypeColumns(variable));
                     parameter.NpgsqlDbType = NpgsqlDbType.Text;
                 }
                 else if (variable.Value == null || variable.Value == DBNull.Value)

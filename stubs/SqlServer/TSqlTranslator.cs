@@ -264,7 +264,7 @@ namespace Lanlavik.SqlServer.PostgreSql
         }
 
         /// <summary>The rows of a table-valued parameter as a JSON array of objects (json_to_recordset reads it).</summary>
-        internal static string ToJson(DataTable table)
+        internal static string ToJson(DataTable table, IList<string[]> typeColumns)
         {
             var json = new StringBuilder("[");
             foreach (DataRow row in table.Rows)
@@ -272,7 +272,8 @@ namespace Lanlavik.SqlServer.PostgreSql
                 json.Append(json.Length > 1 ? ",{" : "{");
                 for (int c = 0; c < table.Columns.Count; c++)
                 {
-                    json.Append(c > 0 ? "," : string.Empty).Append(JsonString(table.Columns[c].ColumnName.ToLowerInvariant())).Append(':');
+                    string name = typeColumns != null && c < typeColumns.Count ? typeColumns[c][0] : table.Columns[c].ColumnName.ToLowerInvariant();
+                    json.Append(c > 0 ? "," : string.Empty).Append(JsonString(name)).Append(':');
                     object value = row[c];
                     if (value == null || value == DBNull.Value)
                     {
@@ -464,7 +465,9 @@ namespace Lanlavik.SqlServer.PostgreSql
                     return;
                 }
                 string name = node.Variable.Name;
-                string columns = string.Join(", ", variable.Table.Columns.Cast<DataColumn>().Select(c => Quote(c.ColumnName) + " " + ColumnType(c.DataType)));
+                IList<string[]> typeColumns = _t._batch.TableTypeColumns(variable);
+                string columns = typeColumns != null ? string.Join(", ", typeColumns.Select(c => Quote(c[0]) + " " + c[1]))
+                    : string.Join(", ", variable.Table.Columns.Cast<DataColumn>().Select(c => Quote(c.ColumnName) + " " + ColumnType(c.DataType)));
                 string alias = node.Alias == null ? Quote(name.TrimStart('@')) : Quote(node.Alias.Value);
                 _t.AddEdit(node, () =>
                 {
@@ -549,6 +552,9 @@ namespace Lanlavik.SqlServer.PostgreSql
                         break;
                     case "DB_NAME":
                         _t.AddEdit(node, () => "current_database()");
+                        break;
+                    case "TYPE_ID":
+                        _t.AddEdit(node, () => "to_regtype(lower(replace(replace(" + arg(0) + ", '[', ''), ']', '')))::oid::int");
                         break;
                     case "SCHEMA_ID":
                         _t.AddEdit(node, () => "(SELECT oid::int FROM pg_namespace WHERE nspname = lower(" + arg(0) + "))");

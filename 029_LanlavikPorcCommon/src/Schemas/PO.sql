@@ -7,6 +7,32 @@ GO
 -- remarks, partnerships, tasks (Common, Administration, Company, 029).
 -- ---------------------------------------------------------------------------------------------------------------
 
+IF OBJECT_ID('PO.DomainDirectory') IS NULL
+CREATE TABLE PO.DomainDirectory (
+    Id int NOT NULL PRIMARY KEY,
+    Name nvarchar(255) NOT NULL,
+    ProviderClientId nvarchar(50) NULL
+)
+GO
+IF OBJECT_ID('PO.UserDirectory') IS NULL
+CREATE TABLE PO.UserDirectory (
+    Id uniqueidentifier NOT NULL PRIMARY KEY,
+    DomainId int NULL,
+    ClientId nvarchar(50) NULL,
+    FirstName nvarchar(100) NULL,
+    LastName nvarchar(100) NULL,
+    Email nvarchar(255) NULL,
+    Login nvarchar(20) NOT NULL,
+    Password nvarchar(255) NOT NULL,
+    IsRoot bit NOT NULL
+)
+GO
+IF TYPE_ID('PO.TypeTableId') IS NULL
+CREATE TYPE PO.TypeTableId AS TABLE (
+    DomainId int NOT NULL,
+    Id uniqueidentifier NOT NULL
+)
+GO
 -- End of the common tables.
 
 -- ---------------------------------------------------------------------------------------------------------------

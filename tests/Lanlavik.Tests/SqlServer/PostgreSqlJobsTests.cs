@@ -144,19 +144,14 @@ namespace Lanlavik.Tests.SqlServer
         [Fact]
         public void AUserStoredInTheDatabaseLogsInAndIsRefusedOnAWrongPasswordOrDuringAMaintenance()
         {
-            using (var database = new PostgreSqlDatabase())
+            using (var database = new PODatabase())
             using (new ConnectionStringRuleContext(new SettableConnectionStringRule(database.ConnectionString)))
             {
-                DataBaseManager.UpgradeOrCreateFrameworkSchemas(PostgreSqlDatabase.DataSource, database.Name);
                 ServiceSection service = SetupParameters.Default.Service;
                 string hostingType = service.HostingType, paramsFolder = service.ServicesParamsDirectoryPath;
                 service.HostingType = "Shared";
                 service.ServicesParamsDirectoryPath = Path.GetTempPath();
-                // The Porc user directory's tables (no part holds the PO schema script); its own DAL stores the domain and the user.
-                database.Scalar("CREATE SCHEMA PO");
-                database.Scalar("CREATE TABLE PO.DomainDirectory (Id int NOT NULL PRIMARY KEY, Name nvarchar(255) NOT NULL, ProviderClientId nvarchar(50) NULL)");
-                database.Scalar("CREATE TABLE PO.UserDirectory (Id uniqueidentifier NOT NULL PRIMARY KEY, DomainId int NULL, ClientId nvarchar(50) NULL, FirstName nvarchar(100) NULL,"
-                    + " LastName nvarchar(100) NULL, Email nvarchar(255) NULL, Login nvarchar(20) NOT NULL, Password nvarchar(255) NOT NULL, IsRoot bit NOT NULL)");
+                // The Porc user directory's own DAL stores the domain and the user in the PO schema.
                 var directory = new POUserDirectory();
                 var farm = new DomainDescription(7) { Name = "Ferme" };
                 BusinessResult stored;
