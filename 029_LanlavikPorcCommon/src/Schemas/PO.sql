@@ -724,6 +724,7 @@ CREATE TABLE PO.[View] (
     FormVersion nvarchar(255) NULL,
     Name nvarchar(255) NULL,
     PrinterOrientation nvarchar(255) NULL,
+    SpecificationId smallint NULL,
     UserProjectId uniqueidentifier NULL
 )
 GO

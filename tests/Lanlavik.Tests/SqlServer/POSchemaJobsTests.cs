@@ -1,7 +1,22 @@
+using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Lanlavik.Configuration;
 using Lanlavik.Data;
+using Lanlavik.Porc.Common.UserDirectories;
 using Lanlavik.Porc.Core;
+using Lanlavik.Porc.Core.Administration;
+using Lanlavik.Porc.Core.Breeding.Lists;
+using Lanlavik.Porc.Core.Common.Repositories;
+using Lanlavik.Porc.Core.Common.Views;
+using Lanlavik.Progiciel.Data;
+using Lanlavik.Progiciel.Data.Authentication;
+using Lanlavik.Progiciel.Data.Domain;
+using Lanlavik.Progiciel.Domain;
+using Lanlavik.Progiciel.ServiceModel;
+using Lanlavik.ServiceModel;
+using Lanlavik.ServiceModel.Configuration;
 using Lanlavik.Tests.PorcClient;
 using Xunit;
 
@@ -14,6 +29,33 @@ namespace Lanlavik.Tests.SqlServer
     [Collection(PorcServicesCollection.Name)]
     public class POSchemaJobsTests
     {
+        private const int DomainId = 7;
+
+        /// <summary>The database, the services in-process and a client of the domain logged in, for one test.</summary>
+        private sealed class Farm : IDisposable
+        {
+            private readonly PorcServices _services;
+            private readonly ConnectionStringRuleContext _rule;
+
+            public Farm(params Type[] services)
+            {
+                Database = new PODatabase();
+                _services = new PorcServices(services);
+                _rule = new ConnectionStringRuleContext(new SettableConnectionStringRule(Database.ConnectionString));
+                ServiceContextBase.SetCurrentContext("net.pipe", new ClientContext { ClientId = "C1", DomainId = DomainId });
+            }
+
+            public PODatabase Database { get; private set; }
+
+            public void Dispose()
+            {
+                ServiceContextBase.NonWcfContext = null;
+                _rule.Dispose();
+                _services.Dispose();
+                Database.Dispose();
+            }
+        }
+
         [Fact]
         public void TheDatabaseUpgradeCreatesThePOSchemaOnAnEmptyDatabase()
         {
@@ -34,6 +76,98 @@ namespace Lanlavik.Tests.SqlServer
             finally
             {
                 service.ServicesParamsDirectoryPath = paramsFolder;
+            }
+        }
+    
+
+        [Fact]
+        public void AViewIsSavedAndListedForItsUser()
+        {
+            using (new Farm(typeof(ViewService)))
+            {
+                Guid userId = Guid.NewGuid();
+                var view = new View
+                {
+                    Id = Guid.NewGuid(), Name = "Truies vides", FormId = "Porc.Breeding.Sows", FormVersion = new Version(1, 2, 0, 0), Kind = ViewKind.User,
+                    Data = new ViewData { Values = new Dictionary<string, string> { { "Sort", "Number" } } },
+                };
+
+                ServiceProviderHelper<IViewService>.Instance.SaveView(userId, null, view);
+                BusinessResult<List<View>> listed = ServiceProviderHelper<IViewService>.Instance.LoadViews(0, userId, null, new List<ViewKind> { ViewKind.User });
+
+                Assert.True(listed.IsSuccess, listed.GetAllViolationMessages());
+                View stored = listed.Value.Single();
+                Assert.Equal("Truies vides", stored.Name);
+                Assert.Equal(view.FormVersion, stored.FormVersion);
+                Assert.Equal(ViewKind.User, stored.Kind);
+                Assert.Equal("Number", stored.Data.Values["Sort"]);
+            }
+        }
+    
+
+        [Fact]
+        public void AUserAndAProfileAreAdministered()
+        {
+            using (new Farm(typeof(POUserService), typeof(POProfileService)))
+            {
+                var directory = new POUserDirectory();
+                BusinessResult domain;
+                directory.CreateDomain(new DomainDescription(DomainId) { Name = "Ferme" }, out domain);
+                UserDirectoryManager.LoadUserDirectoryService(directory);
+                try
+                {
+                    IPOProfileService profiles = ServiceProviderHelper<IPOProfileService>.Instance;
+                    IPOUserService users = ServiceProviderHelper<IPOUserService>.Instance;
+                    var profile = new POProfile { Id = Guid.NewGuid(), Name = "Porcher", ProfileType = POProfileType.Others, FunctionsNames = new List<string> { "Breeding.Input" } };
+                    var user = new POUser { Id = Guid.NewGuid(), Login = "jporcher", LastName = "Porcher", NewPassword = "s3cret" };
+                    user.UserProfiles.Add(new POUserProfile { ProfileId = profile.Id, AccessAllProductionUnit = true });
+
+                    BusinessResult added = profiles.AddProfile(profile);
+                    BusinessResult<Guid> created = users.AddUser(null, user);
+                    profile.Name = "Chef porcher";
+                    profile.FunctionsNames = new List<string> { "Breeding.Input", "Breeding.Results" };
+                    BusinessResult updated = profiles.UpdateProfile(profile);
+                    POUser stored = users.LoadUser(user.Id).Value;
+                    POProfile storedProfile = profiles.LoadProfile(profile.Id).Value;
+
+                    Assert.True(added.IsSuccess, added.GetAllViolationMessages());
+                    Assert.True(created.IsSuccess, created.GetAllViolationMessages());
+                    Assert.True(updated.IsSuccess, updated.GetAllViolationMessages());
+                    Assert.Equal(created.Value, stored.UserDirectoryId);
+                    Assert.Equal("jporcher", users.LoadUserDirectory(stored.UserDirectoryId).Value.Login);
+                    Assert.Equal(profile.Id, stored.UserProfiles.Single().ProfileId);
+                    Assert.Equal("Chef porcher", storedProfile.Name);
+                    Assert.Equal(new[] { "Breeding.Input", "Breeding.Results" }, storedProfile.FunctionsNames.OrderBy(f => f));
+                }
+                finally
+                {
+                    UserDirectoryManager.DirectoryService = null;
+                }
+            }
+        }
+    
+
+        [Fact]
+        public void ABreedOfTheReferenceListIsEditedAndReadBack()
+        {
+            using (new Farm(typeof(BreedService)))
+            {
+                IBreedService breeds = ServiceProviderHelper<IBreedService>.Instance;
+                Guid farmId = Guid.NewGuid();
+                var breed = new Breed { Id = Guid.NewGuid(), Code = "LW", Name = "Large White", Visible = true, RepositoryConceptLinks = new RepositoryConceptLinks() };
+
+                BusinessResult added = breeds.AddBreed(farmId, breed);
+                breed.Name = "Large White femelle";
+                breed.EndOfUse = new DateTime(2026, 6, 30);
+                BusinessResult updated = breeds.UpdateBreed(farmId, breed);
+                BusinessResult<List<Breed>> listed = breeds.LoadBreeds(farmId, BreedPart.BasePart);
+
+                Assert.True(added.IsSuccess, added.GetAllViolationMessages());
+                Assert.True(updated.IsSuccess, updated.GetAllViolationMessages());
+                Breed stored = listed.Value.Single();
+                Assert.Equal("LW", stored.Code);
+                Assert.Equal("Large White femelle", stored.Name);
+                Assert.Equal(new DateTime(2026, 6, 30), stored.EndOfUse);
             }
         }
     }
