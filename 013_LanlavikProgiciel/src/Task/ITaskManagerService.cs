@@ -4,6 +4,7 @@ using System.ServiceModel;
 using Lanlavik.Data;
 using Lanlavik.Data.Task;
 using Lanlavik.Progiciel.Data;
+using Lanlavik.Progiciel.Data.Domain;
 using Lanlavik.Progiciel.Data.Treatment;
 
 namespace Lanlavik.Progiciel.Task
@@ -103,5 +104,11 @@ namespace Lanlavik.Progiciel.Task
         /// </summary>
         [OperationContract]
         BusinessResult UpdateTasksTreatmentReport(IEnumerable<Guid> queueTaskIds, string reportComment, TreatmentState treatmentState, Connect connect);
+
+        /// <summary>
+        /// Domaine de la tâche de la file d'attente que désigne un jeton de tâche (QueueId=...), si sa base est compatible.
+        /// </summary>
+        [OperationContract]
+        BusinessResult<DomainLocation> ValideTokenAndGetDomain(Token token, out Guid taskId);
     }
 }
