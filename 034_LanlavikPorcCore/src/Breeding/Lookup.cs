@@ -1475,5 +1475,7 @@ namespace Lanlavik.Porc.Core.Breeding
         OtherMovement = 33,
         PREGNANCYDIAGNOSIS = 34,
         Completed = 35,
+        Litter = Farrowing,
+        Sterilization = 36,
     }
 }

@@ -77,6 +77,8 @@ namespace Lanlavik.Porc.Core.Company
         Identity = 1 << 3,
         /// <summary>Tétines de l'unité.</summary>
         Teat = 1 << 4,
+        /// <summary>Description de l'unité (nom, numéro de site), chargée par défaut.</summary>
+        Description = Default,
     }
 
     /// <summary>

@@ -307,6 +307,7 @@ namespace Lanlavik.Porc.Core.Thirds
     ThirdRegistrations = Registration,
     /// <summary>Utilisations.</summary>
     ThirdUsed = Used,
+    Default = None,
     /// <summary>Coordonnées.</summary>
     Contact = Address,
     /// <summary>Exécutants et fournisseurs (par fonction).</summary>

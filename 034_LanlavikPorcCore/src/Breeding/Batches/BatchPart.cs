@@ -55,5 +55,6 @@ namespace Lanlavik.Porc.Core.Breeding.Batches
         Breedings = Batches,
         Batch = Batches,
         WeanedByTimeframe = Batches,
+        DailySlot = BatchesSchedule,
     }
 }

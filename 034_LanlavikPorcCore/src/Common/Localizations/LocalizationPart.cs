@@ -24,5 +24,6 @@ namespace Lanlavik.Porc.Core.Common.Localizations
         Used          = 1,
         /// <summary>Utilisation.</summary>
         Usage = Used,
+        Default = None,
     }
 }

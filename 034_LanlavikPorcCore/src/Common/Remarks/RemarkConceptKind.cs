@@ -124,5 +124,9 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         TattooingReenumeration = 22,
         FarrowingRemark = Event,
         PigletMortalityRemark = Piglets,
+        /// <summary>Farrowing and weaning remarks (told apart by their sub-concept), as the sow cards read them.</summary>
+        ChildbirthOutcome = Event,
+        /// <summary>Piglet remarks of a farrowing, as the sow cards read them.</summary>
+        ChildbirthOutcomePigs = Piglets,
     }
 }

@@ -80,5 +80,6 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         Float = Numeric,
         ListEditable = ListValue,
         Number = Numeric,
+        Quantity = Numeric,
     }
 }

@@ -175,5 +175,6 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         TattooingFarrowingFarrowing = 28,
         TattooingFarrowingWeaning = 29,
         TattooingMale = 30,
+        Default = None,
     }
 }

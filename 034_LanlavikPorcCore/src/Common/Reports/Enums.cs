@@ -488,6 +488,10 @@ namespace Lanlavik.Porc.Core.Common.Reports
         PrintPigletHealthTreatmentList = 87,
         PrintPigletHealthTreatmentListByGroup = 88,
         ProtocolSanitaire = 89,
+        None = 90,
+        Reporting = 91,
+        PigPartner = 92,
+        IPFeed = 93,
     }
 
     /// <summary>

@@ -168,7 +168,7 @@ namespace Lanlavik.Porc.Core.Breeding.Reports.ReportSowCardDataPool
             // sow-group input is enabled.
             if (response.Br.IsSuccess && _preferenceInputProductionUnit != null && _preferenceInputProductionUnit.IsInputSowGroup)
             {
-                BusinessResult<List<SowsGroup>> sowsGroupResult = SowsGroupDal.LoadSowsGroups(ServiceContext.Current.DomainId, _productionUnitId);
+                BusinessResult<List<SowsGroup>> sowsGroupResult = SowsGroupDal.LoadSowsGroups(ServiceContext.Current.DomainId, _productionUnitId, null);
                 response.Br.Merge(sowsGroupResult);
                 if (sowsGroupResult.IsSuccess)
                 {
@@ -278,7 +278,7 @@ namespace Lanlavik.Porc.Core.Breeding.Reports.ReportSowCardDataPool
 
             // Health reference lists are loaded only when the installed licence includes the
             // porcine health module; otherwise all health fields keep their previous values.
-            if (LicenseHelper.HasLicenseModule(ServiceContext.Current.InstalledLicence, LicenseModule.PorcineHealth))
+            if (LicenseHelper.HasLicenseModule(ServiceContext.Current.InstalledLicence, Lanlavik.Porc.Common.Administration.LicenseModule.ReproductionSanitaire))
             {
                 if (response.Br.IsSuccess)
                 {

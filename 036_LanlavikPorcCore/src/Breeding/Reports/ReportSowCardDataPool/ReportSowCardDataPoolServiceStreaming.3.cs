@@ -340,7 +340,7 @@ namespace Lanlavik.Porc.Core.Breeding.Reports.ReportSowCardDataPool
                     case "UF_LICENSE_Sanitary":
                         // Licence flags are read from the licence installed in the current service
                         // context, not from the report parameters.
-                        fieldData.Value = Administration.LicenseHelper.HasLicenseModule(Progiciel.ServiceModel.ServiceContext.Current.InstalledLicence, Porc.Common.Administration.LicenseModule.Sanitary) ? 1 : 0;
+                        fieldData.Value = Administration.LicenseHelper.HasLicenseModule(Progiciel.ServiceModel.ServiceContext.Current.InstalledLicence, Porc.Common.Administration.LicenseModule.ReproductionSanitaire) ? 1 : 0;
                         break;
                     case "UF_LICENSE_Genetic1":
                         fieldData.Value = Administration.LicenseHelper.HasLicenseModule(Progiciel.ServiceModel.ServiceContext.Current.InstalledLicence, Porc.Common.Administration.LicenseModule.Genetic) ? 1 : 0;
