@@ -12,5 +12,13 @@ namespace Lanlavik
         {
             return value == null;
         }
+
+        /// <summary>
+        /// The object seen as <typeparamref name="T"/> (null when it is not one).
+        /// </summary>
+        public static T As<T>(this object value) where T : class
+        {
+            return value as T;
+        }
     }
 }

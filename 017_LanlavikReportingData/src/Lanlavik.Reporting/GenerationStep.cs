@@ -10,6 +10,10 @@ namespace Lanlavik.Reporting.NativeInterop
         DocumentDataRequesting = 1,
         PreviewAutomaticDataRequesting = 2,
         EndOfPage = 3,
-        After = 4
+        After = 4,
+        /// <summary>Before the generation loads its data (the first step).</summary>
+        GeneratePreLoad = Before,
+        /// <summary>A page generated (its title may be set).</summary>
+        GenerateItem = EndOfPage
     }
 }

@@ -42,6 +42,18 @@ namespace Lanlavik.Windows.Controls
             ExtendedTextBox.FormatTextProperty.AddOwner(typeof(ExtendedDataGridTextColumn), new FrameworkPropertyMetadata(null, CellPropertyChanged));
 
         /// <summary>
+        /// Whether the editing text box keeps the integer part of the format fixed.
+        /// </summary>
+        public static readonly DependencyProperty FixedIntegerProperty =
+            ExtendedTextBox.FixedIntegerProperty.AddOwner(typeof(ExtendedDataGridTextColumn), new FrameworkPropertyMetadata(false, CellPropertyChanged));
+
+        /// <summary>
+        /// Whether the editing text box keeps the decimal part of the format fixed.
+        /// </summary>
+        public static readonly DependencyProperty FixedDecimalProperty =
+            ExtendedTextBox.FixedDecimalProperty.AddOwner(typeof(ExtendedDataGridTextColumn), new FrameworkPropertyMetadata(false, CellPropertyChanged));
+
+        /// <summary>
         /// Whether the editing text box takes Return as a new line.
         /// </summary>
         public static readonly DependencyProperty AcceptsReturnProperty =
@@ -118,6 +130,24 @@ namespace Lanlavik.Windows.Controls
         {
             get { return (string)GetValue(FormatTextProperty); }
             set { SetValue(FormatTextProperty, value); }
+        }
+
+        /// <summary>
+        /// Gets or sets whether the editing text box keeps the integer part of the format fixed.
+        /// </summary>
+        public bool FixedInteger
+        {
+            get { return (bool)GetValue(FixedIntegerProperty); }
+            set { SetValue(FixedIntegerProperty, value); }
+        }
+
+        /// <summary>
+        /// Gets or sets whether the editing text box keeps the decimal part of the format fixed.
+        /// </summary>
+        public bool FixedDecimal
+        {
+            get { return (bool)GetValue(FixedDecimalProperty); }
+            set { SetValue(FixedDecimalProperty, value); }
         }
 
         /// <summary>
@@ -505,6 +535,8 @@ namespace Lanlavik.Windows.Controls
             ExtendedDataGridUtils.ApplyStyle(this, true, false, textBox);
             ExtendedDataGridUtils.SyncColumnProperty(this, textBox, ExtendedTextBox.TextTypeProperty, TextTypeProperty);
             ExtendedDataGridUtils.SyncColumnProperty(this, textBox, ExtendedTextBox.FormatTextProperty, FormatTextProperty);
+            ExtendedDataGridUtils.SyncColumnProperty(this, textBox, ExtendedTextBox.FixedIntegerProperty, FixedIntegerProperty);
+            ExtendedDataGridUtils.SyncColumnProperty(this, textBox, ExtendedTextBox.FixedDecimalProperty, FixedDecimalProperty);
             ExtendedDataGridUtils.SyncColumnProperty(this, textBox, TextBoxBase.AcceptsReturnProperty, AcceptsReturnProperty);
             ExtendedDataGridUtils.SyncColumnProperty(this, textBox, TextBox.MaxLengthProperty, MaxLengthProperty);
             ExtendedDataGridUtils.SetTextBoxBinding(textBox, this);

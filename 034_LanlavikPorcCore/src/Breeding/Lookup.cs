@@ -553,6 +553,18 @@ namespace Lanlavik.Porc.Core.Breeding
         /// </summary>
         [EnumValueDescription("ToInput", "Y", VisibleInLookup=false)]
         ToInput,
+        CullingVoluntary = 50,
+        CullingInvoluntary = 51,
+        PregnancyEjectionSub = 52,
+        PregnancyEjectionCarnivore = 53,
+        PregnancyEjectionFarm = 54,
+        DeadBornPiglet = 55,
+        DeadPiglet = 56,
+        MissingPiglet = 57,
+        ParturitionNatural = 58,
+        ParturitionCaesarean = 59,
+        EntryFarm = 60,
+        EntryPostWeaning = 61,
         Weaner = WeaningStandard,
         AdoptedWeaning = WeaningAdoptif,
         Adopter = WeaningAdoptif,
@@ -1207,6 +1219,8 @@ namespace Lanlavik.Porc.Core.Breeding
         /// </summary>
         [EnumValueDescription("LastPregnancyEnd", "Y", VisibleInLookup = false)]
         LastPregnancyEnd,
+        PregnancyEjection = 36,
+        PigletMortality = 37,
         Weaned = Weaning,
         WeaningWithoutCovering = Heat,
         WeaningFirstCoveringInterval = Covering,

@@ -488,6 +488,31 @@ namespace Lanlavik.Porc.Core.Common.Reports
         PrintPigletHealthTreatmentList = 87,
         PrintPigletHealthTreatmentListByGroup = 88,
         ProtocolSanitaire = 89,
+
+        /// <summary>
+        /// Farrowing barn sow cards, as the sow card reports name them.
+        /// </summary>
+        FarrowingSowCardReports = FarrowingBarnSowCard,
+
+        /// <summary>
+        /// Breeding shed (mating) sow cards, as the sow card reports name them.
+        /// </summary>
+        MatingSowCardReports = BreedingShedSowCard,
+
+        /// <summary>
+        /// Life history sow cards, as the sow card reports name them.
+        /// </summary>
+        LifeHistorySowCardReports = LifeHistorySowCard,
+
+        /// <summary>
+        /// IndividualSowCardReports.
+        /// </summary>
+        IndividualSowCardReports = 90,
+
+        /// <summary>
+        /// GestationSowCardReports.
+        /// </summary>
+        GestationSowCardReports = 91
     }
 
     /// <summary>

@@ -20,7 +20,7 @@ using Lanlavik.Reporting.Data.ReportDescription;
 using Lanlavik.Reporting.NativeInterop;
 using Lanlavik.Progiciel.Windows;
 using System.Drawing.Imaging;
-using RootApplication = Lanlavik.Windows.Application;
+using Report = Lanlavik.Porc.Core.Common.Reports.Report;
 using GenerationStepKind = Lanlavik.Reporting.NativeInterop.GenerationStep;
 
 namespace Lanlavik.Porc.Core.Breeding.Reports

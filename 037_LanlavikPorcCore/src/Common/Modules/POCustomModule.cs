@@ -1,4 +1,5 @@
 using Lanlavik.Windows.Data;
+using Lanlavik.Porc.Core.Common.Views;
 
 namespace Lanlavik.Porc.Core.Common.Modules
 {
@@ -17,5 +18,23 @@ namespace Lanlavik.Porc.Core.Common.Modules
             : base(moduleOptions)
         {
         }
+
+        /// <summary>
+        /// Gestionnaire des vues du module, créé au premier usage (une seule vue ; les journaux qui en gèrent
+        /// plusieurs le redéfinissent), comme celui des listes.
+        /// </summary>
+        public virtual IViewManager ViewManager
+        {
+            get
+            {
+                if (this._viewManager == null)
+                {
+                    this._viewManager = new OneViewManager(this);
+                }
+                return this._viewManager;
+            }
+        }
+
+        private IViewManager _viewManager;
     }
 }

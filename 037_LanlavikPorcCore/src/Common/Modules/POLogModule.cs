@@ -10,6 +10,7 @@ using Lanlavik.Windows.Data.Internal;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Input;
 using Lanlavik.Reporting.Data;
+using ReportDescription = Lanlavik.Reporting.Data.ReportDescription;
 using Lanlavik.Reporting.Windows;
 using Lanlavik.Reporting.Data.Behaviors;
 using Lanlavik.Reporting.Data.Behaviors.Request;

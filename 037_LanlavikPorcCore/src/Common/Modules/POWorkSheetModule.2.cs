@@ -12,6 +12,7 @@ using Lanlavik.Porc.Core.Breeding.WorkSheets;
 using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Porc.Core.Company.Navigations;
 using Lanlavik.Windows.Data;
+using PropertyDescription = Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Porc.Core.Common.Remarks;
 using Lanlavik.Porc.Core.Administration;
 using Lanlavik.Porc.Core.Common.Views;

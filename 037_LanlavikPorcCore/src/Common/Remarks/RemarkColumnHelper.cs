@@ -14,6 +14,7 @@ using Lanlavik.Rights;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Data;
+using Lanlavik.Windows.Host;
 using Lanlavik.Windows.Input;
 using Lanlavik.Windows.Rights;
 using Lanlavik.Reporting.Windows;
@@ -295,7 +296,7 @@ namespace Lanlavik.Porc.Core.Common.Remarks
                             for (int i = columnFormStates.Count - 1; i >= 0; i--)
                             {
                                 //is current column visible, and is the same selector ?
-                                DataGridColumn column = dataGrid.Columns.FirstOrDefault(col => columnFormStates[i].Name.Equals(ExtendedDataGridHelper.GetName(col), StringComparison.CurrentCultureIgnoreCase));
+                                DataGridColumn column = dataGrid.Columns.FirstOrDefault(col => columnFormStates[i].Name.Equals(ExtendedDataGridHelper.GetName(col), StringComparison.CurrentCultureIgnoreCase)) as DataGridColumn;
                                 // Saved states with no matching grid column, and columns whose
                                 // right type is None, are skipped, so hidden-by-right columns
                                 // never decide the position.

@@ -183,7 +183,7 @@ namespace Lanlavik.Porc.Core.Common.Reports
 		}
 
 		/// <summary>Performs application defined tasks associated with freeing, releasing, or resetting unmanaged resources.</summary>
-		protected override void DoFinalize()
+		protected internal override void DoFinalize()
 		{
 			IObjectProvider provider = new ObjectContext(null);
 			ReportPreviewContextualToolBarDataProvider dataProvider = provider.InstanceFor<ReportPreviewContextualToolBarDataProvider>(ReportPreviewContextualToolBarDataProvider.Description);

@@ -19,7 +19,7 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Farrowings
         {
             // Hidden when the navigation context has a single breeding production unit, since
             // there is nothing to choose.
-            get { return NavigationDataProvider.Instance.CurrentNavigationContext.HasManyBreedingProductionUnit ? RightType.Normal : RightType.Hidden; }
+            get { return InstanceFor<NavigationDataProvider>(NavigationDataProvider.Description).CurrentNavigationContext.HasManyBreedingProductionUnit ? RightType.Normal : RightType.Hidden; }
         }
 
         /// <see cref="FilterLogBreedingFarrowingModule.BatchIds"/> right.

@@ -502,7 +502,7 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Outputs
             // command. When Load sets it from the stored value, it is not written back.
             if (e.PropertyChangeTrigger == PropertyChangeTrigger.Command)
             {
-                ServiceModel.ServiceProviderHelper<ILogBreedingOutputService>.Instance.SaveDefaultValue(Administration.UserContext.Current.Id, this.ChartType);
+                ServiceModel.ServiceProviderHelper<ILogBreedingOutputService>.Instance.SaveDefaultValue(UserContext.Current.Id, this.ChartType);
             }
         }
 
@@ -1043,7 +1043,7 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Outputs
                             string filterBatches = string.Empty;
                             foreach (var batchId in this.FilterModule.CurrentEntity.BatchIds)
                             {
-                                var loadBatchResult = InstanceFor<BatchDataProvider>(BatchDataProvider.Description).LoadBatch(Administration.UserContext.Current.Specification.Id, poContext.ProductionUnitId.GetValueOrDefault(), batchId);
+                                var loadBatchResult = InstanceFor<BatchDataProvider>(BatchDataProvider.Description).LoadBatch(UserContext.Current.Specification.Id, poContext.ProductionUnitId.GetValueOrDefault(), batchId);
 
                                 filterBatches = filterBatches + separatorBetweenValues + (loadBatchResult.IsSuccess && loadBatchResult.Value != null ? loadBatchResult.Value.Name : batchId.ToString("D", CultureInfo.CurrentCulture));
                             }

@@ -118,7 +118,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
                     // exists; in that case the batch follows the farrowing side and a covering
                     // date change must not move it.
                     if (!(this.PreferenceInput.IsCoveringDateRecalculateFromFarrowingDate && farrowingEvent == null && coveringEvent != null))
-                        e.EntityView.CheckBusinessResult(BatchHelper.GetDefaultBatch(e.EntityView.Module, Porc.Core.Administration.UserContext.Current.Specification.Id, CurrentNavigationContext.ProductionUnitId.Value, e.ProposedValue, null, null, BreedingEventKind.Covering, BreedingEventNature.Covering, e.EntityView.BatchId, null, currentContext.GetPreferenceBatchesManagement(CurrentNavigationContext.ProductionUnitId.Value).BatchesManagementMode, currentContext.GetPreferenceAverageValue(CurrentNavigationContext.ProductionUnitId.Value), ClientContext.Current.InstalledLicence.Country));
+                        e.EntityView.CheckBusinessResult(BatchHelper.GetDefaultBatch(e.EntityView.Module, Porc.Core.UserContext.Current.Specification.Id, CurrentNavigationContext.ProductionUnitId.Value, e.ProposedValue, null, null, BreedingEventKind.Covering, BreedingEventNature.Covering, e.EntityView.BatchId, null, currentContext.GetPreferenceBatchesManagement(CurrentNavigationContext.ProductionUnitId.Value).BatchesManagementMode, currentContext.GetPreferenceAverageValue(CurrentNavigationContext.ProductionUnitId.Value), ClientContext.Current.InstalledLicence.Country));
                 }
             }
         }

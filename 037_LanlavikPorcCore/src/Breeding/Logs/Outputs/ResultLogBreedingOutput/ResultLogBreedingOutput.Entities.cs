@@ -197,7 +197,7 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Outputs.ResultLogBreedingOutput
                     e.Params.Batches = new List<Porc.Core.Breeding.Batches.Batch>();
                     if (this.ProposedBatchIds.IsNullOrEmpty())
                     {
-                        var _batchesLogResult = Module.InstanceFor<Porc.Core.Breeding.Batches.BatchDataProvider>(Porc.Core.Breeding.Batches.BatchDataProvider.Description).LoadBatchLog(Porc.Core.Administration.UserContext.Current.Specification.Id, e.Params.ProductionUnitId, this.DateFrom.GetValueOrDefault(), this.DateTo.GetValueOrDefault());
+                        var _batchesLogResult = Module.InstanceFor<Porc.Core.Breeding.Batches.BatchDataProvider>(Porc.Core.Breeding.Batches.BatchDataProvider.Description).LoadBatchLog(Porc.Core.UserContext.Current.Specification.Id, e.Params.ProductionUnitId, this.DateFrom.GetValueOrDefault(), this.DateTo.GetValueOrDefault());
                         if (this.CheckBusinessResult(_batchesLogResult) && _batchesLogResult.Value != null)
                         {
                             e.Params.Batches = _batchesLogResult.Value;
@@ -205,7 +205,7 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Outputs.ResultLogBreedingOutput
                     }
                     else
                     {
-                        var _batchesResult = Module.InstanceFor<Porc.Core.Breeding.Batches.BatchDataProvider>(Porc.Core.Breeding.Batches.BatchDataProvider.Description).LoadBatches(Porc.Core.Administration.UserContext.Current.Specification.Id, e.Params.ProductionUnitId);
+                        var _batchesResult = Module.InstanceFor<Porc.Core.Breeding.Batches.BatchDataProvider>(Porc.Core.Breeding.Batches.BatchDataProvider.Description).LoadBatches(Porc.Core.UserContext.Current.Specification.Id, e.Params.ProductionUnitId);
                         if (this.CheckBusinessResult(_batchesResult) && _batchesResult.Value != null)
                         {
                             e.Params.Batches = _batchesResult.Value.Where(b => this.ProposedBatchIds.Contains(b.Id)).ToList();

@@ -105,7 +105,7 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Weanings.ResultLogBreedingWeaning
                 if ( !BatchId.HasValue )
                     return result;
 
-                var batchResult = Module.InstanceFor<BatchDataProvider>( BatchDataProvider.Description ).LoadBatch( Porc.Core.Administration.UserContext.Current.Specification.Id, ProductionUnitId, BatchId.Value );
+                var batchResult = Module.InstanceFor<BatchDataProvider>( BatchDataProvider.Description ).LoadBatch( Porc.Core.UserContext.Current.Specification.Id, ProductionUnitId, BatchId.Value );
 
                 if ( batchResult.IsSuccess && batchResult.Value != null )
                 {
