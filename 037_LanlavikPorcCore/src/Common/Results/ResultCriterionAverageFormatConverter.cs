@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.Windows.Data;
+using Lanlavik.ComponentModel;
 using Lanlavik.Windows;
 
 namespace Lanlavik.Porc.Core.Common.Results
