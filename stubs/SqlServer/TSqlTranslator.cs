@@ -506,11 +506,94 @@ namespace Lanlavik.SqlServer.PostgreSql
                 }
             }
 
+            public override void Visit(UpdateSpecification node)
+            {
+                // UPDATE alias SET ... FROM X alias JOIN ...: PostgreSQL's target is the table itself, the row of the FROM's
+                // alias by its ctid.
+                var target = node.Target as NamedTableReference;
+                NamedTableReference aliased = target == null || target.SchemaObject.SchemaIdentifier != null || node.FromClause == null ? null
+                    : FindAliased(node.FromClause, target.SchemaObject.BaseIdentifier.Value);
+                if (aliased == null)
+                {
+                    return;
+                }
+                string match = "lanlavik_target.ctid = " + Quote(aliased.Alias.Value) + ".ctid";
+                _t.AddEdit(target, () => _t.Render(aliased.SchemaObject) + " AS lanlavik_target");
+                if (node.WhereClause != null)
+                {
+                    _t.AddEdit(node.WhereClause, () => "WHERE " + match + " AND (" + _t.Render(node.WhereClause.SearchCondition) + ")");
+                }
+                else
+                {
+                    _t._suffixes[node.FromClause.LastTokenIndex] = " WHERE " + match;
+                }
+            }
+
+            public override void Visit(DeleteSpecification node)
+            {
+                // DELETE alias FROM X alias JOIN ...: DELETE FROM X USING the joins, the row of the alias by its ctid.
+                var target = node.Target as NamedTableReference;
+                NamedTableReference aliased = target == null || target.SchemaObject.SchemaIdentifier != null || node.FromClause == null ? null
+                    : FindAliased(node.FromClause, target.SchemaObject.BaseIdentifier.Value);
+                if (aliased == null)
+                {
+                    return;
+                }
+                string match = "lanlavik_target.ctid = " + Quote(aliased.Alias.Value) + ".ctid";
+                _t.AddEdit(node.FirstTokenIndex, target.LastTokenIndex, () => "DELETE FROM " + _t.Render(aliased.SchemaObject) + " AS lanlavik_target");
+                _t.AddEdit(node.FromClause.FirstTokenIndex, node.FromClause.FirstTokenIndex, () => "USING");
+                if (node.WhereClause != null)
+                {
+                    _t.AddEdit(node.WhereClause, () => "WHERE " + match + " AND (" + _t.Render(node.WhereClause.SearchCondition) + ")");
+                }
+                else
+                {
+                    _t._suffixes[node.FromClause.LastTokenIndex] = " WHERE " + match;
+                }
+            }
+
+            private static NamedTableReference FindAliased(TSqlFragment from, string alias)
+            {
+                var finder = new AliasFinder { Alias = alias };
+                from.Accept(finder);
+                return finder.Found;
+            }
+
+            private sealed class AliasFinder : TSqlFragmentVisitor
+            {
+                public string Alias;
+                public NamedTableReference Found;
+
+                public override void Visit(NamedTableReference node)
+                {
+                    if (Found == null && node.Alias != null && string.Equals(node.Alias.Value, Alias, StringComparison.OrdinalIgnoreCase))
+                    {
+                        Found = node;
+                    }
+                }
+            }
+
             public override void Visit(AssignmentSetClause node)
             {
                 if (node.Column != null && node.Column.MultiPartIdentifier.Count > 1)
                 {
                     _t.AddEdit(node.Column, () => Quote(node.Column.MultiPartIdentifier.Identifiers.Last().Value));
+                }
+            }
+
+            /// <summary>
+            /// A 0 or 1 beside a column in ISNULL/COALESCE is a bit as well as an int: an untyped literal that takes the
+            /// column's type (PostgreSQL matches no boolean with an integer there).
+            /// </summary>
+            private void UntypedBitLiterals(IList<ScalarExpression> arguments)
+            {
+                if (arguments.All(a => a is Literal))
+                {
+                    return;
+                }
+                foreach (IntegerLiteral literal in arguments.OfType<IntegerLiteral>().Where(l => l.Value == "0" || l.Value == "1"))
+                {
+                    _t.AddEdit(literal, () => "'" + literal.Value + "'");
                 }
             }
 
@@ -526,7 +609,9 @@ namespace Lanlavik.SqlServer.PostgreSql
                 switch (node.FunctionName.Value.ToUpperInvariant())
                 {
                     case "ISNULL":
+                    case "COALESCE":
                         _t.AddEdit(node.FunctionName, () => "COALESCE");
+                        UntypedBitLiterals(p);
                         break;
                     case "COUNT":
                         // T-SQL's COUNT is an int, PostgreSQL's a bigint.

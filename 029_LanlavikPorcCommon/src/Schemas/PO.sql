@@ -298,7 +298,7 @@ CREATE TABLE PO.PortFolioDelegation (
 GO
 IF OBJECT_ID('PO.PreferenceCategory') IS NULL
 CREATE TABLE PO.PreferenceCategory (
-    Category nvarchar(255) NULL,
+    Category int NULL,
     PreferenceId int NULL
 )
 GO
@@ -1071,6 +1071,877 @@ GO
 -- Breeding: breeders, breeding events, batches, sow groups, tattooing, genealogy, livestock, results.
 -- ---------------------------------------------------------------------------------------------------------------
 
+IF OBJECT_ID('PO.AnimalCareerInit') IS NULL
+CREATE TABLE PO.AnimalCareerInit (
+    DomainId int NOT NULL,
+    BreederId uniqueidentifier NULL,
+    BoarBreederId uniqueidentifier NULL,
+    BreedId uniqueidentifier NULL,
+    CoveringTypeId uniqueidentifier NULL,
+    RegisterNo nvarchar(20) NULL,
+    BirthDate date NULL,
+    BirthThirdId uniqueidentifier NULL,
+    AdditionalNo nvarchar(20) NULL,
+    EntryDate datetime NULL,
+    Sex char(1) NULL,
+    CoveringDate date NULL,
+    FarrowingDate datetime NULL,
+    LivebornNumber smallint NULL,
+    StillbornNumber int NULL,
+    AdoptedNumber smallint NULL,
+    RemovedNumber int NULL,
+    WeaningDate datetime NULL,
+    WeanedNumber int NULL,
+    DeadNumber int NULL,
+    LastParity int NULL,
+    EntryParity smallint NULL,
+    ProductionUnitId uniqueidentifier NULL
+)
+GO
+IF OBJECT_ID('PO.ArtificialWeaning') IS NULL
+CREATE TABLE PO.ArtificialWeaning (
+    DomainId int NOT NULL,
+    Id uniqueidentifier NOT NULL,
+    ProductionUnitId uniqueidentifier NULL,
+    WeaningDate datetime NULL,
+    BatchId uniqueidentifier NULL,
+    NursingRobotId uniqueidentifier NULL,
+    Adopted smallint NULL,
+    Removed smallint NULL,
+    Dead smallint NULL,
+    WeanedBy smallint NULL,
+    WeanedAverageAge smallint NULL,
+    WeanedTotalWeight decimal(19,4) NULL,
+    AdoptionDate datetime NULL,
+    PRIMARY KEY (DomainId, Id)
+)
+GO
+IF OBJECT_ID('PO.Batch') IS NULL
+CREATE TABLE PO.Batch (
+    DomainId int NOT NULL,
+    Id uniqueidentifier NOT NULL,
+    ProductionUnitId uniqueidentifier NULL,
+    EventDate date NULL,
+    Name nvarchar(10) NULL,
+    GroupNo tinyint NULL,
+    NumberOfCovering smallint NULL,
+    NumberOfFarrowing smallint NULL,
+    NumberOfWeaning smallint NULL,
+    Figure99 tinyint NULL,
+    Figure999 smallint NULL,
+    Letter char(1) NULL,
+    CoveredSow smallint NULL,
+    FarrowingSow smallint NULL,
+    WeanedSow smallint NULL,
+    PRIMARY KEY (DomainId, Id)
+)
+GO
+IF OBJECT_ID('PO.BatchParameter') IS NULL
+CREATE TABLE PO.BatchParameter (
+    DomainId int NOT NULL,
+    ProductionUnitId uniqueidentifier NULL,
+    BatchFarrowing char(1) NULL,
+    GroupNumber tinyint NULL,
+    RegularInterval tinyint NULL,
+    IrregularInterval tinyint NULL,
+    IrregularGroupNo tinyint NULL,
+    BatchFormat nvarchar(255) NULL,
+    Increment char(1) NULL,
+    DayOfWeek tinyint NULL,
+    DayNumber tinyint NULL,
+    WeaningAgeRegular tinyint NULL
+)
+GO
+IF OBJECT_ID('PO.BoarAI') IS NULL
+CREATE TABLE PO.BoarAI (
+    DomainId int NOT NULL,
+    BreederId uniqueidentifier NULL,
+    StartProductionDate date NULL,
+    EndProductionDate date NULL,
+    CenterAIThirdId uniqueidentifier NULL,
+    ThirdFarmAIId uniqueidentifier NULL,
+    DataSource char(1) NULL,
+    BreedId uniqueidentifier NULL
+)
+GO
+IF OBJECT_ID('PO.Breeder') IS NULL
+CREATE TABLE PO.Breeder (
+    DomainId int NOT NULL,
+    Id uniqueidentifier NOT NULL,
+    AdditionalNo nvarchar(20) NULL,
+    Sex char(1) NULL,
+    SpecificNo nvarchar(20) NULL,
+    BreedId uniqueidentifier NULL,
+    FarmId uniqueidentifier NULL,
+    BirthDate datetime NULL,
+    BirthThirdId uniqueidentifier NULL,
+    Name nvarchar(100) NULL,
+    OriginNo nvarchar(20) NULL,
+    ToCull bit NOT NULL DEFAULT 0,
+    TeatsNumber smallint NULL,
+    IsValidCareer bit NOT NULL DEFAULT 1,
+    PRIMARY KEY (DomainId, Id)
+)
+GO
+IF OBJECT_ID('PO.BreederRemarkValue') IS NULL
+CREATE TABLE PO.BreederRemarkValue (
+    DomainId int NOT NULL,
+    BreederId uniqueidentifier NULL,
+    RemarkId uniqueidentifier NULL,
+    BoolValue bit NULL,
+    NumericValue decimal(19,4) NULL,
+    TextValue varchar(100) NULL,
+    DateValue date NULL,
+    TimeValue decimal(7,0) NULL,
+    RemarkListValueId uniqueidentifier NULL
+)
+GO
+IF OBJECT_ID('PO.BreedingAbortion') IS NULL
+CREATE TABLE PO.BreedingAbortion (
+    DomainId int NOT NULL,
+    Runt smallint NULL,
+    BreedingEventId uniqueidentifier NULL
+)
+GO
+IF OBJECT_ID('PO.BreedingAdoptiveWeaning') IS NULL
+CREATE TABLE PO.BreedingAdoptiveWeaning (
+    DomainId int NOT NULL,
+    Adopted smallint NULL,
+    BreedingEventId uniqueidentifier NULL,
+    WeanedAverageAge smallint NULL,
+    WeanedBy smallint NULL,
+    WeanedTotalWeight decimal(19,4) NULL,
+    Removed smallint NULL,
+    Dead smallint NULL,
+    OperatorThirdId uniqueidentifier NULL
+)
+GO
+IF OBJECT_ID('PO.BreedingCovering') IS NULL
+CREATE TABLE PO.BreedingCovering (
+    DomainId int NOT NULL,
+    BreedingEventId uniqueidentifier NULL,
+    CoveringTypeId uniqueidentifier NULL,
+    DayMoment char(1) NULL,
+    BoarBreedId uniqueidentifier NULL,
+    OperatorThirdId uniqueidentifier NULL
+)
+GO
+IF OBJECT_ID('PO.BreedingCoveringBeforeEntry') IS NULL
+CREATE TABLE PO.BreedingCoveringBeforeEntry (
+    DomainId int NOT NULL,
+    BreedingEventEntryId uniqueidentifier NULL,
+    BreedingEventCoveringId uniqueidentifier NULL
+)
+GO
+IF OBJECT_ID('PO.BreedingCoveringBoar') IS NULL
+CREATE TABLE PO.BreedingCoveringBoar (
+    DomainId int NOT NULL,
+    BreederId uniqueidentifier NULL,
+    BreedingEventId uniqueidentifier NULL,
+    OrderNo int NULL,
+    BoarId uniqueidentifier NULL,
+    SowId uniqueidentifier NULL,
+    Parity smallint NULL
+)
+GO
+IF OBJECT_ID('PO.BreedingEntry') IS NULL
+CREATE TABLE PO.BreedingEntry (
+    DomainId int NOT NULL,
+    BreedingEventId uniqueidentifier NULL,
+    OriginThirdId uniqueidentifier NULL,
+    Weight decimal(19,4) NULL,
+    Source char(1) NULL,
+    VoucherNumber nvarchar(50) NULL,
+    InvoiceNumber nvarchar(50) NULL,
+    DeliveryDate datetime NULL,
+    PurchasePrice decimal(19,4) NULL
+)
+GO
+IF OBJECT_ID('PO.BreedingEvent') IS NULL
+CREATE TABLE PO.BreedingEvent (
+    DomainId int NOT NULL,
+    Id uniqueidentifier NOT NULL,
+    EventDate datetime NULL,
+    Kind char(1) NULL,
+    ProductionUnitId uniqueidentifier NULL,
+    BatchId uniqueidentifier NULL,
+    TransferBatchId uniqueidentifier NULL,
+    Nature char(1) NULL,
+    Parity smallint NULL,
+    BreederId uniqueidentifier NULL,
+    IsReal bit NULL,
+    LocalizationId uniqueidentifier NULL,
+    PRIMARY KEY (DomainId, Id)
+)
+GO
+IF OBJECT_ID('PO.BreedingEventPigletMortalityValue') IS NULL
+CREATE TABLE PO.BreedingEventPigletMortalityValue (
+    DomainId int NOT NULL,
+    Id uniqueidentifier NOT NULL,
+    Number smallint NULL,
+    BreedingEventId uniqueidentifier NULL,
+    Date datetime NULL,
+    EventDate datetime NULL,
+    LocalizationId uniqueidentifier NULL,
+    PigletMortalityId uniqueidentifier NULL,
+    Weight decimal(19,4) NULL,
+    PRIMARY KEY (DomainId, Id)
+)
+GO
+IF OBJECT_ID('PO.BreedingEventRemarkValue') IS NULL
+CREATE TABLE PO.BreedingEventRemarkValue (
+    DomainId int NOT NULL,
+    RemarkId uniqueidentifier NULL,
+    BreedingEventId uniqueidentifier NULL,
+    NumericValue decimal(19,4) NULL,
+    BoolValue bit NULL,
+    TextValue varchar(100) NULL,
+    DateValue date NULL,
+    TimeValue decimal(7,0) NULL,
+    RemarkListValueId uniqueidentifier NULL,
+    ConceptId uniqueidentifier NULL
+)
+GO
+IF OBJECT_ID('PO.BreedingFarrowing') IS NULL
+CREATE TABLE PO.BreedingFarrowing (
+    DomainId int NOT NULL,
+    LiveBorn smallint NULL,
+    Adopted smallint NULL,
+    BreedingEventId uniqueidentifier NULL,
+    MaleLiveborn smallint NULL,
+    Stillborn smallint NULL,
+    Mummified smallint NULL,
+    Dead smallint NULL,
+    Kept smallint NULL,
+    Removed smallint NULL,
+    LiveBornWeight decimal(19,4) NULL,
+    OperatorThirdId uniqueidentifier NULL,
+    ChildBreedId uniqueidentifier NULL
+)
+GO
+IF OBJECT_ID('PO.BreedingOutput') IS NULL
+CREATE TABLE PO.BreedingOutput (
+    DomainId int NOT NULL,
+    LeavingReason int NULL,
+    BreedingEventId uniqueidentifier NULL,
+    Pregnancy char(1) NULL,
+    CullingCauseId uniqueidentifier NULL,
+    Weight decimal(19,4) NULL,
+    SaleReason char(1) NULL,
+    InvoiceNumber nvarchar(50) NULL,
+    RecipientThirdId uniqueidentifier NULL,
+    VoucherNumber nvarchar(50) NULL,
+    SalePrice decimal(19,4) NULL
+)
+GO
+IF OBJECT_ID('PO.BreedingTransfer') IS NULL
+CREATE TABLE PO.BreedingTransfer (
+    DomainId int NOT NULL,
+    BreedingEventEntryId uniqueidentifier NULL,
+    BreedingEventOutputId uniqueidentifier NULL
+)
+GO
+IF OBJECT_ID('PO.BreedingUltrasonography') IS NULL
+CREATE TABLE PO.BreedingUltrasonography (
+    DomainId int NOT NULL,
+    BreedingEventId uniqueidentifier NULL,
+    OperatorThirdId uniqueidentifier NULL
+)
+GO
+IF OBJECT_ID('PO.BreedingWeaning') IS NULL
+CREATE TABLE PO.BreedingWeaning (
+    DomainId int NOT NULL,
+    WeanedBy smallint NULL,
+    BreedingEventId uniqueidentifier NULL,
+    WeanedTotalWeight decimal(19,4) NULL,
+    WeanedOf smallint NULL,
+    OperatorThirdId uniqueidentifier NULL
+)
+GO
+IF OBJECT_ID('PO.CoveringType') IS NULL
+CREATE TABLE PO.CoveringType (
+    DomainId int NOT NULL,
+    Id uniqueidentifier NOT NULL,
+    BoarOrigin int NULL,
+    Code nvarchar(10) NULL,
+    Name nvarchar(100) NULL,
+    Visible bit NULL,
+    FarmId uniqueidentifier NULL,
+    PRIMARY KEY (DomainId, Id)
+)
+GO
+IF OBJECT_ID('PO.Genealogy') IS NULL
+CREATE TABLE PO.Genealogy (
+    DomainId int NOT NULL,
+    ParentBreederId uniqueidentifier NULL,
+    BreederId uniqueidentifier NULL
+)
+GO
+IF OBJECT_ID('PO.NursingRobot') IS NULL
+CREATE TABLE PO.NursingRobot (
+    DomainId int NOT NULL,
+    Id uniqueidentifier NULL,
+    Code nvarchar(10) NULL,
+    Name nvarchar(100) NULL,
+    ProductionUnitId uniqueidentifier NULL,
+    Visible bit NULL
+)
+GO
+IF OBJECT_ID('PO.PigletMortality') IS NULL
+CREATE TABLE PO.PigletMortality (
+    DomainId int NOT NULL,
+    Id uniqueidentifier NOT NULL,
+    Code nvarchar(10) NULL,
+    Name nvarchar(100) NULL,
+    Visible bit NULL,
+    FarmId uniqueidentifier NULL,
+    PRIMARY KEY (DomainId, Id)
+)
+GO
+IF OBJECT_ID('PO.ProductionUnitBreeder') IS NULL
+CREATE TABLE PO.ProductionUnitBreeder (
+    DomainId int NOT NULL,
+    Id uniqueidentifier NULL,
+    ProductionUnitId uniqueidentifier NULL,
+    BreederId uniqueidentifier NULL,
+    RegisterNo nvarchar(20) NULL,
+    EarTagNo nvarchar(20) NULL,
+    LocalizationId uniqueidentifier NULL
+)
+GO
+IF OBJECT_ID('PO.RepositoryConceptLink') IS NULL
+CREATE TABLE PO.RepositoryConceptLink (
+    DomainId int NOT NULL,
+    ConceptId uniqueidentifier NULL,
+    RepositoryId uniqueidentifier NULL,
+    RepositoryConceptId uniqueidentifier NULL,
+    IsLocked bit NULL
+)
+GO
+IF OBJECT_ID('PO.RepositoryCoveringType') IS NULL
+CREATE TABLE PO.RepositoryCoveringType (
+    Id uniqueidentifier NULL,
+    RepositoryId uniqueidentifier NULL,
+    Code nvarchar(10) NULL,
+    NameResourceId varchar(100) NULL,
+    BoarOrigin int NULL
+)
+GO
+IF OBJECT_ID('PO.RepositoryPigBreedingOrganization') IS NULL
+CREATE TABLE PO.RepositoryPigBreedingOrganization (
+    Id uniqueidentifier NULL,
+    RepositoryId uniqueidentifier NULL,
+    Code nvarchar(max) NULL,
+    Name nvarchar(max) NULL
+)
+GO
+IF OBJECT_ID('PO.RepositoryPigletMortality') IS NULL
+CREATE TABLE PO.RepositoryPigletMortality (
+    Id uniqueidentifier NULL,
+    RepositoryId uniqueidentifier NULL,
+    Code nvarchar(10) NULL,
+    NameResourceId varchar(100) NULL
+)
+GO
+IF OBJECT_ID('PO.SowsGroup') IS NULL
+CREATE TABLE PO.SowsGroup (
+    DomainId int NOT NULL,
+    Id uniqueidentifier NULL,
+    Code nvarchar(10) NULL,
+    Name nvarchar(100) NULL,
+    ProductionUnitId uniqueidentifier NULL,
+    Type int NULL,
+    IsActive bit NULL,
+    Comment nvarchar(200) NULL,
+    Criteria nvarchar(255) NULL
+)
+GO
+IF OBJECT_ID('PO.SowsGroupSow') IS NULL
+CREATE TABLE PO.SowsGroupSow (
+    DomainId int NOT NULL,
+    BreederId uniqueidentifier NULL,
+    SowsGroupId uniqueidentifier NULL,
+    ProductionUnitId uniqueidentifier NULL
+)
+GO
+IF OBJECT_ID('PO.TempHerd') IS NULL
+CREATE TABLE PO.TempHerd (
+    DomainId int NOT NULL,
+    Id uniqueidentifier NOT NULL,
+    AdditionalNo nvarchar(20) NULL,
+    ProductionUnitId uniqueidentifier NULL,
+    RepositoryEditorId smallint NULL,
+    OriginNo nvarchar(20) NULL,
+    OriginSiteNumber nvarchar(20) NULL,
+    SpecificNo nvarchar(20) NULL,
+    RegisterNo nvarchar(20) NULL,
+    EarTagNo nvarchar(20) NULL,
+    Sex char(1) NULL,
+    BreedCode nvarchar(10) NULL,
+    TeatsNumber smallint NULL,
+    BirthDate date NULL,
+    FatherBreederId uniqueidentifier NULL,
+    MotherBreederId uniqueidentifier NULL,
+    DeliveryDate date NULL,
+    DeliveryNumber nvarchar(50) NULL,
+    CoveringParity int NULL,
+    CoveringDate date NULL,
+    CoveringTypeCode nvarchar(10) NULL,
+    CoveringBoarAdditionalNo nvarchar(20) NULL,
+    Weight decimal(19,4) NULL,
+    PRIMARY KEY (DomainId, Id)
+)
+GO
+IF OBJECT_ID('PO.TempHerdGenealogy') IS NULL
+CREATE TABLE PO.TempHerdGenealogy (
+    DomainId int NOT NULL,
+    Id uniqueidentifier NOT NULL,
+    BreedCode nvarchar(10) NULL,
+    ProductionUnitId uniqueidentifier NULL,
+    AdditionalNo nvarchar(20) NULL,
+    OriginSiteNumber nvarchar(20) NULL,
+    Sex char(1) NULL,
+    BirthDate date NULL,
+    PRIMARY KEY (DomainId, Id)
+)
+GO
+IF TYPE_ID('PO.TypeTableActivityFollowUp') IS NULL
+CREATE TYPE PO.TypeTableActivityFollowUp AS TABLE (
+    DomainId int NULL,
+    BreedingEventId uniqueidentifier NULL,
+    EventDate datetime NULL,
+    Dead smallint NULL,
+    LocalizationId uniqueidentifier NULL
+)
+GO
+IF TYPE_ID('PO.TypeTableArtificialWeaning') IS NULL
+CREATE TYPE PO.TypeTableArtificialWeaning AS TABLE (
+    DomainId int NULL,
+    Id uniqueidentifier NULL,
+    ProductionUnitId uniqueidentifier NULL,
+    NursingRobotId uniqueidentifier NULL,
+    BatchId uniqueidentifier NULL,
+    AdoptionDate datetime NULL,
+    WeaningDate datetime NULL,
+    Adopted smallint NULL,
+    Removed smallint NULL,
+    Dead smallint NULL,
+    WeanedBy smallint NULL,
+    WeanedAverageAge smallint NULL,
+    WeanedTotalWeight decimal(19,4) NULL
+)
+GO
+IF TYPE_ID('PO.TypeTableBatch') IS NULL
+CREATE TYPE PO.TypeTableBatch AS TABLE (
+    DomainId int NULL,
+    Id uniqueidentifier NULL,
+    ProductionUnitId uniqueidentifier NULL,
+    Name nvarchar(10) NULL,
+    EventDate date NULL,
+    GroupNo tinyint NULL,
+    NumberOfCovering smallint NULL,
+    NumberOfFarrowing smallint NULL,
+    NumberOfWeaning smallint NULL,
+    Figure99 tinyint NULL,
+    Figure999 smallint NULL,
+    Letter char(1) NULL
+)
+GO
+IF TYPE_ID('PO.TypeTableBoarAIImport') IS NULL
+CREATE TYPE PO.TypeTableBoarAIImport AS TABLE (
+    DomainId int NULL,
+    FarmId uniqueidentifier NULL,
+    Id uniqueidentifier NULL,
+    AdditionalNo nvarchar(20) NULL,
+    BirthDate date NULL,
+    OriginNo nvarchar(20) NULL,
+    Name nvarchar(100) NULL,
+    BreedId uniqueidentifier NULL,
+    StartProductionDate date NULL,
+    EndProductionDate date NULL,
+    CenterAIId uniqueidentifier NULL,
+    ThirdFarmAIId uniqueidentifier NULL,
+    SpecificNo nvarchar(20) NULL,
+    DataSource char(1) NULL
+)
+GO
+IF TYPE_ID('PO.TypeTableBoarAIOriginNo') IS NULL
+CREATE TYPE PO.TypeTableBoarAIOriginNo AS TABLE (
+    DomainId int NULL,
+    FarmId uniqueidentifier NULL,
+    AdditionalNo nvarchar(20) NULL,
+    OriginNo nvarchar(20) NULL
+)
+GO
+IF TYPE_ID('PO.TypeTableBreeder') IS NULL
+CREATE TYPE PO.TypeTableBreeder AS TABLE (
+    DomainId int NULL,
+    Id uniqueidentifier NULL,
+    FarmId uniqueidentifier NULL,
+    BreedId uniqueidentifier NULL,
+    BirthThirdId uniqueidentifier NULL,
+    BirthDate datetime NULL,
+    AdditionalNo nvarchar(20) NULL,
+    Sex char(1) NULL,
+    OriginNo nvarchar(20) NULL,
+    Name nvarchar(100) NULL,
+    ToCull bit NULL,
+    IsValidCareer bit NULL,
+    SpecificNo nvarchar(20) NULL,
+    TeatsNumber smallint NULL
+)
+GO
+IF TYPE_ID('PO.TypeTableBreederParent') IS NULL
+CREATE TYPE PO.TypeTableBreederParent AS TABLE (
+    DomainId int NULL,
+    FarmId uniqueidentifier NULL,
+    AdditionalNo nvarchar(20) NULL,
+    Sex char(1) NULL,
+    BreedId uniqueidentifier NULL,
+    BirthThirdId uniqueidentifier NULL,
+    BirthDate date NULL
+)
+GO
+IF TYPE_ID('PO.TypeTableBreedingAbortion') IS NULL
+CREATE TYPE PO.TypeTableBreedingAbortion AS TABLE (
+    DomainId int NULL,
+    BreedingEventId uniqueidentifier NULL,
+    Runt smallint NULL
+)
+GO
+IF TYPE_ID('PO.TypeTableBreedingAdoptiveWeaning') IS NULL
+CREATE TYPE PO.TypeTableBreedingAdoptiveWeaning AS TABLE (
+    DomainId int NULL,
+    BreedingEventId uniqueidentifier NULL,
+    OperatorThirdId uniqueidentifier NULL,
+    Adopted smallint NULL,
+    Removed smallint NULL,
+    Dead smallint NULL,
+    WeanedBy smallint NULL,
+    WeanedAverageAge smallint NULL,
+    WeanedTotalWeight decimal(19,4) NULL
+)
+GO
+IF TYPE_ID('PO.TypeTableBreedingCovering') IS NULL
+CREATE TYPE PO.TypeTableBreedingCovering AS TABLE (
+    DomainId int NULL,
+    BreedingEventId uniqueidentifier NULL,
+    CoveringTypeId uniqueidentifier NULL,
+    OperatorThirdId uniqueidentifier NULL,
+    DayMoment char(1) NULL,
+    BoarBreedId uniqueidentifier NULL
+)
+GO
+IF TYPE_ID('PO.TypeTableBreedingCoveringBeforeEntry') IS NULL
+CREATE TYPE PO.TypeTableBreedingCoveringBeforeEntry AS TABLE (
+    DomainId int NULL,
+    BreedingEventEntryId uniqueidentifier NULL,
+    BreedingEventCoveringId uniqueidentifier NULL
+)
+GO
+IF TYPE_ID('PO.TypeTableBreedingCoveringBoar') IS NULL
+CREATE TYPE PO.TypeTableBreedingCoveringBoar AS TABLE (
+    DomainId int NULL,
+    BreedingEventId uniqueidentifier NULL,
+    BreederId uniqueidentifier NULL,
+    OrderNo int NULL
+)
+GO
+IF TYPE_ID('PO.TypeTableBreedingEntry') IS NULL
+CREATE TYPE PO.TypeTableBreedingEntry AS TABLE (
+    DomainId int NULL,
+    BreedingEventId uniqueidentifier NULL,
+    OriginThirdId uniqueidentifier NULL,
+    Weight decimal(19,4) NULL,
+    VoucherNumber nvarchar(50) NULL,
+    InvoiceNumber nvarchar(50) NULL,
+    DeliveryDate datetime NULL,
+    PurchasePrice decimal(19,4) NULL,
+    Source char(1) NULL
+)
+GO
+IF TYPE_ID('PO.TypeTableBreedingEntryBreeder') IS NULL
+CREATE TYPE PO.TypeTableBreedingEntryBreeder AS TABLE (
+    DomainId int NULL,
+    FarmId uniqueidentifier NULL,
+    ProductionUnitId uniqueidentifier NULL,
+    Id uniqueidentifier NULL,
+    AdditionalNo nvarchar(20) NULL,
+    Sex char(1) NULL,
+    RegisterNo nvarchar(20) NULL,
+    EarTagNo nvarchar(20) NULL,
+    OriginNo nvarchar(20) NULL,
+    BreedId uniqueidentifier NULL,
+    BirthThirdId uniqueidentifier NULL,
+    BirthDate datetime NULL,
+    Name nvarchar(100) NULL,
+    LocalizationId uniqueidentifier NULL
+)
+GO
+IF TYPE_ID('PO.TypeTableBreedingEventPigletMortalityValue') IS NULL
+CREATE TYPE PO.TypeTableBreedingEventPigletMortalityValue AS TABLE (
+    DomainId int NULL,
+    Id uniqueidentifier NULL,
+    BreedingEventId uniqueidentifier NULL,
+    PigletMortalityId uniqueidentifier NULL,
+    Number smallint NULL,
+    Date datetime NULL,
+    Weight decimal(19,4) NULL
+)
+GO
+IF TYPE_ID('PO.TypeTableBreedingFarrowingSearchChild') IS NULL
+CREATE TYPE PO.TypeTableBreedingFarrowingSearchChild AS TABLE (
+    DomainId int NULL,
+    FarrowingId uniqueidentifier NULL,
+    MotherId uniqueidentifier NULL,
+    BirthDate datetime2 NULL
+)
+GO
+IF TYPE_ID('PO.TypeTableBreedingOutput') IS NULL
+CREATE TYPE PO.TypeTableBreedingOutput AS TABLE (
+    DomainId int NULL,
+    BreedingEventId uniqueidentifier NULL,
+    CullingCauseId uniqueidentifier NULL,
+    RecipientThirdId uniqueidentifier NULL,
+    Pregnancy char(1) NULL,
+    LeavingReason int NULL,
+    InvoiceNumber nvarchar(50) NULL,
+    VoucherNumber nvarchar(50) NULL,
+    SalePrice decimal(19,4) NULL,
+    Weight decimal(19,4) NULL,
+    SaleReason char(1) NULL
+)
+GO
+IF TYPE_ID('PO.TypeTableBreedingTransfer') IS NULL
+CREATE TYPE PO.TypeTableBreedingTransfer AS TABLE (
+    DomainId int NULL,
+    BreedingEventEntryId uniqueidentifier NULL,
+    BreedingEventOutputId uniqueidentifier NULL
+)
+GO
+IF TYPE_ID('PO.TypeTableBreedingUltrasonography') IS NULL
+CREATE TYPE PO.TypeTableBreedingUltrasonography AS TABLE (
+    DomainId int NULL,
+    BreedingEventId uniqueidentifier NULL,
+    OperatorThirdId uniqueidentifier NULL
+)
+GO
+IF TYPE_ID('PO.TypeTableBreedingWeaning') IS NULL
+CREATE TYPE PO.TypeTableBreedingWeaning AS TABLE (
+    DomainId int NULL,
+    BreedingEventId uniqueidentifier NULL,
+    OperatorThirdId uniqueidentifier NULL,
+    WeanedBy smallint NULL,
+    WeanedOf smallint NULL,
+    WeanedTotalWeight decimal(19,4) NULL
+)
+GO
+IF TYPE_ID('PO.TypeTableCoveringType') IS NULL
+CREATE TYPE PO.TypeTableCoveringType AS TABLE (
+    DomainId int NULL,
+    Id uniqueidentifier NULL,
+    FarmId uniqueidentifier NULL,
+    Code nvarchar(10) NULL,
+    Name nvarchar(100) NULL,
+    BoarOrigin int NULL,
+    Visible bit NULL
+)
+GO
+IF TYPE_ID('PO.TypeTableDeleteTempHerd') IS NULL
+CREATE TYPE PO.TypeTableDeleteTempHerd AS TABLE (
+    DomainId int NULL,
+    FarmId uniqueidentifier NULL,
+    AdditionalNo nvarchar(20) NULL,
+    Sex char(1) NULL,
+    BirthDate date NULL,
+    BreedId uniqueidentifier NULL,
+    OriginThirdId uniqueidentifier NULL,
+    BirthThirdId uniqueidentifier NULL
+)
+GO
+IF TYPE_ID('PO.TypeTableLivestock') IS NULL
+CREATE TYPE PO.TypeTableLivestock AS TABLE (
+    DomainId int NULL,
+    ProductionUnitId uniqueidentifier NULL,
+    BreederId uniqueidentifier NULL,
+    EntryNature char(1) NULL
+)
+GO
+IF TYPE_ID('PO.TypeTablePigletMortality') IS NULL
+CREATE TYPE PO.TypeTablePigletMortality AS TABLE (
+    DomainId int NULL,
+    FarmId uniqueidentifier NULL,
+    Id uniqueidentifier NULL,
+    Code nvarchar(10) NULL,
+    Name nvarchar(100) NULL,
+    Visible bit NULL
+)
+GO
+IF TYPE_ID('PO.TypeTableProductionUnitBreeder') IS NULL
+CREATE TYPE PO.TypeTableProductionUnitBreeder AS TABLE (
+    DomainId int NULL,
+    ProductionUnitId uniqueidentifier NULL,
+    BreederId uniqueidentifier NULL,
+    RegisterNo nvarchar(20) NULL,
+    EarTagNo nvarchar(20) NULL,
+    LocalisationId uniqueidentifier NULL
+)
+GO
+IF TYPE_ID('PO.TypeTableProductionUnitId') IS NULL
+CREATE TYPE PO.TypeTableProductionUnitId AS TABLE (
+    DomainId int NULL,
+    ProductionUnitId uniqueidentifier NULL,
+    Id uniqueidentifier NULL
+)
+GO
+IF TYPE_ID('PO.TypeTableReallocateBatchSequence') IS NULL
+CREATE TYPE PO.TypeTableReallocateBatchSequence AS TABLE (
+    DomainId int NULL,
+    ProductionUnitId uniqueidentifier NULL,
+    BreederId uniqueidentifier NULL,
+    BatchId uniqueidentifier NULL,
+    StartDate date NULL,
+    EndDate date NULL,
+    Parity smallint NULL
+)
+GO
+IF TYPE_ID('PO.TypeTableRemarkValue') IS NULL
+CREATE TYPE PO.TypeTableRemarkValue AS TABLE (
+    DomainId int NULL,
+    ConceptId uniqueidentifier NULL,
+    RemarkId uniqueidentifier NULL,
+    RemarkListValueId uniqueidentifier NULL,
+    BoolValue bit NULL,
+    NumericValue decimal(19,4) NULL,
+    TextValue varchar(100) NULL,
+    DateValue date NULL,
+    TimeValue decimal(7,0) NULL
+)
+GO
+IF TYPE_ID('PO.TypeTableRepositoryConceptKey') IS NULL
+CREATE TYPE PO.TypeTableRepositoryConceptKey AS TABLE (
+    Id uniqueidentifier NULL,
+    RepositoryId uniqueidentifier NULL
+)
+GO
+IF TYPE_ID('PO.TypeTableRepositoryCoveringType') IS NULL
+CREATE TYPE PO.TypeTableRepositoryCoveringType AS TABLE (
+    RepositoryId uniqueidentifier NULL,
+    Id uniqueidentifier NULL,
+    NameResourceId varchar(100) NULL,
+    Code nvarchar(10) NULL,
+    BoarOrigin int NULL
+)
+GO
+IF TYPE_ID('PO.TypeTableRepositoryPigBreedingOrganization') IS NULL
+CREATE TYPE PO.TypeTableRepositoryPigBreedingOrganization AS TABLE (
+    RepositoryId uniqueidentifier NULL,
+    Id uniqueidentifier NULL,
+    Code nvarchar(max) NULL,
+    Name nvarchar(max) NULL
+)
+GO
+IF TYPE_ID('PO.TypeTableRepositoryPigletMortality') IS NULL
+CREATE TYPE PO.TypeTableRepositoryPigletMortality AS TABLE (
+    RepositoryId uniqueidentifier NULL,
+    Id uniqueidentifier NULL,
+    NameResourceId varchar(100) NULL,
+    Code nvarchar(10) NULL
+)
+GO
+IF TYPE_ID('PO.TypeTableSowParity') IS NULL
+CREATE TYPE PO.TypeTableSowParity AS TABLE (
+    DomainId int NULL,
+    SowId uniqueidentifier NULL,
+    BirthDate datetime NULL,
+    AdditionalNo nvarchar(20) NULL,
+    BreedId uniqueidentifier NULL,
+    RegisterNo nvarchar(20) NULL,
+    EarTagNo nvarchar(20) NULL,
+    Parity smallint NULL,
+    AllEvents bit NULL,
+    ToCull bit NULL
+)
+GO
+IF TYPE_ID('PO.TypeTableSowsGroupSow') IS NULL
+CREATE TYPE PO.TypeTableSowsGroupSow AS TABLE (
+    DomainId int NULL,
+    ProductionUnitId uniqueidentifier NULL,
+    SowsGroupId uniqueidentifier NULL,
+    BreederId uniqueidentifier NULL
+)
+GO
+IF TYPE_ID('PO.TypeTableTempHerd') IS NULL
+CREATE TYPE PO.TypeTableTempHerd AS TABLE (
+    DomainId int NULL,
+    Id uniqueidentifier NULL,
+    ProductionUnitId uniqueidentifier NULL,
+    RepositorytEditorId int NULL,
+    AdditionalNo nvarchar(20) NULL,
+    OriginNo nvarchar(20) NULL,
+    OriginSiteNumber nvarchar(20) NULL,
+    Sex char(1) NULL,
+    BreedCode nvarchar(10) NULL,
+    BirthDate date NULL,
+    FatherBreederId uniqueidentifier NULL,
+    MotherBreederId uniqueidentifier NULL,
+    DeliveryDate date NULL,
+    DeliveryNumber nvarchar(50) NULL,
+    CoveringParity int NULL,
+    CoveringDate date NULL,
+    CoveringTypeCode nvarchar(10) NULL,
+    CoveringBoarAdditionalNo nvarchar(20) NULL,
+    Weight decimal(19,4) NULL,
+    SpecificNo nvarchar(20) NULL,
+    TeatsNumber smallint NULL,
+    RegisterNo nvarchar(20) NULL,
+    EarTagNo nvarchar(20) NULL
+)
+GO
+IF TYPE_ID('PO.TypeTableTempHerdGenealogy') IS NULL
+CREATE TYPE PO.TypeTableTempHerdGenealogy AS TABLE (
+    DomainId int NULL,
+    Id uniqueidentifier NULL,
+    ProductionUnitId uniqueidentifier NULL,
+    AdditionalNo nvarchar(20) NULL,
+    OriginSiteNumber nvarchar(20) NULL,
+    Sex char(1) NULL,
+    BreedCode nvarchar(10) NULL,
+    BirthDate date NULL
+)
+GO
+IF TYPE_ID('PO.TypeTableTransferBatchId') IS NULL
+CREATE TYPE PO.TypeTableTransferBatchId AS TABLE (
+    DomainId int NULL,
+    BreedingEventId uniqueidentifier NULL,
+    TransferBatchId uniqueidentifier NULL
+)
+GO
+-- PO.Livestock: no query writes it, every one reads it; each breeder of a production unit (PO.ProductionUnitBreeder)
+-- with its entry and output there, its first covering, its last breeding event (last in date, last of the last
+-- parity; entries and outputs are not breeding events) and its last full weaning, from PO.BreedingEvent.
+IF OBJECT_ID('PO.Livestock') IS NULL
+EXEC ('CREATE VIEW PO.Livestock AS
+SELECT pb.DomainId, pb.ProductionUnitId, pb.BreederId, en.EventDate AS EntryDate, en.Parity AS EntryParity, en.Nature AS EntryNature,
+    o.EventDate AS OutputDate, o.Nature AS OutputNature,
+    (SELECT MIN(c.EventDate) FROM PO.BreedingEvent c
+        WHERE c.DomainId = pb.DomainId AND c.ProductionUnitId = pb.ProductionUnitId AND c.BreederId = pb.BreederId AND c.Kind = ''S'') AS FirstCoveringDate,
+    (SELECT TOP 1 r.Id FROM PO.BreedingEvent r
+        WHERE r.DomainId = pb.DomainId AND r.ProductionUnitId = pb.ProductionUnitId AND r.BreederId = pb.BreederId AND r.Kind NOT IN (''C'', ''W'')
+        ORDER BY r.EventDate DESC) AS LastEventId,
+    (SELECT TOP 1 r.Id FROM PO.BreedingEvent r
+        WHERE r.DomainId = pb.DomainId AND r.ProductionUnitId = pb.ProductionUnitId AND r.BreederId = pb.BreederId AND r.Kind NOT IN (''C'', ''W'')
+        ORDER BY r.Parity DESC, r.EventDate DESC) AS LastEventLastParityId,
+    (SELECT MAX(r.EventDate) FROM PO.BreedingEvent r
+        WHERE r.DomainId = pb.DomainId AND r.ProductionUnitId = pb.ProductionUnitId AND r.BreederId = pb.BreederId) AS LastEventDateInUP,
+    (SELECT MAX(w.EventDate) FROM PO.BreedingEvent w
+        WHERE w.DomainId = pb.DomainId AND w.ProductionUnitId = pb.ProductionUnitId AND w.BreederId = pb.BreederId AND w.Kind = ''M'' AND w.Nature <> ''F'') AS LastWeaningDateInUPWithoutPartial
+FROM PO.ProductionUnitBreeder pb
+    OUTER APPLY (SELECT TOP 1 e.EventDate, e.Parity, e.Nature FROM PO.BreedingEvent e
+        WHERE e.DomainId = pb.DomainId AND e.ProductionUnitId = pb.ProductionUnitId AND e.BreederId = pb.BreederId AND e.Kind = ''C'' ORDER BY e.EventDate DESC) en
+    OUTER APPLY (SELECT TOP 1 x.EventDate, x.Nature FROM PO.BreedingEvent x
+        WHERE x.DomainId = pb.DomainId AND x.ProductionUnitId = pb.ProductionUnitId AND x.BreederId = pb.BreederId AND x.Kind = ''W'' ORDER BY x.EventDate DESC) o')
+GO
 -- End of the breeding tables.
 
 -- ---------------------------------------------------------------------------------------------------------------

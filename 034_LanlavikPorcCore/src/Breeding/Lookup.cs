@@ -805,7 +805,7 @@ namespace Lanlavik.Porc.Core.Breeding
         Unreliable = UltrasonographyDoubtful,
         SecondaryDiagnosis = UltrasonographyNegative,
         Success = UltrasonographyPositive,
-        Normal = WeaningStandard,
+        Normal = EntryStandard,
         Resorption = AbortionPremature,
         WorkshopEntry = EntryTransfer,
         ToDetermine = CoveringStandard,

@@ -176,7 +176,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
                     businessResult.AddError(() => weaning.WeanedByNumber, BusinessErrorKindsCore.SowSheet.WeanedByNumberInvalid, "Core.Breeding.SowSheets.Errors.WeanedByNumberMaxInvalid", preferenceLimit.WeanedByMaxNumber.GetValueOrDefault(int.MaxValue));
                 // Only a normal weaning needs at least one weaned piglet. Other natures may record
                 // zero.
-                if (weaning.Nature == BreedingEventNature.Normal && weaning.WeanedByNumber <= 0)
+                if (weaning.Nature == BreedingEventNature.Weaning && weaning.WeanedByNumber <= 0)
                     businessResult.AddError(() => weaning.WeanedByNumber, BusinessErrorKindsCore.SowSheet.WeanedByNumberInvalid, "Core.Breeding.SowSheets.Errors.WeanedByNumberMinInvalid", preferenceLimit.WeanedByMaxNumber.GetValueOrDefault(int.MaxValue));
 
                 // Contrôle sur le poids total à l'allaitement.

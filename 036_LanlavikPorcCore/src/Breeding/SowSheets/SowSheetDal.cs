@@ -1438,7 +1438,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
             breedingEvent.OperatorThirdId = dataReader.GetNullableValue<Guid>("OperatorThirdId");
             breedingEvent.CoveringTypeId = dataReader.GetNullableValue<Guid>("CoveringTypeId");
             breedingEvent.BoarBreedId = dataReader.GetNullableValue<Guid>("BoarBreedId");
-            breedingEvent.DayMoment = EnumHelper.GetValueOfEnum<DayMoment>(dataReader.GetStringValue("DayMoment"));
+            breedingEvent.DayMoment = EnumHelper.GetValueOfEnum<DayMoment?>(dataReader.GetStringValue("DayMoment"));
         }
 
         /// <summary>

@@ -1,0 +1,107 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Lanlavik.Data;
+using Lanlavik.Porc.Core;
+using Lanlavik.Porc.Core.Breeding;
+using Lanlavik.Porc.Core.Breeding.Inputs.CareerInit;
+using Lanlavik.Porc.Core.Breeding.SowSheets;
+using Lanlavik.Porc.Core.Common;
+using Lanlavik.Porc.Core.Common.Specifications;
+using Lanlavik.Porc.Core.Company;
+using Lanlavik.Porc.Core.Thirds;
+using Lanlavik.Progiciel.Data.Licence;
+using Lanlavik.Progiciel.ServiceModel;
+using Lanlavik.ServiceModel;
+using Lanlavik.Tests.PorcClient;
+using Xunit;
+
+namespace Lanlavik.Tests.SqlServer
+{
+    /// <summary>
+    /// The Porc breeding data jobs through the client proxies, served in-process by the 036 services, on a PO database
+    /// of this machine's PostgreSQL (SQL Server stand-in); every row entered through the services themselves.
+    /// </summary>
+    [Collection(PorcServicesCollection.Name)]
+    public class POBreedingJobsTests
+    {
+        private static readonly Type[] Services =
+        {
+            typeof(FarmGroupService), typeof(FarmService), typeof(CareerInitService), typeof(SowSheetService),
+        };
+
+        private static readonly DateTime Entry = new DateTime(2026, 1, 5);
+
+        /// <summary>A farm group, its farm and a breeding unit, entered as the company screens save them; returns the unit.</summary>
+        private static ProductionUnit AddBreedingUnit()
+        {
+            var group = new FarmGroup { Id = Guid.NewGuid(), Name = "Groupe", FarmGroupType = FarmGroupType.Individual };
+            var farm = new Farm { Id = Guid.NewGuid(), FarmGroupId = group.Id, Name = "Ferme", IsActive = true, Address = new PostalAddress { Id = Guid.NewGuid(), CountryCodeISO = "FR" } };
+            var unit = new ProductionUnit
+            {
+                Id = Guid.NewGuid(), FarmId = farm.Id, Name = "Naisseur", SiteNumber = "12345678", IsMain = true, IsActive = true,
+                Activities = new List<ProductionUnitActivity> { ProductionUnitActivity.Breeder }, Address = new PostalAddress { Id = Guid.NewGuid(), CountryCodeISO = "FR" },
+            };
+            Check(ServiceProviderHelper<IFarmGroupService>.Instance.AddFarmGroup(group));
+            Check(ServiceProviderHelper<IFarmService>.Instance.AddFarm(farm));
+            // The unit's service passes the installed licence's country (none can be installed here): its DAL, with the country.
+            Check(ProductionUnitDal.AddProductionUnit(7, unit, new InstalledLicenceBase { Country = "FR" }));
+            return unit;
+        }
+
+        private static void Check(BusinessResult result)
+        {
+            Assert.True(result.IsSuccess, result.GetAllViolationMessages());
+        }
+
+        /// <summary>Runs the job as a logged-in client of domain 7 on the PO database.</summary>
+        private static void AsClient(Action<PODatabase> job)
+        {
+            using (var database = new PODatabase())
+            using (new PorcServices(Services))
+            using (new ConnectionStringRuleContext(new SettableConnectionStringRule(database.ConnectionString)))
+            {
+                ServiceContextBase.SetCurrentContext("net.pipe", new ClientContext { ClientId = "C1", DomainId = 7 });
+                try
+                {
+                    job(database);
+                }
+                finally
+                {
+                    ServiceContextBase.NonWcfContext = null;
+                }
+            }
+        }
+
+        [Fact]
+        public void ASowsEventsAreEnteredAndReadBackOnHerSowSheet()
+        {
+            AsClient(database =>
+            {
+                ProductionUnit unit = AddBreedingUnit();
+                var context = new POContext { FarmId = unit.FarmId, ProductionUnitId = unit.Id };
+                var sow = new AnimalCareerInit
+                {
+                    BreederId = Guid.NewGuid(), ProductionUnitId = unit.Id, RegisterNo = "101", AdditionalNo = "FR1234", Sex = Sex.Female, BirthDate = Entry.AddDays(-200),
+                    EntryDate = Entry, EntryParity = 0, CoveringDate = Entry.AddDays(20), FarrowingDate = Entry.AddDays(135), LivebornNumber = 14, StillbornNumber = 1,
+                    WeaningDate = Entry.AddDays(163), WeanedNumber = 12, LastParity = 1,
+                };
+                ICareerInitService careers = ServiceProviderHelper<ICareerInitService>.Instance;
+
+                Check(careers.AddAnimalCareerInit(Specification.IFIP, context, sow));
+                Check(careers.IntegrateAnimalCareerInits(Specification.IFIP, context, new List<Guid> { sow.BreederId }));
+                BusinessResult<SowSheet> sheet = ServiceProviderHelper<ISowSheetService>.Instance.LoadSow(unit.FarmId, sow.BreederId);
+
+                Check(sheet);
+                Assert.Equal("FR1234", sheet.Value.FarmIdentity.AdditionalNo);
+                SowSheetProductionUnitIdentity identity = sheet.Value.ProductionUnitIdentities.Single();
+                Assert.Equal("101", identity.RegisterNo);
+                Assert.Equal(Entry, Assert.IsType<SowSheetBreedingEntry>(identity.Entry).EventDate);
+                Assert.Equal(new[] { BreedingEventKind.Covering, BreedingEventKind.Farrowing, BreedingEventKind.Weaning },
+                    sheet.Value.BreedingEvents.OrderBy(e => e.EventDate).Select(e => e.Kind).ToArray());
+                Assert.Equal(14, sheet.Value.BreedingEvents.OfType<SowSheetBreedingFarrowing>().Single().LivebornNumber);
+                Assert.Equal(12, sheet.Value.BreedingEvents.OfType<SowSheetBreedingWeaning>().Single().WeanedByNumber);
+            });
+        }
+    }
+}
