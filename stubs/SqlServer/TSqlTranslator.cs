@@ -504,6 +504,38 @@ namespace Lanlavik.SqlServer.PostgreSql
                         }
                     }
                 }
+                MergeIntoAndBySourceDelete(node);
+            }
+
+            /// <summary>
+            /// MERGE without INTO takes it; WHEN NOT MATCHED BY SOURCE [AND ...] THEN DELETE (not in PostgreSQL 15) is a
+            /// DELETE after the MERGE of the target's rows that the condition keeps and that no source row matches.
+            /// </summary>
+            private void MergeIntoAndBySourceDelete(MergeSpecification node)
+            {
+                int keyword = node.Target.FirstTokenIndex - 1;
+                while (keyword > 0 && _t._tokens[keyword].TokenType == TSqlTokenType.WhiteSpace)
+                {
+                    keyword--;
+                }
+                if (string.Equals(_t._tokens[keyword].Text, "MERGE", StringComparison.OrdinalIgnoreCase))
+                {
+                    _t.AddEdit(keyword, keyword, () => "MERGE INTO");
+                }
+                var target = node.Target as NamedTableReference;
+                MergeActionClause bySource = node.ActionClauses.FirstOrDefault(c => c.Condition == MergeCondition.NotMatchedBySource && c.Action is DeleteMergeAction);
+                if (target == null || bySource == null)
+                {
+                    return;
+                }
+                int first = bySource.FirstTokenIndex;
+                while (!string.Equals(_t._tokens[first].Text, "WHEN", StringComparison.OrdinalIgnoreCase))
+                {
+                    first--;
+                }
+                _t.AddEdit(first, bySource.LastTokenIndex, () => "; DELETE FROM " + _t.Render(target.SchemaObject) + (node.TableAlias == null ? string.Empty : " AS " + Quote(node.TableAlias.Value))
+                    + " WHERE " + (bySource.SearchCondition == null ? string.Empty : "(" + _t.Render(bySource.SearchCondition) + ") AND ")
+                    + "NOT EXISTS (SELECT 1 FROM " + _t.Render(node.TableReference) + " WHERE " + _t.Render(node.SearchCondition) + ")");
             }
 
             public override void Visit(UpdateSpecification node)

@@ -1130,9 +1130,9 @@ CREATE TABLE PO.Batch (
     Figure99 tinyint NULL,
     Figure999 smallint NULL,
     Letter char(1) NULL,
-    CoveredSow smallint NULL,
-    FarrowingSow smallint NULL,
-    WeanedSow smallint NULL,
+    CoveredSow smallint NOT NULL DEFAULT 0,
+    FarrowingSow smallint NOT NULL DEFAULT 0,
+    WeanedSow smallint NOT NULL DEFAULT 0,
     PRIMARY KEY (DomainId, Id)
 )
 GO

@@ -4,7 +4,9 @@ using System.Linq;
 using Lanlavik.Data;
 using Lanlavik.Porc.Core;
 using Lanlavik.Porc.Core.Breeding;
+using Lanlavik.Porc.Core.Breeding.Batches;
 using Lanlavik.Porc.Core.Breeding.Inputs.CareerInit;
+using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Porc.Core.Breeding.SowSheets;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Common.Specifications;
@@ -27,10 +29,11 @@ namespace Lanlavik.Tests.SqlServer
     {
         private static readonly Type[] Services =
         {
-            typeof(FarmGroupService), typeof(FarmService), typeof(CareerInitService), typeof(SowSheetService),
+            typeof(FarmGroupService), typeof(FarmService), typeof(CareerInitService), typeof(SowSheetService), typeof(BatchService),
         };
 
         private static readonly DateTime Entry = new DateTime(2026, 1, 5);
+        private static readonly DateTime Covering = Entry.AddDays(20);
 
         /// <summary>A farm group, its farm and a breeding unit, entered as the company screens save them; returns the unit.</summary>
         private static ProductionUnit AddBreedingUnit()
@@ -47,6 +50,22 @@ namespace Lanlavik.Tests.SqlServer
             // The unit's service passes the installed licence's country (none can be installed here): its DAL, with the country.
             Check(ProductionUnitDal.AddProductionUnit(7, unit, new InstalledLicenceBase { Country = "FR" }));
             return unit;
+        }
+
+        /// <summary>A sow's career on the unit (entry, covering, farrowing, weaning), entered and integrated as the career initialisation screen does.</summary>
+        private static AnimalCareerInit AddSowCareer(ProductionUnit unit)
+        {
+            var context = new POContext { FarmId = unit.FarmId, ProductionUnitId = unit.Id };
+            var sow = new AnimalCareerInit
+            {
+                BreederId = Guid.NewGuid(), ProductionUnitId = unit.Id, RegisterNo = "101", AdditionalNo = "FR1234", Sex = Sex.Female, BirthDate = Entry.AddDays(-200),
+                EntryDate = Entry, EntryParity = 0, CoveringDate = Covering, FarrowingDate = Covering.AddDays(115), LivebornNumber = 14, StillbornNumber = 1,
+                WeaningDate = Covering.AddDays(143), WeanedNumber = 12, LastParity = 1,
+            };
+            ICareerInitService careers = ServiceProviderHelper<ICareerInitService>.Instance;
+            Check(careers.AddAnimalCareerInit(Specification.IFIP, context, sow));
+            Check(careers.IntegrateAnimalCareerInits(Specification.IFIP, context, new List<Guid> { sow.BreederId }));
+            return sow;
         }
 
         private static void Check(BusinessResult result)
@@ -79,17 +98,7 @@ namespace Lanlavik.Tests.SqlServer
             AsClient(database =>
             {
                 ProductionUnit unit = AddBreedingUnit();
-                var context = new POContext { FarmId = unit.FarmId, ProductionUnitId = unit.Id };
-                var sow = new AnimalCareerInit
-                {
-                    BreederId = Guid.NewGuid(), ProductionUnitId = unit.Id, RegisterNo = "101", AdditionalNo = "FR1234", Sex = Sex.Female, BirthDate = Entry.AddDays(-200),
-                    EntryDate = Entry, EntryParity = 0, CoveringDate = Entry.AddDays(20), FarrowingDate = Entry.AddDays(135), LivebornNumber = 14, StillbornNumber = 1,
-                    WeaningDate = Entry.AddDays(163), WeanedNumber = 12, LastParity = 1,
-                };
-                ICareerInitService careers = ServiceProviderHelper<ICareerInitService>.Instance;
-
-                Check(careers.AddAnimalCareerInit(Specification.IFIP, context, sow));
-                Check(careers.IntegrateAnimalCareerInits(Specification.IFIP, context, new List<Guid> { sow.BreederId }));
+                AnimalCareerInit sow = AddSowCareer(unit);
                 BusinessResult<SowSheet> sheet = ServiceProviderHelper<ISowSheetService>.Instance.LoadSow(unit.FarmId, sow.BreederId);
 
                 Check(sheet);
@@ -101,6 +110,32 @@ namespace Lanlavik.Tests.SqlServer
                     sheet.Value.BreedingEvents.OrderBy(e => e.EventDate).Select(e => e.Kind).ToArray());
                 Assert.Equal(14, sheet.Value.BreedingEvents.OfType<SowSheetBreedingFarrowing>().Single().LivebornNumber);
                 Assert.Equal(12, sheet.Value.BreedingEvents.OfType<SowSheetBreedingWeaning>().Single().WeanedByNumber);
+            });
+        }
+
+        [Fact]
+        public void ABatchScheduleIsSavedAndItsBatchHoldsTheSowCoveredInIt()
+        {
+            AsClient(database =>
+            {
+                ProductionUnit unit = AddBreedingUnit();
+                AnimalCareerInit sow = AddSowCareer(unit);
+                var batch = new Batch { Id = Guid.NewGuid(), Name = "B01", EventDate = Covering, GroupNo = 1 };
+                var schedule = new BatchSchedule
+                {
+                    BatchFarrowing = BatchFarrowing.MixGilts, Increment = BatchScheduleIncrement.SlidingWeek, GroupNumber = 1, RegularInterval = 21, BatchFormat = "B", WeaningAgeRegular = 28, DayOfWeek = DayOfWeek.Monday,
+                    Batches = new List<Batch> { batch },
+                };
+                IBatchService batches = ServiceProviderHelper<IBatchService>.Instance;
+
+                Check(batches.SaveBatchSchedule(unit.Id, schedule, BatchesManagementMode.CoveringBatchSchedule, 115, 28));
+                BusinessResult<List<BatchSow>> sows = batches.LoadBatchSow(unit.Id, batch.Id);
+
+                Check(sows);
+                BatchSow member = Assert.Single(sows.Value);
+                Assert.Equal(sow.BreederId, member.BreederId);
+                Assert.Equal(Covering, member.CoveringDate);
+                Assert.Equal("B01", Assert.Single(batches.LoadBatchSchedule(Specification.IFIP, unit.Id, BatchPart.Batches).Value.Batches).Name);
             });
         }
     }
