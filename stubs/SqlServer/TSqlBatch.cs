@@ -4,7 +4,8 @@
 // statements are translated to PostgreSQL's dialect (TSqlTranslator) and run with the variables they name as
 // parameters. The administration statements (CREATE/DROP DATABASE, BACKUP/RESTORE DATABASE) are done with
 // PostgreSQL's own means (CREATE/DROP DATABASE, pg_dump/pg_restore), as are the system procedures the jobs call
-// (extended properties, xp_instance_regread, INSERT ... EXEC xp_fileexist); a table variable is a temporary table.
+// (extended properties, xp_instance_regread, INSERT ... EXEC xp_fileexist); a table variable is a temporary table, a
+// table type (CREATE TYPE ... AS TABLE) a composite type.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -231,6 +232,24 @@ namespace Lanlavik.SqlServer.PostgreSql
         }
 
         /// <summary>
+        /// DECLARE @t PO.TypeTableX: a variable of a table type is a temporary table of the type's columns, made anew for the
+        /// batch; false when the type is no table type of the database.
+        /// </summary>
+        private bool DeclareTableType(DeclareVariableElement element)
+        {
+            string type = new TSqlTranslator(this).Translate(((UserDataTypeReference)element.DataType).Name);
+            _variables["lanlavik_name"] = new Variable { Value = type, IsString = true };
+            if (!(bool)Scalar("SELECT EXISTS (SELECT 1 FROM pg_type WHERE oid = to_regtype(@lanlavik_name) AND typrelid <> 0)", new[] { "lanlavik_name" }))
+            {
+                return false;
+            }
+            string name = element.VariableName.Value.TrimStart('@');
+            NonQuery("DROP TABLE IF EXISTS pg_temp.lanlavik_" + name + "; CREATE TEMP TABLE lanlavik_" + name + " OF " + type, null);
+            _variables[name] = new Variable { TempTable = "pg_temp.lanlavik_" + name };
+            return true;
+        }
+
+        /// <summary>
         /// The columns (name, type) of a table-valued parameter's table type in order, as SQL Server matches them to the
         /// parameter's columns; null when the database has no such type.
         /// </summary>
@@ -352,6 +371,10 @@ namespace Lanlavik.SqlServer.PostgreSql
             {
                 foreach (DeclareVariableElement element in declare.Declarations)
                 {
+                    if (element.DataType is UserDataTypeReference && DeclareTableType(element))
+                    {
+                        continue;
+                    }
                     var type = element.DataType as SqlDataTypeReference;
                     _variables[element.VariableName.Value.TrimStart('@')] = new Variable
                     {

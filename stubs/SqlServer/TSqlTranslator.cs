@@ -1,7 +1,7 @@
 // Stand-in for SQL Server's dialect: renders a T-SQL statement or expression, parsed by ScriptDom, in PostgreSQL's
 // dialect. Names are case-insensitive in T-SQL, so every name is written quoted in lower case ([IP].Domain is
 // "ip"."domain"); N'...' strings, the data types, TOP, ISNULL, GETDATE, NEWID, LEN, DATEADD, DATEDIFF, DATEPART,
-// CONVERT, QUOTENAME, DB_ID, SCHEMA_ID, OBJECT_ID, HAS_DBACCESS, SERVERPROPERTY, string concatenation with +, table
+// CONVERT, QUOTENAME, DB_ID, SCHEMA_ID, OBJECT_ID, TYPE_ID, HAS_DBACCESS, SERVERPROPERTY, string concatenation with +, table
 // hints, CROSS/OUTER APPLY, MERGE's BY TARGET, a table-valued parameter (its rows as a JSON record set), a table
 // variable (its temporary table) and the catalog views read (sys.databases, schemas, tables, extended_properties) are
 // rewritten; the rest is passed on.

@@ -620,7 +620,7 @@ CREATE TABLE PO.ResultCriterion (
     Id smallint NOT NULL PRIMARY KEY,
     AverageFormat nvarchar(255) NULL,
     Format nvarchar(255) NULL,
-    Kind nvarchar(255) NULL,
+    Kind int NULL,
     Name nvarchar(255) NULL,
     Nature nvarchar(255) NULL,
     PropertyName nvarchar(255) NULL,

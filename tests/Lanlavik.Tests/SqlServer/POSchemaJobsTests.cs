@@ -170,5 +170,29 @@ namespace Lanlavik.Tests.SqlServer
                 Assert.Equal(new DateTime(2026, 6, 30), stored.EndOfUse);
             }
         }
+    
+
+        [Fact]
+        public void ABreedIsRefusedWhenAnotherBreedOfTheFarmHasItsCodeOrName()
+        {
+            using (new Farm(typeof(BreedService)))
+            {
+                IBreedService breeds = ServiceProviderHelper<IBreedService>.Instance;
+                Guid farmId = Guid.NewGuid();
+                breeds.AddBreed(farmId, new Breed { Id = Guid.NewGuid(), Code = "LW", Name = "Large White", Visible = true, RepositoryConceptLinks = new RepositoryConceptLinks() });
+                var landrace = new Breed { Id = Guid.NewGuid(), Code = "LD", Name = "Landrace", Visible = true, RepositoryConceptLinks = new RepositoryConceptLinks() };
+                breeds.AddBreed(farmId, landrace);
+
+                BusinessResult sameCode = breeds.AddBreed(farmId, new Breed { Id = Guid.NewGuid(), Code = "LW", Name = "Pietrain", Visible = true, RepositoryConceptLinks = new RepositoryConceptLinks() });
+                landrace.Name = "Large White";
+                BusinessResult sameName = breeds.UpdateBreed(farmId, landrace);
+                BusinessResult otherFarm = breeds.AddBreed(Guid.NewGuid(), new Breed { Id = Guid.NewGuid(), Code = "LW", Name = "Large White", Visible = true, RepositoryConceptLinks = new RepositoryConceptLinks() });
+
+                Assert.Equal(BusinessErrorKindsCore.BreedCodeAllreadyUsed, sameCode.Violations.Single().ErrorKind);
+                Assert.Equal(BusinessErrorKindsCore.BreedNameAllreadyUsed, sameName.Violations.Single().ErrorKind);
+                Assert.True(otherFarm.IsSuccess, otherFarm.GetAllViolationMessages());
+                Assert.Equal(new[] { "Landrace", "Large White" }, breeds.LoadBreeds(farmId, BreedPart.BasePart).Value.Select(b => b.Name));
+            }
+        }
     }
 }
