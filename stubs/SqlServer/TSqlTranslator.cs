@@ -1,10 +1,10 @@
 // Stand-in for SQL Server's dialect: renders a T-SQL statement or expression, parsed by ScriptDom, in PostgreSQL's
 // dialect. Names are case-insensitive in T-SQL, so every name is written quoted in lower case ([IP].Domain is
 // "ip"."domain"); N'...' strings, the data types, TOP, ISNULL, GETDATE, NEWID, LEN, DATEADD, DATEDIFF, DATEPART,
-// CONVERT, QUOTENAME, DB_ID, SCHEMA_ID, OBJECT_ID, TYPE_ID, HAS_DBACCESS, SERVERPROPERTY, string concatenation with +, table
-// hints, CROSS/OUTER APPLY, MERGE's BY TARGET, a table-valued parameter (its rows as a JSON record set), a table
-// variable (its temporary table) and the catalog views read (sys.databases, schemas, tables, extended_properties) are
-// rewritten; the rest is passed on.
+// CONVERT, QUOTENAME, DB_ID, SCHEMA_ID, OBJECT_ID, TYPE_ID, HAS_DBACCESS, SERVERPROPERTY, string concatenation with +,
+// table hints, CROSS/OUTER APPLY, MERGE's BY TARGET, DELETE ... FROM ... INNER JOIN (DELETE ... USING), a table-valued
+// parameter (its rows as a JSON record set), a table variable (its temporary table) and the catalog views read
+// (sys.databases, schemas, tables, extended_properties) are rewritten; the rest is passed on.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -504,6 +504,49 @@ namespace Lanlavik.SqlServer.PostgreSql
                         }
                     }
                 }
+            }
+
+            public override void Visit(DeleteSpecification node)
+            {
+                // DELETE alias FROM T alias INNER JOIN X ON c WHERE w: PostgreSQL's DELETE FROM T alias USING X WHERE c AND w.
+                var target = node.Target as NamedTableReference;
+                var leaves = new List<TableReference>();
+                var conditions = new List<BooleanExpression>();
+                if (target == null || node.FromClause == null || !node.FromClause.TableReferences.All(r => Flatten(r, leaves, conditions)))
+                {
+                    return;
+                }
+                string name = target.SchemaObject.BaseIdentifier.Value;
+                TableReference own = leaves.OfType<NamedTableReference>().FirstOrDefault(l => string.Equals(l.Alias != null ? l.Alias.Value : l.SchemaObject.BaseIdentifier.Value, name, StringComparison.OrdinalIgnoreCase));
+                if (own == null)
+                {
+                    return;
+                }
+                if (node.WhereClause != null)
+                {
+                    conditions.Add(node.WhereClause.SearchCondition);
+                }
+                _t.AddEdit(node, () => "DELETE FROM " + _t.Render(own)
+                    + (leaves.Count > 1 ? " USING " + string.Join(", ", leaves.Where(l => l != own).Select(l => _t.Render(l))) : string.Empty)
+                    + (conditions.Count > 0 ? " WHERE " + string.Join(" AND ", conditions.Select(c => "(" + _t.Render(c) + ")")) : string.Empty));
+            }
+
+            /// <summary>The tables and the join conditions of a FROM clause of inner joins; false for another join.</summary>
+            private static bool Flatten(TableReference reference, List<TableReference> leaves, List<BooleanExpression> conditions)
+            {
+                var parenthesis = reference as JoinParenthesisTableReference;
+                if (parenthesis != null)
+                {
+                    return Flatten(parenthesis.Join, leaves, conditions);
+                }
+                var join = reference as QualifiedJoin;
+                if (join != null)
+                {
+                    conditions.Add(join.SearchCondition);
+                    return join.QualifiedJoinType == QualifiedJoinType.Inner && Flatten(join.FirstTableReference, leaves, conditions) && Flatten(join.SecondTableReference, leaves, conditions);
+                }
+                leaves.Add(reference);
+                return !(reference is JoinTableReference);
             }
 
             public override void Visit(AssignmentSetClause node)

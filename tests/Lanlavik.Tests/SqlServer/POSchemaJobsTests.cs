@@ -81,7 +81,7 @@ namespace Lanlavik.Tests.SqlServer
     
 
         [Fact]
-        public void AViewIsSavedAndListedForItsUser()
+        public void AViewIsSavedChosenAndListedForItsUser()
         {
             using (new Farm(typeof(ViewService)))
             {
@@ -93,6 +93,8 @@ namespace Lanlavik.Tests.SqlServer
                 };
 
                 ServiceProviderHelper<IViewService>.Instance.SaveView(userId, null, view);
+                ServiceProviderHelper<IViewService>.Instance.SaveViewLastUsed(userId, view.FormId, view.FormVersion, view.Id);
+                ServiceProviderHelper<IViewService>.Instance.SaveViewLastUsed(userId, view.FormId, view.FormVersion, view.Id);
                 BusinessResult<List<View>> listed = ServiceProviderHelper<IViewService>.Instance.LoadViews(0, userId, null, new List<ViewKind> { ViewKind.User });
 
                 Assert.True(listed.IsSuccess, listed.GetAllViolationMessages());
@@ -100,6 +102,7 @@ namespace Lanlavik.Tests.SqlServer
                 Assert.Equal("Truies vides", stored.Name);
                 Assert.Equal(view.FormVersion, stored.FormVersion);
                 Assert.Equal(ViewKind.User, stored.Kind);
+                Assert.True(stored.IsLastUsed);
                 Assert.Equal("Number", stored.Data.Values["Sort"]);
             }
         }
