@@ -54,7 +54,10 @@ namespace Lanlavik.Progiciel.Windows.Startup
                 DefaultDomainDataSetLabel = domainDataSetLabel,
                 AuthenticationCustomActionsList = AuthenticationCustomActionsList,
             });
-            if (form.ShowDialog() != DialogResult.OK || form.Module.AuthenticatedUser == null)
+            DialogResult dialogResult = form.ShowDialog();
+            // A domain to create or to restore: no user, the start sequence restarts in that mode.
+            forcingMode = form.Module.ForcingMode;
+            if (dialogResult != DialogResult.OK || form.Module.AuthenticatedUser == null)
             {
                 // Cancelled: no user, the start sequence cancels the start.
                 return null;

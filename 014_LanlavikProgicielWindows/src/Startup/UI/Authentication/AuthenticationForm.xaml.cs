@@ -18,6 +18,7 @@ using System.Windows;
 using System.Windows.Data;
 using System.Windows.Input;
 using Lanlavik.ComponentModel;
+using Lanlavik.Progiciel.Startup;
 using Action = Lanlavik.Windows.Input.Action;
 
 namespace Lanlavik.Progiciel.Windows.Startup.UI.Authentication
@@ -80,6 +81,9 @@ namespace Lanlavik.Progiciel.Windows.Startup.UI.Authentication
             // InternalModule must be set before the custom actions block, because Module reads it
             // and the block below goes through Module.
             this.InternalModule = new AuthenticationModule(authenticationParam);
+            // The domain actions of the context menu end the login with a restart of the start sequence in their mode.
+            RestoreDomainItemAction.Command = new DelegateCommand(parameter => Restart(ForcingMode.DomainRestoration));
+            CreateDomainItemAction.Command = new DelegateCommand(parameter => Restart(ForcingMode.DomainCreation));
 
             //Gestion actions utilisateurs
             if (Module.CustomActionsList != null && Module.CustomActionsList.Count() != 0)
@@ -216,6 +220,12 @@ namespace Lanlavik.Progiciel.Windows.Startup.UI.Authentication
             }
         }
       
+        private void Restart(ForcingMode forcingMode)
+        {
+            Module.ForcingMode = forcingMode;
+            Close();
+        }
+
         public AuthenticationModule Module
         {
             get

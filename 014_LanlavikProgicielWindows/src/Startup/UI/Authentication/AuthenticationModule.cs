@@ -124,6 +124,12 @@ namespace Lanlavik.Progiciel.Windows.Startup.UI.Authentication
         /// </summary>
         public string DomainDataSetLabel { get; private set; }
 
+        /// <summary>
+        /// The restart of the start sequence asked from the login instead of a login: a domain to create or to restore
+        /// (none by default).
+        /// </summary>
+        public ForcingMode ForcingMode { get; set; }
+
         static void InfosIdentificationViewInstance_SetDefaultValues(object sender, EntityInstancePropertySetDefaultValuesEventArgs<InfosIdentification, AuthenticationModule> e)
         {
             var module = (AuthenticationModule)sender;
