@@ -28,6 +28,7 @@ namespace Lanlavik
             /// <summary>Au plus proche, la moitié allant au pair (arrondi bancaire).</summary>
             OneHalfToEven = 3,
             NearestWithHalfAwayFromZero = Near,
+            Decimal1 = Near,
         }
 
         /// <summary>

@@ -89,6 +89,39 @@ namespace Lanlavik.Windows
             }), DispatcherPriority.Render); 
         }
 
+        /// <summary>
+        /// The module whose data the control shows (set by the form that hosts it).
+        /// </summary>
+        public static readonly DependencyProperty ModuleProperty =
+            DependencyProperty.Register("Module", typeof(IUIModule), typeof(UIControl), new PropertyMetadata(null));
+
+        public IUIModule Module
+        {
+            get { return (IUIModule)GetValue(ModuleProperty); }
+            set { SetValue(ModuleProperty, value); }
+        }
+
+        /// <summary>
+        /// True (the default) when the control, given the focus itself, passes it on to its first focusable child.
+        /// </summary>
+        public static readonly DependencyProperty GotFocusOnFirstChildProperty =
+            DependencyProperty.Register("GotFocusOnFirstChild", typeof(bool), typeof(UIControl), new PropertyMetadata(true));
+
+        public bool GotFocusOnFirstChild
+        {
+            get { return (bool)GetValue(GotFocusOnFirstChildProperty); }
+            set { SetValue(GotFocusOnFirstChildProperty, value); }
+        }
+
+        protected override void OnGotFocus(RoutedEventArgs e)
+        {
+            base.OnGotFocus(e);
+            if (GotFocusOnFirstChild && ReferenceEquals(e.OriginalSource, this))
+            {
+                MoveFocus(new System.Windows.Input.TraversalRequest(System.Windows.Input.FocusNavigationDirection.First));
+            }
+        }
+
         public override void BeginInit()
         {
             // The contains check keeps the design theme from being merged twice when BeginInit

@@ -89,5 +89,6 @@ namespace Lanlavik.ComponentModel
         UIClonable = Context,
         UIContext = Context,
         Workspace = Context,
+        Group = Context,
     }
 }

@@ -118,5 +118,8 @@ namespace Lanlavik.Rights
         ReadAndWrite = All,
         Search = ReadOnly,
         View = ReadOnly,
+        Readable = ReadOnly,
+        FullEdit = All,
+        Reading = ReadOnly,
     }
 }

@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -658,6 +658,33 @@ namespace Lanlavik.Windows.Data
         internal virtual void DisableRefreshInternal()
         {
             _disableRefresh++;
+        }
+
+        /// <summary>
+        /// Defers the refreshes until the returned object is disposed.
+        /// </summary>
+        public IDisposable DeferRefresh()
+        {
+            DisableRefreshInternal();
+            return new DisposableAction(EnableRefreshInternal);
+        }
+
+        private sealed class DisposableAction : IDisposable
+        {
+            private Action _action;
+
+            public DisposableAction(Action action)
+            {
+                _action = action;
+            }
+
+            public void Dispose()
+            {
+                Action action = _action;
+                _action = null;
+                if (action != null)
+                    action();
+            }
         }
 
         /// <summary>

@@ -25,6 +25,7 @@ namespace Lanlavik.Porc.Core.Breeding
         [EnumValueDescription("Male", "M")]
         Male,
         Unknown = 2,
+        Boar = Male,
     }
 
     /// <summary>
@@ -901,6 +902,7 @@ namespace Lanlavik.Porc.Core.Breeding
         Viable = 47,
         WeaningLitter = 48,
         WeaningPiglets = 49,
+        NonProductiveCovering = CoveringEntry,
     }
 
     /// <summary>

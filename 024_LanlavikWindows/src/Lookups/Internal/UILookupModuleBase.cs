@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -343,6 +343,14 @@ namespace Lanlavik.Windows.Lookups.Internal
         public bool IsMultiSelection
         {
             get { return _currentManager != null && _currentManager.IsMultiSelection; }
+        }
+
+        /// <summary>
+        /// The selection mode of the lookup: extended when it selects several keys, else single.
+        /// </summary>
+        protected Microsoft.Windows.Controls.DataGridSelectionMode SelectionMode
+        {
+            get { return IsMultiSelection ? Microsoft.Windows.Controls.DataGridSelectionMode.Extended : Microsoft.Windows.Controls.DataGridSelectionMode.Single; }
         }
 
         public bool IsLoading

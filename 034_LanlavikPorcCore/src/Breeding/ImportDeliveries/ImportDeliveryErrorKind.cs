@@ -41,6 +41,9 @@ namespace Lanlavik.Porc.Core.Breeding.ImportDeliveries
         ErrDeliveryExist = AlreadyExist,
         ErrDeliveryOther = Others,
         NoError = Valid,
+        None = Valid,
+        RefusedBreederAdditionalNo = AdditionNoInvalid,
+        MixedSex = SexUnknow,
     }
 
 }

@@ -41,5 +41,6 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
     BreedRepositories = Repository,
     MotherFather = 4,
       Group = Default,
+      Code = Default,
   }
 }

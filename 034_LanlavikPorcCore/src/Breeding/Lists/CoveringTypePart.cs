@@ -29,5 +29,6 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
     NoVirtualProperty = Default,
     None = Default,
     RepositoryLinks = Repository,
+    Code = Default,
   }
 }

@@ -101,5 +101,6 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
     NotUsed = None,
     Simplified = WeanedBatchSchedule,
     Unmanaged = None,
+    NotSupported = None,
   }
 }

@@ -40,5 +40,7 @@ namespace Lanlavik.Porc.Core.Common.DataExchange
         [EnumValueDescription("", "D")]
         Breeding = 4,
         Import = BoarAI,
+        DataImport = TempHerd,
+        TextImport = Breeding,
     }        
 }

@@ -1,4 +1,4 @@
-namespace Lanlavik.Porc.Core.Common.Localizations
+﻿namespace Lanlavik.Porc.Core.Common.Localizations
 {
     #region using directives
 
@@ -42,6 +42,7 @@ namespace Lanlavik.Porc.Core.Common.Localizations
         Pen,
         Unknown = None,
         Unit = Stage,
+        SubStage = Stage,
         Penning = Pen,
         Parquet = Barn,
         LineCage = Room,

@@ -1,4 +1,4 @@
-namespace Lanlavik.Porc.Core.Common.Localizations
+﻿namespace Lanlavik.Porc.Core.Common.Localizations
 {
     #region using directives
 
@@ -111,6 +111,7 @@ namespace Lanlavik.Porc.Core.Common.Localizations
         Lactation = BreederMaternity,
         Nursery = PostWeaningNursery,
         ProductionUnit = None,
+        UnitProduction = ProductionUnit,
         Reproduction = BreederGeneral,
         Sow = BreederGeneral,
         Undefined = Unknown,

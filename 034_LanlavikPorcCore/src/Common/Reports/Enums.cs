@@ -932,6 +932,8 @@ namespace Lanlavik.Porc.Core.Common.Reports
         ResultLogTattooingFarrowing = 85,
         SowHistoryForm = 86,
         SowingCard = 87,
+        Individu = ImportBreeding,
+        CareerIntegrityReport = CareerIntegrity,
     }
 
     /// <summary>

@@ -108,5 +108,8 @@ namespace Lanlavik.Porc.Core.Common.Repositories
         Tatooing = 19,
         Tests = 20,
         Vignotage = 21,
+        Element = Breed,
+        Action = CoveringType,
+        Reform = CullingCause,
     }
 }

@@ -97,9 +97,9 @@ namespace Lanlavik.Porc.Core.Breeding.PigletMortalityValues
                             this.PigletMortalityParameter.LivebornNumber ?? 0,
                             this.PigletMortalityParameter.AdoptedNumber,
                             this.PigletMortalityParameter.RemovedNumber,
-                            eventDateMin: null,
-                            eventDateMax: null,
-                            isGrid: true));
+                            partialWeaningDate: null,
+                            partialWeanedNumber: null,
+                            checkFromPigletMortalityInput: true));
                 }
 
                 // Saisie du valeurs de mortalité déclarée lors du sevrage
@@ -124,7 +124,7 @@ namespace Lanlavik.Porc.Core.Breeding.PigletMortalityValues
                                 this.PigletMortalityParameter.PreviousEventKind.GetValueOrDefault(),
                                 this.PigletMortalityParameter.PreviousEventNature.GetValueOrDefault(),
                                 this.PigletMortalityParameter.WeaningDate,
-                                isGrid: true));
+                                checkFromPigletMortalityInput: true));
                     }
                     else
                     {
@@ -141,7 +141,7 @@ namespace Lanlavik.Porc.Core.Breeding.PigletMortalityValues
                             this.PigletMortalityParameter.PartialWeaningDate,
                             this.PigletMortalityParameter.PartialWeanedNumber,
                             this.PigletMortalityParameter.WeaningDate,
-                            isGrid: true));
+                            checkFromPigletMortalityInput: true));
                     }
                 }
             }

@@ -1,5 +1,6 @@
 using Lanlavik.ComponentModel;
 using Lanlavik.Data;
+using Lanlavik.Windows;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Data;
 using Microsoft.Windows.Controls;

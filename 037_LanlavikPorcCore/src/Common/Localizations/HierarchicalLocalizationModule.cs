@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Collections.Generic;
 using System.Linq;
 using Lanlavik.ComponentModel;
@@ -48,7 +48,7 @@ namespace Lanlavik.Porc.Core.Common.Localizations
         /// <summary>
         /// Propriété de la commande de réduction de l'arborescence
         /// </summary>
-        public static readonly UILocalization.ViewCommandProperty<HierarchicalLocalizationModule> ReduceTreeViewCommandProperty = new UILocalization.ViewCommandProperty<HierarchicalLocalizationModule>("ReduceTreeViewCommand", ReduceTreeViewCommandProperty_Execute);
+        public static readonly Lanlavik.Windows.Data.Internal.ViewBase<UILocalization>.ViewCommandProperty<HierarchicalLocalizationModule> ReduceTreeViewCommandProperty = new Lanlavik.Windows.Data.Internal.ViewBase<UILocalization>.ViewCommandProperty<HierarchicalLocalizationModule>("ReduceTreeViewCommand", ReduceTreeViewCommandProperty_Execute);
 
         /// <summary>
         /// Commande de réduction de l'arborescence
@@ -69,7 +69,7 @@ namespace Lanlavik.Porc.Core.Common.Localizations
             {
                 // The refresh is deferred until the using block ends, so all these changes are
                 // applied to the view only once.
-                using (e.EntityView.DeferRefresh())
+                using (e.EntityView.LocalizationTree.DeferRefresh())
                 {
                     // Top-level nodes are left expanded, and everything below them is collapsed.
                     // Nodes deeper than four levels are not touched.
@@ -100,7 +100,7 @@ namespace Lanlavik.Porc.Core.Common.Localizations
         /// <summary>
         /// Propriété de la commande d'expantion de l'arborescence
         /// </summary>
-        public static readonly UILocalization.ViewCommandProperty<HierarchicalLocalizationModule> ExpandTreeViewCommandProperty = new UILocalization.ViewCommandProperty<HierarchicalLocalizationModule>("ExpandTreeViewCommand", ExpandTreeViewCommandProperty_Execute);
+        public static readonly Lanlavik.Windows.Data.Internal.ViewBase<UILocalization>.ViewCommandProperty<HierarchicalLocalizationModule> ExpandTreeViewCommandProperty = new Lanlavik.Windows.Data.Internal.ViewBase<UILocalization>.ViewCommandProperty<HierarchicalLocalizationModule>("ExpandTreeViewCommand", ExpandTreeViewCommandProperty_Execute);
 
         /// <summary>
         /// Commande d'expantion de l'arborescence
@@ -119,7 +119,7 @@ namespace Lanlavik.Porc.Core.Common.Localizations
         {
             if (!(e.EntityView.LocalizationTree).IsNullOrEmpty())
             {
-                using (e.EntityView.DeferRefresh())
+                using (e.EntityView.LocalizationTree.DeferRefresh())
                 {
                     // Goes four levels down; nodes below the fourth level keep their current
                     // state.
@@ -172,9 +172,9 @@ namespace Lanlavik.Porc.Core.Common.Localizations
 
             // The handler is detached while the search box is reset, so clearing the code does not
             // run a search or change the selection; it is reattached right after.
-            this.SearchCodeProperty.Changed -= SearchCodeProperty_Changed;
+            SearchCodeProperty.Changed -= SearchCodeProperty_Changed;
             this.SearchCode = null;
-            this.SearchCodeProperty.Changed += SearchCodeProperty_Changed;
+            SearchCodeProperty.Changed += SearchCodeProperty_Changed;
 
             // Built after the view refresh so that it maps every node at any depth, keyed by Id,
             // to the view instance the tree actually shows.
@@ -306,7 +306,7 @@ namespace Lanlavik.Porc.Core.Common.Localizations
         /// <summary>
         /// Propriété de la localisation sélectionnée
         /// </summary>
-        public static readonly UILocalization.ViewValueProperty<HierarchicalLocalizationModule, LocalizationView> SelectedLocalizationProperty = new UILocalization.ViewValueProperty<HierarchicalLocalizationModule, LocalizationView>("SelectedLocalization");
+        public static readonly Lanlavik.Windows.Data.Internal.ViewBase<UILocalization>.ViewValueProperty<HierarchicalLocalizationModule, LocalizationView> SelectedLocalizationProperty = new Lanlavik.Windows.Data.Internal.ViewBase<UILocalization>.ViewValueProperty<HierarchicalLocalizationModule, LocalizationView>("SelectedLocalization");
 
         /// <summary>
         /// Localisation sélectionnée
@@ -431,7 +431,7 @@ namespace Lanlavik.Porc.Core.Common.Localizations
         /// <summary>
         /// Propriété de la recherche par code
         /// </summary>
-        public static readonly UILocalization.ViewValueProperty<HierarchicalLocalizationModule, string> SearchCodeProperty = new UILocalization.ViewValueProperty<HierarchicalLocalizationModule, string>("SearchCode");
+        public static readonly Lanlavik.Windows.Data.Internal.ViewBase<UILocalization>.ViewValueProperty<HierarchicalLocalizationModule, string> SearchCodeProperty = new Lanlavik.Windows.Data.Internal.ViewBase<UILocalization>.ViewValueProperty<HierarchicalLocalizationModule, string>("SearchCode");
 
         /// <summary>
         /// Recherche dans l'arborescence par code
@@ -469,7 +469,7 @@ namespace Lanlavik.Porc.Core.Common.Localizations
             {
                 foreach (LocalizationView node in nodes)
                 {
-                    if (!string.IsNullOrEmpty(node.Code) && node.Code.StartWith(localizationCode))
+                    if (!string.IsNullOrEmpty(node.Code) && node.Code.StartsWith(localizationCode))
                     {
                         return node;
                     }

@@ -1,4 +1,4 @@
-using System.Collections.Generic;
+﻿using System.Collections.Generic;
 using System.Linq;
 using Lanlavik.Data;
 using Lanlavik.Porc.Core.Common.Localizations.InputLocalization;
@@ -155,10 +155,10 @@ namespace Lanlavik.Porc.Core.Common.Localizations
             List<Localization> localizations = new List<Localization>();
 
             // Chargement des loges uniquement pour l'instant car seules les loges sont affichées dans la liste hiérarchique.
-            Items.ItemsProperty.Created -= ItemsProperty_Created;
+            ItemsProperty.Created -= ItemsProperty_Created;
             // Detaching before attaching keeps a single handler on the items even when entities
             // are loaded several times.
-            Items.ItemsProperty.Created += ItemsProperty_Created;
+            ItemsProperty.Created += ItemsProperty_Created;
 
             var localizationResult = InstanceFor<LocalizationDataProvider>().LoadHierarchicalLocalizations(Params.Entity.ProductionUnitId, Params.Entity.SubStageTypes, true);
             CheckBusinessResult(localizationResult);

@@ -46,5 +46,6 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries {
     TransferWithParturition = TempHerd,
     White = TempHerd,
     iBuy = TempHerd,
+    Supplier = TempHerd,
   }
 }

@@ -45,9 +45,13 @@ namespace Lanlavik.Porc.Core.Breeding.Utils.CareerIntegrities
         /// Doubtful reformed sows.
         /// </summary>
         [EnumValueDescription("CulledSowsWarning", "4")]
-        CulledSowsWarning = '4'
+        CulledSowsWarning = '4',
 
         #endregion enum values
+        MajorReport = PresentSowsError,
+        MajorReportCulled = CulledSowsError,
+        MinorReport = PresentSowsWarning,
+        MinorReportCulled = CulledSowsWarning,
     }
 
     #endregion public enum CareerIntegrityTitle

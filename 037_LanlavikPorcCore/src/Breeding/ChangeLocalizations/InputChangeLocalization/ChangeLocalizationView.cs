@@ -10,7 +10,7 @@ namespace Lanlavik.Porc.Core.Breeding.ChangeLocalizations.InputChangeLocalizatio
 	using Lanlavik.Windows.Lookups;
 	using Lanlavik.Porc.Core.Common.Localizations;
 	using Lanlavik.Porc.Core.Common.Localizations.InputLocalization;
-	using Lanlavik.Porc.Core.BusinessErrorKindsCore;
+	using static Lanlavik.Porc.Core.BusinessErrorKindsCore;
 
 	public class ChangeLocalizationView : EntityViewBase<ChangeLocalization>
 	{

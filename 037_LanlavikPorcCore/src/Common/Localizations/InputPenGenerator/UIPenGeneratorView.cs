@@ -9,7 +9,7 @@ using Lanlavik.Windows.Lookups;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Porc.Core.Common.Localizations.InputLocalization;
-using Lanlavik.Porc.Core.BusinessErrorKindsCore;
+using static Lanlavik.Porc.Core.BusinessErrorKindsCore;
  using System.CodeDom.Compiler;using Lanlavik.Windows.Controls;using System.Linq.Expressions; 
 // Auto-generated code
 namespace Lanlavik.Porc.Core.Common.Localizations.InputPenGenerator
@@ -28,9 +28,9 @@ namespace Lanlavik.Porc.Core.Common.Localizations.InputPenGenerator
             RoomIdProperty.Changed += RoomIdProperty_Changed;
 
             //init lookups events
-            LookupEvents[BarnIdProperty].Initialize += LookupBarnInitialize;
-            LookupEvents[RoomIdProperty].Initialize += LookupRoomInitialize;
-            LookupEvents[SubStageTypeProperty].Initialize += LookupSubStageTypeInitialize;
+            LookupLocalizationModule.LookupEvents[BarnIdProperty].Initialize += LookupBarnInitialize;
+            LookupLocalizationModule.LookupEvents[RoomIdProperty].Initialize += LookupRoomInitialize;
+            LookupSubStageTypeModule.LookupEvents[SubStageTypeProperty].Initialize += LookupSubStageTypeInitialize;
         }
 
         #endregion Constructors/Destructors

@@ -9,7 +9,7 @@ namespace Lanlavik.Porc.Core.Breeding.Utils.AdditionalNoChanges.UtilAdditionalNo
     using Lanlavik.Windows.Data.PropertyDescription;
     using System.Collections.Generic;
     using BreederRule = Lanlavik.Porc.Core.Breeding.BreederRule;
-    using Lanlavik.Porc.Core.BusinessErrorKindsCore;
+    using static Lanlavik.Porc.Core.BusinessErrorKindsCore;
     using Lanlavik.Porc.Core.Breeding;
     using Lanlavik.Porc.Core.Company.Navigations;
     using Lanlavik.Windows.Data;

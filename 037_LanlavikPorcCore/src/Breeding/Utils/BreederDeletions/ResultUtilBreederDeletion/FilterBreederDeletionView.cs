@@ -7,7 +7,7 @@ namespace Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDe
     using Lanlavik.Windows.Data;
     using Lanlavik.ComponentModel;
     using Lanlavik.Porc.Core.Common;
-    using Lanlavik.Porc.Core.BusinessErrorKindsCore;
+    using static Lanlavik.Porc.Core.BusinessErrorKindsCore;
     using Lanlavik.Porc.Core.Company;
     using Lanlavik.Porc.Core.Company.Navigations;
 
