@@ -98,6 +98,7 @@ namespace Lanlavik.Rights
         NotVisible = None,
         ExecuteWriteRead = All,
         Ignored = None,
+        Ignore = None,
         Allow = All,
         ManyEstablishments = All,
         Profile = ReadOnly,

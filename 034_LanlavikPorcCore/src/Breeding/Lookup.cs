@@ -230,6 +230,7 @@ namespace Lanlavik.Porc.Core.Breeding
         [EnumValueDescription("Culled")]
         Culled,
         Exit = Culled,
+        BoarsPresent = Present,
         None = All,
     }
 
@@ -404,6 +405,7 @@ namespace Lanlavik.Porc.Core.Breeding
         FromAI = AICenter,
         BonPied = Farm,
         ParkBoar = Farm,
+        Breeding = Farm,
         SainSaillie = Farm,
         StationDeSaturation = AICenter,
         Fixed = Farm,

@@ -57,6 +57,7 @@ namespace Lanlavik.Porc.Core.Thirds
     /// <summary>Site (IA).</summary>
     Site = 6,
     Breeder = Company,
+    Producer = Company,
     BreedingUnit = Company,
     Doctor = Operator,
     Establishment = Company,
