@@ -231,6 +231,7 @@ namespace Lanlavik.Porc.Core.Breeding
         [EnumValueDescription("Culled")]
         Culled,
         Exit = Culled,
+        BoarsPresent = Present,
         None = All,
     }
 
@@ -405,6 +406,7 @@ namespace Lanlavik.Porc.Core.Breeding
         FromAI = AICenter,
         BonPied = Farm,
         ParkBoar = Farm,
+        Breeding = Farm,
         SainSaillie = Farm,
         StationDeSaturation = AICenter,
         Fixed = Farm,
