@@ -73,6 +73,14 @@ namespace Lanlavik.Data
         }
 
         /// <summary>
+        /// Adds or replaces a value under its key.
+        /// </summary>
+        public void Add(TValue value)
+        {
+            Add(new[] { value });
+        }
+
+        /// <summary>
         /// Adds or replaces each value under its key (its <see cref="EntityKey"/>, else its property marked with <see cref="KeyAttribute"/>);
         /// a null sequence adds nothing.
         /// </summary>

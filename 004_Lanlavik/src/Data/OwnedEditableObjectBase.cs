@@ -34,7 +34,7 @@ namespace Lanlavik.Data
         /// <summary>
         /// True if the object is shown read-only.
         /// </summary>
-        public bool IsReadOnly
+        public virtual bool IsReadOnly
         {
             get { return _isReadOnly; }
             set

@@ -35,6 +35,14 @@ namespace Lanlavik.Data
         }
 
         /// <summary>
+        /// True while the object is being added or once it was added (not saved yet).
+        /// </summary>
+        public bool IsAddingOrAdded()
+        {
+            return IsAdding || IsAdded;
+        }
+
+        /// <summary>
         /// True once the object is deleted.
         /// </summary>
         public bool IsDeleted

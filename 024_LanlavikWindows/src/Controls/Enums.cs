@@ -304,6 +304,17 @@ namespace Lanlavik.Windows.Controls
         /// </summary>
         AllButtons = 511,
         AllButtonsForDataGrid = 4095,
+        /// <summary>
+        /// The names the PO modules give: navigation on the left, the standard edit buttons (with or
+        /// without adding and deleting), saving and leaving, the default buttons of a list.
+        /// </summary>
+        Left = NavigateButtons,
+        Standard = AppendButtons | Refresh,
+        StandardStored = Post | Cancel | Refresh,
+        All = AllButtonsForDataGrid,
+        Save = Post,
+        Exit = Cancel,
+        DefaultListButtons = AllButtons,
     }
 
     public enum Placement

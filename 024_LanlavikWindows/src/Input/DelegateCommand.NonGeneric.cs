@@ -23,8 +23,8 @@ namespace Lanlavik.Windows.Input
         {
         }
 
-        public DelegateCommand(string commandName, Type commandOwnerType, Action<object> executeMethod, Func<object, bool> canExecuteMethod, params IExtendedInputGesture[] inputGestures)
-            : base(commandName, commandOwnerType, executeMethod, canExecuteMethod, inputGestures)
+        public DelegateCommand(string commandName, Type inputType, Action<object> execute, Func<object, bool> canExecute, params IExtendedInputGesture[] inputGestures)
+            : base(commandName, inputType, execute, canExecute, inputGestures)
         {
         }
     }

@@ -25,7 +25,7 @@ namespace Lanlavik.Windows.Rights
         /// </summary>
         /// <param name="visibility">visibility</param>
         /// <returns>RightType</returns>
-        public static Lanlavik.Rights.RightType VisibilityToRightType(bool visibility)
+        public static Lanlavik.Rights.RightType VisibilityToRightType(this bool visibility)
         {
             // False maps to None, never to ReadOnly; visibility alone cannot express a
             // read-only state.
@@ -38,12 +38,22 @@ namespace Lanlavik.Windows.Rights
         /// </summary>
         /// <param name="isReadOnly">isReadOnly</param>
         /// <returns>RightType</returns>
-        public static Lanlavik.Rights.RightType ReadOnlyToRightType(bool isReadOnly)
+        public static Lanlavik.Rights.RightType ReadOnlyToRightType(this bool isReadOnly)
         {
             // Counterpart of the visibility mapping: this never yields None, only All or
             // ReadOnly.
             if (!isReadOnly) return Lanlavik.Rights.RightType.All;
             else return Lanlavik.Rights.RightType.ReadOnly;
+        }
+
+        /// <summary>
+        /// EnableToRightType: an enabled item is All, a disabled one ReadOnly.
+        /// </summary>
+        /// <param name="isEnabled">isEnabled</param>
+        /// <returns>RightType</returns>
+        public static Lanlavik.Rights.RightType EnableToRightType(bool isEnabled)
+        {
+            return ReadOnlyToRightType(!isEnabled);
         }
 
         /// <summary>

@@ -91,6 +91,8 @@ namespace Lanlavik.Porc.Core.Thirds
     SiteFarm = Site,
     SitePig = Site,
     Animal = 9,
+    /// <summary>Autre (fonctions non saisissables).</summary>
+    Other = 10,
   }
 
   /// <summary>

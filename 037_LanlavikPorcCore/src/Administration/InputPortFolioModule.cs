@@ -33,7 +33,7 @@ namespace Lanlavik.Porc.Core.Administration
         /// </summary>
         public static readonly ViewValueProperty<InputPortFolioModule, Guid> UserIdSelectProperty =
             new ViewValueProperty<InputPortFolioModule, Guid>(
-                propertyName: "UserIdSelect");
+                "UserIdSelect");
 
         /// <summary>
         /// Propriété de l'id de l'utilisateur selectionné

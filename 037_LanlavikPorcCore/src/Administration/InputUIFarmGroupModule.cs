@@ -9,6 +9,7 @@ using Lanlavik.Porc.Core.Common.Modules;
 using Lanlavik.Porc.Core.Company;
 using Lanlavik.Data;
 using Lanlavik.Data.PropertyDescription;
+using UIFarmGroup = Lanlavik.Porc.Core.Administration.InputUIFarmGroup.UIFarmGroup;
 
 namespace Lanlavik.Porc.Core.Administration {
 	/// <summary>

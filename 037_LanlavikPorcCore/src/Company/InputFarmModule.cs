@@ -14,6 +14,7 @@ using Lanlavik.Windows.Lookups;
 using Lanlavik.Porc.Core.Administration;
 using Lanlavik.Data;
 using Lanlavik.Windows.Data;
+using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Input;
 using Lanlavik.Progiciel.ServiceModel;

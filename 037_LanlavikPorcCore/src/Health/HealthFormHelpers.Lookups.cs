@@ -131,7 +131,7 @@ namespace Lanlavik.Porc.Core.Health
         {
             var entityResult = this.InstanceFor<Lists.HealthUnitDataProvider>(Lists.HealthUnitDataProvider.Description).GetHealthUnits();
             if (this.CheckBusinessResult(entityResult))
-                return System.Linq.Enumerable.FirstOrDefault(entityResult.Value, (item) => Porc.Core.Common.POStringHelper.AreEqual(item.Name, text));
+                return System.Linq.Enumerable.FirstOrDefault(entityResult.Value, (item) => Porc.POStringHelper.AreEqual(item.Name, text));
             return null;
         }
     }
@@ -310,7 +310,7 @@ namespace Lanlavik.Porc.Core.Health
         {
             var entityResult = this.InstanceFor<Lists.UnitFactorDataProvider>(Lists.UnitFactorDataProvider.Description).GetUnitFactors();
             if (this.CheckBusinessResult(entityResult))
-                return System.Linq.Enumerable.FirstOrDefault(entityResult.Value, (item) => Porc.Core.Common.POStringHelper.AreEqual(item.Name, text));
+                return System.Linq.Enumerable.FirstOrDefault(entityResult.Value, (item) => Porc.POStringHelper.AreEqual(item.Name, text));
             return null;
         }
     }

@@ -334,8 +334,8 @@ AddThirdsCommandProperty_Execute);
 				if (!CurrentItems.CurrentItem.Id.Equals(item.Id) && POStringHelper.AreEqual(e.EntityView.Name, item.Name)
 					&& POStringHelper.AreEqual(e.EntityView.FirstName, item.FirstName))
 				{
-					e.EntityView.CheckBusinessError(BusinessErrorKindsCore.NameFirstNameExist,
-						() => e.EntityView.Name,
+					e.EntityView.CheckBusinessError(() => e.EntityView.Name,
+						BusinessErrorKindsCore.NameFirstNameExist,
 						"Core.Thirds.Errors.NameFirstNameExist");
 
 					// One duplicate is enough to flag the error, so scanning stops at the first
@@ -726,7 +726,7 @@ AddThirdsCommandProperty_Execute);
 			// The cache is cleared so every load reads fresh data from the provider, including
 			// after an import.
 			InstanceFor<ThirdDataProvider>(ThirdDataProvider.Description).ClearCache();
-			IList<Third> list = InstanceFor<ThirdDataProvider>(ThirdDataProvider.Description).GetEntities(param, out loadResult);
+			IList<Third> list = InstanceFor<ThirdDataProvider>(ThirdDataProvider.Description).GetEntities(param, out loadResult)?.ToList();
 			result.Merge(loadResult);
 			result.Value = list;
 
@@ -801,8 +801,8 @@ AddThirdsCommandProperty_Execute);
 						if (!GuidHelper.IsEqual(CurrentItems.CurrentItem.Id, item.Id)
 							&& e.ProposedValue == item.CompanyNumber && !string.IsNullOrWhiteSpace(e.ProposedValue))
 						{
-							e.EntityView.CheckBusinessError(BusinessErrorKindsCore.ExistValue,
-								() => e.EntityView.UpdatingEntity.CompanyNumber, "Core.Common.Errors.ExistValue");
+							e.EntityView.CheckBusinessError(() => e.EntityView.UpdatingEntity.CompanyNumber,
+								BusinessErrorKindsCore.ExistValue, "Core.Common.Errors.ExistValue");
 							return;
 						}
 					}

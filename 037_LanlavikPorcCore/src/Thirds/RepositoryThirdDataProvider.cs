@@ -13,7 +13,7 @@ namespace Lanlavik.Porc.Core.Thirds
     {
         static RepositoryThirdDataProvider()
         {
-            Description.QueryCacheDescription = new QueryCacheDescription<RepositoryConceptEntityKey, RepositoryThird, RepositoryThirdParams>();
+            Description.QueryCacheDescription = new QueryCacheDescription<RepositoryConceptEntityKey, RepositoryThird, RepositoryThirdParams>(Lanlavik.ComponentModel.ObjectScope.Application);
             // Two queries share a cache entry when their RepositoryId matches; no other parameter
             // is compared.
             Description.QueryCacheDescription.AreEqualsEvent += new QueryEqualsDelegate<RepositoryThirdParams>(QueryCacheDescription_AreEqualsEvent);

@@ -34,5 +34,13 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         {
             get { return ListPrimitive; }
         }
+
+        /// <summary>
+        /// The view of the list, whose owner is the entity view (null if no list).
+        /// </summary>
+        public ListPrimitiveView<TPrimitive> ListView
+        {
+            get { return ListPrimitive == null ? null : ListPrimitive.PrimitiveViews; }
+        }
     }
 }

@@ -320,6 +320,14 @@ namespace Lanlavik.Windows.Lookups.Internal
         }
 
         /// <summary>
+        /// True while the lookup's manager is filtering its items (the typed text), not loading them.
+        /// </summary>
+        protected bool InFilter
+        {
+            get { return _currentManager != null && _currentManager.InFilter; }
+        }
+
+        /// <summary>
         /// The query parameters (paging, sort) the lookup is being loaded with, or null.
         /// </summary>
         protected Lanlavik.Data.Query.Internal.QueryParamsBase QueryParams

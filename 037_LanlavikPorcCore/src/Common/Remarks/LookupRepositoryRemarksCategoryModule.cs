@@ -2,6 +2,7 @@
 
 using System.Collections.Generic;
 using System.Linq;
+using Lanlavik.Data;
 
 using Lanlavik.Porc.Core.Common.Repositories;
 using Lanlavik.Porc.Core.Common.Remarks.InputRemarksCategoryEvent;

@@ -39,5 +39,13 @@ namespace Lanlavik.Porc.Core.Common.Repositories
 			get { return GetValue<Nullable<bool>>(IsLockedProperty); }
 			set { SetValue<Nullable<bool>>(IsLockedProperty, value); }
 		}
+
+		/// <summary>
+		/// Tells the bindings that <see cref="IsLocked"/> may have changed (after the entity's values were copied in).
+		/// </summary>
+		public void RaisePropertyChangedIsLocked()
+		{
+			RaisePropertyChanged("IsLocked");
+		}
 	}
 }

@@ -87,6 +87,27 @@ namespace Lanlavik.Porc.Core.Common.Repositories
 			}
 		}
 
+		/// <summary>
+		/// Liens faibles vers les autres référentiels repris des liens internes de l'élément de référentiel choisi (<paramref name="key"/>) :
+		/// seul le lien interne unique d'un référentiel compte, et un lien verrouillé n'est pas touché.
+		/// </summary>
+		public void UpdateLinkedRepositories(RepositoryConceptEntityKey key, List<RepositoryConceptEntityKey> innerLinks)
+		{
+			if (Links == null || innerLinks == null)
+				return;
+			foreach (RepositoryConceptEntityKey innerLink in innerLinks)
+			{
+				if (innerLink.RepositoryId == key.RepositoryId || innerLinks.Count(link => link.RepositoryId == innerLink.RepositoryId) > 1)
+					continue;
+				RepositoryConceptLinkView link = Links.FirstOrDefault(item => item.RepositoryId == innerLink.RepositoryId);
+				if (link != null && !link.IsLocked.GetValueOrDefault())
+				{
+					link.IsLocked = false;
+					link.Key = innerLink;
+				}
+			}
+		}
+
 		private static RepositoryConceptLinksView GetLinks(object entityView)
 		{
 			var property = entityView == null ? null : entityView.GetType().GetProperty("RepositoryConceptLinks", typeof(RepositoryConceptLinksView));

@@ -1,6 +1,7 @@
 using Lanlavik.Porc.Core;
 using Lanlavik.Progiciel.Windows;
 using Lanlavik.Windows;
+using Lanlavik.Windows.Data;
 using System;
 using System.Diagnostics.CodeAnalysis;
 

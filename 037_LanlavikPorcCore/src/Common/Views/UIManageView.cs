@@ -5,7 +5,7 @@ using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.Internal;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Rights;
-using Namespacescope = Lanlavik.Porc.Core.Common;
+using Namespacescope = Lanlavik.Porc.Core.Common.Views;
 using Lanlavik.Porc.Core.Administration;
 using Lanlavik.Porc.Core.Common.Reports;
 using Lanlavik.Porc.Core.Company;

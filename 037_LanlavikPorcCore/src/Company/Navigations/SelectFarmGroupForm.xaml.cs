@@ -11,40 +11,6 @@ namespace Lanlavik.Porc.Core.Company.Navigations
     /// </summary>
     public partial class SelectFarmGroupForm : UIForm
     {
-        /// <summary>
-        /// These fields mirror the named elements of the XAML and may never be read in code, hence
-        /// the suppressed unused-field warning.
-        /// </summary>
-        [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-        internal SelectFarmGroupForm xSelectFarmGroupForm;
-        [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-        internal DisplayDataControl xDdc;
-        [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-        internal Lanlavik.Porc.Core.Company.Navigations.Filters.FilterFarmControl xFilterControl;
-        [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-        internal DisplayDataControl xContentDDC;
-        [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-        internal ExtendedDataGrid xMasterGrid;
-        [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-        internal ExtendedDataGridTextColumn xFarmGroupName;
-        [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-        internal ExtendedDataGrid xSlaveGrid;
-        [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-        internal ExtendedDataGridTextColumn xName;
-        [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-        internal ExtendedDataGridTextColumn xMainSite;
-        [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-        internal ExtendedDataGridTextColumn xMainSiteName;
-        [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-        internal ExtendedDataGridTextColumn xMemberNumber;
-        [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-        internal ExtendedDataGridTextColumn xCityId;
-        [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-        internal ExtendedDataGridTextColumn xPostalCodeCityId;
-        [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-        internal ExtendedDataGridLookupColumn xActivity;
-        [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-        internal ExtendedDataGridTextColumn xComment;
 
         private void InitializeModule()
         {
@@ -99,7 +65,7 @@ namespace Lanlavik.Porc.Core.Company.Navigations
             {
                 // Enter confirms the selection through the same OkCommand the form's OK action
                 // uses.
-                this.Module.OkCommand.Execute();
+                this.Module.OkCommand.Execute(null);
                 // Marking the event handled stops the grids from also processing Enter, for
                 // example by moving to the next row.
                 e.Handled = true;

@@ -58,9 +58,9 @@ namespace Lanlavik.Porc.Core.Company.Navigations
 
             // The group list and the farm list both read the criteria from FilterModule. Changing
             // the criteria therefore needs a refresh of both lists.
-            this.CurrentItemsProperty.PreviewFilter += this.CurrentItemsProperty_PreviewFilter;
+            CurrentItemsProperty.PreviewFilter += this.CurrentItemsProperty_PreviewFilter;
             UIFarmGroupView.FarmsProperty.PreviewFilter += this.FarmsProperty_PreviewFilter;
-            this.CurrentItemsProperty.CurrentItemChange += this.CurrentItemsProperty_CurrentItemChange;
+            CurrentItemsProperty.CurrentItemChange += this.CurrentItemsProperty_CurrentItemChange;
 
             this.FilterModule.ClearFilters += this.FilterModule_ClearFilters;
             this.FilterModule.ApplyFilters += this.FilterModule_ApplyFilters;

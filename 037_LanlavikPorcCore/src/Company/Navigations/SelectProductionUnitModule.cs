@@ -106,7 +106,7 @@ namespace Lanlavik.Porc.Core.Company.Navigations
                 && (String.IsNullOrEmpty(FilterModule.CurrentItem.FarmGroupName) || POStringHelper.Contains(tmpFarmGroup.Value.Name, FilterModule.CurrentItem.FarmGroupName))
                 && (String.IsNullOrEmpty(FilterModule.CurrentItem.FarmName) || POStringHelper.Contains(tmpFarm.Value.Name, FilterModule.CurrentItem.FarmName))
                 && (String.IsNullOrEmpty(FilterModule.CurrentItem.MainSiteNumber) || (mainProductionUnit != null && POStringHelper.Contains(mainProductionUnit.SiteNumber, FilterModule.CurrentItem.MainSiteNumber)))
-                && (FilterModule.CurrentItem.FarmActivities.Count == 0 || FilterModule.CurrentItem.FarmActivities.Contains((int)tmpFarm.Value.Activity.GetValueOrDefault()))
+                && (FilterModule.CurrentItem.FarmActivities.Count == 0 || FilterModule.CurrentItem.FarmActivities.Contains(tmpFarm.Value.Activity.GetValueOrDefault()))
                 && (String.IsNullOrEmpty(FilterModule.CurrentItem.FarmCityName) || POStringHelper.Contains(tmpFarm.Value.Address.CityName, FilterModule.CurrentItem.FarmCityName))
                 && (String.IsNullOrEmpty(FilterModule.CurrentItem.FarmPostalCode) || POStringHelper.Contains(tmpFarm.Value.Address.PostalCode, FilterModule.CurrentItem.FarmPostalCode))
                 && (String.IsNullOrEmpty(FilterModule.CurrentItem.SiteNumber) || POStringHelper.Contains(e.EntityView.SiteNumber, FilterModule.CurrentItem.SiteNumber));

@@ -186,7 +186,7 @@ namespace Lanlavik.Porc.Core.Health.Lists
 
             // ProductionUnitId.Value throws InvalidOperationException when the navigation context
             // has no production unit, so loading needs one to be selected.
-            BusinessResult<List<HealthProtocol>> liste = InstanceFor<HealthProtocolDataProvider>(HealthProtocolDataProvider.Description).LoadHealthProtocols(CurrentNavigationContext.ProductionUnitId.Value);
+            BusinessResult<List<HealthProtocol>> liste = InstanceFor<HealthProtocolDataProvider>(HealthProtocolDataProvider.Description).LoadHealthProtocols(CurrentNavigationContext.ProductionUnitId.Value, null);
             // Messages are merged before the value is copied, so a failed load still reports its
             // errors to the caller.
             result.Merge(liste);

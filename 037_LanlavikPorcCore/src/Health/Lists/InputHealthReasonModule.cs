@@ -266,7 +266,7 @@ namespace Lanlavik.Porc.Core.Health.Lists
                                 }
                             }
 
-                            e.EntityView.CurrentItems.CurrentItem.SetValues(newHealthReason);
+                            e.EntityView.CurrentItems.CurrentItem.SetValues(newHealthReason, true);
                             // Raised so the view refreshes the lock state of the first link after
                             // values are copied.
                             e.EntityView.CurrentItems.CurrentItem.RepositoryConceptLinks.Links[0].RaisePropertyChangedIsLocked();

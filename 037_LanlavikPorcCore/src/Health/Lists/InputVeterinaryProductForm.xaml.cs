@@ -4,7 +4,6 @@ using System.Windows.Markup;
 using System.Windows.Threading;
 using System.CodeDom.Compiler;
 using System.ComponentModel;
-using IP.Data.Reflection;
 using Lanlavik.Progiciel;
 using Lanlavik.Progiciel.Windows;
 using Lanlavik.Porc.Core.Common;

@@ -65,8 +65,8 @@ namespace Lanlavik.Porc.Core.Thirds.InputThird
 			get
 			{
 				bool readOnly = !ThirdType.HasValue
-					|| ThirdType == InputThird.ThirdType.None
-					|| ThirdType == InputThird.ThirdType.Other;
+					|| ThirdType == Thirds.ThirdType.None
+					|| ThirdType == Thirds.ThirdType.Other;
 				return RightTypeHelper.ReadOnlyToRightType(readOnly);
 			}
 		}

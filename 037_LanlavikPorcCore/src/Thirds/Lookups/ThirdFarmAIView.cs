@@ -38,7 +38,7 @@ namespace Lanlavik.Porc.Core.Thirds.Lookups
         {
             get
             {
-                var third = Module.InstanceFor<Third.ThirdDataProvider>().KeyToEntity(this.ThirdId);
+                var third = Module.InstanceFor<ThirdDataProvider>().KeyToEntity(this.ThirdId);
                 if (third != null)
                 {
                     return third.Name;

@@ -5,7 +5,7 @@ using System.CodeDom.Compiler;
 using System.IO;
 using System.Linq.Expressions;
 using Lanlavik.Data;
-using Lanlavik.Porc.Core.BusinessErrorKindsCore;
+using static Lanlavik.Porc.Core.BusinessErrorKindsCore;
 using Lanlavik.Porc.Core.Company.Navigations;
 using Lanlavik.Progiciel.ServiceModel;
 using Lanlavik.Windows;

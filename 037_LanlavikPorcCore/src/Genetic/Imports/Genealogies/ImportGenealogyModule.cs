@@ -15,7 +15,7 @@ namespace Lanlavik.Porc.Core.Genetic.Imports.Genealogies
     using Lanlavik.IO;
     using Lanlavik.Porc.Common;
     using Lanlavik.Porc.Core.Administration;
-    using Lanlavik.Porc.Core.BusinessErrorKindsCore;
+    using static Lanlavik.Porc.Core.BusinessErrorKindsCore;
     using Lanlavik.Porc.Core.Common;
     using Lanlavik.Porc.Core.Common.DataExchange;
     using Lanlavik.Porc.Core.Common.Modules;

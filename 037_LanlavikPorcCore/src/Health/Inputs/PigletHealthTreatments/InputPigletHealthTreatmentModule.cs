@@ -6,7 +6,7 @@ namespace Lanlavik.Porc.Core.Health.Inputs.PigletHealthTreatments
     using Lanlavik.Data;
     using Lanlavik.Porc.Core.Administration;
     using Lanlavik.Porc.Core.Breeding.Reports;
-    using Lanlavik.Porc.Core.BusinessErrorKindsCore;
+    using static Lanlavik.Porc.Core.BusinessErrorKindsCore;
     using Lanlavik.Porc.Core.Common.Reports;
     using Lanlavik.Porc.Core.Company.Navigations;
     using Lanlavik.Porc.Core.Health.Inputs.PigletHealthTreatments.InputPigletHealthTreatment;
@@ -134,7 +134,7 @@ namespace Lanlavik.Porc.Core.Health.Inputs.PigletHealthTreatments
                                 var breeder = InstanceFor<HealthTreatmentBreederDataProvider>().LoadBreeder(breederId);
                                 var pigletHealthTreatment = PigletHealthTreatmentRule.GetPigletHealthTreatment(preloadedTreatment,
                                                                                                 breeder,
-                                                                                                DefaultContext.PreferenceLimit.WeaningPigletsAgeMax.GetValueOrDefault());
+                                                                                                Breeding.Preferences.BreedingPreferenceContext.DefaultContext.PreferenceLimit.WeaningPigletsAgeMax.GetValueOrDefault());
 
                                 // A treatment is only checked when a breeding event was resolved
                                 // for the sow and nothing has failed so far. Once one check fails,
@@ -147,7 +147,7 @@ namespace Lanlavik.Porc.Core.Health.Inputs.PigletHealthTreatments
                                     var brBreedingEventPigletMortalities = new BusinessResult<Dictionary<Guid, List<Lanlavik.Porc.Core.Breeding.PigletMortalityValues.PigletMortalityValue>>> { Value = new Dictionary<Guid, List<Lanlavik.Porc.Core.Breeding.PigletMortalityValues.PigletMortalityValue>>() };
                                     businessResult.Merge(brBreedingEventPigletMortalities);
 
-                                    var pigletHealthTreatmentResult = PigletHealthTreatmentRule.CheckPigletHealthTreatment(pigletHealthTreatment, breeder.LactationPeriods, brBreedingEventPigletMortalities.Value, brVeterinaryProducts.Value.ToList(), brTherapeuticClass.Value.ToList(), brHealthReasons.Value.ToList(), thirds.ToList(), brHealthUnits.Value.ToList(), DefaultContext.PreferenceLimit.WeaningPigletsAgeMax.GetValueOrDefault());
+                                    var pigletHealthTreatmentResult = PigletHealthTreatmentRule.CheckPigletHealthTreatment(pigletHealthTreatment, breeder.LactationPeriods, brBreedingEventPigletMortalities.Value, brVeterinaryProducts.Value.ToList(), brTherapeuticClass.Value.ToList(), brHealthReasons.Value.ToList(), thirds.ToList(), brHealthUnits.Value.ToList(), Breeding.Preferences.BreedingPreferenceContext.DefaultContext.PreferenceLimit.WeaningPigletsAgeMax.GetValueOrDefault());
                                     businessResult.Merge(pigletHealthTreatmentResult);
                                     if (pigletHealthTreatmentResult.IsSuccess)
                                     {
@@ -254,7 +254,7 @@ namespace Lanlavik.Porc.Core.Health.Inputs.PigletHealthTreatments
                                 if (breeder != null)
                                 {
                                     var insertedPigletHealthTreatment = PigletHealthTreatmentRule.GetPigletScheduledHealthTreatment(
-                                                                        scheduledTreatment, breeder, DefaultContext.PreferenceLimit.WeaningPigletsAgeMax.GetValueOrDefault());
+                                                                        scheduledTreatment, breeder, Breeding.Preferences.BreedingPreferenceContext.DefaultContext.PreferenceLimit.WeaningPigletsAgeMax.GetValueOrDefault());
 
                                     // As in the preload path, the first failed check makes all
                                     // later treatments count as errors.
@@ -263,7 +263,7 @@ namespace Lanlavik.Porc.Core.Health.Inputs.PigletHealthTreatments
                                         var brBreedingEventPigletMortalities = new BusinessResult<Dictionary<Guid, List<Lanlavik.Porc.Core.Breeding.PigletMortalityValues.PigletMortalityValue>>> { Value = new Dictionary<Guid, List<Lanlavik.Porc.Core.Breeding.PigletMortalityValues.PigletMortalityValue>>() };
                                         businessResult.Merge(brBreedingEventPigletMortalities);
 
-                                        var pigletHealthTreatmentResult = PigletHealthTreatmentRule.CheckPigletHealthTreatment(insertedPigletHealthTreatment, breeder.LactationPeriods, brBreedingEventPigletMortalities.Value, brVeterinaryProducts.Value.ToList(), brTherapeuticClass.Value.ToList(), brHealthReasons.Value.ToList(), thirds.ToList(), brHealthUnits.Value.ToList(), DefaultContext.PreferenceLimit.WeaningPigletsAgeMax.GetValueOrDefault());
+                                        var pigletHealthTreatmentResult = PigletHealthTreatmentRule.CheckPigletHealthTreatment(insertedPigletHealthTreatment, breeder.LactationPeriods, brBreedingEventPigletMortalities.Value, brVeterinaryProducts.Value.ToList(), brTherapeuticClass.Value.ToList(), brHealthReasons.Value.ToList(), thirds.ToList(), brHealthUnits.Value.ToList(), Breeding.Preferences.BreedingPreferenceContext.DefaultContext.PreferenceLimit.WeaningPigletsAgeMax.GetValueOrDefault());
                                         businessResult.Merge(pigletHealthTreatmentResult);
                                         if (pigletHealthTreatmentResult.IsSuccess)
                                         {

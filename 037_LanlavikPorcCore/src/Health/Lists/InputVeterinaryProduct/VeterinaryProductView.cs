@@ -628,7 +628,7 @@ namespace Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct
 					{
 						if( !repositoryConceptLinkView.Key.Value.Id.IsNullOrEmpty() )
 						{
-							var RepositoryVeterinaryProductResult = this.Module.InstanceFor<RepositoryVeterinaryProductDataProvider>( QueryBusinessDataProviderBase<RepositoryVeterinaryProductDataProvider, RepositoryConceptEntityKey, RepositoryVeterinaryProduct, RepositoryVeterinaryProductParams, RepositoryVeterinaryProductParams>.Description ).LoadEntity( repositoryConceptLinkView.Key.Value );
+							var RepositoryVeterinaryProductResult = this.Module.InstanceFor<RepositoryVeterinaryProductDataProvider>( RepositoryVeterinaryProductDataProvider.Description ).LoadEntity( repositoryConceptLinkView.Key.Value );
 							if( RepositoryVeterinaryProductResult.IsSuccess && RepositoryVeterinaryProductResult.Value != null && !RepositoryVeterinaryProductResult.Value.InstructionLink.IsNullOrEmpty() )
 							{
 								productSheetLinkableEntityUri = RepositoryVeterinaryProductResult.Value.InstructionLink;
@@ -665,7 +665,7 @@ namespace Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct
 					{
 						if( rcl.IsLocked.GetValueOrDefault() )
 						{
-							var curVetRepoResult = this.Module.InstanceFor<RepositoryVeterinaryProductDataProvider>( QueryBusinessDataProviderBase<RepositoryVeterinaryProductDataProvider, RepositoryConceptEntityKey, RepositoryVeterinaryProduct, RepositoryVeterinaryProductParams, RepositoryVeterinaryProductParams>.Description 
+							var curVetRepoResult = this.Module.InstanceFor<RepositoryVeterinaryProductDataProvider>( RepositoryVeterinaryProductDataProvider.Description 
 																) .LoadEntity( new RepositoryConceptEntityKey() { RepositoryId = rcl.RepositoryId, Id = rcl.Key.Value.Id } );
 							if( !curVetRepoResult.IsSuccess || curVetRepoResult.Value == null )
 							{

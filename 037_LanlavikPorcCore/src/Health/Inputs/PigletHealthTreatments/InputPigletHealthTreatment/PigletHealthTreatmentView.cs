@@ -153,7 +153,7 @@ namespace Lanlavik.Porc.Core.Health.Inputs.PigletHealthTreatments.InputPigletHea
                     var breeder = this.Module.InstanceFor<HealthTreatmentBreederDataProvider>(HealthTreatmentBreederDataProvider.Description).LoadBreeder(this.BreederId.Value);
                     if (breeder != null)
                     {
-                        var mortalityValuesResult = new BusinessResult<Dictionary<Guid, List<PigletMortalityValues.PigletMortalityValue>>> { Value = new Dictionary<Guid, List<PigletMortalityValues.PigletMortalityValue>>() };
+                        var mortalityValuesResult = new BusinessResult<Dictionary<Guid, List<Breeding.PigletMortalityValues.PigletMortalityValue>>> { Value = new Dictionary<Guid, List<Breeding.PigletMortalityValues.PigletMortalityValue>>() };
 
                         if (!e.EntityView.UpdatingEntity.AllPiglets)
                         {
