@@ -47,6 +47,16 @@ namespace Lanlavik.Windows.Rights
         }
 
         /// <summary>
+        /// EnableToRightType: an enabled item is All, a disabled one ReadOnly.
+        /// </summary>
+        /// <param name="isEnabled">isEnabled</param>
+        /// <returns>RightType</returns>
+        public static Lanlavik.Rights.RightType EnableToRightType(bool isEnabled)
+        {
+            return ReadOnlyToRightType(!isEnabled);
+        }
+
+        /// <summary>
         /// GetMoreRestritive
         /// </summary>
         /// <param name="right1">right1</param>
