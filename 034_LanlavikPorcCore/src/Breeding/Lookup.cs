@@ -1494,6 +1494,6 @@ namespace Lanlavik.Porc.Core.Breeding
         PREGNANCYDIAGNOSIS = 34,
         Completed = 35,
         Litter = Farrowing,
-        Sterilization = 36,
+        Sterilization = 38,
     }
 }
