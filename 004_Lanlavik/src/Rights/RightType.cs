@@ -98,6 +98,7 @@ namespace Lanlavik.Rights
         NotVisible = None,
         ExecuteWriteRead = All,
         Ignored = None,
+        Ignore = None,
         Allow = All,
         ManyEstablishments = All,
         Profile = ReadOnly,
@@ -118,5 +119,8 @@ namespace Lanlavik.Rights
         ReadAndWrite = All,
         Search = ReadOnly,
         View = ReadOnly,
+        Readable = ReadOnly,
+        FullEdit = All,
+        Reading = ReadOnly,
     }
 }

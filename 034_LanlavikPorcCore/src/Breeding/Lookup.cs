@@ -25,6 +25,7 @@ namespace Lanlavik.Porc.Core.Breeding
         [EnumValueDescription("Male", "M")]
         Male,
         Unknown = 2,
+        Boar = Male,
     }
 
     /// <summary>
@@ -230,6 +231,7 @@ namespace Lanlavik.Porc.Core.Breeding
         [EnumValueDescription("Culled")]
         Culled,
         Exit = Culled,
+        BoarsPresent = Present,
         None = All,
     }
 
@@ -404,6 +406,7 @@ namespace Lanlavik.Porc.Core.Breeding
         FromAI = AICenter,
         BonPied = Farm,
         ParkBoar = Farm,
+        Breeding = Farm,
         SainSaillie = Farm,
         StationDeSaturation = AICenter,
         Fixed = Farm,
@@ -913,6 +916,7 @@ namespace Lanlavik.Porc.Core.Breeding
         Viable = 47,
         WeaningLitter = 48,
         WeaningPiglets = 49,
+        NonProductiveCovering = CoveringEntry,
     }
 
     /// <summary>
@@ -1490,6 +1494,6 @@ namespace Lanlavik.Porc.Core.Breeding
         PREGNANCYDIAGNOSIS = 34,
         Completed = 35,
         Litter = Farrowing,
-        Sterilization = 36,
+        Sterilization = 38,
     }
 }

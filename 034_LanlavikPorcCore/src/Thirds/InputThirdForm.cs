@@ -57,6 +57,7 @@ namespace Lanlavik.Porc.Core.Thirds
     /// <summary>Site (IA).</summary>
     Site = 6,
     Breeder = Company,
+    Producer = Company,
     BreedingUnit = Company,
     Doctor = Operator,
     Establishment = Company,
@@ -91,6 +92,8 @@ namespace Lanlavik.Porc.Core.Thirds
     SiteFarm = Site,
     SitePig = Site,
     Animal = 9,
+    /// <summary>Autre (fonctions non saisissables).</summary>
+    Other = 10,
   }
 
   /// <summary>
