@@ -590,10 +590,23 @@ namespace Lanlavik.SqlServer.PostgreSql
                             + " WHEN 'instancedefaultdatapath' THEN current_setting('data_directory') WHEN 'instancedefaultlogpath' THEN current_setting('data_directory')"
                             + " WHEN 'machinename' THEN btrim(pg_read_file('/etc/hostname', 0, 255, true), E' \\n') END");
                         break;
+                    case "GETRESOURCESTRING":
+                        ResourceString(node, arg);
+                        break;
                     default:
                         _t.AddEdit(node.FunctionName, () => node.FunctionName.Value);
                         break;
                 }
+            }
+
+            /// <summary>
+            /// IW.GetResourceString(id, language, country) (the framework's function, in no part): the text of the
+            /// resource string in that language and country, from IW.ResourceString; null when it has none.
+            /// </summary>
+            private void ResourceString(FunctionCall node, Func<int, string> arg)
+            {
+                _t.AddEdit(node, () => "(SELECT \"text\" FROM \"iw\".\"resourcestring\" WHERE \"resourceid\" = " + arg(0)
+                    + " AND \"languageid\" = " + arg(1) + " AND \"countryid\" = " + arg(2) + " LIMIT 1)");
             }
 
             private static string DateDiff(string part, string start, string end)

@@ -503,6 +503,7 @@ CREATE TABLE PO.Third (
     Visible bit NULL,
     FarmId uniqueidentifier NULL,
     PostalAddressId uniqueidentifier NULL,
+    UserProjectId uniqueidentifier NULL,
     Type int NULL,
     Name nvarchar(100) NULL,
     FirstName nvarchar(100) NULL,
@@ -905,7 +906,13 @@ CREATE TYPE PO.TypeTableTattooingRemarkValue AS TABLE (
 GO
 IF TYPE_ID('PO.TypeTableThird') IS NULL
 CREATE TYPE PO.TypeTableThird AS TABLE (
+    DomainId int NULL,
+    Id uniqueidentifier NULL,
+    ImageId uniqueidentifier NULL,
     PostalAddressId uniqueidentifier NULL,
+    UserProjectId uniqueidentifier NULL,
+    FarmId uniqueidentifier NULL,
+    Type int NULL,
     Name nvarchar(100) NULL,
     FirstName nvarchar(100) NULL,
     CompanyNumber nvarchar(30) NULL,
