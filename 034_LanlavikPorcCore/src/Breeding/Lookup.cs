@@ -25,6 +25,7 @@ namespace Lanlavik.Porc.Core.Breeding
         [EnumValueDescription("Male", "M")]
         Male,
         Unknown = 2,
+        Boar = Male,
     }
 
     /// <summary>
@@ -230,6 +231,7 @@ namespace Lanlavik.Porc.Core.Breeding
         [EnumValueDescription("Culled")]
         Culled,
         Exit = Culled,
+        BoarsPresent = Present,
         None = All,
     }
 
@@ -404,6 +406,7 @@ namespace Lanlavik.Porc.Core.Breeding
         FromAI = AICenter,
         BonPied = Farm,
         ParkBoar = Farm,
+        Breeding = Farm,
         SainSaillie = Farm,
         StationDeSaturation = AICenter,
         Fixed = Farm,
@@ -553,6 +556,18 @@ namespace Lanlavik.Porc.Core.Breeding
         /// </summary>
         [EnumValueDescription("ToInput", "Y", VisibleInLookup=false)]
         ToInput,
+        CullingVoluntary = 50,
+        CullingInvoluntary = 51,
+        PregnancyEjectionSub = 52,
+        PregnancyEjectionCarnivore = 53,
+        PregnancyEjectionFarm = 54,
+        DeadBornPiglet = 55,
+        DeadPiglet = 56,
+        MissingPiglet = 57,
+        ParturitionNatural = 58,
+        ParturitionCaesarean = 59,
+        EntryFarm = 60,
+        EntryPostWeaning = 61,
         Weaner = WeaningStandard,
         AdoptedWeaning = WeaningAdoptif,
         Adopter = WeaningAdoptif,
@@ -901,6 +916,7 @@ namespace Lanlavik.Porc.Core.Breeding
         Viable = 47,
         WeaningLitter = 48,
         WeaningPiglets = 49,
+        NonProductiveCovering = CoveringEntry,
     }
 
     /// <summary>
@@ -1207,6 +1223,8 @@ namespace Lanlavik.Porc.Core.Breeding
         /// </summary>
         [EnumValueDescription("LastPregnancyEnd", "Y", VisibleInLookup = false)]
         LastPregnancyEnd,
+        PregnancyEjection = 36,
+        PigletMortality = 37,
         Weaned = Weaning,
         WeaningWithoutCovering = Heat,
         WeaningFirstCoveringInterval = Covering,
@@ -1475,5 +1493,7 @@ namespace Lanlavik.Porc.Core.Breeding
         OtherMovement = 33,
         PREGNANCYDIAGNOSIS = 34,
         Completed = 35,
+        Litter = Farrowing,
+        Sterilization = 36,
     }
 }

@@ -488,6 +488,35 @@ namespace Lanlavik.Porc.Core.Common.Reports
         PrintPigletHealthTreatmentList = 87,
         PrintPigletHealthTreatmentListByGroup = 88,
         ProtocolSanitaire = 89,
+        None = 90,
+        Reporting = 91,
+        PigPartner = 92,
+        IPFeed = 93,
+
+        /// <summary>
+        /// Farrowing barn sow cards, as the sow card reports name them.
+        /// </summary>
+        FarrowingSowCardReports = FarrowingBarnSowCard,
+
+        /// <summary>
+        /// Breeding shed (mating) sow cards, as the sow card reports name them.
+        /// </summary>
+        MatingSowCardReports = BreedingShedSowCard,
+
+        /// <summary>
+        /// Life history sow cards, as the sow card reports name them.
+        /// </summary>
+        LifeHistorySowCardReports = LifeHistorySowCard,
+
+        /// <summary>
+        /// IndividualSowCardReports.
+        /// </summary>
+        IndividualSowCardReports = 94,
+
+        /// <summary>
+        /// GestationSowCardReports.
+        /// </summary>
+        GestationSowCardReports = 95
     }
 
     /// <summary>
@@ -932,6 +961,8 @@ namespace Lanlavik.Porc.Core.Common.Reports
         ResultLogTattooingFarrowing = 85,
         SowHistoryForm = 86,
         SowingCard = 87,
+        Individu = ImportBreeding,
+        CareerIntegrityReport = CareerIntegrity,
     }
 
     /// <summary>
