@@ -1,11 +1,13 @@
 namespace Lanlavik.Progiciel.Task
 {
     using System;
+    using System.Runtime.Serialization;
     using Lanlavik.Security.Cryptography;
 
     /// <summary>
     /// Jeton d'une tâche, tel que stocké chiffré : "Clé=Valeur" séparés par ';' (QueueId, UserId, ClientId, Timestamp...).
     /// </summary>
+    [DataContract]
     public class Token
     {
         /// <summary>
@@ -42,16 +44,19 @@ namespace Lanlavik.Progiciel.Task
         /// <summary>
         /// Identifiant de la tâche dans la file d'attente (vide si le jeton n'en porte pas).
         /// </summary>
+        [DataMember]
         public Guid QueueId { get; private set; }
 
         /// <summary>
         /// Identifiant de l'utilisateur pour qui la tâche s'exécute.
         /// </summary>
+        [DataMember]
         public Guid UserId { get; private set; }
 
         /// <summary>
         /// Identifiant du client.
         /// </summary>
+        [DataMember]
         public string ClientId { get; private set; }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.ServiceModel;
 using Lanlavik.Data;
 using Lanlavik.Data.Task;
 using Lanlavik.Progiciel.Data;
@@ -75,6 +76,16 @@ namespace Lanlavik.Tests.Progiciel
 
             string domain = "domain of " + task.Id;
             Assert.Equal(new[] { domain, "scheduled task of 7/" + task.Id, domain, task.Id + " " + QueueTaskStatus.Error, task.Id + " report " + TreatmentState.Failed }, OneFarmTaskManager.Calls);
+        }
+
+        [Fact]
+        public void TheDomainOfATaskTokenIsAskedThroughTheWcfContract()
+        {
+            // The token travels as a data contract: the call reaches the transport (nothing listens there).
+            ITaskManagerService service = new ChannelFactory<ITaskManagerService>(new BasicHttpBinding(), "http://localhost:1/Lanlavik.Progiciel.Task.ITaskManagerService.svc").CreateChannel();
+            Guid taskId;
+
+            Assert.Throws<EndpointNotFoundException>(() => service.ValideTokenAndGetDomain(new Token(SymetricCryptography.EncryptString("QueueId=" + Guid.NewGuid())), out taskId));
         }
     }
 }
