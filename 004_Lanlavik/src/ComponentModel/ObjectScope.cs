@@ -58,6 +58,8 @@ namespace Lanlavik.ComponentModel
         PerOwner = Context,
         /// <summary>Partagé dans la session (le contexte) courante.</summary>
         Session = Context,
+        PerSession = Context,
+        Dynamic = Context,
         /// <summary>Partagé dans le contexte de l'objet qui le demande.</summary>
         Object = Context,
         /// <summary>Partagé dans le contexte du module (l'écran) courant.</summary>

@@ -99,6 +99,7 @@ namespace Lanlavik.Rights
         ExecuteWriteRead = All,
         Ignored = None,
         Ignore = None,
+        Call = ReadOnly,
         Allow = All,
         ManyEstablishments = All,
         Profile = ReadOnly,

@@ -964,6 +964,7 @@ namespace Lanlavik.Porc.Core.Breeding
         Undefined = Unknown,
         /// <summary>Nom du service de synchronisation mobile.</summary>
         Neutral = None,
+        NotApplicable = None,
     }
 
     /// <summary>
@@ -1309,6 +1310,8 @@ namespace Lanlavik.Porc.Core.Breeding
         ServiceLive = Covering,
         ImplantationEmbryo = EmbryoTransplant,
         Diagnosis = Ultrasonography,
+        Diagnostic = Ultrasonography,
+        HeatReturn = Heat,
         /// <summary>
         /// Foetus momifiés
         /// </summary>

@@ -46,5 +46,6 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps {
     Quarter = Trimesters,
     Year = Years,
     Number = Customized,
+    Other = Customized,
   }
 }
