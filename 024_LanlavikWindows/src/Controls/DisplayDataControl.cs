@@ -22,6 +22,7 @@ namespace Lanlavik.Windows.Controls
     [TemplatePart(Name = ElementMaster, Type = typeof(Control))]
     [TemplatePart(Name = ElementSlave, Type = typeof(Control))]
     [TemplatePart(Name = ElementFilterGridSplitter, Type = typeof(GridSplitter))]
+    [System.Windows.Markup.ContentProperty("Master")]
     public class DisplayDataControl : Control
     {
         #region Template parts constants

@@ -70,7 +70,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowsGroups
 			return result;
 		}
 
-		public BusinessResult<IList<SowsGroup>> LoadSowsGroups(Guid productionUnitId, SowsGroupType? sowsGroupType)
+		public BusinessResult<IList<SowsGroup>> LoadSowsGroups(Guid productionUnitId, SowsGroupType? sowsGroupType = null)
 		{
 			BusinessResult<IList<SowsGroup>> result = new BusinessResult<IList<SowsGroup>>();
 			BusinessResult resultCache = LoadCache(productionUnitId);

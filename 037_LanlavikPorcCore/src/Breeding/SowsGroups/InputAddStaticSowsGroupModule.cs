@@ -16,7 +16,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowsGroups {
     public class InputAddStaticSowsGroupModule : POItemModule<SowsGroup, SowsGroupView> {
         #region Properties
 
-        public static readonly ModuleDescription<InputAddStaticSowsGroupModule> Description = new ModuleDescription<InputAddStaticSowsGroupModule>();
+        public static readonly ModuleDescription<InputAddStaticSowsGroupModule> Description = new ModuleDescription<InputAddStaticSowsGroupModule>(ObjectScope.ViewModel);
 
         public Guid? ProductionUnitId { get; set; }
 

@@ -20,7 +20,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowsGroups {
     public class InputSowsGroupAssignToModule : POItemModule<SowsGroup, SowsGroupView> {
         #region Properties
 
-        public static readonly IObjectDescription<InputSowsGroupAssignToModule> Description = new ObjectDescription<InputSowsGroupAssignToModule>();
+        public static readonly IObjectDescription<InputSowsGroupAssignToModule> Description = new ObjectDescription<InputSowsGroupAssignToModule>(ObjectScope.ViewModel);
 
         public SowsGroupSowParameter Parameter { get; set; }
 

@@ -18,6 +18,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowsGroups
     using Lanlavik.Windows.Input;
     using Lanlavik.Windows.Rights;
     using Lanlavik.Porc.Core.Breeding.SowsGroups.InputSowsGroup;
+    using Lanlavik.Windows.Host;
 
     /// <summary>
     /// Breed input Sow group module

@@ -10,7 +10,6 @@ using Lanlavik.Porc.Core.Common.Modules;
 using Lanlavik.Rights;
 using Lanlavik.Windows.Input;
 using Lanlavik.Windows;
-using System.Linq.Extensions;
 using Lanlavik.Porc.Core.Company.Navigations;
 using Lanlavik.Porc.Core.Company;
 using Lanlavik.Porc.Core.Breeding.Preferences;

@@ -28,6 +28,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
 	using Lanlavik.Porc.Core.Health;
 	using Lanlavik.Porc.Core.Health.Preferences;
 	using Lanlavik.Porc.Core.Breeding.PigletMortalityValues;
+	using Math = System.Math;
 
 	public partial class UISowSheetView : EntityViewBase<UISowSheet>
 	{
