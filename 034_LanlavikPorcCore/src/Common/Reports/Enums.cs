@@ -488,6 +488,10 @@ namespace Lanlavik.Porc.Core.Common.Reports
         PrintPigletHealthTreatmentList = 87,
         PrintPigletHealthTreatmentListByGroup = 88,
         ProtocolSanitaire = 89,
+        None = 90,
+        Reporting = 91,
+        PigPartner = 92,
+        IPFeed = 93,
 
         /// <summary>
         /// Farrowing barn sow cards, as the sow card reports name them.
@@ -507,12 +511,12 @@ namespace Lanlavik.Porc.Core.Common.Reports
         /// <summary>
         /// IndividualSowCardReports.
         /// </summary>
-        IndividualSowCardReports = 90,
+        IndividualSowCardReports = 94,
 
         /// <summary>
         /// GestationSowCardReports.
         /// </summary>
-        GestationSowCardReports = 91
+        GestationSowCardReports = 95
     }
 
     /// <summary>
@@ -957,6 +961,8 @@ namespace Lanlavik.Porc.Core.Common.Reports
         ResultLogTattooingFarrowing = 85,
         SowHistoryForm = 86,
         SowingCard = 87,
+        Individu = ImportBreeding,
+        CareerIntegrityReport = CareerIntegrity,
     }
 
     /// <summary>
