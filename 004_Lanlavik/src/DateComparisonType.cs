@@ -25,5 +25,6 @@ namespace Lanlavik
         DayOnly = DateOnly,
         Short = DateOnly,
         Month = 3,
+        TillTheDay = DateOnly,
     }
 }

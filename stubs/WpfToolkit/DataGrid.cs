@@ -36,6 +36,9 @@ namespace Microsoft.Windows.Controls
         /// <summary>Raised when the grid generates a column.</summary>
         public new event System.EventHandler<DataGridAutoGeneratingColumnEventArgs> AutoGeneratingColumn;
 
+        /// <summary>Raised when a cell enters edit mode, with the toolkit's column and row.</summary>
+        public new event System.EventHandler<DataGridPreparingCellForEditEventArgs> PreparingCellForEdit;
+
         /// <summary>Raised before a column moves.</summary>
         public new event System.EventHandler<DataGridColumnReorderingEventArgs> ColumnReordering;
 
@@ -122,6 +125,18 @@ namespace Microsoft.Windows.Controls
         protected virtual void OnLoadingRow(DataGridRowEventArgs e)
         {
             LoadingRow?.Invoke(this, e);
+        }
+
+        protected sealed override void OnPreparingCellForEdit(System.Windows.Controls.DataGridPreparingCellForEditEventArgs e)
+        {
+            base.OnPreparingCellForEdit(e);
+            OnPreparingCellForEdit(new DataGridPreparingCellForEditEventArgs(e.Column, e.Row, e.EditingEventArgs, e.EditingElement));
+        }
+
+        /// <summary>Raises <see cref="PreparingCellForEdit"/>.</summary>
+        protected virtual void OnPreparingCellForEdit(DataGridPreparingCellForEditEventArgs e)
+        {
+            PreparingCellForEdit?.Invoke(this, e);
         }
 
         protected sealed override void OnAutoGeneratingColumn(System.Windows.Controls.DataGridAutoGeneratingColumnEventArgs e)

@@ -8,8 +8,12 @@ using System.Windows.Data;
 namespace Microsoft.Windows.Controls
 {
     /// <summary>The toolkit column: .NET's column, its owner grid given out publicly.</summary>
+    [System.Windows.Markup.RuntimeNameProperty("Name")]
     public abstract class DataGridColumn : System.Windows.Controls.DataGridColumn
     {
+        /// <summary>The column's name (its x:Name in markup).</summary>
+        public string Name { get; set; }
+
         /// <summary>The grid the column belongs to (internal in .NET).</summary>
         public DataGrid DataGridOwner
         {

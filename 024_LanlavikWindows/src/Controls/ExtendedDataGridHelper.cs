@@ -565,6 +565,27 @@ namespace Lanlavik.Windows.Controls
         }
 
         /// <summary>
+        /// Allow to set the binding link between data and a lookup column: the key of the row, or its keys.
+        /// </summary>
+        /// <param name="column">The lookup column.</param>
+        /// <param name="dataLink">The data link.</param>
+        /// <param name="propertyBinding">The binding of the column the link sets.</param>
+        /// <returns>The Binding.</returns>
+        public static BindingBase SetDataLink(this ExtendedDataGridLookupColumn column, DataLink dataLink, LookupColumnPropertyBinding propertyBinding)
+        {
+            Binding binding = dataLink.GetBinding(column);
+            if (propertyBinding == LookupColumnPropertyBinding.SelectionKeysBinding)
+            {
+                column.SelectedKeysBinding = binding;
+            }
+            else
+            {
+                column.SelectedKeyBinding = binding;
+            }
+            return binding;
+        }
+
+        /// <summary>
         /// Allow to set the binding link between data and column.
         /// </summary>
         /// <param name="column">The column.</param>

@@ -172,6 +172,10 @@ namespace Lanlavik.Porc.Core.Breeding
         NotInUse = NotUsed,
         Output = NotUsed,
         Reform = Culling,
+        /// <summary>Races de père (parent mâle) d'un croisement.</summary>
+        MaleParent = 3,
+        /// <summary>Sans rôle : aucun tri par rôle (tous).</summary>
+        Unspecified = All,
     }
 
     /// <summary>

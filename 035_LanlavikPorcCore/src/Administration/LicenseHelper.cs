@@ -15,7 +15,7 @@ namespace Lanlavik.Porc.Core.Administration
 		/// <param name="module">Module dont on veut savoir si il est inclus</param>
 		/// <param name="license">Licence dans laquelle on veut savoir si le module est inclus</param>
 		/// <returns>Le module est inclus</returns>
-		public static Boolean HasLicenseModule(InstalledLicenceBase license, LicenseModule module)
+		public static Boolean HasLicenseModule(this InstalledLicenceBase license, LicenseModule module)
 		{
 			// A null licence is rejected here so the caller gets an argument error instead of a
 			// failure inside the module lookup.

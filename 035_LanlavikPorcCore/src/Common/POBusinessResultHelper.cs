@@ -29,5 +29,13 @@ namespace Lanlavik.Porc.Core.Common
             }
             return merged;
         }
+
+        /// <summary>
+        /// <see cref="MergeViolationsOnProperty{T}(Expression{Func{T}}, BusinessResult)"/> called on the result.
+        /// </summary>
+        public static BusinessResult MergeViolationsOnProperty<T>(this BusinessResult result, Expression<Func<T>> property)
+        {
+            return MergeViolationsOnProperty(property, result);
+        }
     }
 }

@@ -31,6 +31,8 @@ namespace Lanlavik.Porc.Core.Genetic.Lists
         Group = Breed,
         Mixed = OneBoar,
         Choice = Boars,
+        /// <summary>Condition par défaut d'un nouveau croisement.</summary>
+        BifeedingOrLactation = 3,
     }
 
     /// <summary>

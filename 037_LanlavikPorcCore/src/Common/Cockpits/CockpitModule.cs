@@ -598,8 +598,8 @@ namespace Lanlavik.Porc.Core.Common.Cockpits
         {
             Dictionary<string, string> result = new Dictionary<string, string>();
 
-            result.Add(PeriodProperty.Name, EnumHelper.GetNumericValue(this.Period).ToString(CultureInfo.InvariantCulture));
-            result.Add(CockpitView.CockpitCriterionIdProperty.Name, EnumHelper.GetNumericValue(this.CurrentItem.CockpitCriterionId).ToString(CultureInfo.InvariantCulture));
+            result.Add(PeriodProperty.Name, EnumHelper.GetNumericValue((Enum)this.Period).ToString(CultureInfo.InvariantCulture));
+            result.Add(CockpitView.CockpitCriterionIdProperty.Name, EnumHelper.GetNumericValue((Enum)this.CurrentItem.CockpitCriterionId).ToString(CultureInfo.InvariantCulture));
             result.Add(CockpitView.CockpitChartIdProperty.Name, this.CurrentItem.CockpitChartId.ToString(CultureInfo.InvariantCulture));
             result.Add(NotesProperty.Name, this.Notes);
 

@@ -57,7 +57,7 @@ namespace Lanlavik.Porc.Core.Common.Controls
 		/// <param name="cell">The cell from which the element is extracted.</param>
 		/// <param name="dataItem">The dataItem of the row.</param>
 		/// <returns>The generated element.</returns>
-		protected override FrameworkElement GenerateElement(Microsoft.Windows.Controls.DataGridCell cell, object dataItem)
+		protected override FrameworkElement GenerateElement(System.Windows.Controls.DataGridCell cell, object dataItem)
 		{
 			FrameworkElement elem = base.GenerateElement(cell, dataItem);
 			// Only text-block display elements get the lock styling; any other element is returned
@@ -88,7 +88,7 @@ namespace Lanlavik.Porc.Core.Common.Controls
 		/// <param name="cell">The cell from which the element is extracted.</param>
 		/// <param name="dataItem">The dataItem of the row.</param>
 		/// <returns>The generated editing element.</returns>
-		protected override FrameworkElement GenerateEditingElement(Microsoft.Windows.Controls.DataGridCell cell, object dataItem)
+		protected override FrameworkElement GenerateEditingElement(System.Windows.Controls.DataGridCell cell, object dataItem)
 		{
 			// A lookup still held by a previous dock panel is taken out first, since an element
 			// can have only one visual parent and the base may hand back the same instance.
@@ -194,7 +194,7 @@ namespace Lanlavik.Porc.Core.Common.Controls
 					// "Repository_a…, Repository_b…".
 					group.ColumnNames += (group.ColumnNames.Length == 0 ? string.Empty : ", ") + repositoryColumn.Name;
 					repositoryColumn.Width = 150.0;
-					repositoryColumn.Kind = LookupKinds.LookupKindsManager.GetKind(lookupKind);
+					repositoryColumn.Kind = Lanlavik.Windows.Lookups.LookupKinds.LookupKindsManager.GetKind(lookupKind);
 					repositoryColumn.IsRequired = true;
 					if (redWriteRightTypeLink != null)
 					{

@@ -14,7 +14,7 @@ namespace Lanlavik.Porc.Core.Genetic.Lists
     /// <summary>
     /// Un module utilisé pour rechercher des races à partir des races de croisement des référentiels.
     /// </summary>
-    public class LookupRepositoryBreedInCrossBreedModule : POCustomLookupModule<LookupRepositoryBreedInCrossBreedModule, RepositoryBreed, EntityViewBase<RepositoryBreed>, RepositoryConceptEntityKey, RepositoryBreedsParams, InputBreed.RepositoryBreedsParamsView>
+    public class LookupRepositoryBreedInCrossBreedModule : POCustomLookupModule<LookupRepositoryBreedInCrossBreedModule, RepositoryBreed, EntityViewBase<RepositoryBreed>, RepositoryConceptEntityKey, RepositoryBreedsParams, Breeding.Lists.InputBreed.RepositoryBreedsParamsView>
     {
         #region Méthodes
 

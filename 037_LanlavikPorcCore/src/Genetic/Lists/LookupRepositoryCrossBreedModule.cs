@@ -45,9 +45,9 @@ namespace Lanlavik.Porc.Core.Genetic.Lists
         /// <returns></returns>
         protected override RepositoryCrossBreed KeyToEntity(RepositoryConceptEntityKey key)
         {
-            Guid? currentFarmId = Instance<NavigationDataProvider>().CurrentNavigationContext.FarmId;
+            Guid? currentFarmId = InstanceFor<NavigationDataProvider>().CurrentNavigationContext.FarmId;
             // Loading is scoped to the current farm, which may be null.
-            BusinessResult<RepositoryCrossBreed> result = Instance<RepositoryCrossBreedDataProvider>().LoadEntity(key, currentFarmId);
+            BusinessResult<RepositoryCrossBreed> result = InstanceFor<RepositoryCrossBreedDataProvider>().LoadEntity(key, currentFarmId);
             CheckBusinessResult(result);
             return result.Value;
         }
@@ -59,7 +59,7 @@ namespace Lanlavik.Porc.Core.Genetic.Lists
         protected override IEnumerable<RepositoryCrossBreed> LoadEntities()
         {
             BusinessResult result = new BusinessResult();
-            var repositocryCrossBreedes = Instance<RepositoryCrossBreedDataProvider>().GetEntities(Params.UpdatingEntity, out result);
+            var repositocryCrossBreedes = InstanceFor<RepositoryCrossBreedDataProvider>().GetEntities(Params.UpdatingEntity, out result);
 
             // The filter is applied only when the load succeeded. Otherwise the unfiltered result
             // is returned as it is.
@@ -90,11 +90,11 @@ namespace Lanlavik.Porc.Core.Genetic.Lists
         /// <returns></returns>
         private bool IsUsed(RepositoryCrossBreed repositoryCrossBreed)
         {
-            CrossBreedDataProvider crossBreedDataProvider = Instance<CrossBreedDataProvider>();
+            CrossBreedDataProvider crossBreedDataProvider = InstanceFor<CrossBreedDataProvider>();
 
             // This runs once for each entry being filtered, so crossings and breeds are loaded
             // again for every item. ProductionUnitId must have a value here, or Value throws.
-            var crossBreedResult = crossBreedDataProvider.LoadCrossBreeds(Instance<NavigationDataProvider>().CurrentNavigationContext.ProductionUnitId.Value, false);
+            var crossBreedResult = crossBreedDataProvider.LoadCrossBreeds(InstanceFor<NavigationDataProvider>().CurrentNavigationContext.ProductionUnitId.Value, false);
 
             // A failed load or an empty crossing list makes every entry unused. Under the Output
             // filter every entry is then listed, and under the Input filter none is.
@@ -102,7 +102,7 @@ namespace Lanlavik.Porc.Core.Genetic.Lists
                 return false;
 
             // A missing FarmId falls back to the default Guid rather than throwing.
-            var breedResult = ServiceProviderHelper<IBreedService>.Instance.LoadBreeds(Instance<NavigationDataProvider>().CurrentNavigationContext.FarmId.GetValueOrDefault(), BreedPart.MotherFather);
+            var breedResult = ServiceProviderHelper<IBreedService>.Instance.LoadBreeds(InstanceFor<NavigationDataProvider>().CurrentNavigationContext.FarmId.GetValueOrDefault(), BreedPart.MotherFather);
 
             if (!breedResult.IsSuccess || breedResult.Value.IsNullOrEmpty())
                 return false;
@@ -142,10 +142,10 @@ namespace Lanlavik.Porc.Core.Genetic.Lists
         {
             get
             {
-                NavigationContext currentContext = Instance<NavigationDataProvider>().CurrentNavigationContext;
+                NavigationContext currentContext = InstanceFor<NavigationDataProvider>().CurrentNavigationContext;
                 // FarmGroupId, FarmId and ProductionUnitId must all have values, or this getter
                 // throws.
-                var repositoriesResult = Instance<RepositoryProductionUnitDataProvider>().LoadRepositories(currentContext.FarmGroupId.Value, currentContext.FarmId.Value, currentContext.ProductionUnitId.Value, RepositoryKind.CrossBreed);
+                var repositoriesResult = InstanceFor<RepositoryProductionUnitDataProvider>().LoadRepositories(currentContext.FarmGroupId.Value, currentContext.FarmId.Value, currentContext.ProductionUnitId.Value, RepositoryKind.CrossBreed);
 
                 BusinessResult resultTemp = new BusinessResult();
                 // Works on a deep copy so that setting RepositoryId per repository leaves the
@@ -160,7 +160,7 @@ namespace Lanlavik.Porc.Core.Genetic.Lists
                     foreach (Lanlavik.Porc.Core.Common.Repositories.Repository item in repositoriesResult.Value)
                     {
                         paramsTemp.RepositoryId = item.Id;
-                        var repositorySearchRights = Instance<RepositoryCrossBreedDataProvider>().GetEntities(paramsTemp, out resultTemp);
+                        var repositorySearchRights = InstanceFor<RepositoryCrossBreedDataProvider>().GetEntities(paramsTemp, out resultTemp);
                         // Errors from each search are merged so that the single check below
                         // reports them all.
                         repositoriesResult.Merge(resultTemp);
@@ -223,8 +223,8 @@ namespace Lanlavik.Porc.Core.Genetic.Lists
             if (cbParams == null)
                 return;
 
-            NavigationContext currentContext = Instance<NavigationDataProvider>().CurrentNavigationContext;
-            var repositoriesResult = Instance<RepositoryProductionUnitDataProvider>().LoadRepositories(currentContext.FarmGroupId.Value, currentContext.FarmId.Value, currentContext.ProductionUnitId.Value, RepositoryKind.CrossBreed);
+            NavigationContext currentContext = InstanceFor<NavigationDataProvider>().CurrentNavigationContext;
+            var repositoriesResult = InstanceFor<RepositoryProductionUnitDataProvider>().LoadRepositories(currentContext.FarmGroupId.Value, currentContext.FarmId.Value, currentContext.ProductionUnitId.Value, RepositoryKind.CrossBreed);
 
             CheckBusinessResult(repositoriesResult);
 
@@ -241,7 +241,7 @@ namespace Lanlavik.Porc.Core.Genetic.Lists
                     // Unlike RepositoryUseRightType, this writes into the passed parameters, so
                     // the loop changes the caller's object.
                     cbParams.RepositoryId = item.Id;
-                    var repositoryBreedSearch = Instance<RepositoryCrossBreedDataProvider>().GetEntities(cbParams, out resultTemp);
+                    var repositoryBreedSearch = InstanceFor<RepositoryCrossBreedDataProvider>().GetEntities(cbParams, out resultTemp);
                     repositoriesResult.Merge(resultTemp);
                     // Stops at the first repository, in load order, that returns entries. That
                     // repository and the current farm are then kept in the parameters.

@@ -110,7 +110,7 @@ namespace Lanlavik.Porc.Core.Genetic.Logs
                 var boarRegisterNo = (!productionUnitIds.IsNullOrEmpty() && productionUnitIds.Count == 1) ?
                                         boarResult.RegisterNos.FirstOrDefault(rn => rn.ProductionUnitId.IsEqual(productionUnitIds[0])) :
                                         boarResult.RegisterNos.Max(rn => rn.EntryDate).With(lastEntryDate => boarResult.RegisterNos.FirstOrDefault(rn => rn.EntryDate.IsEqualTo(lastEntryDate, Lanlavik.DateComparisonType.TillTheDay)));
-                boarResultIdentity.RegisterNo = boarRegisterNo == null ? (Nullable<int>)null : boarRegisterNo.RegisterNo;
+                boarResultIdentity.RegisterNo = boarRegisterNo == null ? null : boarRegisterNo.RegisterNo;
                 boarResultIdentity.EntryDate = boarRegisterNo == null ? (Nullable<DateTime>)null : boarRegisterNo.EntryDate;
                 boarResultIdentity.OutputDate = boarRegisterNo == null ? (Nullable<DateTime>)null : boarRegisterNo.OutputDate;
             }

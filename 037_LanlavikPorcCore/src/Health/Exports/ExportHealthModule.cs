@@ -512,7 +512,7 @@ namespace Lanlavik.Porc.Core.Health.Exports
                                     // The server stores the payload as Base64-encoded gzip text,
                                     // so it is decoded and then decompressed; a malformed payload
                                     // throws here and surfaces in OnEndFormatTask as e.Error.
-                                    var unzippedString = Lanlavik.IO.Ionic.Zlib.GZipStream.UncompressString(Convert.FromBase64String(compressedDatas));
+                                    var unzippedString = global::Ionic.Zlib.GZipStream.UncompressString(Convert.FromBase64String(compressedDatas));
                                     streamResult.Stream.Close();
                                     // Rebuilds the format data from the task parameter so the
                                     // dates and unit ids match exactly what was sent to the server

@@ -11,6 +11,7 @@ using IWD = Lanlavik.Windows.Data;
 
 using Lanlavik.Windows;
 using Lanlavik.Windows.Controls;
+using Lanlavik.Windows.Data;
 using Lanlavik.ComponentModel;
 using Lanlavik.Windows.Data.PropertyDescription;
 

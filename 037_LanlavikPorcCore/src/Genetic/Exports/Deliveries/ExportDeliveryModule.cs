@@ -21,6 +21,7 @@ namespace Lanlavik.Porc.Core.Genetic.Exports.Deliveries {
     using Lanlavik.Porc.Core.Common.ExportDatas;
     using Progiciel.Task;
     using Lanlavik.Porc.Core.Common.Repositories;
+    using global::Ionic.Zlib;
 
 
     /// <summary>

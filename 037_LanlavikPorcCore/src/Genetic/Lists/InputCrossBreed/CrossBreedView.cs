@@ -135,7 +135,7 @@ namespace Lanlavik.Porc.Core.Genetic.Lists.InputCrossBreed
         [DependOn("TattooingKind")]
         public RightType TattooingInputRightType
         {
-            get { return TattooingKind != InputCrossBreed.TattooingKind.None ? RightType.Input : RightType.Disabled; }
+            get { return TattooingKind != Lists.TattooingKind.None ? RightType.Input : RightType.Disabled; }
         }
 
         [DependOn("TattooingKind")]
@@ -145,7 +145,7 @@ namespace Lanlavik.Porc.Core.Genetic.Lists.InputCrossBreed
         {
             get
             {
-                if (TattooingKind != InputCrossBreed.TattooingKind.Input)
+                if (TattooingKind != Lists.TattooingKind.Input)
                 {
                     return RightType.Disabled;
                 }
@@ -160,7 +160,7 @@ namespace Lanlavik.Porc.Core.Genetic.Lists.InputCrossBreed
         [DependOn("SpecificTattooingKind")]
         public RightType SpecificNumberInputRightType
         {
-            get { return SpecificTattooingKind != InputCrossBreed.TattooingKind.None ? RightType.Input : RightType.Disabled; }
+            get { return SpecificTattooingKind != Lists.TattooingKind.None ? RightType.Input : RightType.Disabled; }
         }
         #endregion
 
@@ -272,13 +272,13 @@ namespace Lanlavik.Porc.Core.Genetic.Lists.InputCrossBreed
             e.NewEntity.Visible = true;
             e.NewEntity.MalesTattooing = true;
             e.NewEntity.FemalesTattooing = true;
-            e.NewEntity.CoveringCondition = InputCrossBreed.CoveringCondition.BifeedingOrLactation;
-            e.NewEntity.TattooingKind = InputCrossBreed.TattooingKind.Automatic;
+            e.NewEntity.CoveringCondition = Lists.CoveringCondition.BifeedingOrLactation;
+            e.NewEntity.TattooingKind = Lists.TattooingKind.Automatic;
             e.NewEntity.FirstTattooing = CrossBreedView._MinIncrement;
             e.NewEntity.LastTattooing = CrossBreedView._MaxIncrement;
             e.NewEntity.TattooingMask = CrossBreedView._MaskIncrement;
             e.NewEntity.TattooingNewYearIncrement = false;
-            e.NewEntity.SpecificTattooingKind = InputCrossBreed.TattooingKind.Automatic;
+            e.NewEntity.SpecificTattooingKind = Lists.TattooingKind.Automatic;
             e.NewEntity.FirstSpecificNumber = CrossBreedView._MinIncrement;
             e.NewEntity.LastSpecificNumber = CrossBreedView._MaxIncrement;
             e.NewEntity.SpecificNumberMask = CrossBreedView._MaskIncrement;
@@ -301,7 +301,7 @@ namespace Lanlavik.Porc.Core.Genetic.Lists.InputCrossBreed
         #region Gestionnaire de l'événement Initialized
         private void CrossBreedViewInstance_Initialized(object sender, EntityInstancePropertyInitializedEventArgs<CrossBreed, CrossBreedView> e)
         {
-            if (e.EntityView.TattooingKind != InputCrossBreed.TattooingKind.None)
+            if (e.EntityView.TattooingKind != Lists.TattooingKind.None)
             {
                 e.EntityView.Mask = CrossBreedRule.VisualIncrementMaskToBaseIncrementMask(e.EntityView.TattooingMask);
             }
@@ -310,7 +310,7 @@ namespace Lanlavik.Porc.Core.Genetic.Lists.InputCrossBreed
                 e.EntityView.Mask = null;
             }
 
-            if (e.EntityView.SpecificTattooingKind != InputCrossBreed.TattooingKind.None)
+            if (e.EntityView.SpecificTattooingKind != Lists.TattooingKind.None)
             {
                 e.EntityView.SpecificMask = CrossBreedRule.VisualIncrementMaskToBaseIncrementMask(e.EntityView.SpecificNumberMask);
             }
@@ -402,12 +402,12 @@ namespace Lanlavik.Porc.Core.Genetic.Lists.InputCrossBreed
         #region Gestionnaire de l'événement TattooingKindProperty_Changed
         private void TattooingKindProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<CrossBreed, CrossBreedView, TattooingKind?> e)
         {
-            if (e.CurrentValue == InputCrossBreed.TattooingKind.Automatic)
+            if (e.CurrentValue == Lists.TattooingKind.Automatic)
             {
                 e.EntityView.TattooingOrder = null;
             }
 
-            if (e.CurrentValue == InputCrossBreed.TattooingKind.None)
+            if (e.CurrentValue == Lists.TattooingKind.None)
             {
                 e.EntityView.FirstTattooing = null;
                 e.EntityView.LastTattooing = null;
@@ -429,7 +429,7 @@ namespace Lanlavik.Porc.Core.Genetic.Lists.InputCrossBreed
         #region Gestionnaire de l'événement MaskProperty_Changed
         private void MaskProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<CrossBreed, CrossBreedView, string> e)
         {
-            if (e.EntityView.TattooingKind != InputCrossBreed.TattooingKind.None)
+            if (e.EntityView.TattooingKind != Lists.TattooingKind.None)
             {
                 e.EntityView.TattooingMask = CrossBreedRule.VisualIncrementMaskToBaseIncrementMask(e.CurrentValue);
             }
@@ -443,7 +443,7 @@ namespace Lanlavik.Porc.Core.Genetic.Lists.InputCrossBreed
         #region Gestionnaire de l'événement SpecificTattooingKindProperty_Changed
         private void SpecificTattooingKindProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<CrossBreed, CrossBreedView, TattooingKind?> e)
         {
-            if (e.CurrentValue == InputCrossBreed.TattooingKind.None)
+            if (e.CurrentValue == Lists.TattooingKind.None)
             {
                 e.EntityView.FirstSpecificNumber = null;
                 e.EntityView.LastSpecificNumber = null;
@@ -463,7 +463,7 @@ namespace Lanlavik.Porc.Core.Genetic.Lists.InputCrossBreed
         #region Gestionnaire de l'événement SpecificMaskProperty_Changed
         private void SpecificMaskProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<CrossBreed, CrossBreedView, string> e)
         {
-            if (e.EntityView.SpecificTattooingKind != InputCrossBreed.TattooingKind.None)
+            if (e.EntityView.SpecificTattooingKind != Lists.TattooingKind.None)
             {
                 e.EntityView.SpecificNumberMask = CrossBreedRule.VisualIncrementMaskToBaseIncrementMask(e.EntityView.SpecificMask);
             }

@@ -157,7 +157,7 @@ namespace Lanlavik.Porc.Core.Genetic.Lists.InputCrossBreed
 
             // With no production unit in the navigation context, GetValueOrDefault yields
             // Guid.Empty and that value is passed on to the save call as it is.
-            Guid productionUnitId = this.InstanceFor<NavigationDataProvider>(NavigationDataProvider.Description).CurrentNavigationContext.ProductionUnitId.GetValueOrDefault();
+            Guid productionUnitId = this.Module.InstanceFor<NavigationDataProvider>(NavigationDataProvider.Description).CurrentNavigationContext.ProductionUnitId.GetValueOrDefault();
 
             // The new list id is saved as the last list used for this production unit; a failed
             // result goes through CheckBusinessResult instead of being dropped.
@@ -184,7 +184,7 @@ namespace Lanlavik.Porc.Core.Genetic.Lists.InputCrossBreed
         {
             // FarmGroupId, FarmId and ProductionUnitId are read with .Value further down, so a
             // context missing any of them throws InvalidOperationException.
-            NavigationContext _context = InstanceFor<NavigationDataProvider>(NavigationDataProvider.Description).CurrentNavigationContext;
+            NavigationContext _context = Module.InstanceFor<NavigationDataProvider>(NavigationDataProvider.Description).CurrentNavigationContext;
 
             e.Params.Kind = RepositoryKind.Vignotage;
             e.Params.ProductionUnitId = _context.ProductionUnitId;
@@ -193,7 +193,7 @@ namespace Lanlavik.Porc.Core.Genetic.Lists.InputCrossBreed
             // it stays empty.
             e.Params.RepositoryIds = new List<Guid>();
 
-            BusinessResult<List<Repository>> repositories = this.InstanceFor<RepositoryProductionUnitDataProvider>(RepositoryProductionUnitDataProvider.Description).LoadRepositories(_context.FarmGroupId.Value, _context.FarmId.Value, e.Params.ProductionUnitId.Value, RepositoryKind.Vignotage);
+            BusinessResult<List<Repository>> repositories = this.Module.InstanceFor<RepositoryProductionUnitDataProvider>(RepositoryProductionUnitDataProvider.Description).LoadRepositories(_context.FarmGroupId.Value, _context.FarmId.Value, e.Params.ProductionUnitId.Value, RepositoryKind.Vignotage);
 
             // A failed load and an empty result are handled alike, and the allowed id set stays
             // empty in both cases.
@@ -210,7 +210,7 @@ namespace Lanlavik.Porc.Core.Genetic.Lists.InputCrossBreed
                     // calls.
                     repositoryCrossBreedParams.RepositoryId = _repository.Id;
 
-                    IEnumerable<RepositoryCrossBreed> repositoryCrossBreed = this.InstanceFor<Porc.Core.Breeding.Lists.InputBreed.RepositoryCrossBreedDataProvider>(Breeding.Lists.InputBreed.RepositoryCrossBreedDataProvider.Description).GetEntities(repositoryCrossBreedParams, out businessResult);
+                    IEnumerable<RepositoryCrossBreed> repositoryCrossBreed = this.Module.InstanceFor<RepositoryCrossBreedDataProvider>(RepositoryCrossBreedDataProvider.Description).GetEntities(repositoryCrossBreedParams, out businessResult);
 
                     // A list is kept only when its query succeeds and returns entries; for
                     // example, with three lists where one is empty and one fails, only one id is

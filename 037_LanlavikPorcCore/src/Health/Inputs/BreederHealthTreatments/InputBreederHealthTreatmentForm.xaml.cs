@@ -53,7 +53,7 @@ namespace Lanlavik.Porc.Core.Health.Inputs.BreederHealthTreatments
         }
 
 
-        private void xTreatmentGrid_PreparingCellForEdit(object sender, DataGridPreparingCellForEditEventArgs e)
+        private void xTreatmentGrid_PreparingCellForEdit(object sender, Microsoft.Windows.Controls.DataGridPreparingCellForEditEventArgs e)
         {
             // The cast assumes every column in this grid implements IExtendedDataGridColumn; all
             // columns declared in the XAML are Extended types, so a plain DataGrid column added

@@ -55,7 +55,7 @@ namespace Lanlavik.Porc.Core.Health.Inputs.PigletHealthTreatments
         }
 
 
-        private void xTreatmentGrid_PreparingCellForEdit(object sender, DataGridPreparingCellForEditEventArgs e) {
+        private void xTreatmentGrid_PreparingCellForEdit(object sender, Microsoft.Windows.Controls.DataGridPreparingCellForEditEventArgs e) {
             // Matches by the column's x:Name string, so renaming xColTreatmentDate in the XAML
             // silently disables this binding.
             if (((IExtendedDataGridColumn)e.Column).Name == "xColTreatmentDate")
