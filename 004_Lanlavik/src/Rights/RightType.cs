@@ -98,6 +98,8 @@ namespace Lanlavik.Rights
         NotVisible = None,
         ExecuteWriteRead = All,
         Ignored = None,
+        Ignore = None,
+        Call = ReadOnly,
         Allow = All,
         ManyEstablishments = All,
         Profile = ReadOnly,
@@ -118,5 +120,8 @@ namespace Lanlavik.Rights
         ReadAndWrite = All,
         Search = ReadOnly,
         View = ReadOnly,
+        Readable = ReadOnly,
+        FullEdit = All,
+        Reading = ReadOnly,
     }
 }

@@ -620,7 +620,7 @@ CREATE TABLE PO.ResultCriterion (
     Id smallint NOT NULL PRIMARY KEY,
     AverageFormat nvarchar(255) NULL,
     Format nvarchar(255) NULL,
-    Kind nvarchar(255) NULL,
+    Kind int NULL,
     Name nvarchar(255) NULL,
     Nature nvarchar(255) NULL,
     PropertyName nvarchar(255) NULL,
@@ -2406,6 +2406,7 @@ CREATE TABLE PO.Third (
     Visible bit NULL,
     FarmId uniqueidentifier NULL,
     PostalAddressId uniqueidentifier NULL,
+    UserProjectId uniqueidentifier NULL,
     Type int NULL,
     Name nvarchar(100) NULL,
     FirstName nvarchar(100) NULL,
@@ -2808,7 +2809,13 @@ CREATE TYPE PO.TypeTableTattooingRemarkValue AS TABLE (
 GO
 IF TYPE_ID('PO.TypeTableThird') IS NULL
 CREATE TYPE PO.TypeTableThird AS TABLE (
+    DomainId int NULL,
+    Id uniqueidentifier NULL,
+    ImageId uniqueidentifier NULL,
     PostalAddressId uniqueidentifier NULL,
+    UserProjectId uniqueidentifier NULL,
+    FarmId uniqueidentifier NULL,
+    Type int NULL,
     Name nvarchar(100) NULL,
     FirstName nvarchar(100) NULL,
     CompanyNumber nvarchar(30) NULL,

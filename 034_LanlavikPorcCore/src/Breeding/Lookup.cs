@@ -25,6 +25,7 @@ namespace Lanlavik.Porc.Core.Breeding
         [EnumValueDescription("Male", "M")]
         Male,
         Unknown = 2,
+        Boar = Male,
     }
 
     /// <summary>
@@ -172,6 +173,10 @@ namespace Lanlavik.Porc.Core.Breeding
         NotInUse = NotUsed,
         Output = NotUsed,
         Reform = Culling,
+        /// <summary>Races de père (parent mâle) d'un croisement.</summary>
+        MaleParent = 3,
+        /// <summary>Sans rôle : aucun tri par rôle (tous).</summary>
+        Unspecified = All,
     }
 
     /// <summary>
@@ -230,6 +235,7 @@ namespace Lanlavik.Porc.Core.Breeding
         [EnumValueDescription("Culled")]
         Culled,
         Exit = Culled,
+        BoarsPresent = Present,
         None = All,
     }
 
@@ -404,6 +410,7 @@ namespace Lanlavik.Porc.Core.Breeding
         FromAI = AICenter,
         BonPied = Farm,
         ParkBoar = Farm,
+        Breeding = Farm,
         SainSaillie = Farm,
         StationDeSaturation = AICenter,
         Fixed = Farm,
@@ -913,6 +920,7 @@ namespace Lanlavik.Porc.Core.Breeding
         Viable = 47,
         WeaningLitter = 48,
         WeaningPiglets = 49,
+        NonProductiveCovering = CoveringEntry,
     }
 
     /// <summary>
@@ -960,6 +968,7 @@ namespace Lanlavik.Porc.Core.Breeding
         Undefined = Unknown,
         /// <summary>Nom du service de synchronisation mobile.</summary>
         Neutral = None,
+        NotApplicable = None,
     }
 
     /// <summary>
@@ -1305,6 +1314,8 @@ namespace Lanlavik.Porc.Core.Breeding
         ServiceLive = Covering,
         ImplantationEmbryo = EmbryoTransplant,
         Diagnosis = Ultrasonography,
+        Diagnostic = Ultrasonography,
+        HeatReturn = Heat,
         /// <summary>
         /// Foetus momifiés
         /// </summary>
@@ -1490,6 +1501,6 @@ namespace Lanlavik.Porc.Core.Breeding
         PREGNANCYDIAGNOSIS = 34,
         Completed = 35,
         Litter = Farrowing,
-        Sterilization = 36,
+        Sterilization = 38,
     }
 }

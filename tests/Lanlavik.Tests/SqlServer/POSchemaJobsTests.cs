@@ -81,7 +81,7 @@ namespace Lanlavik.Tests.SqlServer
     
 
         [Fact]
-        public void AViewIsSavedAndListedForItsUser()
+        public void AViewIsSavedChosenAndListedForItsUser()
         {
             using (new Farm(typeof(ViewService)))
             {
@@ -93,6 +93,8 @@ namespace Lanlavik.Tests.SqlServer
                 };
 
                 ServiceProviderHelper<IViewService>.Instance.SaveView(userId, null, view);
+                ServiceProviderHelper<IViewService>.Instance.SaveViewLastUsed(userId, view.FormId, view.FormVersion, view.Id);
+                ServiceProviderHelper<IViewService>.Instance.SaveViewLastUsed(userId, view.FormId, view.FormVersion, view.Id);
                 BusinessResult<List<View>> listed = ServiceProviderHelper<IViewService>.Instance.LoadViews(0, userId, null, new List<ViewKind> { ViewKind.User });
 
                 Assert.True(listed.IsSuccess, listed.GetAllViolationMessages());
@@ -100,6 +102,7 @@ namespace Lanlavik.Tests.SqlServer
                 Assert.Equal("Truies vides", stored.Name);
                 Assert.Equal(view.FormVersion, stored.FormVersion);
                 Assert.Equal(ViewKind.User, stored.Kind);
+                Assert.True(stored.IsLastUsed);
                 Assert.Equal("Number", stored.Data.Values["Sort"]);
             }
         }
@@ -168,6 +171,30 @@ namespace Lanlavik.Tests.SqlServer
                 Assert.Equal("LW", stored.Code);
                 Assert.Equal("Large White femelle", stored.Name);
                 Assert.Equal(new DateTime(2026, 6, 30), stored.EndOfUse);
+            }
+        }
+    
+
+        [Fact]
+        public void ABreedIsRefusedWhenAnotherBreedOfTheFarmHasItsCodeOrName()
+        {
+            using (new Farm(typeof(BreedService)))
+            {
+                IBreedService breeds = ServiceProviderHelper<IBreedService>.Instance;
+                Guid farmId = Guid.NewGuid();
+                breeds.AddBreed(farmId, new Breed { Id = Guid.NewGuid(), Code = "LW", Name = "Large White", Visible = true, RepositoryConceptLinks = new RepositoryConceptLinks() });
+                var landrace = new Breed { Id = Guid.NewGuid(), Code = "LD", Name = "Landrace", Visible = true, RepositoryConceptLinks = new RepositoryConceptLinks() };
+                breeds.AddBreed(farmId, landrace);
+
+                BusinessResult sameCode = breeds.AddBreed(farmId, new Breed { Id = Guid.NewGuid(), Code = "LW", Name = "Pietrain", Visible = true, RepositoryConceptLinks = new RepositoryConceptLinks() });
+                landrace.Name = "Large White";
+                BusinessResult sameName = breeds.UpdateBreed(farmId, landrace);
+                BusinessResult otherFarm = breeds.AddBreed(Guid.NewGuid(), new Breed { Id = Guid.NewGuid(), Code = "LW", Name = "Large White", Visible = true, RepositoryConceptLinks = new RepositoryConceptLinks() });
+
+                Assert.Equal(BusinessErrorKindsCore.BreedCodeAllreadyUsed, sameCode.Violations.Single().ErrorKind);
+                Assert.Equal(BusinessErrorKindsCore.BreedNameAllreadyUsed, sameName.Violations.Single().ErrorKind);
+                Assert.True(otherFarm.IsSuccess, otherFarm.GetAllViolationMessages());
+                Assert.Equal(new[] { "Landrace", "Large White" }, breeds.LoadBreeds(farmId, BreedPart.BasePart).Value.Select(b => b.Name));
             }
         }
     }

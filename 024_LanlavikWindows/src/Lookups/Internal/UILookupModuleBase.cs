@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -320,6 +320,14 @@ namespace Lanlavik.Windows.Lookups.Internal
         }
 
         /// <summary>
+        /// True while the lookup's manager is filtering its items (the typed text), not loading them.
+        /// </summary>
+        protected bool InFilter
+        {
+            get { return _currentManager != null && _currentManager.InFilter; }
+        }
+
+        /// <summary>
         /// The query parameters (paging, sort) the lookup is being loaded with, or null.
         /// </summary>
         protected Lanlavik.Data.Query.Internal.QueryParamsBase QueryParams
@@ -343,6 +351,14 @@ namespace Lanlavik.Windows.Lookups.Internal
         public bool IsMultiSelection
         {
             get { return _currentManager != null && _currentManager.IsMultiSelection; }
+        }
+
+        /// <summary>
+        /// The selection mode of the lookup: extended when it selects several keys, else single.
+        /// </summary>
+        protected Microsoft.Windows.Controls.DataGridSelectionMode SelectionMode
+        {
+            get { return IsMultiSelection ? Microsoft.Windows.Controls.DataGridSelectionMode.Extended : Microsoft.Windows.Controls.DataGridSelectionMode.Single; }
         }
 
         public bool IsLoading

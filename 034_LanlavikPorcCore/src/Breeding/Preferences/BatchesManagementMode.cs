@@ -51,6 +51,9 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
     FarrowingDate = FarrowingBatchSchedule,
     Undefined = None,
     NoBatchesManagement = None,
+    NoBatchManagement = None,
+    Never = None,
+    NotBatch = None,
     Free = WeanedBatchSchedule,
     Segmented = FarrowingBatchSchedule,
     Scheduled = CoveringBatchSchedule,
@@ -101,5 +104,6 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
     NotUsed = None,
     Simplified = WeanedBatchSchedule,
     Unmanaged = None,
+    NotSupported = None,
   }
 }
