@@ -1,0 +1,134 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using Lanlavik.Data;
+using Lanlavik.Porc.Core;
+using Lanlavik.Porc.Core.Breeding;
+using Lanlavik.Porc.Core.Breeding.Inputs.CareerInit;
+using Lanlavik.Porc.Core.Common;
+using Lanlavik.Porc.Core.Common.Repositories;
+using Lanlavik.Porc.Core.Common.Specifications;
+using Lanlavik.Porc.Core.Company;
+using Lanlavik.Porc.Core.Health;
+using Lanlavik.Porc.Core.Health.Inputs;
+using Lanlavik.Porc.Core.Health.Inputs.BreederHealthTreatments;
+using Lanlavik.Porc.Core.Health.Lists;
+using Lanlavik.Porc.Core.Thirds;
+using Lanlavik.Progiciel.Data.Licence;
+using Lanlavik.Progiciel.ServiceModel;
+using Lanlavik.ServiceModel;
+using Lanlavik.Tests.PorcClient;
+using Xunit;
+
+namespace Lanlavik.Tests.SqlServer
+{
+    /// <summary>
+    /// The Porc health data jobs through the client's service calls, served in-process by the 036 services, on a PO
+    /// database of this machine's PostgreSQL (SQL Server stand-in); the rows entered through the services themselves.
+    /// </summary>
+    [Collection(PorcServicesCollection.Name)]
+    public class POHealthJobsTests
+    {
+        private static readonly Type[] Services =
+        {
+            typeof(FarmGroupService), typeof(FarmService), typeof(CareerInitService),
+            typeof(VeterinaryProductService), typeof(BreederHealthTreatmentService),
+        };
+
+        private static readonly DateTime Entry = new DateTime(2026, 1, 5);
+
+        /// <summary>A farm group, its farm and a breeding unit, entered as the company screens do; returns the unit.</summary>
+        private static ProductionUnit AddBreedingUnit()
+        {
+            var group = new FarmGroup { Id = Guid.NewGuid(), Name = "Groupe", FarmGroupType = FarmGroupType.Individual };
+            var farm = new Farm { Id = Guid.NewGuid(), FarmGroupId = group.Id, Name = "Ferme", IsActive = true, Address = new PostalAddress { Id = Guid.NewGuid(), CountryCodeISO = "FR" } };
+            var unit = new ProductionUnit
+            {
+                Id = Guid.NewGuid(), FarmId = farm.Id, Name = "Naisseur", SiteNumber = "12345678", IsMain = true, IsActive = true,
+                Activities = new List<ProductionUnitActivity> { ProductionUnitActivity.Breeder }, Address = new PostalAddress { Id = Guid.NewGuid(), CountryCodeISO = "FR" },
+            };
+            Check(ServiceProviderHelper<IFarmGroupService>.Instance.AddFarmGroup(group));
+            Check(ServiceProviderHelper<IFarmService>.Instance.AddFarm(farm));
+            // The unit's service passes the installed licence's country (none can be installed here): its DAL, with the country.
+            Check(ProductionUnitDal.AddProductionUnit(7, unit, new InstalledLicenceBase { Country = "FR" }));
+            return unit;
+        }
+
+        /// <summary>A sow entered on the unit by the career initialisation screen (entered, then integrated); returns her id.</summary>
+        private static Guid AddSow(ProductionUnit unit, string registerNo)
+        {
+            var context = new POContext { FarmId = unit.FarmId, ProductionUnitId = unit.Id };
+            var sow = new AnimalCareerInit
+            {
+                BreederId = Guid.NewGuid(), ProductionUnitId = unit.Id, RegisterNo = registerNo, AdditionalNo = "FR" + registerNo, Sex = Sex.Female, BirthDate = Entry.AddDays(-200),
+                EntryDate = Entry, EntryParity = 0, CoveringDate = Entry.AddDays(20), LastParity = 0,
+            };
+            ICareerInitService careers = ServiceProviderHelper<ICareerInitService>.Instance;
+            Check(careers.AddAnimalCareerInit(Specification.IFIP, context, sow));
+            Check(careers.IntegrateAnimalCareerInits(Specification.IFIP, context, new List<Guid> { sow.BreederId }));
+            return sow.BreederId;
+        }
+
+        private static void Check(BusinessResult result)
+        {
+            Assert.True(result.IsSuccess, result.GetAllViolationMessages());
+        }
+
+        /// <summary>Runs the job as a logged-in client of domain 7 on the PO database.</summary>
+        private static void AsClient(Action<PODatabase> job)
+        {
+            using (var database = new PODatabase())
+            using (new PorcServices(Services))
+            using (new ConnectionStringRuleContext(new SettableConnectionStringRule(database.ConnectionString)))
+            {
+                ServiceContextBase.SetCurrentContext("net.pipe", new ClientContext { ClientId = "C1", DomainId = 7, Language = new CultureInfo("fr-FR") });
+                try
+                {
+                    job(database);
+                }
+                finally
+                {
+                    ServiceContextBase.NonWcfContext = null;
+                }
+            }
+        }
+
+        [Fact]
+        public void ASowsHealthTreatmentIsEnteredAndReadBackOnTheTreatmentScreen()
+        {
+            AsClient(database =>
+            {
+                // The product's lists as the application ships them: an antibiotic class and a unit of the IFIP specification.
+                database.Scalar("INSERT INTO PO.TherapeuticClass (Id, IsVaccine, NameResourceId, ShortNameResourceId, DisplayOrder) VALUES ('A', 0, 'Antibiotique', 'ATB', 1)");
+                database.Scalar("INSERT INTO PO.HealthUnit (Id, InputUnitFactor, NameResourceId) VALUES (1, 1, 'ml')");
+                database.Scalar("INSERT INTO PO.HealthUnitSpecification (HealthUnitId, SpecificationId, DisplayOrder) VALUES (1, 1, 1)");
+                ProductionUnit unit = AddBreedingUnit();
+                Guid sowId = AddSow(unit, "101");
+                var product = new VeterinaryProduct
+                {
+                    Id = Guid.NewGuid(), Name = "Amoxicilline", ShortName = "AMOX", Visible = true, WithdrawalPeriod = 28, DoseLevel = 10m, HealthUnitId = 1,
+                    AdministrationRouteId = "I", Duration = 3, MedicationInterval = 24, TherapeuticClassId = "A", RepositoryConceptLinks = new RepositoryConceptLinks(),
+                };
+                Check(ServiceProviderHelper<IVeterinaryProductService>.Instance.AddVeterinaryProduct(unit.FarmId, Specification.IFIP, product));
+                var treatment = new BreederHealthTreatment
+                {
+                    Id = Guid.NewGuid(), BreederId = sowId, VeterinaryProductId = product.Id, TreatmentDate = Entry.AddDays(10), Kind = TreatmentKind.Curative,
+                    Nature = TreatmentNature.Individual, DoseLevel = 12.5m, HealthUnitId = 1, AdministrationRouteId = "I", Duration = 3, MedicationInterval = 24, WithdrawalPeriod = 28,
+                };
+
+                IBreederHealthTreatmentService service = ServiceProviderHelper<IBreederHealthTreatmentService>.Instance;
+                Check(service.SaveBreederHealthTreatments(Specification.IFIP, unit.Id, new List<BreederHealthTreatment> { treatment }, new List<BreederHealthTreatment>(), new List<Guid>()));
+                BusinessResult<BreederHealthTreatmentLoaded> loaded = service.LoadBreederHealthTreatments(unit.Id, new HealthTreatmentFilter { Today = Entry.AddDays(20) }, BreederHealthTreatmentPart.Treatment);
+
+                Check(loaded);
+                BreederHealthTreatment read = Assert.Single(loaded.Value.Treatments);
+                Assert.Equal(sowId, read.BreederId);
+                Assert.Equal(product.Id, read.VeterinaryProductId);
+                Assert.Equal(Entry.AddDays(10), read.TreatmentDate);
+                Assert.Equal(12.5m, read.DoseLevel);
+                Assert.Equal(TreatmentKind.Curative, read.Kind);
+            });
+        }
+    }
+}
