@@ -90,5 +90,6 @@ namespace Lanlavik.ComponentModel
         UIContext = Context,
         Workspace = Context,
         Group = Context,
+        SingleByType = Context,
     }
 }

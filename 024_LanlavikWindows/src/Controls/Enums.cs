@@ -178,6 +178,7 @@ namespace Lanlavik.Windows.Controls
         Constructor = LoadEntities,
         GetList = LoadEntities,
         OnFirstAccess = LoadEntities,
+        GotFocus = LoadEntities,
     }
 
     public enum LookupColumnPropertyBinding

@@ -26,6 +26,7 @@ namespace Lanlavik.Porc.Core.Breeding
         Male,
         Unknown = 2,
         Boar = Male,
+        Sow = Female,
     }
 
     /// <summary>
@@ -915,6 +916,8 @@ namespace Lanlavik.Porc.Core.Breeding
         WeaningLitter = 48,
         WeaningPiglets = 49,
         NonProductiveCovering = CoveringEntry,
+        Removal = WeaningPartial,
+        Declared = WeaningPartial,
     }
 
     /// <summary>
@@ -1493,5 +1496,8 @@ namespace Lanlavik.Porc.Core.Breeding
         Completed = 35,
         Litter = Farrowing,
         Sterilization = 36,
+        ArtificialWeaning = Weaning,
+        StandardFarrowingFinalization = Farrowing,
+        Transaction = Weaning,
     }
 }

@@ -24,6 +24,7 @@ using Lanlavik.Windows.Host;
 using Lanlavik.Windows.Input;
 using Lanlavik.Windows.Lookups;
 using Lanlavik.Windows.Lookups.Internal;
+using Localization = Lanlavik.Porc.Core.Common.Localizations.Localization;
 
 namespace Lanlavik.Porc.Core.Breeding.ChangeLocalizations
 {

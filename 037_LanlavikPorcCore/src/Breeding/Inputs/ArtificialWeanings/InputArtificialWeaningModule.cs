@@ -207,7 +207,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.ArtificialWeanings
         {
             // Reads the shared default context, not this module's BreedingPreferenceContext. Batch
             // columns get a visible right only when batch management is not None.
-            get { return RightTypeHelper.VisibilityToRightType(UIContextBase<BreedingPreferenceContext>.DefaultContext.GetPreferenceBatchesManagement(CurrentNavigationContext.ProductionUnitId.Value).BatchesManagementMode != PreferenceBatchesManagementMode.None); }
+            get { return RightTypeHelper.VisibilityToRightType(UIContextBase<BreedingPreferenceContext>.DefaultContext.GetPreferenceBatchesManagement(CurrentNavigationContext.ProductionUnitId.Value).BatchesManagementMode != BatchesManagementMode.None); }
         }
 
         static InputArtificialWeaningModule()

@@ -49,7 +49,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Coverings
                 if (this.CheckBusinessResult(result) &&
                     result.Value != null &&
                     result.Value.Count > 0 &&
-                    Core.Common.POStringHelper.AreEqual(result.Value[0].RegisterNo, text))
+                    Lanlavik.Porc.POStringHelper.AreEqual(result.Value[0].RegisterNo, text))
                 {
                     // Only an exact register number match is accepted; a sow found by a looser
                     // criteria match falls through to the base handling.

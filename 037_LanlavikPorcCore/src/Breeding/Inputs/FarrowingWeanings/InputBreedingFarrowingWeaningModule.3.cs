@@ -13,6 +13,7 @@ using Lanlavik.Porc.Core.Administration;
 using Lanlavik.Porc.Core.Breeding.Batches;
 using Lanlavik.Porc.Core.Common.Localizations;
 using Lanlavik.Porc.Core.Common.Modules;
+using Localization = Lanlavik.Porc.Core.Common.Localizations.Localization;
 
 namespace Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings
 {

@@ -29,6 +29,7 @@ using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Lookups;
 using Lanlavik.Windows.Rights;
 using Lanlavik.Windows.UIControl;
+using Localization = Lanlavik.Porc.Core.Common.Localizations.Localization;
 
 namespace Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering
 {

@@ -25,7 +25,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries.InputBreedingEntry
 					// Every read of this getter goes through the data provider to load the parent
 					// record, with no caching here, so a binding that refreshes often repeats the
 					// load each time.
-					Porc.Core.Breeding.Entities.EntryTempHerdParent fatherParent = Module.InstanceFor<EntryTempHerdDataProvider>(EntryTempHerdDataProvider.Description).LoadTempHerdParent(FatherBreederId.Value);
+					Porc.Core.Breeding.Inputs.Entries.EntryTempHerdParent fatherParent = Module.InstanceFor<EntryTempHerdDataProvider>(EntryTempHerdDataProvider.Description).LoadTempHerdParent(FatherBreederId.Value);
 					if (fatherParent != null) return fatherParent.AdditionalNo;
 					return null;
 				}
@@ -44,7 +44,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries.InputBreedingEntry
 				// the id.
 				if (MotherBreederId != null)
 				{
-					Porc.Core.Breeding.Entities.EntryTempHerdParent motherParent = Module.InstanceFor<EntryTempHerdDataProvider>(EntryTempHerdDataProvider.Description).LoadTempHerdParent(MotherBreederId.Value);
+					Porc.Core.Breeding.Inputs.Entries.EntryTempHerdParent motherParent = Module.InstanceFor<EntryTempHerdDataProvider>(EntryTempHerdDataProvider.Description).LoadTempHerdParent(MotherBreederId.Value);
 					if (motherParent != null) return motherParent.AdditionalNo;
 					return null;
 				}

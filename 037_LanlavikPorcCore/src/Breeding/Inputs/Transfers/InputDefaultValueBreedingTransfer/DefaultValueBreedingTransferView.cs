@@ -209,7 +209,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Transfers.InputDefaultValueBreeding
         {
             if (e.ProposedValue != null)
             {
-                e.EntityView.CheckBusinessResult(Rules.Breeding.Transfers.BreedingTransferRule.CheckTransferWeight(
+                e.EntityView.CheckBusinessResult(Lanlavik.Porc.Core.Breeding.Inputs.Transfers.BreedingTransferRule.CheckTransferWeight(
                     e.ProposedValue,
                     null,
                     Lanlavik.Porc.Core.Breeding.Preferences.BreedingPreferenceContext.DefaultContext.PreferenceLimit.GiltEntryWeightMin,

@@ -36,6 +36,7 @@ using System.Windows.Input;
 using Lanlavik.Porc.Core.Common.Localizations.InputLocalization;
 using Lanlavik.Porc.Core.Common.Localizations;
 using PropertyDescription = Lanlavik.Windows.Data.PropertyDescription;
+using Localization = Lanlavik.Porc.Core.Common.Localizations.Localization;
 
 #endregion Usings
 
