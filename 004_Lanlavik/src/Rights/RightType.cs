@@ -98,6 +98,8 @@ namespace Lanlavik.Rights
         NotVisible = None,
         ExecuteWriteRead = All,
         Ignored = None,
+        Ignore = None,
+        Call = ReadOnly,
         Allow = All,
         ManyEstablishments = All,
         Profile = ReadOnly,

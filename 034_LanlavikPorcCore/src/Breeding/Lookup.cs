@@ -174,6 +174,10 @@ namespace Lanlavik.Porc.Core.Breeding
         NotInUse = NotUsed,
         Output = NotUsed,
         Reform = Culling,
+        /// <summary>Races de père (parent mâle) d'un croisement.</summary>
+        MaleParent = 3,
+        /// <summary>Sans rôle : aucun tri par rôle (tous).</summary>
+        Unspecified = All,
     }
 
     /// <summary>
@@ -232,6 +236,7 @@ namespace Lanlavik.Porc.Core.Breeding
         [EnumValueDescription("Culled")]
         Culled,
         Exit = Culled,
+        BoarsPresent = Present,
         None = All,
     }
 
@@ -406,6 +411,7 @@ namespace Lanlavik.Porc.Core.Breeding
         FromAI = AICenter,
         BonPied = Farm,
         ParkBoar = Farm,
+        Breeding = Farm,
         SainSaillie = Farm,
         StationDeSaturation = AICenter,
         Fixed = Farm,
@@ -807,7 +813,7 @@ namespace Lanlavik.Porc.Core.Breeding
         Unreliable = UltrasonographyDoubtful,
         SecondaryDiagnosis = UltrasonographyNegative,
         Success = UltrasonographyPositive,
-        Normal = WeaningStandard,
+        Normal = EntryStandard,
         Resorption = AbortionPremature,
         WorkshopEntry = EntryTransfer,
         ToDetermine = CoveringStandard,
@@ -965,6 +971,7 @@ namespace Lanlavik.Porc.Core.Breeding
         Undefined = Unknown,
         /// <summary>Nom du service de synchronisation mobile.</summary>
         Neutral = None,
+        NotApplicable = None,
     }
 
     /// <summary>
@@ -1310,6 +1317,8 @@ namespace Lanlavik.Porc.Core.Breeding
         ServiceLive = Covering,
         ImplantationEmbryo = EmbryoTransplant,
         Diagnosis = Ultrasonography,
+        Diagnostic = Ultrasonography,
+        HeatReturn = Heat,
         /// <summary>
         /// Foetus momifiés
         /// </summary>
@@ -1495,7 +1504,7 @@ namespace Lanlavik.Porc.Core.Breeding
         PREGNANCYDIAGNOSIS = 34,
         Completed = 35,
         Litter = Farrowing,
-        Sterilization = 36,
+        Sterilization = 38,
         ArtificialWeaning = Weaning,
         StandardFarrowingFinalization = Farrowing,
         Transaction = Weaning,
