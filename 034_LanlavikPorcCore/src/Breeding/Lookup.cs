@@ -26,6 +26,7 @@ namespace Lanlavik.Porc.Core.Breeding
         Male,
         Unknown = 2,
         Boar = Male,
+        Sow = Female,
     }
 
     /// <summary>
@@ -921,6 +922,8 @@ namespace Lanlavik.Porc.Core.Breeding
         WeaningLitter = 48,
         WeaningPiglets = 49,
         NonProductiveCovering = CoveringEntry,
+        Removal = WeaningPartial,
+        Declared = WeaningPartial,
     }
 
     /// <summary>
@@ -1502,5 +1505,8 @@ namespace Lanlavik.Porc.Core.Breeding
         Completed = 35,
         Litter = Farrowing,
         Sterilization = 38,
+        ArtificialWeaning = Weaning,
+        StandardFarrowingFinalization = Farrowing,
+        Transaction = Weaning,
     }
 }
