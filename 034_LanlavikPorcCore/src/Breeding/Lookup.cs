@@ -279,6 +279,7 @@ namespace Lanlavik.Porc.Core.Breeding
         OutsideEntering = 4,
         PresentOrNotAnimalID = All,
         Presents = Present,
+        InParc = Present,
         Prevision = 5,
         SowAbsent = Culled,
         SowPresent = Present,
@@ -1312,6 +1313,7 @@ namespace Lanlavik.Porc.Core.Breeding
         Diagnosis = Ultrasonography,
         Diagnostic = Ultrasonography,
         HeatReturn = Heat,
+        Abortment = Abortion,
         /// <summary>
         /// Foetus momifiés
         /// </summary>

@@ -37,5 +37,6 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Weanings
     MixedAdoption = Adoptive,
     Standard = Normal,
     Total = Normal,
+    CompleteWeaning = Normal,
   }
 }

@@ -57,5 +57,6 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps {
     Output = LogBreedingOutput,
     OutputDead = LogBreedingDead,
     Dynamic = LiveStockInventory,
+    Covering = LogBreedingCovering,
   }
 }

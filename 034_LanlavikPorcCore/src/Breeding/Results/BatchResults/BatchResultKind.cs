@@ -38,6 +38,8 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchResults
     /// </summary>
     [EnumValueDescription("DifferenceGauge", 4)]
     DifferenceGauge = 4,
+    Difference = DifferenceValue,
+    Gauge = DifferenceGauge,
 
   }
 }

@@ -22,5 +22,6 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps {
     LastWeanedBatches = 1,
     Coverings = LastCoveredBatches,
     Weanings = LastWeanedBatches,
+    Covering = LastCoveredBatches,
   }
 }

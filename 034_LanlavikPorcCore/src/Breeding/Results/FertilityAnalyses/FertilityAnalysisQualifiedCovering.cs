@@ -25,5 +25,8 @@ namespace Lanlavik.Porc.Core.Breeding.Results.FertilityAnalyses {
     /// </summary>
     [EnumValueDescription("Unknown")]
     Unknown = 2,
+    NotQualified = Unknown,
+    Fertilization = Fertilizing,
+    Qualified = NotFertilizing,
   }
 }

@@ -341,9 +341,9 @@ namespace Lanlavik.Porc.Core.Breeding.Results.LiveStockLists
 
                     // The loop goes on only while the service returns a NextKey; a null key marks
                     // the last page.
-                    farmId = pagedResult.NextKey;
+                    nextKey = pagedResult.NextKey;
                 }
-                while (farmId != null);
+                while (nextKey != null);
 
                 if (!businessResult.IsSuccess)
                 {
@@ -420,9 +420,9 @@ namespace Lanlavik.Porc.Core.Breeding.Results.LiveStockLists
                     break;
                 }
 
-                farmId = pagedResult.NextKey;
+                nextKey = pagedResult.NextKey;
             }
-            while (farmId != null);
+            while (nextKey != null);
 
             if (!businessResult.IsSuccess)
             {
