@@ -173,6 +173,10 @@ namespace Lanlavik.Porc.Core.Breeding
         NotInUse = NotUsed,
         Output = NotUsed,
         Reform = Culling,
+        /// <summary>Races de père (parent mâle) d'un croisement.</summary>
+        MaleParent = 3,
+        /// <summary>Sans rôle : aucun tri par rôle (tous).</summary>
+        Unspecified = All,
     }
 
     /// <summary>
@@ -809,7 +813,7 @@ namespace Lanlavik.Porc.Core.Breeding
         Unreliable = UltrasonographyDoubtful,
         SecondaryDiagnosis = UltrasonographyNegative,
         Success = UltrasonographyPositive,
-        Normal = WeaningStandard,
+        Normal = EntryStandard,
         Resorption = AbortionPremature,
         WorkshopEntry = EntryTransfer,
         ToDetermine = CoveringStandard,
@@ -1499,6 +1503,6 @@ namespace Lanlavik.Porc.Core.Breeding
         PREGNANCYDIAGNOSIS = 34,
         Completed = 35,
         Litter = Farrowing,
-        Sterilization = 36,
+        Sterilization = 38,
     }
 }
