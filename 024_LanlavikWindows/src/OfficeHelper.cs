@@ -47,7 +47,7 @@ namespace Lanlavik.Windows
         /// Does nothing when no handler is attached; with several handlers, each one runs in
         /// subscription order.
         /// </summary>
-        public static void PasteInExcelExecute(object sender, ExtendedDataGrid linkedDataGrid, object dataSource)
+        public static void PasteInExcelExecute(object sender, ExtendedDataGrid linkedDataGrid, object dataSource = null)
         {
             if (PasteInExcelExecuteInternal != null)
             {

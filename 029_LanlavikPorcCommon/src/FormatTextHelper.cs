@@ -34,6 +34,37 @@ namespace Lanlavik.Porc.Common
         }
 
         /// <summary>
+        /// Ce que le nouveau format ne peut plus garder des valeurs saisies sous l'ancien : moins de chiffres entiers
+        /// (<see cref="BusinessErrorKindsCommon.FirstPartChange"/>, les valeurs ne tiennent plus), moins de décimales
+        /// (<see cref="BusinessErrorKindsCommon.SecondPartChange"/>, elles sont arrondies), les deux
+        /// (<see cref="BusinessErrorKindsCommon.AllPartChange"/>) ; aucun avertissement sinon.
+        /// </summary>
+        public static Lanlavik.Data.BusinessResult FormatTextIncompatible(string oldFormatText, string newFormatText)
+        {
+            Lanlavik.Data.BusinessResult result = new Lanlavik.Data.BusinessResult();
+            if (string.IsNullOrEmpty(oldFormatText) || string.IsNullOrEmpty(newFormatText))
+            {
+                return result;
+            }
+
+            bool firstPartChange = newFormatText.Split('.')[0].Count(c => c == '0' || c == '#') < oldFormatText.Split('.')[0].Count(c => c == '0' || c == '#');
+            bool secondPartChange = newFormatText.NbDecimalInFormat() < oldFormatText.NbDecimalInFormat();
+            if (firstPartChange && secondPartChange)
+            {
+                result.AddWarning(BusinessErrorKindsCommon.AllPartChange, "Common.Errors.FormatTextAllPartChange");
+            }
+            else if (firstPartChange)
+            {
+                result.AddWarning(BusinessErrorKindsCommon.FirstPartChange, "Common.Errors.FormatTextFirstPartChange");
+            }
+            else if (secondPartChange)
+            {
+                result.AddWarning(BusinessErrorKindsCommon.SecondPartChange, "Common.Errors.FormatTextSecondPartChange");
+            }
+            return result;
+        }
+
+        /// <summary>
         /// Nombre de décimales du format (chiffres après le point).
         /// </summary>
         public static int NbDecimalInFormat(this string formatText)

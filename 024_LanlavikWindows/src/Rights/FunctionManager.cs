@@ -641,6 +641,15 @@ namespace Lanlavik.Windows.Rights
             component.SetValue(OverrideVisibilityProperty, value);
         }
 
+        /// <summary>
+        /// Overrides the visibility of <paramref name="component"/>: <see cref="FunctionVisibilityStatus.Inherit"/> leaves it to
+        /// the rights (the default, visible), <see cref="FunctionVisibilityStatus.Collapsed"/> hides it whatever the rights.
+        /// </summary>
+        public static void SetOverrideVisibility(DependencyObject component, FunctionVisibilityStatus status)
+        {
+            SetOverrideVisibility(component, status == FunctionVisibilityStatus.Collapsed ? Visibility.Collapsed : Visibility.Visible);
+        }
+
         static void FunctionManager_OverrideVisibilityChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
             DependencyObject component = sender as DependencyObject;

@@ -320,6 +320,14 @@ namespace Lanlavik.Windows.Lookups.Internal
         }
 
         /// <summary>
+        /// The manager of the lookup the module serves now (its selection property and source), or null.
+        /// </summary>
+        public LookupManagerBase CurrentManager
+        {
+            get { return _currentManager; }
+        }
+
+        /// <summary>
         /// True while the lookup's manager is filtering its items (the typed text), not loading them.
         /// </summary>
         protected bool InFilter

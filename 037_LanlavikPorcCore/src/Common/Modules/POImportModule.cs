@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using Lanlavik.Data;
 using Lanlavik.Windows.Data;
+using Lanlavik.Windows.Data.Internal;
 namespace Lanlavik.Porc.Core.Common.Modules
 {
     public class POImportModule<TEntity, TEntityView> : POItemModule<TEntity, TEntityView>

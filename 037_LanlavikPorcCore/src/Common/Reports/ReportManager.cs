@@ -580,7 +580,7 @@ namespace Lanlavik.Porc.Core.Common.Reports
 		/// <param name="dataGrid">The DataGrid.</param>
 		/// <param name="title">The title of the report.</param>
 		/// <param name="setting">The settings.</param>
-		public void SetReportContextDynamic( ReportFunctionalityId reportFunctionalityId, ExtendedDataGrid dataGrid, string title, ReportSetting? setting = null )
+		public void SetReportContextDynamic( ReportFunctionalityId reportFunctionalityId, ExtendedDataGrid dataGrid, string title = null, ReportSetting? setting = null )
 		{
 			// Grid-generated context. The grid is required when the selected report has no body
 			// content.

@@ -433,8 +433,8 @@ namespace Lanlavik.Porc.Core.Common.Remarks.InputRemarkEvent
         /// <param name="e">Event arguments.</param>
         private static void FormatTextProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<Remark, RemarkView, string> e)
         {
-            decimal? newMinValue = Porc.Common.FormatTextHelper.UpdateValueWithFormatText<decimal?>(e.EntityView.MinValue, e.CurrentValue);
-            decimal? newMaxValue = Porc.Common.FormatTextHelper.UpdateValueWithFormatText<decimal?>(e.EntityView.MaxValue, e.CurrentValue);
+            decimal? newMinValue = Porc.Common.FormatTextHelper.UpdateValueWithFormatText(e.EntityView.MinValue, e.CurrentValue);
+            decimal? newMaxValue = Porc.Common.FormatTextHelper.UpdateValueWithFormatText(e.EntityView.MaxValue, e.CurrentValue);
             e.EntityView.MinValue = newMinValue;
             e.EntityView.MaxValue = newMaxValue;
         }
@@ -453,7 +453,7 @@ namespace Lanlavik.Porc.Core.Common.Remarks.InputRemarkEvent
 
             if (e.CancelValue == false)
             {
-                decimal? validateValue = Porc.Common.FormatTextHelper.UpdateValueWithFormatText<decimal?>(e.ProposedValue, e.EntityView.FormatText);
+                decimal? validateValue = Porc.Common.FormatTextHelper.UpdateValueWithFormatText(e.ProposedValue, e.EntityView.FormatText);
                 if (e.ProposedValue != validateValue)
                 {
                     e.EntityView.CheckBusinessError(() => e.EntityView.MinValue, BusinessErrorKindsCore.RemarkMinIncorrect, "//Core.Common.Errors.RemarkLimitsIncorrect", e.ProposedValue, Porc.Common.FormatTextHelper.SystemToUserFormatText(e.EntityView.FormatText, System.Globalization.CultureInfo.CurrentCulture));
@@ -475,7 +475,7 @@ namespace Lanlavik.Porc.Core.Common.Remarks.InputRemarkEvent
 
             if (e.CancelValue == false)
             {
-                decimal? validateValue = Porc.Common.FormatTextHelper.UpdateValueWithFormatText<decimal?>(e.ProposedValue, e.EntityView.FormatText);
+                decimal? validateValue = Porc.Common.FormatTextHelper.UpdateValueWithFormatText(e.ProposedValue, e.EntityView.FormatText);
                 if (e.ProposedValue != validateValue)
                 {
                     e.EntityView.CheckBusinessError(BusinessErrorKindsCore.RemarkMinIncorrect, "//Core.Common.Errors.RemarkLimitsIncorrect", e.ProposedValue, Porc.Common.FormatTextHelper.SystemToUserFormatText(e.EntityView.FormatText, System.Globalization.CultureInfo.CurrentCulture));

@@ -9,7 +9,7 @@ using System.CodeDom.Compiler;
 
 namespace Lanlavik.Porc.Core.Common.Remarks.InputRemarksCategoryEvent
 {
-    using LocalEntity = Lanlavik.Porc.Core.Common.Remarks.InputRemarksCategoryEvent.RepositoryRemarksCategoryParams;
+    using LocalEntity = Lanlavik.Porc.Core.Common.Remarks.RepositoryRemarksCategoryParams;
     using LocalView = Lanlavik.Porc.Core.Common.Remarks.InputRemarksCategoryEvent.RepositoryRemarksCategoryParamsView;
     using Lanlavik.Windows.Data.PropertyDescription;
     using Lanlavik.Porc.Core.Common.Repositories;

@@ -135,7 +135,7 @@ namespace Lanlavik.Porc.Core.Health.Exports.ExportHealth
                 openFileDialog.ShowNewFolderButton = true;
                 openFileDialog.Description = ApplicationResources.Instance.GetString("Core.Health.Exports.ExportHealthIfipTargetControl.PathDialogTitle");
                 openFileDialog.SelectedPath = e.EntityView.Path;
-                if (openFileDialog.ShowDialog() == DialogResult.OK)
+                if (openFileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
                     e.EntityView.BeginEdit();
                     e.EntityView.Path = openFileDialog.SelectedPath;
