@@ -94,28 +94,37 @@ namespace Lanlavik.Tests.SqlServer
             }
         }
 
+        /// <summary>
+        /// A breeding unit, a sow entered on it and a veterinary product the farm adds (on the product's shipped lists: an
+        /// antibiotic class and a unit of the IFIP specification); returns a treatment of the sow with it on the day given.
+        /// </summary>
+        private static BreederHealthTreatment AddSowAndProduct(PODatabase database, out ProductionUnit unit, DateTime treatmentDate)
+        {
+            database.Scalar("INSERT INTO PO.TherapeuticClass (Id, IsVaccine, NameResourceId, ShortNameResourceId, DisplayOrder) VALUES ('A', 0, 'Antibiotique', 'ATB', 1)");
+            database.Scalar("INSERT INTO PO.HealthUnit (Id, InputUnitFactor, NameResourceId) VALUES (1, 1, 'ml')");
+            database.Scalar("INSERT INTO PO.HealthUnitSpecification (HealthUnitId, SpecificationId, DisplayOrder) VALUES (1, 1, 1)");
+            unit = AddBreedingUnit();
+            Guid sowId = AddSow(unit, "101");
+            var product = new VeterinaryProduct
+            {
+                Id = Guid.NewGuid(), Name = "Amoxicilline", ShortName = "AMOX", Visible = true, WithdrawalPeriod = 28, DoseLevel = 10m, HealthUnitId = 1,
+                AdministrationRouteId = "I", Duration = 3, MedicationInterval = 24, TherapeuticClassId = "A", RepositoryConceptLinks = new RepositoryConceptLinks(),
+            };
+            Check(ServiceProviderHelper<IVeterinaryProductService>.Instance.AddVeterinaryProduct(unit.FarmId, Specification.IFIP, product));
+            return new BreederHealthTreatment
+            {
+                Id = Guid.NewGuid(), BreederId = sowId, VeterinaryProductId = product.Id, TreatmentDate = treatmentDate, Kind = TreatmentKind.Curative,
+                Nature = TreatmentNature.Individual, DoseLevel = 12.5m, HealthUnitId = 1, AdministrationRouteId = "I", Duration = 3, MedicationInterval = 24, WithdrawalPeriod = 28,
+            };
+        }
+
         [Fact]
         public void ASowsHealthTreatmentIsEnteredAndReadBackOnTheTreatmentScreen()
         {
             AsClient(database =>
             {
-                // The product's lists as the application ships them: an antibiotic class and a unit of the IFIP specification.
-                database.Scalar("INSERT INTO PO.TherapeuticClass (Id, IsVaccine, NameResourceId, ShortNameResourceId, DisplayOrder) VALUES ('A', 0, 'Antibiotique', 'ATB', 1)");
-                database.Scalar("INSERT INTO PO.HealthUnit (Id, InputUnitFactor, NameResourceId) VALUES (1, 1, 'ml')");
-                database.Scalar("INSERT INTO PO.HealthUnitSpecification (HealthUnitId, SpecificationId, DisplayOrder) VALUES (1, 1, 1)");
-                ProductionUnit unit = AddBreedingUnit();
-                Guid sowId = AddSow(unit, "101");
-                var product = new VeterinaryProduct
-                {
-                    Id = Guid.NewGuid(), Name = "Amoxicilline", ShortName = "AMOX", Visible = true, WithdrawalPeriod = 28, DoseLevel = 10m, HealthUnitId = 1,
-                    AdministrationRouteId = "I", Duration = 3, MedicationInterval = 24, TherapeuticClassId = "A", RepositoryConceptLinks = new RepositoryConceptLinks(),
-                };
-                Check(ServiceProviderHelper<IVeterinaryProductService>.Instance.AddVeterinaryProduct(unit.FarmId, Specification.IFIP, product));
-                var treatment = new BreederHealthTreatment
-                {
-                    Id = Guid.NewGuid(), BreederId = sowId, VeterinaryProductId = product.Id, TreatmentDate = Entry.AddDays(10), Kind = TreatmentKind.Curative,
-                    Nature = TreatmentNature.Individual, DoseLevel = 12.5m, HealthUnitId = 1, AdministrationRouteId = "I", Duration = 3, MedicationInterval = 24, WithdrawalPeriod = 28,
-                };
+                ProductionUnit unit;
+                BreederHealthTreatment treatment = AddSowAndProduct(database, out unit, Entry.AddDays(10));
 
                 IBreederHealthTreatmentService service = ServiceProviderHelper<IBreederHealthTreatmentService>.Instance;
                 Check(service.SaveBreederHealthTreatments(Specification.IFIP, unit.Id, new List<BreederHealthTreatment> { treatment }, new List<BreederHealthTreatment>(), new List<Guid>()));
@@ -123,11 +132,27 @@ namespace Lanlavik.Tests.SqlServer
 
                 Check(loaded);
                 BreederHealthTreatment read = Assert.Single(loaded.Value.Treatments);
-                Assert.Equal(sowId, read.BreederId);
-                Assert.Equal(product.Id, read.VeterinaryProductId);
+                Assert.Equal(treatment.BreederId, read.BreederId);
+                Assert.Equal(treatment.VeterinaryProductId, read.VeterinaryProductId);
                 Assert.Equal(Entry.AddDays(10), read.TreatmentDate);
                 Assert.Equal(12.5m, read.DoseLevel);
                 Assert.Equal(TreatmentKind.Curative, read.Kind);
+            });
+        }
+
+        [Fact]
+        public void ATreatmentBeforeTheSowsEntryIsRefusedAndNotStored()
+        {
+            AsClient(database =>
+            {
+                ProductionUnit unit;
+                BreederHealthTreatment treatment = AddSowAndProduct(database, out unit, Entry.AddDays(-1));
+
+                BusinessResult saved = ServiceProviderHelper<IBreederHealthTreatmentService>.Instance.SaveBreederHealthTreatments(Specification.IFIP, unit.Id,
+                    new List<BreederHealthTreatment> { treatment }, new List<BreederHealthTreatment>(), new List<Guid>());
+
+                Assert.Equal(BusinessErrorKindsCore.Health.BreederHealthTreatmentDateSmallerThanEntryDate, Assert.Single(saved.Violations).ErrorKind);
+                Assert.Equal(0, database.Scalar("SELECT COUNT(*) FROM PO.BreederHealthTreatment"));
             });
         }
     }
