@@ -92,5 +92,6 @@ namespace Lanlavik.ComponentModel
         UIContext = Context,
         Workspace = Context,
         Group = Context,
+        SingleByType = Context,
     }
 }
