@@ -82,6 +82,8 @@ namespace Lanlavik.Porc.Common.Administration
         ElectronicIdentificationManagement = 26,
         /// <summary>Health.</summary>
         Health = 27,
+        /// <summary>Health treatment monitoring (withdrawal periods of the treated animals).</summary>
+        HealthTreatmentMonitoring = 39,
         /// <summary>Health (sanitary) module.</summary>
         SAN = 28,
         /// <summary>Lewisens module (slaughter dates of the treated sows).</summary>

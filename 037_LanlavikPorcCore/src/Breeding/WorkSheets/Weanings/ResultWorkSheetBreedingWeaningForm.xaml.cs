@@ -80,7 +80,7 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Weanings
                     "FarrowingRemarkValues",
                     firstIndex,
                     xColGroupFarrowing,
-                    role: RemarkRole.Observation);
+                    remarkRole: RemarkRole.Observation);
 
                 // Moves the insert point past the previewed columns, so the catch-all column
                 // follows them. With 3 previewed remarks starting at 19, it goes to 22.
@@ -91,9 +91,9 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Weanings
                 xWorkSheetBreedingWeanings,
                 "FarrowingRemarkValues",
                 "Core.Breeding.WorkSheets.Weanings.ResultWorkSheetBreedingWeaningForm.FarrowingRemarkHeader",
-                firstInsertIndex: firstIndex,
+                columnIndex: firstIndex,
                 columnGroup: xColGroupFarrowing,
-                role: RemarkRole.Observation);
+                remarkRole: RemarkRole.Observation);
 
             // This group lives in the grid resources, not in ColumnGroups. It is only added once
             // its remark columns exist.
@@ -146,7 +146,7 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Weanings
                     "WeaningRemarkValues",
                     firstIndex,
                     columnGroupLastWeaning,
-                    visibilityDefault: Visibility.Hidden);
+                    columnDefaultVisibility: Visibility.Hidden);
 
                 firstIndex += resultRemarksLoad.Value.Count;
             }
@@ -155,8 +155,8 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Weanings
                 xWorkSheetBreedingWeanings,
                 "WeaningRemarkValues",
                 "Core.Breeding.WorkSheets.Weanings.ResultWorkSheetBreedingWeaningForm.WeaningRemarkHeader",
-                visibilityDefault: Visibility.Hidden,
-                firstInsertIndex: firstIndex,
+                columnDefaultVisibility: Visibility.Hidden,
+                columnIndex: firstIndex,
                 columnGroup: columnGroupLastWeaning);
 
             xWorkSheetBreedingWeanings.ColumnGroups.Add(

@@ -4,7 +4,6 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Ultrasonographies.ResultWorkShe
     using System.CodeDom.Compiler;
     using System.Collections.Generic;
     using System.Linq;
-    using PODataHelper = Lanlavik.Porc.Common.PODataHelper;
     using PODateHelper = Lanlavik.Porc.Common.PODateHelper;
 
     using Lanlavik.Data;
