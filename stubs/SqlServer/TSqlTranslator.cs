@@ -1,10 +1,10 @@
 // Stand-in for SQL Server's dialect: renders a T-SQL statement or expression, parsed by ScriptDom, in PostgreSQL's
 // dialect. Names are case-insensitive in T-SQL, so every name is written quoted in lower case ([IP].Domain is
 // "ip"."domain"); N'...' strings, the data types, TOP, ISNULL, GETDATE, NEWID, LEN, DATEADD, DATEDIFF, DATEPART,
-// CONVERT, QUOTENAME, DB_ID, SCHEMA_ID, OBJECT_ID, TYPE_ID, HAS_DBACCESS, SERVERPROPERTY, string concatenation with +, table
-// hints, CROSS/OUTER APPLY, MERGE's BY TARGET, a table-valued parameter (its rows as a JSON record set), a table
-// variable (its temporary table) and the catalog views read (sys.databases, schemas, tables, extended_properties) are
-// rewritten; the rest is passed on.
+// CONVERT, QUOTENAME, DB_ID, SCHEMA_ID, OBJECT_ID, TYPE_ID, HAS_DBACCESS, SERVERPROPERTY, string concatenation with +,
+// table hints, CROSS/OUTER APPLY, MERGE's BY TARGET, DELETE ... FROM ... INNER JOIN (DELETE ... USING), a table-valued
+// parameter (its rows as a JSON record set), a table variable (its temporary table) and the catalog views read
+// (sys.databases, schemas, tables, extended_properties) are rewritten; the rest is passed on.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -504,6 +504,150 @@ namespace Lanlavik.SqlServer.PostgreSql
                         }
                     }
                 }
+                MergeIntoAndBySourceDelete(node);
+            }
+
+            /// <summary>
+            /// MERGE without INTO takes it; WHEN NOT MATCHED BY SOURCE [AND ...] THEN DELETE (not in PostgreSQL 15) is a
+            /// DELETE after the MERGE of the target's rows that the condition keeps and that no source row matches.
+            /// </summary>
+            private void MergeIntoAndBySourceDelete(MergeSpecification node)
+            {
+                int keyword = node.Target.FirstTokenIndex - 1;
+                while (keyword > 0 && _t._tokens[keyword].TokenType == TSqlTokenType.WhiteSpace)
+                {
+                    keyword--;
+                }
+                if (string.Equals(_t._tokens[keyword].Text, "MERGE", StringComparison.OrdinalIgnoreCase))
+                {
+                    _t.AddEdit(keyword, keyword, () => "MERGE INTO");
+                }
+                var target = node.Target as NamedTableReference;
+                MergeActionClause bySource = node.ActionClauses.FirstOrDefault(c => c.Condition == MergeCondition.NotMatchedBySource && c.Action is DeleteMergeAction);
+                if (target == null || bySource == null)
+                {
+                    return;
+                }
+                int first = bySource.FirstTokenIndex;
+                while (!string.Equals(_t._tokens[first].Text, "WHEN", StringComparison.OrdinalIgnoreCase))
+                {
+                    first--;
+                }
+                _t.AddEdit(first, bySource.LastTokenIndex, () => "; DELETE FROM " + _t.Render(target.SchemaObject) + (node.TableAlias == null ? string.Empty : " AS " + Quote(node.TableAlias.Value))
+                    + " WHERE " + (bySource.SearchCondition == null ? string.Empty : "(" + _t.Render(bySource.SearchCondition) + ") AND ")
+                    + "NOT EXISTS (SELECT 1 FROM " + _t.Render(node.TableReference) + " WHERE " + _t.Render(node.SearchCondition) + ")");
+            }
+
+            /// <summary>The DELETE of a table named by itself in its FROM (no alias): see <see cref="Visit(DeleteSpecification)"/>.</summary>
+            private void VisitJoinedDelete(DeleteSpecification node)
+            {
+                // DELETE T FROM T INNER JOIN X ON c WHERE w: PostgreSQL's DELETE FROM T alias USING X WHERE c AND w.
+                var target = node.Target as NamedTableReference;
+                var leaves = new List<TableReference>();
+                var conditions = new List<BooleanExpression>();
+                if (target == null || node.FromClause == null || !node.FromClause.TableReferences.All(r => Flatten(r, leaves, conditions)))
+                {
+                    return;
+                }
+                string name = target.SchemaObject.BaseIdentifier.Value;
+                TableReference own = leaves.OfType<NamedTableReference>().FirstOrDefault(l => string.Equals(l.Alias != null ? l.Alias.Value : l.SchemaObject.BaseIdentifier.Value, name, StringComparison.OrdinalIgnoreCase));
+                if (own == null)
+                {
+                    return;
+                }
+                if (node.WhereClause != null)
+                {
+                    conditions.Add(node.WhereClause.SearchCondition);
+                }
+                _t.AddEdit(node, () => "DELETE FROM " + _t.Render(own)
+                    + (leaves.Count > 1 ? " USING " + string.Join(", ", leaves.Where(l => l != own).Select(l => _t.Render(l))) : string.Empty)
+                    + (conditions.Count > 0 ? " WHERE " + string.Join(" AND ", conditions.Select(c => "(" + _t.Render(c) + ")")) : string.Empty));
+            }
+
+            /// <summary>The tables and the join conditions of a FROM clause of inner joins; false for another join.</summary>
+            private static bool Flatten(TableReference reference, List<TableReference> leaves, List<BooleanExpression> conditions)
+            {
+                var parenthesis = reference as JoinParenthesisTableReference;
+                if (parenthesis != null)
+                {
+                    return Flatten(parenthesis.Join, leaves, conditions);
+                }
+                var join = reference as QualifiedJoin;
+                if (join != null)
+                {
+                    conditions.Add(join.SearchCondition);
+                    return join.QualifiedJoinType == QualifiedJoinType.Inner && Flatten(join.FirstTableReference, leaves, conditions) && Flatten(join.SecondTableReference, leaves, conditions);
+                }
+                leaves.Add(reference);
+                return !(reference is JoinTableReference);
+            }
+
+            public override void Visit(UpdateSpecification node)
+            {
+                // UPDATE alias SET ... FROM X alias JOIN ...: PostgreSQL's target is the table itself, the row of the FROM's
+                // alias by its ctid.
+                var target = node.Target as NamedTableReference;
+                NamedTableReference aliased = target == null || target.SchemaObject.SchemaIdentifier != null || node.FromClause == null ? null
+                    : FindAliased(node.FromClause, target.SchemaObject.BaseIdentifier.Value);
+                if (aliased == null)
+                {
+                    return;
+                }
+                string match = "lanlavik_target.ctid = " + Quote(aliased.Alias.Value) + ".ctid";
+                _t.AddEdit(target, () => _t.Render(aliased.SchemaObject) + " AS lanlavik_target");
+                if (node.WhereClause != null)
+                {
+                    _t.AddEdit(node.WhereClause, () => "WHERE " + match + " AND (" + _t.Render(node.WhereClause.SearchCondition) + ")");
+                }
+                else
+                {
+                    _t._suffixes[node.FromClause.LastTokenIndex] = " WHERE " + match;
+                }
+            }
+
+            public override void Visit(DeleteSpecification node)
+            {
+                // DELETE alias FROM X alias JOIN ...: DELETE FROM X USING the joins, the row of the alias by its ctid.
+                var target = node.Target as NamedTableReference;
+                NamedTableReference aliased = target == null || target.SchemaObject.SchemaIdentifier != null || node.FromClause == null ? null
+                    : FindAliased(node.FromClause, target.SchemaObject.BaseIdentifier.Value);
+                if (aliased == null)
+                {
+                    VisitJoinedDelete(node);
+                    return;
+                }
+                string match = "lanlavik_target.ctid = " + Quote(aliased.Alias.Value) + ".ctid";
+                _t.AddEdit(node.FirstTokenIndex, target.LastTokenIndex, () => "DELETE FROM " + _t.Render(aliased.SchemaObject) + " AS lanlavik_target");
+                _t.AddEdit(node.FromClause.FirstTokenIndex, node.FromClause.FirstTokenIndex, () => "USING");
+                if (node.WhereClause != null)
+                {
+                    _t.AddEdit(node.WhereClause, () => "WHERE " + match + " AND (" + _t.Render(node.WhereClause.SearchCondition) + ")");
+                }
+                else
+                {
+                    _t._suffixes[node.FromClause.LastTokenIndex] = " WHERE " + match;
+                }
+            }
+
+            private static NamedTableReference FindAliased(TSqlFragment from, string alias)
+            {
+                var finder = new AliasFinder { Alias = alias };
+                from.Accept(finder);
+                return finder.Found;
+            }
+
+            private sealed class AliasFinder : TSqlFragmentVisitor
+            {
+                public string Alias;
+                public NamedTableReference Found;
+
+                public override void Visit(NamedTableReference node)
+                {
+                    if (Found == null && node.Alias != null && string.Equals(node.Alias.Value, Alias, StringComparison.OrdinalIgnoreCase))
+                    {
+                        Found = node;
+                    }
+                }
             }
 
             public override void Visit(AssignmentSetClause node)
@@ -511,6 +655,22 @@ namespace Lanlavik.SqlServer.PostgreSql
                 if (node.Column != null && node.Column.MultiPartIdentifier.Count > 1)
                 {
                     _t.AddEdit(node.Column, () => Quote(node.Column.MultiPartIdentifier.Identifiers.Last().Value));
+                }
+            }
+
+            /// <summary>
+            /// A 0 or 1 beside a column in ISNULL/COALESCE is a bit as well as an int: an untyped literal that takes the
+            /// column's type (PostgreSQL matches no boolean with an integer there).
+            /// </summary>
+            private void UntypedBitLiterals(IList<ScalarExpression> arguments)
+            {
+                if (arguments.All(a => a is Literal))
+                {
+                    return;
+                }
+                foreach (IntegerLiteral literal in arguments.OfType<IntegerLiteral>().Where(l => l.Value == "0" || l.Value == "1"))
+                {
+                    _t.AddEdit(literal, () => "'" + literal.Value + "'");
                 }
             }
 
@@ -526,7 +686,9 @@ namespace Lanlavik.SqlServer.PostgreSql
                 switch (node.FunctionName.Value.ToUpperInvariant())
                 {
                     case "ISNULL":
+                    case "COALESCE":
                         _t.AddEdit(node.FunctionName, () => "COALESCE");
+                        UntypedBitLiterals(p);
                         break;
                     case "COUNT":
                         // T-SQL's COUNT is an int, PostgreSQL's a bigint.
@@ -590,10 +752,23 @@ namespace Lanlavik.SqlServer.PostgreSql
                             + " WHEN 'instancedefaultdatapath' THEN current_setting('data_directory') WHEN 'instancedefaultlogpath' THEN current_setting('data_directory')"
                             + " WHEN 'machinename' THEN btrim(pg_read_file('/etc/hostname', 0, 255, true), E' \\n') END");
                         break;
+                    case "GETRESOURCESTRING":
+                        ResourceString(node, arg);
+                        break;
                     default:
                         _t.AddEdit(node.FunctionName, () => node.FunctionName.Value);
                         break;
                 }
+            }
+
+            /// <summary>
+            /// IW.GetResourceString(id, language, country) (the framework's function, in no part): the text of the
+            /// resource string in that language and country, from IW.ResourceString; null when it has none.
+            /// </summary>
+            private void ResourceString(FunctionCall node, Func<int, string> arg)
+            {
+                _t.AddEdit(node, () => "(SELECT \"text\" FROM \"iw\".\"resourcestring\" WHERE \"resourceid\" = " + arg(0)
+                    + " AND \"languageid\" = " + arg(1) + " AND \"countryid\" = " + arg(2) + " LIMIT 1)");
             }
 
             private static string DateDiff(string part, string start, string end)

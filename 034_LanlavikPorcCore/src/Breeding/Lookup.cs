@@ -26,6 +26,7 @@ namespace Lanlavik.Porc.Core.Breeding
         Male,
         Unknown = 2,
         Boar = Male,
+        Sow = Female,
     }
 
     /// <summary>
@@ -173,6 +174,10 @@ namespace Lanlavik.Porc.Core.Breeding
         NotInUse = NotUsed,
         Output = NotUsed,
         Reform = Culling,
+        /// <summary>Races de père (parent mâle) d'un croisement.</summary>
+        MaleParent = 3,
+        /// <summary>Sans rôle : aucun tri par rôle (tous).</summary>
+        Unspecified = All,
     }
 
     /// <summary>
@@ -279,6 +284,7 @@ namespace Lanlavik.Porc.Core.Breeding
         OutsideEntering = 4,
         PresentOrNotAnimalID = All,
         Presents = Present,
+        InParc = Present,
         Prevision = 5,
         SowAbsent = Culled,
         SowPresent = Present,
@@ -808,7 +814,7 @@ namespace Lanlavik.Porc.Core.Breeding
         Unreliable = UltrasonographyDoubtful,
         SecondaryDiagnosis = UltrasonographyNegative,
         Success = UltrasonographyPositive,
-        Normal = WeaningStandard,
+        Normal = EntryStandard,
         Resorption = AbortionPremature,
         WorkshopEntry = EntryTransfer,
         ToDetermine = CoveringStandard,
@@ -917,6 +923,8 @@ namespace Lanlavik.Porc.Core.Breeding
         WeaningLitter = 48,
         WeaningPiglets = 49,
         NonProductiveCovering = CoveringEntry,
+        Removal = WeaningPartial,
+        Declared = WeaningPartial,
     }
 
     /// <summary>
@@ -964,6 +972,7 @@ namespace Lanlavik.Porc.Core.Breeding
         Undefined = Unknown,
         /// <summary>Nom du service de synchronisation mobile.</summary>
         Neutral = None,
+        NotApplicable = None,
     }
 
     /// <summary>
@@ -1309,6 +1318,9 @@ namespace Lanlavik.Porc.Core.Breeding
         ServiceLive = Covering,
         ImplantationEmbryo = EmbryoTransplant,
         Diagnosis = Ultrasonography,
+        Diagnostic = Ultrasonography,
+        HeatReturn = Heat,
+        Abortment = Abortion,
         /// <summary>
         /// Foetus momifiés
         /// </summary>
@@ -1494,6 +1506,9 @@ namespace Lanlavik.Porc.Core.Breeding
         PREGNANCYDIAGNOSIS = 34,
         Completed = 35,
         Litter = Farrowing,
-        Sterilization = 36,
+        Sterilization = 38,
+        ArtificialWeaning = Weaning,
+        StandardFarrowingFinalization = Farrowing,
+        Transaction = Weaning,
     }
 }
