@@ -5,6 +5,7 @@ using Lanlavik.Progiciel.Backup;
 using Lanlavik.Progiciel.Data.Backup;
 using Lanlavik.Progiciel.Data.Domain;
 using Lanlavik.Progiciel.Startup;
+using Lanlavik.Progiciel.Windows.Backup;
 
 namespace Lanlavik.Progiciel.Windows.Startup
 {
@@ -28,7 +29,7 @@ namespace Lanlavik.Progiciel.Windows.Startup
             {
                 DomainFilter = new DomainFilter(Application.Current.RadicalApplication, new Version(applicationInfo.Version), string.Empty, -1, null),
             };
-            BusinessResult<bool> result = BackupManager.RestoreUserBackupDomain(BackupController.Description, context, true);
+            BusinessResult<bool> result = BackupManager.RestoreUserBackupDomain(UIBackupController.Description, context, true);
             br = result;
             return result.Value;
         }
