@@ -120,7 +120,7 @@ GO
 IF OBJECT_ID('PO.DefaultValue') IS NULL
 CREATE TABLE PO.DefaultValue (
     DomainId int NULL,
-    ConceptId uniqueidentifier NULL,
+    ConceptId nvarchar(255) NULL,
     ConceptKind nvarchar(255) NULL,
     FarmGroupId uniqueidentifier NULL,
     FarmId uniqueidentifier NULL,

@@ -7,8 +7,12 @@ using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Breeding.Batches;
 using Lanlavik.Porc.Core.Breeding.Inputs.CareerInit;
 using Lanlavik.Porc.Core.Breeding.Preferences;
+using Lanlavik.Porc.Core.Breeding.Results;
+using Lanlavik.Porc.Core.Breeding.Results.PeriodResults;
+using Lanlavik.Porc.Core.Breeding.Results.ReturnAnalyses;
 using Lanlavik.Porc.Core.Breeding.SowSheets;
 using Lanlavik.Porc.Core.Common;
+using Lanlavik.Porc.Core.Common.Preferences;
 using Lanlavik.Porc.Core.Common.Specifications;
 using Lanlavik.Porc.Core.Company;
 using Lanlavik.Porc.Core.Thirds;
@@ -30,6 +34,7 @@ namespace Lanlavik.Tests.SqlServer
         private static readonly Type[] Services =
         {
             typeof(FarmGroupService), typeof(FarmService), typeof(CareerInitService), typeof(SowSheetService), typeof(BatchService),
+            typeof(PeriodResultService), typeof(ReturnAnalysisService),
         };
 
         private static readonly DateTime Entry = new DateTime(2026, 1, 5);
@@ -136,6 +141,33 @@ namespace Lanlavik.Tests.SqlServer
                 Assert.Equal(sow.BreederId, member.BreederId);
                 Assert.Equal(Covering, member.CoveringDate);
                 Assert.Equal("B01", Assert.Single(batches.LoadBatchSchedule(Specification.IFIP, unit.Id, BatchPart.Batches).Value.Batches).Name);
+            });
+        }
+
+        [Fact]
+        public void PeriodResultsAndTheReturnAnalysisAreComputedOverTheSowsEvents()
+        {
+            AsClient(database =>
+            {
+                ProductionUnit unit = AddBreedingUnit();
+                AddSowCareer(unit);
+                DateTime today = Covering.AddDays(200);
+                var column = new FilterPeriodResultColumn { ColumnNo = 1, Kind = PeriodResultKind.Filter, DateFrom = Entry, DateTo = today, SowFilterResult = new SowFilterResult { ProductionUnitIds = new List<Guid> { unit.Id } } };
+                var filter = new FilterReturnAnalysis { ProductionUnitIds = new List<Guid> { unit.Id }, DateFrom = Entry, DateTo = today };
+
+                BusinessResult<List<PeriodResultSemiElaboratedCriterion>> period = ServiceProviderHelper<IPeriodResultService>.Instance.LoadG3TPeriodResultSemiElaborated(Specification.IFIP, column, BreedingCalculationKind.IFIP, null, today);
+                BusinessResult<ReturnAnalysisLoaded> analysis = ServiceProviderHelper<IReturnAnalysisService>.Instance.LoadCoveringAnalysisResult(Specification.IFIP, Guid.Empty, unit.FarmId, filter, today);
+
+                Check(period);
+                PeriodResultSemiElaboratedCriterion criterion = Assert.Single(period.Value);
+                // The period ends on the unit's last event (the weaning); 115 days pregnant, 28 feeding, first farrowing at 335 days of age.
+                Assert.Equal(Covering.AddDays(143), criterion.EndDate);
+                Assert.Equal(new int?[] { 1, 1, 1, 14, 1, 1, 12, 115, 28, 335 }, new[] { criterion.EntryGiltNumber, criterion.CoveringInUPRealNumber, criterion.FarrowingParityNumber, criterion.LiveBornNumber, criterion.StillBornNumber,
+                    criterion.WeaningParityNumber, criterion.WeaningWeanedByNumber, criterion.DaysPregnancyNumber, criterion.DaysFeedingNumber, criterion.FirstFarrowingAgeSum });
+                // The analysis takes the sows with a covering of nature CoveringEntry; the career's covering is a standard one.
+                Check(analysis);
+                Assert.Empty(analysis.Value.CoveringAnalysisDetails);
+                Assert.Equal(23, analysis.Value.CoveringAnalysisResults.Count(r => r.Number == null));
             });
         }
     }
