@@ -12,7 +12,6 @@ using Lanlavik.Porc.Core.Breeding.Results.PeriodResults;
 using Lanlavik.Porc.Core.Breeding.Results.ReturnAnalyses;
 using Lanlavik.Porc.Core.Breeding.SowSheets;
 using Lanlavik.Porc.Core.Common;
-using Lanlavik.Porc.Core.Common.Preferences;
 using Lanlavik.Porc.Core.Common.Specifications;
 using Lanlavik.Porc.Core.Company;
 using Lanlavik.Porc.Core.Thirds;
