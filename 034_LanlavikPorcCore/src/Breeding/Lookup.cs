@@ -1232,7 +1232,7 @@ namespace Lanlavik.Porc.Core.Breeding
         PigletMortality = 37,
         Weaned = Weaning,
         WeaningWithoutCovering = Heat,
-        WeaningFirstCoveringInterval = Covering,
+        WeaningFirstCoveringInterval = Input,
         CoveringWithoutFarrowing = Ultrasonography,
         AdjustedTurnover = Farrowing,
         AdoptiveOutput = Weaning,

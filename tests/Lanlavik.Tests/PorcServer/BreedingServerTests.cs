@@ -7,7 +7,10 @@ using Lanlavik.Data;
 using Lanlavik.Porc.Core;
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Breeding.Lists;
+using Lanlavik.Porc.Core.Breeding.Results.BreedingResults;
+using Lanlavik.Porc.Core.Breeding.Results.LastInformations;
 using Lanlavik.Porc.Core.Breeding.Results.PeriodResults;
+using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Breeding.SowSheets;
 using Lanlavik.Porc.Core.Common.Remarks;
 using Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps;
@@ -118,6 +121,22 @@ namespace Lanlavik.Tests.PorcServer
             Assert.Equal(listValueId, rows[1].GetGuid(3));
             Assert.True(rows[1].IsDBNull(4));
             Assert.True(Enumerable.Range(3, 6).All(rows[2].IsDBNull));
+        }
+
+        // The last-information list picks, per breeding kind, the row of the event kind the SQL returned for it: the
+        // covering, the heat (shown with heat management), the input and the scanning (both shown with covering input)
+        // rows are four distinct rows, none taken twice.
+        [Fact]
+        public void LastInformationKindsTakeDistinctRows()
+        {
+            var rows = new[] { LastEventKind.Covering, LastEventKind.Heat, LastEventKind.Entry, LastEventKind.Ultrasonography }
+                .Select(kind => new BreedingLastInformation { EventKind = kind }).ToList();
+            MethodInfo get = typeof(BreedingResultService).GetMethod("GetBreedingLastInformation", BindingFlags.NonPublic | BindingFlags.Static);
+
+            var picked = new[] { BreedingEventKind.Covering, BreedingEventKind.WeaningWithoutCovering, BreedingEventKind.WeaningFirstCoveringInterval, BreedingEventKind.CoveringWithoutFarrowing }
+                .Select(kind => get.Invoke(null, new object[] { rows, kind })).ToList();
+
+            Assert.Equal(rows, picked);
         }
     }
 }
