@@ -135,7 +135,7 @@ namespace Lanlavik.Porc.Core.Common
         [EnumValueDescription("CoveringOrGestationNegative", "6")]
         CoveringOrGestationNegative = 19,
         AdoptiveFarrowing = Farrowing,
-        ArtificialWeaning = Weaning,
+        ArtificialWeaning = 20,
         Biological = Covering,
         CoveringArtificial = Covering,
         CoveringNatural = Covering,

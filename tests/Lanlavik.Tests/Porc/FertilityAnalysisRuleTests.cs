@@ -5,6 +5,7 @@ using Lanlavik.Porc.Core;
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Porc.Core.Breeding.Results.FertilityAnalyses;
+using Lanlavik.Porc.Core.Breeding.Results.LastInformations;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Common.Remarks;
 using Lanlavik.Porc.Core.Common.Results;
@@ -162,6 +163,20 @@ namespace Lanlavik.Tests.Porc
                 null, new Dictionary<Guid, RemarkValues>(), null, filter, null, new PreferenceLimit(), true, false, false, null);
 
             Assert.Equal(DateTime.Parse(periodStart), loaded.FertilityAnalysisSemiElaboratedCriteria.Single(item => item.CoveringNumber == 1).CoveringStartDate);
+        }
+
+        // The analysis ends on the last batch weaning of the unit's last information: the artificial weaning, a row of its
+        // own in that list, does not move the end.
+        [Fact]
+        public void PeriodEndsOnTheLastBatchWeaning()
+        {
+            var lastInformations = new List<BreedingLastInformation>
+            {
+                new BreedingLastInformation { EventKind = LastEventKind.Weaning, EventDate = new DateTime(2024, 5, 10) },
+                new BreedingLastInformation { EventKind = LastEventKind.ArtificialWeaning, EventDate = new DateTime(2024, 6, 20) },
+            };
+
+            Assert.Equal(new DateTime(2024, 5, 10), FertilityAnalysisRule.InitPeriodDateEnd(lastInformations, FertilityAnalysisPeriodDuration.Week, "FR", new DateTime(2024, 7, 1)));
         }
     }
 }
