@@ -26,6 +26,7 @@ namespace Lanlavik.Porc.Core.Breeding
         Male,
         Unknown = 2,
         Boar = Male,
+        Sow = Female,
     }
 
     /// <summary>
@@ -283,6 +284,7 @@ namespace Lanlavik.Porc.Core.Breeding
         OutsideEntering = 4,
         PresentOrNotAnimalID = All,
         Presents = Present,
+        InParc = Present,
         Prevision = 5,
         SowAbsent = Culled,
         SowPresent = Present,
@@ -921,6 +923,8 @@ namespace Lanlavik.Porc.Core.Breeding
         WeaningLitter = 48,
         WeaningPiglets = 49,
         NonProductiveCovering = CoveringEntry,
+        Removal = WeaningPartial,
+        Declared = WeaningPartial,
     }
 
     /// <summary>
@@ -1316,6 +1320,7 @@ namespace Lanlavik.Porc.Core.Breeding
         Diagnosis = Ultrasonography,
         Diagnostic = Ultrasonography,
         HeatReturn = Heat,
+        Abortment = Abortion,
         /// <summary>
         /// Foetus momifiés
         /// </summary>
@@ -1502,5 +1507,8 @@ namespace Lanlavik.Porc.Core.Breeding
         Completed = 35,
         Litter = Farrowing,
         Sterilization = 38,
+        ArtificialWeaning = Weaning,
+        StandardFarrowingFinalization = Farrowing,
+        Transaction = Weaning,
     }
 }
