@@ -32,7 +32,7 @@ namespace Lanlavik.Porc.Core.Breeding.Reports.ReportSowCardDataPool
                 return;
             }
 
-            BusinessResult<List<ReportIterationSow>> sowsResult = SowSheetDal.LoadReportIterationSows(ServiceContext.Current.DomainId, _productionUnitId, _context.SowIds ?? new List<System.Guid>());
+            BusinessResult<List<ReportIterationSow>> sowsResult = SowSheetDal.LoadReportIterationSows(ServiceContext.Current.DomainId, _productionUnitId, _context.SowIds);
             e.BusinessResult.Merge(sowsResult);
             if (!sowsResult.IsSuccess)
             {
