@@ -11,6 +11,7 @@ using Lanlavik.Deployment;
 using Lanlavik.Diagnostics;
 using Lanlavik.Porc.Common;
 using Lanlavik.Porc.Common.Administration;
+using Lanlavik.Porc.Common.Startup;
 using Lanlavik.Porc.Core.Administration;
 using Lanlavik.Porc.Core.Breeding.Batches;
 using Lanlavik.Porc.Core.Breeding.Boars.Exports;
