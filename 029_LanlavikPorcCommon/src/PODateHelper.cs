@@ -60,7 +60,7 @@ namespace Lanlavik.Porc.Common
         /// <summary>
         /// Premier jour du mois de la date.
         /// </summary>
-        public static DateTime GetFirstDayOfMonth(DateTime date)
+        public static DateTime GetFirstDayOfMonth(this DateTime date)
         {
             return new DateTime(date.Year, date.Month, 1);
         }
@@ -68,7 +68,7 @@ namespace Lanlavik.Porc.Common
         /// <summary>
         /// Dernier jour du mois de la date.
         /// </summary>
-        public static DateTime GetLastDayOfMonth(DateTime date)
+        public static DateTime GetLastDayOfMonth(this DateTime date)
         {
             return GetFirstDayOfMonth(date).AddMonths(1).AddDays(-1);
         }
@@ -94,7 +94,7 @@ namespace Lanlavik.Porc.Common
         /// <summary>
         /// Dernier jour (dimanche) de la semaine de la date.
         /// </summary>
-        public static DateTime GetLastDayOfWeek(DateTime date, string countryCode)
+        public static DateTime GetLastDayOfWeek(this DateTime date, string countryCode)
         {
             return GetFirstDayOfWeek(date, countryCode).AddDays(6);
         }
@@ -102,7 +102,7 @@ namespace Lanlavik.Porc.Common
         /// <summary>
         /// Numéro de semaine ISO 8601 de la date, sous la forme "aaaass" (année de la semaine puis semaine sur deux chiffres).
         /// </summary>
-        public static string GetWeekNumber(DateTime date, string countryCode)
+        public static string GetWeekNumber(this DateTime date, string countryCode)
         {
             // The week belongs to the year of its Thursday.
             DateTime thursday = GetFirstDayOfWeek(date, countryCode).AddDays(3);

@@ -35,6 +35,12 @@ namespace Visifire.Charts
         public object XValue { get; set; }
 
         public double YValue { get; set; }
+
+        /// <summary>True while the point is shown selected (a form clears it after a click).</summary>
+        public bool Selected { get; set; }
+
+        /// <summary>The series holding the point.</summary>
+        public new DataSeries Parent { get; internal set; }
     }
 
     /// <summary>A series of data points.</summary>
@@ -43,6 +49,16 @@ namespace Visifire.Charts
         public DataSeries()
         {
             DataPoints = new ObservableCollection<DataPoint>();
+            DataPoints.CollectionChanged += (sender, e) =>
+            {
+                if (e.NewItems != null)
+                {
+                    foreach (DataPoint point in e.NewItems)
+                    {
+                        point.Parent = this;
+                    }
+                }
+            };
         }
 
         public RenderAs RenderAs { get; set; }
@@ -132,5 +148,11 @@ namespace Visifire.Charts
         public FrameworkElement Element { get; set; }
 
         public string VisualElementName { get; set; }
+    }
+
+    /// <summary>The tag of a drawn axis label: the position (X value) it names.</summary>
+    public class AxisLabelData : ElementData
+    {
+        public object LabelPosition { get; set; }
     }
 }

@@ -253,6 +253,23 @@ namespace Lanlavik.Data
             return AddViolation(errorKind, BusinessViolationLevel.Warning, resourceType, messageKey, parameters, GetPropertyName(expression));
         }
 
+        /// <summary>
+        /// Moves the first-level violations filed on the property the source expression reads (e.g. <c>() => entity.No</c>)
+        /// to the property the target expression reads (e.g. <c>() => view.InputNo</c>).
+        /// </summary>
+        public void MoveFirstLevelViolations<TSource, TTarget>(Expression<Func<TSource>> source, Expression<Func<TTarget>> target)
+        {
+            string sourceName = GetPropertyName(source);
+            string targetName = GetPropertyName(target);
+            foreach (BusinessViolation violation in Violations)
+            {
+                if (sourceName != null && violation.PropertyName == sourceName)
+                {
+                    violation.PropertyName = targetName;
+                }
+            }
+        }
+
         private BusinessViolation AddViolation(int errorKind, BusinessViolationLevel level, ResourceTypes resourceType, string messageKey, object[] parameters, string propertyName)
         {
             var violation = new BusinessViolation(errorKind, level, resourceType, messageKey, parameters) { PropertyName = propertyName };

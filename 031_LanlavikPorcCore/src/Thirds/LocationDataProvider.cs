@@ -68,7 +68,7 @@ namespace Lanlavik.Porc.Core.Thirds
         /// Renvoi la liste des pays
         /// </summary>
         /// <returns></returns>
-        public override BusinessResult<List<Country>> GetCountries(Lanlavik.Data.Query.Internal.QueryParamsBase queryParams)
+        public override BusinessResult<List<Country>> GetCountries(Lanlavik.Data.Query.Internal.QueryParamsBase queryParams = null)
         {
             var result = new BusinessResult<List<Country>>();
 

@@ -45,8 +45,8 @@ namespace Lanlavik.Data.FormatState
         [DataMember]
         public WindowStateEnum WindowState { get; set; }
 
-        /// <summary>Gets or sets the id of the display mode shown.</summary>
+        /// <summary>Gets or sets the id of the display mode shown (its <c>DisplayDataMode.Id</c>, as the result modules set it).</summary>
         [DataMember]
-        public int CurrentDisplayDataMode { get; set; }
+        public string CurrentDisplayDataMode { get; set; }
     }
 }

@@ -56,6 +56,11 @@ namespace Lanlavik.Porc.Core.Breeding.Reports
         /// </summary>
         private ReportManager ReportManager { get; set; }
 
+        /// <summary>
+        /// True when the sows of the report settings are already filtered and sorted (see <see cref="ShowPreview"/>).
+        /// </summary>
+        private bool IsFilteredAndSorted { get; set; }
+
         #endregion
 
         #region Méthodes statics
@@ -68,7 +73,8 @@ namespace Lanlavik.Porc.Core.Breeding.Reports
         /// <param name="isPreviewModal">Vrai si l'aperçu est modal</param>
         /// <param name="isCalledFromMainRibbon">Vrai si la méthode a été appelé à partir du ruban principal (IW-25947)</param>
         /// <param name="productionUnitId">Identifiant de l'établissement (IW-37884)</param>
-        public static BusinessResult ShowPreview(ReportFunctionalityId reportFunctionalityId, List<Guid> breederIds = null, Guid? reportId = null, bool isPreviewModal = true, bool isCalledFromMainRibbon = false, Guid? productionUnitId = null)
+        /// <param name="isFilteredAndSorted">True when the sows are given already filtered and in the order to print (the sow card data pool keeps that order)</param>
+        public static BusinessResult ShowPreview(ReportFunctionalityId reportFunctionalityId, List<Guid> breederIds = null, Guid? reportId = null, bool isPreviewModal = true, bool isCalledFromMainRibbon = false, Guid? productionUnitId = null, bool isFilteredAndSorted = false)
         {
             // Builds one manager and one report settings object per call; the per-sow page
             // numbering state, however, is static and shared by every preview this class starts.
@@ -87,6 +93,7 @@ namespace Lanlavik.Porc.Core.Breeding.Reports
             // whose ProductionUnitId must then have a value or this line throws.
             reportManager.ReportSettings.ProductionUnitId = productionUnitId ?? NavigationDataProvider.GlobalNavigationContext.ProductionUnitId.Value;
             breedingReportManager.ReportManager = reportManager;
+            breedingReportManager.IsFilteredAndSorted = isFilteredAndSorted;
 
             bool containsDialogParams = false;
             // A null or empty sow list skips report lookup entirely and sends the user to the
@@ -229,7 +236,7 @@ namespace Lanlavik.Porc.Core.Breeding.Reports
                     // pagination.
                     if (e.Context == null)
                     {
-                        requestBreedingCard.Context = new ReportSowCardDataPoolContext { IsSorted = false, SowIds = ReportManager.ReportSettings.BreederIds };
+                        requestBreedingCard.Context = new ReportSowCardDataPoolContext { IsSorted = IsFilteredAndSorted, SowIds = ReportManager.ReportSettings.BreederIds };
                     }
                     else
                     {
@@ -264,7 +271,7 @@ namespace Lanlavik.Porc.Core.Breeding.Reports
                     };
                     if (e.Context == null)
                     {
-                        requestLifeHistoryBreedingCard.Context = new ReportSowCardDataPoolContext { IsSorted = false, SowIds = ReportManager.ReportSettings.BreederIds };
+                        requestLifeHistoryBreedingCard.Context = new ReportSowCardDataPoolContext { IsSorted = IsFilteredAndSorted, SowIds = ReportManager.ReportSettings.BreederIds };
                     }
                     else
                     {

@@ -71,7 +71,7 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Tattooings
                 if (!(tattooingFarrowing.FemalesTattooings.Union(tattooingFarrowing.MalesTattooings).ToList().Where(item =>
                     !item.TattooingNo.IsNullOrEmpty() && !(item.TattooingNo.Length == Constants.FrenchAdditionalNoLength)).ToList().IsNullOrEmpty())
                     && siteNumber.Length != Constants.FrenchSiteNumberMaxLength)
-                    result.AddError(InputTattooingFarrowing.NumeroErrors,
+                    result.AddError(BusinessErrorKindsCore.InputTattooingFarrowing.NumeroErrors,
                         "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.TattooingNo16Char", siteNumber);
             }
 
@@ -85,9 +85,9 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Tattooings
                 // count is read as 0, so any tattoo entered without a count fails. These checks
                 // only run when every earlier step passed.
                 if (tattooingFarrowing.FemalesTattooings.Count != tattooingFarrowing.FemalesTattooingNumber.GetValueOrDefault(0))
-                    result.AddError<int?>(() => tattooingFarrowing.FemalesTattooingNumber, InputTattooingFarrowing.MalesTattooingNumberInvalid, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.TattooingNumberMandatory");
+                    result.AddError<int?>(() => tattooingFarrowing.FemalesTattooingNumber, BusinessErrorKindsCore.InputTattooingFarrowing.MalesTattooingNumberInvalid, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.TattooingNumberMandatory");
                 if (tattooingFarrowing.MalesTattooings.Count != tattooingFarrowing.MalesTattooingNumber.GetValueOrDefault(0))
-                    result.AddError<int?>(() => tattooingFarrowing.MalesTattooingNumber, InputTattooingFarrowing.FemalesTattooingNumberInvalid, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.TattooingNumberMandatory");
+                    result.AddError<int?>(() => tattooingFarrowing.MalesTattooingNumber, BusinessErrorKindsCore.InputTattooingFarrowing.FemalesTattooingNumberInvalid, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.TattooingNumberMandatory");
             }
             #endregion
             return result;
@@ -105,13 +105,13 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Tattooings
             #region Contrôles obligatoires
 
             if (tattooingFarrowing.BreedingEventId.IsNullOrEmpty())
-                result.AddError<Guid>(() => tattooingFarrowing.BreedingEventId, InputTattooingFarrowing.BreedingEventIdMandatory, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.BreedingEventIdMandatory");
+                result.AddError<Guid>(() => tattooingFarrowing.BreedingEventId, BusinessErrorKindsCore.InputTattooingFarrowing.BreedingEventIdMandatory, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.BreedingEventIdMandatory");
 
             // The child breed and the cross-breed setup are only required when tattooing with
             // cross-breed. This is tested only after the breeding event is known.
             if (result.IsSuccess && !isTattooingWithoutCrossBreed)
                 if (tattooingFarrowing.ChildBreedId.IsNullOrEmpty() || crossBreed == null)
-                    result.AddError<Guid?>(() => tattooingFarrowing.ChildBreedId, InputTattooingFarrowing.ChildBreedIdMandatory, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.ChildBreedIdMandatory");
+                    result.AddError<Guid?>(() => tattooingFarrowing.ChildBreedId, BusinessErrorKindsCore.InputTattooingFarrowing.ChildBreedIdMandatory, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.ChildBreedIdMandatory");
 
             if (result.IsSuccess)
             {
@@ -122,14 +122,14 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Tattooings
                 {
                     // On ne controle pas si un tatoo est renseigné, car la vérification tatoo se fait plus loin : TattooError vs TattooErrorWithCrossBreed
                     if (!tattooingFarrowing.FemalesTattooingNumber.HasValue)
-                        result.AddError<int?>(() => tattooingFarrowing.FemalesTattooingNumber, InputTattooingFarrowing.FemalesTattooingNumberInvalid, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.TattooingNumberMandatoryF");
+                        result.AddError<int?>(() => tattooingFarrowing.FemalesTattooingNumber, BusinessErrorKindsCore.InputTattooingFarrowing.FemalesTattooingNumberInvalid, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.TattooingNumberMandatoryF");
                 }
                 // on s'assure que le paramétrage exige bien des marquages Mâles
                 if (crossBreed != null && crossBreed.MalesTattooing)
                 {
                     // On ne controle pas si un tatoo est renseigné, car la vérification tatoo se fait plus loin : TattooError vs TattooErrorWithCrossBreed 
                     if (!tattooingFarrowing.MalesTattooingNumber.HasValue)
-                        result.AddError<int?>(() => tattooingFarrowing.MalesTattooingNumber, InputTattooingFarrowing.MalesTattooingNumberInvalid, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.TattooingNumberMandatoryM");
+                        result.AddError<int?>(() => tattooingFarrowing.MalesTattooingNumber, BusinessErrorKindsCore.InputTattooingFarrowing.MalesTattooingNumberInvalid, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.TattooingNumberMandatoryM");
                 }
 
                 // pas de tag indiqué et le paramétrage exige un marquage Mâle ou Femelle
@@ -139,9 +139,9 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Tattooings
                     // A count explicitly set to 0 is rejected when the setup asks for tattoos of
                     // that sex. A count left unset was already reported above.
                     if ((crossBreed != null && tattooingFarrowing.FemalesTattooingNumber.HasValue) && crossBreed.FemalesTattooing)
-                        result.AddError<int?>(() => tattooingFarrowing.FemalesTattooingNumber, InputTattooingFarrowing.FemalesTattooingNumberInvalid, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.TattooingNumberMandatoryF");
+                        result.AddError<int?>(() => tattooingFarrowing.FemalesTattooingNumber, BusinessErrorKindsCore.InputTattooingFarrowing.FemalesTattooingNumberInvalid, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.TattooingNumberMandatoryF");
                     if ((crossBreed != null && tattooingFarrowing.MalesTattooingNumber.HasValue) && crossBreed.MalesTattooing)
-                        result.AddError<int?>(() => tattooingFarrowing.MalesTattooingNumber, InputTattooingFarrowing.MalesTattooingNumberInvalid, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.TattooingNumberMandatoryM");
+                        result.AddError<int?>(() => tattooingFarrowing.MalesTattooingNumber, BusinessErrorKindsCore.InputTattooingFarrowing.MalesTattooingNumberInvalid, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.TattooingNumberMandatoryM");
 
 
                     // aucune information de CrossBreed et pas de tag Femelle et Mâle indiqué
@@ -151,10 +151,10 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Tattooings
                         // adds up to more than zero. Inside this block crossBreed is always null,
                         // so the first test is always true.
                         if ((crossBreed == null || crossBreed.FemalesTattooing))
-                            result.AddError<int?>(() => tattooingFarrowing.FemalesTattooingNumber, InputTattooingFarrowing.FemalesTattooingNumberInvalid, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.TattooingNumberMandatoryF");
+                            result.AddError<int?>(() => tattooingFarrowing.FemalesTattooingNumber, BusinessErrorKindsCore.InputTattooingFarrowing.FemalesTattooingNumberInvalid, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.TattooingNumberMandatoryF");
 
                         if ((crossBreed == null || crossBreed.MalesTattooing))
-                            result.AddError<int?>(() => tattooingFarrowing.MalesTattooingNumber, InputTattooingFarrowing.MalesTattooingNumberInvalid, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.TattooingNumberMandatoryM");
+                            result.AddError<int?>(() => tattooingFarrowing.MalesTattooingNumber, BusinessErrorKindsCore.InputTattooingFarrowing.MalesTattooingNumberInvalid, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.TattooingNumberMandatoryM");
                     }
                 }
             }
@@ -178,27 +178,27 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Tattooings
             #region Contrôle pour les 2 sexes
             // le nombre de marquage mâles doit être au maximum égal au de portée nés en vie mâle
             if ((crossBreed == null || crossBreed.MalesTattooing) && tattooingFarrowing.MaleLivebornNumber != null && tattooingFarrowing.MalesTattooings.Count(item => !item.IsStillborn) > tattooingFarrowing.MaleLivebornNumber)
-                result.AddError<int?>(() => tattooingFarrowing.MalesTattooingNumber, InputTattooingFarrowing.MalesTattooingNumberInvalid, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.MalesTattooingNumberInvalid");
+                result.AddError<int?>(() => tattooingFarrowing.MalesTattooingNumber, BusinessErrorKindsCore.InputTattooingFarrowing.MalesTattooingNumberInvalid, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.MalesTattooingNumberInvalid");
             // le nombre de marquage femelles doit être au maximum égal au de portée nés en vie femelles
             if ((crossBreed == null || crossBreed.FemalesTattooing) && tattooingFarrowing.FemaleLivebornNumber != null && tattooingFarrowing.FemalesTattooings.Count(item => !item.IsStillborn) > tattooingFarrowing.FemaleLivebornNumber)
-                result.AddError<int?>(() => tattooingFarrowing.FemalesTattooingNumber, InputTattooingFarrowing.FemalesTattooingNumberInvalid, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.FemalesTattooingNumberInvalid");
+                result.AddError<int?>(() => tattooingFarrowing.FemalesTattooingNumber, BusinessErrorKindsCore.InputTattooingFarrowing.FemalesTattooingNumberInvalid, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.FemalesTattooingNumberInvalid");
             // le nombre total de marquage doit être au maximum égal aux de portée nés en vie
             if (tattooingFarrowing.LivebornNumber < (tattooingFarrowing.MalesTattooings.Count(item => !item.IsStillborn) + tattooingFarrowing.FemalesTattooings.Count(item => !item.IsStillborn)))
             {
                 if ((crossBreed == null || crossBreed.MalesTattooing))
-                    result.AddError<int?>(() => tattooingFarrowing.MalesTattooingNumber, InputTattooingFarrowing.TattooingNumberInvalid, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.TattooingNumberInvalid");
+                    result.AddError<int?>(() => tattooingFarrowing.MalesTattooingNumber, BusinessErrorKindsCore.InputTattooingFarrowing.TattooingNumberInvalid, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.TattooingNumberInvalid");
 
                 if ((crossBreed == null || crossBreed.FemalesTattooing))
-                    result.AddError<int?>(() => tattooingFarrowing.FemalesTattooingNumber, InputTattooingFarrowing.TattooingNumberInvalid, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.TattooingNumberInvalid");
+                    result.AddError<int?>(() => tattooingFarrowing.FemalesTattooingNumber, BusinessErrorKindsCore.InputTattooingFarrowing.TattooingNumberInvalid, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.TattooingNumberInvalid");
             }
             // le nombre total de marquage doit être au maximum égal aux de portée mortnés
             if (tattooingFarrowing.StillbornNumber < (tattooingFarrowing.MalesTattooings.Count(item => item.IsStillborn) + tattooingFarrowing.FemalesTattooings.Count(item => item.IsStillborn)))
             {
                 if ((crossBreed == null || crossBreed.MalesTattooing))
-                    result.AddError<int?>(() => tattooingFarrowing.MalesTattooingNumber, InputTattooingFarrowing.TattooingNumberInvalid, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.TattooingStillbornNumberInvalid");
+                    result.AddError<int?>(() => tattooingFarrowing.MalesTattooingNumber, BusinessErrorKindsCore.InputTattooingFarrowing.TattooingNumberInvalid, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.TattooingStillbornNumberInvalid");
 
                 if ((crossBreed == null || crossBreed.FemalesTattooing))
-                    result.AddError<int?>(() => tattooingFarrowing.FemalesTattooingNumber, InputTattooingFarrowing.TattooingNumberInvalid, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.TattooingStillbornNumberInvalid");
+                    result.AddError<int?>(() => tattooingFarrowing.FemalesTattooingNumber, BusinessErrorKindsCore.InputTattooingFarrowing.TattooingNumberInvalid, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.TattooingStillbornNumberInvalid");
             }
             #endregion
             return result;
@@ -253,17 +253,17 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Tattooings
             #region Controles du tatouage : ID de l'animal (via l'identification marquée)
             // tatouage (recherche uniquement sur cette bande)
             if (tattooings.IsNotNullOrEmpty() && !tattooing.TattooingNo.IsNullOrEmpty() && tattooings.Any(item => !item.TattooingNo.IsNullOrEmpty() && item.TattooingNo.Equals(tattooing.TattooingNo, StringComparison.CurrentCultureIgnoreCase) && !item.Id.IsEqual(tattooing.Id)))
-                result.AddError<String>(() => tattooing.TattooingNo, InputTattooingFarrowing.NumeroErrors, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.TattooingNoErrors");
+                result.AddError<String>(() => tattooing.TattooingNo, BusinessErrorKindsCore.InputTattooingFarrowing.NumeroErrors, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.TattooingNoErrors");
             else if (tattooing.TattooingNo.IsNullOrEmpty())
-                result.AddError<String>(() => tattooing.TattooingNo, InputTattooingFarrowing.NumeroErrors, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.TattooingNoMandatory");
+                result.AddError<String>(() => tattooing.TattooingNo, BusinessErrorKindsCore.InputTattooingFarrowing.NumeroErrors, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.TattooingNoMandatory");
 
             // boucle individuelle
             if (tattooings.IsNotNullOrEmpty() && !tattooing.EarTagNo.IsNullOrEmpty() && tattooings.Any(item => !item.EarTagNo.IsNullOrEmpty() && item.EarTagNo.Equals(tattooing.EarTagNo, StringComparison.CurrentCultureIgnoreCase) && !item.Id.IsEqual(tattooing.Id)))
-                result.AddError<String>(() => tattooing.EarTagNo, InputTattooingFarrowing.NumeroErrors, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.EarTagNoErrors");
+                result.AddError<String>(() => tattooing.EarTagNo, BusinessErrorKindsCore.InputTattooingFarrowing.NumeroErrors, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.EarTagNoErrors");
 
             // identification espèce
             if (tattooings.IsNotNullOrEmpty() && !tattooing.SpecificNo.IsNullOrEmpty() && tattooings.Any(item => !item.SpecificNo.IsNullOrEmpty() && item.SpecificNo.Equals(tattooing.SpecificNo, StringComparison.CurrentCultureIgnoreCase) && !item.Id.IsEqual(tattooing.Id)))
-                result.AddError<String>(() => tattooing.SpecificNo, InputTattooingFarrowing.NumeroErrors, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.SpecificNoErrors");
+                result.AddError<String>(() => tattooing.SpecificNo, BusinessErrorKindsCore.InputTattooingFarrowing.NumeroErrors, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.SpecificNoErrors");
             #endregion
 
 
@@ -274,7 +274,7 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Tattooings
                 // farrowing is accepted.
                 if (tattooing.PigletMortalityDate.IsLessThan(farrowingDate))
                 {
-                    result.AddError<DateTime?>(() => tattooing.PigletMortalityDate, InputTattooingFarrowing.PigletMortalityDateInvalid, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.PigletMortalityDateInvalid");
+                    result.AddError<DateTime?>(() => tattooing.PigletMortalityDate, BusinessErrorKindsCore.InputTattooingFarrowing.PigletMortalityDateInvalid, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.PigletMortalityDateInvalid");
                 }
             }
             #endregion
@@ -295,32 +295,32 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Tattooings
             if ((teatsNb != 0) && (teatsNb < tattooingTeatsMin))
             {
                 if (tattooing.GoodTeatsNumber.HasValue)
-                    result.AddError<Int32?>(() => tattooing.GoodTeatsNumber, InputTattooingFarrowing.TeatsErrors, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.TattooingTeatsMin", tattooingTeatsMin);
+                    result.AddError<Int32?>(() => tattooing.GoodTeatsNumber, BusinessErrorKindsCore.InputTattooingFarrowing.TeatsErrors, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.TattooingTeatsMin", tattooingTeatsMin);
                 if (tattooing.GoodLeftTeatsNumber.HasValue)
-                    result.AddError<Int32?>(() => tattooing.GoodLeftTeatsNumber, InputTattooingFarrowing.TeatsErrors, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.TattooingTeatsMin", tattooingTeatsMin);
+                    result.AddError<Int32?>(() => tattooing.GoodLeftTeatsNumber, BusinessErrorKindsCore.InputTattooingFarrowing.TeatsErrors, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.TattooingTeatsMin", tattooingTeatsMin);
                 if (tattooing.GoodRightTeatsNumber.HasValue)
-                    result.AddError<Int32?>(() => tattooing.GoodRightTeatsNumber, InputTattooingFarrowing.TeatsErrors, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.TattooingTeatsMin", tattooingTeatsMin);
+                    result.AddError<Int32?>(() => tattooing.GoodRightTeatsNumber, BusinessErrorKindsCore.InputTattooingFarrowing.TeatsErrors, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.TattooingTeatsMin", tattooingTeatsMin);
                 if (tattooing.BadTeatsNumber.HasValue)
-                    result.AddError<Int32?>(() => tattooing.BadTeatsNumber, InputTattooingFarrowing.TeatsErrors, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.TattooingTeatsMin", tattooingTeatsMin);
+                    result.AddError<Int32?>(() => tattooing.BadTeatsNumber, BusinessErrorKindsCore.InputTattooingFarrowing.TeatsErrors, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.TattooingTeatsMin", tattooingTeatsMin);
                 if (tattooing.BadLeftTeatsNumber.HasValue)
-                    result.AddError<Int32?>(() => tattooing.BadLeftTeatsNumber, InputTattooingFarrowing.TeatsErrors, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.TattooingTeatsMin", tattooingTeatsMin);
+                    result.AddError<Int32?>(() => tattooing.BadLeftTeatsNumber, BusinessErrorKindsCore.InputTattooingFarrowing.TeatsErrors, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.TattooingTeatsMin", tattooingTeatsMin);
                 if (tattooing.BadRightTeatsNumber.HasValue)
-                    result.AddError<Int32?>(() => tattooing.BadRightTeatsNumber, InputTattooingFarrowing.TeatsErrors, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.TattooingTeatsMin", tattooingTeatsMin);
+                    result.AddError<Int32?>(() => tattooing.BadRightTeatsNumber, BusinessErrorKindsCore.InputTattooingFarrowing.TeatsErrors, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.TattooingTeatsMin", tattooingTeatsMin);
             }
             if ((teatsNb != 0) && (teatsNb > tattooingTeatsMax))
             {
                 if (tattooing.GoodTeatsNumber.HasValue)
-                    result.AddError<Int32?>(() => tattooing.GoodTeatsNumber, InputTattooingFarrowing.TeatsErrors, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.TattooingTeatsMax", tattooingTeatsMax);
+                    result.AddError<Int32?>(() => tattooing.GoodTeatsNumber, BusinessErrorKindsCore.InputTattooingFarrowing.TeatsErrors, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.TattooingTeatsMax", tattooingTeatsMax);
                 if (tattooing.GoodLeftTeatsNumber.HasValue)
-                    result.AddError<Int32?>(() => tattooing.GoodLeftTeatsNumber, InputTattooingFarrowing.TeatsErrors, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.TattooingTeatsMax", tattooingTeatsMax);
+                    result.AddError<Int32?>(() => tattooing.GoodLeftTeatsNumber, BusinessErrorKindsCore.InputTattooingFarrowing.TeatsErrors, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.TattooingTeatsMax", tattooingTeatsMax);
                 if (tattooing.GoodRightTeatsNumber.HasValue)
-                    result.AddError<Int32?>(() => tattooing.GoodRightTeatsNumber, InputTattooingFarrowing.TeatsErrors, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.TattooingTeatsMax", tattooingTeatsMax);
+                    result.AddError<Int32?>(() => tattooing.GoodRightTeatsNumber, BusinessErrorKindsCore.InputTattooingFarrowing.TeatsErrors, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.TattooingTeatsMax", tattooingTeatsMax);
                 if (tattooing.BadTeatsNumber.HasValue)
-                    result.AddError<Int32?>(() => tattooing.BadTeatsNumber, InputTattooingFarrowing.TeatsErrors, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.TattooingTeatsMax", tattooingTeatsMax);
+                    result.AddError<Int32?>(() => tattooing.BadTeatsNumber, BusinessErrorKindsCore.InputTattooingFarrowing.TeatsErrors, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.TattooingTeatsMax", tattooingTeatsMax);
                 if (tattooing.BadLeftTeatsNumber.HasValue)
-                    result.AddError<Int32?>(() => tattooing.BadLeftTeatsNumber, InputTattooingFarrowing.TeatsErrors, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.TattooingTeatsMax", tattooingTeatsMax);
+                    result.AddError<Int32?>(() => tattooing.BadLeftTeatsNumber, BusinessErrorKindsCore.InputTattooingFarrowing.TeatsErrors, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.TattooingTeatsMax", tattooingTeatsMax);
                 if (tattooing.BadRightTeatsNumber.HasValue)
-                    result.AddError<Int32?>(() => tattooing.BadRightTeatsNumber, InputTattooingFarrowing.TeatsErrors, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.TattooingTeatsMax", tattooingTeatsMax);
+                    result.AddError<Int32?>(() => tattooing.BadRightTeatsNumber, BusinessErrorKindsCore.InputTattooingFarrowing.TeatsErrors, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.TattooingTeatsMax", tattooingTeatsMax);
             }
             #endregion
 
@@ -350,21 +350,21 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Tattooings
             if (!isTattooingWithoutCrossBreed)
             {
                 if (sowBreed == null)
-                    result.AddError(InputTattooingFarrowing.TattooingFarrowingMotherBreedIdMandatory, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.TattooingFarrowingMotherBreedIdMandatory");
+                    result.AddError(BusinessErrorKindsCore.InputTattooingFarrowing.TattooingFarrowingMotherBreedIdMandatory, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.TattooingFarrowingMotherBreedIdMandatory");
 
                 // The father breed is mandatory in every case. The boar count only picks which
                 // message is shown, so the multi-boar case gets its own wording.
                 if (boarBreed == null && !isManyBoars)
-                    result.AddError(InputTattooingFarrowing.TattooingFarrowingFatherBreedIdMandatory, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.TattooingFarrowingFatherBreedIdMandatory");
+                    result.AddError(BusinessErrorKindsCore.InputTattooingFarrowing.TattooingFarrowingFatherBreedIdMandatory, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.TattooingFarrowingFatherBreedIdMandatory");
 
                 if (boarBreed == null && isManyBoars)
-                    result.AddError(InputTattooingFarrowing.TattooingFarrowingFatherBreedIdMandatory, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.TattooingFarrowingFatherBreedIdMandatory2");
+                    result.AddError(BusinessErrorKindsCore.InputTattooingFarrowing.TattooingFarrowingFatherBreedIdMandatory, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.TattooingFarrowingFatherBreedIdMandatory2");
 
                 // The check on the child breed only runs when both parent checks passed. IsSuccess
                 // therefore ensures sowBreed is not null before its Code is read, and boarBreed !=
                 // null is checked here directly. Both codes are passed as message parameters.
                 if (result.IsSuccess && !existChildBreedId && boarBreed != null)
-                    result.AddError(InputTattooingFarrowing.TattooingFarrowingChildBreedIdMandatory, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.TattooingFarrowingChildBreedIdMandatory", sowBreed.Code, boarBreed.Code);
+                    result.AddError(BusinessErrorKindsCore.InputTattooingFarrowing.TattooingFarrowingChildBreedIdMandatory, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.TattooingFarrowingChildBreedIdMandatory", sowBreed.Code, boarBreed.Code);
             }
             #endregion
 
@@ -382,7 +382,7 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Tattooings
             #region Controles ChildBreedId
             // Cas Mono Monte : un seul verrat doit être renseigné, dans le premier champ
             if (!isTattooingWithoutCrossBreed && coveringCondition.HasValue && coveringCondition.Value == CoveringCondition.Single && (boarBreedId1.IsNullOrEmpty() || !boarBreedId2.IsNullOrEmpty()))
-                result.AddError(InputTattooingFarrowing.CoveringConditionOneBoar, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.CoveringConditionOneBoar");
+                result.AddError(BusinessErrorKindsCore.InputTattooingFarrowing.CoveringConditionOneBoar, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.CoveringConditionOneBoar");
 
             // Pour les montes multiples, les verrats renseignés doivent donner une race de père
             if (!isTattooingWithoutCrossBreed && coveringCondition.HasValue && coveringCondition.Value == CoveringCondition.Multiple)
@@ -394,7 +394,7 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Tattooings
                 fatherBreedId = GetFatherBreedId(fatherBreedId, boarBreedId1, boarBreedId2, boarBreedId3, boarBreedId4);
                 // Si aucune race de père n'est retenue, on génère une erreur
                 if (!fatherBreedId.HasValue)
-                    result.AddError(InputTattooingFarrowing.CoveringConditionBoars, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.CoveringConditionBoars");
+                    result.AddError(BusinessErrorKindsCore.InputTattooingFarrowing.CoveringConditionBoars, "Core.Genetic.Inputs.Tattooings.InputTattooingFarrowingForm.CoveringConditionBoars");
             }
             #endregion
 

@@ -30,6 +30,7 @@ namespace Lanlavik.Porc.Core.Genetic.Imports.Genealogies
     using Lanlavik.Progiciel.PostalAddress;
     using Lanlavik.Progiciel.ServiceModel;
     using Lanlavik.Progiciel.Treatment;
+    using Lanlavik.Progiciel.Windows.Controls.Treatment;
     using Lanlavik.Runtime.InteropServices;
     using Lanlavik.ServiceModel;
     using Lanlavik.ServiceModel.Streaming;
@@ -544,7 +545,7 @@ namespace Lanlavik.Porc.Core.Genetic.Imports.Genealogies
 
             // The report is always written, with zero counts when the import failed, so the report
             // step never shows stale figures.
-            this.CurrentItem.Report.SetValues(importReport, autoCommit: true);
+            this.CurrentItem.Report.SetValues(importReport, true);
         }
         #endregion
 

@@ -77,15 +77,15 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Deliveries
         {
             // The age is worked out only when the delivery date is later than the birth date,
             // compared by date alone; a missing or later birth date leaves it empty.
-            if (DateHelper.IsGreaterThan(this.Params.Entity.DeliveryDate, e.InputDescriptor.EntityView.BirthDate, DateComparisonType.Date))
+            if (DateHelper.IsGreaterThan(this.Params.Entity.DeliveryDate, e.EntityView.BirthDate, DateComparisonType.Date))
             {
                 // Age in whole days, for example delivery on the 30th of a month after birth on
                 // the 10th of that month gives 20.
-                e.InputDescriptor.EntityView.LeavingAge = (this.Params.Entity.DeliveryDate - e.InputDescriptor.EntityView.BirthDate.Value).Days;
+                e.EntityView.LeavingAge = (this.Params.Entity.DeliveryDate - e.EntityView.BirthDate.Value).Days;
             }
             else
             {
-                e.InputDescriptor.EntityView.LeavingAge = null;
+                e.EntityView.LeavingAge = null;
             }
         }
 

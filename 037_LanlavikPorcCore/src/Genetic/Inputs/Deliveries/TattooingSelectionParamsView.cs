@@ -99,7 +99,7 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Deliveries
             get
             {
                 Guid productionUnitId = this.Module.InstanceFor<NavigationDataProvider>(NavigationDataProvider.Description).CurrentNavigationContext.ProductionUnitId.Value;
-                return Windows.Rights.RightTypeHelper.VisibilityToRightType(BreedingPreferenceContext.DefaultContext.GetPreferenceBatchesManagement(productionUnitId).BatchesManagementMode != BatchesManagementModes.Disabled);
+                return Windows.Rights.RightTypeHelper.VisibilityToRightType(BreedingPreferenceContext.DefaultContext.GetPreferenceBatchesManagement(productionUnitId).BatchesManagementMode != BatchesManagementMode.None);
             }
         }
         /// <summary>

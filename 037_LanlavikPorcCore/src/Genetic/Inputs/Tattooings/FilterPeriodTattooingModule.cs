@@ -23,7 +23,7 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Tattooings
             {
                 // ProductionUnitId.Value throws InvalidOperationException if the navigation
                 // context has no production unit.
-                return this.DefaultPreferenceContext.GetPreferenceBatchesManagement(this.InstanceFor<NavigationDataProvider>(NavigationDataProvider.Description).CurrentNavigationContext.ProductionUnitId.Value).BatchesManagementMode.ToRightType();
+                return Lanlavik.Windows.Rights.RightTypeHelper.VisibilityToRightType(BreedingPreferenceContext.DefaultContext.GetPreferenceBatchesManagement(this.InstanceFor<NavigationDataProvider>(NavigationDataProvider.Description).CurrentNavigationContext.ProductionUnitId.Value).BatchesManagementMode != BatchesManagementMode.None);
             }
         }
 

@@ -71,7 +71,7 @@ namespace Lanlavik.Porc.Core.Genetic.Logs.TattooingFarrowings
                 // other than NoManagement. They become editable only when exactly one unit is
                 // selected, so zero or several units give Read.
                 return BreedingPreferenceContext.BreedingPreference.PreferenceBatchesManagements.Values.Any(
-                    pbm => pbm.BatchesManagementMode != PreferenceBatchesManagementMode.NoManagement)
+                    pbm => pbm.BatchesManagementMode != BatchesManagementMode.None)
                            ? (CurrentItem.ProductionUnitIds.Count != 1
                                   ? RightType.Read
                                   : RightType.ReadWrite)

@@ -533,8 +533,8 @@ namespace Lanlavik.Porc.Core.Genetic.Logs.TattooingFarrowings
                         {
                             // Each litter's farrowing and weaning remarks are completed with the
                             // previewed remark definitions, one list per event kind.
-                            logTattooingFarrowing.FarrowingRemarkValues.CompleteRemarkValues(businessResultForFarrowingRemarkValues.Value);
-                            logTattooingFarrowing.WeaningRemarkValues.CompleteRemarkValues(businessResultForWeaningRemarkValues.Value);
+                            RemarkValuesView.CompleteRemarkValues(logTattooingFarrowing.FarrowingRemarkValues, businessResultForFarrowingRemarkValues.Value);
+                            RemarkValuesView.CompleteRemarkValues(logTattooingFarrowing.WeaningRemarkValues, businessResultForWeaningRemarkValues.Value);
                         }
                     }
 
@@ -622,8 +622,8 @@ namespace Lanlavik.Porc.Core.Genetic.Logs.TattooingFarrowings
                 {
                     foreach (TattooingFarrowings.LogTattooingFarrowing logTattooingFarrowing in businessResult.Value.TattooingFarrowings)
                     {
-                        logTattooingFarrowing.FarrowingRemarkValues.CompleteRemarkValues(businessResultForFarrowingRemarkValues.Value);
-                        logTattooingFarrowing.WeaningRemarkValues.CompleteRemarkValues(businessResultForWeaningRemarkValues.Value);
+                        RemarkValuesView.CompleteRemarkValues(logTattooingFarrowing.FarrowingRemarkValues, businessResultForFarrowingRemarkValues.Value);
+                        RemarkValuesView.CompleteRemarkValues(logTattooingFarrowing.WeaningRemarkValues, businessResultForWeaningRemarkValues.Value);
                     }
                 }
 

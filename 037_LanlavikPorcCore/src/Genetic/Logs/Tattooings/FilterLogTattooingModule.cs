@@ -73,7 +73,7 @@ namespace Lanlavik.Porc.Core.Genetic.Logs.Tattooings
                 // Batch selection only makes sense within one site: with batch management it is
                 // hidden unless exactly one unit is selected, for example hidden with 0 or 2
                 // units. Without any batch management it is read-only.
-                return BreedingPreferenceContext.BreedingPreference.PreferenceBatchesManagements.Values.Any(pbm => pbm.BatchesManagementMode != Division.Structure.Preferences.BatchesManagementModes.NoManagement) ?
+                return BreedingPreferenceContext.BreedingPreference.PreferenceBatchesManagements.Values.Any(pbm => pbm.BatchesManagementMode != Breeding.Preferences.BatchesManagementMode.None) ?
                     (CurrentItem.ProductionUnitIds.Count != 1 ? RightType.Hidden : RightType.Editable) : RightType.Readonly;
             }
         }

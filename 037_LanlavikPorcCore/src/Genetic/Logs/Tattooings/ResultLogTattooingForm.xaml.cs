@@ -11,6 +11,7 @@ using Lanlavik.Progiciel.Windows;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Input;
+using Lanlavik.Porc.Common.Input;
 using Visifire.Charts;
 
 namespace Lanlavik.Porc.Core.Genetic.Logs.Tattooings

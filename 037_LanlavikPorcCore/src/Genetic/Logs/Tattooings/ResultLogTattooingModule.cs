@@ -37,6 +37,7 @@ using Lanlavik.Porc.Core.Genetic;
 using Lanlavik.Porc.Core.Common.Localizations;
 using Lanlavik.Porc.Core.Common.Remarks;
 using Lanlavik.Porc.Common;
+using Lanlavik.Porc.Common.Input;
 using Lanlavik.Windows.Controls.Internal;
 using Lanlavik.Windows.Data.Internal;
 

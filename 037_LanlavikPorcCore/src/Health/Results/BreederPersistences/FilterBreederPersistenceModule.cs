@@ -86,7 +86,7 @@ namespace Lanlavik.Porc.Core.Health.Results.BreederPersistences
 		{
 			// Invalide is the "no last event" value, so the last-event date fields are shown only
 			// when another kind is chosen.
-			get { return CurrentItem.LastEventKind != HealthResultEventKind.Invalide; }
+			get { return CurrentItem.LastEventKind != Breeding.BreedingEventKind.None; }
 		}
 		#endregion
 

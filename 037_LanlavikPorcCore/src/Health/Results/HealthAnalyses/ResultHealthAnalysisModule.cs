@@ -40,14 +40,14 @@ namespace Lanlavik.Porc.Core.Health.Results.HealthAnalyses
         /// <summary>
         /// The BreedingPreferenceContextChangedProperty dependency property.
         /// </summary>
-        public static readonly ViewBase<Item<UIHealthAnalysis>>.ViewValueProperty<ResultHealthAnalysisModule,bool> BreedingPreferenceContextChangedProperty =
+        public static readonly ViewBase<ItemOfEntity<UIHealthAnalysis>>.ViewValueProperty<ResultHealthAnalysisModule,bool> BreedingPreferenceContextChangedProperty =
 		    new ViewValueProperty<ResultHealthAnalysisModule,bool>("BreedingPreferenceContextChanged");
 
         /// <summary>
         /// The BreedingPreferenceContextProperty UIContextValueProperty.
         /// </summary>
-        private static UIContextValueProperty<Item<UIHealthAnalysis>,ResultHealthAnalysisModule,BreedingPreferenceContext> _breedingPreferenceContextProperty =
-		    new UIContextValueProperty<Item<UIHealthAnalysis>,ResultHealthAnalysisModule,BreedingPreferenceContext>("BreedingPreferenceContext");
+        private static UIContextValueProperty<ItemOfEntity<UIHealthAnalysis>,ResultHealthAnalysisModule,BreedingPreferenceContext> _breedingPreferenceContextProperty =
+		    new UIContextValueProperty<ItemOfEntity<UIHealthAnalysis>,ResultHealthAnalysisModule,BreedingPreferenceContext>("BreedingPreferenceContext");
 
         /// <summary>
         /// Gets or sets a value indicating whether the breeding preference context changed.
@@ -99,7 +99,7 @@ namespace Lanlavik.Porc.Core.Health.Results.HealthAnalyses
         /// <summary>
         /// ModuleProperty IsTreatmentNumberSelected.
         /// </summary>
-        public static readonly ViewBase<Item<UIHealthAnalysis>>.ViewValueProperty<ResultHealthAnalysisModule, bool> IsTreatmentNumberSelectedProperty =
+        public static readonly ViewBase<ItemOfEntity<UIHealthAnalysis>>.ViewValueProperty<ResultHealthAnalysisModule, bool> IsTreatmentNumberSelectedProperty =
             new ViewValueProperty<ResultHealthAnalysisModule, bool>("IsTreatmentNumberSelected");
 
         /// <summary>
@@ -117,7 +117,7 @@ namespace Lanlavik.Porc.Core.Health.Results.HealthAnalyses
         /// <summary>
         /// ModuleProperty IsBreederNumberSelected.
         /// </summary>
-        public static readonly ViewBase<Item<UIHealthAnalysis>>.ViewValueProperty<ResultHealthAnalysisModule, bool> IsBreederNumberSelectedProperty =
+        public static readonly ViewBase<ItemOfEntity<UIHealthAnalysis>>.ViewValueProperty<ResultHealthAnalysisModule, bool> IsBreederNumberSelectedProperty =
             new ViewValueProperty<ResultHealthAnalysisModule, bool>("IsBreederNumberSelected");
 
         /// <summary>
@@ -135,7 +135,7 @@ namespace Lanlavik.Porc.Core.Health.Results.HealthAnalyses
         /// <summary>
         /// ModuleProperty IsBreederHealthAnalysisSelected.
         /// </summary>
-        public static readonly ViewBase<Item<UIHealthAnalysis>>.ViewValueProperty<ResultHealthAnalysisModule, bool> IsBreederHealthAnalysisSelectedProperty =
+        public static readonly ViewBase<ItemOfEntity<UIHealthAnalysis>>.ViewValueProperty<ResultHealthAnalysisModule, bool> IsBreederHealthAnalysisSelectedProperty =
             new ViewValueProperty<ResultHealthAnalysisModule, bool>("IsBreederHealthAnalysisSelected");
 
         /// <summary>
@@ -153,7 +153,7 @@ namespace Lanlavik.Porc.Core.Health.Results.HealthAnalyses
         /// <summary>
         /// ModuleProperty IsPigletHealthAnalysisSelected.
         /// </summary>
-        public static readonly ViewBase<Item<UIHealthAnalysis>>.ViewValueProperty<ResultHealthAnalysisModule, bool> IsPigletHealthAnalysisSelectedProperty =
+        public static readonly ViewBase<ItemOfEntity<UIHealthAnalysis>>.ViewValueProperty<ResultHealthAnalysisModule, bool> IsPigletHealthAnalysisSelectedProperty =
             new ViewValueProperty<ResultHealthAnalysisModule, bool>("IsPigletHealthAnalysisSelected");
 
         /// <summary>
@@ -172,28 +172,28 @@ namespace Lanlavik.Porc.Core.Health.Results.HealthAnalyses
         /// <summary>
         /// The CurrentHealthReasonFamilyId(string) dependency property.
         /// </summary>
-        public static readonly ViewBase<Item<UIHealthAnalysis>>.ViewValueProperty<ResultHealthAnalysisModule, string>
+        public static readonly ViewBase<ItemOfEntity<UIHealthAnalysis>>.ViewValueProperty<ResultHealthAnalysisModule, string>
             CurrentHealthReasonFamilyIdProperty =
             new ViewValueProperty<ResultHealthAnalysisModule, string>("CurrentHealthReasonFamilyId");
 
         /// <summary>
         /// The CurrentHealthReasonId(Guid?) dependency property.
         /// </summary>
-        public static readonly ViewBase<Item<UIHealthAnalysis>>.ViewValueProperty<ResultHealthAnalysisModule, Guid?>
+        public static readonly ViewBase<ItemOfEntity<UIHealthAnalysis>>.ViewValueProperty<ResultHealthAnalysisModule, Guid?>
             CurrentHealthReasonIdProperty =
             new ViewValueProperty<ResultHealthAnalysisModule, Guid?>("CurrentHealthReasonId");
 
         /// <summary>
         /// The EmptyHealthReasonCurrentNumber(int?) dependency property.
         /// </summary>
-        public static readonly ViewBase<Item<UIHealthAnalysis>>.ViewValueProperty<ResultHealthAnalysisModule, int?>
+        public static readonly ViewBase<ItemOfEntity<UIHealthAnalysis>>.ViewValueProperty<ResultHealthAnalysisModule, int?>
             EmptyHealthReasonCurrentNumberProperty =
             new ViewValueProperty<ResultHealthAnalysisModule, int?>("EmptyHealthReasonCurrentNumber");
 
         /// <summary>
         /// The EmptyHealthReasonPreviousNumber(int?) dependency property.
         /// </summary>
-        public static readonly ViewBase<Item<UIHealthAnalysis>>.ViewValueProperty<ResultHealthAnalysisModule, int?>
+        public static readonly ViewBase<ItemOfEntity<UIHealthAnalysis>>.ViewValueProperty<ResultHealthAnalysisModule, int?>
             EmptyHealthReasonPreviousNumberProperty =
             new ViewValueProperty<ResultHealthAnalysisModule, int?>("EmptyHealthReasonPreviousNumber");
 
@@ -293,7 +293,7 @@ namespace Lanlavik.Porc.Core.Health.Results.HealthAnalyses
         /// <summary>
         /// ModuleCommand: ClearSelectionCommand.
         /// </summary>
-        public static readonly ViewBase<Item<UIHealthAnalysis>>.ViewCommandProperty<ResultHealthAnalysisModule> ClearSelectionCommandProperty =
+        public static readonly ViewBase<ItemOfEntity<UIHealthAnalysis>>.ViewCommandProperty<ResultHealthAnalysisModule> ClearSelectionCommandProperty =
             new ViewCommandProperty<ResultHealthAnalysisModule>(
                     "ClearSelectionCommand",
 		            ClearSelectionCommandProperty_Execute);
@@ -336,8 +336,8 @@ namespace Lanlavik.Porc.Core.Health.Results.HealthAnalyses
         /// Breeding preference context property changed.
         /// </summary>
         /// <param name="sender">The sender.</param>
-        /// <param name="e">The <see cref="UpdatablePropertyChangedEventArgs<Item<UIHealthAnalysis>, ResultHealthAnalysisModule, BreedingPreferenceContext>"/> instance containing the event data.</param>
-        private static void _breedingPreferenceContextProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<Item<UIHealthAnalysis>, ResultHealthAnalysisModule, BreedingPreferenceContext> e)
+        /// <param name="e">The <see cref="UpdatablePropertyChangedEventArgs<ItemOfEntity<UIHealthAnalysis>, ResultHealthAnalysisModule, BreedingPreferenceContext>"/> instance containing the event data.</param>
+        private static void _breedingPreferenceContextProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<ItemOfEntity<UIHealthAnalysis>, ResultHealthAnalysisModule, BreedingPreferenceContext> e)
         {
             // A change to the context property always resets it to the default context, whatever
             // value was set.
@@ -402,8 +402,8 @@ namespace Lanlavik.Porc.Core.Health.Results.HealthAnalyses
         /// IsBreederHealthAnalysisSelectedProperty value changed.
         /// </summary>
         /// <param name="sender">The sender.</param>
-        /// <param name="e">The <see cref="UpdatablePropertyChangedEventArgs<Item<UIHealthAnalysis>, ResultHealthAnalysisModule, bool>"/> instance containing the event data.</param>
-        private void IsBreederHealthAnalysisSelectedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<Item<UIHealthAnalysis>, ResultHealthAnalysisModule, bool> e)
+        /// <param name="e">The <see cref="UpdatablePropertyChangedEventArgs<ItemOfEntity<UIHealthAnalysis>, ResultHealthAnalysisModule, bool>"/> instance containing the event data.</param>
+        private void IsBreederHealthAnalysisSelectedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<ItemOfEntity<UIHealthAnalysis>, ResultHealthAnalysisModule, bool> e)
         {
             // The handler only reacts to an internal set to true. Setting the other option to
             // false from inside does not cascade back, so the sow and piglet options stay mutually
@@ -425,8 +425,8 @@ namespace Lanlavik.Porc.Core.Health.Results.HealthAnalyses
         /// IsPigletHealthAnalysisSelectedProperty value changed.
         /// </summary>
         /// <param name="sender">The sender.</param>
-        /// <param name="e">The <see cref="UpdatablePropertyChangedEventArgs<Item<UIHealthAnalysis>, ResultHealthAnalysisModule, bool>"/> instance containing the event data.</param>
-        private void IsPigletHealthAnalysisSelectedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<Item<UIHealthAnalysis>, ResultHealthAnalysisModule, bool> e)
+        /// <param name="e">The <see cref="UpdatablePropertyChangedEventArgs<ItemOfEntity<UIHealthAnalysis>, ResultHealthAnalysisModule, bool>"/> instance containing the event data.</param>
+        private void IsPigletHealthAnalysisSelectedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<ItemOfEntity<UIHealthAnalysis>, ResultHealthAnalysisModule, bool> e)
         {
             if (e.PropertyChangeTrigger != PropertyChangeTrigger.InternalSet || !e.CurrentValue)
             {
@@ -449,8 +449,8 @@ namespace Lanlavik.Porc.Core.Health.Results.HealthAnalyses
         /// IsTreatmentNumberSelectedProperty value changed.
         /// </summary>
         /// <param name="sender">The sender.</param>
-        /// <param name="e">The <see cref="UpdatablePropertyChangedEventArgs<Item<UIHealthAnalysis>, ResultHealthAnalysisModule, bool>"/> instance containing the event data.</param>
-        private void IsTreatmentNumberSelectedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<Item<UIHealthAnalysis>, ResultHealthAnalysisModule, bool> e)
+        /// <param name="e">The <see cref="UpdatablePropertyChangedEventArgs<ItemOfEntity<UIHealthAnalysis>, ResultHealthAnalysisModule, bool>"/> instance containing the event data.</param>
+        private void IsTreatmentNumberSelectedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<ItemOfEntity<UIHealthAnalysis>, ResultHealthAnalysisModule, bool> e)
         {
             if (e.PropertyChangeTrigger != PropertyChangeTrigger.InternalSet || !e.CurrentValue)
             {
@@ -468,8 +468,8 @@ namespace Lanlavik.Porc.Core.Health.Results.HealthAnalyses
         /// IsBreederNumberSelectedProperty value changed.
         /// </summary>
         /// <param name="sender">The sender.</param>
-        /// <param name="e">The <see cref="UpdatablePropertyChangedEventArgs<Item<UIHealthAnalysis>, ResultHealthAnalysisModule, bool>"/> instance containing the event data.</param>
-        private void IsBreederNumberSelectedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<Item<UIHealthAnalysis>, ResultHealthAnalysisModule, bool> e)
+        /// <param name="e">The <see cref="UpdatablePropertyChangedEventArgs<ItemOfEntity<UIHealthAnalysis>, ResultHealthAnalysisModule, bool>"/> instance containing the event data.</param>
+        private void IsBreederNumberSelectedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<ItemOfEntity<UIHealthAnalysis>, ResultHealthAnalysisModule, bool> e)
         {
             if (e.PropertyChangeTrigger != PropertyChangeTrigger.InternalSet || !e.CurrentValue)
             {
@@ -489,7 +489,7 @@ namespace Lanlavik.Porc.Core.Health.Results.HealthAnalyses
         /// </summary>
         /// <param name="sender">The sender.</param>
         /// <param name="e">The <see cref="E:CurrentHealthReasonFamilyIdProperty.Changed" /> event instance containing the event data.</param>
-        private void CurrentHealthReasonFamilyProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<Item<UIHealthAnalysis>, ResultHealthAnalysisModule, string> e)
+        private void CurrentHealthReasonFamilyProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<ItemOfEntity<UIHealthAnalysis>, ResultHealthAnalysisModule, string> e)
         {
             // This also returns while the state is active, which is how the cascading clears in
             // LoadHealthAnalysis and in the family handler stay silent.
@@ -526,7 +526,7 @@ namespace Lanlavik.Porc.Core.Health.Results.HealthAnalyses
         /// </summary>
         /// <param name="sender">The sender.</param>
         /// <param name="e">The <see cref="E:CurrentHealthReasonIdProperty.Changed" /> event instance containing the event data.</param>
-        private void CurrentHealthReasonIdProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<Item<UIHealthAnalysis>, ResultHealthAnalysisModule, Guid?> e)
+        private void CurrentHealthReasonIdProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<ItemOfEntity<UIHealthAnalysis>, ResultHealthAnalysisModule, Guid?> e)
         {
             // This returns early in the same way as the family handler. Here only the monthly
             // chart depends on the reason, so only that chart is rebuilt.

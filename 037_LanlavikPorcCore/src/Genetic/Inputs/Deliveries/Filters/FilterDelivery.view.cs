@@ -153,7 +153,7 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Deliveries.Filters
 
 		public FilterDeliveryView()
 		{
-			string tattooingIdentificationMode = UIContext.DefaultContext.PreferenceInputFarm.IdentificationKind == IdentificationKind.FullCode ? "FR" : string.Empty;
+			string tattooingIdentificationMode = BreedingPreferenceContext.DefaultContext.PreferenceInputFarm.IdentificationKind == IdentificationKind.FullCode ? "FR" : string.Empty;
 			TattooingNoProperty.SetInputProperty(POPropertyType.TattooingNo, tattooingIdentificationMode);
 			DeliveryNoProperty.SetInputProperty(POPropertyType.DeliveryNo);
 			LookupThirdModule.LookupEvents[RecipientThirdIdsProperty].Initialize += FilterDeliveryView_Initialize;

@@ -357,7 +357,7 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Deliveries.InputDelivery
             {
                 if (this.TotalWeight.GetValueOrDefault() > 0 && this.Tattooings.Any())
                 {
-                    return ((int)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Nearest, this.TotalWeight.Value / this.Tattooings.Count, 0)).ToString(CultureInfo.CurrentCulture);
+                    return ((int)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, this.TotalWeight.Value / this.Tattooings.Count, 0)).ToString(CultureInfo.CurrentCulture);
                 }
                 else
                 {

@@ -18,7 +18,6 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing
     using Lanlavik.Windows.Lookups;
     using Lanlavik.Windows.Lookups.Internal;
 
-    using Tools.IW.Windows.PO.Common;
 
     public class FilterPeriodTattooingFarrowingView : EntityViewBase<FilterPeriodTattooingFarrowing>
     {
@@ -164,7 +163,7 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing
                 {
                     if (e.EntityView.FarrowingEndDate.Value.IsLessThan(e.EntityView.FarrowingStartDate.Value))
                     {
-                        e.EntityView.CheckBusinessError(() => e.EntityView.FarrowingEndDate, BusinessErrorKindsCore.FilterPeriodDateInvalid, () => Resources.Core_Breeding_Filters_FilterPeriod_InvalidDateTo);
+                        e.EntityView.CheckBusinessError(() => e.EntityView.FarrowingEndDate, BusinessErrorKindsCore.FilterPeriodDateInvalid, "Core.Breeding.Filters.FilterPeriod.InvalidDateTo");
                     }
                 }
             }

@@ -17,74 +17,8 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing
   /// <summary>
   /// Connects the Entities 'TattooingFarrowing'.
   /// </summary>
-  public class TattooingFarrowingView : EntityViewBase<TattooingFarrowing>
+  public partial class TattooingFarrowingView : EntityViewBase<TattooingFarrowing>
   {
-    private TattooingMaskInformation[] _tattooingNoMaskMethod;
-    private TattooingMaskInformation[] _specificNoMaskMethod;
-    public bool _newLitter = false;
-    public bool tattooingNewLitter = false;
-    public bool tattooingParameterNewLitter = false;
-    public bool _lastLitter = false;
-    private bool _notIncrementTattooingNo;
-    private bool _notIncrementSpecificNo;
-    private LastTattooing _firstlastTattooingNo = null;
-    private string _lastInputTattooingNoF;
-    private string _lastInputTattooingNoM;
-    private LastTattooing _firstlastSpecificNo = null;
-    private string _lastInputSpecificNoF;
-    private string _lastInputSpecificNoM;
-    private string _prefixeTattooingNo;
-    private string _prefixeSpecificNumber;
-
-    /// <summary>
-		/// Gets the preference input farm.
-		/// </summary>
-    public PreferenceInputFarm PreferenceInputFarm
-    {
-      get{ return PreferenceHelper.InputFarm; }
-    }
-
-    /// <summary>
-    /// Gets the current navigation context.
-    /// </summary>
-    public NavigationContext CurrentNavigationContext
-    {
-      get { return UserContext.Current.GetWorkContext<NavigationContext>(); }
-    }
-
-    
-    /// <summary>
-    /// Gets the cross breed.
-    /// </summary>
-    public CrossBreed CrossBreed
-    {
-      get
-      {
-        // The crossbreed is read from the first female row, and only once both lists are loaded. A
-        // loaded but empty female list makes the indexer throw.
-        if (Entity.FemalesTattooings != null && Entity.FemalesTattooings.Value != null && Entity.MalesTattooings != null && Entity.MalesTattooings.Value != null)
-          return Entity.FemalesTattooings.Value[0].CrossBreed;
-        return null;
-      }
-    }
-
-    /// <summary>
-    /// Gets or sets the breeding event id.
-    /// </summary>
-    /// <value>The breeding event id.</value>
-    public Guid BreedingEventId { get; set; }
-    
-
-    /// <summary>
-    /// Gets the females tattooings.
-    /// </summary>
-    public ListView<TattooingView> FemalesTattooings { get { return Entity.FemalesTattooings; } }
-
-    /// <summary>
-    /// Gets the males tattooings.
-    /// </summary>
-    public ListView<TattooingView> MalesTattooings { get { return Entity.MalesTattooings; } }
-    
 
 
     #region Initialisation de l'incrementation

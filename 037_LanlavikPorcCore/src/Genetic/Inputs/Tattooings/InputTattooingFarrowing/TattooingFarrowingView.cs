@@ -46,9 +46,6 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing
 
 		#region Others Properties
 
-		public static readonly EntityValueProperty<TattooingFarrowing, TattooingFarrowingView,int?> FemalesTattooingNumberProperty =
-			new EntityValueProperty<TattooingFarrowing, TattooingFarrowingView, int?>(
-				"FemalesTattooingNumber");
 		public int? FemalesTattooingNumber
 		{
 			get
@@ -67,9 +64,6 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing
 				}
 			}
 		}
-		public static readonly EntityValueProperty<TattooingFarrowing, TattooingFarrowingView, int?> MalesTattooingNumberProperty =
-			new EntityValueProperty<TattooingFarrowing, TattooingFarrowingView, int?>(
-				"MalesTattooingNumber");
 		public int? MalesTattooingNumber
 		{
 			get
@@ -87,12 +81,6 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing
 				}
 			}
 		}
-		public static readonly ViewValueProperty<TattooingFarrowingView, int?> TattooingNumberProperty =
-			new ViewValueProperty<TattooingFarrowingView, int?>(
-				"TattooingNumber");
-		private static readonly State _isTattooingNumberUpdate = new State();
-		private static readonly State _isLoaded = new State();
-		private static readonly State _isModale = new State();
 
 		public static PreferenceLimit PreferenceLimit { get { return UIContextBase<BreedingPreferenceContext>.DefaultContext.PreferenceLimit; } }
 		public PreferenceInputProductionUnit PreferenceInputProductionUnit { get { return UIContextBase<BreedingPreferenceContext>.DefaultContext.GetPreferenceInputProductionUnit(CurrentNavigationContext.ProductionUnitId.Value); } }
@@ -256,7 +244,7 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing
 			get
 			{
 				// The parity field is read-only once a breeding event is selected.
-				return BreedingEventId.IsNullOrEmpty().ToReadOnlyRightType();
+				return BreedingEventId.IsNullOrEmpty().ReadOnlyToRightType();
 			}
 		}
 		[DependOn("TattooingSow.SowBreedId")]
@@ -286,7 +274,7 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing
 							// A single visible cross breed matching the sow and father breeds
 							// whose child breed equals the selected one locks the field read-only;
 							// no match, several matches or a different child leaves it editable.
-							childBreedRightType = ((crossBreeds.Count == 1 && crossBreeds[0].ChildBreedId.IsEqual(ChildBreedId)).ToReadOnlyRightType());
+							childBreedRightType = ((crossBreeds.Count == 1 && crossBreeds[0].ChildBreedId.IsEqual(ChildBreedId)).ReadOnlyToRightType());
 						}
 					}
 					if (childBreedRightType != RightType.ReadWrite)
@@ -359,7 +347,7 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing
 			get
 			{
 				// The specific number is shown only when the farm preference enables its input.
-				return PreferenceInputFarm.IsInputSpecificNo.ToVisibilityRightType();
+				return PreferenceInputFarm.IsInputSpecificNo.VisibilityToRightType();
 			}
 		}
 		[DependOn("BreedingEventId")]
@@ -373,7 +361,7 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing
 				List<Tattooing> tattooings = UpdatingEntity.FemalesTattooings.Union(UpdatingEntity.MalesTattooings).ToList();
 				return (((CrossBreed != null && CrossBreed.StillbornsTattooing)
 						|| (!tattooings.IsNullOrEmpty() && tattooings.Any(item => item.IsStillborn)))
-						.ToVisibilityRightType());
+						.VisibilityToRightType());
 			}
 		}
 

@@ -18,7 +18,6 @@ using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Lookups;
 using Lanlavik.Windows.Lookups.Internal;
-using Actor = Lanlavik.Porc.Core.Health.Pig.Actor;
 
 using LookupLocalizationModule = Lanlavik.Windows.Lookups.Internal.UILookupModuleBase<
                         Lanlavik.Porc.Core.Common.Localizations.LookupHierarchicalLocalizationModule,

@@ -1,3 +1,4 @@
+using System;
 using Lanlavik;
 using Lanlavik.ComponentModel;
 using Lanlavik.Data;

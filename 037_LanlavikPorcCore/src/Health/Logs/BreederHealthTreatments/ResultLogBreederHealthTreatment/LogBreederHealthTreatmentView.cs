@@ -45,7 +45,7 @@ namespace Lanlavik.Porc.Core.Health.Logs.BreederHealthTreatments.ResultLogBreede
 		{
 			get
 			{
-				if (Sex != Sex.IsFemale)
+				if (Sex != Sex.Female)
                     return string.Empty;
                 else
                     return SowRule.GetParityLabel(EntryParity.GetValueOrDefault(0), Parity, ExistsCovering.GetValueOrDefault(false));
@@ -216,7 +216,7 @@ namespace Lanlavik.Porc.Core.Health.Logs.BreederHealthTreatments.ResultLogBreede
 		{
 			get
 			{
-                if (Sex != Sex.IsFemale)
+                if (Sex != Sex.Female)
                     return RightType.None;
 				else
 					return RightType.ReadWrite;

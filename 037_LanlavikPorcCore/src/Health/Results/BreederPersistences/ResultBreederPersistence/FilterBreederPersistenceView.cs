@@ -33,7 +33,7 @@ namespace Lanlavik.Porc.Core.Health.Results.BreederPersistences.ResultBreederPer
         public static readonly ViewBase<FilterBreederPersistence>.ViewValueProperty<FilterBreederPersistenceView, Int32?>
                                 LastEventIdProperty = new ViewBase<FilterBreederPersistence>.ViewValueProperty<FilterBreederPersistenceView, Int32?>(
                                                                                 "LastEventId",
-                                                                                PropertyDescription.ViewPropertyOptions.NotifyPropertyChanged);
+                                                                                ViewPropertyOptions.NotifyPropertyChanged);
 
         /// <summary>
         ///  Id du dernier événement (sur les détails)
@@ -65,7 +65,7 @@ namespace Lanlavik.Porc.Core.Health.Results.BreederPersistences.ResultBreederPer
         public static readonly ViewBase<FilterBreederPersistence>.ViewValueProperty<FilterBreederPersistenceView, Boolean>
                             SinceEventProperty = new ViewBase<FilterBreederPersistence>.ViewValueProperty<FilterBreederPersistenceView, Boolean>(
                                                                                 "SinceEvent",
-                                                                                PropertyDescription.ViewPropertyOptions.NotifyPropertyChanged);
+                                                                                ViewPropertyOptions.NotifyPropertyChanged);
 
         /// <summary>
         ///  Indicateur de sélection "Depuis .. jusqu'à .."
@@ -73,7 +73,7 @@ namespace Lanlavik.Porc.Core.Health.Results.BreederPersistences.ResultBreederPer
         public static readonly ViewBase<FilterBreederPersistence>.ViewValueProperty<FilterBreederPersistenceView, Boolean>
                             FromToEventProperty = new ViewBase<FilterBreederPersistence>.ViewValueProperty<FilterBreederPersistenceView, Boolean>(
                                                                                 "FromToEvent",
-                                                                                PropertyDescription.ViewPropertyOptions.NotifyPropertyChanged);
+                                                                                ViewPropertyOptions.NotifyPropertyChanged);
 
         /// <summary>
         ///  Indicateur de sélection "Depuis le dernier evénement"
