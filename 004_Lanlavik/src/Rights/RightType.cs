@@ -123,5 +123,7 @@ namespace Lanlavik.Rights
         Readable = ReadOnly,
         FullEdit = All,
         Reading = ReadOnly,
+        Action = All,
+        ExtendedMandatory = Mandatory,
     }
 }

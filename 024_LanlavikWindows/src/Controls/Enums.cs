@@ -123,6 +123,7 @@ namespace Lanlavik.Windows.Controls
         AlphaNumerical = Authorized,
         Append = Authorized,
         AllForthPositions = Authorized,
+        ShowOnly = 2,
     }
 
     [EnumDescription("Controls")]
@@ -179,6 +180,7 @@ namespace Lanlavik.Windows.Controls
         GetList = LoadEntities,
         OnFirstAccess = LoadEntities,
         GotFocus = LoadEntities,
+        EditorActive = GotFocus,
     }
 
     public enum LookupColumnPropertyBinding

@@ -93,6 +93,11 @@ namespace Lanlavik.Porc.Core.Breeding
         Service = ToCover,
         Lactating = Nursing,
         LactansNoEvaluation = 6,
+        // The sow input delay footer counts Input toward covering, Waiting toward farrowing and
+        // Output toward weaning.
+        Input = ToCover,
+        Waiting = Pregnant,
+        Output = Nursing,
     }
 
     /// <summary>
@@ -289,6 +294,7 @@ namespace Lanlavik.Porc.Core.Breeding
         SowAbsent = Culled,
         SowPresent = Present,
         SowsInPU = Present,
+        Any = All,
     }
 
     /// <summary>

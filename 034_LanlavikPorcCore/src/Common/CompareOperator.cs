@@ -118,5 +118,8 @@ namespace Lanlavik.Porc.Core.Common
         ExceptIntersection = 11,
         Intersection = 12,
         OrderBy = 13,
+        DifferentFrom = Different,
+        SuperiorOfEqual = HigherOrEqual,
+        InferiorOfEqual = LowerOrEqual,
     }
 }

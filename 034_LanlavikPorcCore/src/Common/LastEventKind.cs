@@ -156,5 +156,7 @@ namespace Lanlavik.Porc.Core.Common
         WeaningOut = Weaning,
         loeFarrowingDate = Farrowing,
         loeWeaningDate = Weaning,
+        Exit = Output,
+        Creation = 21,
     }
 }

@@ -97,6 +97,8 @@ namespace Lanlavik.Porc.Core.Thirds
     Animal = 9,
     /// <summary>Autre (fonctions non saisissables).</summary>
     Other = 10,
+    ThirdParty = Company,
+    Farm = Company,
   }
 
   /// <summary>
@@ -246,6 +248,11 @@ namespace Lanlavik.Porc.Core.Thirds
     Prescriber = Veterinary,
     Sales = OtherCustomer,
     WithoutFunction = NotSet,
+    Breeder = Breeding,
+    Naissage = Breeding,
+    Postweaning = 32,
+    Finisher = 33,
+    IndividualDetails = 34,
   }
 
   /// <summary>

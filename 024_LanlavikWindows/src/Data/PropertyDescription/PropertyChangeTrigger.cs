@@ -20,5 +20,6 @@ namespace Lanlavik.Windows.Data.PropertyDescription
     UserInteraction = ByUI,
     InternalSet = ByView,
     None = 3,
+    UI = ByUI,
   }
 }

@@ -105,5 +105,9 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
     Simplified = WeanedBatchSchedule,
     Unmanaged = None,
     NotSupported = None,
+    /// <summary>Gestion des bandes à l'animal.</summary>
+    BatchManagementByAnimal = 4,
+    /// <summary>Saisie du stade physiologique interdite.</summary>
+    InputPhysioStatusNotAllowed = 5,
   }
 }

@@ -963,6 +963,25 @@ namespace Lanlavik.Porc.Core.Common.Reports
         SowingCard = 87,
         Individu = ImportBreeding,
         CareerIntegrityReport = CareerIntegrity,
+        BreedingAnimalListBoar = LiveStockListBoars,
+        ResultLiveStockListSow = LiveStockListSows,
+        CardSow = IndividualSowCard,
+        ResultSowInputDelay = SowInputDelays,
+        Result_LivestockInventory_AnimalsGrid = LivestockInventory,
+        Result_LivestockInventory_ParitiesGrid = LivestockInventoryByParity,
+        Result_LivestockInventory_ParitiesChart = LivestockInventoryByParityChart,
+        Result_LivestockInventory_BatchesGrid = LivestockInventoryByBatch,
+        Result_LivestockInventory_BatchesChart = LivestockInventoryByBatchChart,
+        PigletMortalityAnalysisDistributionChart = PigletMortalityAnalysisCharts,
+        BodyConditionAnalysis = BodyConditionSummary,
+        BodyConditionChart = BodyConditionCharts,
+        BodyConditionDetail = BodyConditionDetails,
+        ResultBodyConditionDetail = BodyConditionDetails,
+        ResultsSowsCareerPerformance = SowsCareerPerformance,
+        /// <summary>Grille d'analyse de la mortalité des porcelets.</summary>
+        PigletMortalityAnalysis = 88,
+        /// <summary>Journal de la mortalité des porcelets.</summary>
+        PigletMortalityAnalysisLog = 89,
     }
 
     /// <summary>

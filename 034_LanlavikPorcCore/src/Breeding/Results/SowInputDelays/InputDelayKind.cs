@@ -42,5 +42,19 @@ namespace Lanlavik.Porc.Core.Breeding.Results.SowInputDelays
         /// Age à date (filtre par défaut).
         /// </summary>
         AgeOnDate = 4,
+        /// <summary>Délai du cycle (choix du lookup des délais).</summary>
+        Cycle = 5,
+        /// <summary>Délai de gestation (choix du lookup des délais).</summary>
+        Gestation = 6,
+        /// <summary>Autres délais.</summary>
+        Unknow = 7,
+        /// <summary>Délai de détection (filtre par défaut des délais de saisie).</summary>
+        Detection = 8,
+        // The sow input delay footer counts all three herds for Entry, the to-cover herd for Both,
+        // the to-farrow herd for FarrowingDelay and the to-wean herd for WeaningDelay.
+        Entry = All,
+        Both = Covering,
+        FarrowingDelay = Farrowing,
+        WeaningDelay = Weaning,
     }
 }

@@ -3,6 +3,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions
     #region using
 
     using System;
+    using Lanlavik.Porc.Common.Input;
     using System.Collections.Generic;
     using System.Globalization;
     using System.Linq;

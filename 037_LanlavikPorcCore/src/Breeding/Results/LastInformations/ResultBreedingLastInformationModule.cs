@@ -7,7 +7,6 @@ using Lanlavik.Windows.Data;
 using Lanlavik.Porc.Core.Common; //PO.Core.contracts.dll
 using Lanlavik.Porc.Core.Administration;
 using Lanlavik.Porc.Core.Breeding.Results.BreedingResults;
-using Lanlavik.Porc.Core.Common.Indicators; //PO.Core.contracts.dll
 using Lanlavik.Porc.Core.Common.Imports;
 using Lanlavik.Porc.Core.Common.Modules;
 using Lanlavik.Porc.Core.Breeding.Results;

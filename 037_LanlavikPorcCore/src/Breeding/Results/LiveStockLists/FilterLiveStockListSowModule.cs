@@ -174,7 +174,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.LiveStockLists
             {
                 // The last-event period inputs are shown only when a last event kind other than
                 // None is chosen.
-                return CurrentItem.LastEventKind != LiveStockListSowLastEventKind.None;
+                return CurrentItem.LastEventKind != BreedingEventKind.None;
             }
         }
 

@@ -581,7 +581,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.LiveStockLists
                         if (this.FilterModule.CurrentEntity.BatchId != null)
                         {
                             string labelBatch = string.Empty;
-                            var batchResult = this.InstanceFor<BatchDataProvider>(BatchDataProvider.Description).LoadBatch(Lanlavik.Porc.Core.Administration.UserContext.Current.Specification.Id, this.FilterModule.CurrentEntity.ProductionUnitId, (Guid)this.FilterModule.CurrentEntity.BatchId);
+                            var batchResult = this.InstanceFor<BatchDataProvider>(BatchDataProvider.Description).LoadBatch(Lanlavik.Porc.Core.UserContext.Current.Specification.Id, this.FilterModule.CurrentEntity.ProductionUnitId, (Guid)this.FilterModule.CurrentEntity.BatchId);
                             // When the batch cannot be loaded, the batch criterion is still
                             // written, with an empty name.
                             if (batchResult.IsSuccess)

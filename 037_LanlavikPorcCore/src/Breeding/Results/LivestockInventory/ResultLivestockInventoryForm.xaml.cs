@@ -6,6 +6,7 @@ using Lanlavik.Windows.Input;
 using System;
 using System.Windows;
 using System.Windows.Input;
+using Lanlavik.Porc.Common.Input;
 
 namespace Lanlavik.Porc.Core.Breeding.Results.LivestockInventory
 {

@@ -10,6 +10,7 @@ using Lanlavik.Windows.Input;
 using System.Diagnostics.CodeAnalysis;
 using Lanlavik.Porc.Core.Breeding.Results.PigletMortalityAnalyses.ResultPigletMortalityAnalysis;
 using Visifire.Charts;
+using Lanlavik.Porc.Common.Input;
 
 namespace Lanlavik.Porc.Core.Breeding.Results.PigletMortalityAnalyses
 {

@@ -5,15 +5,12 @@ using Lanlavik.Data;
 using Lanlavik.Rights; //LanlavikRights.dll
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Windows.Runtime; //LanlavikWindowsRuntime.dll
 using Lanlavik.Porc.Core;
 using Lanlavik.Porc.Core.Common; //PO.Core.contracts.dll
 using Lanlavik.Porc.Core.Administration;
-using Lanlavik.Porc.Core.Common.Indicators; //PO.Core.contracts.dll
 using Lanlavik.Porc.Core.Common.Imports;
 using Lanlavik.Porc.Core.Common.Modules;
 using Lanlavik.Porc.Core.Breeding.Results.BreedingResults; //ResultsBreedingResult.cs
-using Lanlavik.Porc.Core.Breeding.Results.Performances; //PO.Core.UI.contracts.dll
 using Lanlavik.Porc.Core.Breeding.Batches;
 
 namespace Lanlavik.Porc.Core.Breeding.Results.LastInformations.ResultBreedingLastInformation

@@ -6,7 +6,7 @@ using Lanlavik.Porc.Core.Common.Modules;
 using Lanlavik.Progiciel.Windows;
 using Lanlavik.ServiceModel;
 using Lanlavik.Windows.Data;
-using DefaultValueSowInputDelay = Lanlavik.Porc.Core.Breeding.Preferences.DefaultValueSowInputDelay;
+using DefaultValueSowInputDelay = Lanlavik.Porc.Core.Breeding.Results.SowInputDelays.DefaultValueSowInputDelay;
 /// <summary>
 /// Formulaire de modification des paramètres de saisie par défaut des délais de saisie
 /// </summary>

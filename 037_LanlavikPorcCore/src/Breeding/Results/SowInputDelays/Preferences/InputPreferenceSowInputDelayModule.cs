@@ -6,7 +6,7 @@ using Lanlavik.Porc.Core.Breeding.Results.BreedingResults;
 using Lanlavik.Porc.Core.Common.Modules;
 using Lanlavik.ServiceModel;
 using Lanlavik.Windows.Data;
-using DefaultValueSowInputDelay = Lanlavik.Porc.Core.Breeding.Preferences.DefaultValueSowInputDelay;
+using DefaultValueSowInputDelay = Lanlavik.Porc.Core.Breeding.Results.SowInputDelays.DefaultValueSowInputDelay;
 /// <summary>
 /// Module associé à la fenêtre des paramètres de saisie des délais
 /// </summary>
