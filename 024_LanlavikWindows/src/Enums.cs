@@ -34,6 +34,10 @@ namespace Lanlavik.Windows
         Custom3 = 7,
         Ok = OK,
         Positive = OK,
+        /// <summary>
+        /// A dialog validated by its OK button (the dialog host answers OK).
+        /// </summary>
+        Validate = OK,
     }
 
     /// <summary>

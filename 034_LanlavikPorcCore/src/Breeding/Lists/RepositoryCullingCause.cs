@@ -34,13 +34,13 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
         /// Obtient ou définit si la cause sert pour les truies.
         /// </summary>
         [DataMember]
-        public bool? IsUsedForSow { get; set; }
+        public bool IsUsedForSow { get; set; }
 
         /// <summary>
         /// Obtient ou définit si la cause sert pour les verrats.
         /// </summary>
         [DataMember]
-        public bool? IsUsedForBoar { get; set; }
+        public bool IsUsedForBoar { get; set; }
 
         /// <summary>
         /// Obtient ou définit le mode de sortie.

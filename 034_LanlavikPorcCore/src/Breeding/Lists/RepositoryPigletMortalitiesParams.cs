@@ -31,6 +31,12 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
         public string Name { get; set; }
 
         /// <summary>
+        /// Obtient ou définit l'utilisation cherchée (toutes, celles utilisées par l'élevage ou les autres).
+        /// </summary>
+        [DataMember]
+        public Utilization Utilization { get; set; }
+
+        /// <summary>
         /// Obtient ou définit les causes à cacher.
         /// </summary>
         [SuppressMessage("Microsoft.Usage", "CA2227:CollectionPropertiesShouldBeReadOnly", Justification = "Autorisé dans le projet Entities")]

@@ -1426,8 +1426,8 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
                                 Id = Guid.NewGuid(),
                                 Code = repositoryCulling.Code,
                                 Name = searchName,
-                                IsUsedForBoar = repositoryCulling.IsUsedForBoar.GetValueOrDefault(),
-                                IsUsedForSow = repositoryCulling.IsUsedForSow.GetValueOrDefault(),
+                                IsUsedForBoar = repositoryCulling.IsUsedForBoar,
+                                IsUsedForSow = repositoryCulling.IsUsedForSow,
                                 Mode = repositoryCulling.Mode,
                                 FamilyId = cullingCauseFamilyId,
                                 Visible = true

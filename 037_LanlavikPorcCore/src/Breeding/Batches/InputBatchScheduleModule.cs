@@ -10,6 +10,7 @@ using Lanlavik.Data.FormatState;
 using Lanlavik.Porc.Core.Administration;
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Breeding.Preferences;
+using Lanlavik.Porc.Core.Breeding.Batches.InputUpdateBatchSchedule;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Common.Modules;
 using Lanlavik.Porc.Core.Common.Reports;
@@ -407,7 +408,7 @@ namespace Lanlavik.Porc.Core.Breeding.Batches
                 // The rule is expected to return six intervals in this order: covering expected,
                 // covering allowed, farrowing expected, farrowing allowed, weaning expected,
                 // weaning allowed.
-                List<DateTimeInterval> dateTimeIntervals = BatchRule.CalculateBatchInterval(batchesManagementMode, previousBatch.EventDate, gap, coveringFarrowingAverageValue, (int)previousBatch.GroupNo, (int)groupNumber, irregularGroupNo, regularInterval, irregularInterval, weaningAgeRegular, averageAgeInTheWeaning, lastEventDateElement, confMaxPreviousBatch);
+                List<DateTimeInterval> dateTimeIntervals = BatchRule.CalculateBatchInterval(batchesManagementMode, previousBatch.EventDate, gap, coveringFarrowingAverageValue, (int)previousBatch.GroupNo, groupNumber, irregularGroupNo, regularInterval, irregularInterval, weaningAgeRegular, averageAgeInTheWeaning, lastEventDateElement, confMaxPreviousBatch);
 
                 previousBatch.CoveringExpectedDateMin = dateTimeIntervals[0].StartDate;
                 previousBatch.CoveringExpectedDateMax = dateTimeIntervals[0].EndDate;

@@ -45,7 +45,7 @@ namespace Lanlavik.Porc.Core.Breeding.Boars
         {            
             // The centre-boar lookup must be set up before it opens, so that it only lists centre
             // organisations of the current farm.
-            LookupEvents[BoarLookupParamsView.CenterAIThirdIdProperty].Initialize += CenterAILookup_Initialize;
+            LookupThirdModule.LookupEvents[BoarLookupParamsView.CenterAIThirdIdProperty].Initialize += CenterAILookup_Initialize;
             BoarLookupView.BoarLookupViewInstance.Initialized += BoarLookupViewInstance_Initialized;
         }
 

@@ -52,7 +52,7 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
         /// <summary>
         /// AddPropertyCaller
         /// </summary>
-        public IInputPropertyDescriptor AddPropertyCaller
+        public Lanlavik.Data.PropertyDescription.IInputPropertyDescriptor AddPropertyCaller
         {
             get;
             set;

@@ -9,6 +9,7 @@ using Lanlavik.Windows.Lookups.Internal;
 using System.Windows;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Data;
+using Lanlavik.Data;
 using Lanlavik.Progiciel.Windows;
 using System.Diagnostics.CodeAnalysis;
 using Lanlavik.Porc.Core.Breeding;

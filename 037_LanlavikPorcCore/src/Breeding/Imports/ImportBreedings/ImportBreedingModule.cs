@@ -566,7 +566,7 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings
                             importProductionUnit.IsValid = true;
 
                             // Identification sur boucle ?
-                            pi = ServiceProviderHelper<IPreferenceService>.Instance.LoadPreferenceInputFarm(Porc.Core.Administration.UserContext.Current.Specification.Id, importProductionUnit.FarmId.Value);
+                            pi = ServiceProviderHelper<IPreferenceService>.Instance.LoadPreferenceInputFarm(Porc.Core.UserContext.Current.Specification.Id, importProductionUnit.FarmId.Value);
                             result.Merge(pi);
                             if (pi.IsSuccess && pi.Value != null)
                             {
@@ -646,7 +646,7 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings
                 ProductionUnitId = this.CurrentNavigationContext.ProductionUnitId,
                 FarmId = this.CurrentNavigationContext.FarmId,
                 FarmGroupId = this.CurrentNavigationContext.FarmGroupId,
-                SpecificationId = Porc.Core.Administration.UserContext.Current.Specification.Id,
+                SpecificationId = Porc.Core.UserContext.Current.Specification.Id,
                 Country = ClientContext.Current.InstalledLicence.Country,
                 Language = ClientContext.Current.InstalledLicence.Language,
                 Reader = this.CurrentItem.File.Reader,

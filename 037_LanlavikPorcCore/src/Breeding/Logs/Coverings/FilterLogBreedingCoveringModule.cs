@@ -36,7 +36,7 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Coverings
     {
       get
       {
-        NavigationContextData navigationContext =
+        NavigationContext navigationContext =
           InstanceFor<NavigationDataProvider>(NavigationDataProvider.Description).CurrentNavigationContext;
         // With a single production unit there is nothing to choose, so the list is hidden.
         if (!navigationContext.HasManyBreedingProductionUnit)
@@ -59,7 +59,7 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Coverings
       get
       {
         // Shown if at least one production unit manages batches.
-        if (BreedingPreferenceContext.BreedingPreference.PreferenceBatchesManagements.Values.Any(pbm => pbm.BatchesManagementMode != PreferenceBatchManagementMode.None))
+        if (BreedingPreferenceContext.BreedingPreference.PreferenceBatchesManagements.Values.Any(pbm => pbm.BatchesManagementMode != BatchesManagementMode.None))
         {
           // Editable only with exactly one unit selected. Zero or several units give Locked.
           return this.CurrentItem.ProductionUnitIds.Count == 1 ? RightType.Enabled : RightType.Locked;

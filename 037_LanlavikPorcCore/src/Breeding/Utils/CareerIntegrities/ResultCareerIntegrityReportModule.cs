@@ -337,7 +337,7 @@ namespace Lanlavik.Porc.Core.Breeding.Utils.CareerIntegrities
         private static void SaveToExcelCommandProperty_Execute(object sender, ViewCommandExecutedEventArgs<ResultCareerIntegrityReportModule> e)
         {
             // The export is delegated to the form proxy instance, not done by this module.
-            UIFormProxy<ResultCareerIntegrityReportFormProxy>.Instance.SaveToExcelExecute();
+            Lanlavik.Windows.UIFormProxy<ResultCareerIntegrityReportFormProxy>.Instance.SaveToExcelExecute();
         }
 
         public virtual bool OnSaveToExcelCanExecute()

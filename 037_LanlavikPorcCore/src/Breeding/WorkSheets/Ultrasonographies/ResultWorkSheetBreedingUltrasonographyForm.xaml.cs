@@ -74,7 +74,7 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Ultrasonographies
         /// </summary>
         private void SetCurrentReport()
         {
-            Module.ReportManager.SetReportContextDynamic(ReportFunctionalityId.Breeding_WorkSheet_Ultrasonography, xWorkSheetBreedingUltrasonographies, Strings.Core.Breeding.WorkSheets.Ultrasonographies.ResultWorkSheetBreedingUltrasonographyForm.FormTitle);
+            Module.ReportManager.SetReportContextDynamic(ReportFunctionalityId.Breeding_WorkSheet_Ultrasonography, xWorkSheetBreedingUltrasonographies, ApplicationResources.Instance.GetString("Core.Breeding.WorkSheets.Ultrasonographies.ResultWorkSheetBreedingUltrasonographyForm.FormTitle"));
         }
 
         private void AddRemarkColumns()
@@ -126,7 +126,7 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Ultrasonographies
             
             // Remarques du groupe "5-Dernières mises bas"
             ExtendedDataGridColumnGroup colGroupLastFarrowing = new ExtendedDataGridColumnGroup();
-            colGroupLastFarrowing.Header = Strings.Core.Breeding.WorkSheets.Ultrasonographies.ResultWorkSheetBreedingUltrasonographyForm.LastFarrowing;
+            colGroupLastFarrowing.Header = ApplicationResources.Instance.GetString("Core.Breeding.WorkSheets.Ultrasonographies.ResultWorkSheetBreedingUltrasonographyForm.LastFarrowing");
             colGroupLastFarrowing.Name = "xColGroupLastFarrowing";
             // The last farrowing group is built here starting with no column names; the helper
             // calls below receive it, and it is only added to the grid's groups once its columns

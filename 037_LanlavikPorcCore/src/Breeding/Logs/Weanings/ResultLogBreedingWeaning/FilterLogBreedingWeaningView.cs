@@ -137,20 +137,20 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Weanings.ResultLogBreedingWeaning {
         }
 
         public FilterLogBreedingWeaningView() {
-            LookupModule<LookupBatchModule, Batch, BatchParams>.LookupEvents[BatchIdsProperty].Initialize += new System.EventHandler<Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<Lanlavik.Porc.Core.Breeding.Batches.BatchParams>>(BatchIdsLookup_Initialize);
+            LookupBatchModule.LookupEvents[BatchIdsProperty].Initialize += new System.EventHandler<Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<Lanlavik.Porc.Core.Breeding.Batches.BatchParams>>(BatchIdsLookup_Initialize);
 
-            LookupModule<LookupSowsGroupModule, Lanlavik.Porc.Core.Breeding.SowsGroups.SowsGroup, Lanlavik.Porc.Core.Breeding.SowsGroups.SowsGroupParams>.LookupEvents[SowsGroupIdsProperty].Initialize += new System.EventHandler<Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<Lanlavik.Porc.Core.Breeding.SowsGroups.SowsGroupParams>>(SowsGroupIdsLookup_Initialize);
+            LookupSowsGroupModule.LookupEvents[SowsGroupIdsProperty].Initialize += new System.EventHandler<Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<Lanlavik.Porc.Core.Breeding.SowsGroups.SowsGroupParams>>(SowsGroupIdsLookup_Initialize);
 
-            LookupModule<LookupThirdModule, Lanlavik.Porc.Core.Thirds.Third, ThirdParam>.LookupEvents[OperatorThirdIdsProperty].Initialize += new System.EventHandler<Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<Lanlavik.Porc.Core.Thirds.ThirdParam>>(OperatorThirdIdsLookup_Initialize);
+            LookupThirdModule.LookupEvents[OperatorThirdIdsProperty].Initialize += new System.EventHandler<Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<Lanlavik.Porc.Core.Thirds.ThirdParam>>(OperatorThirdIdsLookup_Initialize);
 
-            LookupModule<LookupHierarchicalLocalizationModule, Lanlavik.Porc.Core.Common.Localizations.Localization, HierarchicalLocalizationParams>.LookupEvents[LocalizationIdsProperty].Initialize += new EventHandler<InitializeLookupModuleEventArgs<HierarchicalLocalizationParams>>(LocalizationLookup_Initialize);
+            LookupHierarchicalLocalizationModule.LookupEvents[LocalizationIdsProperty].Initialize += new EventHandler<InitializeLookupModuleEventArgs<HierarchicalLocalizationParams>>(LocalizationLookup_Initialize);
 
             ProductionUnitIdsProperty.ItemsChanged += new EventHandler<PrimitiveItemsChangedEventArgs<Guid>>(ProductionUnitIdsProperty_ItemsChanged);
             FilterLogBreedingWeaningViewInstance.Validating += new EventHandler<EntityInstancePropertyValidatingEventArgs<FilterLogBreedingWeaning, FilterLogBreedingWeaningView>>(FilterLogBreedingWeaningViewInstance_Validating);
         }
 
         static FilterLogBreedingWeaningView() {
-            LookupModule<LookupProductionUnitModule, Lanlavik.Porc.Core.Company.ProductionUnit, Lanlavik.Porc.Core.Company.ProductionUnitParams>.LookupEvents[ProductionUnitIdsProperty].Initialize += new System.EventHandler<Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<Lanlavik.Porc.Core.Company.ProductionUnitParams>>(ProductionUnitIdsLookup_Initialize);
+            LookupProductionUnitModule.LookupEvents[ProductionUnitIdsProperty].Initialize += new System.EventHandler<Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<Lanlavik.Porc.Core.Company.ProductionUnitParams>>(ProductionUnitIdsLookup_Initialize);
         }
 
         private void ProductionUnitIdsProperty_ItemsChanged(object sender, PrimitiveItemsChangedEventArgs<Guid> e) {

@@ -1,0 +1,35 @@
+using System.Collections.Generic;
+using System.Reflection;
+using Lanlavik.Data;
+
+namespace Lanlavik.Porc.Core.Common
+{
+    /// <summary>
+    /// Règles communes des préférences.
+    /// </summary>
+    public static class PreferenceRule
+    {
+        /// <summary>
+        /// Vérifie que chaque préférence que les définitions disent obligatoire a une valeur dans l'entité
+        /// (la propriété qui porte le nom de la préférence) ; l'erreur est posée sur cette propriété.
+        /// </summary>
+        public static BusinessResult ValidateEntityMandatory<T>(IEnumerable<PreferenceDefinition> definitions, T entity)
+        {
+            BusinessResult result = new BusinessResult();
+            foreach (PreferenceDefinition definition in definitions)
+            {
+                PropertyInfo property = definition.Mandatory ? typeof(T).GetProperty(definition.PreferenceId.ToString()) : null;
+                if (property == null)
+                {
+                    continue;
+                }
+                object value = property.GetValue(entity, null);
+                if (value == null || (value is string && ((string)value).Length == 0))
+                {
+                    result.AddError(BusinessErrorKindsCore.PreferenceDefinitionsMandatoryError, "Core.Common.Errors.MandatoryField").PropertyName = property.Name;
+                }
+            }
+            return result;
+        }
+    }
+}
