@@ -627,7 +627,7 @@ namespace Lanlavik.Porc.Core.Breeding
         NursingRobotWeaning = WeaningPartial,
         OnlyWeaning = WeaningAdoptif,
         OtherSow = UltrasonographyDoubtful,
-        Out = CoveringEntry,
+        Out = CoveringStandard,
         PartialMassalWeaning = WeaningPartial,
         PigletOtherIdentity = EntryStandard,
         PigletsWeaning = WeaningStandard,

@@ -34,7 +34,7 @@ namespace Lanlavik.Tests.Core
                 Assert.Null(row.GetNullableValue<Guid>("Id"));
                 Assert.Null(row.GetNullableValue<short>("Count"));
                 Assert.Throws<InvalidCastException>(() => row.GetValue<int>("Count"));
-                Assert.Throws<InvalidCastException>(() => row.GetGuidValue("Id"));
+                Assert.Equal(Guid.Empty, row.GetGuidValue("Id"));
                 Assert.Equal(7, row.GetValue("Count", 7));
                 Assert.True(row.Reader.GetValue("Count", true));
                 Assert.False(row.Read());

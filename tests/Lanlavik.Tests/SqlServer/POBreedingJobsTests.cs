@@ -12,6 +12,7 @@ using Lanlavik.Porc.Core.Breeding.Results.PeriodResults;
 using Lanlavik.Porc.Core.Breeding.Results.ReturnAnalyses;
 using Lanlavik.Porc.Core.Breeding.SowSheets;
 using Lanlavik.Porc.Core.Common;
+using Lanlavik.Porc.Core.Common.Results;
 using Lanlavik.Porc.Core.Common.Specifications;
 using Lanlavik.Porc.Core.Company;
 using Lanlavik.Porc.Core.Thirds;
@@ -154,19 +155,22 @@ namespace Lanlavik.Tests.SqlServer
                 var column = new FilterPeriodResultColumn { ColumnNo = 1, Kind = PeriodResultKind.Filter, DateFrom = Entry, DateTo = today, SowFilterResult = new SowFilterResult { ProductionUnitIds = new List<Guid> { unit.Id } } };
                 var filter = new FilterReturnAnalysis { ProductionUnitIds = new List<Guid> { unit.Id }, DateFrom = Entry, DateTo = today };
 
-                BusinessResult<List<PeriodResultSemiElaboratedCriterion>> period = ServiceProviderHelper<IPeriodResultService>.Instance.LoadG3TPeriodResultSemiElaborated(Specification.IFIP, column, BreedingCalculationKind.IFIP, null, today);
+                // The specification's row, as the database upgrade's reference-data script (Specification.sql, in no part) writes it.
+                database.Scalar("INSERT INTO PO.Specification (Id, Code, Name, BreedingCalculationKind, CountryId, RepositoryEditorId) VALUES (1, 'IFIP', 'IFIP', 'A', 'FR', 1)");
+
+                BusinessResult<Dictionary<int, List<PeriodResultCriterion>>> period = ServiceProviderHelper<IPeriodResultService>.Instance.LoadG3TPeriodResults(Specification.IFIP, new FilterPeriodResult { FilterPeriodResultColumns = new List<FilterPeriodResultColumn> { column } }, BreedingCalculationKind.IFIP, null, Guid.NewGuid(), today);
                 BusinessResult<ReturnAnalysisLoaded> analysis = ServiceProviderHelper<IReturnAnalysisService>.Instance.LoadCoveringAnalysisResult(Specification.IFIP, Guid.Empty, unit.FarmId, filter, today);
 
                 Check(period);
-                PeriodResultSemiElaboratedCriterion criterion = Assert.Single(period.Value);
-                // The period ends on the unit's last event (the weaning); 115 days pregnant, 28 feeding, first farrowing at 335 days of age.
+                PeriodResultCriterion criterion = Assert.Single(period.Value[1]);
+                // The period ends on the unit's last event (the weaning); one gilt entered, first farrowing at 335 days of age after 115 days pregnant, 14 born alive, 12 weaned at 28 days.
                 Assert.Equal(Covering.AddDays(143), criterion.EndDate);
-                Assert.Equal(new int?[] { 1, 1, 1, 14, 1, 1, 12, 115, 28, 335 }, new[] { criterion.EntryGiltNumber, criterion.CoveringInUPRealNumber, criterion.FarrowingParityNumber, criterion.LiveBornNumber, criterion.StillBornNumber,
-                    criterion.WeaningParityNumber, criterion.WeaningWeanedByNumber, criterion.DaysPregnancyNumber, criterion.DaysFeedingNumber, criterion.FirstFarrowingAgeSum });
-                // The analysis takes the sows with a covering of nature CoveringEntry; the career's covering is a standard one.
+                Assert.Equal(1, criterion.NumberEntriesFemale);
+                Assert.Equal(new decimal?[] { 335, 115, 14, 12, 28 }, new[] { criterion.FarrowingFirstParityAverageAge, criterion.AveragePregnancyDuration, criterion.NumberLiveBornPerFarrowing, criterion.NumberTotalWeanedByPerWeaning, criterion.TotalWeanedByAverageAge });
+                // The analysis counts her covering in the period, qualified (she farrowed), with no return on it.
                 Check(analysis);
-                Assert.Empty(analysis.Value.CoveringAnalysisDetails);
-                Assert.Equal(23, analysis.Value.CoveringAnalysisResults.Count(r => r.Number == null));
+                Assert.Equal(new decimal?[] { 1, 1, 0 }, new[] { Result.ReturnAnalysisCoveringNumber, Result.ReturnAnalysisQualifiedCoveringNumber, Result.ReturnAnalysisCoveringOnCoveringNumber }
+                    .Select(id => analysis.Value.CoveringAnalysisResults.Single(r => r.CriteriaId == id).Number).ToArray());
             });
         }
     }

@@ -101,7 +101,7 @@ namespace Lanlavik.Data.SqlClient
         }
 
         /// <summary>
-        /// Gets a uniqueidentifier column; it must not be null.
+        /// Gets a uniqueidentifier column; Guid.Empty for a null value.
         /// </summary>
         public Guid GetGuidValue(string name)
         {
@@ -139,7 +139,7 @@ namespace Lanlavik.Data.SqlClient
             return GetStringValue(field.Name);
         }
 
-        /// <summary>Gets a uniqueidentifier column of a described field; it must not be null.</summary>
+        /// <summary>Gets a uniqueidentifier column of a described field; Guid.Empty for a null value.</summary>
         public Guid GetGuidValue(DataAccessFieldDescription field)
         {
             return GetGuidValue(field.Name);

@@ -20,11 +20,12 @@ namespace Lanlavik.Data.SqlClient
         }
 
         /// <summary>
-        /// Gets a uniqueidentifier column; it must not be null.
+        /// Gets a uniqueidentifier column; Guid.Empty for a null value (the DAL tests such columns with
+        /// GuidHelper.IsNullOrEmpty).
         /// </summary>
         public static Guid GetGuidValue(this IDataRecord record, string name)
         {
-            return GetValue<Guid>(record, name);
+            return GetValue(record, name, Guid.Empty);
         }
 
         /// <summary>
@@ -68,7 +69,7 @@ namespace Lanlavik.Data.SqlClient
         }
 
         /// <summary>
-        /// Gets a uniqueidentifier column of a data access result; it must not be null.
+        /// Gets a uniqueidentifier column of a data access result; Guid.Empty for a null value.
         /// </summary>
         public static Guid GetGuidValue(DataAccessReaderResult result, string name)
         {
