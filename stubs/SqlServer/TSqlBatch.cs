@@ -106,6 +106,15 @@ namespace Lanlavik.SqlServer.PostgreSql
             get { return (bool)Scalar("SELECT to_regclass('public.lanlavik_extended_property') IS NOT NULL", null); }
         }
 
+        /// <summary>
+        /// The catalog views' names compare as SQL Server's (case-insensitive): by the database's collation lanlavik_ci,
+        /// made on first use.
+        /// </summary>
+        internal void CaseInsensitiveNames()
+        {
+            NonQuery("CREATE COLLATION IF NOT EXISTS public.lanlavik_ci (provider = icu, locale = 'und-u-ks-level2', deterministic = false)", null);
+        }
+
         internal Variable GetVariable(string name)
         {
             Variable variable;

@@ -4,7 +4,8 @@
 // CONVERT, QUOTENAME, DB_ID, SCHEMA_ID, OBJECT_ID, TYPE_ID, HAS_DBACCESS, SERVERPROPERTY, string concatenation with +,
 // table hints, CROSS/OUTER APPLY, MERGE's BY TARGET, DELETE ... FROM ... INNER JOIN (DELETE ... USING), a table-valued
 // parameter (its rows as a JSON record set), a table variable (its temporary table) and the catalog views read
-// (sys.databases, schemas, tables, extended_properties) are rewritten; the rest is passed on.
+// (sys.databases, schemas, tables, table_types, columns, types, extended_properties; names compared case-insensitively)
+// are rewritten; the rest is passed on.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -339,9 +340,22 @@ namespace Lanlavik.SqlServer.PostgreSql
         private static readonly Dictionary<string, string> SystemViews = new Dictionary<string, string>
         {
             { "databases", "SELECT datname AS name, oid::int AS database_id, 0 AS state, datcollate AS collation_name FROM pg_database WHERE NOT datistemplate" },
-            { "schemas", "SELECT nspname AS name, oid::int AS schema_id FROM pg_namespace" },
+            { "schemas", "SELECT nspname::text COLLATE public.lanlavik_ci AS name, oid::int AS schema_id FROM pg_namespace" },
             { "tables", "SELECT c.relname AS name, c.relnamespace::int AS schema_id, 0 AS is_ms_shipped FROM pg_class c JOIN pg_namespace n ON n.oid = c.relnamespace"
                 + " WHERE c.relkind = 'r' AND n.nspname NOT IN ('pg_catalog', 'information_schema') AND c.relname NOT IN ('lanlavik_procedure', 'lanlavik_extended_property')" },
+            // Table types (CREATE TYPE ... AS TABLE: composite types), the columns of a type or table, and the types by SQL Server's
+            // names, sizes in bytes as SQL Server gives them (an nvarchar's twice its length, -1 for max).
+            { "table_types", "SELECT t.typname::text COLLATE public.lanlavik_ci AS name, t.typnamespace::int AS schema_id, t.typrelid::int AS type_table_object_id"
+                + " FROM pg_type t JOIN pg_class c ON c.oid = t.typrelid WHERE c.relkind = 'c'" },
+            { "columns", "SELECT a.attrelid::int AS object_id, a.attname::text COLLATE public.lanlavik_ci AS name, a.attnum::int AS column_id, NOT a.attnotnull AS is_nullable,"
+                + " false AS is_identity, a.atttypid::int AS system_type_id, a.atttypid::int AS user_type_id,"
+                + " CASE WHEN a.atttypid <> 1700 THEN 0 WHEN a.atttypmod < 4 THEN 18 ELSE ((a.atttypmod - 4) >> 16) & 65535 END AS precision,"
+                + " CASE WHEN a.atttypid <> 1700 OR a.atttypmod < 4 THEN 0 ELSE (a.atttypmod - 4) & 65535 END AS scale,"
+                + " CASE WHEN a.atttypid NOT IN (25, 1042, 1043) THEN a.attlen::int WHEN a.atttypmod > 4 THEN (a.atttypmod - 4) * 2 ELSE -1 END AS max_length"
+                + " FROM pg_attribute a WHERE a.attnum > 0 AND NOT a.attisdropped" },
+            { "types", "SELECT oid::int AS system_type_id, oid::int AS user_type_id, CASE typname WHEN 'uuid' THEN 'uniqueidentifier' WHEN 'int4' THEN 'int'"
+                + " WHEN 'int2' THEN 'smallint' WHEN 'int8' THEN 'bigint' WHEN 'bool' THEN 'bit' WHEN 'timestamp' THEN 'datetime' WHEN 'numeric' THEN 'decimal'"
+                + " WHEN 'float8' THEN 'float' WHEN 'float4' THEN 'real' WHEN 'bytea' THEN 'varbinary' WHEN 'date' THEN 'date' ELSE 'nvarchar' END AS name FROM pg_type" },
             { "extended_properties", "SELECT 0 AS class, 0 AS major_id, 0 AS minor_id, name, value FROM public.lanlavik_extended_property" },
             { "extended_properties-none", "SELECT 0 AS class, 0 AS major_id, 0 AS minor_id, ''::text AS name, ''::text AS value WHERE false" },
         };
@@ -429,6 +443,10 @@ namespace Lanlavik.SqlServer.PostgreSql
                 if (name.SchemaIdentifier != null && string.Equals(name.SchemaIdentifier.Value, "sys", StringComparison.OrdinalIgnoreCase)
                     && SystemViews.TryGetValue(name.BaseIdentifier.Value.ToLowerInvariant(), out view))
                 {
+                    if (view.Contains("lanlavik_ci"))
+                    {
+                        _t._batch.CaseInsensitiveNames();
+                    }
                     if (view.Contains("lanlavik_extended_property") && !_t._batch.HasExtendedProperties)
                     {
                         // A database that the stand-in did not create has no properties.

@@ -1,10 +1,14 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Text;
 using Lanlavik.Data;
 using Lanlavik.Porc.Core;
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Breeding.Batches;
+using Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings;
+using Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings.Readers;
 using Lanlavik.Porc.Core.Breeding.Inputs.CareerInit;
 using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Porc.Core.Breeding.Results;
@@ -12,6 +16,7 @@ using Lanlavik.Porc.Core.Breeding.Results.PeriodResults;
 using Lanlavik.Porc.Core.Breeding.Results.ReturnAnalyses;
 using Lanlavik.Porc.Core.Breeding.SowSheets;
 using Lanlavik.Porc.Core.Common;
+using Lanlavik.Porc.Core.Common.ImportDatabases;
 using Lanlavik.Porc.Core.Common.Results;
 using Lanlavik.Porc.Core.Common.Specifications;
 using Lanlavik.Porc.Core.Company;
@@ -34,7 +39,7 @@ namespace Lanlavik.Tests.SqlServer
         private static readonly Type[] Services =
         {
             typeof(FarmGroupService), typeof(FarmService), typeof(CareerInitService), typeof(SowSheetService), typeof(BatchService),
-            typeof(PeriodResultService), typeof(ReturnAnalysisService),
+            typeof(PeriodResultService), typeof(ReturnAnalysisService), typeof(ImportDatabaseServiceStreaming), typeof(BreederService),
         };
 
         private static readonly DateTime Entry = new DateTime(2026, 1, 5);
@@ -171,6 +176,28 @@ namespace Lanlavik.Tests.SqlServer
                 Check(analysis);
                 Assert.Equal(new decimal?[] { 1, 1, 0 }, new[] { Result.ReturnAnalysisCoveringNumber, Result.ReturnAnalysisQualifiedCoveringNumber, Result.ReturnAnalysisCoveringOnCoveringNumber }
                     .Select(id => analysis.Value.CoveringAnalysisResults.Single(r => r.CriteriaId == id).Number).ToArray());
+            });
+        }
+
+        [Fact]
+        public void ABreedingFilesSowIsLoadedAsTheImportLoadsItsTables()
+        {
+            AsClient(database =>
+            {
+                ProductionUnit unit = AddBreedingUnit();
+                var female = new ImportBreedingStatementFemale { BreederId = Guid.NewGuid(), FarmId = unit.FarmId, IsEntry = true, AdditionalNo = "FR5678", BirthDate = Entry.AddDays(-200), TeatsNumber = 14 };
+                // The breeder table's rows as the import module formats them, loaded by the service as its ImportData sends them (the columns read from the table type PO.TypeTableBreeder).
+                string rows = ImportBreedingRule.FmtBreeder(7, unit.FarmId, null, new List<ImportBreedingStatementFemale> { female }, null);
+                using (var stream = new MemoryStream(Encoding.UTF8.GetBytes(rows)))
+                {
+                    Check(ServiceProviderHelper<IImportDatabaseServiceStreaming>.Instance.ImportTable(new ImportDatabaseStreamParameter { InStream = stream, Schema = "PO", TableName = "Breeder" }).Br);
+                }
+                BusinessResult<Breeder> sow = ServiceProviderHelper<IBreederService>.Instance.LoadBreeder(unit.FarmId, "FR5678");
+
+                Check(sow);
+                Assert.Equal(female.BreederId, sow.Value.Id);
+                Assert.Equal(Sex.Female, sow.Value.Sex);
+                Assert.Equal(Entry.AddDays(-200), sow.Value.BirthDate);
             });
         }
     }
