@@ -21,7 +21,6 @@ using Lanlavik.Windows.Input;
 using Lanlavik.Windows.Input.Primitives;
 using Lanlavik.Windows.Rights;
 using Microsoft.Windows.Controls;
-using PO.Common.Entities;
 using ExportDatas = Lanlavik.Porc.Core.Common.ExportDatas;
 using Partnerships = Lanlavik.Porc.Core.Common.Partnerships;
 
