@@ -26,5 +26,7 @@ namespace Lanlavik
         Short = DateOnly,
         Month = 3,
         TillTheDay = DateOnly,
+        IgnoreTime = DateOnly,
+        CompleteDate = DateAndTime,
     }
 }

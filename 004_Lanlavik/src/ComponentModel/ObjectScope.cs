@@ -93,5 +93,11 @@ namespace Lanlavik.ComponentModel
         Workspace = Context,
         Group = Context,
         SingleByType = Context,
+        New = Private,
+        CreateNew = Private,
+        TransientWithState = Private,
+        PerContext = Context,
+        OwnerModule = Context,
+        InputView = Context,
     }
 }

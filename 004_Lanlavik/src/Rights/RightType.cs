@@ -123,5 +123,12 @@ namespace Lanlavik.Rights
         Readable = ReadOnly,
         FullEdit = All,
         Reading = ReadOnly,
+        Active = All,
+        Unlocked = All,
+        AllowWrite = All,
+        PersistentWrite = All,
+        NormalAccess = All,
+        ReadAccess = ReadOnly,
+        Check = ReadOnly,
     }
 }

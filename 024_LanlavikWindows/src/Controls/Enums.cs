@@ -30,6 +30,12 @@ namespace Lanlavik.Windows.Controls
         SpinButtons = 1,
         Complement = 2,
         List = 4,
+        Save = 8,
+        Cancel = 16,
+        Primary = 32,
+        Normal = 64,
+        Consultation = 128,
+        Modification = 256,
     }
 
     public enum DataInformationBlockDisplayMode
@@ -123,6 +129,10 @@ namespace Lanlavik.Windows.Controls
         AlphaNumerical = Authorized,
         Append = Authorized,
         AllForthPositions = Authorized,
+        Deny = Unauthorized,
+        ExceptChar = Unauthorized,
+        ForbidCharacters = Unauthorized,
+        RemoveInvalid = Unauthorized,
     }
 
     [EnumDescription("Controls")]

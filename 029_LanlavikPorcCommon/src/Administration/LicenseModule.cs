@@ -99,5 +99,6 @@ namespace Lanlavik.Porc.Common.Administration
         FarmType = 36,
         Pharmacovigilance = 37,
         Management = 38,
+        Strategy = 40,
     }
 }

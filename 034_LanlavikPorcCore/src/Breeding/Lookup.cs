@@ -925,6 +925,16 @@ namespace Lanlavik.Porc.Core.Breeding
         NonProductiveCovering = CoveringEntry,
         Removal = WeaningPartial,
         Declared = WeaningPartial,
+        ActualTemp = 62,
+        Arrival = 63,
+        BoarEntry = 64,
+        Control = 65,
+        CoveringService = 66,
+        Dead = 67,
+        NONE = 68,
+        Observed = 69,
+        Parturition = 70,
+        ParturitionWeaning = 71,
     }
 
     /// <summary>
@@ -1024,6 +1034,12 @@ namespace Lanlavik.Porc.Core.Breeding
         SeparatedAllNos = 7,
         Siteless = 8,
         Small = 9,
+        Code = 10,
+        EuropeumIdentification = 11,
+        FR = 12,
+        France = 13,
+        NL = 14,
+        Specification = 15,
     }
 
     /// <summary>
@@ -1102,6 +1118,14 @@ namespace Lanlavik.Porc.Core.Breeding
         Euthanized = Euthanasia,
         Sold = Sale,
         Down = 9,
+        Boar = 10,
+        CalfOrFattrainingPig = 11,
+        Culling = 12,
+        CullingWeaning = 13,
+        Deplacement = 14,
+        Quarantine = 15,
+        Slaughtering = 16,
+        Weaning = 17,
     }
 
     /// <summary>
@@ -1510,5 +1534,16 @@ namespace Lanlavik.Porc.Core.Breeding
         ArtificialWeaning = Weaning,
         StandardFarrowingFinalization = Farrowing,
         Transaction = Weaning,
+        BoarEntry = 39,
+        CareerInit = 40,
+        Control = 41,
+        CoveringFarrowing = 42,
+        Entering = 43,
+        FARROWING_WEANING = 44,
+        FarrowingWeaning = 45,
+        Fertilize = 46,
+        MidCycle = 47,
+        ParityChange = 48,
+        Suckling = 49,
     }
 }

@@ -97,6 +97,23 @@ namespace Lanlavik.Porc.Core.Thirds
     Animal = 9,
     /// <summary>Autre (fonctions non saisissables).</summary>
     Other = 10,
+    Adviser = 11,
+    Advisor = 12,
+    CustomCarrier = 13,
+    Farm = 14,
+    Holder = 15,
+    Lab = 16,
+    Physical = 17,
+    PigBreeder = 18,
+    PigSupplier = 19,
+    Prospect = 20,
+    Provider = 21,
+    Salesman = 22,
+    Staffer = 23,
+    StorageSite = 24,
+    Team = 25,
+    Vet = 26,
+    Veto = 27,
   }
 
   /// <summary>
@@ -246,6 +263,16 @@ namespace Lanlavik.Porc.Core.Thirds
     Prescriber = Veterinary,
     Sales = OtherCustomer,
     WithoutFunction = NotSet,
+    Abattoir = 32,
+    BirthPlace = 33,
+    Breeder = 34,
+    ClientBeef = 35,
+    ClientBuyer = 36,
+    ClientCarcassBuyer = 37,
+    ClientSlaughterhouse = 38,
+    Cooperative = 39,
+    External = 40,
+    Integrator = 41,
   }
 
   /// <summary>

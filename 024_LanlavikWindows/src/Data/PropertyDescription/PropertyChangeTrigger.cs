@@ -20,5 +20,8 @@ namespace Lanlavik.Windows.Data.PropertyDescription
     UserInteraction = ByUI,
     InternalSet = ByView,
     None = 3,
+    UserAction = ByUI,
+    Setter = ByView,
+    UpdatingEntityPropertyChanged = ByUI,
   }
 }

@@ -60,5 +60,9 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
     DeathAdoptedAndRemoved = InputAll,
     Recalculation = CalculateWeaned,
     RemovedCalculate = InputDead,
+    ByLiveBorn = 5,
+    Computing = 6,
+    LivebornWeanedTotal = 7,
+    WeanedOnly = 8,
   }
 }

@@ -105,5 +105,17 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
     Simplified = WeanedBatchSchedule,
     Unmanaged = None,
     NotSupported = None,
+    Am = 4,
+    By = 5,
+    Eu = 6,
+    Forbidden = 7,
+    GlobalBatches = 8,
+    IndividualBatches = 9,
+    ManagementDisabled = 10,
+    OneForFarrowingAndSeveral = 11,
+    OneForWeaningAndSeveral = 12,
+    OneOnly = 13,
+    PerProductionUnit = 14,
+    Without = 15,
   }
 }

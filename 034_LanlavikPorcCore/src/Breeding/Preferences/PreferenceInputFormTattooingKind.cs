@@ -41,6 +41,9 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
     /// Fiche truie stock
     /// </summary>
     [EnumValueDescription("SowSheet")]
-    SowSheet = 8
+    SowSheet = 8,
+    Breeding = 16,
+    Fostering = 32,
+    ShowTattooingNumber = 64,
 	}
 }

@@ -128,5 +128,14 @@
         Pregnancy = BreederPregnant,
         Suckling = BreederMaternity,
         Pregnancy_Farrowing = 21,
+        FarrowingSow = 22,
+        Gestation = 23,
+        NoSubStage = 24,
+        Pregnant = 25,
+        PriceStage = 26,
+        SelectionMaturing = 27,
+        Standard = 28,
+        Stop = 29,
+        SupplyStage = 30,
     }
 }

@@ -128,5 +128,9 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         ChildbirthOutcome = Event,
         /// <summary>Piglet remarks of a farrowing, as the sow cards read them.</summary>
         ChildbirthOutcomePigs = Piglets,
+        BreedingStage = 23,
+        Breeding_Ultrasonography = 24,
+        Litter = 25,
+        Pigs = 26,
     }
 }

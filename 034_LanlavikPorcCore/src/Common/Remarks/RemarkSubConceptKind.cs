@@ -176,5 +176,13 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         TattooingFarrowingWeaning = 29,
         TattooingMale = 30,
         Default = None,
+        BreederOutput = 31,
+        BreedingCovering = 32,
+        BreedingFarrowing = 33,
+        Breeding_Ultrasonography_Ultrasonography = 34,
+        Event = 35,
+        EventsCollection = 36,
+        InputGrid = 37,
+        Ultrasonography = 38,
     }
 }

@@ -102,5 +102,13 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         RemovedCount = Removed,
         StillbornCount = Stillborns,
         WeanedByCount = Weaned,
+        AdoptedNumber = 15,
+        DeadNumber = 16,
+        LivebornNumber = 17,
+        MummifiedNumber = 18,
+        MummuficationNumber = 19,
+        RemovedNumber = 20,
+        StillbornNumber = 21,
+        WeanedByNumber = 22,
     }
 }

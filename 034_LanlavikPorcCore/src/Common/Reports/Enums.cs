@@ -963,6 +963,10 @@ namespace Lanlavik.Porc.Core.Common.Reports
         SowingCard = 87,
         Individu = ImportBreeding,
         CareerIntegrityReport = CareerIntegrity,
+        BreedingDataSheet = 88,
+        BreedingSowCareerSheetPrinting = 89,
+        Print_SowCareerSheet = 90,
+        SEF = 91,
     }
 
     /// <summary>

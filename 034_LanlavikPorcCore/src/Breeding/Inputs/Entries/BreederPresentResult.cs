@@ -27,5 +27,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries
     Absent = None,
     AlreadyPresent = FarmPresent,
     AlreadyPresentAsBoarAI = BoarAIPresent,
+    BoarAI = 3,
+    BreederAI = 4,
   }
 }

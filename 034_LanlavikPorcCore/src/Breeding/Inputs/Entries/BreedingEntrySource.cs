@@ -47,5 +47,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries {
     White = TempHerd,
     iBuy = TempHerd,
     Supplier = TempHerd,
+    Purchase = 4,
+    TempChange = 5,
   }
 }

@@ -40,5 +40,9 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
     Unspecified = Unknow,
     Domestic = LocalSale,
     Export = ExportSale,
+    Breeding = 6,
+    Slaughter = 7,
+    RecordCommercialization = 8,
+    RecordPrivateSale = 9,
   }
 }

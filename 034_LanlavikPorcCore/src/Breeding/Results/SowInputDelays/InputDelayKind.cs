@@ -42,5 +42,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.SowInputDelays
         /// Age à date (filtre par défaut).
         /// </summary>
         AgeOnDate = 4,
+        Breeding = 5,
+        CoveringInputDelay = 6,
     }
 }

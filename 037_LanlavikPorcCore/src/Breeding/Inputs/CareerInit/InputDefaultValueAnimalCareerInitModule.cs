@@ -120,7 +120,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.CareerInit
         {
             // This subscription is made before the null check, so it stays in place even when an
             // ArgumentNullException is thrown; each call adds one more handler.
-            DefaultValueAnimalCareerInitView.BirthThirdIdProperty.LookupDescriptor.Initialize += ThirdLookup_Initialize;
+            Lanlavik.Porc.Core.Thirds.LookupThirdModule.LookupEvents[DefaultValueAnimalCareerInitView.BirthThirdIdProperty].Initialize += ThirdLookup_Initialize;
             if (entity == null)
                 throw new ArgumentNullException("entity");
 

@@ -30,7 +30,6 @@ using Lanlavik.Progiciel.ServiceModel;
 using Lanlavik.Windows.Host;
 using Lanlavik.Porc.Core.Breeding.Filters;
 using Lanlavik.Porc.Core.Breeding.Preferences;
-using UIPorc = global::Lanlavik.Porc.Core.UI;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Porc.Core.Common.Localizations;
 

@@ -20,7 +20,6 @@ using Lanlavik.Porc.Core.Thirds;
 using Lanlavik.Windows.Host;
 using Lanlavik.Porc.Core.Breeding.Filters;
 using Lanlavik.Porc.Core.Breeding.Preferences;
-using UIPorc = global::Lanlavik.Porc.Core.UI;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Porc.Core.Breeding.Reports;
 using Lanlavik.Porc.Core.Common.Localizations;

@@ -99,7 +99,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Coverings
         {
             // The list depends on the current user, the current production unit and the entity
             // being updated, so the same lookup can return different sows for each.
-            Lanlavik.Data.BusinessResult<System.Collections.Generic.List<SowToCover>> result = InstanceFor<CoveringSowDataProvider>(CoveringSowDataProvider.Description).LoadSowsToCover(Core.Administration.UserContext.Current.Id, this.InstanceFor<Core.Company.Navigations.NavigationDataProvider>(Core.Company.Navigations.NavigationDataProvider.Description).CurrentNavigationContext.ProductionUnitId.Value, this.Params.UpdatingEntity);
+            Lanlavik.Data.BusinessResult<System.Collections.Generic.List<SowToCover>> result = InstanceFor<CoveringSowDataProvider>(CoveringSowDataProvider.Description).LoadSowsToCover(Core.UserContext.Current.Id, this.InstanceFor<Core.Company.Navigations.NavigationDataProvider>(Core.Company.Navigations.NavigationDataProvider.Description).CurrentNavigationContext.ProductionUnitId.Value, this.Params.UpdatingEntity);
             // The result is checked before Value is returned so a failed load is reported rather
             // than shown as an empty list.
             this.CheckBusinessResult(result);

@@ -82,7 +82,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries
                     // The list is reloaded before the selection is cleared; the keys of removed
                     // items would otherwise stay selected.
                     e.EntityView.LoadItems(false);
-                    e.EntityView.SelectedKeys.Clear();
+                    ((Lanlavik.Windows.Lookups.Internal.ILookupModule)e.EntityView).SelectedKeys.Clear();
                 }
             }
         }

@@ -1171,7 +1171,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Farrowings
 
                 BusinessResult<Guid?> businessResult = BatchHelper.GetDefaultBatch(
                     this,
-                    Administration.UserContext.Current.Specification.Id,
+                    UserContext.Current.Specification.Id,
                     (Guid)CurrentNavigationContext.ProductionUnitId,
                     fertilizeCovering != null ? fertilizeCovering.EventDate : null,
                     breedingFarrowing.FarrowingDate,
@@ -1516,7 +1516,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Farrowings
             // exists.
             var brResult = BatchHelper.GetDefaultBatch(
                 this,
-                Administration.UserContext.Current.Specification.Id,
+                UserContext.Current.Specification.Id,
                 (Guid)CurrentNavigationContext.ProductionUnitId,
                 (lastCovering != null && !this.PreferenceInputProductionUnit.IsCoveringDateRecalculateFromFarrowingDate) ? lastCovering.EventDate : null,
                 e.CurrentValue,
@@ -1554,7 +1554,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Farrowings
             // date is accepted.
             e.EntityView.CheckBusinessResult(BatchHelper.GetDefaultBatch(
                 this,
-                Administration.UserContext.Current.Specification.Id,
+                UserContext.Current.Specification.Id,
                 (Guid)CurrentNavigationContext.ProductionUnitId,
                 (lastCovering != null && !this.PreferenceInputProductionUnit.IsCoveringDateRecalculateFromFarrowingDate) ? lastCovering.EventDate : null,
                 e.ProposedValue,
@@ -1824,7 +1824,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Farrowings
 
                     foreach (var productionUnitId in productionUnitIds)
                     {
-                        var brBatchSchedule = InstanceFor<BatchDataProvider>(BatchDataProvider.Description).LoadBatchSchedule(Administration.UserContext.Current.Specification.Id, productionUnitId);
+                        var brBatchSchedule = InstanceFor<BatchDataProvider>(BatchDataProvider.Description).LoadBatchSchedule(UserContext.Current.Specification.Id, productionUnitId);
                         brResult.Merge(brBatchSchedule);
                         if (brBatchSchedule.IsSuccess && brBatchSchedule.Value != null)
                         {
@@ -1879,7 +1879,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Farrowings
                                 };
                             }
                             var plannedEventParams = new List<BatchBreedingEventParams>() { batchParams };
-                            var brPlannedEvents = InstanceFor<BatchDataProvider>(BatchDataProvider.Description).CheckBatches(Administration.UserContext.Current.Specification.Id, CurrentNavigationContext.ProductionUnitId.GetValueOrDefault(), plannedEventParams);
+                            var brPlannedEvents = InstanceFor<BatchDataProvider>(BatchDataProvider.Description).CheckBatches(UserContext.Current.Specification.Id, CurrentNavigationContext.ProductionUnitId.GetValueOrDefault(), plannedEventParams);
                             brResult.Merge(POBusinessResultHelper.MergeViolationsOnProperty(() => entity.BatchId, brPlannedEvents));
                         }
                     }
@@ -1889,7 +1889,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Farrowings
             // Save
             if (brResult.IsSuccess)
             {
-                var brSave = ServiceProviderHelper<IBreedingFarrowingService>.Instance.SaveFarrowings(Administration.UserContext.Current.Specification.Id, CurrentNavigationContext.FarmId.Value, CurrentNavigationContext.ProductionUnitId.Value, addedEntities.ToList(), updatedEntities.ToList(), deletedEntities.Select(item => item.Id).ToList());
+                var brSave = ServiceProviderHelper<IBreedingFarrowingService>.Instance.SaveFarrowings(UserContext.Current.Specification.Id, CurrentNavigationContext.FarmId.Value, CurrentNavigationContext.ProductionUnitId.Value, addedEntities.ToList(), updatedEntities.ToList(), deletedEntities.Select(item => item.Id).ToList());
                 brResult.Merge(brSave);
 
                 if (brResult.IsSuccess && brSave.Value != null)

@@ -335,7 +335,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
         {
             // A new navigation context clears filters and defaults, so nothing from the previous
             // context is kept.
-            this.FilterModule.ClearFiltersCommand.Execute();
+            this.FilterModule.ClearFiltersCommand.Execute(null);
             this.InputDefaultValue = new DefaultValueBreedingOutput();
         }
 

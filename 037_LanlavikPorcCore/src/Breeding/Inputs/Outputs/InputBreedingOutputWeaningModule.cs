@@ -133,7 +133,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
                 // InvalidOperationException when it is null.
                 PreferenceBatchesManagement preferenceBatch = preferenceContext.GetPreferenceBatchesManagement(this.CurrentNavigationContext.ProductionUnitId.Value);
                 // Any batch management mode other than None gives a visible right.
-                return RightTypeHelper.VisibilityToRightType(preferenceBatch.BatchesManagementMode != BreedingManagementKind.None);
+                return RightTypeHelper.VisibilityToRightType(preferenceBatch.BatchesManagementMode != Preferences.BatchesManagementMode.None);
             }
         }
         #endregion

@@ -739,7 +739,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Weanings
 				// Appel du service de sauvegarde
 				BusinessResult<BreedingWeaningSaved> brSave =
 					ServiceModel.ServiceProviderHelper<IBreedingWeaningService>.Instance.SaveWeanings(
-					Administration.UserContext.Current.Specification.Id,
+					UserContext.Current.Specification.Id,
 					this.CurrentNavigationContext.FarmId.Value,
 					this.CurrentNavigationContext.ProductionUnitId.Value,
 					addedEntities.ToList(), updatedEntities.ToList(), deletedEntities.ToList(), true);

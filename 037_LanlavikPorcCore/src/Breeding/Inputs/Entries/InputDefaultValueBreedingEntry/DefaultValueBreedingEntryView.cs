@@ -8,6 +8,7 @@ using Lanlavik.Porc.Core.Thirds;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
+using UIContext = Lanlavik.Porc.Core.Breeding.Preferences.BreedingPreferenceContext;
 
 namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries.InputDefaultValueBreedingEntry {
 

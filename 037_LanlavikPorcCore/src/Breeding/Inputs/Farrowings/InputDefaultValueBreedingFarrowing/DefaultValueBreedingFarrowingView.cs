@@ -7,6 +7,7 @@ using Lanlavik.Porc.Core.Common.Preferences;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Lookups;
+using UIContext = Lanlavik.Porc.Core.Breeding.Preferences.BreedingPreferenceContext;
 
 namespace Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.InputDefaultValueBreedingFarrowing
 {	

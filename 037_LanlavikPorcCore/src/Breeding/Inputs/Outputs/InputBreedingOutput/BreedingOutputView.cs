@@ -341,7 +341,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs.InputBreedingOutput
             {
                 if( e.EntityView.SaleReason == null )
                 {
-                    e.EntityView.SaleReason = POCountryHelper.GetCountryCode(ClientContext.Current.InstalledLicence.Country) == CountryCode.France ? InputBreedingOutput.SaleReason.RecordCommercialization : InputBreedingOutput.SaleReason.RecordPrivateSale;
+                    e.EntityView.SaleReason = POCountryHelper.GetCountryCode(ClientContext.Current.InstalledLicence.Country) == CountryCode.France ? Outputs.SaleReason.RecordCommercialization : Outputs.SaleReason.RecordPrivateSale;
                 }
             }
             else

@@ -19,6 +19,7 @@ using Lanlavik.Windows.Lookups;
 using IDataProvider = Lanlavik.ComponentModel.IObjectProvider;
 using Lanlavik.Porc.Core.Common.Remarks;
 using Lanlavik.Porc.Core.Company.Navigations;
+using UIContext = Lanlavik.Porc.Core.Breeding.Preferences.BreedingPreferenceContext;
 #endregion
 
 namespace Lanlavik.Porc.Core.Breeding.Inputs.Ultrasonographies.InputBreedingUltrasonography
@@ -175,18 +176,15 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Ultrasonographies.InputBreedingUltr
 
             BreedingUltrasonographyViewInstance.Initialized += BreedingUltrasonographyViewInstance_Initialized;
 
-            UltrasonographyResultProperty.InputLookupEvents(
-                (LookupBreedingEventNatureModule lookup) => lookup.Initialize += UltrasonographyResultLookup_Initialize);
+            LookupBreedingEventNatureModule.LookupEvents[UltrasonographyResultProperty].Initialize += UltrasonographyResultLookup_Initialize;
 
-            SowsGroupIdsProperty.InputLookupEvents(
-                (LookupSowsGroupModule lookup) => lookup.Initialize += SowsGroupIdsLookup_Initialize);
+            LookupSowsGroupModule.LookupEvents[SowsGroupIdsProperty].Initialize += SowsGroupIdsLookup_Initialize;
 
         }
 
         public BreedingUltrasonographyView()
         {
-            LocalizationIdProperty.InputLookupEvents((LookupHierarchicalLocalizationModule lookup) =>
-                lookup.Initialize += InputLocalizationLookup_Initialize);
+            LookupHierarchicalLocalizationModule.LookupEvents[LocalizationIdProperty].Initialize += InputLocalizationLookup_Initialize;
         }
 
         private static void SowsGroupIdsLookup_Initialize(object sender, InitializeLookupModuleEventArgs<SowsGroupParams> e)

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Lanlavik.ComponentModel;
+using Lanlavik.Data;
 using Lanlavik.Porc.Core.Breeding.Batches;
 using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Porc.Core.Breeding.SowsGroups;

@@ -514,7 +514,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Weanings.InputBreedingWeaning
 			BreedingWeaningView view = e.EntityView;
 			view.CheckBusinessResult(BatchHelper.GetDefaultBatch(
 				e.EntityView.Module,
-				Porc.Core.Administration.UserContext.Current.Specification.Id,
+				UserContext.Current.Specification.Id,
 				e.EntityView.CurrentNavigationContext.ProductionUnitId.Value,
 				e.EntityView.WeaningNature == BreedingEventNature.Standard ? e.EntityView.CoveringDate : null,
 				e.EntityView.WeaningNature == BreedingEventNature.Standard ? e.EntityView.FarrowingDate : null,
@@ -629,7 +629,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Weanings.InputBreedingWeaning
                         var batches = new List<BatchBreedingEventParams> { batch };
 
                         BusinessResult<List<Guid>> checkBatch = this.Module.InstanceFor<BatchDataProvider>(BatchDataProvider.Description).CheckBatches(
-                            Porc.Core.Administration.UserContext.Current.Specification.Id,
+                            UserContext.Current.Specification.Id,
                             CurrentNavigationContext.ProductionUnitId.GetValueOrDefault(),
                             batches);
                         businessResult.Merge(POBusinessResultHelper.MergeViolationsOnProperty(() => weaning.BatchId, checkBatch));
@@ -736,7 +736,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Weanings.InputBreedingWeaning
 			{
 				BusinessResult<Guid?> getDefaultBatch = BatchHelper.GetDefaultBatch(
 					e.EntityView.Module,
-					Porc.Core.Administration.UserContext.Current.Specification.Id,
+					UserContext.Current.Specification.Id,
 					e.EntityView.CurrentNavigationContext.ProductionUnitId.Value,
 					e.EntityView.WeaningNature == BreedingEventNature.Standard ? e.EntityView.CoveringDate : null,
 					e.EntityView.WeaningNature == BreedingEventNature.Standard ? e.EntityView.FarrowingDate : null,
