@@ -1516,5 +1516,9 @@ namespace Lanlavik.Porc.Core.Breeding
         ArtificialWeaning = Weaning,
         StandardFarrowingFinalization = Farrowing,
         Transaction = Weaning,
+        Abort = Abortion,
+        ForcePregnancyCheck = 39,
+        FalsePregnancy = 40,
+        Forcing = 41,
     }
 }

@@ -128,5 +128,7 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         ChildbirthOutcome = Event,
         /// <summary>Piglet remarks of a farrowing, as the sow cards read them.</summary>
         ChildbirthOutcomePigs = Piglets,
+        AnimalIndividual = Breeder,
+        SowResult = 23,
     }
 }

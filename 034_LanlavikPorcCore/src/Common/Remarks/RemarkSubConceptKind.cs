@@ -176,5 +176,8 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         TattooingFarrowingWeaning = 29,
         TattooingMale = 30,
         Default = None,
+        Reproducer = Breeder,
+        Animal_Sow = Sow,
+        Expert = 31,
     }
 }

@@ -62,6 +62,24 @@ namespace Lanlavik.Porc.Core.Common.Modules
         }
 
         /// <summary>
+        /// Events of the remark list value lookups opened from the advanced filter of this module's
+        /// context.
+        /// </summary>
+        public Lanlavik.Windows.Lookups.Internal.Events.LookupEventsManager<Lanlavik.Porc.Core.Common.Remarks.RemarkListValueParams> LookupRemarkListValue
+        {
+            get { return Lanlavik.Porc.Core.Common.Remarks.LookupRemarkListValueModule.LookupEvents[InstanceFor<Lanlavik.Windows.Controls.AdvancedFilter.FilterLiteralExpressionAdapter>(Lanlavik.Windows.Controls.AdvancedFilter.FilterLiteralExpressionAdapter.Description)]; }
+        }
+
+        /// <summary>
+        /// Events of the remark boolean list value lookups opened from the advanced filter of this
+        /// module's context.
+        /// </summary>
+        public Lanlavik.Windows.Lookups.Internal.Events.LookupEventsManager<Lanlavik.Porc.Core.Common.Remarks.RemarkBooleanListValueParams> LookupRemarkBooleanListValue
+        {
+            get { return Lanlavik.Porc.Core.Common.Remarks.LookupRemarkBooleanListValueModule.LookupEvents[InstanceFor<Lanlavik.Windows.Controls.AdvancedFilter.FilterLiteralExpressionAdapter>(Lanlavik.Windows.Controls.AdvancedFilter.FilterLiteralExpressionAdapter.Description)]; }
+        }
+
+        /// <summary>
         /// Méthode qui initialise le module
         /// </summary>
         public override void OnInitialized()

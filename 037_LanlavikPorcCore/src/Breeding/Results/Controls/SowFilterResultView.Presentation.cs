@@ -289,7 +289,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.Controls
         {
             #region AddHandler
 
-            UILookupModuleBase<LookupBatchResultModule, Batch, LookupBatchResultBlue.BatchView, Guid, BatchResultParams, EntityViewBase<BatchResultParams>>.LookupEvents[SowFilterResultView.BatchIdProperty].Initialize += new EventHandler<InitializeLookupModuleEventArgs<BatchResultParams>>(BatchLookup_Initialize);
+            UILookupModuleBase<LookupBatchResultModule, Batch, Batches.LookupBatchResultBlue.BatchView, Guid, BatchResultParams, EntityViewBase<BatchResultParams>>.LookupEvents[SowFilterResultView.BatchIdProperty].Initialize += new EventHandler<InitializeLookupModuleEventArgs<BatchResultParams>>(BatchLookup_Initialize);
             UILookupModuleBase<LookupSowsGroupModule, SowsGroup, EntityViewBase<SowsGroup>, Guid, SowsGroupParams, EntityViewBase<SowsGroupParams>>.LookupEvents[SowFilterResultView.SowsGroupIdsProperty].Initialize += new EventHandler<InitializeLookupModuleEventArgs<SowsGroupParams>>(SowsGroupIdsLookup_Initialize);
             UILookupModuleBase<LookupHierarchicalLocalizationModule, Localization, LocalizationView, Guid, HierarchicalLocalizationParams, EntityViewBase<HierarchicalLocalizationParams>>.LookupEvents[SowFilterResultView.LocalizationIdsProperty].Initialize += new EventHandler<InitializeLookupModuleEventArgs<HierarchicalLocalizationParams>>(LocalizationLookup_Initialize);
 

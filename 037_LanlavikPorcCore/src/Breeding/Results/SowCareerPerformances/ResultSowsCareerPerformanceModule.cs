@@ -496,7 +496,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.SowCareerPerformances
 
                 // Load criterions keys usable
                 this._careerCriterionPropertiesToFormat = new Dictionary<PropertyInfo, ResultCriterion>(properties.Length);
-                List<ResultCriterion> criterions = InstanceFor<ResultCriterionDataProvider>(ResultCriterionDataProvider.Description).LoadCriterions(ResultKind.Sow);
+                List<ResultCriterion> criterions = InstanceFor<ResultCriterionDataProvider>(ResultCriterionDataProvider.Description).LoadCriterions(ResultKind.BreedingCareer);
 
                 foreach (PropertyInfo property in properties)
                 {
@@ -550,9 +550,9 @@ namespace Lanlavik.Porc.Core.Breeding.Results.SowCareerPerformances
                 // value rounds to an integer.
                 var indexOf = format.IndexOf('.');
                 if(indexOf > 0)
-                    return Math.Round(Math.RoundKind.Away, result.Value, format.Length - indexOf - 1);
+                    return Math.Round(Math.RoundKind.HalfAwayFromZero, result.Value, format.Length - indexOf - 1);
                 else
-                    return Math.Round(Math.RoundKind.Away, result.Value, 0);
+                    return Math.Round(Math.RoundKind.HalfAwayFromZero, result.Value, 0);
             }
 
             return null;
@@ -744,7 +744,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.SowCareerPerformances
                 if (this._filterFields == null)
                 {
                     this._filterFields = new List<FilterField>();
-                    List<ResultCriterion> criterions = InstanceFor<ResultCriterionDataProvider>(ResultCriterionDataProvider.Description).LoadCriterions(ResultKind.Sow);
+                    List<ResultCriterion> criterions = InstanceFor<ResultCriterionDataProvider>(ResultCriterionDataProvider.Description).LoadCriterions(ResultKind.BreedingCareer);
 
                     if (!EnumerableHelper.IsNullOrEmpty(criterions))
                     {
@@ -780,15 +780,15 @@ namespace Lanlavik.Porc.Core.Breeding.Results.SowCareerPerformances
         private static bool ShowInFilterPreferenceInput(Result criterion, List<PreferenceInputProductionUnit> preferenceInputs)
         {
             bool result = true;
-            if (criterion == Result.FemaleLiveBorn)
+            if (criterion == Result.CareerFemaleLiveBornNumber)
             {
                 result = preferenceInputs.Any(item => item.IsInputFemaleLiveborn);
             }
-            else if (criterion == Result.MaleLiveBorn)
+            else if (criterion == Result.CareerMaleLiveBornNumber)
             {
                 result = preferenceInputs.Any(item => item.IsInputMaleLiveborn);
             }
-            else if (criterion == Result.Kept)
+            else if (criterion == Result.CareerKeptNumber)
             {
                 result = preferenceInputs.Any(item => item.IsInputKept);
             }

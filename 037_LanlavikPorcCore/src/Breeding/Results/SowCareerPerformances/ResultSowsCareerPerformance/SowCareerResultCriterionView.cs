@@ -42,7 +42,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.SowCareerPerformances.ResultSowsCa
                 return PreferenceTargetAlert != null
                            ? GetBrushAlert(AverageIntervalWeaningFirstCovering,
                                            PreferenceTargetAlert.CareerWeaning1stCoveringIntervalAlert,
-                                           Result.AverageIntervalWeaningFirstCovering, false)
+                                           Result.CareerAverageIntervalWeaningFirstCovering, false)
                            : null;
             }
         }
@@ -57,7 +57,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.SowCareerPerformances.ResultSowsCa
                 return PreferenceTargetAlert != null
                            ? GetBrushAlert(AverageIntervalWeaningFertilizingCovering,
                                            PreferenceTargetAlert.CareerWeaningFertCoveringIntervalAlert,
-                                           Result.AverageIntervalWeaningFertilizingCovering, false)
+                                           Result.CareerAverageIntervalWeaningFertilizingCovering, false)
                            : null;
             }
         }
@@ -72,7 +72,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.SowCareerPerformances.ResultSowsCa
                 return PreferenceTargetAlert != null
                            ? GetBrushAlert(AverageIntervalBetweenFarrowings,
                                            PreferenceTargetAlert.CareerBetweenTwoFarrowingsIntervalAlert,
-                                           Result.AverageIntervalBetweenFarrowings, false)
+                                           Result.CareerAverageIntervalBetweenFarrowings, false)
                            : null;
             }
         }
@@ -87,7 +87,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.SowCareerPerformances.ResultSowsCa
                 return PreferenceTargetAlert != null
                            ? GetBrushAlert(TotalBornByParity,
                                            PreferenceTargetAlert.CareerTotalBornNumberByLitterAlert,
-                                           Result.TotalBornByParity, true)
+                                           Result.CareerTotalBornByParity, true)
                            : null;
             }
         }
@@ -102,7 +102,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.SowCareerPerformances.ResultSowsCa
                 return PreferenceTargetAlert != null
                            ? GetBrushAlert(LivebornByParity,
                                            PreferenceTargetAlert.CareerLivebornNumberByLitterAlert,
-                                           Result.LivebornByParity, true)
+                                           Result.CareerLivebornByParity, true)
                            : null;
             }
         }
@@ -117,7 +117,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.SowCareerPerformances.ResultSowsCa
                 return PreferenceTargetAlert != null
                            ? GetBrushAlert(StillBornByParity,
                                            PreferenceTargetAlert.CareerStillbornNumberByLitterAlert,
-                                           Result.StillBornByParity, false)
+                                           Result.CareerStillBornByParity, false)
                            : null;
             }
         }
@@ -132,7 +132,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.SowCareerPerformances.ResultSowsCa
                 return PreferenceTargetAlert != null
                            ? GetBrushAlert(WeanedByByParity,
                                            PreferenceTargetAlert.CareerWeanedPigletsNumberByLitterAlert,
-                                           Result.WeanedByByParity, true)
+                                           Result.CareerWeanedByByParity, true)
                            : null;
             }
         }
@@ -149,7 +149,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.SowCareerPerformances.ResultSowsCa
                                            PreferenceTargetAlertRule.ComputeCareerStillbornRateOnTotalBornAlert(
                                                PreferenceTargetAlert.CareerTotalBornNumberByLitterAlert,
                                                PreferenceTargetAlert.CareerLivebornNumberByLitterAlert),
-                                           Result.PercentageOfStillBornOnTotalBorn, false)
+                                           Result.CareerPercentageOfStillBornOnTotalBorn, false)
                            : null;
             }
         }
@@ -166,7 +166,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.SowCareerPerformances.ResultSowsCa
                                            PreferenceTargetAlertRule.ComputeCareerMortalityRateOnLivebornAlert(
                                                PreferenceTargetAlert.CareerLivebornNumberByLitterAlert,
                                                PreferenceTargetAlert.CareerWeanedPigletsNumberByLitterAlert),
-                                           Result.LossRateOnLiveBorn, false)
+                                           Result.CareerLossRateOnLiveBorn, false)
                            : null;
             }
         }
@@ -183,7 +183,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.SowCareerPerformances.ResultSowsCa
                                            PreferenceTargetAlertRule.ComputeCareerMortalityRateOnTotalBornAlert(
                                                PreferenceTargetAlert.CareerTotalBornNumberByLitterAlert,
                                                PreferenceTargetAlert.CareerWeanedPigletsNumberByLitterAlert),
-                                           Result.LossRateOnTotalBorn, false)
+                                           Result.CareerLossRateOnTotalBorn, false)
                            : null;
             }
         }
@@ -198,7 +198,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.SowCareerPerformances.ResultSowsCa
                 return PreferenceTargetAlert != null
                            ? GetBrushAlert(WeanedByWeightAverageValue,
                                            PreferenceTargetAlert.CareerAverageWeightWeanedPigletAlert,
-                                           Result.WeanedByWeightAverageValue, true)
+                                           Result.CareerWeanedByWeightAverageValue, true)
                            : null;
             }
         }
@@ -215,7 +215,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.SowCareerPerformances.ResultSowsCa
                                            PreferenceTargetAlertRule.ComputeCareerWeanedNumberBySowByYearAlert(
                                                PreferenceTargetAlert.CareerWeanedPigletsNumberByLitterAlert,
                                                PreferenceTargetAlert.CareerBetweenTwoFarrowingsIntervalAlert),
-                                           Result.WeanedByByYear, true)
+                                           Result.CareerWeanedByByYear, true)
                            : null;
             }
         }
@@ -230,7 +230,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.SowCareerPerformances.ResultSowsCa
                 return PreferenceTargetAlert != null
                            ? GetBrushAlert(IntervalLastWeaningOutput,
                                            PreferenceTargetAlert.FarmLastWeaningOutputIntervalAlert,
-                                           Result.IntervalLastWeaningOutput, false)
+                                           Result.CareerIntervalLastWeaningOutput, false)
                            : null;
             }
         }
@@ -245,7 +245,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.SowCareerPerformances.ResultSowsCa
                 return PreferenceTargetAlert != null
                            ? GetBrushAlert(FertilityRate,
                                            PreferenceTargetAlert.CareerFertilityRateAlert,
-                                           Result.FertilityRate, true)
+                                           Result.CareerFertilityRate, true)
                            : null;
             }
         }
@@ -264,7 +264,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.SowCareerPerformances.ResultSowsCa
                 return PreferenceTargetAlert != null
                            ? GetBrushAlert(FertilityRate,
                                            PreferenceTargetAlert.CareerFertilityRateAlert,
-                                           Result.FertilityRate, true, true)
+                                           Result.CareerFertilityRate, true, true)
                            : null;
             }
         }
@@ -279,7 +279,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.SowCareerPerformances.ResultSowsCa
                 return PreferenceTargetAlert != null
                            ? GetBrushAlert(AverageIntervalWeaningFirstCovering,
                                            PreferenceTargetAlert.CareerWeaning1stCoveringIntervalAlert,
-                                           Result.AverageIntervalWeaningFirstCovering, false, true)
+                                           Result.CareerAverageIntervalWeaningFirstCovering, false, true)
                            : null;
             }
         }
@@ -294,7 +294,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.SowCareerPerformances.ResultSowsCa
                 return PreferenceTargetAlert != null
                            ? GetBrushAlert(AverageIntervalWeaningFertilizingCovering,
                                            PreferenceTargetAlert.CareerWeaningFertCoveringIntervalAlert,
-                                           Result.AverageIntervalWeaningFertilizingCovering, false, true)
+                                           Result.CareerAverageIntervalWeaningFertilizingCovering, false, true)
                            : null;
             }
         }
@@ -309,7 +309,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.SowCareerPerformances.ResultSowsCa
                 return PreferenceTargetAlert != null
                            ? GetBrushAlert(AverageIntervalBetweenFarrowings,
                                            PreferenceTargetAlert.CareerBetweenTwoFarrowingsIntervalAlert,
-                                           Result.AverageIntervalBetweenFarrowings, false, true)
+                                           Result.CareerAverageIntervalBetweenFarrowings, false, true)
                            : null;
             }
         }
@@ -324,7 +324,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.SowCareerPerformances.ResultSowsCa
                 return PreferenceTargetAlert != null
                            ? GetBrushAlert(TotalBornByParity,
                                            PreferenceTargetAlert.CareerTotalBornNumberByLitterAlert,
-                                           Result.TotalBornByParity, true, true)
+                                           Result.CareerTotalBornByParity, true, true)
                            : null;
             }
         }
@@ -339,7 +339,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.SowCareerPerformances.ResultSowsCa
                 return PreferenceTargetAlert != null
                            ? GetBrushAlert(LivebornByParity,
                                            PreferenceTargetAlert.CareerLivebornNumberByLitterAlert,
-                                           Result.LivebornByParity, true, true)
+                                           Result.CareerLivebornByParity, true, true)
                            : null;
             }
         }
@@ -354,7 +354,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.SowCareerPerformances.ResultSowsCa
                 return PreferenceTargetAlert != null
                            ? GetBrushAlert(StillBornByParity,
                                            PreferenceTargetAlert.CareerStillbornNumberByLitterAlert,
-                                           Result.StillBornByParity, false, true)
+                                           Result.CareerStillBornByParity, false, true)
                            : null;
             }
         }
@@ -369,7 +369,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.SowCareerPerformances.ResultSowsCa
                 return PreferenceTargetAlert != null
                            ? GetBrushAlert(WeanedByByParity,
                                            PreferenceTargetAlert.CareerWeanedPigletsNumberByLitterAlert,
-                                           Result.WeanedByByParity, true, true)
+                                           Result.CareerWeanedByByParity, true, true)
                            : null;
             }
         }
@@ -386,7 +386,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.SowCareerPerformances.ResultSowsCa
                                            PreferenceTargetAlertRule.ComputeCareerStillbornRateOnTotalBornAlert(
                                                PreferenceTargetAlert.CareerTotalBornNumberByLitterAlert,
                                                PreferenceTargetAlert.CareerLivebornNumberByLitterAlert),
-                                           Result.PercentageOfStillBornOnTotalBorn, false, true)
+                                           Result.CareerPercentageOfStillBornOnTotalBorn, false, true)
                            : null;
             }
         }
@@ -403,7 +403,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.SowCareerPerformances.ResultSowsCa
                                            PreferenceTargetAlertRule.ComputeCareerMortalityRateOnLivebornAlert(
                                                PreferenceTargetAlert.CareerLivebornNumberByLitterAlert,
                                                PreferenceTargetAlert.CareerWeanedPigletsNumberByLitterAlert),
-                                           Result.LossRateOnLiveBorn, false, true)
+                                           Result.CareerLossRateOnLiveBorn, false, true)
                            : null;
             }
         }
@@ -420,7 +420,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.SowCareerPerformances.ResultSowsCa
                                            PreferenceTargetAlertRule.ComputeCareerMortalityRateOnTotalBornAlert(
                                                PreferenceTargetAlert.CareerTotalBornNumberByLitterAlert,
                                                PreferenceTargetAlert.CareerWeanedPigletsNumberByLitterAlert),
-                                           Result.LossRateOnTotalBorn, false, true)
+                                           Result.CareerLossRateOnTotalBorn, false, true)
                            : null;
             }
         }
@@ -435,7 +435,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.SowCareerPerformances.ResultSowsCa
                 return PreferenceTargetAlert != null
                            ? GetBrushAlert(WeanedByWeightAverageValue,
                                            PreferenceTargetAlert.CareerAverageWeightWeanedPigletAlert,
-                                           Result.WeanedByWeightAverageValue, true, true)
+                                           Result.CareerWeanedByWeightAverageValue, true, true)
                            : null;
             }
         }
