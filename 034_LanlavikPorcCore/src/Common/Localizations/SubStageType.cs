@@ -129,6 +129,6 @@
         Suckling = BreederMaternity,
         Pregnancy_Farrowing = 21,
         BatchFilling = 22,
-        RearingMixedSite = 23,
+        RearingMixedSite = 25,
     }
 }

@@ -129,6 +129,6 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         /// <summary>Piglet remarks of a farrowing, as the sow cards read them.</summary>
         ChildbirthOutcomePigs = Piglets,
         AnimalIndividual = Breeder,
-        SowResult = 23,
+        SowResult = 27,
     }
 }

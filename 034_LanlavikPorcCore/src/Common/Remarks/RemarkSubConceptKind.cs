@@ -178,6 +178,6 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         Default = None,
         Reproducer = Breeder,
         Animal_Sow = Sow,
-        Expert = 31,
+        Expert = 34,
     }
 }
