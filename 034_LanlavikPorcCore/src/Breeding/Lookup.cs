@@ -1551,5 +1551,9 @@ namespace Lanlavik.Porc.Core.Breeding
         MidCycle = 47,
         ParityChange = 48,
         Suckling = 49,
+        Abort = Abortion,
+        ForcePregnancyCheck = 50,
+        FalsePregnancy = 51,
+        Forcing = 52,
     }
 }

@@ -138,5 +138,6 @@
         Standard = 29,
         Stop = 30,
         SupplyStage = 31,
+        RearingMixedSite = 32,
     }
 }

@@ -132,5 +132,7 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         Breeding_Ultrasonography = 24,
         Litter = 25,
         Pigs = 26,
+        AnimalIndividual = Breeder,
+        SowResult = 27,
     }
 }

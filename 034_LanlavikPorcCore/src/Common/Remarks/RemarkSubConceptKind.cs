@@ -184,5 +184,8 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         EventsCollection = 36,
         InputGrid = 37,
         Ultrasonography = 38,
+        Reproducer = Breeder,
+        Animal_Sow = Sow,
+        Expert = 39,
     }
 }
