@@ -8,6 +8,22 @@ namespace Lanlavik.Windows.Data
     public abstract partial class ListView<TEntityView>
     {
         /// <summary>
+        /// Gets the view of the list whose entity has the key <paramref name="key"/> (null when none has it).
+        /// </summary>
+        public TEntityView GetView(Lanlavik.Data.EntityKey key)
+        {
+            foreach (TEntityView view in this)
+            {
+                Lanlavik.Data.IEditableAdapterBase adapter = view as Lanlavik.Data.IEditableAdapterBase;
+                if (key != null && adapter != null && key.Match(adapter.Entity))
+                {
+                    return view;
+                }
+            }
+            return default(TEntityView);
+        }
+
+        /// <summary>
         /// Removes the selected items (the current one when none is selected) once the user confirmed it, as one
         /// deletion: one confirmation, one preview and one notice of the deleted items for all of them.
         /// </summary>

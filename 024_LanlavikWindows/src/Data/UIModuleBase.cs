@@ -113,6 +113,14 @@ namespace Lanlavik.Windows.Data
     {
       base.ClearCancelEditInternal();
       ((IWindowsEditableAdapterFactoryInternal)AdapterFactory).SetState(EditableAdapterFactoryState.Default);
+      EndClearCancelEdit();
+    }
+
+    /// <summary>
+    /// Called once the clear of the module's edit has ended (the module shows its entity's values again).
+    /// </summary>
+    protected virtual void EndClearCancelEdit()
+    {
     }
 
     #endregion

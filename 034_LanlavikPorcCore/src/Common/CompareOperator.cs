@@ -90,6 +90,7 @@ namespace Lanlavik.Porc.Core.Common
         GreaterThanOrEqualTo = HigherOrEqual,
         LesserThan = Lower,
         LesserThanOrEqualTo = LowerOrEqual,
+        LessThanOrEqualTo = LowerOrEqual,
         between = Between,
         different = Different,
         equal = Equal,
@@ -115,6 +116,9 @@ namespace Lanlavik.Porc.Core.Common
         LowerOrEqualThan = LowerOrEqual,
         LowerThan = Lower,
         NotEqualTo = Different,
+        // Sows-group filter operators: the DAL keeps the group's sows for Equal, leaves them out otherwise.
+        Include = Equal,
+        Except = Different,
         ExceptIntersection = 11,
         Intersection = 12,
         OrderBy = 13,

@@ -97,6 +97,8 @@ namespace Lanlavik.Porc.Core.Thirds
     Animal = 9,
     /// <summary>Autre (fonctions non saisissables).</summary>
     Other = 10,
+    /// <summary>Tiers d'origine des truies, comme le filtre des truies le nomme.</summary>
+    Pathological = 14,
   }
 
   /// <summary>
@@ -236,6 +238,7 @@ namespace Lanlavik.Porc.Core.Thirds
     CorporationProducer = 29,
     CorporationInseminationCenter = 30,
     CorporationCoveringCenter = 31,
+    FarmOfOrigin = 35,
     AnimalProductionVeterinaryCarePrescribers = Veterinary,
     Buyer = OtherCustomer,
     Client = OtherCustomer,

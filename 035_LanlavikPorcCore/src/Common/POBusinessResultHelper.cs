@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Linq.Expressions;
 using Lanlavik.Data;
 
@@ -36,6 +37,31 @@ namespace Lanlavik.Porc.Core.Common
         public static BusinessResult MergeViolationsOnProperty<T>(this BusinessResult result, Expression<Func<T>> property)
         {
             return MergeViolationsOnProperty(property, result);
+        }
+
+        /// <summary>
+        /// Files the violations held at the top level of <paramref name="result"/> under the entity of <paramref name="view"/>
+        /// (on their property when they name one), so that the screen shows them on that view; the result is returned.
+        /// </summary>
+        public static TResult ChangeViolationsPath<TResult>(this TResult result, IEditableAdapterBase view) where TResult : BusinessResult
+        {
+            if (result == null || view == null || view.Entity == null)
+            {
+                return result;
+            }
+            foreach (BusinessViolation violation in result.Violations.ToList())
+            {
+                result.Violations.Remove(violation);
+                if (string.IsNullOrEmpty(violation.PropertyName))
+                {
+                    result.EntitiesRef[view.Entity].Violations.Add(violation);
+                }
+                else
+                {
+                    result.EntitiesRef[view.Entity].PropertiesRef[violation.PropertyName].Violations.Add(violation);
+                }
+            }
+            return result;
         }
     }
 }

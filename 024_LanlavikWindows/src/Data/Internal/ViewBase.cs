@@ -2938,6 +2938,14 @@ namespace Lanlavik.Windows.Data.Internal
                 : base(name, defaultValue, viewPropertyOptions)
             {
             }
+
+            /// <summary>
+            /// <see cref="ViewValueProperty{TEntity,TEntityView,TPropertyValue}.ViewValueProperty(string, PropertyChangedHandler{TEntity,TEntityView,TPropertyValue})"/>
+            /// </summary>
+            public ViewValueProperty(string name, PropertyChangedHandler<TEntity, TEntityView, TPropertyValue> changedHandler)
+                : base(name, changedHandler)
+            {
+            }
         }
 
         #endregion ViewValueProperty class

@@ -24,5 +24,20 @@ namespace Lanlavik.Windows.Data.PropertyDescription
             : base(name)
         {
         }
+
+        /// <summary>
+        /// A heterogeneous list whose item views <paramref name="itemViewConverter"/> checks and gives as
+        /// <typeparamref name="TPropertyListEntityView"/> (it throws for a view of a type the list does not take).
+        /// </summary>
+        public EntityHeterogeneousListProperty(string name, System.Func<object, TPropertyListEntityView> itemViewConverter)
+            : base(name)
+        {
+            ItemViewConverter = itemViewConverter;
+        }
+
+        /// <summary>
+        /// Gives an item view as <typeparamref name="TPropertyListEntityView"/> (null: the list was given none).
+        /// </summary>
+        public System.Func<object, TPropertyListEntityView> ItemViewConverter { get; private set; }
     }
 }

@@ -27,6 +27,14 @@ namespace Lanlavik.Windows.Data.PropertyDescription
 		{
 		}
 
+		/// <summary>
+		/// Initialise une nouvelle instance nommée comme la vue (<paramref name="viewName"/>, forme des vues générées) ; le
+		/// descripteur garde le nom « this », par lequel la vue le retrouve.
+		/// </summary>
+		public EntityInstanceProperty(string viewName) : this()
+		{
+		}
+
 		#region /// Evénement PreviewDelete.
 
 		/// <summary>

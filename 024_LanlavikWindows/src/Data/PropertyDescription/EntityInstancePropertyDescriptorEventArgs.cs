@@ -97,6 +97,14 @@ namespace Lanlavik.Windows.Data.PropertyDescription
             get { return _businessResult; }
         }
 
+        /// <summary>
+        /// The entity as it stands before the edit being validated (that of the view).
+        /// </summary>
+        public TEntity Entity
+        {
+            get { return EntityView.Entity; }
+        }
+
         protected sealed override Boolean CheckBusinessResultsPending(BusinessResult businessResult)
         {
             // Every pending result is merged into the event's result, but only this one's success

@@ -28,8 +28,8 @@ namespace Lanlavik.Windows.Data.PropertyDescription {
       : base(name) {
       // Both helper properties default to null, meaning the state is not set. They are named after
       // this property with "IsVisible" or "LoadOnVisible" appended.
-      IsVisibleProperty = new ViewValueProperty<TEntity, TEntityView, bool?>(name + "IsVisible", null);
-      LoadOnVisibleProperty = new ViewValueProperty<TEntity, TEntityView, bool?>(name + "LoadOnVisible", null);
+      IsVisibleProperty = new ViewValueProperty<TEntity, TEntityView, bool?>(name + "IsVisible", (bool?)null);
+      LoadOnVisibleProperty = new ViewValueProperty<TEntity, TEntityView, bool?>(name + "LoadOnVisible", (bool?)null);
 
       // The helper values do not raise property-changed notifications.
       IsVisibleProperty.NeedRaisePropertyChanged = false;

@@ -44,6 +44,30 @@ namespace Lanlavik.Windows.Data.PropertyDescription {
 
     //---------------------------------------------------------------------------
 
+    /// <summary>
+    /// A view property whose changes <paramref name="changedHandler"/> follows (called after the Changed handlers, the view
+    /// as sender): the generated views give it a lambda, which the weak Changed event does not hold.
+    /// </summary>
+    public ViewValueProperty(string name, PropertyChangedHandler<TEntity, TEntityView, TPropertyValue> changedHandler)
+      : this(name) {
+      _changedHandler = changedHandler;
+    }
+
+    //---------------------------------------------------------------------------
+
+    private readonly PropertyChangedHandler<TEntity, TEntityView, TPropertyValue> _changedHandler;
+
+    //---------------------------------------------------------------------------
+
+    internal override void OnChanged(TEntityView view, TPropertyValue currentValue, TPropertyValue oldValue) {
+      base.OnChanged(view, currentValue, oldValue);
+      if (_changedHandler != null) {
+        _changedHandler(view, new UpdatablePropertyChangedEventArgs<TEntity, TEntityView, TPropertyValue>(this, view, currentValue, oldValue));
+      }
+    }
+
+    //---------------------------------------------------------------------------
+
     protected override TPropertyValue GetValue(TEntityView view) {
       // The value is stored in the view itself, not in the entity.
       return view.ReadInView<TPropertyValue>(this);

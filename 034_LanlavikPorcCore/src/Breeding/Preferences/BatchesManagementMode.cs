@@ -102,6 +102,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
     Group = WeanedBatchSchedule,
     Invisible = None,
     NotUsed = None,
+    Unused = None,
     Simplified = WeanedBatchSchedule,
     Unmanaged = None,
     NotSupported = None,

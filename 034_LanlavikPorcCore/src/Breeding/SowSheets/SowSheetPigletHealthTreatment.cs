@@ -24,6 +24,11 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
         [DataMember]
         public int? PigletNumber { get; set; } = null;
 
+        /// <summary>
+        /// True for a treatment taken off the sheet whose removal is not saved yet: the sheet's checks leave it out.
+        /// </summary>
+        public bool IsItemDeleted { get; set; }
+
         #endregion
     }
 }

@@ -128,5 +128,6 @@
         Pregnancy = BreederPregnant,
         Suckling = BreederMaternity,
         Pregnancy_Farrowing = 21,
+        NursingPermitted = 24,
     }
 }

@@ -50,7 +50,7 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         SowRemark = Breeder,
         TattooingRemark = Tattooing,
         TimSpan = Piglets,
-        Sow = Piglets,
+        Sow = Breeder,
         Bred = Breeder,
         BreedingEvent_Farrowing_Piglets = Piglets,
         BreedingFarrowing = Event,

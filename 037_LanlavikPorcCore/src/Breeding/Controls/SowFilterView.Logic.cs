@@ -21,6 +21,7 @@ using Lanlavik.Porc.Core.Company.Navigations;
 using Lanlavik.Rights;
 using Lanlavik.Windows.Lookups;
 using Lanlavik.Windows.Lookups.Internal;
+using LookupBatchResultBlue = Lanlavik.Porc.Core.Breeding.Batches.LookupBatchResultBlue;
 
 namespace Lanlavik.Porc.Core.Breeding.Controls
 {

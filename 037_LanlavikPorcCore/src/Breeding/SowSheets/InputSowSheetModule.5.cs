@@ -13,16 +13,9 @@ using Lanlavik.Porc.Core.Company.Navigations;
 
 namespace Lanlavik.Porc.Core.Breeding.SowSheets
 {
-    public class InputSowSheetModule :
+    public partial class InputSowSheetModule :
         POInputItemModule<UISowSheet, UISowSheetView, SowSheetModuleManager>
     {
-        public FilterSowSheetModule FilterModule
-        {
-            get
-            {
-                return InstanceFor<FilterSowSheetModule>();
-            }
-        }
 
         /// <summary>
         /// Cancels the tab change when the default save of the current item does not succeed, so

@@ -190,7 +190,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowsGroups
                 if (!GuidHelper.IsNullOrEmpty(targetSowsGroupId) && !GuidHelper.IsEqual(targetSowsGroupId, e.EntityView.CurrentItems.CurrentItem.Id))
                 {
                     SowsGroup sowsGroupTmp = e.EntityView.CurrentEntities.Find(sowsGroup => GuidHelper.IsEqual(sowsGroup.Id, targetSowsGroupId));
-                    SowsGroupView sowsGroupViewCurrent = (SowsGroupView)e.EntityView.CurrentItems.GetView(EntityKey.Create(sowsGroupTmp));
+                    SowsGroupView sowsGroupViewCurrent = (SowsGroupView)e.EntityView.CurrentItems.GetView(EntityKey.GetKey(sowsGroupTmp));
                     // Check if the sows group has sows
                     if (!sowsGroupTmp.SowsGroupSows.IsEmpty() && DialogBox.ShowCancelingWarning(ApplicationResources.Instance.GetString("//Core.Breeding.SowsGroups.InputStaticSowsGroupForm.ListValidate")) == System.Windows.MessageBoxResult.No)
 					{

@@ -45,7 +45,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
 
 			#region Traitement des changements des propriétés de la vue
 
-			this.WeightProperty.Changing += WeightProperty_Changing;
+			WeightProperty.Changing += WeightProperty_Changing;
 
 			#endregion
 
@@ -209,7 +209,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
 
 			#region Traitement des changements des propriétés de la vue
 
-			this.WeightProperty.Changing += WeightProperty_Changing;
+			WeightProperty.Changing += WeightProperty_Changing;
 			SowSheetBreedingEventView<SowSheetBreedingTransferOutput>.EventDateProperty.Changed += EventDateProperty_Changed;
 
 			

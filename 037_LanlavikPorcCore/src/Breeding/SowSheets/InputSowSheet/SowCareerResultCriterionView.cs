@@ -33,7 +33,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
                     }
                     else
                     {
-                        ResultCriterion resultTypeAdoption = this.Module.InstanceFor<ResultCriterionDataProvider>(ResultCriterionDataProvider.Description).LoadCriterion(Result.AdoptiveWeaningWeanedByNumber);
+                        ResultCriterion resultTypeAdoption = this.Module.InstanceFor<ResultCriterionDataProvider>(ResultCriterionDataProvider.Description).LoadCriterion(Result.CareerAdoptiveWeaningWeanedByNumber);
 
                         string format = String.Empty;
 
@@ -47,7 +47,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
                 }
                 else if (this.WeaningWeanedByNumber != null)
                 {
-                    ResultCriterion resultTypeWeaning = this.Module.InstanceFor<ResultCriterionDataProvider>(ResultCriterionDataProvider.Description).LoadCriterion(Result.WeaningWeanedByNumber);
+                    ResultCriterion resultTypeWeaning = this.Module.InstanceFor<ResultCriterionDataProvider>(ResultCriterionDataProvider.Description).LoadCriterion(Result.CareerWeaningWeanedByNumber);
 
                     string format = String.Empty;
 

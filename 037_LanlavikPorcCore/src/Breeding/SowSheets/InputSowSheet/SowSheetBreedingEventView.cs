@@ -31,6 +31,14 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
     {
         #region Champs Privées
 
+        /// <summary>
+        /// Gets the breeding preference context in force.
+        /// </summary>
+        protected static BreedingPreferenceContext DefaultContext
+        {
+            get { return UIContextBase<BreedingPreferenceContext>.DefaultContext; }
+        }
+
         private readonly ViewValueProperty<SowSheetBreedingEventView<T>, bool> BreedingPreferenceContextChangedProperty = new ViewValueProperty<SowSheetBreedingEventView<T>, bool>("BreedingPreferenceContextChanged");
         public static readonly ViewValueProperty<SowSheetBreedingEventView<T>, bool> ProductionUnitChangedProperty = new ViewValueProperty<SowSheetBreedingEventView<T>, bool>("ProductionUnitChanged");
         #endregion

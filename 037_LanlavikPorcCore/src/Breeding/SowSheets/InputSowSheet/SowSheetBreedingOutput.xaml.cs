@@ -1,5 +1,4 @@
 using Sale = Lanlavik.Porc.Core.Breeding.Inputs.Outputs;
-using Create = Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheetCreatorDataProvider;
 using System.Data;
 using System;
 using System.Collections.Generic;

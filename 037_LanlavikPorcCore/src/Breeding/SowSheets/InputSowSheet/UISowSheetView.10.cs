@@ -9,6 +9,7 @@ using Lanlavik.Porc.Core.Health;
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Breeding.Batches;
 using Lanlavik.Porc.Core.Administration;
+using Lanlavik.Windows.Data;
 
 namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
 {
@@ -84,7 +85,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
 					// therefore appear only once in ProductionUnitIdentities.
 					Dictionary<Guid, PreferenceBatchesManagement> preferenceBatchDictionary = new Dictionary<Guid, PreferenceBatchesManagement>();
 					Dictionary<Guid, BatchSchedule> preferenceBatchScheduleDictionary = new Dictionary<Guid, BatchSchedule>();
-					foreach (Breeding.SowSheets.InputSowSheet.SowSheetProductionUnitIdentity identity in base.UpdatingEntity.ProductionUnitIdentities)
+					foreach (Breeding.SowSheets.SowSheetProductionUnitIdentity identity in base.UpdatingEntity.ProductionUnitIdentities)
 					{
 						averageValueDictionary.Add(identity.ProductionUnitId,
 							Lanlavik.Windows.UIContextBase<BreedingPreferenceContext>.DefaultContext.GetPreferenceAverageValue(identity.ProductionUnitId));

@@ -129,7 +129,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
     {
       if (e.CurrentValue.HasValue)
       {
-        var result = PigletHealthTreatmentRule.GetLactationPeriod(e.CurrentValue.Value, LactationPeriods, this.PreferenceLimit.WeaningPigletsAgeMax.GetValueOrDefault());
+        var result = PigletHealthTreatmentRule.GetLactationPeriod(e.CurrentValue.Value, LactationPeriods, PreferenceLimit.WeaningPigletsAgeMax.GetValueOrDefault());
         LactationPeriod lactationPeriod = result.Value;
         if (result.IsSuccess && lactationPeriod != null)
         {
@@ -153,7 +153,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
     {
       if (e.ProposedValue.HasValue)
       {
-        var result = PigletHealthTreatmentRule.GetLactationPeriod(e.ProposedValue.Value, LactationPeriods, this.PreferenceLimit.WeaningPigletsAgeMax.GetValueOrDefault());
+        var result = PigletHealthTreatmentRule.GetLactationPeriod(e.ProposedValue.Value, LactationPeriods, PreferenceLimit.WeaningPigletsAgeMax.GetValueOrDefault());
         e.EntityView.CheckBusinessResult(result);
       }
     }

@@ -2,7 +2,6 @@ using System;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Data.Internal;
-using IS = Lanlavik.Porc.Core.IntermediateState;
 using Lanlavik.Porc.Core.Breeding.PigletMortalityValues;
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Common;

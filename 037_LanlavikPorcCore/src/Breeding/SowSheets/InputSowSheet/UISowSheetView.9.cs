@@ -13,6 +13,7 @@ using Lanlavik.Windows;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.Internal;
 using Lanlavik.Windows.Data.PropertyDescription;
+using UIContext = Lanlavik.Porc.Core.Breeding.Preferences.BreedingPreferenceContext;
 namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
 {
     /// <summary>

@@ -19,6 +19,19 @@ using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Porc.Core.Company;
 using Lanlavik.Porc.Core.Breeding.Inputs.Outputs;
+// The generated check of the events list names the event views by other names: each stands for the sheet's view of that event.
+using SowSheetBreedingCullingView = Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetBreedingOutputView;
+using SowSheetBreedingDeathView = Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetBreedingOutputView;
+using SowSheetBreedingDiagnosticView = Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetBreedingUltrasonographyView;
+using SowSheetBreedingInseminationView = Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetBreedingCoveringView;
+using SowSheetBreedingMatingView = Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetBreedingCoveringView;
+using SowSheetBreedingEmissionView = Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetBreedingAbortionView;
+using SowSheetBreedingOccurrenceView = Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetBreedingHeatView;
+using SowSheetBreedingRemoteDataView = Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetBreedingAdoptiveWeaningView;
+using SowSheetBreedingWeaningView = Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.UISowSheetBreedingWeaningView;
+using SowSheetBreedingBirthView = Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetBreedingFarrowingView;
+using SowSheetBreedingInputView = Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetBreedingEntryView;
+using SowSheetBreedingSwitchView = Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet.SowSheetBreedingTransferEntryView;
 
 namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
 {
@@ -134,11 +147,11 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
 
         #region Methods
 
-        public IListView BreedingEvents
+        public HeterogeneousListView<IViewBase<SowSheetBreedingEvent>> BreedingEvents
         {
             get
             {
-                return GetValue<IListView>(BreedingEventsProperty);
+                return (HeterogeneousListView<IViewBase<SowSheetBreedingEvent>>)GetValue<IListView>(BreedingEventsProperty);
             }
         }
 
@@ -386,7 +399,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
                 string unproductivedaysnumber = string.Empty;
                 if (SowCareerResultCriterion.UnproductiveDaysNumber.HasValue == true)
                 {
-                    var itemresult = Module.InstanceFor<ResultCriterionDataProvider>(ResultCriterionDataProvider.Description).LoadCriterion(Result.UnproductiveDaysNumber);
+                    var itemresult = Module.InstanceFor<ResultCriterionDataProvider>(ResultCriterionDataProvider.Description).LoadCriterion(Result.CareerUnproductiveDaysNumber);
                     unproductivedaysnumber = StringHelper.Format(SowCareerResultCriterion.UnproductiveDaysNumber, itemresult.Format) + " " + ApplicationResources.Instance.GetString(itemresult.Name);
                 }
                 return unproductivedaysnumber;
@@ -401,7 +414,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
                 string productivedaysnumber = string.Empty;
                 if (SowCareerResultCriterion.ProductiveDaysNumber.HasValue == true)
                 {
-                    var itemresult = Module.InstanceFor<ResultCriterionDataProvider>(ResultCriterionDataProvider.Description).LoadCriterion(Result.ProductiveDaysNumber);
+                    var itemresult = Module.InstanceFor<ResultCriterionDataProvider>(ResultCriterionDataProvider.Description).LoadCriterion(Result.CareerProductiveDaysNumber);
                     productivedaysnumber = StringHelper.Format(SowCareerResultCriterion.ProductiveDaysNumber, itemresult.Format) + " " + ApplicationResources.Instance.GetString(itemresult.Name);
                 }
                 return productivedaysnumber;
@@ -417,7 +430,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
 
                 if (SowCareerResultCriterion.PeriodProductionDays.HasValue == true)
                 {
-                    var itemresult = Module.InstanceFor<ResultCriterionDataProvider>(ResultCriterionDataProvider.Description).LoadCriterion(Result.UnproductiveDaysByParity);
+                    var itemresult = Module.InstanceFor<ResultCriterionDataProvider>(ResultCriterionDataProvider.Description).LoadCriterion(Result.CareerUnproductiveDaysByParity);
                     unproductiveDaysByParity = StringHelper.Format(SowCareerResultCriterion.UnproductiveDaysByParity, itemresult.Format) + " " + ApplicationResources.Instance.GetString(itemresult.Name);
                 }
                 return unproductiveDaysByParity;
