@@ -1450,7 +1450,7 @@ CREATE TABLE PO.SowsGroup (
     Code nvarchar(10) NULL,
     Name nvarchar(100) NULL,
     ProductionUnitId uniqueidentifier NULL,
-    Type int NULL,
+    Type nvarchar(10) NULL,
     IsActive bit NULL,
     Comment nvarchar(200) NULL,
     Criteria nvarchar(255) NULL

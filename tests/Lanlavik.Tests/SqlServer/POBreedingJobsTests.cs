@@ -40,7 +40,7 @@ namespace Lanlavik.Tests.SqlServer
         private static readonly DateTime Covering = Entry.AddDays(20);
 
         /// <summary>A farm group, its farm and a breeding unit, entered as the company screens save them; returns the unit.</summary>
-        private static ProductionUnit AddBreedingUnit()
+        internal static ProductionUnit AddBreedingUnit()
         {
             var group = new FarmGroup { Id = Guid.NewGuid(), Name = "Groupe", FarmGroupType = FarmGroupType.Individual };
             var farm = new Farm { Id = Guid.NewGuid(), FarmGroupId = group.Id, Name = "Ferme", IsActive = true, Address = new PostalAddress { Id = Guid.NewGuid(), CountryCodeISO = "FR" } };
