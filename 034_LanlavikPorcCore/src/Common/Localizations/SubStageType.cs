@@ -128,6 +128,7 @@
         Pregnancy = BreederPregnant,
         Suckling = BreederMaternity,
         Pregnancy_Farrowing = 21,
+        BatchFilling = 22,
         NursingPermitted = 24,
     }
 }
