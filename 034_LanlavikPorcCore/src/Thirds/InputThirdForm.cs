@@ -115,6 +115,8 @@ namespace Lanlavik.Porc.Core.Thirds
     Team = 24,
     Vet = 25,
     Veto = 26,
+    /// <summary>Tiers d'origine des truies, comme le filtre des truies le nomme.</summary>
+    Pathological = 27,
   }
 
   /// <summary>
@@ -254,6 +256,7 @@ namespace Lanlavik.Porc.Core.Thirds
     CorporationProducer = 29,
     CorporationInseminationCenter = 30,
     CorporationCoveringCenter = 31,
+    FarmOfOrigin = 44,
     AnimalProductionVeterinaryCarePrescribers = Veterinary,
     Buyer = OtherCustomer,
     Client = OtherCustomer,

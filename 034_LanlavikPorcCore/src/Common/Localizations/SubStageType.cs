@@ -139,5 +139,6 @@
         Stop = 30,
         SupplyStage = 31,
         RearingMixedSite = 32,
+        NursingPermitted = 33,
     }
 }
