@@ -257,7 +257,7 @@ namespace Lanlavik.Progiciel.Windows
         {
             base.OnStartup(e);
             Start();
-            if (!OpenSession())
+            if (!OpenSession() || !SessionOpened())
             {
                 Shutdown();
                 return;
@@ -321,6 +321,14 @@ namespace Lanlavik.Progiciel.Windows
                 UIBusinessResultHelper.ShowViolations(startupBr, false);
             }
             return result == StartedResult.Ok || result == StartedResult.ApplicationAlreadyInitialized;
+        }
+
+        /// <summary>
+        /// Called once the session is open, before the main window is shown; false stops the application.
+        /// </summary>
+        protected virtual bool SessionOpened()
+        {
+            return true;
         }
 
         private void MainWindow_Closing(object sender, CancelEventArgs e)

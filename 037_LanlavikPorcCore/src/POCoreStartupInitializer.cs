@@ -636,32 +636,32 @@ namespace Lanlavik.Porc.Core
             IObjectProvider op = new ObjectContext();
 
             // Résultat de l'opération
-            var br = POPreferenceHelper.InitializeEntityViewProperties<PreferenceTargetAlert, InputPreferenceTargetAlert.PreferenceTargetAlertView>(op);
+            var br = POPreferenceHelper.InitializeEntityViewProperties<PreferenceTargetAlert, Breeding.Preferences.InputPreferenceTargetAlert.PreferenceTargetAlertView>(op);
             // Each definition is initialised only while the previous ones succeeded, so the first
             // failure leaves the rest uninitialised.
             if (br.IsSuccess == true)
             {
-                br.Merge(POPreferenceHelper.InitializeEntityViewProperties<PreferenceLimit, InputPreferenceLimit.PreferenceLimitView>(op));
+                br.Merge(POPreferenceHelper.InitializeEntityViewProperties<PreferenceLimit, Breeding.Preferences.InputPreferenceLimit.PreferenceLimitView>(op));
             }
             if (br.IsSuccess == true)
             {
-                br.Merge(POPreferenceHelper.InitializeEntityViewProperties<PreferenceAverageValue, InputAverageValue.PreferenceAverageValueView>(op));
+                br.Merge(POPreferenceHelper.InitializeEntityViewProperties<PreferenceAverageValue, Breeding.Preferences.InputAverageValue.PreferenceAverageValueView>(op));
             }
             if (br.IsSuccess == true)
             {
-                br.Merge(POPreferenceHelper.InitializeEntityViewProperties<PreferenceAverageValue, InputBatchShedulePreferenceAverageValue.PreferenceAverageValueView>(op));
+                br.Merge(POPreferenceHelper.InitializeEntityViewProperties<PreferenceAverageValue, Breeding.Batches.InputBatchShedulePreferenceAverageValue.PreferenceAverageValueView>(op));
             }
             if (br.IsSuccess == true)
             {
-                br.Merge(POPreferenceHelper.InitializeEntityViewProperties<PreferenceInputFarm, InputPreferenceInput.PreferenceInputFarmView>(op));
+                br.Merge(POPreferenceHelper.InitializeEntityViewProperties<PreferenceInputFarm, Breeding.Preferences.InputPreferenceInput.PreferenceInputFarmView>(op));
             }
             if (br.IsSuccess == true)
             {
-                br.Merge(POPreferenceHelper.InitializeEntityViewProperties<PreferenceInputProductionUnit, InputPreferenceInput.PreferenceInputProductionUnitView>(op));
+                br.Merge(POPreferenceHelper.InitializeEntityViewProperties<PreferenceInputProductionUnit, Breeding.Preferences.InputPreferenceInput.PreferenceInputProductionUnitView>(op));
             }
             if (br.IsSuccess == true)
             {
-                br.Merge(POPreferenceHelper.InitializeEntityViewProperties<PreferenceBatchesManagement, InputPreferenceInput.PreferenceBatchesManagementView>(op));
+                br.Merge(POPreferenceHelper.InitializeEntityViewProperties<PreferenceBatchesManagement, Breeding.Preferences.InputPreferenceInput.PreferenceBatchesManagementView>(op));
             }
 
             // Violations are shown here and not returned. The caller cannot tell that

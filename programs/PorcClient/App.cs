@@ -1,5 +1,6 @@
 using System;
 using Lanlavik.Porc.Common;
+using Lanlavik.Porc.Core;
 using Lanlavik.Porc.UIContracts.Menus;
 using Lanlavik.Progiciel;
 
@@ -11,6 +12,15 @@ namespace Lanlavik.Porc.Client
     /// </summary>
     public class App : POApplicationBase
     {
+        /// <summary>
+        /// Registers the startup initialiser of the Porc core (its commands, data providers and, after the login, the
+        /// user's Porc context).
+        /// </summary>
+        public App()
+        {
+            RegisterStartupInitializer(new POCoreStartupInitializer());
+        }
+
         public override RadicalApplication RadicalApplication
         {
             get { return RadicalApplication.PO; }

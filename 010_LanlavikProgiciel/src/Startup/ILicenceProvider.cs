@@ -108,6 +108,10 @@ namespace Lanlavik.Progiciel.Startup
         /// <summary>
         /// ByCode mode, use code to get validation data for login to the application
         /// </summary>
-        ByCodeMode
+        ByCodeMode,
+        /// <summary>
+        /// Install mode, the application is started by its setup (deployment)
+        /// </summary>
+        Install
     }
 }

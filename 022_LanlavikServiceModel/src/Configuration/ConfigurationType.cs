@@ -30,5 +30,8 @@ namespace Lanlavik.ServiceModel.Configuration
         Server = Reseau,
         /// <summary>Serveur local sur le poste (nom des appelants de la mobilité).</summary>
         StandAlone = Local,
+        /// <summary>Mode direct (nom des appelants de l'initialisation Porc).</summary>
+        [EnumMember]
+        Direct = 4,
     }
 }

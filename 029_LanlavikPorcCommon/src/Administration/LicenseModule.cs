@@ -99,5 +99,9 @@ namespace Lanlavik.Porc.Common.Administration
         FarmType = 36,
         Pharmacovigilance = 37,
         Management = 38,
+        /// <summary>Radiofréquence (no licence names it yet: the check stays closed).</summary>
+        RadioFrequency = 40,
+        /// <summary>Portefeuille de propriétés (no licence names it yet: the check stays closed).</summary>
+        PropertyPortfolio = 41,
     }
 }

@@ -63,6 +63,10 @@ namespace Lanlavik.Porc.Core
         Site = ProductionUnit,
         Group = FarmGroup,
         Organization = Domain,
+        /// <summary>Agence : sans établissement, le niveau le plus large (le changement de niveau efface l'établissement).</summary>
+        Agency = Domain,
+        /// <summary>Etablissement : le groupe de fermes de l'utilisateur.</summary>
+        Establishment = FarmGroup,
     }
 
     /// <summary>

@@ -1024,6 +1024,12 @@ namespace Lanlavik.Porc.Core.Breeding
         SeparatedAllNos = 7,
         Siteless = 8,
         Small = 9,
+        /// <summary>Aléatoire (sans numéro complémentaire).</summary>
+        Random = 10,
+        /// <summary>Ancien enregistrement (matricule).</summary>
+        Registration = 11,
+        /// <summary>Généalogie (création du matricule).</summary>
+        Genealogy = 12,
     }
 
     /// <summary>

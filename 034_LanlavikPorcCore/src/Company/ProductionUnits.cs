@@ -104,6 +104,10 @@ namespace Lanlavik.Porc.Core.Company
         Other = 3,
         PigBreeding = Breeder,
         BOVIN = 4,
+        /// <summary>Post-sevrage.</summary>
+        Wean = 5,
+        /// <summary>Post-sevrage engraissement.</summary>
+        WeanToFinish = 6,
     }
 
     /// <summary>

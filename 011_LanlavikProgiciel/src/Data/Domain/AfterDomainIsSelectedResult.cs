@@ -24,6 +24,14 @@ namespace Lanlavik.Progiciel.Data.Domain
 		/// <summary>
 		/// L'application doit être relancée pour convertir les données du domaine.
 		/// </summary>
-		RestartWithConversion = 5
+		RestartWithConversion = 5,
+		/// <summary>
+		/// Les actions après le choix du domaine ont réussi : l'application s'ouvre.
+		/// </summary>
+		Success = 6,
+		/// <summary>
+		/// Les actions après le choix du domaine ont été interrompues : l'application ne s'ouvre pas.
+		/// </summary>
+		Aborted = 7
 	}
 }

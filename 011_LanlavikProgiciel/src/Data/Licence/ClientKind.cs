@@ -30,5 +30,9 @@ namespace Lanlavik.Progiciel.Data.Licence
 		ClientServer = Domain,
 		Company = 8,
 		Delegation = 9,
+		/// <summary>Licence fournisseur (formation).</summary>
+		ProviderTraining = 10,
+		/// <summary>Licence fournisseur (conception).</summary>
+		ProviderConception = 11,
 	}
 }

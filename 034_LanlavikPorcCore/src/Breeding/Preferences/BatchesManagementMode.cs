@@ -105,5 +105,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
     Simplified = WeanedBatchSchedule,
     Unmanaged = None,
     NotSupported = None,
+    /// <summary>Affichage.</summary>
+    Display = 4,
   }
 }

@@ -41,6 +41,18 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
     /// Fiche truie stock
     /// </summary>
     [EnumValueDescription("SowSheet")]
-    SowSheet = 8
+    SowSheet = 8,
+
+    /// <summary>Nombre</summary>
+    Nombre = 16,
+
+    /// <summary>Boucle</summary>
+    Boucle = 32,
+
+    /// <summary>AA</summary>
+    AA = 64,
+
+    /// <summary>Verre</summary>
+    Verre = 128
 	}
 }

@@ -38,5 +38,9 @@ namespace Lanlavik.Porc.Core.Common.Views
         ProductionResult = 6,
         StandardView = Common,
         Company = 7,
+        /// <summary>Vues des lots.</summary>
+        Batch = 8,
+        /// <summary>Vues des localisations.</summary>
+        Localization = 9,
     }
 }

@@ -333,7 +333,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
             entities.Add(new UIPreferenceLimit()
             {
                 SortNumber = 10,
-                Kind = PreferenceLimitKind.Reproduction,
+                Kind = PreferenceLimitKind.Intervals,
                 PreferenceName = ApplicationResources.Instance.GetString("Core.Breeding.Preferences.InputPreferenceLimitForm.EventCovering"),
                 PreferenceMinBlockingId = null,
                 PreferenceMaxBlockingId = POP.Preference.CoveringIntervalMaxId,
@@ -344,7 +344,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
             entities.Add(new UIPreferenceLimit()
             {
                 SortNumber = 20,
-                Kind = PreferenceLimitKind.Reproduction,
+                Kind = PreferenceLimitKind.Intervals,
                 PreferenceName = ApplicationResources.Instance.GetString("Core.Breeding.Preferences.InputPreferenceLimitForm.BetweenTwoCoverings"),
                 PreferenceMinBlockingId = POP.Preference.BetweenTwoCoveringsIntervalMinId,
                 PreferenceMaxBlockingId = POP.Preference.BetweenTwoCoveringsIntervalMaxId,
@@ -357,7 +357,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
             entities.Add(new UIPreferenceLimit()
             {
                 SortNumber = 30,
-                Kind = PreferenceLimitKind.Reproduction,
+                Kind = PreferenceLimitKind.Intervals,
                 PreferenceName = ApplicationResources.Instance.GetString("Core.Breeding.Preferences.InputPreferenceLimitForm.CoveringUltrason"),
                 PreferenceMinBlockingId = POP.Preference.CoveringProgesteroneIntervalMinId,
                 PreferenceMaxBlockingId = POP.Preference.CoveringProgesteroneIntervalMaxId,
@@ -368,7 +368,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
             entities.Add(new UIPreferenceLimit()
             {
                 SortNumber = 40,
-                Kind = PreferenceLimitKind.Reproduction,
+                Kind = PreferenceLimitKind.Intervals,
                 PreferenceName = ApplicationResources.Instance.GetString("Core.Breeding.Preferences.InputPreferenceLimitForm.CoveringFarrowing"),
                 PreferenceMinBlockingId = POP.Preference.CoveringFarrowingIntervalMinId,
                 PreferenceMaxBlockingId = POP.Preference.CoveringFarrowingIntervalMaxId,
@@ -384,7 +384,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
             entities.Add(new UIPreferenceLimit()
             {
                 SortNumber = 50,
-                Kind = PreferenceLimitKind.Reproduction,
+                Kind = PreferenceLimitKind.Intervals,
                 PreferenceName = ApplicationResources.Instance.GetString("Core.Breeding.Preferences.InputPreferenceLimitForm.CoveringAbortion"),
                 PreferenceMinBlockingId = POP.Preference.CoveringAbortionIntervalMinId,
                 PreferenceMaxBlockingId = POP.Preference.CoveringAbortionIntervalMaxId,                
@@ -398,7 +398,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
             entities.Add(new UIPreferenceLimit()
             {
                 SortNumber = 60,
-                Kind = PreferenceLimitKind.Reproduction,
+                Kind = PreferenceLimitKind.Intervals,
                 PreferenceName = ApplicationResources.Instance.GetString("Core.Breeding.Preferences.InputPreferenceLimitForm.CoveringAbortionNewParity"),
                 PreferenceMinBlockingId = POP.Preference.CoveringAbortionNewParityIntervalMinId,
                 PreferenceMaxBlockingId = null,
@@ -410,7 +410,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
             entities.Add(new UIPreferenceLimit()
             {
                 SortNumber = 65,
-                Kind = PreferenceLimitKind.Reproduction,
+                Kind = PreferenceLimitKind.Intervals,
                 PreferenceName = ApplicationResources.Instance.GetString("Core.Breeding.Preferences.InputPreferenceLimitForm.CoveringAbortionAdoption"),
                 PreferenceMinBlockingId = POP.Preference.CoveringAbortionForAdoptionIntervalMinId,
                 PreferenceMaxBlockingId = null,
@@ -424,7 +424,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
             entities.Add(new UIPreferenceLimit()
             {
                 SortNumber = 70,
-                Kind = PreferenceLimitKind.Reproduction,
+                Kind = PreferenceLimitKind.Intervals,
                 PreferenceName = ApplicationResources.Instance.GetString("Core.Breeding.Preferences.InputPreferenceLimitForm.BetweenTwoFarrowings"),
                 PreferenceMinBlockingId = POP.Preference.BetweenTwoFarrowingsIntervalMinId,
                 PreferenceMaxBlockingId = null,
@@ -443,7 +443,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
             entities.Add(new UIPreferenceLimit()
             {
                 SortNumber = 80,
-                Kind = PreferenceLimitKind.Reproduction,
+                Kind = PreferenceLimitKind.Intervals,
                 PreferenceName = ApplicationResources.Instance.GetString("Core.Breeding.Preferences.InputPreferenceLimitForm.LactationDuration"),
                 PreferenceMinBlockingId = null,
                 PreferenceMaxBlockingId = POP.Preference.LactationDurationMaxId,
@@ -455,7 +455,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
             entities.Add(new UIPreferenceLimit()
             {
                 SortNumber = 90,
-                Kind = PreferenceLimitKind.Reproduction,
+                Kind = PreferenceLimitKind.Intervals,
                 PreferenceName = ApplicationResources.Instance.GetString("Core.Breeding.Preferences.InputPreferenceLimitForm.NumberOfDaysToSowConsideredPregnant"),
                 PreferenceMinBlockingId = POP.Preference.NumberOfDaysToSowConsideredPregnantMinId,
                 PreferenceMaxBlockingId = null,
@@ -468,7 +468,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
             entities.Add(new UIPreferenceLimit()
             {
                 SortNumber = 10,
-                Kind = PreferenceLimitKind.Farrowing,
+                Kind = PreferenceLimitKind.Numbers,
                 PreferenceName = ApplicationResources.Instance.GetString("Core.Breeding.Preferences.InputPreferenceLimitForm.CyclesNumber"),
                 PreferenceMinBlockingId = null,
                 PreferenceMaxBlockingId = POP.Preference.CyclesNumberMaxId,
@@ -479,7 +479,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
             entities.Add(new UIPreferenceLimit()
             {
                 SortNumber = 20,
-                Kind = PreferenceLimitKind.Farrowing,
+                Kind = PreferenceLimitKind.Numbers,
                 PreferenceName = ApplicationResources.Instance.GetString("Core.Breeding.Preferences.InputPreferenceLimitForm.NoCoveringsByParity"),
                 PreferenceMinBlockingId = null,
                 PreferenceMaxBlockingId = POP.Preference.NbrMaxCoveringsByCycleId,
@@ -490,7 +490,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
             entities.Add(new UIPreferenceLimit()
             {
                 SortNumber = 30,
-                Kind = PreferenceLimitKind.Farrowing,
+                Kind = PreferenceLimitKind.Numbers,
                 PreferenceName = ApplicationResources.Instance.GetString("Core.Breeding.Preferences.InputPreferenceLimitForm.TotalBornAndMummifiedNumber"),
                 PreferenceMinBlockingId = null,
                 PreferenceMaxBlockingId = POP.Preference.TotalBornAndMummifiedNbrMaxId,
@@ -503,7 +503,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
             entities.Add(new UIPreferenceLimit()
             {
                 SortNumber = 40,
-                Kind = PreferenceLimitKind.Farrowing,
+                Kind = PreferenceLimitKind.Numbers,
                 PreferenceName = ApplicationResources.Instance.GetString("Core.Breeding.Preferences.InputPreferenceLimitForm.LivebornNumber"),
                 PreferenceMinBlockingId = null,
                 PreferenceMaxBlockingId = null,
@@ -518,7 +518,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
             entities.Add(new UIPreferenceLimit()
             {
                 SortNumber = 50,
-                Kind = PreferenceLimitKind.Farrowing,
+                Kind = PreferenceLimitKind.Numbers,
                 PreferenceName = ApplicationResources.Instance.GetString("Core.Breeding.Preferences.InputPreferenceLimitForm.StillbornNumber"),
                 PreferenceMinBlockingId = null,
                 PreferenceMaxBlockingId = null,
@@ -533,7 +533,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
             entities.Add(new UIPreferenceLimit()
             {
                 SortNumber = 60,
-                Kind = PreferenceLimitKind.Farrowing,
+                Kind = PreferenceLimitKind.Numbers,
                 PreferenceName = ApplicationResources.Instance.GetString("Core.Breeding.Preferences.InputPreferenceLimitForm.AdoptedOrRemovedNumber"),
                 PreferenceMinBlockingId = null,
                 PreferenceMaxBlockingId = POP.Preference.AdoptedOrRemovedNbrMaxId,
@@ -544,7 +544,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
             entities.Add(new UIPreferenceLimit()
             {
                 SortNumber = 70,
-                Kind = PreferenceLimitKind.Farrowing,
+                Kind = PreferenceLimitKind.Numbers,
                 PreferenceName = ApplicationResources.Instance.GetString("Core.Breeding.Preferences.InputPreferenceLimitForm.NoWeanedBy"),
                 PreferenceMinBlockingId = null,
                 PreferenceMaxBlockingId = POP.Preference.WeanedByMaxNbrMaxId,
@@ -560,7 +560,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
             entities.Add(new UIPreferenceLimit()
             {
                 SortNumber = 80,
-                Kind = PreferenceLimitKind.Farrowing,
+                Kind = PreferenceLimitKind.Numbers,
                 PreferenceName = ApplicationResources.Instance.GetString("Core.Breeding.Preferences.InputPreferenceLimitForm.TotalTeatsNumber"),
                 PreferenceMinBlockingId = POP.Preference.TattooingTeatsNumberMinId,
                 PreferenceMaxBlockingId = POP.Preference.TattooingTeatsNumberMaxId,
@@ -576,7 +576,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
             entities.Add(new UIPreferenceLimit()
             {
                 SortNumber = 10,
-                Kind = PreferenceLimitKind.BreederEntry,
+                Kind = PreferenceLimitKind.Ages,
                 PreferenceName = ApplicationResources.Instance.GetString("Core.Breeding.Preferences.InputPreferenceLimitForm.BreederAnimalEntry"),
                 PreferenceMinBlockingId = POP.Preference.BreederEntryAgeMinId,
                 PreferenceMaxBlockingId = POP.Preference.BreederEntryAgeMaxId,
@@ -587,7 +587,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
             entities.Add(new UIPreferenceLimit()
             {
                 SortNumber = 20,
-                Kind = PreferenceLimitKind.BreederEntry,
+                Kind = PreferenceLimitKind.Ages,
                 PreferenceName = ApplicationResources.Instance.GetString("Core.Breeding.Preferences.InputPreferenceLimitForm.GiltFirstCovering"),
                 PreferenceMinBlockingId = POP.Preference.GiltFirstCoveringAgeMinId,
                 PreferenceMaxBlockingId = null,
@@ -598,7 +598,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
             entities.Add(new UIPreferenceLimit()
             {
                 SortNumber = 30,
-                Kind = PreferenceLimitKind.BreederEntry,
+                Kind = PreferenceLimitKind.Ages,
                 PreferenceName = ApplicationResources.Instance.GetString("Core.Breeding.Preferences.InputPreferenceLimitForm.BoarFirstCovering"),
                 PreferenceMinBlockingId = POP.Preference.BoarFirstCoveringAgeMinId,
                 PreferenceMaxBlockingId = null,
@@ -609,7 +609,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
             entities.Add(new UIPreferenceLimit()
             {
                 SortNumber = 40,
-                Kind = PreferenceLimitKind.BreederEntry,
+                Kind = PreferenceLimitKind.Ages,
                 PreferenceName = ApplicationResources.Instance.GetString("Core.Breeding.Preferences.InputPreferenceLimitForm.FirstFarrowing"),
                 PreferenceMinBlockingId = POP.Preference.FirstFarrowingAgeMinId,
                 PreferenceMaxBlockingId = POP.Preference.FirstFarrowingAgeMaxId,
@@ -622,7 +622,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
             entities.Add(new UIPreferenceLimit()
             {
                 SortNumber = 50,
-                Kind = PreferenceLimitKind.BreederEntry,
+                Kind = PreferenceLimitKind.Ages,
                 PreferenceName = ApplicationResources.Instance.GetString("Core.Breeding.Preferences.InputPreferenceLimitForm.WeaningPiglets"),
                 PreferenceMinBlockingId = null,
                 PreferenceMaxBlockingId = POP.Preference.WeaningPigletsAgeMaxId,
@@ -635,7 +635,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
             entities.Add(new UIPreferenceLimit()
             {
                 SortNumber = 10,
-                Kind = PreferenceLimitKind.DeregisteringAnimal,
+                Kind = PreferenceLimitKind.Weights,
                 PreferenceName = ApplicationResources.Instance.GetString("Core.Breeding.Preferences.InputPreferenceLimitForm.GiltEntry"),
                 PreferenceMinBlockingId = POP.Preference.GiltEntryWeightMinId,
                 PreferenceMaxBlockingId = POP.Preference.GiltEntryWeightMaxId,
@@ -646,7 +646,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
             entities.Add(new UIPreferenceLimit()
             {
                 SortNumber = 20,
-                Kind = PreferenceLimitKind.DeregisteringAnimal,
+                Kind = PreferenceLimitKind.Weights,
                 PreferenceName = ApplicationResources.Instance.GetString("Core.Breeding.Preferences.InputPreferenceLimitForm.BoarEntry"),
                 PreferenceMinBlockingId = POP.Preference.BoarEntryWeightMinId,
                 PreferenceMaxBlockingId = POP.Preference.BoarEntryWeightMaxId,
@@ -657,7 +657,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
             entities.Add(new UIPreferenceLimit()
             {
                 SortNumber = 30,
-                Kind = PreferenceLimitKind.DeregisteringAnimal,
+                Kind = PreferenceLimitKind.Weights,
                 PreferenceName = ApplicationResources.Instance.GetString("Core.Breeding.Preferences.InputPreferenceLimitForm.CullSow"),
                 PreferenceMinBlockingId = POP.Preference.CullSowWeightMinId,
                 PreferenceMaxBlockingId = POP.Preference.CullSowWeightMaxId,
@@ -668,7 +668,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
             entities.Add(new UIPreferenceLimit()
             {
                 SortNumber = 40,
-                Kind = PreferenceLimitKind.DeregisteringAnimal,
+                Kind = PreferenceLimitKind.Weights,
                 PreferenceName = ApplicationResources.Instance.GetString("Core.Breeding.Preferences.InputPreferenceLimitForm.CullBoar"),
                 PreferenceMinBlockingId = POP.Preference.CullBoarWeightMinId,
                 PreferenceMaxBlockingId = POP.Preference.CullBoarWeightMaxId,
@@ -681,7 +681,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
             entities.Add(new UIPreferenceLimit()
             {
                 SortNumber = 50,
-                Kind = PreferenceLimitKind.DeregisteringAnimal,
+                Kind = PreferenceLimitKind.Weights,
                 PreferenceName = ApplicationResources.Instance.GetString("Core.Breeding.Preferences.InputPreferenceLimitForm.BirthWeight"),
                 PreferenceMinBlockingId = null,
                 PreferenceMaxBlockingId = POP.Preference.LivebornWeightMaxId,
@@ -697,7 +697,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
             entities.Add(new UIPreferenceLimit()
             {
                 SortNumber = 60,
-                Kind = PreferenceLimitKind.DeregisteringAnimal,
+                Kind = PreferenceLimitKind.Weights,
                 PreferenceName = ApplicationResources.Instance.GetString("Core.Breeding.Preferences.InputPreferenceLimitForm.WeanedWeight"),
                 PreferenceMinBlockingId = null,
                 PreferenceMaxBlockingId = POP.Preference.WeanedWeightMaxId,

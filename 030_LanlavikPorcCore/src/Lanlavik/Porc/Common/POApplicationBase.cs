@@ -3,9 +3,12 @@ namespace Lanlavik.Porc.Common
     using System.Collections.Generic;
     using System.Globalization;
     using System.Linq;
+    using Lanlavik.Data;
     using Lanlavik.Porc.Common.Startup;
+    using Lanlavik.Progiciel.Data.Domain;
     using Lanlavik.Progiciel.Windows;
     using Lanlavik.ServiceModel;
+    using Lanlavik.Windows.Data;
 
     /// <summary>
     /// Application class of the Porc client: the PO modules' startup initialisers, registered by the client, are started
@@ -62,6 +65,28 @@ namespace Lanlavik.Porc.Common
         {
             base.Start();
             _startupInitializers.ForEach(startupInitializer => startupInitializer.Startup());
+        }
+
+        /// <summary>
+        /// Once the session is open (login, domain, licence): each PO module's actions after the choice of the domain
+        /// (the user's Porc context, preferences, navigation). The application does not open when one is aborted or
+        /// fails.
+        /// </summary>
+        protected override bool SessionOpened()
+        {
+            foreach (IStartupInitializer startupInitializer in _startupInitializers)
+            {
+                BusinessResult<AfterDomainIsSelectedResult> result = startupInitializer.AfterDomainIsSelected(true);
+                if (result.HasViolations())
+                {
+                    UIBusinessResultHelper.ShowViolations(result, false);
+                }
+                if (!result.IsSuccess || result.Value != AfterDomainIsSelectedResult.Success)
+                {
+                    return false;
+                }
+            }
+            return base.SessionOpened();
         }
 
         /// <summary>

@@ -177,7 +177,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences.InputPreferenceInput
 
         private static void RegisterNoCreationModeProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<PreferenceInputProductionUnit, PreferenceInputProductionUnitView, RegisterNoCreationMode> e)
         {
-            if (e.CurrentValue == RegisterNoCreationMode.NONE)
+            if (e.CurrentValue == RegisterNoCreationMode.None)
                 e.EntityView.RegisterNoLength = null;
             else
                 e.EntityView.RegisterNoLength = 5;
@@ -201,7 +201,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences.InputPreferenceInput
                 e.EntityView.CheckBusinessResult(PreferenceRule.ValidateEntityMandatory(businessResult.Value, e.EntityView.UpdatingEntity));
             }
 
-            if (e.EntityView.RegisterNoCreationMode != RegisterNoCreationMode.NONE)
+            if (e.EntityView.RegisterNoCreationMode != RegisterNoCreationMode.None)
             {
                 if (e.EntityView.RegisterNoLength == null)
                 {
@@ -271,7 +271,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences.InputPreferenceInput
                 {
                     preferenceDefinition = definition.Value;
                 }
-                if (RegisterNoCreationMode != RegisterNoCreationMode.NONE)
+                if (RegisterNoCreationMode != RegisterNoCreationMode.None)
                 {
                     if (!preferenceDefinition.ReadOnly)
                         return RightType.ReadWrite;

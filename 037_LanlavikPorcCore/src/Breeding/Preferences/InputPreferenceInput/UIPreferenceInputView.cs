@@ -141,7 +141,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences.InputPreferenceInput
                 BusinessResult<IdentificationKind> res = ServiceProviderHelper<IPreferenceService>.Instance.LoadDefaultIdentificationKind(UserContext.Current.Specification.Id, Preference.IdentificationInputModeForSpecification);
                 e.EntityView.CheckBusinessResult(res);
 
-                if (res != null && res.Value != IdentificationKind.Unknown)
+                if (res != null && res.Value != IdentificationKind.None)
                 {
                     PreferenceInputFarm.BeginEdit();
                     this.PreferenceInputFarm.IdentificationKind = res.Value;

@@ -208,7 +208,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences.InputPreferenceTargetAlert
         {
             get
             {
-                return this.PreferenceBatchesManagement.BatchesManagementMode == BatchesManagementMode.Display ? RightType.None : RightType.RW;
+                return this.PreferenceBatchesManagement.BatchesManagementMode == BatchesManagementMode.Display ? RightType.None : RightType.ReadWrite;
             }
         }
 
@@ -692,7 +692,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences.InputPreferenceTargetAlert
             private static void CareerStillbornNumberByLitterTargetProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<PreferenceTargetAlert, PreferenceTargetAlertView, decimal?> e)
             {
                 //Computed total born number by litter target
-                if (e.PropertyChangeTrigger == PropertyChangeTrigger.InputProperty)
+                if (e.PropertyChangeTrigger == PropertyChangeTrigger.ByUI)
                     e.EntityView.CareerTotalBornNumberByLitterTarget = e.CurrentValue.HasValue && e.EntityView.CareerLivebornNumberByLitterTarget.HasValue
                         ? e.EntityView.CareerLivebornNumberByLitterTarget.Value + e.CurrentValue
                         : 0;
@@ -709,7 +709,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences.InputPreferenceTargetAlert
             private static void CareerStillbornNumberByLitterAlertProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<PreferenceTargetAlert, PreferenceTargetAlertView, decimal?> e)
             {
                 //Computed total born number by litter alert
-                if (e.PropertyChangeTrigger == PropertyChangeTrigger.InputProperty)
+                if (e.PropertyChangeTrigger == PropertyChangeTrigger.ByUI)
                     e.EntityView.CareerTotalBornNumberByLitterAlert = e.CurrentValue.HasValue && e.EntityView.CareerLivebornNumberByLitterAlert.HasValue
                         ? e.EntityView.CareerLivebornNumberByLitterAlert.Value + e.CurrentValue
                         : 0;
@@ -723,7 +723,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences.InputPreferenceTargetAlert
             private static void CareerTotalBornNumberByLitterTargetProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<PreferenceTargetAlert, PreferenceTargetAlertView, decimal?> e)
             {
                 //Computed stillborn number by litter target
-                if (e.PropertyChangeTrigger == PropertyChangeTrigger.InputProperty)
+                if (e.PropertyChangeTrigger == PropertyChangeTrigger.ByUI)
                     e.EntityView.CareerStillbornNumberByLitterTarget = e.CurrentValue.HasValue && e.EntityView.CareerLivebornNumberByLitterTarget.HasValue
                         ? e.CurrentValue - e.EntityView.CareerLivebornNumberByLitterTarget.Value
                         : 0;
@@ -743,7 +743,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences.InputPreferenceTargetAlert
             private static void CareerTotalBornNumberByLitterAlertProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<PreferenceTargetAlert, PreferenceTargetAlertView, decimal?> e)
             {
                 //Computed stillborn number by litter alert
-                if (e.PropertyChangeTrigger == PropertyChangeTrigger.InputProperty)
+                if (e.PropertyChangeTrigger == PropertyChangeTrigger.ByUI)
                     e.EntityView.CareerStillbornNumberByLitterAlert = e.CurrentValue.HasValue && e.EntityView.CareerLivebornNumberByLitterAlert.HasValue
                         ? e.CurrentValue - e.EntityView.CareerLivebornNumberByLitterAlert.Value
                         : 0;
