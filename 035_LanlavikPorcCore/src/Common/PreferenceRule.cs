@@ -1,39 +1,34 @@
 using System.Collections.Generic;
-using System.Linq;
 using System.Reflection;
 using Lanlavik.Data;
 
 namespace Lanlavik.Porc.Core.Common
 {
     /// <summary>
-    /// Rules of the preference entities: the values that the preference definitions make mandatory.
+    /// Règles communes des préférences.
     /// </summary>
     public static class PreferenceRule
     {
         /// <summary>
-        /// Each property of the entity tied to a preference (<see cref="PreferenceAttribute"/>) whose definition is
-        /// mandatory must hold a value; an empty one gives an error on that property.
+        /// Vérifie que chaque préférence que les définitions disent obligatoire a une valeur dans l'entité
+        /// (la propriété que son attribut <see cref="PreferenceAttribute"/> lie à la préférence) ; l'erreur est posée sur cette propriété.
         /// </summary>
-        /// <param name="preferenceDefinitions">Definitions of the preferences</param>
-        /// <param name="entity">Preference entity checked</param>
-        public static BusinessResult ValidateEntityMandatory<T>(IEnumerable<PreferenceDefinition> preferenceDefinitions, T entity) where T : class
+        public static BusinessResult ValidateEntityMandatory<T>(IEnumerable<PreferenceDefinition> definitions, T entity)
         {
-            var result = new BusinessResult();
-            foreach (PropertyInfo property in entity.GetType().GetProperties())
+            BusinessResult result = new BusinessResult();
+            foreach (PreferenceDefinition definition in definitions)
             {
-                PreferenceAttribute attribute = PreferenceAttribute.GetPreferenceAttribute(property);
-                if (attribute == null)
+                PropertyInfo property = definition.Mandatory ? PreferenceAttribute.GetPropertyInfo(definition.PreferenceId, typeof(T)) : null;
+                if (property == null)
                 {
                     continue;
                 }
-
-                PreferenceDefinition definition = preferenceDefinitions.FirstOrDefault(item => item.PreferenceId == attribute.Preference);
-                if (definition != null && definition.Mandatory && property.GetValue(entity, null) == null)
+                object value = property.GetValue(entity, null);
+                if (value == null || (value is string && ((string)value).Length == 0))
                 {
                     result.AddError(BusinessErrorKindsCore.PreferenceDefinitionsMandatoryError, "Core.Common.Errors.MandatoryField").PropertyName = property.Name;
                 }
             }
-
             return result;
         }
     }
