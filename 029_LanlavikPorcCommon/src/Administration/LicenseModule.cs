@@ -100,5 +100,9 @@ namespace Lanlavik.Porc.Common.Administration
         Pharmacovigilance = 37,
         Management = 38,
         Strategy = 40,
+        /// <summary>Radiofréquence (no licence names it yet: the check stays closed).</summary>
+        RadioFrequency = 41,
+        /// <summary>Portefeuille de propriétés (no licence names it yet: the check stays closed).</summary>
+        PropertyPortfolio = 42,
     }
 }

@@ -1046,6 +1046,12 @@ namespace Lanlavik.Porc.Core.Breeding
         France = 13,
         NL = 14,
         Specification = 15,
+        /// <summary>Aléatoire (sans numéro complémentaire).</summary>
+        Random = 16,
+        /// <summary>Ancien enregistrement (matricule).</summary>
+        Registration = 17,
+        /// <summary>Généalogie (création du matricule).</summary>
+        Genealogy = 18,
     }
 
     /// <summary>

@@ -122,5 +122,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
     OneOnly = 15,
     PerProductionUnit = 16,
     Without = 17,
+    /// <summary>Affichage.</summary>
+    Display = 18,
   }
 }
