@@ -90,7 +90,8 @@ namespace Lanlavik.Porc.Core.Breeding
         NaturalMating = ToCover,
         /// <summary>Noms du service de synchronisation mobile.</summary>
         Emptiness = ToCover,
-        Service = ToCover,
+        // The mobile's three physiological stages (service, farrowing, emptiness) are three distinct herds.
+        Service = Pregnant,
         Lactating = Nursing,
         LactansNoEvaluation = 6,
         // The sow input delay footer counts Input toward covering, Waiting toward farrowing and
@@ -584,7 +585,8 @@ namespace Lanlavik.Porc.Core.Breeding
         AdoptedWeaning = WeaningAdoptif,
         Adopter = WeaningAdoptif,
         AdoptiveWeaned = WeaningAdoptif,
-        AfterFarrowing = WeaningStandard,
+        // The sows-to-cover list: a farrowing without piglets or of a totally aborted litter (as BreederRule reads them).
+        AfterFarrowing = Offspringless,
         ArtificialWeaning = WeaningStandard,
         BeforeEntry = CoveringEntry,
         Belated = UltrasonographyNegative,
@@ -599,7 +601,8 @@ namespace Lanlavik.Porc.Core.Breeding
         CoveringStart = CoveringStandard,
         CullingResult = OutputStandard,
         DeadLitter = WeaningPartial,
-        Declaration = OutputStandard,
+        // The period results' EventInUP test (Kind != Disease OR Nature != Declaration), as the sow career's (covering, covering entry).
+        Declaration = CoveringEntry,
         Deleted = WeaningPartial,
         Deputing = OutputTransfer,
         Doubtful = UltrasonographyDoubtful,
@@ -621,11 +624,14 @@ namespace Lanlavik.Porc.Core.Breeding
         IsolationWeaning = WeaningAdoptif,
         Leaving = OutputStandard,
         LinkGilts = CoveringEntry,
-        LossDuringLactation = WeaningAdoptif,
+        LossDuringLactation = WeaningPartial,
         MassalAdoptiveWeaning = WeaningAdoptif,
         MassalWeaning = WeaningStandard,
-        Mixed = WeaningAdoptif,
-        Move = EntryTransfer,
+        // Read beside the standard weaning, apart from the adoptive one (Weaner || Mixed, else Adopter; Weaning || Split,
+        // else Adoption; Weaning || LossDuringLactation, else AdoptiveWeaning): the partial weaning.
+        Mixed = WeaningPartial,
+        // The covering work sheet's EventInUP test (Kind != Covering OR Nature != Move), as the sow career's (covering, covering entry).
+        Move = CoveringEntry,
         Natural = WeaningStandard,
         Nil = CoveringStandard,
         NormalEntry = EntryStandard,
@@ -645,13 +651,15 @@ namespace Lanlavik.Porc.Core.Breeding
         Resyncronisation = WeaningAdoptif,
         SailliEntry = CoveringEntry,
         SoloWeaning = WeaningStandard,
-        SowDry = WeaningAdoptif,
+        SowDry = TotalAborted,
         SowGestating = UltrasonographyNegative,
         SowNoReturn = UltrasonographyDoubtful,
         SowPositiveTest = UltrasonographyPositive,
-        Split = WeaningAdoptif,
+        Split = WeaningPartial,
         Spontaneous = AbortionPremature,
-        Standard = None,
+        // The standard weaning (weaning input, mobile weaning rule and label, sow sheet); the entry, output and farrowing
+        // callers name EntryStandard, OutputStandard and None.
+        Standard = WeaningStandard,
         StandardDone = WeaningStandard,
         StandardWeaning = WeaningStandard,
         Start = WeaningAdoptif,
@@ -859,7 +867,7 @@ namespace Lanlavik.Porc.Core.Breeding
         /// <summary>Sevrage partiel.</summary>
         Partial_Weaning = WeaningPartial,
         /// <summary>Productive.</summary>
-        Productive = None,
+        Productive = WeaningStandard,
         /// <summary>Reprise du sevrage.</summary>
         ReStartWean = WeaningStandard,
         /// <summary>IA refusée.</summary>
@@ -1240,11 +1248,13 @@ namespace Lanlavik.Porc.Core.Breeding
         LastPregnancyEnd,
         PregnancyEjection = 36,
         PigletMortality = 37,
-        Weaned = Weaning,
+        // The last-information list gives one row per kind: Weaned ("Sevrage") and AdjustedTurnover ("BandeMiseBas") are
+        // rows of their own, apart from Weaning ("Sevrage effectif") and Farrowing ("Mise bas").
+        Weaned = 39,
         WeaningWithoutCovering = Heat,
         WeaningFirstCoveringInterval = Input,
         CoveringWithoutFarrowing = Ultrasonography,
-        AdjustedTurnover = Farrowing,
+        AdjustedTurnover = 40,
         AdoptiveOutput = Weaning,
         AskingForTail = Heat,
         BreedingFarrowingWeaning = Output,
@@ -1257,7 +1267,8 @@ namespace Lanlavik.Porc.Core.Breeding
         CoveringSow = Covering,
         CoveringStart = Covering,
         Culling = Output,
-        Disease = Output,
+        // The period results count a sow with this kind as covered (SowRule.IsGilt's existCovering).
+        Disease = Covering,
         Empty = Ultrasonography,
         Enter = Entry,
         EntryOfSow = Entry,

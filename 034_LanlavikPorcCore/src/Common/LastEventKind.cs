@@ -158,5 +158,7 @@ namespace Lanlavik.Porc.Core.Common
         loeWeaningDate = Weaning,
         Exit = Output,
         Creation = 21,
+        Weaned = 22,
+        AdjustedTurnover = 23,
     }
 }

@@ -811,7 +811,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Farrowings
                         EventDate = breedingFarrowing.FarrowingDate,
                         Kind = BreedingEventKind.Farrowing,
                         Parity = breedingFarrowing.Parity,
-                        Nature = BreedingEventNature.Standard,
+                        Nature = BreedingEventNature.None,
                         LocalizationId = breedingFarrowing.LocalizationId,
                         IsReal = true
 
@@ -1040,7 +1040,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Farrowings
                         EventDate = breedingFarrowing.FarrowingDate,
                         Kind = BreedingEventKind.Farrowing,
                         Parity = breedingFarrowing.Parity,
-                        Nature = BreedingEventNature.Standard,
+                        Nature = BreedingEventNature.None,
                         LocalizationId = breedingFarrowing.LocalizationId,
                         IsReal = true
 

@@ -80,7 +80,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BreedingResults
                         commandText,
                         EnumHelper.GetDataValue<Sex>(Sex.Female),
                         EnumHelper.GetDataValue<BreedingEventKind>(BreedingEventKind.Entry),
-                        EnumHelper.GetDataValue<BreedingEventNature>(BreedingEventNature.Standard),
+                        EnumHelper.GetDataValue<BreedingEventNature>(BreedingEventNature.EntryStandard),
                         EnumHelper.GetDataValue<BreedingEventNature>(BreedingEventNature.TransferedEntry),
                         EnumHelper.GetDataValue<BreedingEventNature>(BreedingEventNature.TransferedOutput));
 

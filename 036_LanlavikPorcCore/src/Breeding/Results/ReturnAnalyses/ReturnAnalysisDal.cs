@@ -252,7 +252,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ReturnAnalyses
                         , EnumHelper.GetDataValue<BreedingEventNature>(BreedingEventNature.Normal)
                         , inner
                         , EnumHelper.GetDataValue<BreedingEventKind>(BreedingEventKind.Output)
-                        , EnumHelper.GetDataValue<BreedingEventNature>(BreedingEventNature.Standard)
+                        , EnumHelper.GetDataValue<BreedingEventNature>(BreedingEventNature.OutputStandard)
                         , where
                         );
 
