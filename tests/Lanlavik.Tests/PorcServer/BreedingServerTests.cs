@@ -138,5 +138,21 @@ namespace Lanlavik.Tests.PorcServer
 
             Assert.Equal(rows, picked);
         }
+
+        // The weaning ("Sevrage") and farrowing batch ("BandeMiseBas") entries are rows of their own: they take neither the
+        // farrowing nor the effective weaning row, so no row of the list is shown twice.
+        [Fact]
+        public void LastInformationWeanedAndFarrowingBatchEntriesTakeNoFarrowingOrWeaningRow()
+        {
+            var rows = new[] { LastEventKind.Farrowing, LastEventKind.Weaning }
+                .Select(kind => new BreedingLastInformation { EventKind = kind }).ToList();
+            MethodInfo get = typeof(BreedingResultService).GetMethod("GetBreedingLastInformation", BindingFlags.NonPublic | BindingFlags.Static);
+
+            var picked = new[] { BreedingEventKind.Weaned, BreedingEventKind.AdjustedTurnover }
+                .Select(kind => (BreedingLastInformation)get.Invoke(null, new object[] { rows, kind })).ToList();
+
+            Assert.Equal(new[] { LastEventKind.Weaned, LastEventKind.AdjustedTurnover }, picked.Select(item => item.EventKind).ToArray());
+            Assert.DoesNotContain(picked, rows.Contains);
+        }
     }
 }
