@@ -129,5 +129,14 @@
         Suckling = BreederMaternity,
         Pregnancy_Farrowing = 21,
         BatchFilling = 22,
+        FarrowingSow = 23,
+        Gestation = 24,
+        NoSubStage = 25,
+        Pregnant = 26,
+        PriceStage = 27,
+        SelectionMaturing = 28,
+        Standard = 29,
+        Stop = 30,
+        SupplyStage = 31,
     }
 }

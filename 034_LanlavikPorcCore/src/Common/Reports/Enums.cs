@@ -982,6 +982,10 @@ namespace Lanlavik.Porc.Core.Common.Reports
         PigletMortalityAnalysis = 88,
         /// <summary>Journal de la mortalité des porcelets.</summary>
         PigletMortalityAnalysisLog = 89,
+        BreedingDataSheet = 90,
+        BreedingSowCareerSheetPrinting = 91,
+        Print_SowCareerSheet = 92,
+        SEF = 93,
     }
 
     /// <summary>
