@@ -125,5 +125,12 @@ namespace Lanlavik.Rights
         Reading = ReadOnly,
         Action = All,
         ExtendedMandatory = Mandatory,
+        Active = All,
+        Unlocked = All,
+        AllowWrite = All,
+        PersistentWrite = All,
+        NormalAccess = All,
+        ReadAccess = ReadOnly,
+        Check = ReadOnly,
     }
 }

@@ -30,6 +30,12 @@ namespace Lanlavik.Windows.Controls
         SpinButtons = 1,
         Complement = 2,
         List = 4,
+        Save = 8,
+        Cancel = 16,
+        Primary = 32,
+        Normal = 64,
+        Consultation = 128,
+        Modification = 256,
     }
 
     public enum DataInformationBlockDisplayMode
@@ -124,6 +130,10 @@ namespace Lanlavik.Windows.Controls
         Append = Authorized,
         AllForthPositions = Authorized,
         ShowOnly = 2,
+        Deny = Unauthorized,
+        ExceptChar = Unauthorized,
+        ForbidCharacters = Unauthorized,
+        RemoveInvalid = Unauthorized,
     }
 
     [EnumDescription("Controls")]

@@ -102,6 +102,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
     Group = WeanedBatchSchedule,
     Invisible = None,
     NotUsed = None,
+    Unused = None,
     Simplified = WeanedBatchSchedule,
     Unmanaged = None,
     NotSupported = None,
@@ -109,5 +110,19 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
     BatchManagementByAnimal = 4,
     /// <summary>Saisie du stade physiologique interdite.</summary>
     InputPhysioStatusNotAllowed = 5,
+    Am = 6,
+    By = 7,
+    Eu = 8,
+    Forbidden = 9,
+    GlobalBatches = 10,
+    IndividualBatches = 11,
+    ManagementDisabled = 12,
+    OneForFarrowingAndSeveral = 13,
+    OneForWeaningAndSeveral = 14,
+    OneOnly = 15,
+    PerProductionUnit = 16,
+    Without = 17,
+    /// <summary>Affichage.</summary>
+    Display = 18,
   }
 }

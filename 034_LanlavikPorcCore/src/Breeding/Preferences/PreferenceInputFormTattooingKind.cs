@@ -41,6 +41,21 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
     /// Fiche truie stock
     /// </summary>
     [EnumValueDescription("SowSheet")]
-    SowSheet = 8
+    SowSheet = 8,
+    Breeding = 16,
+    Fostering = 32,
+    ShowTattooingNumber = 64,
+
+    /// <summary>Nombre</summary>
+    Nombre = 128,
+
+    /// <summary>Boucle</summary>
+    Boucle = 256,
+
+    /// <summary>AA</summary>
+    AA = 512,
+
+    /// <summary>Verre</summary>
+    Verre = 1024
 	}
 }

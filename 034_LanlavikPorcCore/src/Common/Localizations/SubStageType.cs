@@ -129,5 +129,16 @@
         Suckling = BreederMaternity,
         Pregnancy_Farrowing = 21,
         BatchFilling = 22,
+        FarrowingSow = 23,
+        Gestation = 24,
+        NoSubStage = 25,
+        Pregnant = 26,
+        PriceStage = 27,
+        SelectionMaturing = 28,
+        Standard = 29,
+        Stop = 30,
+        SupplyStage = 31,
+        RearingMixedSite = 32,
+        NursingPermitted = 33,
     }
 }

@@ -50,7 +50,7 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         SowRemark = Breeder,
         TattooingRemark = Tattooing,
         TimSpan = Piglets,
-        Sow = Piglets,
+        Sow = Breeder,
         Bred = Breeder,
         BreedingEvent_Farrowing_Piglets = Piglets,
         BreedingFarrowing = Event,
@@ -128,5 +128,11 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         ChildbirthOutcome = Event,
         /// <summary>Piglet remarks of a farrowing, as the sow cards read them.</summary>
         ChildbirthOutcomePigs = Piglets,
+        BreedingStage = 23,
+        Breeding_Ultrasonography = 24,
+        Litter = 25,
+        Pigs = 26,
+        AnimalIndividual = Breeder,
+        SowResult = 27,
     }
 }

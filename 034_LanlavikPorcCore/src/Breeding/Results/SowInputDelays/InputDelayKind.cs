@@ -56,5 +56,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.SowInputDelays
         Both = Covering,
         FarrowingDelay = Farrowing,
         WeaningDelay = Weaning,
+        Breeding = 9,
+        CoveringInputDelay = 10,
     }
 }
