@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using Lanlavik.Porc.Core.Administration.SelectFilterProductionUnit;
 using Lanlavik.Porc.Core.Company;
-using Lanlavik.Progiciel.Windows.Application;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Data;
 

@@ -17,6 +17,8 @@ namespace Lanlavik.Porc.Core.Administration
 	using Lanlavik.Progiciel.PostalAddress;
 	using Lanlavik.Progiciel.ServiceModel;
 	using Lanlavik.Progiciel.Windows.Controls.PostalAddress;
+	using Lanlavik.Porc.Common.Controls.ListToList;
+	using Lanlavik.Windows.Data;
 	using Lanlavik.Windows.Data.Internal;
 	using Lanlavik.Windows.Data.PropertyDescription;
 	using Lanlavik.Windows.Input;
