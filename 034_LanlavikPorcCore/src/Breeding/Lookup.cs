@@ -1280,11 +1280,11 @@ namespace Lanlavik.Porc.Core.Breeding
         PigletMortality = 37,
         // The last-information list gives one row per kind: Weaned ("Sevrage") and AdjustedTurnover ("BandeMiseBas") are
         // rows of their own, apart from Weaning ("Sevrage effectif") and Farrowing ("Mise bas").
-        Weaned = 39,
+        Weaned = 53,
         WeaningWithoutCovering = Heat,
         WeaningFirstCoveringInterval = Input,
         CoveringWithoutFarrowing = Ultrasonography,
-        AdjustedTurnover = 40,
+        AdjustedTurnover = 54,
         AdoptiveOutput = Weaning,
         AskingForTail = Heat,
         BreedingFarrowingWeaning = Output,
