@@ -130,5 +130,6 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         ChildbirthOutcomePigs = Piglets,
         AnimalIndividual = Breeder,
         SowResult = 27,
+        BodyCondition = 28,
     }
 }
