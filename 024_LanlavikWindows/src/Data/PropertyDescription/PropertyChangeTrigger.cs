@@ -21,5 +21,8 @@ namespace Lanlavik.Windows.Data.PropertyDescription
     InternalSet = ByView,
     None = 3,
     UI = ByUI,
+    UserAction = ByUI,
+    Setter = ByView,
+    UpdatingEntityPropertyChanged = ByUI,
   }
 }

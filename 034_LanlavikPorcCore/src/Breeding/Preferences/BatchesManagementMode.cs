@@ -109,5 +109,17 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
     BatchManagementByAnimal = 4,
     /// <summary>Saisie du stade physiologique interdite.</summary>
     InputPhysioStatusNotAllowed = 5,
+    Am = 6,
+    By = 7,
+    Eu = 8,
+    Forbidden = 9,
+    GlobalBatches = 10,
+    IndividualBatches = 11,
+    ManagementDisabled = 12,
+    OneForFarrowingAndSeveral = 13,
+    OneForWeaningAndSeveral = 14,
+    OneOnly = 15,
+    PerProductionUnit = 16,
+    Without = 17,
   }
 }

@@ -129,6 +129,15 @@
         Suckling = BreederMaternity,
         Pregnancy_Farrowing = 21,
         BatchFilling = 22,
-        RearingMixedSite = 25,
+        FarrowingSow = 23,
+        Gestation = 24,
+        NoSubStage = 25,
+        Pregnant = 26,
+        PriceStage = 27,
+        SelectionMaturing = 28,
+        Standard = 29,
+        Stop = 30,
+        SupplyStage = 31,
+        RearingMixedSite = 32,
     }
 }

@@ -128,6 +128,10 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         ChildbirthOutcome = Event,
         /// <summary>Piglet remarks of a farrowing, as the sow cards read them.</summary>
         ChildbirthOutcomePigs = Piglets,
+        BreedingStage = 23,
+        Breeding_Ultrasonography = 24,
+        Litter = 25,
+        Pigs = 26,
         AnimalIndividual = Breeder,
         SowResult = 27,
         BodyCondition = 28,
