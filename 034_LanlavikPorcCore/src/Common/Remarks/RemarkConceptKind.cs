@@ -134,5 +134,6 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         Pigs = 26,
         AnimalIndividual = Breeder,
         SowResult = 27,
+        BodyCondition = 28,
     }
 }
