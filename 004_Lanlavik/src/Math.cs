@@ -29,6 +29,8 @@ namespace Lanlavik
             OneHalfToEven = 3,
             NearestWithHalfAwayFromZero = Near,
             Decimal1 = Near,
+            ToCeiling = Up,
+            ToFloor = ToInferior,
         }
 
         /// <summary>

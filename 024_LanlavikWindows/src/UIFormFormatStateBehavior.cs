@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows;
 using Lanlavik.Data.FormatState;
 using Lanlavik.Windows.Input;
@@ -37,8 +38,7 @@ namespace Lanlavik.Windows
                 state.Height = size.Height;
                 state.WindowState = (UIFormFormatState.WindowStateEnum)window.WindowState;
             }
-            DisplayDataModeCollection modes = form.AllowedDisplayDataModes;
-            state.CurrentDisplayDataMode = modes != null ? modes.IndexOf(form.CurrentDisplayDataMode) : -1;
+            state.CurrentDisplayDataMode = form.CurrentDisplayDataMode != null ? form.CurrentDisplayDataMode.Id : null;
             return state;
         }
 
@@ -68,9 +68,10 @@ namespace Lanlavik.Windows
                 window.WindowState = (WindowState)state.WindowState;
             }
             DisplayDataModeCollection modes = form.AllowedDisplayDataModes;
-            if (modes != null && state.CurrentDisplayDataMode >= 0 && state.CurrentDisplayDataMode < modes.Count)
+            DisplayDataMode mode = modes != null ? modes.FirstOrDefault(allowed => allowed.Id == state.CurrentDisplayDataMode) : null;
+            if (mode != null)
             {
-                form.CurrentDisplayDataMode = modes[state.CurrentDisplayDataMode];
+                form.CurrentDisplayDataMode = mode;
             }
         }
     }

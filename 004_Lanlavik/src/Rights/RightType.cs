@@ -25,6 +25,20 @@ namespace Lanlavik.Rights
         DISABLED = 6,
         /// <summary>Details only (the IM tool's right without the support code).</summary>
         Details = 7,
+        /// <summary>The container's right (a field's own right restricts nothing).</summary>
+        Inherit = 8,
+        /// <summary>The container's right (callers' name in the period results' columns).</summary>
+        Inherited = 9,
+        /// <summary>The column's own right (a period results column shown).</summary>
+        Native = 10,
+        /// <summary>No right unless given explicitly (the return analysis filter with one production unit).</summary>
+        NoneAndExplicitOnly = 11,
+        /// <summary>Read and updated (the sows-to-cover report's choices).</summary>
+        ReadAndUpdated = 12,
+        /// <summary>A function enabled but not shown (the ribbon's life-history sow card).</summary>
+        EnabledAndHidden = 13,
+        /// <summary>The field does not exist here: hidden (the fertility analysis filter).</summary>
+        NotExists = None,
         /// <summary>No right (callers' name).</summary>
         Forbidden = None,
         /// <summary>Every right (callers' name).</summary>

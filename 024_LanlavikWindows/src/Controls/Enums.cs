@@ -123,6 +123,7 @@ namespace Lanlavik.Windows.Controls
         AlphaNumerical = Authorized,
         Append = Authorized,
         AllForthPositions = Authorized,
+        SignsIncluded = 2,
     }
 
     [EnumDescription("Controls")]

@@ -15,6 +15,20 @@ namespace Lanlavik.Windows.Data
         public static readonly ViewValueProperty<EntityViewBase<TEntity>, bool> IsSelectedProperty = new ViewValueProperty<EntityViewBase<TEntity>, bool>("IsSelected");
 
         /// <summary>
+        /// Names of the entity's properties, as the views declare their properties by them.
+        /// </summary>
+        protected static class NameOfProperty
+        {
+            /// <summary>
+            /// The name of the entity's property that <paramref name="property"/> reads.
+            /// </summary>
+            public static string Of<TValue>(System.Linq.Expressions.Expression<System.Func<TEntity, TValue>> property)
+            {
+                return ((System.Linq.Expressions.MemberExpression)property.Body).Member.Name;
+            }
+        }
+
+        /// <summary>
         /// The module holding this view.
         /// </summary>
         public IUIModule Module

@@ -84,6 +84,10 @@ namespace Lanlavik.Porc.Common.Administration
         Health = 27,
         /// <summary>Health treatment monitoring (withdrawal periods of the treated animals).</summary>
         HealthTreatmentMonitoring = 39,
+        /// <summary>Piglet listing (the life-history sow card's health history: no licence names it yet).</summary>
+        PigletListing = 42,
+        /// <summary>Collective herd results (an administrator's choice of any production unit: no licence names it yet).</summary>
+        HerdCollective = 43,
         /// <summary>Health (sanitary) module.</summary>
         SAN = 28,
         /// <summary>Lewisens module (slaughter dates of the treated sows).</summary>

@@ -45,6 +45,8 @@ namespace Lanlavik.Porc.Core.Company
         Gestation = FarrowToFeederUnit,
         Livestock = Animals,
         SowsFeeding = FarrowToFeederUnit,
+        // The return analysis' comment: the breeding ("allaitement") units.
+        BreedingFarrowing = FarrowToFeederUnit,
     }
 
     /// <summary>

@@ -97,6 +97,9 @@ namespace Lanlavik.Porc.Core.Thirds
     Animal = 9,
     /// <summary>Autre (fonctions non saisissables).</summary>
     Other = 10,
+    Transporter = 11,
+    OtherFarm = 12,
+    Unknown = 13,
   }
 
   /// <summary>
@@ -246,6 +249,7 @@ namespace Lanlavik.Porc.Core.Thirds
     Prescriber = Veterinary,
     Sales = OtherCustomer,
     WithoutFunction = NotSet,
+    OriginTransporter = 32,
   }
 
   /// <summary>

@@ -47,6 +47,6 @@ namespace Lanlavik.Data.FormatState
 
         /// <summary>Gets or sets the id of the display mode shown.</summary>
         [DataMember]
-        public int CurrentDisplayDataMode { get; set; }
+        public string CurrentDisplayDataMode { get; set; }
     }
 }

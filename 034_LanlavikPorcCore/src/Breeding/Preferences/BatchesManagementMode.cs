@@ -105,5 +105,13 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
     Simplified = WeanedBatchSchedule,
     Unmanaged = None,
     NotSupported = None,
+    // The batches follow-up's date header: a batch dated by its covering, farrowing or weaning.
+    ManagedByAI = CoveringBatchSchedule,
+    CompleteBatchManagement = FarrowingBatchSchedule,
+    OnlyOneWeaningStep = WeanedBatchSchedule,
+    /// <summary>Batches by period (the batch results' start and end dates).</summary>
+    Period = 6,
+    ManagedByPerformanceTrakers = 7,
+    Banks = 8,
   }
 }

@@ -128,5 +128,7 @@
         Pregnancy = BreederPregnant,
         Suckling = BreederMaternity,
         Pregnancy_Farrowing = 21,
+        SowsCycleLocalization = 22,
+        LocalizationSubStage = 23,
     }
 }

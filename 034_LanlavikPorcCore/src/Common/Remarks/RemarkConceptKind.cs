@@ -122,6 +122,14 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         RemarkLine = 20,
         TattooingFarrowing = 21,
         TattooingReenumeration = 22,
+        /// <summary>Return types (the return analysis filter's remarks).</summary>
+        ReturnTypes = 23,
+        /// <summary>Standard remarks (the fertility analysis filter's remarks).</summary>
+        Standard = 24,
+        /// <summary>Other remarks (the return analysis detail's columns).</summary>
+        Other = 25,
+        /// <summary>Fertility coverings (the fertility analysis detail's columns).</summary>
+        FertilityCovering = 26,
         FarrowingRemark = Event,
         PigletMortalityRemark = Piglets,
         /// <summary>Farrowing and weaning remarks (told apart by their sub-concept), as the sow cards read them.</summary>

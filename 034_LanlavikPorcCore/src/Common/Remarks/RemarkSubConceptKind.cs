@@ -175,6 +175,12 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         TattooingFarrowingFarrowing = 28,
         TattooingFarrowingWeaning = 29,
         TattooingMale = 30,
+        /// <summary>Interventions on the sow (the return analysis filter's remarks).</summary>
+        SowIntervention = 31,
+        /// <summary>Customer remarks (the fertility analysis filter's remarks).</summary>
+        Customer = 32,
+        /// <summary>Discipline remarks (the return analysis detail's columns).</summary>
+        Discipline = 33,
         Default = None,
     }
 }

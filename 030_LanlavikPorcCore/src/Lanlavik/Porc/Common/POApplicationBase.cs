@@ -61,6 +61,7 @@ namespace Lanlavik.Porc.Common
         protected override void Start()
         {
             base.Start();
+            Lanlavik.Porc.Core.PODisplayDataModesAvailables.Initialize();
             _startupInitializers.ForEach(startupInitializer => startupInitializer.Startup());
         }
 

@@ -51,6 +51,8 @@ namespace Lanlavik.Porc.Core.Breeding.Results.FertilityAnalyses {
     Year = Years,
     YearPeriod = Years,
     Personalized = Customized,
+    // The filter gives a customized duration, in days, only for this choice.
+    CustomizedDays = Customized,
     None = Days,
     /// <summary>
     /// Semaines de campagne (se terminant à la date du dernier sevrage).

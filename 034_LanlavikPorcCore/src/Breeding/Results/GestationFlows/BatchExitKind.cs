@@ -56,6 +56,13 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows
     /// Euthanasiée.
     /// </summary>
     [EnumValueDescription("EuthanizedFemale", "E")]
-    EuthanizedFemale
+    EuthanizedFemale,
+    Preg_Mort,
+    Preg_Reformee,
+    Preg_Vendue,
+    Preg_Abattue,
+    Preg_AutresNaisseurs,
+    Ovocyte_ChaleuresConstatees,
+    Ovocyte_Saillie
 	}
 }

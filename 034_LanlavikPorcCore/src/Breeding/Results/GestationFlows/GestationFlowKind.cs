@@ -36,6 +36,11 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows
     /// Prévision
     /// </summary>
 		[EnumValueDescription("Prevision", "P")]
-		Prevision
+		Prevision,
+		Mixed,
+		AllExits,
+		Closing,
+		Closing_MPT,
+		Opening_Oestrus
 	}
 }

@@ -11,6 +11,7 @@ namespace Lanlavik.Porc.Core.Breeding.Reports.SelectBreedingReportParameter
     using Lanlavik.Windows.Data.PropertyDescription;
     using Lanlavik.Progiciel.Data.Licence;
     using Lanlavik.Progiciel.ServiceModel;
+    using static Lanlavik.Porc.Core.BusinessErrorKindsCore;
 
 
     /// <summary>
@@ -95,9 +96,9 @@ namespace Lanlavik.Porc.Core.Breeding.Reports.SelectBreedingReportParameter
             POValuePropertyDescriptorHelper.SetInputProperty(HealthHistoryParityNumberProperty, POPropertyType.PositiveTwoDigitsIntegerValue);
             // These handlers clear or reset dependent fields, so the right-type properties above
             // only lock fields whose values have already been cleared.
-            this.HideHealthHistoryProperty.Changed += this.HideHealthHistoryProperty_Changed;
-            this.HealthHistoryAllParitiesProperty.Changed += this.HealthHistoryAllParitiesProperty_Changed;
-            this.LifeHistorySowCardReportParameterViewInstance.Validating += this.LifeHistorySowCardReportParameterViewInstance_Validating;
+            HideHealthHistoryProperty.Changed += this.HideHealthHistoryProperty_Changed;
+            HealthHistoryAllParitiesProperty.Changed += this.HealthHistoryAllParitiesProperty_Changed;
+            LifeHistorySowCardReportParameterViewInstance.Validating += this.LifeHistorySowCardReportParameterViewInstance_Validating;
         }
 
         /// <summary>

@@ -1,6 +1,7 @@
 using System;
 using Lanlavik.Data;
 using Lanlavik.Data.AdvancedFilter;
+using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Porc.Core.Breeding.Results.BatchResults.ResultBatchResult;
 using Lanlavik.Porc.Core.Common.Modules;
 using Lanlavik.Windows.Data;

@@ -14,7 +14,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchResults
     /// <summary>
     /// Filter of the batch results.
     /// </summary>
-    public class FilterBatchResult
+    public class FilterBatchResult : Lanlavik.Porc.Core.Common.Modules.IProductionUnit
     {
         /// <summary>
         /// Gets or sets the ProductionUnitId.

@@ -152,7 +152,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchResults.ResultBatchResult
         /// </summary>
         private static void ProductionUnitIdProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterBatchResult, FilterBatchResultView, Guid> e)
         {
-            BatchesManagementParams batchesManagementPreference = UIContextBase<BreedingPreferenceContext>.DefaultContext.GetPreferenceBatchesManagement(e.CurrentValue);
+            PreferenceBatchesManagement batchesManagementPreference = UIContextBase<BreedingPreferenceContext>.DefaultContext.GetPreferenceBatchesManagement(e.CurrentValue);
 
             //Set the current batch
             if (batchesManagementPreference.BatchesManagementMode != BatchesManagementMode.Automatic)

@@ -57,17 +57,17 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFoll
         /// Provides access to the IInputPropertyDescriptor&lt;BatchResultCriterionView&gt; associated to the TargetCriteria property
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.UIBatchesFollowUp, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp.UIBatchesFollowUpView, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.BatchResultCriterion, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.BatchResultCriterionView> TargetCriteriaProperty =
-            new global::Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.UIBatchesFollowUp, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp.UIBatchesFollowUpView, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.BatchResultCriterion, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.BatchResultCriterionView>("TargetCriteria");
+        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.UIBatchesFollowUp, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp.UIBatchesFollowUpView, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.BatchResultCriterion, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp.BatchResultCriterionView> TargetCriteriaProperty =
+            new global::Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.UIBatchesFollowUp, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp.UIBatchesFollowUpView, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.BatchResultCriterion, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp.BatchResultCriterionView>("TargetCriteria");
         /// <summary>
         /// Provides access to the BatchesFollowUpView.BatchResultCriterionView associated to this view
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.BatchResultCriterionView TargetCriteria
+        public global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp.BatchResultCriterionView TargetCriteria
         {
             get
             {
-                return GetValue<global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.BatchResultCriterionView>(TargetCriteriaProperty);
+                return GetValue<global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp.BatchResultCriterionView>(TargetCriteriaProperty);
             }
         }
         #endregion
@@ -78,17 +78,17 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFoll
         /// Provides access to the IInputPropertyDescriptor&lt;BatchResultCriterionView&gt; associated to the TotalCriteria property
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.UIBatchesFollowUp, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp.UIBatchesFollowUpView, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.BatchResultCriterion, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.BatchResultCriterionView> TotalCriteriaProperty =
-            new global::Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.UIBatchesFollowUp, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp.UIBatchesFollowUpView, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.BatchResultCriterion, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.BatchResultCriterionView>("TotalCriteria");
+        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.UIBatchesFollowUp, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp.UIBatchesFollowUpView, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.BatchResultCriterion, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp.BatchResultCriterionView> TotalCriteriaProperty =
+            new global::Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.UIBatchesFollowUp, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp.UIBatchesFollowUpView, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.BatchResultCriterion, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp.BatchResultCriterionView>("TotalCriteria");
         /// <summary>
         /// Provides access to the BatchesFollowUpView.BatchResultCriterionView associated to this view
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.BatchResultCriterionView TotalCriteria
+        public global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp.BatchResultCriterionView TotalCriteria
         {
             get
             {
-                return GetValue<global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.BatchResultCriterionView>(TotalCriteriaProperty);
+                return GetValue<global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp.BatchResultCriterionView>(TotalCriteriaProperty);
             }
         }
         #endregion
@@ -120,17 +120,17 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFoll
         /// Provides access to the IInputPropertyDescriptor&lt;ListView&lt;BatchResultCriterionView&gt;&gt; associated to the TargetWeanedCriteria property
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityListProperty<global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.UIBatchesFollowUp, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp.UIBatchesFollowUpView, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.BatchResultCriterion, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.BatchResultCriterionView> TargetWeanedCriteriaProperty =
-            new global::Lanlavik.Windows.Data.PropertyDescription.EntityListProperty<global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.UIBatchesFollowUp, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp.UIBatchesFollowUpView, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.BatchResultCriterion, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.BatchResultCriterionView>("TargetWeanedCriteria");
+        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityListProperty<global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.UIBatchesFollowUp, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp.UIBatchesFollowUpView, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.BatchResultCriterion, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp.BatchResultCriterionView> TargetWeanedCriteriaProperty =
+            new global::Lanlavik.Windows.Data.PropertyDescription.EntityListProperty<global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.UIBatchesFollowUp, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp.UIBatchesFollowUpView, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.BatchResultCriterion, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp.BatchResultCriterionView>("TargetWeanedCriteria");
         /// <summary>
         /// Provides access to the BatchesFollowUpView.ListView associated to this view
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public global::Lanlavik.Windows.Data.ListView<global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.BatchResultCriterionView> TargetWeanedCriteria
+        public global::Lanlavik.Windows.Data.ListView<global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp.BatchResultCriterionView> TargetWeanedCriteria
         {
             get
             {
-                return GetValue<global::Lanlavik.Windows.Data.ListView<global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.BatchResultCriterionView>>(TargetWeanedCriteriaProperty);
+                return GetValue<global::Lanlavik.Windows.Data.ListView<global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp.BatchResultCriterionView>>(TargetWeanedCriteriaProperty);
             }
         }
         #endregion
@@ -141,17 +141,17 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFoll
         /// Provides access to the IInputPropertyDescriptor&lt;ListView&lt;BatchResultCriterionView&gt;&gt; associated to the TargetFarrowingsCriteria property
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityListProperty<global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.UIBatchesFollowUp, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp.UIBatchesFollowUpView, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.BatchResultCriterion, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.BatchResultCriterionView> TargetFarrowingsCriteriaProperty =
-            new global::Lanlavik.Windows.Data.PropertyDescription.EntityListProperty<global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.UIBatchesFollowUp, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp.UIBatchesFollowUpView, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.BatchResultCriterion, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.BatchResultCriterionView>("TargetFarrowingsCriteria");
+        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityListProperty<global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.UIBatchesFollowUp, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp.UIBatchesFollowUpView, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.BatchResultCriterion, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp.BatchResultCriterionView> TargetFarrowingsCriteriaProperty =
+            new global::Lanlavik.Windows.Data.PropertyDescription.EntityListProperty<global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.UIBatchesFollowUp, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp.UIBatchesFollowUpView, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.BatchResultCriterion, global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp.BatchResultCriterionView>("TargetFarrowingsCriteria");
         /// <summary>
         /// Provides access to the BatchesFollowUpView.ListView associated to this view
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public global::Lanlavik.Windows.Data.ListView<global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.BatchResultCriterionView> TargetFarrowingsCriteria
+        public global::Lanlavik.Windows.Data.ListView<global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp.BatchResultCriterionView> TargetFarrowingsCriteria
         {
             get
             {
-                return GetValue<global::Lanlavik.Windows.Data.ListView<global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.BatchResultCriterionView>>(TargetFarrowingsCriteriaProperty);
+                return GetValue<global::Lanlavik.Windows.Data.ListView<global::Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFollowUp.BatchResultCriterionView>>(TargetFarrowingsCriteriaProperty);
             }
         }
         #endregion
