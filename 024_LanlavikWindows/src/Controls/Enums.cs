@@ -30,6 +30,12 @@ namespace Lanlavik.Windows.Controls
         SpinButtons = 1,
         Complement = 2,
         List = 4,
+        Save = 8,
+        Cancel = 16,
+        Primary = 32,
+        Normal = 64,
+        Consultation = 128,
+        Modification = 256,
     }
 
     public enum DataInformationBlockDisplayMode
@@ -123,7 +129,12 @@ namespace Lanlavik.Windows.Controls
         AlphaNumerical = Authorized,
         Append = Authorized,
         AllForthPositions = Authorized,
-        SignsIncluded = 2,
+        ShowOnly = 2,
+        Deny = Unauthorized,
+        ExceptChar = Unauthorized,
+        ForbidCharacters = Unauthorized,
+        RemoveInvalid = Unauthorized,
+        SignsIncluded = 3,
     }
 
     [EnumDescription("Controls")]
@@ -180,6 +191,7 @@ namespace Lanlavik.Windows.Controls
         GetList = LoadEntities,
         OnFirstAccess = LoadEntities,
         GotFocus = LoadEntities,
+        EditorActive = GotFocus,
     }
 
     public enum LookupColumnPropertyBinding

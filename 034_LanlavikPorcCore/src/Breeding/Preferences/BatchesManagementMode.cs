@@ -105,13 +105,29 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
     Simplified = WeanedBatchSchedule,
     Unmanaged = None,
     NotSupported = None,
+    /// <summary>Gestion des bandes à l'animal.</summary>
+    BatchManagementByAnimal = 4,
+    /// <summary>Saisie du stade physiologique interdite.</summary>
+    InputPhysioStatusNotAllowed = 5,
+    Am = 6,
+    By = 7,
+    Eu = 8,
+    Forbidden = 9,
+    GlobalBatches = 10,
+    IndividualBatches = 11,
+    ManagementDisabled = 12,
+    OneForFarrowingAndSeveral = 13,
+    OneForWeaningAndSeveral = 14,
+    OneOnly = 15,
+    PerProductionUnit = 16,
+    Without = 17,
     // The batches follow-up's date header: a batch dated by its covering, farrowing or weaning.
     ManagedByAI = CoveringBatchSchedule,
     CompleteBatchManagement = FarrowingBatchSchedule,
     OnlyOneWeaningStep = WeanedBatchSchedule,
     /// <summary>Batches by period (the batch results' start and end dates).</summary>
-    Period = 6,
-    ManagedByPerformanceTrakers = 7,
-    Banks = 8,
+    Period = 18,
+    ManagedByPerformanceTrakers = 19,
+    Banks = 20,
   }
 }

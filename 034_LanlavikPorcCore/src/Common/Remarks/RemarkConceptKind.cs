@@ -123,18 +123,22 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         TattooingFarrowing = 21,
         TattooingReenumeration = 22,
         /// <summary>Return types (the return analysis filter's remarks).</summary>
-        ReturnTypes = 23,
+        ReturnTypes = 31,
         /// <summary>Standard remarks (the fertility analysis filter's remarks).</summary>
-        Standard = 24,
+        Standard = 32,
         /// <summary>Other remarks (the return analysis detail's columns).</summary>
-        Other = 25,
+        Other = 33,
         /// <summary>Fertility coverings (the fertility analysis detail's columns).</summary>
-        FertilityCovering = 26,
+        FertilityCovering = 34,
         FarrowingRemark = Event,
         PigletMortalityRemark = Piglets,
         /// <summary>Farrowing and weaning remarks (told apart by their sub-concept), as the sow cards read them.</summary>
         ChildbirthOutcome = Event,
         /// <summary>Piglet remarks of a farrowing, as the sow cards read them.</summary>
         ChildbirthOutcomePigs = Piglets,
+        BreedingStage = 23,
+        Breeding_Ultrasonography = 24,
+        Litter = 25,
+        Pigs = 26,
     }
 }

@@ -176,11 +176,19 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         TattooingFarrowingWeaning = 29,
         TattooingMale = 30,
         /// <summary>Interventions on the sow (the return analysis filter's remarks).</summary>
-        SowIntervention = 31,
+        SowIntervention = 39,
         /// <summary>Customer remarks (the fertility analysis filter's remarks).</summary>
-        Customer = 32,
+        Customer = 40,
         /// <summary>Discipline remarks (the return analysis detail's columns).</summary>
-        Discipline = 33,
+        Discipline = 41,
         Default = None,
+        BreederOutput = 31,
+        BreedingCovering = 32,
+        BreedingFarrowing = 33,
+        Breeding_Ultrasonography_Ultrasonography = 34,
+        Event = 35,
+        EventsCollection = 36,
+        InputGrid = 37,
+        Ultrasonography = 38,
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using Lanlavik.Porc.Common.Input;
 using System.Text;
 using System.Windows;
 using System.Windows.Controls;

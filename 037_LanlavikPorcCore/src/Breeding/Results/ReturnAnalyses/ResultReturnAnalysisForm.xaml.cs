@@ -1,6 +1,7 @@
 namespace Lanlavik.Porc.Core.Breeding.Results.ReturnAnalyses
 {
     using System;
+    using Lanlavik.Porc.Common.Input;
     using System.Windows;
     using System.Windows.Input;
     using System.Windows.Controls;
