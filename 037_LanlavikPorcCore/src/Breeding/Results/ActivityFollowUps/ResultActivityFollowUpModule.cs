@@ -64,14 +64,20 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps
         public ReportManager ReportManager { get; set; }
 
         /// <summary>
-        /// The default filter is the navigation's production unit; the service fills in its period.
+        /// The default filter is the navigation's production unit over the grid's twelve period columns, by month; the
+        /// service dates them from the last activity entered.
         /// </summary>
         public override void OnInitialized()
         {
             base.OnInitialized();
 
             var navigationContext = InstanceFor<NavigationDataProvider>(NavigationDataProvider.Description).CurrentNavigationContext;
-            var defaultFilter = new FilterActivityFollowUp { ProductionUnitId = navigationContext.ProductionUnitId.Value };
+            var defaultFilter = new FilterActivityFollowUp
+            {
+                ProductionUnitId = navigationContext.ProductionUnitId.Value,
+                PeriodDuration = ActivityFollowUpPeriodDuration.Month,
+                PeriodNumber = 12,
+            };
             FilterModule.SetDefaultFilter(defaultFilter);
 
             ReportManager = InstanceFor<ReportManager>(ReportManager.Description);
