@@ -124,5 +124,13 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
     Without = 17,
     /// <summary>Affichage.</summary>
     Display = 18,
+    // The batches follow-up's date header: a batch dated by its covering, farrowing or weaning.
+    ManagedByAI = CoveringBatchSchedule,
+    CompleteBatchManagement = FarrowingBatchSchedule,
+    OnlyOneWeaningStep = WeanedBatchSchedule,
+    /// <summary>Batches by period (the batch results' start and end dates).</summary>
+    Period = 19,
+    ManagedByPerformanceTrakers = 20,
+    Banks = 21,
   }
 }

@@ -1,4 +1,5 @@
 using System;
+using Lanlavik.Porc.Common.Input;
 using System.Globalization;
 using System.Text;
 using Lanlavik.Porc.Core.Breeding.Results;
