@@ -117,6 +117,9 @@ namespace Lanlavik.Porc.Core.Thirds
     Veto = 26,
     /// <summary>Tiers d'origine des truies, comme le filtre des truies le nomme.</summary>
     Pathological = 27,
+    Transporter = 28,
+    OtherFarm = 29,
+    Unknown = 30,
   }
 
   /// <summary>
@@ -281,6 +284,7 @@ namespace Lanlavik.Porc.Core.Thirds
     Cooperative = 41,
     External = 42,
     Integrator = 43,
+    OriginTransporter = 45,
   }
 
   /// <summary>

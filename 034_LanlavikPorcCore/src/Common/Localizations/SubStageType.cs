@@ -140,5 +140,7 @@
         SupplyStage = 31,
         RearingMixedSite = 32,
         NursingPermitted = 33,
+        SowsCycleLocalization = 34,
+        LocalizationSubStage = 35,
     }
 }

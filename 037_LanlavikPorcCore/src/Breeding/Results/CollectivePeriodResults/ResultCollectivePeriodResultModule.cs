@@ -1,6 +1,7 @@
 namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults
 {
     using System;
+    using Lanlavik.Porc.Common.Input;
     using System.Collections.Generic;
     using System.Globalization;
     using System.Linq;

@@ -1,4 +1,5 @@
 using System;
+using Lanlavik.Porc.Common.Input;
 using System.Diagnostics.CodeAnalysis;
 using System.Resources;
 using System.Windows;
