@@ -221,6 +221,14 @@ namespace Lanlavik
         }
 
         /// <summary>
+        /// Check if a date has no value
+        /// </summary>
+        public static bool HasNotValue(this DateTime? date)
+        {
+            return !date.HasValue;
+        }
+
+        /// <summary>
         /// Check if a date1 is greater than date2 
         /// </summary>
         /// <param name="date1">date to compare to date2</param>

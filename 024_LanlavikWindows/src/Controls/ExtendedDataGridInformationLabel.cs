@@ -1,6 +1,8 @@
 namespace Lanlavik.Windows.Controls{
+using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Markup;
 
 
 
@@ -8,8 +10,19 @@ using System.Windows.Controls;
 /// A text component of a summary row that sits over the columns without a total. ColumnIndex picks
 /// the spanned section it is placed in, from 0 up.
 /// </summary>
+[ContentProperty("Cells")]
 public class ExtendedDataGridInformationLabel:ExtendedDataGridInformationComponent
 {
+    private readonly List<ExtendedDataGridInformationCell> _cells = new List<ExtendedDataGridInformationCell>();
+
+    /// <summary>
+    /// The cells the markup puts in the label: they follow it in its footer row (<see cref="ExtendedDataGrid.InformationLabels"/>).
+    /// </summary>
+    public List<ExtendedDataGridInformationCell> Cells
+    {
+        get { return _cells; }
+    }
+
     /// <summary>
     /// The default 0 places the label in the first spanned section.
     /// </summary>

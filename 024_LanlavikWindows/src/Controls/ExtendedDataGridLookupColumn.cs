@@ -110,6 +110,15 @@ namespace Lanlavik.Windows.Controls
         }
 
         /// <summary>
+        /// The binding of the key of the row under the other name the forms' markup gives it (<see cref="SelectedKeyBinding"/>).
+        /// </summary>
+        public Binding SelectedValueBinding
+        {
+            get { return SelectedKeyBinding; }
+            set { SelectedKeyBinding = value; }
+        }
+
+        /// <summary>
         /// Gets or sets the binding of the keys of the row (a lookup choosing several keys).
         /// </summary>
         public Binding SelectedKeysBinding

@@ -11,14 +11,14 @@ namespace Lanlavik.Porc.Core.Common
     {
         /// <summary>
         /// Vérifie que chaque préférence que les définitions disent obligatoire a une valeur dans l'entité
-        /// (la propriété qui porte le nom de la préférence) ; l'erreur est posée sur cette propriété.
+        /// (la propriété que son attribut <see cref="PreferenceAttribute"/> lie à la préférence) ; l'erreur est posée sur cette propriété.
         /// </summary>
         public static BusinessResult ValidateEntityMandatory<T>(IEnumerable<PreferenceDefinition> definitions, T entity)
         {
             BusinessResult result = new BusinessResult();
             foreach (PreferenceDefinition definition in definitions)
             {
-                PropertyInfo property = definition.Mandatory ? typeof(T).GetProperty(definition.PreferenceId.ToString()) : null;
+                PropertyInfo property = definition.Mandatory ? PreferenceAttribute.GetPropertyInfo(definition.PreferenceId, typeof(T)) : null;
                 if (property == null)
                 {
                     continue;

@@ -112,7 +112,7 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Weanings
         /// Obtient ou définit les porcelets sevrés.
         /// </summary>
         [DataMember]
-        public short? WeanedBy { get; set; }
+        public short WeanedBy { get; set; }
 
         /// <summary>
         /// Obtient ou définit le poids total sevré.

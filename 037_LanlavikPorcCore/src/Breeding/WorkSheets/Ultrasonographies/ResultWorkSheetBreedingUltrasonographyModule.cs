@@ -684,8 +684,8 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Ultrasonographies
         /// <summary>
         /// The show SowCareerSheet preview command property.
         /// </summary>
-        public static readonly ViewBase<ListOfEntities<WorkSheetBreedingUltrasonography>>.ViewCommandProperty<ResultWorkSheetBreedingUltrasonographyModule> ShowSowCareerSheetPreviewCommandProperty =
-            new ViewBase<ListOfEntities<WorkSheetBreedingUltrasonography>>.ViewCommandProperty<ResultWorkSheetBreedingUltrasonographyModule>("ShowSowCareerSheetPreviewCommand", ShowSowCareerSheetPreviewCommandProperty_Execute);
+        public static readonly Lanlavik.Windows.Data.Internal.ViewBase<ListOfEntities<WorkSheetBreedingUltrasonography>>.ViewCommandProperty<ResultWorkSheetBreedingUltrasonographyModule> ShowSowCareerSheetPreviewCommandProperty =
+            new Lanlavik.Windows.Data.Internal.ViewBase<ListOfEntities<WorkSheetBreedingUltrasonography>>.ViewCommandProperty<ResultWorkSheetBreedingUltrasonographyModule>("ShowSowCareerSheetPreviewCommand", ShowSowCareerSheetPreviewCommandProperty_Execute);
 
         /// <summary>
         /// Gets the show SowCareerSheet preview command.
