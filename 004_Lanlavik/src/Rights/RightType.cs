@@ -123,5 +123,14 @@ namespace Lanlavik.Rights
         Readable = ReadOnly,
         FullEdit = All,
         Reading = ReadOnly,
+        Action = All,
+        ExtendedMandatory = Mandatory,
+        Active = All,
+        Unlocked = All,
+        AllowWrite = All,
+        PersistentWrite = All,
+        NormalAccess = All,
+        ReadAccess = ReadOnly,
+        Check = ReadOnly,
     }
 }

@@ -97,6 +97,24 @@ namespace Lanlavik.Porc.Core.Thirds
     Animal = 9,
     /// <summary>Autre (fonctions non saisissables).</summary>
     Other = 10,
+    ThirdParty = Company,
+    Farm = Company,
+    Adviser = 11,
+    Advisor = 12,
+    CustomCarrier = 13,
+    Holder = 14,
+    Lab = 15,
+    Physical = 16,
+    PigBreeder = 17,
+    PigSupplier = 18,
+    Prospect = 19,
+    Provider = 20,
+    Salesman = 21,
+    Staffer = 22,
+    StorageSite = 23,
+    Team = 24,
+    Vet = 25,
+    Veto = 26,
   }
 
   /// <summary>
@@ -246,6 +264,20 @@ namespace Lanlavik.Porc.Core.Thirds
     Prescriber = Veterinary,
     Sales = OtherCustomer,
     WithoutFunction = NotSet,
+    Breeder = Breeding,
+    Naissage = Breeding,
+    Postweaning = 32,
+    Finisher = 33,
+    IndividualDetails = 34,
+    Abattoir = 35,
+    BirthPlace = 36,
+    ClientBeef = 37,
+    ClientBuyer = 38,
+    ClientCarcassBuyer = 39,
+    ClientSlaughterhouse = 40,
+    Cooperative = 41,
+    External = 42,
+    Integrator = 43,
   }
 
   /// <summary>

@@ -20,5 +20,9 @@ namespace Lanlavik.Windows.Data.PropertyDescription
     UserInteraction = ByUI,
     InternalSet = ByView,
     None = 3,
+    UI = ByUI,
+    UserAction = ByUI,
+    Setter = ByView,
+    UpdatingEntityPropertyChanged = ByUI,
   }
 }
