@@ -20,6 +20,7 @@ using Lanlavik.Data;
 using Lanlavik.Porc.Core.Common.Modules;
 using Lanlavik.Porc.Core.Common.Reports;
 using Lanlavik.Porc.Core.Common.Remarks;
+using Lanlavik.Porc.Common.Input;
 using System.ComponentModel;
 using System.Windows.Documents;
 

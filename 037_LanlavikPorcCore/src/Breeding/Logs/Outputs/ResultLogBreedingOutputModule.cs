@@ -16,6 +16,8 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Outputs
     using Lanlavik.Porc.Core.Breeding.Reports;
     using Lanlavik.Porc.Core.Breeding.SowsGroups;
     using Lanlavik.Porc.Core.Common.Modules;
+    using Lanlavik.Porc.Core.Common.Remarks;
+    using Lanlavik.Porc.Common.Input;
     using Lanlavik.Porc.Core.Company;
     using Lanlavik.Porc.Core.Thirds;
     using Lanlavik.Rights;
@@ -713,7 +715,7 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Outputs
             var uiFormFormatState = formatState.FormatStates.FirstOrDefault(item => item.GetType() == typeof(UIFormFormatState));
             if (uiFormFormatState != null)
             {
-                ((UIFormFormatState)uiFormFormatState).CurrentDisplayDataMode = (int)PODisplayDataModesAvailables.Grid.Id;
+                ((UIFormFormatState)uiFormFormatState).CurrentDisplayDataMode = PODisplayDataModesAvailables.Grid.Id;
             }
             
             var extendedDataGridFormatState = formatState.FormatStates.FirstOrDefault(item => item.GetType() == typeof(ExtendedDataGridFormatState)) as ExtendedDataGridFormatState;
