@@ -1,4 +1,5 @@
 using System;
+using Lanlavik.Porc.Core.Common.ExportDatas;
 using Lanlavik.Porc.Core.Common.Repositories;
 
 namespace Lanlavik.Porc.Core.Breeding.Boars
@@ -9,6 +10,10 @@ namespace Lanlavik.Porc.Core.Breeding.Boars
     public class UIExportBoarAI
     {
         public RepositoryConceptEntityKey RepositoryExportKey { get; set; }
+
+        public ExportDataTarget Target { get; set; }
+
+        public ExportDataFilter Filter { get; set; }
 
         public Guid TreatmentReportId { get; set; }
 

@@ -59,7 +59,7 @@ namespace Lanlavik.Porc.Core.Breeding.Boars.Exports
         {
             // If the reference source cannot be set up, closing is queued on the dispatcher
             // instead of done inside the parameter event.
-            if (!this.Module.InitializeRepository())
+            if (!this.Module.InitializeRepository(e.Param as Guid?, null))
                 this.Dispatcher.BeginInvoke(new Action(() =>
                 {
                     this.Close();

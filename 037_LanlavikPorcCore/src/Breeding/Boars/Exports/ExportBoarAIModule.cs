@@ -40,6 +40,7 @@ using Lanlavik.Porc.Core.Common.Modules;
 using Lanlavik.Porc.Core.Common.Repositories;
 using Lanlavik.Porc.Core.Common.Tasks;
 using Lanlavik.Porc.Core.Common.TreatmentReports;
+using Lanlavik.Progiciel.Windows.Controls.Treatment;
 using Lanlavik.Porc.Core.Company;
 using Lanlavik.Porc.Core.Company.Navigations;
 

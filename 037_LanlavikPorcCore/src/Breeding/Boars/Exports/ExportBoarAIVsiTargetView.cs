@@ -126,7 +126,7 @@ namespace Lanlavik.Porc.Core.Breeding.Boars.Exports
 		public override void Initialize()
 		{
 			var context = Module.InstanceFor<NavigationDataProvider>(NavigationDataProvider.Description).CurrentNavigationContext.POContext;
-			var farmResult = Module.InstanceFor<FarmDataProvider>(FarmDataProvider.Description).LoadFarm(context, context.FarmId ?? 0);
+			var farmResult = Module.InstanceFor<FarmDataProvider>(FarmDataProvider.Description).LoadFarm(context, context.FarmId ?? System.Guid.Empty);
 			if (farmResult.IsSuccess && farmResult.Value != null)
 			{
 				var mainSite = farmResult.Value.ProductionUnits.FirstOrDefault(pu => pu.IsMain);
