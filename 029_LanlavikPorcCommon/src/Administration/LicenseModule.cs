@@ -84,6 +84,10 @@ namespace Lanlavik.Porc.Common.Administration
         Health = 27,
         /// <summary>Health treatment monitoring (withdrawal periods of the treated animals).</summary>
         HealthTreatmentMonitoring = 39,
+        /// <summary>Piglet listing (the life-history sow card's health history: no licence names it yet).</summary>
+        PigletListing = 43,
+        /// <summary>Collective herd results (an administrator's choice of any production unit: no licence names it yet).</summary>
+        HerdCollective = 44,
         /// <summary>Health (sanitary) module.</summary>
         SAN = 28,
         /// <summary>Lewisens module (slaughter dates of the treated sows).</summary>
@@ -100,5 +104,9 @@ namespace Lanlavik.Porc.Common.Administration
         Pharmacovigilance = 37,
         Management = 38,
         Strategy = 40,
+        /// <summary>Radiofréquence (no licence names it yet: the check stays closed).</summary>
+        RadioFrequency = 41,
+        /// <summary>Portefeuille de propriétés (no licence names it yet: the check stays closed).</summary>
+        PropertyPortfolio = 42,
     }
 }

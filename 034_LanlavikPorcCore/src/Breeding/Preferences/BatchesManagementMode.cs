@@ -102,6 +102,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
     Group = WeanedBatchSchedule,
     Invisible = None,
     NotUsed = None,
+    Unused = None,
     Simplified = WeanedBatchSchedule,
     Unmanaged = None,
     NotSupported = None,
@@ -121,5 +122,15 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
     OneOnly = 15,
     PerProductionUnit = 16,
     Without = 17,
+    /// <summary>Affichage.</summary>
+    Display = 18,
+    // The batches follow-up's date header: a batch dated by its covering, farrowing or weaning.
+    ManagedByAI = CoveringBatchSchedule,
+    CompleteBatchManagement = FarrowingBatchSchedule,
+    OnlyOneWeaningStep = WeanedBatchSchedule,
+    /// <summary>Batches by period (the batch results' start and end dates).</summary>
+    Period = 19,
+    ManagedByPerformanceTrakers = 20,
+    Banks = 21,
   }
 }
