@@ -2,22 +2,23 @@ namespace Lanlavik.Data
 {
     /// <summary>
     /// The state a data provider records on a <see cref="Cache{TKey, TValue}"/> (the cache sets <see cref="Empty"/>
-    /// when created or cleared; the other states are the providers' own).
+    /// when created or cleared; the other states are the providers' own). The providers test a new cache under four
+    /// names (Empty, Clear, Invalid, Loading: the farm and site providers never set theirs), so the four are one state.
     /// </summary>
     public enum CacheState
     {
         /// <summary>Nothing loaded.</summary>
         Empty = 0,
         /// <summary>Emptied on purpose.</summary>
-        Clear,
+        Clear = Empty,
         /// <summary>Being set up.</summary>
-        Initializing,
+        Initializing = 1,
         /// <summary>Set up.</summary>
         Intialized,
-        /// <summary>Being loaded.</summary>
-        Loading,
+        /// <summary>To be loaded (set before a load, which sets another state when it succeeds).</summary>
+        Loading = Empty,
         /// <summary>Loaded.</summary>
-        Loaded,
+        Loaded = 3,
         /// <summary>Unloaded.</summary>
         Unloaded,
         /// <summary>Load requested, not done.</summary>
@@ -43,6 +44,6 @@ namespace Lanlavik.Data
         /// <summary>Too old.</summary>
         Expired,
         /// <summary>Not to be used.</summary>
-        Invalid,
+        Invalid = Empty,
     }
 }

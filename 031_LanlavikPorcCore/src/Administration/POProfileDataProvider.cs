@@ -42,9 +42,9 @@ namespace Lanlavik.Porc.Core.Administration
         {
             BusinessResult result = new BusinessResult();
 
-            // The profiles load while the cache is new (Empty) or marked Loading; afterwards poContext is not used,
+            // The profiles load only while the state is Loading; afterwards poContext is not used,
             // so the first context decides the cached profiles.
-            if (POProfileCache.State == CacheState.Loading || POProfileCache.State == CacheState.Empty)
+            if (POProfileCache.State == CacheState.Loading)
             {
                 POProfileCache.Clear();
                 POProfileCache.State = CacheState.Loading;

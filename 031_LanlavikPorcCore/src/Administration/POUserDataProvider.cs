@@ -42,7 +42,7 @@ namespace Lanlavik.Porc.Core.Administration
 
             // Users are fetched only while the state is Loading; once Loaded, farmGroupId is
             // ignored, so the first group loaded decides the cached users.
-            if (_pOUserCache.State == CacheState.Loading || _pOUserCache.State == CacheState.Empty)
+            if (_pOUserCache.State == CacheState.Loading)
             {
                 _pOUserCache.Clear();
                 _pOUserCache.State = CacheState.Loading;

@@ -49,7 +49,7 @@ namespace Lanlavik.Porc.Core.Administration
             // The cache is filled only while its state is Loading; once Loaded, later calls skip
             // the service and domainId is ignored, so users from the first domain loaded stay
             // until the state changes.
-            if (UserDirectoryCache.State == CacheState.Loading || UserDirectoryCache.State == CacheState.Empty)
+            if (UserDirectoryCache.State == CacheState.Loading)
             {
                 // Clearing first drops any partial content, and the state is set back to Loading
                 // right after so it is still Loading when the fill begins.
