@@ -27,6 +27,7 @@ namespace Lanlavik.Porc.Core.Breeding
         Unknown = 2,
         Boar = Male,
         Sow = Female,
+        Piglet = 3,
     }
 
     /// <summary>

@@ -43,7 +43,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Farrowings
             CurrentEntity = entity;
             // Subscribes on every call, so calling Initialize twice on one module runs
             // AddThird_Notified twice per notification.
-            InstanceFor<ThirdAddedUINotifier>().Notified += AddThird_Notified;
+            InstanceFor<Lanlavik.ComponentModel.UINotifier<Lanlavik.Porc.Core.Common.UINotifierAddedEventArgs<Lanlavik.Porc.Core.Thirds.Third>>>(Lanlavik.Porc.Core.Common.UINotifierDescriptions.ThirdAddedUINotifierDescription).Notified += AddThird_Notified;
         }
 
         #endregion
