@@ -123,6 +123,8 @@ namespace Lanlavik.Rights
         Readable = ReadOnly,
         FullEdit = All,
         Reading = ReadOnly,
+        Action = All,
+        ExtendedMandatory = Mandatory,
         Active = All,
         Unlocked = All,
         AllowWrite = All,

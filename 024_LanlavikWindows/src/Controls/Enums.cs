@@ -129,6 +129,7 @@ namespace Lanlavik.Windows.Controls
         AlphaNumerical = Authorized,
         Append = Authorized,
         AllForthPositions = Authorized,
+        ShowOnly = 2,
         Deny = Unauthorized,
         ExceptChar = Unauthorized,
         ForbidCharacters = Unauthorized,
@@ -189,6 +190,7 @@ namespace Lanlavik.Windows.Controls
         GetList = LoadEntities,
         OnFirstAccess = LoadEntities,
         GotFocus = LoadEntities,
+        EditorActive = GotFocus,
     }
 
     public enum LookupColumnPropertyBinding

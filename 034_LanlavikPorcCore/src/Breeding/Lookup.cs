@@ -94,6 +94,11 @@ namespace Lanlavik.Porc.Core.Breeding
         Service = ToCover,
         Lactating = Nursing,
         LactansNoEvaluation = 6,
+        // The sow input delay footer counts Input toward covering, Waiting toward farrowing and
+        // Output toward weaning.
+        Input = ToCover,
+        Waiting = Pregnant,
+        Output = Nursing,
     }
 
     /// <summary>
@@ -290,6 +295,7 @@ namespace Lanlavik.Porc.Core.Breeding
         SowAbsent = Culled,
         SowPresent = Present,
         SowsInPU = Present,
+        Any = All,
     }
 
     /// <summary>
@@ -628,7 +634,7 @@ namespace Lanlavik.Porc.Core.Breeding
         NursingRobotWeaning = WeaningPartial,
         OnlyWeaning = WeaningAdoptif,
         OtherSow = UltrasonographyDoubtful,
-        Out = CoveringEntry,
+        Out = CoveringStandard,
         PartialMassalWeaning = WeaningPartial,
         PigletOtherIdentity = EntryStandard,
         PigletsWeaning = WeaningStandard,
