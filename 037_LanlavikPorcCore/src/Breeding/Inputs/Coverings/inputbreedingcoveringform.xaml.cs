@@ -13,7 +13,6 @@ using Lanlavik.Progiciel.Windows;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Porc.Common;
-using MFormsCommon = Lanlavik.Porc.Core.Breeding.Forms;
 
 namespace Lanlavik.Porc.Core.Breeding.Inputs.Coverings
 {
