@@ -4,6 +4,7 @@ using System.Globalization;
 using System.Linq;
 using System.Text;
 using Lanlavik.ComponentModel;
+using Lanlavik.Rights;
 using Lanlavik.Data;
 using Lanlavik.Porc.Core.Administration;
 using Lanlavik.Porc.Core.Breeding.NavigationManagers;
@@ -433,7 +434,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Coverings
         [DependOn("ProductionUnitChanged")]
         public RightType BatchRightType
         {
-            get { return PreferenceBatchesManagement.BatchesManagementMode.VisibilityToRightType(); }
+            get { return (PreferenceBatchesManagement.BatchesManagementMode != BatchesManagementMode.None).VisibilityToRightType(); }
         }
 
         /// <summary>

@@ -28,7 +28,6 @@ using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Lookups;
 using Lanlavik.Windows.Rights;
-using Lanlavik.Windows.UIControl;
 using Localization = Lanlavik.Porc.Core.Common.Localizations.Localization;
 
 namespace Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering
@@ -53,92 +52,92 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering
         /// Used by entity view infrastructure for entity instance - Do not use this property directly in application code. Use property <see cref="BreedingCoveringView.BreedingCoveringViewInstance"/> to get the entity view instance.
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityInstanceProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView> BreedingCoveringViewInstance = new EntityInstanceProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView>();
+        public static readonly EntityInstanceProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView> BreedingCoveringViewInstance = new EntityInstanceProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView>();
         /// <summary>
         /// Used by entity view infrastructure for field <see cref="Id"/> - Do not use this property directly in application code. Use this field only with <see cref="Id"/> and <see cref="BreedingCoveringView.IsIdUpdating"/>
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::System.Guid> IdProperty = new EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::System.Guid>("Id");
+        public static readonly EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::System.Guid> IdProperty = new EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::System.Guid>("Id");
         /// <summary>
         /// Used by entity view infrastructure for field <see cref="SowId"/> - Do not use this property directly in application code. Use this field only with <see cref="SowId"/> and <see cref="BreedingCoveringView.IsSowIdUpdating"/>
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::System.Guid> SowIdProperty = new EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::System.Guid>("SowId");
+        public static readonly EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::System.Guid> SowIdProperty = new EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::System.Guid>("SowId");
         /// <summary>
         /// Used by entity view infrastructure for field <see cref="BatchId"/> - Do not use this property directly in application code. Use this field only with <see cref="BatchId"/> and <see cref="BreedingCoveringView.IsBatchIdUpdating"/>
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::System.Guid?> BatchIdProperty = new EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::System.Guid?>("BatchId");
+        public static readonly EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::System.Guid?> BatchIdProperty = new EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::System.Guid?>("BatchId");
         /// <summary>
         /// Used by entity view infrastructure for field <see cref="CoveringDate"/> - Do not use this property directly in application code. Use this field only with <see cref="CoveringDate"/> and <see cref="BreedingCoveringView.IsCoveringDateUpdating"/>
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::System.DateTime?> CoveringDateProperty = new EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::System.DateTime?>("CoveringDate");
+        public static readonly EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::System.DateTime?> CoveringDateProperty = new EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::System.DateTime?>("CoveringDate");
         /// <summary>
         /// Used by entity view infrastructure for field <see cref="CoveringTypeId"/> - Do not use this property directly in application code. Use this field only with <see cref="CoveringTypeId"/> and <see cref="BreedingCoveringView.IsCoveringTypeIdUpdating"/>
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::System.Guid?> CoveringTypeIdProperty = new EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::System.Guid?>("CoveringTypeId");
+        public static readonly EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::System.Guid?> CoveringTypeIdProperty = new EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::System.Guid?>("CoveringTypeId");
         /// <summary>
         /// Used by entity view infrastructure for field <see cref="BoarId1"/> - Do not use this property directly in application code. Use this field only with <see cref="BoarId1"/> and <see cref="BreedingCoveringView.IsBoarId1Updating"/>
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::System.Guid?> BoarId1Property = new EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::System.Guid?>("BoarId1");
+        public static readonly EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::System.Guid?> BoarId1Property = new EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::System.Guid?>("BoarId1");
         /// <summary>
         /// Used by entity view infrastructure for field <see cref="BoarId2"/> - Do not use this property directly in application code. Use this field only with <see cref="BoarId2"/> and <see cref="BreedingCoveringView.IsBoarId2Updating"/>
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::System.Guid?> BoarId2Property = new EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::System.Guid?>("BoarId2");
+        public static readonly EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::System.Guid?> BoarId2Property = new EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::System.Guid?>("BoarId2");
         /// <summary>
         /// Used by entity view infrastructure for field <see cref="BoarId3"/> - Do not use this property directly in application code. Use this field only with <see cref="BoarId3"/> and <see cref="BreedingCoveringView.IsBoarId3Updating"/>
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::System.Guid?> BoarId3Property = new EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::System.Guid?>("BoarId3");
+        public static readonly EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::System.Guid?> BoarId3Property = new EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::System.Guid?>("BoarId3");
         /// <summary>
         /// Used by entity view infrastructure for field <see cref="BoarId4"/> - Do not use this property directly in application code. Use this field only with <see cref="BoarId4"/> and <see cref="BreedingCoveringView.IsBoarId4Updating"/>
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::System.Guid?> BoarId4Property = new EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::System.Guid?>("BoarId4");
+        public static readonly EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::System.Guid?> BoarId4Property = new EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::System.Guid?>("BoarId4");
         /// <summary>
         /// Used by entity view infrastructure for field <see cref="ThirdId"/> - Do not use this property directly in application code. Use this field only with <see cref="ThirdId"/> and <see cref="BreedingCoveringView.IsThirdIdUpdating"/>
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::System.Guid?> ThirdIdProperty = new EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::System.Guid?>("ThirdId");
+        public static readonly EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::System.Guid?> ThirdIdProperty = new EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::System.Guid?>("ThirdId");
         /// <summary>
         /// Used by entity view infrastructure for field <see cref="Parity"/> - Do not use this property directly in application code. Use this field only with <see cref="Parity"/> and <see cref="BreedingCoveringView.IsParityUpdating"/>
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::System.Int32?> ParityProperty = new EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::System.Int32?>("Parity");
+        public static readonly EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::System.Int32?> ParityProperty = new EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::System.Int32?>("Parity");
         /// <summary>
         /// Used by entity view infrastructure for field <see cref="DayMoment"/> - Do not use this property directly in application code. Use this field only with <see cref="DayMoment"/> and <see cref="BreedingCoveringView.IsDayMomentUpdating"/>
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::Lanlavik.Porc.Core.Common.DayMoment?> DayMomentProperty = new EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::Lanlavik.Porc.Core.Common.DayMoment?>("DayMoment");
+        public static readonly EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::Lanlavik.Porc.Core.Common.DayMoment?> DayMomentProperty = new EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::Lanlavik.Porc.Core.Common.DayMoment?>("DayMoment");
         /// <summary>
         /// Used by entity view infrastructure for field <see cref="LocalizationId"/> - Do not use this property directly in application code. Use this field only with <see cref="LocalizationId"/> and <see cref="BreedingCoveringView.IsLocalizationIdUpdating"/>
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::System.Guid?> LocalizationIdProperty = new EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::System.Guid?>("LocalizationId");
+        public static readonly EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::System.Guid?> LocalizationIdProperty = new EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::System.Guid?>("LocalizationId");
         /// <summary>
         /// Used by entity view infrastructure for field <see cref="IsReal"/> - Do not use this property directly in application code. Use this field only with <see cref="IsReal"/> and <see cref="BreedingCoveringView.IsIsRealUpdating"/>
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::System.Boolean?> IsRealProperty = new EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::System.Boolean?>("IsReal");
+        public static readonly EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::System.Boolean?> IsRealProperty = new EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::System.Boolean?>("IsReal");
         /// <summary>
         /// Used by entity view infrastructure for field <see cref="SowsGroupIds"/> - Do not use this property directly in application code. Use this field only with <see cref="SowsGroupIds"/> and <see cref="BreedingCoveringView.IsSowsGroupIdsUpdating"/>
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityListPrimitiveProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::System.Guid> SowsGroupIdsProperty = new EntityListPrimitiveProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::System.Guid>("SowsGroupIds");
+        public static readonly EntityListPrimitiveProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::System.Guid> SowsGroupIdsProperty = new EntityListPrimitiveProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::System.Guid>("SowsGroupIds");
         /// <summary>
         /// Used by entity view infrastructure for field <see cref="RemarkValues"/> - Do not use this property directly in application code. Use this field only with <see cref="RemarkValues"/> and <see cref="BreedingCoveringView.IsRemarkValuesUpdating"/>
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityReferenceProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::Lanlavik.Porc.Core.Common.Remarks.RemarkValues, global::Lanlavik.Porc.Core.Common.Remarks.RemarkValuesView> RemarkValuesProperty = new EntityReferenceProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::Lanlavik.Porc.Core.Common.Remarks.RemarkValues, global::Lanlavik.Porc.Core.Common.Remarks.RemarkValuesView>("RemarkValues");
+        public static readonly EntityReferenceProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::Lanlavik.Porc.Core.Common.Remarks.RemarkValues, global::Lanlavik.Porc.Core.Common.Remarks.RemarkValuesView> RemarkValuesProperty = new EntityReferenceProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::Lanlavik.Porc.Core.Common.Remarks.RemarkValues, global::Lanlavik.Porc.Core.Common.Remarks.RemarkValuesView>("RemarkValues");
         /// <summary>
         /// Used by entity view infrastructure for field <see cref="BoarBreedId"/> - Do not use this property directly in application code. Use this field only with <see cref="BoarBreedId"/> and <see cref="BreedingCoveringView.IsBoarBreedIdUpdating"/>
         /// </summary>
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
-        public static readonly EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::System.Guid?> BoarBreedIdProperty = new EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::System.Guid?>("BoarBreedId");
+        public static readonly EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::System.Guid?> BoarBreedIdProperty = new EntityValueProperty<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::System.Guid?>("BoarBreedId");
         #endregion
 
         #region # Views definitions
@@ -199,7 +198,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering
             BoarId4Property.Changed += BoarIdProperty_Changed;
         }
 
-        private static void BoarIdProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::System.Guid?> e)
+        private static void BoarIdProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, global::System.Guid?> e)
         {
             if (e.EntityView.BoarId1 != null || e.EntityView.BoarId2 != null || e.EntityView.BoarId3 != null || e.EntityView.BoarId4 != null)
                 e.EntityView.BoarBreedId = null;
@@ -464,7 +463,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering
                 {
                     PreferenceLimit limitPreference = BreedingPreferenceContext.DefaultContext.PreferenceLimit;
                     PreferenceAverageValue averagePreference = BreedingPreferenceContext.DefaultContext.GetPreferenceAverageValue(CurrentNavigationContext.ProductionUnitId.Value);
-                    return SowRule.InitCoveringDate(Sow.BirthDate.Value, Sow.EntryDate, Sow.EntryNature, Sow.LastEventLastParityKind, Sow.LastEventLastParityDate, limitPreference, averagePreference);
+                    return SowRule.InitCoveringDate(Sow.BirthDate.Value, Sow.EntryDate, Sow.EntryNature, Sow.LastEventLastParityKind, Sow.LastEventLastParityDate, limitPreference, averagePreference, false);
                 }
                 return null;
             }
@@ -506,18 +505,18 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering
         #region # Property value changed handler
 
 
-        private void BreedingCoveringViewInstance_Initialized(object sender, EntityInstancePropertyInitializedEventArgs<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView> e)
+        private void BreedingCoveringViewInstance_Initialized(object sender, EntityInstancePropertyInitializedEventArgs<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView> e)
         {
             OldBatchId = BatchId;
         }
 
-        private static void BreedingCoveringViewInstance_SetDefaultValues(object sender, EntityInstancePropertySetDefaultValuesEventArgs<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView> e)
+        private static void BreedingCoveringViewInstance_SetDefaultValues(object sender, EntityInstancePropertySetDefaultValuesEventArgs<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView> e)
         {
             e.NewEntity.Id = Guid.NewGuid();
             e.NewEntity.IsReal = true;
         }
 
-        private static void SowIdProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, Guid> e)
+        private static void SowIdProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, Guid> e)
         {
             e.EntityView.ClearBusinessResult();
 
@@ -548,7 +547,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering
             e.EntityView.CheckBusinessResult(businessResult);
         }
 
-        private static void SowIdProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, Guid> e)
+        private static void SowIdProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, Guid> e)
         {
             // Récupération des paramètres généraux
             PreferenceLimit preferenceSite = BreedingPreferenceContext.DefaultContext.PreferenceLimit;
@@ -569,7 +568,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering
                     preferenceSite.CoveringAbortionNewParityIntervalMin.GetValueOrDefault());
         }
 
-        private static void CoveringDateProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, DateTime?> e)
+        private static void CoveringDateProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView, DateTime?> e)
         {
             var businessResult = new BusinessResult();
             var preferenceSite = BreedingPreferenceContext.DefaultContext.PreferenceLimit;
@@ -607,7 +606,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering
             e.EntityView.CheckBusinessResult(businessResult);
         }
 
-        private void BreedingCoveringViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView> e)
+        private void BreedingCoveringViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.BreedingCovering, global::Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering.BreedingCoveringView> e)
         {
 
             if (!e.EntityView.Module.States.IsActive(InputBreedingCoveringModule.PreLoadState))
