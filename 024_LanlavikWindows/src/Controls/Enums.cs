@@ -134,6 +134,7 @@ namespace Lanlavik.Windows.Controls
         ExceptChar = Unauthorized,
         ForbidCharacters = Unauthorized,
         RemoveInvalid = Unauthorized,
+        SignsIncluded = 3,
     }
 
     [EnumDescription("Controls")]

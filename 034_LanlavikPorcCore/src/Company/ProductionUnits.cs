@@ -45,6 +45,8 @@ namespace Lanlavik.Porc.Core.Company
         Gestation = FarrowToFeederUnit,
         Livestock = Animals,
         SowsFeeding = FarrowToFeederUnit,
+        // The return analysis' comment: the breeding ("allaitement") units.
+        BreedingFarrowing = FarrowToFeederUnit,
     }
 
     /// <summary>
@@ -104,6 +106,10 @@ namespace Lanlavik.Porc.Core.Company
         Other = 3,
         PigBreeding = Breeder,
         BOVIN = 4,
+        /// <summary>Post-sevrage.</summary>
+        Wean = 5,
+        /// <summary>Post-sevrage engraissement.</summary>
+        WeanToFinish = 6,
     }
 
     /// <summary>

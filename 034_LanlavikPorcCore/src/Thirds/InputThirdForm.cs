@@ -115,6 +115,11 @@ namespace Lanlavik.Porc.Core.Thirds
     Team = 24,
     Vet = 25,
     Veto = 26,
+    /// <summary>Tiers d'origine des truies, comme le filtre des truies le nomme.</summary>
+    Pathological = 27,
+    Transporter = 28,
+    OtherFarm = 29,
+    Unknown = 30,
   }
 
   /// <summary>
@@ -254,6 +259,7 @@ namespace Lanlavik.Porc.Core.Thirds
     CorporationProducer = 29,
     CorporationInseminationCenter = 30,
     CorporationCoveringCenter = 31,
+    FarmOfOrigin = 44,
     AnimalProductionVeterinaryCarePrescribers = Veterinary,
     Buyer = OtherCustomer,
     Client = OtherCustomer,
@@ -278,6 +284,7 @@ namespace Lanlavik.Porc.Core.Thirds
     Cooperative = 41,
     External = 42,
     Integrator = 43,
+    OriginTransporter = 45,
   }
 
   /// <summary>

@@ -45,5 +45,17 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
     Breeding = 16,
     Fostering = 32,
     ShowTattooingNumber = 64,
+
+    /// <summary>Nombre</summary>
+    Nombre = 128,
+
+    /// <summary>Boucle</summary>
+    Boucle = 256,
+
+    /// <summary>AA</summary>
+    AA = 512,
+
+    /// <summary>Verre</summary>
+    Verre = 1024
 	}
 }

@@ -138,5 +138,9 @@
         Standard = 29,
         Stop = 30,
         SupplyStage = 31,
+        RearingMixedSite = 32,
+        NursingPermitted = 33,
+        SowsCycleLocalization = 34,
+        LocalizationSubStage = 35,
     }
 }

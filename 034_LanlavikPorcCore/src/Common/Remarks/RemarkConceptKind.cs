@@ -50,7 +50,7 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         SowRemark = Breeder,
         TattooingRemark = Tattooing,
         TimSpan = Piglets,
-        Sow = Piglets,
+        Sow = Breeder,
         Bred = Breeder,
         BreedingEvent_Farrowing_Piglets = Piglets,
         BreedingFarrowing = Event,
@@ -122,6 +122,14 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         RemarkLine = 20,
         TattooingFarrowing = 21,
         TattooingReenumeration = 22,
+        /// <summary>Return types (the return analysis filter's remarks).</summary>
+        ReturnTypes = 31,
+        /// <summary>Standard remarks (the fertility analysis filter's remarks).</summary>
+        Standard = 32,
+        /// <summary>Other remarks (the return analysis detail's columns).</summary>
+        Other = 33,
+        /// <summary>Fertility coverings (the fertility analysis detail's columns).</summary>
+        FertilityCovering = 34,
         FarrowingRemark = Event,
         PigletMortalityRemark = Piglets,
         /// <summary>Farrowing and weaning remarks (told apart by their sub-concept), as the sow cards read them.</summary>
@@ -132,5 +140,8 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         Breeding_Ultrasonography = 24,
         Litter = 25,
         Pigs = 26,
+        AnimalIndividual = Breeder,
+        SowResult = 27,
+        BodyCondition = 28,
     }
 }

@@ -175,6 +175,12 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         TattooingFarrowingFarrowing = 28,
         TattooingFarrowingWeaning = 29,
         TattooingMale = 30,
+        /// <summary>Interventions on the sow (the return analysis filter's remarks).</summary>
+        SowIntervention = 39,
+        /// <summary>Customer remarks (the fertility analysis filter's remarks).</summary>
+        Customer = 40,
+        /// <summary>Discipline remarks (the return analysis detail's columns).</summary>
+        Discipline = 41,
         Default = None,
         BreederOutput = 31,
         BreedingCovering = 32,
@@ -184,5 +190,8 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         EventsCollection = 36,
         InputGrid = 37,
         Ultrasonography = 38,
+        Reproducer = Breeder,
+        Animal_Sow = Sow,
+        Expert = 42,
     }
 }

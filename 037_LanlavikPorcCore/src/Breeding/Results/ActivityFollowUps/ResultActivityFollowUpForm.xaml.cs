@@ -1,5 +1,6 @@
 #region Directives.
 using System;
+using Lanlavik.Porc.Common.Input;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Controls;

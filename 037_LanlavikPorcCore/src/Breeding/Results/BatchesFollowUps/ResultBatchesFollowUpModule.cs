@@ -1,4 +1,5 @@
 using Lanlavik.Windows;
+using Lanlavik.Porc.Common.Input;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.Internal;
 using Lanlavik.Windows.Data.PropertyDescription;

@@ -2,6 +2,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults
 {
     #region using directives
     using System;
+    using Lanlavik.Porc.Common.Input;
     using System.CodeDom.Compiler;
     using System.ComponentModel;
     using System.Diagnostics;
