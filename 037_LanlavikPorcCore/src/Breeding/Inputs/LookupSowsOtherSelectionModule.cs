@@ -90,8 +90,8 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs
 				Guid productionUnitId = Params.UpdatingEntity.ProductionUnitId == null ? InstanceFor<NavigationDataProvider>(NavigationDataProvider.Description).CurrentNavigationContext.POContext.ProductionUnitId.Value : Params.UpdatingEntity.ProductionUnitId.Value;
 				BreedingPreferenceContext context = BreedingPreferenceContext.DefaultContext;
 				// The batch field is hidden only when the unit's batch management mode is
-				// Impossible; every other mode allows writing.
-				return context.GetPreferenceBatchesManagement(productionUnitId).BatchesManagementMode == POBatchesManagementMode.Impossible ? RightType.Hide : RightType.AllowWrite;
+				// None (no batch management); every other mode allows writing.
+				return context.GetPreferenceBatchesManagement(productionUnitId).BatchesManagementMode == BatchesManagementMode.None ? RightType.Hide : RightType.AllowWrite;
 			}
 		}
 
@@ -106,7 +106,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs
 				// BatchRightType.
 				Guid productionUnitId = Params.UpdatingEntity.ProductionUnitId == null ? InstanceFor<NavigationDataProvider>(NavigationDataProvider.Description).CurrentNavigationContext.POContext.ProductionUnitId.Value : Params.UpdatingEntity.ProductionUnitId.Value;
 				BreedingPreferenceContext context = BreedingPreferenceContext.DefaultContext;
-				InputProductionUnitPreference preference = context.GetPreferenceInputProductionUnit(productionUnitId);
+				PreferenceInputProductionUnit preference = context.GetPreferenceInputProductionUnit(productionUnitId);
 				bool inputLocalization = preference.IsInputLocalization;
 				return inputLocalization;
 			}
