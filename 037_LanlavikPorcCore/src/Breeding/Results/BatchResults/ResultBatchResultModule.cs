@@ -1052,7 +1052,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchResults
         {
             var summaryBatchResultTitles = new List<SummaryBatchResultTitle>();
 
-            BusinessResult<ResultModel> modelResult = InstanceFor<ResultModelDataProvider>(ResultModelDataProvider.Description).LoadResultModel(UserContext.Current.Specification.Id, ResultModelKind.BatchResults);
+            BusinessResult<ResultModel> modelResult = InstanceFor<ResultModelDataProvider>(ResultModelDataProvider.Description).LoadResultModel(UserContext.Current.Specification.Id, ResultModelKind.BreedingBatchResult);
             // A failed model load is reported to the user here. The loop below still reads
             // modelResult.Value.
             CheckBusinessResult(modelResult);

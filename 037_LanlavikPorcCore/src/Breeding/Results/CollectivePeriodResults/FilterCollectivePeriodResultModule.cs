@@ -23,6 +23,7 @@ using ResultCollectivePeriodResult = Lanlavik.Porc.Core.Breeding.Results.Collect
 using Lanlavik.ServiceModel;
 using Lanlavik.Progiciel.ServiceModel;
 using Lanlavik.Windows;
+using static Lanlavik.Porc.Core.BusinessErrorKindsCore;
 
 namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults
 {
@@ -497,7 +498,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults
             get
             {
                 //Use of RepositoryDataProvider because apt don't import rules in account.
-                var resultLoadRepositories = InstanceFor<RepositoryDataProvider>().LoadRepositories(RepositoryKind.Unknown);
+                var resultLoadRepositories = InstanceFor<RepositoryDataProvider>().LoadRepositories(RepositoryKind.UNKNOWN);
                 // A failed load is reported here but does not throw; the check below then hides
                 // the filter.
                 CheckBusinessResult(resultLoadRepositories);

@@ -6,6 +6,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults
     using Lanlavik.Rights;
     using Lanlavik.Porc.Core;
     using Lanlavik.Porc.Core.Common;
+    using Lanlavik.Porc.Core.Common.Modules;
     using Lanlavik.Porc.Core.Administration;
     using Lanlavik.Porc.Core.Breeding.Results;
     using Lanlavik.Porc.Core.Common.Results;
@@ -25,7 +26,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults
         protected override IEnumerable<ResultCriterion> LoadEntities()
         {
             List<ResultCriterion> profiles = new List<ResultCriterion>();
-            var businessResult = base.InstanceFor<ResultModelDataProvider>(ResultModelDataProvider.Description).LoadResultModel(base.Params.UpdatingEntity.SpecificationId, Lanlavik.Porc.Core.Common.Results.ResultModelKind.Detail);
+            var businessResult = base.InstanceFor<ResultModelDataProvider>(ResultModelDataProvider.Description).LoadResultModel(base.Params.UpdatingEntity.SpecificationId, Lanlavik.Porc.Core.Common.Results.ResultModelKind.BreedingCollectivePeriodResult);
             if (businessResult.IsSuccess && businessResult.Value != null && !EnumerableHelper.IsNullOrEmpty(businessResult.Value.Items))
             {
                 foreach (ResultModelItem item in businessResult.Value.Items)

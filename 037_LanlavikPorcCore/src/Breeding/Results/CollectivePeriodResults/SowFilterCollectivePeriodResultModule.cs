@@ -11,6 +11,8 @@ using Lanlavik.Porc.Core.Common.Modules;
 using Lanlavik.Porc.Core.Common.Repositories;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Lookups.Internal;
+using Lanlavik.Windows.Lookups;
+using Lanlavik.Windows.Controls;
 using VC = Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultCollectivePeriodResult.SowFilterCollectivePeriodResultView;
 
 namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults
@@ -102,13 +104,13 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults
         {
             // The repository is only defaulted when the lookup is created; other triggers keep the
             // repository already in the params.
-            if (e.CurrentTrigger == InitializeTrigger.Create)
+            if (e.CurrentTrigger == InitializeTrigger.Constructor)
             {
                 //En création,
                 if (CurrentItem.RepositoryBreedIds.IsNullOrEmpty())
                 {
                 // Si la ferme en cours ne possède pas de dépôt, alors le filtre prend le premier dépot de la liste
-                    var result = InstanceFor<RepositoryDataProvider>().LoadRepositories();
+                    var result = InstanceFor<RepositoryDataProvider>().LoadRepositories(RepositoryKind.Breed);
                     // Failures are reported through CheckBusinessResult, and the repository is
                     // then left unset.
                     CheckBusinessResult(result);
