@@ -69,5 +69,6 @@ namespace Lanlavik.Porc.Core.Common.Results
         /// <summary>Nombre décimal (mesurable).</summary>
         Float = Mensurable,
         percent = Percentage,
+        Time = 3,
     }
 }

@@ -36,6 +36,8 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults
     /// Année.
     /// </summary>
     [EnumValueDescription("Year", "Y")]
-    Year = 4
+    Year = 4,
+    [EnumValueDescription("UpTo365DaysOld", "U")]
+    UpTo365DaysOld = 5
   }
 }

@@ -341,7 +341,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults
         /// <values>la valeur "ExportCriterionRightType".</values>
         public static RightType ExportCriterionRightType
         {
-            get { return UserContext.Current.Specification.BreedingCalculation != BreedingCalculationKind.Breeding ? RightType.Write : RightType.Read; }
+            get { return UserContext.Current.Specification.BreedingCalculation != BreedingCalculationKind.IFIP ? RightType.Write : RightType.Read; }
         }
 
         /// <summary>Obtient la valeur "FarmGroupNameRightType" de la ViewValueProperty.</summary>
@@ -1316,7 +1316,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults
                         {
                             // The share is this bucket's units over all units that have a value,
                             // as a whole percentage. For example, 3 of 12 units gives 25%.
-                            item.ProductionUnitRate = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.None, Convert.ToDecimal(item.ProductionUnitNumber) / Convert.ToDecimal(dicresultPeriodCriterion.Count()) * 100, 0).ToString(CultureInfo.CurrentCulture) + "%";
+                            item.ProductionUnitRate = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, Convert.ToDecimal(item.ProductionUnitNumber) / Convert.ToDecimal(dicresultPeriodCriterion.Count()) * 100, 0).ToString(CultureInfo.CurrentCulture) + "%";
                             string group = string.Empty;
                             if (item.StartGroup == Decimal.MinValue)
                             {
@@ -1453,7 +1453,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults
                         // Chart fields are filled from tiles, which GetChartDataField supplies.
                         if (field is Lanlavik.Reporting.Data.Behaviors.Request.ImageFieldData)
                         {
-                            (field as Lanlavik.Reporting.Data.Behaviors.Request.ImageFieldData).Source = Lanlavik.Reporting.Data.Behaviors.Request.ImageFieldDataSource.Tile;
+                            (field as Lanlavik.Reporting.Data.Behaviors.Request.ImageFieldData).Source = Lanlavik.Reporting.Data.Behaviors.Request.ImageFieldDataSource.TilesData;
                         }
 
                         break;
