@@ -56,5 +56,18 @@ namespace Lanlavik.Windows.Controls
             }
         }
         #endregion
+
+        /// <summary>Gets or sets the horizontal alignment of the cells' content.</summary>
+        public HorizontalAlignment HorizontalContentAlignment { get; set; }
+
+        /// <summary>
+        /// The cell's text block, aligned as <see cref="HorizontalContentAlignment"/> tells.
+        /// </summary>
+        protected override FrameworkElement GenerateElement(System.Windows.Controls.DataGridCell cell, object dataItem)
+        {
+            FrameworkElement element = base.GenerateElement(cell, dataItem);
+            element.HorizontalAlignment = HorizontalContentAlignment;
+            return element;
+        }
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections.ObjectModel;
+using System.Windows;
 
 namespace Lanlavik.Windows.Controls
 {
@@ -35,6 +36,31 @@ namespace Lanlavik.Windows.Controls
             get { return _informationLabels ?? (_informationLabels = new InformationLabelCollection(this)); }
         }
 
+        private FooterCollection _footer;
+
+        /// <summary>
+        /// Identifies the <see cref="ShowFillingRow"/> dependency property.
+        /// </summary>
+        public static readonly DependencyProperty ShowFillingRowProperty = DependencyProperty.Register("ShowFillingRow", typeof(bool), typeof(ExtendedDataGrid), new FrameworkPropertyMetadata(true));
+
+        /// <summary>
+        /// Gets or sets whether the grid shows a filling row under its rows.
+        /// </summary>
+        public bool ShowFillingRow
+        {
+            get { return (bool)GetValue(ShowFillingRowProperty); }
+            set { SetValue(ShowFillingRowProperty, value); }
+        }
+
+        /// <summary>
+        /// Gets the footer as the markup declares it: footer rows (<see cref="ExtendedDataGridInformation"/>), each one a
+        /// row of <see cref="FooterDescription"/>, or labels and cells, which go in the footer row of <see cref="Informations"/>.
+        /// </summary>
+        public Collection<object> Footer
+        {
+            get { return _footer ?? (_footer = new FooterCollection(this)); }
+        }
+
         private ExtendedDataGridInformationRow AddFooterRow()
         {
             if (FooterDescription == null)
@@ -44,6 +70,34 @@ namespace Lanlavik.Windows.Controls
             ExtendedDataGridInformationRow row = new ExtendedDataGridInformationRow();
             FooterDescription.SummaryLines.Add(row);
             return row;
+        }
+
+        private sealed class FooterCollection : Collection<object>
+        {
+            private readonly ExtendedDataGrid _grid;
+
+            public FooterCollection(ExtendedDataGrid grid)
+            {
+                _grid = grid;
+            }
+
+            protected override void InsertItem(int index, object item)
+            {
+                base.InsertItem(index, item);
+                ExtendedDataGridInformationRow row = item as ExtendedDataGridInformationRow;
+                if (row != null)
+                {
+                    if (_grid.FooterDescription == null)
+                    {
+                        _grid.FooterDescription = new ExtendedDataGridFooterDescription();
+                    }
+                    _grid.FooterDescription.SummaryLines.Add(row);
+                }
+                else
+                {
+                    _grid.Informations.Add((ExtendedDataGridInformationComponent)item);
+                }
+            }
         }
 
         private sealed class InformationLabelCollection : Collection<ExtendedDataGridInformationLabel>

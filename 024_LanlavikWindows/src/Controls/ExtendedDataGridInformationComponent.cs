@@ -36,6 +36,26 @@ namespace Lanlavik.Windows.Controls
                 component.SetVisibility((Visibility)e.NewValue);
         }
 
+        /// <summary>
+        /// The grid the component is declared for, as the forms' markup binds it (ElementName of the grid).
+        /// </summary>
+        public static readonly DependencyProperty ExtendedDataGridParentProperty = DependencyProperty.Register("ExtendedDataGridParent", typeof(ExtendedDataGrid), typeof(ExtendedDataGridInformationComponent), new FrameworkPropertyMetadata(null));
+        public ExtendedDataGrid ExtendedDataGridParent
+        {
+            get { return (ExtendedDataGrid)GetValue(ExtendedDataGridParentProperty); }
+            set { SetValue(ExtendedDataGridParentProperty, value); }
+        }
+
+        /// <summary>
+        /// The data the component reports on (the forms' markup binds it to the items of <see cref="ExtendedDataGridParent"/>).
+        /// </summary>
+        public static readonly DependencyProperty ProviderProperty = DependencyProperty.Register("Provider", typeof(object), typeof(ExtendedDataGridInformationComponent), new FrameworkPropertyMetadata(null));
+        public object Provider
+        {
+            get { return GetValue(ProviderProperty); }
+            set { SetValue(ProviderProperty, value); }
+        }
+
         public static readonly DependencyProperty TemplateProperty = DependencyProperty.Register("Template", typeof(DataTemplate), typeof(ExtendedDataGridInformationCell), new FrameworkPropertyMetadata((PropertyChangedCallback)null, (CoerceValueCallback)null));
         public DataTemplate Template
         {

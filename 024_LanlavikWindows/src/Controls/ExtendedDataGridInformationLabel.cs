@@ -16,6 +16,15 @@ public class ExtendedDataGridInformationLabel:ExtendedDataGridInformationCompone
     private readonly List<ExtendedDataGridInformationCell> _cells = new List<ExtendedDataGridInformationCell>();
 
     /// <summary>
+    /// The text of the label under the name the forms' markup gives it (<see cref="ExtendedDataGridInformationComponent.Text"/>).
+    /// </summary>
+    public string Content
+    {
+        get { return Text; }
+        set { Text = value; }
+    }
+
+    /// <summary>
     /// The cells the markup puts in the label: they follow it in its footer row (<see cref="ExtendedDataGrid.InformationLabels"/>).
     /// </summary>
     public List<ExtendedDataGridInformationCell> Cells

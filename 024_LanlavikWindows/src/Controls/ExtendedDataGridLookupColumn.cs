@@ -248,6 +248,46 @@ namespace Lanlavik.Windows.Controls
             set { SetValue(IsRequiredProperty, value); }
         }
 
+        /// <summary>Gets or sets whether the column must stay displayed, under the name the forms' markup gives it (<see cref="IsRequired"/>).</summary>
+        public bool IsRequiredElement
+        {
+            get { return IsRequired; }
+            set { IsRequired = value; }
+        }
+
+        private string _dataPropertyName;
+        private BindingMode _bindingMode = BindingMode.Default;
+        private UpdateSourceTrigger _updateSourceTrigger = UpdateSourceTrigger.Default;
+
+        /// <summary>Gets or sets the property of the row the column shows: the column binds to it (with <see cref="BindingMode"/> and <see cref="UpdateSourceTrigger"/>).</summary>
+        public string DataPropertyName
+        {
+            get { return _dataPropertyName; }
+            set { _dataPropertyName = value; ApplyDataPropertyName(); }
+        }
+
+        /// <summary>Gets or sets the mode of the binding made from <see cref="DataPropertyName"/>.</summary>
+        public BindingMode BindingMode
+        {
+            get { return _bindingMode; }
+            set { _bindingMode = value; ApplyDataPropertyName(); }
+        }
+
+        /// <summary>Gets or sets when the binding made from <see cref="DataPropertyName"/> updates the row.</summary>
+        public UpdateSourceTrigger UpdateSourceTrigger
+        {
+            get { return _updateSourceTrigger; }
+            set { _updateSourceTrigger = value; ApplyDataPropertyName(); }
+        }
+
+        private void ApplyDataPropertyName()
+        {
+            if (!string.IsNullOrEmpty(_dataPropertyName))
+            {
+                SelectedKeyBinding = new Binding(_dataPropertyName) { Mode = _bindingMode, UpdateSourceTrigger = _updateSourceTrigger };
+            }
+        }
+
         /// <summary>Gets or sets the name of the column in its grid.</summary>
         public string Name
         {
