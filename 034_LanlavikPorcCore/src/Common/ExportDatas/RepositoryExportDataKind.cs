@@ -43,5 +43,6 @@ namespace Lanlavik.Porc.Core.Common.ExportDatas
         Boar = DefaultBoarAI,
         Delivery = DefaultDelivery,
         ByLivestockType = 5,
+        Fabrication = 6,
     }
 }

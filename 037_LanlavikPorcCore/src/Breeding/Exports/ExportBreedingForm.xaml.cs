@@ -12,7 +12,7 @@ using Lanlavik.Windows.Data.Internal;
 
 namespace Lanlavik.Porc.Core.Breeding.Exports
 {
-    [UIFormProxyOpenerCategory(UIFormProxyOpenerCategory.ActionWithParameter, "L'appelant doit fournir l'identifiant du référentiel")] 
+    [UIFormProxyOpenerCategory(UIFormProxyOpenerCategory.CallerParam, "L'appelant doit fournir l'identifiant du référentiel")] 
     public partial class ExportBreedingForm
     {
         private void InitializeModule()

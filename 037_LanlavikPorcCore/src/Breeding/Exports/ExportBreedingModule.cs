@@ -12,6 +12,7 @@ using Lanlavik.Data.Task;
 using Lanlavik.Progiciel.Data.Treatment;
 using Lanlavik.Progiciel.ServiceModel;
 using Lanlavik.Progiciel.Treatment;
+using Lanlavik.Progiciel.Windows.Controls.Treatment;
 using Lanlavik.Porc.Common;
 using Lanlavik.Porc.Common.Tasks;
 using Lanlavik.Porc.Core.Administration;
@@ -345,7 +346,7 @@ namespace Lanlavik.Porc.Core.Breeding.Exports
 					// The treatment report is closed as Aborted only when cancelling from the
 					// target step. It is also skipped when no report id was ever set, meaning
 					// formatting never opened one.
-					ServiceProviderHelper<IPOTreatmentReportService>.Instance.EndTreatmentReport(CurrentItem.TreatmentReportId, POTreatmentType.LanlavikGDS70ExportBreeding, TreatmentState.Aborted);
+					ServiceProviderHelper<IPOTreatmentReportService>.Instance.EndTreatmentReport(CurrentItem.TreatmentReportId, POTreatmentType.ExportBreeding, TreatmentState.Canceled);
 				}
 			}
 		}
@@ -387,7 +388,7 @@ namespace Lanlavik.Porc.Core.Breeding.Exports
 				taskParameter.UserName,
 				taskParameter.ComputerName,
 				taskParameter.ExportImplementation.TreatmentReportTitle,
-				POTreatmentType.LanlavikGDS70ExportBreeding);
+				POTreatmentType.ExportBreeding);
 			busResult.Merge(newReportId);
 
 			if (busResult.IsSuccess)
@@ -478,7 +479,7 @@ namespace Lanlavik.Porc.Core.Breeding.Exports
 								{
 									// On veut demander l'annulation des taches qui n'ont pas démarré
 									// Les taches qui ont démarré doivent finir seules.
-									if (task.TaskStatus == QueueTaskStatus.New || task.TaskStatus == QueueTaskStatus.Waiting)
+									if (task.TaskStatus == QueueTaskStatus.Undefined || task.TaskStatus == QueueTaskStatus.Waiting)
 									{
 										BusinessResult cancelTask = ServiceProviderHelper<IPOTaskService>.Instance.CancelTask(task.Task.TaskId, task.TaskQueueId);
 
@@ -497,7 +498,7 @@ namespace Lanlavik.Porc.Core.Breeding.Exports
 							// first one still running. A tick can therefore refresh several
 							// statuses when the earlier tasks have finished, but it never looks
 							// past a running one.
-							foreach (ExportBreedingTask task in tasks.Where(task => task.TaskStatus != QueueTaskStatus.Aborted && task.TaskStatus != QueueTaskStatus.Completed))
+							foreach (ExportBreedingTask task in tasks.Where(task => task.TaskStatus != QueueTaskStatus.Cancelled && task.TaskStatus != QueueTaskStatus.Completed))
 							{
 								BusinessResult<QueueTaskStatus> queueStatus = ServiceProviderHelper<Lanlavik.Progiciel.Task.ITaskManagerService>.Instance.GetQueueTaskStatus(task.TaskQueueId);
 								busResult.Merge(queueStatus);
@@ -512,7 +513,7 @@ namespace Lanlavik.Porc.Core.Breeding.Exports
 								}
 
 								// On s'arrête à la première tâche qui n'est pas terminée
-								if (queueStatus.Value != QueueTaskStatus.Completed && queueStatus.Value != QueueTaskStatus.Aborted)
+								if (queueStatus.Value != QueueTaskStatus.Completed && queueStatus.Value != QueueTaskStatus.Cancelled)
 								{
 									break;
 								}
@@ -524,7 +525,7 @@ namespace Lanlavik.Porc.Core.Breeding.Exports
 								// while the denominator is the number of selected production
 								// units. For example, 2 finished tasks with 5 selected units
 								// displays 2 and 5.
-								worker.ReportProgress(0, new ProgressReportData { ResourceId = "Core.Breeding.Exports.ExportBreedingFormatControl.ProgressFormat", Parameters = new object[] { tasks.Count(item => item.TaskStatus == QueueTaskStatus.Completed || item.TaskStatus == QueueTaskStatus.Aborted), taskParameter.ProductionUnits.Count } });
+								worker.ReportProgress(0, new ProgressReportData { ResourceId = "Core.Breeding.Exports.ExportBreedingFormatControl.ProgressFormat", Parameters = new object[] { tasks.Count(item => item.TaskStatus == QueueTaskStatus.Completed || item.TaskStatus == QueueTaskStatus.Cancelled), taskParameter.ProductionUnits.Count } });
 							}
 
 							if (!busResult.IsSuccess)
@@ -532,7 +533,7 @@ namespace Lanlavik.Porc.Core.Breeding.Exports
 								break;
 							}
 						}
-						while (tasks.Any(item => item.TaskStatus != QueueTaskStatus.Completed && item.TaskStatus != QueueTaskStatus.Aborted));
+						while (tasks.Any(item => item.TaskStatus != QueueTaskStatus.Completed && item.TaskStatus != QueueTaskStatus.Cancelled));
 					}
 
 					// Pour l'annulation, on demande la suppression des données formatées
@@ -556,7 +557,7 @@ namespace Lanlavik.Porc.Core.Breeding.Exports
 					{
 						foreach (ExportBreedingTask task in tasks)
 						{
-							if (task.TaskStatus == QueueTaskStatus.Aborted)
+							if (task.TaskStatus == QueueTaskStatus.Cancelled)
 							{
 								// A single aborted task is enough to fail the whole format step.
 								// Only one error is added, however many tasks aborted.
@@ -669,7 +670,7 @@ namespace Lanlavik.Porc.Core.Breeding.Exports
 				// fermeture du trp s'il existe
 				if (!GuidHelper.IsNullOrEmpty(CurrentItem.TreatmentReportId))
 				{
-					busResult.Merge(ServiceProviderHelper<IPOTreatmentReportService>.Instance.EndTreatmentReport(CurrentItem.TreatmentReportId, POTreatmentType.LanlavikGDS70ExportBreeding, TreatmentState.Aborted));
+					busResult.Merge(ServiceProviderHelper<IPOTreatmentReportService>.Instance.EndTreatmentReport(CurrentItem.TreatmentReportId, POTreatmentType.ExportBreeding, TreatmentState.Canceled));
 				}
 			}
 
@@ -697,7 +698,7 @@ namespace Lanlavik.Porc.Core.Breeding.Exports
 				FarmId = NavigationDataProvider.GlobalNavigationContext.FarmId,
 				ProductionUnits = CurrentItem.ProductionUnits.SelectedItems.Select(item => item.Entity).ToList(),
 				Filter = CurrentItem.Filter.UpdatingEntity,
-				IsFAH = Progiciel.ServiceApplicationConfigurationHelper.HostingType == Progiciel.Data.Domain.HostingType.SaaS || Progiciel.ServiceApplicationConfigurationHelper.HostingType == Progiciel.Data.Domain.HostingType.Cloud,
+				IsFAH = Progiciel.ServiceApplicationConfigurationHelper.HostingType == Progiciel.Data.Domain.HostingType.FAH_V2 || Progiciel.ServiceApplicationConfigurationHelper.HostingType == Progiciel.Data.Domain.HostingType.FAH,
 				UserName = ClientContext.Current.AuthenticatedUser.Login,
 				ComputerName = Environment.MachineName,
 				SpecificationId = UserContext.Current.Specification.Id,
@@ -839,11 +840,11 @@ namespace Lanlavik.Porc.Core.Breeding.Exports
 				else if (busResult.HasViolations())
 				{
 					// Warning
-					stateFinish = TreatmentState.Warned;
+					stateFinish = TreatmentState.Warning;
 				}
 
 				busResult.Merge(
-					ServiceProviderHelper<IPOTreatmentReportService>.Instance.EndTreatmentReport(taskParameter.TreatmentReportId, POTreatmentType.LanlavikGDS70ExportBreeding, stateFinish));
+					ServiceProviderHelper<IPOTreatmentReportService>.Instance.EndTreatmentReport(taskParameter.TreatmentReportId, POTreatmentType.ExportBreeding, stateFinish));
 
 				// Mise à jour des dates de données
 				busResult.Merge(
@@ -955,7 +956,7 @@ namespace Lanlavik.Porc.Core.Breeding.Exports
 			TreatmentReportResponse trpResponse = null;
 			TreatmentReportParameters trpParameter = new TreatmentReportParameters();
 			TreatmentReport trp = new TreatmentReport { DomainId = ClientContext.Current.DomainId, Id = e.EntityView.CurrentItem.TreatmentReportId };
-			trp.TreatmentType = new TreatmentType { Id = (short)EnumHelper.GetNumericValue<POTreatmentType>(POTreatmentType.LanlavikGDS70ExportBreeding) };
+			trp.TreatmentType = new TreatmentType { Id = (short)EnumHelper.GetNumericValue<POTreatmentType>(POTreatmentType.ExportBreeding) };
 			trpParameter.TreatmentReports = new List<TreatmentReport> { trp };
 			// The using block disposes the response stream once the report has been read.
 			using (StreamResponse responseTrp = ServiceProviderHelper<ITreatmentReportService>.Instance.Load(trpParameter))

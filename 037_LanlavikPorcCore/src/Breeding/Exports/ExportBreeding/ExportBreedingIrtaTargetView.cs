@@ -277,7 +277,7 @@ namespace Lanlavik.Porc.Core.Breeding.Exports.ExportBreeding
                 dialog.Description = ApplicationResources.Instance.GetString("Core.Breeding.Exports.ExportBreedingIrtaTargetControl.PathDialogTitle");
                 dialog.SelectedPath = e.EntityView.Path;
 
-                if (dialog.ShowDialog() == DialogResult.OK)
+                if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
                     e.EntityView.BeginEdit();
                     e.EntityView.Path = dialog.SelectedPath;
