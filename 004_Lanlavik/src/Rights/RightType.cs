@@ -37,6 +37,8 @@ namespace Lanlavik.Rights
         ReadAndUpdated = 12,
         /// <summary>A function enabled but not shown (the ribbon's life-history sow card).</summary>
         EnabledAndHidden = 13,
+        /// <summary>Read only, its tool tip shown (the covering input's boar breed once a boar is set).</summary>
+        ToolTip = 14,
         /// <summary>The field does not exist here: hidden (the fertility analysis filter).</summary>
         NotExists = None,
         /// <summary>No right (callers' name).</summary>

@@ -152,7 +152,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Coverings
             {
                 BusinessResult businessResult = new BusinessResult();
                 //on charge les fiches selon la localisation
-                BusinessResult<Localization> localizationResult = LocalizationDataProvider.LoadLocalization(e.ProposedValue.Value);
+                BusinessResult<Localization> localizationResult = InstanceFor<LocalizationDataProvider>(LocalizationDataProvider.Description).LoadLocalization(e.ProposedValue.Value);
                 businessResult.Merge(localizationResult);
                 // A failed or null load adds no place-number error, but its own errors are still
                 // merged in above.
@@ -162,7 +162,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Coverings
                     // other place count passes.
                     if (localizationResult.Value.PlaceNumber == 1)
                     {
-                        businessResult.AddError(BusinessErrorKindsCore.Localization.LocalizationUniquePlace, TryGetMessage("Core.Common.Localizations.Messages.LocalizationUniquePlaceForbidden", LocalizationFullPathCode(e.ProposedValue.Value)));
+                        businessResult.AddError(BusinessErrorKindsCore.Localization.LocalizationUniquePlace, "Core.Common.Localizations.Messages.LocalizationUniquePlaceForbidden", LocalizationFullPathCode(e.ProposedValue.Value));
                     }
                 }
                 // The errors are merged into the event result rather than thrown, so the proposed
@@ -178,7 +178,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Coverings
         /// <returns>code local complet de la localisation.</returns>
         private String LocalizationFullPathCode(Guid localizationId)
         {
-            BusinessResult<String> res = LocalizationDataProvider.GetFullPathCode(localizationId);
+            BusinessResult<String> res = InstanceFor<LocalizationDataProvider>(LocalizationDataProvider.Description).GetFullPathCode(localizationId);
             this.CheckBusinessResult(res);
             // On failure the message is still built, with a null code, and the error has already
             // been reported through CheckBusinessResult.
@@ -372,11 +372,11 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Coverings
         private void AddBreeder_Notified(object sender, UINotifierAddedEventArgs<BreedingEntry> e)
         {
             // Only boar entries fill a boar field; entries of any other sex are ignored entirely.
-            if (e.Value.Breeder.Sex == BreedingSexKind.Boar)
+            if (e.Value.Breeder.Sex == Sex.Male)
             {
                 // The new boar is added to the lookup cache before it is assigned, so the boar
                 // lookup can resolve and display the new id.
-                InstanceFor<BoarFarmLookupDataProvider>(BoarFarmLookupDataProvider.Description).AddToCache(e.Value.ConvertEntryToBoarFarmLookup());
+                InstanceFor<BoarFarmLookupDataProvider>(BoarFarmLookupDataProvider.Description).AddToCache(BreedingEntryRule.ConvertEntryToBoarFarmLookup(e.Value));
                 
                 CurrentItem.BeginEdit();
                 if (e.PropertyCaller == twi.DefaultValueBreedingCoveringView.BoarId1Property) // 'tete de liste' dans le cas des saillies naturelles

@@ -103,7 +103,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries
 
 			// Remark columns are added only when loading succeeds. Otherwise the grid keeps just
 			// its declared columns.
-			if (CheckBusinessResult(res))
+			if (Module.CheckBusinessResult(res))
 			{
 				// Génération des colonnes commentaires visibles
 				RemarkColumnHelper.GeneratePreviewedRemarksInputColumns(xEntryGrid, res.Value, "RemarkValues");
