@@ -1,3 +1,4 @@
+using Lanlavik.Porc.Core.Breeding.Boars.Exports;
 using System;
 using System.Collections.Generic;
 using System.CodeDom.Compiler;

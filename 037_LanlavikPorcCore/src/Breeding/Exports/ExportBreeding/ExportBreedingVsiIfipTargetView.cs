@@ -1,3 +1,4 @@
+using Lanlavik.Porc.Core.Breeding.Boars.Exports;
 using System.CodeDom.Compiler;
 using System.Collections.Generic;
 using System.IO;
