@@ -45,6 +45,12 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings
         public int PigletNumber { get; set; }
         [DataMember]
         public DateTime TreatmentDate { get; set; }
+        /// <summary>
+        /// The date the health side recorded the treatment under; the services leave it empty, so the
+        /// farrowing-weaning checks take every treatment of the litter.
+        /// </summary>
+        [DataMember]
+        public DateTime? HealthTreatmentDate { get; set; }
     }
     #endregion
 

@@ -28,17 +28,9 @@ public partial class InputBreedingFarrowingWeaningForm : UIForm
 [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
 internal InputBreedingFarrowingWeaningForm xInputBreedingFarrowingWeaningForm;
 [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-internal Lanlavik.Porc.Core.Company.Navigations.NavigationControl xNavigation;
-[SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-internal Lanlavik.Porc.Core.Breeding.Filters.FilterPeriodControl xFilterControl;
-[SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
 internal DisplayDataControl xMasterDDC;
 [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-internal ExtendedDataGrid xGrid;
-[SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
 internal ExtendedDataGridLookupColumn xColRegisterNo;
-[SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-internal ExtendedDataGridDatePickerColumn xColFarrowingDate;
 [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
 internal ExtendedDataGridLookupColumn xColFarrowingBatch;
 [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
@@ -71,8 +63,6 @@ internal ExtendedDataGridTextColumn xColLivebornAverageWeight;
 internal ExtendedDataGridLookupColumn xColFarrowingOperator;
 [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
 internal ExtendedDataGridLookupColumn xColFarrowingLocalization;
-[SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-internal ExtendedDataGridDatePickerColumn xColWeaningDate;
 [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
 internal ExtendedDataGridLookupColumn xColWeaningBatch;
 [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
@@ -244,8 +234,8 @@ RemarkColumnHelper.GenerateOtherRemarksInputColumn(
 this.xGrid,
 "FarrowingRemarkValues",
 "Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaningForm.FarrowingRemarkHeader",
-visibility: Visibility.Collapsed,
-ownerRoles: RemarkRole.BreedingDefinitiveMasterSowsFarrowing );
+columnDefaultVisibility: Visibility.Collapsed,
+remarkRole: RemarkRole.BreedingDefinitiveMasterSowsFarrowing );
 
 // One column is added per previewed remark in the loaded value, all bound under the same
 // "FarrowingRemarkValues" path as the other remarks column, so the path must match the row
@@ -254,8 +244,8 @@ RemarkColumnHelper.GeneratePreviewedRemarksInputColumns(
 this.xGrid,
 remarkValuesResult.Value,
 "FarrowingRemarkValues",
-ownerRoles: RemarkRole.BreedingDefinitiveMasterSowsFarrowing,
-visibility: Visibility.Collapsed );
+remarkRole: RemarkRole.BreedingDefinitiveMasterSowsFarrowing,
+columnDefaultVisibility: Visibility.Collapsed );
 
 remarkValuesResult = this.Module.InstanceFor<RemarkValuesPreviewedDataProvider>( RemarkValuesPreviewedDataProvider.Description ).LoadRemarkValuesPreviewed(
 RemarkConceptKind.Piglet,
@@ -266,8 +256,8 @@ RemarkColumnHelper.GenerateOtherRemarksInputColumn(
 this.xGrid,
 "PigletsRemarkValues",
 "Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaningForm.PigletRemarkHeader",
-visibility: Visibility.Collapsed,
-ownerRoles: RemarkRole.BreedingDefinitiveMasterSowsPiglets );
+columnDefaultVisibility: Visibility.Collapsed,
+remarkRole: RemarkRole.BreedingDefinitiveMasterSowsPiglets );
 
 // Bound under "PigletsRemarkValues"; owner role and path must stay paired with the piglet remark
 // load above.
@@ -275,8 +265,8 @@ RemarkColumnHelper.GeneratePreviewedRemarksInputColumns(
 this.xGrid,
 remarkValuesResult.Value,
 "PigletsRemarkValues",
-ownerRoles: RemarkRole.BreedingDefinitiveMasterSowsPiglets,
-visibility: Visibility.Collapsed );
+remarkRole: RemarkRole.BreedingDefinitiveMasterSowsPiglets,
+columnDefaultVisibility: Visibility.Collapsed );
 
 remarkValuesResult = this.Module.InstanceFor<RemarkValuesPreviewedDataProvider>( RemarkValuesPreviewedDataProvider.Description ).LoadRemarkValuesPreviewed(
 RemarkConceptKind.Farrowing,
@@ -287,8 +277,8 @@ RemarkColumnHelper.GenerateOtherRemarksInputColumn(
 this.xGrid,
 "WeaningRemarkValues",
 "Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaningForm.WeaningRemarkHeader",
-visibility: Visibility.Collapsed,
-ownerRoles: RemarkRole.BreedingDefinitiveMasterSowsWeaning );
+columnDefaultVisibility: Visibility.Collapsed,
+remarkRole: RemarkRole.BreedingDefinitiveMasterSowsWeaning );
 
 // Bound under "WeaningRemarkValues" with the weaning owner role; these are the last columns added,
 // so they sit at the end of the grid.
@@ -296,8 +286,8 @@ RemarkColumnHelper.GeneratePreviewedRemarksInputColumns(
 this.xGrid,
 remarkValuesResult.Value,
 "WeaningRemarkValues",
-ownerRoles: RemarkRole.BreedingDefinitiveMasterSowsWeaning,
-visibility: Visibility.Collapsed );
+remarkRole: RemarkRole.BreedingDefinitiveMasterSowsWeaning,
+columnDefaultVisibility: Visibility.Collapsed );
 }
 }
 }

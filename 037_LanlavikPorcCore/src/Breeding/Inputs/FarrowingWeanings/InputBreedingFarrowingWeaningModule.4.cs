@@ -88,7 +88,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings
 						null, 
 						(fertilizeCovering != null) ? fertilizeCovering.BatchId : null, 
 						PreferenceBatchesManagement.BatchesManagementMode,
-						base.PreferenceAverageValue, ClientContext.Current.InstalledLicence.Country);
+						this.PreferenceAverageValue, ClientContext.Current.InstalledLicence.Country);
 				}
 
 				// The batch is assigned only when the lookup succeeds. With batch management off,

@@ -169,7 +169,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings {
                         // initialised, and before the localisation checks below, which only fill a
                         // pen when the default one is empty.
                         module.CopyDefaultValue(breedingFarrowingWeaning);
-                        breedingFarrowingWeaning.InitializeFarrowingNumbers(module.PreferenceInputProductionUnit);
+                        BreedingFarrowingWeaningRule.InitializeFarrowingNumbers(breedingFarrowingWeaning, module.PreferenceInputProductionUnit);
                         module.InitializeRemarkValues(breedingFarrowingWeaning);
 
                         // INGETAG-7551, on initialise la localisation de chaque portée avec la localisation de la truie si elle est compatible
@@ -213,8 +213,8 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings {
                                 // The register number of an already queued row is reloaded through
                                 // the provider because the queued row holds only the sow id, so
                                 // each new sow costs one load per row already queued.
-                                string registerNoToInsert = module.InstanceFor<FarrowingSowDataProvider>(FarrowingSowDataProvider.Description).LoadSow(module.CurrentNavigationContext.ProductionUnitId.Value, breedingFarrowingWeaningsToAdd[i].SowId).RegisterNo.RegisterNoForSort();
-                                string registerNo = sow.RegisterNo.RegisterNoForSort();
+                                string registerNoToInsert = BreederRule.RegisterNoForSort(module.InstanceFor<FarrowingSowDataProvider>(FarrowingSowDataProvider.Description).LoadSow(module.CurrentNavigationContext.ProductionUnitId.Value, breedingFarrowingWeaningsToAdd[i].SowId).RegisterNo);
+                                string registerNo = BreederRule.RegisterNoForSort(sow.RegisterNo);
                                 if ((currentUserSort.Direction == ListSortDirection.Ascending && string.Compare(registerNoToInsert, registerNo, StringComparison.CurrentCultureIgnoreCase) > 0) ||
                                     currentUserSort.Direction == ListSortDirection.Descending && string.Compare(registerNoToInsert, registerNo, StringComparison.CurrentCultureIgnoreCase) < 0) {
                                     insertIndex = i;

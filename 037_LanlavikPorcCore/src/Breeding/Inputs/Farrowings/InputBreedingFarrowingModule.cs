@@ -834,7 +834,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Farrowings
 
                 // Sows are loaded for the current production unit only; if that load fails, no
                 // rows are built, but the failure is still reported below.
-                var brSows = module.InstanceFor<FarrowingSowDataProvider>(FarrowingSowDataProvider.Description).LoadSows(module.CurrentNavigationContext.ProductionUnitId.Value, lookupHelper.SelectedKeys);
+                var brSows = module.InstanceFor<FarrowingSowDataProvider>(FarrowingSowDataProvider.Description).LoadSows(module.CurrentNavigationContext.ProductionUnitId.Value, lookupHelper.SelectedKeys.Cast<Guid>().ToList());
                 brResult.Merge(brSows);
 
                 if (brResult.IsSuccess)

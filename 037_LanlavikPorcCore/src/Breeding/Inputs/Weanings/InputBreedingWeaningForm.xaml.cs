@@ -124,29 +124,14 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Weanings
         [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
         internal InputBreedingWeaningForm xInputBreedingWeaningForm;
 
-        /// <summary>Reference to the XAML Navigation named xNavigation</summary>
-        [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-        internal Lanlavik.Porc.Core.Company.Navigations.NavigationControl xNavigation;
-
-        /// <summary>Reference to the XAML filter control named xFilterControl</summary>
-        [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-        internal Lanlavik.Porc.Core.Breeding.Filters.FilterPeriodControl xFilterControl;
-
         /// <summary>Reference to the XAML master display data control named xMasterDDC</summary>
         [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
         internal MasterDataGrid xMasterDDC;
-
-        /// <summary>Reference to the XAML data grid named xGridWeaning</summary>
-        [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-        internal Lanlavik.Windows.Controls.ExtendedDataGrid xGridWeaning;
 
         /// <summary>Reference to the XAML data grid column named xColRegisterNo</summary>
         [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
         internal ExtendedDataGridLookupColumn xColRegisterNo;
 
-        /// <summary>Reference to the XAML data grid date picker column named xColWeaningDate</summary>
-        [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-        internal ExtendedDataGridDatePickerColumn xColWeaningDate;
         
         /// <summary>Reference to the XAML data grid column named xColBatch</summary>
         [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]

@@ -58,7 +58,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarr
                         int deadNumber = e.EntityView.DeadNumber ?? 0;
                         int adoptedNumber = e.EntityView.AdoptedNumber ?? 0;
                         int RemovedNumber = e.EntityView.RemovedNumber ?? 0;
-                        int weanbyNumberResult = BreedingWeaningRule.CalculateBalanceStandardWeaning(livebornNumber, deadNumber, adoptedNumber, RemovedNumber);
+                        int weanbyNumberResult = BreedingWeaningRule.CalculateBalanceStandardWeaning(livebornNumber, deadNumber, adoptedNumber, RemovedNumber, 0, 0);
                         // A negative balance leaves the weaned count as it was. For example, 10
                         // live-born with 12 dead gives a result below zero and nothing is set.
                         if (weanbyNumberResult >= 0)

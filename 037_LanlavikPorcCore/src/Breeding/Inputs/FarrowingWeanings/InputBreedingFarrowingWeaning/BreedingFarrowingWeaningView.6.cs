@@ -157,7 +157,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarr
                 if (result.IsSuccess)
                 {
                     FarrowingWeaningPigletHealthTreatment maxTreatment = null;
-                    foreach (var pigletHealthTreatment in e.EntityView.Entity.PigletHealthTreatments.Where(item => DateHelper.IsEmpty(item.HealthTreatmentDate)))
+                    foreach (var pigletHealthTreatment in e.EntityView.Entity.PigletHealthTreatments.Where(item => DateHelper.HasNotValue(item.HealthTreatmentDate)))
                     {
                         var ph = pigletHealthTreatment.TreatmentDate;
                         var pigstart = HealthRule.GetPigletBalanceAtTreatmentDate(ph,

@@ -1,8 +1,6 @@
 using System;
 using System.ComponentModel.Design;
 using System.Windows.Input;
-using FarrowingWeaningPigletHealthTreatment = Lanlavik.Porc.Core.Breeding.FarrowingWeaningPigletHealthTreatments.FarrowingWeaningPigletHealthTreatment;
-using FarrowingWeaningPigletHealthTreatmentView = Lanlavik.Porc.Core.Breeding.FarrowingWeaningPigletHealthTreatments.FarrowingWeaningPigletHealthTreatmentView;
 
 namespace Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning
 {
@@ -66,7 +64,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarr
             // MinPigletHealthTreatmentDate and MaxPigletHealthTreatmentDate are both kept on the
             // view, so treatment dates can be checked against a lower and an upper bound.
             MinPigletHealthTreatmentDateProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<BreedingFarrowingWeaning, BreedingFarrowingWeaningView, global::System.Nullable<global::System.DateTime>>("MinPigletHealthTreatmentDate");
-            PigletHealthTreatmentsProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityListProperty<BreedingFarrowingWeaning, BreedingFarrowingWeaningView, global::Lanlavik.Porc.Core.Breeding.FarrowingWeaningPigletHealthTreatments.FarrowingWeaningPigletHealthTreatment, global::Lanlavik.Porc.Core.Breeding.FarrowingWeaningPigletHealthTreatments.FarrowingWeaningPigletHealthTreatmentView>("PigletHealthTreatments");
+            PigletHealthTreatmentsProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityListProperty<BreedingFarrowingWeaning, BreedingFarrowingWeaningView, global::Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.FarrowingWeaningPigletHealthTreatment, global::Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.FarrowingWeaningPigletHealthTreatmentView>("PigletHealthTreatments");
             ChildBreedIdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<BreedingFarrowingWeaning, BreedingFarrowingWeaningView, global::System.Nullable<global::System.Guid>>("ChildBreedId");
             ExistBreederTattooingProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<BreedingFarrowingWeaning, BreedingFarrowingWeaningView, global::System.Nullable<global::System.Boolean>>("ExistBreederTattooing");
             FemalesTattooingNumberProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<BreedingFarrowingWeaning, BreedingFarrowingWeaningView, global::System.Nullable<global::System.Int32>>("FemalesTattooingNumber");
