@@ -124,6 +124,23 @@ namespace Lanlavik.Tests.SqlServer
         }
 
         [Fact]
+        public void AParityDeletedOnTheSheetLeavesNoneOfItsEvents()
+        {
+            AsClient(database =>
+            {
+                ProductionUnit unit = AddBreedingUnit();
+                AnimalCareerInit sow = AddSowCareer(unit);
+                ISowSheetService sheets = ServiceProviderHelper<ISowSheetService>.Instance;
+
+                BusinessResult<SowSheet> deleted = sheets.DeleteParity(unit.FarmId, unit.Id, sow.BreederId, 1);
+
+                Check(deleted);
+                Assert.DoesNotContain(deleted.Value.BreedingEvents, e => e.Parity == 1);
+                Assert.DoesNotContain(sheets.LoadSow(unit.FarmId, sow.BreederId).Value.BreedingEvents, e => e.Kind == BreedingEventKind.Farrowing);
+            });
+        }
+
+        [Fact]
         public void ABatchScheduleIsSavedAndItsBatchHoldsTheSowCoveredInIt()
         {
             AsClient(database =>
