@@ -125,5 +125,7 @@ namespace Lanlavik.Porc.Core.Common
         DifferentFrom = Different,
         SuperiorOfEqual = HigherOrEqual,
         InferiorOfEqual = LowerOrEqual,
+        Less = Lower,
+        LessOrEqual = LowerOrEqual,
     }
 }

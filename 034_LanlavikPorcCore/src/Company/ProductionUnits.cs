@@ -47,6 +47,7 @@ namespace Lanlavik.Porc.Core.Company
         SowsFeeding = FarrowToFeederUnit,
         // The return analysis' comment: the breeding ("allaitement") units.
         BreedingFarrowing = FarrowToFeederUnit,
+        Growing = 256,
     }
 
     /// <summary>

@@ -285,6 +285,7 @@ namespace Lanlavik.Porc.Core.Thirds
     External = 42,
     Integrator = 43,
     OriginTransporter = 45,
+    None = 46,
   }
 
   /// <summary>

@@ -18,5 +18,6 @@ namespace Lanlavik.Reporting.Data.Behaviors.Request
         BinaryImage = BmpData,
         ByValue = ImageField,
         Control = Element,
+        MemoryStream = 6,
     }
 }

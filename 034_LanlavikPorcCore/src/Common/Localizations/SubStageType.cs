@@ -142,5 +142,6 @@
         NursingPermitted = 33,
         SowsCycleLocalization = 34,
         LocalizationSubStage = 35,
+        Localization = 36,
     }
 }

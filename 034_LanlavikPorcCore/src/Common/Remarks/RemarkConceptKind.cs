@@ -143,5 +143,6 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         AnimalIndividual = Breeder,
         SowResult = 27,
         BodyCondition = 28,
+        Body = 35,
     }
 }

@@ -81,5 +81,6 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         ListEditable = ListValue,
         Number = Numeric,
         Quantity = Numeric,
+        Value = 9,
     }
 }

@@ -193,5 +193,9 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         Reproducer = Breeder,
         Animal_Sow = Sow,
         Expert = 42,
+        Birth = 43,
+        Insemination = 44,
+        Dispatch = 45,
+        Deceased = 46,
     }
 }

@@ -516,7 +516,10 @@ namespace Lanlavik.Porc.Core.Common.Reports
         /// <summary>
         /// GestationSowCardReports.
         /// </summary>
-        GestationSowCardReports = 95
+        GestationSowCardReports = 95,
+        // The body condition form: a report of this theme prints the class summary grid.
+        BodyConditionSummary = BodyConditionClassesSummary,
+        BodyCondition = BodyConditionClassesSummary,
     }
 
     /// <summary>

@@ -2431,5 +2431,13 @@ namespace Lanlavik.Porc.Core.Common.Results
         CapaciteddAccueilEffectif = ActivityFollowUpTotalWeanedByPerWeaning,
         IntervalleSevragePositionnementAvecAbortement = ActivityFollowUpIntervalWeaningFirstCovering,
         Toxicity = 385,
+        BodyConditionTotalAverageCull = 386,
+        BodyConditionMinP2NoCull = 387,
+        BodyConditionMinP2Culled = 388,
+        BodyConditionBackFatThickNoCull = 389,
+        BodyConditionBackFatThickCull = 390,
+        BodyConditionMinP3Culled = 391,
+        BodyConditionClassWeightGain = 392,
+        BodyConditionMinP3 = 393,
     }
 }

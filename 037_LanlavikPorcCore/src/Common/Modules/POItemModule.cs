@@ -63,6 +63,6 @@ namespace Lanlavik.Porc.Core.Common.Modules
             }
         }
 
-        private IViewManager _viewManager;
+        protected IViewManager _viewManager;
     }
 }

@@ -23,5 +23,9 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions {
     LastWeanedBatches = 1,
     Covering = LastCoveredBatches,
     Weaning = LastWeanedBatches,
+    // The group filter takes the N most recent batches of the kind (weaned or covered sows).
+    WeanedSows = LastWeanedBatches,
+    CoveredSows = LastCoveredBatches,
+    CurrentGroup = 2,
   }
 }

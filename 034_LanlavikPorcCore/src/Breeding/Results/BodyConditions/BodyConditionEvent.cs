@@ -71,5 +71,27 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions {
     /// Remarque à l'événement de naissance (critère sans événement).
     /// </summary>
     BirthEvent = 7,
+    // The evolution chart's six series: the six stored events, in their order (its lists are named Entry, Covering, EarlyPregnancy, Pregnancy, Farrowing, Weaning).
+    AtEntry = Entry,
+    AtCoveringStart = Covering,
+    AtEarlyPregnancyCheck = EarlyPregnancy,
+    AtPregnancy = Pregnancy,
+    AtFarrowing = Farrowing,
+    AtWeanig = Weaning,
+    // The stage that the caller's value, header and right properties name (…EntryValue, …CoveringValue, …PregnancyValue "fin gestation", …WeaningHeader).
+    Start = Entry,
+    InterventionStart = Entry,
+    Service = Covering,
+    Pregnant = Pregnancy,
+    AfterWeaning = Weaning,
+    Prediction = 8,
+    Picture = 9,
+    GestationDiagnostic = 10,
+    OestrusDiagnostic = 11,
+    Birth = 12,
+    Wean = 13,
+    Insemination = 14,
+    Depart = 15,
+    Death = 16,
   }
 }

@@ -51,5 +51,16 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions {
     /// </summary>
     [EnumValueDescription("Other", "O")]
     Other = 4,
+    // The body condition score columns and properties are the Note ones; the remark preference form reads the four stored kinds under these spellings.
+    BodyConditionScore = Note,
+    Muscle = MuscleThickness,
+    BackFactThichness = BackfatThickness,
+    MuscleThichness = MuscleThickness,
+    Weigth = Weight,
+    Rating = Note,
+    LLLGone = 5,
+    LGone = 6,
+    FatBack = 7,
+    FatBreed = 8,
   }
 }

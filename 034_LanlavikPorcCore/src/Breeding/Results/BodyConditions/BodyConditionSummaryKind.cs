@@ -21,5 +21,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions {
     /// </summary>
     [EnumValueDescription("ClassEvolutionHeader")]
     ClassEvolutionHeader = 1,
+    Event = 2,
+    Criterion = 3,
   }
 }

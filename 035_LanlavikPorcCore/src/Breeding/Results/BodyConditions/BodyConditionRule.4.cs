@@ -374,7 +374,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions
 		/// <param name="eventDate"></param>
 		/// <param name="parity"></param>
 		/// <returns></returns>
-		public static decimal? GetBodyConditionValue(List<BodyConditionValue> values, BodyConditionKind bodyConditionKind, BodyConditionEvent bodyConditionEvent, DateTime? eventDate, int? parity)
+		public static decimal? GetBodyConditionValue(List<BodyConditionValue> values, BodyConditionKind bodyConditionKind, BodyConditionEvent bodyConditionEvent, DateTime? eventDate = null, int? parity = null)
 		{
 			decimal? value = null;
 			if (values.IsNotNullOrEmpty())

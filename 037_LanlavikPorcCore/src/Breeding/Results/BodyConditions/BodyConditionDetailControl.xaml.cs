@@ -5,7 +5,6 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions {
     using System.Windows.Controls;
     using Lanlavik.Windows;
     using Lanlavik.Windows.Controls;
-    using iso = Lanlavik.Porc.Contracts.Operations;
 
     /// <summary>
     /// Interaction logic for BodyConditionDetailControl.xaml

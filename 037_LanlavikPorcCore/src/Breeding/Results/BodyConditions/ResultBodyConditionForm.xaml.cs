@@ -14,6 +14,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions
     using Lanlavik.Windows.Data;
     using Lanlavik.Windows.Input;
     using Lanlavik.Windows.Controls.Primitives;
+    using Lanlavik.Porc.Common.Input;
     using Visifire.Charts;
     
     

@@ -45,10 +45,6 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions
             // toutes les cases à cocher dans le filtre sont conservées 
             if (DefaultFilterEntity != null)
             {
-                // The filter is edited in one batch so that the flags set below are applied
-                // together before InitFilter reads them.
-                DefaultFilterEntity.BeginEdit();
-
                 // Groupe de bande/antériorité sélectionné
                 if (data.ContainsKey(BodyConditionFilterView.IsGroupSelectedProperty.Name))
                 {

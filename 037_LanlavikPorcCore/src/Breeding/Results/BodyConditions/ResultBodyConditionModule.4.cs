@@ -12,7 +12,7 @@ using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Porc.Core.Common.Modules;
 using Lanlavik.Windows.Rights;
 using Lanlavik.Windows;
-using IwContracts = Lanlavik.WindowsClient.Contracts;
+
 using System.Windows;
 using Lanlavik.Windows.Lookups.Internal;
 using Lanlavik.Porc.Core.Common.Views;

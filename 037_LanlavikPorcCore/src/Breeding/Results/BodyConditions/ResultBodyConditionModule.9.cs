@@ -10,6 +10,7 @@ using Lanlavik.Porc.Core.Common.Remarks;
 using Lanlavik.Porc.Core.Common.Reports;
 using Lanlavik.Porc.Core.Common.Results;
 using Lanlavik.Porc.Core.Breeding.Batches;
+using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Input;
 using Lanlavik.Porc.Core.Breeding.Results.BodyConditions.ResultBodyCondition;

@@ -219,7 +219,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions
                 // case ParityMax is still sent even when it is unset.
                 if (FilterModule.CurrentItem.Parity != null && (FilterModule.CurrentItem.ParityOperator != CompareOperator.Between || FilterModule.CurrentItem.ParityMax != null))
                 {
-                    listFilter.Add(BodyConditionFilterView.ParityOperatorProperty.Name, EnumHelper.GetNumericValue(FilterModule.CurrentItem.ParityOperator).ToString(CultureInfo.InvariantCulture));
+                    listFilter.Add(BodyConditionFilterView.ParityOperatorProperty.Name, EnumHelper.GetNumericValue(FilterModule.CurrentItem.ParityOperator).Value.ToString(CultureInfo.InvariantCulture));
                     listFilter.Add(BodyConditionFilterView.ParityProperty.Name, Convert.ToString(FilterModule.CurrentItem.Parity, CultureInfo.InvariantCulture));
                     listFilter.Add(BodyConditionFilterView.ParityMaxProperty.Name, Convert.ToString(FilterModule.CurrentItem.ParityMax, CultureInfo.InvariantCulture));
                 }

@@ -19,6 +19,11 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions
         public BodyConditionSummaryKind Kind { get; set; }
 
         /// <summary>
+        /// Gets or sets the layout of a criterion row (criterion rows only).
+        /// </summary>
+        public BodyConditionCriterionTablePerformanceLayoutCode BodyConditionCriterionTablePerformanceLayoutCode { get; set; }
+
+        /// <summary>
         /// Gets or sets the element name.
         /// </summary>
         public string Name { get; set; }

@@ -63,6 +63,11 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions.ResultBodyCondition
         public static readonly EntityValueProperty<BodyConditionFilter, BodyConditionFilterView, System.Nullable<BodyConditionBatchKind>> GroupKindProperty = new EntityValueProperty<BodyConditionFilter, BodyConditionFilterView, System.Nullable<BodyConditionBatchKind>>("GroupKind");
 
         /// <summary>
+        /// The group kind a group selection starts with (as the view sets it when the group is selected).
+        /// </summary>
+        public const BodyConditionBatchKind KindDefaultValue = BodyConditionBatchKind.CurrentGroup;
+
+        /// <summary>
         /// A <see cref="EntityValueProperty{T, TEntityView, TTypeValue}"/> describing the <see cref="IIsPeriodSelected.IsPeriodSelectedProperty"/> from entity interface <see cref="IIsPeriodSelected"/>
         /// associated with the current <see cref="BodyConditionFilterView"/>
         /// </summary>

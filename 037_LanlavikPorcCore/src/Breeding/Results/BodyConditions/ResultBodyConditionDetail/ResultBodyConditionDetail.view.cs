@@ -29,7 +29,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions.ResultBodyCondition
 /// average getters, so renaming it means changing the string "TotalChanged" both here and on every
 /// one of those attributes.
 /// </summary>
-public static readonly Lanlavik.Windows.Data.Internal.ViewBase<Core.UIEntities.UIBodyConditionDetail>.ViewValueProperty<UIBodyConditionDetailView, bool> TotalChangedProperty = new Lanlavik.Windows.Data.Internal.ViewBase<Core.UIEntities.UIBodyConditionDetail>.ViewValueProperty<UIBodyConditionDetailView, bool>
+public static readonly Lanlavik.Windows.Data.Internal.ViewBase<UIBodyConditionDetail>.ViewValueProperty<UIBodyConditionDetailView, bool> TotalChangedProperty = new Lanlavik.Windows.Data.Internal.ViewBase<UIBodyConditionDetail>.ViewValueProperty<UIBodyConditionDetailView, bool>
 ("TotalChanged");
         /// <summary>
         /// Every computed average carries DependOn("TotalChanged") because the getters read the
@@ -199,13 +199,13 @@ public static readonly Lanlavik.Windows.Data.Internal.ViewBase<Core.UIEntities.U
 		/// with the generated ones.
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator","9.8.12.0")]
-		public Lanlavik.Windows.Data.ListView<global::Lanlavik.Porc.Core.Breeding.Results.BodyConditions.ResultBodyCondition.RemarkView> Remarks
+		public Lanlavik.Windows.Data.ListView<global::Lanlavik.Porc.Core.Breeding.Results.BodyConditions.ResultBodyConditionDetail.RemarkView> Remarks
 		{
 			get { return this.GetValue(RemarksProperty); }
 		}
 
 		[global::System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator","9.8.12.0")]
-		public Lanlavik.Windows.Data.ListView<global::Lanlavik.Porc.Core.Breeding.Results.BodyConditions.ResultBodyCondition.PreferenceBodyConditionRemarkView> PreferenceBodyConditionRemarks
+		public Lanlavik.Windows.Data.ListView<global::Lanlavik.Porc.Core.Breeding.Results.BodyConditions.ResultBodyConditionDetail.PreferenceBodyConditionRemarkView> PreferenceBodyConditionRemarks
 		{
 			get { return this.GetValue(PreferenceBodyConditionRemarksProperty); }
 		}
@@ -298,11 +298,11 @@ public static readonly Lanlavik.Windows.Data.Internal.ViewBase<Core.UIEntities.U
 		/// property without any compile-time error.
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator","9.8.12.0")]
-		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityListProperty<Lanlavik.Porc.Core.Breeding.Results.BodyConditions.UIBodyConditionDetail, UIBodyConditionDetailView, Lanlavik.Porc.Core.Common.Remarks.Remark, Lanlavik.Porc.Core.Breeding.Results.BodyConditions.ResultBodyCondition.RemarkView> RemarksProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityListProperty<Lanlavik.Porc.Core.Breeding.Results.BodyConditions.UIBodyConditionDetail, UIBodyConditionDetailView, Lanlavik.Porc.Core.Common.Remarks.Remark, Lanlavik.Porc.Core.Breeding.Results.BodyConditions.ResultBodyCondition.RemarkView>
+		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityListProperty<Lanlavik.Porc.Core.Breeding.Results.BodyConditions.UIBodyConditionDetail, UIBodyConditionDetailView, Lanlavik.Porc.Core.Common.Remarks.Remark, Lanlavik.Porc.Core.Breeding.Results.BodyConditions.ResultBodyConditionDetail.RemarkView> RemarksProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityListProperty<Lanlavik.Porc.Core.Breeding.Results.BodyConditions.UIBodyConditionDetail, UIBodyConditionDetailView, Lanlavik.Porc.Core.Common.Remarks.Remark, Lanlavik.Porc.Core.Breeding.Results.BodyConditions.ResultBodyConditionDetail.RemarkView>
 ("Remarks");
 
 		[global::System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator","9.8.12.0")]
-		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityListProperty<Lanlavik.Porc.Core.Breeding.Results.BodyConditions.UIBodyConditionDetail, UIBodyConditionDetailView, Lanlavik.Porc.Core.Breeding.Results.BodyConditions.PreferenceBodyConditionRemark, Lanlavik.Porc.Core.Breeding.Results.BodyConditions.ResultBodyCondition.PreferenceBodyConditionRemarkView> PreferenceBodyConditionRemarksProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityListProperty<Lanlavik.Porc.Core.Breeding.Results.BodyConditions.UIBodyConditionDetail, UIBodyConditionDetailView, Lanlavik.Porc.Core.Breeding.Results.BodyConditions.PreferenceBodyConditionRemark, Lanlavik.Porc.Core.Breeding.Results.BodyConditions.ResultBodyCondition.PreferenceBodyConditionRemarkView>
+		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityListProperty<Lanlavik.Porc.Core.Breeding.Results.BodyConditions.UIBodyConditionDetail, UIBodyConditionDetailView, Lanlavik.Porc.Core.Breeding.Results.BodyConditions.PreferenceBodyConditionRemark, Lanlavik.Porc.Core.Breeding.Results.BodyConditions.ResultBodyConditionDetail.PreferenceBodyConditionRemarkView> PreferenceBodyConditionRemarksProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityListProperty<Lanlavik.Porc.Core.Breeding.Results.BodyConditions.UIBodyConditionDetail, UIBodyConditionDetailView, Lanlavik.Porc.Core.Breeding.Results.BodyConditions.PreferenceBodyConditionRemark, Lanlavik.Porc.Core.Breeding.Results.BodyConditions.ResultBodyConditionDetail.PreferenceBodyConditionRemarkView>
 ("PreferenceBodyConditionRemarks");
 
 		/// <summary>
