@@ -1,7 +1,10 @@
 using System;
 using System.Linq;
 using Lanlavik.Porc.Core;
+using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Porc.Core.Breeding.Results.PeriodResults;
+using Lanlavik.Porc.Core.Common;
+using Lanlavik.Porc.Core.Common.Results;
 using Xunit;
 
 namespace Lanlavik.Tests.Porc
@@ -33,6 +36,27 @@ namespace Lanlavik.Tests.Porc
 
             Assert.Equal(expected.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Select(name => (int)typeof(BusinessErrorKindsCore.PeriodResult).GetField(name).GetValue(null)),
                 result.AllErrors().Select(item => item.ErrorKind));
+        }
+
+        // The period results screen's gauge column: column 1's value less the criterion's target, in standard
+        // deviations, turned by the criterion's direction; no gauge for a criterion without a deviation.
+        [Theory]
+        [InlineData(11.5, 0.5, -1, 1.0)]
+        [InlineData(13.0, 0.5, null, 2.0)]
+        [InlineData(13.0, null, 1, null)]
+        public void GaugeIsTheDeviationFromTheTarget(double value, double? deviation, int? direction, double? expected)
+        {
+            var row = new PeriodResultCriterion { Classe = "XX", NumberLiveBornPerFarrowing = (decimal)value };
+            var criterion = new ResultCriterion
+            {
+                PropertyName = "NumberLiveBornPerFarrowing",
+                TargetPreference = Preference.CareerLivebornNumberByLitterTarget,
+                StandardDeviation = (decimal?)deviation,
+                StandardDeviationDirection = direction
+            };
+            var alert = new PreferenceTargetAlert { CareerLivebornNumberByLitterTarget = 12m };
+
+            Assert.Equal((decimal?)expected, PeriodResultRule.CalculateDifferenceGauge(row, criterion, alert));
         }
     }
 }

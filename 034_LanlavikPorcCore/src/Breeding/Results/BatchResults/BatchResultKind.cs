@@ -40,6 +40,10 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchResults
     DifferenceGauge = 4,
     Difference = DifferenceValue,
     Gauge = DifferenceGauge,
+    // The batch result screen's difference modes: its items compare the mode it gives them with
+    // Gauge (percentage against the target, shown as a gauge) and Difference (the value).
+    Percentage = DifferenceGauge,
+    Total = DifferenceValue,
 
   }
 }

@@ -139,11 +139,11 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchResults
                     case "xLitterDetailTabItem":
                         // The detail tab prints through the grid itself, so the printout follows
                         // its current columns and rows.
-                        this.Module.ReportManager.SetReportContextDynamic(ReportFunctionalityId.BatchResultResultDetails, xGridBatchResults, ApplicationResources.Instance.GetString("Core.Breeding.Results.BatchResults.ResultBatchResultForm.FormTitle"));
+                        this.Module.ReportManager.SetReportContextDynamic(ReportFunctionalityId.BatchResults, xGridBatchResults, ApplicationResources.Instance.GetString("Core.Breeding.Results.BatchResults.ResultBatchResultForm.FormTitle"));
                         break;
                     case "xBatchSummaryTabItem":
                         // The summary tab uses a fixed report layout, with no control passed.
-                        this.Module.ReportManager.SetReportContextStatic(ReportFunctionalityId.BatchResultResultSummary, ApplicationResources.Instance.GetString("Core.Breeding.Results.BatchResults.ResultBatchResultForm.FormTitle"));
+                        this.Module.ReportManager.SetReportContextStatic(ReportFunctionalityId.BatchResultsTreeview, ApplicationResources.Instance.GetString("Core.Breeding.Results.BatchResults.ResultBatchResultForm.FormTitle"));
                         break;
                 }
             }

@@ -101,7 +101,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchResults
 
                 // With an empty id list no preview is requested.
                 if (!sowIds.IsNullOrEmpty())
-                    e.EntityView.CheckBusinessResult(BreedingReportManager.ShowPreview(ReportFunctionalityId.BreedersCivilStatusTemplateModifiable, sowIds, null, true, false, null));
+                    e.EntityView.CheckBusinessResult(BreedingReportManager.ShowPreview(ReportFunctionalityId.IndividualSowCard, sowIds, null, true, false, null));
             }
         }
 
@@ -1080,13 +1080,13 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchResults
                         {
                             // Only the covering, farrowing and weaning sections carry a date in
                             // their title. Any other section keeps a null date.
-                            case Result.Covering:
+                            case Result.BatchCoveringTitle:
                                 summaryBatchResult.Date = batchCriterion.CoveringDate;
                                 break;
-                            case Result.Farrowing:
+                            case Result.BatchFarrowingTitle:
                                 summaryBatchResult.Date = batchCriterion.FarrowingDate;
                                 break;
-                            case Result.Weaning:
+                            case Result.BatchWeaningTitle:
                                 summaryBatchResult.Date = batchCriterion.LastWeaningDate;
                                 break;
                         }
@@ -1362,36 +1362,36 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchResults
             var preferenceInput = BreedingPreferenceContext.GetPreferenceInputProductionUnit(FilterModule.CurrentEntity.ProductionUnitId);
             // Criteria not listed below are always visible.
             bool visible = true;
-            if (id == Result.LivebornMale)
+            if (id == Result.BatchMaleLivebornNumber)
             {
                 // Male, female and weight lines follow the unit's input preference alone, so a
                 // value recorded while the preference was off is not shown.
                 visible = preferenceInput.IsInputMaleLiveborn;
             }
-            else if (id == Result.LivebornFemale)
+            else if (id == Result.BatchFemaleLivebornNumber)
             {
                 visible = preferenceInput.IsInputFemaleLiveborn;
             }
-            else if (id == Result.Kept)
+            else if (id == Result.BatchKeptNumber)
             {
                 // Kept and mummified lines show when the preference is on or when the batch still
                 // has a value, so past data stays visible after the preference is turned off.
                 visible = preferenceInput.IsInputKept || criterionValue != null;
             }
-            else if (id == Result.Mummification)
+            else if (id == Result.BatchMummifiedByParity)
             {
                 visible = preferenceInput.IsInputMummified || criterionValue != null;
             }
-            else if (id == Result.Mummies)
+            else if (id == Result.BatchMummifiedNumber)
             {
                 visible = preferenceInput.IsInputMummified || criterionValue != null;
             }
-            else if (id == Result.Dought)
+            else if (id == Result.BatchKeptByParity)
             {
                 visible = preferenceInput.IsInputKept || criterionValue != null;
             }
             //Par défaut Boiterie en visible dans la maquette.
-            else if (id == Result.LivebornWeight)
+            else if (id == Result.BatchLivebornWeightAverageValue)
             {
                 visible = preferenceInput.IsInputLivebornWeight;
             }

@@ -304,7 +304,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
         {
             get
             {
-                var result = EnumHelper.GetNumericValue(LitterResultPeriodColumnNo);
+                var result = EnumHelper.GetNumericValue(LitterResultPeriodColumnNo).Value;
                 var litterResultPeriodName = string.Empty;
 
                 if (FilterModule.CurrentEntity.FilterPeriodResultColumns.Count >= result)
@@ -380,7 +380,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
         {
             // Only a change made by the user recomputes the litter rows. Programmatic resets, such
             // as the one during an apply, would otherwise rebuild the rows twice.
-            if (e.PropertyChangeTrigger == PropertyChangeTrigger.FromUserInterface)
+            if (e.PropertyChangeTrigger == PropertyChangeTrigger.ByUI)
             {
                 // No loaded criteria at all is treated as the no-data case, which makes every
                 // period column count as visible and keeps every row.
@@ -515,7 +515,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
 
             if (resultBusiness.IsSuccess)
             {
-                var businessResultModelResult = InstanceFor<ResultModelDataProvider>(ResultModelDataProvider.Description).LoadResultModel(UserContext.Current.Specification.Id, ResultModelKind.Breeding);
+                var businessResultModelResult = InstanceFor<ResultModelDataProvider>(ResultModelDataProvider.Description).LoadResultModel(UserContext.Current.Specification.Id, ResultModelKind.BreedingPeriodResult);
                 resultBusiness.Merge(businessResultModelResult);
 
                 // Charger le référentiel de performances
@@ -930,7 +930,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
             // Litter criteria default to the set under key 1. They are replaced by the set keyed
             // by the selected column's numeric value plus one when that set exists and is not
             // empty.
-            var numericCurrentCriteria = EnumHelper.GetNumericValue(this.LitterResultPeriodColumnNo);
+            var numericCurrentCriteria = EnumHelper.GetNumericValue(this.LitterResultPeriodColumnNo).Value;
             //numero de colonne + 1 pour les criteres de portées
             numericCurrentCriteria = numericCurrentCriteria + 1;
 
@@ -939,7 +939,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                 litterResultCriterions = ResultCriterions[numericCurrentCriteria];
             }
 
-            var businessResultModelResult = InstanceFor<ResultModelDataProvider>(ResultModelDataProvider.Description).LoadResultModel(UserContext.Current.Specification.Id, ResultModelKind.Litter);
+            var businessResultModelResult = InstanceFor<ResultModelDataProvider>(ResultModelDataProvider.Description).LoadResultModel(UserContext.Current.Specification.Id, ResultModelKind.BreedingPeriodResultParity);
             resultBusiness.Merge(businessResultModelResult);
             if (resultBusiness.IsSuccess && businessResultModelResult.Value != null)
             {
@@ -1291,17 +1291,17 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
             {
                 result = ShowCondition(periodResultCriterion, Result.SowAndBreedingGilt);
             }
-            else if (id == Result.NoOfLf)
+            else if (id == Result.PeriodNumberFemaleLiveBorns)
             {
                 // These three criteria depend on the input flags of the default preference
                 // context's production units, not on the data row.
                 result = UIContextBase<BreedingPreferenceContext>.DefaultContext.PreferenceInputProductionUnits.Any(pipu => pipu.IsInputFemaleLiveborn);
             }
-            else if (id == Result.NoOfNum)
+            else if (id == Result.PeriodNumberMaleLiveBorns)
             {
                 result = UIContextBase<BreedingPreferenceContext>.DefaultContext.PreferenceInputProductionUnits.Any(pipu => pipu.IsInputMaleLiveborn);
             }
-            else if (id == Result.IncomeValueWeight)
+            else if (id == Result.PeriodLiveBornAverageWeight)
             {
                 result = UIContextBase<BreedingPreferenceContext>.DefaultContext.PreferenceInputProductionUnits.Any(pipu => pipu.IsInputLivebornWeight);
             }
@@ -1518,10 +1518,10 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
             switch (CurrentTabItem)
             {
                 case TabItemPeriodResult:
-                    ReportManager.SetReportContextStatic(ReportFunctionalityId.PeriodResult, Lanlavik.ApplicationResources.Instance.GetString("Core.Breeding.Results.PeriodResults.ResultPeriodResultForm.FormTitle"));
+                    ReportManager.SetReportContextStatic(ReportFunctionalityId.PeriodResultSummaryTreeview, Lanlavik.ApplicationResources.Instance.GetString("Core.Breeding.Results.PeriodResults.ResultPeriodResultForm.FormTitle"));
                     break;
                 case TabItemLitterResult:
-                    ReportManager.SetReportContextStatic(ReportFunctionalityId.LitterResult, Lanlavik.ApplicationResources.Instance.GetString("Core.Breeding.Results.PeriodResults.ResultPeriodResultForm.FormTitle"));
+                    ReportManager.SetReportContextStatic(ReportFunctionalityId.PeriodResultByParityTreeview, Lanlavik.ApplicationResources.Instance.GetString("Core.Breeding.Results.PeriodResults.ResultPeriodResultForm.FormTitle"));
                     break;
             }
         }
@@ -1623,7 +1623,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                                     case TabItemLitterResult:
                                         // The litter report lists the units of the single selected
                                         // column, taken without de-duplication.
-                                        var columnNo = EnumHelper.GetNumericValue(LitterResultPeriodColumnNo);
+                                        var columnNo = EnumHelper.GetNumericValue(LitterResultPeriodColumnNo).Value;
                                         if (FilterModule.CurrentEntity.FilterPeriodResultColumns.Count >= columnNo)
                                         {
                                             var litterFilter = FilterModule.CurrentItem.FilterPeriodResultColumns[columnNo];
