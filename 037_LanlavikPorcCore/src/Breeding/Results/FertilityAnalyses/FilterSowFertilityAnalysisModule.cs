@@ -24,9 +24,9 @@ namespace Lanlavik.Porc.Core.Breeding.Results.FertilityAnalyses
             base.OnInitialized();
 
             // Both remark lookups opened from the filter start without preview.
-            InstanceFor<FilterLiteralExpressionAdapter>(FilterLiteralExpressionAdapter.Description).LookupEvents.LookupRemarkListValueModule.Initialize += new InitializeLookupModuleEventHandler<RemarkListValueParams>(LookupRemarkListValueModule_Initialize);
+            this.LookupRemarkListValue.Initialize += new EventHandler<InitializeLookupModuleEventArgs<RemarkListValueParams>>(LookupRemarkListValueModule_Initialize);
 
-            InstanceFor<FilterLiteralExpressionAdapter>(FilterLiteralExpressionAdapter.Description).LookupEvents.LookupRemarkBooleanListValueModule.Initialize += new InitializeLookupModuleEventHandler<RemarkBooleanListValueParams>(LookupRemarkBooleanListValueModule_Initialize);
+            this.LookupRemarkBooleanListValue.Initialize += new EventHandler<InitializeLookupModuleEventArgs<RemarkBooleanListValueParams>>(LookupRemarkBooleanListValueModule_Initialize);
         }
 
         private static void LookupRemarkListValueModule_Initialize(Object sender, InitializeLookupModuleEventArgs<RemarkListValueParams> e)
