@@ -23,6 +23,7 @@ namespace Lanlavik.IO
         Maximum,
         Default = Normal,
         Optimal = Normal,
+        Medium = 4,
     }
 
     /// <summary>

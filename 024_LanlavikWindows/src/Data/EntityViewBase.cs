@@ -76,6 +76,30 @@ namespace Lanlavik.Windows.Data
         }
 
         /// <summary>
+        /// Runs, once the view is initialized, after the change of a property's value is accepted and written (its
+        /// Changed handlers have run): the view's per-property hook, before the change is raised to the bindings.
+        /// </summary>
+        protected override bool BeforeRaisePropertyChanged(string propertyName)
+        {
+            PropertyChangeInfo propertyInfo = IsInitialized ? PropertyChangeManager.GetPropertyChangeInfo(this, propertyName) : null;
+            bool canRaise = base.BeforeRaisePropertyChanged(propertyName);
+            if (propertyInfo != null && propertyInfo.PropertyDescriptor != null)
+            {
+                OnEntityInstancePropertyValidating(new EntityInstancePropertyValidatingEventArgs<TEntity, EntityViewBase<TEntity>>(propertyInfo.PropertyDescriptor, this, System.Globalization.CultureInfo.CurrentCulture));
+            }
+
+            return canRaise;
+        }
+
+        /// <summary>
+        /// Per-property hook: called after a property of this view instance is changed (<c>e.PropertyDescription</c>),
+        /// for the view to keep what depends on it in step. Does nothing here.
+        /// </summary>
+        protected virtual void OnEntityInstancePropertyValidating(EntityInstancePropertyValidatingEventArgs<TEntity, EntityViewBase<TEntity>> e)
+        {
+        }
+
+        /// <summary>
         /// Raises the change of <see cref="IsSelected"/>.
         /// </summary>
         protected void IsSelectedChange()

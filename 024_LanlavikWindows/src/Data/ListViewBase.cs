@@ -480,6 +480,21 @@ namespace Lanlavik.Windows.Data
         }
 
         /// <summary>
+        /// Removes every item that <paramref name="match"/> accepts (each one unless <see cref="BeforeRemove"/>
+        /// refuses it), as <see cref="List{T}.RemoveAll"/> does; returns how many were removed.
+        /// </summary>
+        public int RemoveAll(System.Predicate<TEntityView> match)
+        {
+            int removed = 0;
+            for (int index = _views.Count - 1; index >= 0; index--)
+            {
+                if (match(_views[index]) && RemoveItem(index))
+                    removed++;
+            }
+            return removed;
+        }
+
+        /// <summary>
         /// Removes the item at <paramref name="index"/>, unless <see cref="BeforeRemove"/> refuses it.
         /// </summary>
         public void RemoveAt(int index)

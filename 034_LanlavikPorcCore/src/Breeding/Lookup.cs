@@ -950,6 +950,13 @@ namespace Lanlavik.Porc.Core.Breeding
         Observed = 69,
         Parturition = 70,
         ParturitionWeaning = 71,
+        // The IRTA export's checks and loading (ExportBreedingIrtaImplementation): the entry nature whose earlier events
+        // are excluded, the nature of the empty farrowing put in place of an abortion, the inseminations left out.
+        Lead = 72,
+        Standanrd = 73,
+        Relapsed = 74,
+        Difficulty = 75,
+        Late = 76,
     }
 
     /// <summary>

@@ -9,9 +9,12 @@ using Lanlavik.Porc.Core.Breeding.Boars.Imports.Readers;
 using Lanlavik.Porc.Core.Breeding.Exports;
 using Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings;
 using Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings.Readers;
+using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Porc.Core.Common.Preferences;
+using Lanlavik.Porc.Core.Common.Repositories;
 using Lanlavik.Porc.Core.Company;
 using Lanlavik.Porc.Core.Thirds;
+using Lanlavik.Progiciel.Data.Treatment;
 using Xunit;
 
 namespace Lanlavik.Tests.Porc
@@ -125,6 +128,50 @@ namespace Lanlavik.Tests.Porc
             Assert.All(steps, item => Assert.Equal(new DateTime(2022, 12, 1), item.MinOutputDate));
             Assert.All(all, item => Assert.Null(item.MinOutputDate));
             Assert.Throws<ArgumentException>(() => export.GetFormatSteps(units, new ExportBreedingVsiIfipFilter(), today));
+        }
+
+        // The IRTA export: its checks drop a sow without national number and book the piglets of a weaning within a
+        // week of its farrowing as removed; the career is written as VSI, sent as "<FileName>.vsi".
+        [Fact]
+        public void IrtaExportChecksThenWritesVsiFile()
+        {
+            var farm = new Farm { Id = Guid.NewGuid(), Name = "Granja" };
+            var unit = new ProductionUnit { Id = Guid.NewGuid(), FarmId = farm.Id, SiteNumber = "ES12345" };
+            var sow = new ExportBreedingBreeder { Id = Guid.NewGuid(), AdditionalNo = "ES0004", Sex = Sex.Female, BirthDate = new DateTime(2023, 3, 1) };
+            var unnumbered = new ExportBreedingBreeder { Id = Guid.NewGuid(), Sex = Sex.Female, BirthDate = new DateTime(2023, 3, 1) };
+            var career = new ExportBreedingProductionUnitBreeder { Id = sow.Id, RegisterNo = "4", Entry = new ExportBreedingEntry { EventDate = new DateTime(2023, 9, 1) } };
+            career.BreedingEvents.Add(new ExportBreedingFarrowing { EventDate = new DateTime(2024, 5, 1), Parity = 1, LivebornNumber = 10 });
+            career.BreedingEvents.Add(new ExportBreedingWeaning { EventDate = new DateTime(2024, 5, 5), Parity = 1, WeanedByNumber = 10 });
+            var data = new ExportBreedingData { ApplicationVersion = new Version(5, 2), LicenceCountry = "ES" };
+            data.Farms.Add(farm);
+            data.ProductionUnits.Add(unit);
+            data.Breeders[sow.Id] = sow;
+            data.Breeders[unnumbered.Id] = unnumbered;
+            data.ProductionUnitBreeders[unit.Id] = new Dictionary<Guid, ExportBreedingProductionUnitBreeder>
+            {
+                { sow.Id, career },
+                { unnumbered.Id, new ExportBreedingProductionUnitBreeder { Id = unnumbered.Id, RegisterNo = "5", Entry = new ExportBreedingEntry { EventDate = new DateTime(2023, 9, 1) } } }
+            };
+            var export = new ExportBreedingIrtaImplementation();
+            var units = new List<ExportBreedingProductionUnit> { new ExportBreedingProductionUnit { Id = unit.Id } };
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+
+            Assert.True(export.CheckData(data, new TreatmentReport(), new PreferenceLimit(), new Dictionary<RepositoryKind, string>()).IsSuccess);
+            List<ExportBreedingFormatData> steps = export.GetFormatSteps(units, export.Filter, new DateTime(2024, 6, 1));
+            steps[0].FormatData = new StreamReader(export.Writer.FormatData(data)).ReadToEnd();
+            var target = (ExportBreedingIrtaTarget)export.Target;
+            target.Path = folder;
+            target.FileName = "irta";
+            target.IsCompress = false;
+            Assert.True(export.SendData(target, units, steps).IsSuccess);
+
+            string written = File.ReadAllText(Path.Combine(folder, "irta.vsi"));
+            Directory.Delete(folder, true);
+            Assert.Single(data.ProductionUnitBreeders[unit.Id]);
+            Assert.Contains("NoNat=\"ES0004\"", written);
+            Assert.Contains("MbaNbRe=\"10\"", written);
+            Assert.Contains("NbSev=\"0\"", written);
         }
     }
 }

@@ -82,6 +82,21 @@ namespace Lanlavik.Windows.Data.PropertyDescription
             this._cultureInfo = cultureInfo;
         }
 
+        /// <summary>
+        /// Per-property form, raised to <see cref="EntityViewBase{TEntity}"/>'s OnEntityInstancePropertyValidating once
+        /// the value of <paramref name="propertyDescription"/> is changed in the view (no instance property).
+        /// </summary>
+        public EntityInstancePropertyValidatingEventArgs(IUpdatablePropertyDescriptor propertyDescription, TEntityView entityView, CultureInfo cultureInfo)
+            : this(null, entityView, false, cultureInfo)
+        {
+            this.PropertyDescription = propertyDescription;
+        }
+
+        /// <summary>
+        /// The property whose change is validated (per-property form), or null for the validation of the instance.
+        /// </summary>
+        public IUpdatablePropertyDescriptor PropertyDescription { get; }
+
         public bool IsChildInError
         {
             get { return _isChildInError; }

@@ -140,6 +140,25 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Tattooings
         public Guid? DeliveryId { get; set; }
 
         /// <summary>
+        /// Gets or sets the kind of the tattooing: a TattooingType value for the
+        /// male tattooing kept for a boar slot of the farrowing's tattooing, 0 for any other tattooing.
+        /// </summary>
+        [DataMember]
+        public int TattooingType { get; set; }
+
+        /// <summary>
+        /// Gets or sets the boar of the slot the tattooing is kept for.
+        /// </summary>
+        [DataMember]
+        public Guid? BoarId { get; set; }
+
+        /// <summary>
+        /// Gets or sets the breed of the boar of the slot, as the tattooing was created.
+        /// </summary>
+        [DataMember]
+        public Guid? BreedId { get; set; }
+
+        /// <summary>
         /// Valeurs des notes de l'entité
         /// </summary>
         [DataMember]

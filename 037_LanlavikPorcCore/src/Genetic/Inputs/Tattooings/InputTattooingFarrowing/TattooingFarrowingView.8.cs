@@ -14,7 +14,7 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing
 		/// Méthode exécutée après la modification d'une propriété de cette instance de vue
 		/// </summary>
 		/// <param name="e">Evènement correspondant</param>
-		protected override void OnEntityInstancePropertyValidating(EntityInstancePropertyValidatingEventArgs<TattooingFarrowing, TattooingFarrowingView> e)
+		protected override void OnEntityInstancePropertyValidating(EntityInstancePropertyValidatingEventArgs<TattooingFarrowing, EntityViewBase<TattooingFarrowing>> e)
 		{
 
 			// le boar 1 a changé

@@ -114,6 +114,15 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing {
         public static readonly EntityReferenceProperty<Tattooing, TattooingView, Lanlavik.Porc.Core.Common.Remarks.RemarkValues, RemarkValuesView> RemarkValuesProperty =
             new EntityReferenceProperty<Tattooing, TattooingView, Lanlavik.Porc.Core.Common.Remarks.RemarkValues, RemarkValuesView>("RemarkValues");
 
+        public static readonly EntityValueProperty<Tattooing, TattooingView, int> TattooingTypeProperty =
+            new EntityValueProperty<Tattooing, TattooingView, int>("TattooingType");
+
+        public static readonly EntityValueProperty<Tattooing, TattooingView, Guid?> BoarIdProperty =
+            new EntityValueProperty<Tattooing, TattooingView, Guid?>("BoarId");
+
+        public static readonly EntityValueProperty<Tattooing, TattooingView, Guid?> BreedIdProperty =
+            new EntityValueProperty<Tattooing, TattooingView, Guid?>("BreedId");
+
         #endregion PropertiesDescription
 
         public RightType InputRightType {
@@ -503,6 +512,37 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing {
         public RemarkValuesView RemarkValues {
             get {
                 return GetValue(RemarkValuesProperty);
+            }
+        }
+
+        /// <summary>
+        /// The boar slot the male tattooing is kept for (a TattooingType value), 0 for
+        /// any other tattooing.
+        /// </summary>
+        public int TattooingType {
+            get {
+                return GetValue(TattooingTypeProperty);
+            }
+            set {
+                SetValue(TattooingTypeProperty, value);
+            }
+        }
+
+        public Guid? BoarId {
+            get {
+                return GetValue(BoarIdProperty);
+            }
+            set {
+                SetValue(BoarIdProperty, value);
+            }
+        }
+
+        public Guid? BreedId {
+            get {
+                return GetValue(BreedIdProperty);
+            }
+            set {
+                SetValue(BreedIdProperty, value);
             }
         }
 
