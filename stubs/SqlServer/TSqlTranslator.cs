@@ -381,6 +381,16 @@ namespace Lanlavik.SqlServer.PostgreSql
             {
                 if (_t._tokens[node.FirstTokenIndex].TokenType != TSqlTokenType.Exists)
                 {
+                    // EXISTS( written without a space: the predicate starts at its parenthesis, the keyword before it is left out here
+                    int keyword = node.FirstTokenIndex - 1;
+                    while (keyword >= 0 && _t._tokens[keyword].TokenType == TSqlTokenType.WhiteSpace)
+                    {
+                        keyword--;
+                    }
+                    if (keyword >= 0 && _t._tokens[keyword].TokenType == TSqlTokenType.Exists)
+                    {
+                        _t.AddEdit(keyword, node.FirstTokenIndex - 1, () => string.Empty);
+                    }
                     _t.AddEdit(node, () => "EXISTS " + _t.Render(node.Subquery));
                 }
             }

@@ -1784,7 +1784,7 @@ CREATE TYPE PO.TypeTableProductionUnitBreeder AS TABLE (
     BreederId uniqueidentifier NULL,
     RegisterNo nvarchar(20) NULL,
     EarTagNo nvarchar(20) NULL,
-    LocalisationId uniqueidentifier NULL
+    LocalizationId uniqueidentifier NULL
 )
 GO
 IF TYPE_ID('PO.TypeTableProductionUnitId') IS NULL

@@ -7,23 +7,32 @@ using Lanlavik.Data;
 using Lanlavik.Porc.Core;
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Breeding.Batches;
+using Lanlavik.Porc.Core.Breeding.Exports;
 using Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings;
 using Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings.Readers;
 using Lanlavik.Porc.Core.Breeding.Inputs.CareerInit;
+using Lanlavik.Porc.Core.Breeding.Inputs.Ultrasonographies;
 using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Porc.Core.Breeding.Results;
 using Lanlavik.Porc.Core.Breeding.Results.PeriodResults;
 using Lanlavik.Porc.Core.Breeding.Results.ReturnAnalyses;
 using Lanlavik.Porc.Core.Breeding.SowSheets;
 using Lanlavik.Porc.Core.Common;
+using Lanlavik.Porc.Core.Common.ExportDatas;
 using Lanlavik.Porc.Core.Common.ImportDatabases;
+using Lanlavik.Porc.Core.Common.Preferences;
+using Lanlavik.Porc.Core.Common.Remarks;
+using Lanlavik.Porc.Core.Common.Repositories;
 using Lanlavik.Porc.Core.Common.Results;
 using Lanlavik.Porc.Core.Common.Specifications;
 using Lanlavik.Porc.Core.Company;
 using Lanlavik.Porc.Core.Thirds;
 using Lanlavik.Progiciel.Data.Licence;
+using Lanlavik.Progiciel.Data.Treatment;
+using Lanlavik.Resources;
 using Lanlavik.Progiciel.ServiceModel;
 using Lanlavik.ServiceModel;
+using Lanlavik.ServiceModel.Configuration;
 using Lanlavik.Tests.PorcClient;
 using Xunit;
 
@@ -40,16 +49,17 @@ namespace Lanlavik.Tests.SqlServer
         {
             typeof(FarmGroupService), typeof(FarmService), typeof(CareerInitService), typeof(SowSheetService), typeof(BatchService),
             typeof(PeriodResultService), typeof(ReturnAnalysisService), typeof(ImportDatabaseServiceStreaming), typeof(BreederService),
+            typeof(BreedingUltrasonographyService), typeof(PreferenceService),
         };
 
         private static readonly DateTime Entry = new DateTime(2026, 1, 5);
         private static readonly DateTime Covering = Entry.AddDays(20);
 
         /// <summary>A farm group, its farm and a breeding unit, entered as the company screens save them; returns the unit.</summary>
-        internal static ProductionUnit AddBreedingUnit()
+        internal static ProductionUnit AddBreedingUnit(string suffix = "")
         {
-            var group = new FarmGroup { Id = Guid.NewGuid(), Name = "Groupe", FarmGroupType = FarmGroupType.Individual };
-            var farm = new Farm { Id = Guid.NewGuid(), FarmGroupId = group.Id, Name = "Ferme", IsActive = true, Address = new PostalAddress { Id = Guid.NewGuid(), CountryCodeISO = "FR" } };
+            var group = new FarmGroup { Id = Guid.NewGuid(), Name = "Groupe" + suffix, FarmGroupType = FarmGroupType.Individual };
+            var farm = new Farm { Id = Guid.NewGuid(), FarmGroupId = group.Id, Name = "Ferme" + suffix, Activity = FarmActivity.BreedingPigProduction, IsActive = true, Address = new PostalAddress { Id = Guid.NewGuid(), CountryCodeISO = "FR" } };
             var unit = new ProductionUnit
             {
                 Id = Guid.NewGuid(), FarmId = farm.Id, Name = "Naisseur", SiteNumber = "12345678", IsMain = true, IsActive = true,
@@ -63,7 +73,7 @@ namespace Lanlavik.Tests.SqlServer
         }
 
         /// <summary>A sow's career on the unit (entry, covering, farrowing, weaning), entered and integrated as the career initialisation screen does.</summary>
-        private static AnimalCareerInit AddSowCareer(ProductionUnit unit)
+        private static AnimalCareerInit AddSowCareer(ProductionUnit unit, bool farrowed = true)
         {
             var context = new POContext { FarmId = unit.FarmId, ProductionUnitId = unit.Id };
             var sow = new AnimalCareerInit
@@ -72,6 +82,11 @@ namespace Lanlavik.Tests.SqlServer
                 EntryDate = Entry, EntryParity = 0, CoveringDate = Covering, FarrowingDate = Covering.AddDays(115), LivebornNumber = 14, StillbornNumber = 1,
                 WeaningDate = Covering.AddDays(143), WeanedNumber = 12, LastParity = 1,
             };
+            if (!farrowed)
+            {
+                sow.FarrowingDate = sow.WeaningDate = null;
+                sow.LivebornNumber = sow.StillbornNumber = sow.WeanedNumber = null;
+            }
             ICareerInitService careers = ServiceProviderHelper<ICareerInitService>.Instance;
             Check(careers.AddAnimalCareerInit(Specification.IFIP, context, sow));
             Check(careers.IntegrateAnimalCareerInits(Specification.IFIP, context, new List<Guid> { sow.BreederId }));
@@ -120,6 +135,28 @@ namespace Lanlavik.Tests.SqlServer
                     sheet.Value.BreedingEvents.OrderBy(e => e.EventDate).Select(e => e.Kind).ToArray());
                 Assert.Equal(14, sheet.Value.BreedingEvents.OfType<SowSheetBreedingFarrowing>().Single().LivebornNumber);
                 Assert.Equal(12, sheet.Value.BreedingEvents.OfType<SowSheetBreedingWeaning>().Single().WeanedByNumber);
+            });
+        }
+
+        [Fact]
+        public void ACoveredSowsUltrasonographyIsEnteredAndReadBackOnHerSowSheet()
+        {
+            AsClient(database =>
+            {
+                ProductionUnit unit = AddBreedingUnit();
+                AnimalCareerInit sow = AddSowCareer(unit, false);
+                var scan = new BreedingUltrasonography { Id = Guid.NewGuid(), BreederId = sow.BreederId, UltrasonographyDate = Covering.AddDays(28), UltrasonographyResult = BreedingEventNature.PositiveUltrasonography,
+                    RemarkValues = new RemarkValues { ConceptKind = RemarkConceptKind.Breeding_Ultrasonography, SubConceptKind = RemarkSubConceptKind.Breeding_Ultrasonography_Ultrasonography } };
+
+                BusinessResult<BreedingUltrasonographySaved> saved = ServiceProviderHelper<IBreedingUltrasonographyService>.Instance.Save(Specification.IFIP, unit.FarmId, unit.Id,
+                    new List<BreedingUltrasonography> { scan }, new List<BreedingUltrasonography>(), new List<BreedingUltrasonography>());
+                BusinessResult<SowSheet> sheet = ServiceProviderHelper<ISowSheetService>.Instance.LoadSow(unit.FarmId, sow.BreederId);
+
+                Check(saved);
+                Check(sheet);
+                SowSheetBreedingEvent read = sheet.Value.BreedingEvents.OrderBy(e => e.EventDate).Last();
+                Assert.IsType<SowSheetBreedingUltrasonography>(read);
+                Assert.Equal(new object[] { scan.Id, Covering.AddDays(28), BreedingEventNature.PositiveUltrasonography, 1 }, new object[] { read.Id, read.EventDate, read.Nature, read.Parity });
             });
         }
 
@@ -180,24 +217,72 @@ namespace Lanlavik.Tests.SqlServer
         }
 
         [Fact]
-        public void ABreedingFilesSowIsLoadedAsTheImportLoadsItsTables()
+        public void ASowIsExportedToABreedingFileAndImportedBackIntoAnotherFarm()
         {
             AsClient(database =>
             {
                 ProductionUnit unit = AddBreedingUnit();
-                var female = new ImportBreedingStatementFemale { BreederId = Guid.NewGuid(), FarmId = unit.FarmId, IsEntry = true, AdditionalNo = "FR5678", BirthDate = Entry.AddDays(-200), TeatsNumber = 14 };
-                // The breeder table's rows as the import module formats them, loaded by the service as its ImportData sends them (the columns read from the table type PO.TypeTableBreeder).
-                string rows = ImportBreedingRule.FmtBreeder(7, unit.FarmId, null, new List<ImportBreedingStatementFemale> { female }, null);
-                using (var stream = new MemoryStream(Encoding.UTF8.GetBytes(rows)))
+                AnimalCareerInit sow = AddSowCareer(unit);
+                ProductionUnit other = AddBreedingUnit(" 2");
+                string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+                Directory.CreateDirectory(folder);
+                IPreferenceService preferences = ServiceProviderHelper<IPreferenceService>.Instance;
+                PreferenceLimit limit = preferences.LoadPreferenceBreedingLimit(Specification.IFIP).Value;
+                ApplicationDescription application = ConfigDeployment._applicationInformations;
+                ConfigDeployment.ApplicationInformations = new ApplicationDescription { ApplicationName = "Porc", Version = "5.2.1" };
+                try
                 {
-                    Check(ServiceProviderHelper<IImportDatabaseServiceStreaming>.Instance.ImportTable(new ImportDatabaseStreamParameter { InStream = stream, Schema = "PO", TableName = "Breeder" }).Br);
-                }
-                BusinessResult<Breeder> sow = ServiceProviderHelper<IBreederService>.Instance.LoadBreeder(unit.FarmId, "FR5678");
+                    // The export as the export module and ExportBreedingService.ExportData run it after the installed licence's read (its country, FR here).
+                    var implementation = new ExportBreedingVsiIfipImplementation();
+                    List<ExportBreedingProductionUnit> units = ExportBreedingDal.LoadProductionUnits(7, null, unit.FarmId).Value;
+                    ExportBreedingFormatData step = implementation.GetFormatSteps(units, implementation.Filter, DateTime.Today).Single();
+                    ExportBreedingLoadParameter load = implementation.GetLoadParameter();
+                    load.ProductionUnits = step.ProductionUnitIds;
+                    load.MinOutputDate = step.MinOutputDate;
+                    load.DataSinceDate = step.DataSinceDate;
+                    BusinessResult<ExportBreedingData> data = ExportBreedingDal.LoadData(7, load);
+                    Check(data);
+                    data.Value.ApplicationVersion = new Version(ConfigDeployment.ApplicationInformations.Version);
+                    data.Value.LicenceCountry = "FR";
+                    Check(implementation.CheckData(data.Value, new TreatmentReport(), limit, new Dictionary<RepositoryKind, string>()));
+                    using (var reader = new StreamReader(implementation.Writer.FormatData(data.Value)))
+                    {
+                        step.FormatData = reader.ReadToEnd();
+                    }
+                    var target = (ExportBreedingVsiIfipTarget)implementation.Target;
+                    target.IsCompress = false;
+                    target.Path = folder;
+                    Check(implementation.SendData(target, units, new List<ExportBreedingFormatData> { step }));
 
-                Check(sow);
-                Assert.Equal(female.BreederId, sow.Value.Id);
-                Assert.Equal(Sex.Female, sow.Value.Sex);
-                Assert.Equal(Entry.AddDays(-200), sow.Value.BirthDate);
+                    // The import of the written file, as the import module reads it and loads its tables, into the other farm's unit.
+                    string file = Directory.GetFiles(folder).Single();
+                    using (var vsi = new ImportBreedingVSIReader())
+                    {
+                        var streams = new Dictionary<string, Stream> { { file, new MemoryStream(File.ReadAllBytes(file)) } };
+                        ImportBreedingProductionUnitSelect site = vsi.ReadImportBreedingProductionUnits(streams, CountryCode.France).Value.Single();
+                        site.ProductionUnitId = other.Id;
+                        site.FarmId = other.FarmId;
+                        BusinessResult<ImportBreedingReadData> read = vsi.ReadImportBreedingBreeder(streams, new List<ImportBreedingProductionUnitSelect> { site }, CountryCode.France, DateTime.Today,
+                            preferences.LoadPreferenceSpecification(Specification.IFIP).Value, limit, false);
+                        Check(read);
+                        string rows = ImportBreedingRule.FmtBreeder(7, other.FarmId, read.Value.Males.Values.ToList(), read.Value.Females.Values.ToList(), read.Value.Breeds);
+                        using (var stream = new MemoryStream(Encoding.UTF8.GetBytes(rows)))
+                        {
+                            Check(ServiceProviderHelper<IImportDatabaseServiceStreaming>.Instance.ImportTable(new ImportDatabaseStreamParameter { InStream = stream, Schema = "PO", TableName = "Breeder" }).Br);
+                        }
+                    }
+                }
+                finally
+                {
+                    ConfigDeployment.ApplicationInformations = application;
+                    Directory.Delete(folder, true);
+                }
+                BusinessResult<Breeder> imported = ServiceProviderHelper<IBreederService>.Instance.LoadBreeder(other.FarmId, "FR1234");
+
+                Check(imported);
+                Assert.NotEqual(sow.BreederId, imported.Value.Id);
+                Assert.Equal(Sex.Female, imported.Value.Sex);
+                Assert.Equal(sow.BirthDate, imported.Value.BirthDate);
             });
         }
     }
