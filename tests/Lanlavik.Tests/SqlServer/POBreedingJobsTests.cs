@@ -265,6 +265,8 @@ namespace Lanlavik.Tests.SqlServer
                         BusinessResult<ImportBreedingReadData> read = vsi.ReadImportBreedingBreeder(streams, new List<ImportBreedingProductionUnitSelect> { site }, CountryCode.France, DateTime.Today,
                             preferences.LoadPreferenceSpecification(Specification.IFIP).Value, limit, false);
                         Check(read);
+                        Assert.Equal(new[] { BreedingEventKind.Entry, BreedingEventKind.Covering, BreedingEventKind.Farrowing, BreedingEventKind.Weaning },
+                            read.Value.Events.Values.OrderBy(e => e.EventDate).Select(e => e.EventKind).ToArray());
                         string rows = ImportBreedingRule.FmtBreeder(7, other.FarmId, read.Value.Males.Values.ToList(), read.Value.Females.Values.ToList(), read.Value.Breeds);
                         using (var stream = new MemoryStream(Encoding.UTF8.GetBytes(rows)))
                         {
