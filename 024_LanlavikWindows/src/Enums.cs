@@ -32,6 +32,10 @@ namespace Lanlavik.Windows
         Custom1 = 5,
         Custom2 = 6,
         Custom3 = 7,
+        /// <summary>
+        /// No answer (a dialog closed by a cancelled close).
+        /// </summary>
+        Undefined = 8,
         Ok = OK,
         Positive = OK,
         /// <summary>

@@ -8,8 +8,6 @@ using Lanlavik.Windows;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Windows.Help;
 using Lanlavik.Porc.Core.Breeding;
-using CE = Lanlavik.Porc.Core.Breeding.Entities;
-using CS = Lanlavik.Porc.Core.Breeding.Services;
 using Lanlavik;
 using Lanlavik.Data;
 using Lanlavik.ComponentModel;

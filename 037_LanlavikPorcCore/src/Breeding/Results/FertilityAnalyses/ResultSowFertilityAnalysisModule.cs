@@ -172,6 +172,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.FertilityAnalyses
                 analysis.CoveringNumberEvolutionChart, analysis.CoveringPerformancesChart);
 
             // The views of the charts' lists are rebuilt from the refilled lists.
+            CurrentEntity = null;
             CurrentEntity = analysis;
             CurrentItem.FertilityRateEvolutionChartYAxisMin = FertilityAnalysisRule.GetRoundToLowerTenAxisMin(analysis.FertilityRateEvolutionChart);
             CurrentItem.NotFertilizingCoveringNextEventChartYAxisMin = FertilityAnalysisRule.GetRoundToLowerTenAxisMin(analysis.NotFertilizingCoveringNextEventChart);
