@@ -24,5 +24,6 @@ namespace Lanlavik.Windows.Data.PropertyDescription
     UserAction = ByUI,
     Setter = ByView,
     UpdatingEntityPropertyChanged = ByUI,
+    Manual = ByUI,
   }
 }
