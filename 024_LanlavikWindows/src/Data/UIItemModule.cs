@@ -208,6 +208,16 @@ namespace Lanlavik.Windows.Data
             return res;
         }
 
+        /// <summary>
+        /// Lookups bound from the module's item, whose lookup module has this params property, work on the params
+        /// the item keeps (given by owner) instead of new ones: what their Initialize handlers set stays on the item.
+        /// </summary>
+        protected void RegisterOwner<TParams>(IEntityPropertyDescriptor paramsProperty, Func<TEntityView, TParams> owner)
+            where TParams : class
+        {
+            Lanlavik.Windows.Lookups.Internal.LookupParamsOwners.Register(paramsProperty, typeof(TEntityView), item => owner((TEntityView)item));
+        }
+
         protected void ViewChanged(OwnedEditableObjectBase view)
         {
             // Nothing happens until the adapter exists. The view is turned into an adding item

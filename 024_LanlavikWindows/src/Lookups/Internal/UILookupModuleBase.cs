@@ -248,7 +248,9 @@ namespace Lanlavik.Windows.Lookups.Internal
 
         public virtual object CreateParams()
         {
-            return new TParams();
+            // A lookup bound from an owner that keeps its own params (UIItemModule.RegisterOwner) works on them.
+            object ownerParams = _currentManager != null ? LookupParamsOwners.Find(ParamsProperty, _currentManager.SelectionPropertySource) : null;
+            return ownerParams ?? new TParams();
         }
 
         /// <summary>

@@ -32,5 +32,25 @@ namespace Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions
         NotCulling,
         NotJustOutputted = NotCulling,
         NotSinceSeveralMonths = Culling,
+
+        /// <summary>
+        /// No output state chosen (the breeder deletion's default filter).
+        /// </summary>
+        None = 3,
+
+        /// <summary>
+        /// Total output (the breeder deletion filter then proposes 24 months since output).
+        /// </summary>
+        Total = 4,
+
+        /// <summary>
+        /// Partial output (the breeder deletion filter's default).
+        /// </summary>
+        Partial = 5,
+
+        /// <summary>
+        /// Outputted: the months since output are kept with the filter's views.
+        /// </summary>
+        Sorted = 6,
     }
 }

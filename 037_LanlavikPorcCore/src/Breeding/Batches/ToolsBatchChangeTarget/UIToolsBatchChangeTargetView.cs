@@ -84,5 +84,24 @@ namespace Lanlavik.Porc.Core.Breeding.Batches.ToolsBatchChangeTarget
 
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
         public static readonly EntityListProperty<UIToolsBatchChangeTarget, UIToolsBatchChangeTargetView, BatchSow, BatchSowView> BatchSowsProperty = new EntityListProperty<UIToolsBatchChangeTarget, UIToolsBatchChangeTargetView, BatchSow, BatchSowView>("BatchSows");
+
+        private BatchParams _lookupBatchParams;
+        private BatchResultParams _lookupBatchResultParams;
+
+        /// <summary>
+        /// Params of the target batch lookup, kept by the item (ToolsBatchChangeTargetModule registers them as owner).
+        /// </summary>
+        public BatchParams LookupBatchParams
+        {
+            get { return _lookupBatchParams ?? (_lookupBatchParams = new BatchParams()); }
+        }
+
+        /// <summary>
+        /// Params of the source batch lookup, kept by the item.
+        /// </summary>
+        public BatchResultParams LookupBatchResultParams
+        {
+            get { return _lookupBatchResultParams ?? (_lookupBatchResultParams = new BatchResultParams()); }
+        }
     }
 }

@@ -5,6 +5,7 @@ namespace Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions
     using System.Linq;
     using Lanlavik.Data;
     using Lanlavik.Porc.Core.Breeding.Preferences;
+    using Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDeletion;
     using static Lanlavik.Porc.Core.BusinessErrorKindsCore;
     using Lanlavik.Porc.Core.Common;
     using Lanlavik.Porc.Core.Common.Modules;

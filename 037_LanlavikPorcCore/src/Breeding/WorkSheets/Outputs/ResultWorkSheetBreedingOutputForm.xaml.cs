@@ -7,11 +7,13 @@ using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Controls.Primitives;
 using Lanlavik.Windows.Data;
 using Lanlavik.Data;
+using Lanlavik.Data.FormatState;
 using Lanlavik.Runtime;
 using Lanlavik.Windows;
 using Lanlavik.Porc.Core.Common.Views;
 using Lanlavik.Porc.Core.Common.Remarks;
 using Lanlavik.Porc.Core.Common.Reports;
+using Lanlavik.Progiciel.Windows;
 
 namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Outputs
 {
