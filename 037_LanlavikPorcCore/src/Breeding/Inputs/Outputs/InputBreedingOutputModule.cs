@@ -344,7 +344,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
         /// </summary>
         public override void OnInitialized()
         {
-            this.LookupEvents[InputBreedingOutput.BreedingOutputView.RecipientThirdIdProperty].Initialize += this.ThirdLookup_Initialize;
+            LookupThirdModule.LookupEvents[InputBreedingOutput.BreedingOutputView.RecipientThirdIdProperty].Initialize += this.ThirdLookup_Initialize;
 
             // These are static events, so each initialized module adds its own handlers.
             InputBreedingOutput.BreedingOutputView.BreedingOutputViewInstance.SetDefaultValues += this.BreedingOutputViewInstance_SetDefaultValues;
@@ -728,7 +728,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
                 // Only violations of kind WeaningInformationMandatory are considered. For each
                 // added output they concern, the weaning block is filled again from the breeder's
                 // last farrowing data, so that the user can complete it and save once more.
-                Lanlavik.Data.BusinessViolationCollection allViolations = result.AllViolations(BusinessErrorKindsCore.WeaningInformationMandatory);
+                IList<Lanlavik.Data.BusinessViolation> allViolations = result.AllViolations(BusinessErrorKindsCore.WeaningInformationMandatory);
                 foreach (BreedingOutput breedingOutput in addedEntities)
                 {
                     if (allViolations != null)
@@ -960,7 +960,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs
                 case PreloadKind.OtherSelection:
                     lookupHelper.KindId = "SowOtherSelectionLookup";
                     // Each call adds a handler to the lookup's Initialize event for this helper.
-                    UILookupModuleBase<LookupSowsOtherSelectionModule, SowsGroupBreeder, InputSowsGroup.SowsGroupBreederView, Guid, SowFilter, SowFilterView>.LookupEvents[lookupHelper].Initialize += module.LookupOtherSelection_Initialize;
+                    UILookupModuleBase<LookupSowsOtherSelectionModule, SowsGroupBreeder, SowsGroups.InputSowsGroup.SowsGroupBreederView, Guid, SowFilter, SowFilterView>.LookupEvents[lookupHelper].Initialize += module.LookupOtherSelection_Initialize;
                     break;
                 case PreloadKind.SowInputDelay:
                     lookupHelper.KindId = "SowInputDelayModalLookup";

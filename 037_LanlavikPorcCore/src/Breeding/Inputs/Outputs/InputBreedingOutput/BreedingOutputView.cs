@@ -445,7 +445,8 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs.InputBreedingOutput
                                                          Breeder.LastEventLastParityKind,
                                                          Breeder.LastEventLastParityNature,
                                                          Breeder.LastEventLastParityDate,
-                                                         Breeder.LastEventLastParityParity)
+                                                         Breeder.LastEventLastParityParity,
+                                                         Breeder.Outputdate)
                              : ApplicationResources.Instance.GetString("Core.Breeding.Inputs.Outputs.InputBreedingOutputForm.LastEventKindDate",
                                                     EnumHelper.GetResourceString<BreedingEventKind>(Breeder.LastEventKind.HasValue ? Breeder.LastEventKind.Value : BreedingEventKind.Entering),
                                                     Breeder.LastEventDate ?? Breeder.EntryDate);
