@@ -4,6 +4,7 @@ using Lanlavik.Data;
 using Lanlavik.Porc.Core.Company;
 using Lanlavik.Porc.Core.Company.Navigations;
 using Lanlavik.Windows.Lookups;
+using Lanlavik.Windows.Data;
 using Lanlavik;
 
 namespace Lanlavik.Porc.Core.Common.Partnerships

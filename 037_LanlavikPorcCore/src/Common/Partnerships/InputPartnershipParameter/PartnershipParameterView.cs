@@ -105,17 +105,17 @@ namespace Lanlavik.Porc.Core.Common.Partnerships.InputPartnershipParameter
 		public IListView UserParameters => GetValue(UserParametersProperty);
 
 		[EntityDisplayData(Label = "M_PARTNERSHIP_COMPANY_LOOKUP", Order = 10, Width = 5.0, Format = "", Alias = "SelectedFarmGroupId", isFlattened = true)]
-		[EntityReferenceRelationDisplayDataDesc(typeof (SelectFarmGroupCompanyView), typeof (FarmGroup), SystemPropertyList = "IsSelected", PropertyList = "Name", AliasReference = "FarmGroup")]
+		[EntityReferenceRelationDisplayDataDesc(typeof (Company.Navigations.SelectFarmGroup.FarmGroupView), typeof (FarmGroup), SystemPropertyList = "IsSelected", PropertyList = "Name", AliasReference = "FarmGroup")]
 		[Menu(MenuIds.PARTNERSHIP_PARAMETER_COMPANY_FARMGROUP_LOOKUP)]
 		public static readonly ViewValueProperty<PartnershipParameterView, System.Nullable<Guid>> SelectedFarmGroupIdProperty = new ViewValueProperty<PartnershipParameterView, System.Nullable<Guid>>("SelectedFarmGroupId");
 
 		[EntityDisplayData(Label = "M_PARTNERSHIP_COMPANY_LOOKUP", Order = 11, Width = 5.0, Format = "", Alias = "SelectedFarmId", isFlattened = true)]
-		[EntityReferenceRelationDisplayDataDesc(typeof (SelectFarmCompanyView), typeof (Farm), SystemPropertyList = "IsSelected", PropertyList = "Name|SiteNumber", AliasReference = "Farm", OrderReference = 0)]
+		[EntityReferenceRelationDisplayDataDesc(typeof (Company.Navigations.SelectFarm.FarmView), typeof (Farm), SystemPropertyList = "IsSelected", PropertyList = "Name|SiteNumber", AliasReference = "Farm", OrderReference = 0)]
 		[Menu(MenuIds.PARTNERSHIP_PARAMETER_COMPANY_FARM_LOOKUP)]
 		public static readonly ViewValueProperty<PartnershipParameterView, System.Nullable<Guid>> SelectedFarmIdProperty = new ViewValueProperty<PartnershipParameterView, System.Nullable<Guid>>("SelectedFarmId");
 
 		[EntityDisplayData(Label = "M_PARTNERSHIP_COMPANY_LOOKUP", Order = 12, Width = 5.0, Format = "", Alias = "SelectedProductionUnitId", isFlattened = true)]
-		[EntityReferenceRelationDisplayDataDesc(typeof (SelectProductionUnitCompanyView), typeof (ProductionUnit), new[] { "Breed" }, SystemPropertyList = "IsSelected", PropertyList = "SiteNumber|Name|Farm.Name|Breed", AliasReference = "ProductionUnit", OrderReference = 0)]
+		[EntityReferenceRelationDisplayDataDesc(typeof (Company.Navigations.SelectProductionUnit.ProductionUnitView), typeof (ProductionUnit), new[] { "Breed" }, SystemPropertyList = "IsSelected", PropertyList = "SiteNumber|Name|Farm.Name|Breed", AliasReference = "ProductionUnit", OrderReference = 0)]
 		[Menu(MenuIds.PARTNERSHIP_PARAMETER_COMPANY_PRODUCTIONUNIT_LOOKUP)]
 		public static readonly ViewValueProperty<PartnershipParameterView, System.Nullable<Guid>> SelectedProductionUnitIdProperty = new ViewValueProperty<PartnershipParameterView, System.Nullable<Guid>>("SelectedProductionUnitId");
 
@@ -305,19 +305,19 @@ namespace Lanlavik.Porc.Core.Common.Partnerships.InputPartnershipParameter
 		[GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
 		[EntityMemberAdapterDataDesc(typeof (AssociationMemberValueAdapter<Nullable<Guid>>), "Association", "FarmGroup", Alias = "FarmGroupId")]
 		[EntityDisplayData(Label = "", Order = 0, Width = 0.0, Format = "")]
-		[EntityReferenceRelationDisplayDataDesc(typeof (SelectFarmGroupCompanyView), typeof (FarmGroup), new[] { "FarmGroup" }, SystemPropertyList = "IsSelected", PropertyList = "XX_IV_Name", AliasReference = "FarmGroup")]
+		[EntityReferenceRelationDisplayDataDesc(typeof (Company.Navigations.SelectFarmGroup.FarmGroupView), typeof (FarmGroup), new[] { "FarmGroup" }, SystemPropertyList = "IsSelected", PropertyList = "XX_IV_Name", AliasReference = "FarmGroup")]
 		public static readonly EntityValueProperty<PartnershipParameter, PartnershipParameterView, Nullable<Guid>> FarmGroupIdProperty = new EntityValueProperty<PartnershipParameter, PartnershipParameterView, Nullable<Guid>>("FarmGroupId");
 
 		[GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
 		[EntityMemberAdapterDataDesc(typeof (AssociationMemberValueAdapter<Nullable<Guid>>), "Association", "Farm", Alias = "FarmId")]
 		[EntityDisplayData(Label = "", Order = 0, Width = 0.0, Format = "")]
-		[EntityReferenceRelationDisplayDataDesc(typeof (SelectFarmCompanyView), typeof (Farm), new[] { "Farm" }, SystemPropertyList = "IsSelected", PropertyList = "XX_IV_Name", AliasReference = "Farm")]
+		[EntityReferenceRelationDisplayDataDesc(typeof (Company.Navigations.SelectFarm.FarmView), typeof (Farm), new[] { "Farm" }, SystemPropertyList = "IsSelected", PropertyList = "XX_IV_Name", AliasReference = "Farm")]
 		public static readonly EntityValueProperty<PartnershipParameter, PartnershipParameterView, Nullable<Guid>> FarmIdProperty = new EntityValueProperty<PartnershipParameter, PartnershipParameterView, Nullable<Guid>>("FarmId");
 
 		[GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
 		[EntityMemberAdapterDataDesc(typeof (AssociationMemberValueAdapter<Nullable<Guid>>), "Association", "ProductionUnit", Alias = "ProductionUnitId")]
 		[EntityDisplayData(Label = "", Order = 0, Width = 0.0, Format = "")]
-		[EntityReferenceRelationDisplayDataDesc(typeof (SelectProductionUnitCompanyView), typeof (ProductionUnit), new[] { "ProductionUnit" }, SystemPropertyList = "IsSelected", PropertyList = "XX_IV_Name", AliasReference = "ProductionUnit")]
+		[EntityReferenceRelationDisplayDataDesc(typeof (Company.Navigations.SelectProductionUnit.ProductionUnitView), typeof (ProductionUnit), new[] { "ProductionUnit" }, SystemPropertyList = "IsSelected", PropertyList = "XX_IV_Name", AliasReference = "ProductionUnit")]
 		public static readonly EntityValueProperty<PartnershipParameter, PartnershipParameterView, Nullable<Guid>> ProductionUnitIdProperty = new EntityValueProperty<PartnershipParameter, PartnershipParameterView, Nullable<Guid>>("ProductionUnitId");
 
 		[GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
