@@ -15,6 +15,7 @@ using Lanlavik.Porc.Core.Breeding.Results;
 using Lanlavik.Porc.Core.Breeding.Results.PeriodResults;
 using Lanlavik.Porc.Core.Breeding.Results.ReturnAnalyses;
 using Lanlavik.Porc.Core.Breeding.SowSheets;
+using Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Common.ImportDatabases;
 using Lanlavik.Porc.Core.Common.Results;
@@ -40,6 +41,7 @@ namespace Lanlavik.Tests.SqlServer
         {
             typeof(FarmGroupService), typeof(FarmService), typeof(CareerInitService), typeof(SowSheetService), typeof(BatchService),
             typeof(PeriodResultService), typeof(ReturnAnalysisService), typeof(ImportDatabaseServiceStreaming), typeof(BreederService),
+            typeof(BreederDeletionService),
         };
 
         private static readonly DateTime Entry = new DateTime(2026, 1, 5);
@@ -120,6 +122,31 @@ namespace Lanlavik.Tests.SqlServer
                     sheet.Value.BreedingEvents.OrderBy(e => e.EventDate).Select(e => e.Kind).ToArray());
                 Assert.Equal(14, sheet.Value.BreedingEvents.OfType<SowSheetBreedingFarrowing>().Single().LivebornNumber);
                 Assert.Equal(12, sheet.Value.BreedingEvents.OfType<SowSheetBreedingWeaning>().Single().WeanedByNumber);
+            });
+        }
+
+        [Fact]
+        public void TheBreederDeletionListsTheUnitsSowsForItsDefaultFilter()
+        {
+            AsClient(database =>
+            {
+                ProductionUnit unit = AddBreedingUnit();
+                AnimalCareerInit sow = AddSowCareer(unit);
+                // The filter ResultUtilBreederDeletionModule starts with (sows only, no output state, 24 months), loaded a page at a time as its Load does.
+                var filter = new FilterBreederDeletion { IsSow = true, IsBoar = false, ProductionUnitId = unit.Id, OutputState = OutputState.None, OutputSince = 24, Utilization = Utilization.None };
+
+                PaginatedBusinessResult<Guid?, List<BreederDeletion>> page = ServiceProviderHelper<IBreederDeletionService>.Instance.LoadBreederDeletion(filter, 5000, null, Covering.AddDays(200));
+
+                Check(page);
+                BreederDeletion listed = Assert.Single(page.Value);
+                Assert.Equal(sow.BreederId, listed.BreederId);
+                Assert.Equal("101", listed.RegisterNo);
+                Assert.False(listed.HaveTattooing);
+                Assert.False(listed.IsMultiProductionUnit);
+                Assert.Null(page.NextKey);
+                filter.IsSow = false;
+                filter.IsBoar = true;
+                Assert.Empty(ServiceProviderHelper<IBreederDeletionService>.Instance.LoadBreederDeletion(filter, 5000, null, Covering.AddDays(200)).Value);
             });
         }
 
