@@ -1,13 +1,15 @@
 // Stand-in for Visifire charts (Visifire.Charts, IW.WPFVisifire.Charts.dll): a chart whose data series (their data
 // points, X and Y values) are drawn as columns, or as a polyline for a line series, scaled to the chart's size and its
 // first Y axis' minimum when one is set; each drawn element carries an ElementData tag naming its data point, as the
-// forms read it on a click.
+// forms read it on a click. The values a form binds (axis bounds, labels and titles, strip lines, a series' kind and
+// legend, a point's Y value) are dependency properties; legends, strip lines, markers and lighting are not drawn.
 using System;
 using System.Collections.ObjectModel;
 using System.Globalization;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Markup;
 using System.Windows.Media;
 using System.Windows.Shapes;
 
@@ -26,15 +28,78 @@ namespace Visifire.Charts
     /// <summary>An axis of a chart; a null minimum lets the chart take the lowest value.</summary>
     public class Axis : FrameworkElement
     {
-        public object AxisMinimum { get; set; }
+        public static readonly DependencyProperty AxisMinimumProperty = DependencyProperty.Register("AxisMinimum", typeof(object), typeof(Axis));
+
+        public static readonly DependencyProperty AxisMaximumProperty = DependencyProperty.Register("AxisMaximum", typeof(object), typeof(Axis));
+
+        public static readonly DependencyProperty AxisLabelsProperty = DependencyProperty.Register("AxisLabels", typeof(object), typeof(Axis));
+
+        public static readonly DependencyProperty TitleProperty = DependencyProperty.Register("Title", typeof(object), typeof(Axis));
+
+        public Axis()
+        {
+            StripLines = new ObservableCollection<StripLine>();
+        }
+
+        public object AxisMinimum
+        {
+            get { return GetValue(AxisMinimumProperty); }
+            set { SetValue(AxisMinimumProperty, value); }
+        }
+
+        public object AxisMaximum
+        {
+            get { return GetValue(AxisMaximumProperty); }
+            set { SetValue(AxisMaximumProperty, value); }
+        }
+
+        public object AxisLabels
+        {
+            get { return GetValue(AxisLabelsProperty); }
+            set { SetValue(AxisLabelsProperty, value); }
+        }
+
+        public object Title
+        {
+            get { return GetValue(TitleProperty); }
+            set { SetValue(TitleProperty, value); }
+        }
+
+        /// <summary>The lines drawn across the axis at given values.</summary>
+        public ObservableCollection<StripLine> StripLines { get; set; }
+    }
+
+    /// <summary>A line across an axis at a value.</summary>
+    public class StripLine : FrameworkElement
+    {
+        public static readonly DependencyProperty ValueProperty = DependencyProperty.Register("Value", typeof(object), typeof(StripLine));
+
+        public object Value
+        {
+            get { return GetValue(ValueProperty); }
+            set { SetValue(ValueProperty, value); }
+        }
     }
 
     /// <summary>A value of a data series.</summary>
     public class DataPoint : FrameworkElement
     {
+        public static readonly DependencyProperty YValueProperty = DependencyProperty.Register("YValue", typeof(double), typeof(DataPoint));
+
         public object XValue { get; set; }
 
-        public double YValue { get; set; }
+        /// <summary>The X value, as a form names it.</summary>
+        public object X
+        {
+            get { return XValue; }
+            set { XValue = value; }
+        }
+
+        public double YValue
+        {
+            get { return (double)GetValue(YValueProperty); }
+            set { SetValue(YValueProperty, value); }
+        }
 
         /// <summary>True while the point is shown selected (a form clears it after a click).</summary>
         public bool Selected { get; set; }
@@ -44,8 +109,13 @@ namespace Visifire.Charts
     }
 
     /// <summary>A series of data points.</summary>
+    [ContentProperty("DataPoints")]
     public class DataSeries : FrameworkElement
     {
+        public static readonly DependencyProperty RenderAsProperty = DependencyProperty.Register("RenderAs", typeof(RenderAs), typeof(DataSeries));
+
+        public static readonly DependencyProperty LegendTextProperty = DependencyProperty.Register("LegendText", typeof(string), typeof(DataSeries));
+
         public DataSeries()
         {
             DataPoints = new ObservableCollection<DataPoint>();
@@ -61,12 +131,35 @@ namespace Visifire.Charts
             };
         }
 
-        public RenderAs RenderAs { get; set; }
+        public RenderAs RenderAs
+        {
+            get { return (RenderAs)GetValue(RenderAsProperty); }
+            set { SetValue(RenderAsProperty, value); }
+        }
 
-        public ObservableCollection<DataPoint> DataPoints { get; private set; }
+        public string LegendText
+        {
+            get { return (string)GetValue(LegendTextProperty); }
+            set { SetValue(LegendTextProperty, value); }
+        }
+
+        public bool ShowInLegend { get; set; }
+
+        public string XValueType { get; set; }
+
+        public string AxisYType { get; set; }
+
+        public bool LightingEnabled { get; set; }
+
+        public bool MarkerEnabled { get; set; }
+
+        public string ToolTipText { get; set; }
+
+        public ObservableCollection<DataPoint> DataPoints { get; set; }
     }
 
     /// <summary>A chart: its series drawn on a canvas.</summary>
+    [ContentProperty("Series")]
     public class Chart : ContentControl
     {
         private readonly Canvas _canvas = new Canvas { ClipToBounds = true };
@@ -81,11 +174,11 @@ namespace Visifire.Charts
             SizeChanged += (sender, e) => Redraw();
         }
 
-        public ObservableCollection<DataSeries> Series { get; private set; }
+        public ObservableCollection<DataSeries> Series { get; set; }
 
-        public ObservableCollection<Axis> AxesX { get; private set; }
+        public ObservableCollection<Axis> AxesX { get; set; }
 
-        public ObservableCollection<Axis> AxesY { get; private set; }
+        public ObservableCollection<Axis> AxesY { get; set; }
 
         public bool AnimationEnabled { get; set; }
 

@@ -34,6 +34,42 @@ namespace Lanlavik.Windows.Host
         #region Attached Dependency Properties
 
         /// <summary>
+        /// How a form asks to be opened ("Modal" for a dialog box), declared on its root (the cockpit form).
+        /// </summary>
+        public static readonly DependencyProperty OpenModeProperty = DependencyProperty.RegisterAttached("OpenMode", typeof(string), typeof(UIManager));
+
+        /// <summary>
+        /// The icon of a form (the path of its image), declared on its root.
+        /// </summary>
+        public static readonly DependencyProperty IconProperty = DependencyProperty.RegisterAttached("Icon", typeof(string), typeof(UIManager));
+
+        /// <summary>
+        /// Whether a form shows or hides its parts by their visibility, declared on its root.
+        /// </summary>
+        public static readonly DependencyProperty UseVisibilityProperty = DependencyProperty.RegisterAttached("UseVisibility", typeof(bool), typeof(UIManager), new UIPropertyMetadata(false));
+
+        /// <summary>
+        /// Whether a form has a save button, declared on its root.
+        /// </summary>
+        public static readonly DependencyProperty HasSaveButtonProperty = DependencyProperty.RegisterAttached("HasSaveButton", typeof(bool), typeof(UIManager), new UIPropertyMetadata(true));
+
+        public static string GetOpenMode(DependencyObject obj) { return (string)obj.GetValue(OpenModeProperty); }
+
+        public static void SetOpenMode(DependencyObject obj, string value) { obj.SetValue(OpenModeProperty, value); }
+
+        public static string GetIcon(DependencyObject obj) { return (string)obj.GetValue(IconProperty); }
+
+        public static void SetIcon(DependencyObject obj, string value) { obj.SetValue(IconProperty, value); }
+
+        public static bool GetUseVisibility(DependencyObject obj) { return (bool)obj.GetValue(UseVisibilityProperty); }
+
+        public static void SetUseVisibility(DependencyObject obj, bool value) { obj.SetValue(UseVisibilityProperty, value); }
+
+        public static bool GetHasSaveButton(DependencyObject obj) { return (bool)obj.GetValue(HasSaveButtonProperty); }
+
+        public static void SetHasSaveButton(DependencyObject obj, bool value) { obj.SetValue(HasSaveButtonProperty, value); }
+
+        /// <summary>
         /// Identifie la propriété de dépendance TitleProperty. 
         /// </summary>
         public static readonly DependencyProperty TitleProperty =
