@@ -85,7 +85,7 @@ namespace Lanlavik.Rights
         Input = All,
         List = ReadOnly,
         Locked = ReadOnly,
-        Mandatory = All,
+        Mandatory = 15,
         Modify = All,
         No = None,
         Normal = All,

@@ -100,7 +100,7 @@ namespace Lanlavik.Porc.Core.Health
         Current = Curative,
         DrugTreatmentAtDate = Curative,
         DrugTreatmentBreeder = Curative,
-        Injection = Curative,
+        Injection = Vaccine,
         Prophylactic = Preventive,
         Scheduled = Preventive,
         Shot = Vaccine,
