@@ -25,9 +25,9 @@ namespace Lanlavik.Porc.Core.Breeding.SowsGroups.InputSowsGroup
 		{
 			// The layout is settled once, on Loaded, so IsStaticGroup has to be set before the
 			// control loads. Changing it later does not re-apply these rights.
-			if (IsStaticGroup)
+			if (IsDynamicGroup)
 			{
-				// Static groups show the criteria and view columns and the total count. Their sow
+				// Dynamic groups show the criteria and view columns and the total count. Their sow
 				// grid is inactive with extended selection.
 				FunctionManager.SetOverrideRightType(this.xCriteriaColumn, RightType.Normal);
 				FunctionManager.SetOverrideRightType(this.xViewColumn, RightType.Normal);
@@ -41,7 +41,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowsGroups.InputSowsGroup
 			}
 			else
 			{
-				// Dynamic groups hide the criteria columns and show the add/transfer buttons and
+				// Static groups hide the criteria columns and show the add/transfer buttons and
 				// the selection counters. Their sow grid is read-only with single selection.
 				FunctionManager.SetOverrideRightType(this.xCriteriaColumn, RightType.Inactive);
 				FunctionManager.SetOverrideRightType(this.xViewColumn, RightType.Inactive);
