@@ -926,7 +926,7 @@ namespace Lanlavik.Porc.Core.Common.Reports
         BreedingHeatReturnWorkSheet = WorkSheetBreedingHeatReturns,
         BreedingLogPregnancyDiagnostics = LogBreedingUltrasonographies,
         BreedingReportLifeHistory = LifeHistorySowCard,
-        BreedingStandardDetails = WorkSheetBreedingFarrowings,
+        BreedingStandardDetails = IndividualSowCard,
         BreedingWeaningEvent = LogBreedingWeanings,
         BreedingWorkSheetsWeanings = WorkSheetBreedingWeanings,
         Breeding_WorkSheet_Ultrasonography = WorkSheetBreedingUltrasonographies,
