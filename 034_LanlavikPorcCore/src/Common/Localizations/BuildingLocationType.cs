@@ -54,7 +54,7 @@
         /// </summary>
         Farm = 5,
         Agency = Farm,
-        Cage = LineCage,
+        Cage = Pen,
         Place = Pen,
     }
 }

@@ -63,7 +63,7 @@ namespace Lanlavik.Porc.Core.Common.Repositories
         Band = 9,
         BreedingBreedEditor = Breed,
         BreedingEntryDevice = Third,
-        BreedingParentBreederSexeEditor = Breed,
+        BreedingParentBreederSexeEditor = Third,
         CausesDeReforme = CullingCause,
         CoveringTypes = CoveringType,
         DEFAULT = Breed,

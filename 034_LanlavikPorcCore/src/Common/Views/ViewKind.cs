@@ -36,7 +36,7 @@ namespace Lanlavik.Porc.Core.Common.Views
         FarmGroupView = FarmGroup,
         /// <summary>Vues des résultats de production (groupe).</summary>
         ProductionResult = 6,
-        StandardView = Common,
+        StandardView = Factory,
         Company = 7,
         /// <summary>Vues des lots.</summary>
         Batch = 8,
