@@ -73,8 +73,8 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
     /// <summary>Production et centre IA.</summary>
     ProductionAndAICenter = 9,
     AllBoar = None,
-    FarmBought = AIFromCenter,
+    FarmBought = 10,
     FarmProducer = AIFromFarm,
-    OwnerAI = AIFromFarm,
+    OwnerAI = 11,
   }
 }
