@@ -279,7 +279,7 @@ namespace Lanlavik.Porc.Core.Breeding
         Gilt,
         None = All,
         Alive = Present,
-        Career = 6,
+        Career = Culled,
         Departed = Culled,
         Departure = Culled,
         Exit = Culled,

@@ -35,13 +35,13 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
     /// </summary>
     [EnumValueDescription("FarrowingBatchSchedule", 3)]
     FarrowingBatchSchedule = 3,
-    Anouilage = CoveringBatchSchedule,
+    Anouilage = WeanedBatchSchedule,
     BatchesDisabled = None,
     Lengthwise = 22,
     Manual = None,
     NoBatch = None,
     NoManaged = None,
-    ReferenceAnouilage = WeanedBatchSchedule,
+    ReferenceAnouilage = CoveringBatchSchedule,
     ReferenceMiseBas = FarrowingBatchSchedule,
     SelectedBatch = None,
     Standard = 25,

@@ -30,7 +30,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries {
     /// </summary>
     [EnumValueDescription("Free", "F")]
     Free = 3,
-    AllotedOutside = Free,
+    AllotedOutside = TempHerd,
     Birth = Tattooing,
     Counter = Free,
     Evolution = TattooingTempHerd,
