@@ -57,6 +57,6 @@ namespace Lanlavik.Porc.Core.Common.Cockpits
         Diagnostic = PigletMortalities,
         BatchManagement = BatchesFollowUp,
         RECockpitChart = ResultCriterias,
-        FinalProduct = 33,
+        FinalProduct = 1 << 6,
     }
 }

@@ -51,6 +51,6 @@ namespace Lanlavik.Porc.Core.Common.TreatmentReports
         Treatment008MobileAppSync = MobileSync,
         BoarAI = Export,
         GeneticGenealogyImport = GeneticServiceGenealogyImport,
-        ExportDelivery = 7002,
+        ExportDelivery = Export,
     }
 }
