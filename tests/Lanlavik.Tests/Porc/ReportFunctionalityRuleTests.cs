@@ -19,5 +19,19 @@ namespace Lanlavik.Tests.Porc
             Assert.Contains(ReportFunctionalityRule.ReportFunctionalities, item => item.Id == ReportFunctionalityId.BodyConditionSummary
                 && item.FunctionalThemeIds.Contains(ReportFunctionalThemeId.BodyConditionClassesSummary));
         }
+
+        // The screens' preview and print commands find their functionality by the id they pass (First()): a career
+        // sheet preview finds the individual sow card, a grid print its own screen's functionality.
+        [Fact]
+        public void ScreensFindTheFunctionalityTheyPrint()
+        {
+            var functionalities = ReportFunctionalityRule.ReportFunctionalities;
+
+            Assert.Equal("xFormTitleIndividualSowCard", functionalities.First(item => item.Id == ReportFunctionalityId.SEF).Name);
+            Assert.Equal("Core.Health.WorkSheets.Breeders.ResultWorkSheetBreederHealthTreatmentForm.SlaveHeader",
+                functionalities.First(item => item.Id == ReportFunctionalityId.HealthWorkSheetSlaveHeaderSheet).Title);
+            Assert.Equal("Core.Genetic.Logs.Tattooings.ResultLogTattooingForm.FormTitle",
+                functionalities.First(item => item.Id == ReportFunctionalityId.GeneTattooPRT).Title);
+        }
     }
 }
