@@ -4,19 +4,243 @@ using System.Collections.ObjectModel;
 using System.Configuration;
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
+using System.Xml;
 using Lanlavik.Configuration;
+using Lanlavik.Data;
 using Lanlavik.Data.Deployment;
+using Lanlavik.Deployment;
 using Lanlavik.Diagnostics;
 using Lanlavik.ServiceModel;
+using Lanlavik.UpdaterService.Data;
 using Lanlavik.UpdaterService.UpdateManager;
 
 namespace Lanlavik.UpdaterService
 {
     /// <summary>
-    /// The updater's folders and its dialogue with the download server, as its repository uses them.
+    /// The updater service (<see cref="IDeploymentServiceV2"/>): the repository's most relevant update of an application
+    /// and its package, the updater's settings and registered updates of each application; with the updater's folders
+    /// and its dialogue with the download server, as its repository uses them.
     /// </summary>
-    internal static class DeploymentService
+    public class DeploymentService : ServiceBase, IDeploymentServiceV2
     {
+        /// <summary>
+        /// The file of the parameters folder that keeps each application's settings and registered updates.
+        /// </summary>
+        private const string ApplicationsFile = "UpdaterApplications.xml";
+
+        private static readonly object _applicationsLock = new object();
+
+        #region IDeploymentServiceV2
+
+        /// <summary>
+        /// The newest package of the kinds asked (setups and executables, patches) that the repository offers the
+        /// application within its validity dates; the parameter updates it offers all come, as one list with no id of
+        /// its own. None is a description with an empty id (at an empty file location, as the client reads one).
+        /// </summary>
+        public SimpleBusinessResult<SetupDescriptionV1> GetMostRelevantUpdateDescription(DeploymentProviderInfosV1 infos, UpdateKindFiltersV1 filter)
+        {
+            var result = new SimpleBusinessResult<SetupDescriptionV1> { Value = new SetupDescriptionV1 { FileLocationServiceDeployment = FileTransferProtocol.File + ":" } };
+            try
+            {
+                var deploymentInfos = infos.GetDeploymentProviderInfos();
+                var repository = UpdateProviderFile.Instance;
+                repository.UpdateRepository(deploymentInfos);
+
+                var offers = new List<InternalPackageUpdateInfos>();
+                if ((filter & (UpdateKindFiltersV1.Setup | UpdateKindFiltersV1.Executable)) != 0)
+                {
+                    offers.AddRange(repository.GetSetupUpdates(deploymentInfos).Where(offer => CheckDRI(offer.PackageUpdateInformations.PackageDescription)));
+                }
+
+                if ((filter & UpdateKindFiltersV1.Patch) != 0)
+                {
+                    offers.AddRange(repository.GetAndValidateDescription(repository.GetPatchUpdates(deploymentInfos), deploymentInfos));
+                }
+
+                var parameters = new List<InternalPackageUpdateInfos>();
+                if ((filter & UpdateKindFiltersV1.Param) != 0)
+                {
+                    parameters.AddRange(repository.GetParamsUpdates(deploymentInfos).Where(offer => CheckDRI(offer.PackageUpdateInformations.PackageDescription)));
+                }
+
+                if (parameters.Any())
+                {
+                    result.Value.PackageDataType = (int)SetupPackageType.CoherenceList;
+                    foreach (var parameter in parameters)
+                    {
+                        result.Value.PackagesDescriptions.Add(parameter.GetExternalSetupDescription());
+                    }
+                }
+                else if (offers.Any())
+                {
+                    result.Value = offers.OrderBy(VersionNode, new NodeVersionComparer()).Last().GetExternalSetupDescription();
+                }
+            }
+            catch (Exception exc)
+            {
+                Trace.WriteLine("Erreur lors de la recherche des mises à jour : " + exc, TraceLevel.Error);
+                result.AddError(0, exc.Message);
+            }
+
+            return result;
+        }
+
+        /// <summary>
+        /// The package file of the repository, its length and its checksum (the text of its checksum file).
+        /// </summary>
+        public SetupStreamResponseV1 GetUpdatePackageByStream(GetSetupParametersV1 param)
+        {
+            string package = UpdateProviderFile.Instance.GetUpdatePath(param.Infos.GetSetupDescription());
+            var stream = File.OpenRead(package);
+            return new SetupStreamResponseV1 { Stream = stream, Size = stream.Length, Checksum = File.ReadAllText(package + DeploymentConst.SetupCheckSumExtention) };
+        }
+
+        /// <summary>
+        /// The settings kept for the application, none when it has none.
+        /// </summary>
+        public SimpleBusinessResult<ApplicationUpdaterSettingsV1> GetUpdaterSettings(string applicationName, string applicationPath)
+        {
+            lock (_applicationsLock)
+            {
+                var application = Find(LoadApplications(), applicationName, applicationPath);
+                return new SimpleBusinessResult<ApplicationUpdaterSettingsV1> { Value = application == null ? null : application.Settings };
+            }
+        }
+
+        /// <summary>
+        /// Keeps the settings for their application, in place of earlier ones.
+        /// </summary>
+        public SimpleBusinessResult SetUpdaterSettings(ApplicationUpdaterSettingsV1 settings)
+        {
+            lock (_applicationsLock)
+            {
+                var applications = LoadApplications();
+                Register(applications, settings.ApplicationName, settings.ApplicationPath).Settings = settings;
+                SaveApplications(applications);
+                return new SimpleBusinessResult();
+            }
+        }
+
+        /// <summary>
+        /// The updates registered for the application, none when it is unknown.
+        /// </summary>
+        public SimpleBusinessResult<List<ControllableUpdateDescriptionV1>> GetRegisteredUpdates(string applicationName, string applicationPath)
+        {
+            lock (_applicationsLock)
+            {
+                var application = Find(LoadApplications(), applicationName, applicationPath);
+                return new SimpleBusinessResult<List<ControllableUpdateDescriptionV1>> { Value = application == null ? null : application.RegisteredUpdates };
+            }
+        }
+
+        /// <summary>
+        /// Registers the parameter update for the application as installed, or in error with its message, in place of
+        /// an earlier outcome of the same package.
+        /// </summary>
+        public SimpleBusinessResult LogParameterUpdateState(string applicationName, string applicationPath, Guid paramId, bool isSuccess, string errorMessage)
+        {
+            lock (_applicationsLock)
+            {
+                var applications = LoadApplications();
+                var updates = Register(applications, applicationName, applicationPath).RegisteredUpdates;
+                updates.RemoveAll(update => update.PackageDescription.PackageDescription.Id == paramId);
+                updates.Add(new ControllableUpdateDescriptionV1
+                {
+                    PackageDescription = new PackageUpdateV1 { PackageDescription = new SetupDescriptionV1 { Id = paramId } },
+                    UpdateState = (int)(isSuccess ? ControllableUpdateState.Installed : ControllableUpdateState.Error),
+                    ErrorMessage = isSuccess ? null : errorMessage,
+                    DownloadDescription = new DownloadDescriptionV1(),
+                    InstallationDate = isSuccess ? DateTime.Now : (DateTime?)null,
+                    InstallationFolders = new List<string> { applicationPath },
+                });
+                SaveApplications(applications);
+                return new SimpleBusinessResult();
+            }
+        }
+
+        #endregion IDeploymentServiceV2
+
+        /// <summary>
+        /// An index node of the offer's version, for the repository's version order (<see cref="NodeVersionComparer"/>).
+        /// </summary>
+        private static XmlNode VersionNode(InternalPackageUpdateInfos offer)
+        {
+            var node = new XmlDocument().CreateElement("Setup");
+            node.SetAttribute("Version", offer.PackageUpdateInformations.PackageDescription.Version ?? string.Empty);
+            return node;
+        }
+
+        /// <summary>
+        /// What the updater keeps of an application: its settings and the updates registered for it.
+        /// </summary>
+        [DataContract]
+        internal class UpdaterApplication
+        {
+            [DataMember]
+            public string ApplicationName { get; set; }
+
+            [DataMember]
+            public string ApplicationPath { get; set; }
+
+            [DataMember]
+            public ApplicationUpdaterSettingsV1 Settings { get; set; }
+
+            [DataMember]
+            public List<ControllableUpdateDescriptionV1> RegisteredUpdates { get; set; }
+        }
+
+        private static string ApplicationsPath
+        {
+            get { return Path.Combine(ParamsFolder, ApplicationsFile); }
+        }
+
+        private static List<UpdaterApplication> LoadApplications()
+        {
+            if (!File.Exists(ApplicationsPath))
+            {
+                return new List<UpdaterApplication>();
+            }
+
+            using (var stream = File.OpenRead(ApplicationsPath))
+            {
+                return (List<UpdaterApplication>)new DataContractSerializer(typeof(List<UpdaterApplication>)).ReadObject(stream);
+            }
+        }
+
+        private static void SaveApplications(List<UpdaterApplication> applications)
+        {
+            Directory.CreateDirectory(ParamsFolder);
+            using (var stream = File.Create(ApplicationsPath))
+            {
+                new DataContractSerializer(typeof(List<UpdaterApplication>)).WriteObject(stream, applications);
+            }
+        }
+
+        /// <summary>
+        /// The application of that name installed in that path (as <see cref="UpdaterParameters.Find"/> finds it), or null.
+        /// </summary>
+        private static UpdaterApplication Find(List<UpdaterApplication> applications, string applicationName, string applicationPath)
+        {
+            return applications.FirstOrDefault(app => string.Equals(app.ApplicationName, applicationName, StringComparison.OrdinalIgnoreCase)
+                && string.Equals(app.ApplicationPath, applicationPath, StringComparison.OrdinalIgnoreCase));
+        }
+
+        /// <summary>
+        /// The application of that name and path, added when it is unknown.
+        /// </summary>
+        private static UpdaterApplication Register(List<UpdaterApplication> applications, string applicationName, string applicationPath)
+        {
+            var application = Find(applications, applicationName, applicationPath);
+            if (application == null)
+            {
+                application = new UpdaterApplication { ApplicationName = applicationName, ApplicationPath = applicationPath, RegisteredUpdates = new List<ControllableUpdateDescriptionV1>() };
+                applications.Add(application);
+            }
+
+            return application;
+        }
+
         /// <summary>
         /// The updater's parameters folder: the services parameters folder of the setup parameters.
         /// </summary>

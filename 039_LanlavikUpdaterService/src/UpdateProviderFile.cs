@@ -1230,9 +1230,8 @@ namespace Lanlavik.UpdaterService
             return updatedDescriptions;
         }
 
-        [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes")]
-        private List<InternalPatchDescription> GetAndValidateDescription(List<InternalPatchDescription> availablePatches, DeploymentProviderInfos deploymentInfos)
+        internal List<InternalPatchDescription> GetAndValidateDescription(List<InternalPatchDescription> availablePatches, DeploymentProviderInfos deploymentInfos)
         {
             var validDescriptions = new List<InternalPatchDescription>();
 

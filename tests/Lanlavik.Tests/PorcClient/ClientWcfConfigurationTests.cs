@@ -25,7 +25,8 @@ namespace Lanlavik.Tests.PorcClient
             {
                 ConfigDeployment.DeployClientConfiguration("PO", Path.Combine(programs, "PorcClient"), destination);
 
-                var client = XDocument.Load(Path.Combine(destination, "Wcf.Client.Config")).Root.Elements("endpoint")
+                var endpoints = XDocument.Load(Path.Combine(destination, "Wcf.Client.Config")).Root.Elements("endpoint").ToList();
+                var client = endpoints.Where(e => ((string)e.Attribute("name")).StartsWith(ConfigurationType.FAH + "_Porc_", StringComparison.Ordinal))
                     .ToDictionary(e => (string)e.Attribute("contract"));
                 var server = XDocument.Load(Path.Combine(programs, "PorcServer", "App.config")).Descendants("service")
                     .Select(s => s.Element("endpoint"))
@@ -41,6 +42,14 @@ namespace Lanlavik.Tests.PorcClient
                     Assert.Equal("basicHttpBinding", (string)own.Attribute("binding"));
                 }
                 Assert.Contains("POBasicHttpServiceManager", File.ReadAllText(Path.Combine(destination, "Wcf.Bindings.Config")));
+
+                // The updater's client configuration (ConfigClientUpdater, Local: what UpdaterServiceProxy asks) is the
+                // endpoint that programs/UpdaterService opens.
+                XElement updater = XDocument.Load(Path.Combine(programs, "UpdaterService", "App.config")).Descendants("endpoint").Single();
+                XElement updaterClient = endpoints.Single(e => ((string)e.Attribute("name")).StartsWith(ConfigurationType.Local + "_ConfigClientUpdater_", StringComparison.Ordinal));
+                Assert.Equal((string)updater.Attribute("contract"), (string)updaterClient.Attribute("contract"));
+                Assert.Equal((string)updater.Attribute("address"), (string)updaterClient.Attribute("address"));
+                Assert.Equal("basicHttpBinding", (string)updaterClient.Attribute("binding"));
             }
             finally
             {
