@@ -1,10 +1,14 @@
 // Stand-in for the native report engine NativeReport.dll (the renderer that the reporting interop loads through
 // DynamicImportDllInterop, type "TNRInterop"): the engine's exports, as public static methods that
 // UnmanagedLibrary binds when the file is a .NET assembly. It shows nothing and prints nothing. A render
-// (Export, ExportToPdf, ExportToImage, Print, Preview) asks the managed side for its report (NeedReport), reads
-// the report's iterations and fields from the report file, asks the managed side for each value as the engine
-// does (NeedIteration for each occurrence, NeedFieldData for each field), and writes the file that the caller
-// asked for (the export path): the report's name, then one line per row of values, tab separated.
+// (Export, ExportToPdf, ExportToImage, Print, Preview) takes its first report from the render's parameters (the
+// report that the managed side loaded before the render), reads the report's unique fields and iterations from
+// the report file, asks the managed side for each value as the engine does (NeedIteration for each occurrence,
+// an iteration inside another for each of that one's occurrences, NeedFieldData for each field with its kind and
+// type), then asks for the next report (NeedReport) while the managed side says there is more, and writes the
+// file that the caller asked for (the export path): for each report, a line of its unique fields' values, then
+// one line per occurrence with the values of its iteration's fields, tab separated. GetReportDescriptionStream
+// answers with the report file that it writes for a tabular report's description.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -104,7 +108,6 @@ namespace NativeReport
         {
             try
             {
-                NativeObject nativeObject = _objects[id];
                 string answer;
                 switch (command)
                 {
@@ -113,13 +116,13 @@ namespace NativeReport
                     case "ExportToImage":
                     case "Print":
                     case "Preview":
-                        answer = Render(nativeObject, arguments);
+                        answer = Render(_objects[id], arguments);
                         break;
                     case "GetReportDescriptionStream":
-                        answer = "0" + Separator + "The report engine stand-in does not build report descriptions.";
+                        answer = ReportFile.WriteTabular(arguments);
                         break;
                     default:
-                        answer = PrintValue(nativeObject, command, arguments);
+                        answer = PrintValue(_objects[id], command, arguments);
                         break;
                 }
                 result = Marshal.StringToHGlobalUni(answer);
@@ -153,43 +156,75 @@ namespace NativeReport
         {
             string[] parameters = File.ReadAllText(generateParamsPath).Split(new[] { Separator }, StringSplitOptions.None);
             string reportFilePath = parameters[0];
-            string exportFilePath = parameters.Length > 32 ? parameters[32] : string.Empty;
+            string defaultExportFilePath = parameters.Length > 32 ? parameters[32] : string.Empty;
+            string exportFilePath = defaultExportFilePath;
 
-            string[] report = CallManaged(nativeObject, "NeedReport", "0");
-            if (report[0] == "1" && report.Length > 2 && !string.IsNullOrEmpty(report[2]))
-                reportFilePath = report[2];
-            if (report[0] == "1" && report.Length > 7 && !string.IsNullOrEmpty(report[7]))
-                exportFilePath = report[7];
-
-            var lines = new List<string> { Path.GetFileNameWithoutExtension(reportFilePath) };
-            ReportFile reportFile = ReportFile.Read(reportFilePath);
-            if (reportFile.UniqueFields.Count > 0)
-                lines.Add(string.Join("\t", reportFile.UniqueFields.Select(field => NeedFieldData(nativeObject, string.Empty, field, 0))));
-            foreach (KeyValuePair<string, List<string>> iteration in reportFile.Iterations)
+            var exports = new Dictionary<string, List<string>>();
+            while (true)
             {
-                for (int occurrence = 1; NeedIteration(nativeObject, iteration.Key, occurrence); occurrence++)
-                    lines.Add(string.Join("\t", iteration.Value.Select(field => NeedFieldData(nativeObject, iteration.Key, field, occurrence))));
+                if (!string.IsNullOrEmpty(reportFilePath))
+                {
+                    List<string> lines;
+                    if (!exports.TryGetValue(exportFilePath, out lines))
+                        exports[exportFilePath] = lines = new List<string>();
+                    RenderReport(nativeObject, ReportFile.Read(reportFilePath), lines);
+                }
+
+                // The next report of the document (-1: the one after, in order); "1" in the second place means
+                // there is one, whose file the third place gives.
+                string[] report = CallManaged(nativeObject, "NeedReport", "-1");
+                if (report[0] != "1" || report.Length < 3 || report[1] != "1")
+                    break;
+                reportFilePath = report[2];
+                exportFilePath = report.Length > 7 && !string.IsNullOrEmpty(report[7]) ? report[7] : defaultExportFilePath;
             }
 
-            if (!string.IsNullOrEmpty(exportFilePath))
-                File.WriteAllLines(exportFilePath, lines, Encoding.UTF8);
+            foreach (KeyValuePair<string, List<string>> export in exports.Where(export => export.Key.Length > 0))
+                File.WriteAllLines(export.Key, export.Value, Encoding.UTF8);
             return "1";
         }
 
-        private static bool NeedIteration(NativeObject nativeObject, string iteration, int occurrence)
+        private static void RenderReport(NativeObject nativeObject, ReportFile reportFile, List<string> lines)
         {
-            string[] answer = CallManaged(nativeObject, "NeedIteration", string.Join(Separator, "0", "0", iteration, iteration, iteration, occurrence.ToString(CultureInfo.InvariantCulture), "0", "0"));
+            if (reportFile.UniqueFields.Count > 0)
+                lines.Add(string.Join("\t", reportFile.UniqueFields.Select(field => NeedFieldData(nativeObject, null, field))));
+            foreach (ReportIteration iteration in reportFile.Iterations)
+                RenderIteration(nativeObject, iteration, lines);
+        }
+
+        private static void RenderIteration(NativeObject nativeObject, ReportIteration iteration, List<string> lines)
+        {
+            for (int occurrence = 1; NeedIteration(nativeObject, iteration, occurrence); occurrence++)
+            {
+                if (iteration.Fields.Count > 0)
+                    lines.Add(string.Join("\t", iteration.Fields.Select(field => NeedFieldData(nativeObject, iteration, field))));
+                foreach (ReportIteration child in iteration.Iterations)
+                    RenderIteration(nativeObject, child, lines);
+            }
+        }
+
+        private static bool NeedIteration(NativeObject nativeObject, ReportIteration iteration, int occurrence)
+        {
+            string[] answer = CallManaged(nativeObject, "NeedIteration", string.Join(Separator,
+                "0", "0", iteration.Name, iteration.DesignName, iteration.Name, occurrence.ToString(CultureInfo.InvariantCulture), "0", "0"));
             return answer[0] == "1" && answer.Length > 1 && answer[1] == "1";
         }
 
         /// <summary>
-        /// Asks for one field's value as text (a user data field: kind 11, alphanumeric: type 1).
+        /// Asks for one field's value with the kind and the type that the report file gives it (no iteration for a
+        /// unique field), sending an empty value of that type (a number's is 0); a list box's value is its wording.
         /// </summary>
-        private static string NeedFieldData(NativeObject nativeObject, string iteration, string field, int occurrence)
+        private static string NeedFieldData(NativeObject nativeObject, ReportIteration iteration, ReportField field)
         {
+            string iterationName = iteration != null ? iteration.Name : string.Empty;
+            string iterationDesignName = iteration != null ? iteration.DesignName : string.Empty;
+            string dataType = field.DataType.ToString(CultureInfo.InvariantCulture);
             string[] answer = CallManaged(nativeObject, "NeedFieldData", string.Join(Separator,
-                "0", "0", iteration, iteration, iteration, "1", field, string.Empty, "0", "0", "11", field, "0", "1", string.Empty, string.Empty, string.Empty, "0", "0", "0"));
-            return answer[0] == "1" && answer.Length > 2 ? answer[2] : string.Empty;
+                "0", "0", iterationName, iterationDesignName, iterationName, dataType, field.Name, string.Empty, "0", "0",
+                field.Kind.ToString(CultureInfo.InvariantCulture), field.Name, "0", dataType, field.DataType == 2 ? "0" : string.Empty, string.Empty, string.Empty, "0", "0", "0"));
+            if (answer[0] != "1" || answer.Length < 3)
+                return string.Empty;
+            return answer[1] == "6" && answer.Length > 3 && !string.IsNullOrEmpty(answer[3]) ? answer[3] : answer[2];
         }
 
         private static string[] CallManaged(NativeObject nativeObject, string command, string arguments)

@@ -1,18 +1,46 @@
-// Part of the stand-in for the native report engine NativeReport.dll: reads a report file (.ifm, the Delphi
-// binary component stream that starts with "TPF0") for the names of its unique fields and of its iterations
-// with their iterated fields.
+// Part of the stand-in for the native report engine NativeReport.dll: the report file (.ifm, the Delphi binary
+// component stream that starts with "TPF0"). Reads its unique fields and its iterations with their iterated
+// fields as the reporting data side reads them (ReportDataDescriptionLoader): an iteration (TRGIteration) is
+// known by its component name and named by its IterationName (or IterationAlias); a field is named by its
+// ApplicationName (or its component name), an iterated field (TRGIterateField) belongs to the iteration its
+// Iteration property names; an iteration inside another (in the component tree) is iterated within it. Writes
+// the report file of a tabular (grid) report from the description that the managed side sends.
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text;
+using System.Xml.Linq;
 
 namespace NativeReport
 {
+    internal sealed class ReportField
+    {
+        public string Name;
+        /// <summary>The engine's data type number (1 text, 2 number, 3 date, 4 image, 6 list box).</summary>
+        public int DataType;
+        /// <summary>The engine's field kind number (10 constant: a unique field, 11 user data: an iterated field).</summary>
+        public int Kind;
+    }
+
+    internal sealed class ReportIteration
+    {
+        public string DesignName;
+        public string Name;
+        public readonly List<ReportField> Fields = new List<ReportField>();
+        public readonly List<ReportIteration> Iterations = new List<ReportIteration>();
+    }
+
     internal sealed class ReportFile
     {
-        public readonly List<string> UniqueFields = new List<string>();
-        public readonly List<KeyValuePair<string, List<string>>> Iterations = new List<KeyValuePair<string, List<string>>>();
+        private const int ConstantKind = 10;
+        private const int UserDataKind = 11;
 
+        public readonly List<ReportField> UniqueFields = new List<ReportField>();
+        public readonly List<ReportIteration> Iterations = new List<ReportIteration>();
+
+        private readonly Dictionary<string, ReportIteration> _iterationsByDesignName = new Dictionary<string, ReportIteration>();
+        private readonly List<KeyValuePair<string, ReportField>> _iteratedFields = new List<KeyValuePair<string, ReportField>>();
         private BinaryReader _reader;
 
         public static ReportFile Read(string path)
@@ -22,15 +50,21 @@ namespace NativeReport
                 return reportFile;
             using (var reader = new BinaryReader(File.OpenRead(path), Encoding.Default))
             {
-                if (new string(reader.ReadChars(4)) != "TPF0")
+                if (Encoding.ASCII.GetString(reader.ReadBytes(4)) != "TPF0")
                     return reportFile;
                 reportFile._reader = reader;
                 reportFile.ReadComponent(null);
             }
+            foreach (KeyValuePair<string, ReportField> iteratedField in reportFile._iteratedFields)
+            {
+                ReportIteration iteration;
+                if (iteratedField.Key != null && reportFile._iterationsByDesignName.TryGetValue(iteratedField.Key, out iteration))
+                    iteration.Fields.Add(iteratedField.Value);
+            }
             return reportFile;
         }
 
-        private void ReadComponent(List<string> iterationFields)
+        private void ReadComponent(ReportIteration parentIteration)
         {
             byte prefix = _reader.ReadByte();
             string className;
@@ -45,32 +79,90 @@ namespace NativeReport
                 className = Encoding.Default.GetString(_reader.ReadBytes(prefix));
             }
             string name = ReadShortString();
-            while (ReadShortString().Length > 0)
-                SkipValue(_reader.ReadByte());
+            var properties = new Dictionary<string, string>();
+            for (string propertyName = ReadShortString(); propertyName.Length > 0; propertyName = ReadShortString())
+                properties[propertyName] = ReadValue(_reader.ReadByte());
 
-            List<string> childFields = iterationFields;
+            ReportIteration childrenIteration = parentIteration;
             if (className == "TRGIteration")
             {
-                childFields = new List<string>();
-                Iterations.Add(new KeyValuePair<string, List<string>>(name, childFields));
+                childrenIteration = new ReportIteration { DesignName = name, Name = Value(properties, "IterationName") ?? Value(properties, "IterationAlias") ?? name };
+                (parentIteration != null ? parentIteration.Iterations : Iterations).Add(childrenIteration);
+                _iterationsByDesignName[name] = childrenIteration;
             }
             else if (className == "TRGUniqueField")
             {
-                UniqueFields.Add(name);
+                UniqueFields.Add(Field(name, properties, ConstantKind));
             }
-            else if (className == "TRGIterateField" && iterationFields != null)
+            else if (className == "TRGIterateField")
             {
-                iterationFields.Add(name);
+                _iteratedFields.Add(new KeyValuePair<string, ReportField>(Value(properties, "Iteration"), Field(name, properties, UserDataKind)));
             }
 
-            while (_reader.PeekChar() != 0)
-                ReadComponent(childFields);
+            while (PeekByte() > 0)
+                ReadComponent(childrenIteration);
             _reader.ReadByte();
+        }
+
+        private int PeekByte()
+        {
+            int next = _reader.BaseStream.ReadByte();
+            if (next >= 0)
+                _reader.BaseStream.Seek(-1, SeekOrigin.Current);
+            return next;
+        }
+
+        private static ReportField Field(string name, Dictionary<string, string> properties, int kind)
+        {
+            return new ReportField { Name = Value(properties, "ApplicationName") ?? name, DataType = DataTypeOf(Value(properties, "DataType")), Kind = kind };
+        }
+
+        /// <summary>
+        /// The engine's data type number of a field's DataType (rgdt...); a field of no known type is asked as text.
+        /// </summary>
+        private static int DataTypeOf(string dataType)
+        {
+            switch (dataType)
+            {
+                case "rgdtNumeric":
+                case "rgdtCurrency":
+                    return 2;
+                case "rgdtDateTime":
+                    return 3;
+                case "rgdtImage":
+                    return 4;
+                case "rgdtListBox":
+                    return 6;
+                default:
+                    return 1;
+            }
+        }
+
+        private static string Value(Dictionary<string, string> properties, string name)
+        {
+            string value;
+            return properties.TryGetValue(name, out value) && !string.IsNullOrEmpty(value) ? value : null;
         }
 
         private string ReadShortString()
         {
             return Encoding.Default.GetString(_reader.ReadBytes(_reader.ReadByte()));
+        }
+
+        /// <summary>
+        /// Reads one property value of the given type (Delphi's TValueType): the text of a string or identifier,
+        /// null for any other value, which is skipped.
+        /// </summary>
+        private string ReadValue(byte valueType)
+        {
+            switch (valueType)
+            {
+                case 6: case 7: return ReadShortString();
+                case 12: return Encoding.Default.GetString(_reader.ReadBytes(_reader.ReadInt32()));
+                case 18: return Encoding.Unicode.GetString(_reader.ReadBytes(_reader.ReadInt32() * 2));
+                case 20: return Encoding.UTF8.GetString(_reader.ReadBytes(_reader.ReadInt32()));
+                default: SkipValue(valueType); return null;
+            }
         }
 
         /// <summary>
@@ -108,6 +200,47 @@ namespace NativeReport
                 case 18: _reader.ReadBytes(_reader.ReadInt32() * 2); break;
                 default: throw new InvalidDataException("Unknown value type " + valueType + " in the report file.");
             }
+        }
+
+        /// <summary>
+        /// Writes, beside the temporary files, the report file of a tabular report from its description (the
+        /// TabularReportDescription that the managed side serializes): a body structure holding one iteration, one
+        /// iterated field per column, named by the column's property name (the data column that the managed side
+        /// fills). The grid's data holds every column as text but its pictures. Returns the file's path.
+        /// </summary>
+        public static string WriteTabular(string descriptionPath)
+        {
+            XElement description = XDocument.Load(descriptionPath).Root;
+            List<XElement> columns = description.Elements("Columns").Elements("TabularColumnReportDescription").ToList();
+            int width = columns.Sum(column => (int?)column.Element("Width") ?? 0);
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".ifm");
+            using (var writer = new BinaryWriter(File.Create(path), Encoding.Default))
+            {
+                Action<string> shortString = text => { byte[] bytes = Encoding.Default.GetBytes(text); writer.Write((byte)bytes.Length); writer.Write(bytes); };
+                Action<string, byte, string> textProperty = (name, valueType, value) => { shortString(name); writer.Write(valueType); shortString(value); };
+                Action<string, int> integerProperty = (name, value) => { shortString(name); writer.Write((byte)4); writer.Write(value); };
+                Action<string, string> component = (className, name) => { shortString(className); shortString(name); };
+                Action end = () => writer.Write((byte)0);
+
+                writer.Write(Encoding.ASCII.GetBytes("TPF0"));
+                component("TForm", "TabularReport"); end();
+                component("TRGStructure", "Body");
+                textProperty("ParentReport", 6, "Report"); integerProperty("Left", 0); integerProperty("Top", 0); integerProperty("Width", width); integerProperty("Height", 0); end();
+                component("TRGIteration", "Rows"); textProperty("IterationName", 6, "Rows"); end(); end();
+                end();
+                component("TRGReport", "Report"); textProperty("Body", 7, "Body"); end(); end();
+                for (int index = 0; index < columns.Count; index++)
+                {
+                    string dataType = (string)columns[index].Element("DataType");
+                    component("TRGIterateField", "Column" + (index + 1));
+                    textProperty("ApplicationName", 6, (string)columns[index].Element("PropertyName") ?? string.Empty);
+                    textProperty("Iteration", 6, "Rows");
+                    textProperty("DataType", 7, dataType == "Image" || dataType == "Picture" ? "rgdtImage" : "rgdtAlphanumeric");
+                    end(); end();
+                }
+                end();
+            }
+            return path;
         }
     }
 }
