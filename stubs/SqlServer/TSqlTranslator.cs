@@ -4,8 +4,8 @@
 // CONVERT, QUOTENAME, DB_ID, SCHEMA_ID, OBJECT_ID, TYPE_ID, HAS_DBACCESS, SERVERPROPERTY, string concatenation with +,
 // table hints, CROSS/OUTER APPLY, MERGE's BY TARGET, DELETE ... FROM ... INNER JOIN (DELETE ... USING), a table-valued
 // parameter (its rows as a JSON record set), a table variable (its temporary table) and the catalog views read
-// (sys.databases, schemas, tables, table_types, columns, types, extended_properties; names compared case-insensitively)
-// are rewritten; the rest is passed on.
+// (sys.databases, schemas, tables, table_types, columns, types, extended_properties, fn_listextendedproperty; names
+// compared case-insensitively) are rewritten; the rest is passed on.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -478,6 +478,28 @@ namespace Lanlavik.SqlServer.PostgreSql
                     }
                     _t.AddEdit(first, last, () => string.Empty);
                 }
+            }
+
+            /// <summary>
+            /// fn_listextendedproperty(name, ...) of the database's level (the other arguments null): its properties of that
+            /// name (all when null), from the table sp_addextendedproperty keeps (objtype, objname, name, value).
+            /// </summary>
+            public override void Visit(SchemaObjectFunctionTableReference node)
+            {
+                if (!string.Equals(node.SchemaObject.BaseIdentifier.Value, "fn_listextendedproperty", StringComparison.OrdinalIgnoreCase))
+                {
+                    return;
+                }
+                int last = node.Parameters[node.Parameters.Count - 1].LastTokenIndex;
+                while (_t._tokens[last].TokenType != TSqlTokenType.RightParenthesis)
+                {
+                    last++;
+                }
+                string alias = node.Alias == null ? " AS " + Quote(node.SchemaObject.BaseIdentifier.Value) : string.Empty;
+                _t.AddEdit(node.FirstTokenIndex, last, () => !_t._batch.HasExtendedProperties
+                    ? "(SELECT NULL::text AS objtype, NULL::text AS objname, ''::text AS name, ''::text AS value WHERE false)" + alias
+                    : "(SELECT NULL::text AS objtype, NULL::text AS objname, name, value FROM public.lanlavik_extended_property WHERE name = " + _t.Render(node.Parameters[0])
+                        + " OR " + _t.Render(node.Parameters[0]) + " IS NULL)" + alias);
             }
 
             public override void Visit(VariableTableReference node)

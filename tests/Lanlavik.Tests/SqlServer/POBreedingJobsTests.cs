@@ -203,6 +203,28 @@ namespace Lanlavik.Tests.SqlServer
         }
 
         [Fact]
+        public void ABreedingLimitSavedForTheDomainIsReadBackAndChecksTheSowsUltrasonography()
+        {
+            AsClient(database =>
+            {
+                ProductionUnit unit = AddBreedingUnit();
+                AnimalCareerInit sow = AddSowCareer(unit, false);
+                IPreferenceService preferences = ServiceProviderHelper<IPreferenceService>.Instance;
+                var scan = new BreedingUltrasonography { Id = Guid.NewGuid(), BreederId = sow.BreederId, UltrasonographyDate = Covering.AddDays(28), UltrasonographyResult = BreedingEventNature.PositiveUltrasonography,
+                    RemarkValues = new RemarkValues { ConceptKind = RemarkConceptKind.Breeding_Ultrasonography, SubConceptKind = RemarkSubConceptKind.Breeding_Ultrasonography_Ultrasonography } };
+
+                // The limits screen (InputPreferenceLimitModule) saves and loads the domain's limits through the preference service.
+                Check(preferences.UpdatePreferenceBreedingLimit(new PreferenceLimit { CoveringUltrasonIntervalMin = 30, CoveringFarrowingIntervalMax = 120 }));
+                PreferenceLimit read = preferences.LoadPreferenceBreedingLimit(Specification.IFIP).Value;
+                BusinessResult saved = ServiceProviderHelper<IBreedingUltrasonographyService>.Instance.Save(Specification.IFIP, unit.FarmId, unit.Id,
+                    new List<BreedingUltrasonography> { scan }, new List<BreedingUltrasonography>(), new List<BreedingUltrasonography>());
+
+                Assert.Equal(new int?[] { 30, 120, null }, new[] { read.CoveringUltrasonIntervalMin, read.CoveringFarrowingIntervalMax, read.CoveringFarrowingIntervalMin });
+                Assert.Equal(BusinessErrorKindsCore.CoveringUltrasonographyInterval, Assert.Single(saved.AllErrors()).ErrorKind);
+            });
+        }
+
+        [Fact]
         public void ABatchScheduleIsSavedAndItsBatchHoldsTheSowCoveredInIt()
         {
             AsClient(database =>
@@ -239,8 +261,6 @@ namespace Lanlavik.Tests.SqlServer
                 var column = new FilterPeriodResultColumn { ColumnNo = 1, Kind = PeriodResultKind.Filter, DateFrom = Entry, DateTo = today, SowFilterResult = new SowFilterResult { ProductionUnitIds = new List<Guid> { unit.Id } } };
                 var filter = new FilterReturnAnalysis { ProductionUnitIds = new List<Guid> { unit.Id }, DateFrom = Entry, DateTo = today };
 
-                // The specification's row, as the database upgrade's reference-data script (Specification.sql, in no part) writes it.
-                database.Scalar("INSERT INTO PO.Specification (Id, Code, Name, BreedingCalculationKind, CountryId, RepositoryEditorId) VALUES (1, 'IFIP', 'IFIP', 'A', 'FR', 1)");
 
                 BusinessResult<Dictionary<int, List<PeriodResultCriterion>>> period = ServiceProviderHelper<IPeriodResultService>.Instance.LoadG3TPeriodResults(Specification.IFIP, new FilterPeriodResult { FilterPeriodResultColumns = new List<FilterPeriodResultColumn> { column } }, BreedingCalculationKind.IFIP, null, Guid.NewGuid(), today);
                 BusinessResult<ReturnAnalysisLoaded> analysis = ServiceProviderHelper<IReturnAnalysisService>.Instance.LoadCoveringAnalysisResult(Specification.IFIP, Guid.Empty, unit.FarmId, filter, today);

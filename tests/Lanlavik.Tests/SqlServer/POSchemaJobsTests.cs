@@ -4,11 +4,16 @@ using System.IO;
 using System.Linq;
 using Lanlavik.Configuration;
 using Lanlavik.Data;
+using Lanlavik.Data.SqlClient;
+using Lanlavik.Porc.Common;
 using Lanlavik.Porc.Common.UserDirectories;
 using Lanlavik.Porc.Core;
 using Lanlavik.Porc.Core.Administration;
 using Lanlavik.Porc.Core.Breeding.Lists;
+using Lanlavik.Porc.Core.Breeding.Results;
 using Lanlavik.Porc.Core.Common.Repositories;
+using Lanlavik.Porc.Core.Common.Results;
+using Lanlavik.Porc.Core.Common.Specifications;
 using Lanlavik.Porc.Core.Common.Views;
 using Lanlavik.Progiciel.Data;
 using Lanlavik.Progiciel.Data.Authentication;
@@ -79,6 +84,37 @@ namespace Lanlavik.Tests.SqlServer
             }
         }
     
+
+        [Fact]
+        public void TheDatabaseUpgradeWritesTheReferenceDataOnceOnAnEmptyDatabase()
+        {
+            // The farm's database was made empty and upgraded as DatabaseService does it (schemas, then the data scripts);
+            // a database of an earlier version is upgraded again by the same steps.
+            using (var farm = new Farm(typeof(DatabaseService), typeof(SpecificationService), typeof(ResultCriterionService)))
+            {
+                ApplicationDescription application = ConfigDeployment._applicationInformations;
+                ConfigDeployment.ApplicationInformations = new ApplicationDescription { ApplicationName = "Porc", Version = "5.2.1", VersionBaseMax = "5.2.1" };
+                string[] tables = { "PO.Specification", "PO.HealthUnit", "PO.HealthUnitSpecification", "PO.RepositoryEditor", "PO.Partnership", "PO.ResultCriterion", "PO.PreferenceCategory", "IP.Task" };
+                Func<string> rows = () => string.Join(" ", tables.Select(table => farm.Database.Scalar("SELECT COUNT(*) FROM " + table)));
+                try
+                {
+                    new SqlHelper(PostgreSqlDatabase.DataSource).AddMetaData(farm.Database.Name, "VersionBase", "5.2.0");
+                    string written = rows();
+
+                    Assert.True(ServiceProviderHelper<IDatabaseService>.Instance.IsDatabaseNeedsUpdate().Value);
+                    PODatabase.Upgrade(farm.Database.Name);
+                    Assert.Equal(written, rows());
+                }
+                finally
+                {
+                    ConfigDeployment.ApplicationInformations = application;
+                }
+                ISpecificationService specifications = ServiceProviderHelper<ISpecificationService>.Instance;
+                Assert.Equal(BreedingCalculationKind.IFIP, specifications.LoadSpecification(Specification.IFIP).Value.BreedingCalculation);
+                Assert.NotNull(specifications.LoadSpecification(14).Value);
+                Assert.Contains(ServiceProviderHelper<IResultCriterionService>.Instance.LoadResultCriterions().Value, criterion => criterion.Id == Result.TauxFecondationParPortee);
+            }
+        }
 
         [Fact]
         public void AViewIsSavedChosenAndListedForItsUser()

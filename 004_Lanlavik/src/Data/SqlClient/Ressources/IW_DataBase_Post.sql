@@ -1,0 +1,2 @@
+-- Invariant (non-localized) data of the IW schema, run by the database upgrade (029 DatabaseService) after the
+-- framework's localized resources: the code names no such row; nothing to write.

@@ -1,0 +1,3 @@
+-- Reference data of the database upgrade (029 DatabaseService.UpdateProjectResources, run after the PO schema).
+-- PO.AdministrationRoute: no administration route is named by the code (the products' routes come with
+-- their lists); nothing to write.

@@ -1,0 +1,3 @@
+-- Reference data of the database upgrade (029 DatabaseService.UpdateProjectResources, run after the PO schema).
+-- PO.DataExchangeFormat and its links: the code names the readers (IDataExchangeReader) but no format
+-- (id, name, version); nothing to write.

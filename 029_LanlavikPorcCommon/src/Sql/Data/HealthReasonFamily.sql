@@ -1,0 +1,3 @@
+-- Reference data of the database upgrade (029 DatabaseService.UpdateProjectResources, run after the PO schema).
+-- PO.HealthReasonFamily: no family is named by the code (Constants.NullHealthReasonFamilyId stands, in
+-- memory, for "no family" and is never looked up); nothing to write.

@@ -1,0 +1,2 @@
+-- Reference data of the database upgrade (029 DatabaseService.UpdateProjectResources, run after the PO schema).
+-- PO.MobileBreedingEventRule: the code names no rule; nothing to write.

@@ -1,0 +1,3 @@
+-- Reference data of the database upgrade (029 DatabaseService.UpdateProjectResources, run after the PO schema).
+-- Preferences: no table of the PO schema lists the preferences themselves (PO.PreferenceCategory,
+-- PO.PreferenceDefinition and PO.PreferenceValue name them by id); nothing to write.

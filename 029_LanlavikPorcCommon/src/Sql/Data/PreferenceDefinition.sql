@@ -1,0 +1,3 @@
+-- Reference data of the database upgrade (029 DatabaseService.UpdateProjectResources, run after the PO schema).
+-- PO.PreferenceDefinition: the code gives no preference's minimum, maximum, format or mandatory flag;
+-- nothing to write.

@@ -1,0 +1,3 @@
+-- Reference data of the database upgrade (029 DatabaseService.UpdateProjectResources, run after the PO schema).
+-- PO.PreferenceValue: the default values (no domain, per specification): the preference entities give
+-- none; nothing to write (each domain's values are saved through the preference service).

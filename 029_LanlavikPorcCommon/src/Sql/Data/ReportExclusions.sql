@@ -1,0 +1,2 @@
+-- Reference data of the database upgrade (029 DatabaseService.UpdateProjectResources, run after the PO schema).
+-- PO.ReportExclusion: no report is named by the code; nothing to write. Run with @SqlUpdate = 1.

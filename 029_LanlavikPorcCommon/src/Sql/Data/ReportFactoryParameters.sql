@@ -1,0 +1,2 @@
+-- Reference data of the database upgrade (029 DatabaseService.UpdateProjectResources, run after the PO schema).
+-- PO.ReportFactoryParameter: the code gives no report's factory parameters; nothing to write.

@@ -1,0 +1,3 @@
+-- Reference data of the database upgrade (029 DatabaseService.UpdateProjectResources, run after the PO schema).
+-- PO.Report, PO.ReportContent: the code names no report (the reports' contents, Lanlavik.Porc.Ifm.*, are in no
+-- part); nothing to write. Run with @SqlUpdate = 1 (update mode).

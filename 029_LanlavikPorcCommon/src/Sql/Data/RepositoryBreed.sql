@@ -1,0 +1,3 @@
+-- Reference data of the database upgrade (029 DatabaseService.UpdateProjectResources, run after the PO schema).
+-- PO.RepositoryBreed: a repository's breeds hang on a PO.Repository that only the repository update
+-- (back office import) brings; the code names none; nothing to write.

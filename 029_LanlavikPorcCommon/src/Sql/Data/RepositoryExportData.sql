@@ -1,0 +1,4 @@
+-- Reference data of the database upgrade (029 DatabaseService.UpdateProjectResources, run after the PO schema).
+-- PO.RepositoryExportData: an export is read through its PO.Repository (RepositoryId), which only the
+-- repository update brings; the code names the exports' concept ids (RepositoryExportData.*RepositoryConceptId,
+-- compared with the user's repositories' concepts) but no repository to hang them on; nothing to write.

@@ -1,0 +1,4 @@
+-- Reference data of the database upgrade (029 DatabaseService.UpdateProjectResources, run after the PO schema).
+-- PO.RepositoryHealthReason: a repository's health reasons hang on a PO.Repository that only the
+-- repository update brings; the code names none (Constants.EmptyHealthReasonId is the analysis' own, in memory);
+-- nothing to write.

@@ -1,0 +1,3 @@
+-- Reference data of the database upgrade (029 DatabaseService.UpdateProjectResources, run after the PO schema).
+-- PO.RepositoryPigletMortality: a repository's piglet mortalities hang on a PO.Repository that only
+-- the repository update brings; the code names none (the analysis' "others" id is its own, in memory); nothing to write.

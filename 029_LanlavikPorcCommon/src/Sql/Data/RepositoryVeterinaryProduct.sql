@@ -1,0 +1,3 @@
+-- Reference data of the database upgrade (029 DatabaseService.UpdateProjectResources, run after the PO schema).
+-- PO.RepositoryVeterinaryProduct: a repository's products hang on a PO.Repository that only the
+-- repository update brings; the code names none; nothing to write.

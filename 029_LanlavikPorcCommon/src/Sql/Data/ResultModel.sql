@@ -1,0 +1,3 @@
+-- Reference data of the database upgrade (029 DatabaseService.UpdateProjectResources, run after the PO schema).
+-- PO.ResultModel, PO.ResultModelItem: the code looks a model up by specification and kind but names no
+-- model (id, code) nor its criteria; nothing to write.

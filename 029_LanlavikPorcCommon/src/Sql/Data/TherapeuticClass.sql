@@ -1,0 +1,3 @@
+-- Reference data of the database upgrade (029 DatabaseService.UpdateProjectResources, run after the PO schema).
+-- PO.TherapeuticClass: no therapeutic class is named by the code (the rules read IsVaccine of the
+-- product's class); nothing to write.

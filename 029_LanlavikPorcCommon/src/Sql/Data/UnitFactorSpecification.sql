@@ -1,0 +1,2 @@
+-- Reference data of the database upgrade (029 DatabaseService.UpdateProjectResources, run after the PO schema).
+-- PO.UnitFactorSpecification: no unit factor is named by the code; nothing to write.

@@ -1,0 +1,2 @@
+-- Reference data of the database upgrade (029 DatabaseService.UpdateProjectResources, run after the PO schema).
+-- PO.View: the code names no factory view; nothing to write.
