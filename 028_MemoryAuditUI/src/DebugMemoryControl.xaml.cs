@@ -154,6 +154,7 @@ namespace MemoryAudit.UI
             {
                 MessageBox.Show(e.Message);	
                 System.Windows.Application.Current.Shutdown();
+                return;
             }
             DataContext = this;
 
@@ -398,10 +399,10 @@ namespace MemoryAudit.UI
 
             
             DumpHeapStatObjectCollection objetsCourants = new DumpHeapStatObjectCollection();
-            // PremSNAP is null only before the very first snapshot. It is stored as is, and the
-            // working collection is cloned from it so that later reductions never touch the
-            // baseline.
-            if (PremSNAP == null)
+            // PremSNAP is null before the very first snapshot and empty after a Reset: the snapshot
+            // then becomes the baseline. It is stored as is, and the working collection is cloned
+            // from it so that later reductions never touch the baseline.
+            if (PremSNAP == null || PremSNAP.Count == 0)
             {
                 //copie pour pouvoir reduire la collection par la suite
                 PremSNAP = objets;
