@@ -29,7 +29,6 @@ namespace Lanlavik.Zenrolin.Common
         CustomConsolidation,
         Lifecycle,
         History,
-        Attach,
         BaseAttach,
         BaseBackUp,
         BaseCreation,
@@ -47,10 +46,14 @@ namespace Lanlavik.Zenrolin.Common
         ListingTable,
         NoBackupScripts,
         RebuildIndex,
-        RestoreBase,
-        RestoreBaseAndOptimize,
         SetOfflineDatabase,
         SetOnlineDatabase,
+
+        // The names the view (Gestion_BaseView) reads for the actions that the form and its lookup call BaseAttach,
+        // BaseRestore and BaseRestoreControl: the same actions.
+        Attach = BaseAttach,
+        RestoreBase = BaseRestore,
+        RestoreBaseAndOptimize = BaseRestoreControl,
     }
 
     /// <summary>

@@ -47,31 +47,25 @@ namespace Lanlavik.Zenrolin.Common
             // guarded block below.
             var helper = new Lanlavik.Data.SqlClient.SqlHelper(param.Instance);
 
+            // The actions that the form (GestionBaseForm.CanExecuteAction) and its module (GestionBaseModule.ExecuteAction)
+            // carry out.
             list.AddRange(new List<GestionBaseAction>
             {
-                GestionBaseAction.Supervision,
-                GestionBaseAction.Synchronisation,
-                GestionBaseAction.SynchronisationPartielle,
-                GestionBaseAction.SynchronisationTransfert,
-                GestionBaseAction.SynchronisationReprise,
-                GestionBaseAction.WorkloadPrediction,
-                GestionBaseAction.SpareceParts,
-                GestionBaseAction.Jobpacking,
-                GestionBaseAction.Travel,
-                GestionBaseAction.WorkingHours,
-                GestionBaseAction.Avail,
-                GestionBaseAction.Availability,
-                GestionBaseAction.Reservation,
-                GestionBaseAction.ExtensionEquipment,
-                GestionBaseAction.ExtensionBehavior,
-                GestionBaseAction.SpecificTreatment,
-                GestionBaseAction.Notification,
-                GestionBaseAction.GammeAndPlanning,
-                GestionBaseAction.DetailsBase,
-                GestionBaseAction.Administration,
-                GestionBaseAction.CustomConsolidation,
-                GestionBaseAction.Lifecycle,
-                GestionBaseAction.History
+                GestionBaseAction.BaseAttach,
+                GestionBaseAction.BaseBackUp,
+                GestionBaseAction.BaseCreation,
+                GestionBaseAction.BaseDetach,
+                GestionBaseAction.BaseRestore,
+                GestionBaseAction.BaseRestoreControl,
+                GestionBaseAction.CheckDatabaseIntegrity,
+                GestionBaseAction.CreateSqlTablesScript,
+                GestionBaseAction.DatabaseUpgrade,
+                GestionBaseAction.DisableDatabaseIndex,
+                GestionBaseAction.ExecuteSqlQuery,
+                GestionBaseAction.GetInfoSqlServer,
+                GestionBaseAction.RebuildIndex,
+                GestionBaseAction.SetOfflineDatabase,
+                GestionBaseAction.SetOnlineDatabase
             });
 
             // Actions are sorted by their displayed text, ignoring case under the invariant
@@ -80,7 +74,8 @@ namespace Lanlavik.Zenrolin.Common
             list = list.OrderBy(action => EnumHelper.GetResourceString(action), StringComparer.InvariantCultureIgnoreCase).ToList();
 
             // Each case removes the actions that are not allowed in that state. States not listed
-            // here keep the full list. List.Remove does nothing when the item is absent.
+            // here keep the full list. List.Remove does nothing when the item is absent: none of the
+            // actions removed below is listed above, so every state keeps them all.
             switch (param.DataBaseState)
             {
                 case (int)GestionBaseState.Blocked:
@@ -96,9 +91,6 @@ namespace Lanlavik.Zenrolin.Common
                 case (int)GestionBaseState.Installed:
                     list.Remove(GestionBaseAction.Availability);
                     break;
-                // Prepared removes most actions. Availability, Travel, the partial sync variants
-                // other than SynchronisationPartielle, and the extension and history actions
-                // remain.
                 case (int)GestionBaseState.Prepared:
                     list.Remove(GestionBaseAction.SpareceParts);
                     list.Remove(GestionBaseAction.Supervision);
@@ -121,9 +113,6 @@ namespace Lanlavik.Zenrolin.Common
                 case (int)GestionBaseState.Treatment:
                     list.Remove(GestionBaseAction.Availability);
                     break;
-                // With no known state, only Supervision, SynchronisationPartielle,
-                // SynchronisationTransfert, SynchronisationReprise, ExtensionEquipment,
-                // DetailsBase, Lifecycle and History remain.
                 case null:
                     list.Remove(GestionBaseAction.Synchronisation);
                     list.Remove(GestionBaseAction.WorkloadPrediction);

@@ -48,7 +48,6 @@ namespace Lanlavik.Zenrolin.Common.GestionBase
             string message = null;
             switch (CurrentItem.Action)
             {
-                case GestionBaseAction.Attach:
                 case GestionBaseAction.BaseAttach:
                     done = Attach(true);
                     message = "Application.GestionBaseForm.AttachBaseOK";
@@ -68,8 +67,6 @@ namespace Lanlavik.Zenrolin.Common.GestionBase
                     break;
                 case GestionBaseAction.BaseRestore:
                 case GestionBaseAction.BaseRestoreControl:
-                case GestionBaseAction.RestoreBase:
-                case GestionBaseAction.RestoreBaseAndOptimize:
                     done = RestoreBackUp(true);
                     message = "Application.GestionBDDForm.RestoreBaseOK";
                     break;
