@@ -66,6 +66,13 @@ namespace Lanlavik.Zenrolin.Common
 				// Any lookup error is raised even when a server was found.
 				ThrowBusinessResult(businessResult);
 			}
+
+			// The history is kept in the base of the backup connections (IP.BackupHistory), the one the setup
+			// parameters give.
+			using (var connection = new ConnectBase(ConnectionType.BackupConnections))
+			{
+				DataBase = connection.CurrentDatabase;
+			}
 		}
 
 		#region Manager events
