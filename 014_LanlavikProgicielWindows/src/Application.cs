@@ -256,6 +256,9 @@ namespace Lanlavik.Progiciel.Windows
         protected override void OnStartup(StartupEventArgs e)
         {
             base.OnStartup(e);
+            // The start's dialogs (login, domain creation, farm selection) are windows of their own: closing the last of
+            // them would end the application before its main window is built, as RemotingApplicationBase avoids.
+            ShutdownMode = ShutdownMode.OnExplicitShutdown;
             Start();
             if (!OpenSession() || !SessionOpened())
             {
@@ -283,6 +286,8 @@ namespace Lanlavik.Progiciel.Windows
             }
             ApplicationControl = new ApplicationControl();
             host.Content = ApplicationControl;
+            // From now on the application ends with its main window.
+            ShutdownMode = ShutdownMode.OnMainWindowClose;
             host.Show();
             OnLoaded();
             Started();
