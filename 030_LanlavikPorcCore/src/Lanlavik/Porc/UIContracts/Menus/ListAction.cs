@@ -1,4 +1,3 @@
-using Lanlavik.Porc.Core.Common.Remarks;
 using Lanlavik.Porc.Core.Genetic.Lists;
 using Lanlavik.Porc.Core.Health.Lists;
 using Lanlavik.Windows;
@@ -9,13 +8,13 @@ namespace Lanlavik.Porc.UIContracts.Menus
 {
 	/// <summary>
 	/// Tree of the reference lists that the list manager (<see cref="Lanlavik.Porc.Common.POCommands.ShowListCommand"/>) offers:
-	/// one action per list form, opening it through its form proxy.
+	/// one action per list form, opening it through its form proxy. The remarks form (InputRemarkForm) is not one of them:
+	/// InputRemarkModule.AddRemarkCommand opens it with a remark lookup's LookupRemarkModule, from which alone it makes its module.
 	/// </summary>
 	public class ListAction : Action
 	{
 		public ListAction()
 		{
-			Add(UIFormProxy<InputRemarkFormProxy>.ShowCommand);
 			Add(UIFormProxy<InputCrossBreedFormProxy>.ShowCommand);
 			Add(UIFormProxy<InputRemarkTattooingFormProxy>.ShowCommand);
 			Add(UIFormProxy<InputRemarksCategoryTattooingFormProxy>.ShowCommand);
