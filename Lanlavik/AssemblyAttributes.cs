@@ -8,12 +8,7 @@ using Lanlavik.ServiceModel;
 [assembly: InternalsVisibleTo("DiagnosticSynchro")]
 [assembly: InternalsVisibleTo("PorcServer")]
 [assembly: InternalsVisibleTo("Lanlavik.Tests")]
-
-// The lookup kinds that the code opens by id (LookupKindsManagerInternal.GetKind finds them in these dictionaries, merged
-// at the start by InitializerManager): the framework's, the report designer's and the Porc ones.
-[assembly: Lanlavik.Windows.Lookups.Internal.LookupKinds.InitializerLookup("024_LanlavikWindows/src/Lookups/LookupKinds/FrameworkLookupKinds.xaml")]
-[assembly: Lanlavik.Windows.Lookups.Internal.LookupKinds.InitializerLookup("018_LanlavikReportingDesigning/src/Lookup/DesignerLookupKinds.xaml")]
-[assembly: Lanlavik.Windows.Lookups.Internal.LookupKinds.InitializerLookup("037_LanlavikPorcCore/src/PorcLookupKinds.xaml")]
+[assembly: InternalsVisibleTo("PorcClient")]
 
 // The library's XAML namespace: the PAML transformer's XAML (prefix "i", PamlTemplateBase.LanlavikNamespace) and the
 // forms that name it reach the IW.Windows types through it.

@@ -3,6 +3,12 @@ using Lanlavik.Porc.Common;
 using Lanlavik.Porc.Core;
 using Lanlavik.Porc.UIContracts.Menus;
 using Lanlavik.Progiciel;
+using Lanlavik.Windows.Lookups.Internal.LookupKinds;
+
+// The lookup kinds that the library's code opens by id (LookupKindsManagerInternal.GetKind finds them in this
+// dictionary, merged at the start by InitializerManager). The client registers them: the library's own initializers
+// run in the application server's start as well, which has no WPF.
+[assembly: InitializerLookup("LookupKinds.xaml")]
 
 namespace Lanlavik.Porc.Client
 {

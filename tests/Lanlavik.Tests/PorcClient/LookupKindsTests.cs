@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Xml.Linq;
 using Lanlavik.Windows.Lookups.Internal.LookupKinds;
@@ -9,9 +10,9 @@ using Xunit;
 namespace Lanlavik.Tests.PorcClient
 {
     /// <summary>
-    /// The lookup kinds the code opens by id (LookupHelper.KindId, LookupKindsManager.GetKind): the dictionaries the
-    /// library registers with its InitializerLookup attributes, where LookupKindsManagerInternal.GetKind finds them
-    /// (WPF merges them at the start; here they are read as text).
+    /// The lookup kinds the code opens by id (LookupHelper.KindId, LookupKindsManager.GetKind): the dictionary the Porc
+    /// client registers with its InitializerLookup attribute, where LookupKindsManagerInternal.GetKind finds them (WPF
+    /// merges it at the start; here it is read as text).
     /// </summary>
     public class LookupKindsTests
     {
@@ -23,12 +24,14 @@ namespace Lanlavik.Tests.PorcClient
         [Fact]
         public void KindIdsTheCodeOpensResolveToTheirLookupModules()
         {
+            var output = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            string client = Path.Combine(output.FullName, "..", "..", "..", "..", "..", "programs", "PorcClient");
+            Assembly program = Assembly.LoadFrom(Path.Combine(client, "bin", output.Parent.Name, output.Name, "PorcClient.exe"));
             Assembly library = typeof(InitializerLookupAttribute).Assembly;
-            string root = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "..");
             var modules = new Dictionary<string, string>();
-            foreach (InitializerLookupAttribute registration in library.GetCustomAttributes<InitializerLookupAttribute>())
+            foreach (CustomAttributeData registration in program.GetCustomAttributesData().Where(a => a.AttributeType.FullName == typeof(InitializerLookupAttribute).FullName))
             {
-                foreach (XElement kind in XDocument.Load(Path.Combine(root, registration.RessourcePath)).Root.Elements())
+                foreach (XElement kind in XDocument.Load(Path.Combine(client, (string)registration.ConstructorArguments[0].Value)).Root.Elements())
                 {
                     string id = (string)kind.Attribute("Id");
                     Assert.Equal(id, (string)kind.Attribute(Xaml + "Key"));
@@ -47,7 +50,8 @@ namespace Lanlavik.Tests.PorcClient
         private static string TypeName(XElement element, string value)
         {
             string[] name = value.Substring("{x:Type ".Length).TrimEnd('}').Split(':');
-            return element.GetNamespaceOfPrefix(name[0]).NamespaceName.Substring("clr-namespace:".Length) + "." + name[1];
+            string clrNamespace = element.GetNamespaceOfPrefix(name[0]).NamespaceName.Substring("clr-namespace:".Length);
+            return clrNamespace.Split(';')[0] + "." + name[1];
         }
     }
 }
