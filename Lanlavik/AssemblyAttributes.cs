@@ -8,6 +8,7 @@ using Lanlavik.ServiceModel;
 [assembly: InternalsVisibleTo("DiagnosticSynchro")]
 [assembly: InternalsVisibleTo("PorcServer")]
 [assembly: InternalsVisibleTo("Lanlavik.Tests")]
+[assembly: InternalsVisibleTo("PorcClient")]
 
 // The library's XAML namespace: the PAML transformer's XAML (prefix "i", PamlTemplateBase.LanlavikNamespace) and the
 // forms that name it reach the IW.Windows types through it.
