@@ -47,7 +47,34 @@ namespace Lanlavik.Zenrolin.Common
             // guarded block below.
             var helper = new Lanlavik.Data.SqlClient.SqlHelper(param.Instance);
 
-            // The actions that the form (GestionBaseForm.CanExecuteAction) and its module (GestionBaseModule.ExecuteAction)
+            list.AddRange(new List<GestionBaseAction>
+            {
+                GestionBaseAction.Supervision,
+                GestionBaseAction.Synchronisation,
+                GestionBaseAction.SynchronisationPartielle,
+                GestionBaseAction.SynchronisationTransfert,
+                GestionBaseAction.SynchronisationReprise,
+                GestionBaseAction.WorkloadPrediction,
+                GestionBaseAction.SpareceParts,
+                GestionBaseAction.Jobpacking,
+                GestionBaseAction.Travel,
+                GestionBaseAction.WorkingHours,
+                GestionBaseAction.Avail,
+                GestionBaseAction.Availability,
+                GestionBaseAction.Reservation,
+                GestionBaseAction.ExtensionEquipment,
+                GestionBaseAction.ExtensionBehavior,
+                GestionBaseAction.SpecificTreatment,
+                GestionBaseAction.Notification,
+                GestionBaseAction.GammeAndPlanning,
+                GestionBaseAction.DetailsBase,
+                GestionBaseAction.Administration,
+                GestionBaseAction.CustomConsolidation,
+                GestionBaseAction.Lifecycle,
+                GestionBaseAction.History
+            });
+
+            // Also the actions that the form (GestionBaseForm.CanExecuteAction) and its module (GestionBaseModule.ExecuteAction)
             // carry out.
             list.AddRange(new List<GestionBaseAction>
             {
@@ -74,8 +101,7 @@ namespace Lanlavik.Zenrolin.Common
             list = list.OrderBy(action => EnumHelper.GetResourceString(action), StringComparer.InvariantCultureIgnoreCase).ToList();
 
             // Each case removes the actions that are not allowed in that state. States not listed
-            // here keep the full list. List.Remove does nothing when the item is absent: none of the
-            // actions removed below is listed above, so every state keeps them all.
+            // here keep the full list. List.Remove does nothing when the item is absent.
             switch (param.DataBaseState)
             {
                 case (int)GestionBaseState.Blocked:
@@ -91,6 +117,9 @@ namespace Lanlavik.Zenrolin.Common
                 case (int)GestionBaseState.Installed:
                     list.Remove(GestionBaseAction.Availability);
                     break;
+                // Prepared removes most actions. Availability, Travel, the partial sync variants
+                // other than SynchronisationPartielle, and the extension and history actions
+                // remain.
                 case (int)GestionBaseState.Prepared:
                     list.Remove(GestionBaseAction.SpareceParts);
                     list.Remove(GestionBaseAction.Supervision);
@@ -113,6 +142,9 @@ namespace Lanlavik.Zenrolin.Common
                 case (int)GestionBaseState.Treatment:
                     list.Remove(GestionBaseAction.Availability);
                     break;
+                // With no known state, only Supervision, SynchronisationPartielle,
+                // SynchronisationTransfert, SynchronisationReprise, ExtensionEquipment,
+                // DetailsBase, Lifecycle and History remain.
                 case null:
                     list.Remove(GestionBaseAction.Synchronisation);
                     list.Remove(GestionBaseAction.WorkloadPrediction);
