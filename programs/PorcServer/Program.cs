@@ -3,9 +3,11 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using Lanlavik.Data.Backup;
 using Lanlavik.IO;
 using Lanlavik.Porc.Common.UserDirectories;
 using Lanlavik.Porc.Core;
+using Lanlavik.Progiciel.Data.Backup;
 using Lanlavik.Progiciel.Data.Authentication;
 using Lanlavik.Reflection;
 using Lanlavik.ServiceModel;
@@ -34,22 +36,32 @@ namespace Lanlavik.Porc.Server
         /// <summary>Starts the service application and opens the service manager, which opens each configured service when a client asks for it.</summary>
         private static CustomServiceHost Start()
         {
-            // The WCF files go where the hosts read them (ServicesParamsDirectoryPath/Wcf/<process>/<user>): the host
+            // The server's deployment from the application's WCF files (PO.ServiceModel.*.Config, the client's, beside it),
+            // which also gives the application's information (name, version, database versions) to the services. The WCF
+            // files then go where the hosts read them (ServicesParamsDirectoryPath/Wcf/<process>/<user>): the host
             // configuration is the program's own, the binding settings ship beside it.
+            ConfigDeployment.DeployServeurConfiguration("PO", TypeHost.ServicesHostTools);
             string wcfFolder = ConfigDeployment.WcfServiceParamsDirectory;
             Directory.CreateDirectory(wcfFolder);
             File.Copy(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile, Path.Combine(wcfFolder, "Wcf.Host.Config"), true);
             File.Copy(Path.Combine(PathUtils.GetCurrentAssemblyPath(), "Wcf.Configuration.Config"), Path.Combine(wcfFolder, "Wcf.Configuration.Config"), true);
 
             // What ServiceApplicationInitBase.InitServiceApplication finds by scanning the server's folder: the service
-            // application and the services, all in the one library (its scan loads the library reflection-only, which
-            // the library's WPF references stop under Mono).
+            // application, the services and the backup providers (BackupRegister), all in the one library (its scan loads
+            // the library reflection-only, which the library's WPF references stop under Mono).
             Assembly library = typeof(POServiceApplication).Assembly;
             var services = new Dictionary<string, ServiceParameter>();
             ServicesConfiguration.LoadConfigurationFromWcfFile(services);
             AssemblyServicesAttribute.RegisterServicesList = services.Keys
                 .Select(name => new RegisterClassInfo { FullNameType = name, AlmostFullNameType = library.GetType(name, true).GetAlmostFullName() })
                 .ToList();
+            foreach (Type provider in new[] { typeof(BackupProviderRoot), typeof(BackupProviderDomain), typeof(BackupProviderDataset) })
+            {
+                foreach (BackupRegisterAttribute register in provider.GetCustomAttributes(typeof(BackupRegisterAttribute), false))
+                {
+                    BackupRegisterAttribute.RegisterClassList[register.Id] = provider.GetAlmostFullName();
+                }
+            }
             ServiceApplicationBase.ServiceApplicationBaseAlmostFullName = typeof(POServiceApplication).GetAlmostFullName();
             ServiceApplicationBase.Instance.Start(TypeHost.ServicesHostTools);
             UserDirectoryManager.LoadUserDirectoryService(new POUserDirectory());

@@ -1,5 +1,6 @@
 // Stand-in for a SQL Server command (SqlCommand and its SqlParameterCollection): the command's T-SQL batch runs on
-// the PostgreSQL connection through TSqlBatch, the parameters that the code adds (SqlParameter) going as its values.
+// the PostgreSQL connection through TSqlBatch, the parameters that the code adds (SqlParameter) going as its values
+// (the output ones read back from it).
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
@@ -58,11 +59,23 @@ namespace Lanlavik.SqlServer.PostgreSql
             get { return CommandType == CommandType.StoredProcedure ? "EXEC " + CommandText + " " + string.Join(", ", _parameters.Cast<DbParameter>().Select(p => "@" + p.ParameterName.TrimStart('@') + " = @" + p.ParameterName.TrimStart('@'))) : CommandText; }
         }
 
+        /// <summary>The values of the output parameters, from the batch's variables.</summary>
+        private void ReadOutputs(TSqlBatch batch)
+        {
+            foreach (DbParameter parameter in _parameters.Cast<DbParameter>().Where(p => p.Direction != ParameterDirection.Input))
+            {
+                parameter.Value = batch.GetVariable(parameter.ParameterName).Value;
+            }
+        }
+
         public override int ExecuteNonQuery()
         {
             try
             {
-                return CreateBatch().ExecuteNonQuery(Text);
+                TSqlBatch batch = CreateBatch();
+                int affected = batch.ExecuteNonQuery(Text);
+                ReadOutputs(batch);
+                return affected;
             }
             catch (NpgsqlException ex)
             {
@@ -89,7 +102,10 @@ namespace Lanlavik.SqlServer.PostgreSql
         {
             try
             {
-                return CreateBatch().ExecuteReader(Text, behavior);
+                TSqlBatch batch = CreateBatch();
+                DbDataReader reader = batch.ExecuteReader(Text, behavior);
+                ReadOutputs(batch);
+                return reader;
             }
             catch (NpgsqlException ex)
             {

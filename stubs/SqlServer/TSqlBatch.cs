@@ -1,11 +1,12 @@
 // Stand-in for SQL Server's batch execution: a T-SQL batch, parsed by ScriptDom (Microsoft's T-SQL parser), runs on
-// PostgreSQL statement by statement. The batch's control flow (DECLARE, SET, IF, BEGIN...END, EXEC of a string) is
-// carried out here, each condition or value asked of PostgreSQL with the batch's variables as parameters; the other
+// PostgreSQL statement by statement. The batch's control flow (DECLARE, SET, IF, WHILE, BEGIN...END, EXEC of a string)
+// is carried out here, each condition or value asked of PostgreSQL with the batch's variables as parameters; the other
 // statements are translated to PostgreSQL's dialect (TSqlTranslator) and run with the variables they name as
 // parameters. The administration statements (CREATE/DROP DATABASE, BACKUP/RESTORE DATABASE) are done with
 // PostgreSQL's own means (CREATE/DROP DATABASE, pg_dump/pg_restore), as are the system procedures the jobs call
 // (extended properties, xp_instance_regread, INSERT ... EXEC xp_fileexist); a table variable is a temporary table, a
-// table type (CREATE TYPE ... AS TABLE) a composite type.
+// table type (CREATE TYPE ... AS TABLE) a composite type. INSERT ... EXEC of a string takes the rows of that batch (a USE
+// opening it reads another database); a procedure's OUTPUT parameters are handed back to the caller's variables.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -319,14 +320,27 @@ namespace Lanlavik.SqlServer.PostgreSql
                 ScalarExpression value = given != null ? given.ParameterValue : parameter.Value;
                 var type = parameter.DataType as SqlDataTypeReference;
                 Variable table = given != null && given.ParameterValue is VariableReference ? GetVariable(((VariableReference)given.ParameterValue).Name) : null;
-                body._variables[name] = table != null && table.Table != null ? table : new Variable
+                body._variables[name] = table != null && (table.Table != null || table.TempTable != null) ? table : new Variable
                 {
                     Value = value == null ? DBNull.Value : Evaluate(value) ?? DBNull.Value,
                     IsString = type != null && TSqlTranslator.IsStringType(type.SqlDataTypeOption),
+                    DbType = table != null ? table.DbType : null,
                 };
             }
             DbDataReader reader = body.Run(procedure.StatementList.Statements, wantReader);
             _affected = body._affected;
+            // An OUTPUT parameter given a variable hands its value back to it (the procedure's statements before its
+            // result have run).
+            foreach (ProcedureParameter parameter in procedure.Parameters.Where(p => p.Modifier == ParameterModifier.Output))
+            {
+                string name = parameter.VariableName.Value.TrimStart('@');
+                ExecuteParameter given = reference.Parameters.FirstOrDefault(p => p.Variable != null && string.Equals(p.Variable.Name.TrimStart('@'), name, StringComparison.OrdinalIgnoreCase));
+                Variable target = given != null && given.ParameterValue is VariableReference ? GetVariable(((VariableReference)given.ParameterValue).Name) : null;
+                if (target != null)
+                {
+                    target.Value = body._variables[name].Value;
+                }
+            }
             return reader;
         }
 
@@ -357,6 +371,12 @@ namespace Lanlavik.SqlServer.PostgreSql
         /// </summary>
         private void InsertExecute(InsertSpecification insert)
         {
+            var strings = ((ExecuteInsertSource)insert.InsertSource).Execute.ExecutableEntity as ExecutableStringList;
+            if (strings != null)
+            {
+                InsertExecuteString(insert, Parse(string.Concat(strings.Strings.Select(s => Convert.ToString(Evaluate(s))))));
+                return;
+            }
             var reference = (ExecutableProcedureReference)((ExecuteInsertSource)insert.InsertSource).Execute.ExecutableEntity;
             string procedureName = ProcedureName(reference.ProcedureReference.ProcedureReference.Name);
             if (!procedureName.EndsWith("xp_fileexist", StringComparison.Ordinal))
@@ -371,6 +391,46 @@ namespace Lanlavik.SqlServer.PostgreSql
                 + " SELECT CASE WHEN (pg_stat_file(@lanlavik_path, true)).isdir = false THEN 1 ELSE 0 END, CASE WHEN (pg_stat_file(@lanlavik_path, true)).isdir THEN 1 ELSE 0 END,"
                 + " CASE WHEN (pg_stat_file(@lanlavik_parent, true)).isdir THEN 1 ELSE 0 END",
                 translator.UsedVariables.Concat(new[] { "lanlavik_path", "lanlavik_parent" }));
+        }
+
+        /// <summary>
+        /// INSERT INTO ... EXEC (string): the rows of the string's batch inserted into the target; a USE that opens the
+        /// batch runs the rest of it in that database (a connection of its own, outside the transaction).
+        /// </summary>
+        private void InsertExecuteString(InsertSpecification insert, IList<TSqlStatement> statements)
+        {
+            var use = statements.FirstOrDefault() as UseStatement;
+            var rows = new List<object[]>();
+            using (SqlServerConnection other = use == null ? null
+                : new SqlServerConnection(new SqlConnectionStringBuilder(_owner.ConnectionString) { InitialCatalog = use.DatabaseName.Value, Enlist = false }.ConnectionString))
+            {
+                TSqlBatch batch = this;
+                if (other != null)
+                {
+                    other.Open();
+                    batch = new TSqlBatch(other, null, _timeout, Enumerable.Empty<DbParameter>());
+                }
+                using (DbDataReader reader = batch.Run(statements.Skip(use == null ? 0 : 1).ToList(), true))
+                {
+                    while (reader != null && reader.Read())
+                    {
+                        var values = new object[reader.FieldCount];
+                        reader.GetValues(values);
+                        rows.Add(values);
+                    }
+                }
+            }
+            var translator = new TSqlTranslator(this);
+            string target = translator.Translate(insert.Target);
+            foreach (object[] row in rows)
+            {
+                var names = row.Select((value, i) => "lanlavik_" + i).ToList();
+                for (int i = 0; i < row.Length; i++)
+                {
+                    _variables[names[i]] = new Variable { Value = row[i], IsString = row[i] is string };
+                }
+                NonQuery("INSERT INTO " + target + " VALUES (" + string.Join(", ", names.Select(n => "@" + n)) + ")", translator.UsedVariables.Concat(names));
+            }
         }
 
         private void RunStatement(TSqlStatement statement)
@@ -441,6 +501,15 @@ namespace Lanlavik.SqlServer.PostgreSql
                 foreach (TSqlStatement inner in block.StatementList.Statements)
                 {
                     RunStatement(inner);
+                }
+                return;
+            }
+            var loop = statement as WhileStatement;
+            if (loop != null)
+            {
+                while (Condition(loop.Predicate))
+                {
+                    RunStatement(loop.Statement);
                 }
                 return;
             }
@@ -555,8 +624,11 @@ namespace Lanlavik.SqlServer.PostgreSql
             using (var connection = new NpgsqlConnection(SqlServerConnection.ToNpgsql(_owner.ConnectionString, name) + ";Enlist=false;Pooling=false"))
             {
                 connection.Open();
+                // A string compares with a uniqueidentifier (SQL Server converts it): an implicit cast of text to uuid (a
+                // restored database gets it from its dump).
                 using (var command = new NpgsqlCommand("UPDATE pg_catalog.pg_cast SET castcontext = 'i' WHERE castsource = 'integer'::regtype AND casttarget = 'boolean'::regtype;"
-                    + (withProcedures ? " CREATE TABLE public.lanlavik_procedure (name text PRIMARY KEY, text text NOT NULL);"
+                    + (withProcedures ? " CREATE CAST (text AS uuid) WITH INOUT AS IMPLICIT;"
+                        + " CREATE TABLE public.lanlavik_procedure (name text PRIMARY KEY, text text NOT NULL);"
                         + " CREATE TABLE public.lanlavik_extended_property (name text PRIMARY KEY, value text)" : string.Empty), connection))
                 {
                     command.ExecuteNonQuery();

@@ -1,11 +1,11 @@
 // Stand-in for SQL Server's dialect: renders a T-SQL statement or expression, parsed by ScriptDom, in PostgreSQL's
 // dialect. Names are case-insensitive in T-SQL, so every name is written quoted in lower case ([IP].Domain is
 // "ip"."domain"); N'...' strings, the data types, TOP, ISNULL, GETDATE, NEWID, LEN, DATEADD, DATEDIFF, DATEPART,
-// CONVERT, QUOTENAME, DB_ID, SCHEMA_ID, OBJECT_ID, TYPE_ID, HAS_DBACCESS, SERVERPROPERTY, string concatenation with +,
-// table hints, CROSS/OUTER APPLY, MERGE's BY TARGET, DELETE ... FROM ... INNER JOIN (DELETE ... USING), a table-valued
-// parameter (its rows as a JSON record set), a table variable (its temporary table) and the catalog views read
-// (sys.databases, schemas, tables, table_types, columns, types, extended_properties; names compared case-insensitively)
-// are rewritten; the rest is passed on.
+// CONVERT, QUOTENAME, DB_ID, SCHEMA_ID, OBJECT_ID, TYPE_ID, HAS_DBACCESS, SERVERPROPERTY, CHECKSUM, CHECKSUM_AGG,
+// string concatenation with +, table hints, CROSS/OUTER APPLY, MERGE's BY TARGET, DELETE ... FROM ... INNER JOIN
+// (DELETE ... USING), a table-valued parameter (its rows as a JSON record set), a table variable (its temporary table)
+// and the catalog views read (sys.databases, schemas, tables, table_types, columns, types, extended_properties; names
+// compared case-insensitively) are rewritten; the rest is passed on.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -339,7 +339,8 @@ namespace Lanlavik.SqlServer.PostgreSql
         /// <summary>SQL Server's catalog views that the code reads, from PostgreSQL's catalog.</summary>
         private static readonly Dictionary<string, string> SystemViews = new Dictionary<string, string>
         {
-            { "databases", "SELECT datname AS name, oid::int AS database_id, 0 AS state, datcollate AS collation_name FROM pg_database WHERE NOT datistemplate" },
+            // A database that an interrupted DROP left invalid cannot be opened: not online (OFFLINE, 6).
+            { "databases", "SELECT datname AS name, oid::int AS database_id, CASE WHEN datconnlimit = -2 THEN 6 ELSE 0 END AS state, datcollate AS collation_name FROM pg_database WHERE NOT datistemplate" },
             { "schemas", "SELECT nspname::text COLLATE public.lanlavik_ci AS name, oid::int AS schema_id FROM pg_namespace" },
             { "tables", "SELECT c.relname AS name, c.relnamespace::int AS schema_id, 0 AS is_ms_shipped FROM pg_class c JOIN pg_namespace n ON n.oid = c.relnamespace"
                 + " WHERE c.relkind = 'r' AND n.nspname NOT IN ('pg_catalog', 'information_schema') AND c.relname NOT IN ('lanlavik_procedure', 'lanlavik_extended_property')" },
@@ -770,6 +771,13 @@ namespace Lanlavik.SqlServer.PostgreSql
                         break;
                     case "DATEDIFF":
                         _t.AddEdit(node, () => DateDiff(DatePart(p[0]), arg(1), arg(2)));
+                        break;
+                    case "CHECKSUM":
+                        // A hash of the values; CHECKSUM_AGG, their exclusive or.
+                        _t.AddEdit(node, () => "hashtext(concat_ws('|', " + string.Join(", ", p.Select(x => _t.Render(x))) + "))");
+                        break;
+                    case "CHECKSUM_AGG":
+                        _t.AddEdit(node.FunctionName, () => "bit_xor");
                         break;
                     case "HAS_DBACCESS":
                         _t.AddEdit(node, () => "CASE WHEN has_database_privilege(" + arg(0) + ", 'CONNECT') THEN 1 ELSE 0 END");

@@ -189,6 +189,31 @@ namespace Lanlavik.Tests.SqlServer
         }
     
         [Fact]
+        public void TheCommonBaseFindsTheDomainOfAnApplicationAmongTheInstancesDatabases()
+        {
+            using (var farm = new PostgreSqlDatabase())
+            using (var other = new PostgreSqlDatabase())
+            {
+                new SqlHelper(PostgreSqlDatabase.DataSource).UpgradeCommonBase();
+                // Two domains' databases as the domain creation marks them, the second of another application.
+                foreach (var domain in new[] { Tuple.Create(farm, 7, "PO"), Tuple.Create(other, 8, "XX") })
+                {
+                    DataBaseManager.UpgradeOrCreateFrameworkSchemas(PostgreSqlDatabase.DataSource, domain.Item1.Name);
+                    domain.Item1.Scalar("INSERT INTO IP.Domain (Id, IsActivated, Name) VALUES (" + domain.Item2 + ", 1, N'Ferme')");
+                    domain.Item1.Scalar("EXEC sys.sp_addextendedproperty @name = N'ApplicationName', @value = N'" + domain.Item3 + "'");
+                    domain.Item1.Scalar("EXEC sys.sp_addextendedproperty @name = N'DataSetLabel', @value = N''");
+                    domain.Item1.Scalar("EXEC sys.sp_addextendedproperty @name = N'VersionBase', @value = N'1.0.0.0'");
+                }
+                var service = new ApplicationInitializationService();
+                BusinessResult found, notFound;
+
+                Assert.True(service.DomainExistsInDatabase(7, "PO", out found));
+                Assert.False(service.DomainExistsInDatabase(8, "PO", out notFound));
+                Assert.Equal(farm.Name, DomainSqlHelper.GetApplicationDomain(SqlHelper.GetDataSources(), "PO", string.Empty, 7).DataBaseName);
+            }
+        }
+
+        [Fact]
         public void ADomainIsNotInitializedWithoutALicenceAndNoDatabaseIsCreated()
         {
             ServiceSection service = SetupParameters.Default.Service;

@@ -36,6 +36,8 @@ namespace Lanlavik.Data.Backup
                 return null;
             }
             var builder = new SqlConnectionStringBuilder(ConnectBase.ConnectionStringRule.GetConnectionString(ConnectionType.Admin) ?? string.Empty);
+            // The application's database, which the administration string does not always name (a server's: master).
+            builder.InitialCatalog = new SqlConnectionStringBuilder(ConnectBase.ConnectionStringRule.GetConnectionString() ?? string.Empty).InitialCatalog;
             if (!contextConnection.UseConnectionStringRule)
             {
                 if (!string.IsNullOrEmpty(contextConnection.DataSource))

@@ -8,6 +8,7 @@ namespace Lanlavik.Data.Backup
     /// A backup file: its description, its location and its file name.
     /// </summary>
     [DataContract]
+    [KnownType(typeof(Lanlavik.Progiciel.Data.Backup.BackupFileInfo))]
     public class PackageFileInfo
     {
         /// <summary>Initializes an empty backup file information.</summary>

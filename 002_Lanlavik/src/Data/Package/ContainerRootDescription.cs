@@ -12,6 +12,7 @@ namespace Lanlavik.Data.Package
     /// process generating or restoring it.
     /// </summary>
     [DataContract]
+    [KnownType(typeof(Lanlavik.Progiciel.Data.Backup.BackupDescription))]
     public class ContainerRootDescription : ContainerDescription
     {
         /// <summary>Identifier of the backup.</summary>

@@ -6,6 +6,7 @@ namespace Lanlavik.Data.Package
     /// Filter of the backup files a search keeps; this base filter lets every description through.
     /// </summary>
     [DataContract]
+    [KnownType(typeof(Lanlavik.Progiciel.Data.Backup.BackupFilter))]
     public class PackageFilter
     {
         /// <summary>

@@ -40,7 +40,7 @@ namespace Lanlavik.ServiceModel.Configuration.Internal
                 // CodeBase is a URI; LocalPath turns it into a file path.
                 var assemblyContracts = new WCFAssemblyContracts(new Uri(assembly.CodeBase).LocalPath);
 
-                foreach (var type in assembly.GetTypes())
+                foreach (var type in InProcessServiceProvider.LoadableTypes(assembly))
                 {
                     // Le type est décoré d'un ExternalContractAttribute
                     if (type.GetCustomAttributes(typeof(ExternalContractAttribute), false).Length > 0)

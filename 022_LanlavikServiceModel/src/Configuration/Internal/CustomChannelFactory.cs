@@ -81,6 +81,9 @@ namespace Lanlavik.ServiceModel.Configuration.Internal
         protected override ServiceEndpoint CreateDescription()
         {
             ServiceEndpoint result = base.CreateDescription();
+            // Mono's ChannelFactory<T>(Type) constructor asks for the description before this one has set the provider:
+            // the endpoint is described again by InitializeEndpoint.
+            if (_serviceProvider == null) return result;
             if (this.endpointConfigurationName != null) result.Name = this.endpointConfigurationName;
 
             ChannelEndpointElement channelEndpointElement = null;

@@ -85,7 +85,8 @@ namespace Lanlavik.ServiceModel.Configuration.Internal
             return false;
         }
 
-        private static IEnumerable<Type> LoadableTypes(Assembly assembly)
+        /// <summary>The types of the assembly that load (under Mono, the library's WPF types do not).</summary>
+        internal static IEnumerable<Type> LoadableTypes(Assembly assembly)
         {
             try
             {

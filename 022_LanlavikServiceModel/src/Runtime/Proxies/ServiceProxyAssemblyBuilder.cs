@@ -19,7 +19,7 @@ namespace Lanlavik.ServiceModel.Runtime.Proxies
         internal Assembly GenerateProxyAssembly(Assembly contractsAssembly)
         {
             var code = new StringBuilder();
-            foreach (var contract in contractsAssembly.GetTypes().Where(t => t.IsInterface && t.IsPublic && t.GetCustomAttributes(typeof(ServiceContractAttribute), false).Length > 0))
+            foreach (var contract in Configuration.Internal.InProcessServiceProvider.LoadableTypes(contractsAssembly).Where(t => t.IsInterface && t.IsPublic && t.GetCustomAttributes(typeof(ServiceContractAttribute), false).Length > 0))
             {
                 AppendProxy(code, contract);
             }
