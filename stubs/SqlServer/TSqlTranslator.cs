@@ -638,9 +638,16 @@ namespace Lanlavik.SqlServer.PostgreSql
             {
                 // UPDATE alias SET ... FROM X alias JOIN ...: PostgreSQL's target is the table itself, the row of the FROM's
                 // alias by its ctid.
+                // UPDATE X SET ... FROM X alias ...: SQL Server binds the target to the FROM's one reference to X.
                 var target = node.Target as NamedTableReference;
-                NamedTableReference aliased = target == null || target.SchemaObject.SchemaIdentifier != null || node.FromClause == null ? null
-                    : FindAliased(node.FromClause, target.SchemaObject.BaseIdentifier.Value);
+                NamedTableReference aliased = target == null || node.FromClause == null ? null
+                    : target.SchemaObject.SchemaIdentifier == null ? FindAliased(node.FromClause, target.SchemaObject.BaseIdentifier.Value) : null;
+                if (aliased == null && target != null && node.FromClause != null)
+                {
+                    var finder = new AliasFinder { Table = target.SchemaObject };
+                    node.FromClause.Accept(finder);
+                    aliased = finder.Count == 1 ? finder.Found : null;
+                }
                 if (aliased == null)
                 {
                     return;
@@ -691,14 +698,31 @@ namespace Lanlavik.SqlServer.PostgreSql
             private sealed class AliasFinder : TSqlFragmentVisitor
             {
                 public string Alias;
+                public SchemaObjectName Table;
                 public NamedTableReference Found;
+                public int Count;
 
                 public override void Visit(NamedTableReference node)
                 {
-                    if (Found == null && node.Alias != null && string.Equals(node.Alias.Value, Alias, StringComparison.OrdinalIgnoreCase))
+                    if (Table != null)
+                    {
+                        // The aliased references to the table (schema and name compared; no schema is dbo's).
+                        if (node.Alias != null && SameName(node.SchemaObject.BaseIdentifier, Table.BaseIdentifier)
+                            && SameName(node.SchemaObject.SchemaIdentifier, Table.SchemaIdentifier))
+                        {
+                            Found = node;
+                            Count++;
+                        }
+                    }
+                    else if (Found == null && node.Alias != null && string.Equals(node.Alias.Value, Alias, StringComparison.OrdinalIgnoreCase))
                     {
                         Found = node;
                     }
+                }
+
+                private static bool SameName(Identifier a, Identifier b)
+                {
+                    return string.Equals(a != null ? a.Value : "dbo", b != null ? b.Value : "dbo", StringComparison.OrdinalIgnoreCase);
                 }
             }
 

@@ -274,15 +274,24 @@ namespace Lanlavik.Tests.PorcServer
                         LaunchingCommand = "Backup.exe", BeginDate = DateTime.Now.AddSeconds(1),
                     };
 
+                    // A second due task: taking the first one leaves it to the next task service.
+                    var other = new ScheduledTaskSetting
+                    {
+                        Id = Guid.NewGuid(), DomainId = 7, TaskId = Guid.NewGuid(), Token = task.Token,
+                        LaunchingCommand = "Export.exe", BeginDate = task.BeginDate,
+                    };
+
                     BusinessResult stored = tasks.AddScheduledTaskSetting(task, TaskPriority.Normal);
+                    Assert.True(tasks.AddScheduledTaskSetting(other, TaskPriority.Normal).IsSuccess);
                     Thread.Sleep(2000);
                     BusinessResult<IEnumerable<QueueTask>> due = tasks.GetQueueTasksToExecute(new GetQueueTasksToExecuteParameters { OwnerId = Guid.NewGuid(), AuthorizeCount = 1 });
+                    BusinessResult<IEnumerable<QueueTask>> next = tasks.GetQueueTasksToExecute(new GetQueueTasksToExecuteParameters { OwnerId = Guid.NewGuid(), AuthorizeCount = 1 });
 
                     Assert.True(stored.IsSuccess, stored.GetAllViolationMessages());
                     Assert.True(due.IsSuccess, due.GetAllViolationMessages());
                     QueueTask queued = due.Value.Single();
-                    Assert.Equal("Backup.exe", queued.LaunchingCommand);
                     Assert.Equal(token, SymetricCryptography.DecryptString(queued.Token));
+                    Assert.Equal(new[] { "Backup.exe", "Export.exe" }, new[] { queued.LaunchingCommand, next.Value.Single().LaunchingCommand }.OrderBy(c => c));
                 }
             }
         }
