@@ -238,11 +238,11 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
         {
             BusinessResult<IList<RemarksCategory>> businessResult = new BusinessResult<IList<RemarksCategory>>();
 
-            // Categories are fetched only for Events, or for Performances with a sub-concept other
-            // than None; in every other case the result stays successful with a null value, so the
-            // list shows empty and no service call is made.
+            // Categories are fetched only for Events, Piglets (the piglets tab), or for Performances with a
+            // sub-concept other than None; in every other case the result stays successful with a null value,
+            // so the list shows empty and no service call is made.
             if ((ConceptKind == RemarkConceptKind.Performances && SubConceptKind != RemarkSubConceptKind.None)
-                || ConceptKind == RemarkConceptKind.Events)
+                || ConceptKind == RemarkConceptKind.Events || ConceptKind == RemarkConceptKind.Piglets)
             {
                 var remarksCategoryService = ServiceProviderHelper<IRemarksCategoryService>.Instance;
 
@@ -285,7 +285,7 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
             // Same concept test as Load, so the base post-load step runs only when Load actually
             // queried the service.
             if ((ConceptKind == RemarkConceptKind.Performances && SubConceptKind != RemarkSubConceptKind.None)
-                || ConceptKind == RemarkConceptKind.Events)
+                || ConceptKind == RemarkConceptKind.Events || ConceptKind == RemarkConceptKind.Piglets)
             {
                 base.AfterLoad();
             }

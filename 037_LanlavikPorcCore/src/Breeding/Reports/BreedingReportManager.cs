@@ -95,40 +95,36 @@ namespace Lanlavik.Porc.Core.Breeding.Reports
             breedingReportManager.ReportManager = reportManager;
             breedingReportManager.IsFilteredAndSorted = isFilteredAndSorted;
 
-            bool containsDialogParams = false;
-            // A null or empty sow list skips report lookup entirely and sends the user to the
-            // selection dialog.
-            if (breederIds.IsNullOrEmpty())
-            {
-                containsDialogParams = true;
-            }
-            else
-            {
-                // Duplicate sow ids are removed so each sow is requested once; for example ids A,
-                // B, A become A, B.
-                reportManager.ReportSettings.BreederIds = breederIds.Distinct().ToList();
+            // A null or empty sow list sends the user to the selection dialog, where the sows are
+            // chosen (into an empty list).
+            bool containsDialogParams = breederIds.IsNullOrEmpty();
+            // Duplicate sow ids are removed so each sow is requested once; for example ids A,
+            // B, A become A, B.
+            reportManager.ReportSettings.BreederIds = (breederIds ?? new List<Guid>()).Distinct().ToList();
 
-                BusinessResult<List<Report>> brReports = breedingReportManager.InstanceFor<ReportDataProvider>(ReportDataProvider.Description).LoadReports(NavigationDataProvider.GlobalNavigationContext.POContext, reportFunctionalityId);
-                result.Merge(brReports);
-                if (brReports.IsSuccess)
+            BusinessResult<List<Report>> brReports = breedingReportManager.InstanceFor<ReportDataProvider>(ReportDataProvider.Description).LoadReports(NavigationDataProvider.GlobalNavigationContext.POContext, reportFunctionalityId);
+            result.Merge(brReports);
+            if (brReports.IsSuccess)
+            {
+                // No report configured for this functionality is a business error; the dialog
+                // is not shown and no preview is built.
+                if (brReports.Value.IsNullOrEmpty())
                 {
-                    // No report configured for this functionality is a business error; the dialog
-                    // is not shown and no preview is built.
-                    if (brReports.Value.IsNullOrEmpty())
-                    {
-                        result.AddError(BusinessErrorKindsCore.ReportFunctionalityNotFound, "Core.Common.Reports.Messages.ReportFunctionalityNotFound");
-                    }
-                    else if (brReports.Value.Count > 1 && (!reportId.HasValue || !brReports.Value.Exists(report => report.Id.IsEqual(reportId.Value))))
-                    {
-                        containsDialogParams = true;
-                    }
-                    else
-                    {
-                        // When reportId is given here it is known to exist in the list, so First
-                        // cannot throw; otherwise the first report is taken, which is also the
-                        // only one when the count is 1.
-                        reportManager.ReportSettings.ReportId = reportId.HasValue ? brReports.Value.First(report => report.Id.IsEqual(reportId.Value)).Id : brReports.Value[0].Id;
-                    }
+                    result.AddError(BusinessErrorKindsCore.ReportFunctionalityNotFound, "Core.Common.Reports.Messages.ReportFunctionalityNotFound");
+                }
+                else if (brReports.Value.Count > 1 && (!reportId.HasValue || !brReports.Value.Exists(report => report.Id.IsEqual(reportId.Value))))
+                {
+                    // The dialog opens on the first report of the functionality; the user may
+                    // choose another.
+                    containsDialogParams = true;
+                    reportManager.ReportSettings.ReportId = brReports.Value[0].Id;
+                }
+                else
+                {
+                    // When reportId is given here it is known to exist in the list, so First
+                    // cannot throw; otherwise the first report is taken, which is also the
+                    // only one when the count is 1.
+                    reportManager.ReportSettings.ReportId = reportId.HasValue ? brReports.Value.First(report => report.Id.IsEqual(reportId.Value)).Id : brReports.Value[0].Id;
                 }
             }
 

@@ -2,10 +2,13 @@ using System;
 using System.ComponentModel;
 using Lanlavik.ComponentModel;
 using Lanlavik.Porc.Core.Breeding.Reports.SelectBreedingReport;
+using Lanlavik.Porc.Core.Common.Reports;
 using Lanlavik.Porc.Core.Common.Modules;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Data;
+using Lanlavik.Windows.Data.PropertyDescription;
+using Lanlavik.Windows.Input;
 
 namespace Lanlavik.Porc.Core.Breeding.Reports
 {
@@ -24,6 +27,19 @@ namespace Lanlavik.Porc.Core.Breeding.Reports
 		/// Raised when the dialog is confirmed (not cancelled).
 		/// </summary>
 		public event EventHandler<CancelEventArgs> Close;
+
+		/// <summary>
+		/// Command of the parameters button (xParameter): the parameters of the chosen report.
+		/// </summary>
+		public static readonly ViewCommandProperty<SelectBreedingReportModule> ParameterCommandProperty = new ViewCommandProperty<SelectBreedingReportModule>("ParameterCommand", ParameterCommandProperty_Execute);
+
+		/// <summary>
+		/// Opens the parameters of the chosen report (<see cref="SelectBreedingReportParameterForm"/>).
+		/// </summary>
+		public ViewCommand ParameterCommand
+		{
+			get { return GetValue(ParameterCommandProperty); }
+		}
 
 		/// <summary>
 		/// Initializes a new instance of the <see cref="SelectBreedingReportModule"/> class, with the production unit
@@ -60,6 +76,16 @@ namespace Lanlavik.Porc.Core.Breeding.Reports
 				{
 					CurrentItem.BreederIds.Add(breederId);
 				}
+			}
+		}
+
+		private static void ParameterCommandProperty_Execute(object sender, ViewCommandExecutedEventArgs<SelectBreedingReportModule> e)
+		{
+			UISelectBreedingReportView settings = e.EntityView.CurrentItem;
+			Report report = e.EntityView.InstanceFor<ReportDataProvider>(ReportDataProvider.Description).LoadReport(settings.ReportId);
+			if (report != null)
+			{
+				SelectBreedingReportParameterFormProxy.Instance.ShowDialog(new UISelectBreedingReportParameter { ReportId = report.Id, ReportName = report.Name, ProductionUnitId = settings.ProductionUnitId, ReportFunctionalityId = settings.Functionality.Id, ReportParameterDetail = report.ReportParameterDetail });
 			}
 		}
 

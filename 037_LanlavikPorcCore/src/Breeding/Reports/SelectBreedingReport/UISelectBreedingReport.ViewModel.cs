@@ -60,7 +60,14 @@ namespace Lanlavik.Porc.Core.Breeding.Reports.SelectBreedingReport
             base()
         {
 			LookupFilterSowSheetModule.LookupEvents[BreederIdProperty].Initialize += LookupFilterSowSheetModule_Initialize;
+			LookupReportModule.LookupEvents[ReportIdProperty].Initialize += LookupReportModule_Initialize;
         }
+
+		private void LookupReportModule_Initialize(object sender, Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<ReportParams> e)
+		{
+			// The report lookup (xReport) offers the reports of this functionality.
+			e.Params.ReportFunctionalityId = Functionality.Id;
+		}
 
 		private void LookupFilterSowSheetModule_Initialize(object sender, Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<Lanlavik.Porc.Core.Breeding.FilteredSowParams> e)
 		{
