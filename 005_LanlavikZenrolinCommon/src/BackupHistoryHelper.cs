@@ -20,14 +20,15 @@ namespace Lanlavik.Zenrolin.Common
 		private static readonly DataContractSerializer Serializer = new DataContractSerializer(typeof(BackupFileInfo), new[] { typeof(BackupDescription) });
 
 		/// <summary>
-		/// Tout l'historique de la base, du plus récent au plus ancien.
+		/// Tout l'historique de la base, du plus récent au plus ancien : les lignes qui ont leur fichier (celle d'une
+		/// sauvegarde en cours ou échouée n'en a pas).
 		/// </summary>
 		public static IEnumerable<BackupFileInfo> GetFullHistory(string instanceName, string dataBaseName, BusinessResult br)
 		{
 			var history = new List<BackupFileInfo>();
 			Run(instanceName, dataBaseName, command =>
 			{
-				command.CommandText = "SELECT FileInfo FROM IP.BackupHistory ORDER BY GeneratedDate DESC";
+				command.CommandText = "SELECT FileInfo FROM IP.BackupHistory WHERE FileInfo IS NOT NULL ORDER BY GeneratedDate DESC";
 				using (DbDataReader reader = command.ExecuteReader())
 				{
 					while (reader.Read())
@@ -43,13 +44,13 @@ namespace Lanlavik.Zenrolin.Common
 		}
 
 		/// <summary>
-		/// Supprime de l'historique de la base les entrées de ces ids.
+		/// Supprime de l'historique de la base les entrées de ces ids (celui du processus de la sauvegarde, IdProcess).
 		/// </summary>
 		public static void DeleteBackupHistory(IEnumerable<Guid> idsToDelete, string instanceName, string dataBaseName, BusinessResult br)
 		{
 			Run(instanceName, dataBaseName, command =>
 			{
-				command.CommandText = "DELETE FROM IP.BackupHistory WHERE Id = @Id";
+				command.CommandText = "DELETE FROM IP.BackupHistory WHERE IdProcess = @Id";
 				DbParameter id = command.Parameters.Add("@Id", System.Data.SqlDbType.UniqueIdentifier);
 				foreach (Guid idToDelete in idsToDelete)
 				{

@@ -5,7 +5,6 @@ using System.Configuration;
 using System.IO;
 using System.Linq;
 using System.Runtime.Serialization;
-using System.Xml;
 using Lanlavik.Configuration;
 using Lanlavik.Data;
 using Lanlavik.Data.Deployment;
@@ -34,9 +33,10 @@ namespace Lanlavik.UpdaterService
         #region IDeploymentServiceV2
 
         /// <summary>
-        /// The newest package of the kinds asked (setups and executables, patches) that the repository offers the
-        /// application within its validity dates; the parameter updates it offers all come, as one list with no id of
-        /// its own. None is a description with an empty id (at an empty file location, as the client reads one).
+        /// The newest package (by version number) of the kinds asked (setups and executables, patches) that the
+        /// repository offers the application within its validity dates; the parameter updates it offers all come, as
+        /// one list with no id of its own. None is a description with an empty id (at an empty file location, as the
+        /// client reads one).
         /// </summary>
         public SimpleBusinessResult<SetupDescriptionV1> GetMostRelevantUpdateDescription(DeploymentProviderInfosV1 infos, UpdateKindFiltersV1 filter)
         {
@@ -74,7 +74,7 @@ namespace Lanlavik.UpdaterService
                 }
                 else if (offers.Any())
                 {
-                    result.Value = offers.OrderBy(VersionNode, new NodeVersionComparer()).Last().GetExternalSetupDescription();
+                    result.Value = offers.OrderBy(offer => new Version(offer.PackageUpdateInformations.PackageDescription.Version)).Last().GetExternalSetupDescription();
                 }
             }
             catch (Exception exc)
@@ -160,16 +160,6 @@ namespace Lanlavik.UpdaterService
         }
 
         #endregion IDeploymentServiceV2
-
-        /// <summary>
-        /// An index node of the offer's version, for the repository's version order (<see cref="NodeVersionComparer"/>).
-        /// </summary>
-        private static XmlNode VersionNode(InternalPackageUpdateInfos offer)
-        {
-            var node = new XmlDocument().CreateElement("Setup");
-            node.SetAttribute("Version", offer.PackageUpdateInformations.PackageDescription.Version ?? string.Empty);
-            return node;
-        }
 
         /// <summary>
         /// What the updater keeps of an application: its settings and the updates registered for it.

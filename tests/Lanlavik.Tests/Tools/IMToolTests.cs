@@ -6,7 +6,12 @@ using System.Linq;
 using System.Reflection;
 using Lanlavik.Data;
 using Lanlavik.Data.Package;
+using Lanlavik.Data.Process;
 using Lanlavik.IO;
+using Lanlavik.Progiciel.Backup;
+using Lanlavik.Progiciel.Data.Backup;
+using Lanlavik.Progiciel.Data.DatabaseUtils;
+using Lanlavik.Tests.SqlServer;
 using Lanlavik.Zenrolin.Common;
 using Xunit;
 
@@ -14,8 +19,11 @@ namespace Lanlavik.Tests.Tools
 {
     /// <summary>
     /// The IM maintenance tool's jobs whose code runs without WPF: its config file (im.config beside the entry
-    /// program) the temporary cleaning's search of the Paradox lock files, the file-set viewer's reading of a package's description, and the backup history read from a database that cannot be reached. (The plug-in manager finds the
-    /// support plug-in's class, but creating it loads its WPF toolbar type, which Mono cannot.)
+    /// program) the temporary cleaning's search of the Paradox lock files, the file-set viewer's reading of a package's
+    /// description, and the backup history viewer's: its module's service (<see cref="IBackupHistoryService"/>) loading
+    /// and deleting a database's history, or reading one that cannot be reached, and its module's data provider reading
+    /// this machine's SQL Server instances. (The plug-in manager finds the support plug-in's class, but creating it
+    /// loads its WPF toolbar type, which Mono cannot; so does the history viewer's module.)
     /// </summary>
     public class IMToolTests
     {
@@ -117,6 +125,42 @@ namespace Lanlavik.Tests.Tools
             {
                 File.Delete(package);
             }
+        }
+
+        [Fact]
+        public void BackupHistoryListsTheSavedBackupsAndDeletesOneWhileAnotherRuns()
+        {
+            using (var database = new PostgreSqlDatabase())
+            using (new ConnectionStringRuleContext(new SettableConnectionStringRule(database.ConnectionString)))
+            {
+                DataBaseManager.UpgradeOrCreateFrameworkSchemas(PostgreSqlDatabase.DataSource, database.Name);
+                var br = new BusinessResult();
+                // A backup saved into the history as the backup service saves it, and another one running: its
+                // process row has no file yet.
+                var saved = new BackupFileInfo(new BackupDescription { Id = Guid.NewGuid(), GeneratedDate = DateTime.Today }, null, "farm.zip");
+                Assert.True(BackupService.UpdateHistory(saved, new BackupStatusInfo(false, WorkStateProcessus.Complete, br), new ProcessStatusAccessor("IP.BackupHistory")).IsSuccess);
+                new ProcessStatusAccessor("IP.BackupHistory").CreateProcess(Guid.NewGuid(), br);
+                IBackupHistoryService service = BackupHistoryServiceInstanceProxy.Instance;
+
+                var history = service.GetFullHistory(PostgreSqlDatabase.DataSource, database.Name, out br);
+                Assert.True(br.IsSuccess);
+                Assert.Equal(saved.Id, Assert.Single(history).Id);
+
+                service.DeleteHistoryEntries(new[] { saved.Id }, PostgreSqlDatabase.DataSource, database.Name, out br);
+                Assert.True(br.IsSuccess);
+                Assert.Equal(1, database.Scalar("SELECT COUNT(*) FROM IP.BackupHistory"));
+                Assert.Empty(service.GetFullHistory(PostgreSqlDatabase.DataSource, database.Name, out br));
+            }
+        }
+
+        [Fact]
+        public void TheBackupHistoryModulesDataProviderReadsThisMachinesInstances()
+        {
+            // The module's constructor asks it for the instances of "localhost" (the module itself is WPF).
+            BusinessResult br;
+            new SqlInstanceDataProvider().GetEntities("localhost", out br);
+
+            Assert.True(br.IsSuccess);
         }
 
         [Fact]

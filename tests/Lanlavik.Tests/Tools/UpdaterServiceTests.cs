@@ -31,8 +31,9 @@ namespace Lanlavik.Tests.Tools
 
         /// <summary>
         /// The client's updater proxy asks the updater service for the most relevant setup of an application whose two
-        /// packages were dropped in the repository's download folder: the newer is offered, not the older, and fetched by
-        /// stream it has the checksum the service gives; an application at that version is offered none.
+        /// packages were dropped in the repository's download folder: the newer by version number (6.10 after 6.9) is
+        /// offered, not the older, and fetched by stream it has the checksum the service gives; an application at that
+        /// version is offered none.
         /// </summary>
         [Fact]
         public void OffersTheNewestSetupAndStreamsItWithItsChecksum()
@@ -46,10 +47,10 @@ namespace Lanlavik.Tests.Tools
             {
                 using (new PorcServices(typeof(DeploymentService), typeof(NoPackageDownloadServer)))
                 {
-                    SetupDescription older = DropSetup(folder, downloads, "5.3.0.0");
-                    SetupDescription newer = DropSetup(folder, downloads, "5.4.0.0");
+                    SetupDescription older = DropSetup(folder, downloads, "6.9.0.0");
+                    SetupDescription newer = DropSetup(folder, downloads, "6.10.0.0");
 
-                    BusinessResult<SetupDescriptionInfo> offer = UpdaterServiceProxy.GetMostRelevantUpdateDescription(Infos("5.2.1.0"), UpdateKindFiltersV1.Setup | UpdateKindFiltersV1.Executable);
+                    BusinessResult<SetupDescriptionInfo> offer = UpdaterServiceProxy.GetMostRelevantUpdateDescription(Infos("6.8.0.0"), UpdateKindFiltersV1.Setup | UpdateKindFiltersV1.Executable);
 
                     Assert.True(offer.IsSuccess);
                     Assert.Equal(newer.Id, offer.Value.Description.Id);
@@ -65,7 +66,7 @@ namespace Lanlavik.Tests.Tools
                     }
                     Assert.True(FilesCompare.HashCompareFile(fetched, checksum));
 
-                    BusinessResult<SetupDescriptionInfo> none = UpdaterServiceProxy.GetMostRelevantUpdateDescription(Infos("5.4.0.0"), UpdateKindFiltersV1.Setup | UpdateKindFiltersV1.Executable);
+                    BusinessResult<SetupDescriptionInfo> none = UpdaterServiceProxy.GetMostRelevantUpdateDescription(Infos("6.10.0.0"), UpdateKindFiltersV1.Setup | UpdateKindFiltersV1.Executable);
                     Assert.True(none.IsSuccess);
                     Assert.Null(none.Value.Description);
                 }

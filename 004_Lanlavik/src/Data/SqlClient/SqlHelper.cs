@@ -99,20 +99,22 @@ namespace Lanlavik.Data.SqlClient
         }
 
         /// <summary>
-        /// Gets the names of the SQL Server instances installed on a machine, read from its registry
-        /// (none when the registry cannot be read).
+        /// Gets the names of the SQL Server instances installed on a machine, read from its registry: this machine's
+        /// as the host offers it, another's remotely (none when the registry cannot be read).
         /// </summary>
         public static string[] GetServerInstances(string serverName)
         {
+            bool local = string.IsNullOrEmpty(serverName) || serverName == "." || string.Equals(serverName, "(local)", StringComparison.OrdinalIgnoreCase)
+                || string.Equals(serverName, "localhost", StringComparison.OrdinalIgnoreCase) || string.Equals(serverName, Environment.MachineName, StringComparison.OrdinalIgnoreCase);
             try
             {
-                using (RegistryKey machine = RegistryKey.OpenRemoteBaseKey(RegistryHive.LocalMachine, serverName ?? string.Empty))
+                using (RegistryKey machine = local ? RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Default) : RegistryKey.OpenRemoteBaseKey(RegistryHive.LocalMachine, serverName))
                 using (RegistryKey sqlServer = machine.OpenSubKey(@"SOFTWARE\Microsoft\Microsoft SQL Server"))
                 {
                     return (sqlServer == null ? null : sqlServer.GetValue("InstalledInstances") as string[]) ?? new string[0];
                 }
             }
-            catch (Exception ex) when (ex is IOException || ex is SecurityException || ex is UnauthorizedAccessException || ex is PlatformNotSupportedException)
+            catch (Exception ex) when (ex is IOException || ex is SecurityException || ex is UnauthorizedAccessException || ex is PlatformNotSupportedException || ex is NotImplementedException)
             {
                 return new string[0];
             }
