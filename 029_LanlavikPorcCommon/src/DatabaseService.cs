@@ -518,8 +518,68 @@ namespace Lanlavik.Porc.Common
             return br;
         }
 
+        /// <summary>
+        /// Tâche planifiée de mise à jour de la base : son rapport de traitement (dont l'id est le paramètre de la tâche)
+        /// et son statut dans la file d'attente portent le résultat de <see cref="UpdateDatabase"/>.
+        /// </summary>
         public void UpdateDatabaseTask(Guid taskId, Guid taskQueueId)
         {
+            Lanlavik.Diagnostics.Trace.WriteLine(String.Format(CultureInfo.InvariantCulture, "Démarrage de la mise à jour de la base de données - {0}", taskQueueId), Lanlavik.Diagnostics.TraceLevel.Information);
+
+            BusinessResult resultValue = new BusinessResult();
+
+            try
+            {
+                // Création du rapport
+                Lanlavik.Progiciel.Data.Treatment.TreatmentReport treatmentReport = new Lanlavik.Progiciel.Data.Treatment.TreatmentReport();
+                treatmentReport.Id = Guid.NewGuid();
+                treatmentReport.DomainId = ServiceContext.Current.DomainId;
+                treatmentReport.TreatmentType = new Lanlavik.Progiciel.Data.Treatment.TreatmentType();
+                treatmentReport.TreatmentType.Id = (short)Lanlavik.Porc.Core.Common.TreatmentReports.POTreatmentType.UpdateDatabase.GetNumericValue();
+                treatmentReport.StartDate = DateTime.Now;
+
+                // sauvegarde de l'id du rapport
+                resultValue.Merge(Lanlavik.Porc.Common.Tasks.POTaskDal.SaveTaskParameter(ServiceContext.Current.DomainId, taskId, taskQueueId, treatmentReport.Id.ToString()));
+
+                if (resultValue.IsSuccess)
+                {
+                    // passage de la moulinette en statut démarré
+                    resultValue.Merge(Lanlavik.Progiciel.Task.TaskManagerHelper.UpdateQueueTaskStatus(taskQueueId, Lanlavik.Data.Task.QueueTaskStatus.Running));
+
+                    if (resultValue.IsSuccess)
+                    {
+                        // The upgrade runs in no session of the task: it sets the database single-user and opens
+                        // its own connections, so each step here commits on its own and the outcome is kept on failure.
+                        resultValue.Merge(UpdateDatabase());
+
+                        string comment = String.Format(CultureInfo.InvariantCulture,
+                            resultValue.IsSuccess ? "Mise à jour de la base de données terminée avec succès : \r\n {0}" : "Mise à jour de la base de données terminée en erreur : \r\n {0}",
+                            resultValue.GetAllViolationMessages());
+                        treatmentReport.Comment = comment.ToCharArray();
+                        treatmentReport.EndDate = DateTime.Now;
+                        treatmentReport.TreatmentState = resultValue.IsSuccess ? Lanlavik.Progiciel.Data.Treatment.TreatmentState.Succeeded : Lanlavik.Progiciel.Data.Treatment.TreatmentState.Failed;
+                        Lanlavik.Diagnostics.Trace.WriteLine(comment, Lanlavik.Diagnostics.TraceLevel.Information);
+
+                        // passage de la moulinette en statut terminé
+                        Lanlavik.Progiciel.Task.TaskManagerHelper.UpdateQueueTaskStatus(taskQueueId, resultValue.IsSuccess ? Lanlavik.Data.Task.QueueTaskStatus.Succeeded : Lanlavik.Data.Task.QueueTaskStatus.Completed);
+                    }
+
+                    // Sauvegarde du rapport de traitement
+                    Lanlavik.Progiciel.Treatment.TreatmentReportParameters treatmentReportParameters = new Lanlavik.Progiciel.Treatment.TreatmentReportParameters();
+                    treatmentReportParameters.TreatmentReports = new List<Lanlavik.Progiciel.Data.Treatment.TreatmentReport> { treatmentReport };
+                    using (Lanlavik.ServiceModel.Streaming.StreamResponse response = new Lanlavik.Progiciel.Treatment.TreatmentReportService().Save(treatmentReportParameters))
+                    {
+                        resultValue.Merge(response.Br);
+                    }
+                }
+                Lanlavik.Diagnostics.Trace.WriteLine(String.Format(CultureInfo.InvariantCulture, "Fin de la mise à jour de la base de données - {0}", taskQueueId), Lanlavik.Diagnostics.TraceLevel.Information);
+            }
+            catch (Exception ex)
+            {
+                Lanlavik.Diagnostics.Trace.WriteLine(String.Format(CultureInfo.InvariantCulture, "Erreur de la moulinette {0} ({1})", taskQueueId, ex.Message), Lanlavik.Diagnostics.TraceLevel.Error);
+                Lanlavik.Progiciel.Task.TaskManagerHelper.UpdateQueueTaskStatus(taskQueueId, Lanlavik.Data.Task.QueueTaskStatus.Completed);
+                throw;
+            }
         }
 
         #endregion

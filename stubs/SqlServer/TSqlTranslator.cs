@@ -2,11 +2,11 @@
 // dialect. Names are case-insensitive in T-SQL, so every name is written quoted in lower case ([IP].Domain is
 // "ip"."domain"); N'...' strings, the data types, TOP, ISNULL, GETDATE, NEWID, LEN, DATEADD, DATEDIFF, DATEPART,
 // CONVERT, QUOTENAME, DB_ID, SCHEMA_ID, OBJECT_ID, TYPE_ID, HAS_DBACCESS, SERVERPROPERTY, CHECKSUM, CHECKSUM_AGG,
-// string concatenation with +, table hints, CROSS/OUTER APPLY, MERGE's BY TARGET, DELETE ... FROM ... INNER JOIN
-// (DELETE ... USING), a table-valued parameter (its rows as a JSON record set), a table variable (its temporary table)
-// and the catalog views read (sys.databases, schemas, tables, table_types, columns, types, extended_properties,
-// fn_listextendedproperty; names
-// compared case-insensitively) are rewritten; the rest is passed on.
+// string concatenation with +, a column alias written as a string, table hints, CROSS/OUTER APPLY, MERGE's BY TARGET,
+// DELETE ... FROM ... INNER JOIN (DELETE ... USING), a table-valued parameter (its rows as a JSON record set), a table
+// variable and a #table (the session's temporary tables) and the catalog views read (sys.databases, schemas, tables,
+// table_types, columns, types, extended_properties, fn_listextendedproperty; names compared case-insensitively) are
+// rewritten; the rest is passed on.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -376,6 +376,24 @@ namespace Lanlavik.SqlServer.PostgreSql
                 if (node.SchemaIdentifier != null && string.Equals(node.SchemaIdentifier.Value, "dbo", StringComparison.OrdinalIgnoreCase))
                 {
                     _t.AddEdit(node.SchemaIdentifier, () => "public");
+                }
+            }
+
+            public override void Visit(CreateTableStatement node)
+            {
+                if (node.SchemaObjectName.BaseIdentifier.Value.StartsWith("#", StringComparison.Ordinal))
+                {
+                    // A #table is the session's temporary table, as SQL Server keeps it; its name resolves there first.
+                    _t.AddEdit(node.FirstTokenIndex, node.FirstTokenIndex, () => "CREATE TEMP");
+                }
+            }
+
+            public override void Visit(SelectScalarExpression node)
+            {
+                if (node.ColumnName != null && node.ColumnName.ValueExpression is StringLiteral)
+                {
+                    // A column named by a string (AS 'Type.Text') is a quoted name in PostgreSQL.
+                    _t.AddEdit(node.ColumnName, () => Quote(node.ColumnName.Value));
                 }
             }
 

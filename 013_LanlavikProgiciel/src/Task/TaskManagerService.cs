@@ -931,8 +931,9 @@ AND (tq.StatusId<>@StatusIdWait and tq.StatusId<>@StatusIdRun)
                     {
                         if (r.Read())
                         {
-                            // If no row exists, Value keeps the enum's default value.
-                            br.Value = r.GetStringValue("StatusId").GetValueOfEnum<QueueTaskStatus>();
+                            // If no row exists, Value keeps the enum's default value. The status is stored by the
+                            // name ToString gives it, which may be one of its aliases (Errored for Completed).
+                            br.Value = (QueueTaskStatus)Enum.Parse(typeof(QueueTaskStatus), r.GetStringValue("StatusId"));
                         }
                     }
                 }

@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using Lanlavik.Configuration;
 using Lanlavik.Data;
 using Lanlavik.Data.SqlClient;
+using Lanlavik.Data.Task;
 using Lanlavik.Porc.Common;
 using Lanlavik.Porc.Common.UserDirectories;
 using Lanlavik.Porc.Core;
@@ -14,11 +16,15 @@ using Lanlavik.Porc.Core.Breeding.Results;
 using Lanlavik.Porc.Core.Common.Repositories;
 using Lanlavik.Porc.Core.Common.Results;
 using Lanlavik.Porc.Core.Common.Specifications;
+using Lanlavik.Porc.Core.Common.Tasks;
+using Lanlavik.Porc.Core.Common.TreatmentReports;
 using Lanlavik.Porc.Core.Common.Views;
 using Lanlavik.Progiciel.Data;
 using Lanlavik.Progiciel.Data.Authentication;
 using Lanlavik.Progiciel.Data.Domain;
+using Lanlavik.Progiciel.Data.Treatment;
 using Lanlavik.Progiciel.Domain;
+using Lanlavik.Progiciel.Task;
 using Lanlavik.Progiciel.ServiceModel;
 using Lanlavik.ServiceModel;
 using Lanlavik.ServiceModel.Configuration;
@@ -113,6 +119,44 @@ namespace Lanlavik.Tests.SqlServer
                 Assert.Equal(BreedingCalculationKind.IFIP, specifications.LoadSpecification(Specification.IFIP).Value.BreedingCalculation);
                 Assert.NotNull(specifications.LoadSpecification(14).Value);
                 Assert.Contains(ServiceProviderHelper<IResultCriterionService>.Instance.LoadResultCriterions().Value, criterion => criterion.Id == Result.TauxFecondationParPortee);
+            }
+        }
+
+        [Fact]
+        public void TheDatabaseUpgradeTaskLeavesTheUpgradesOutcomeOnItsQueueTaskAndItsReport()
+        {
+            // The upgrade task as the task mode hands it over (037 POCoreStartupInitializer), twice: the upgrade of
+            // an earlier version stops at the resource export here (SqlClient's bulk copy), and the next task runs it
+            // again from the same version.
+            using (var farm = new Farm(typeof(DatabaseService)))
+            {
+                ServiceContextBase.SetCurrentContext("net.pipe", new ClientContext { ClientId = "C1", DomainId = DomainId, Language = new CultureInfo("fr-FR") });
+                ApplicationDescription application = ConfigDeployment._applicationInformations;
+                ConfigDeployment.ApplicationInformations = new ApplicationDescription { ApplicationName = "Porc", Version = "5.2.1", VersionBaseMax = "5.2.1" };
+                try
+                {
+                    new SqlHelper(PostgreSqlDatabase.DataSource).AddMetaData(farm.Database.Name, "VersionBase", "5.2.0");
+                    var outcomes = new List<string>();
+                    for (int run = 0; run < 2; run++)
+                    {
+                        Guid queued = TaskManagerHelper.AddTaskInQueue(new AddTaskInQueueParameters { TaskId = POTask.UpdateDatabase, DomainId = DomainId, Token = "Run=" + run }).Value;
+
+                        ServiceProviderHelper<IDatabaseService>.Instance.UpdateDatabaseTask(POTask.UpdateDatabase, queued);
+
+                        Assert.Equal(QueueTaskStatus.Completed, TaskManagerHelper.GetQueueTaskStatus(queued).Value);
+                        object report = farm.Database.Scalar("SELECT Parameter FROM PO.TaskParameter WHERE TaskQueueId = '" + queued + "'");
+                        Assert.Equal((int)TreatmentState.Failed, Convert.ToInt32(farm.Database.Scalar("SELECT TreatmentStateId FROM IP.TreatmentReport WHERE TreatmentTypeId = " + (int)POTreatmentType.UpdateDatabase + " AND Id = '" + report + "'")));
+                        outcomes.Add((string)farm.Database.Scalar("SELECT Comment FROM IP.TreatmentReport WHERE Id = '" + report + "'"));
+                    }
+
+                    Assert.Contains(new InvalidCastException().Message, outcomes[0]);
+                    Assert.Equal(outcomes[0], outcomes[1]);
+                    Assert.Equal("5.2.0", farm.Database.Scalar("SELECT value FROM fn_listextendedproperty('VersionBase', null, null, null, null, null, null)"));
+                }
+                finally
+                {
+                    ConfigDeployment.ApplicationInformations = application;
+                }
             }
         }
 
