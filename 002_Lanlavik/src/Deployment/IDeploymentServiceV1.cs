@@ -1,5 +1,6 @@
 using System.ServiceModel;
 using Lanlavik.Data;
+using Lanlavik.ServiceModel;
 
 namespace Lanlavik.Deployment
 {
@@ -7,6 +8,7 @@ namespace Lanlavik.Deployment
     /// Former contract of the deployment service, still served to older clients.
     /// </summary>
     [ServiceContract]
+    [StandardFaults]
     public interface IDeploymentServiceV1
     {
         /// <summary>The last setup available for the application and machine.</summary>

@@ -309,6 +309,8 @@ namespace Lanlavik.Progiciel.Backup
                 args.ContextConnection.DataSource = String.Empty;
 
                 //restauration dans le contexte courant
+                // over the database of the connection rule, which exists already
+                args.ContextConnection.UseConnectionStringRule = true;
             }
             else
             {

@@ -501,6 +501,8 @@ namespace Lanlavik.Progiciel.Backup
                 {
                     args.ContextConnection.BaseName = this.DataProvider.CurrentClientContext.DataBaseName;
                     args.ContextConnection.DataSource = String.Empty;
+                    // Restored over the current domain: the database of the connection rule, which exists already.
+                    args.ContextConnection.UseConnectionStringRule = !args.RestoreNewDomain;
                 }
                 else
                 {

@@ -1,5 +1,6 @@
 using System.ServiceModel;
 using Lanlavik.Backup;
+using Lanlavik.ServiceModel;
 
 namespace Lanlavik.Progiciel.Backup
 {
@@ -7,6 +8,7 @@ namespace Lanlavik.Progiciel.Backup
     /// Service de sauvegarde IP sans réponse (génération et restauration), sur le service IW.
     /// </summary>
     [ServiceContract]
+    [StandardFaults]
     public interface IBackupOneWayService : IBackupBaseOneWayService
     {
     }

@@ -7,6 +7,7 @@ using Lanlavik.Data.Backup;
 using Lanlavik.Data.Package;
 using Lanlavik.Progiciel.Data.Backup;
 using Lanlavik.Progiciel.Data.Domain;
+using Lanlavik.ServiceModel;
 
 namespace Lanlavik.Progiciel.Backup
 {
@@ -14,6 +15,7 @@ namespace Lanlavik.Progiciel.Backup
     /// Service de sauvegarde IP : historique, paramètres et contrat de sauvegarde web des domaines, en plus du service de sauvegarde IW.
     /// </summary>
     [ServiceContract]
+    [StandardFaults]
     public interface IBackupService : IBackupBaseService
     {
         /// <summary>

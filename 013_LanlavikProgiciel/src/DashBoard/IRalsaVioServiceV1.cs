@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.ServiceModel;
 using Lanlavik.Data;
+using Lanlavik.ServiceModel;
 
 namespace Lanlavik.Progiciel.DashBoard
 {
@@ -8,6 +9,7 @@ namespace Lanlavik.Progiciel.DashBoard
     /// Service des messages du tableau de bord.
     /// </summary>
     [ServiceContract]
+    [StandardFaults]
     public interface IRalsaVioServiceV1
     {
         /// <summary>

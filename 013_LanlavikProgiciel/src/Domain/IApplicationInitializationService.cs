@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.ServiceModel;
 using Lanlavik.Data;
 using Lanlavik.Progiciel.Startup;
+using Lanlavik.ServiceModel;
 
 namespace Lanlavik.Progiciel.Domain
 {
@@ -9,6 +10,7 @@ namespace Lanlavik.Progiciel.Domain
     /// Service d'initialisation applicative : création et conversion de domaines, instances SQL Server.
     /// </summary>
     [ServiceContract]
+    [StandardFaults]
     public interface IApplicationInitializationService
     {
         /// <summary>

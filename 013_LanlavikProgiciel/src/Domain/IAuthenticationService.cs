@@ -4,6 +4,7 @@ using System.ServiceModel;
 using Lanlavik.Data;
 using Lanlavik.Progiciel.Data.Domain;
 using Lanlavik.Progiciel.Startup;
+using Lanlavik.ServiceModel;
 
 namespace Lanlavik.Progiciel.Domain
 {
@@ -11,6 +12,7 @@ namespace Lanlavik.Progiciel.Domain
     /// Service d'authentification : domaines, utilisateurs, mots de passe et configuration de démarrage.
     /// </summary>
     [ServiceContract]
+    [StandardFaults]
     public interface IAuthenticationService
     {
         /// <summary>

@@ -1,5 +1,6 @@
 using System.ServiceModel;
 using Lanlavik.Data;
+using Lanlavik.ServiceModel;
 
 namespace Lanlavik.Progiciel.Host
 {
@@ -7,6 +8,7 @@ namespace Lanlavik.Progiciel.Host
     /// Service d'hébergement local du serveur web.
     /// </summary>
     [ServiceContract]
+    [StandardFaults]
     public interface IWebHostService
     {
         /// <summary>

@@ -2,6 +2,7 @@ using System;
 using System.ServiceModel;
 using Lanlavik.Data;
 using Lanlavik.ServiceModel.Streaming;
+using Lanlavik.ServiceModel;
 
 namespace Lanlavik.Progiciel.Licence
 {
@@ -10,6 +11,7 @@ namespace Lanlavik.Progiciel.Licence
     /// licence interne, identifiant machine et fin de session.
     /// </summary>
     [ServiceContract]
+    [StandardFaults]
     public interface IInstalledLicenceService
     {
         /// <summary>

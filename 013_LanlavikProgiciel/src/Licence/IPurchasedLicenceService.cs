@@ -1,4 +1,5 @@
 using System.ServiceModel;
+using Lanlavik.ServiceModel;
 
 namespace Lanlavik.Progiciel.Licence
 {
@@ -7,6 +8,7 @@ namespace Lanlavik.Progiciel.Licence
     /// qui ne s'y connectent pas eux-mêmes.
     /// </summary>
     [ServiceContract]
+    [StandardFaults]
     public interface IPurchasedLicenceService
     {
         /// <summary>

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ServiceModel;
 using Lanlavik.Data;
 using Lanlavik.Progiciel.ParameterStorage;
+using Lanlavik.ServiceModel;
 
 namespace Lanlavik.Progiciel.Messaging
 {
@@ -10,6 +11,7 @@ namespace Lanlavik.Progiciel.Messaging
     /// Service des paramètres de messagerie d'un domaine.
     /// </summary>
     [ServiceContract]
+    [StandardFaults]
     public interface IMessagingService
     {
         /// <summary>

@@ -1,6 +1,7 @@
 using System.IO;
 using System.ServiceModel;
 using System.ServiceModel.Web;
+using Lanlavik.ServiceModel;
 
 namespace Lanlavik.Progiciel.ServiceModel
 {
@@ -9,6 +10,7 @@ namespace Lanlavik.Progiciel.ServiceModel
     /// demandent par HTTP GET (…/Lanlavik.Progiciel.ServiceModel.IRestExternalServiceManagerV1.svc/IsContextSupported?…).
     /// </summary>
     [ServiceContract]
+    [StandardFaults]
     public interface IRestExternalServiceManagerV1
     {
         /// <summary>

@@ -6,6 +6,7 @@ using Lanlavik.Data.Task;
 using Lanlavik.Progiciel.Data;
 using Lanlavik.Progiciel.Data.Domain;
 using Lanlavik.Progiciel.Data.Treatment;
+using Lanlavik.ServiceModel;
 
 namespace Lanlavik.Progiciel.Task
 {
@@ -13,6 +14,7 @@ namespace Lanlavik.Progiciel.Task
     /// Service de la file des tâches : ajout, exécution, statut, propriétaires et tâches planifiées.
     /// </summary>
     [ServiceContract]
+    [StandardFaults]
     public interface ITaskManagerService
     {
         /// <summary>

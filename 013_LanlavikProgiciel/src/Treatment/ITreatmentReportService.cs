@@ -1,6 +1,7 @@
 using System.ServiceModel;
 using Lanlavik.Progiciel.Data.Treatment;
 using Lanlavik.ServiceModel.Streaming;
+using Lanlavik.ServiceModel;
 
 namespace Lanlavik.Progiciel.Treatment
 {
@@ -8,6 +9,7 @@ namespace Lanlavik.Progiciel.Treatment
     /// Service des comptes rendus de traitement.
     /// </summary>
     [ServiceContract]
+    [StandardFaults]
     public interface ITreatmentReportService
     {
         /// <summary>

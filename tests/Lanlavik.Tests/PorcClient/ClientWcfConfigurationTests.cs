@@ -1,8 +1,15 @@
 using System;
+using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Xml.Linq;
+using Lanlavik.Configuration;
+using Lanlavik.IO;
+using Lanlavik.ServiceModel;
 using Lanlavik.ServiceModel.Configuration;
+using Lanlavik.ServiceModel.Configuration.Internal;
+using Lanlavik.ServiceModel.Runtime;
 using Xunit;
 
 namespace Lanlavik.Tests.PorcClient
@@ -56,6 +63,40 @@ namespace Lanlavik.Tests.PorcClient
                 if (Directory.Exists(destination))
                 {
                     Directory.Delete(destination, true);
+                }
+            }
+        }
+
+        // The client's proxy configuration (022 ServiceProvider.ChangeConfig: ClientConfiguration.LoadConfig over the
+        // contracts of its folder) takes every contract of its servers' endpoints, each opened through its server's
+        // service manager on the first call (the server opens its services on demand only).
+        [Fact]
+        public void TheClientConfiguresAProxyOpenedByItsServiceManagerForEveryServiceOfTheServer()
+        {
+            DirectoryInfo output = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar));
+            string parameters = Path.Combine(Path.GetTempPath(), "PorcClientParams-" + Guid.NewGuid().ToString("N"));
+            string previousParameters = SetupParameters.Default.Client.ApplicationParamsDirectoryPath;
+            ServiceParametersBase previousSide = ServiceParametersBase.Parameters;
+            SetupParameters.Default.Client.ApplicationParamsDirectoryPath = parameters;
+            ServiceParametersBase.Parameters = new ServiceParameters(Side.Client);
+            try
+            {
+                ConfigDeployment.DeployClientConfiguration("PO", Path.Combine(output.FullName, "..", "..", "..", "..", "..", "programs", "PorcClient"), ConfigDeployment.WcfClientParamsDirectory);
+                var configuration = new ClientConfiguration(PathUtils.GetCurrentAssemblyPath(), Path.Combine(ConfigDeployment.WcfClientParamsDirectory, ConfigDeployment.FileApplicationConfig), null, new Collection<string>(), null, false);
+
+                configuration.LoadConfig("Porc", ConfigurationType.FAH);
+
+                Assert.Equal(configuration.EndPointCollection.Keys.OrderBy(c => c), configuration.ContractCollection.Keys.OrderBy(c => c));
+                FieldInfo manager = typeof(WCFContract).GetField("_applicationHost", BindingFlags.Instance | BindingFlags.NonPublic);
+                Assert.Empty(configuration.ContractCollection.Where(c => manager.GetValue(c.Value) == null).Select(c => c.Key));
+            }
+            finally
+            {
+                ServiceParametersBase.Parameters = previousSide;
+                SetupParameters.Default.Client.ApplicationParamsDirectoryPath = previousParameters;
+                if (Directory.Exists(parameters))
+                {
+                    Directory.Delete(parameters, true);
                 }
             }
         }

@@ -200,6 +200,16 @@ namespace Lanlavik.Tests.PorcServer
             database.Scalar("EXEC sys.sp_addextendedproperty @name = N'VersionBase', @value = N'1.0.0.0'");
         }
 
+        /// <summary>
+        /// The begin date of tasks stored now and due later: far enough ahead that the calls storing them through a
+        /// just-started server end before it, however slow the machine (a task stored after its begin date gets no next
+        /// run).
+        /// </summary>
+        private static DateTime DueAfterStoring()
+        {
+            return DateTime.Now.AddSeconds(20);
+        }
+
         [Fact]
         public void TheStartedServerOpensAServiceOnAskingAndItAnswersThroughAProxy()
         {
@@ -229,7 +239,7 @@ namespace Lanlavik.Tests.PorcServer
                 database.Scalar("INSERT INTO IP.Domain (Id, IsActivated, Name) VALUES (7, 1, N'Ferme')");
                 database.Scalar("EXEC sys.sp_addextendedproperty @name = N'DataSetLabel', @value = N'FERME'");
                 using (Server(database.Name))
-                using (new WcfServices(new ClientContext { ClientId = "C1", DomainId = 7, DataSetLabel = "FERME", DataBaseName = database.Name }, typeof(IBackupService), typeof(IBackupOneWayService)))
+                using (new WcfServices(new ClientContext { ClientId = "C1", DomainId = 7, DataSetLabel = "FERME", RadicalApplication = "PO" }, typeof(IBackupService), typeof(IBackupOneWayService)))
                 {
                     var farm = new DomainFilter(RadicalApplication.PO, new Version(5, 2), "C1", 7);
                     var location = new BackupLocation(Guid.NewGuid(), BackupLocationKind.Server, new BackupLocationDescriptionPath("farm", Environment.MachineName, folder));
@@ -243,13 +253,19 @@ namespace Lanlavik.Tests.PorcServer
                     backups.Generate(args, new CommandLineBackupProcessMonitor(), out generated);
                     BackupFileInfo backup = backups.GetHistory(farm, out listed).Single();
                     database.Scalar("UPDATE IP.Domain SET Name = N'Renamed' WHERE Id = 7");
-                    backups.Restore(new RestoreArgs { BackupFileInfo = backup, ContextConnection = new ContextConnection { UseConnectionStringRule = true } }, new CommandLineBackupProcessMonitor(), out restoring);
+                    // The restore over the current domain as the client orders it: the controller finds the backup by its
+                    // name on the server's location and makes the restore's arguments.
+                    BackupManager.BackupDataProviderDescription.TranslateFor(BackupDataProvider.Description);
+                    var restore = new RestoreArgs();
+                    BusinessResult<bool> ordered = new BackupController(new BackupArgs { LocationKind = BackupLocationKind.Server, BackupFileName = Path.GetFileName(backup.FileName) }).RestoreArgs(restore);
+                    backups.Restore(restore, new CommandLineBackupProcessMonitor(), out restoring);
                     // The restore made the database anew: this process's pooled connections to it are closed.
                     Npgsql.NpgsqlConnection.ClearAllPools();
 
                     Assert.True(configured.IsSuccess, configured.GetAllViolationMessages());
                     Assert.True(generated.IsSuccess, generated.GetAllViolationMessages());
                     Assert.Equal(folder, Path.GetDirectoryName(backup.FileName));
+                    Assert.True(ordered.IsSuccess && ordered.Value, ordered.GetAllViolationMessages());
                     Assert.True(restoring.IsSuccess, restoring.GetAllViolationMessages());
                     Assert.Equal("Ferme", database.Scalar("SELECT Name FROM IP.Domain WHERE Id = 7"));
                 }
@@ -271,7 +287,7 @@ namespace Lanlavik.Tests.PorcServer
                     var task = new ScheduledTaskSetting
                     {
                         Id = Guid.NewGuid(), DomainId = 7, TaskId = Guid.NewGuid(), Token = SymetricCryptography.EncryptString(token),
-                        LaunchingCommand = "Backup.exe", BeginDate = DateTime.Now.AddSeconds(1),
+                        LaunchingCommand = "Backup.exe", BeginDate = DueAfterStoring(),
                     };
 
                     // A second due task: taking the first one leaves it to the next task service.
@@ -283,7 +299,10 @@ namespace Lanlavik.Tests.PorcServer
 
                     BusinessResult stored = tasks.AddScheduledTaskSetting(task, TaskPriority.Normal);
                     Assert.True(tasks.AddScheduledTaskSetting(other, TaskPriority.Normal).IsSuccess);
-                    Thread.Sleep(2000);
+                    while (DateTime.Now <= task.BeginDate)
+                    {
+                        Thread.Sleep(100);
+                    }
                     BusinessResult<IEnumerable<QueueTask>> due = tasks.GetQueueTasksToExecute(new GetQueueTasksToExecuteParameters { OwnerId = Guid.NewGuid(), AuthorizeCount = 1 });
                     BusinessResult<IEnumerable<QueueTask>> next = tasks.GetQueueTasksToExecute(new GetQueueTasksToExecuteParameters { OwnerId = Guid.NewGuid(), AuthorizeCount = 1 });
 
@@ -301,9 +320,9 @@ namespace Lanlavik.Tests.PorcServer
         {
             string folder = Path.Combine(Path.GetTempPath(), "task-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
-            // The task's program: a script that writes the arguments it is launched with.
+            // The task's program: a script that writes the arguments it is launched with (whole, then named).
             string program = Path.Combine(folder, "task.sh"), launched = Path.Combine(folder, "launched.txt");
-            File.WriteAllText(program, "#!/bin/sh\necho \"$@\" > \"" + launched + "\"\n");
+            File.WriteAllText(program, "#!/bin/sh\necho \"$@\" > \"" + launched + ".tmp\" && mv \"" + launched + ".tmp\" \"" + launched + "\"\n");
             Process.Start("chmod", "+x \"" + program + "\"").WaitForExit();
             using (var database = new PostgreSqlDatabase())
             {
@@ -315,7 +334,7 @@ namespace Lanlavik.Tests.PorcServer
                     var task = new ScheduledTaskSetting
                     {
                         Id = Guid.NewGuid(), DomainId = 7, TaskId = Guid.NewGuid(), Token = SymetricCryptography.EncryptString(token),
-                        LaunchingCommand = program, BeginDate = DateTime.Now.AddSeconds(1),
+                        LaunchingCommand = program, BeginDate = DueAfterStoring(),
                     };
                     Assert.True(ServiceProviderHelper<ITaskManagerService>.Instance.AddScheduledTaskSetting(task, TaskPriority.Normal).IsSuccess);
 
@@ -327,7 +346,7 @@ namespace Lanlavik.Tests.PorcServer
                         File.WriteAllText(parameters, TaskServiceParameters);
                     }))
                     {
-                        for (int i = 0; i < 60 && !File.Exists(launched); i++)
+                        while (!File.Exists(launched) && DateTime.Now < task.BeginDate.AddSeconds(60))
                         {
                             Thread.Sleep(500);
                         }

@@ -46,6 +46,10 @@ namespace Lanlavik.Data.Backup
         [DataMember]
         public bool NeedNewDataSetLabel { get; set; }
 
+        /// <summary>The search that found it let it through its filter without warning.</summary>
+        [DataMember]
+        public bool NotFiltered { get; set; }
+
         /// <summary>Identifier of the backup: the id of its description (empty without one).</summary>
         [Key]
         public Guid Id

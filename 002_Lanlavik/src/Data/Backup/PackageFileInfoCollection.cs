@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Linq;
 using Lanlavik.Data.Package;
 
 namespace Lanlavik.Data.Backup
@@ -9,28 +10,23 @@ namespace Lanlavik.Data.Backup
     /// </summary>
     public class PackageFileInfoCollection : Collection<PackageFileInfo>
     {
-        private readonly List<PackageFileInfo> _notFilteredPackages = new List<PackageFileInfo>();
-
-        /// <summary>The files the filter let through.</summary>
+        /// <summary>The files the filter let through (each one's mark, which a copy of the collection keeps).</summary>
         public IEnumerable<PackageFileInfo> NotFilteredPackages
         {
-            get { return _notFilteredPackages; }
+            get { return this.Where(p => p.NotFiltered); }
         }
 
         /// <summary>Number of files the filter let through.</summary>
         public int NotFilteredPackagesCount
         {
-            get { return _notFilteredPackages.Count; }
+            get { return NotFilteredPackages.Count(); }
         }
 
         /// <summary>Adds a file found, let through by the filter or not.</summary>
         public void Add(PackageFileInfo item, bool passedFilter)
         {
+            item.NotFiltered = passedFilter;
             Add(item);
-            if (passedFilter)
-            {
-                _notFilteredPackages.Add(item);
-            }
         }
     }
 }

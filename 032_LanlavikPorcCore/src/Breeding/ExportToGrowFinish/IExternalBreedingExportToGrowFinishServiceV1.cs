@@ -1,6 +1,7 @@
 using System.IO;
 using System.ServiceModel;
 using System.ServiceModel.Web;
+using Lanlavik.ServiceModel;
 
 namespace Lanlavik.Porc.Core.Breeding.ExportToGrowFinish
 {
@@ -9,6 +10,7 @@ namespace Lanlavik.Porc.Core.Breeding.ExportToGrowFinish
 	/// le mot de passe en clair encodé en base 64).
 	/// </summary>
 	[ServiceContract]
+	[StandardFaults]
 	public interface IExternalBreedingExportToGrowFinishServiceV1
 	{
 		/// <summary>
