@@ -322,6 +322,8 @@ namespace Lanlavik.Windows
                 {
                     ThemeHelper.DefaultTheme = this.DefaultTheme.Value;
                 }
+                // The theme's resources (the controls' default styles among them) are in the application's from the start.
+                ThemeHelper.Load(ThemeHelper.Theme);
             }
 
             // This class handler fires for every Window's Loaded event, including windows created

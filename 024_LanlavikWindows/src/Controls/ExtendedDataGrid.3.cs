@@ -1028,6 +1028,13 @@ namespace Lanlavik.Windows.Controls
 		public static void OnDataContextChanged(DependencyObject dependencyObject, DependencyPropertyChangedEventArgs e)
 		{
 			ExtendedDataGrid dataGrid = dependencyObject as ExtendedDataGrid;
+			// A grid that names no rows of its own, given a list module (a list form's grid: the form's data context is
+			// its module), shows the module's rows, its CurrentItems.
+			if (e.NewValue is IUIModule && dataGrid.ReadLocalValue(ItemsSourceProperty) == DependencyProperty.UnsetValue
+				&& TypeDescriptor.GetProperties(e.NewValue).Find("CurrentItems", false) != null)
+			{
+				dataGrid.SetBinding(ItemsSourceProperty, new Binding("CurrentItems"));
+			}
 			if (dataGrid.FooterDescription != null && dataGrid.FooterDescription.DataGridOwner != null)
 			{
 				dataGrid.FooterDescription.DataContext = e.NewValue;

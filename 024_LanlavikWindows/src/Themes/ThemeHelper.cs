@@ -15,6 +15,7 @@ namespace Lanlavik.Windows.Themes
         private static readonly List<string> _assemblies = new List<string>();
         private static readonly List<ResourceDictionary> _loadedDictionaries = new List<ResourceDictionary>();
         private static ResourceDictionary _designThemeDictionary;
+        private static ResourceDictionary _commonDictionary;
         private static ThemeIds? _theme;
 
         /// <summary>
@@ -111,23 +112,45 @@ namespace Lanlavik.Windows.Themes
 
         /// <summary>
         /// The resource of <paramref name="resourceKey"/> in the application's resources (the designer's theme
-        /// resources when there is no application), or null.
+        /// resources when there is no application), else in the library's own resources whatever the theme
+        /// (Themes/Common.xaml: the layouts and values that its controls look up by name), or null.
         /// </summary>
         public static object FindResource(object resourceKey)
         {
             Application application = Application.Current;
-            if (application != null)
-                return application.TryFindResource(resourceKey);
-            return DesignThemeDictionary.Contains(resourceKey) ? DesignThemeDictionary[resourceKey] : null;
+            object resource = application != null ? application.TryFindResource(resourceKey)
+                : DesignThemeDictionary.Contains(resourceKey) ? DesignThemeDictionary[resourceKey] : null;
+            return resource ?? CommonDictionary[resourceKey];
         }
 
         /// <summary>
-        /// The theme dictionary of <paramref name="theme"/> of each registered assembly that has one
-        /// (Themes/{theme}.xaml); an assembly that is missing or has none is passed over.
+        /// The library's Themes/Common.xaml, loaded on first use.
+        /// </summary>
+        private static ResourceDictionary CommonDictionary
+        {
+            get
+            {
+                return _commonDictionary ?? (_commonDictionary = LoadLibraryDictionary("Common"));
+            }
+        }
+
+        /// <summary>
+        /// The library's Themes/{name}.xaml.
+        /// </summary>
+        private static ResourceDictionary LoadLibraryDictionary(string name)
+        {
+            return (ResourceDictionary)Application.LoadComponent(new Uri(string.Format("/{0};component/Themes/{1}.xaml",
+                typeof(ThemeHelper).Assembly.GetName().Name, name), UriKind.Relative));
+        }
+
+        /// <summary>
+        /// The default styles of the library's controls (its Themes/Generic.xaml, whatever the theme), then the theme
+        /// dictionary of <paramref name="theme"/> of each registered assembly that has one (Themes/{theme}.xaml); an
+        /// assembly that is missing or has none is passed over.
         /// </summary>
         private static List<ResourceDictionary> LoadDictionaries(ThemeIds theme)
         {
-            var dictionaries = new List<ResourceDictionary>();
+            var dictionaries = new List<ResourceDictionary> { LoadLibraryDictionary("Generic") };
             string[] assemblies;
             lock (_assemblies)
             {
