@@ -9,6 +9,7 @@
 // opening it reads another database); a procedure's OUTPUT parameters are handed back to the caller's variables.
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Data;
 using System.Data.Common;
 using System.Data.SqlClient;
@@ -49,11 +50,15 @@ namespace Lanlavik.SqlServer.PostgreSql
             foreach (DbParameter parameter in parameters)
             {
                 var sqlParameter = parameter as SqlParameter;
+                // A null whose SqlDbType the code did not set (SqlClient calls it nvarchar) goes into a column of any type on
+                // SQL Server: it is sent untyped, PostgreSQL taking the type from where it stands.
+                bool untyped = sqlParameter != null && (parameter.Value == null || parameter.Value == DBNull.Value)
+                    && !TypeDescriptor.GetProperties(sqlParameter)["SqlDbType"].ShouldSerializeValue(sqlParameter);
                 var variable = new Variable
                 {
                     Value = parameter.Value ?? DBNull.Value,
-                    IsString = parameter.Value is string || parameter.DbType == DbType.String || parameter.DbType == DbType.AnsiString,
-                    DbType = parameter.DbType,
+                    IsString = !untyped && (parameter.Value is string || parameter.DbType == DbType.String || parameter.DbType == DbType.AnsiString),
+                    DbType = untyped ? (DbType?)null : parameter.DbType,
                 };
                 if (sqlParameter != null && sqlParameter.SqlDbType == SqlDbType.Structured)
                 {

@@ -73,5 +73,35 @@ namespace Lanlavik.Tests.PorcClient
                 }
             }
         }
+
+        // A category added on the piglets tab as the categories module makes it (text, no sum, no operator) is among the
+        // tab's categories on reload: its null operator goes into the integer column as SQL Server takes an untyped null.
+        [Fact]
+        public void ACategoryAddedOnThePigletsTabIsLoadedBack()
+        {
+            using (var database = new PODatabase())
+            using (new PorcServices(typeof(RemarksCategoryService)))
+            using (new ConnectionStringRuleContext(new SettableConnectionStringRule(database.ConnectionString)))
+            {
+                ServiceContextBase.SetCurrentContext("net.pipe", new ClientContext { ClientId = "C1", DomainId = 7 });
+                try
+                {
+                    IRemarksCategoryService categories = ServiceProviderHelper<IRemarksCategoryService>.Instance;
+                    Guid farm = Guid.NewGuid();
+                    var category = new RemarksCategory { Id = Guid.NewGuid(), Code = "P1", Name = "Piglets", Kind = RemarkKind.Text, ConceptKind = RemarkConceptKind.Piglets, SubConceptKind = RemarkSubConceptKind.None, FormatText = string.Empty, Visible = true, RepositoryConceptLinks = new RepositoryConceptLinks() };
+                    BusinessResult added = categories.AddRemarksCategory(farm, category);
+                    Assert.True(added.IsSuccess, added.GetAllViolationMessages());
+
+                    BusinessResult<List<RemarksCategory>> loaded = categories.LoadRemarksCategories(farm, RemarkConceptKind.Piglets, RemarkSubConceptKind.None);
+                    Assert.True(loaded.IsSuccess, loaded.GetAllViolationMessages());
+                    Assert.Equal(new[] { category.Id }, loaded.Value.Select(item => item.Id));
+                    Assert.Null(loaded.Value[0].Operator);
+                }
+                finally
+                {
+                    ServiceContextBase.NonWcfContext = null;
+                }
+            }
+        }
     }
 }
