@@ -392,11 +392,16 @@ namespace Microsoft.Windows.Controls.Ribbon
     {
     }
 
-    /// <summary>A ribbon button opening a menu (.NET's menu button).</summary>
+    /// <summary>A ribbon button opening a menu (.NET's menu button): it keeps its template's popup and takes its tooltip
+    /// from its command.</summary>
     public class RibbonDropDownButton : System.Windows.Controls.Ribbon.RibbonMenuButton, IRibbonControl
     {
-        /// <summary>The command of the control (the toolkit's controls are command sources).</summary>
-        public static readonly DependencyProperty CommandProperty = RibbonCommandSource.RegisterCommand(typeof(RibbonDropDownButton));
+        /// <summary>The command of the control (the toolkit's controls are command sources); its tooltip follows it.</summary>
+        public static readonly DependencyProperty CommandProperty =
+            DependencyProperty.Register("Command", typeof(ICommand), typeof(RibbonDropDownButton), new FrameworkPropertyMetadata(null, OnCommandChanged));
+
+        /// <summary>The popup of the drop-down (the template's PART_Popup).</summary>
+        private Popup _popup;
 
         /// <summary>The parameter handed to the command.</summary>
         public static readonly DependencyProperty CommandParameterProperty = RibbonCommandSource.RegisterCommandParameter(typeof(RibbonDropDownButton));
@@ -423,6 +428,46 @@ namespace Microsoft.Windows.Controls.Ribbon
         {
             get { return (IInputElement)GetValue(CommandTargetProperty); }
             set { SetValue(CommandTargetProperty, value); }
+        }
+
+        /// <summary>Takes the template's popup, after .NET's menu button has taken its parts, and updates the tooltip as
+        /// the popup opens and closes.</summary>
+        public override void OnApplyTemplate()
+        {
+            base.OnApplyTemplate();
+            if (_popup != null)
+            {
+                _popup.Opened -= OnPopupOpenedOrClosed;
+                _popup.Closed -= OnPopupOpenedOrClosed;
+            }
+            _popup = GetTemplateChild("PART_Popup") as Popup;
+            if (_popup != null)
+            {
+                _popup.Opened += OnPopupOpenedOrClosed;
+                _popup.Closed += OnPopupOpenedOrClosed;
+            }
+            UpdateToolTip();
+        }
+
+        private static void OnCommandChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            ((RibbonDropDownButton)d).UpdateToolTip();
+        }
+
+        private void OnPopupOpenedOrClosed(object sender, System.EventArgs e)
+        {
+            UpdateToolTip();
+        }
+
+        /// <summary>The tooltip of its ribbon command (the command's tooltip title, text and image, from which .NET's
+        /// menu button builds its ribbon tooltip when none is set), shown only while its popup is closed.</summary>
+        private void UpdateToolTip()
+        {
+            RibbonCommand command = Command as RibbonCommand;
+            ToolTipTitle = command != null ? command.ToolTipTitle : null;
+            ToolTipDescription = command != null ? command.ToolTipDescription : null;
+            ToolTipImageSource = command != null ? command.ToolTipImageSource : null;
+            ToolTipService.SetIsEnabled(this, _popup == null || !_popup.IsOpen);
         }
     }
 

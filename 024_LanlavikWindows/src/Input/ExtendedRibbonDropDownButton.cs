@@ -124,6 +124,8 @@ namespace Lanlavik.Windows.Input
         /// </summary>
         public override void OnApplyTemplate()
         {
+            // The ribbon's menu button takes its own parts (toggle button, popup, resize thumb, scroll viewer) first.
+            base.OnApplyTemplate();
             // Retrieve the popup.
             _popup = GetTemplateChild("PART_Popup") as Popup;
             // Writes the popup into the field behind PopupFieldInfo, so the base control's own

@@ -144,13 +144,14 @@ namespace Lanlavik.Windows.Themes
         }
 
         /// <summary>
-        /// The default styles of the library's controls (its Themes/Generic.xaml, whatever the theme), then the theme
-        /// dictionary of <paramref name="theme"/> of each registered assembly that has one (Themes/{theme}.xaml); an
-        /// assembly that is missing or has none is passed over.
+        /// The default styles of the library's controls and the resources that its code looks up by name (its
+        /// Themes/Generic.xaml and Themes/Common.xaml, whatever the theme), then the theme dictionary of
+        /// <paramref name="theme"/> of each registered assembly that has one (Themes/{theme}.xaml); an assembly that is
+        /// missing or has none is passed over.
         /// </summary>
         private static List<ResourceDictionary> LoadDictionaries(ThemeIds theme)
         {
-            var dictionaries = new List<ResourceDictionary> { LoadLibraryDictionary("Generic") };
+            var dictionaries = new List<ResourceDictionary> { LoadLibraryDictionary("Generic"), LoadLibraryDictionary("Common") };
             string[] assemblies;
             lock (_assemblies)
             {

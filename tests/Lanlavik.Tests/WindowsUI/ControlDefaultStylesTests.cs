@@ -10,8 +10,9 @@ namespace Lanlavik.Tests.WindowsUI
 {
     /// <summary>
     /// The default styles of the library's controls (Lanlavik/Themes/Generic.xaml, put in the application's resources by
-    /// ThemeHelper) and what the code looks up by name through ThemeHelper (Themes/Common.xaml: the layout of
-    /// DisplayDataControl, the values), read as text: WPF does not run here.
+    /// ThemeHelper), the templates of the views' bare controls and what the code looks up by name (Themes/Common.xaml,
+    /// put there too: the layout of DisplayDataControl, the values, the resources whose absence throws), read as text:
+    /// WPF does not run here.
     /// </summary>
     public class ControlDefaultStylesTests
     {
@@ -27,8 +28,8 @@ namespace Lanlavik.Tests.WindowsUI
             "NavigatorGroup", "NavigatorSpacePresenter", "SearchControl", "SpinButtons", "WizardLink",
         };
 
-        // The parts each control's code looks up (style's type, part, the type the code takes it as, the file that looks it
-        // up and the text it looks it up by).
+        // The parts each control's code looks up (style's type, part, the type the template gives it, which the code takes
+        // it as or as a base of, the file that looks it up and the text it looks it up by).
         private static readonly string[][] Parts =
         {
             new[] { "ActionControl", "PART_MainContainer", "wpf:TreeView", "024_LanlavikWindows/src/Controls/MainMenuButton.cs", "\"PART_MainContainer\"" },
@@ -75,6 +76,18 @@ namespace Lanlavik.Tests.WindowsUI
             new[] { "WizardStepPresenter", "PART_Presenter", "wpf:Control", "024_LanlavikWindows/src/Controls/WizardStepPresenter.cs", "\"PART_Presenter\"" },
             new[] { "WizardStepPresenter", "PART_Illustration", "wpf:Control", "024_LanlavikWindows/src/Controls/WizardStepPresenter.cs", "\"PART_Illustration\"" },
             new[] { "WizardStepPresenter", "PART_TitleIllustration", "wpf:Control", "024_LanlavikWindows/src/Controls/WizardStepPresenter.cs", "\"PART_TitleIllustration\"" },
+            new[] { "UIFormLookupControl", "PART_MainDisplayDataControl", "Lanlavik.Windows.Controls.DisplayDataControl", "024_LanlavikWindows/src/Controls/UIFormLookupControl.cs", "FindName(\"PART_MainDisplayDataControl\", this) as DisplayDataControl" },
+            new[] { "UIFormLookupControl", "PART_Filter", "wpf:StackPanel", "024_LanlavikWindows/src/Controls/UIFormLookupControl.cs", "FindName(\"PART_Filter\", this) is not FrameworkElement" },
+            new[] { "UIFormLookupControl", "PART_Details", "wpf:StackPanel", "024_LanlavikWindows/src/Controls/UIFormLookupControl.cs", "FindName(\"PART_Details\", this) is not FrameworkElement" },
+            new[] { "UIFormLookupControl", "PART_GridMaster", "wpf:Grid", "024_LanlavikWindows/src/Controls/UIFormLookupControl.cs", "FindName(\"PART_GridMaster\", this) is Grid" },
+            new[] { "UIFormLookupControl", "PART_Liste", "wpf:ContentPresenter", "024_LanlavikWindows/src/Controls/UIFormLookupContainerBase.cs", "controlTemplate.Template.FindName(\"PART_Liste\", controlTemplate) as ContentPresenter" },
+            new[] { "DisplayDataItemsControl", "DG_ScrollViewer", "wpf:ScrollViewer", "024_LanlavikWindows/src/Controls/DisplayDataItemsControl.cs", "Template.FindName(\"DG_ScrollViewer\", this) as Control" },
+            // In the template of the scroll viewer, where the grid looks it up.
+            new[] { "DisplayDataItemsControl", "PART_ListView", "Lanlavik.Windows.Controls.ExtendedListView", "024_LanlavikWindows/src/Controls/DisplayDataItemsControl.cs", "scrollViewer.Template.FindName(\"PART_ListView\", scrollViewer) as ExtendedListView" },
+            // The button takes its popup and casts its toggle button; the tool bar action looks the toggle button up too.
+            new[] { "ExtendedRibbonDropDownButton", "PART_Popup", "wpf:Popup", "024_LanlavikWindows/src/Input/ExtendedRibbonDropDownButton.cs", "GetTemplateChild(\"PART_Popup\") as Popup" },
+            new[] { "ExtendedRibbonDropDownButton", "PART_ToggleButton", "Microsoft.Windows.Controls.Ribbon.RibbonToggleButton", "024_LanlavikWindows/src/Input/ExtendedRibbonDropDownButton.cs", "(RibbonToggleButton)GetTemplateChild(\"PART_ToggleButton\")" },
+            new[] { "ExtendedRibbonDropDownButton", "PART_ToggleButton", "Microsoft.Windows.Controls.Ribbon.RibbonToggleButton", "024_LanlavikWindows/src/Input/ExtendedRibbonDropDownButton.cs", "Template.FindName(\"PART_ToggleButton\", ribbonDropDownButton) as RibbonToggleButton" },
         };
 
         // The names a control's code looks up in its own template that its default style leaves to another form of it.
@@ -122,7 +135,7 @@ namespace Lanlavik.Tests.WindowsUI
         {
             Dictionary<string, XElement> styles = Styles(XDocument.Load(Path.Combine(Root, "Lanlavik", "Themes", "Generic.xaml")));
             // The application's resources take them with the theme, as the application starts.
-            Assert.Contains("new List<ResourceDictionary> { LoadLibraryDictionary(\"Generic\") }", Read("024_LanlavikWindows/src/Themes/ThemeHelper.cs"));
+            Assert.Contains("new List<ResourceDictionary> { LoadLibraryDictionary(\"Generic\"), LoadLibraryDictionary(\"Common\") }", Read("024_LanlavikWindows/src/Themes/ThemeHelper.cs"));
             Assert.Contains("ThemeHelper.Load(ThemeHelper.Theme);", Read("024_LanlavikWindows/src/ApplicationBase.cs"));
 
             string[] sourceFiles = Directory.GetDirectories(Root, "0*").SelectMany(part => Directory.GetFiles(Path.Combine(part, "src"), "*.cs", SearchOption.AllDirectories)).ToArray();
@@ -178,14 +191,38 @@ namespace Lanlavik.Tests.WindowsUI
             // Each part that a styled control's own code looks up by its text in its own template is in its style.
             foreach (KeyValuePair<string, string> source in sources)
             {
-                foreach (Match lookup in Regex.Matches(source.Value, @"(?:\bTemplate\.FindName\(""(\w+)"",\s*(?:this|host)\)|GetTemplateChild\(""(\w+)""\))"))
+                foreach (Match lookup in Regex.Matches(source.Value, @"(?:\bTemplate\??\.FindName\(""(\w+)"",\s*(?:this|host)\)|GetTemplateChild\(""(\w+)""\))"))
                 {
                     string name = lookup.Groups[1].Success ? lookup.Groups[1].Value : lookup.Groups[2].Value;
                     string control = Regex.Matches(source.Value.Substring(0, lookup.Index), @"\bclass (\w+)\b").Cast<Match>().Last().Groups[1].Value;
                     if (styles.ContainsKey(control) && !NotInTheStyle.Contains(control + "." + name))
                         Assert.True(Named(styles[control]).ContainsKey(name), control + "'s template does not name " + name + " (" + source.Key + ")");
                 }
+
+                // A view's control whose template its code looks up in (x.Template.FindName("name", x), x named in the
+                // view) has its template in the view, naming the part with the type the code casts it to.
+                string view = source.Key.EndsWith(".xaml.cs") ? source.Key.Substring(0, source.Key.Length - 3) : null;
+                foreach (Match lookup in Regex.Matches(source.Value, @"\b(\w+)\.Template\.FindName\(""(\w+)"",\s*\1\)(?:\s+as\s+(\w+))?"))
+                {
+                    if (view == null || !File.Exists(view))
+                        continue;
+                    XElement element;
+                    if (!Named(XDocument.Load(view).Root).TryGetValue(lookup.Groups[1].Value, out element))
+                        continue;
+                    XElement template = element.Elements().Where(child => child.Name.LocalName.EndsWith(".Template")).SelectMany(child => child.Elements()).SingleOrDefault();
+                    Assert.True(template != null, lookup.Groups[1].Value + " has no template (" + view + ")");
+                    Dictionary<string, XElement> named = Named(template);
+                    Assert.True(named.ContainsKey(lookup.Groups[2].Value), lookup.Groups[1].Value + "'s template does not name " + lookup.Groups[2].Value);
+                    if (lookup.Groups[3].Success && lookup.Groups[3].Value != "FrameworkElement")
+                        Assert.Equal("wpf:" + lookup.Groups[3].Value, TypeName(named[lookup.Groups[2].Value]));
+                }
             }
+            Assert.Contains("xAnimationControl.Template.FindName(\"AnimateBackupMonoPoste\", xAnimationControl) as Grid", Read("014_LanlavikProgicielWindows/src/Backup/ProgressControl.xaml.cs"));
+
+            // What the code takes from the application's resources by its type, as a style to base another on, is there.
+            foreach (Match lookup in Regex.Matches(code, @"Application\.Current\.FindResource\(typeof\((\w+)\)\)"))
+                Assert.True(styles.ContainsKey(lookup.Groups[1].Value), lookup.Groups[1].Value + " has no style in the application's resources");
+            Assert.Contains("Application.Current.FindResource(typeof(ExtendedTreeViewItem))", code);
         }
 
         // DisplayDataControl's layout (the one the views use, DisplayDataLayoutVertical) is the template that its code
@@ -224,12 +261,27 @@ namespace Lanlavik.Tests.WindowsUI
             Assert.Equal("{TemplateBinding Master}", (string)named["PART_Master"].Attribute("Content"));
         }
 
-        // Each value that the code reads through ThemeHelper as a value type (a cast, or the default of a property of
-        // that type, read as the type loads: a missing one throws there) is served by Themes/Common.xaml with that type.
-        [Fact]
-        public void TheValuesReadAsValueTypesAreServed()
+        // The resources whose absence throws where the code reads them by name (the file, the text it reads one by, its
+        // key and the type it is served as): a page for a wizard step without one, the context menu that each grid fills
+        // (x:Shared="False"), the combo box lookups' cell and row styles.
+        private static readonly string[][] Throwing =
         {
-            var keys = XDocument.Load(Path.Combine(Root, "Lanlavik", "Themes", "Common.xaml")).Root.Elements()
+            new[] { "024_LanlavikWindows/src/Controls/WizardStepPresenter.cs", "FindResource(WizardPage.DefaultTemplateKey) as ControlTemplate", "DefaultWizardPageTemplate", "ControlTemplate" },
+            new[] { "024_LanlavikWindows/src/Controls/ExtendedDataGrid.3.cs", "ThemeHelper.FindResource(\"ExtendedDataGridContextMenu\") as ContextMenu", "ExtendedDataGridContextMenu", "ContextMenu" },
+            new[] { "024_LanlavikWindows/src/Controls/UIComboBoxLookupContainerBase.cs", "Application.Current.FindResource(\"LookupDataGridCellStyle\")", "LookupDataGridCellStyle", "Style" },
+            new[] { "024_LanlavikWindows/src/Controls/UIComboBoxLookupContainerBase.cs", "Application.Current.FindResource(\"LookupDataGridRowStyle\")", "LookupDataGridRowStyle", "Style" },
+        };
+
+        // Each value that the code reads through ThemeHelper as a value type (a cast, or the default of a property of
+        // that type, read as the type loads: a missing one throws there) is served by Themes/Common.xaml with that type;
+        // so is each resource whose absence throws where the code reads it by name, each key that a view takes as a
+        // static resource and no dictionary of its own holds (a missing one fails the view's load), and each storyboard
+        // that the backup's progress control begins.
+        [Fact]
+        public void TheResourcesReadByNameAreServed()
+        {
+            XElement common = XDocument.Load(Path.Combine(Root, "Lanlavik", "Themes", "Common.xaml")).Root;
+            var keys = common.Elements()
                 .Where(element => element.Attribute(Xaml + "Key") != null)
                 .ToDictionary(element => (string)element.Attribute(Xaml + "Key"), element => element.Name.LocalName);
             var read = new List<Tuple<string, string>>();
@@ -250,6 +302,33 @@ namespace Lanlavik.Tests.WindowsUI
                 Assert.True(keys.ContainsKey(value.Item1), value.Item1 + " is not served");
                 Assert.Equal(value.Item2 == "double" ? "Double" : value.Item2, keys[value.Item1]);
             }
+
+            Assert.Contains("DefaultTemplateKey = \"DefaultWizardPageTemplate\"", Read("024_LanlavikWindows/src/Controls/WizardPage.cs"));
+            foreach (string[] resource in Throwing)
+            {
+                Assert.Contains(resource[1], Read(resource[0]));
+                Assert.True(keys.ContainsKey(resource[2]), resource[2] + " is not served");
+                Assert.Equal(resource[3], keys[resource[2]]);
+            }
+            Assert.Equal("False", (string)common.Elements().Single(element => (string)element.Attribute(Xaml + "Key") == "ExtendedDataGridContextMenu").Attribute(Xaml + "Shared"));
+
+            foreach (string view in Directory.GetDirectories(Root, "0*").SelectMany(part => Directory.GetFiles(Path.Combine(part, "src"), "*.xaml", SearchOption.AllDirectories)))
+            {
+                string xaml = File.ReadAllText(view);
+                foreach (Match reference in Regex.Matches(xaml, @"\{StaticResource\s+(?:ResourceKey=)?(\w+)\}?"))
+                {
+                    string key = reference.Groups[1].Value;
+                    if (!xaml.Contains("x:Key=\"" + key + "\""))
+                        Assert.True(keys.ContainsKey(key), key + " (" + view + ") is held by no dictionary");
+                }
+            }
+
+            string progress = Read("014_LanlavikProgicielWindows/src/Backup/ProgressControl.xaml.cs");
+            Assert.Contains("Application.Current.Resources[storyboardName] as Storyboard", progress);
+            MatchCollection begun = Regex.Matches(progress, @"StartStoryboard\(\w+, ""(\w+)""\)");
+            Assert.Equal(10, begun.Count);
+            foreach (Match storyboard in begun)
+                Assert.Equal("Storyboard", keys.ContainsKey(storyboard.Groups[1].Value) ? keys[storyboard.Groups[1].Value] : storyboard.Groups[1].Value + " is not served");
         }
     }
 }
