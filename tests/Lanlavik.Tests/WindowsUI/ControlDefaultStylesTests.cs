@@ -116,7 +116,9 @@ namespace Lanlavik.Tests.WindowsUI
             {
                 // TargetType="{x:Type prefix:Name}" (a nested class: Outer+Name).
                 string target = Regex.Match((string)style.Attribute("TargetType"), @"[:+](\w+)\}$").Groups[1].Value;
-                styles.Add(target, style);
+                // A template that the dictionary keys (for the code to read it by its key too) names the parts there.
+                string key = style.Elements(XName.Get("Setter", Wpf)).Select(setter => Regex.Match((string)setter.Attribute("Value") ?? "", @"^\{StaticResource (\w+)\}$").Groups[1].Value).FirstOrDefault(value => value != "");
+                styles.Add(target, key == null ? style : generic.Root.Elements().Single(element => (string)element.Attribute(Xaml + "Key") == key));
             }
             return styles;
         }
@@ -137,6 +139,9 @@ namespace Lanlavik.Tests.WindowsUI
             // The application's resources take them with the theme, as the application starts.
             Assert.Contains("new List<ResourceDictionary> { LoadLibraryDictionary(\"Generic\"), LoadLibraryDictionary(\"Common\") }", Read("024_LanlavikWindows/src/Themes/ThemeHelper.cs"));
             Assert.Contains("ThemeHelper.Load(ThemeHelper.Theme);", Read("024_LanlavikWindows/src/ApplicationBase.cs"));
+            // The main menu docked in the task bar takes the menu's template by its key.
+            Assert.Contains("(ControlTemplate)Application.Current.Resources[\"TreeViewActionTemplate\"]", Read("014_LanlavikProgicielWindows/src/Controls/ApplicationControl.cs"));
+            Assert.Equal("TreeViewActionTemplate", (string)styles["ActionControl"].Attribute(Xaml + "Key"));
 
             string[] sourceFiles = Directory.GetDirectories(Root, "0*").SelectMany(part => Directory.GetFiles(Path.Combine(part, "src"), "*.cs", SearchOption.AllDirectories)).ToArray();
             var sources = sourceFiles.ToDictionary(file => file, File.ReadAllText);
