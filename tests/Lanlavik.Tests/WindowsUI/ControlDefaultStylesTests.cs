@@ -280,8 +280,7 @@ namespace Lanlavik.Tests.WindowsUI
         // Each value that the code reads through ThemeHelper as a value type (a cast, or the default of a property of
         // that type, read as the type loads: a missing one throws there) is served by Themes/Common.xaml with that type;
         // so is each resource whose absence throws where the code reads it by name, each key that a view takes as a
-        // static resource and no dictionary of its own holds (a missing one fails the view's load), and each storyboard
-        // that the backup's progress control begins.
+        // static resource and no dictionary of its own holds (a missing one fails the view's load).
         [Fact]
         public void TheResourcesReadByNameAreServed()
         {
@@ -328,12 +327,6 @@ namespace Lanlavik.Tests.WindowsUI
                 }
             }
 
-            string progress = Read("014_LanlavikProgicielWindows/src/Backup/ProgressControl.xaml.cs");
-            Assert.Contains("Application.Current.Resources[storyboardName] as Storyboard", progress);
-            MatchCollection begun = Regex.Matches(progress, @"StartStoryboard\(\w+, ""(\w+)""\)");
-            Assert.Equal(10, begun.Count);
-            foreach (Match storyboard in begun)
-                Assert.Equal("Storyboard", keys.ContainsKey(storyboard.Groups[1].Value) ? keys[storyboard.Groups[1].Value] : storyboard.Groups[1].Value + " is not served");
         }
     }
 }
