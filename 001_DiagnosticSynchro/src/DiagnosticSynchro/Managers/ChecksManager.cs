@@ -281,11 +281,13 @@ namespace DiagnosticSynchro.Managers
 		            {
 						checkControlViewModel.ResultVisibility = Visibility.Visible;
 
-						// Only explicit and inherited Allow rules whose identity is the owner SID
-						// of the current token are considered, so rights granted through group
-						// membership are not counted and Deny rules are ignored.
+						// Only explicit and inherited Allow rules whose identity is the user, owner
+						// or a group SID of the current token are considered, and Deny rules are
+						// ignored.
+						var currentIdentity = WindowsIdentity.GetCurrent();
+						var currentSids = currentIdentity.Groups.Select(g => g.Value).Concat(new[] { currentIdentity.User.Value, currentIdentity.Owner.ToString() }).ToList();
 						var authorisationsRule = Directory.GetAccessControl(folder).GetAccessRules(true, true, typeof(SecurityIdentifier)).Cast<System.Security.AccessControl.FileSystemAccessRule>()
-							.Where(x => x.IdentityReference.Value == WindowsIdentity.GetCurrent().Owner.ToString()
+							.Where(x => currentSids.Contains(x.IdentityReference.Value)
 								&& x.AccessControlType == System.Security.AccessControl.AccessControlType.Allow);
 						foreach (var authorisationRule in authorisationsRule)
 						{
@@ -664,9 +666,10 @@ namespace DiagnosticSynchro.Managers
 				{
 					foreach (string address in addressesToPing)
 					{
-						// The resolved address is never used, but resolution must succeed: an
-						// unresolvable name throws and sends the whole check to the error branch,
-						// dropping the remaining addresses.
+						try
+						{
+						// The resolved address is never used; a failed resolution or ping marks
+						// only this address as failed.
 						var ipAdress = Dns.GetHostEntry(address).AddressList[0];
 
 						if (ChecksManager.PingAdress(address).Status == IPStatus.Success)
@@ -675,6 +678,11 @@ namespace DiagnosticSynchro.Managers
 							totalSucces++;
 						}
 						else
+						{
+							checkControlViewModel.DetailList.Add(new CheckControlDetail { Label = address + " : " + Resources.Failed });
+						}
+						}
+						catch
 						{
 							checkControlViewModel.DetailList.Add(new CheckControlDetail { Label = address + " : " + Resources.Failed });
 						}
