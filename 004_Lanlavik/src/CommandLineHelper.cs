@@ -137,7 +137,7 @@ namespace Lanlavik
                         SplitOptionAndValue(ref option, ref val);
 
                         // Add the option in the collection.
-                        _commandLineOptions.Add(option, val);
+                        _commandLineOptions[option] = val;
 
                         // On the first call the dictionary is still being built, so the match is
                         // taken while parsing instead of by a lookup.
@@ -150,8 +150,7 @@ namespace Lanlavik
             else if (_commandLineOptions.ContainsKey(flagName))
                 foundValue = _commandLineOptions[flagName];
 
-            // A flag that appears twice makes Dictionary.Add throw ArgumentException during the
-            // first parse.
+            // A flag that appears twice keeps the value of its last occurrence.
             return foundValue;
         }
 
