@@ -241,7 +241,7 @@ namespace Lanlavik.ComponentModel
         {
             if (System.IO.File.Exists(fileName) == true)
             {
-                using (System.IO.Stream stream = System.IO.File.Open(fileName, System.IO.FileMode.Open))
+                using (System.IO.Stream stream = System.IO.File.Open(fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
                 {
                     LoadFromStream(stream);
                 }
