@@ -36,13 +36,16 @@ namespace Lanlavik.ComponentModel
 
         private static Dictionary<Type, IObjectDescription> GetOrCreateScopedDictionary(ObjectScope scope)
         {
-            // Reads and registrations create the scope dictionary on demand without locking; only
-            // AllDescriptions takes a lock.
-            if (!_descriptionDictionary.ContainsKey(scope))
+            // Reads and registrations create the scope dictionary on demand under the same lock
+            // that AllDescriptions takes.
+            lock (_descriptionDictionary)
             {
-                _descriptionDictionary.Add(scope, new Dictionary<Type, IObjectDescription>());
+                if (!_descriptionDictionary.ContainsKey(scope))
+                {
+                    _descriptionDictionary.Add(scope, new Dictionary<Type, IObjectDescription>());
+                }
+                return _descriptionDictionary[scope];
             }
-            return _descriptionDictionary[scope];
         }
 
         internal static Boolean RegisterDescription<TDescriptedType>(ObjectScope scope)
@@ -59,15 +62,18 @@ namespace Lanlavik.ComponentModel
 
         internal static Boolean RegisterDescription(Type descriptedType, IObjectDescription description)
         {
-            var dictionary = GetOrCreateScopedDictionary(description.Scope);
-            // The first registration wins; a duplicate for the same type and scope is ignored and
-            // returns false.
-            if (!dictionary.ContainsKey(descriptedType))
+            lock (_descriptionDictionary)
             {
-                dictionary.Add(descriptedType, description);
-                return true;
+                var dictionary = GetOrCreateScopedDictionary(description.Scope);
+                // The first registration wins; a duplicate for the same type and scope is ignored and
+                // returns false.
+                if (!dictionary.ContainsKey(descriptedType))
+                {
+                    dictionary.Add(descriptedType, description);
+                    return true;
+                }
+                return false;
             }
-            return false;
         }
 
         /// <summary>
@@ -84,7 +90,10 @@ namespace Lanlavik.ComponentModel
             }
             // Removal uses the description's own type and scope, so it removes whatever is
             // registered for that type, even another instance.
-            return GetOrCreateScopedDictionary(description.Scope).Remove(description.DescriptedType);
+            lock (_descriptionDictionary)
+            {
+                return GetOrCreateScopedDictionary(description.Scope).Remove(description.DescriptedType);
+            }
         }
         #endregion	
 
