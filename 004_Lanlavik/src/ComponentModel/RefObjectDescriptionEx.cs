@@ -65,7 +65,7 @@ namespace Lanlavik.ComponentModel
             Object[] enumValues = type.GetCustomAttributes(typeof(RefObjectDescriptionAttribute), false);
             if (enumValues.Length != 0)
             {
-                id = (enumValues[0] as RefObjectDescriptionAttribute).Id;
+                id = (enumValues[0] as RefObjectDescriptionAttribute).Id ?? Guid.NewGuid().ToString();
                 ValueOfDefault = (enumValues[0] as RefObjectDescriptionAttribute).Default;
             }
             else
