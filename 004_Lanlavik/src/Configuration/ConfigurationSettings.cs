@@ -53,7 +53,7 @@ namespace Lanlavik.Configuration
                 {
                     // Loaded once and cached for the process; later changes to the file are not
                     // seen.
-                    _appSettings = new Hashtable(5);
+                    Hashtable settings = new Hashtable(5);
 
                     // Find the config file
                     string configFile = _executablePath + ".config";
@@ -85,10 +85,12 @@ namespace Lanlavik.Configuration
                                 XmlAttributeCollection attributes = e.Attributes;
                                 // Add throws on a duplicate key, and an element without a key or
                                 // value attribute throws a NullReferenceException here.
-                                _appSettings.Add(attributes["key"].Value, attributes["value"].Value);
+                                settings.Add(attributes["key"].Value, attributes["value"].Value);
                             }
                         }
                     }
+
+                    _appSettings = settings;
                 }
 
                 return _appSettings;
