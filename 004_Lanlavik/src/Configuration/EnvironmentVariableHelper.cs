@@ -77,12 +77,13 @@ namespace Lanlavik.Configuration
         return;
       }
 
-      // Only the process snapshot is patched here, not the full rebuild. The per-target Process
-      // dictionary keeps the old value until Initialize next runs.
+      // Only the process snapshots are patched here, not the full rebuild. The merged view and the
+      // per-target Process dictionary both receive the new value.
       Environment.SetEnvironmentVariable(name, value);
 
       // Upper-cases the key so the cached entry matches the key form used by every lookup.
       EnvironmentVariables[name.ToUpperInvariant()] = value;
+      EnvironmentVariablesByTarget[EnvironmentVariableTarget.Process][name.ToUpperInvariant()] = value;
     }
 
     /// <summary>
