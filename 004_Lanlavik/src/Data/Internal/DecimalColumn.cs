@@ -64,9 +64,9 @@ namespace Lanlavik.Data.Internal
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         internal override void SetValue(object value)
         {
-            // Uses the current culture, unlike the other columns, so "1,5" parses as one and a
-            // half only under a comma-decimal culture.
-            this.TypedValue = decimal.Parse(value.ToString(), CultureInfo.CurrentCulture);
+            // Uses the invariant culture, like the other columns, so "1.5" parses as one and a
+            // half whatever the thread culture.
+            this.TypedValue = Convert.ToDecimal(value, CultureInfo.InvariantCulture);
         }
     }
 }
