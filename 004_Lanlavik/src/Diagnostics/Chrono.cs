@@ -240,7 +240,16 @@ namespace Lanlavik.Diagnostics
 				string parentId = ParentId;
 				if (!StringHelper.IsNullOrEmpty(parentId) && _owner != null)
 				{
-					Chrono parent = _owner[parentId];
+					Chrono parent = null;
+					foreach (DictionaryEntry dicEntry in _owner)
+					{
+						Chrono chrono = (Chrono) dicEntry.Value;
+						if (String.Equals(chrono.Id, parentId, StringComparison.Ordinal))
+						{
+							parent = chrono;
+							break;
+						}
+					}
 					if (parent != null && parent.MilliSeconds != 0)
 						return MilliSeconds * 100 / parent.MilliSeconds;
 				}
