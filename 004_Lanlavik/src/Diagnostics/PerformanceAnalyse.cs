@@ -258,7 +258,7 @@ namespace Lanlavik.Diagnostics
                 XmlDocument doc = new XmlDocument();
                 doc.XmlResolver = null;
 
-                if (AppendFile)
+                if (AppendFile && System.IO.File.Exists(FileNameResult))
                 {
                     // Existing content is loaded before the writer truncates the same file, then
                     // written back inside the new root.
@@ -279,7 +279,7 @@ namespace Lanlavik.Diagnostics
                 // Flushing writes the root start tag before the old content is copied in.
                 _xmlFile.Flush();
 
-                if (AppendFile)
+                if (AppendFile && doc.DocumentElement != null)
                 {
                     doc.SelectNodes("/PerfAnalyse")[0].WriteContentTo(_xmlFile);
                 }

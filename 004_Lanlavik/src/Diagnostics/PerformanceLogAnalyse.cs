@@ -251,10 +251,10 @@ namespace Lanlavik.Diagnostics
                     // A null resolver keeps the loaded log from fetching external DTDs or
                     // entities.
                     tempXml.XmlResolver = null;
-                    if (AppendFile)
+                    if (AppendFile && System.IO.File.Exists(FileNameLogTask))
                     {
                         // The existing log has to be loaded before the XmlTextWriter opens and
-                        // truncates the same file; in append mode a missing file throws here.
+                        // truncates the same file; in append mode a missing file starts a new log.
                         tempXml.Load(FileNameLogTask);
                     }
 
@@ -264,7 +264,7 @@ namespace Lanlavik.Diagnostics
 
                     _xmlFile.WriteStartDocument(true);
                     _xmlFile.WriteStartElement("PerfLogEvents");
-                    if (AppendFile)
+                    if (AppendFile && tempXml.DocumentElement != null)
                     {
                         // Earlier events are copied under the new root, so each run rewrites the
                         // whole file with the old content followed by a new CurrentWork element.
