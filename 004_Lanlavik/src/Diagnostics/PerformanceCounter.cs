@@ -26,9 +26,9 @@ namespace Lanlavik.Diagnostics
         private bool _firstTime = true;
         private long _firstValue;
         /// <summary>
-        /// Divisor for differential values: a raw change of 2,500,000 is reported as "2.5".
+        /// Divisor for differential values: a raw change of 25,000 is reported as "2.5".
         /// </summary>
-        private readonly double _scale = 1000000;
+        private readonly double _scale = TimeSpan.TicksPerMillisecond;
         private System.Diagnostics.PerformanceCounter _counter;
         /// <summary>
         /// The Instance Name
@@ -85,7 +85,7 @@ namespace Lanlavik.Diagnostics
 
         /// <summary>
         /// The first call returns "0" and stores the raw value; later calls return (raw - baseline)
-        /// / 1,000,000 in invariant culture, e.g. 3,000,000 -&gt; 5,000,000 gives "2". The baseline
+        /// / 10,000 in invariant culture, e.g. 30,000 -&gt; 50,000 gives "2". The baseline
         /// is never moved, so values accumulate from the first read.
         /// </summary>
         private string DifferentialValueCalculation()
