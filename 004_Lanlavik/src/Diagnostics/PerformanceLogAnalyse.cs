@@ -23,6 +23,7 @@ namespace Lanlavik.Diagnostics
         private bool _appendTimeToFileNames;
         private string _fileNameResult;
         private string _fileNameLogTask;
+        private bool _closed;
 
         #region Properties
         /// <summary>
@@ -159,7 +160,7 @@ namespace Lanlavik.Diagnostics
                 // Contains is used but the last four characters are cut off, so the name is
                 // expected to end with ".xml"; "a.xml.bak" would become "a.xml" plus the time and
                 // ".xml".
-                if (_fileNameResult.Contains(".xml"))
+                if (_fileNameResult != null && _fileNameResult.Contains(".xml"))
                 {
                     _fileNameResult = _fileNameResult.Substring(0, _fileNameResult.Length - 4);
                     // Colons are replaced because they are not allowed in Windows file names; e.g.
@@ -174,7 +175,7 @@ namespace Lanlavik.Diagnostics
                     }
                 }
 
-                if (_fileNameLogTask.Contains(".xml"))
+                if (_fileNameLogTask != null && _fileNameLogTask.Contains(".xml"))
                 {
                     _fileNameLogTask = _fileNameLogTask.Substring(0, _fileNameLogTask.Length - 4);
                     _fileNameLogTask = _fileNameLogTask + "_" + DateTime.Now.ToLongTimeString().Replace(":", "_") + ".xml";
@@ -259,6 +260,7 @@ namespace Lanlavik.Diagnostics
                     }
 
                     _xmlFile = new XmlTextWriter(FileNameLogTask, Encoding.Default);
+                    _closed = false;
                     _xmlFile.Formatting = System.Xml.Formatting.Indented;
                     _xmlFile.Indentation = 4;
 
@@ -322,6 +324,7 @@ namespace Lanlavik.Diagnostics
 
             // After this the next event opens and rewrites the log file again.
             _xmlFile = null;
+            _closed = true;
         }
 
         /// <summary>
@@ -337,9 +340,11 @@ namespace Lanlavik.Diagnostics
         {
             if (disposing)
             {
-                Close();
-                // Close has already closed the analyser, so it is closed a second time here.
-                _perfAnalyse.Close();
+                // Close also closes the analyser; it is skipped when the caller already closed.
+                if (!_closed)
+                {
+                    Close();
+                }
             }
         }
         #endregion
