@@ -207,11 +207,13 @@ namespace Lanlavik.Diagnostics
         /// </summary>
         public override int Read(byte[] buffer, int offset, int count)
         {
+            int bytesRead = 0;
             try
             {
                 _lock.AcquireWriterLock(LOCK_TIMEOUT);
                 _watch.Start();
                 _lastBytesRead = _innerStream.Read(buffer, offset, count);
+                bytesRead = _lastBytesRead;
                 _watch.Stop();
                 _lastReadDuration = _watch.Elapsed;
                 _bytesRead += _lastBytesRead;
@@ -224,7 +226,7 @@ namespace Lanlavik.Diagnostics
                 // not add the failed call's time.
                 _watch.Reset();
             }
-            return _lastBytesRead;
+            return bytesRead;
         }
 
         public override long Seek(long offset, SeekOrigin origin)
