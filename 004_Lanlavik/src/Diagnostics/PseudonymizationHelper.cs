@@ -48,7 +48,7 @@ namespace Lanlavik.Diagnostics
 #pragma warning restore CA5350 // Ne pas utiliser d'algorithmes de chiffrement faibles
 
             string saltedString = Salt + data;
-            byte[] bytes = Encoding.ASCII.GetBytes(saltedString);
+            byte[] bytes = Encoding.UTF8.GetBytes(saltedString);
 
             // hash du sel + data
             saltedString = Convert.ToBase64String(hashAlgorithm.ComputeHash(bytes));
