@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Threading.Tasks;
@@ -122,16 +123,17 @@ namespace Lanlavik.Diagnostics.Tracing
             // A new client is built on every call, so the context values copied onto it reflect
             // the current trace context.
             ReinitializeTelemetryClient(traceContext);
-            TelemetryClient.InstrumentationKey = instrumentationKey;
+            var telemetryClient = TelemetryClient;
+            telemetryClient.InstrumentationKey = instrumentationKey;
 
             if (traceMessageParams == null)
             {
-                Task.Run(() => TelemetryClient.TrackTrace(traceMessage));
+                Task.Run(() => telemetryClient.TrackTrace(traceMessage));
                 return;
             }
 
             var messageSeverityLevel = TraceLevelHelper.GetSeverityLevel(traceMessageParams.TraceEntityLevel);
-            Task.Run(() => TelemetryClient.TrackTrace(traceMessage, messageSeverityLevel, traceMessageParams.Properties));
+            Task.Run(() => telemetryClient.TrackTrace(traceMessage, messageSeverityLevel, traceMessageParams.Properties));
         }
 
         /// <summary>
@@ -146,15 +148,16 @@ namespace Lanlavik.Diagnostics.Tracing
             if (string.IsNullOrEmpty(instrumentationKey)) { return; }
 
             ReinitializeTelemetryClient(traceContext);
-            TelemetryClient.InstrumentationKey = instrumentationKey;
+            var telemetryClient = TelemetryClient;
+            telemetryClient.InstrumentationKey = instrumentationKey;
 
             if (traceExceptionParams == null)
             {
-                Task.Run(() => TelemetryClient.TrackException(traceException));
+                Task.Run(() => telemetryClient.TrackException(traceException));
                 return;
             }
 
-            Task.Run(() => TelemetryClient.TrackException(traceException, traceExceptionParams.Properties, traceExceptionParams.Metrics));
+            Task.Run(() => telemetryClient.TrackException(traceException, traceExceptionParams.Properties, traceExceptionParams.Metrics));
         }
 
         public override void TrackEvent(TraceContext traceContext, string traceEventName, TraceEventParameters traceEventParams = null)
@@ -169,21 +172,21 @@ namespace Lanlavik.Diagnostics.Tracing
             // runtime context; other calls get just version, domain and name.
             bool isSessionInitializedEvent = string.Equals(SessionParametersInitialized, traceEventName);
             ReinitializeTelemetryClient(traceContext, isSessionInitializedEvent);
-            TelemetryClient.InstrumentationKey = instrumentationKey;
+            var telemetryClient = TelemetryClient;
+            telemetryClient.InstrumentationKey = instrumentationKey;
 
             if (traceEventParams == null)
             {
-                Task.Run(() => TelemetryClient.TrackEvent(traceEventName));
+                Task.Run(() => telemetryClient.TrackEvent(traceEventName));
                 return;
             }
 
-            Task.Run(() => TelemetryClient.TrackEvent(traceEventName, traceEventParams.Properties, traceEventParams.Metrics));
+            Task.Run(() => telemetryClient.TrackEvent(traceEventName, traceEventParams.Properties, traceEventParams.Metrics));
         }
 
         /// <summary>
-        /// Dimensions are merged into Properties inside the task. Dictionary.Add throws if a
-        /// dimension key already exists as a property, and the same parameters object cannot be
-        /// tracked twice.
+        /// Dimensions are merged into a copy of Properties inside the task. A dimension key that
+        /// already exists as a property replaces its value in the copy.
         /// </summary>
         public override void TrackMetric(TraceContext traceContext, string traceMetricName, double traceMetricValue, TraceMetricParameters traceMetricParams = null)
         {
@@ -194,22 +197,24 @@ namespace Lanlavik.Diagnostics.Tracing
             if (string.IsNullOrEmpty(instrumentationKey)) { return; }
 
             ReinitializeTelemetryClient(traceContext);
-            TelemetryClient.InstrumentationKey = instrumentationKey;
+            var telemetryClient = TelemetryClient;
+            telemetryClient.InstrumentationKey = instrumentationKey;
 
             if (traceMetricParams == null)
             {
-                Task.Run(() => TelemetryClient.TrackMetric(traceMetricName, traceMetricValue));
+                Task.Run(() => telemetryClient.TrackMetric(traceMetricName, traceMetricValue));
                 return;
             }
 
             Task.Run(() =>
             {
+                var properties = new Dictionary<string, string>(traceMetricParams.Properties);
                 foreach (var dimension in traceMetricParams.Dimensions)
                 {
-                    traceMetricParams.Properties.Add(dimension.Key, dimension.Value);
+                    properties[dimension.Key] = dimension.Value;
                 }
 
-                TelemetryClient.TrackMetric(traceMetricName, traceMetricValue, traceMetricParams.Properties);
+                telemetryClient.TrackMetric(traceMetricName, traceMetricValue, properties);
             });
         }
         #endregion
