@@ -318,7 +318,14 @@ namespace Lanlavik.Diagnostics.Tracing
                 return;
             }
 
-            this.PurgeLogFileIfNecessary();
+            try
+            {
+                this.PurgeLogFileIfNecessary();
+            }
+            catch (IOException)
+            {
+                // The file is busy; the next timer tick tries again.
+            }
         }
     }
 }
