@@ -161,7 +161,7 @@ namespace Lanlavik
 								break;
 							}
 						}
-						while ( ( float ) e > ( ( float ) -128 + expshift ) );
+						while ( e > 0 );
 					}
 					else
 					{
@@ -330,7 +330,7 @@ namespace Lanlavik
 						tmp = ( value / sign );
 					}
 				}
-				m = ( ulong ) ( ( float ) ( tmp - onevalue ) * onemanvalue );
+				m = ( ulong ) ( ( double ) ( tmp - onevalue ) * onemanvalue );
 			}
 			// Byte 7 gets the sign and exponent bits 10..4. Byte 6 gets exponent bits 3..0 in its
 			// high nibble and mantissa bits 51..48 in its low nibble.
