@@ -23,6 +23,7 @@ namespace Lanlavik.IO
         private const string PartContentTypeZipOpc = "[Content_Types].xml";
         private const string PartContentTypeWordDocument = "application/vnd.openxmlformats-officedocument.wordprocessingml";
         private const string PartContentTypeExcelDocument = "application/vnd.ms-excel.sheet";
+        private const string PartContentTypeExcelOpenXmlDocument = "application/vnd.openxmlformats-officedocument.spreadsheetml";
         private const string PartContentTypePptDocument = "application/vnd.openxmlformats-officedocument.presentationml";
         private const string PartContentTypeXpsDocument = "application/vnd.ms-package.xps";
         #endregion
@@ -272,7 +273,8 @@ namespace Lanlavik.IO
                                 FileContentTypesFund = FileContentTypes.Word;
                                 break;
                             }
-                            else if (part.ContentType.StartsWith(PartContentTypeExcelDocument, StringComparison.InvariantCultureIgnoreCase))
+                            else if (part.ContentType.StartsWith(PartContentTypeExcelDocument, StringComparison.InvariantCultureIgnoreCase)
+                                || part.ContentType.StartsWith(PartContentTypeExcelOpenXmlDocument, StringComparison.InvariantCultureIgnoreCase))
                             {
                                 FileContentTypesFund = FileContentTypes.Excel;
                                 break;
