@@ -59,7 +59,7 @@ namespace Lanlavik.IO
         /// </summary>
         /// <param name="fileSystem">FsiFileSystems enumeration value specifying the file system.</param>
         /// <returns>The name of the item.</returns>
-        [DispId(17), PreserveSig]
+        [DispId(17)]
         string FileSystemName([In, MarshalAs(UnmanagedType.I4)] FsiFileSystems fileSystem);
 
         /// <summary>
@@ -67,7 +67,7 @@ namespace Lanlavik.IO
         /// </summary>
         /// <param name="fileSystem">FsiFileSystems enumeration value specifying the file system.</param>
         /// <returns>The item's full path.</returns>
-        [DispId(18), PreserveSig]
+        [DispId(18)]
         string FileSystemPath([In, MarshalAs(UnmanagedType.I4)] FsiFileSystems fileSystem);
     }
     #endregion
