@@ -860,7 +860,7 @@ namespace Lanlavik.IO.Imapi {
 				if (_isBurning) {
 					_backgroundActionWorker.CancelAsync();
 				}
-				else {
+				else if (!_isErasing) {
 					// Verification is either full or none. The quick level set at construction is
 					// never used for a burn.
 					_verificationLevel = verifyAfterBurning ? IMAPI_BURN_VERIFICATION_LEVEL.IMAPI_BURN_VERIFICATION_FULL : IMAPI_BURN_VERIFICATION_LEVEL.IMAPI_BURN_VERIFICATION_NONE;
@@ -894,7 +894,7 @@ namespace Lanlavik.IO.Imapi {
 				if (_isErasing) {
 					_backgroundActionWorker.CancelAsync();
 				}
-				else {
+				else if (!_isBurning) {
 					_isErasing = true;
 					IsBeginning = true;
 					_burnData.uniqueRecorderId = _discRecorder.ActiveDiscRecorder;
