@@ -354,9 +354,9 @@ namespace Lanlavik.IO.Ionic
             _currentTempZipFile = string.Empty;
 
             // A null or empty stream gives a new empty archive that Save writes straight into the
-            // stream. A non-seekable stream is accepted only at position 0, because it cannot be
-            // rewound.
-            if (fileSetStream != null && fileSetStream.Length > 0)
+            // stream. A non-seekable stream is treated as empty, because its length cannot be
+            // read.
+            if (fileSetStream != null && fileSetStream.CanSeek && fileSetStream.Length > 0)
             {
                 if (fileSetStream.CanSeek || fileSetStream.Position == 0)
                 {
