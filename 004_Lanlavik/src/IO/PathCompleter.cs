@@ -38,10 +38,11 @@ namespace Lanlavik.IO
         /// <returns></returns>
         private bool IsUncompletePath(string urlStr)
         {
-            // A prefix is needed when the text contains the identifier and lacks the prefix
-            // anywhere, compared with the current culture. A text with "@" and no "mailto:" gets
+            // A prefix is needed when the text contains the identifier and lacks both the prefix
+            // and "https://" anywhere, compared with the current culture. A text with "@" and no "mailto:" gets
             // the prefix prepended, and one already containing it is left alone.
-            return urlStr.IndexOf(_stringIdentifier, StringComparison.CurrentCulture) >= 0 && urlStr.IndexOf(_prefix, StringComparison.CurrentCulture) < 0;
+            return urlStr.IndexOf(_stringIdentifier, StringComparison.CurrentCulture) >= 0 && urlStr.IndexOf(_prefix, StringComparison.CurrentCulture) < 0
+                && urlStr.IndexOf("https://", StringComparison.CurrentCulture) < 0;
         }
 
         /// <summary>
