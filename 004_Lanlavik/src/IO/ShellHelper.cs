@@ -31,7 +31,7 @@ namespace Lanlavik.IO {
 				} catch (Win32Exception ex) {
 					// Si on veut pas associer ca veut dire que c'est pas un doc associé
 					// on va demander avec quoi on l'ouvre
-					if (ex.ErrorCode == -2147467259) {
+					if (ex.NativeErrorCode == 1155) { // ERROR_NO_ASSOCIATION
 						// When the file type has no association, this shows the shell's "Open
 						// with" dialog. Any other Win32 error is rethrown.
 						Process.Start("rundll32.exe", "shell32.dll, OpenAs_RunDLL " + fileName);
