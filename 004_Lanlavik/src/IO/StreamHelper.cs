@@ -100,13 +100,15 @@ namespace Lanlavik.IO {
 				throw new ArgumentNullException("target");
 			}
 
-			// A single Read call, so fewer than length bytes may be copied if the source returns a
-			// short read.
+			// Reads repeatedly until length bytes are read or the source ends.
 			byte[] buffer = new byte[length];
 			int readLen = 0;
+			int totalRead = 0;
 
-			readLen = source.Read(buffer, 0, length);
-			target.Write(buffer, 0, readLen);
+			while (totalRead < length && (readLen = source.Read(buffer, totalRead, length - totalRead)) > 0) {
+				totalRead += readLen;
+			}
+			target.Write(buffer, 0, totalRead);
 		}
 
 		/// <summary>
@@ -151,7 +153,7 @@ namespace Lanlavik.IO {
 				}
 			}
 
-			return true;
+			return streamLast.Read(bufferLast, 0, 4096) == 0;
 		}
 
 		/// <summary>
@@ -253,11 +255,12 @@ namespace Lanlavik.IO {
 			var buf = new byte[BufferSizeMax];
 			int readLength = 0;
 			int offsetint = offset;
-			// Reads until the end of the source, not just lenght bytes, starting from its current
-			// position.
-			while ((readLength = source.Read(buf, 0, BufferSizeMax)) > 0) {
+			// Reads at most lenght bytes, starting from the source's current position.
+			long remaining = lenght;
+			while (remaining > 0 && (readLength = source.Read(buf, 0, (int)Math.Min(BufferSizeMax, remaining))) > 0) {
 				Buffer.BlockCopy(buf, 0, target, offsetint, readLength);
 				offsetint += readLength;
+				remaining -= readLength;
 			}
 		}
 
