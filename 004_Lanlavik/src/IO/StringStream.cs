@@ -37,9 +37,8 @@ namespace Lanlavik.IO {
 
 		public override bool CanRead {
 			get {
-				// CanRead turns false once the position reaches the end, unlike most streams,
-				// which report a fixed capability.
-				return this.Position < this.Length;
+				// Reading is always supported, as with most streams.
+				return true;
 			}
 		} // end CanRead
 
@@ -159,10 +158,18 @@ namespace Lanlavik.IO {
 				throw new ArgumentException("The length of 'buffer' isn't more large for start write to 'offset' and for this 'count'", "offset");
 			}
 
-			// Every write appends at the end, whatever the position, and then advances the
-			// position by count.
+			// Every write stores at the position, overwriting or extending as needed, and then
+			// advances the position by count.
 			for (int i = offset; i < offset + count; i++) {
-				_sb.Append((char)buffer[i]);
+				int p = _position + (i - offset);
+				if (p < _sb.Length) {
+					_sb[p] = (char)buffer[i];
+				} else {
+					if (p > _sb.Length) {
+						_sb.Length = p;
+					}
+					_sb.Append((char)buffer[i]);
+				}
 			}
 			_position += count;
 		}
