@@ -178,11 +178,7 @@ namespace Lanlavik.IO
             }
             set
             {
-                try
-                {
-                    _internalStream.Position = value;
-                }
-                catch (Exception) { }
+                _internalStream.Position = value;
             }
         }
 
@@ -266,36 +262,7 @@ namespace Lanlavik.IO
         [SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes")]
         public override long Seek(long offset, SeekOrigin origin)
         {
-            long rtn = 0;
-            try
-            {
-                rtn = _internalStream.Seek(offset, origin);
-            }
-            catch (Exception)
-            {
-                // If the inner seek fails, the target is computed and returned without moving the
-                // inner stream.
-                if (origin == SeekOrigin.Begin)
-                {
-                    rtn = offset;
-                }
-                else if (origin == SeekOrigin.End)
-                {
-                    if (offset >= 0)
-                    {
-                        rtn = Length;
-                    }
-                    else
-                    {
-                        rtn = Length + offset;
-                    }
-                }
-                else
-                {
-                    rtn = Position + offset;
-                }
-            }
-            return rtn;
+            return _internalStream.Seek(offset, origin);
         }
 
         /// <summary>When overridden in a derived class, sets the length of the current stream.</summary>
