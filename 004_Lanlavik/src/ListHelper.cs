@@ -7,8 +7,8 @@ namespace Lanlavik
     public static class ListHelper
     {
         /// <summary>
-        /// Compares as sets, so order does not matter. Null and empty lists count as equal. Counts
-        /// must match, and items are matched with the default equality comparer.
+        /// Order does not matter, but each item must appear as often in both lists. Null and empty
+        /// lists count as equal, and items are matched with the default equality comparer.
         /// </summary>
         public static bool Compare<TValue>(this IList<TValue> list, IList<TValue> listComparer)
         {
@@ -25,7 +25,7 @@ namespace Lanlavik
             {
                 return false;
             }
-            var hashList = new HashSet<TValue>(listComparer);
+            var hashList = new List<TValue>(listComparer);
             for (int i = 0; i < listCount; ++i)
             {
                 if (!hashList.Remove(list[i]))
