@@ -137,9 +137,12 @@ namespace Lanlavik.Reflection
             result = null;
             Dictionary<string, List<PropertyInfoHandler>> propertyHandlers;
 
-            if (_buffer.TryGetValue(targetType, out propertyHandlers))
+            lock (_buffer)
             {
-                found = propertyHandlers.TryGetValue(path, out result);
+                if (_buffer.TryGetValue(targetType, out propertyHandlers))
+                {
+                    found = propertyHandlers.TryGetValue(path, out result);
+                }
             }
 
             return found;
@@ -234,13 +237,16 @@ namespace Lanlavik.Reflection
         {
             if (AreValid(targetType, path))
             {
-                if (!_buffer.ContainsKey(targetType))
+                lock (_buffer)
                 {
-                    _buffer.Add(targetType, new Dictionary<string, List<PropertyInfoHandler>>());
-                }
-                if (!_buffer[targetType].ContainsKey(path))
-                {
-                    _buffer[targetType].Add(path, propertyHandlers);
+                    if (!_buffer.ContainsKey(targetType))
+                    {
+                        _buffer.Add(targetType, new Dictionary<string, List<PropertyInfoHandler>>());
+                    }
+                    if (!_buffer[targetType].ContainsKey(path))
+                    {
+                        _buffer[targetType].Add(path, propertyHandlers);
+                    }
                 }
             }
         }
@@ -253,7 +259,7 @@ namespace Lanlavik.Reflection
         {
             PropertyInfo property;
 
-            // This cache is locked, unlike the path cache above.
+            // This cache is locked, like the path cache above.
             lock (_propertyInfoDictionnary)
             {
                 string dictorionnaryElementName = type.FullName + "." + propertyName;
@@ -508,8 +514,8 @@ namespace Lanlavik.Reflection
         }
 
         /// <summary>
-        /// For a list the index is always int, even when the indexer parameters say otherwise,
-        /// because the list test overrides the dictionary result.
+        /// When the indexer has parameters, the first parameter type is used; otherwise a list
+        /// gets an int index, and the list test overrides the dictionary result.
         /// </summary>
         private static Type ParseIndexerType(Type propertyType, ParameterInfo[] parameters)
         {
@@ -520,7 +526,7 @@ namespace Lanlavik.Reflection
                 indexerType = propertyType.GenericTypeArguments[0];
             }
 
-            if (IsList(propertyType))
+            if (parameters.Length == 0 && IsList(propertyType))
             {
                 indexerType = typeof(int);
             }
@@ -686,7 +692,7 @@ namespace Lanlavik.Reflection
         }
 
         /// <summary>
-        /// Not locked, so concurrent first lookups can race on these dictionaries.
+        /// Path cache; accessed under a lock on itself.
         /// </summary>
         private static Dictionary<Type, Dictionary<string, List<PropertyInfoHandler>>> _buffer 
             = new Dictionary<Type, Dictionary<string, List<PropertyInfoHandler>>>();
