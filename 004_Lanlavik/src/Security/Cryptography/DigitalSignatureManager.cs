@@ -331,6 +331,11 @@ namespace Lanlavik.Security.Cryptography
                 throw new CertificateException("IO.Security.Certificate.NoAnalyseWithoutProvider");
             }
 
+            // On se place au début du stream car la détection du provider peut avoir lu le stream.
+            if (streamToAnalyse.CanSeek)
+            {
+                streamToAnalyse.Seek(0, SeekOrigin.Begin);
+            }
             FileDescriptions fileDescriptions = providerSelected.GetFileDescriptions(providerContext);
             // ContentType is read from the context after the provider runs, so it is the value the
             // provider set during detection or analysis.
