@@ -331,6 +331,7 @@ namespace Lanlavik.Security.Cryptography.Providers
                         instance = new CertificateInformation(information);
                     }
 
+                    signTmp.CertificateInformation = instance;
                     signTmp.SigningDateTime = pkcs7.SignDate;
                     signTmp.SigningIsValid = pkcs7.Verify();
                     try {
