@@ -123,7 +123,7 @@ namespace Lanlavik.Security.Cryptography
             initialisationVector = desProvider.IV;
             desProvider.Key = secretKey;
 
-            byte[] dataToCrypt = Encoding.ASCII.GetBytes(textToCrypt);
+            byte[] dataToCrypt = Encoding.UTF8.GetBytes(textToCrypt);
             resultData = Convert.ToBase64String(desProvider.CreateEncryptor(secretKey, initialisationVector).TransformFinalBlock(dataToCrypt, 0, dataToCrypt.Length));
 
             return resultData;
@@ -225,7 +225,7 @@ namespace Lanlavik.Security.Cryptography
             byte[] dataToDecrypt = Convert.FromBase64String(textToDecrypt);
             DecryptedData = desProvider.CreateDecryptor(secretKey, initialisationVector).TransformFinalBlock(dataToDecrypt, 0, dataToDecrypt.Length);            
 
-            return Encoding.ASCII.GetString(DecryptedData);
+            return Encoding.UTF8.GetString(DecryptedData);
         }
 
         #endregion
