@@ -91,12 +91,12 @@ namespace Lanlavik
 			if (_handlers != null)
 			{
 				// on invoque tous les handlers vivants, les autres sont supprimés au passage
-				GetAliveHandlers();
+				EventHandler[] alive = GetAliveHandlers();
 
 				// After the purge, handlers run in the order they were added.
-				for (int index = 0; index < _handlers.Count; index++)
+				for (int index = alive.Length - 1; index >= 0; index--)
 				{
-					EventHandler ev = _handlers[index].Target as EventHandler;
+					EventHandler ev = alive[index];
 					ev(sender, args);
 				}
 			}
