@@ -106,6 +106,7 @@ namespace Lanlavik.Zenrolin.Common
             {
                 // A service that is not running is started, then given up to one minute to reach
                 // Running before this throws.
+                fontCache.Service.Refresh();
                 if (fontCache.Service.Status != ServiceControllerStatus.Running)
                 {
                     fontCache.Service.Start();
@@ -124,6 +125,7 @@ namespace Lanlavik.Zenrolin.Common
             {
                 // A service that is not stopped is stopped, then given up to one minute to reach
                 // Stopped before this throws.
+                fontCache.Service.Refresh();
                 if (fontCache.Service.Status != ServiceControllerStatus.Stopped)
                 {
                     fontCache.Service.Stop();
@@ -151,6 +153,7 @@ namespace Lanlavik.Zenrolin.Common
 
                 try
                 {
+                    fontCache.Service.Refresh();
                     wasRunning = fontCache.Service.Status == ServiceControllerStatus.Running;
                     // The service holds the cache files open, so it must stop before they can be
                     // deleted.
@@ -168,6 +171,11 @@ namespace Lanlavik.Zenrolin.Common
                                 Trace.WriteLine(string.Format(CultureInfo.InvariantCulture, "Ne peut supprimer le fichier {0}, accès refusé.", file.FullName), TraceLevel.Error);
                                 // A denied file does not stop the other deletions or the restart;
                                 // it only makes the method return false.
+                                accessDenied = true;
+                            }
+                            catch (IOException ioEx)
+                            {
+                                Trace.WriteLine(string.Format(CultureInfo.InvariantCulture, "Ne peut supprimer le fichier {0}. {1}", file.FullName, ioEx.Message), TraceLevel.Error);
                                 accessDenied = true;
                             }
                         }
