@@ -325,7 +325,7 @@ namespace Lanlavik.Zenrolin.Common
         {
             var svrList = ConfigHelper.GetParamValue(FilePath, "SetupParameters", "Default.Service", SqlInstanceKey);
             CurrentEntity.Instances.Clear();
-            var  instanceList = svrList.Split(';');
+            var  instanceList = (svrList ?? string.Empty).Split(';');
             for (int i = 0; i < instanceList.Length; i++)
             {
                 instanceList[i] = instanceList[i].ToUpper(System.Globalization.CultureInfo.InvariantCulture).Replace("LOCALHOST", "Localhost");
