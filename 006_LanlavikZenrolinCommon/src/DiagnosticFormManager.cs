@@ -23,8 +23,8 @@ namespace Lanlavik.Zenrolin.Common
         public static readonly RoutedCommand SupportActionCommand = new RoutedCommand("SupportActionCommand", typeof(DiagnosticFormManager));
 
         /// <summary>
-        /// A single cached form; it is set back to null after each Show so the next call builds it
-        /// again.
+        /// A single cached form; it is set back to null once the shown form is closed so the next
+        /// call builds it again.
         /// </summary>
         private static TaskBarManagerForm _taskBarForm;
 
@@ -81,17 +81,31 @@ namespace Lanlavik.Zenrolin.Common
             {
                 _taskBarForm.Width = double.NaN;
                 _taskBarForm.Height = double.NaN;
+                _taskBarForm.AfterClosed += _taskBarForm_AfterClosed;
                 try
                 {
                     _taskBarForm.Show();
                 }
-                finally
+                catch
                 {
-                    // The modeless form is disposed and released right after Show returns, not
-                    // when it is closed.
+                    // The modeless form is disposed and released when it is closed, or here if
+                    // Show fails.
+                    _taskBarForm.AfterClosed -= _taskBarForm_AfterClosed;
                     _taskBarForm.Dispose();
                     _taskBarForm = null;
+                    throw;
                 }
+            }
+        }
+
+        private static void _taskBarForm_AfterClosed(object sender, EventArgs e)
+        {
+            TaskBarManagerForm form = (TaskBarManagerForm)sender;
+            form.AfterClosed -= _taskBarForm_AfterClosed;
+            form.Dispose();
+            if (_taskBarForm == form)
+            {
+                _taskBarForm = null;
             }
         }
 
