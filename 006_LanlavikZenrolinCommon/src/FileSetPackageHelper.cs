@@ -137,8 +137,7 @@ namespace Lanlavik.Zenrolin.Common
                 childElement.ComplementInfos.Add(new ComplementInfo { Label = "DataColumnName", Value = field.DataColumnName });
                 childElement.ComplementInfos.Add(new ComplementInfo { Label = "FieldType", Value = field.FieldType.ToString() });
                 childElement.ComplementInfos.Add(new ComplementInfo { Label = "GlobalLeft", Value = field.GlobalLeft.ToString(CultureInfo.InvariantCulture) });
-                // The label says GlobalRight but the value written is GlobalTop.
-                childElement.ComplementInfos.Add(new ComplementInfo { Label = "GlobalRight", Value = field.GlobalTop.ToString(CultureInfo.InvariantCulture) });
+                childElement.ComplementInfos.Add(new ComplementInfo { Label = "GlobalTop", Value = field.GlobalTop.ToString(CultureInfo.InvariantCulture) });
                 content.Content.Add(childElement);
             }
 
