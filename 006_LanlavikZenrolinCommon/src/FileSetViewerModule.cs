@@ -58,9 +58,9 @@ namespace Lanlavik.Zenrolin.Common
 			}
 			long sizeFile = -1;
 			Collection<FileSetElementInfo> root = new Collection<FileSetElementInfo>();
-			// The file is opened for ReadWrite and shared for ReadWrite so that the package can be
+			// The file is opened for Read and shared for ReadWrite so that the package can be
 			// read while another process has it open.
-			using (FileStream stream = new FileStream(pathFile, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite))
+			using (FileStream stream = new FileStream(pathFile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
 			{
 				sizeFile = stream.Length;
 				try
@@ -81,20 +81,19 @@ namespace Lanlavik.Zenrolin.Common
 								levelFundName = 0;
 								// FindContainer returns the deepest existing folder, and
 								// CreateContainer builds the remaining levels below it. When
-								// levelFund is -1, FindContainer returns null and CreateContainer
-								// builds a new chain from level 0. That chain has no parent yet,
-								// so it must be added to root.
+								// levelFund is -1, FindContainer returns null, so the top folder of
+								// the new chain is created and added to root first, and
+								// CreateContainer builds the rest of the chain below it.
 								content = FindContainer(root, parentsName, 0, out levelFundName);
+								if (levelFundName < 0)
+								{
+									content = new FileSetElementInfo(parentsName, 0);
+									root.Add(content);
+									levelFundName = 0;
+								}
 								// The value held in content after this line is the deepest folder,
 								// not the top of a new chain.
 								content = CreateContainer(content, parentsName, levelFundName + 1);
-								if (levelFundName < 0)
-								{
-									// When levelFund is negative, content is the deepest folder of
-									// the new chain, so this adds that folder rather than the
-									// chain's top folder to root.
-									root.Add(content);
-								}
 								content.Content.Add(new FileSetElementInfo(filePath, index));
 							}
 							else
@@ -659,7 +658,7 @@ namespace Lanlavik.Zenrolin.Common
 							}
 						}
 						// Report result
-						if (result)
+						if (!result)
 						{
 							DialogBox.ShowMessage(ApplicationResources.Instance.GetString("Application.FileSetViewer.UnableToExtractReportMessage"), MessageBoxButton.OK);
 						}
