@@ -130,7 +130,6 @@ namespace Lanlavik.Zenrolin.Common
                     list.Remove(GestionBaseAction.WorkingHours);
                     list.Remove(GestionBaseAction.Avail);
                     list.Remove(GestionBaseAction.Reservation);
-                    list.Remove(GestionBaseAction.ExtensionEquipment);
                     list.Remove(GestionBaseAction.GammeAndPlanning);
                     list.Remove(GestionBaseAction.Administration);
                     break;
