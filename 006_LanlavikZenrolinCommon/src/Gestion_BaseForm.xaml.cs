@@ -335,7 +335,7 @@ namespace Lanlavik.Zenrolin.Common
                 lCanAction &= !String.IsNullOrEmpty(hostname);
                 String baseDir = this.tbBaseDir.Text;
                 String basename = this.xSQLServerControl.DatabaseName;
-                String physicalBaseName = this.tbBaseName.Text;
+                String physicalBaseName = this.tbPhysicalBaseName.Text;
 
                 switch (this.Module.CurrentItem.Action)
                 {
