@@ -90,7 +90,15 @@ namespace Lanlavik.Zenrolin.Common
                 directoryInfo = directoryInfo.Parent;
                 if (directoryInfo != null)
                 {
-                    FileInfo[] files = directoryInfo.GetFiles("*.chm", SearchOption.AllDirectories);
+                    FileInfo[] files = null;
+                    try
+                    {
+                        files = directoryInfo.GetFiles("*.chm", SearchOption.AllDirectories);
+                    }
+                    catch (UnauthorizedAccessException)
+                    {
+                        // A subfolder denies access: no file is appended and only the saved list is shown.
+                    }
                     if (files != null)
                     {
                         if (files.Length > 0)
