@@ -528,9 +528,12 @@ namespace Lanlavik.Zenrolin.Common
         [SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes")]
         protected override bool Closing()
         {
-            // One plugin failing to dispose does not stop the others; it only makes the result
-            // false.
+            // One plugin failing to dispose does not stop the others, nor the closing.
             var result = base.Closing();
+            if (!result)
+            {
+                return false;
+            }
 
             // dispose all plugins
             foreach (var plugin in MaintPluginManager.Plugins)
@@ -539,10 +542,10 @@ namespace Lanlavik.Zenrolin.Common
                 {
                     plugin.Dispose();
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
-                    // Disposal errors are swallowed here, and the returned result reflects them.
-                    result = false;
+                    // Disposal errors are traced here and do not keep the application open.
+                    Trace.Write(ex, TraceLevel.Verbose);
                 }
             }
 
