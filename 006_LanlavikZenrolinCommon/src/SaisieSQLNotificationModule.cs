@@ -170,13 +170,13 @@ namespace  Lanlavik.Zenrolin.Common
                 args.Append("/F /SC Daily ");
                 // CheckTime is used as the hour, e.g. 7 gives "/ST 7:00:00".
                 args.Append("/ST " + CurrentItem.Entity.CheckTime.ToString(CultureInfo.InvariantCulture) + ":00:00 ");
-                args.Append("/TR \"" + path + "IM.Application.Console.exe ");
+                args.Append("/TR \"\\\"" + path + "IM.Application.Console.exe\\\" ");
                 args.Append("/VerifBackup ");
-                args.Append("/D=\"" + StripQuotes(CurrentItem.Entity.Receiver.OwnerURL) + "\" ");
-                args.Append("/USR=\"" + StripQuotes(CurrentItem.Entity.ServerMessenger.UserAcount) + "\" ");
-                args.Append("/S=\"" + StripQuotes(CurrentItem.Entity.ServerDataBase.HostName) + "\\" + StripQuotes(CurrentItem.Entity.ServerDataBase.InstanceName) + "\" ");
-                args.Append("/P=\"" + StripQuotes(CurrentItem.Entity.Port) + "\" ");
-                args.Append("/M=\"" + StripQuotes(CurrentItem.Entity.ServerMessenger.HostName) + "\"\" ");
+                args.Append("/D=\\\"" + StripQuotes(CurrentItem.Entity.Receiver.OwnerURL) + "\\\" ");
+                args.Append("/USR=\\\"" + StripQuotes(CurrentItem.Entity.ServerMessenger.UserAcount) + "\\\" ");
+                args.Append("/S=\\\"" + StripQuotes(CurrentItem.Entity.ServerDataBase.HostName) + "\\" + StripQuotes(CurrentItem.Entity.ServerDataBase.InstanceName) + "\\\" ");
+                args.Append("/P=\\\"" + StripQuotes(CurrentItem.Entity.Port) + "\\\" ");
+                args.Append("/M=\\\"" + StripQuotes(CurrentItem.Entity.ServerMessenger.HostName) + "\\\"\" ");
 
                 // Started without waiting or checking the exit code, so a schtasks failure is not
                 // reported to the user.
