@@ -162,7 +162,7 @@ namespace Lanlavik.Zenrolin.Common {
 							File.Delete(file.Name);
 
 							filesToRemove.Add(file.Entity);
-						} catch (IOException exception) {
+						} catch (System.Exception exception) when (exception is IOException || exception is System.UnauthorizedAccessException) {
 							// Files that failed stay listed so the user can retry.
 							locked++;
 							Trace.WriteLine(string.Format(CultureInfo.CurrentUICulture, "Unable to delete file {0}", file.Name));
