@@ -99,7 +99,7 @@ namespace Lanlavik.Zenrolin.Common
 
     private static void RunTask(TaskAction action, string jobName)
     {
-      string taskName = "IM.Application.BITS.Admin";
+      string taskName = string.Format(CultureInfo.InvariantCulture, "IM.Application.BITS.Admin.{0:X8}", (jobName ?? string.Empty).GetHashCode());
       bool isTaskCreated = false;
 
       Wait.EnableWaitStatus();
@@ -363,8 +363,8 @@ namespace Lanlavik.Zenrolin.Common
             // On annule le job si ce n'est pas déjà fait
             if (job.State != JobState.Cancelled && job.State != JobState.Transferred)
             {
-              // RunTask is called once per selected job. Each call replaces the previous task of
-              // the same name, so with several jobs selected only the last one is acted on.
+              // RunTask is called once per selected job. Each job name gets its own task, so every
+              // selected job is acted on.
               RunTask(TaskAction.Cancel, job.DisplayName);
 
               // Mise a jour de l'état sur l'entité en vue du rafraichissement 
