@@ -157,10 +157,8 @@ namespace Lanlavik.Progiciel.Backup
          }
          catch (Exception)
          {
-            // An exception is only turned into a violation when restoring over an existing domain.
-            // For a new-domain restore the exception leaves br successful, so the base process is
-            // still created.
-            if (restArgs != null && !restArgs.RestoreNewDomain)
+            // Any exception is turned into a violation, so the base process is not created.
+            if (restArgs != null)
                br.Violations.Add(BusinessErrorKinds.DatabaseRef.AccessorProcessCreateError, BusinessViolationLevel.Error, ResourceTypes.Msg, "Errors.ProcessUncreated", idProcess);
          }
 
@@ -199,6 +197,8 @@ namespace Lanlavik.Progiciel.Backup
          }
 
          BusinessResult<Collection<BackupFileInfo>> backups = ((IBackupService)this.ServiceInstance).GetHistory(usedDomainFilter);
+         if (!backups.IsSuccess)
+            br.Merge(backups);
 
          //Filtration de la liste des backups
          if (backups.IsSuccess && backups.Value != null && backups.Value.Count > 0)
@@ -224,11 +224,11 @@ namespace Lanlavik.Progiciel.Backup
                // stored as its FilterResult.
                if (filtration != null && filtration.AllErrors().Count > 0) //Les filtration peut ętre nulle ds le cas des instances packageFilter
                   backups.Value.RemoveAt(i);
-               else
+               else if (filtration != null)
                   backups.Value[i].FilterResult = filtration.GetAllViolationMessages(BusinessErrorKinds.BackupServices.BackupFilterWarning);
             }
          }
-         // The service value is returned even when the history call failed; br does not carry that
+         // The service value is returned even when the history call failed; br carries that
          // failure.
          return backups.Value;
       }
