@@ -93,6 +93,7 @@ namespace Lanlavik.Progiciel.Backup
 
         public CommandLineBackupException()
         {
+            OriginalMessage = base.Message;
         }
 
         protected CommandLineBackupException(SerializationInfo info, StreamingContext context)
@@ -110,11 +111,13 @@ namespace Lanlavik.Progiciel.Backup
         public CommandLineBackupException(string message, Exception innerException)
             : base(message, innerException)
         {
+            OriginalMessage = message;
         }
 
         public CommandLineBackupException(string message)
             : base(message)
         {
+            OriginalMessage = message;
         }
 
         public CommandLineBackupException(CommandLineBackupError codeError)
