@@ -72,6 +72,7 @@ namespace Lanlavik.Progiciel.Deployment
                     {
                         SetupDescriptionInfo setupInfo = packageDescription.Value;
                         this.PreparePackageDescriptionForUpdate(setupInfo);
+                        result = setupInfo.Description != null;
                     }
                 }
                 finally
