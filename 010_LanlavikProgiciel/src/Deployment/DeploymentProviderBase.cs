@@ -515,6 +515,10 @@ namespace Lanlavik.Progiciel.Deployment
 
             // We have to merge because the treatment hereunder is based on BusinessResult
             DeploymentConverterHelper.MergeSimpleBusinessResult(result, packageDescriptionBr);
+            if (packageDescriptionBr.Value == null)
+            {
+                return result;
+            }
 
             // When we use a BusinessResult<> we do not merge information. And the treatment hereunder is based on BusinessResult<> and not SimpleBusinessResult<>
             result.Value = DeploymentConverterHelper.GetSetupDescriptionInfo(packageDescriptionBr.Value);

@@ -237,10 +237,10 @@ namespace Lanlavik.Progiciel.Deployment
                         infos.GetExternalDeploymentProviderInfos(),
                         filter);
 
-                // Violations are merged before the value is read; if the call fails and res.Value
-                // is null, the conversion on the next line throws.
+                // Violations are merged before the value is read; a null res.Value leaves Value
+                // null.
                 result.MergeSimpleBusinessResult(res);
-                result.Value = res.Value.GetSetupDescriptionInfo();
+                result.Value = res.Value == null ? null : res.Value.GetSetupDescriptionInfo();
             }
 
             return result;
