@@ -304,9 +304,10 @@ namespace Lanlavik.Progiciel.Startup
         /// </summary>
         public void ClearDomainsCache()
         {
-            // Removes the entries but does not change the state. An Updated cache then returns an
-            // empty list until it is invalidated.
+            // Removes the entries and marks the cache as expired, so the next unfiltered listing
+            // reloads from the server.
             DomainsCache.Clear();
+            DomainsCache.State = CacheState.Expired;
         }
 
 
