@@ -639,6 +639,9 @@ namespace Lanlavik.Progiciel.Startup {
                 } else {
                     // Recherche de l'instance courante
                     instanceName = InitializationInputProvider.GetCurrentSqlServerInstance(listSqlServerInstances.Value, out startupBr);
+                    if (startupBr.HasViolations()) {
+                        return null;
+                    }
                 }
 
                 #endregion
@@ -822,7 +825,7 @@ namespace Lanlavik.Progiciel.Startup {
                 // When the service returns no client password, the one typed or prefilled is kept
                 // so that the licence step has it.
                 if (authenticatedUser.ClientPassword == null) {
-                    authenticatedUser.ClientPassword = preAuthenticationInfo.ClientPassword;
+                    authenticatedUser.ClientPassword = preAuthenticationInfo?.ClientPassword;
                 }
 
                 //l'utilisateur est authentifié sur le bon domaine, on met a jour le contexte avec parametre le plus important de ce contexte qui est l'id du Domaine
