@@ -23,6 +23,17 @@ namespace Lanlavik.Tests.Progiciel
             }
         }
 
+        private sealed class DirectoryWithRoot : MemoryUserDirectory
+        {
+            public readonly Guid RootId = Guid.NewGuid();
+
+            public DirectoryWithRoot()
+            {
+                RegisterDomain(new DomainDescription(7) { Name = "Ferme" });
+                RegisterUser(new User { Id = RootId, Login = "admin", Password = "s3cret", IsRoot = true });
+            }
+        }
+
         [Theory]
         [InlineData("Ferme", "jdupont", "s3cret", 0)]
         [InlineData("Ferme", "jdupont", "S3CRET", 1)]
@@ -45,6 +56,20 @@ namespace Lanlavik.Tests.Progiciel
                 Assert.Null(user);
                 Assert.Equal(refusals[refusal], br.Violations.Single().ErrorKind);
             }
+        }
+
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void ARootUserWithoutDomainIsUpdated(bool givenADomain)
+        {
+            var directory = new DirectoryWithRoot();
+
+            BusinessResult br;
+            directory.UpdateUser(new User { Id = directory.RootId, Login = "admin", IsRoot = true, Email = "admin@ferme.fr", Domain = givenADomain ? new DomainDescription(7) { Name = "Ferme" } : null }, out br);
+
+            Assert.True(br.IsSuccess, br.GetAllViolationMessages());
+            Assert.Equal("admin@ferme.fr", directory.GetUser(directory.RootId, out br).Email);
         }
     }
 }

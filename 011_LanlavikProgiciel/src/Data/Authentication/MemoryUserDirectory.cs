@@ -692,7 +692,8 @@ namespace Lanlavik.Progiciel.Data.Authentication
 		public override void UpdateUser(User userInfo, out Lanlavik.Data.BusinessResult br)
 		{
 			User dbUserInfo;
-			if (userInfo.Domain != null && !IsAccessAllowed(AccessLevel.DomainAdmin, userInfo.Domain.Id, out br) && !IsAccessAllowed(AccessLevel.User, userInfo.Domain.Id, userInfo.Id, out br))
+			int targetDomainId = userInfo.Domain != null ? userInfo.Domain.Id : -1;
+			if (!IsAccessAllowed(AccessLevel.DomainAdmin, targetDomainId, out br) && !IsAccessAllowed(AccessLevel.User, targetDomainId, userInfo.Id, out br))
 			{
 				br.Violations.Add(FrameworkBusinessErrorKinds.DomainRef.UnallowedOperation, Lanlavik.Data.BusinessViolationLevel.ERROR, Lanlavik.Data.Internal.ResourceTypes.BusinessResult, "Startup.Errors.UnallowedOperation");
 				return;
@@ -717,13 +718,13 @@ namespace Lanlavik.Progiciel.Data.Authentication
 				}
 
 				// L'utilisateur existe déjà.
-				if ((from User currentUser in UsersList where string.Equals(currentUser.Login, userInfo.Login, StringComparison.Ordinal) && !Lanlavik.GuidHelper.IsEqual(currentUser.Id, userInfo.Id) && currentUser.Domain != null && currentUser.Domain.Id == userInfo.Domain.Id select currentUser).Count() != 0)
+				if ((from User currentUser in UsersList where string.Equals(currentUser.Login, userInfo.Login, StringComparison.Ordinal) && !Lanlavik.GuidHelper.IsEqual(currentUser.Id, userInfo.Id) && (currentUser.Domain != null ? currentUser.Domain.Id : -1) == targetDomainId select currentUser).Count() != 0)
 				{
 					br.Violations.Add(FrameworkBusinessErrorKinds.DomainRef.UserAlreadyExists, Lanlavik.Data.BusinessViolationLevel.ERROR, Lanlavik.Data.Internal.ResourceTypes.BusinessResult, "Startup.Errors.UserAlreadyExists");
 					return;
 				}
 
-				DomainDescription currentDomain = GetDomain(userInfo.Domain.Id, out br);
+				DomainDescription currentDomain = userInfo.Domain != null ? GetDomain(userInfo.Domain.Id, out br) : null;
 
 				// Check for null domain.
 				if (!dbUserInfo.IsRoot && currentDomain == null)
@@ -734,7 +735,7 @@ namespace Lanlavik.Progiciel.Data.Authentication
 
 				// Vérifie que le domaine source est identiqe au domaine cible.
 				// L'utilisateur ne doit pas se retrouver dans un autre domaine.
-				if (dbUserInfo.Domain.Id != userInfo.Domain.Id)
+				if (dbUserInfo.Domain != null && dbUserInfo.Domain.Id != targetDomainId)
 				{
 					br.Violations.Add(FrameworkBusinessErrorKinds.DomainRef.UserDomainIdChangeNotAllowed, Lanlavik.Data.BusinessViolationLevel.ERROR, Lanlavik.Data.Internal.ResourceTypes.BusinessResult, "Startup.Errors.UserDomainIdChangeNotAllowed");
 					return;
@@ -753,10 +754,13 @@ namespace Lanlavik.Progiciel.Data.Authentication
 				dbUserInfo.LastName = userInfo.LastName;
 				dbUserInfo.Login = userInfo.Login;
 
-				if (dbUserInfo.Domain == null)
-					dbUserInfo.Domain = new DomainDescription();
+				if (userInfo.Domain != null)
+				{
+					if (dbUserInfo.Domain == null)
+						dbUserInfo.Domain = new DomainDescription();
 
-				dbUserInfo.Domain.Name = userInfo.Domain.Name;
+					dbUserInfo.Domain.Name = userInfo.Domain.Name;
+				}
 			}
 		}
 
