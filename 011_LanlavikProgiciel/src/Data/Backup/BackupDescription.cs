@@ -148,10 +148,17 @@ namespace Lanlavik.Progiciel.Data.Backup
         {
             get
             {
-                string rad = base.GetBusinessInfoValue(new Guid(BackupDescription.GuidBIRadProgiciel));
-                // Enum.Parse throws when the value is missing or is not a RadicalApplication name;
-                // unlike TriggerType, nothing falls back here.
-                return (RadicalApplication)Enum.Parse(typeof(RadicalApplication), rad);
+                try
+                {
+                    string rad = base.GetBusinessInfoValue(new Guid(BackupDescription.GuidBIRadProgiciel));
+                    // Enum.Parse throws when the value is missing or is not a RadicalApplication name;
+                    // like TriggerType, the getter then falls back to NotDefined.
+                    return (RadicalApplication)Enum.Parse(typeof(RadicalApplication), rad);
+                }
+                catch(ArgumentException)
+                {
+                    return RadicalApplication.NotDefined;
+                }
             }
             internal set
             {
@@ -556,7 +563,7 @@ namespace Lanlavik.Progiciel.Data.Backup
                        );
                 }
 
-                // Both controls depend on the getters: a bad radical or version string throws
+                // The version control depends on its getter: a bad version string throws
                 // rather than adding a violation.
                 if(this.VersionApplication == null || string.IsNullOrEmpty(this.VersionApplication.ToString()))
                 {
