@@ -60,11 +60,11 @@ namespace Lanlavik.Progiciel.Data.Cache
    
                 using (var command = session.CreateSqlCommand(_sqlRequest))
                 {
-                    // The stored parameters are added again on every call, so one SqlParameter
-                    // object ends up in each new command; ClearParams resets the list.
+                    // The stored parameters are added again on every call, as a copy of each
+                    // SqlParameter for each new command; ClearParams resets the list.
                     foreach (var p in _sqlParameters)
                     {
-                        command.Command.Parameters.Add(p);
+                        command.Command.Parameters.Add((SqlParameter)((ICloneable)p).Clone());
                     }
 
                     // The dependency must be attached before the command runs, since the
