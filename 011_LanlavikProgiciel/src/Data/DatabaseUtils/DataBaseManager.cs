@@ -1070,7 +1070,15 @@ namespace Lanlavik.Progiciel.Data.DatabaseUtils
 					backupFile = Path.Combine(backupDir, backupFile);
 
 					// Ne pas detecter si fichier similaire dans le repertoire, juste l'utile.
-					File.Move(backupFiles[0], backupFile);
+					if (!string.Equals(Path.GetFullPath(backupFiles[0]), Path.GetFullPath(backupFile), StringComparison.OrdinalIgnoreCase))
+					{
+						if (File.Exists(backupFile))
+						{
+							File.Delete(backupFile);
+						}
+
+						File.Move(backupFiles[0], backupFile);
+					}
 
 					// Forcer la purge des fichiers backup en trop.
 					foreach (string folder in Directory.GetDirectories(backupDir))
