@@ -498,8 +498,8 @@ namespace Lanlavik.Progiciel.Data.DatabaseUtils
         }
 
         /// <summary>
-        /// Accepts any key constraint, not only primary keys, so a table with just a foreign or
-        /// unique key is sent down the MERGE path.
+        /// For regular tables only PRIMARY KEY constraints count, so a table with just a foreign or
+        /// unique key is not sent down the MERGE path.
         /// </summary>
         [SuppressMessage("Microsoft.Security", "CA2100:Review SQL queries for security vulnerabilities")]
         private static bool HasPrimaryKey(ConnectBase connection, string tableName)
@@ -532,7 +532,7 @@ namespace Lanlavik.Progiciel.Data.DatabaseUtils
             else
             {
                 using (var command = connection.CreateSqlCommand(
-                           "SELECT column_name FROM information_schema.key_column_usage WHERE TABLE_SCHEMA = @schemaName AND TABLE_NAME = @tableName"))
+                           "SELECT column_name FROM information_schema.key_column_usage WHERE OBJECTPROPERTY(OBJECT_ID(CONSTRAINT_SCHEMA + '.' + QUOTENAME(CONSTRAINT_NAME)), 'IsPrimaryKey') = 1 AND TABLE_SCHEMA = @schemaName AND TABLE_NAME = @tableName"))
                 {
                     command.Parameters.AddWithValue("@schemaName", schemaName);
                     command.Parameters.AddWithValue("@tableName", tableName);
@@ -737,7 +737,7 @@ namespace Lanlavik.Progiciel.Data.DatabaseUtils
                         {
                             // Ecrit la table
                             outputFile.Write(tableName);
-                            outputFile.Write(";");
+                            outputFile.WriteLine();
                         }
                     }
                 }
