@@ -475,6 +475,7 @@ namespace Lanlavik.Progiciel.Data.DatabaseUtils
             }
 
             var bReturn = true;
+            var bStopFailed = false;
 
             // If a Windows service with the job's name exists, it is stopped before the scripts
             // run and restarted at the end. If it cannot be stopped, no script is run.
@@ -491,6 +492,7 @@ namespace Lanlavik.Progiciel.Data.DatabaseUtils
                 }
 
                 bReturn = false;
+                bStopFailed = true;
             }
 
             // The scripts run in a fixed order: operator, then mail profile and account, then the
@@ -667,14 +669,14 @@ namespace Lanlavik.Progiciel.Data.DatabaseUtils
                 }
             }
 
-            // The service is restarted only when all steps succeeded. After a failure it is left
+            // The service is restarted whether or not the steps succeeded, unless it could not be
             // stopped.
             if (oWindowsServicesList.ExistService(LABELBACKUPISAGRISQL))
             {
                 // A failed restart is only recorded, and only turns the result false, when a
                 // result with a violation list was supplied. Without one, false is not set even
                 // though the restart failed.
-                if (bReturn &&
+                if (!bStopFailed &&
                     !oWindowsServicesList.StartService(LABELBACKUPISAGRISQL) &&
                     result != null &&
                     result.Violations != null)
