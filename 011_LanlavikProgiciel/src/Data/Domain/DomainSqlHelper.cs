@@ -290,11 +290,15 @@ namespace Lanlavik.Progiciel.Data.Domain
 
 			br = new BusinessResult();
 
-			// When writing into an existing database is not allowed, the method returns null with
-			// an empty result and checks nothing, not even whether the database exists.
+			// When writing into an existing database is not allowed, an existing database stops
+			// the creation with a DatabaseExist violation.
 			if (!canWriteInExistingDataBase)
 			{
-				return null;
+				if (dbHelper.ExistBase(logicalDataBaseName))
+				{
+					br.Violations.Add(BusinessErrorKinds.DatabaseRef.DatabaseExist, BusinessViolationLevel.Error, "Errors.DatabaseExist", logicalDataBaseName);
+					return null;
+				}
 			}
 
 			// Any earlier DatabaseExist violation is removed before the existence check is made
