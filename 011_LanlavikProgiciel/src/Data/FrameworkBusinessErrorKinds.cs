@@ -459,15 +459,15 @@ namespace Lanlavik.Progiciel.Data
 			/// <summary>
 			/// The password confirmation does not match the password value.
 			/// </summary>
-			public static readonly int WrongConfirmationPassword = GetNewId(DomainBase, 209);
+			public static readonly int WrongConfirmationPassword = GetNewId(DomainBase, 218);
 			/// <summary>
 			/// The Sav code does not match and saving prevented.
 			/// </summary>
-			public static readonly int WrongSavCode = GetNewId(DomainBase, 210);
+			public static readonly int WrongSavCode = GetNewId(DomainBase, 219);
 			/// <summary>
 			/// Fields must be defined.
 			/// </summary>
-			public static readonly int FieldsUndefined = GetNewId(DomainBase, 211);
+			public static readonly int FieldsUndefined = GetNewId(DomainBase, 220);
 			/// <summary>
 			/// ClientId length.
 			/// </summary>
