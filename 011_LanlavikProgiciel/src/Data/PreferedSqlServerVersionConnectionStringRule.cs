@@ -92,6 +92,11 @@ namespace Lanlavik.Progiciel.Data
                                     orderby i.Value
                                     select i;
 
+      if (!singleSqlServersOrderBy.Any())
+      {
+        return string.Empty;
+      }
+
       if (IsOldSqlServerVersionPreferred())
       {
         return singleSqlServersOrderBy.First().Key;
