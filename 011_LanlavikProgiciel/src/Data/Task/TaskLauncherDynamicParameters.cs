@@ -61,7 +61,28 @@ namespace Lanlavik.Progiciel.Data.Task
                 }
                 if (corruptedFile)
                 {
-                    File.Delete(FileName);
+                    try
+                    {
+                        // Exclusive open: a file still held by a writer is kept, and a save that
+                        // finished meanwhile is read again before any deletion.
+                        using (var check = new FileStream(FileName, FileMode.Open, FileAccess.Read, FileShare.None))
+                        {
+                            corruptedFile = false;
+                            TaskLauncherDynamicParameters reloaded = TryToRead(ref corruptedFile, check);
+                            if (!corruptedFile)
+                            {
+                                CanProcessTasks = reloaded.CanProcessTasks;
+                            }
+                        }
+                        if (corruptedFile)
+                        {
+                            File.Delete(FileName);
+                        }
+                    }
+                    catch (IOException)
+                    {
+                        // The file is in use by a writer; the current state holds.
+                    }
                 }
             }
         }
