@@ -74,6 +74,7 @@ namespace Lanlavik.Progiciel.Windows.Deployment
         /// <summary>
         /// Obtient ou définit si une case à cocher est affichée ou non.
         /// </summary>
+        [DataMember]
         public bool MustComplyByCheckBox
         {
             get { return this._mustComplyWithCheckBox; }
