@@ -458,10 +458,12 @@ namespace Lanlavik.Progiciel.Deployment.Patch.Installer
 
             if (errorType == PatchErrorType.Application || errorType == PatchErrorType.ApplicationSuccess)
             {
-                // Application and ApplicationSuccess entries read CurrentInstall.RootDirectory
-                // without a null check. With no current install this throws, and the Add methods
-                // catch it and only trace it, so the entry is silently lost.
-                item.ApplicationPath = CurrentInstall.RootDirectory.FullName;
+                // Application and ApplicationSuccess entries record CurrentInstall.RootDirectory
+                // when a current install is set. Otherwise the application path is left unset.
+                if (CurrentInstall != null && CurrentInstall.RootDirectory != null)
+                {
+                    item.ApplicationPath = CurrentInstall.RootDirectory.FullName;
+                }
             }
 
             item.Message = message;

@@ -44,8 +44,9 @@ namespace Lanlavik.Progiciel.Deployment.Patch.Utils.PatchLogger
                 }
                 else
                 {
-                    // An item whose ApplicationPath is not a known directory is dropped.
-                    if (logGrouping.ContainsKey(errorItem.ApplicationPath))
+                    // An item without an ApplicationPath, or whose ApplicationPath is not a known
+                    // directory, is dropped.
+                    if (errorItem.ApplicationPath != null && logGrouping.ContainsKey(errorItem.ApplicationPath))
                     {
                         logGrouping[errorItem.ApplicationPath].Add(errorItem);
                     }
