@@ -565,9 +565,9 @@ namespace Lanlavik.Progiciel.Deployment.Patch.Installer
                     target = CombineInsideDirectory( targetDirectory.FullName, customisedPath.TargetPath, file.Name );
                 }
 
-                // The backup sits flat in a folder per layer, keyed by file name only. Two targets
-                // with the same name in different subfolders of one layer share one backup path.
-                string intermediatePathTarget = Path.Combine( layerBackupFolder.FullName, target.Name );
+                // The backup sits in a folder per layer and keeps the target's path relative to the
+                // layer folder, so targets with the same name in different subfolders stay apart.
+                string intermediatePathTarget = Path.Combine( layerBackupFolder.FullName, target.FullName.Substring( Path.GetFullPath( targetDirectory.FullName ).TrimEnd( Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar ).Length + 1 ) );
 
                 // A file that already exists may always be replaced, unless it is read-only. A
                 // file that does not exist yet may only be added if its extension is allowed.
@@ -582,6 +582,7 @@ namespace Lanlavik.Progiciel.Deployment.Patch.Installer
                     // folder.
                     if ( !File.Exists( intermediatePathTarget ) )
                     {
+                        Directory.CreateDirectory( Path.GetDirectoryName( intermediatePathTarget ) );
                         File.Copy( target.FullName, intermediatePathTarget );
                     }
                 }

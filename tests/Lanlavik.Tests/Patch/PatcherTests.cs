@@ -53,6 +53,24 @@ namespace Lanlavik.Tests.Patch
         }
 
         [Fact]
+        public void TwoFilesOfTheSameNameInDifferentFoldersAreBothPatched()
+        {
+            using (var site = new PatchSite())
+            {
+                Directory.CreateDirectory(Path.Combine(site.Client, "bin"));
+                Directory.CreateDirectory(Path.Combine(site.Client, "lib"));
+                site.Write("bin/same.txt", "old bin");
+                site.Write("lib/same.txt", "old lib");
+                site.AddPackage("client.zip", Entry("LayerDescription.xml", site.Manifest(4, "Fourth")), Entry("bin/same.txt", "new bin"), Entry("lib/same.txt", "new lib"));
+
+                Assert.True(Patcher.Patch(true, site.Config));
+
+                Assert.Equal("new bin", site.Read("bin/same.txt"));
+                Assert.Equal("new lib", site.Read("lib/same.txt"));
+            }
+        }
+
+        [Fact]
         public void AFailureMidwayRestoresTheReplacedFilesRemovesTheAddedOnesAndLogsTheCause()
         {
             using (var site = new PatchSite())
