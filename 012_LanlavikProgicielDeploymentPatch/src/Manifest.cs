@@ -188,7 +188,7 @@ namespace Lanlavik.Progiciel.Deployment.Patch
 				{
 					// The stream is opened before the try, so an open failure escapes unwrapped
 					// while parse errors are rewrapped as XmlException.
-					using (var reader = new FileStream(layerDescriptionFile.FullName, FileMode.Open))
+					using (var reader = new FileStream(layerDescriptionFile.FullName, FileMode.Open, FileAccess.Read))
 					{
 						try
 						{

@@ -412,7 +412,7 @@ namespace Lanlavik.Progiciel.Deployment.Patch.Installer
         {
             try
             {
-                using (FileStream fs = new FileStream(parameterFileInfo.FullName, FileMode.Open))
+                using (FileStream fs = new FileStream(parameterFileInfo.FullName, FileMode.Open, FileAccess.Read))
                 {
                     XmlDocument parameterFile = new XmlDocument();
                     // Clearing the resolver stops the load from fetching external DTDs or entities
