@@ -206,20 +206,20 @@ namespace Lanlavik.Progiciel.Backup
         /// <returns>If the research success</returns>
         public override BusinessResult<bool> DeletePackagesFromServer(Collection<PackageFileInfo> backups)
         {
-            // Value is forced to true after the base delete and then ANDed with each history
-            // update. So it ends false as soon as one history line fails, while the violations are
-            // merged into the result.
+            // Value keeps the base delete's outcome and is then ANDed with each history update.
+            // So it ends false when the delete or one history line fails, while the violations
+            // are merged into the result.
             BusinessResult<bool> result = base.DeletePackagesFromServer(backups);
-            result.Value = true;
+            result.Value = result.IsSuccess && result.Value;
 
-            if (result.IsSuccess)
+            if (result.Value)
             {
                 BusinessResult historyResult;
                 foreach (PackageFileInfo backup in backups)
                 {
                     // Every deleted package gets a history entry with a BackupStatusInfo built
                     // from true. This happens only when the base delete reported success.
-                    historyResult = UpdateHistory(backup as BackupFileInfo, new BackupStatusInfo(true));
+                    historyResult = UpdateHistory(backup as BackupFileInfo ?? new BackupFileInfo(backup.ContainerRootDescription, backup.Location, backup.FileName), new BackupStatusInfo(true));
                     result.Merge(historyResult);
                     // The cast holds because UpdateHistory returns BusinessResult<bool>.
                     result.Value = (result.Value && ((BusinessResult<bool>)historyResult).Value);
@@ -236,17 +236,17 @@ namespace Lanlavik.Progiciel.Backup
         /// <returns>If the research success</returns>
         public override BusinessResult<bool> DeletePackagesFromWeb(Collection<PackageFileInfo> backups)
         {
-            // Same rule as the server delete: true unless any history update fails. The history is
-            // only touched after a successful base delete.
+            // Same rule as the server delete: true unless the delete or any history update fails.
+            // The history is only touched after a successful base delete.
             BusinessResult<bool> result = base.DeletePackagesFromWeb(backups);
-            result.Value = true;
+            result.Value = result.IsSuccess && result.Value;
 
-            if (result.IsSuccess)
+            if (result.Value)
             {
                 BusinessResult historyResult;
                 foreach (PackageFileInfo backup in backups)
                 {
-                    historyResult = UpdateHistory(backup as BackupFileInfo, new BackupStatusInfo(true));
+                    historyResult = UpdateHistory(backup as BackupFileInfo ?? new BackupFileInfo(backup.ContainerRootDescription, backup.Location, backup.FileName), new BackupStatusInfo(true));
                     result.Merge(historyResult);
                     result.Value = (result.Value && ((BusinessResult<bool>)historyResult).Value);
                 }
@@ -657,17 +657,23 @@ namespace Lanlavik.Progiciel.Backup
         	result.Value = false;
 
             if (domainFilter == null)
+            {
                 result.Violations.Add(
                     BusinessErrorKinds.BackupServices.AccessorSettingsCreateError,
                     BusinessViolationLevel.Error,
                     ResourceTypes.Code,
                     "Backup.ServerErrors.CreateSettingsError_CibleVoid"
                 );
+                return result;
+            }
 
             BackupSettings settings = BackupSettingsAccessor.LoadBackupSettings(domainFilter, result);
 
+            if (!result.IsSuccess)
+                return result;
+
             // Existing settings are never overwritten here; updates go through UpdateSettings.
-            if (result.IsSuccess && settings != null)
+            if (settings != null)
                 result.Violations.Add(
                     BusinessErrorKinds.BackupServices.AccessorSettingsCreateError,
                     BusinessViolationLevel.Error,
