@@ -159,6 +159,10 @@ namespace Lanlavik.Progiciel.Backup
                                     // The caller's filter is passed on so the built setting reuses
                                     // it. Without a filter, the domain is taken from the row.
                                     backupSetting = SqlReaderToBackupSettings(domainFilter, reader, br);
+                                    if (backupSetting == null)
+                                    {
+                                        break;
+                                    }
                                     backupSettings.Add(settingIdentifier, backupSetting);
                                 }
 
@@ -671,6 +675,7 @@ namespace Lanlavik.Progiciel.Backup
             {
                 try
                 {
+                    using (TransactionScope transaction = TransactionScopeHelper.GetNewTransactionScope())
                     using (Connect connection = new Connect(ConnectionType.BackupConnections))
                     {
                         connection.Open();
@@ -724,6 +729,11 @@ namespace Lanlavik.Progiciel.Backup
                         else
                         {
                             InsertBackupSettings(settings, connection, br);
+                        }
+
+                        if (br.IsSuccess)
+                        {
+                            transaction.Complete();
                         }
                     }
                 }
