@@ -537,7 +537,9 @@ namespace Lanlavik.Progiciel.Domain
                         foreach (User user in users)
                         {
                             user.Domain = newDomain;
-                            UserDirectoryManager.DirectoryService.UpdateUser(user, out br);
+                            BusinessResult resultUpdateUser;
+                            UserDirectoryManager.DirectoryService.UpdateUser(user, out resultUpdateUser);
+                            br.Merge(resultUpdateUser);
                         }
                     }
 
