@@ -402,7 +402,7 @@ namespace Lanlavik.Progiciel.Task
                         if (tasksToExecuteInOtherDomains.Any())
                         {
                             // on les affecte au Service courant et on met à jour leur statut, jusqu'à concurrence du nombre de tâches autorisé.
-                            var brTakenTasks = GetAndUpdateAuthorizedQueueTasksToExecute(parameter, tasksToExecuteInOtherDomains, authorizeTaskCount);
+                            var brTakenTasks = GetAndUpdateAuthorizedQueueTasksToExecute(parameter, tasksToExecuteInOtherDomains, authorizeTaskCount - allQueueTasks.Count);
                             if (brTakenTasks.IsSuccess)
                             {
                                 allQueueTasks.AddRange(brTakenTasks.Value);
@@ -1421,7 +1421,7 @@ AND (tq.StatusId<>@StatusIdWait and tq.StatusId<>@StatusIdRun)
                 {
                     ComputeMonthsFrequency(scheduledTask);
                 }
-                else if (scheduledTask.DaysOfWeek != null)
+                else if (scheduledTask.DaysOfWeek != null && scheduledTask.DaysOfWeek != DaysOfWeek.None)
                 {
                     ComputeDaysOfWeekFrequency(scheduledTask);
                 }

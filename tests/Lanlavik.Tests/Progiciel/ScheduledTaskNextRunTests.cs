@@ -34,5 +34,15 @@ namespace Lanlavik.Tests.Progiciel
 
             Assert.Null(task.NextExecutionDate);
         }
+
+        [Fact]
+        public void ATaskWithNoDayTickedDoesNotRunAgainOnceItsDateIsPast()
+        {
+            var task = new ScheduledTaskSetting { BeginDate = DateTime.Now.AddDays(-1), NextExecutionDate = DateTime.Now.AddHours(-1), DaysOfWeek = DaysOfWeek.None };
+
+            TaskManagerService.ComputeNextExecutionDate(task);
+
+            Assert.Null(task.NextExecutionDate);
+        }
     }
 }
