@@ -457,6 +457,8 @@ namespace Lanlavik.Progiciel.Windows.Backup
             // _storyboardLaunched becomes null, Stop will no longer halt it, and StartStoryboard
             // will not stop it before starting a new one.
             _dialogMode = displayMode;
+            IsIndeterminated = false;
+            CurrentStep = 0;
             Minimum = 0;
             // Example: maximumStep 250 gives a bar range of 0 to 250. Data from the status may
             // later replace this range.
