@@ -225,9 +225,8 @@ namespace Lanlavik.Progiciel.Windows.Deployment
         
         if (this.IsValidByPublisher)
         {
-          // This uses FileName while the tooltip uses FullPathName, so the two lookups can point
-          // to different paths.
-          FileInfo downloadFile = new FileInfo(this.DownloadDescription.FileName);
+          // This uses FullPathName like the tooltip, so the two lookups point to the same path.
+          FileInfo downloadFile = new FileInfo(this.DownloadDescription.FullPathName);
           if (downloadFile.Exists)
           {
             // The size is formatted with up to two decimals plus a unit, for example 1536 bytes
