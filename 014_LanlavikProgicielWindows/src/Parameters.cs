@@ -12,11 +12,10 @@ namespace Lanlavik.Progiciel.Windows
     public class Parameters : ParameterSectionBase
     {
         /// <summary>
-        /// Because the field is [ThreadStatic], each thread that reads Default builds and keeps its
-        /// own instance, so a value set on one thread is not seen through Default on another
-        /// thread.
+        /// A single instance is shared by all threads, so a value set on one thread is seen
+        /// through Default on another thread.
         /// </summary>
-        [ThreadStatic]
+        private static readonly object defaultInstanceLock = new object();
         private static Parameters defaultInstance;
 
         /// <summary>
@@ -46,17 +45,20 @@ namespace Lanlavik.Progiciel.Windows
         {
             get
             {
-                // Lazy creation: the first read on a thread builds the instance, and every later
-                // read on that thread returns the same object.
-                if (defaultInstance == null)
+                // Lazy creation: the first read builds the instance, and every later read on any
+                // thread returns the same object.
+                lock (defaultInstanceLock)
                 {
-                    // The instance is wrapped by SettingsBase.Synchronized before it is cached, so
-                    // it is only ever handed out in its synchronized form; the null check itself
-                    // is not locked, which the thread-static field makes harmless.
-                    defaultInstance = (Parameters)SettingsBase.Synchronized(new Parameters());
-                }
+                    if (defaultInstance == null)
+                    {
+                        // The instance is wrapped by SettingsBase.Synchronized before it is cached, so
+                        // it is only ever handed out in its synchronized form; the null check is
+                        // done under a lock so only one instance is ever built.
+                        defaultInstance = (Parameters)SettingsBase.Synchronized(new Parameters());
+                    }
 
-                return defaultInstance;
+                    return defaultInstance;
+                }
             }
         }
 
