@@ -88,8 +88,8 @@ namespace Lanlavik.Progiciel.Windows.Startup.UI.Authentication
         /// <returns></returns>
         public IEnumerable<UIDomainLocation> GetDomains(string clientId, IDomainsProvider domainsProvider, ApplicationDescription applicationInfo, out bool showDataSetLabelColumn, out bool showCustomLabelColumn, out BusinessResult br)
         {
-            // Only the provider is checked for null. A null domain list returned by it makes the
-            // loop below throw.
+            // Only the provider is checked for null. A null domain list returned by it gives an
+            // empty result.
             if (domainsProvider == null)
             {
                 throw new ArgumentNullException("domainsProvider");
@@ -103,7 +103,7 @@ namespace Lanlavik.Progiciel.Windows.Startup.UI.Authentication
             //Converstion en DomainLocation
             UIDomainLocation domainLocation = null;
             List<UIDomainLocation> domainLocationsList = new List<UIDomainLocation>();
-            foreach (DomainContextInformation domainContext in domains)
+            foreach (DomainContextInformation domainContext in domains ?? Enumerable.Empty<DomainContextInformation>())
             {
                 // A domain id of -1 means a placeholder entry, which is left out of the list and
                 // the cache.
