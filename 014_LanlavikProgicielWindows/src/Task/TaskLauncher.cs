@@ -34,13 +34,18 @@ namespace Lanlavik.Progiciel.Windows.Task
         private static Dictionary<Guid,ScheduledTaskSetting> scheduledTaskCollection = new Dictionary<Guid,ScheduledTaskSetting>();
 
         /// <summary>
+        /// Guards both collections, which are used from the launching thread and from Exited callbacks
+        /// </summary>
+        private static readonly object syncRoot = new object();
+
+        /// <summary>
         /// Get the count of the process collection 
         /// </summary>
         internal static int ProcessCollectionCount()
         {
             // This counts only launched processes. ClearCollection empties the same map but leaves
             // the scheduled task settings in place.
-            return processCollection.Count;
+            lock (syncRoot) { return processCollection.Count; }
         }
 
         /// <summary>
@@ -48,7 +53,7 @@ namespace Lanlavik.Progiciel.Windows.Task
         /// </summary>
         internal static void ClearCollection()
         {
-            processCollection.Clear();
+            lock (syncRoot) { processCollection.Clear(); }
         }
 
         /// <summary>
@@ -79,7 +84,7 @@ namespace Lanlavik.Progiciel.Windows.Task
                 process.EnableRaisingEvents = true;
                 process.Exited += new EventHandler(Task_Exited);
                 // This map is the only link from a finished process back to its queue task.
-                processCollection.Add(process, queueTask);
+                lock (syncRoot) { processCollection.Add(process, queueTask); }
             }
             catch (Exception ex)
             {
@@ -100,7 +105,9 @@ namespace Lanlavik.Progiciel.Windows.Task
             if (process != null)
             {
                 QueueTask queueTask;
-                if (processCollection.TryGetValue(process, out queueTask))
+                bool found;
+                lock (syncRoot) { found = processCollection.TryGetValue(process, out queueTask); }
+                if (found)
                 {
                     string fileName = SafeReadExecutableFileName(process);
                     // Only a non-zero exit code counts as failure. Zero leaves the task status to
@@ -113,8 +120,11 @@ namespace Lanlavik.Progiciel.Windows.Task
                     }
                     // Both entries are dropped on exit so the static dictionaries do not grow with
                     // every launched task.
-                    processCollection.Remove(process);
-                    if (scheduledTaskCollection.ContainsKey(queueTask.Id)) scheduledTaskCollection.Remove(queueTask.Id);
+                    lock (syncRoot)
+                    {
+                        processCollection.Remove(process);
+                        if (scheduledTaskCollection.ContainsKey(queueTask.Id)) scheduledTaskCollection.Remove(queueTask.Id);
+                    }
                 }
                 process.Exited -= new EventHandler(Task_Exited);
             }
@@ -159,7 +169,7 @@ namespace Lanlavik.Progiciel.Windows.Task
                     ScheduledTaskSetting sts = TaskHelper.GetAssociatedScheduledTask(domain.Id, queueTask.Id, serviceProvider);
                     // A second registration for the same queue id makes Add throw. The catch
                     // traces it and keeps the first setting.
-                    if (sts != null) scheduledTaskCollection.Add(queueTask.Id,sts);
+                    if (sts != null) lock (syncRoot) { scheduledTaskCollection.Add(queueTask.Id,sts); }
                 }
             }
             catch (Exception e) // Impossible de rechercher la scheduledTaskSetting, on continue la tache pour quand même récupérer le rsultat si possible
@@ -200,7 +210,9 @@ namespace Lanlavik.Progiciel.Windows.Task
             ScheduledTaskSetting sts;
             // An e-mail goes out only when a setting was registered at launch and it lists
             // recipients.
-            if (scheduledTaskCollection.TryGetValue(queueTask.Id, out sts) && sts != null && !EnumerableHelper.IsNullOrEmpty(sts.EMailToWhenFailed))
+            bool registered;
+            lock (syncRoot) { registered = scheduledTaskCollection.TryGetValue(queueTask.Id, out sts); }
+            if (registered && sts != null && !EnumerableHelper.IsNullOrEmpty(sts.EMailToWhenFailed))
             {
                 // Recipients are separated by semicolons, so "a;b" gives two addresses. A trailing
                 // ';' leaves an empty entry in the array.
