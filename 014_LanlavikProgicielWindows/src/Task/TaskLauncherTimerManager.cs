@@ -22,6 +22,8 @@ namespace Lanlavik.Progiciel.Windows.Task
         string _ownerName;
         IEnumerable<int> _ownerDomainIds;
         bool? _isExclusive = null;
+        readonly object _stateLock = new object();
+        bool _stopped;
 
         public void StartTimer(TaskLauncherTimerManagerParameters param)
         {
@@ -38,7 +40,11 @@ namespace Lanlavik.Progiciel.Windows.Task
             _isExclusive = param.IsExclusive;
 
             _timer.Elapsed += _timer_Elapsed;
-            _timer.Start();
+            lock (_stateLock)
+            {
+                _stopped = false;
+                _timer.Start();
+            }
 
         }
 
@@ -51,7 +57,7 @@ namespace Lanlavik.Progiciel.Windows.Task
                 return;
 
             // Pauses the timer so no further tick starts while this batch runs.
-            _timer.Enabled = !_timer.Enabled;
+            _timer.Enabled = false;
 
             try
             {
@@ -80,14 +86,22 @@ namespace Lanlavik.Progiciel.Windows.Task
             }
             finally
             {
-                // Runs even when a job throws, so polling always resumes.
-                _timer.Enabled = !_timer.Enabled;
+                // Runs even when a job throws, so polling resumes unless the timer was stopped.
+                lock (_stateLock)
+                {
+                    if (!_stopped)
+                        _timer.Enabled = true;
+                }
             }
         }
 
         public void StopTimer()
         {
-            _timer.Stop();
+            lock (_stateLock)
+            {
+                _stopped = true;
+                _timer.Stop();
+            }
         }
 
         #region IDisposable Members
