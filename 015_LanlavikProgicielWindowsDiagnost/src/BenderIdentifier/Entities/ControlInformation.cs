@@ -371,9 +371,9 @@ namespace Lanlavik.Progiciel.Windows.Diagnostics.BenderIdentifier.Entities
 
 			var uiControl = uIItem.VisualObject;
 
-			// Reads the field directly, so Properties must have been read or AddProperty called
-			// before; an instance with no properties at all would otherwise hit a null field here.
-			foreach (KeyValuePair<string, string> keyValuePair in this._properties)
+			// Goes through Properties, so an instance with no properties at all enumerates an
+			// empty dictionary here.
+			foreach (KeyValuePair<string, string> keyValuePair in this.Properties)
 			{
 				// ClrClassName is matched against the runtime type name of the control and not
 				// read by reflection, because WpfUIItem uses it as the identifier for forms and
