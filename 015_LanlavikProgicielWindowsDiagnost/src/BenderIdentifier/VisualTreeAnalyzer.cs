@@ -182,6 +182,11 @@ namespace Lanlavik.Progiciel.Windows.Diagnostics.BenderIdentifier
                 controlsList = new Collection<UIControlInformation>();
             }
 
+            if (currentObject == null)
+            {
+                return controlsList;
+            }
+
             if (currentObject != null && currentObject.IsUIElement)
             {
                 ControlInformation currentControl = GetControl(currentObject, GetBlackListedControls());
@@ -331,7 +336,8 @@ namespace Lanlavik.Progiciel.Windows.Diagnostics.BenderIdentifier
                 {
                     // When the executable's own config file exists, its "BlackListedControls" key
                     // is used. The default parameters are read only when there is no such file.
-                    blackListedControlsSetting = configuration.AppSettings.Settings["BlackListedControls"].Value;
+                    var blackListedControlsElement = configuration.AppSettings.Settings["BlackListedControls"];
+                    blackListedControlsSetting = blackListedControlsElement == null ? null : blackListedControlsElement.Value;
                 }
                 else
                 {
