@@ -46,12 +46,13 @@ namespace Lanlavik.Progiciel.Windows.Diagnostics
             else
             {
                 BindingErrorHelper.SetShowErrors(form, true);
-                // The count is read right after enabling, but the markers are drawn at Loaded
-                // priority, after the work queued by SetShowErrors has run.
+                // The count is read again when the markers are drawn at Loaded priority,
+                // after the work queued by SetShowErrors has run.
                 Int32 nbre = BindingErrorHelper.GetErrorsCount(form);
                 // Le comptage est non lisible suite à acivation... donc avec un "BeginInvoke" on retombe après le traitement interne de BindingErrorHelper.SetShowErrors 
                 System.Windows.Threading.Dispatcher.CurrentDispatcher.BeginInvoke(new Action(() =>
                 {
+                    nbre = BindingErrorHelper.GetErrorsCount(form);
                     BindingErrorHelper.ShowResultByAdorner(form, nbre);
                 }), System.Windows.Threading.DispatcherPriority.Loaded);
             }
