@@ -164,9 +164,9 @@ namespace Lanlavik.Progiciel.Windows.Diagnostics.MemoryAudit
             Assembly asm = Assembly.GetCallingAssembly();
             using (Stream resStream = asm.GetManifestResourceStream(nameSpace + "." + (string.IsNullOrEmpty(internalFilePath) ? "" : internalFilePath + ".") + resourceName))
             {
-                // OpenOrCreate does not truncate, so a shorter resource written over an older,
-                // longer file leaves trailing bytes from the old file.
-                BinaryWriter BW = new BinaryWriter(new FileStream((outDirectory + "\\" + resourceName), FileMode.OpenOrCreate));
+                // Create truncates any existing file, so no trailing bytes from an older,
+                // longer file remain.
+                BinaryWriter BW = new BinaryWriter(new FileStream((outDirectory + "\\" + resourceName), FileMode.Create));
 
                 try
                 {
