@@ -427,7 +427,11 @@ namespace Lanlavik.Progiciel.Windows.Diagnostics.NavigationAudit
                     line.Loaded += new RoutedEventHandler(delegate(object sender, RoutedEventArgs e)
                     {
                         // Begin uses the line as the name scope where "xLine" is resolved.
-                        storyboard.Begin(line);
+                        storyboard.Begin(line, true);
+                    });
+                    line.Unloaded += new RoutedEventHandler(delegate(object sender, RoutedEventArgs e)
+                    {
+                        storyboard.Remove(line);
                     });
 
                     map.Children.Add(line);
