@@ -34,9 +34,10 @@ namespace Lanlavik.Progiciel.Windows.Diagnostics.ProviderVisualizer
     {
       get
       {
-        // Uses the owner of the context, not the context itself, to find the description; assumes
-        // the context is an ObjectContext.
-        IDescriptableObject descriptable = ((ObjectContext)this.Context).Owner as IDescriptableObject;
+        // Uses the owner of the context, not the context itself, to find the description; gives
+        // no description when the context is missing or is not an ObjectContext.
+        ObjectContext context = this.Context as ObjectContext;
+        IDescriptableObject descriptable = context == null ? null : context.Owner as IDescriptableObject;
         return descriptable == null ? null : descriptable.AssociatedDescription;
       }
     }
