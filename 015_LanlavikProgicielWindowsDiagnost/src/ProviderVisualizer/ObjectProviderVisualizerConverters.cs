@@ -22,14 +22,14 @@ namespace Lanlavik.Progiciel.Windows.Diagnostics.ProviderVisualizer
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            // A radio button being unchecked returns 0 and not a member; only the checked button
-            // sets the source value.
+            // A radio button being unchecked returns Binding.DoNothing and not a member; only the
+            // checked button sets the source value.
             if ((bool)value)
             {
                 return Enum.Parse(this.GetEnumType(), parameter.ToString());
             }
 
-            return 0;
+            return Binding.DoNothing;
         }
     }
 
