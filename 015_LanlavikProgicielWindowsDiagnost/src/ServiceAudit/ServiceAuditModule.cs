@@ -272,6 +272,27 @@ namespace Lanlavik.Progiciel.Windows.Diagnostics.ServiceAudit
       RestoreFahValuesOnServiceProvider();
       if (this.IsTracing)
         StopTrace();
+      TracedCallAggregateView.NbCallProperty.Changed -= NbCallProperty_Changed;
+      TracedCallAggregateView.MaxResponseSizeProperty.Changed -= MaxResponseSizeProperty_Changed;
+      TracedCallAggregateView.MaxRequestSizeproperty.Changed -= MaxRequestSizeProperty_Changed;
+      TracedCallAggregateView.MaxEllapsedTimeProperty.Changed -= MaxEllapsedTimeProperty_Changed;
+      ServiceTraceView.AggregatesProperty.PreviewFilter -= AggregatesProperty_PreviewFilter;
+      ServiceTraceView.CallsProperty.PreviewFilter -= CallsProperty_PreviewFilter;
+      EntityViewBase<TracedCallAggregate>.IsSelectedProperty.Changed -= IsSelectedProperty_Changed;
+      AlertsOnlyProperty.Changed -= AlertsOnlyProperty_Changed;
+      RechercheServiceProperty.Changed -= RechercheServiceMethodProperty_Changed;
+      RechercheMethodProperty.Changed -= RechercheServiceMethodProperty_Changed;
+      FahSimulationProperty.Changing -= FahSimulationProperty_Changing;
+      FahSimulationProperty.Changed -= FahSimulationProperty_Changed;
+      FahDownloadLimiterProperty.Changing -= FahValueProperty_Changing;
+      FahUploadLimiterProperty.Changing -= FahValueProperty_Changing;
+      FahLatencyTimeProperty.Changing -= FahLatencyTimeProperty_Changing;
+      FahDownloadLimiterProperty.Changed -= FahValueProperty_Changed;
+      FahUploadLimiterProperty.Changed -= FahValueProperty_Changed;
+      FahLatencyTimeProperty.Changed -= FahLatencyTimeProperty_Changed;
+      OpenAtStartupProperty.Changed -= OpenAtStartupProperty_Changed;
+      ServiceQuotasModifierBase.ServiceQuotasModeChanged -= ServiceQuotasModifierBase_ServiceQuotasModeChanged;
+      IsSqlTracingEnabledProperty.Changed -= IsSqlTracingEnabledProperty_Changed;
     }
 
     /// <summary>
@@ -312,10 +333,10 @@ namespace Lanlavik.Progiciel.Windows.Diagnostics.ServiceAudit
 
       // A positive provider latency takes priority. Otherwise the default of 250 ms is used.
       if (this._serviceProvider != null
-          && this._serviceProvider.LatencyTime > 0
-          && this.FahLatencyTime != this._serviceProvider.LatencyTime)
+          && this._serviceProvider.LatencyTime > 0)
       {
-        this.FahLatencyTime = this._serviceProvider.LatencyTime;
+        if (this.FahLatencyTime != this._serviceProvider.LatencyTime)
+          this.FahLatencyTime = this._serviceProvider.LatencyTime;
       }
       else if (this.FahLatencyTime != _defaultFahLatencyTime)
       {
