@@ -158,10 +158,18 @@ namespace Lanlavik.Backup
                 if (this.UseLessLocation != null)
                 {
                     // The event args constructor throws ArgumentException when the location
-                    // description is not a path description, so a subscribed handler makes Server
-                    // and Web locations fail here unless their description is a path.
-                    args = new BackupLocationEventArgs(br, location);
-                    if (args.BR != null)
+                    // description is not a path description; such locations are not offered to
+                    // the handler.
+                    try
+                    {
+                        args = new BackupLocationEventArgs(br, location);
+                    }
+                    catch (ArgumentException)
+                    {
+                        args = null;
+                    }
+
+                    if (args != null && args.BR != null)
                     {
                         this.UseLessLocation(this, args);
                     }
