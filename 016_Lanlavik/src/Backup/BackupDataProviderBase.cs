@@ -804,6 +804,7 @@ namespace Lanlavik.Backup
         /// </summary>
         /// <param name="sender">Sender initiateur.</param>
         /// <param name="e">Event arguments.</param>
+        [SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes")]
         private void TransfertWorkerFromLocalDoWork(object sender, DoWorkEventArgs e)
         {
             var tabObject = e.Argument as object[];
@@ -824,8 +825,23 @@ namespace Lanlavik.Backup
 
                 // The upload reports errors into the context result, which the monitor reads.
                 // Setting TransfertActivity afterwards is what allows the restore to be started.
-                context.RestArgs.UploadBackupLocation = this.TransfertBackupFromLocal(idProcess.Value, context.RestArgs, context.BusinessResult);
-                context.RestArgs.TransfertActivity = true;
+                try
+                {
+                    context.RestArgs.UploadBackupLocation = this.TransfertBackupFromLocal(idProcess.Value, context.RestArgs, context.BusinessResult);
+                    context.RestArgs.TransfertActivity = true;
+                }
+                catch (Exception ex)
+                {
+                    Trace.WriteLine("TransfertWorkerFromLocalDoWork error on 'TransfertBackupFromLocal':", TraceLevel.Warning);
+                    Trace.Write(ex.Message, TraceLevel.Warning);
+                    context.BusinessResult.Violations.Add(
+                        BusinessErrorKinds.BackupServices.WorkSpaceServeurError,
+                        BusinessViolationLevel.Major,
+                        ResourceTypes.Resource,
+                        "Backup.ServerErrors.DefaultBackupError",
+                        ex.Message);
+                }
+
                 e.Result = e.Argument;
             }
         }
@@ -918,6 +934,7 @@ namespace Lanlavik.Backup
         /// </summary>
         /// <param name="sender">Sender.</param>
         /// <param name="e">Event arguments.</param>
+        [SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes")]
         private void TransfertWorkerToLocalDoWork(object sender, DoWorkEventArgs e)
         {
             var tabObject = e.Argument as object[];
@@ -936,7 +953,22 @@ namespace Lanlavik.Backup
                     context = tabObject[1] as BackupContextMonitor;
                 }
 
-                this.TransfertBackupToLocal(idProcess.Value, context.GenArgs, context.BusinessResult);
+                try
+                {
+                    this.TransfertBackupToLocal(idProcess.Value, context.GenArgs, context.BusinessResult);
+                }
+                catch (Exception ex)
+                {
+                    Trace.WriteLine("TransfertWorkerToLocalDoWork error on 'TransfertBackupToLocal':", TraceLevel.Warning);
+                    Trace.Write(ex.Message, TraceLevel.Warning);
+                    context.BusinessResult.Violations.Add(
+                        BusinessErrorKinds.BackupServices.WorkSpaceServeurError,
+                        BusinessViolationLevel.Major,
+                        ResourceTypes.Resource,
+                        "Backup.ServerErrors.DefaultBackupError",
+                        ex.Message);
+                }
+
                 e.Result = e.Argument;
             }
         }
