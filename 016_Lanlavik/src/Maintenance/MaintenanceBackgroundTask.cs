@@ -199,6 +199,12 @@ namespace Lanlavik.Maintenance
             // Refresh the current maintenance planning before sending the message.
             this._maintenancePlanning = GetMaintenancePlanningFromServerAsync(this._maintenancePlanning);
 
+            // The maintenance may have been cancelled in the meantime.
+            if (this._maintenancePlanning.PlannedBegin.Year == 1)
+            {
+                return;
+            }
+
             // The display time is recorded before raising the event, so a subscriber that throws
             // does not cause an immediate repeat.
             this._lastMessageDate = DateTime.Now;
