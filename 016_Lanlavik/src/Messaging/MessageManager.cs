@@ -312,12 +312,15 @@ namespace Lanlavik.Messaging
 				string htmlWithCid = Regex.Replace(html, idRegionPattern, match =>
 				{
 					string href = match.Groups["href"].Value;
-					// Ids are numbered in match order starting at 1, for example the second image
-					// becomes cid:image2.
-					string conidWithoutBlank = "image" + ++cpt;
-					// Dictionary.Add throws ArgumentException when the same src appears twice; the
-					// catch below only covers later steps, so that exception leaves this method.
-					visuals.Add(href, conidWithoutBlank);
+					// Ids are numbered in match order starting at 1, for example the second distinct
+					// image becomes cid:image2.
+					string conidWithoutBlank;
+					// A src that appears more than once reuses the content id given to it first.
+					if (!visuals.TryGetValue(href, out conidWithoutBlank))
+					{
+						conidWithoutBlank = "image" + ++cpt;
+						visuals.Add(href, conidWithoutBlank);
+					}
 
 					return match.Groups["prefix"].Value + "cid:" + conidWithoutBlank + match.Groups["suffix"].Value;
 				},

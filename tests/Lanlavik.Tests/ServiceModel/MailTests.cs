@@ -115,6 +115,31 @@ namespace Lanlavik.Tests.ServiceModel
         }
 
         [Fact]
+        public void HtmlMailShowingTheSameImageTwiceIsSent()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            try
+            {
+                Task<string> session = ListenOnce(listener);
+                Message message = SowReport();
+                string logo = "<img src=\"data:image/png;base64,iVBORw0KGgo=\">";
+                message.ContentHtml = "<html><body>" + logo + "<p>Farrowings of week 50</p>" + logo + "</body></html>";
+
+                BusinessResult result = MessageManager.SendMail(message, SmtpAccount(((IPEndPoint)listener.LocalEndpoint).Port));
+
+                Assert.True(result.IsSuccess, result.GetAllViolationMessages());
+                Assert.True(session.Wait(10000));
+                Assert.Contains("image1", session.Result);
+                Assert.DoesNotContain("image2", session.Result);
+            }
+            finally
+            {
+                listener.Stop();
+            }
+        }
+
+        [Fact]
         public void UnreachableServerIsAConnectionError()
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
