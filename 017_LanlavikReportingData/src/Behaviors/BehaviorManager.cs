@@ -45,15 +45,15 @@ namespace Lanlavik.Reporting.Data.Behaviors
 
         /// <summary>
         /// Snapshots the stream values of image fields, in field order, so a later comparison can
-        /// spot streams a supplier replaced. Null values and non-stream image values are skipped.
+        /// spot streams a supplier replaced. Null values and non-stream image values are saved as null.
         /// </summary>
         static void SaveImageStreams(IEnumerable<FieldData> fieldsData, Collection<Stream> streams)
         {
             foreach (FieldData fieldData in fieldsData)
             {
-                if (fieldData is ImageFieldData && fieldData.Value != null && (fieldData as ImageFieldData).IsStreamValue == true)
+                if (fieldData is ImageFieldData)
                 {
-                    streams.Add((fieldData as ImageFieldData).StreamValue);
+                    streams.Add(fieldData.Value != null && (fieldData as ImageFieldData).IsStreamValue == true ? (fieldData as ImageFieldData).StreamValue : null);
                 }
             }
         }
@@ -70,8 +70,8 @@ namespace Lanlavik.Reporting.Data.Behaviors
             {
                 if (fieldData is ImageFieldData)
                 {
-                    // With no saved streams this breaks at the first image field, so streams put
-                    // into fields that held none before are not recorded here.
+                    // Every image field has one saved entry, so this breaks only past the saved
+                    // image fields.
                     if (currentImageStreamsNumber == srcStreams.Count)
                     {
                         break;
@@ -80,8 +80,8 @@ namespace Lanlavik.Reporting.Data.Behaviors
                     // Streams are matched by position: the Nth image field is compared with the
                     // Nth stream saved before the call. A field whose value now differs from its
                     // saved stream holds a stream the supplier created, so it is handed on for
-                    // later disposal. A field that was not a stream before shifts the positions,
-                    // so the match holds only while the image fields keep their order and count.
+                    // later disposal. A field that was not a stream before has a null entry, so
+                    // the match holds while the image fields keep their order and count.
                     if (fieldData.Value != null && (fieldData as ImageFieldData).IsStreamValue == true && fieldData.Value != srcStreams[currentImageStreamsNumber])
                     {
                         destStreams.Add((fieldData as ImageFieldData).StreamValue);
