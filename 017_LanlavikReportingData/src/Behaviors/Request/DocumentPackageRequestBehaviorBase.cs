@@ -440,6 +440,7 @@ namespace Lanlavik.Reporting.Data.Behaviors.Request
 							}
 						}
 
+						try
 						{
 							string tileImagePath = TileHelper.ExtractTileFrom(tempSourceImagePath, e.TilesInfo, e.TileIndexColumn, e.TileIndexLine);
 
@@ -451,6 +452,10 @@ namespace Lanlavik.Reporting.Data.Behaviors.Request
 								e.TileValue = new FileStream(tileImagePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite, 1024, FileOptions.DeleteOnClose);
 							}
 
+						}
+						finally
+						{
+							File.Delete(tempSourceImagePath);
 						}
 					}
 				}
