@@ -39,10 +39,13 @@ namespace Lanlavik.Reporting.Data.Behaviors.Request
         /// </summary>
         private IDataReader _dataTotalReader;
         /// <summary>
-        /// Starts at 0 and keeps its value for the life of the instance, so a first row whose
-        /// TotalsId is 0 does not advance the totals reader.
+        /// Starts at 0 and keeps its value for the life of the instance.
         /// </summary>
         private int _previousTotalsId;
+        /// <summary>
+        /// True once a row has been read from the current totals reader.
+        /// </summary>
+        private bool _hasTotalRow;
         #endregion Private Fields
 
         #region IRequestBehavior Members
@@ -279,6 +282,7 @@ namespace Lanlavik.Reporting.Data.Behaviors.Request
                         if (!iterationDataTotals.DataSource.IsClosed)
                         {
                             _dataTotalReader = iterationDataTotals.DataSource;
+                            _hasTotalRow = false;
                         }
                     }
 
@@ -338,16 +342,18 @@ namespace Lanlavik.Reporting.Data.Behaviors.Request
                                     // data. A missing column lands in the IndexOutOfRangeException
                                     // handler below.
                                     totalsId = (int)e.Iteration.DataSource.GetValue(e.Iteration.DataSource.GetOrdinal(TotalsId));
-                                    // The totals reader advances only when the main data moves to
+                                    // The totals reader advances only when none of its rows has
+                                    // been read yet, when the main data moves to
                                     // a new TotalsId, or when the first column of the current
                                     // totals row is DBNull. Example: main rows with TotalsId 5, 5,
                                     // 7 read the first totals row on the first row, reuse it on
                                     // the second, and read the next one on the third. So the
                                     // totals rows must come in the same order as the TotalsId
                                     // groups in the main data.
-                                    if (totalsId != _previousTotalsId || _dataTotalReader.GetValue(0) == DBNull.Value)
+                                    if (!_hasTotalRow || totalsId != _previousTotalsId || _dataTotalReader.GetValue(0) == DBNull.Value)
                                     {
                                         _dataTotalReader.Read();
+                                        _hasTotalRow = true;
                                         _previousTotalsId = totalsId;
                                     }
                                     // A total or group field must name a column that exists in the
