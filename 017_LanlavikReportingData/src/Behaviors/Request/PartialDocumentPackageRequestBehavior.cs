@@ -101,6 +101,7 @@ namespace Lanlavik.Reporting.Data.Behaviors.Request
                 // subscription.
                 if (this.ReportDataRequestBehavior is ReportDataRequestBehavior)
                 {
+                    (this.ReportDataRequestBehavior as ReportDataRequestBehavior).NextPartReportData -= DoNextPartialReportData;
                     (this.ReportDataRequestBehavior as ReportDataRequestBehavior).NextPartReportData += DoNextPartialReportData;
                 }
 
