@@ -163,7 +163,7 @@ namespace Lanlavik.Reporting.Data
 								{
 									#region Contrôle de datetime
 									if (stopwatch != null && dataBreaking != null
-										&& stopwatch.Elapsed > dataBreaking.TimeOut)
+										&& stopwatch.Elapsed > dataBreaking.TimeOut && this.DataTimeout != null)
 									{
 										dataTimeoutEventArgs = new DataTimeoutEventArgs(iterationDescription, stopwatch.Elapsed);
 										this.DataTimeout(this, dataTimeoutEventArgs);
@@ -209,7 +209,7 @@ namespace Lanlavik.Reporting.Data
 									if (dataBreaking != null
 										&& dataBreaking.MaxSize != null && dataBreaking.MaxSize > DataBreakingParameters.MinDataSize)
 									{
-										if (dataSize > dataBreaking.MaxSize && dataBreaking.MaxSize != null)
+										if (dataSize > dataBreaking.MaxSize && dataBreaking.MaxSize != null && this.DataSizeOut != null)
 										{
 											dataSizeOutEventArgs = new DataSizeOutEventArgs(iterationDescription, dataSize);
 											this.DataSizeOut(this, dataSizeOutEventArgs);

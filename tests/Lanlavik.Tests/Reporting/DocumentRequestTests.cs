@@ -40,7 +40,7 @@ namespace Lanlavik.Tests.Reporting
             return stream;
         }
 
-        private static DocumentPackage RequestSowCard(string reportName, string sowNo)
+        private static DocumentPackage RequestSowCard(string reportName, string sowNo, DataBreakingParameters dataBreaking = null)
         {
             var request = new DocumentRequest();
             var behavior = new DataSourceRequestBehavior();
@@ -52,7 +52,7 @@ namespace Lanlavik.Tests.Reporting
             };
             behavior.NeedIterationData += (sender, e) => e.DataSource = new ListDataReader<Sow>(new List<Sow> { new Sow { SOWNO = sowNo }, new Sow { SOWNO = sowNo + "-bis" } });
             request.RequestBehaviors.Add(behavior);
-            BusinessResult<DocumentPackage> result = request.RequestData();
+            BusinessResult<DocumentPackage> result = request.RequestData(dataBreaking ?? new DataBreakingParameters());
             Assert.True(result.IsSuccess);
             return result.Value;
         }
@@ -68,6 +68,21 @@ namespace Lanlavik.Tests.Reporting
                 reader.GetReportData("SowCard", data);
                 string reportData = Encoding.UTF8.GetString(data.ToArray());
                 Assert.Contains("Farm of the Hills", reportData);
+                Assert.Contains("FR-1001", reportData);
+                Assert.Contains("FR-1001-bis", reportData);
+            }
+        }
+
+        // A request given a timeout that runs out while nobody listens to DataTimeout goes on to the end.
+        [Fact]
+        public void AnElapsedTimeoutWithoutHandlerStillGathersEveryRow()
+        {
+            var dataBreaking = new DataBreakingParameters { TimeOut = TimeSpan.FromTicks(1) };
+            using (var reader = new DocumentPackageReader(RequestSowCard("SowCard", "FR-1001", dataBreaking).ToStream()))
+            using (var data = new MemoryStream())
+            {
+                reader.GetReportData("SowCard", data);
+                string reportData = Encoding.UTF8.GetString(data.ToArray());
                 Assert.Contains("FR-1001", reportData);
                 Assert.Contains("FR-1001-bis", reportData);
             }
