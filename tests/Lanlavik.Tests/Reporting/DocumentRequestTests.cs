@@ -88,6 +88,35 @@ namespace Lanlavik.Tests.Reporting
             }
         }
 
+        // As the package provider writes it: a report's images go in before its data, so a later report's data
+        // must land in the folder of its images.
+        [Fact]
+        public void DataAddedAfterItsImagesIsReadBackUnderItsReport()
+        {
+            string path = Path.GetTempFileName();
+            try
+            {
+                using (var writer = DocumentPackageWriter.NewDocumentPackage(path))
+                {
+                    writer.AddReportData("SowCardA", new MemoryStream(Encoding.UTF8.GetBytes("A")));
+                    writer.AddRessource("SowCardB", "logo", new MemoryStream(new byte[] { 1 }));
+                    writer.AddRessource("SowCardC", "logo", new MemoryStream(new byte[] { 2 }));
+                    writer.AddReportData("SowCardB", new MemoryStream(Encoding.UTF8.GetBytes("B")));
+                    writer.AddReportData("SowCardC", new MemoryStream(Encoding.UTF8.GetBytes("C")));
+                }
+                using (var reader = new DocumentPackageReader(path))
+                using (var data = new MemoryStream())
+                {
+                    reader.GetReportData("SowCardC", data);
+                    Assert.Equal("C", Encoding.UTF8.GetString(data.ToArray()));
+                }
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
         // As the sow card screens render page after page: the package request asks for packages while its handler
         // leaves a context, merges them into one, and hands the renderer their reports in order.
         [Fact]

@@ -152,9 +152,9 @@ namespace Lanlavik.Reporting.Data.IO.DocumentPackage
 				var splitted = file.Split(new char[] { '/', '\\' }, StringSplitOptions.RemoveEmptyEntries);
 				// Strips the same 4-character prefix as the reader's InternalReportPrefix.
 				var idReport = splitted[0].Substring(4);
-				// This requires exactly two segments, so a report first seen only through a RES
-				// entry is not registered until its XRD or IFM entry is added.
-				if (_reportAssociation.Count == 0 || (splitted.Length == 2 && !_reportAssociation.ContainsKey(idReport)))
+				// This requires at least two segments, so a report first seen only through a RES
+				// entry is registered as well.
+				if (_reportAssociation.Count == 0 || (splitted.Length >= 2 && !_reportAssociation.ContainsKey(idReport)))
 				{
 					//S'il s'agit du premier report du fichier ou si une premiere occurrence est détectée (plus de 2 name de dossier présent dans le fichier source)
 					_reportAssociation.Add(idReport, splitted[0]);
@@ -170,10 +170,11 @@ namespace Lanlavik.Reporting.Data.IO.DocumentPackage
 		/// <returns>Retourne l'identifiant unique du report contenu dans le package</returns>
 		private string getPrefixOfReport(string idReport)
 		{
-			// The id is parsed as a relative URI and its slashes are removed for the lookup. The
-			// unmodified id is still used in the folder name.
+			// The id is parsed as a relative URI and the part before its first slash or backslash
+			// is used for the lookup, as registered from the folder name. The unmodified id is
+			// still used in the folder name.
 			var relative = new Uri(idReport, UriKind.Relative);
-			string rightIdReport = relative.OriginalString.Replace("/", "");
+			string rightIdReport = relative.OriginalString.Split(new char[] { '/', '\\' })[0];
 			// A report not yet known gets the next free number, equal to the count of known
 			// reports. Example: with 2 known, the new one is "002_id".
 			int prefix = _reportAssociation.Count;
