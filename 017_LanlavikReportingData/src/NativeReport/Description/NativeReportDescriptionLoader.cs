@@ -174,11 +174,12 @@ namespace Lanlavik.Reporting.Data.NativeReport.Description
                             IfmVisualElement ifmVisualElement = (ifmResult as IfmVisualElement);
                             if (ifmVisualElement != null)
                             {
-                                // Every visual element yielded here gets Left and Top reset to 0,
-                                // overwriting the coordinates read from the file, and this happens
-                                // before ordering compares them.
-                                ifmVisualElement.Left = 0;
-                                ifmVisualElement.Top = 0;
+                                // A visual element with no Left or Top read from the file gets 0
+                                // for it, and this happens before ordering compares them.
+                                if (ifmVisualElement.Left == Int32.MinValue)
+                                    ifmVisualElement.Left = 0;
+                                if (ifmVisualElement.Top == Int32.MinValue)
+                                    ifmVisualElement.Top = 0;
                                 // The first visual element produced becomes the root, and later
                                 // lookups for unknown parents fall back to it.
                                 if (this._rootVisualElement == null)
