@@ -327,11 +327,14 @@ namespace Lanlavik.Reporting.Data.NativeReport
                 case ValuePropertyType.Int8:
                 case ValuePropertyType.Int16:
                 case ValuePropertyType.Int32:
+                    // Int8, Int16 and Int32 hold a boxed int; positive means true, zero or
+                    // negative means false.
+                    result = (int)componentValue.Value > 0;
+                    break;
                 case ValuePropertyType.Currency:
                 case ValuePropertyType.Int64:
-                    // Every numeric type here is unboxed as long, so the stored Value must really
-                    // be a long for all five cases, including Int8, Int16 and Int32; positive
-                    // means true, zero or negative means false.
+                    // Currency and Int64 are unboxed as long, so the stored Value must really
+                    // be a long; positive means true, zero or negative means false.
                     result = (long)componentValue.Value > 0;
                     break;
                 case ValuePropertyType.Extended:
@@ -398,16 +401,16 @@ namespace Lanlavik.Reporting.Data.NativeReport
                         componentValue.Value = newValue;
                         // limitForFour is half of 2 raised to eight times LengthPropertyType[3],
                         // and limitForTwo the same for LengthPropertyType[2]; a value at or above
-                        // the larger limit is marked Int32, one at or above only the smaller is
-                        // marked Int16, and anything below keeps its current type, so the type can
-                        // widen here but never narrows.
+                        // the larger limit, or below its negative, is marked Int32, one beyond only
+                        // the smaller limit is marked Int16, and anything else keeps its current
+                        // type, so the type can widen here but never narrows.
                         int limitForFour = (1 << (NativeReportReader.LengthPropertyType[3] * 8)) / 2;
                         int limitForTwo = (1 << (NativeReportReader.LengthPropertyType[2] * 8)) / 2;
-                        if (newValue >= limitForFour)
+                        if (newValue >= limitForFour || newValue < -limitForFour)
                         {
                             componentValue.ValueType = ValuePropertyType.Int32;
                         }
-                        else if (newValue >= limitForTwo)
+                        else if (newValue >= limitForTwo || newValue < -limitForTwo)
                         {
                             componentValue.ValueType = ValuePropertyType.Int16;
                         }
@@ -518,15 +521,15 @@ namespace Lanlavik.Reporting.Data.NativeReport
                             componentValue.Value = newValue;
                             // Same widening rule as SetIntegerValue: the stored type is only
                             // raised to Int16 or Int32 when the value reaches the limit derived
-                            // from LengthPropertyType, never lowered, so a small value written
-                            // into an existing Int32 stays Int32.
+                            // from LengthPropertyType or falls below its negative, never lowered,
+                            // so a small value written into an existing Int32 stays Int32.
                             int limitForFour = (1 << (NativeReportReader.LengthPropertyType[3] * 8)) / 2;
                             int limitForTwo = (1 << (NativeReportReader.LengthPropertyType[2] * 8)) / 2;
-                            if (newValue >= limitForFour)
+                            if (newValue >= limitForFour || newValue < -limitForFour)
                             {
                                 componentValue.ValueType = ValuePropertyType.Int32;
                             }
-                            else if (newValue >= limitForTwo)
+                            else if (newValue >= limitForTwo || newValue < -limitForTwo)
                             {
                                 componentValue.ValueType = ValuePropertyType.Int16;
                             }
@@ -587,8 +590,8 @@ namespace Lanlavik.Reporting.Data.NativeReport
                     List<ComponentValue> componantValues = new List<ComponentValue>();
                     // The element type is taken from the first item only; if it is not a
                     // ComponentValue the list is stored empty, and a later item of another type is
-                    // added as null. An empty newValues throws ArgumentOutOfRangeException here.
-                    ComponentValue secondComponentValue = newValues[0] as ComponentValue;               
+                    // added as null. An empty newValues stores an empty list.
+                    ComponentValue secondComponentValue = newValues.Count > 0 ? newValues[0] as ComponentValue : null;
                     if (secondComponentValue != null)
                     {
                         ComponentValue oneComponentValue;                        
@@ -604,7 +607,7 @@ namespace Lanlavik.Reporting.Data.NativeReport
                     List<Dictionary<string, ComponentValue>> collectionComponantValues = new List<Dictionary<string, ComponentValue>>();
                     // As for List, the first item decides: if it is not a dictionary the stored
                     // collection is empty, and mismatched later items become null entries.
-                    Dictionary<string, ComponentValue> collectionSecondComponentValue = newValues[0] as Dictionary<string, ComponentValue>;
+                    Dictionary<string, ComponentValue> collectionSecondComponentValue = newValues.Count > 0 ? newValues[0] as Dictionary<string, ComponentValue> : null;
                     if (collectionSecondComponentValue != null)
                     {
                         Dictionary<string, ComponentValue> collectionOneComponentValue;
@@ -620,7 +623,7 @@ namespace Lanlavik.Reporting.Data.NativeReport
                     List<string> setComponantValues = new List<string>();
                     // As for List, a non-string first item leaves the set empty, and non-string
                     // later items are stored as null.
-                    string setSecondComponentValue = newValues[0] as string;
+                    string setSecondComponentValue = newValues.Count > 0 ? newValues[0] as string : null;
                     if (setSecondComponentValue != null)
                     {
                         string setOneComponentValue;
