@@ -884,6 +884,7 @@ namespace Lanlavik.Reporting.Data.NativeReport
 			NativeStructureSafedInfo structureSafedInfoOfLowDocument = null;
 			NativeStructureSafedInfo structureSafedInfoOfLowPage = null;
 			NativeStructureSafedInfo structureSafedInfoOfFoot = null;
+			structureSafedInfoOfFooter = null;
 
 			if (nativeStructureSafedInfos.ContainsKey(NativeStructuresUsages.LowDocument))
 			{
