@@ -460,6 +460,7 @@ namespace Lanlavik.Reporting.Data.NativeReport
                                     {
                                         ((List<Object>)value).Add(keyValue);
                                     }
+                                    bytesV[0] = 0;
                                     bytesWrite = BaseStream.Read(bytesV, 0, LengthPropertyType[bytes[0]]);
                                 }
                                 break;
@@ -636,9 +637,9 @@ namespace Lanlavik.Reporting.Data.NativeReport
                             // For each property.
 
                             // Get the name property.
-                            int tmpSize = 2;        // 1 (sizeof of length) + 1 (blank property name)
-                            // Reads the name-length byte plus one more byte before skipping x[0]
-                            // bytes from there.
+                            int tmpSize = 1;        // 1 (sizeof of length)
+                            // Reads the name-length byte, then skips x[0] bytes of name; a zero
+                            // length is the item's end tag.
                             byte[] x = new byte[tmpSize];
                             bytesWrite = BaseStream.Read(x, 0, tmpSize);
 
@@ -646,10 +647,10 @@ namespace Lanlavik.Reporting.Data.NativeReport
                             do
                             {
                             }
-                            while (this.SeekTLV());
+                            while (x[0] != 0 && this.SeekTLV() && this.SeekLV());
                             
-                            // We need to read for the next iteration and the tag to end the 
-                            // current iteration.
+                            // The end tag of the current iteration was consumed above; we need to
+                            // read the tag for the next iteration.
                             bytesV[0] = 0;
                             bytesWrite = BaseStream.Read(bytesV, 0, size);
                         }
@@ -747,12 +748,13 @@ namespace Lanlavik.Reporting.Data.NativeReport
                     if ( FilterEventArgs.CanRead == false)
                     {
                         SeekTLV();
+                        currentPositionInStream = BaseStream.Position;
                         while (this.SeekLV() && this.SeekTLV())
                         {
+                            currentPositionInStream = BaseStream.Position;
                         }
-                        // Keeping the new position here stops the finally block from rewinding
-                        // over the pairs just skipped.
-                        currentPositionInStream = BaseStream.Position;
+                        // Keeping the position after the last pair here stops the finally block
+                        // from rewinding over the pairs just skipped, and leaves the end tag unread.
                         return false;
                     }
                     
