@@ -428,10 +428,12 @@ namespace Lanlavik.Reporting.Data.NativeReport {
 										// low 8 bits. Example: 12 bytes after the remembered
 										// position gives 12.
 										bytes[0] = ( Byte )( ( BaseStream.Position - tailPosition ) & 0xFF );
-										// Seeks back to write that byte. The stream is left just
-										// after the patched byte, not at the end of the data.
+										// Seeks back to write that byte. The stream is then put
+										// back at the end of the data.
+										Int64 endPosition = BaseStream.Position;
 										BaseStream.Seek(tailPosition - BaseStream.Position, SeekOrigin.Current);
 										BaseStream.Write(bytes, 0, 1);
+										BaseStream.Position = endPosition;
 										break;
 
 								case ValuePropertyType.List:
