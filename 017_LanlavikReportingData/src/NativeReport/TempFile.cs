@@ -62,9 +62,8 @@ namespace Lanlavik.Reporting.Data.NativeReport {
 										return null;
 								}
 
-								// The cast relies on the enum's numeric values 0 to 4 matching the
-								// five structures in this order.
-								NativeStructuresUsages enumStructure = ( NativeStructuresUsages )index;
+								// Indexes 0 to 4 map to the five structures in this order.
+								NativeStructuresUsages enumStructure = new[] { NativeStructuresUsages.HigtDocument, NativeStructuresUsages.HigtPage, NativeStructuresUsages.Body, NativeStructuresUsages.LowPage, NativeStructuresUsages.LowDocument }[ index ];
 								return this[enumStructure];
 						}
 				}
@@ -188,7 +187,7 @@ namespace Lanlavik.Reporting.Data.NativeReport {
 										return null;
 								}
 
-								NativeStructuresUsages enumStructure = ( NativeStructuresUsages )index;
+								NativeStructuresUsages enumStructure = new[] { NativeStructuresUsages.HigtDocument, NativeStructuresUsages.HigtPage, NativeStructuresUsages.Body, NativeStructuresUsages.LowPage, NativeStructuresUsages.LowDocument }[ index ];
 								return this[enumStructure];
 						}
 				}
