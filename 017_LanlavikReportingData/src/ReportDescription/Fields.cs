@@ -73,7 +73,7 @@ namespace Lanlavik.Reporting.Data.ReportDescription
         {
             if (this._fields != null)
             {
-                return this._fields.GetEnumerator();
+                return this._fields.Values.GetEnumerator();
             }
             return null;
         }
