@@ -319,9 +319,11 @@ namespace Lanlavik.Reporting.Data.ReportDescription.Internal
 							Data[3] = GetNextByte(byteArr);
 							lng += (ulong)Data[3] << 24;
 							ascii += BaseConverter.HexaToAscii(Data);
+							int stringStart = this._nextIndex;
 							this._data = GetNextString(byteArr, (int)lng);
 
-							byte[] bytes = Encoding.Default.GetBytes((string)this._data);
+							byte[] bytes = new byte[this._nextIndex - stringStart];
+							Array.Copy(byteArr, stringStart, bytes, 0, bytes.Length);
 							ascii += BaseConverter.HexaToAscii(bytes);
 							break;
 
