@@ -319,9 +319,9 @@ namespace Lanlavik.Reporting.Designing.Behaviors
                 }
             }
             {
-                // Holds the database match, or null, to restore if the subscriber cancels or
-                // fails.
-                FieldInfo backupField = foundField ;
+                // Holds the database match, or the field passed in when there is none, to restore
+                // if the subscriber cancels or fails.
+                FieldInfo backupField = foundField ?? e.FieldInfos ;
                 if (foundField != null)
                 {
                     e.FieldInfos = foundField ;
