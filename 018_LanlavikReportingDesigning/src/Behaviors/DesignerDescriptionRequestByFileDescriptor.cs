@@ -58,17 +58,21 @@ namespace Lanlavik.Reporting.Designing.Behaviors
             //Appel de l'évènement afin de recuperer le fichier de description
             ReportFileDescriptor(sender, descriptorEventArgs);
 
-            // Errors raised by the subscriber are carried into the caller's result even when no
-            // descriptor path is produced.
-            e.BusinessResult.Merge(descriptorEventArgs.BusinessResult);
-
             // On failure DescriptorFilePath stays empty, but the interface types below are still
             // set and the event is still marked handled.
             if (descriptorEventArgs.BusinessResult.IsSuccess)
             {
                 //Créer le fichier de description
-                e.DesignerInterfaceSettings.DescriptorFilePath = CreateFileDescriptor(descriptorEventArgs);
+                string descriptorFilePath = CreateFileDescriptor(descriptorEventArgs);
+                if (descriptorEventArgs.BusinessResult.IsSuccess)
+                {
+                    e.DesignerInterfaceSettings.DescriptorFilePath = descriptorFilePath;
+                }
             }
+
+            // Errors raised by the subscriber are carried into the caller's result even when no
+            // descriptor path is produced.
+            e.BusinessResult.Merge(descriptorEventArgs.BusinessResult);
 
             //Mise à jour de l'interface des champs unique
             e.DesignerInterfaceSettings.UniqueFieldInterfaceType = DesignerInterfaceType.FileDescriptor;
