@@ -35,7 +35,7 @@ namespace Lanlavik.Reporting.Designing
 
         /// <summary>
         /// Backing field for FieldType; its default is the enum's zero value, and FieldTypeLabel
-        /// stays null until a different value is assigned.
+        /// stays null until a value is assigned.
         /// </summary>
         private FieldType _fieldType;
 
@@ -47,9 +47,8 @@ namespace Lanlavik.Reporting.Designing
                 return this._fieldType;
             }
             set {
-                // The label is refreshed only when the value changes, so assigning the enum's
-                // default value to a new instance leaves FieldTypeLabel null.
-                if (this._fieldType != value) {
+                // The label is refreshed when the value changes or when no label has been computed yet.
+                if (this._fieldType != value || this.FieldTypeLabel == null) {
                     EnumValueDescriptionAttribute enumValueAttribute = null;
                     // A value whose description attribute carries a resource id gets a localized
                     // label looked up under the "Reporting.Render." prefix; any other value falls
@@ -86,9 +85,9 @@ namespace Lanlavik.Reporting.Designing
                 return this._fieldKinds;
             }
             set {
-                // Same rule as FieldType: the label is recomputed only on change, so the default
-                // value never produces a label.
-                if (this._fieldKinds != value) {
+                // Same rule as FieldType: the label is recomputed on change or while none has been
+                // computed yet.
+                if (this._fieldKinds != value || this.FieldKindsLabel == null) {
                     EnumValueDescriptionAttribute enumValueAttribute = null;
                     // Looked up under the same "Reporting.Render." prefix as the field type label.
                     if (EnumHelper.TryGetAttribute(value, out enumValueAttribute) && !string.IsNullOrEmpty(enumValueAttribute.ResourceId)) {
@@ -136,8 +135,8 @@ namespace Lanlavik.Reporting.Designing
                 return this._typeRtf;
             }
             set {
-                // Same change-only rule; a default TypeRtf leaves TypeRtfLabel null.
-                if (this._typeRtf != value) {
+                // Same rule; a default TypeRtf assigned first still gets its label.
+                if (this._typeRtf != value || this.TypeRtfLabel == null) {
                     EnumValueDescriptionAttribute enumValueAttribute = null;
                     if (EnumHelper.TryGetAttribute(value, out enumValueAttribute) && !string.IsNullOrEmpty(enumValueAttribute.ResourceId)) {
                         // Unlike the two labels above, rich-text labels are looked up under the
