@@ -345,7 +345,7 @@ namespace Lanlavik.Reporting.Designing.IO
                                 PrivateAcces_AllIterations.Add(iterationName, iteration);
                             }
                             if (iteration != null)
-                                LoadFields(iteration.PrivateAcces_Fields, FieldKinds.Iteration, iteration.Name);
+                                LoadFields(iteration.PrivateAcces_Fields, FieldKinds.Iteration, iterationName);
                         }
                         else if (_internalReader.Name[0] == PrefixeSortFieldIteration)
                         {
@@ -382,6 +382,8 @@ namespace Lanlavik.Reporting.Designing.IO
                             if (iteration != null)
                                 LoadIterations(iteration.PrivateAcces_IterarationChilds, false);
                         }
+                        else
+                            _internalReader.Read();
                     }
                 }
             }
@@ -554,6 +556,8 @@ namespace Lanlavik.Reporting.Designing.IO
                             PrivateAcces_AllIterations.Remove(_internalReader.Name);
                             iteration = IterationDesignInfo.Deserialize(string.Format(CultureInfo.InvariantCulture, "{0}{1}{2}",
                                 _internalReader.Name, SeparatorNameAndValueEntry, _internalReader.Value));
+                            if (iteration != null)
+                                PrivateAcces_AllIterations.Add(_internalReader.Name, iteration);
                         }
                     }
                     if (iteration != null)
