@@ -175,7 +175,7 @@ namespace Lanlavik.Reporting.Designing.IO
                 else
                     field.FieldKinds = FieldKinds.Unique;
             }
-            else
+            else if (field.FieldKinds != FieldKinds.UniqueIteration)
                 field.FieldKinds = FieldKinds.Unique;
 
             //If there is not others informations.
