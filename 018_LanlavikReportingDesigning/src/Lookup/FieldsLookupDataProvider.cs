@@ -222,8 +222,8 @@ namespace Lanlavik.Reporting.Designing.Lookup
                 {
                     //Si pas de filtre sur le type de champ
                     if (fieldKindsFilter == ReportFieldKinds.None ||
-                        (fieldKindsFilter == ReportFieldKinds.Alphanumeric && ((fieldDesignInfo.FieldKinds & fieldKindsFilter) == fieldKindsFilter || 
-                                                                        fieldDesignInfo.FieldKinds == ReportFieldKinds.Variable ||
+                        (fieldDesignInfo.FieldKinds & fieldKindsFilter) == fieldKindsFilter ||
+                        (fieldKindsFilter == ReportFieldKinds.Alphanumeric && (fieldDesignInfo.FieldKinds == ReportFieldKinds.Variable ||
                                                                         fieldDesignInfo.FieldKinds == ReportFieldKinds.Technical))) // Si le filtre correspond au champs selectionner
                     {
                         // With the Alphanumeric filter, fields whose kind is exactly Variable or
