@@ -39,6 +39,10 @@ namespace Lanlavik.Reporting.Designing.Lookup
             FieldInfo fieldInfo = null;
             // NeedFieldInfo returns null for an unknown key, so businessResult can be null here.
             var businessResult = fieldsLookupProvider.NeedFieldInfo(key);
+            if (businessResult == null)
+            {
+                return fieldInfo;
+            }
             if (businessResult.IsSuccess)
             {
                 fieldInfo = businessResult.Value;
