@@ -41,6 +41,10 @@ namespace Lanlavik.Reporting.Designing.Lookup
             // NeedIterationInfo returns null for an unknown key, so businessResult can be null
             // here.
             var businessResult = iterationsLookupProvider.NeedIterationInfo(key);
+            if (businessResult == null)
+            {
+                return iterationInfo;
+            }
             if (businessResult.IsSuccess)
             {
                 iterationInfo = businessResult.Value;
