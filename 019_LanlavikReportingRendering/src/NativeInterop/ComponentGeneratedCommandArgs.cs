@@ -128,8 +128,8 @@ namespace Lanlavik.Reporting.Rendering.NativeInterop
                 if (this.ComponentType == "TRGStructure")
                 {
                     // Read handled StructureRight, StructureLeft.
-                    this.StructureLeft = Convert.ToInt32(generateParams[7], CultureInfo.InvariantCulture);
-                    this.StructureRight = Convert.ToInt32(generateParams[8], CultureInfo.InvariantCulture);
+                    this.StructureRight = Convert.ToInt32(generateParams[7], CultureInfo.InvariantCulture);
+                    this.StructureLeft = Convert.ToInt32(generateParams[8], CultureInfo.InvariantCulture);
                 }
                 else if (this.ComponentType == "TRGField")
                 {
