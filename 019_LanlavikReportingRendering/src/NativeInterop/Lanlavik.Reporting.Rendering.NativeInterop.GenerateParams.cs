@@ -494,10 +494,10 @@ namespace Lanlavik.Reporting.Rendering.NativeInterop
             previewSettings.PreviewTitle = PreviewTitle;
             previewSettings.ShowReportExplorer = ShowReportExplorer;
             // A list shorter than 3 characters is skipped. "A|B|" split on '|' ends with an empty
-            // entry, and that entry is also added.
+            // entry, and empty entries are not added.
             if (!string.IsNullOrEmpty(ReportNames) && ReportNames.Length >= 3)
             {
-                foreach (string reportName in ReportNames.Split('|'))
+                foreach (string reportName in ReportNames.Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries))
                 {
                     // Names are appended to what is already in the list, so calling this twice
                     // adds the names twice.
