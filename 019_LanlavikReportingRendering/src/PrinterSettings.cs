@@ -466,7 +466,6 @@ namespace Lanlavik.Reporting.Rendering
             {
                 // The new queue is opened on the source's print server, so this instance does not
                 // share the source's PrintQueue object and the two can be disposed independently.
-                DisposePrintQueue(PrintQueue);
                 try
                 {
                     PrintQueue = new PrintQueue(printerSettings.PrintQueue.HostingPrintServer, printerSettings.PrintQueue.Name);
