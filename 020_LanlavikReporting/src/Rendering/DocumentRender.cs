@@ -564,7 +564,10 @@ namespace Lanlavik.Reporting.Rendering
             }
             else
             {
-                BackgroundImageStreams.Clear();
+                if (BackgroundImageStreams != null)
+                {
+                    BackgroundImageStreams.Clear();
+                }
                 BackgroundImageStreams = null;
             }
 
@@ -734,11 +737,19 @@ namespace Lanlavik.Reporting.Rendering
             }
 
             this._RenderRunning = true;
-            ((IBehavior)this).InitializeDocument(this, new DocumentEventArgs());
-            // ReportId is set to null before InitializeReport so that the first report is
-            // requested through NeedReport.
-            this.ReportId = null;
-            ((IBehavior)this).InitializeReport(this, new ReportEventArgs());
+            try
+            {
+                ((IBehavior)this).InitializeDocument(this, new DocumentEventArgs());
+                // ReportId is set to null before InitializeReport so that the first report is
+                // requested through NeedReport.
+                this.ReportId = null;
+                ((IBehavior)this).InitializeReport(this, new ReportEventArgs());
+            }
+            catch
+            {
+                this.DocumentFinalization();
+                throw;
+            }
         }
 
         /// <summary>
@@ -838,7 +849,7 @@ namespace Lanlavik.Reporting.Rendering
         /// <include file='..\Lanlavik.Reporting.Rendering.Doc.xml' path='Lanlavik.Reporting.Rendering/DocumentRender/ExportToPdf(ExportPdfSettings)'/>
         public BusinessResult ExportToPdf(ExportPdfSettings settings)
         {
-            // Initialization runs outside the try, so an exception it throws skips finalization.
+            // Initialization runs outside the try and finalizes itself when it throws after starting.
             // Once it returns, the finally always ends the render. The same pattern is used by
             // every export, print and preview method below.
             this.DocumentInitialization();
