@@ -1005,7 +1005,14 @@ namespace Lanlavik.Reporting.Rendering
                             double dValue = 0.0;
                             // A value that does not parse leaves zero, so unreadable numbers print
                             // as 0, not as empty.
-                            double.TryParse(fieldData.Value.ToString(), out dValue);
+                            if (fieldData.Value is bool)
+                            {
+                                dValue = (bool)fieldData.Value ? 1.0 : 0.0;
+                            }
+                            else
+                            {
+                                double.TryParse(fieldData.Value.ToString(), out dValue);
+                            }
                             result.NumericData = dValue;
                         }
                         else
