@@ -423,16 +423,16 @@ namespace Lanlavik.Reporting.Windows
         [SuppressMessage("Microsoft.Naming", "CA1709:IdentifiersShouldBeCasedCorrectly", MessageId = "IFM")]
         protected virtual BusinessResult<Stream> CreateIFM()
         {
-            if (_tabularReportDescription != null)
+            if (TabularReportDescription != null)
             {
                 // A negative X leaves the description's left margin as it is.
                 if (Margin.X >= 0)
                 {
-                    _tabularReportDescription.MarginLeft = Margin.X;
+                    TabularReportDescription.MarginLeft = Margin.X;
                 }
             }
 
-            return CreateIFM(_tabularReportDescription);
+            return CreateIFM(TabularReportDescription);
         }
 
         /// <summary>
@@ -441,7 +441,7 @@ namespace Lanlavik.Reporting.Windows
         /// <returns>the stream created.</returns>
         protected virtual Stream CreateDataStream()
         {
-            return CreateDataStream(_tabularReportDescription, _items);
+            return CreateDataStream(TabularReportDescription, _items);
         }
 
         /// <summary>
@@ -551,6 +551,7 @@ namespace Lanlavik.Reporting.Windows
                 using (DocumentRender documentRender = CreateDocumentRender())
                 {
                     documentRender.RenderSettings.ApplySettings(RenderSettings);
+                    documentRender.HosterClosed += Show_HosterClosed;
                     // Refresh on request is enabled only when preview settings ask for it.
                     // Otherwise NeedReport reuses the already prepared streams.
                     _canRenderRefreshShow = false;
@@ -573,7 +574,7 @@ namespace Lanlavik.Reporting.Windows
         {
             FinalizeReport();
             // During a refresh the template streams are kept, because the next PrepareReport
-            // merges them again.
+            // merges them again, and the handler stays subscribed for the reopened preview.
             if (!documentRenderOfHoster.RefreshPreviewExecuting)
             {
                 if (ReportMerger.Streams.ReportOfHighPage != null)
@@ -595,9 +596,9 @@ namespace Lanlavik.Reporting.Windows
                 {
                     ReportMerger.Streams.ReportOfLowPage.Dispose();
                 }
-            }
 
-            documentRenderOfHoster.HosterClosed -= Show_HosterClosed;
+                documentRenderOfHoster.HosterClosed -= Show_HosterClosed;
+            }
         }
 
         /// <summary>
@@ -755,11 +756,17 @@ namespace Lanlavik.Reporting.Windows
         {
             BusinessResult businessResult = new BusinessResult();
             PrinterSettings printerSettings = documentRender.RenderSettings.PrinterSettings;
+            System.Printing.PrintTicket printTicket = printerSettings.PrintTicket;
+            if (printTicket.PageMediaSize == null)
+            {
+                printTicket = System.Printing.LocalPrintServer.GetDefaultPrintQueue().UserPrintTicket;
+            }
+
             // The printable width follows the orientation: portrait and reverse portrait use the
             // media width, and landscape uses the media height, because the sheet is turned.
-            double? mediaSizeWidth = (printerSettings.PrintTicket.PageOrientation == System.Printing.PageOrientation.Portrait || printerSettings.PrintTicket.PageOrientation == System.Printing.PageOrientation.ReversePortrait)
-                ? printerSettings.PrintTicket.PageMediaSize.Width
-                : printerSettings.PrintTicket.PageMediaSize.Height;
+            double? mediaSizeWidth = (printTicket.PageOrientation == System.Printing.PageOrientation.Portrait || printTicket.PageOrientation == System.Printing.PageOrientation.ReversePortrait)
+                ? printTicket.PageMediaSize.Width
+                : printTicket.PageMediaSize.Height;
             // The folder part is kept up to and including the last backslash, so that each slice
             // name can be written into the same folder. A path with no backslash gives an empty
             // folder.
@@ -786,7 +793,7 @@ namespace Lanlavik.Reporting.Windows
                     // only describes the slice that fits.
                     for (int j = listColumnReportDescription.Count - 1; j >= i; j--)
                     {
-                        TabularReportDescription.Columns.RemoveAt(j);
+                        TabularReportDescription.Columns.RemoveAt(TabularReportDescription.Columns.Count - 1);
                     }
 
                     // The slice number is inserted just before the extension, so "report.png"
@@ -795,6 +802,11 @@ namespace Lanlavik.Reporting.Windows
                     string exportFileName = exportDocFileName.Insert(exportDocFileName.LastIndexOf('.'), indexFileName.ToString(CultureInfo.InvariantCulture) + "_");
                     // The description stream is rebuilt for every slice.
                     // RequestBehavior_NeedReport reads _ifmStream when each image is rendered.
+                    if (_ifmStream != null)
+                    {
+                        _ifmStream.Dispose();
+                    }
+
                     _ifmStream = null;
                     BusinessResult<Stream> businessResultIfm = CreateIFM();
                     businessResult.Merge(businessResultIfm);
@@ -813,7 +825,7 @@ namespace Lanlavik.Reporting.Windows
                         // After export, the description is shifted: the columns already exported
                         // are removed and the remaining original columns are added back. The next
                         // slice then starts at column i.
-                        for (int j = i - 1; j >= 0; j--)
+                        for (int j = TabularReportDescription.Columns.Count - 1; j >= 0; j--)
                         {
                             TabularReportDescription.Columns.RemoveAt(j);
                         }
@@ -833,6 +845,11 @@ namespace Lanlavik.Reporting.Windows
                 if (i == listColumnReportDescription.Count - 1)
                 {
                     string exportFileName = exportDocFileName.Insert(exportDocFileName.LastIndexOf('.'), indexFileName.ToString(CultureInfo.CurrentCulture) + "_");
+                    if (_ifmStream != null)
+                    {
+                        _ifmStream.Dispose();
+                    }
+
                     _ifmStream = null;
                     BusinessResult<Stream> businessResultIfm = CreateIFM();
                     businessResult.Merge(businessResultIfm);
