@@ -99,8 +99,7 @@ namespace Lanlavik.Runtime.InteropServices
                 // and falls back to ANSI.
                 base.SetDelegateForFunction(out _canHandleUnicode, "CanHandleUnicode");
 
-                if (_canHandleUnicode.Invoke())
-                    _useUnicodeLayer = true;
+                _useUnicodeLayer = _canHandleUnicode.Invoke();
             }
             catch (Win32Exception)
             {
