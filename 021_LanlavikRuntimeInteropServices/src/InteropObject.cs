@@ -348,7 +348,10 @@ namespace Lanlavik.Runtime.InteropServices
         internal string OnCallFromNativeWorld(String command, String argument, ref IntPtr outBusinessResult)
         {
             // Destroy is handled as teardown only when someone listens to Destroying; without
-            // listeners it falls through to CallFromNativeWorld like any command.
+            // listeners the native pointer is zeroed, since the native object is going away,
+            // and the command falls through to CallFromNativeWorld like any command.
+            if (this.Destroying == null && command == InteropCmds.Destroy)
+                this.NativeObjectPointer = UIntPtr.Zero;
             if (this.Destroying != null && command == InteropCmds.Destroy)
             {
                 // Listeners are notified before the pointer is cleared and handlers are detached,
