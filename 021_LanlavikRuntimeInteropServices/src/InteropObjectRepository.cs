@@ -144,8 +144,8 @@ namespace Lanlavik.Runtime.InteropServices
 
         internal void UnregisterNativeObjectHost(InteropObject provider)
         {
-            // Unregister calls made while freeing are ignored, so freeing leaves every entry in
-            // _providers.
+            // Unregister calls made while freeing are ignored; ClearNativeObjectHosts empties
+            // _providers once every object is freed.
             if (_clearing)
             {
                 return;
@@ -173,6 +173,7 @@ namespace Lanlavik.Runtime.InteropServices
                 {
                     provider.FreeNativeObject();
                 }
+                _providers.Clear();
             }
             finally
             {
