@@ -57,10 +57,11 @@ namespace Lanlavik.Runtime.InteropServices
             {
                 WindowInteropHelper interopHelper = new WindowInteropHelper(System.Windows.Application.Current.MainWindow);
                 IntPtr handle = interopHelper.Handle;
-                // The hook goes on the main window only if it already exists when this object is
-                // built; otherwise _source stays null and RemoveHook does nothing.
+                // The hook goes on the main window only if it already exists and has a handle when
+                // this object is built; otherwise _source stays null and RemoveHook does nothing.
                 _source = HwndSource.FromHwnd(handle);
-                _source.AddHook(new HwndSourceHook(WndProc));
+                if (_source != null)
+                    _source.AddHook(new HwndSourceHook(WndProc));
             }
         }
 
