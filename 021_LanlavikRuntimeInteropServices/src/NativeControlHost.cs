@@ -543,9 +543,11 @@ namespace Lanlavik.Runtime.InteropServices
                 {
                     case WM_ACTIVATEAPP:
                         IntPtr focusedHwnd = NativeMethods.GetFocus();
-                        // The host is told only when the focused window is a descendant of the
-                        // host. A wParam other than zero means the application is becoming active.
-                        if (NativeMethods.IsChild(_host.Handle, focusedHwnd))
+                        // The host is told of every activation, and of a deactivation only when the
+                        // focused window is the host or one of its descendants. A wParam other than
+                        // zero means the application is becoming active.
+                        if (m.WParam != IntPtr.Zero || focusedHwnd == _host.Handle
+                            || NativeMethods.IsChild(_host.Handle, focusedHwnd))
                         {
                             _host.NotifyActivateApp(m.WParam != IntPtr.Zero);
                         }
