@@ -122,8 +122,8 @@ namespace Lanlavik.Runtime.InteropServices
 
 					_nativeApplicationOfDelphiDll.SetIsRemoting(ApplicationBase.IsRemoting);
 
-					_nativeActions = new NativeAction(0, 0);
-					_nativePopupActions = new NativeAction(0, 0);
+					_nativeActions = _nativeActions ?? new NativeAction(0, 0);
+					_nativePopupActions = _nativePopupActions ?? new NativeAction(0, 0);
 				}
 				return _nativeApplicationOfDelphiDll;
 			}
