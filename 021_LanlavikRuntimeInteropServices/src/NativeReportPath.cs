@@ -19,13 +19,13 @@ namespace Lanlavik.Runtime.InteropServices
 		/// <summary>
 		/// DllName wins when it is set and the file exists, with relative names resolved against
 		/// the assembly folder: "Gestion.dll" becomes "&lt;assembly folder&gt;\Gestion.dll".
-		/// Otherwise the result is NativeReport.dll beside the assembly.
+		/// Otherwise the result is the assigned path, NativeReport.dll beside the assembly by default.
 		/// </summary>
 		public static string NativeReportDllPath
 		{
 			get
 			{
-				var nativeReportDllPath = DefaultNativeReportDllPath;
+				var nativeReportDllPath = _nativeReportDllPath;
 				if (!string.IsNullOrEmpty(NativeFormManagers.DllName))
 				{
 					nativeReportDllPath = NativeFormManagers.DllName;
@@ -35,7 +35,7 @@ namespace Lanlavik.Runtime.InteropServices
 						nativeReportDllPath = Path.Combine(currentAssemblyPath, nativeReportDllPath);
 					}
 					if (!File.Exists(nativeReportDllPath))
-						nativeReportDllPath = DefaultNativeReportDllPath;
+						nativeReportDllPath = _nativeReportDllPath;
 				}
 				return nativeReportDllPath;
 			}
