@@ -69,8 +69,8 @@ namespace Lanlavik.Runtime.InteropServices.Serialization
 			{
 				using (new MemoryStream())
 				{
-					// Encoded as ASCII, so every non-ASCII character becomes '?' before parsing.
-					var bytes = System.Text.Encoding.ASCII.GetBytes(serializedObject);
+					// Encoded as UTF-8, so non-ASCII characters survive before parsing.
+					var bytes = System.Text.Encoding.UTF8.GetBytes(serializedObject);
 					using (MemoryStream stream = new MemoryStream(bytes))
 					{
 						SoapFormater.Deserialize(stream, out result);
