@@ -215,9 +215,18 @@ namespace Lanlavik.ServiceModel.Activation.Configuration
         public ServiceEndPoint GetServiceEndPoint(string address)
         {
             var serviceParameter = FindService(address);
-            // Uses the exact address as key; when FindService matched by suffix or returned null,
-            // this indexer or dereference throws.
-            return serviceParameter.ServiceEndPointCollection[address];
+            // Tries the exact address first, then the same path-suffix match as FindService.
+            if (serviceParameter == null)
+            {
+                return null;
+            }
+            ServiceEndPoint serviceEndPoint;
+            if (serviceParameter.ServiceEndPointCollection.TryGetValue(address, out serviceEndPoint))
+            {
+                return serviceEndPoint;
+            }
+            var key = string.Join(string.Empty, new Uri(address).Segments).Trim();
+            return serviceParameter.ServiceEndPointCollection.Values.FirstOrDefault(e => e.Address.EndsWith(key, StringComparison.OrdinalIgnoreCase));
         }
 
         public ServiceParameter FindService(string address)
@@ -280,8 +289,8 @@ namespace Lanlavik.ServiceModel.Activation.Configuration
         }
 
         /// <summary>
-        /// Removes only the given address from the address index; other addresses of the same
-        /// service stay indexed while the type entry is gone.
+        /// Removes the service found at the given address, with all of its addresses, from both
+        /// indexes.
         /// </summary>
         public void RemoveServiceParameters(string address)
         {
@@ -289,7 +298,10 @@ namespace Lanlavik.ServiceModel.Activation.Configuration
             if (_serviceParameterDictionaryByAddress.TryGetValue(address, out serviceParameter))
             {
                 _serviceParameterDictionaryByImplementationType.Remove(serviceParameter.ImplementationType);
-                _serviceParameterDictionaryByAddress.Remove(address);
+                foreach (var key in _serviceParameterDictionaryByAddress.Where(p => p.Value == serviceParameter).Select(p => p.Key).ToList())
+                {
+                    _serviceParameterDictionaryByAddress.Remove(key);
+                }
             }
         }
     }
