@@ -810,7 +810,7 @@ namespace Lanlavik.ServiceModel.Configuration
 					{
 						case XmlNodeType.Element:
 							node = xr.Name;
-							break;
+							goto case XmlNodeType.Attribute;
 						case XmlNodeType.Attribute:
 							if (node == ConstClass.ItemAssembliesContracts)
 							{
