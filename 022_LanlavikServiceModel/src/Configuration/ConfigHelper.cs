@@ -17,6 +17,10 @@ namespace Lanlavik.ServiceModel.Configuration
             for (int i = 0; i < 4; ++i)
             {
                 index = address.IndexOf("/", index + 1, StringComparison.Ordinal);
+                if (index == -1)
+                {
+                    break;
+                }
             }
             if (index != -1)
             {
