@@ -108,7 +108,7 @@ namespace Lanlavik.ServiceModel.Configuration.Internal
             var temporaryAppDomain = AppDomain.CreateDomain("TemporaryAppDomainForClientReflexionOnly" + Thread.CurrentThread.ManagedThreadId.ToString(CultureInfo.InvariantCulture), null, info);
             temporaryAppDomain.SetData(AppDomainInfoAssembliesListToScan, assemblyfilesListToScan);
             temporaryAppDomain.DoCallBack(ScanDirectoryAndLoadAssembliesForReflexion);
-            var assembliesWithContractList = (List<Assembly>)temporaryAppDomain.GetData(AppDomainInfoAssembliesContractList);
+            var assembliesWithContractList = ((List<string>)temporaryAppDomain.GetData(AppDomainInfoAssembliesContractList)).Select(fileName => Assembly.LoadFrom(fileName)).ToList();
 
             // The unload runs in the background so the caller is not held up by it.
             this._factory.StartNew(
@@ -141,7 +141,7 @@ namespace Lanlavik.ServiceModel.Configuration.Internal
         private static void ScanDirectoryAndLoadAssembliesForReflexion()
         {
             AppDomain.CurrentDomain.ReflectionOnlyAssemblyResolve += AssemblyResolve;
-            var assembliesWithContractList = new List<Assembly>();
+            var assembliesWithContractList = new List<string>();
             foreach (string fileName in (List<string>)AppDomain.CurrentDomain.GetData(ClientConfiguration.AppDomainInfoAssembliesListToScan))
             {
                 try
@@ -153,7 +153,7 @@ namespace Lanlavik.ServiceModel.Configuration.Internal
                                    || string.Equals(constructorDeclaringType.FullName, typeof(AssemblyExternalContractsAttribute).FullName, StringComparison.Ordinal)
                          select attribute).FirstOrDefault() != null)
                     {
-                        assembliesWithContractList.Add(reflectedAssembly);
+                        assembliesWithContractList.Add(fileName);
                     }
                 }
                 catch (BadImageFormatException)
