@@ -125,8 +125,7 @@ namespace Lanlavik.ServiceModel.Configuration.Internal
         {
             IBindingConfigurationElement configurationElement = null;
             BindingCollectionElement bindingCollectionElement = group.Bindings[bindingName];
-            // If no entry matches the configuration name, a CustomBinding is built over a null
-            // binding.
+            // If no entry matches the configuration name, the binding keeps its default settings.
             if (bindingCollectionElement.ConfiguredBindings.Count > 0)
             {
                 foreach (IBindingConfigurationElement element2 in bindingCollectionElement.ConfiguredBindings)
@@ -137,10 +136,11 @@ namespace Lanlavik.ServiceModel.Configuration.Internal
                         break;
                     }
                 }
-                Binding binding = null;
+                Binding binding = (Binding)Activator.CreateInstance(bindingCollectionElement.BindingType);
                 if (configurationElement != null)
                 {
-                    binding = GetBinding(configurationElement);
+                    Binding mappedBinding = GetBinding(configurationElement);
+                    if (mappedBinding != null && mappedBinding.GetType() == binding.GetType()) binding = mappedBinding;
                     configurationElement.ApplyConfiguration(binding);
                 }
 
