@@ -652,6 +652,7 @@ namespace Lanlavik.ServiceModel.Configuration
 				{
 					throw new SpecificParameterNotAvailableException(ConstClass.MessageSpecificParameterNotAvailableException);
 				}
+				deploymentGroup.Parameter = FoundDefaultParameter(deployment.Attributes[ConstClass.AttributeDefaultParameters] != null ? deployment.Attributes[ConstClass.AttributeDefaultParameters].Value : null, configurationType);
 			}
 			else
 			{
