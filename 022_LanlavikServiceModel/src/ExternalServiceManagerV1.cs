@@ -64,7 +64,7 @@ namespace Lanlavik.ServiceModel
                     IEnumerable<Lanlavik.ServiceModel.ApplicationDirectory.ServiceHostApplicationInfosV1> versionsOrders = null;
                     try
                     {
-                        versionsOrders = rep.Value.ToList().OrderBy((host) => new Version(host.ApplicationVersion));
+                        versionsOrders = rep.Value.ToList().OrderBy((host) => new Version(host.ApplicationVersion)).ToList();
                     }
                     catch (Exception e)
                     {
@@ -172,6 +172,13 @@ namespace Lanlavik.ServiceModel
         public SimpleBusinessResult<ExternalServicesCartographyV1> GetFullCartography()
         {
             SimpleBusinessResult<ExternalServicesCartographyV1> result = new SimpleBusinessResult<ExternalServicesCartographyV1>();
+            if (ServiceApplicationBase.Instance.LocalApplicationDirectoryService == null)
+            {
+                result.ErrorId = 10001;
+                result.ErrorMessage = "ApplicationDirectory is not configured for this application.";
+                Trace.WriteLine(result.ErrorMessage + " (" + result.ErrorId + ")");
+                return result;
+            }
             try
             {
                 result = ServiceApplicationBase.Instance.LocalApplicationDirectoryService.GetFullCartography();
@@ -192,6 +199,13 @@ namespace Lanlavik.ServiceModel
         public SimpleBusinessResult<ExternalServicesCartographyV1> GetLocalCartography()
         {
             SimpleBusinessResult<ExternalServicesCartographyV1> result = new SimpleBusinessResult<ExternalServicesCartographyV1>();
+            if (ServiceApplicationBase.Instance.LocalApplicationDirectoryService == null)
+            {
+                result.ErrorId = 10001;
+                result.ErrorMessage = "ApplicationDirectory is not configured for this application.";
+                Trace.WriteLine(result.ErrorMessage + " (" + result.ErrorId + ")");
+                return result;
+            }
 
             try
             {
