@@ -166,6 +166,7 @@ namespace Lanlavik.ServiceModel.Runtime.Proxies {
 			if (_applicationHostBase != null) {
 				_applicationHostBase.CheckService(_addressService);
 			}
+			Close();
 			CreateChannel();
 			return true;
 		}
