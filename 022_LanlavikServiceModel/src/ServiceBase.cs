@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.CompilerServices;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.ServiceModel.Description;
@@ -17,6 +18,7 @@ namespace Lanlavik.ServiceModel
     {
         Guid _uniqueCode;
         TraceContext _exceptionApplicationInformations = new TraceContext();
+        private static readonly ConditionalWeakTable<Exception, Tuple<Guid, TraceContext>> _faultInformations = new ConditionalWeakTable<Exception, Tuple<Guid, TraceContext>>();
 
         /// <summary>
         /// Debug actif
@@ -36,17 +38,26 @@ namespace Lanlavik.ServiceModel
             }
             else
             {
+                Guid uniqueCode = _uniqueCode;
+                TraceContext exceptionApplicationInformations = _exceptionApplicationInformations;
+                Tuple<Guid, TraceContext> faultInformation;
+                if (_faultInformations.TryGetValue(error, out faultInformation))
+                {
+                    uniqueCode = faultInformation.Item1;
+                    exceptionApplicationInformations = faultInformation.Item2;
+                }
+
                 if (IsDebugMode)
                 {
-                    Lanlavik.Diagnostics.Trace.Write(_exceptionApplicationInformations,
-                                                   error, _uniqueCode, "(Exception tracée car debug mode actif). ");
+                    Lanlavik.Diagnostics.Trace.Write(exceptionApplicationInformations,
+                                                   error, uniqueCode, "(Exception tracée car debug mode actif). ");
                 }
                 else
                 {
                     if (!(error is CommunicationException))
                     {
-                        Lanlavik.Diagnostics.Trace.Write(_exceptionApplicationInformations,
-                                                  error, _uniqueCode);
+                        Lanlavik.Diagnostics.Trace.Write(exceptionApplicationInformations,
+                                                  error, uniqueCode);
                     }
                 }
 
@@ -60,15 +71,18 @@ namespace Lanlavik.ServiceModel
             {
                 string message = null;
 
-                _uniqueCode = Guid.NewGuid();
+                Guid uniqueCode = Guid.NewGuid();
+                TraceContext exceptionApplicationInformations = null;
                 if (ServiceApplicationBase.Instance != null)
                 {
-                    _exceptionApplicationInformations = ServiceApplicationBase.Instance.GetCurrentApplicationTraceContext();
+                    exceptionApplicationInformations = ServiceApplicationBase.Instance.GetCurrentApplicationTraceContext();
                 }
                 else
                 {
-                    _exceptionApplicationInformations = null;
+                    exceptionApplicationInformations = null;
                 }
+                _faultInformations.Remove(error);
+                _faultInformations.Add(error, Tuple.Create(uniqueCode, exceptionApplicationInformations));
 
                 if (error is DataBaseMaintenanceException)
                 {
@@ -78,7 +92,7 @@ namespace Lanlavik.ServiceModel
                 {
                     message = Lanlavik.FrameworkResources.Instance.GetString("Errors.UnhandledServiceException");
                 }
-                FaultCode faultCodeAnalamba = new FaultCode(_uniqueCode.ToString());
+                FaultCode faultCodeAnalamba = new FaultCode(uniqueCode.ToString());
                 FaultReason faultReason = new FaultReason(message);
 
                 ApplicationFault logError = new ApplicationFault();
