@@ -870,6 +870,14 @@ namespace Lanlavik.ServiceModel
                 return ServiceProviderHelperBase.TestServiceProvider.GetService<TService>();
             }
 
+            return GetStandardService<TService>();
+        }
+
+        /// <summary>
+        /// Standard case without the test provider, which ServiceProviderHelper falls back to.
+        /// </summary>
+        internal TService GetStandardService<TService>()
+        {
             if (ClientConfiguration == null)
             {
                 LoadDefaultConfig();
@@ -919,7 +927,18 @@ namespace Lanlavik.ServiceModel
             {
                 UnLoadCurrentConfig();
 
-                //Suppression des évènements
+                //Suppression des évènements (les listes partagées avec le singleton principal restent à ce dernier)
+                if (_singletonServiceProviderPrincipal != null && !ReferenceEquals(this, _singletonServiceProviderPrincipal))
+                {
+                    if (ReferenceEquals(_listCallingEvents, _singletonServiceProviderPrincipal._listCallingEvents))
+                    {
+                        _listCallingEvents = null;
+                    }
+                    if (ReferenceEquals(_listManagementEvents, _singletonServiceProviderPrincipal._listManagementEvents))
+                    {
+                        _listManagementEvents = null;
+                    }
+                }
                 UnRegisterAllEvents();
                 _listCallingEventsLock.Dispose();
                 _listManagementEventsLock.Dispose();
@@ -1051,6 +1070,7 @@ namespace Lanlavik.ServiceModel
                     {
                         Trace.Write(exception, TraceLevel.Verbose);
                         // continue to standard IServiceProvider by default
+                        return ServiceProvider.Instance.GetStandardService<TService>();
                     }
                 }
                 return ServiceProvider.Instance.GetService<TService>();
