@@ -48,8 +48,8 @@ namespace Lanlavik.ServiceModel.Web
         public static T Deserialize<T>(string data, IEnumerable<JavaScriptConverter> converters, out bool isValid, out string exceptionMessage)
             where T : class, new()
         {
-            // The default instance is returned only if deserialization returns it; on failure the
-            // exception is rethrown, so it never reaches callers.
+            // The default instance is returned if deserialization fails; isValid and
+            // exceptionMessage then describe the error.
             T deserialized = new T();
             isValid = true;
             exceptionMessage = string.Empty;
@@ -68,12 +68,11 @@ namespace Lanlavik.ServiceModel.Web
             }
             catch (Exception ex)
             {
-                // The out parameters are set before the rethrow, but callers only see them if they
-                // catch the exception.
+                // The out parameters report the error to callers.
                 isValid = false;                
                 exceptionMessage = ex.Message;
-                // The original exception is rethrown with its stack trace intact, not wrapped.
-                throw;
+                // The default instance is returned instead of the exception.
+                return deserialized;
             }
             return deserialized;
         }

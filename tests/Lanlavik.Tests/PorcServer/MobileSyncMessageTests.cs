@@ -52,6 +52,20 @@ namespace Lanlavik.Tests.PorcServer
             Assert.Empty(read.BreedingHealthTreatments);
         }
 
+        // An upload cut short on the way is reported through the flags that SendDataToServer reads, not thrown.
+        [Fact]
+        public void ATruncatedUploadIsReportedInvalid()
+        {
+            var converters = new List<JavaScriptConverter> { new DateTimeJSONConverter() };
+
+            bool success;
+            string error;
+            JsonHelper.Deserialize<MobileProductionUnitData>("{\"ClientId\":\"C42\",\"DomainId\":3,\"ProductionUnits\":[{\"Id\":\"", converters, out success, out error);
+
+            Assert.False(success);
+            Assert.NotEmpty(error);
+        }
+
         // The download (MobileSyncService.ReceiveDataFromServer) carries, for every message id a unit or a rule holds, one
         // text per installed language, the Canadian French apart from the French; an unset id sends nothing. The mobile
         // reads them back from the same JSON.

@@ -51,14 +51,13 @@ namespace Lanlavik.Porc.Core.Common.Repositories.Imports
                     }
                     catch
                     {
-                        // A parse error is recorded only when the helper has set the flag to false
-                        // before throwing; otherwise the exception is swallowed and the import
-                        // data stays null.
-                        if (!deserializeSuccess)
-                        {
-                            response.Br.AddError(BusinessErrorKindsCore.ImportRepository.DeserializationError, "Core.Common.Repositories.ImportRepository.DeserializationError", deserializationError);
-                            Trace.WriteLine("Erreur de désérialisation d'un flux référentiel : " + deserializationError);
-                        }
+                        // Any other exception is swallowed and the import data stays null.
+                    }
+                    // A parse error does not throw: the helper reports it through the flag.
+                    if (!deserializeSuccess)
+                    {
+                        response.Br.AddError(BusinessErrorKindsCore.ImportRepository.DeserializationError, "Core.Common.Repositories.ImportRepository.DeserializationError", deserializationError);
+                        Trace.WriteLine("Erreur de désérialisation d'un flux référentiel : " + deserializationError);
                     }
                 }
 
