@@ -18,8 +18,8 @@ namespace Lanlavik.ServiceModel.Web
         /// <param name="e">L'exception à analyser.</param>
         public static void ManageServiceException(Exception e)
         {
-            // Every exception maps to 500; a null exception gives no Warning header.
-            ManageKnownErrors(HttpStatusCode.InternalServerError, e != null ? e.Message : string.Empty);
+            // Every exception maps to 500; the internal message is not sent, so no Warning header.
+            ManageKnownErrors(HttpStatusCode.InternalServerError, string.Empty);
         }
         
         /// <summary>
