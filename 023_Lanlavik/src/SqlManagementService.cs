@@ -67,9 +67,9 @@ namespace Lanlavik
 					directory = directory.Replace(":", "");
 					pathFile = Path.Combine(pathFile, directory);
 					manager.CreateDirectory(pathFile);
-					// Only the data folder is created here; the log folder is combined but not
-					// created.
+					// Both the data folder and the log folder are created here.
 					pathLdf = Path.Combine(pathLdf, directory);
+					manager.CreateDirectory(pathLdf);
 				}
 
 				// The file names come from the physical name: "Sales" gives "Sales.mdf" and
