@@ -75,9 +75,10 @@ namespace Lanlavik.Windows.Commands
                     _commandBinding.CanExecute += value;
                 }
 
-                // Only the latest handler is remembered; it seeds a binding created later and,
-                // once cleared, allows the binding to be unregistered.
-                _canExecute = value;
+                // The handlers are remembered; they seed a binding created later and, once all
+                // removed, allow the binding to be unregistered.
+                _canExecute -= value;
+                _canExecute += value;
             }
 
             remove
@@ -86,7 +87,7 @@ namespace Lanlavik.Windows.Commands
                 {
                     _commandBinding.CanExecute -= value;
                 }
-                _canExecute = null;
+                _canExecute -= value;
                 // The binding leaves the main window only when all four remembered handlers are
                 // null.
                 CheckCommandBinding();
@@ -108,7 +109,8 @@ namespace Lanlavik.Windows.Commands
                     _commandBinding.Executed += value;
                 }
 
-                _executed = value;
+                _executed -= value;
+                _executed += value;
             }
 
             remove
@@ -117,7 +119,7 @@ namespace Lanlavik.Windows.Commands
                 {
                     _commandBinding.Executed -= value;
                 }
-                _executed = null;
+                _executed -= value;
                 CheckCommandBinding();
             }
         }
@@ -136,7 +138,8 @@ namespace Lanlavik.Windows.Commands
                 _commandBinding.PreviewCanExecute -= value;
                 _commandBinding.PreviewCanExecute += value;
 
-                _previewCanExecute = value;
+                _previewCanExecute -= value;
+                _previewCanExecute += value;
             }
 
             remove
@@ -145,7 +148,7 @@ namespace Lanlavik.Windows.Commands
                 {
                     _commandBinding.PreviewCanExecute -= value;
                 }
-                _previewCanExecute = null;
+                _previewCanExecute -= value;
                 CheckCommandBinding();
             }
         }
@@ -163,7 +166,8 @@ namespace Lanlavik.Windows.Commands
                 _commandBinding.PreviewExecuted -= value;
                 _commandBinding.PreviewExecuted += value;
 
-                _previewExecuted = value;
+                _previewExecuted -= value;
+                _previewExecuted += value;
             }
 
             remove
@@ -172,7 +176,7 @@ namespace Lanlavik.Windows.Commands
                 {
                     _commandBinding.PreviewExecuted -= value;
                 }
-                _previewExecuted = null;
+                _previewExecuted -= value;
                 CheckCommandBinding();
             }
         }
@@ -196,7 +200,7 @@ namespace Lanlavik.Windows.Commands
         }
 
         /// <summary>
-        /// _commandBinding is never reset, so a later add reuses it without registering it again.
+        /// _commandBinding is reset once unregistered, so a later add creates and registers a new one.
         /// </summary>
         private void CheckCommandBinding()
         {
@@ -204,6 +208,7 @@ namespace Lanlavik.Windows.Commands
                 _canExecute == null && _executed == null)
             {
                 UnregisterCommandBinding();
+                _commandBinding = null;
             }
         }
 
