@@ -758,6 +758,16 @@ namespace Lanlavik.Windows.Controls.AdvancedFilter
 			foreach (INotifyPropertyChanged item in _itemsPropertyChanged)
 			{
 				item.PropertyChanged -= NotifyPropertyChanged;
+
+				if (((FilterElementView)item).Filter != null)
+				{
+					UnPlugFilterPropertyChanged((FilterView)((FilterElementView)item).Filter);
+				}
+
+				if (((FilterElementView)item).Group != null)
+				{
+					((FilterGroupView)((FilterElementView)item).Group).Filters.CollectionChanged -= FilterElements_CollectionChanged;
+				}
 			}
 
 			_itemsPropertyChanged.Clear();
