@@ -76,10 +76,14 @@ namespace Lanlavik.Windows.Controls.AdvancedFilter
         /// </summary>
         public FilterElementView()
         {
+        }
+
+        static FilterElementView()
+        {
             FilterElementViewInstanceProperty.Validating += FilterElementViewInstanceProperty_Validating;
         }
 
-        void FilterElementViewInstanceProperty_Validating(object sender, EntityInstancePropertyValidatingEventArgs<FilterElement, FilterElementView> e)
+        static void FilterElementViewInstanceProperty_Validating(object sender, EntityInstancePropertyValidatingEventArgs<FilterElement, FilterElementView> e)
         {
             FilterElementView previous;
 
@@ -109,7 +113,10 @@ namespace Lanlavik.Windows.Controls.AdvancedFilter
                                     FilterElementView next = owner[index + 1];
                                     // The result is ignored; any violation is already recorded on
                                     // the next element's entity.
-                                    ValidateFilterElement(next, e);
+                                    if (next.Filter != null)
+                                    {
+                                        ValidateFilterElement(next, e);
+                                    }
                                 }
                             }
                         }
