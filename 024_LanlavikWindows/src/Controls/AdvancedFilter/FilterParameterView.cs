@@ -105,7 +105,7 @@ namespace Lanlavik.Windows.Controls.AdvancedFilter
 				{
 					return RightType.NoRight;
 				}
-				RightType returnValue = RightType.NoRight;
+				RightType returnValue = FindRightType(FieldType.Time);
 				return returnValue;
 			}
 		}

@@ -388,9 +388,7 @@ namespace Lanlavik.Windows.Controls.AdvancedFilter
                     return RightType.Hidden;
                 }
 
-                // Both paths return Hidden, so the time editor is never shown and MajValue never
-                // fills ValueTime.
-                return RightType.Hidden;
+                return this.FindRightType(FieldType.Time);
             }
         }
 
