@@ -661,7 +661,14 @@ namespace Lanlavik.Windows.Controls
                             return null;
                         case GOLD.ParseMessage.Reduction:
                             GOLD.Reduction currentReduction = (GOLD.Reduction)this.Parser.CurrentReduction;
-                            currentReduction.Tag = EvaluateReduction(currentReduction);
+                            try
+                            {
+                                currentReduction.Tag = EvaluateReduction(currentReduction);
+                            }
+                            catch (OverflowException)
+                            {
+                                return null;
+                            }
 
                             goNext = true;
 
