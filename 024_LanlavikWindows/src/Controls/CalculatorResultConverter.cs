@@ -26,8 +26,8 @@ namespace Lanlavik.Windows.Controls
             {
                 bool? divideByZero = values[1] as bool?;
                 double? value = values[0] as double?;
-                string formatString = values[2] as string;
-                TextType? textType = values[3] as TextType?;
+                string formatString = values.Length > 2 ? values[2] as string : null;
+                TextType? textType = values.Length > 3 ? values[3] as TextType? : null;
 
                 // The divide-by-zero flag wins over any value. A stale result is never shown once
                 // the flag is set.
