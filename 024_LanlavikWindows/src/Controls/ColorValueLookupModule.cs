@@ -73,7 +73,7 @@ namespace Lanlavik.Windows.Controls
             // This is a copy, so replacing the last entry never alters the cached palette.
             List<Color> result = new List<Color>(this.ColorList);
 
-            Color? selectedColor = SelectedKeys.FirstOrDefault();
+            Color? selectedColor = SelectedKeys.Select(c => (Color?)c).FirstOrDefault();
             // Transparent is excluded because it is appended separately below. Contains compares
             // all four channels, so an alpha difference counts as a new colour.
             if (selectedColor.HasValue && selectedColor.Value != Colors.Transparent && !result.Contains(selectedColor.Value))
