@@ -283,7 +283,7 @@ namespace Lanlavik.Windows.Controls
                 return !e.Handled;
             }
 
-            return false;
+            return true;
         }
 
         #endregion Events Methods
@@ -434,8 +434,8 @@ namespace Lanlavik.Windows.Controls
                 // Closing with OK on an unchanged text raises no events and touches no binding.
                 if (!object.Equals(Comment, newComment))
                 {
-                    // Returns false when nobody listens, so without an attached binding behavior
-                    // the dialog result is discarded.
+                    // Returns true when nobody listens, so without an attached binding behavior
+                    // the dialog result is written directly.
                     if (this.OnCommentChanging())
                     {
                         this.Comment = newComment;
