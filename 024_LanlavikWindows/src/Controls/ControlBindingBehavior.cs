@@ -254,7 +254,7 @@ namespace Lanlavik.Windows.Controls
 
         protected virtual bool AcceptUpdateByLostKeyboardFocus(object sender, KeyboardFocusChangedEventArgs e)
         {
-            if (!e.Handled)
+            if (e.Handled)
             {
                 ICommandSource commandSource = e.NewFocus as ICommandSource;
                 if (commandSource != null)
