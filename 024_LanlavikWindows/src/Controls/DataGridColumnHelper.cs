@@ -116,6 +116,7 @@ namespace Lanlavik.Windows.Controls
                 // object that owns the last property rather than that property's value.
                 if (info != null)
                     bindingCleRecord = info.GetValue(bindingCleRecord, null);
+                if (bindingCleRecord == null || editedItem == null) return false;
                 info = editedItem.GetType().GetProperty(path);
                 // A segment missing on the source row's type stops the copy without writing
                 // anything.
