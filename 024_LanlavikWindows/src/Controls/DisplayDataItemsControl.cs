@@ -336,6 +336,7 @@ namespace Lanlavik.Windows.Controls
             // absent, _internalListView is null here and the next line throws.
             if (_internalListView == null && scrollViewer.IsLoaded == false)
             {
+                scrollViewer.Loaded -= scrollViewer_Loaded;
                 scrollViewer.Loaded += scrollViewer_Loaded;
             }
             else
@@ -595,8 +596,8 @@ namespace Lanlavik.Windows.Controls
         /// <summary>
         /// Copies the grid selection onto the list view by adding and removing items in turn. The
         /// multiple-selection marker is set at Loaded priority because containers may not be
-        /// generated yet. ContainerFromItem can still return null then, and
-        /// SetIsMultipleSelectedItem throws on null.
+        /// generated yet. ContainerFromItem can still return null then, and such items are
+        /// skipped.
         /// </summary>
         private void SynchronizeSelectedItemsToListView()
         {
@@ -612,7 +613,12 @@ namespace Lanlavik.Windows.Controls
                         _internalListView.SelectedItems.Remove(item);
                     if (RealSelectedItems.Contains(item))
                     {
-                        Dispatcher.CurrentDispatcher.BeginInvoke(new System.Action<object>(target => SetIsMultipleSelectedItem(_internalListView.ItemContainerGenerator.ContainerFromItem(target), true)), DispatcherPriority.Loaded, item);
+                        Dispatcher.CurrentDispatcher.BeginInvoke(new System.Action<object>(target =>
+                            {
+                                DependencyObject container = _internalListView.ItemContainerGenerator.ContainerFromItem(target);
+                                if (container != null)
+                                    SetIsMultipleSelectedItem(container, true);
+                            }), DispatcherPriority.Loaded, item);
                     }
                 }
             }
@@ -1040,12 +1046,13 @@ namespace Lanlavik.Windows.Controls
                     case Key.Home:
                         // Ctrl+Home focuses the first item. Without Shift it also resets the
                         // anchor and current item so a later Shift range starts there.
-                        // Ctrl+Shift+Home only moves the focus. It assumes the first container is
-                        // realized; otherwise the cast yields null and Focus throws.
+                        // Ctrl+Shift+Home only moves the focus. If the first container is not
+                        // realized, no focus is set.
                         if ((e.KeyboardDevice.Modifiers & ModifierKeys.Control) == ModifierKeys.Control)
                         {
-                            ListBoxItem firstContainer = (ListBoxItem)InternalListView.ItemContainerGenerator.ContainerFromIndex(0);
-                            firstContainer.Focus();
+                            ListBoxItem firstContainer = InternalListView.ItemContainerGenerator.ContainerFromIndex(0) as ListBoxItem;
+                            if (firstContainer != null)
+                                firstContainer.Focus();
                             if ((e.KeyboardDevice.Modifiers & ModifierKeys.Shift) != ModifierKeys.Shift)
                             {
                                 InternalListView.UpdateAnchor();
@@ -1059,21 +1066,30 @@ namespace Lanlavik.Windows.Controls
                             e.Handled = true;
                         }
                         break;
-                    // PageUp and PageDown jump to the first and last item. They throw if that
-                    // container is not realized or if the list is empty.
+                    // PageUp and PageDown jump to the first and last item. Nothing is focused if
+                    // that container is not realized.
                     case Key.PageUp:
-                        ((IInputElement)InternalListView.ItemContainerGenerator.ContainerFromIndex(0)).Focus();
-                        e.Handled = true;
+                        {
+                            IInputElement firstElement = InternalListView.ItemContainerGenerator.ContainerFromIndex(0) as IInputElement;
+                            if (firstElement != null)
+                                firstElement.Focus();
+                            e.Handled = true;
+                        }
                         break;
                     case Key.PageDown:
-                        ((IInputElement)InternalListView.ItemContainerGenerator.ContainerFromIndex(Items.Count - 1)).Focus();
-                        e.Handled = true;
+                        {
+                            IInputElement lastElement = InternalListView.ItemContainerGenerator.ContainerFromIndex(Items.Count - 1) as IInputElement;
+                            if (lastElement != null)
+                                lastElement.Focus();
+                            e.Handled = true;
+                        }
                         break;
                     case Key.End:
                         if ((e.KeyboardDevice.Modifiers & ModifierKeys.Control) == ModifierKeys.Control)
                         {
-                            ListBoxItem lastContainer = (ListBoxItem)InternalListView.ItemContainerGenerator.ContainerFromIndex(Items.Count - 1);
-                            lastContainer.Focus();
+                            ListBoxItem lastContainer = InternalListView.ItemContainerGenerator.ContainerFromIndex(Items.Count - 1) as ListBoxItem;
+                            if (lastContainer != null)
+                                lastContainer.Focus();
                             if ((e.KeyboardDevice.Modifiers & ModifierKeys.Shift) != ModifierKeys.Shift)
                             {
                                 InternalListView.UpdateAnchor();
