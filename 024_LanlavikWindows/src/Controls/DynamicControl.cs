@@ -445,6 +445,9 @@ namespace Lanlavik.Windows.Controls
                         case DynamicDataType.Image: _contentPartName = DynamicControl.ContentImage; break;
                         case DynamicDataType.MemoRTF: _contentPartName = DynamicControl.ContentMemoRTF; break;
                         case DynamicDataType.Memo: _contentPartName = DynamicControl.ContentMemo; break;
+                        case DynamicDataType.Lookup:
+                        case DynamicDataType.Enum:
+                        case DynamicDataType.LookupMultiSelection: _contentPartName = DynamicControl.ContentString; break;
                         // Button has no inner part, so null is returned and the name stays empty.
                         // Every caller must accept a null result.
                         case DynamicDataType.Button: return null;
@@ -724,7 +727,7 @@ namespace Lanlavik.Windows.Controls
         {
             DynamicControl mc = obj as DynamicControl;
 
-            if (mc.Template != null)
+            if (mc.Template != null && mc.HasLookupDataType())
             {
                 mc.RestoreBinding();                
             }
