@@ -527,6 +527,10 @@ namespace Lanlavik.Windows.Controls
                     }
                     else
                     {
+                        if (SelectedIndex <= 0)
+                        {
+                            return;
+                        }
                         NavigateTo(CurrentColumn.DisplayIndex, SelectedIndex - 1, true, e);
                         parentRow = this.GetDataGridRow(this.SelectedIndex);
                         dataGridRowDetail = parentRow.DetailsPresenter.DetailsElement as ExtendedDataGrid;
@@ -813,7 +817,8 @@ namespace Lanlavik.Windows.Controls
 							newIndex++;
 						}
 						else if (key == Key.Down ||
-								 key == Key.Enter)
+								 key == Key.Enter ||
+								 key == Key.Right)
 						{
 							newIndex--;
 						}
