@@ -520,7 +520,7 @@ namespace Lanlavik.Windows.Controls
                     // before the latest lock is kept.
                     grid._selectedItems = grid._realSelectedItems.ToList();
                 }
-                else if ((bool)e.NewValue && (bool)e.OldValue == false)
+                else if ((bool)e.NewValue && (bool)e.OldValue == false && grid._selectedItems != null)
                 {
                     grid.SelectedItems.Clear();
                     // This relies on a snapshot taken by an earlier true to false change in
