@@ -162,6 +162,22 @@ namespace Lanlavik.Windows.Controls
                 {
                     _internalStackPanel.Children.Insert(index, summaryLineControl);
                 }
+
+                MultiBinding binding = new MultiBinding() { Converter = new ExtendedDataGridSynchronizationHeaderOrFooterWidthConverter(), ConverterParameter = DataGridOwner };
+                binding.Bindings.Add(new Binding("ViewportWidth") { Source = DataGridOwner.InternalScrollViewer });
+                binding.Bindings.Add(new Binding("ScrollableWidth") { Source = DataGridOwner.InternalScrollHost });
+
+                foreach (Microsoft.Windows.Controls.DataGridColumn column in DataGridOwner.Columns)
+                {
+                    binding.Bindings.Add(new Binding() { Source = column, Path = new PropertyPath(Microsoft.Windows.Controls.DataGridColumn.ActualWidthProperty) });
+                    binding.Bindings.Add(new Binding() { Source = column, Path = new PropertyPath(Microsoft.Windows.Controls.DataGridColumn.VisibilityProperty) });
+                    binding.Bindings.Add(new Binding() { Source = column });
+                }
+
+                summaryLineControl.SetBinding(FrameworkElement.WidthProperty, binding);
+                summaryLineControl.SetBinding(FunctionManager.OverrideRightTypeProperty, new Binding() { Path = new PropertyPath(FunctionManager.OverrideRightTypeProperty), Source = summaryLine });
+                summaryLineControl.SetBinding(FunctionManager.OverrideVisibilityProperty, new Binding() { Path = new PropertyPath(FunctionManager.OverrideVisibilityProperty), Source = summaryLine });
+                summaryLineControl.SetBinding(FunctionManager.InheritParentsRightsProperty, new Binding() { Path = new PropertyPath(FunctionManager.InheritParentsRightsProperty), Source = summaryLine });
                 
             }
         }

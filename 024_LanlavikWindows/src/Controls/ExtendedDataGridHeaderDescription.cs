@@ -116,6 +116,19 @@ namespace Lanlavik.Windows.Controls
                 {
                     this._internalStackPanel.Children.Insert(index, summaryLineControl);
                 }
+
+                MultiBinding binding = new MultiBinding() { Converter = new ExtendedDataGridSynchronizationHeaderOrFooterWidthConverter(), ConverterParameter = DataGridOwner };
+                binding.Bindings.Add(new Binding("ViewportWidth") { Source = DataGridOwner.InternalScrollViewer });
+                binding.Bindings.Add(new Binding("ScrollableWidth") { Source = DataGridOwner.InternalScrollHost });
+
+                foreach (Microsoft.Windows.Controls.DataGridColumn col in this.DataGridOwner.Columns)
+                {
+                    binding.Bindings.Add(new Binding() { Source = col, Path = new PropertyPath(Microsoft.Windows.Controls.DataGridColumn.ActualWidthProperty) });
+                    binding.Bindings.Add(new Binding() { Source = col, Path = new PropertyPath(Microsoft.Windows.Controls.DataGridColumn.VisibilityProperty) });
+                    binding.Bindings.Add(new Binding() { Source = col });
+                }
+
+                summaryLineControl.SetBinding(ExtendedDataGrid.WidthProperty, binding);
             }
         }
 
