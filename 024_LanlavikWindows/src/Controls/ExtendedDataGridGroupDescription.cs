@@ -33,7 +33,7 @@ namespace Lanlavik.Windows.Controls
         /// Propriété de dépendance de la description du pied de page.
         /// </summary>
         public static DependencyProperty GroupFooterDescriptionProperty =
-            DependencyProperty.Register("GroupFooterDescription", typeof(ExtendedDataGridGroupFooterDescription), typeof(ExtendedDataGrid), new UIPropertyMetadata(null, GroupFooterDescriptionPropertyChanged));
+            DependencyProperty.Register("GroupFooterDescription", typeof(ExtendedDataGridGroupFooterDescription), typeof(ExtendedDataGridGroupDescription), new UIPropertyMetadata(null, GroupFooterDescriptionPropertyChanged));
 
         /// <summary>
         /// Propriété de dépendance du type de contexte associé à la ligne.
