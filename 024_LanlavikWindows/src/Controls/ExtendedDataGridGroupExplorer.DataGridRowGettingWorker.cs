@@ -145,11 +145,14 @@ namespace Lanlavik.Windows.Controls
             private DispatcherOperation _nextNodeLauncherOperation;
 
             /// <summary>
-            /// The next-node operation is not reset here, so a pending pop can still run after Stop
-            /// or after a new path is set.
+            /// Every pending step is reset here, including the next-node pop, and the re-entry flags
+            /// are cleared so a later walk can run.
             /// </summary>
             private void StopAllLaunchers()
             {
+                DispatcherOperationUtils.Reset(ref _nextNodeLauncherOperation);
+                _isMakingVisible = false;
+                _isExpanderOpening = false;
                 DispatcherOperationUtils.Reset(ref _getContainerLauncherOperation);
                 DispatcherOperationUtils.Reset(ref _scrollLauncherOperation);
                 DispatcherOperationUtils.Reset(ref _bringIntoViewInExpanderLauncherOperation);
