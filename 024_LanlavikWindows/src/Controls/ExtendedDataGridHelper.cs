@@ -308,12 +308,12 @@ namespace Lanlavik.Windows.Controls
         #region Header Property
         public static bool GetHeaderTextWrapping(DependencyObject obj)
         {
-            return (bool)(obj.GetValue(HeaderTextWrappingProperty));
+            return ((TextWrapping)(obj.GetValue(HeaderTextWrappingProperty))) != TextWrapping.NoWrap;
         }
 
         public static void SetHeaderTextWrapping(DependencyObject obj, bool value)
         {
-            obj.SetValue(HeaderTextWrappingProperty, value);
+            obj.SetValue(HeaderTextWrappingProperty, value ? TextWrapping.Wrap : TextWrapping.NoWrap);
         }
 
         /// <summary>
