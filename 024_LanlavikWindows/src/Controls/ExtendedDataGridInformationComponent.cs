@@ -408,7 +408,7 @@ namespace Lanlavik.Windows.Controls
                         // If the grid's ItemsSource is not bound, no total binding is set, and the
                         // text keeps whatever binding it had after the caller ran.
                         if (bindingSource != null)
-                            totalBinding = _textDataTotalLink.CreateBinding(textBlock, TextBlock.TextProperty, bindingSource.Path.Path + ".DataTotal", null);
+                            totalBinding = _textDataTotalLink.CreateBinding(textBlock, TextBlock.TextProperty, bindingSource.Path == null ? "DataTotal" : bindingSource.Path.Path + ".DataTotal", null);
                     }
                 }
                 else
