@@ -100,9 +100,11 @@ public class ExtendedDataGridInformationComponentCollection:IList<ExtendedDataGr
     /// </summary>
     public void Clear()
     {
-        // Clear sends no notifications, so columns already built in the footer grid stay in place
-        // until the next rebuild.
-        _cells.Clear();
+        // Each component is removed through RemoveAt, so the owner row is told about every one.
+        while (_cells.Count > 0)
+        {
+            RemoveAt(_cells.Count - 1);
+        }
     }
 
     /// <summary>
@@ -199,10 +201,12 @@ public class ExtendedDataGridInformationComponentCollection:IList<ExtendedDataGr
     /// <param name="index"></param>
     public void RemoveAt(int index)
     {
-        // Unlike Remove, this path sends no notifications. An index out of range throws from the
+        // Like Remove, this path notifies the owner row. An index out of range throws from the
         // indexer.
         var element = this[index];
+        _informationRowOwner.NotifyInformationRemoving(element);
         _cells.Remove(element);
+        _informationRowOwner.NotifyInformationRemoved();
     }
 
     #region Membres de IEnumerable
