@@ -353,9 +353,8 @@ public class ExtendedDataGridInformationRow:DependencyObject,IBindingOnUIModuleP
                 {
                     SpannedColumns[columnIndex].CellControl = component.CreateInformationControl();
                 }
-                // This indexes listColumns by ColumnIndex, which is a spanned-section index, and a
-                // value past the end throws.
-                SetLeftHeaderVisibility(listColumns[columnIndex].IsSpannedColumn);
+                // The left header shows only when the first section is spanned.
+                SetLeftHeaderVisibility(listColumns[0].IsSpannedColumn);
                
             }
         }
