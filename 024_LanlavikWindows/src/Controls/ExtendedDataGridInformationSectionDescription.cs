@@ -261,6 +261,7 @@ namespace Lanlavik.Windows.Controls
         {
             // The field is cleared before the flag, so the IsInitialized setter calls plug/unplug
             // with no owner and hooks nothing on the detached grid.
+            this.UnplugDataGridOwnerEvents();
             _dataGridOwner = null;
             this.IsInitialized = false;
         }
