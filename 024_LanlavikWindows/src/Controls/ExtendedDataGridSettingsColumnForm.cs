@@ -666,6 +666,8 @@ namespace Lanlavik.Windows.Controls
                     formatState.Order = _module.InitialColumnOrder[formatState.Name];
                 }
             }
+
+            _module.DetachColumnsVisibilityFilter();
         }
 
 
@@ -1681,12 +1683,12 @@ namespace Lanlavik.Windows.Controls
             {
                 if (_innerFilterPredicate != null)
                 {
-                    e.Accept = _innerFilterPredicate(e.EntityView);
+                    e.Accept = e.Accept && _innerFilterPredicate(e.EntityView);
                 }
 
                 else
                 {
-                    e.Accept = true;
+                    // Without a quick-search predicate the rights filter result stands.
                 }
             }
 
@@ -1731,6 +1733,11 @@ namespace Lanlavik.Windows.Controls
                 // code 0.
                 businessResult.AddError(0, FrameworkResources.Instance.GetString("Controls.ExtendedDatagridSettingColumnFormNoColumnMessage"));
                 CheckBusinessResult(businessResult);
+            }
+
+            internal void DetachColumnsVisibilityFilter()
+            {
+                SettingExtendedView.ColumnsVisibilityProperty.PreviewFilter -= ColumnsVisibilityProperty_PreviewFilter;
             }
         }
 
