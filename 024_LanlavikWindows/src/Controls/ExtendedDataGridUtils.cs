@@ -192,7 +192,7 @@ namespace Lanlavik.Windows.Controls
                             // EndInit in the finally block keeps BeginInit/EndInit paired even if
                             // building the Uri throws.
                             bitmap.BeginInit();
-                            bitmap.UriSource = new Uri(path);
+                            bitmap.UriSource = new Uri(Path.GetFullPath(path));
                         }
                         finally
                         {
@@ -722,7 +722,7 @@ namespace Lanlavik.Windows.Controls
                 if (binding == null)
                 {
                     // Override the default tooltip.
-                    var dependencyObject = ((IExtendedDataGridColumn)column).ToolTip as DependencyObject;
+                    var dependencyObject = column is IExtendedDataGridColumn ? ((IExtendedDataGridColumn)column).ToolTip as DependencyObject : null;
                     if (dependencyObject != null)
                     {
                         binding = BindingOperations.GetBinding(dependencyObject, ContentControl.ContentProperty);
@@ -844,9 +844,9 @@ namespace Lanlavik.Windows.Controls
             try
             {
                 var dataGetter = cell.Column as IDataReportProvider;
-                // A column that is not an IDataReportProvider makes dataGetter null and throws
-                // NullReferenceException; only NotImplementedException is caught.
-                cell.ToolTip = dataGetter.GetDataReport(cell.DataContext);
+                // A column that is not an IDataReportProvider gets no tooltip.
+                if (dataGetter != null)
+                    cell.ToolTip = dataGetter.GetDataReport(cell.DataContext);
             }
             catch (NotImplementedException)
             {
