@@ -693,9 +693,9 @@ namespace Lanlavik.Windows.Controls
                     {
                         // Rewrites the text only when it differs, so the text box shows the
                         // calendar's pick even when focus was not in the text box.
-                        if (String.Compare(picker.TextBox.Text, picker.Calendar.SelectedDate.Value.ToString(CultureInfo.CurrentCulture)) != 0)
+                        if (String.Compare(picker.TextBox.Text, picker.Calendar.SelectedDate.Value.ToString("d", CultureInfo.CurrentCulture)) != 0)
                         {
-                            picker.TextBox.Text = picker.Calendar.SelectedDate.Value.ToString(CultureInfo.CurrentCulture);
+                            picker.TextBox.Text = picker.Calendar.SelectedDate.Value.ToString("d", CultureInfo.CurrentCulture);
                         }
                     }
                     #endregion
