@@ -5,6 +5,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
+using System.Windows.Media;
 
 namespace Lanlavik.Windows.Controls
 {
@@ -49,6 +50,13 @@ namespace Lanlavik.Windows.Controls
         private void expander_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             ExtendedExpander x = (ExtendedExpander)sender;
+            // Clicks inside the expanded content are left to the content controls.
+            Visual content = x.Content as Visual;
+            Visual source = e.OriginalSource as Visual;
+            if (content != null && source != null && content.IsAncestorOf(source))
+            {
+                return;
+            }
             // If the binding can't be edited, the click is swallowed before the expander toggles.
             if (!EditOnBindingExpression(x))
             {
