@@ -66,13 +66,17 @@ namespace Lanlavik.Windows.Controls {
         }
 
         /// <summary>
-        /// The loop ends only on an item with no left neighbour; a neighbour that is not a
-        /// ListBoxItem makes item null and the next test throws.
+        /// The loop ends on an item with no left neighbour, or whose left neighbour is not a
+        /// ListBoxItem.
         /// </summary>
         internal ListBoxItem MoveSelectionToLineStart(ListBoxItem container) {
             var item = container;
             while (!IsLeftmostItem(item)) {
-                item = item.PredictFocus(FocusNavigationDirection.Left) as ListBoxItem;
+                var next = item.PredictFocus(FocusNavigationDirection.Left) as ListBoxItem;
+                if (next == null) {
+                    break;
+                }
+                item = next;
             }
             item.Focus();
             return item;
