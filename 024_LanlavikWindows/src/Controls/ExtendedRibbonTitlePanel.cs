@@ -270,9 +270,9 @@ namespace Lanlavik.Windows.Controls
                         lastGroupX = groupX;
                         if (groupWidth > 0.0 && groupX < remainingWidth)
                         {
-                            // Subtracts the group's X, not its width, from the space left for the
-                            // toolbar and title.
-                            remainingWidth -= groupX;
+                            // The space left for the toolbar and title ends where the group
+                            // starts.
+                            remainingWidth = groupX;
                         }
                         // Measured first with no width limit to get its natural width, then again
                         // with the clipped width; the tooltip is enabled only if clipping made it
@@ -317,14 +317,15 @@ namespace Lanlavik.Windows.Controls
         }
 
         /// <summary>
-        /// Casts _qat to ContentPresenter, so it throws if the placeholder is null or of another
-        /// type; it also uses Ribbon without a null check.
+        /// Returns false when the placeholder is null or not a ContentPresenter, or when there is
+        /// no Ribbon parent.
         /// </summary>
         private bool IsQatDisplayedOnTop()
         {
             
-            RibbonQuickAccessToolBar qat = ((ContentPresenter)_qat).Content as RibbonQuickAccessToolBar;
-            return UIManager.Instance.IsQATEnabled && qat != null && qat.Items.Count > 0 && Ribbon.ShowQuickAccessToolbarOnTop;
+            ContentPresenter presenter = _qat as ContentPresenter;
+            RibbonQuickAccessToolBar qat = presenter != null ? presenter.Content as RibbonQuickAccessToolBar : null;
+            return UIManager.Instance.IsQATEnabled && qat != null && qat.Items.Count > 0 && Ribbon != null && Ribbon.ShowQuickAccessToolbarOnTop;
         }
 
         /// <summary>
