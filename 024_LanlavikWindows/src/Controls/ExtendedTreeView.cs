@@ -55,9 +55,9 @@ namespace Lanlavik.Windows.Controls
             var tree = sender as ExtendedTreeView;
             if ((e.Key == Key.Down) || (e.Key == Key.Up))
             {
-                // Both checks test the same flag, so the final RaiseSelectedItemChanging after the
-                // inner block is never reached. Without virtualization no cancel hook runs here.
-                if (tree._isVirtualized)
+                // Without virtualization the inner block is skipped, and the final
+                // RaiseSelectedItemChanging gives listeners a chance to cancel.
+                if (tree != null)
                 {
                     if (tree._isVirtualized)
                     {
@@ -68,12 +68,15 @@ namespace Lanlavik.Windows.Controls
                             // it searches, so it can realize the selected row's container even
                             // when it has been virtualized away.
                             var item = tree.GetTreeViewItem(this, SelectedItem);
-                            SelectNextItem(e, item);
-                            return;
+                            if (item != null)
+                            {
+                                SelectNextItem(e, item);
+                                return;
+                            }
                         }
-                        // The scroll bar is hidden, so every row is realized. Default navigation
+                        // The scroll bar is hidden, or no selected row was found. Default navigation
                         // proceeds unless a SelectedItemChanging listener cancels. The DataContext
-                        // of the focused element is the proposed new item.
+                        // of the element predicted to take focus is the proposed new item.
                         RaiseSelectedItemChanging(e);
                         return;
                     }
@@ -90,7 +93,11 @@ namespace Lanlavik.Windows.Controls
         {
             var isEventArgsSourceNotNull = e.OriginalSource as FrameworkElement;
             if (isEventArgsSourceNotNull != null)
-                e.Handled = !OnSelectedItemChanging(isEventArgsSourceNotNull.DataContext);
+            {
+                var nextElement = isEventArgsSourceNotNull.PredictFocus(e.Key == Key.Down ? FocusNavigationDirection.Down : FocusNavigationDirection.Up) as FrameworkElement;
+                if (nextElement != null)
+                    e.Handled = !OnSelectedItemChanging(nextElement.DataContext);
+            }
         }
 
         /// <summary>
@@ -187,9 +194,9 @@ namespace Lanlavik.Windows.Controls
             {
                 if (newItem.IsVisible && newItem.IsEnabled && (((FrameworkElement)newItem).DataContext is ISelectableObject))
                 {
-                    // The container itself is passed to OnSelectedItemChanging here, not its data
-                    // item. Listeners can therefore receive either kind of value as NewValue.
-                    if (OnSelectedItemChanging(newItem))
+                    // The container's data item is passed to OnSelectedItemChanging here, so
+                    // listeners receive data items as NewValue.
+                    if (OnSelectedItemChanging(newItem.DataContext))
                     {
                         newItem.IsSelected = true;
                     }
@@ -1288,7 +1295,7 @@ namespace Lanlavik.Windows.Controls
         /// Clears all per-item states so the mass action becomes the fallback for every node. Under
         /// virtualization only realized roots are expanded directly, and the others use _massAction
         /// once realized. Otherwise missing root containers are realized through GetTreeViewItem,
-        /// which may return null before ExpandItem is called.
+        /// and a root it cannot realize is skipped.
         /// </summary>
         public void ExpandAllNodes()
         {
@@ -1313,7 +1320,10 @@ namespace Lanlavik.Windows.Controls
                     {
                         tempItem = GetTreeViewItem(this, item);
                     }
-                    tempItem.ExpandItem();
+                    if (tempItem != null)
+                    {
+                        tempItem.ExpandItem();
+                    }
                 }
             }
         }
@@ -1448,13 +1458,8 @@ namespace Lanlavik.Windows.Controls
             var root = ItemContainerGenerator.ContainerFromItem(rootItem) as ExtendedTreeViewItem;
             if (root == null)
             {
-                // Child is a data item, so this cast only succeeds for items that are themselves
-                // ItemsControls.
-                var parent = node.Child as ItemsControl;
-                if (parent != null)
-                {
-                    root = this.GetTreeViewItem(parent, rootItem);
-                }
+                // The search for the root container starts from the tree itself.
+                root = this.GetTreeViewItem(this, rootItem);
             }
 
             if (root == null)
