@@ -58,7 +58,11 @@ namespace Lanlavik.Windows.Controls
 							// Walks the resolved property chain on the item itself, reading each
 							// getter's result as the input to the next.
 							foreach (var propertyInfo in properties)
+							{
+								if (o == null)
+									break;
 								o = propertyInfo.GetGetMethod().Invoke(o, null);
+							}
 
 							// Anything that is not enumerable, including a null reached through
 							// the chain, is reported as having no sub-items rather than an empty
