@@ -609,9 +609,9 @@ namespace Lanlavik.Windows.Controls
         {
             ExtendedTreeViewItem thisItem = sender as ExtendedTreeViewItem;
 
-            // Restricted rights force read-only. Otherwise the base value stands, and it defaults
-            // to true, so an item with no explicit value is read-only.
-            if (thisItem.IsReadOnlyLocal)
+            // Restricted rights or a read-only parent item force read-only. Otherwise the base
+            // value stands, and it defaults to true, so an item with no explicit value is read-only.
+            if (thisItem.IsReadOnlyLocal || (thisItem.ParentTreeViewItem != null && thisItem.ParentTreeViewItem.IsReadOnly))
             {
                 return true;
             }
