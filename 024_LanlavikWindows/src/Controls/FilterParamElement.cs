@@ -105,9 +105,10 @@ namespace Lanlavik.Windows.Controls
 		public override int GetHashCode()
 		{
 			int originalHash = 0;
-			if (OriginalValue != null)
+			string originalText = OriginalValue != null ? OriginalValue.ToString() : string.Empty;
+			if (originalText != null)
 			{
-				originalHash = OriginalValue.GetHashCode();
+				originalHash = originalText.GetHashCode();
 			}
 
 			int visualHash = 0;
