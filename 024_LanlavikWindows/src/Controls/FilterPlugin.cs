@@ -843,7 +843,6 @@ namespace Lanlavik.Windows.Controls
 			protected override void AttachControl(QueryControl control)
 			{
 				base.AttachControl(control);
-				control.KeyDown += control_KeyDown;
 
 				// Registered with handledEventsToo so arrow navigation still runs when an inner
 				// element has already handled the key.
@@ -872,7 +871,6 @@ namespace Lanlavik.Windows.Controls
 
 				control.RemoveHandler(UIElement.KeyDownEvent, new RoutedEventHandler(control_KeyDown));
 
-				control.KeyDown -= control_KeyDown;
 				InnerPredicate = null;
 
 				base.DetachControl(control);
