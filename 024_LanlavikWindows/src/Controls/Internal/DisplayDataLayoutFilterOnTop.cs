@@ -379,10 +379,10 @@ namespace Lanlavik.Windows.Controls.Internal
                 MinHeaderSize
                 );
 
-            // The master column's min width is set from the filter container, paired with the
+            // The master column's min width is set from the master container, paired with the
             // master visibility.
             DisplayDataControlUtils.ConfigureMinWidthForExpander(
-                FilterContainer,
+                MasterContainer,
                 CurrentDisplayDataControl.MasterVisibility,
                 MasterColumn,
                 MinHeaderSize
