@@ -321,7 +321,7 @@ namespace Lanlavik.Windows.Controls.Internal
                     else
                     {
 
-                        FilterRow.Height = new GridLength(value, GridUnitType.Auto);
+                        FilterRow.Height = new GridLength(value, GridUnitType.Pixel);
                     }
                 }
             }
@@ -382,7 +382,7 @@ namespace Lanlavik.Windows.Controls.Internal
                     }
                     else
                     {
-                        SlaveRow.Height = new GridLength(value, GridUnitType.Auto);
+                        SlaveRow.Height = new GridLength(value, GridUnitType.Pixel);
                     }
                 }
             }
