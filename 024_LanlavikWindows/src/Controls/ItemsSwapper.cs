@@ -243,6 +243,11 @@ namespace Lanlavik.Windows.Controls
             // The default selector shows the shared DefaultTabItem, which cannot be closed, when
             // no forms are open.
             DefaultSelector = new ExtendedTabControl() { Mode = TabControlMode.External, Name = "PrimarySelector" };
+            ItemsControl previousOwner = DefaultTabItem.Parent as ItemsControl;
+            if (previousOwner != null)
+            {
+                previousOwner.Items.Remove(DefaultTabItem);
+            }
             DefaultSelector.Items.Add(DefaultTabItem);
             ResourceStringOperations.SetResourceString(DefaultTabItem, HeaderedContentControl.HeaderProperty, "//Main.DefaultItem", ResourcesSource.Framework);
             DefaultTabItem.IsClosable = false;
