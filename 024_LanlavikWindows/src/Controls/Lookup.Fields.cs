@@ -179,12 +179,12 @@ namespace Lanlavik.Windows.Controls
             get { return _selectedTextPresenter; }
             set
             {
-                // The custom template is pushed before the swap, so a null value with a UI kind
-                // would throw here.
+                // The custom template is pushed before the swap, and only when a new presenter is
+                // given.
                 if (!ReferenceEquals(_selectedTextPresenter, value))
                 {
                     UILookupKind uiKind = this.Kind as UILookupKind;
-                    if (uiKind != null)
+                    if (uiKind != null && value != null)
                         value.CustomTemplate = uiKind.CustomTemplate;
                     if (_selectedTextPresenter != null)
                         _selectedTextPresenter.InternalTextBoxChanged -= SelectedTextPresenter_InternalTextBoxChanged;
@@ -266,8 +266,8 @@ namespace Lanlavik.Windows.Controls
         public bool HasPopup
         {
             // A combo-box style kind counts as having a popup whenever its manager is open. This
-            // reads Manager, so a null manager would throw.
-            get { return _hasPopup || (this.Manager.IsOpened && this.Kind != null && this.Kind.UIMode == LookupUIMode.ComboBox); }
+            // reads Manager only once a Kind is set.
+            get { return _hasPopup || (this.Kind != null && this.Manager.IsOpened && this.Kind.UIMode == LookupUIMode.ComboBox); }
             internal set
             {
                 if (_hasPopup != value)
