@@ -29,6 +29,27 @@ namespace Lanlavik.Windows.Controls
         /// </summary>
         private WeakReference _collectionRef;
 
+        public LookupTextBlock()
+        {
+            Loaded += OnLoaded;
+            Unloaded += OnUnloaded;
+        }
+
+        private void OnLoaded(object sender, RoutedEventArgs e)
+        {
+            AttachCollectionChangedOnTextBindingSourceCollection(TextBindingSource);
+        }
+
+        private void OnUnloaded(object sender, RoutedEventArgs e)
+        {
+            INotifyCollectionChanged oldIncc = (_collectionRef == null)
+                ? null
+                : _collectionRef.Target as INotifyCollectionChanged;
+            if (oldIncc != null)
+                oldIncc.CollectionChanged -= TextCollectionChanged;
+            _collectionRef = null;
+        }
+
         private static void OnTextBindingSourcePropertyChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
             LookupTextBlock tb = sender as LookupTextBlock;
