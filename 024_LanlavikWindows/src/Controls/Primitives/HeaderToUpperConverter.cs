@@ -26,7 +26,7 @@ namespace Lanlavik.Windows.Controls.Primitives
                 return values[0];
             }
             string param = values[0] as string;
-            bool isEnabled = (bool)values[1];
+            bool isEnabled = values[1] is bool && (bool)values[1];
             // Upper-cased with the binding culture only when the header is a string and the flag
             // is true; otherwise the header passes through unchanged.
             if (param != null)
