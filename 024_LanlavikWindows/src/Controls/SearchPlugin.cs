@@ -221,6 +221,8 @@ namespace Lanlavik.Windows.Controls
             /// </summary>
             private object _lastResult = true;
             private DispatcherTimer _hideToolTipTimer;
+            private ToolTip _noResultToolTip;
+            private KeyEventArgs _lastKeyDownArgs;
             /// <summary>
             /// Tracks whether this instance has disabled the shared error tooltip, so Enable and
             /// Disable are each called at most once per pair.
@@ -247,7 +249,7 @@ namespace Lanlavik.Windows.Controls
                 control.KeyDown += new KeyEventHandler(Control_KeyDown);
                 // Registered a second time with handledEventsToo, so arrows already handled by
                 // inner elements still move the grid; the direct KeyDown subscription also fires,
-                // which is why each case checks the bounds first.
+                // which is why the handler skips key arguments it has already processed.
                 control.AddHandler(QueryControl.KeyDownEvent, new RoutedEventHandler(Control_KeyDown), true);
             }
 
@@ -276,6 +278,11 @@ namespace Lanlavik.Windows.Controls
                 // are not KeyEventArgs, throw NullReferenceException.
                 KeyEventArgs ev = e as KeyEventArgs;
                 QueryControl queryControl = sender as QueryControl;
+                if (ev == _lastKeyDownArgs)
+                {
+                    return;
+                }
+                _lastKeyDownArgs = ev;
                 if (queryControl.AttachedDataGrid != null)
                 {
                     ItemCollection itemCollection = queryControl.AttachedDataGrid.Items;
@@ -386,6 +393,7 @@ namespace Lanlavik.Windows.Controls
 
                     ToolTip noResultTooltip = new ToolTip { Content = FrameworkResources.Instance.GetString("Controls.NoSearchResult"), Placement = PlacementMode.Bottom, PlacementTarget = control };
                     control.ToolTip = noResultTooltip;
+                    _noResultToolTip = noResultTooltip;
                     noResultTooltip.IsOpen = true;
 
                     // The hint closes on the first key press, loss of focus, or timeout, whichever
@@ -430,14 +438,17 @@ namespace Lanlavik.Windows.Controls
 
             private void EraseTooltipOnQueryControl(QueryControl control)
             {
-                if (control.ToolTip != null)
+                if (control.ToolTip != null && control.ToolTip == _noResultToolTip)
                 {
-                    // A tooltip still on the control is taken to be a no-result hint, so the error
+                    // When the tooltip on the control is the no-result hint, the error
                     // tooltip it suspended is restored before the hint is removed.
-                    DisableErrorToolTip();
+                    EnableErrorToolTip();
                 }
                 HideTooltip();
-                control.ToolTip = null;
+                if (control.ToolTip == _noResultToolTip)
+                {
+                    control.ToolTip = null;
+                }
             }
 
             private void HideTooltipHandler(object sender, EventArgs e)
