@@ -33,8 +33,8 @@ namespace Lanlavik.Windows.Controls
       private void _columns_CollectionChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
       {
          // Add sets the owner and Remove clears it; both then jump to Reset, which does nothing.
-         // Replace, which comes from setting the indexer, and Move reach default and throw
-         // NotSupportedException.
+         // Replace, which comes from setting the indexer, clears the old owner and sets the new
+         // one; Move reaches default and throws NotSupportedException.
          switch (e.Action)
          {
             case System.Collections.Specialized.NotifyCollectionChangedAction.Add:
@@ -47,6 +47,16 @@ namespace Lanlavik.Windows.Controls
                foreach (TableColumnDefinition column in e.OldItems)
                {
                   column.TablePanelOwner = null;
+               }
+               goto case System.Collections.Specialized.NotifyCollectionChangedAction.Reset;
+            case System.Collections.Specialized.NotifyCollectionChangedAction.Replace:
+               foreach (TableColumnDefinition column in e.OldItems)
+               {
+                  column.TablePanelOwner = null;
+               }
+               foreach (TableColumnDefinition column in e.NewItems)
+               {
+                  column.TablePanelOwner = _tablePanelOwner;
                }
                goto case System.Collections.Specialized.NotifyCollectionChangedAction.Reset;
             // Clear raises Reset, which carries no item lists, so nothing is changed on the
