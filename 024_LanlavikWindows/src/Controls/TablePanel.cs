@@ -24,8 +24,8 @@ namespace Lanlavik.Windows.Controls
         #region TableColumnDefinitions
 
         /// <summary>
-        /// Created lazily by the getter; the layout overrides read this field directly, so while it
-        /// is null a row loop that touches the columns would throw.
+        /// Created lazily by the getter; the layout overrides read this field directly, and while it
+        /// is null their row loops place no child.
         /// </summary>
         private TableColumnDefinitionCollection _columnDefinitions;
 
@@ -217,7 +217,7 @@ namespace Lanlavik.Windows.Controls
                         int nbChildren = TableRows[i].Count;
 
                         // Children left over once the columns run out are never measured here.
-                        while (currentColTableRow < nbChildren &&
+                        while (currentColTableRow < nbChildren && _columnDefinitions != null &&
                             currentColTablePanel < _columnDefinitions.Count())
                         {
                             //Extract control design size
@@ -229,9 +229,8 @@ namespace Lanlavik.Windows.Controls
                                 // 4 give Width 146. The value is written to the element, so later
                                 // layouts see a fixed Width and skip this block.
                                 currentFrameworkElement.Width = TableColumnDefinition.GetWidth(_columnDefinitions[currentColTablePanel]);
-                                // Spanning past the last column throws here, because the column
-                                // index goes out of range.
-                                for (int j = 1; j < GetColSpan(child); j++)
+                                // A span past the last column stops at the last column.
+                                for (int j = 1; j < GetColSpan(child) && currentColTablePanel + j < _columnDefinitions.Count; j++)
                                 {
                                     currentFrameworkElement.Width += TableColumnDefinition.GetWidth(_columnDefinitions[currentColTablePanel + j]);
                                 }
@@ -245,7 +244,7 @@ namespace Lanlavik.Windows.Controls
                             }
 
                             //Extract control SpanCount
-                            for (int s = 1; s < GetColSpan(child); s++)
+                            for (int s = 1; s < GetColSpan(child) && currentColTablePanel + 1 < _columnDefinitions.Count; s++)
                             {
                                 currentColTablePanel++;
                             }
@@ -387,7 +386,7 @@ namespace Lanlavik.Windows.Controls
                         vOffset += VerticalMargin / 2.0;
                         // Uses the same column walk as MeasureOverride, so the widths match the
                         // ones used there.
-                        while (j < count && k < _columnDefinitions.Count())
+                        while (j < count && _columnDefinitions != null && k < _columnDefinitions.Count())
                         {
                             double top = 0;
                             UIElement child = TableRows[i][j];
@@ -397,7 +396,7 @@ namespace Lanlavik.Windows.Controls
                             size.Width = TableColumnDefinition.GetWidth(_columnDefinitions[k]);
                             size.Height = child.DesiredSize.Height;
 
-                            for (int s = 1; s < GetColSpan(child); s++)
+                            for (int s = 1; s < GetColSpan(child) && k + 1 < _columnDefinitions.Count; s++)
                             {
                                 k++;
                                 size.Width += TableColumnDefinition.GetWidth(_columnDefinitions[k]);
