@@ -136,8 +136,11 @@ namespace Lanlavik.Windows.Controls
                     }
                 }
 
-                // Setting Owner again would add the row a second time.
-                Owner.Children.Add(this);
+                // The row is added only when it is not already in the panel's Children.
+                if (!Owner.Children.Contains(this))
+                {
+                    Owner.Children.Add(this);
+                }
             }
         }
 
@@ -150,7 +153,13 @@ namespace Lanlavik.Windows.Controls
 
         public void Insert(int index, UIElement item)
         {
+            if (Owner != null)
+            {
+                Owner.Children.Add(item);
+            }
+
             _children.Insert(index, item);
+            item.SetValue(FunctionManager.NonVisualParentProperty, this);
         }
 
         public void RemoveAt(int index)
@@ -299,7 +308,17 @@ namespace Lanlavik.Windows.Controls
 
         public void Insert(int index, object value)
         {
-            _children.Insert(index, (UIElement)value);
+            var element = (UIElement)value;
+            if (element != null && Owner != null)
+            {
+                Owner.Children.Add(element);
+            }
+
+            _children.Insert(index, element);
+            if (element != null)
+            {
+                element.SetValue(FunctionManager.NonVisualParentProperty, this);
+            }
         }
 
         public bool IsFixedSize
