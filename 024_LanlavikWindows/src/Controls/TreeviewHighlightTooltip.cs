@@ -41,8 +41,12 @@ namespace Lanlavik.Windows.Controls
                 if (item != null)
                 {
                     // The item's ToolTip must already be a ToolTip instance; a string or other
-                    // content leaves this null and the next line throws.
+                    // content leaves this null and nothing is shown.
                     ToolTip tooltip = item.ToolTip as ToolTip;
+                    if (tooltip == null)
+                    {
+                        return;
+                    }
 
                     tooltip.PlacementTarget = item;
                     tooltip.Placement = System.Windows.Controls.Primitives.PlacementMode.Bottom;
