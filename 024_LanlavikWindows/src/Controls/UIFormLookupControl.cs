@@ -897,16 +897,18 @@ namespace Lanlavik.Windows.Controls
 
             if (IsWideList && !DesignModeHelper.IsInDesignMode)
             {
-                // Pins the width one pixel over the measured width so the window does not shrink
-                // with the content. The first window resize clears it again through
-                // window_SizeChanged.
-                Width = ActualWidth + 1;
-
                 //Forces the window to be resized when the content grows (after closing filter or slave)
                 var window = Window.GetWindow(this);
                 // Window.GetWindow can return null here when the control is not hosted in a
-                // window.
-                window.SizeChanged += window_SizeChanged;
+                // window; the width is then left unpinned.
+                if (window != null)
+                {
+                    // Pins the width one pixel over the measured width so the window does not
+                    // shrink with the content. The first window resize clears it again through
+                    // window_SizeChanged.
+                    Width = ActualWidth + 1;
+                    window.SizeChanged += window_SizeChanged;
+                }
             }
 
             if (_ddtc != null)
