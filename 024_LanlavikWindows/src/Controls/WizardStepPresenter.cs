@@ -160,14 +160,14 @@ namespace Lanlavik.Windows.Controls
             if (_wizard != null && Step != null)
             {
                 var page = _wizard.GetDescription(Step);
-                // A step with no declared page falls back to the default template for all three
-                // parts.
+                // A step with no declared page falls back to the default template for the page
+                // part and shows no illustrations.
                 if (page == null) // Look if the page is declared
                 {
                     // Update the templates to mimic a wait page.
                     _currentTemplate = FindResource(WizardPage.DefaultTemplateKey) as ControlTemplate;
-                    _currentIllustrationTemplate = FindResource(WizardPage.DefaultTemplateKey) as ControlTemplate;
-                    _currentTitleIllustrationTemplate = FindResource(WizardPage.DefaultTemplateKey) as ControlTemplate;
+                    _currentIllustrationTemplate = null;
+                    _currentTitleIllustrationTemplate = null;
                 }
                 else
                 {
