@@ -167,6 +167,19 @@ namespace Lanlavik.Windows.Data
                 {
                     case NotifyCollectionChangedAction.Add:
                     case NotifyCollectionChangedAction.Remove:
+                        // A pending batch that the new event does not continue is raised first.
+                        if (_notifyCollectionChangedAction.HasValue)
+                        {
+                            int expectedIndex = e.Action == NotifyCollectionChangedAction.Add
+                                ? _notifyCollectionChangedStartingIndex + _notifyCollectionChangedItemList.Count
+                                : _notifyCollectionChangedStartingIndex;
+                            int index = e.Action == NotifyCollectionChangedAction.Add ? e.NewStartingIndex : e.OldStartingIndex;
+                            if (index != expectedIndex)
+                            {
+                                LaunchCollectionChangedEvent();
+                            }
+                        }
+
                         // The first Add or Remove opens a batch that keeps its action, its
                         // starting index and all of its items.
                         if (_notifyCollectionChangedAction.HasValue == false)
@@ -198,16 +211,22 @@ namespace Lanlavik.Windows.Data
                         }
                         else
                         {
-                            // Later events of the same action append only their first item, and
+                            // Later contiguous events of the same action append all their items, and
                             // the starting index stays that of the opening event. Example: Add [a]
                             // at 5, then Add [b] at 6, gives one Add of [a, b] at 5.
                             if (_notifyCollectionChangedAction == NotifyCollectionChangedAction.Add)
                             {
-                                _notifyCollectionChangedItemList.Add(e.NewItems[0]);
+                                foreach (object item in e.NewItems)
+                                {
+                                    _notifyCollectionChangedItemList.Add(item);
+                                }
                             }
                             else
                             {
-                                _notifyCollectionChangedItemList.Add(e.OldItems[0]);
+                                foreach (object item in e.OldItems)
+                                {
+                                    _notifyCollectionChangedItemList.Add(item);
+                                }
                             }
                         }
 
@@ -237,9 +256,16 @@ namespace Lanlavik.Windows.Data
                     case NotifyCollectionChangedAction.Move:
                     case NotifyCollectionChangedAction.Replace:
                         // Move and Replace are never batched and are raised immediately.
-                        _notifyCollectionChangedAction = e.Action;
-                        _notifyCollectionChangedStartingIndex = e.NewStartingIndex;
-                        LaunchCollectionChangedEvent();
+                        if (BeforeCollectionChanged == null || BeforeCollectionChanged(e))
+                        {
+                            _collectionChanged(CollectionSourceOwner, e);
+
+                            if (AfterCollectionChanged != null)
+                            {
+                                AfterCollectionChanged(e);
+                            }
+                        }
+
                         break;
                 }
             }
