@@ -987,6 +987,10 @@ namespace Lanlavik.Windows.Data
             if (_enumerators is null)
             {
                 _enumerators = new Stack<System.Collections.IEnumerator>();
+                if (_viewGroup is null)
+                {
+                    return false;
+                }
                 _enumerators.Push(_viewGroup.Items.GetEnumerator());
 
 
