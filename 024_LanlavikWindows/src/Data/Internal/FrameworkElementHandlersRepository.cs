@@ -66,7 +66,7 @@ namespace Lanlavik.Windows.Data.Internal
         /// </summary>
         public void GetHandlers(WeakEvent staticEvent, object sender, ref List<Delegate> result)
         {
-            if (_owner != null || _owner.IsLoaded)
+            if (_owner != null && _owner.IsLoaded)
             {
                 if (HasRelationWith(_owner.DataContext, sender))
                 {
