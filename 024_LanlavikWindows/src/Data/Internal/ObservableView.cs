@@ -67,8 +67,8 @@ namespace Lanlavik.Windows.Data.Internal
 							e.OldStartingIndex);
 						break;
 
-					// Replace and Move adapt every new and old item, so their lists keep the same
-					// length as the source's.
+					// Replace adapts every new and old item, so its lists keep the same length as
+					// the source's; Move adapts every moved item and keeps both indexes.
 					case NotifyCollectionChangedAction.Replace:
 						args = new NotifyCollectionChangedEventArgs(
 							NotifyCollectionChangedAction.Replace,
@@ -80,8 +80,8 @@ namespace Lanlavik.Windows.Data.Internal
 						args = new NotifyCollectionChangedEventArgs(
 							NotifyCollectionChangedAction.Move,
 							base.AdapterFactory.GetAdapters(e.NewItems, this),
-							base.AdapterFactory.GetAdapters(e.OldItems, this),
-							e.NewStartingIndex);
+							e.NewStartingIndex,
+							e.OldStartingIndex);
 						break;
 
 					// Reset carries no items, so nothing needs adapting.
