@@ -310,7 +310,7 @@ namespace Lanlavik.Windows.Data.Internal
             var handler = CollectionChanged;
             if (handler != null)
             {
-                handler(this, null);
+                handler(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
             }
         }
 
