@@ -1926,7 +1926,7 @@ namespace Lanlavik.Windows.Data.Internal
 
             if (newOwner == null)
             {
-                for (int i = 0; i < this._brSessionCounting; i++)
+                for (int i = 0, count = this._brSessionCounting; i < count; i++)
                 {
                     this.EndBusinessResultSession();
                 }
