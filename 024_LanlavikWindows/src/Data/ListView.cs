@@ -1462,10 +1462,10 @@ namespace Lanlavik.Windows.Data
                 {
                     IEntityViewBaseInternal entityView = CheckForEntityViewBaseInternal(item);
                     PerformSelectionOperation(entityView, true, () => SelectView(entityView, insertionIndex));
+                    // The insert index counts every non-placeholder row, so selection order follows
+                    // view order.
+                    insertionIndex++;
                 }
-                // The insert index counts every non-placeholder row, so selection order follows
-                // view order.
-                insertionIndex++;
             }
         }
 
