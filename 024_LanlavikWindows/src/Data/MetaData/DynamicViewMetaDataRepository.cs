@@ -128,10 +128,10 @@ namespace Lanlavik.Windows.Data.MetaData
                 var propertyType = propertyInfo.PropertyType;
                 
 
-                // Any IList type is treated as generic and its first type argument is read. A
+                // Any generic IList type has its first type argument read. A
                 // DynamicEntity argument gives a list of entities; any other type gives a
                 // primitive-list descriptor built for that type.
-                if (propertyType.GetInterface("IList") != null)
+                if (propertyType.GetInterface("IList") != null && propertyType.IsGenericType)
                 {
                     var innerType = propertyType.GetGenericArguments()[0];
                     if (innerType == typeof(DynamicEntity))
