@@ -588,9 +588,9 @@ namespace Lanlavik.Windows.Data.PropertyDescription
 
 		Type IPropertyDescriptorTypeProvider.GetViewType()
 		{
-			// The view type reported here is the primitive view over PrimitiveEntity, not over the
-			// raw primitive type.
-			return typeof(PrimitiveView<PrimitiveEntity<TPrimitive>>);
+			// The view type reported here is the declared item view type, the primitive view over
+			// the raw primitive type.
+			return typeof(PrimitiveView<TPrimitive>);
 		}
 
 		#endregion
