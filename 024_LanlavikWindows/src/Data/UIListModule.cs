@@ -88,7 +88,7 @@ namespace Lanlavik.Windows.Data
                   // module or its properties.
                   e.Cancel = !(Manager.SaveExecutedDefault(this) && !HasViolation(BusinessViolationLevel.Error))
                              || HasPropertiesViolation(BusinessViolationLevel.Error);
-                  if (Violations != null)
+                  if (Violations != null && currentItems.CurrentItem != null)
                   {
                     // Module-level violations are moved onto the current row so the user sees them
                     // on the row that stays selected. The loop walks backwards because it removes
@@ -104,7 +104,7 @@ namespace Lanlavik.Windows.Data
                 case MessageBoxResult.No:
                   // No discards the row edits and any module-level edit, then lets the move go
                   // ahead.
-                  item.CancelEdit();
+                  if (item != null) item.CancelEdit();
                   if (IsEditing)
                   {
                     CancelEdit();
