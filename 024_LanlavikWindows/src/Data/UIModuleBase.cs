@@ -28,11 +28,23 @@ namespace Lanlavik.Windows.Data
     #region Static contructor
 
     /// <summary>
-    /// Shared by every instance of this closed generic type. The constructor subscribes to its
-    /// Changing event, which fires for any instance, so the handler passes on the sender it
-    /// receives.
+    /// Shared by every instance of this closed generic type. The static constructor subscribes once
+    /// to its Changing event, which fires for any instance, and forwards it to the module that is
+    /// the sender.
     /// </summary>
     internal static readonly ViewValueProperty<TRootModel, UIModuleBase<TRootModel, TModuleManager>, bool> IsCriticalStateProperty = new ViewValueProperty<TRootModel, UIModuleBase<TRootModel, TModuleManager>, bool>("IsCriticalState");
+
+    static UIModuleBase()
+    {
+      IsCriticalStateProperty.Changing += IsCriticalStateProperty_Changing;
+    }
+
+    private static void IsCriticalStateProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<TRootModel, UIModuleBase<TRootModel, TModuleManager>, bool> e)
+    {
+      var module = sender as UIModuleBase<TRootModel, TModuleManager>;
+      if (module != null)
+        module.IsCriticalState_Changing(sender, e);
+    }
 
     #endregion
 
@@ -51,7 +63,6 @@ namespace Lanlavik.Windows.Data
                  {
                    UIModule = this
                  };
-      IsCriticalStateProperty.Changing += IsCriticalState_Changing;
       // Must come last: adding each option raises OnOptionsChanged, and overrides in derived
       // classes rely on the manager and the subscriptions being in place.
       InitializeOptions(options);
