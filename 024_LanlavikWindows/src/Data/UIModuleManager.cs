@@ -1431,7 +1431,10 @@ namespace Lanlavik.Windows.Data {
             ICollectionView iCollectionView = GetCollectionView(source);
             // The new-item placeholder is not editable, so it falls through to the source checks.
             if (iCollectionView != null && iCollectionView.CurrentItem != null && iCollectionView.CurrentItem != CollectionView.NewItemPlaceholder) {
-                ((IEditableObject)iCollectionView.CurrentItem).CancelEdit();
+                IEditableObject currentEditable = iCollectionView.CurrentItem as IEditableObject;
+                if (currentEditable != null) {
+                    currentEditable.CancelEdit();
+                }
             }
             else {
                 IEditableObject iEditableObject = source as IEditableObject;
