@@ -210,8 +210,8 @@ namespace Lanlavik.Windows.Data
 					BindingExpression bindingExpression = error.BindingInError as BindingExpression;
 					if (bindingExpression != null)
 					{
-						// The first binding still in error returns true. For a multi-binding only
-						// its last inner binding decides, and a non-BindingExpression counts as in
+						// The first binding still in error returns true. For a multi-binding any
+						// inner binding in error counts, and a non-BindingExpression counts as in
 						// error.
 						isValid = BindingHelper.GetHasError(bindingExpression);
 					}
@@ -223,7 +223,7 @@ namespace Lanlavik.Windows.Data
 							foreach (BindingExpressionBase bindingBase in multiBinding.BindingExpressions)
 							{
 								bindingExpression = bindingBase as BindingExpression;
-								isValid = bindingExpression == null || BindingHelper.GetHasError(bindingExpression);
+								isValid = isValid || bindingExpression == null || BindingHelper.GetHasError(bindingExpression);
 							}
 						}
 						else
@@ -372,8 +372,9 @@ namespace Lanlavik.Windows.Data
 			BindingExpression bindingError = e.Error.BindingInError as BindingExpression;
 			// Errors raised by a binding on the ToolTip property come from the error tooltip
 			// itself and must not produce a new marker. The binding is expected to be a
-			// BindingExpression; a MultiBindingExpression makes this cast return null.
-			if (bindingError.TargetProperty == ToolTipService.ToolTipProperty)
+			// BindingExpression; a MultiBindingExpression makes this cast return null, and such
+			// an error is not managed here.
+			if (bindingError == null || bindingError.TargetProperty == ToolTipService.ToolTipProperty)
 			{
 				return false;
 			}
@@ -1572,10 +1573,13 @@ namespace Lanlavik.Windows.Data
 				// Stays true until the active form gets focus. While it is true, a later
 				// SetFocusOnComponentInViolation aborts the still pending restore so only the
 				// newest target gets focus.
-				_isAlreadyFocusingAnElement = true;
-				// Unsubscribed in UiFormBase_GotFocus, which casts the sender to UIFormBase, so
-				// the active form is expected to derive from UIFormBase.
-				activeForm.GotFocus += new RoutedEventHandler(UiFormBase_GotFocus);
+				if (activeForm != null)
+				{
+					_isAlreadyFocusingAnElement = true;
+					// Unsubscribed in UiFormBase_GotFocus, which casts the sender to UIFormBase, so
+					// the active form is expected to derive from UIFormBase.
+					activeForm.GotFocus += new RoutedEventHandler(UiFormBase_GotFocus);
+				}
 				FocusManagerBehavior focusManagerBehavior = Lanlavik.Windows.Controls.Internal.FocusManagerBehaviorFactory.GetBehavior(componentRestoreFocus.GetType());
 				FocusManagerContext managerData = focusManagerBehavior.GetContext(componentRestoreFocus);
 
