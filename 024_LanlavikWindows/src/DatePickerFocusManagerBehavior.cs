@@ -47,9 +47,10 @@ namespace Lanlavik.Windows
 
 				bool isFocused = false;
 
-				// This assumes the element is an ExtendedDatePicker. Any other FrameworkElement
-				// throws a NullReferenceException.
-				DatePickerTextBox textbox = (visualElement as ExtendedDatePicker).TextBox;
+				// Only an ExtendedDatePicker exposes its inner text box. Any other FrameworkElement
+				// is not focused.
+				ExtendedDatePicker extendedPicker = visualElement as ExtendedDatePicker;
+				DatePickerTextBox textbox = extendedPicker != null ? extendedPicker.TextBox : null;
 				if (textbox != null)
 				{
 					// Focus goes to the inner text box so that the picker takes typing like a text
