@@ -492,6 +492,14 @@ namespace Lanlavik.Windows.DocumentManagement.Attachment
 
 				if (businessResult.IsSuccess == true)
 				{
+					foreach (AttachmentEntityView entityView in CurrentItems)
+					{
+						if (entityView.Mode != AttachmentMode.Browse)
+						{
+							((AttachmentEntity)entityView.UpdatedEntity).Mode = AttachmentMode.Browse;
+						}
+					}
+
 					//	Evènement au module appelant
 					OnNotifyAttachment(attachmentModified, attachmentSaved);
 				}
