@@ -16,6 +16,8 @@ namespace Lanlavik.Windows.DocumentManagement.Viewers
     public partial class InternalViewerForXps : InternalViewerBase
 #pragma warning restore 1591
     {
+        private XpsDocument _xpsDocument;
+
         #region Ctors
 
         /// <summary>
@@ -64,10 +66,8 @@ namespace Lanlavik.Windows.DocumentManagement.Viewers
         /// <param name="fileName">Le nom et le chemin du fichier à ouvrir</param>
         protected virtual void InitializeDocument(string fileName)
         {
-            using (var document = new XpsDocument(fileName, FileAccess.Read))
-            {
-                xNativeViewer.Document = document.GetFixedDocumentSequence();
-            }
+            _xpsDocument = new XpsDocument(fileName, FileAccess.Read);
+            xNativeViewer.Document = _xpsDocument.GetFixedDocumentSequence();
         }
 
         /// <summary>
@@ -86,6 +86,11 @@ namespace Lanlavik.Windows.DocumentManagement.Viewers
         protected override void CloseFile(string oldFileName)
         {
             xNativeViewer.Document = null;
+            if (_xpsDocument != null)
+            {
+                _xpsDocument.Close();
+                _xpsDocument = null;
+            }
         }
 
         /// <summary>
