@@ -43,7 +43,7 @@ namespace Lanlavik.Windows
             var fontFamily = new FontFamily(fontName);
 
             // The comparison ignores case, for example "tahoma" matches a family named "Tahoma".
-            return GetFontName(fontFamily).ToUpperInvariant().Equals(lFontName);
+            return (GetFontName(fontFamily) ?? "").ToUpperInvariant().Equals(lFontName);
         }
 
         /// <summary>
