@@ -655,11 +655,18 @@ namespace Lanlavik.Windows.Host
         public static DialogResult ShowDialog(UserControl userControl, object param, bool canForceValidationActiveForm)
         {
             object realParam = SetPresenterFromContext(userControl, param);
-
-            var presenter = GetPresenterFromForm(userControl);
-            // Same ordering rule as Show: the context is applied before the presenter is looked
-            // up.
-            return presenter.ShowDialog(userControl, realParam);
+            userControl.SetValue(ValidationScopeManager.CanForceValidationActiveFormProperty, canForceValidationActiveForm);
+            try
+            {
+                var presenter = GetPresenterFromForm(userControl);
+                // Same ordering rule as Show: the context is applied before the presenter is looked
+                // up.
+                return presenter.ShowDialog(userControl, realParam);
+            }
+            finally
+            {
+                userControl.SetValue(ValidationScopeManager.CanForceValidationActiveFormProperty, true);
+            }
         }
 
         /// <summary>
@@ -685,8 +692,16 @@ namespace Lanlavik.Windows.Host
         /// <returns>Un <see cref="DialogResult"/> associé aux boutons et au result</returns>
         public static DialogResult ShowDialog(UserControl userControl, DialogHostButton buttons, bool canForceValidationActiveForm)
         {
-            var presenter = GetPresenterFromForm(userControl);
-            return presenter.ShowDialog(userControl, buttons);
+            userControl.SetValue(ValidationScopeManager.CanForceValidationActiveFormProperty, canForceValidationActiveForm);
+            try
+            {
+                var presenter = GetPresenterFromForm(userControl);
+                return presenter.ShowDialog(userControl, buttons);
+            }
+            finally
+            {
+                userControl.SetValue(ValidationScopeManager.CanForceValidationActiveFormProperty, true);
+            }
         }
 
         /// <summary>
