@@ -273,14 +273,14 @@ namespace Lanlavik.Windows.Host
 
             bool isvalidated = true;
             // The list is copied first because CurrentForm changes and OnClosing handlers may
-            // change the collection during the loop. Copying into a UIFormBase array makes CopyTo
-            // throw if a listed view is not a UIFormBase.
-            UIFormBase[] listToIter = new UIFormBase[UserControlList.Count];
+            // change the collection during the loop. Listed views that are not a UIFormBase are
+            // skipped.
+            UserControl[] listToIter = new UserControl[UserControlList.Count];
             UserControlList.CopyTo(listToIter, 0);
             for (int i = 0; i < listToIter.Length; i++)
             {
                 // Fermeture des usercontrol enfants
-                var userCtrl = listToIter[i];
+                var userCtrl = listToIter[i] as UIFormBase;
                 if (userCtrl != null && !userCtrl.Equals(userControl))
                 {
                     // On y met le scope CurrentForm pour qu'il soit toujours renseigné, (utilisé dans les events Closing+/-)                    
@@ -315,8 +315,7 @@ namespace Lanlavik.Windows.Host
         /// <param name="userControl">exception</param>
         public virtual bool CloseAllButForm(UserControl userControl)
         {
-            // The closing action's own result is discarded, so this always returns true even if a
-            // view refuses to close.
+            // Returns false if any view refuses to close.
             return CloseAllBut(userControl, (UserControl controlToClose) => CloseControl(controlToClose));
         }
 
@@ -328,13 +327,15 @@ namespace Lanlavik.Windows.Host
                 // other panels stay open.
                 if (HaveTheSameSelector(userControl, controlToClose))
                 {
-                    CloseControl(controlToClose);
+                    return CloseControl(controlToClose);
                 }
+                return true;
             });
         }
 
-        private bool CloseAllBut(UserControl userControl, Action<UserControl> closeAction)
+        private bool CloseAllBut(UserControl userControl, Func<UserControl, bool> closeAction)
         {
+            bool allClosed = true;
             // The list is iterated from a snapshot because closing removes views from
             // UserControlList. The Contains check skips views that an earlier close has already
             // removed.
@@ -346,11 +347,14 @@ namespace Lanlavik.Windows.Host
                 var uc = listToIter[i];
                 if (UserControlList.Contains(uc) && uc != null && uc != userControl)
                 {
-                    closeAction(uc);
+                    if (!closeAction(uc))
+                    {
+                        allClosed = false;
+                    }
                 }
             }
-            // This always reports true; it does not collect the result of each closing action.
-            return true;
+            // Reports false when any closing action did not close its view.
+            return allClosed;
         }
 
         private static bool HaveTheSameSelector(UserControl userControl1, UserControl userControl2)
