@@ -43,12 +43,12 @@ namespace Lanlavik.Windows.Input
         private static void CurrentColor_PropertyChanged(DependencyObject obj, DependencyPropertyChangedEventArgs e)
         {
             ChooseColorAction action = (ChooseColorAction)obj;
-            // Every color change also executes the command right away, if it can run; Command must
-            // not be null here, or this throws.
+            // Every color change also executes the command right away, if it can run; nothing runs
+            // while Command is null.
             action.CommandParameter = e.NewValue;
             // CanExecute is checked with null while Execute receives the new color, so the command
             // cannot refuse a particular color.
-            if (action.Command.CanExecute(null))
+            if (action.Command != null && action.Command.CanExecute(null))
             {
                 action.Command.Execute(e.NewValue);
             }
