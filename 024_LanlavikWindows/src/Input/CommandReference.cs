@@ -12,12 +12,15 @@ namespace Lanlavik.Windows.Input
         #region Constructors
         public CommandReference()
         {
+            commandCanExecuteChanged = OnCommandCanExecuteChanged;
         }
         #endregion
 
         #region Events
 
         public event EventHandler CanExecuteChanged;
+
+        private readonly EventHandler commandCanExecuteChanged;
 
         #endregion
 
@@ -36,8 +39,8 @@ namespace Lanlavik.Windows.Input
 
         #region Methods
         /// <summary>
-        /// Moves the CanExecuteChanged subscribers from the old command to the new one; only
-        /// handlers added before the command was set are forwarded.
+        /// Moves the CanExecuteChanged forwarding from the old command to the new one; all
+        /// current subscribers are notified when the command raises the event.
         /// </summary>
         private static void OnCommandChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
@@ -46,11 +49,20 @@ namespace Lanlavik.Windows.Input
             ICommand newCommand = e.NewValue as ICommand;
             if (oldCommand != null)
             {
-                oldCommand.CanExecuteChanged -= commandReference.CanExecuteChanged;
+                oldCommand.CanExecuteChanged -= commandReference.commandCanExecuteChanged;
             }
             if (newCommand != null)
             {
-                newCommand.CanExecuteChanged += commandReference.CanExecuteChanged;
+                newCommand.CanExecuteChanged += commandReference.commandCanExecuteChanged;
+            }
+        }
+
+        private void OnCommandCanExecuteChanged(object sender, EventArgs e)
+        {
+            EventHandler handler = CanExecuteChanged;
+            if (handler != null)
+            {
+                handler(sender, e);
             }
         }
         #endregion
