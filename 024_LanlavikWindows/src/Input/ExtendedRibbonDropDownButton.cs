@@ -394,9 +394,11 @@ namespace Lanlavik.Windows.Input
                     }
                 }
             }
-            // The command is cleared on every call, even when only one of the two handlers is
-            // being removed.
-            ribbonDropDownButton.Command = null;
+            // The command is cleared only when both handlers are removed in the same call.
+            if (ribbonDropDownButton != null && canExecuteHandler != null && executedHandler != null)
+            {
+                ribbonDropDownButton.Command = null;
+            }
         }
 
         /// <summary>
@@ -465,7 +467,7 @@ namespace Lanlavik.Windows.Input
                             {
                                 if (ToolBarControlAction != null)
                                 {
-                                    if (rootOfToolBarActionBase != null)
+                                    if (rootOfToolBarActionBase != null && ReferenceEquals(triggersCombobox, this.VisualList[0]))
                                     {
                                         if (ToolBarRootAction.GetIsVisibleInMinimizedMode(ToolBarControlAction))
                                         {
