@@ -24,7 +24,7 @@ namespace Lanlavik.Windows.Input.Primitives
 		/// <summary>
 		/// Identifie la propriété de dépendance Level.
 		/// </summary>
-		public static readonly DependencyProperty LevelProperty = DependencyProperty.Register("Level", typeof(int), typeof(MenuActionBase), new PropertyMetadata(null));
+		public static readonly DependencyProperty LevelProperty = DependencyProperty.Register("Level", typeof(int), typeof(MenuActionBase), new PropertyMetadata(0));
 		/// <summary>
 		/// Indique si l'action est cochée (option de menu par exemple).
 		/// </summary>
@@ -43,6 +43,20 @@ namespace Lanlavik.Windows.Input.Primitives
 		public static readonly DependencyProperty IsSelectedProperty = DependencyProperty.Register("IsSelected", typeof(bool), typeof(MenuActionBase), new UIPropertyMetadata(false, IsSelectedPropertyChanged));
 
 		private ObservableCollection<MenuActionBase> _items;
+
+		/// <summary>
+		/// Clear removes the items one by one, so each removed child is reported with its old items.
+		/// </summary>
+		private sealed class MenuActionCollection : ObservableCollection<MenuActionBase>
+		{
+			protected override void ClearItems()
+			{
+				while (Count > 0)
+				{
+					RemoveAt(Count - 1);
+				}
+			}
+		}
 
 		private static readonly DependencyPropertyKey HasItemsPropertyKey = DependencyProperty.RegisterReadOnly("HasItems", typeof(bool), typeof(MenuActionBase), new PropertyMetadata(false));
 		/// <summary>
@@ -338,7 +352,7 @@ namespace Lanlavik.Windows.Input.Primitives
 			{
 				if (_items == null)
 				{
-					_items = new ObservableCollection<MenuActionBase>();
+					_items = new MenuActionCollection();
 					_items.CollectionChanged += OnItemCollectionChanged;
 				}
 				return _items;
