@@ -506,8 +506,12 @@ namespace Lanlavik.Windows.Input
                                     {
                                         triggersCombobox.Items.Remove(ToolBarControlAction.VisualList[i]);
                                     }
-                                    // Runs once for each drop-down in VisualList.
-                                    ToolBarControlAction.DoFinalize();
+                                    // Runs once, after the last drop-down in VisualList has
+                                    // dropped the child's elements.
+                                    if (ReferenceEquals(triggersCombobox, this.VisualList[this.VisualList.Count - 1]))
+                                    {
+                                        ToolBarControlAction.DoFinalize();
+                                    }
                                 }
                             }
                         }

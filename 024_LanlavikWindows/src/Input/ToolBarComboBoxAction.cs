@@ -416,8 +416,7 @@ namespace Lanlavik.Windows.Input
         }
 
         /// <summary>
-        /// Clears the combo box Command after detaching, so later handler subscriptions on that
-        /// visual are ignored.
+        /// Detaches the given handlers from the combo box command.
         /// </summary>
         internal override void RemoveCommandEventHandlers(FrameworkElement element, CanExecuteRoutedEventHandler canExecuteHandler, ExecutedRoutedEventHandler executedHandler)
         {
@@ -436,7 +435,6 @@ namespace Lanlavik.Windows.Input
                         command.Executed -= executedHandler;
                     }
                 }
-                combobox.Command = null;
             }
         }
 
@@ -469,7 +467,7 @@ namespace Lanlavik.Windows.Input
                             {
                                 if (newItem != null)
                                 {
-                                    if (rootAction != null && ToolBarRootAction.GetIsVisibleInMinimizedMode(newItem))
+                                    if (rootAction != null && ReferenceEquals(visual, this.VisualList[0]) && ToolBarRootAction.GetIsVisibleInMinimizedMode(newItem))
                                     {
                                         IMinimizedToolBarControlAction minimizedAction = newItem as IMinimizedToolBarControlAction;
                                         if (minimizedAction != null)
@@ -500,12 +498,10 @@ namespace Lanlavik.Windows.Input
                                             rootAction.MinimizedRibbon.Items.Remove(minimizedAction.GetMinimizedRibbonControl());
                                         }
                                     }
-                                    // Removes this action's own visuals, not oldItem's, from the
-                                    // items, and finalizes oldItem once per visual.
-                                    for (int i = this.VisualList.Count - 1; i >= 0; i--)
+                                    // Removes oldItem's visuals from the items.
+                                    for (int i = oldItem.VisualList.Count - 1; i >= 0; i--)
                                     {
-                                        ext.Items.Remove(this.VisualList[i]);
-                                        oldItem.DoFinalize();
+                                        ext.Items.Remove(oldItem.VisualList[i]);
                                     }
                                 }
                             }
@@ -516,6 +512,16 @@ namespace Lanlavik.Windows.Input
                         // are left untouched.
                         ext.Items.Clear();
                         break;
+                }
+            }
+            if (e.Action == NotifyCollectionChangedAction.Remove && e.OldItems != null)
+            {
+                foreach (ToolBarControlActionBase oldItem in e.OldItems)
+                {
+                    if (oldItem != null)
+                    {
+                        oldItem.DoFinalize();
+                    }
                 }
             }
         }

@@ -150,7 +150,7 @@ namespace Lanlavik.Windows.Input
                             {
                                 if (newItem != null)
                                 {
-                                    if (rootAction != null && ToolBarRootAction.GetIsVisibleInMinimizedMode(newItem))
+                                    if (rootAction != null && ReferenceEquals(ribbonGroup, this.VisualList[0]) && ToolBarRootAction.GetIsVisibleInMinimizedMode(newItem))
                                     {
                                         IMinimizedToolBarControlAction minimizedAction = newItem as IMinimizedToolBarControlAction;
                                         if (minimizedAction != null)
@@ -181,12 +181,16 @@ namespace Lanlavik.Windows.Input
                                         }
                                     }
                                     // Each of the child's visuals is removed in reverse order,
-                                    // then the child is finalized once per group visual.
+                                    // then the child is finalized once, after the last group
+                                    // visual.
                                     for (int i = oldItem.VisualList.Count - 1; i >= 0; i--)
                                     {
                                         ribbonGroup.Controls.Remove(oldItem.VisualList[i] as IRibbonControl);
                                     }
-                                    oldItem.DoFinalize();
+                                    if (ReferenceEquals(ribbonGroup, this.VisualList[this.VisualList.Count - 1]))
+                                    {
+                                        oldItem.DoFinalize();
+                                    }
                                 }
 
                             }

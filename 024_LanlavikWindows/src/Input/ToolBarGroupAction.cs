@@ -237,7 +237,7 @@ namespace Lanlavik.Windows.Input
                         {
                             if (item != null)
                             {
-                                if (root != null && ToolBarRootAction.GetIsVisibleInMinimizedMode(item))
+                                if (root != null && ReferenceEquals(ribbonGroup, VisualList[0]) && ToolBarRootAction.GetIsVisibleInMinimizedMode(item))
                                 {
                                     Primitives.IMinimizedToolBarControlAction minToolBar = item
                                         as Primitives.IMinimizedToolBarControlAction;

@@ -356,8 +356,7 @@ namespace Lanlavik.Windows.Input
             }
 
             // The change is replayed into every generated menu item. Minimized controls are added
-            // once per visual, so with several visuals the same minimized control is added more
-            // than once.
+            // with the first visual only.
             foreach (RibbonMenuItem ribbonMenuItem in this.VisualList)
             {
                 switch (e.Action)
@@ -373,7 +372,7 @@ namespace Lanlavik.Windows.Input
                                 if (action != null)
                                 {
                                     // if current action not already minimized...
-                                    if (toolBarRootAction != null && ToolBarRootAction.GetIsVisibleInMinimizedMode(action))
+                                    if (toolBarRootAction != null && ReferenceEquals(ribbonMenuItem, this.VisualList[0]) && ToolBarRootAction.GetIsVisibleInMinimizedMode(action))
                                     {
                                         IMinimizedToolBarControlAction minimizedAction = action as IMinimizedToolBarControlAction;
                                         if (minimizedAction != null)
@@ -413,10 +412,12 @@ namespace Lanlavik.Windows.Input
                                         ribbonMenuItem.Items.Remove(action.VisualList[i]);
                                     }
 
-                                    // The removed child is finalized inside the per-visual loop,
-                                    // so when this item has several visuals it is finalized once
-                                    // for each of them.
-                                    action.DoFinalize();
+                                    // The removed child is finalized once, after the last visual
+                                    // has dropped its elements.
+                                    if (ReferenceEquals(ribbonMenuItem, this.VisualList[this.VisualList.Count - 1]))
+                                    {
+                                        action.DoFinalize();
+                                    }
                                 }
                             }
                         }

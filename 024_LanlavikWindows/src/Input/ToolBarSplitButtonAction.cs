@@ -223,7 +223,7 @@ namespace Lanlavik.Windows.Input
 							{
 								if (controlAction != null)
 								{
-									if (root != null)
+									if (root != null && ReferenceEquals(sb, VisualList[0]))
 									{
 										var sizedVisibleInMinimizedModeAction = controlAction as IMinimizedToolBarControlAction;
 										if (ToolBarRootAction.GetIsVisibleInMinimizedMode(controlAction) 
@@ -257,12 +257,16 @@ namespace Lanlavik.Windows.Input
 										}
 									}
 									// Walks backwards so every visual of the removed child is
-									// taken out before DoFinalize releases it.
+									// taken out before DoFinalize releases it, once, after the
+									// last split button.
 									for (int j = controlAction.VisualList.Count - 1; j >= 0; j--)
 									{
 										sb.Items.Remove(controlAction.VisualList[j]);
 									}
-									controlAction.DoFinalize();
+									if (ReferenceEquals(sb, VisualList[VisualList.Count - 1]))
+									{
+										controlAction.DoFinalize();
+									}
 								}
 							}
 						}
