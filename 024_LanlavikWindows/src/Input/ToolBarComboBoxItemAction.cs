@@ -22,6 +22,8 @@ namespace Lanlavik.Windows.Input
         public bool IsSelected { get { return (bool)GetValue(IsSelectedProperty); } set { SetValue(IsSelectedProperty, value); } }
         #endregion
 
+        private RoutedEventHandler _selected;
+
         #region Refresh method
         /// <summary>
         /// Refresh the RibbonComboBoxItem state.
@@ -75,6 +77,10 @@ namespace Lanlavik.Windows.Input
             // One-way binding: selecting the item in the combo box does not update the action's
             // IsSelected, and a later local change on the item replaces the binding.
             item.SetBinding(ListBoxItem.IsSelectedProperty, new Binding("IsSelected") { Source = this, Mode = System.Windows.Data.BindingMode.OneWay });
+
+            if (_selected != null)
+                foreach (Delegate handler in _selected.GetInvocationList())
+                    item.Selected += (RoutedEventHandler)handler;
         }
         #endregion
 
@@ -84,10 +90,11 @@ namespace Lanlavik.Windows.Input
         /// </summary>
         public event RoutedEventHandler Selected
         {
-            // Handlers are attached only to items already in VisualList; items generated after
-            // subscribing do not receive this handler.
+            // Handlers are attached to items already in VisualList and kept for items generated
+            // after subscribing.
             add
             {
+                _selected += value;
                 foreach (FrameworkElement visual in VisualList)
                 {
                     RibbonComboBoxItem item = visual as RibbonComboBoxItem;
@@ -95,10 +102,11 @@ namespace Lanlavik.Windows.Input
                         item.Selected += value;
                 }
             }
-            // Removal also reaches only the current VisualList, so items generated since
-            // subscribing keep no handler and items dropped from the list keep theirs.
+            // Removal reaches only the current VisualList, so items dropped from the list
+            // keep their handlers.
             remove
             {
+                _selected -= value;
                 foreach (FrameworkElement visual in VisualList)
                 {
                     RibbonComboBoxItem item = visual as RibbonComboBoxItem;
@@ -113,7 +121,7 @@ namespace Lanlavik.Windows.Input
         /// </summary>
         public event RoutedEventHandler Unselected
         {
-            // Like Selected, only items that already exist when subscribing get the handler.
+            // Only items that already exist when subscribing get the handler.
             add
             {
                 foreach (FrameworkElement visual in VisualList)
