@@ -342,7 +342,7 @@ namespace Lanlavik.Windows.Input
         public static readonly DependencyProperty HasTabsProperty = HasTabsPropertyKey.DependencyProperty;
 
         // Identifies UseFormInDataContext property
-        public static readonly DependencyProperty UseFormInDataContextProperty = DependencyProperty.Register("IsFormDataContext", typeof(bool), typeof(ToolBarContextualTabGroupAction), new PropertyMetadata(false));
+        public static readonly DependencyProperty UseFormInDataContextProperty = DependencyProperty.Register("UseFormInDataContext", typeof(bool), typeof(ToolBarContextualTabGroupAction), new PropertyMetadata(false));
 
         // Identifies the RibbonContextualTabGroup property
         internal static readonly System.Windows.DependencyProperty RibbonContextualTabGroupProperty = System.Windows.DependencyProperty.Register("RibbonContextualTabGroup", typeof(Microsoft.Windows.Controls.Ribbon.RibbonContextualTabGroup), typeof(Lanlavik.Windows.Input.ToolBarContextualTabGroupAction), new System.Windows.UIPropertyMetadata(null));
