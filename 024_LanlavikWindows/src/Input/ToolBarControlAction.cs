@@ -21,6 +21,7 @@ namespace Lanlavik.Windows.Input
 		#region fields
 
 		private ObservableCollection<ToolBarControlActionBase> _controls;
+		private ToolBarControlActionBase[] _lastControls = new ToolBarControlActionBase[0];
 
 		#endregion fields
 
@@ -77,7 +78,7 @@ namespace Lanlavik.Windows.Input
 			foreach (var control in this.Controls)
 			{
 				controlContext = LocalizedResourceManager.GetResourceContext(control);
-				if (string.IsNullOrEmpty(controlContext) || string.Equals(controlContext, parentResourceContext, StringComparison.Ordinal))
+				if (string.IsNullOrEmpty(controlContext) || string.Equals(controlContext, oldValue, StringComparison.Ordinal))
 				{
 					LocalizedResourceManager.SetResourceContext(control, parentResourceContext);
 				}
@@ -181,7 +182,31 @@ namespace Lanlavik.Windows.Input
 						c.Parent = null;
 					}
 					break;
+				case NotifyCollectionChangedAction.Replace:
+					foreach (ToolBarControlActionBase c in e.OldItems)
+					{
+						c.Parent = null;
+					}
+					foreach (ToolBarControlActionBase c in e.NewItems)
+					{
+						c.Parent = this;
+					}
+					break;
+				case NotifyCollectionChangedAction.Reset:
+					foreach (ToolBarControlActionBase c in _lastControls)
+					{
+						if (!_controls.Contains(c))
+						{
+							c.Parent = null;
+						}
+					}
+					foreach (ToolBarControlActionBase c in _controls)
+					{
+						c.Parent = this;
+					}
+					break;
 			}
+			_lastControls = _controls.ToArray();
 			base.SetValue(HasControlsPropertyKey, _controls != null && _controls.Count > 0);
 			base.CoerceValue(ToolBarControlActionBase.VisibilityProperty);
 			ControlCollectionChanged(sender, e);
