@@ -260,7 +260,7 @@ namespace Lanlavik.Windows.Input
                         }
                         // Newly added controls pick up the group's resource context.
                         // OnResourceContextChanged only overwrites a child's context when it is
-                        // empty or already equal to the group's.
+                        // empty or equal to the old value, null here.
                         OnResourceContextChanged(null, LocalizedResourceManager.GetResourceContext(this));
                     }
                 }
@@ -317,6 +317,10 @@ namespace Lanlavik.Windows.Input
                 else if (e.Action == NotifyCollectionChangedAction.Reset)
                 {
                     ribbonGroup.Controls.Clear();
+                    if (toAdd != null)
+                    {
+                        toAdd.ControlSizeDefinitions.Clear();
+                    }
                 }
             }
         }
@@ -430,8 +434,6 @@ namespace Lanlavik.Windows.Input
                         command.Executed -= executedHandler;
                     }
                 }
-                // The group's command is always cleared, whichever handlers were passed in.
-                ribbonGroup.Command = null;
             }
         }
 
@@ -463,9 +465,9 @@ namespace Lanlavik.Windows.Input
             {
                 string currentItemResourceContext = LocalizedResourceManager.GetResourceContext(item);
                 // Controls that carry a resource context different from the group's keep it. Only
-                // those with none, or with the group's context, are set.
+                // those with none, or with the group's previous context, are set.
                 if (string.IsNullOrEmpty(currentItemResourceContext)
-                    || string.Equals(currentItemResourceContext, context, StringComparison.Ordinal))
+                    || string.Equals(currentItemResourceContext, oldValue, StringComparison.Ordinal))
                 {
                     LocalizedResourceManager.SetResourceContext(item, context);
                 }

@@ -138,8 +138,9 @@ namespace Lanlavik.Windows.Input
             foreach (ToolBarGroupAction group in Groups)
             {
                 string groupContext = LocalizedResourceManager.GetResourceContext(group);
-                // Groups with a context of their own keep it.
-                if (string.IsNullOrEmpty(groupContext) || string.Equals(groupContext, context, StringComparison.Ordinal))
+                // Groups with a context of their own keep it; those with none, or with the tab's
+                // previous context, are set.
+                if (string.IsNullOrEmpty(groupContext) || string.Equals(groupContext, oldValue, StringComparison.Ordinal))
                 {
                     LocalizedResourceManager.SetResourceContext(group, context);
                 }
