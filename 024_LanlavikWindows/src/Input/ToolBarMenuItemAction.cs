@@ -108,6 +108,15 @@ namespace Lanlavik.Windows.Input
             // The cast is never checked because this callback is only registered for
             // ToolBarMenuItemAction.
             ToolBarMenuItemAction action = sender as ToolBarMenuItemAction;
+            foreach (FrameworkElement element in action.VisualList)
+            {
+                MenuItem menuItem = element as MenuItem;
+                if (menuItem != null)
+                {
+                    menuItem.IsCheckable = action.IsChecked.HasValue;
+                }
+            }
+
             action.OnIsCheckedChanged(new ValueChangedEventArgs(e.OldValue, e.NewValue));
         }
 
@@ -214,6 +223,7 @@ namespace Lanlavik.Windows.Input
             // All of these bindings are one-way, so state changes made on the ribbon item itself
             // never flow back into this action.
             ribbonmenuItem.SetBinding(MenuItem.IsCheckedProperty, commandBinding);
+            ribbonmenuItem.IsCheckable = this.IsChecked.HasValue;
 
             // Initialize the Control
             base.InitializeRibbonElement(element);
@@ -285,9 +295,7 @@ namespace Lanlavik.Windows.Input
                     }
                 }
 
-                // The command is cleared even when no handler was removed. After any removal the
-                // element therefore has no command until it is initialized again.
-                ribbonMenuItem.Command = null;
+                // The command itself is kept, so the element still works after a removal.
             }
         }
 
@@ -306,8 +314,8 @@ namespace Lanlavik.Windows.Input
 
             remove
             {
-                // Unsubscribing also nulls the Command of each element through
-                // RemoveCommandEventHandlers, so every element loses its command.
+                // Unsubscribing detaches the handler from the commands of the elements that exist
+                // now; each element keeps its command.
                 foreach (FrameworkElement element in this.VisualList)
                 {
                     this.RemoveCommandEventHandlers(element, value, null);
@@ -471,9 +479,11 @@ namespace Lanlavik.Windows.Input
             private static void OnIsCheckedPropertyChanged(System.Windows.DependencyObject sender, DependencyPropertyChangedEventArgs e)
             {
                 ExtendedRibbonMenuItem instance = sender as ExtendedRibbonMenuItem;
-                // A null IsChecked (and also any non-bool value, which the cast turns into null)
-                // makes HasValue false.
-                instance.IsCheckable = ((bool?)e.NewValue).HasValue;
+                // The ribbon IsChecked is a plain bool, so the nullable value is read from the
+                // bound action.
+                BindingExpression expression = BindingOperations.GetBindingExpression(instance, MenuItem.IsCheckedProperty);
+                ToolBarMenuItemAction action = expression != null ? expression.DataItem as ToolBarMenuItemAction : null;
+                instance.IsCheckable = action != null ? action.IsChecked.HasValue : e.NewValue is bool;
             }
 
             /// <inheritdoc/>
