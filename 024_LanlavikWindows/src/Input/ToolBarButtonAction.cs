@@ -204,9 +204,7 @@ namespace Lanlavik.Windows.Input
         }
 
         /// <summary>
-        /// Besides detaching the handlers, this clears the button's Command whatever handler was
-        /// given. A later CanExecute or Executed subscription on that visual therefore finds no
-        /// command and is ignored.
+        /// Detaches the given handlers from the button command.
         /// </summary>
         internal override void RemoveCommandEventHandlers(FrameworkElement element, CanExecuteRoutedEventHandler canExecuteHandler, ExecutedRoutedEventHandler executedHandler)
         {
@@ -225,7 +223,6 @@ namespace Lanlavik.Windows.Input
                         command.Executed -= executedHandler;
                     }
                 }
-                button.Command = null;
             }
         }
        

@@ -149,10 +149,6 @@ namespace Lanlavik.Windows.Input
 						ribbonCommand.Executed -= executedHandler;
 					}
 				}
-				// The command is cleared even when no handler was removed, so after removal the
-				// button no longer executes anything.
-				sb.Command = null;
-				
 			}
 		}
 

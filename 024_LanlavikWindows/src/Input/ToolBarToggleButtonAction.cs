@@ -109,9 +109,6 @@ namespace Lanlavik.Windows.Input
                     if (canExecuteHandler != null) cmd.CanExecute -= canExecuteHandler;
                     if (executedHandler != null) cmd.Executed -= executedHandler;
                 }
-                // Removing any handler clears the button's Command, which also drops the command
-                // binding's value, so later adds on this element find no command.
-                k.Command = null;
             }
         }
 
