@@ -119,9 +119,9 @@ namespace Lanlavik.Windows.Input
 			{
 				ICheckable checkableActionChild = childAction as ICheckable;
 
-				// Every child is cast to ICheckable and read through IsChecked.Value, so all
-				// children must be checkable with a non-null IsChecked.
-				if (checkableActionChild.IsChecked.Value)
+				// Non-checkable children are skipped; checkable children are read through
+				// IsChecked.Value, so they must have a non-null IsChecked.
+				if (checkableActionChild != null && checkableActionChild.IsChecked.Value)
 				{
 					anyChildChecked = true;
 					break;
