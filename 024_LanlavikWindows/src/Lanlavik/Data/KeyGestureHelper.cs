@@ -77,9 +77,9 @@ namespace Lanlavik.Data
 			// removes at most one input binding.
 			for (int i = 0, y = 0; i < innerInputList.Count && y < nbKeyGesture; i++)
 			{
-				// This assumes every class input binding has a KeyGesture. A mouse gesture makes
-				// inputBinding null and throws.
+				// Input bindings without a KeyGesture (for example mouse gestures) are skipped.
 				KeyGesture inputBinding = innerInputList[i].Gesture as KeyGesture;
+				if (inputBinding == null) continue;
 				foreach (var keyGesture in keyGestures)
 				{
 					if (inputBinding.Modifiers == keyGesture.Modifiers && inputBinding.Key == keyGesture.Key)
@@ -109,8 +109,9 @@ namespace Lanlavik.Data
 					IList innerCommandBindings = typeof(CommandBindingCollection).GetField("_innerCBList", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(entry.Value) as IList;
 					foreach (CommandBinding command in innerCommandBindings)
 					{
-						RoutedUICommand uiCommand = command.Command as RoutedUICommand;
-						// Removing a gesture from a RoutedUICommand changes that command
+						RoutedCommand uiCommand = command.Command as RoutedCommand;
+						if (uiCommand == null) continue;
+						// Removing a gesture from a RoutedCommand changes that command
 						// everywhere it is used, not just for typeControl.
 						InputGestureCollection inputGestures = uiCommand.InputGestures;
 						// The loop runs backwards so that RemoveAt does not skip the element after
@@ -118,6 +119,7 @@ namespace Lanlavik.Data
 						for (int i = inputGestures.Count - 1; i >= 0; i--)
 						{
 							KeyGesture inputBinding = inputGestures[i] as KeyGesture;
+							if (inputBinding == null) continue;
 							foreach (var keyGesture in keyGestures)
 							{
 								if (inputBinding.Modifiers == keyGesture.Modifiers && inputBinding.Key == keyGesture.Key)
