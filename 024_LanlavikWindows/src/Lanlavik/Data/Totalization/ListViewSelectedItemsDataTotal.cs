@@ -73,9 +73,10 @@ namespace Lanlavik.Data.Totalization
 					}
 					break;
 				case NotifyCollectionChangedAction.Reset:
-					// A reset carries no item lists, so the totals are cleared rather than
-					// adjusted.
+					// A reset carries no item lists, so the totals are cleared and recomputed
+					// from the current selection rather than adjusted.
 					this.ClearTotals();
+					this.InitTotals();
 					break;
 				// Moving an item within the selection leaves its totals unchanged.
 				case NotifyCollectionChangedAction.Move:
