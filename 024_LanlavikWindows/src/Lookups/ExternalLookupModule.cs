@@ -85,8 +85,8 @@ namespace Lanlavik.Windows.Lookups
 		{
 			get
 			{
-				// Built lazily over the uncommitted keys; it is not rebuilt when the manager
-				// changes, so it can keep the first manager's keys.
+				// Built lazily over the uncommitted keys; it is rebuilt after the manager
+				// changes.
 				if (_fastSelectedKeys == null)
 					_fastSelectedKeys = new FastCollection(this.CurrentLookupManager.UncommitedSelectedKeys);
 				return _fastSelectedKeys;
@@ -162,6 +162,7 @@ namespace Lanlavik.Windows.Lookups
 				if (_currentManager == value)
 					return;
 				_currentManager = value;
+				_fastSelectedKeys = null;
 			}
 		}
 

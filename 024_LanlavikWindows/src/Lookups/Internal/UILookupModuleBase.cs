@@ -517,7 +517,13 @@ namespace Lanlavik.Windows.Lookups.Internal
         LookupManagerBase ILookupModule.CurrentManager
         {
             get { return _currentManager; }
-            set { _currentManager = value; }
+            set
+            {
+                // The fast key set wraps the manager's keys, so it is rebuilt for a new manager.
+                if (_currentManager != value)
+                    _fastSelectedKeys = null;
+                _currentManager = value;
+            }
         }
 
         IList ILookupModule.Items
