@@ -65,8 +65,8 @@ namespace Lanlavik.Windows.Lookups.Internal.LookupKinds
 			{
 				var toto = new ResourceDictionary();
 				// Builds a pack URI to the resource file inside the given assembly, using the
-				// assembly's full name.
-				toto.Source = new Uri(String.Format(System.Globalization.CultureInfo.CurrentCulture, @"pack://application:,,,/{0};component/{1}", assembly.FullName, ressourcePath));
+				// assembly's short name.
+				toto.Source = new Uri(String.Format(System.Globalization.CultureInfo.CurrentCulture, @"pack://application:,,,/{0};component/{1}", assembly.GetName().Name, ressourcePath));
 
 				_kinds.MergedDictionaries.Add(toto);
 			}
