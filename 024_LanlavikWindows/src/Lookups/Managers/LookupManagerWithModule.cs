@@ -460,9 +460,9 @@ namespace Lanlavik.Windows.Lookups.Managers
                     viocol.Add(vio.ErrorKind, vio.Level, vio.Message, vio.Parameters);
                 }
                 br = br2;
-                // Thrown on the bound entity's own view, not on the editable view found above;
-                // lookupVieInterne is dereferenced here whichever way the source resolved.
-                lookupVieInterne.ThrowBusinessResultInternal(br); 
+                // Thrown on the bound entity's own view when one was resolved, otherwise on the
+                // editable view found above.
+                (lookupVieInterne ?? vie).ThrowBusinessResultInternal(br); 
             }
             else
                 vie.ThrowBusinessResultInternal(br); 
