@@ -377,6 +377,8 @@ namespace Lanlavik.Windows.Lookups.Managers
                     }
                     if (item == null)
                         view.MoveCurrentToFirst();
+                    else
+                        view.MoveCurrentTo(item);
                 }
                 // Plugin-set keys are honoured for one positioning only.
                 UncommitedSelectedKeySetByPlugin = false;
