@@ -52,7 +52,7 @@ namespace Lanlavik.Windows.Media
                     try
                     {
                         // Opened read-only. When the key is absent the property returns null, and
-                        // RealVersionDirectX then looks up null in its table.
+                        // RealVersionDirectX then returns null as well.
                         RegistryKey rk = LocalMachineRegistry.OpenSubKey(@"SOFTWARE\Microsoft\DirectX", false);
                         if (rk != null)
                         {
@@ -141,10 +141,9 @@ namespace Lanlavik.Windows.Media
             // Null or empty input falls back to the installed version read from the registry.
             developmentVersion = string.IsNullOrEmpty(developmentVersion) ? DevelopmentVersionDirectX : developmentVersion;
 
-            // The indexer gives null for a version not in the table, and ToString then throws
-            // NullReferenceException. Keys must match the registry string exactly, so both the
-            // "00" and "0000" spellings are listed.
-            return new System.Collections.Hashtable() 
+            // A missing version or one not in the table gives null. Keys must match the registry
+            // string exactly, so both the "00" and "0000" spellings are listed.
+            return developmentVersion == null ? null : new System.Collections.Hashtable() 
         {
          { "4.02.0095" , "1.0"  },
          { "4.03.00.1096" , "2.0"  },
@@ -176,7 +175,7 @@ namespace Lanlavik.Windows.Media
          { "4.09.00.0904" , "9.0c"  },
          { "4.09.0000.0904" , "9.0c"  },
          { "6.0.6000.16386" , "10.0"  },
-         { "6.0.6001.18000" , "10.1"  }}[developmentVersion].ToString();
+         { "6.0.6001.18000" , "10.1"  }}[developmentVersion] as string;
         }
 
         // d'après http://www.codeproject.com/KB/WMI/WMIDemo.aspx
@@ -244,8 +243,7 @@ namespace Lanlavik.Windows.Media
                     if (!data.Key.Equals("CSName"))
                         fieldValues.Add("OperatingSystem_" + data.Key, data.Value);
 
-                // RealVersionDirectX throws when the registry version is absent or unknown, so
-                // this whole property throws with it.
+                // RealVersionDirectX gives null when the registry version is absent or unknown.
                 fieldValues.Add("DirectX", RealVersionDirectX);
                 fieldValues.Add("RenderTier", RenderTier);
 
