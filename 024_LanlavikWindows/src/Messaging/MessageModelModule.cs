@@ -139,7 +139,7 @@ namespace Lanlavik.Windows.Messaging
 		{
 			// Recomputed whenever the selection moves. This property and ContentHtmlVisibility are
 			// always opposite, so only one set of buttons shows.
-			get { return CurrentItems.CurrentItem.IsHtml ? Visibility.Collapsed : Visibility.Visible; }
+			get { return CurrentItems.CurrentItem != null && CurrentItems.CurrentItem.IsHtml ? Visibility.Collapsed : Visibility.Visible; }
 		}
 		/// <summary>
 		/// Visibilité des boutons selon que le message sélectionné est html
@@ -147,7 +147,7 @@ namespace Lanlavik.Windows.Messaging
 		[Lanlavik.Data.DependOn("CurrentItems.CurrentPosition")]
 		public Visibility ContentHtmlVisibility
 		{
-			get { return CurrentItems.CurrentItem.IsHtml ? Visibility.Visible : Visibility.Collapsed; }
+			get { return CurrentItems.CurrentItem != null && CurrentItems.CurrentItem.IsHtml ? Visibility.Visible : Visibility.Collapsed; }
 		}
 
 		#endregion
