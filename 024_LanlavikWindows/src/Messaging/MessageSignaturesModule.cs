@@ -156,9 +156,12 @@ namespace Lanlavik.Windows.Messaging
 				// Guid.Empty means no default, and the label from resources is shown instead.
 				if (!Equals(this.DefaultSignatureGuid, Guid.Empty))
 				{
-					// First throws when DefaultSignatureGuid points at no loaded item, so the Guid
-					// must be cleared whenever that signature leaves the list.
-					result = this.CurrentItems.First(x => Equals(x.MessageSignature.Id, this.DefaultSignatureGuid)).MessageSignature.Label;
+					// When DefaultSignatureGuid points at no loaded item, the none label is kept.
+					var uiDefaultSignature = this.CurrentItems.FirstOrDefault(x => Equals(x.MessageSignature.Id, this.DefaultSignatureGuid));
+					if (uiDefaultSignature != null)
+					{
+						result = uiDefaultSignature.MessageSignature.Label;
+					}
 				}
 				return result;
 			}
@@ -219,8 +222,9 @@ namespace Lanlavik.Windows.Messaging
 			//On sort de l'enregistrement si la valeur n'a pas bien été mise à jour dans le contexte de données (cf TFS : 163944).
 			if (!BindingHelper.UpdateSourceFromFocusedElement())
 			{
-				// A failed binding update leaves e.Success untouched and writes nothing, so the
+				// A failed binding update fails the save and writes nothing, so the
 				// last keystroke in the focused field is never lost or saved half way.
+				e.Success = false;
 				return;
 			}
 
