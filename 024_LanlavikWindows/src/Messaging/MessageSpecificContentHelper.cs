@@ -9,8 +9,8 @@ namespace Lanlavik.Windows.Messaging
 	internal class MessageSpecificContentHelper
 	{
 		/// <summary>
-		/// Only the original-message block gets an id attribute; the signature is wrapped in a bare
-		/// DIV.
+		/// The original-message block and the signature block are each wrapped in a DIV carrying
+		/// an id attribute.
 		/// </summary>
 		private const string SPECIFIC_CONTENT_TAG_NAME = "DIV";
 
@@ -132,9 +132,9 @@ namespace Lanlavik.Windows.Messaging
 
 		/// <summary>
 		/// Reply with content "X" and signature "S" gives
-		/// "&lt;BR&gt;&lt;BR&gt;&lt;DIV&gt;S&lt;/DIV&gt;&lt;BR&gt;&lt;DIV
+		/// "&lt;BR&gt;&lt;BR&gt;&lt;DIV id=MESSAGE_SIGNATURE&gt;S&lt;/DIV&gt;&lt;BR&gt;&lt;DIV
 		/// id=ORIGINAL_MESSAGE&gt;X&lt;/DIV&gt;". Non-reply "Hi" with "S" gives
-		/// "&lt;P&gt;Hi&lt;/P&gt;&lt;DIV&gt;S&lt;/DIV&gt;". With neither reply content nor a
+		/// "&lt;P&gt;Hi&lt;/P&gt;&lt;DIV id=MESSAGE_SIGNATURE&gt;S&lt;/DIV&gt;". With neither reply content nor a
 		/// signature, it throws.
 		/// </summary>
 		public static string GetHtmlContentToLoad(string initialMessageHtmlContent, bool isMailReply, string defaultSignatureHtmlContent)
@@ -216,7 +216,7 @@ namespace Lanlavik.Windows.Messaging
 			Requires.NotNullOrEmpty(specificContentId, "specificContentId");
 			Requires.NotNullOrEmpty(specificHtmlContent, "specificHtmlContent");
 
-			if (String.Equals(ORIGINAL_MESSAGE_TAG_ID, specificContentId))
+			if (String.Equals(ORIGINAL_MESSAGE_TAG_ID, specificContentId) || String.Equals(SIGNATURE_TAG_ID, specificContentId))
 			{
 				return String.Format(System.Globalization.CultureInfo.CurrentCulture,
 					"<{0} id={1}>{2}</{0}>", SPECIFIC_CONTENT_TAG_NAME, specificContentId, specificHtmlContent);

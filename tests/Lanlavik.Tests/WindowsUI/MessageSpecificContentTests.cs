@@ -22,7 +22,7 @@ namespace Lanlavik.Tests.WindowsUI
         {
             string loaded = MessageSpecificContentHelper.GetHtmlContentToLoad(Original, true, "<P>Farm A</P>");
 
-            Assert.Equal("<BR><BR><DIV><P>Farm A</P></DIV><BR><DIV id=ORIGINAL_MESSAGE>" + Original + "</DIV>", loaded);
+            Assert.Equal("<BR><BR><DIV id=MESSAGE_SIGNATURE><P>Farm A</P></DIV><BR><DIV id=ORIGINAL_MESSAGE>" + Original + "</DIV>", loaded);
 
             // The editor gives the identifier back quoted, among other attributes, after the user wrote around it.
             string edited = "<P>Answer</P>" + loaded.Replace("<DIV id=ORIGINAL_MESSAGE>", "<DIV class=quote id=\"ORIGINAL_MESSAGE\" style=\"color: gray\">") + "<P>after</P>";
