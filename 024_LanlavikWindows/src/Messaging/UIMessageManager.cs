@@ -339,16 +339,15 @@ namespace Lanlavik.Windows.Messaging
       messageEditContext.IsMailReply = false;
       messageEditContext.DefaultSignature = false;
       // This recursion repeats until the user cancels, saves without a mail client or the send
-      // succeeds. The failed send result is merged into the result here and also passed to the new
-      // dialog through InternalBusinessResult, so errors from every failed attempt build up in the
-      // returned result.
-      result.Merge(OpenMesageEditForm(new MessageEditParameters
+      // succeeds. The failed send result is passed to the new dialog through InternalBusinessResult,
+      // and the returned result is the one from the last attempt.
+      result = OpenMesageEditForm(new MessageEditParameters
       {
         MessageManager = this,
         Message = uiMessageEditForm.EditedMessage.DeepCopy(),
         EditingContext = messageEditContext,
         InternalBusinessResult = sendMailResult
-      }));
+      });
       return result;
     }
 
