@@ -45,6 +45,7 @@ namespace Lanlavik.Windows
 			}
 
 			string textToPrint = string.Empty;
+			bool isFirstPage = true;
 			string remainingTextToPrint = string.Empty;      
 			pd.PrintPage +=
 				new PrintPageEventHandler(
@@ -53,10 +54,11 @@ namespace Lanlavik.Windows
 					// Number of text lines that fit between the top and bottom margins;
 					// fractional, so the page-break test compares against a non-integer.
 					double LinesPerPage = ev.MarginBounds.Height / _font.GetHeight(ev.Graphics);
-                    // An empty remainder marks the first page, so printing restarts from the full
-                    // text; empty input text therefore prints a blank page.
-                    if (string.IsNullOrEmpty(remainingTextToPrint))
+                    // The first page starts from the full text; empty input text therefore
+                    // prints a blank page.
+                    if (isFirstPage)
                     {
+                        isFirstPage = false;
                         textToPrint = text;
                         remainingTextToPrint = text;
                     }
@@ -93,8 +95,9 @@ namespace Lanlavik.Windows
                             // The cut point adds the line count to the window start; the remainder
                             // becomes the next page's text, which the PrintPage handler picks up
                             // on its next call.
-                            remainingTextToPrint = textToPrint.Substring(charCounter - _CharPerLines + currentLinesCounter);
-							textToPrint = textToPrint.Substring(0, charCounter - _CharPerLines + currentLinesCounter);
+                            int cutIndex = Math.Min(charCounter - _CharPerLines + currentLinesCounter, textToPrint.Length);
+                            remainingTextToPrint = textToPrint.Substring(cutIndex);
+							textToPrint = textToPrint.Substring(0, cutIndex);
                             // Tells the print system to raise PrintPage again for the remaining
                             // text.
                             ev.HasMorePages = true;
