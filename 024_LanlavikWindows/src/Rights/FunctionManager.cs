@@ -526,6 +526,10 @@ namespace Lanlavik.Windows.Rights
                     fe.SizeChanged += new SizeChangedEventHandler(FunctionManager_SizeChanged);
                     FunctionManager.SetMustRaiseFunctionWhenRendered(fe, false);
                 }
+                else
+                {
+                    DoRefreshComponent(component);
+                }
             }
             else
             {
