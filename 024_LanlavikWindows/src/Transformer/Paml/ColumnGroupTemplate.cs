@@ -37,7 +37,7 @@ namespace Lanlavik.Windows.Transformer.Paml
                         var columnNumber = 0;
                         foreach (XmlNode childNode in dataGridColumn.ChildNodes)
                         {
-                            var columnGroupAttribute = childNode.Attributes["ColumnGroupId"];
+                            var columnGroupAttribute = childNode.Attributes == null ? null : childNode.Attributes["ColumnGroupId"];
                             if (columnGroupAttribute != null && columnGroupAttribute.Value == node.Attributes["Id"].Value)
                             {
                                 // get type to add better column alias
