@@ -51,10 +51,12 @@ namespace Lanlavik.Windows.Transformer.Paml.Designer
         protected override void UpdateValuesFromValue()
         {
             BeginEdit();
-            // Values is only created when missing, and existing entries are not cleared before
+            // Values is only created when missing, and existing entries are cleared before
             // adding.
             if (Values == null)
                 Values = new List<string>();
+            else
+                Values.Clear();
             if (Value != null)
             {
                 // A value of "OK,Cancel" gives two pieces; an empty value gives one empty piece.

@@ -202,8 +202,8 @@ namespace Lanlavik.Windows.Transformer.Paml.Designer
         }
 
         /// <summary>
-        /// Adds Value to the list on each call rather than replacing it, so repeated calls can
-        /// leave several entries; a null Value empties the list.
+        /// Replaces the list with Value, so repeated calls leave one entry; a null Value empties
+        /// the list.
         /// </summary>
         protected virtual void UpdateValuesFromValue()
         {
@@ -213,6 +213,7 @@ namespace Lanlavik.Windows.Transformer.Paml.Designer
             }
             if (Value != null)
             {
+                Values.Clear();
                 Values.Add(Value);
             }
 
