@@ -249,6 +249,10 @@ namespace Lanlavik.Windows.Transformer.Paml.Designer
             // Searches from the root element for the InputSettings node; the new setting is added
             // there and shared by id.
             IElementBaseView inputSettingsNode = (IElementBaseView)parameter.ParentView.FindAll(Lanlavik.Transformer.Paml.Designer.Model.ElementBase.ROOTELEMENTID, "InputSettings").FirstOrDefault();
+            if (inputSettingsNode == null)
+            {
+                return;
+            }
             IElementBaseView settingView = inputSettingsNode.AddChild(Activator.CreateInstance(parameter.ElementTypeToAdd) as InputSettingBaseType);
             if (settingView != null)
             {
