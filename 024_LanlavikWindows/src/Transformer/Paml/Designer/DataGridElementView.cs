@@ -31,13 +31,13 @@ namespace Lanlavik.Windows.Transformer.Paml.Designer
         }
 
         /// <summary>
-        /// Only types that descend from DataGrid_ColumnGroupsElement may be added as children.
+        /// Only types that descend from DataGrid_ColumnsElement or DataGrid_ColumnGroupsElement may be added as children.
         /// </summary>
         public override System.Collections.Generic.IEnumerable<Type> AllowedChildrenAncestorsTypes
         {
             get
             {
-                return new List<Type>() { typeof(DataGrid_ColumnGroupsElement) };
+                return new List<Type>() { typeof(DataGrid_ColumnsElement), typeof(DataGrid_ColumnGroupsElement) };
             }
         }
 
