@@ -441,7 +441,7 @@ namespace Lanlavik.Windows.Transformer.Paml.Designer
 
         /// <summary>
         /// Appends the element as the last child of newParentId. The old parent's remaining
-        /// children keep their OrderNum values.
+        /// children are renumbered to close the gap.
         /// </summary>
         public virtual void MoveTo(int newParentId)
         {
@@ -461,6 +461,14 @@ namespace Lanlavik.Windows.Transformer.Paml.Designer
             module.CurrentElement = null;
 
             this.BeginEdit();
+
+            int oldOrderNum = this.OrderNum;
+            foreach (var itemView in this.AllElements.Where(item => ((IElementBaseView)item).ParentId == oldParentId
+                                                            && ((IElementBaseView)item).OrderNum > oldOrderNum))
+            {
+                ((IEditableObject)itemView).BeginEdit();
+                ((IElementBaseView)itemView).OrderNum -= 1;
+            }
 
             this.ParentId = newParentId;
 
