@@ -917,7 +917,7 @@ namespace Lanlavik.Windows.Transformer.Paml.Designer
             // Check if it is droppable
             if (dropView.AllowedChildrenAncestorsTypes == null || dropView.AllowedChildrenAncestorsTypes.Count() == 0) return;
             IElementBaseView dropViewParent = dropView.VisualParent as IElementBaseView;
-            if (dropView.CanBeAParentOf(dragView.GetType()) || dropViewParent.CanBeAParentOf(dragView.GetType()))
+            if (dropView.CanBeAParentOf(dragView.GetType()) || (dropViewParent != null && dropViewParent.CanBeAParentOf(dragView.GetType())))
             {
 				// Do not handle event
                 e.Handled = false;
