@@ -67,11 +67,11 @@ namespace Lanlavik.Windows.Transformer.Paml
                         PamlHelper.WriteStartElementProperty<Lanlavik.Windows.Controls.TablePanel>(Transformer, "TableRows", "i");
                         foreach (XmlNode childNode in propertyNode.ChildNodes)
                         {
-                            // The first child that is not a TableRow ends the row list, so any
-                            // rows after it are dropped.
+                            // A child that is not a TableRow is skipped, and the rows after it
+                            // are still written.
                             if (childNode.Name != "TableRow")
                             {
-                                break;
+                                continue;
                             }
 
                             PamlHelper.WriteStartElement<Lanlavik.Windows.Controls.TableRow>(Transformer, "i");
