@@ -249,7 +249,7 @@ namespace Lanlavik.Windows
                         FrameworkElement frameworkelement = null;
                         // The list comes from SaveFocus: index 0 is the deepest element and higher
                         // indices are its ancestors. The scan stops at the first loaded, focusable
-                        // FrameworkElement. If it reaches the end of the list, nothing is
+                        // FrameworkElement. If no entry qualifies, nothing is
                         // restored.
                         while ((frameworkelement == null || !frameworkelement.IsLoaded || !frameworkelement.Focusable) && i < restoreList.Count)
                         {
@@ -257,7 +257,7 @@ namespace Lanlavik.Windows
                             frameworkelement = currentFocusedManagerContext.Element as FrameworkElement;
                             i++;
                         }
-                        if (i == restoreList.Count)
+                        if (frameworkelement == null || !frameworkelement.IsLoaded || !frameworkelement.Focusable)
                         {
                             return;
                         }
