@@ -815,9 +815,9 @@ namespace Lanlavik.Windows
             // Before the first Loaded there is no default, so this call does nothing.
             if (_defaultFormatState != null)
             {
-                // The inherited context callback fires only when the value changes. Setting the
-                // same default instance again does not reapply the layout to the descendants.
-                SetFormatStateContext(_control, _defaultFormatState);
+                // The inherited context callback fires only when the value changes, so a copy of
+                // the default is set to reapply the layout to the descendants.
+                SetFormatStateContext(_control, _defaultFormatState.Clone());
             }
         }
     }
