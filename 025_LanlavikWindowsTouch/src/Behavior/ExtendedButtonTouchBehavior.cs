@@ -68,7 +68,7 @@ namespace Lanlavik.Windows.Touch.Behavior
             if (etbx != null)
             {
                 _isPressAndHoldEnabledOldValue = Stylus.GetIsPressAndHoldEnabled(etbx);
-                if (!_isPressAndHoldEnabledOldValue)
+                if (_isPressAndHoldEnabledOldValue)
                 {
                     Stylus.SetIsPressAndHoldEnabled(etbx, false);
                 }
