@@ -40,8 +40,15 @@ namespace Lanlavik.Windows.Touch.Behavior
             // to a control. It only makes sense to add it to a FrameworkElement, hence the cast.
             if (frameworkElement != null)
             {
-                // Only the new value is attached here. Clearing the property or replacing it does
-                // not detach the old behavior; detaching happens only through Unloaded.
+                // The old behavior, if any, is detached and no longer re-attaches on Loaded
+                // before the new value is attached.
+                var oldBehavior = (TouchBehavior)e.OldValue;
+                if (oldBehavior != null)
+                {
+                    if (GetIsTouchBehaviorAttached(frameworkElement))
+                        oldBehavior.Detach(frameworkElement);
+                    frameworkElement.Loaded -= oldBehavior.AttachHandler;
+                }
                 var behavior = (TouchBehavior)e.NewValue;
                 if (behavior != null)
                     behavior.Attach(frameworkElement);
