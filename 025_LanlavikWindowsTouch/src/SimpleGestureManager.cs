@@ -44,11 +44,13 @@ namespace Lanlavik.Windows.Touch
             UIElement container = obj as UIElement;
             if (container != null)
             {
-                // Any value other than NONE adds the handlers. Changing from one non-NONE value to
-                // another adds them again, so the handlers are subscribed twice and each touch is
-                // processed twice; setting NONE removes only one subscription.
+                // Any value other than NONE adds the handlers. Any earlier subscription is removed
+                // first, so changing from one non-NONE value to another keeps a single subscription.
                 if ((TypeGesture)args.NewValue != TypeGesture.NONE)
                 {
+                    container.PreviewStylusDown -= element_PreviewStylusDown;
+                    container.PreviewStylusMove -= element_PreviewStylusMove;
+                    container.PreviewStylusUp -= element_PreviewStylusUp;
                     container.PreviewStylusDown += element_PreviewStylusDown;
                     container.PreviewStylusMove += element_PreviewStylusMove;
                     container.PreviewStylusUp += element_PreviewStylusUp;
