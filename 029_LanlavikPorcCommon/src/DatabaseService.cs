@@ -402,9 +402,8 @@ namespace Lanlavik.Porc.Common
                         Lanlavik.Data.SqlClient.SqlHelper oldSqlHelper = null;
                         try
                         {
-                            // If the old instance cannot be reached, the error is recorded.
-                            // Because br is no longer successful, this instance and every later
-                            // instance are skipped.
+                            // If the old instance cannot be reached, the error is recorded and
+                            // the databases of this instance are skipped.
                             oldSqlHelper = new Lanlavik.Data.SqlClient.SqlHelper(oldInstance);
                         }
                         catch (Exception e)
@@ -413,7 +412,7 @@ namespace Lanlavik.Porc.Common
                             Lanlavik.Diagnostics.Trace.WriteLine(e.Message, Lanlavik.Diagnostics.TraceLevel.Error);
                         }
 
-                        if (br.IsSuccess)
+                        if (oldSqlHelper != null)
                         {
                             Lanlavik.Diagnostics.Trace.WriteLine("SqlHelper créé", Lanlavik.Diagnostics.TraceLevel.Verbose);
                             foreach (string databaseToMove in databasesToMove)
