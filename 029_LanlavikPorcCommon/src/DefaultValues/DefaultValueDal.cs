@@ -120,7 +120,12 @@ namespace Lanlavik.Porc.Common.DefaultValues
                 // Save works by replacing the whole set. Every existing row for this exact scope
                 // is removed first, so keys missing from defaultValues are dropped rather than
                 // kept.
-                result = Delete(domainId, userId, farmGroupId, farmId, productionUnitId, conceptKind, conceptId);
+                var deleteResult = Delete(domainId, userId, farmGroupId, farmId, productionUnitId, conceptKind, conceptId);
+                if (!deleteResult.IsSuccess)
+                {
+                    return deleteResult;
+                }
+
                 if (result.IsSuccess)
                 {
                     using (DataAccessCommand cmd = session.CreateSqlCommand(string.Empty))
