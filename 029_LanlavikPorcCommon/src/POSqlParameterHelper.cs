@@ -258,8 +258,8 @@ namespace Lanlavik.Porc.Common
             param.Direction = ParameterDirection.Input;
             param.TypeName = "[PO].[TypeTableProductionUnitId]";
 
-            // Only the outer dictionary is tested for emptiness. If every inner list is empty,
-            // recs stays empty, and SqlClient rejects a structured value with no records.
+            // Only the outer dictionary is tested for emptiness here. If every inner list is
+            // empty, recs stays empty and the value is set to null below.
             if ((ids != null) && (ids.Count > 0))
             {
                 List<SqlDataRecord> recs = new List<SqlDataRecord>();
@@ -286,7 +286,7 @@ namespace Lanlavik.Porc.Common
                         recs.Add(rec);
                     }
                 }
-                param.Value = recs;
+                param.Value = (recs.Count > 0) ? recs : null;
             }
             else
             {
