@@ -228,7 +228,12 @@ namespace Lanlavik.Porc.Common.Sql
                 return SqlDbType.Xml;
             }
 
-            // Any name not listed above, such as float, sql_variant or hierarchyid, is returned as
+            if (typeName == "float")
+            {
+                return SqlDbType.Float;
+            }
+
+            // Any name not listed above, such as sql_variant or hierarchyid, is returned as
             // Int.
             return SqlDbType.Int;
         }

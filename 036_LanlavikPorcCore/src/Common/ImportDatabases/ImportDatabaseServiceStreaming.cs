@@ -455,7 +455,6 @@ namespace Lanlavik.Porc.Core.Common.ImportDatabases
 						}
 					}
 					else if (column.DataType == SqlDbType.Decimal ||
-						column.DataType == SqlDbType.Float ||
 						column.DataType == SqlDbType.Real ||
 						column.DataType == SqlDbType.Money ||
 						column.DataType == SqlDbType.SmallMoney)
