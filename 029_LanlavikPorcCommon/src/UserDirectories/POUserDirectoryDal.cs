@@ -567,7 +567,7 @@ namespace Lanlavik.Porc.Common.UserDirectories
                     using (DataAccessCommand command = session.CreateSqlCommand(@"
                         DELETE FROM PO.UserDirectory
                         WHERE Login = @login 
-                            AND (@domainId is null OR DomainId = @domainId) "))
+                            AND ((@domainId is null AND DomainId IS NULL) OR (@domainId IS NOT NULL AND DomainId = @domainId)) "))
                     {
                         command.SetParam("login", userLogin);
                         command.SetParam("domainId", domainId);
