@@ -32,6 +32,11 @@ namespace Lanlavik.Porc.Core.Administration
         }
 
         /// <summary>
+        /// Groupement des utilisateurs présents dans le cache
+        /// </summary>
+        private Guid? _loadedFarmGroupId;
+
+        /// <summary>
         /// Chargement du cache des utilisateurs
         /// </summary>
         /// <param name="farmGroupId">groupement</param>
@@ -40,9 +45,9 @@ namespace Lanlavik.Porc.Core.Administration
         {
             BusinessResult result = new BusinessResult();
 
-            // Users are fetched only while the state is Loading; once Loaded, farmGroupId is
-            // ignored, so the first group loaded decides the cached users.
-            if (_pOUserCache.State == CacheState.Loading)
+            // Users are fetched while the state is Loading, or when farmGroupId differs from
+            // the group whose users are currently cached.
+            if (_pOUserCache.State == CacheState.Loading || _loadedFarmGroupId != farmGroupId)
             {
                 _pOUserCache.Clear();
                 _pOUserCache.State = CacheState.Loading;
@@ -58,6 +63,7 @@ namespace Lanlavik.Porc.Core.Administration
                         _pOUserCache.Add(user.Id, user);
                     }
 
+                    _loadedFarmGroupId = farmGroupId;
                     _pOUserCache.State = CacheState.Loaded;
                 }
             }
