@@ -260,7 +260,7 @@ namespace Lanlavik.Porc.Core.Breeding.Batches
             // cache
             result.Merge(LoadCache(specificationId, productionUnitId));
             // Rule
-            if ((batchBreedingEventParams.CoveringDate.HasValue ||
+            if (result.IsSuccess && (batchBreedingEventParams.CoveringDate.HasValue ||
                 batchBreedingEventParams.FarrowingDate.HasValue ||
                 batchBreedingEventParams.WeaningDate.HasValue))
             {
@@ -283,9 +283,11 @@ namespace Lanlavik.Porc.Core.Breeding.Batches
             BusinessResult<List<Batch>> result = new BusinessResult<List<Batch>> { Value = new List<Batch>() };
 
             // cache
+            Guid scheduleProductionUnitId = productionUnitId;
             if (batchResultParams != null && !GuidHelper.IsNullOrEmpty(batchResultParams.ProductionUnitId) && !GuidHelper.IsEqual(batchResultParams.ProductionUnitId, productionUnitId))
             {
-                result.Merge(LoadCache(specificationId, batchResultParams.ProductionUnitId.Value));
+                scheduleProductionUnitId = batchResultParams.ProductionUnitId.Value;
+                result.Merge(LoadCache(specificationId, scheduleProductionUnitId));
             }
             else
             {
@@ -303,17 +305,22 @@ namespace Lanlavik.Porc.Core.Breeding.Batches
                 result.Merge(resultLastBatchUsed);
             }
 
+            if (!_batchScheduleCache.ContainsByTechnicalKey(scheduleProductionUnitId))
+            {
+                return result;
+            }
+
             // Rule
             if (batchResultParams != null && resultLastBatchUsed.IsSuccess && resultLastBatchUsed.Value != null)
             {
                 // This assignment replaces the whole result, including anything merged above.
-                result = BatchRule.LoadBatchesResult(batchResultParams, _batchScheduleCache.GetByTechnicalKey(productionUnitId), resultLastBatchUsed.Value);
+                result = BatchRule.LoadBatchesResult(batchResultParams, _batchScheduleCache.GetByTechnicalKey(scheduleProductionUnitId), resultLastBatchUsed.Value);
             }
             else
             {
                 // Falls back to the full batch list when loading the last used batches fails or
                 // returns null.
-                result.Value = _batchScheduleCache.GetByTechnicalKey(productionUnitId).Batches;
+                result.Value = _batchScheduleCache.GetByTechnicalKey(scheduleProductionUnitId).Batches;
             }
 
             return result;
@@ -524,9 +531,9 @@ namespace Lanlavik.Porc.Core.Breeding.Batches
         /// </summary>
         private void UpdateStatisticsCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            BusinessResult<Dictionary<Guid, BatchStatistics>> resultStatistics = e.Result as BusinessResult<Dictionary<Guid, BatchStatistics>>;
+            BusinessResult<Dictionary<Guid, BatchStatistics>> resultStatistics = e.Error == null ? e.Result as BusinessResult<Dictionary<Guid, BatchStatistics>> : null;
 
-            if (resultStatistics.IsSuccess)
+            if (resultStatistics != null && resultStatistics.IsSuccess)
             {
                 foreach (KeyValuePair<Guid, BatchStatistics> keyStatistics in resultStatistics.Value)
                 {
