@@ -180,10 +180,11 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Transfers
                 // Ajoute les truies en cache
                 foreach (var item in result.Value)
                 {
-                    // Added directly, bypassing AddToCache, so _productionUnit is not updated to
-                    // this unit.
+                    // Added directly, bypassing AddToCache; _productionUnit is set after the loop.
                     this.BreederCache.Add(item.Id, item);
                 }
+
+                this._productionUnit = productionUnitId;
             }
 
             return result;
