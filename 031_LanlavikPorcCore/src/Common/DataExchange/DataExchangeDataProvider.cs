@@ -198,6 +198,7 @@ namespace Lanlavik.Porc.Core.Common.DataExchange
 			{
 				// Formats are tried in cache order. The first reader whose Check succeeds is kept,
 				// and the others are skipped.
+				long startPosition = (stream != null && stream.CanSeek) ? stream.Position : 0;
 				foreach (DataExchangeFormat dataExchangeFormat in formats)
 				{
 					IDataExchangeReader reader = null;
@@ -210,8 +211,12 @@ namespace Lanlavik.Porc.Core.Common.DataExchange
 					}
 					if (reader != null)
 					{
-						// Each candidate reader is given the same stream, so a reader that moves
-						// its position can affect the next one's Check.
+						// Each candidate reader is given the same stream, rewound to its starting
+						// position when the stream can seek.
+						if (stream != null && stream.CanSeek)
+						{
+							stream.Position = startPosition;
+						}
 						reader.Initialize(stream);
 						if (reader.Check().IsSuccess)
 						{
