@@ -97,10 +97,14 @@ namespace Lanlavik.Porc.Core.Company
                     }
 
                     // Both caches are marked Loaded only after every farm and its units were
-                    // added. If the load fails they stay Initializing, so the State == Clear test
-                    // fails on later calls and no reload happens until Clear is called.
+                    // added. If the load fails they go back to Clear, so a later call reloads.
                     FarmCache.State = CacheState.Loaded;
                     ProductionUnitCache.State = CacheState.Loaded;
+                }
+                else
+                {
+                    FarmCache.State = CacheState.Clear;
+                    ProductionUnitCache.State = CacheState.Clear;
                 }
             }
 
@@ -216,8 +220,7 @@ namespace Lanlavik.Porc.Core.Company
                 throw new ArgumentNullException("ids");
             }
 
-            // The farm's units are not removed from the unit cache here, so they can still be
-            // returned by LoadProductionUnits.
+            // The deleted farms' units are removed from the unit cache as well.
             BusinessResult<List<Guid>> result = ServiceProviderHelper<IFarmService>.Instance.DeleteFarms(ids, true); //NOSONAR
 
             if (result.IsSuccess)
@@ -232,6 +235,10 @@ namespace Lanlavik.Porc.Core.Company
                     if (result.Value == null || !result.Value.Contains(identifiant))
                     {
                         FarmCache.RemoveByTechnicalKey(identifiant);
+                        foreach (ProductionUnit productionUnit in ProductionUnitCache.Values.Where(item => GuidHelper.IsEqual(item.FarmId, identifiant)).ToList())
+                        {
+                            ProductionUnitCache.RemoveByTechnicalKey(productionUnit.Id);
+                        }
                     }
                 }
 
@@ -498,8 +505,7 @@ namespace Lanlavik.Porc.Core.Company
         /// <param name="productionUnitIds">identifiants des unités de production</param>
         public void UpdateProductionUnitLastEventDatesAsync(List<Guid> productionUnitIds)
         {
-            // Only one worker is ever created. Later calls do nothing, even after the first run
-            // completes, because the field is never reset.
+            // Only one worker runs at a time. Calls made while it runs do nothing.
             if (_statisticsBackgroundWorker == null)
             {
                 _statisticsBackgroundWorker = new BackgroundWorker
@@ -533,10 +539,11 @@ namespace Lanlavik.Porc.Core.Company
         /// <param name="e">les argument de la methode</param>
         private void UpdateLastEventDatesCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            // If DoWork threw, reading e.Result throws, and the result can also be null. Only
+            // Nothing is applied if DoWork threw or returned no result. Only
             // units still present in the cache are updated.
-            var result = e.Result as BusinessResult<Dictionary<Guid, ProductionUnitLastEventDates>>;
-            if (result.IsSuccess && result.Value.Any())
+            _statisticsBackgroundWorker = null;
+            var result = e.Error == null ? e.Result as BusinessResult<Dictionary<Guid, ProductionUnitLastEventDates>> : null;
+            if (result != null && result.IsSuccess && result.Value.Any())
             {
                 foreach (Guid productionUnitId in result.Value.Keys)
                 {
