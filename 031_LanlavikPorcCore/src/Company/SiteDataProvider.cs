@@ -146,8 +146,8 @@ namespace Lanlavik.Porc.Core.Company
     }
 
     /// <summary>
-    /// Adds a site to the cache without calling the service, and appends its id to the group's list
-    /// when a group is given.
+    /// Adds a site to the cache, and appends its id to the group's list when a group is given,
+    /// loading that list from the service first when it is not yet cached.
     /// </summary>
     public void Add(Site site, Guid? farmGroupId)
     {
@@ -167,7 +167,19 @@ namespace Lanlavik.Porc.Core.Company
         }
         else
         {
-          FarmGroupSiteCache.Add(farmGroupId.Value, new List<Guid> {site.Id});
+          BusinessResult loadFarmGroupSiteCacheResult = LoadFarmGroupSiteCache(farmGroupId.Value);
+          if (loadFarmGroupSiteCacheResult.IsSuccess && FarmGroupSiteCache.ContainsByTechnicalKey(farmGroupId.Value))
+          {
+            List<Guid> siteIds = FarmGroupSiteCache.GetByTechnicalKey(farmGroupId.Value);
+            if (!siteIds.Contains(site.Id))
+            {
+              siteIds.Add(site.Id);
+            }
+          }
+          else if (loadFarmGroupSiteCacheResult.IsSuccess)
+          {
+            FarmGroupSiteCache.Add(farmGroupId.Value, new List<Guid> {site.Id});
+          }
         }
       }
     }
