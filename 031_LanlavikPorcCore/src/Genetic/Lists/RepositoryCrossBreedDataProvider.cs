@@ -34,9 +34,10 @@ namespace Lanlavik.Porc.Core.Genetic.Lists
         /// <returns></returns>
         private static bool QueryCacheDescription_AreEqualsEvent(RepositoryCrossBreedParams publicQuery, RepositoryCrossBreedParams cachedQuery)
         {
-            // Two queries are treated as the same cached query only when the repository and every
-            // filter list match; the farm is not compared.
+            // Two queries are treated as the same cached query only when the repository, the farm
+            // and every filter list match.
             return GuidHelper.IsEqual(publicQuery.RepositoryId, cachedQuery.RepositoryId) &&
+                   Equals(publicQuery.FarmId, cachedQuery.FarmId) &&
                     ListHelper.Compare(publicQuery.ChildRepositoryBreedIds, cachedQuery.ChildRepositoryBreedIds) &&
                    ListHelper.Compare(publicQuery.FatherRepositoryBreedIds, cachedQuery.FatherRepositoryBreedIds) &&
                    ListHelper.Compare(publicQuery.MotherRepositoryBreedIds, cachedQuery.MotherRepositoryBreedIds) &&
