@@ -92,9 +92,9 @@ namespace Lanlavik.Porc.Core.Health.Lists
             var resultClass = GetTherapeuticClass(id);
             result.Merge(resultClass);
 
-            // This only checks success, so if the id is unknown and the lookup still succeeds with
-            // a null Value, reading Name throws.
-            if (result.IsSuccess)
+            // This checks success and a non-null Value, so if the id is unknown the name stays
+            // null.
+            if (result.IsSuccess && resultClass.Value != null)
             {
                 result.Value = resultClass.Value.Name; 
             }
@@ -114,7 +114,7 @@ namespace Lanlavik.Porc.Core.Health.Lists
             var resultClass = GetTherapeuticClass(id);
             result.Merge(resultClass);
 
-            if (result.IsSuccess)
+            if (result.IsSuccess && resultClass.Value != null)
             {
                 result.Value = resultClass.Value.ShortName;
             }
