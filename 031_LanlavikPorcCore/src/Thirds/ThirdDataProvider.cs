@@ -130,7 +130,10 @@ namespace Lanlavik.Porc.Core.Thirds
                     // Works on a copy and puts the whole list back, so the sequence previously
                     // returned by the cache is never modified in place.
                     List<Third> copyCachedThirds = cachedThirds.ToList();
-                    copyCachedThirds.Add(third);
+                    if (!copyCachedThirds.Exists(item => GuidHelper.IsEqual(item.Id, third.Id)))
+                    {
+                        copyCachedThirds.Add(third);
+                    }
                     AddToCache(query, copyCachedThirds);
                 }
             }
