@@ -13,6 +13,7 @@ namespace Lanlavik.Porc.Core.Breeding.Batches
         /// Gets or sets the ID of the concerned batch
         /// </summary>
         /// <value>Identifiant de la bande concernée</value>
+        [DataMember]
         public Guid BatchId { get; set; }
 
         /// <summary>
