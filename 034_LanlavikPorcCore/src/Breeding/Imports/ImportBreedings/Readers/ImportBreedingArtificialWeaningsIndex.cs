@@ -20,13 +20,13 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings.Readers
         public DateTime EventDate { get; set; }
 
         /// <summary>
-        /// The hash uses the full DateTime while Equals compares only the day. Two keys on the same
-        /// day at different times are equal but may hash differently, so keep dates at midnight.
+        /// The hash uses only the day of the DateTime, as Equals compares only the day, so two keys
+        /// on the same day at different times hash alike.
         /// </summary>
         public override int GetHashCode()
         {
             // A null NursingRobot throws here, so the robot key must be set before use as a key.
-            return ProductionUnitId.GetHashCode() ^ NursingRobot.GetHashCode() ^ EventDate.GetHashCode();
+            return ProductionUnitId.GetHashCode() ^ NursingRobot.GetHashCode() ^ EventDate.Date.GetHashCode();
         }
 
         public override bool Equals(object obj)
