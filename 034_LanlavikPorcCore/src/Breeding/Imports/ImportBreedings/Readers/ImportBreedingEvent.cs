@@ -459,7 +459,7 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings.Readers
             // the result. For example, 5 ^ 3 and 3 ^ 5 both give 6. Two fields with equal hashes
             // cancel each other out, since x ^ x is 0. The key is meant for hashed lookups, so any
             // field added to Equals has to be added here as well.
-            return FarmId.GetHashCode()^ BreederId.GetHashCode() ^ EventDate.GetHashCode() ^ Kind.GetHashCode();
+            return FarmId.GetHashCode()^ BreederId.GetHashCode() ^ EventDate.Date.GetHashCode() ^ Kind.GetHashCode();
         }
 
         /// <summary>
