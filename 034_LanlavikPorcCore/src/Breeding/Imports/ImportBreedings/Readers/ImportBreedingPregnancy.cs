@@ -42,7 +42,7 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings.Readers
         {
             // The hash is built from the date, kind and nature only. No animal or farm identifier
             // takes part, so instances for different animals share a hash when these three match.
-            return this.EventDate.GetHashCode() ^ this.Kind.GetHashCode() ^ this.Nature.GetHashCode();
+            return this.EventDate.Date.GetHashCode() ^ this.Kind.GetHashCode() ^ this.Nature.GetHashCode();
         }
 
         /// <summary>
