@@ -66,6 +66,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions
         /// <summary>
         /// Obtient ou définit la somme du nombre d'événements par note.
         /// </summary>
+        [DataMember()]
         public decimal? Total { get; set; }
 
         #endregion
