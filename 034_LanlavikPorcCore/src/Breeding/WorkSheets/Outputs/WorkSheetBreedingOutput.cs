@@ -135,16 +135,19 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Outputs {
         /// <summary>
         /// Identifiant du lot prévu pour la sortie
         /// </summary>
+        [DataMember(Name = "U", EmitDefaultValue = false)]
         public Guid? ExpectedBatchId { get; set; }
 
         /// <summary>
         /// Nom du lot prévu pour la sortie
         /// </summary>
+        [DataMember(Name = "V", EmitDefaultValue = false)]
         public string ExpectedBatchName { get; set; }
 
         /// <summary>
         /// Date du lot prévu pour la sortie
         /// </summary>
+        [DataMember(Name = "W", EmitDefaultValue = false)]
         public DateTime? ExpectedBatchDate { get; set; }
 
         /// <summary>
