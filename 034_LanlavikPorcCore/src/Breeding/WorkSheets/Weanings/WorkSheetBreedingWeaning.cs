@@ -31,12 +31,12 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Weanings
                 Values = new List<RemarkValue>()
             };
 
-            // Weaning remarks are set up with the same concept and sub-concept as the farrowing
-            // remarks, with their own empty value list.
+            // Weaning remarks are set up as an event of the weaning kind, with their own empty
+            // value list.
             WeaningRemarkValues = new RemarkValues()
             {
                 ConceptKind = RemarkConceptKind.Event,
-                SubConceptKind = RemarkSubConceptKind.Farrowing,
+                SubConceptKind = RemarkSubConceptKind.Weaning,
                 Values = new List<RemarkValue>()
             };
 
