@@ -56,7 +56,7 @@ namespace Lanlavik.Porc.Core
         /// <summary>
         /// Le nom du profil est vide.
         /// </summary>
-        public static readonly int ProfileNameEmpty = GetNewId(_thirdErrorBase, 4);
+        public static readonly int ProfileNameEmpty = GetNewId(_administrationErrorBase, 4);
         /// <summary>
         /// Aucun utilisateur trouve.
         /// </summary>
@@ -339,7 +339,7 @@ namespace Lanlavik.Porc.Core
         /// <summary>
         /// Mode de sortie de la cause de réforme inconnu.
         /// </summary>
-        public static readonly int CullingCauseLeavingModeUnknown = GetNewId(_breedingErrorBase, 118);
+        public static readonly int CullingCauseLeavingModeUnknown = GetNewId(_breedingErrorBase, 124);
         /// <summary>
         /// Identifiant de race inconnu.
         /// </summary>
@@ -634,7 +634,7 @@ namespace Lanlavik.Porc.Core
         /// <summary>
         /// Le poids de sortie est invalide.
         /// </summary>
-        public static readonly int OutputWeightInvalid = GetNewId(_breedingErrorBase, 113);
+        public static readonly int OutputWeightInvalid = GetNewId(_breedingErrorBase, 115);
         /// <summary>
         /// Erreur du tiers propriétaire comporte un caractère invalide.	
         /// </summary>
@@ -1172,7 +1172,7 @@ namespace Lanlavik.Porc.Core
         /// <summary>
         /// Vous devez obligatoirement faire une échographie plus de 15 jours après une saillie.
         /// </summary>
-        public static readonly int UltrasonographyWithoutCovering = GetNewId(_breedingErrorBase, 287);
+        public static readonly int UltrasonographyWithoutCovering = GetNewId(_breedingErrorBase, 288);
         #endregion
 
         #region Covering
@@ -1700,7 +1700,7 @@ namespace Lanlavik.Porc.Core
         /// <summary>
         /// Numéro du site inchangeable.
         /// </summary>
-        public static readonly int SiteNumberUnmodifiable = GetNewId(_companyErrorBase, 14);
+        public static readonly int SiteNumberUnmodifiable = GetNewId(_companyErrorBase, 24);
         #endregion Company
         #region Others
 
@@ -3375,11 +3375,11 @@ namespace Lanlavik.Porc.Core
             /// <summary>
             /// Le code du robot d’alimentation est déjà utilisé.	
             /// </summary>
-            public static readonly int NursingRobotCodeAllreadyUsed = GetNewId(_breedingErrorBase, 2);	
+            public static readonly int NursingRobotCodeAllreadyUsed = GetNewId(_nursingRobotErrorBase, 2);	
             /// <summary>
             /// Le nom du robot d’alimentation est déjà utilisé.	
             /// </summary>
-            public static readonly int NursingRobotNameAllreadyUsed = GetNewId(_breedingErrorBase, 3);
+            public static readonly int NursingRobotNameAllreadyUsed = GetNewId(_nursingRobotErrorBase, 3);
         }
 
         /// <summary>
@@ -4007,7 +4007,7 @@ namespace Lanlavik.Porc.Core
             /// <summary>
             /// La sélection d'un bouton radio est obligatoire.	
             /// </summary>
-            public static readonly int RadioButtonMandatory = GetNewId(_returnResultErrorBase, 0);
+            public static readonly int RadioButtonMandatory = GetNewId(_returnResultErrorBase, 6);
         }
 
         /// <summary>
@@ -4640,7 +4640,7 @@ namespace Lanlavik.Porc.Core
             /// <summary>
             /// Base d'erreur de ImportRepositoryError
             /// </summary>
-            static readonly int _importRepositoryErrorBase = GetNewBaseId(_coreErrorBase, 3050, 50);
+            static readonly int _importRepositoryErrorBase = GetNewBaseId(_coreErrorBase, 3070, 30);
 
             /// <summary>
             /// Erreur sérialisation des données.	
@@ -4867,7 +4867,7 @@ namespace Lanlavik.Porc.Core
             /// <summary>
             /// la selection d'une bande est invalide.	
             /// </summary>
-            public static readonly int IsBatchSelectedInvalid = GetNewId(_fertilityAnalysisErrorBase, 11);
+            public static readonly int IsBatchSelectedInvalid = GetNewId(_fertilityAnalysisErrorBase, 18);
             /// <summary>
             /// vous devez sélectionner au moins une bande.	
             /// </summary>
