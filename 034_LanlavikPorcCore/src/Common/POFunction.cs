@@ -155,7 +155,7 @@ namespace Lanlavik.Porc.Core.Common
         /// </summary>
         private void ToolsFunctionRightTypeChanged(object sender, PropertyChangedEventArgs e)
         {
-            if (!_projectRightTypeUpdate)
+            if (!_projectRightTypeUpdate && (string.IsNullOrEmpty(e.PropertyName) || e.PropertyName == "RightType"))
             {
                 try
                 {
