@@ -65,6 +65,7 @@ namespace Lanlavik.Porc.Core.Common
         {
             // A null type returns null rather than throwing.
             if (entityType != null)
+            lock (_preferenceEntityTypes)
             {
                 if (!_preferenceEntityTypes.ContainsKey(entityType))
                 {
