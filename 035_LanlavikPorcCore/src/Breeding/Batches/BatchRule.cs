@@ -2189,6 +2189,7 @@ namespace Lanlavik.Porc.Core.Breeding.Batches
 
                 // Only covering and farrowing modes bound a window by the next batch; the next
                 // start is its event minus the day number.
+                nextCorrectedEventDate = null;
                 if ((batchManagementMode == BatchesManagementMode.CoveringDate || batchManagementMode == BatchesManagementMode.FarrowingDate) && i + 1 < batches.Count)
                 {
                     nextCorrectedEventDate = batches[i + 1].EventDate.AddDays(-batchSchedule.DayNumber.GetValueOrDefault());
