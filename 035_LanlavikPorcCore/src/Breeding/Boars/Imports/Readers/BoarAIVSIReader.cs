@@ -192,6 +192,7 @@ namespace Lanlavik.Porc.Core.Breeding.Boars.Imports.Readers
                     {
                         if (_currentReadState == VSIReadState.Animal)
                         {
+                            currentXmlAIData = null;
                             var animalResult = ReadAnimal();
                             result.Merge(animalResult);
                             // A skipped animal returns a null value with success, so it is neither
@@ -203,9 +204,9 @@ namespace Lanlavik.Porc.Core.Breeding.Boars.Imports.Readers
                                 result.Value.Add(currentXmlAIData);
                             }
                         }
-                        // Centre entries are collected into the list of the last accepted animal.
-                        // They are ignored once its end tag has finalised it and set
-                        // currentXmlAIData to null.
+                        // Centre entries are collected into the list of the current accepted animal.
+                        // They are ignored once its end tag has finalised it, or a new animal
+                        // starts, and currentXmlAIData is null.
                         if (_currentReadState == VSIReadState.BoarCenterIA && currentXmlAIData != null)
                         {
                             var boarCenterAIResult = ReadBoarCenterAI();
