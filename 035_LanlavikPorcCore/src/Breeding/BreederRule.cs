@@ -833,7 +833,7 @@ namespace Lanlavik.Porc.Core.Breeding
                 string animalNo;
                 DecodeFrenchIdentificationAdditionalNo(additionalNo, out siteNumber, out birthYear, out animalNo);
 
-                string stringBirthYear = birthYear.ToString(CultureInfo.CurrentCulture);
+                string stringBirthYear = birthYear.ToString(CultureInfo.CurrentCulture).PadLeft(2, '0');
 
                 if (registerNoCreationMode == RegisterNoCreationMode.AnimalNoAndEndOfAdditionalNo)
                 {
@@ -845,7 +845,7 @@ namespace Lanlavik.Porc.Core.Breeding
                 else
                 {
                     // The last two digits of the year followed by the last length-2 characters. A
-                    // year of 0 gives "0", which is too short for a two-character slice.
+                    // year of 0 is padded to "00", so the two-character slice is always available.
                     result = stringBirthYear.Substring(stringBirthYear.Length - 2, 2) + additionalNo.Substring(additionalNo.Length - (length - 2), length - 2);
                 }
             }
