@@ -297,11 +297,11 @@ namespace Lanlavik.Porc.Core.Breeding.Exports
                                 // index i still points at the current event.
                                 int indexOfEvt = breeder.BreedingEvents.IndexOf(abt);
                                     breeder.BreedingEvents.RemoveAt(indexOfEvt);
-                                // The new farrowing takes the weaning's Id, not the abortion's,
-                                // while batch, date, parity and remarks come from the abortion.
+                                // The new farrowing takes the abortion's Id, batch, date, parity
+                                // and remarks.
                                 eventFarrowingLast = new ExportBreedingFarrowing()
                                 {
-                                    Id = eventThis.Id,
+                                    Id = abt.Id,
                                     AdoptedNumber = 0,
                                     BatchId = abt.BatchId,
                                     DeadNumber = 0,
