@@ -236,12 +236,13 @@ namespace Lanlavik.Porc.Core.Breeding.Exports
                             }
                             else
                             {
-                                // On the last event, this compares against the last M. It throws
-                                // if no M preceded the abortion. A null
+                                // On the last event, this compares against the last M. Nothing is
+                                // excluded if no M preceded the abortion. A null
                                 // CoveringAbortionNewParityIntervalMin becomes 0, so nothing is
                                 // excluded. With a limit of 30 days, an abortion 20 days after
                                 // mating is excluded.
-                                exclude = (currentEvent.EventDate - lastMatingEvent.EventDate).Days <
+                                exclude = lastMatingEvent != null &&
+                                          (currentEvent.EventDate - lastMatingEvent.EventDate).Days <
                                           preferenceLimit.CoveringAbortionNewParityIntervalMin.GetValueOrDefault();
                             }
 
@@ -267,12 +268,15 @@ namespace Lanlavik.Porc.Core.Breeding.Exports
                             var secondWeaning = (currentEvent as ExportBreedingWeaning);
                             ExportBreedingWeaning weaning = secondWeaning;
                             // Head-weighted average age from the last farrowing (X). Example: 4
-                            // piglets at 21 days and 6 at 28 days give (84+168)/10 = 25.2. This
-                            // throws if no X was seen, or divides by zero if both counts are 0.
-                            // The counts must be added only after this line.
-                            weaning.WeanedAverageAge = (decimal)((firstWeaning.WeanedByNumber * (firstWeaning.EventDate - lastParturitionEvent.EventDate).Days)
-                                                          + (secondWeaning.WeanedByNumber * (secondWeaning.EventDate - lastParturitionEvent.EventDate).Days))
-                                                          / (firstWeaning.WeanedByNumber + secondWeaning.WeanedByNumber);
+                            // piglets at 21 days and 6 at 28 days give (84+168)/10 = 25.2. If no
+                            // X was seen, the age is left as read. This divides by zero if both
+                            // counts are 0. The counts must be added only after this line.
+                            if (lastParturitionEvent != null)
+                            {
+                                weaning.WeanedAverageAge = (decimal)((firstWeaning.WeanedByNumber * (firstWeaning.EventDate - lastParturitionEvent.EventDate).Days)
+                                                              + (secondWeaning.WeanedByNumber * (secondWeaning.EventDate - lastParturitionEvent.EventDate).Days))
+                                                              / (firstWeaning.WeanedByNumber + secondWeaning.WeanedByNumber);
+                            }
                             secondWeaning.WeanedByNumber += firstWeaning.WeanedByNumber;
                             if (firstWeaning.WeanedTotalWeight.HasValue)
                             {
@@ -283,7 +287,8 @@ namespace Lanlavik.Porc.Core.Breeding.Exports
                             }
 
                         }
-                        else if (currentEvent.Kind == BreedingEventKind.WEAN && currentEvent.Nature == BreedingEventNature.SECSTW)
+                        else if (currentEvent.Kind == BreedingEventKind.WEAN && currentEvent.Nature == BreedingEventNature.SECSTW
+                            && lastParturitionEvent != null)
                         {
                             (currentEvent as ExportBreedingWeaning).WeanedAverageAge = (currentEvent.EventDate - lastParturitionEvent.EventDate).Days;
                         }
