@@ -325,7 +325,7 @@ namespace Lanlavik.Porc.Core.Breeding.ImportDeliveries
 
             if (String.IsNullOrEmpty(breeder.OriginSiteNumber))
             {
-                brResult.AddError<String>(() => breeder.OriginSiteNumber, BusinessErrorKindsCore.ImportDelivery.OriginSiteNumberMandatory, "Core.Breeding.ImportDeliveries.Errors.BirthDateMandatory");
+                brResult.AddError<String>(() => breeder.OriginSiteNumber, BusinessErrorKindsCore.ImportDelivery.OriginSiteNumberMandatory, "Core.Breeding.ImportDeliveries.Errors.OriginSiteNumberMandatory");
                 breeder.ErrorKind = ImportDeliveryErrorKind.Others;
             }
 
