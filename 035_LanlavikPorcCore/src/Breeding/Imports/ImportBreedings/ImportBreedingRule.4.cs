@@ -50,12 +50,12 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings
 				BreedingEventKind? refEventKind = null;
 				BreedingEventNature? refEventNature = null;
 				DateTime? refEventDate = null;
-				int? refEventParity = 0;
+				int? refEventParity = null;
 				BreedingEventKind? currentProcessingEventKind = null;
 				BreedingEventNature? currentProcessingEventNature = null;
 				DateTime? currentProcessingEventDate = null;
 				int currentProcessingEventAge = 0;
-				int? currentProcessingEventParity = 0;
+				int? currentProcessingEventParity = null;
 				bool isCycleInProgress = false;
 				bool isCoveringDuringLactation = false;
 				DateTime? parentCloneFertilisingCoveringDate = null;
@@ -318,7 +318,7 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings
 									else if (!refEventParity.HasValue)
 									{
 										DateTime referenceDate = refBirthdate.Value;
-										DateTime evtDate = entryEventDate.Value;
+										DateTime evtDate = entryEventDate.GetValueOrDefault();
 										// With no known parity, the estimate is checked at
 										// abortionParityMin + 1 days before the abortion. With the
 										// default of 29, that is 30 days earlier. The result is
@@ -423,7 +423,7 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings
 									else if (!refEventParity.HasValue)
 									{
 										DateTime referenceDate = refBirthdate.Value;
-										DateTime evtDate = entryEventDate.Value;
+										DateTime evtDate = entryEventDate.GetValueOrDefault();
 										// With no known parity, the estimate is checked at the
 										// presumed covering 114 days earlier. The result is never
 										// below 1.
@@ -452,9 +452,9 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings
 										}
 										else if (currentProcessingEventParity > 1 && currentProcessingEventParity == weaningParity + 1 && DateHelper.IsGreaterThanOrEqualTo(deducedCovering.EventDate, weanedFarrowingDate, DateComparisonType.DateOnly) && DateHelper.IsLessThanOrEqualTo(deducedCovering.EventDate, weaningDate, DateComparisonType.DateOnly))
 										{
-											// Here the nature is DeducedBeforeEntry, while the
-											// abortion branch uses Deduced for the same case.
-											deducedCovering.EventNature = BreedingEventNature.DeducedBeforeEntry;
+											// Here the nature is Deduced, as in the abortion
+											// branch for the same case.
+											deducedCovering.EventNature = BreedingEventNature.Deduced;
 											isCoveringDuringLactation = true;
 										}
 										else if (isCoveringFound)
