@@ -192,6 +192,7 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings
                     hasChanged = false;
                     hasChangedBreedCode = false;
                     updateEvent88 = false;
+                    parity = 0;
                     // The sire values are reset to null here. If no farrowing event is found
                     // below, they stay null, and every sibling whose sire differs is then cleared.
                     // The head itself is left untouched.
