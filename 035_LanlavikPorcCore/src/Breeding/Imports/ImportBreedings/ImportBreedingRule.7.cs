@@ -388,9 +388,9 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings
                             || boarAI.FirstCoveringDate.HasValue
                             || boarAI.ChildBirthDate.HasValue)
                         {
-                            // The child date is moved forward by the gestation length, 114 days
+                            // The child date is moved back by the gestation length, 114 days
                             // when none is given.
-                            DateTime? dateNaissanceEnfant = boarAI.ChildBirthDate.HasValue ? boarAI.ChildBirthDate.Value.AddDays(pregnancyDurationMoy ?? 114) : (Nullable<DateTime>)null;
+                            DateTime? dateNaissanceEnfant = boarAI.ChildBirthDate.HasValue ? boarAI.ChildBirthDate.Value.AddDays(-1 * (pregnancyDurationMoy ?? 114)) : (Nullable<DateTime>)null;
                             // Missing dates become DateTime.MaxValue so they never win the
                             // minimum. At least one date is present in this branch.
                             DateTime dateRef = Porc.Common.PODateHelper.Min(boarAI.StartProductionDate ?? DateTime.MaxValue, boarAI.FirstCoveringDate ?? DateTime.MaxValue, dateNaissanceEnfant ?? DateTime.MaxValue);
