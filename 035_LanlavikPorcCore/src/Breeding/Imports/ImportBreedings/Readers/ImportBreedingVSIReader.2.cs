@@ -439,6 +439,7 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings.Readers
                         //Lecture de l'animal
                         if (_currentReadState == VSIReadState.Ani && isInProgress)
                         {
+                            femaleEvent = null;
                             male = null;
                             female = null;
                             breeder = null;
@@ -781,7 +782,7 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings.Readers
                         }
 
                         //Lectures des etalons dans les monte
-                        if (_currentReadState == VSIReadState.CoveringBoar && isInProgress && female != null && !isSeriesInError && breeder != null)
+                        if (_currentReadState == VSIReadState.CoveringBoar && isInProgress && female != null && !isSeriesInError && breeder != null && femaleEvent != null)
                         {
                             // femaleEvent is the last event added for this female. When the
                             // covering was a duplicate, isSeriesInError keeps this block from
@@ -901,7 +902,7 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings.Readers
                             // weighing falls on the same day, the type is "NV" and the weight
                             // parses as an invariant-culture decimal such as "1.45". Anything else
                             // is ignored without an error.
-                            if (femaleEvent.EventKind == BreedingEventKind.Farrowing)
+                            if (femaleEvent != null && femaleEvent.EventKind == BreedingEventKind.Farrowing)
                             {
                                 var datePeses = _xmlReader.GetAttribute("DatePeses");
                                 var datePesesDate = new DateTime();
@@ -909,9 +910,8 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings.Readers
                                 {
                                     if (datePesesDate.IsEqualTo(femaleEvent.EventDate, DateComparisonType.DateOnly))
                                     {
-                                        // GetAttribute returns null when TypePeses is absent, and
-                                        // Equals is called on that value.
-                                        if (_xmlReader.GetAttribute("TypePeses").Equals("NV"))
+                                        // A missing TypePeses is not "NV", so the weight is ignored.
+                                        if ("NV".Equals(_xmlReader.GetAttribute("TypePeses")))
                                         {
                                             decimal weight;
                                             if (decimal.TryParse(_xmlReader.GetAttribute("PdsPeses"), NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out weight))
@@ -1025,7 +1025,7 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings.Readers
                             // one with the lowest kind is used.
                             if (datePeses.IsNotNullOrEmpty() && DateTime.TryParse(datePeses, out datePesesDate) &&
                                 farrowingAddEventsItems.Any(item => item.EventDate.Equals(datePesesDate)) &&
-                                _xmlReader.GetAttribute("TypePeses").Equals("NV"))
+                                "NV".Equals(_xmlReader.GetAttribute("TypePeses")))
                             {
                                 var dateEvent = farrowingAddEventsItems.OrderBy(item => item.EventDate).ThenBy(item => item.Kind).FirstOrDefault(item => item.EventDate.IsEqualTo(datePesesDate, DateComparisonType.DateOnly));
                                 var breedingEventKind = dateEvent.Kind;
@@ -1036,13 +1036,9 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings.Readers
                                     EventDate = datePesesDate,
                                     Kind = breedingEventKind
                                 };
-                                if (!result.Value.Events.ContainsKey(eventKey))
-                                {
-                                    continue;
-                                }
-
                                 decimal weight;
-                                if (decimal.TryParse(_xmlReader.GetAttribute("PdsPeses"), NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out weight))
+                                if (result.Value.Events.ContainsKey(eventKey) &&
+                                    decimal.TryParse(_xmlReader.GetAttribute("PdsPeses"), NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out weight))
                                 {
                                     // Weights are routed as follows: a farrowing gets the
                                     // live-born weight, a weaning whose original nature was
