@@ -100,14 +100,14 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings.Readers
             // rejected.
             if (birthdate == default(DateTime) && identificationKind == IdentificationKind.French && codeAnimal.StartsWith("FR", true, System.Globalization.CultureInfo.CurrentCulture))
             {
-                if (codeAnimal.Length != maxLength || (int.TryParse(codeAnimal.Substring(7, 4), out year) && (year < 2010 || year > today.AddDays(-140).Year)))
+                if (codeAnimal.Length != maxLength || !int.TryParse(codeAnimal.Substring(7, 4), out year) || year < 2010 || year > today.AddDays(-140).Year)
                 {
                     errors.Add(this.CreateError(farmId, productionUnitId, codeAnimal, ErrorCode.BirthDateUnknow));
                     return result;
                 }
 
-                // If the four characters are not digits, TryParse above fails and the check is
-                // skipped, so int.Parse throws here.
+                // If the four characters are not digits, TryParse above fails and the animal is
+                // rejected, so int.Parse only sees a parsable year here.
                 birthdate = new DateTime(int.Parse(codeAnimal.Substring(7, 4), System.Globalization.CultureInfo.InvariantCulture.NumberFormat), 1, 1);
             }
 
