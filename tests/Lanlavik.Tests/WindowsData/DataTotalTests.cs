@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Collections.Specialized;
 using Lanlavik.Data.Totalization;
 using Xunit;
 
@@ -55,6 +57,28 @@ namespace Lanlavik.Tests.WindowsData
             notified.NotifyDataAdded(d);
             Assert.Equal(6m, total.GetTotal("Result"));
             Assert.Equal(5m, total.GetTotal("Result", new object[] { null }));
+        }
+
+        // A list's selection that is replaced at once (select all) and tells it by a reset.
+        private class Selection : ObservableCollection<Scan>
+        {
+            public void SelectAll(params Scan[] scans)
+            {
+                foreach (Scan scan in scans)
+                    Items.Add(scan);
+                OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
+            }
+        }
+
+        [Fact]
+        public void SelectionTotalsAreRecountedOnReset()
+        {
+            var total = new DataTotal(null);
+            total.AddSum("Sum", "Total");
+            var selection = new Selection();
+            var selected = new ListViewSelectedItemsDataTotal(total, selection);
+            selection.SelectAll(new Scan { Total = 2 }, new Scan { Total = 3 });
+            Assert.Equal(5m, selected.GetTotal("Sum"));
         }
 
         [Fact]
