@@ -1,6 +1,7 @@
 using System.IO;
 using System.Text;
 using System.Xml;
+using Lanlavik.Transformer.Base;
 using Lanlavik.Windows.Transformer.Paml;
 using Xunit;
 
@@ -43,6 +44,30 @@ namespace Lanlavik.Tests.WindowsData
             PamlToXamlTransformer transformer;
             // Only Form, Values, InputSettings and comments belong at the root: anything else is handed on, here as unknown.
             Assert.Equal("<!--Noeud inconnu : Paml-->", Transform("<Paml><Chart/></Paml>", out transformer));
+        }
+
+        // One template applied to the node at xpath, written as PamlToXamlManager writes it.
+        private static string TransformNode(string paml, string xpath, ITemplate<XmlNode, PamlToXamlTransformer> template)
+        {
+            var document = new XmlDocument();
+            document.LoadXml(paml);
+            var transformer = new PamlToXamlTransformer();
+            transformer.RootTemplate.RegisterSubTemplate(template);
+            var xaml = new StringBuilder();
+            using (transformer.Result = new XmlTextWriter(new StringWriter(xaml)))
+            {
+                Assert.True(transformer.Transform(document.SelectSingleNode(xpath)));
+            }
+            return xaml.ToString();
+        }
+
+        [Fact]
+        public void ACommentAmongAGridsColumnsLeavesItsColumnGroupWhole()
+        {
+            string xaml = TransformNode("<DataGrid Name='Sows'><DataGrid.Columns><InputColumn/><!--parity--><InputColumn ColumnGroupId='G'/></DataGrid.Columns>"
+                + "<DataGrid.ColumnGroups><ColumnGroup Id='G' Label='Litter'/></DataGrid.ColumnGroups></DataGrid>", "//ColumnGroup", new ColumnGroupTemplate());
+
+            Assert.Equal("<i:ExtendedDataGridColumnGroup Header=\"Litter\" ColumnNames=\"SowsColumn2\" />", xaml);
         }
     }
 }
