@@ -8,6 +8,7 @@ using Lanlavik.Data;
 using Lanlavik.Data.SqlClient;
 using Lanlavik.Data.Task;
 using Lanlavik.Porc.Common;
+using Lanlavik.Porc.Common.DefaultValues;
 using Lanlavik.Porc.Common.UserDirectories;
 using Lanlavik.Porc.Core;
 using Lanlavik.Porc.Core.Administration;
@@ -187,6 +188,24 @@ namespace Lanlavik.Tests.SqlServer
             }
         }
     
+
+        [Fact]
+        public void ADefaultValueSetThatTheDatabaseRefusesIsReportedAndTheSavedSetKept()
+        {
+            using (new Farm())
+            {
+                Guid userId = Guid.NewGuid();
+                var saved = new Dictionary<string, string> { { "Kind", "1" } };
+                // The second value is longer than the 255 characters of its column: its insert fails.
+                var refused = new Dictionary<string, string> { { "Kind", "2" }, { "Comment", new string('x', 300) } };
+
+                DefaultValueDal.Save(DomainId, userId, null, null, null, DefaultValueConceptKind.User, "PeriodResult", saved);
+                BusinessResult result = DefaultValueDal.Save(DomainId, userId, null, null, null, DefaultValueConceptKind.User, "PeriodResult", refused);
+
+                Assert.False(result.IsSuccess);
+                Assert.Equal(saved, DefaultValueDal.Load(DomainId, userId, null, null, null, DefaultValueConceptKind.User, "PeriodResult").Value);
+            }
+        }
 
         [Fact]
         public void AUserAndAProfileAreAdministered()
