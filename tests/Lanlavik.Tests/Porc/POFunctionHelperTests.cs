@@ -41,6 +41,19 @@ namespace Lanlavik.Tests.Porc
             Assert.Equal(expected, POFunctionHelper.HasLevelLicenseFunction("Concept_Users", level, new InstalledLicenceBase { ClientKind = kind }));
         }
 
+        // A right narrowed on a function, then its label refreshed: the right given back afterwards is restored.
+        [Fact]
+        public void ARightNarrowedIsRestoredAfterTheLabelChanges()
+        {
+            var function = new Function();
+            var wrapper = new Lanlavik.Porc.Core.Common.POFunction(function) { RightType = RightType.ReadOnly };
+
+            function.Label = "Bandes";
+            wrapper.RightType = RightType.All;
+
+            Assert.Equal(RightType.All, function.RightType);
+        }
+
         private static RightType BatchManagementRight(params LicenseModule[] modules)
         {
             var licence = new InstalledLicenceBase { Country = "FR", Validity = Lanlavik.Progiciel.Data.Licence.CheckValidity.LicenceValidity.Valid };
