@@ -99,6 +99,20 @@ namespace Lanlavik.Tests.Porc
             Assert.All(events.Where(item => item.BreederId == otherSow), item => { Assert.Null(item.BatchId); Assert.False(item.IsReal); });
         }
 
+        // In farrowing mode the last batch has no next batch to bound it: its expected farrowing window is one full
+        // interval from its start, not cut at the day before its own start.
+        [Fact]
+        public void LastFarrowingBatchKeepsItsWindow()
+        {
+            var schedule = new BatchSchedule { DayNumber = 2, GroupNumber = 3, RegularInterval = 1, WeaningAgeRegular = 28 };
+            var batches = new List<BatchAllocate> { new BatchAllocate { GroupNo = 1, EventDate = new DateTime(2021, 5, 10) }, new BatchAllocate { GroupNo = 2, EventDate = new DateTime(2021, 5, 17) } };
+
+            BatchAllocate last = BatchRule.CreateBatchAllocate(BatchesManagementMode.FarrowingBatchSchedule, schedule, batches, 115, 28)[1];
+
+            Assert.Equal(new DateTime(2021, 5, 15), last.MinFarrowingDate);
+            Assert.Equal(new DateTime(2021, 5, 21), last.MaxFarrowingDate);
+        }
+
         private static BreedingEvent Event(Guid breeder, Guid unit, BreedingEventKind kind, DateTime date, int parity, Guid? batch)
         {
             return new BreedingEvent { Id = Guid.NewGuid(), BreederId = breeder, ProductionUnitId = unit, Kind = kind, EventDate = date, Parity = parity, BatchId = batch };
