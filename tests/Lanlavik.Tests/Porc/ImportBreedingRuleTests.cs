@@ -1,0 +1,65 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Lanlavik.Porc.Core.Breeding;
+using Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings;
+using Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings.Readers;
+using Xunit;
+
+namespace Lanlavik.Tests.Porc
+{
+    public class ImportBreedingRuleTests
+    {
+        // Two sows of the same age whose first imported event is a farrowing (no entry read) both get their parity
+        // from their age, whichever comes first in the list.
+        [Fact]
+        public void FirstFarrowingParityComesFromAgeForEverySow()
+        {
+            Guid farm = Guid.NewGuid();
+            var events = new Dictionary<ImportBreedingEventIndex, ImportBreedingEvent>();
+            foreach (Guid sow in new[] { Guid.NewGuid(), Guid.NewGuid() })
+            {
+                var farrowing = new ImportBreedingEvent { FarmId = farm, BreederId = sow, Sex = Sex.Female, Birthdate = new DateTime(2019, 1, 1), EventDate = new DateTime(2021, 6, 1), EventKind = BreedingEventKind.Farrowing, IsReal = true };
+                events.Add(new ImportBreedingEventIndex { FarmId = farm, BreederId = sow, EventDate = farrowing.EventDate.Value, Kind = BreedingEventKind.Farrowing }, farrowing);
+            }
+
+            ImportBreedingRule.RangeRankControl(events, new List<ImportBreedingEventRemarkValue>(), new List<ImportBreedingEventPigletMortalityValue>(), null, new Dictionary<ImportBreedingFarmCodeIndex, ImportBreedingTattooing>());
+
+            List<int?> parities = events.Values.Where(item => item.EventKind == BreedingEventKind.Farrowing).Select(item => item.EventParity).ToList();
+            Assert.Equal(2, parities.Count);
+            Assert.True(parities[0] > 1);
+            Assert.Equal(parities[0], parities[1]);
+        }
+
+        // A litter whose farrowing is not among the events does not take the previous litter's parity.
+        [Fact]
+        public void LitterWithoutFarrowingKeepsNoParity()
+        {
+            Guid farm = Guid.NewGuid(), sow = Guid.NewGuid();
+            var first = new ImportBreedingTattooing { FarmId = farm, MamyBreederId = sow, BreedingEventId = new Guid("00000000-0000-0000-0000-000000000001"), BirthDate = new DateTime(2021, 5, 1), CodeAnimal = "T1", Sex = Sex.Female };
+            var second = new ImportBreedingTattooing { FarmId = farm, MamyBreederId = sow, BreedingEventId = new Guid("00000000-0000-0000-0000-000000000002"), BirthDate = new DateTime(2021, 11, 1), CodeAnimal = "T2", Sex = Sex.Female };
+            var events = new Dictionary<ImportBreedingEventIndex, ImportBreedingEvent>
+            {
+                { new ImportBreedingEventIndex { FarmId = farm, BreederId = sow, EventDate = first.BirthDate, Kind = BreedingEventKind.Farrowing }, new ImportBreedingEvent { EventParity = 3 } }
+            };
+
+            ImportBreedingRule.ControlAndUpdatePaternity(events, new List<ImportBreedingTattooing> { second, first }, new Dictionary<ImportBreedingFarmCodeIndex, ImportBreedingStatementMale>(), new Dictionary<ImportBreedingFarmCodeIndex, ImportBreedingStatementFemale>(), new Dictionary<ImportBreedingCrossBreedIndex, ImportBreedingCrossBreed>());
+
+            Assert.Equal(3, first.ParityFarrowing);
+            Assert.Equal(0, second.ParityFarrowing);
+        }
+
+        // An AI boar known only by a child's birth date is taken as covering a gestation (114 days) before it, and born
+        // the minimum first-covering age (130 days) before that covering.
+        [Fact]
+        public void BoarAIBirthDateGoesBackFromItsChild()
+        {
+            var boar = new ImportBreedingStatementMale { BoarAI = true, AdditionalNo = "P0003", ChildBirthDate = new DateTime(2024, 5, 1) };
+            var boars = new Dictionary<ImportBreedingFarmCodeIndex, ImportBreedingStatementMale> { { new ImportBreedingFarmCodeIndex { Code = "P0003" }, boar } };
+
+            ImportBreedingRule.UpdateBoarAIBirthDate(boars, new List<ImportBreedingProductionUnitSelect> { new ImportBreedingProductionUnitSelect { IdentificationKind = IdentificationKind.Free } }, null, null);
+
+            Assert.Equal(new DateTime(2024, 5, 1).AddDays(-114 - 130), boar.BirthDate);
+        }
+    }
+}
