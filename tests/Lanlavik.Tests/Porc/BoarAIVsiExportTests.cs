@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text;
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Breeding.Boars.Exports;
 using Lanlavik.Porc.Core.Breeding.Boars.Imports;
@@ -109,6 +110,81 @@ namespace Lanlavik.Tests.Porc
             Assert.Equal(12, events[3].WeanedBy);
             Assert.Equal(28, events[3].WeanedAverageAge);
             Assert.All(events.Skip(1), item => Assert.Equal(1, item.EventParityOrigin));
+        }
+
+        // A boar read without AI-centre entries gets none from the next animal, skipped as a female, that has some.
+        [Fact]
+        public void BoarAIReaderKeepsASkippedAnimalsCentresOut()
+        {
+            string xml = "<VSIGTTT TypeInfo=\"CIA\"><ANI NoNat=\"FRP000320230003\" DateNaiss=\"2023-04-02\" Sexe=\"M\" StatutRep=\"C\"></ANI>"
+                + "<ANI NoNat=\"FRL000420230004\" DateNaiss=\"2023-03-01\" Sexe=\"F\" StatutRep=\"C\"><INFOCIA NoCIA=\"FRCIAX\" SousCentre=\"FR75CIA\" Nom=\"Lola\" /></ANI></VSIGTTT>";
+            using (var reader = new BoarAIVSIReader())
+            {
+                reader.Initialize(new MemoryStream(Encoding.UTF8.GetBytes(xml)));
+                var boars = reader.ReadBoarAIs(new ImportBoarAISetting());
+
+                Assert.True(boars.IsSuccess);
+                ImportBoarAIData read = Assert.Single(boars.Value);
+                Assert.Null(read.Name);
+                Assert.Null(read.CenterAICode);
+            }
+        }
+
+        // The breeding-career export read back with weighings that carry no weight type: they are ignored and the
+        // read goes on.
+        [Fact]
+        public void BreedingImportIgnoresWeighingsWithoutType()
+        {
+            var farm = new Farm { Id = Guid.NewGuid(), Name = "EARL Kerlann" };
+            var unit = new ProductionUnit { Id = Guid.NewGuid(), FarmId = farm.Id, SiteNumber = "FR12345" };
+            var sow = new ExportBreedingBreeder { Id = Guid.NewGuid(), AdditionalNo = "FRL000420230004", Sex = Sex.Female, BirthDate = new DateTime(2023, 3, 1) };
+            var career = new ExportBreedingProductionUnitBreeder { Id = sow.Id, Sex = Sex.Female, RegisterNo = "4", Entry = new ExportBreedingEntry { EventDate = new DateTime(2023, 9, 1) } };
+            career.BreedingEvents.Add(new ExportBreedingFarrowing { EventDate = new DateTime(2024, 5, 1), Parity = 1, LivebornNumber = 13, LivebornTotalWeight = 18.5m });
+            career.BreedingEvents.Add(new ExportBreedingWeaning { EventDate = new DateTime(2024, 5, 29), Parity = 1, WeanedByNumber = 12, WeanedAverageAge = 28 });
+            var data = new ExportBreedingData { ApplicationVersion = new Version(5, 2), LicenceCountry = "FR" };
+            data.Farms.Add(farm);
+            data.ProductionUnits.Add(unit);
+            data.Breeders[sow.Id] = sow;
+            data.ProductionUnitBreeders[unit.Id] = new Dictionary<Guid, ExportBreedingProductionUnitBreeder> { { sow.Id, career } };
+            string xml = new StreamReader(new ExportBreedingVsiIfipImplementation().Writer.FormatData(data)).ReadToEnd()
+                .Replace(" TypePeses=\"NV\"", string.Empty).Replace("</CYC>", "<PESPORTE DatePeses=\"2024-05-29\" PdsPeses=\"80\" /></CYC>");
+
+            var streams = new Dictionary<string, Stream> { { "VSIGTTT_BRT_GTTTP_FR12345.xml", new MemoryStream(Encoding.UTF8.GetBytes(xml)) } };
+            var reader = new ImportBreedingVSIReader();
+            var units = reader.ReadImportBreedingProductionUnits(streams, Lanlavik.Resources.CountryCode.FR);
+            units.Value[0].FarmId = Guid.NewGuid();
+            units.Value[0].ProductionUnitId = Guid.NewGuid();
+            units.Value[0].IdentificationKind = IdentificationKind.Free;
+            var read = reader.ReadImportBreedingBreeder(streams, units.Value, Lanlavik.Resources.CountryCode.FR, new DateTime(2024, 6, 1), new PreferenceSpecification(), null, false);
+
+            Assert.True(read.IsSuccess);
+            Assert.All(read.Value.Events.Values, item => { Assert.Null(item.LiveBornWeight); Assert.Null(item.WeanedTotalWeight); });
+        }
+
+        // The IFIP checks on careers loaded without the mating before a last abortion or the farrowing before a second
+        // weaning: the abortion stays, the two weanings of a parity are still merged, a lone second weaning keeps its age.
+        [Fact]
+        public void IfipChecksCareersWithoutMatingOrFarrowing()
+        {
+            var unit = new ProductionUnit { Id = Guid.NewGuid(), SiteNumber = "FR12345" };
+            var aborted = new ExportBreedingProductionUnitBreeder { Id = Guid.NewGuid(), RegisterNo = "1", Entry = new ExportBreedingEntry { EventDate = new DateTime(2023, 9, 1) } };
+            var abortion = new ExportBreedingAbortion { EventDate = new DateTime(2024, 2, 1), Parity = 1 };
+            aborted.BreedingEvents.Add(abortion);
+            var weaned = new ExportBreedingProductionUnitBreeder { Id = Guid.NewGuid(), RegisterNo = "2", Entry = new ExportBreedingEntry { EventDate = new DateTime(2023, 9, 1) } };
+            var first = new ExportBreedingWeaning { EventDate = new DateTime(2024, 5, 20), Parity = 1, Nature = BreedingEventNature.FSTSW, WeanedByNumber = 4, WeanedAverageAge = 21 };
+            var second = new ExportBreedingWeaning { EventDate = new DateTime(2024, 5, 27), Parity = 1, Nature = BreedingEventNature.SECSTW, WeanedByNumber = 6, WeanedAverageAge = 28 };
+            var lone = new ExportBreedingWeaning { EventDate = new DateTime(2024, 11, 1), Parity = 2, Nature = BreedingEventNature.SECSTW, WeanedByNumber = 10, WeanedAverageAge = 26 };
+            weaned.BreedingEvents.AddRange(new[] { first, second, lone });
+            var data = new ExportBreedingData { ApplicationVersion = new Version(5, 2), LicenceCountry = "FR" };
+            data.ProductionUnits.Add(unit);
+            data.ProductionUnitBreeders[unit.Id] = new Dictionary<Guid, ExportBreedingProductionUnitBreeder> { { aborted.Id, aborted }, { weaned.Id, weaned } };
+
+            var result = new ExportBreedingVsiIfipImplementation().CheckData(data, new TreatmentReport(), new PreferenceLimit { CoveringAbortionNewParityIntervalMin = 30 }, new Dictionary<RepositoryKind, string>());
+
+            Assert.True(result.IsSuccess);
+            Assert.False(abortion.IsExclude);
+            Assert.Equal(10, second.WeanedByNumber);
+            Assert.Equal(26, lone.WeanedAverageAge);
         }
     
 
