@@ -76,7 +76,7 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings.Readers
                             specificNo = specificNo.IsNullOrEmpty() || specificNo.Length <= Constants.SpecificNoMaxLength ? specificNo : specificNo.Substring(specificNo.Length - Constants.SpecificNoMaxLength, Constants.SpecificNoMaxLength);
 
                             //Warning : the attribute TypeTat in the file might be empty or might contain an empty string
-                            string birthType = _xmlReader.GetAttribute(_tat_TypeTat).ToUpper(CultureInfo.CurrentCulture);
+                            string birthType = (_xmlReader.GetAttribute(_tat_TypeTat) ?? string.Empty).ToUpper(CultureInfo.CurrentCulture);
 
                             // Read from the file before the breeder lookups, so a breed code
                             // stored on a known breeder can override it.
@@ -149,11 +149,10 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings.Readers
 
                                 isBoarAI = males[farmCodeIndex].BoarAI;
 
-                                if (males[farmCodeIndex].IsEntry)
+                                if (males[farmCodeIndex].IsEntry && breederPresenceRanges.ContainsKey(breederId.GetValueOrDefault()))
                                 {
-                                    // Unlike the female branch, this indexes the presence range
-                                    // without a ContainsKey check. An entered male with no range
-                                    // entry throws KeyNotFoundException.
+                                    // Like the female branch, this reads the presence range only
+                                    // when an entry exists for the breeder.
                                     if (Guid.Parse(breederPresenceRanges[breederId.GetValueOrDefault()].Trim().Split(',')[0]).IsEqual(pu.ProductionUnitId))
                                     {
                                         isRenewal = true;
