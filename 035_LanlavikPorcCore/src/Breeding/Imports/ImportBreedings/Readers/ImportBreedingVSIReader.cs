@@ -468,12 +468,17 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings.Readers
                                 // Units are deduplicated across all files on country, site code
                                 // and company name together. The first occurrence is kept, along
                                 // with its FileName.
-                                if (result.Value.FirstOrDefault(item =>
+                                ImportBreedingProductionUnitSelect existingProductionUnit = result.Value.FirstOrDefault(item =>
                                     POStringHelper.AreEqual(item.SourceCountry, currentProductionUnit.SourceCountry)
                                     && POStringHelper.AreEqual(item.SourceSiteCode, currentProductionUnit.SourceSiteCode)
-                                    && POStringHelper.AreEqual(item.SourceSiteName, currentProductionUnit.SourceSiteName)) == null)
+                                    && POStringHelper.AreEqual(item.SourceSiteName, currentProductionUnit.SourceSiteName));
+                                if (existingProductionUnit == null)
                                 {
                                     result.Value.Add(currentProductionUnit);
+                                }
+                                else
+                                {
+                                    currentProductionUnit = existingProductionUnit;
                                 }
                             }
 
