@@ -140,7 +140,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.CareerInit
                 if (results.IsSuccess)
                 {
                     // On calcule la parité d'entrée à partir de la parité si elle est valide.
-                    animalCareerInit.EntryParity = GetEntryParity(animalCareerInit.BirthDate.Value, animalCareerInit.EntryDate.Value, animalCareerInit.CoveringDate, animalCareerInit.LastParity.Value, preferenceLimit.GiltFirstCoveringAgeMin ?? 0, preferenceAverageValue.AverageAgeInTheEntry.GetValueOrDefault(), preferenceLimit.CoveringFarrowingIntervalMin ?? 0, preferenceLimit.CoveringFarrowingIntervalMax ?? int.MaxValue, preferenceAverageValue.CoveringFarrowingAverageValue.GetValueOrDefault(), preferenceTargetAlert.CareerWeaningFertCoveringIntervalTarget.GetValueOrDefault(), preferenceAverageValue.AverageAgeInTheWeaning.GetValueOrDefault(), preferenceTargetAlert.CareerWeaningFertCoveringIntervalAlert.GetValueOrDefault(), preferenceLimit.WeaningPigletsAgeMax ?? int.MaxValue, preferenceLimit.CyclesMaxNumber ?? 0, BreederRule.WeaningFertCoveringIntervalExcept(preferenceTargetAlert), BreederRule.CoveringAbortionIntervalCurrentParityMax(preferenceLimit, preferenceTargetAlert));
+                    animalCareerInit.EntryParity = GetEntryParity(animalCareerInit.BirthDate.Value, animalCareerInit.EntryDate.Value, animalCareerInit.CoveringDate, animalCareerInit.LastParity.Value, preferenceLimit.GiltFirstCoveringAgeMin ?? 0, preferenceAverageValue.AverageAgeInTheEntry.GetValueOrDefault(), preferenceLimit.CoveringFarrowingIntervalMin ?? 0, preferenceLimit.CoveringFarrowingIntervalMax ?? int.MaxValue, preferenceAverageValue.CoveringFarrowingAverageValue.GetValueOrDefault(), preferenceTargetAlert.CareerWeaningFertCoveringIntervalTarget.GetValueOrDefault(), preferenceAverageValue.AverageAgeInTheWeaning.GetValueOrDefault(), preferenceTargetAlert.CareerWeaningFertCoveringIntervalAlert.GetValueOrDefault(), preferenceLimit.WeaningPigletsAgeMax ?? int.MaxValue, preferenceLimit.CyclesMaxNumber ?? 0, BreederRule.CoveringAbortionIntervalCurrentParityMax(preferenceLimit, preferenceTargetAlert), BreederRule.WeaningFertCoveringIntervalExcept(preferenceTargetAlert));
                 }
 
                 // EntryParity.Value is used here. GetEntryParity returns the last parity unchanged
@@ -348,7 +348,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.CareerInit
             {
                 // If covering plus the maximum gestation is still before entry, the farrowing
                 // would have happened before the sow arrived.
-                if (entryDate != null && DateHelper.IsLessThan(coveringDate.Value.AddDays(preferenceLimit.CoveringFarrowingIntervalMax ?? int.MaxValue), entryDate.Value))
+                if (entryDate != null && preferenceLimit.CoveringFarrowingIntervalMax.HasValue && DateHelper.IsLessThan(coveringDate.Value.AddDays(preferenceLimit.CoveringFarrowingIntervalMax.Value), entryDate.Value))
                 {
                     results.AddError(BusinessErrorKindsCore.CoveringDateInvalid, "Core.Breeding.Inputs.CareerInit.Errors.FarrowingDateAfterEntryDate");
                 }
@@ -745,7 +745,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.CareerInit
             {
                 // With no covering date, the covering is estimated as farrowing minus the maximum
                 // gestation. That estimate, the earliest possible, must not be after today.
-                if (DateHelper.IsGreaterThan(farrowingDate.Value.AddDays(-coveringFarrowingIntervalMax), today))
+                if (coveringFarrowingIntervalMax != int.MaxValue && DateHelper.IsGreaterThan(farrowingDate.Value.AddDays(-coveringFarrowingIntervalMax), today))
                 {
                     results.AddError(BusinessErrorKindsCore.FarrowingDateInvalid, "Core.Breeding.Inputs.CareerInit.Errors.CalculatedCoveringDateLowerThanToday");
                 }
