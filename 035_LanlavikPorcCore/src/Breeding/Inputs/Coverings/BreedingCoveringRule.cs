@@ -54,9 +54,9 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Coverings
 				result.Merge(POBusinessResultHelper.MergeViolationsOnProperty<DateTime?>(() => covering.CoveringDate, resultCoveringDate));
 
 				// The age check reads sow.BirthDate.Value and covering.CoveringDate.Value. It only
-				// runs when the date checks succeeded, which guarantees a covering date but not a
-				// birth date.
-				if (result.IsSuccess)
+				// runs when the date checks succeeded, which guarantees a covering date, and when
+				// a birth date is known.
+				if (result.IsSuccess && sow.BirthDate.HasValue)
 				{
 					// Contrôle de l'age à la puberté lors de la saillie
 					BusinessResult resultSowAgeAtevent = SowRule.CheckAgeAtEvent(sow.BirthDate.Value, covering.Parity, covering.CoveringDate.Value, BreedingEventKind.Covering, preferenceLimit);
@@ -417,7 +417,10 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Coverings
 					}
 
 					// Contrôle de l'age à la puberté lors de la saillie
-					result.Merge(BoarRule.CheckAgeAtEvent(boar.BirthDate.Value, coveringDate.Value, BreedingEventKind.Covering, preferenceLimit));
+					if (boar.BirthDate.HasValue)
+					{
+						result.Merge(BoarRule.CheckAgeAtEvent(boar.BirthDate.Value, coveringDate.Value, BreedingEventKind.Covering, preferenceLimit));
+					}
 				}
 			}
 			return result;
