@@ -142,9 +142,10 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings
                 {
                     throw new ArgumentNullException("sow");
                 }
-                presence = BreederRule.GetPresence(productionUnitId, sow.Presences);
-                // The farrowing must fall within the presence on the current unit: on or after
-                // entry, and on or before exit when there is one. No presence means no error here.
+                presence = sow.Presences.FirstOrDefault(item => item.ProductionUnitId.Equals(productionUnitId) && !item.OutputDate.HasValue) ?? BreederRule.GetPresence(productionUnitId, sow.Presences);
+                // The farrowing must fall within the presence on the current unit, the open one
+                // when there is one: on or after entry, and on or before exit when there is one.
+                // No presence means no error here.
                 if (presence != null && (DateHelper.IsGreaterThan(presence.EntryDate, farrowingWeaning.FarrowingDate) || (presence.OutputDate.HasValue && DateHelper.IsLessThan(presence.OutputDate, farrowingWeaning.FarrowingDate))))
                 {
                     result.AddError(() => farrowingWeaning.FarrowingDate, BusinessErrorKindsCore.BreederNotPresent,
@@ -325,9 +326,8 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings
             }
 
             // This farrowing is excluded so that an edit is judged on the sow's other events. The
-            // presence used is the first one on this unit, which may differ from the one
-            // GetPresence returned above.
-            if (result.IsSuccess && !CanAddFarrowing(sow.Events.Where(item => !item.Id.Equals(farrowingWeaning.FarrowingId)).ToList(), sow.Presences.FirstOrDefault(item => item.ProductionUnitId.Equals(productionUnitId))))
+            // presence used is the open one on this unit.
+            if (result.IsSuccess && !CanAddFarrowing(sow.Events.Where(item => !item.Id.Equals(farrowingWeaning.FarrowingId)).ToList(), sow.Presences.FirstOrDefault(item => item.ProductionUnitId.Equals(productionUnitId) && !item.OutputDate.HasValue)))
             {
                 result.AddError(() => farrowingWeaning.SowId, BusinessErrorKindsCore.Farrowing.CannotAddFarrowingSow, "Core.Breeding.Inputs.Farrowings.Errors.CantAddFarrowing1", sow.RegisterNo);
             }

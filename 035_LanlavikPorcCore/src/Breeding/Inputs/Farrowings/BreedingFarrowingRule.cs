@@ -146,11 +146,10 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Farrowings
                 }
             }
             // CanAddFarrowing sees the sow's events without this farrowing, so editing one does
-            // not count it as the last event. It also gets the first presence that matches the
-            // production unit. When no presence matches, it returns false and this error is
-            // raised.
+            // not count it as the last event. It also gets the open presence on the production
+            // unit. When no presence matches, it returns false and this error is raised.
             if (businessResult.IsSuccess && !CanAddFarrowing(sow.Events.Where(item => !Lanlavik.GuidHelper.IsEqual(item.Id, farrowing.Id)).ToList(), sow.Presences.FirstOrDefault(item =>
-                                                                                                                                                                      Lanlavik.GuidHelper.IsEqual(item.ProductionUnitId, productionUnitId))))
+                                                                                                                                                                      Lanlavik.GuidHelper.IsEqual(item.ProductionUnitId, productionUnitId) && !item.OutputDate.HasValue)))
             {
                 businessResult.AddError(() => farrowing.SowId, BusinessErrorKindsCore.Farrowing.CannotAddFarrowingSow, "Core.Breeding.Inputs.Farrowings.Errors.CantAddFarrowing1", sow.RegisterNo);
             }
