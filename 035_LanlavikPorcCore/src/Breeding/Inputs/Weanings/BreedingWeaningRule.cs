@@ -96,14 +96,14 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Weanings
 						// 21.
 						if (GuidHelper.IsEqual(weaning.Id, weaning.LastEventId))
 						{
-							// PreviousEventDate.Value throws when the date is missing; the earlier
-							// checks do not guarantee it here.
-							if (weaning.WeanedByNumber > 0 && weaning.PigletsAge.HasValue && weaning.PigletsAge.Value < weaning.WeaningDate.Value.Subtract(weaning.PreviousEventDate.Value).Days)
+							// PreviousEventDate may be missing here, so the minimum age is only
+							// checked when it is set.
+							if (weaning.WeanedByNumber > 0 && weaning.PigletsAge.HasValue && weaning.PreviousEventDate.HasValue && weaning.PigletsAge.Value < weaning.WeaningDate.Value.Subtract(weaning.PreviousEventDate.Value).Days)
 							{
 								ret.AddError<int?>(() => weaning.PigletsAge, Core.BusinessErrorKindsCore.Weaning.WeaningPigletsAgeMin, "Core.Breeding.Inputs.Weanings.Errors.AdoptiveWeaningPigletsAgeMin", weaning.WeaningDate.Value.Subtract(weaning.PreviousEventDate.Value).Days);
 							}
 						}
-						else if (weaning.WeanedByNumber > 0 && weaning.PigletsAge.HasValue && weaning.PigletsAge.Value < weaning.WeaningDate.Value.Subtract(weaning.LastEventDate.Value).Days)
+						else if (weaning.WeanedByNumber > 0 && weaning.PigletsAge.HasValue && weaning.LastEventDate.HasValue && weaning.PigletsAge.Value < weaning.WeaningDate.Value.Subtract(weaning.LastEventDate.Value).Days)
 						{
 							ret.AddError<int?>(() => weaning.PigletsAge, Core.BusinessErrorKindsCore.Weaning.WeaningPigletsAgeMin, "Core.Breeding.Inputs.Weanings.Errors.AdoptiveWeaningPigletsAgeMin", weaning.WeaningDate.Value.Subtract(weaning.LastEventDate.Value).Days);
 						}
