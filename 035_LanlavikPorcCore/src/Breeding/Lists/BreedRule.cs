@@ -84,6 +84,7 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
                     {
                         var breed = breeds.FirstOrDefault(item => breedId.IsEqual(item.Id));
                         if (breed != null
+                            && currentBreedCode != null
                             && currentBreedCode.Equals(breed.Code, StringComparison.CurrentCultureIgnoreCase))
                         {
                             specificBreedId = breedId;
