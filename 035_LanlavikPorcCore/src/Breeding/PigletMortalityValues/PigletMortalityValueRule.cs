@@ -425,8 +425,8 @@ namespace Lanlavik.Porc.Core.Breeding.PigletMortalityValues
 				throw new ArgumentNullException(nameof(pigletMortalityValue));
 			}
 			// Without both weight and number there is no average to compare, so nothing is
-			// reported. A Number of 0 makes the decimal division throw DivideByZeroException.
-			if (!pigletMortalityValue.Weight.HasValue || !pigletMortalityValue.Number.HasValue)
+			// reported. A Number of 0 gives no average either, so nothing is reported.
+			if (!pigletMortalityValue.Weight.HasValue || !pigletMortalityValue.Number.HasValue || pigletMortalityValue.Number.Value == 0)
 			{
 				return result;
 			}
