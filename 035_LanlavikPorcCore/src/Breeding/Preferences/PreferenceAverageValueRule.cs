@@ -169,11 +169,10 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
 		{
 			var businessResult = new BusinessResult();
 
-			// A null maximum counts as -1, so any weight above -1 is rejected.
-			if (weight != null && weight.Value > (weanedWeightMax ?? -1))
+			// Without a weight or a maximum, nothing is checked.
+			if (weight != null && weanedWeightMax != null && weight.Value > weanedWeightMax.Value)
 			{
-				// weanedWeightMax.Value throws when the maximum is null, so a null maximum with a
-				// non-negative weight throws here.
+				// The maximum is set here, so weanedWeightMax.Value can be read.
 				businessResult.AddError(BusinessErrorKindsCore.Weaning.WeanedAverageWeightMax, "Core.Breeding.Inputs.Weanings.Errors.WeanedAverageWeightMax", weanedWeightMax.Value);
 			}
 
