@@ -25,9 +25,9 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
 			}
 
 			BusinessResult result = new BusinessResult();
-			// An error is raised when weaning age is greater than lactation duration. Equal values
+			// An error is raised when weaning age is less than lactation duration. Equal values
 			// pass.
-			if (weaningPigletsAgeMax.CompareTo(lactationDurationMax) > 0)
+			if (weaningPigletsAgeMax.CompareTo(lactationDurationMax) < 0)
 			{
 				result.AddError(BusinessErrorKindsCore.PreferenceBreedingLimitError, "Core.Breeding.Preferences.Errors.DurationLactationMaxError");
 			}
