@@ -317,8 +317,8 @@ namespace Lanlavik.Porc.Core.Breeding.Reports.Lookups
 		/// <returns>Returns list of BreedingReportSowToCover filtered</returns>
 		private static List<BreedingReportSowToCover> SowStatusFiltered(List<BreedingReportSowToCover> sows, FilterBreedingReportSowToCover filter)
 		{
-			// Each ticked status adds its own matches, so a gilt can be added twice when both the
-			// gilt and cycle-gilt boxes are ticked.
+			// Each ticked status adds its own matches; the cycle and no-cycle gilt boxes add
+			// nothing when the gilt box already covers every gilt.
 			List<BreedingReportSowToCover> result = new List<BreedingReportSowToCover>();
 			if (filter.IsSowsStatus)
 			{
@@ -330,12 +330,12 @@ namespace Lanlavik.Porc.Core.Breeding.Reports.Lookups
 				result.AddRange(sows.Where(item => SowRule.IsGilt(item.EntryParity, item.ExistsCovering)).ToList());
 			}
 
-			if (filter.IsCycleGiltsStatus)
+			if (filter.IsCycleGiltsStatus && !filter.IsGiltsStatus)
 			{
 				result.AddRange(sows.Where(item => SowRule.IsGilt(item.EntryParity, item.ExistsCovering) && SowRule.GetGiltStatus(item.EntryParity, item.LastEventLastParityParity, item.ExistsCovering) == GiltStatus.Cycle).ToList());
 			}
 
-			if (filter.IsNoCycleGiltsStatus)
+			if (filter.IsNoCycleGiltsStatus && !filter.IsGiltsStatus)
 			{
 				result.AddRange(sows.Where(item => SowRule.IsGilt(item.EntryParity, item.ExistsCovering) && SowRule.GetGiltStatus(item.EntryParity, item.LastEventLastParityParity, item.ExistsCovering) == GiltStatus.Prepubertal).ToList());
 			}
