@@ -89,7 +89,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps
                 || item.EventKind == LastEventKind.Embryo
                 || item.EventKind == LastEventKind.CoveringOrGestation
                 || item.EventKind == LastEventKind.CoveringOrGestationNegative).
-                Max(item => item.EventDate);
+                Select(item => item.EventDate).DefaultIfEmpty(today).Max();
             }
 
             // A MinValue date means no real event, so today is kept unchanged.
@@ -1097,6 +1097,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps
                             {
                                 activityFollowUpSemiElaboratedCriterion.QualifiedCoveringNumber = (activityFollowUpSemiElaboratedCriterion.QualifiedCoveringNumber ?? 0) + 1;
                                 activityFollowUpSemiElaboratedCriterion.FertilizingCoveringNumber = (activityFollowUpSemiElaboratedCriterion.FertilizingCoveringNumber ?? 0) + 1;
+                                covering = false;
                             }
 
                             if (breedingEvent.EventInUP && Lanlavik.Porc.Common.PODateHelper.Between(breedingEvent.EventDate, startDate, endDate))
