@@ -177,7 +177,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
 
                         if (semiElaboratedCriterion.KeptNumber != null)
                         {
-                            tmpSemiElaboratedCriterion.GroupWithKnownKeptNumber = PONumericHelper.Nvl(tmpSemiElaboratedCriterion.GroupWithKnownKeptNumber, 0) + PONumericHelper.Nvl(semiElaboratedCriterion.KeptNumber, 0);
+                            tmpSemiElaboratedCriterion.GroupWithKnownKeptNumber = PONumericHelper.Nvl(tmpSemiElaboratedCriterion.GroupWithKnownKeptNumber, 0) + 1;
                             tmpSemiElaboratedCriterion.GroupWithKnownKeptKeptNumber = PONumericHelper.Nvl(tmpSemiElaboratedCriterion.GroupWithKnownKeptKeptNumber, 0) + PONumericHelper.Nvl(semiElaboratedCriterion.KeptNumber, 0);
                         }
 

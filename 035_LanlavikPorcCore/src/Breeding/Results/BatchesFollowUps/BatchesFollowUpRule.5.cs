@@ -309,7 +309,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
                     if (item.GroupWithKnownMummifiedNumber != null)
                         batchResultCriteria.AverageResultCriterion.MummifiedAverageNumber = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, Decimal.Divide((Decimal)item.GroupWithKnownMummifiedMummifiedNumber, (Decimal)Porc.Common.PONumericHelper.Nvl(item.GroupWithKnownMummifiedNumber, 1)), 1);
                     if (item.GroupWithKnownKeptNumber != null)
-                        batchResultCriteria.AverageResultCriterion.KeptAverageNumber = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, Decimal.Divide((Decimal)item.GroupWithKnownKeptNumber, (Decimal)Porc.Common.PONumericHelper.Nvl(item.GroupWithKnownFarrowingNumber, 1)), 1);
+                        batchResultCriteria.AverageResultCriterion.KeptAverageNumber = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, Decimal.Divide((Decimal)item.GroupWithKnownKeptKeptNumber, (Decimal)Porc.Common.PONumericHelper.Nvl(item.GroupWithKnownKeptNumber, 1)), 1);
 
                     if (item.GroupWithKnownWeaningTotalWeaningsNumber != null)
                         batchResultCriteria.AverageResultCriterion.TotalWeaningsAverageNumber = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, Decimal.Divide((Decimal)item.GroupWithKnownWeaningTotalWeaningsNumber, (Decimal)Porc.Common.PONumericHelper.Nvl(item.GroupWithKnownWeaningNumber, 1)), 1);
