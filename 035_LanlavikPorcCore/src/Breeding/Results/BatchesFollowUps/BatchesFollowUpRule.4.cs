@@ -1509,8 +1509,8 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
                                             insideBreederLivebornNumber = sowBreedingFarrowing.LivebornNumber;
                                             insideBreederLivebornTotalWeight = sowBreedingFarrowing.LivebornTotalWeight;
                                             // A null or zero liveborn count would make this a
-                                            // division by zero. Nvl only guards null.
-                                            insideBreederLivebornAverageWeight = sowBreedingFarrowing.LivebornTotalWeight / PONumericHelper.Nvl((int?)sowBreedingFarrowing.LivebornNumber, 1);
+                                            // division by zero. Nvl guards null and Max guards zero.
+                                            insideBreederLivebornAverageWeight = sowBreedingFarrowing.LivebornTotalWeight / Lanlavik.Math.Max(PONumericHelper.Nvl((int?)sowBreedingFarrowing.LivebornNumber, 1), 1);
                                             insideBreederMaleLivebornNumber = sowBreedingFarrowing.MaleLivebornNumber;
                                             insideBreederStillbornNumber = sowBreedingFarrowing.StillbornNumber;
                                             insideBreederMummifiedNumber = sowBreedingFarrowing.MummifiedNumber;
