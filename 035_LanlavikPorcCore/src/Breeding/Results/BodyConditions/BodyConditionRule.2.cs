@@ -71,10 +71,11 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions
                 parities.Add(average);
             }
 
-            // The AverageIndex entry counts every reading of the key but never adds to its Total,
-            // so its own Average is never computed from values, and its Rate works out to 100 once
-            // the rates are calculated.
+            // The AverageIndex entry counts and totals every reading of the key, so its Average is
+            // the mean over all parities, and its Rate works out to 100 once the rates are
+            // calculated.
             average.Number++;
+            average.Total += bodyConditionValue.Value;
         }
 
         /// <summary>
