@@ -530,8 +530,8 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions
 
                     // This flushes the last parity, which no later parity change closes.
                     // previousEvent is null when the sow has no events inside the production unit,
-                    // so such a sow needs care here.
-                    if (IsFilterParityValid(previousEvent.Parity, filter.ParityOperator, filter.Parity, filter.ParityMax))
+                    // so such a sow is skipped here.
+                    if (previousEvent != null && IsFilterParityValid(previousEvent.Parity, filter.ParityOperator, filter.Parity, filter.ParityMax))
                     {
                         if (bodyConditionValues[porcId].Any(item => item.Parity == previousEvent.Parity && item.IsInclude))
                         {
