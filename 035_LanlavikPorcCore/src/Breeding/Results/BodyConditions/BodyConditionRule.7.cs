@@ -90,7 +90,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions
             //Valeurs des notes pour une parité
             detail.Values = new List<BodyConditionValue>();
 
-            // Only values whose parity equals the key parity are added. For each weaning value
+            // Only values whose parity equals the key parity are added. When a weaning value is
             // found, the weaning and farrowing values of the previous parity are appended as well.
             // Example: for parity 3, a parity-3 weaning value pulls in the parity-2 weaning and
             // farrowing values.
@@ -101,12 +101,11 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions
                     detail.Values.Add(value);
                     if (value.BodyConditionKey.BodyConditionEvent == BodyConditionEvent.Weaning) //(c) (valeur sur sevrage on ajoute la valeur sur parité précédente
                     {
-                        // This inner scan runs once per matching weaning value. If a parity has
-                        // several weaning values, the previous-parity values are appended several
-                        // times.
+                        // This inner scan runs once per matching weaning value. Values already
+                        // in the list are skipped, so previous-parity values are appended once.
                         foreach (BodyConditionValue weaningValue in bodyConditionValues)
                         {
-                            if ((weaningValue.Parity == (detailKey.Parity - 1))
+                            if ((weaningValue.Parity == (detailKey.Parity - 1)) && !detail.Values.Contains(weaningValue)
                                 && (weaningValue.BodyConditionKey.BodyConditionEvent == BodyConditionEvent.Weaning
                                     || weaningValue.BodyConditionKey.BodyConditionEvent == BodyConditionEvent.Farrowing))//on ajoute la valeur pour (c) + (M)
                             {
