@@ -22,6 +22,12 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions
         {
             // classe IC
             var matchingClass = preferenceClasses.FirstOrDefault(item => item.BodyConditionKind == bodyConditionValue.BodyConditionKey.BodyConditionKind);
+            // Without a class preference for the value's kind there is no class row to count it
+            // in, so the grid leaves it out.
+            if (matchingClass == null)
+            {
+                return;
+            }
             // The class position is formatted as two invariant digits, so class 3 becomes "03".
             // Every row name and criterion key built from this index must use the same format, or
             // lookups will miss and duplicate rows will appear.

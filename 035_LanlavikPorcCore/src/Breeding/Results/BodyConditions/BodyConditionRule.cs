@@ -164,8 +164,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions
                             breedingEvent.Kind == BreedingEventKind.Deletion)
                         {
                             // An event outside the production unit is kept only when its batch is
-                            // one of the filtered batches. filter.BatchIds is read here without a
-                            // null check.
+                            // one of the filtered batches; with no batch list it is skipped.
                             if (!breedingEvent.EventInUP)
                             {
                                 if (breedingEvent.BatchId.IsNullOrEmpty())
@@ -173,7 +172,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions
                                     continue;
                                 }
 
-                                if (!filter.BatchIds.Contains(breedingEvent.BatchId.Value))
+                                if (filter.BatchIds == null || !filter.BatchIds.Contains(breedingEvent.BatchId.Value))
                                 {
                                     continue;
                                 }
@@ -680,8 +679,8 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions
         {
             #region Declarations
 
-            // This method needs a class preference for the value's kind; GetIndexOfClass reads
-            // preferenceClass without a null check.
+            // Without a class preference for the value's kind, the value counts only toward the
+            // average bucket.
             PreferenceBodyConditionClass preferenceClass = preferenceClasses.FirstOrDefault(item => item.BodyConditionKind == bodyConditionValue.BodyConditionKey.BodyConditionKind);
 
             BodyConditionGraph currentClassClassSummary;
@@ -692,7 +691,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions
             #region Process
 
             // Classe courant
-            int classIndex = GetIndexOfClass(bodyConditionValue.Value, preferenceClass);
+            int classIndex = preferenceClass != null ? GetIndexOfClass(bodyConditionValue.Value, preferenceClass) : 0;
             string classIndexStr = classIndex.ToString("00", System.Globalization.CultureInfo.InvariantCulture);
 
             // A value whose class has no bucket is not counted in a class but is still counted in
