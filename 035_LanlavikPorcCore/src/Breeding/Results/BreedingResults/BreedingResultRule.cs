@@ -110,7 +110,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BreedingResults
                                                                         defaultValueSowInputDelay, isInputCoveringEvent, preferenceLimit, preferenceAverageValue);
                     // A sow is listed only when its expected date is strictly before today; a date
                     // equal to today is not yet overdue.
-                    if (DateHelper.IsLessThan(expectedDate, today))
+                    if (expectedDate != new DateTime() && DateHelper.IsLessThan(expectedDate, today))
                     {
                         var sowInputDelay = sowInputDelayList[0];
                         // The returned entry carries the state computed from the full ordered
