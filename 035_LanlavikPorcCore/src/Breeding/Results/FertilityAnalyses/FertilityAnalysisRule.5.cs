@@ -186,10 +186,13 @@ namespace Lanlavik.Porc.Core.Breeding.Results.FertilityAnalyses
                 foreach (Guid filterBatchId in filter.BatchIds)
                 {
                     filterBatch = batches.FirstOrDefault(item => GuidHelper.IsEqual(item.Id, filterBatchId));
-                    filterBatches.Add(filterBatch);
+                    if (filterBatch != null)
+                    {
+                        filterBatches.Add(filterBatch);
+                    }
                 }
                 // Batches are added in date order so that the returned buckets follow batch
-                // chronology. A selected id missing from batches gives a null entry.
+                // chronology. A selected id missing from batches is skipped.
                 foreach (Batch batch in filterBatches.OrderBy(item => item.EventDate))
                 {
                     semiElaboratedCriteria.Add(batch.Id.ToString(), new FertilityAnalysisSemiElaboratedCriterion
