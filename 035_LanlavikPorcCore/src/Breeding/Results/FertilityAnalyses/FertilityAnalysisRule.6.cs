@@ -138,7 +138,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.FertilityAnalyses
 
                             // This key gathers the whole period over all selected units into a
                             // single synthesis row for the virtual grouping unit.
-                            key = ComputeKey(GroupingVirtualProductionUnitId, FertilityAnalysisCriteriaCountersKind.Synthese, startPeriod.Value);
+                            key = ComputeKey(GroupingVirtualProductionUnitId, FertilityAnalysisCriteriaCountersKind.Synthese, startPeriod ?? DateTime.MinValue);
                             if (synthesisFertilityAnalysisCriteriaCounters.ContainsKey(key))
                             {
                                 SynthesisFertilityAnalysisCriteriaCountersUpdate(crit, synthesisFertilityAnalysisCriteriaCounters[key]);
