@@ -804,9 +804,9 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                     {
                         // This is the share of this class's weanings in the stored "XX" weanings.
                         // For example, 30 weanings against 120 gives 25. When the stored count is
-                        // 0, the Nvl fallback of 1 only applies if it treats 0 as missing.
+                        // 0 or missing, a divisor of 1 is used.
                         elaboratedCriterion.RankNWeaningsRate = (decimal)(s.WeaningParityNumber ?? 0) /
-                                                                        PONumericHelper.Nvl(s.WeaningAllParitysNumber ?? 0, 1) * 100M;
+                                                                        ((s.WeaningAllParitysNumber ?? 0) == 0 ? 1M : (decimal)(s.WeaningAllParitysNumber ?? 0)) * 100M;
                     }
                     else
                     {
