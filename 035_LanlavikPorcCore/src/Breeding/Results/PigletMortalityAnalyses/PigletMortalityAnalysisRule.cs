@@ -888,7 +888,10 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PigletMortalityAnalyses
                         // The label splits the group number: for 202412 it reads the Week text
                         // followed by "12-24". A group of fewer than five digits, such as the 0
                         // used when there is no date, cannot be split this way.
-                        periodGroupName = ApplicationResources.Instance.GetString("Core.Breeding.Results.PigletMortalityAnalyses.ResultPigletMortalityAnalysisForm.Week") + periodGroup.ToString(CultureInfo.InvariantCulture).Substring(4) + "-" + periodGroup.ToString(CultureInfo.InvariantCulture).Substring(2, 2);
+                        if (periodGroup != 0)
+                        {
+                            periodGroupName = ApplicationResources.Instance.GetString("Core.Breeding.Results.PigletMortalityAnalyses.ResultPigletMortalityAnalysisForm.Week") + periodGroup.ToString(CultureInfo.InvariantCulture).Substring(4) + "-" + periodGroup.ToString(CultureInfo.InvariantCulture).Substring(2, 2);
+                        }
 
                         key = new PigletMortalityKeyGraph { PigletMortalityId = animal.PigletMortalityId.GetValueOrDefault(), Group = periodGroup.ToString(CultureInfo.InvariantCulture) };
 
@@ -928,7 +931,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PigletMortalityAnalyses
                 {
                     // The key uses the default Guid because live-born counts do not depend on the
                     // cause. UpdatePigletMortalityChange looks them up with the same default Guid.
-                    key = new PigletMortalityKeyGraph { PigletMortalityId = default(Guid), Group = animal.BatchId.ToString() };
+                    key = new PigletMortalityKeyGraph { PigletMortalityId = default(Guid), Group = PODateHelper.ConvertValue(animal.BatchEventDate.GetValueOrDefault()).ToString(CultureInfo.InvariantCulture) };
 
                     if (changeLiveborn.ContainsKey(key) == false)
                     {
@@ -970,9 +973,8 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PigletMortalityAnalyses
                         if (changeLiveborn.ContainsKey(key) == false)
                         {
                             // The string group is parsed back to a number to fill Group. A period
-                            // with no date stays an empty string here, and parsing an empty string
-                            // fails.
-                            changeLiveborn.Add(key, new PigletMortalityAnalysisDetail { Group = int.Parse(periodGroup, CultureInfo.InvariantCulture), TotalLiveBorn = animal.TotalLiveBorn });
+                            // with no date stays an empty string here and is given group 0.
+                            changeLiveborn.Add(key, new PigletMortalityAnalysisDetail { Group = string.IsNullOrEmpty(periodGroup) ? 0 : int.Parse(periodGroup, CultureInfo.InvariantCulture), TotalLiveBorn = animal.TotalLiveBorn });
                         }
                         else
                         {
@@ -1002,7 +1004,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PigletMortalityAnalyses
 
                         if (changeLiveborn.ContainsKey(key) == false)
                         {
-                            changeLiveborn.Add(key, new PigletMortalityAnalysisDetail { Group = int.Parse(periodGroup, CultureInfo.InvariantCulture), TotalLiveBorn = animal.TotalLiveBorn });
+                            changeLiveborn.Add(key, new PigletMortalityAnalysisDetail { Group = string.IsNullOrEmpty(periodGroup) ? 0 : int.Parse(periodGroup, CultureInfo.InvariantCulture), TotalLiveBorn = animal.TotalLiveBorn });
                         }
                         else
                         {
