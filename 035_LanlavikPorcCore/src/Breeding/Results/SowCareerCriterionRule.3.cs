@@ -544,7 +544,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results
 
 					if (semiElaboratedCriterion.AllWeaningsWeanedByAgeSum.HasValue)
 					{
-						if (semiElaboratedCriterion.AllWeaningsWeanedByNumber.HasValue)
+						if (semiElaboratedCriterion.AllWeaningsWeanedByNumber > 0)
 						{
 							criterion.WeanedByAgeAverageValue = (decimal)semiElaboratedCriterion.AllWeaningsWeanedByAgeSum.Value / (decimal)PONumericHelper.Nvl(semiElaboratedCriterion.AllWeaningsWeanedByNumber, 1);
 						}
@@ -562,7 +562,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results
 
 					if (semiElaboratedCriterion.PotentialKeptNumber != null || semiElaboratedCriterion.KeptNumber != null)
 					{
-						if (semiElaboratedCriterion.PotentialKeptNumber.HasValue)
+						if (semiElaboratedCriterion.PotentialKeptNumber.HasValue && semiElaboratedCriterion.PotentialKeptNumber.Value != 0)
 						{
 							// This is (potential kept minus kept) / potential kept * 100. A
 							// negative result means more were kept than potential and is stored as
@@ -578,12 +578,16 @@ namespace Lanlavik.Porc.Core.Breeding.Results
 					{
 						// Loss rate = (live born + adopted - removed - weaned) / (live born +
 						// adopted - removed) * 100. The numerator's Nvl never substitutes because
-						// it gets a non-null decimal. A zero denominator is not replaced by 1 and
-						// would throw DivideByZeroException. Example: 10 + 2 - 1 - 9 = 2 over 11
+						// it gets a non-null decimal. A zero denominator leaves the rate empty.
+						// Example: 10 + 2 - 1 - 9 = 2 over 11
 						// gives 18.18.
-						criterion.LossRateOnLiveBorn = PONumericHelper.Nvl((decimal)semiElaboratedCriterion.WeaningLiveBornNumber.GetValueOrDefault() + (decimal)semiElaboratedCriterion.AllWeaningsAdoptedNumber.GetValueOrDefault()
-							- (decimal)semiElaboratedCriterion.AllWeaningsRemovedNumber.GetValueOrDefault() - (decimal)semiElaboratedCriterion.AllWeaningsWeanedByNumber.GetValueOrDefault(), 0) / PONumericHelper.Nvl((decimal)semiElaboratedCriterion.WeaningLiveBornNumber.GetValueOrDefault() + (decimal)semiElaboratedCriterion.AllWeaningsAdoptedNumber.GetValueOrDefault()
-							- (decimal)semiElaboratedCriterion.AllWeaningsRemovedNumber.GetValueOrDefault(), 1) * 100;
+						if ((decimal)semiElaboratedCriterion.WeaningLiveBornNumber.GetValueOrDefault() + (decimal)semiElaboratedCriterion.AllWeaningsAdoptedNumber.GetValueOrDefault()
+							- (decimal)semiElaboratedCriterion.AllWeaningsRemovedNumber.GetValueOrDefault() != 0)
+						{
+							criterion.LossRateOnLiveBorn = PONumericHelper.Nvl((decimal)semiElaboratedCriterion.WeaningLiveBornNumber.GetValueOrDefault() + (decimal)semiElaboratedCriterion.AllWeaningsAdoptedNumber.GetValueOrDefault()
+								- (decimal)semiElaboratedCriterion.AllWeaningsRemovedNumber.GetValueOrDefault() - (decimal)semiElaboratedCriterion.AllWeaningsWeanedByNumber.GetValueOrDefault(), 0) / PONumericHelper.Nvl((decimal)semiElaboratedCriterion.WeaningLiveBornNumber.GetValueOrDefault() + (decimal)semiElaboratedCriterion.AllWeaningsAdoptedNumber.GetValueOrDefault()
+								- (decimal)semiElaboratedCriterion.AllWeaningsRemovedNumber.GetValueOrDefault(), 1) * 100;
+						}
 					}
 
 					if (semiElaboratedCriterion.WeaningLiveBornNumber != null || semiElaboratedCriterion.WeaningStillBornNumber != null
@@ -602,7 +606,9 @@ namespace Lanlavik.Porc.Core.Breeding.Results
 						{
 							if (semiElaboratedCriterion.IntervalIMBNumber.HasValue)
 							{
-								criterion.ParitysByYear = (Constants.NbDayInYear / PONumericHelper.Nvl(((decimal)semiElaboratedCriterion.IntervalIMBSum.GetValueOrDefault() / (decimal)PONumericHelper.Nvl(semiElaboratedCriterion.IntervalIMBNumber, 1)), decimal.One)) * ((semiElaboratedCriterion.IntervalIMBNumber.GetValueOrDefault() > 0) ? 1 : 0);
+								criterion.ParitysByYear = (semiElaboratedCriterion.IntervalIMBNumber.GetValueOrDefault() > 0 && semiElaboratedCriterion.IntervalIMBSum.GetValueOrDefault() != 0)
+									? (Constants.NbDayInYear / PONumericHelper.Nvl(((decimal)semiElaboratedCriterion.IntervalIMBSum.GetValueOrDefault() / (decimal)PONumericHelper.Nvl(semiElaboratedCriterion.IntervalIMBNumber, 1)), decimal.One)) * ((semiElaboratedCriterion.IntervalIMBNumber.GetValueOrDefault() > 0) ? 1 : 0)
+									: 0;
 							}
 						}
 					}
