@@ -393,6 +393,10 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
 						lactationPeriods.Add(lactationPeriod);
 						break;
 					case BreedingEventKind.Weaning:
+						if (lactationPeriod == null)
+						{
+							break;
+						}
 						if (breedingEvent.Nature == BreedingEventNature.PartialWeaning)
 						{
 							// A partial weaning only records the number weaned and its date. The
