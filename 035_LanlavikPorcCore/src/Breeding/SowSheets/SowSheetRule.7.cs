@@ -162,10 +162,10 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
                     result.AddError(() => abortion.EventDate, BusinessErrorKindsCore.SowSheet.EventDateInvalid, "Core.Breeding.SowSheets.Errors.CantCreateFictiveCovering");
                 }
 
-                // This uses eventFound.EventDate.Value without checking HasValue. An undated
-                // predecessor would throw InvalidOperationException here.
+                // An undated predecessor is skipped by this check.
                 if (result.IsSuccess
                     && eventFound != null
+                    && eventFound.EventDate.HasValue
                     && (fictiveCoveringDate.Subtract(eventFound.EventDate.Value).Days > preferenceLimit.EventCoveringIntervalMax.GetValueOrDefault(int.MaxValue)))
                 {
                     result.AddError(() => abortion.EventDate, BusinessErrorKindsCore.SowSheet.EventDateInvalid, "Core.Breeding.SowSheets.Errors.CantCreateFictiveCovering");
@@ -370,9 +370,9 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
             }
             else if (productionUnitIdentity.Entry is SowSheetBreedingTransferEntry)
             {
-                // A missing output gives a null date. A present output with no date throws on
-                // .Value.
-                var lastSortieForAnother = productionUnitIdentity.Output == null ? new DateTime?() : productionUnitIdentity.Output.EventDate.Value;
+                // A missing output gives a null date. A present output with no date also gives a
+                // null date.
+                var lastSortieForAnother = productionUnitIdentity.Output == null ? new DateTime?() : productionUnitIdentity.Output.EventDate;
 
                 result.Merge(CheckBreedingTransferEntry(productionUnitIdentity.Entry as SowSheetBreedingTransferEntry,
                     farmEntry.EventDate.Value, lastSortieForAnother, sowSheet.BreedingEvents, treatmentsAlreadyUsed, preferenceLimit, preferenceInputProductionUnit.IsInputBreederWeight));
