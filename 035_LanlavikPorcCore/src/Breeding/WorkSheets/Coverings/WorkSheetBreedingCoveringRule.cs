@@ -337,9 +337,7 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Coverings
 		}
 
 		/// <summary>
-		/// Results are concatenated per ticked status, so a gilt matching both Gilts and a cycle
-		/// status appears twice, and the order follows the status order rather than the input
-		/// order.
+		/// Results are gathered per ticked status, then returned once each in the input order.
 		/// </summary>
 		private static List<WorkSheetBreedingCovering> SowStatusFiltered(List<WorkSheetBreedingCovering> workSheetBreedingCoverings, FilterWorkSheetBreedingCovering filter)
 		{
@@ -397,7 +395,7 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Coverings
 				);
 			}
 
-			return sowStatusFilteredWorkSheetBreedingCovering;
+			return workSheetBreedingCoverings.Where(item => sowStatusFilteredWorkSheetBreedingCovering.Contains(item)).ToList();
 		}
 
 		#endregion
