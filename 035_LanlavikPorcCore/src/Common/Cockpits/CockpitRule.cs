@@ -303,15 +303,15 @@ namespace Lanlavik.Porc.Core.Common.Cockpits
                     break;
                 case CockpitPeriod.SixRecentMonths:
                     // dans le cas où la tendance sera calculée sur un mois (un mois avant la date de période de tendance (inclus)).
-                    dateStart = trendPeriodDateEnd.AddMonths(-1).AddDays(1);
+                    dateStart = trendPeriodDateEnd.AddDays(1).AddMonths(-1);
                     break;
                 case CockpitPeriod.TwelveRecentMonths:
                     // dans le cas où la tendance sera calculée sur trois mois (trois mois avant la date de période de tendance (inclus)).
-                    dateStart = trendPeriodDateEnd.AddMonths(-3).AddDays(1);
+                    dateStart = trendPeriodDateEnd.AddDays(1).AddMonths(-3);
                     break;
                 case CockpitPeriod.TwentyFourRecentMonths:
                     // dans le cas où la tendance sera calculée sur six mois (six mois avant la date de période de tendance (inclus)).
-                    dateStart = trendPeriodDateEnd.AddMonths(-6).AddDays(1);
+                    dateStart = trendPeriodDateEnd.AddDays(1).AddMonths(-6);
                     break;
                 default:
                     // For other periods, such as Main, the trend window is the single end day.
