@@ -3,6 +3,7 @@ namespace Lanlavik.Porc.Core.Common.ImportDatabases
     using Lanlavik.Data;
     using System;
     using System.Data;
+    using System.Globalization;
     using System.Diagnostics.CodeAnalysis;
     using System.Collections.Generic;
 
@@ -36,7 +37,8 @@ namespace Lanlavik.Porc.Core.Common.ImportDatabases
             {
                 // Each male's code is read as a nullable int. It is null when the table has no
                 // "CodeMale" column.
-                int? numberMale = (int?)GetElement(tables["PMale"], i, "CodeMale");
+                object rawMale = GetElement(tables["PMale"], i, "CodeMale");
+                int? numberMale = rawMale == null || rawMale is DBNull ? (int?)null : Convert.ToInt32(rawMale, CultureInfo.InvariantCulture);
             }
 
             return result;
