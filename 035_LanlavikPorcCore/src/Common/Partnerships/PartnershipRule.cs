@@ -14,6 +14,11 @@ namespace Lanlavik.Porc.Core.Common.Partnerships
         /// is created at most once per id and shared by all callers.
         /// </summary>
         private static Dictionary<Guid, object> _implementationCache = new Dictionary<Guid, object>();
+
+        /// <summary>
+        /// Guards every read and write of the implementation cache.
+        /// </summary>
+        private static readonly object _cacheLock = new object();
         
         /// <summary>
         /// Crée une instance d'un partenariat à partir de sa classe d'implementation.
@@ -30,34 +35,37 @@ namespace Lanlavik.Porc.Core.Common.Partnerships
             }
 
             object implementation = null;
-            // A cached entry is returned even when it is null. A partnership without a class name
-            // is therefore never looked up again.
-            if (_implementationCache.ContainsKey(partnership.Id))
+            lock (_cacheLock)
             {
-                implementation = _implementationCache[partnership.Id];
-            }
-            else
-            {
-                // With no class name, null is cached and returned instead of an exception.
-                if (!string.IsNullOrEmpty(partnership.ImplementationClassName))
+                // A cached entry is returned even when it is null. A partnership without a class name
+                // is therefore never looked up again.
+                if (_implementationCache.ContainsKey(partnership.Id))
                 {
-                    // The class name must be resolvable by Type.GetType. This means it must be
-                    // assembly-qualified unless the type is in the calling assembly or mscorlib.
-                    Type implementationType = Type.GetType(partnership.ImplementationClassName);
-                    if (implementationType != null)
-                    {
-                        // The implementation type needs a public parameterless constructor.
-                        implementation = Activator.CreateInstance(implementationType);
-                    }
-                    else
-                    {
-                        // An unresolved type is not cached, so the next call retries the lookup.
-                        throw new TypeAccessException(
-                            string.Format(CultureInfo.InvariantCulture, "Cannot find {0} type", partnership.ImplementationClassName));
-                    }
+                    implementation = _implementationCache[partnership.Id];
                 }
+                else
+                {
+                    // With no class name, null is cached and returned instead of an exception.
+                    if (!string.IsNullOrEmpty(partnership.ImplementationClassName))
+                    {
+                        // The class name must be resolvable by Type.GetType. This means it must be
+                        // assembly-qualified unless the type is in the calling assembly or mscorlib.
+                        Type implementationType = Type.GetType(partnership.ImplementationClassName);
+                        if (implementationType != null)
+                        {
+                            // The implementation type needs a public parameterless constructor.
+                            implementation = Activator.CreateInstance(implementationType);
+                        }
+                        else
+                        {
+                            // An unresolved type is not cached, so the next call retries the lookup.
+                            throw new TypeAccessException(
+                                string.Format(CultureInfo.InvariantCulture, "Cannot find {0} type", partnership.ImplementationClassName));
+                        }
+                    }
 
-                _implementationCache.Add(partnership.Id, implementation);
+                    _implementationCache.Add(partnership.Id, implementation);
+                }
             }
 
             return implementation;
