@@ -168,7 +168,7 @@ namespace Lanlavik.Porc.Core.Common.Remarks
                         // The label shown is the first raw value that normalizes to the key, so
                         // "Lame Leg" and "lameleg" both appear under whichever came first in the
                         // input order.
-                        RemarkValue rV = remarkValues.FirstOrDefault(rv => rv.RemarkId.IsEqual(remarkId) &&
+                        RemarkValue rV = remarkValues.FirstOrDefault(rv => rv.RemarkId.IsEqual(remarkId) && rv.Value != null &&
                                                                            keyRemarkValue == ((String)rv.Value).Replace(" ", String.Empty).ToLower(CultureInfo.CurrentCulture));
                         if (remarkStringIds[remarkId][keyRemarkValue] > 1)
                             remarkValue += String.Format(CultureInfo.CurrentCulture, "{0}{1}({2})", remarkValueListSeparator, (String)rV.Value, remarkStringIds[remarkId][keyRemarkValue].ToString(CultureInfo.CurrentCulture));
@@ -310,7 +310,7 @@ namespace Lanlavik.Porc.Core.Common.Remarks
                             // A value that formats to empty is kept as a bare name only when
                             // previews are excluded, or when it is a true boolean. When previews
                             // are included, false booleans and unmatched choices are left out.
-                            if (withPreviewed && !(remark.Kind == RemarkKind.BooleanRemark && (Boolean)remarkValue.Value))
+                            if (withPreviewed && !(remark.Kind == RemarkKind.BooleanRemark && remarkValue.Value is Boolean && (Boolean)remarkValue.Value))
                                 continue;
 
                             remarkText += String.Format(CultureInfo.CurrentCulture, "{0}{1}", separator, remark.Name);
