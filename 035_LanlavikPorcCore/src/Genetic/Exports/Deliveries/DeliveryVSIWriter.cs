@@ -245,8 +245,8 @@ namespace Lanlavik.Porc.Core.Genetic.Exports.Deliveries
 
       // Les reproducteurs utilisés
       HashSet<Guid> indexSows = new HashSet<Guid>();
-      // Both sets are declared outside the production unit and delivery loops, so they are shared
-      // across every delivery of the file; being sets, each breeder id is held once however many
+      // Both sets are declared outside the production unit and delivery loops and are cleared at
+      // the start of each delivery; being sets, each breeder id is held once however many
       // tattooings refer to it.
       HashSet<Guid> indexBoars = new HashSet<Guid>();
 
@@ -273,9 +273,11 @@ namespace Lanlavik.Porc.Core.Genetic.Exports.Deliveries
             {
               writer.WriteStartElement(DeliveryTag);
               CreateDeliveryAttribute(writer, delivery, data);
+              indexSows.Clear();
+              indexBoars.Clear();
 
               // Tatouages de la livraison
-              foreach (ExportGeneticTattooing tattooing in data.Tattooings[delivery.Id])
+              foreach (ExportGeneticTattooing tattooing in data.Tattooings.ContainsKey(delivery.Id) ? data.Tattooings[delivery.Id] : Enumerable.Empty<ExportGeneticTattooing>())
               {
                 // Every tattooing must point to a known farrowing and every farrowing to a known
                 // sow; nothing here tolerates a missing entry.
@@ -299,7 +301,7 @@ namespace Lanlavik.Porc.Core.Genetic.Exports.Deliveries
                 // then "P" it is cleared and the loop stops.
                 foreach (Guid boarId in birthEvent.BoarIds)
                 {
-                  ExportGeneticBreeder searchBoard = data.Boars[delivery.ProductionUnitId][boarId];
+                  ExportGeneticBreeder searchBoard = data.Boars[delivery.ProductionUnitId].ContainsKey(boarId) ? data.Boars[delivery.ProductionUnitId][boarId] : null;
                   if (searchBoard != null)
                   {
                     if (fatherRepositoryBreedCode.IsNotNullOrEmpty() && !string.Equals(fatherRepositoryBreedCode, searchBoard.RepositoryBreedCode, StringComparison.CurrentCultureIgnoreCase))
