@@ -607,11 +607,11 @@ namespace Lanlavik.Porc.Core.Genetic.Imports.Genealogies
             }
 
             // Runs after every kept breeder has pulled in its ascendants, so only parents nobody
-            // kept are reported; the indexer assumes each parent number is a key in
-            // importBreeders.
+            // kept are reported; parent numbers that are not keys in importBreeders are
+            // skipped.
             foreach (string missingParent in missingParents)
             {
-                if (!result.ContainsKey(missingParent) && !refusedBreeders.ContainsKey(missingParent))
+                if (!result.ContainsKey(missingParent) && !refusedBreeders.ContainsKey(missingParent) && importBreeders.ContainsKey(missingParent))
                 {
                     refusedBreeders.Add(missingParent, importBreeders[missingParent].RefusedReasons);
                 }
