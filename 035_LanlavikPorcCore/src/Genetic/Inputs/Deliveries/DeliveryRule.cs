@@ -905,7 +905,7 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Deliveries
             // additional number
             if (!filter.MotherAdditionalNo.IsNullOrEmpty())
             {
-                if (!tattooing.MotherAdditionalNo.Equals(filter.MotherAdditionalNo, StringComparison.CurrentCultureIgnoreCase))
+                if (!String.Equals(tattooing.MotherAdditionalNo, filter.MotherAdditionalNo, StringComparison.CurrentCultureIgnoreCase))
                 {
                     return false;
                 }
