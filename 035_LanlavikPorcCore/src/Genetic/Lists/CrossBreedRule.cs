@@ -920,15 +920,15 @@ namespace Lanlavik.Porc.Core.Genetic.Lists {
             firstTattooing = firstTattooing ?? string.Empty;
             lastTattooing = lastTattooing ?? string.Empty;
 
-            char firstChar = firstTattooing.First();
-            char lastChar = lastTattooing.First();
+            char firstChar = firstTattooing.FirstOrDefault();
+            char lastChar = lastTattooing.FirstOrDefault();
 
             bool lWeightRangeNotDefined = !l321Method;
             bool reverseOrder = false; // Sort order determination
             string incrementMask = string.Empty;
 
             // Create a mask for differences between numbers
-            for (int i = 0; i < lastTattooing.Length; i++) {
+            for (int i = 0; firstTattooing.Length > 0 && i < lastTattooing.Length; i++) {
                 firstChar = firstTattooing.ElementAt(i);
                 lastChar = lastTattooing.ElementAt(i);
 
