@@ -65,7 +65,7 @@ namespace Lanlavik.Porc.Core.Health.Lists
             // fixed calendar date.
             if (!protocol.TreatmentDay.HasValue)
             {
-                if (protocol.ProtocolVeterinaryProducts.FirstOrDefault(item => item.ScheduleDate.HasValue) == null)
+                if (protocol.ProtocolVeterinaryProducts == null || protocol.ProtocolVeterinaryProducts.FirstOrDefault(item => item.ScheduleDate.HasValue) == null)
                 {
                     result.AddError(() => protocol.TreatmentDay, Lanlavik.Porc.Core.BusinessErrorKindsCore.Health.ProtocolTreatmentDayMandatory, "Core.Health.Lists.InputHealthProtocolForm.TreatmentDayMandatory");
                 }
@@ -78,7 +78,7 @@ namespace Lanlavik.Porc.Core.Health.Lists
                 result.AddError(Lanlavik.Porc.Core.BusinessErrorKindsCore.Health.ProtocolLineProductsMandatory, "Core.Health.Lists.InputHealthProtocolForm.LineProductsMandatory");
             }
 
-            if(protocol.ProtocolVeterinaryProducts.Any())
+            if(protocol.ProtocolVeterinaryProducts != null && protocol.ProtocolVeterinaryProducts.Any())
             { 
                 result.Merge(HealthProtocolRule.CheckPopulationEventsDayCompatibility(protocol, preferenceLimit));
 
@@ -2452,6 +2452,9 @@ namespace Lanlavik.Porc.Core.Health.Lists
                     // The starting maximum comes from the lactation. Deaths and partial weaning
                     // are subtracted later.
                     breederHealthTreatment.MaxPigletsNumber = parityLactation.MaxPigletNumber;
+                    breederHealthTreatment.EstimatedPigletsNumber = parityLactation.EstimatedPigletNumber;
+                    breederHealthTreatment.WeaningByNumber = parityLactation.WeanedByPigletNumber;
+                    breederHealthTreatment.WeaningDate = parityLactation.LactationEndDate;
                     breederHealthTreatment.PartialWeaningDate = parityLactation.PartialWeaningDate;
                     // Partial weaning data travels with the proposal so the piglet count can be
                     // reduced later.
