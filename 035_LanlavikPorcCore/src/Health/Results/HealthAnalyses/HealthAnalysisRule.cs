@@ -139,6 +139,9 @@ namespace Lanlavik.Porc.Core.Health.Results.HealthAnalyses
 			var hrfBreederNumbersByBreeder = new Dictionary<HealthAnalysisBreederHealthReasonFamily, Guid> { };
 			var hrBreederNumbersByBreeder = new Dictionary<HealthAnalysisBreederHealthReason, Guid> { };
 			var traBreederNumbersByBreeder = new Dictionary<HealthAnalysisBreederTreatment, Guid> { };
+			// The monthly breeder sets are kept per period, since one calendar month can fall in both windows.
+			var traBreederNumbersByBreederN = traBreederNumbersByBreeder;
+			var traBreederNumbersByBreederNM1 = new Dictionary<HealthAnalysisBreederTreatment, Guid> { };
 
 			var treatmentKinds = new List<TreatmentKindAnalysis> { };
 
@@ -498,6 +501,7 @@ namespace Lanlavik.Porc.Core.Health.Results.HealthAnalyses
 					// padded to two digits. For example, 7 March 2013 gives "201303". The
 					// invariant culture keeps it digits only, matching TreatmentMonthShortName.
 					var treatmentDateShortName = treatment.TreatmentDate.Year.ToString(CultureInfo.InvariantCulture) + treatment.TreatmentDate.Month.ToString(CultureInfo.InvariantCulture).PadLeft(2, '0');
+					traBreederNumbersByBreeder = traBreederNumbersByBreederN;
 
 					#region Compris entre (global)
 
@@ -506,8 +510,8 @@ namespace Lanlavik.Porc.Core.Health.Results.HealthAnalyses
 					// reason. The null fields keep the three levels from colliding.
 					countExists = false;
 					// This key holds the month, not the period start. A breeder is counted once
-					// per unit and calendar month, and the current and year-earlier months never
-					// share a "YYYYMM" value.
+					// per unit and calendar month within each period, as each period has its own
+					// breeder set.
 					var breederTreatment = new HealthAnalysisBreederTreatment
 							               {
 								               ProductionUnitId = treatment.ProductionUnitId,
@@ -1100,13 +1104,13 @@ namespace Lanlavik.Porc.Core.Health.Results.HealthAnalyses
 					// The month key still comes from the real treatment date, so previous-period
 					// months show the earlier year, for example "201203".
 					var treatmentDateShortName = treatment.TreatmentDate.Year.ToString(CultureInfo.InvariantCulture) + treatment.TreatmentDate.Month.ToString(CultureInfo.InvariantCulture).PadLeft(2, '0');
+					traBreederNumbersByBreeder = traBreederNumbersByBreederNM1;
 
 					#region Compris entre (global)
 
 					countExists = false;
-					// The breeder set is shared with the current period and keyed by month only.
-					// Since the months differ by a year, the two periods never mark each other's
-					// breeders as counted.
+					// This period uses its own breeder set keyed by month, so a month that also
+					// falls in the current period never marks this period's breeders as counted.
 					var breederTreatment = new HealthAnalysisBreederTreatment
 											{
 												ProductionUnitId = treatment.ProductionUnitId,
