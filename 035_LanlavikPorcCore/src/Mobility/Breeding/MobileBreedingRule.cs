@@ -148,12 +148,14 @@ namespace Lanlavik.Porc.Core.Mobility.Breeding
                     }
                 }
             }
-            // The breed is cleared whenever at least one boar is kept, and a BreedInvalid warning
-            // is raised. A boar breed is validated against the breed list only when the covering
-            // has no boars.
+            // The breed is cleared whenever at least one boar is kept. A BreedInvalid warning is
+            // raised only when a sent boar breed is not found in the breed list.
             if (!EnumerableHelper.IsNullOrEmpty(boarCovering))
             {
-                br.AddWarning(ErrorMobility.BreedInvalid, "Core.Mobility.Errors.BreedInvalid");
+                if (!GuidHelper.IsNullOrEmpty(covering.BoarBreedId) && breeds.FirstOrDefault(delegate(MobileBreed item) { return GuidHelper.IsEqual(item.Id, covering.BoarBreedId); }) == null)
+                {
+                    br.AddWarning(ErrorMobility.BreedInvalid, "Core.Mobility.Errors.BreedInvalid");
+                }
                 covering.BoarBreedId = null;
             }
             else if (!GuidHelper.IsNullOrEmpty(covering.BoarBreedId))
