@@ -347,8 +347,8 @@ namespace Lanlavik.Porc.Core.Specific.TopigsSesame
       // No tatouage truit
       line = line + ";";
       string sowAdditionalNo = null;
-      // birthEvent stays null if the farrowing is not found, and this line then throws.
-      if (data.Sows.ContainsKey(birthEvent.SowId))
+      // birthEvent stays null if the farrowing is not found; its fields are then left empty.
+      if (birthEvent != null && data.Sows.ContainsKey(birthEvent.SowId))
       {
         sowAdditionalNo = data.Sows[birthEvent.SowId].AdditionalNo;
       }
@@ -362,7 +362,7 @@ namespace Lanlavik.Porc.Core.Specific.TopigsSesame
       line = line + ";";
       string boarAdditionalNo = null;
       // Only the first boar of the birth event is used, looked up within this production unit.
-      if (birthEvent.BoarIds.Any() && data.Boars.ContainsKey(productionUnit.Id) && data.Boars[productionUnit.Id].ContainsKey(birthEvent.BoarIds.First()))
+      if (birthEvent != null && birthEvent.BoarIds.Any() && data.Boars.ContainsKey(productionUnit.Id) && data.Boars[productionUnit.Id].ContainsKey(birthEvent.BoarIds.First()))
       {
         boarAdditionalNo = data.Boars[productionUnit.Id][birthEvent.BoarIds.First()].AdditionalNo;
       }
@@ -373,7 +373,7 @@ namespace Lanlavik.Porc.Core.Specific.TopigsSesame
       }
 
       // Date de naissance
-      line = line + ";" + birthEvent.BirthDate.ToString("yyyyMMdd", CultureInfo.InvariantCulture);
+      line = line + ";" + (birthEvent != null ? birthEvent.BirthDate.ToString("yyyyMMdd", CultureInfo.InvariantCulture) : string.Empty);
 
       // Numero Ht
       line = line + ";";
@@ -390,7 +390,7 @@ namespace Lanlavik.Porc.Core.Specific.TopigsSesame
 
       // Format Reproducteur
       line = line + ";";
-      if (!string.IsNullOrWhiteSpace(birthEvent.RepositoryBreedCode))
+      if (birthEvent != null && !string.IsNullOrWhiteSpace(birthEvent.RepositoryBreedCode))
       {
         line = line + GetRightString(birthEvent.RepositoryBreedCode, 5);
       }
@@ -596,7 +596,7 @@ namespace Lanlavik.Porc.Core.Specific.TopigsSesame
             // recupere la partie details le la sequence   +6 : 2" + constante de fin SesameHeaderEndOfFile lenth + 2 "
             headerContent = exportDataKeyFile.ToString().Substring(indexSesameHeaderEOF + SesameHeaderEndOfFile.Length + 2);
             // remove the last line
-            headerContent = headerContent.Substring(0, (headerContent.Length - 4));
+            headerContent = headerContent.Length >= 4 ? headerContent.Substring(0, (headerContent.Length - 4)) : string.Empty;
             headerStream = new MemoryStream();
             headerWriter = new StreamWriter(headerStream);
             headerWriter.WriteLine(headerContent);
