@@ -189,10 +189,9 @@ namespace Lanlavik.Porc.Core.Administration.Delegations
                         }
                     }
 
-                    // The deletion uses the client's Input and Data values, not the ones just
-                    // stored. Under InputAll an item sent with both false is still removed, even
-                    // though its stored Input is true.
-                    if (result.IsSuccess)
+                    // The deletion uses the client's Input and Data values, so it only runs when
+                    // neither blanket right is set; otherwise every item keeps a stored right.
+                    if (result.IsSuccess && !delegation.InputAll && !delegation.DataAll)
                     {
                         // supprimer tous les éléments de portefeuille dont Input et Data sont égales a false
                         result.Merge(DeleteProductionUnitsPortFolios(domainId, delegation.PortFolio));
