@@ -151,10 +151,10 @@ namespace Lanlavik.Porc.Core.Administration
                 {
                     // NbUsers counts the farm groups using the profile when Type is 1, otherwise
                     // the linked users. Both joins run at once, so a profile with 2 users and 3
-                    // farm groups yields 6 joined rows and COUNT returns 6, not 2 or 3.
+                    // farm groups yields 6 joined rows; COUNT DISTINCT still returns 2 or 3.
                     using (DataAccessCommand cmd = session.CreateSqlCommand(@"
                         SELECT P.Id, P.FarmGroupId, P.Type, P.Name, P.Description
-                            , CASE WHEN p.Type = 1 THEN COUNT(f.Id) ELSE COUNT(UP.UserProjectId) END as NbUsers
+                            , CASE WHEN p.Type = 1 THEN COUNT(DISTINCT f.Id) ELSE COUNT(DISTINCT UP.UserProjectId) END as NbUsers
                         FROM PO.Profile P
                             LEFT JOIN PO.UserProfile UP ON P.DomainId = UP.DomainId AND P.Id = UP.ProfileId
                             LEFT JOIN PO.FarmGroup f ON P.DomainId = f.DomainId AND P.Id = f.IntegratedProfileId
