@@ -179,8 +179,8 @@ namespace Lanlavik.Porc.Core.Administration
                         }
 
                         BusinessResult<bool> isUsed = POProfileDal.IsUsedProfile(ServiceContext.Current.DomainId, profileId);
-                        // Only the outer result is checked here; isUsed is never merged, so a
-                        // failure inside IsUsedProfile is not seen at this point.
+                        // isUsed is merged so that a failure inside IsUsedProfile stops the loop.
+                        result.Merge(isUsed);
                         if (! result.IsSuccess)
                         {
                             break;
