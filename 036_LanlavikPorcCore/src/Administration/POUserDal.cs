@@ -749,7 +749,7 @@ namespace Lanlavik.Porc.Core.Administration
                             result.Merge(DeleteUserProfile(domainId, userId, userProfile.ProfileId.GetValueOrDefault()));
                         }
                     }
-                    else if (monUserProfile.AccessAllProductionUnit && monUserProfile.AccessAllProductionUnit != userProfile.AccessAllProductionUnit && userProfile.AccessAllProductionUnit)
+                    else if (monUserProfile.AccessAllProductionUnit && monUserProfile.AccessAllProductionUnit != userProfile.AccessAllProductionUnit && !userProfile.AccessAllProductionUnit)
                     {
                         result.Merge(DeletePortFolio(domainId, userId, userProfile.ProfileId.GetValueOrDefault()));
                     }
