@@ -295,26 +295,29 @@ namespace Lanlavik.Porc.Core.Administration
 					BusinessResult<Dictionary<POUserProfile, List<Guid>>> portFolioUnitsResult = LoadProductionUnitsPortFolios(domainId);
 					result.Merge(portFolioUnitsResult);
 
-					// If the load failed, Value is null and this loop throws. The merged error
-					// does not stop the loop.
-					foreach (POUserProfile userProfile in portFolioUnitsResult.Value.Keys)
+					// If the load failed, Value is null, so the loop runs only when the merged
+					// result is still a success.
+					if (result.IsSuccess)
 					{
-						foreach (PortFolio portFolio in portFolios)
+						foreach (POUserProfile userProfile in portFolioUnitsResult.Value.Keys)
 						{
-							// Rows with no profile come from the LEFT JOIN, for a user with no
-							// UserProfile. They never receive units and keep whatever list
-							// PortFolio sets by default.
-							if (portFolio.UserProfile.ProfileId.HasValue
-							    && GuidHelper.IsEqual(portFolio.UserProfile.UserId, userProfile.UserId)
-							    && GuidHelper.IsEqual(portFolio.UserProfile.ProfileId, userProfile.ProfileId))
+							foreach (PortFolio portFolio in portFolios)
 							{
-								// Matching portfolios share the same list instance from the
-								// dictionary, not a copy.
-								portFolio.ProductionUnitIds = portFolioUnitsResult.Value[userProfile];
-								
-								if (result.HasViolations())
+								// Rows with no profile come from the LEFT JOIN, for a user with no
+								// UserProfile. They never receive units and keep whatever list
+								// PortFolio sets by default.
+								if (portFolio.UserProfile.ProfileId.HasValue
+								    && GuidHelper.IsEqual(portFolio.UserProfile.UserId, userProfile.UserId)
+								    && GuidHelper.IsEqual(portFolio.UserProfile.ProfileId, userProfile.ProfileId))
 								{
-									break;
+									// Matching portfolios share the same list instance from the
+									// dictionary, not a copy.
+									portFolio.ProductionUnitIds = portFolioUnitsResult.Value[userProfile];
+								
+									if (result.HasViolations())
+									{
+										break;
+									}
 								}
 							}
 						}
