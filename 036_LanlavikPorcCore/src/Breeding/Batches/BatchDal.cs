@@ -372,7 +372,7 @@ namespace Lanlavik.Porc.Core.Breeding.Batches
 					using (var com = dac.CreateSqlCommand(string.Empty))
 					{
 						// sauvegarde du paramétrage de bande
-						if (resultLoad.Value.RegularInterval != null && (int?)resultLoad.Value.RegularInterval != 0)
+						if (resultLoad.Value.RegularInterval != null)
 						{
 							com.CommandText = @"
 							UPDATE PO.BatchParameter
