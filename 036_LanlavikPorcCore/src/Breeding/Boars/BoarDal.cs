@@ -746,14 +746,15 @@ namespace Lanlavik.Porc.Core.Breeding.Boars
                             DateTime? entryDate = dataReader.GetNullableValue<DateTime>("MinEntryDate");
                             DateTime? firstCoveringDate = dataReader.GetNullableValue<DateTime>("MinCoveringDate");
                             // BirthDate.Value assumes the boar has a birth date, which is expected
-                            // to be checked before this call. A missing age limit counts as 0
-                            // days. Example: birth on 1 Jan 2020 with a 150-day minimum gives 30
-                            // May 2020, so an entry on 29 May 2020 is refused.
+                            // to be checked before this call. A missing minimum age counts as 0
+                            // days and a missing maximum age is not checked. Example: birth on 1
+                            // Jan 2020 with a 150-day minimum gives 30 May 2020, so an entry on
+                            // 29 May 2020 is refused.
                             if ((entryDate != null) && DateHelper.IsGreaterThan(boar.BirthDate.Value.AddDays(preferenceLimit.BreederEntryAgeMin ?? 0), entryDate.Value))
                             {
                                 result.AddError(() => boar.BirthDate, BusinessErrorKindsCore.BoarAI.BirthDateInvalid, "Core.Breeding.Boars.Errors.EntryAgeMin", preferenceLimit.BreederEntryAgeMin);
                             }
-                            else if ((entryDate != null) && DateHelper.IsLessThan(boar.BirthDate.Value.AddDays(preferenceLimit.BreederEntryAgeMax ?? 0), entryDate))
+                            else if ((entryDate != null) && preferenceLimit.BreederEntryAgeMax.HasValue && DateHelper.IsLessThan(boar.BirthDate.Value.AddDays(preferenceLimit.BreederEntryAgeMax.Value), entryDate))
                             {
                                 result.AddError(() => boar.BirthDate, BusinessErrorKindsCore.BoarAI.BirthDateInvalid, "Core.Breeding.Boars.Errors.EntryAgeMax", preferenceLimit.BreederEntryAgeMax);
                             }
@@ -2025,7 +2026,7 @@ namespace Lanlavik.Porc.Core.Breeding.Boars
                                                     // mother, once a male tattooing exists. The source
                                                     // is set to tattooing import whenever the boar is
                                                     // not refused.
-                                                    if (!DateHelper.IsEqualTo(boarData.BirthDate, boar.BirthDate) || !boarData.FatherAdditionalNo.Equals(boar.FatherAdditionalNo, StringComparison.CurrentCultureIgnoreCase) || !boarData.MotherAdditionalNo.Equals(boar.MotherAdditionalNo, StringComparison.CurrentCultureIgnoreCase))
+                                                    if (!DateHelper.IsEqualTo(boarData.BirthDate, boar.BirthDate) || !string.Equals(boarData.FatherAdditionalNo, boar.FatherAdditionalNo, StringComparison.CurrentCultureIgnoreCase) || !string.Equals(boarData.MotherAdditionalNo, boar.MotherAdditionalNo, StringComparison.CurrentCultureIgnoreCase))
                                                     {
                                                         result.Value.Add(boarData);
                                                         continue;
@@ -2037,7 +2038,7 @@ namespace Lanlavik.Porc.Core.Breeding.Boars
                                             {
                                                 if (resultSearch.Value[additionalNo].Any(item => Lanlavik.GuidHelper.IsEqual(item.FarmId, farmId) && item.Sex == Sex.Male))
                                                 {
-                                                    if (!DateHelper.IsEqualTo(boarData.BirthDate, boar.BirthDate) || !boarData.FatherAdditionalNo.Equals(boar.FatherAdditionalNo, StringComparison.CurrentCultureIgnoreCase) || !boarData.MotherAdditionalNo.Equals(boar.MotherAdditionalNo, StringComparison.CurrentCultureIgnoreCase))
+                                                    if (!DateHelper.IsEqualTo(boarData.BirthDate, boar.BirthDate) || !string.Equals(boarData.FatherAdditionalNo, boar.FatherAdditionalNo, StringComparison.CurrentCultureIgnoreCase) || !string.Equals(boarData.MotherAdditionalNo, boar.MotherAdditionalNo, StringComparison.CurrentCultureIgnoreCase))
                                                     {
                                                         result.Value.Add(boarData);
                                                         continue;
@@ -2161,7 +2162,7 @@ namespace Lanlavik.Porc.Core.Breeding.Boars
                                         // An imported birth date that breaks the entry-age or
                                         // first-covering-age rules is replaced by the stored one.
                                         // Nothing is ever added to the result list here.
-                                        if ((firstEntryDate != null) && (DateHelper.IsGreaterThan(boarData.BirthDate.Value.AddDays(preferenceLimit.BreederEntryAgeMin ?? 0), firstEntryDate.Value) || DateHelper.IsLessThan(boarData.BirthDate.Value.AddDays(preferenceLimit.BreederEntryAgeMax ?? 0), firstEntryDate)))
+                                        if ((firstEntryDate != null) && (DateHelper.IsGreaterThan(boarData.BirthDate.Value.AddDays(preferenceLimit.BreederEntryAgeMin ?? 0), firstEntryDate.Value) || (preferenceLimit.BreederEntryAgeMax.HasValue && DateHelper.IsLessThan(boarData.BirthDate.Value.AddDays(preferenceLimit.BreederEntryAgeMax.Value), firstEntryDate))))
                                         {
                                             boarData.BirthDate = birthDate;
                                         }
@@ -2284,7 +2285,15 @@ namespace Lanlavik.Porc.Core.Breeding.Boars
                                         // The key is the mother's number. The value lists the
                                         // boars born within this presence, which must match her
                                         // farrowing dates in the next step.
-                                        result.Value.Add(motherAdditionalNo, importReport.ImportedBoars.Where(item => POStringHelper.AreEqual(item.MotherAdditionalNo, motherAdditionalNo) && DateHelper.IsGreaterThanOrEqualTo(item.BirthDate, entryDate) && DateHelper.IsLessThanOrEqualTo(item.BirthDate, outputDate)).Select(item => item.AdditionalNo).ToList());
+                                        List<string> bornBoars = importReport.ImportedBoars.Where(item => POStringHelper.AreEqual(item.MotherAdditionalNo, motherAdditionalNo) && DateHelper.IsGreaterThanOrEqualTo(item.BirthDate, entryDate) && DateHelper.IsLessThanOrEqualTo(item.BirthDate, outputDate)).Select(item => item.AdditionalNo).ToList();
+                                        if (result.Value.ContainsKey(motherAdditionalNo))
+                                        {
+                                            result.Value[motherAdditionalNo].AddRange(bornBoars);
+                                        }
+                                        else
+                                        {
+                                            result.Value.Add(motherAdditionalNo, bornBoars);
+                                        }
                                     }
                                 }
                             }
