@@ -2000,13 +2000,20 @@ namespace Lanlavik.Porc.Core.Breeding
                     cmd.Parameters.Add(POSqlParameterHelper.CreateTableIdSqlParameter(domainId, productionUnitId, breederIds, "tableIds"));
                     using (var dataReader = cmd.ExecuteReader())
                     {
-                        // The current period is carried across rows. A covering or a full weaning
+                        // The current period is carried across rows of the same breeder and is
+                        // cleared when the breeder changes. A covering or a full weaning
                         // opens a new one, a farrowing opens one and files it at once, a partial
                         // weaning annotates the open one, and a full weaning closes it.
                         LactationPeriod lactationPeriod = null;
+                        Guid previousBreederId = Guid.Empty;
                         while (dataReader.Read())
                         {
                             Guid breederId = dataReader.GetValue<Guid>("BreederId");
+                            if (!GuidHelper.IsEqual(previousBreederId, breederId))
+                            {
+                                lactationPeriod = null;
+                                previousBreederId = breederId;
+                            }
                             Guid eventId = dataReader.GetValue<Guid>("Id");
                             DateTime date = dataReader.GetValue<DateTime>("EventDate");
                             BreedingEventKind kind = EnumHelper.GetValueOfEnum<BreedingEventKind>(dataReader.GetStringValue("Kind"));
@@ -2052,29 +2059,35 @@ namespace Lanlavik.Porc.Core.Breeding
                                     {
                                         // The partial-weaning count comes from the BreedingWeaning
                                         // join, which matches only rows whose nature is Partial.
-                                        lactationPeriod.PartialWeanedByNumber = (int)dataReader.GetValue<short>("PartialWeanedByNumber");
-                                        lactationPeriod.PartialWeaningDate = date;
+                                        if (lactationPeriod != null)
+                                        {
+                                            lactationPeriod.PartialWeanedByNumber = (int)dataReader.GetValue<short>("PartialWeanedByNumber");
+                                            lactationPeriod.PartialWeaningDate = date;
+                                        }
                                     }
                                     else
                                     {
-                                        lactationPeriod.EndEventId = eventId;
-                                        lactationPeriod.EndEventKind = kind;
-                                        lactationPeriod.EndDate = date;
-                                        lactationPeriod.EndBatchId = batchId;
-                                        lactationPeriod.EndLocalizationId = localizationId;
-                                        // A weaning with adoption files the period that is being
-                                        // closed. A plain weaning closes it without filing it,
-                                        // because a farrowing has already added that same object
-                                        // to the dictionary.
-                                        if (nature == BreedingEventNature.WeaningAndAdopting)
+                                        if (lactationPeriod != null)
                                         {
-                                            // Adoption
-                                            lactationPeriod.AdoptedNumber = dataReader.GetValue<short>("AdoptedNumber");
-                                            if (!result.Value.ContainsKey(breederId))
+                                            lactationPeriod.EndEventId = eventId;
+                                            lactationPeriod.EndEventKind = kind;
+                                            lactationPeriod.EndDate = date;
+                                            lactationPeriod.EndBatchId = batchId;
+                                            lactationPeriod.EndLocalizationId = localizationId;
+                                            // A weaning with adoption files the period that is being
+                                            // closed. A plain weaning closes it without filing it,
+                                            // because a farrowing has already added that same object
+                                            // to the dictionary.
+                                            if (nature == BreedingEventNature.WeaningAndAdopting)
                                             {
-                                                result.Value.Add(breederId, new List<LactationPeriod>());
+                                                // Adoption
+                                                lactationPeriod.AdoptedNumber = dataReader.GetValue<short>("AdoptedNumber");
+                                                if (!result.Value.ContainsKey(breederId))
+                                                {
+                                                    result.Value.Add(breederId, new List<LactationPeriod>());
+                                                }
+                                                result.Value[breederId].Add(lactationPeriod);
                                             }
-                                            result.Value[breederId].Add(lactationPeriod);
                                         }
                                         // The closing weaning also starts the next period, so a
                                         // sow's consecutive periods are linked without gaps.
@@ -2189,7 +2202,7 @@ namespace Lanlavik.Porc.Core.Breeding
                     }
                     if (result.IsSuccess)
                     {
-                        cmd.CommandText = "DELETE aci FROM PO.AnimalCareerInit aci INNER JOIN @tableBreederIds t ON aci.DomainId = t.DomainId AND aci.BoarBreederId = t.Id ;"; ;
+                        cmd.CommandText = "DELETE aci FROM PO.AnimalCareerInit aci INNER JOIN @tableBreederIds t ON aci.DomainId = t.DomainId AND aci.BreederId = t.Id ;"; ;
                         cmd.ExecuteNonQuery();
                     }
                     if (result.IsSuccess)
@@ -2717,9 +2730,9 @@ namespace Lanlavik.Porc.Core.Breeding
                 //Check if mothers are breeders present in the farm
                 var motherBreeders = LoadBreeders(domainId, farmId, motherAdditionalNos);
                 result.Merge(motherBreeders);
-                // When none of the numbers is a breeder, the fallback list stays empty and the
-                // tattoo search below is skipped, because the else branch is never reached.
-                if (result.IsSuccess && !EnumerableHelper.IsNullOrEmpty(motherBreeders.Value))
+                // Numbers that are not breeders of the farm go to the fallback list for the
+                // tattoo search below.
+                if (result.IsSuccess)
                 {
                     // Iterating the requested numbers keeps their order and their exact spelling
                     // for the dictionary keys. A number requested twice would be added twice and
@@ -2857,9 +2870,8 @@ namespace Lanlavik.Porc.Core.Breeding
                 //Check if fathers are breeders present in the farm
                 var fatherBreeders = LoadBreeders(domainId, farmId, fatherAdditionalNos);
                 result.Merge(fatherBreeders);
-                // When none of the numbers is a breeder, the tattoo fallback below is never
-                // filled, so numbers that are only tattoos are not returned in that case.
-                if (result.IsSuccess && !EnumerableHelper.IsNullOrEmpty(fatherBreeders.Value))
+                // Numbers that are not breeders of the farm go to the tattoo fallback below.
+                if (result.IsSuccess)
                 {
                     foreach (string fatherAdditionalNo in fatherAdditionalNos)
                     {
