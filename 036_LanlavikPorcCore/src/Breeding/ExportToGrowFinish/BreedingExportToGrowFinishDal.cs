@@ -459,10 +459,14 @@ namespace Lanlavik.Porc.Core.Breeding.ExportToGrowFinish
                                 if (breedingEvent.EventKind == EnumHelper.GetDataValue((BreedingEventKind.Entry))
                                     && breedingEvent.EventNature == EnumHelper.GetDataValue((BreedingEventNature.Entry)))
                                 {
-                                    // Dictionary.Add throws if the same sow has two Entry events
-                                    // of Entry nature in this unit, and the exception leaves this
-                                    // method.
-                                    breedingEventCullings.Add(breedingEvent.LivestockId, breedingEvent);
+                                    // When the same sow has several Entry events of Entry nature
+                                    // in this unit, the latest one is kept.
+                                    BreedingEvent knownEntry;
+                                    if (!breedingEventCullings.TryGetValue(breedingEvent.LivestockId, out knownEntry)
+                                        || knownEntry.EventDate < breedingEvent.EventDate)
+                                    {
+                                        breedingEventCullings[breedingEvent.LivestockId] = breedingEvent;
+                                    }
                                 }
                             }
                         }
