@@ -377,7 +377,7 @@ namespace Lanlavik.Porc.Core.Breeding.Exports
                                 ORDER BY be.BreederId, be.EventDate desc";
 
                         sqlCommand.SetParam("domainId", domainId);
-                        sqlCommand.Parameters.Add(CreateTableTransferBreederIdsSqlParameter(domainId, result.Value.ProductionUnitBreeders, "tableIds"));
+                        sqlCommand.Parameters.Add(CreateTableTransferBreederIdsSqlParameter(domainId, breedingEntries, "tableIds"));
 
                         sqlCommand.CommandText = string.Format(System.Globalization.CultureInfo.InvariantCulture, selectStatementTemplate,
                                 EnumHelper.GetDataValue(BreedingEventKind.Covering),
