@@ -108,15 +108,13 @@ namespace Lanlavik.Porc.Core.Breeding
             result.Value = new List<FilteredSow>();
             using (PODataAccessSession session = new PODataAccessSession(result))
             {
-                // LastEventLastParityBatchId is selected twice, first raw and then through the
-                // CASE; the CASE takes the transfer batch when the last event belongs to another
-                // unit. Only {0} appears in the text, so the second format argument is not used in
-                // the query.
+                // LastEventLastParityBatchId comes through the CASE, which takes the transfer batch
+                // when the last event belongs to another unit. Only {0} appears in the text, so the
+                // second format argument is not used in the query.
                 using (DataAccessCommand dataCmd = session.CreateSqlCommand(@"
 						SELECT p.BreederId, p.RegisterNo, b.AdditionalNo, p.EarTagNo, p.LocalizationId
 							, l.EntryDate, l.EntryParity, l.OutputDate, l.OutputNature, l.FirstCoveringDate
 							, be.Id AS LastEventLastParityId, be.EventDate AS LastEventLastParityDate, be.Kind AS LastEventLastParityKind
-							, be.BatchId as LastEventLastParityBatchId 
 							, CASE WHEN be.ProductionUnitId = @productionUnitId THEN be.BatchId ELSE be.TransferBatchId END as LastEventLastParityBatchId
 							, be.Nature AS LastEventLastParityNature, be.Parity AS LastEventLastParityParity
 						FROM @tableIds t
