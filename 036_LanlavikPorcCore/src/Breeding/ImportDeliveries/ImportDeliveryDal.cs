@@ -114,12 +114,16 @@ namespace Lanlavik.Porc.Core.Breeding.ImportDeliveries
             {
                 // The checks return deep copies, not the caller's objects.
                 result = CheckDeliveryBreeder(domainId, country, preferenceInputFarm, authorizedCountries, deliveryBreeders, productionUnitsResult.Value[farmId], today);
+                importDeliveryResultParents.Merge(result);
 
                 // The caller's list is emptied and refilled with the checked copies so
                 // ImportDeliveryBreeder can read their error kinds. Reassigning the parameter
                 // inside CheckDeliveryBreeder would not reach the caller.
-                deliveryBreeders.Clear();
-                deliveryBreeders.AddRange(result.Value);
+                if (result.IsSuccess)
+                {
+                    deliveryBreeders.Clear();
+                    deliveryBreeders.AddRange(result.Value);
+                }
             }
 
             if (importDeliveryResultParents.IsSuccess)
@@ -625,9 +629,9 @@ namespace Lanlavik.Porc.Core.Breeding.ImportDeliveries
                                     // Mothers and fathers are collected separately. A breeder
                                     // whose two parents share an identity appears twice.
                                     List<ImportDeliveryBreeder> linkedBreeders = breeders.Where(item => (item.Mother != null && item.Mother.AdditionalNo == parent.AdditionalNo && item.Mother.OriginSiteNumber == parent.OriginSiteNumber
-                                            && item.Mother.BreedCode == parent.BreedCode && item.Mother.Sex == parent.Sex && DateHelper.IsEqualTo(item.Mother.BirthDate, parent.BirthDate))).ToList();
+                                            && item.Mother.BreedCode == parent.BreedCode && item.Mother.Sex == parent.Sex && ((!item.Mother.BirthDate.HasValue && !parent.BirthDate.HasValue) || DateHelper.IsEqualTo(item.Mother.BirthDate, parent.BirthDate)))).ToList();
                                     linkedBreeders.AddRange(breeders.Where(item => item.Father != null && item.Father.AdditionalNo == parent.AdditionalNo && item.Father.OriginSiteNumber == parent.OriginSiteNumber
-                                            && item.Father.BreedCode == parent.BreedCode && item.Father.Sex == parent.Sex && DateHelper.IsEqualTo(item.Father.BirthDate, parent.BirthDate)).ToList());
+                                            && item.Father.BreedCode == parent.BreedCode && item.Father.Sex == parent.Sex && ((!item.Father.BirthDate.HasValue && !parent.BirthDate.HasValue) || DateHelper.IsEqualTo(item.Father.BirthDate, parent.BirthDate))).ToList());
 
                                     foreach (ImportDeliveryBreeder breeder in linkedBreeders)
                                     {
@@ -646,7 +650,7 @@ namespace Lanlavik.Porc.Core.Breeding.ImportDeliveries
                                     // Removes every pending parent with this identity, so it is
                                     // not inserted again.
                                     parents.RemoveAll(item => item.AdditionalNo == parent.AdditionalNo && item.OriginSiteNumber == parent.OriginSiteNumber
-                                            && item.BreedCode == parent.BreedCode && item.Sex == parent.Sex && DateHelper.IsEqualTo(item.BirthDate, parent.BirthDate));
+                                            && item.BreedCode == parent.BreedCode && item.Sex == parent.Sex && ((!item.BirthDate.HasValue && !parent.BirthDate.HasValue) || DateHelper.IsEqualTo(item.BirthDate, parent.BirthDate)));
                                 }
                             }
                         }
