@@ -129,9 +129,9 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.ArtificialWeanings
             result.Value = new List<Guid>();
             using (PODataAccessSession dataSession = new PODataAccessSession(result))
             {
-                // DISTINCT yields each batch once. A NULL BatchId may also come back as one row,
-                // and GetGuidValue must cope with it.
-                using (DataAccessCommand command = dataSession.CreateSqlCommand("SELECT DISTINCT BatchId FROM PO.ArtificialWeaning WHERE DomainId = @domainId and ProductionUnitId = @productionUnitId"))
+                // DISTINCT yields each batch once. Rows with a NULL BatchId are left out,
+                // so GetGuidValue never reads a NULL.
+                using (DataAccessCommand command = dataSession.CreateSqlCommand("SELECT DISTINCT BatchId FROM PO.ArtificialWeaning WHERE DomainId = @domainId and ProductionUnitId = @productionUnitId AND BatchId IS NOT NULL"))
                 {
                     command.SetParam("domainId", domainId);
                     command.SetParam("productionUnitId", productionUnitId);
