@@ -368,6 +368,10 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.CareerInit
                         br.Merge(brCheck);
                     }
                 }
+                else
+                {
+                    br.Value = null;
+                }
 
                 // The lookups only read data, so the session is completed even when some lines
                 // failed the checks.
