@@ -385,7 +385,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Coverings
                         // weaned on the 4th passes because the 4th plus 5 is before the 10th,
                         // while one weaned on the 5th is excluded.
                         dataAccessCommand.CommandText += @" AND (((l.EntryParity > 0 OR l.FirstCoveringDate IS NOT NULL) 
-                                                        AND (lastEventLastParity.Kind IS NULL OR lastEventLastParity.Kind != '{4}' OR DateAdd(Day,@filterWeanedSince,lastEventLastParity.EventDate) < Convert(date, @today))) 
+                                                        AND (lastEventLastParity.Kind IS NULL OR lastEventLastParity.Kind != '" + EnumHelper.GetDataValue(BreedingEventKind.Weaning) + @"' OR DateAdd(Day,@filterWeanedSince,lastEventLastParity.EventDate) < Convert(date, @today))) 
                                                     OR (l.EntryParity = 0 AND l.FirstCoveringDate IS NULL)) ";
                         // The command is only given filterWeanedSince and today when the condition
                         // that uses them is appended.
