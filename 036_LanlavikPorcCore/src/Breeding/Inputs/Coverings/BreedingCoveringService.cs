@@ -160,8 +160,9 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Coverings
                     {
                         // Group membership is rewritten from every added and updated covering in
                         // one call. The dictionary is keyed by sow, so one sow in both lists makes
-                        // it throw.
-                        brBreedingCoveringsSaved.Merge(Porc.Core.Breeding.BreederDAL.UpdateSowsGroupSow(ServiceContext.Current.DomainId, productionUnitId, addedBreedingCoverings.Union(updatedBreedingCoverings).ToDictionary(item => item.SowId, item => item.SowsGroupIds)));
+                        // it throw. A covering sent without a group list leaves its sow's groups
+                        // as they are.
+                        brBreedingCoveringsSaved.Merge(Porc.Core.Breeding.BreederDAL.UpdateSowsGroupSow(ServiceContext.Current.DomainId, productionUnitId, addedBreedingCoverings.Union(updatedBreedingCoverings).Where(item => item.SowsGroupIds != null).ToDictionary(item => item.SowId, item => item.SowsGroupIds)));
                     }
 
                     // Delete breeding coverings
@@ -521,7 +522,10 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Coverings
                         var sowsGroupIds = new List<Guid>();
                         foreach (BreedingCovering covering in checkedCoverings)
                         {
-                            sowsGroupIds.AddRange(covering.SowsGroupIds);
+                            if (!covering.SowsGroupIds.IsNullOrEmpty())
+                            {
+                                sowsGroupIds.AddRange(covering.SowsGroupIds);
+                            }
                         }
                         // Every sows group of every covering is checked in one call. The result
                         // lists the group ids that exist.
