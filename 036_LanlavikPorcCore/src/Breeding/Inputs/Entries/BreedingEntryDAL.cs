@@ -69,7 +69,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries
                             , EarTagNo, e.EventDate, e.Parity, Weight, p.LocalizationId as CurrentLocalizationId
                             , VoucherNumber, InvoiceNumber, OriginThirdId, e.Nature
                             , DeliveryDate, PurchasePrice, b.Source, l.OutputDate
-                            , be.EventDate as CoveringDate, be.BatchId as CoveringBatchId, bc.CoveringTypeId, bc.BoarBreedId, BreedingEventCoveringId, be.LocalizationId
+                            , be.EventDate as CoveringDate, be.BatchId as CoveringBatchId, bc.CoveringTypeId, bc.BoarBreedId, BreedingEventCoveringId, e.LocalizationId
                             , cast(CASE WHEN (afterEvent.EventDate IS null OR afterEvent.EventDate < e.EventDate) AND l.OutputDate IS NULL then 0 else 1 END as bit) as ExistAfterEvent
                             -- ExistAfterEvent : on teste afterEvent.EventDate < e.EventDate dans le cas d'une saillie avant entrée car dans ce cas c'est la saillie le dernier évenement repro et comme elle se trouve avant l'entrée, ExistAfterEvent doit renvoyer faux
                         FROM PO.BreedingEntry b
@@ -534,7 +534,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries
             breedingEntry.ExistTempHerdBirthDate = false;
             breedingEntry.ExistTempHerdFather = false;
             breedingEntry.ExistTempHerdMother = false;
-            // This is the entry event's localization (be.LocalizationId in the query). The
+            // This is the entry event's localization (e.LocalizationId in the query). The
             // breeder's current localization is read separately from CurrentLocalizationId.
             breedingEntry.LocalizationId = dataReader.GetNullableValue<Guid>("LocalizationId");
             //création d'un objet reproducteur
@@ -1263,7 +1263,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries
             using (var dataAccessSession = new PODataAccessSession(businessResult))
             {  
                 //Sauvegarde des saillies avant entrée
-                businessResult = BreedingCoveringDal.AddBreedingCoverings(domainId, farmId, productionUnitId, breedingEntries.Where(entry => entry.Covering.CoveringDate.HasValue).Select(entry => entry.Covering).ToList(), true);
+                businessResult.Merge(BreedingCoveringDal.AddBreedingCoverings(domainId, farmId, productionUnitId, breedingEntries.Where(entry => entry.Covering.CoveringDate.HasValue).Select(entry => entry.Covering).ToList(), true));
 
                 if (businessResult.IsSuccess)
                 {
@@ -2637,6 +2637,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries
                             while (dataReader.Read())
                             {
                                 Guid farrowingId = dataReader.GetGuidValue("Value");
+                                bool isFirstBoar = !fatherIds.Contains(farrowingId);
                                 var linkedTattooings = tattooings.Where(item => GuidHelper.IsEqual(item.FarrowingId, farrowingId)).ToList();
 
                                 foreach (var tattoo in linkedTattooings)
@@ -2647,7 +2648,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries
                                         // further row for that farrowing clears it. For example,
                                         // two boars on the last covering leave FatherId null for
                                         // all its tattoos.
-                                        if (!fatherIds.Contains(farrowingId))
+                                        if (isFirstBoar)
                                         {
                                             tattoo.FatherId = dataReader.GetGuidValue("Id");
                                             tattoo.FatherAdditionalNo = dataReader.GetStringValue("AdditionalNo");
