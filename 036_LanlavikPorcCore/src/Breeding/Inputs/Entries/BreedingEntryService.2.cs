@@ -467,7 +467,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries
 
                             // Nettoyer la bande de saillies
                             if (!entry.Covering.CoveringDate.HasValue
-                                || (entry.Covering.BatchId.HasValue && brBatchId.Value.IsNullOrEmpty() && brBatchId.Value.Contains(entry.Covering.BatchId.Value)))
+                                || (entry.Covering.BatchId.HasValue && !brBatchId.Value.IsNullOrEmpty() && brBatchId.Value.Contains(entry.Covering.BatchId.Value)))
                                 entry.Covering.BatchId = null;
                         }
 
@@ -559,7 +559,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries
 
                             // Nettoyer la bande de saillies
                             if (!entry.Covering.CoveringDate.HasValue
-                                || (entry.Covering.BatchId.HasValue && brBatchId.Value.IsNullOrEmpty() && brBatchId.Value.Contains(entry.Covering.BatchId.Value)))
+                                || (entry.Covering.BatchId.HasValue && !brBatchId.Value.IsNullOrEmpty() && brBatchId.Value.Contains(entry.Covering.BatchId.Value)))
                                 entry.Covering.BatchId = null;
 
                             //Contrôle de l'existence d'un saillant pour la femelle
