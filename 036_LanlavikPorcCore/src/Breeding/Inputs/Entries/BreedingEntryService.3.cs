@@ -211,9 +211,10 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries
             //Vérification ne correspond pas à un verrat IA
             List<string> boarAINos = new List<string>();
             boarAINos.Add(additionalNo);
-            // This result is not merged into result. Only its Value is read, and only when result
-            // is still a success.
+            // This result is merged into result. Its Value is read only when result is still a
+            // success.
             var brBoarAIPresent = BoarDal.ExistBoarAIs(domainId, farmId, boarAINos);
+            result.Merge(brBoarAIPresent);
             //Si présent
             if (result.IsSuccess && brBoarAIPresent.Value.Count > 0)
             {
