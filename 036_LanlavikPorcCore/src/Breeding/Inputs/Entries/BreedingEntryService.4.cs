@@ -56,7 +56,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries
                 }
                 else
                 {
-                    birthDate = tempHerdItem.BirthDate;
+                    birthDate = (tempHerdItem != null) ? tempHerdItem.BirthDate : (DateTime?)null;
                 }
                 birthDateTarget.BirthDate = birthDate;
                 result.Value.BreedCode = ((entry != null && !string.IsNullOrEmpty(entry.BreedCode)) ? entry.BreedCode : ((tempHerdItem == null) ? null : tempHerdItem.BreedCode));
