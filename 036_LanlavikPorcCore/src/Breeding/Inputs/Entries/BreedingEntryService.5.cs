@@ -553,11 +553,9 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries
 								//ajouter chaque type mise bas pour le animaux "blanc" et "vert"
 								foreach (var searchBreeder in white_greenSearchBreeders)
 								{
-									// Each editor's import is checked against all White and Green
-									// breeders, not only those of that editor. A later editor
-									// importing the same code overwrites the id set for an earlier
-									// one.
-									if (searchBreeder.CoveringTypeCode != null && brImportCoveringTypes.Value.ContainsKey(searchBreeder.CoveringTypeCode))
+									// Each editor's import is applied only to the White and Green
+									// breeders of that editor.
+									if ((searchBreeder.RepositoryEditorId.HasValue ? searchBreeder.RepositoryEditorId.Value : noSourceEditorId) == editorId && searchBreeder.CoveringTypeCode != null && brImportCoveringTypes.Value.ContainsKey(searchBreeder.CoveringTypeCode))
 									{
 										result.Value.CoveringTypeIds[searchBreeder.Id] = CoveringTypeRule.GetCorrespondingCoveringType(searchBreeder.CoveringTypeCode, null, brImportCoveringTypes.Value[searchBreeder.CoveringTypeCode], brLoadCoveringTypes.Value);
 									}
