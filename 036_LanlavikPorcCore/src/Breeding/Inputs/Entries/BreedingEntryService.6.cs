@@ -142,7 +142,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries
                     }
                     else if ((siteThirds.Count == 0) && (from item in thirds.Value
                     where item.Name.Equals(bornBreeder.OriginSiteNumber) && string.IsNullOrEmpty(item.FirstName)
-                    select item).ToList<Third>().Count == 0)
+                    select item).ToList<Third>().Count == 0 && !newThirds.Any<Third>(item => string.Equals(item.SiteNumber, bornBreeder.OriginSiteNumber)))
                     {
                         // The site number doubles as the name because no other identity is known.
                         // The address carries only the context country.
