@@ -122,9 +122,11 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries {
                 result.Merge(breedCreateResources);
                 if (result.IsSuccess) {
                     // The dictionary and list returned by LoadOrCreateBreedsFromBreeds are
-                    // assigned here, in place of those built above.
-                    result.Value.BreedIds = breedCreateResources.Value.BreedIds;
-                    result.Value.CreatedBreeds = breedCreateResources.Value.CreatedBreeds;
+                    // added here to those built above.
+                    foreach (var breedIdPair in breedCreateResources.Value.BreedIds) {
+                        result.Value.BreedIds[breedIdPair.Key] = breedIdPair.Value;
+                    }
+                    result.Value.CreatedBreeds.AddRange(breedCreateResources.Value.CreatedBreeds);
                 }
             }
             return result;
