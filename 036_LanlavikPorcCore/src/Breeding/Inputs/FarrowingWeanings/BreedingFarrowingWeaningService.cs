@@ -704,8 +704,8 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings
                     if (br.IsSuccess)
                     {
                         // Reloads every sow touched by an add, an update or a deletion, with
-                        // header only, so the caller gets their state after the writes.
-                        resultSows = BreedingFarrowingWeaningDal.LoadSows(lanlavikDomainId, productionUnitId, addedFarrowingWeanings.Select(item => item.SowId).Union(updatedFarrowingWeanings.Select(item => item.SowId)).Union(updatedSows.Values).Distinct().ToList(), FarrowingWeaningSowPart.Header);
+                        // her events, so the caller gets their state after the writes.
+                        resultSows = BreedingFarrowingWeaningDal.LoadSows(lanlavikDomainId, productionUnitId, addedFarrowingWeanings.Select(item => item.SowId).Union(updatedFarrowingWeanings.Select(item => item.SowId)).Union(updatedSows.Values).Distinct().ToList(), FarrowingWeaningSowPart.Events);
                         br.Merge(resultSows);
                     }
 
@@ -1166,6 +1166,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings
                 {
                     // Chargement des localisés occupés                    
                     resultOccupiedLoc = LocalizationService.CheckMonoPlaceLocalizations(resultLocalization.Value);
+                    br.Merge(resultOccupiedLoc);
                 }
 
                 if (br.IsSuccess)

@@ -1292,6 +1292,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Farrowings
                 {
                     // Récupération des cases liées aux mono places
                     brCheckMonoPlaceLocalizations = LocalizationService.CheckMonoPlaceLocalizations(brLoadLocalizations.Value);
+                    br.Merge(brCheckMonoPlaceLocalizations);
                 }
 
                 if (br.IsSuccess)
