@@ -803,10 +803,10 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings
                                             }
                                         }
 
-                                        if (isMonoLoc)
+                                        if (isMonoLoc && !updatedSowsLocalization.ContainsKey(sowId))
                                         {
-                                            // Add throws if the sow already has an entry from the
-                                            // added or updated records.
+                                            // A sow already given a localization by the added or
+                                            // updated records keeps it.
                                             updatedSowsLocalization.Add(sowId, localizationId);
                                         }
                                     }

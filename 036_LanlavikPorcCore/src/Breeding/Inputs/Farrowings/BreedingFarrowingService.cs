@@ -703,7 +703,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Farrowings
                             // units, the natural matings in the covering's unit that fall between
                             // the covering and the farrowing, for the same parity, are updated as
                             // well.
-                            if (beFarrowing != null && !fertilizeCovering.ProductionUnitId.IsEqual(beFarrowing.ProductionUnitId))
+                            if (beFarrowing != null && fertilizeCovering != null && !fertilizeCovering.ProductionUnitId.IsEqual(beFarrowing.ProductionUnitId))
                             {
                                 // Chercher les saillie dans la nouvelle bande postérieur à l'élimination et effectuée avant la mise bas pour modifié leur date
                                 List<BreedingEvent> eventsToMove = sow.Events.Where(
@@ -960,11 +960,11 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Farrowings
                                             localizationId = null;
                                         }
                                     }
-                                    if (updateLocalized)
+                                    if (updateLocalized && !updatedLocalizationBySowId.ContainsKey(sowId))
                                     {
-                                        // Add throws on a duplicate sow key. updatedSowIds holds
-                                        // only sows from deleted farrowings, and these are
-                                        // expected not to be in the add or update map already.
+                                        // updatedSowIds holds only sows from deleted farrowings.
+                                        // A sow already in the add or update map keeps the
+                                        // location set there.
                                         updatedLocalizationBySowId.Add(sowId, localizationId);
                                     }
                                 }
