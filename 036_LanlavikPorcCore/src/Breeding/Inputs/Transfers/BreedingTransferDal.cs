@@ -938,7 +938,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Transfers
             {
                 breeder = breeders.FirstOrDefault(item => GuidHelper.IsEqual(item.Id, breedingTransfer.BreederId));
                 // A transfer whose breeder is missing from the list is skipped here, yet it is
-                // still passed to the renumbering loop and to the BreedingTransfer insert below.
+                // still passed to the renumbering loop below.
                 if (breeder != null)
                 {
                     breedingEvents.Add(CreateBreedingEventBreedingEventOutput(breedingTransfer, breeder));
@@ -1035,7 +1035,8 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Transfers
                         command.Parameters.Add(Core.Breeding.BreedingEventDal.CreateTableBreedingEventsSqlParameter(domainId, breedingEvents, "tableBreedingEvents"));
                         command.Parameters.Add(BreedingEntryDAL.CreateTableBreedingEntriesSqlParameter(domainId, breedingEntries, "tableBreedingEntries"));
                         command.Parameters.Add(BreedingOutputDal.CreateTableBreedingOutputsSqlParameter(domainId, breedingOutputs, "tableBreedingOutputs"));
-                        command.Parameters.Add(CreateTableBreedingTransferSqlParameter(domainId, breedingTransfers, "tableBreedingTransfer"));
+                        command.Parameters.Add(CreateTableBreedingTransferSqlParameter(domainId,
+                            breedingTransfers.Where(item => breeders.Any(b => GuidHelper.IsEqual(b.Id, item.BreederId))).ToList(), "tableBreedingTransfer"));
                         command.Parameters.Add(CreateTableProductionUnitBreederTransferSqlParameter(domainId, productionUnitBreederTransfers, "tableProductionUnitBreeder"));
                         command.ExecuteNonQuery();
                     }
@@ -1138,9 +1139,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Transfers
             parameter.Direction = ParameterDirection.Input;
             parameter.TypeName = "[PO].[TypeTableBreedingTransfer]";
 
-            // Rows are built from every transfer passed in, not only those whose breeder was found
-            // in AddBreedingTransfers, so the BreedingTransfer insert can hold rows whose event
-            // rows were never built.
+            // Rows are built from every transfer passed in.
             if (transfers != null && transfers.Any())
             {
                 List<SqlDataRecord> recordList = new List<SqlDataRecord>();
