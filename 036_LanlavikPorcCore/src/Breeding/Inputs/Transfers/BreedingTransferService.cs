@@ -304,6 +304,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Transfers
 
                                             // exécution du transfert des truies si il existe
                                             businessResult.Merge(BatchDal.ReallocateBatchSequences(domainId, transfer.ProductionUnitEntryId, femalesNotUsed));
+                                            femalesNotUsed.Clear();
                                         }
                                     }
                                 }
