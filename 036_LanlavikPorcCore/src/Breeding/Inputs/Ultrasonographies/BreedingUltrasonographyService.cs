@@ -101,10 +101,9 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Ultrasonographies
 			{
 				// Enregistrement des paramètres par défaut
 				Dictionary<string, string> ultrasonographySowParams = new Dictionary<string, string>();
-				// .Value throws InvalidOperationException when either flag is null, so both flags
-				// must always be sent even when they are false.
-				ultrasonographySowParams.Add("HasNoUltrasonography", filter.HasNoUltrasonography.Value.ToString(CultureInfo.InvariantCulture));
-				ultrasonographySowParams.Add("IsUltrasonographyDoubtFul", filter.IsUltrasonographyDoubtFul.Value.ToString(CultureInfo.InvariantCulture));
+				// Both flags are always stored, and a flag left unset is stored as false.
+				ultrasonographySowParams.Add("HasNoUltrasonography", filter.HasNoUltrasonography.GetValueOrDefault().ToString(CultureInfo.InvariantCulture));
+				ultrasonographySowParams.Add("IsUltrasonographyDoubtFul", filter.IsUltrasonographyDoubtFul.GetValueOrDefault().ToString(CultureInfo.InvariantCulture));
 				if (filter.CoveringUltrasonographyMin.HasValue)
 				{
 					// Nullable ToString uses the current culture, while the loader parses with the
@@ -503,12 +502,10 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Ultrasonographies
 									localizationId = null;
 								}
 							}
-							if (updated)
+							if (updated && !dictionarySowsNewLocalization.ContainsKey(sowId))
 							{
-								// Add throws if the sow already received a location from an added
-								// or updated scan in this call. A sow that is both updated and has
-								// a deleted scan reaches this point with a key that is already
-								// present.
+								// A sow that already received a location from an added or updated
+								// scan in this call keeps that location.
 								dictionarySowsNewLocalization.Add(sowId, localizationId);
 							}
 						}
