@@ -757,7 +757,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Weanings
                         LEFT OUTER JOIN PO.BreedingFarrowing farrowing ON f.DomainId = farrowing.DomainId
                             AND f.Id = farrowing.BreedingEventId
 
-                        LEFT OUTER JOIN PO.BreedingEvent abortion ON ew.DomainId = abortion.DomainId AND ew.ProductionUnitId = f.ProductionUnitId
+                        LEFT OUTER JOIN PO.BreedingEvent abortion ON ew.DomainId = abortion.DomainId AND ew.ProductionUnitId = abortion.ProductionUnitId
                             AND ew.BreederId = abortion.BreederId AND ew.Parity = abortion.Parity AND abortion.Kind = '{1}'
 
                         LEFT OUTER JOIN PO.BreedingEvent p ON ew.DomainId = p.DomainId AND ew.ProductionUnitId = p.ProductionUnitId
