@@ -275,9 +275,9 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Weanings
                         }
                     }
 
-                    // When no weaning can be updated, the original list is kept, so the refused
-                    // ones still reach AddUpdateWeanings.
-                    if (result.IsSuccess && !brCanUpdate.Value.IsNullOrEmpty())
+                    // Only the weanings the data layer accepts reach AddUpdateWeanings, even when
+                    // none of them is accepted.
+                    if (result.IsSuccess && brCanUpdate.Value != null)
                     {
                         updatedWeaningToBeSaved = updatedWeanings.Where(item => brCanUpdate.Value.Contains(item.Id)).ToList();
                     }
@@ -987,8 +987,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Weanings
                 {
                     brCompleteLocalization = LocalizationService.CheckMonoPlaceLocalizations(brLocalizations.Value);
                     result.Merge(brCompleteLocalization);
-                    // Reads brCompleteLocalization.Value even when the occupancy check failed,
-                    // because the loop does not test the merged result first.
+                    // The occupancy map is read only when the occupancy check succeeded.
                     foreach (Guid localizationId in localizationIds)
                     {
                         if (!brLocalizations.Value.Exists(item => item.Id.IsEqual(localizationId)))
@@ -1003,7 +1002,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Weanings
                             foreach (BreedingWeaning weaning in weanings.Where(item => !item.LocalizationId.IsNullOrEmpty() && item.LocalizationId.IsEqual(localizationId)))
                             {
                                 // Est ce que l'emplacement est bien occupé par une truie ?
-                                if (brCompleteLocalization.Value.Any() && brCompleteLocalization.Value.ContainsKey(localizationId))
+                                if (brCompleteLocalization.IsSuccess && brCompleteLocalization.Value.Any() && brCompleteLocalization.Value.ContainsKey(localizationId))
                                 {
                                     // A pen held by another sow or by more than one sow is
                                     // refused, and the message names the first occupant's register
