@@ -138,10 +138,14 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
 
                 foreach (RepositoryConceptEntityKey key in repositoryBreedIds)
                 {
+                    if (!repositoryBreedsResult.IsSuccess)
+                    {
+                        break;
+                    }
                     repositoryBreed = repositoryBreedsResult.Value.FirstOrDefault(item => item.Key.Equals(key));
                     if (repositoryBreed == null)
                     {
-                        result.AddError(BusinessErrorKindsCore.BreedCodeAllreadyUsed, "//Core.Breeding.Errors.CodeAllreadyExists", breed.Code);
+                        result.AddError(BusinessErrorKindsCore.BreedIdNotFound, "//Core.Breeding.Errors.BreedIdNotFound");
                     }
                     else
                     {
@@ -434,9 +438,9 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
             {
                 foreach (var sourceLink in sourceBreed.RepositoryConceptLinks.Links)
                 {
-                    // Keys are compared with ==, and a source link with a null key also matches
-                    // farm links with a null key.
-                    var foundBreeds = breeds.Where(item => item.RepositoryConceptLinks.Links.Any(link => link.Key == sourceLink.Key));
+                    // Keys are compared with Equals, and a source link with a null key matches
+                    // no farm link.
+                    var foundBreeds = breeds.Where(item => item.RepositoryConceptLinks.Links.Any(link => sourceLink.Key != null && sourceLink.Key.Equals(link.Key)));
                     if (!EnumerableHelper.IsNullOrEmpty(foundBreeds))
                     {
                         foreach (Breed b in foundBreeds)
