@@ -1162,7 +1162,7 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
                         else
                         {
                             // On ajoute à la liste de résultat on l'identifiant de la cause de reforme
-                            result.Value.Add(cullingCauseCode, localCulling.Id);
+                            result.Value[cullingCauseCode] = localCulling.Id;
                         }
                     }
                 }
