@@ -102,9 +102,9 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
 				dataRecordList.Add(dataRecord);
 			}
 
-			// An empty list still produces a parameter with no records, so the INSERT ... SELECT
-			// that uses it inserts nothing.
-			result.Value = dataRecordList;
+			// An empty list is sent as a null value, which the server reads as a table with no
+			// records, so the INSERT ... SELECT that uses it inserts nothing.
+			result.Value = dataRecordList.Count > 0 ? dataRecordList : null;
 			return result;
 		}
 
