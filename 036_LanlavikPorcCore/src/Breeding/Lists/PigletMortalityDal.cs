@@ -821,7 +821,7 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
                 {
                     // The delete runs in its own session nested in this one, and the insert runs
                     // in the outer session, so both are committed or discarded together.
-                    result = DeletePigletMortalityValues(domainId, deletedIds);
+                    result.Merge(DeletePigletMortalityValues(domainId, deletedIds));
 
                     if (result.IsSuccess
                         && pigletMortalityValues != null
