@@ -218,7 +218,7 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Entries
             logBreedingEntry.EntryParity = dataReader.GetNullableValue<short>("EntryParity");
             logBreedingEntry.CoveringDate = dataReader.GetNullableValue<DateTime>("CoveringDate");
             logBreedingEntry.BreedId = dataReader.GetNullableValue<Guid>("BreedId");
-            logBreedingEntry.BirthDate = dataReader.GetValue<DateTime>("BirthDate");
+            logBreedingEntry.BirthDate = dataReader.GetNullableValue<DateTime>("BirthDate");
             // The age is in whole days between birth and entry. For example, born on the 1st and
             // entered on the 31st of the same month gives 30. When BirthDate is null, the age is
             // 0.
