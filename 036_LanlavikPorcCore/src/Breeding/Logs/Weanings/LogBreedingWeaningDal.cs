@@ -382,8 +382,8 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Weanings {
                 return result;
             }
             
-            // Pas de localisation pour le sevrage artificiel.
-            if (!EnumerableHelper.IsNullOrEmpty(filter.LocalizationIds)) {
+            // Pas de localisation, d'opérateur ni de groupe de truies pour le sevrage artificiel.
+            if (!EnumerableHelper.IsNullOrEmpty(filter.LocalizationIds) || !EnumerableHelper.IsNullOrEmpty(filter.OperatorThirdIds) || !EnumerableHelper.IsNullOrEmpty(filter.SowsGroupIds)) {
                 return result;
             }
             
