@@ -81,7 +81,7 @@ namespace Lanlavik.Porc.Core.Breeding.Reports.Lookups
                             OR (lastEventLastParity.Kind = '{4}' And lastEventLastParity.Nature = '{5}' )
                             OR (lastEventLastParity.Kind  = '{6}' 
                                 And (lastEventLastParity.Nature = '{7}' Or lastEventLastParity.Nature = '{8}')))
-                    ORDER BY lastEventLastParity.Kind desc, lastEventLastParity.EventDate, lastEventLastParity.Parity, pb.RegisterNo",
+                    ORDER BY b.Id",
                         EnumHelper.GetDataValue(BreedingEventKind.Covering),
                         EnumHelper.GetDataValue(Sex.Female),
 
@@ -264,7 +264,8 @@ namespace Lanlavik.Porc.Core.Breeding.Reports.Lookups
 	                        AND (lastEventLastParity.Kind = '{1}'
 		                        OR (lastEventLastParity.Kind = '{2}'
 				                    AND (lastEventLastParity.Nature = '{3}' 
-					                    OR lastEventLastParity.Nature = '{4}')))",
+					                    OR lastEventLastParity.Nature = '{4}')))
+                       ORDER BY b.Id",
                         EnumHelper.GetDataValue(Sex.Female),
                         EnumHelper.GetDataValue(BreedingEventKind.Covering),
                         EnumHelper.GetDataValue(BreedingEventKind.SowStatus),
