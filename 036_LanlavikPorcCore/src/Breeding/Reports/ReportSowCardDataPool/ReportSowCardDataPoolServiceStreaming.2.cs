@@ -265,7 +265,7 @@ namespace Lanlavik.Porc.Core.Breeding.Reports.ReportSowCardDataPool
                 }
             }
 
-            if (response.Br.IsSuccess && _preferenceInputProductionUnit.IsInputLocalization)
+            if (response.Br.IsSuccess && _preferenceInputProductionUnit != null && _preferenceInputProductionUnit.IsInputLocalization)
             {
                 LocalizationService localizationService = new LocalizationService();
                 BusinessResult<List<Localization>> localizationsResult = localizationService.LoadLocalizations(_poContext.FarmId.Value, LocalizationPart.Default);
