@@ -40,10 +40,9 @@ namespace Lanlavik.Porc.Core.Breeding.Reports.ReportSowCardDataPool
                     if (reportParamaterParityNumber.HasValue)
                     {
                         // Takes the highest parity across all the sow's events, with a null parity
-                        // counted as 0. Max throws on an empty sequence, so this step assumes the
-                        // sow has at least one breeding event whenever a parity count is
-                        // requested.
-                        int parityMax = _sowBreedingEvents.Select(item => item.Parity.GetValueOrDefault(0)).Max();
+                        // counted as 0. A sow with no breeding event yet gives a highest parity
+                        // of 0.
+                        int parityMax = _sowBreedingEvents.Select(item => item.Parity.GetValueOrDefault(0)).DefaultIfEmpty(0).Max();
                         // Keeps only the last N parities, and never goes below 1. Example: highest
                         // parity 9 with 3 requested gives 9 - 3 + 1 = 7, so parities 7, 8 and 9
                         // are shown. Highest parity 2 with 5 requested gives -2, which is raised
