@@ -427,15 +427,14 @@ namespace Lanlavik.Porc.Core.Breeding.Repositories
                         {
                             // Retrieve breed's assigned identifier in current repository and import resource
                             ImportLocalizedResource resource = ImportRepositoryHelper.GetCorrespondingLocalizedResource(currentLawResource.NameResourceId, law.Name, currentRepository.Resources, newRepository.Resources);
-                            if (resource != null)
+                            if (resource != null && !resourceNames.ContainsKey(law.Id))
                             {
                                 resourceNames.Add(law.Id, resource.Text);
                             }
                         }
 
                         // Falls back to the farm breed's stored name when no localized name was
-                        // found. Two links to the same concept, each reaching a successful Add,
-                        // would throw here.
+                        // found. Two links to the same concept keep the first name found.
                         if (law != null && !resourceNames.ContainsKey(strongLink.ConceptId))
                         {
                             resourceNames.Add(law.Id, law.Name);

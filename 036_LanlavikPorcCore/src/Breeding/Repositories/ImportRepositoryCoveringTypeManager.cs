@@ -298,9 +298,8 @@ namespace Lanlavik.Porc.Core.Breeding.Repositories
                             ImportLocalizedResource correspondingResource = ImportRepositoryHelper.GetCorrespondingLocalizedResource(currentCoveringTypeInRepository.NameResourceId, coveringType.Name, currentRepository.Resources, newRepository.Resources);
                             if (correspondingResource != null)
                             {
-                                // Add would throw on a duplicate key; this relies on each concept
-                                // id appearing in at most one strong link.
-                                conceptNamesById.Add(coveringType.Id, correspondingResource.Text);
+                                // Two strong links to the same concept keep the last name found.
+                                conceptNamesById[coveringType.Id] = correspondingResource.Text;
                             }
                         }
 

@@ -402,9 +402,8 @@ namespace Lanlavik.Porc.Core.Breeding.Repositories
 							var importLocalizedResource = ImportRepositoryHelper.GetCorrespondingLocalizedResource(importCullingCause.NameResourceId, currentCullingCause.Name, currentRepository.Resources, newRepository.Resources);
 							if (importLocalizedResource != null)
 							{
-								// Add throws on a duplicate key, so two strong links to the same
-								// ConceptId make this method throw.
-								currentCullingCauseByConceptId.Add(currentCullingCause.Id, importLocalizedResource.Text);
+								// Two strong links to the same ConceptId keep the last label found.
+								currentCullingCauseByConceptId[currentCullingCause.Id] = importLocalizedResource.Text;
 							}
 						}
 

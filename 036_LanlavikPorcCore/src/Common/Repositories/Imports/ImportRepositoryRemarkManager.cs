@@ -419,7 +419,7 @@ namespace Lanlavik.Porc.Core.Common.Repositories.Imports
 
                             if (localizedResource != null)
                             {
-                                linksUpdated.Add(remark.Id, localizedResource.Text);
+                                linksUpdated[remark.Id] = localizedResource.Text;
                             }
                         }
 
@@ -494,7 +494,7 @@ namespace Lanlavik.Porc.Core.Common.Repositories.Imports
 
                             if (localizedResource != null)
                             {
-                                linksUpdated.Add(remarkCategory.Id, localizedResource.Text);
+                                linksUpdated[remarkCategory.Id] = localizedResource.Text;
                             }
                         }
 
