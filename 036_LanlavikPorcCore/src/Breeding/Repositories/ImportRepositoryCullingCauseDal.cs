@@ -901,7 +901,7 @@ namespace Lanlavik.Porc.Core.Breeding.Repositories
                 ConceptId = dataReader.GetGuidValue("Id"),
                 FarmId = dataReader.GetGuidValue("FarmId"),
                 FarmGroupId = dataReader.GetGuidValue("FarmGroupId"),
-                FarmGroupKind = EnumHelper.GetValueOfEnum<FarmGroupType>(dataReader.GetValue<int>("Type")),
+                FarmGroupKind = EnumHelper.GetValueOfEnum<FarmGroupType>(dataReader.GetValue<int>("FarmGroupType")),
             };
         }
 
