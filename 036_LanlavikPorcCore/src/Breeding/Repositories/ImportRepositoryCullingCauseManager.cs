@@ -238,7 +238,13 @@ namespace Lanlavik.Porc.Core.Breeding.Repositories
 						resourcesIds.Add(cullingCause.NameResourceId);
 					}
 
-					// Resources stays unset when there are no culling causes, and code reading it
+					// CullingCauseFamily
+					foreach (var cullingCauseFamily in repository.CullingCauseFamilies)
+					{
+						resourcesIds.Add(cullingCauseFamily.NameResourceId);
+					}
+
+					// Resources stays unset when there are no culling causes nor families, and code reading it
 					// must allow for that.
 					if (!resourcesIds.IsNullOrEmpty())
 					{
