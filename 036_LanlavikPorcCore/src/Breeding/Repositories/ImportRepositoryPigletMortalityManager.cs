@@ -305,10 +305,10 @@ namespace Lanlavik.Porc.Core.Breeding.Repositories
                             // A localized name from the import, when one is found, takes priority
                             // for each farm concept. Otherwise the concept keeps its own Name.
                             var loadedResource = ImportRepositoryHelper.GetCorrespondingLocalizedResource(pigletMortality.NameResourceId, loadedMortality.Name, currentRepository.Resources, newRepository.Resources);
-                            // Dictionary.Add throws if two strong links resolve to the same farm
-                            // concept id and both yield a localized name.
+                            // If two strong links resolve to the same farm concept id, the later
+                            // localized name is kept.
                             if (null != loadedResource)
-                                pigletMortalityNames.Add(loadedMortality.Id, loadedResource.Text);
+                                pigletMortalityNames[loadedMortality.Id] = loadedResource.Text;
                         }
                         // The fallback keeps the existing name, so an id already filled from the
                         // localized resource is not overwritten. For example, a name taken from
