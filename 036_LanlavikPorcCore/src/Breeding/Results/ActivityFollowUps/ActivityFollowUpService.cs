@@ -114,6 +114,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps
                 //Préférences de limites
                 PreferenceService preferenceService = new PreferenceService();
                 BusinessResult<PreferenceLimit> brPreferenceLimit = preferenceService.LoadPreferenceBreedingLimit(specificationId);
+                br.Merge(brPreferenceLimit);
 
                 //Preference mode de conduite de lot 
                 BusinessResult<PreferenceTargetAlert> brPreferenceTargetAlert = null;
@@ -135,20 +136,21 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps
                 }
 
                 //Si mode de conduite modulo
-                if (brPreferenceBatchesManagement.Value.BatchesManagementMode == BatchesManagementMode.Lengthwise)
+                if (br.IsSuccess && brPreferenceBatchesManagement.Value.BatchesManagementMode == BatchesManagementMode.Lengthwise)
                 {
                     // The batch period is multiplied by 7, so a value of 3 gives 21. This path
                     // uses the target-alert preference instead of the batch schedule.
                     batchIntervalInWeek = brPreferenceTargetAlert.Value.BatchPeriod.GetValueOrDefault(0) * 7; //Pour la ligne de visibilité au milieu du tableau
                 }
-                else
+                else if (br.IsSuccess)
                 {
                     byte? regularInterval;
 
                     //Intervalle entre lot en semaine
                     BusinessResult<BatchSchedule> brBatchSchedule = new BatchService().LoadBatchSchedule(specificationId, filter.ProductionUnitId, BatchPart.Scheduled);
 
-                    regularInterval = brBatchSchedule.Value.RegularInterval;
+                    br.Merge(brBatchSchedule);
+                    regularInterval = br.IsSuccess && brBatchSchedule.Value != null ? brBatchSchedule.Value.RegularInterval : null;
 
 
                     // The regular interval from the scheduled batches is multiplied by 7, so 3
