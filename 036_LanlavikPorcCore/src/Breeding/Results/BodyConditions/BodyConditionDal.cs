@@ -418,6 +418,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions
                                     INNER JOIN PO.BreedingEvent be 
                                         ON be.DomainId = rv.DomainId 
                                         AND be.Id= rv.BreedingEventId 
+                                        AND be.ProductionUnitId = r.ProductionUnitId
 	                                INNER JOIN @tableBreeders b
                                         ON b.DomainId = be.DomainId 
                                         AND b.ProductionUnitId = be.ProductionUnitId 
