@@ -79,7 +79,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions
                                                        item.EventKind == LastEventKind.Biological ||
                                                        item.EventKind == LastEventKind.Output ||
                                                        item.EventKind == LastEventKind.Cycle
-                                                 select item.EventDate).Max();
+                                                 select item.EventDate).DefaultIfEmpty().Max();
                 }
                 // Pour chaque dernière saisie sur la gestion de la reproduction
                 else if (productionUnitIds.Count > 1)
@@ -111,7 +111,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions
                                                                   item.EventKind == LastEventKind.Biological ||
                                                                   item.EventKind == LastEventKind.Output ||
                                                                   item.EventKind == LastEventKind.Cycle
-                                                           select item.EventDate).Max();
+                                                           select item.EventDate).DefaultIfEmpty().Max();
 
                             // A default DateTime means no unit has given a date yet, so the first
                             // unit's latest date is taken as it is. After that, a later unit date
