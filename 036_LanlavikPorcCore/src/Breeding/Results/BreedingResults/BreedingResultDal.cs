@@ -32,7 +32,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BreedingResults
                     // columns are NULL.
                     string commandText = @"
                         SELECT be.Id 
-	                        , be.BreederId
+	                        , l.BreederId
 	                        , CASE WHEN be.ProductionUnitId != l.ProductionUnitId 
 			                        THEN be.TransferBatchId ELSE be.BatchId END as BatchId
 	                        , be.EventDate
@@ -70,7 +70,8 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BreedingResults
 	                        AND be.Nature != '{4}'	--Sortie transfert
                         WHERE l.DomainId = @domainId
 	                        AND l.ProductionUnitId = @productionUnitId
-	                        AND l.OutputDate IS NULL";
+	                        AND l.OutputDate IS NULL
+                        ORDER BY l.BreederId";
                     // Enum values are inlined through string.Format rather than bound as
                     // parameters. Placeholders {0} to {4} must stay in step with the argument
                     // order below: sex, entry kind, standard nature, transferred entry,
@@ -365,9 +366,9 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BreedingResults
         }
 
         /// <summary>
-        /// Maps one row of LoadSowInputDelays. The Id, BreederId and EventDate columns belong to
-        /// the event row, while RegisterNo, EarTagNo and CurrentLocalizationId come from the
-        /// production unit link.
+        /// Maps one row of LoadSowInputDelays. The Id and EventDate columns belong to the event
+        /// row, null for a sow without a matching event, while RegisterNo, EarTagNo and
+        /// CurrentLocalizationId come from the production unit link.
         /// </summary>
         internal static SowInputDelay CreateSowInputDelayEntity(DataAccessReaderResult dataReader)
         {
@@ -385,22 +386,23 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BreedingResults
                 EntryDate = dataReader.GetValue<DateTime>("EntryDate"),
                 EntryNature = EnumHelper.GetValueOfEnum<BreedingEventNature>(dataReader.GetStringValue("EntryNature")),
                 LocalizationId = dataReader.GetNullableValue<Guid>("CurrentLocalizationId"),
-                PhysiologicalHerdResult = 
-                {
-                    ReferenceEvent =
-                    {
-                         Id = dataReader.GetGuidValue("Id"),
-                         BreederId = dataReader.GetGuidValue("BreederId"),
-                         Parity = dataReader.GetValue<Int16>("Parity"),
-                         Kind = EnumHelper.GetValueOfEnum<BreedingEventKind>(dataReader.GetStringValue("Kind")),
-                         Nature = EnumHelper.GetValueOfEnum<BreedingEventNature>(dataReader.GetStringValue("Nature")),
-                         EventDate = dataReader.GetValue<DateTime>("EventDate"),
-                         BatchId = dataReader.GetNullableValue<Guid>("BatchId"),
-                         LocalizationId = dataReader.GetNullableValue<Guid>("LocalizationId"),
-                         IsReal = dataReader.GetValue<Boolean>("IsReal")
-                    },
-                }
             };
+            // A sow without a matching event keeps the empty reference event.
+            if (dataReader.GetNullableValue<Guid>("Id").HasValue)
+            {
+                sowInputDelay.PhysiologicalHerdResult.ReferenceEvent = new BreedingEvent
+                {
+                    Id = dataReader.GetGuidValue("Id"),
+                    BreederId = dataReader.GetGuidValue("BreederId"),
+                    Parity = dataReader.GetValue<Int16>("Parity"),
+                    Kind = EnumHelper.GetValueOfEnum<BreedingEventKind>(dataReader.GetStringValue("Kind")),
+                    Nature = EnumHelper.GetValueOfEnum<BreedingEventNature>(dataReader.GetStringValue("Nature")),
+                    EventDate = dataReader.GetValue<DateTime>("EventDate"),
+                    BatchId = dataReader.GetNullableValue<Guid>("BatchId"),
+                    LocalizationId = dataReader.GetNullableValue<Guid>("LocalizationId"),
+                    IsReal = dataReader.GetValue<Boolean>("IsReal")
+                };
+            }
             #endregion
             return sowInputDelay;
         }
