@@ -393,7 +393,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BreedingResults
             if (ServiceContext.Current.InstalledLicence.Modules.Any(module => EnumHelper.GetValueOfEnum<Lanlavik.Porc.Common.Administration.LicenseModule>(module.Code) == Lanlavik.Porc.Common.Administration.LicenseModule.ReproductionSanitaire))
             {
                 // If an earlier step failed, Value may still be null here while the result is
-                // already failed, so the additions below go through the else branches.
+                // already failed, so the placeholders below are only added when Value is set.
                 BusinessResult<Lanlavik.Porc.Core.Health.Inputs.BreederHealthTreatments.BreederHealthTreatment> loadTreatmentResult = BreederHealthTreatmentDal.GetLastBreederHealthTreatment(ServiceContext.Current.DomainId, productionUnitId);
                 businessResult.Merge(loadTreatmentResult);
                 if (businessResult.IsSuccess && loadTreatmentResult.Value != null)
@@ -414,7 +414,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BreedingResults
                         businessResult.Value.Add(new BreedingLastInformation { ProductionUnitId = productionUnitId, EventKind = LastEventKind.MedicalTreatmentElement, EventKindLabel = EnumHelper.GetResourceString(LastEventKind.MedicalTreatmentElement) });
                     }
                 }
-                else
+                else if (businessResult.Value != null)
                 {
                     businessResult.Value.Add(new BreedingLastInformation { ProductionUnitId = productionUnitId, EventKind = LastEventKind.MedicalTreatmentElement, EventKindLabel = EnumHelper.GetResourceString(LastEventKind.MedicalTreatmentElement) });
                 }
@@ -440,7 +440,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BreedingResults
                         businessResult.Value.Add(new BreedingLastInformation { ProductionUnitId = productionUnitId, EventKind = LastEventKind.MedicalTreatmentPiglets, EventKindLabel = EnumHelper.GetResourceString(LastEventKind.MedicalTreatmentPiglets) });
                     }
                 }
-                else
+                else if (businessResult.Value != null)
                 {
                     businessResult.Value.Add(new BreedingLastInformation { ProductionUnitId = productionUnitId, EventKind = LastEventKind.MedicalTreatmentPiglets, EventKindLabel = EnumHelper.GetResourceString(LastEventKind.MedicalTreatmentPiglets) });
                 }
