@@ -110,6 +110,12 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults
                         businessResult.Value.ProductionUnitIds.RemoveAll(id => !brLoadProductionUnits.Value.ContainsKey(id));
                     }
                 }
+
+                // Named breeds that match no production unit leave no unit to report
+                if (businessResult.IsSuccess && businessResult.Value.BreedIds.Count == 0)
+                {
+                    businessResult.Value.ProductionUnitIds = new List<Guid>();
+                }
             }
 
             return businessResult;
@@ -189,7 +195,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults
                 if (!filterColumn.SowFilterResult.ProductionUnitIds.IsNullOrEmpty())
                 {
                     // Load Report Semi Elaborated G3T
-                    BusinessResult<Dictionary<DateTime, List<PeriodResultSemiElaboratedCriterion>>> brLoadCritterion = LoadG3TPeriodResultSemiElaborated(specificationId, filterColumn, filter.ObservationDates, calculationKind, filter.StartDateN1, DateTime.Today);
+                    BusinessResult<Dictionary<DateTime, List<PeriodResultSemiElaboratedCriterion>>> brLoadCritterion = LoadG3TPeriodResultSemiElaborated(specificationId, filterColumn, filter.ObservationDates, calculationKind, filter.StartDateN1, today);
                     businessResult.Merge(brLoadCritterion);
                     businessResult.Value.Details = brLoadCritterion.Value;
                 }
@@ -286,6 +292,11 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults
                 }
             }
             #endregion
+
+            if (!businessResult.IsSuccess)
+            {
+                return businessResult;
+            }
 
             #region semi critteria
 
