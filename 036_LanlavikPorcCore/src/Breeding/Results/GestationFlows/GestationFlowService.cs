@@ -387,6 +387,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows
                     //Retrieving of the batches calendar events
                     batchesFollowUpSowParityView = BatchesFollowUpService.LoadBatchesFollowUpSowParityAllEvents(batchesFollowUpSowParityBySets);
                     businessResultEventCareer = BatchesFollowUpDal.LoadBatchesFollowUpEvents(ServiceContext.Current.DomainId, filter.ProductionUnitId, batchesFollowUpSowParityView);
+                    result.Merge(businessResultEventCareer);
                 }
             }
             #endregion Count coverings
@@ -398,10 +399,10 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows
                 // batchIds is empty and the dates drive it.
                 BusinessResult<List<SowCareerResultBreedingEvent>> businessResultArtificialWeaning = BatchResultDal.LoadArtificialWeanings(ServiceContext.Current.DomainId, filter.ProductionUnitId, batchIds, fromCoveringDate, toCoveringDate, businessResultPreferenceAverageValue.Value.CoveringFarrowingAverageValue.GetValueOrDefault());
                 result.Merge(businessResultArtificialWeaning);
-                if (result.IsSuccess && businessResultArtificialWeaning.Value.Count > 0)
+                if (result.IsSuccess && businessResultArtificialWeaning.Value.Count > 0 && businessResultEventCareer.Value != null)
                 {
                     // Artificial weanings are appended to the career events. If no follow-up
-                    // events were loaded, Value is null here and AddRange throws.
+                    // events were loaded, Value is null and nothing is appended.
                     businessResultEventCareer.Value.AddRange(businessResultArtificialWeaning.Value);
                 }
             }
