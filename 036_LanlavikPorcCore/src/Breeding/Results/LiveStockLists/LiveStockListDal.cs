@@ -52,7 +52,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.LiveStockLists
 		                    AND l.LastEventLastParityId = lastEventLastParity.Id 
 
 	                    INNER JOIN PO.BreedingEvent be ON l.DomainId = be.DomainId AND l.BreederId = be.BreederId 
-		                    AND be.Kind = '{0}' AND be.Nature = '{1}'
+		                    AND (l.ProductionUnitId = be.ProductionUnitId OR l.EntryNature <> '{1}') AND be.Kind = '{0}' AND be.Nature = '{1}'
 	                    INNER JOIN PO.BreedingEntry bEntry ON be.DomainId = bEntry.DomainId AND be.Id = bEntry.BreedingEventId
                         
                         LEFT OUTER JOIN 
