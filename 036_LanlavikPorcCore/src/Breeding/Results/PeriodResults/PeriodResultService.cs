@@ -259,6 +259,8 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
 
             }
             #endregion
+            if (!brPeriodResult.IsSuccess)
+                return brPeriodResult;
             // DateFrom and DateTo must both be set here because their Value is read directly. Any
             // breeding limit left null is passed as 0.
             brPeriodResult.Value = PeriodResultCriterionRule.CalculationOfSemiElaboratedG3TCriteria(brObservationDate.Value,brG3TPeriodEvents.Value, today, filterColumn.DateFrom.Value, filterColumn.DateTo.Value,
