@@ -70,7 +70,10 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PigletMortalityAnalyses
                     // The filter in the result is the same object as filter, so filter.LastDate
                     // here already holds the date set just above. For example, a last farrowing on
                     // 15 June gives a period starting 15 March.
-                    result.Value.Filter.FirstDate = filter.LastDate.Value.AddMonths(-3);
+                    if (filter.LastDate.HasValue)
+                    {
+                        result.Value.Filter.FirstDate = filter.LastDate.Value.AddMonths(-3);
+                    }
                 }
             }
 
