@@ -184,7 +184,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ReturnAnalyses
             BusinessResult<List<Core.Breeding.Results.SowCareerResultBreedingEvent>> result = new BusinessResult<List<Core.Breeding.Results.SowCareerResultBreedingEvent>>();
             List<Lanlavik.Porc.Core.Breeding.Results.SowCareerResultBreedingEvent> listSowCareirResultBreedingEvents = new List<Core.Breeding.Results.SowCareerResultBreedingEvent>();
             // Indexes every event by its id, not only coverings, so both later passes can find
-            // their event. A repeated event id would make Add throw.
+            // their event. A repeated event id is kept only once.
             Dictionary<Guid, Lanlavik.Porc.Core.Breeding.Results.SowCareerResultBreedingEvent> dicCoveringEventSow = new Dictionary<Guid, Lanlavik.Porc.Core.Breeding.Results.SowCareerResultBreedingEvent>();
             List<Guid> coveringIds = new List<Guid>();
             List<Guid> outputIds = new List<Guid>();
@@ -267,6 +267,10 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ReturnAnalyses
                             while (dataReader.Read())
                             {
                                 currentSowCareerBreedingEvent = CreateSowCareerResultBreedingEventsEntity(dataReader);
+                                if (dicCoveringEventSow.ContainsKey(currentSowCareerBreedingEvent.Id))
+                                {
+                                    continue;
+                                }
                                 // Every event row belongs to a sow from the table parameter, so
                                 // this lookup should find it; a missing sow would throw
                                 // KeyNotFoundException.
