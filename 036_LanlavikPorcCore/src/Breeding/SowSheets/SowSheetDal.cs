@@ -366,7 +366,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
                 {
                     if (!sowId.IsNullOrEmpty())
                     {
-                        cmd.CommandText += " AND b.BreederId = @sowId ";
+                        cmd.CommandText = cmd.CommandText.Replace("ORDER BY", "AND l.BreederId <> @sowId ORDER BY");
                         cmd.SetParam("sowId", sowId);
                     }
 
