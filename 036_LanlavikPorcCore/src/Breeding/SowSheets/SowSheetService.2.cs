@@ -493,6 +493,11 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
                     }
                 }
 
+                if (result.IsSuccess && (dataBaseProductionUnitIdentity == null))
+                {
+                    result.AddError(BusinessErrorKindsCore.SowSheet.SowUnknown, "Core.Breeding.SowSheets.Errors.SowUnknown");
+                }
+
                 if (result.IsSuccess)
                 {
                     // A transfer cannot be removed once breeding events are dated after it.
