@@ -437,7 +437,8 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
             if (result.IsSuccess)
             {
                 // Only localizations referenced by the incoming events are loaded. The location
-                // update below searches only this list when it checks a pen for other occupants.
+                // update below searches this list when it checks an incoming event's pen for other
+                // occupants.
                 List<Guid> localizationIds = breedingEvents.Where(item => item.LocalizationId != null).Select(item => item.LocalizationId.Value).Distinct().ToList();
 
                if (!localizationIds.IsNullOrEmpty())
@@ -903,6 +904,14 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
                                 }
                                 else
                                 {
+                                    BusinessResult<List<Localization>> currentLocalizationsResult = LocalizationDal.LoadLocalizations(domainId, new List<Guid>() { currentLastEvent.LocalizationId.Value });
+                                    result.Merge(currentLocalizationsResult);
+
+                                    if (result.IsSuccess)
+                                    {
+                                        localizations = currentLocalizationsResult.Value;
+                                    }
+
                                     BusinessResult<Dictionary<Guid, List<ProductionUnitBreeder>>> localizationBreedersResult = LocalizationService.CheckMonoPlaceLocalizations(localizations.Where(item => item.Id.IsEqual(currentLastEvent.LocalizationId)).ToList());
                                     result.Merge(localizationBreedersResult);
 
