@@ -68,8 +68,9 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
                         // same parity as the transferred output and that unit has no event above
                         // newParity. For example, with a transfer at parity 3 and newParity 2, a
                         // destination output at parity 3 moves to 2 unless that unit still holds
-                        // an event at parity 3 or higher.
-                        if (currentOutput.Parity == otherProductionUnit.Output.Parity && !sow.BreedingEvents.Any(item => item.ProductionUnitId.IsEqual(otherProductionUnit.Output.ProductionUnitId) && item.Parity > newParity))
+                        // an event above parity 2 that the delete keeps.
+                        if (currentOutput.Parity == otherProductionUnit.Output.Parity && !sow.BreedingEvents.Any(item => item.ProductionUnitId.IsEqual(otherProductionUnit.Output.ProductionUnitId) && item.Parity > newParity
+                            && (item.Parity != currentOutput.Parity || (item.Kind == BreedingEventKind.Identification && item.Nature == BreedingEventNature.PigletOtherIdentity))))
                         {
                             BreedingEvent destinationOutput = ConvertToBreedingEvent(sow.Id, otherProductionUnit.Output);
                             destinationOutput.Parity = newParity;
