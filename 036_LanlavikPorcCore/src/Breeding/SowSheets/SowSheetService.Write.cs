@@ -228,13 +228,13 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
                             BusinessResult<BatchSchedule> batchSchedule = new BatchService().LoadBatchSchedule(specificationId, output.DestinationProductionUnitId, BatchPart.Farrow);
                             result.Merge(batchSchedule);
 
-                            if (result.IsSuccess)
+                            SowSheetBreedingEvent lastPenning = sowSheetBreedingEventSorted.LastOrDefault(item => item.Kind == BreedingEventKind.Penning);
+                            if (result.IsSuccess && lastPenning != null)
                             {
                                 BatchBreedingEventParams batchBreedingEventParams = new BatchBreedingEventParams();
-                                // Covering date is the last penning of the parity. If the last
-                                // event is a weaning and the parity has no penning, this
-                                // LastOrDefault returns null and the .EventDate access throws.
-                                batchBreedingEventParams.CoveringDate = sowSheetBreedingEventSorted.LastOrDefault(item => item.Kind == BreedingEventKind.Penning).EventDate;
+                                // Covering date is the last penning of the parity. If the parity
+                                // has no penning, no batch is reassigned.
+                                batchBreedingEventParams.CoveringDate = lastPenning.EventDate;
                                 batchBreedingEventParams.Id = output.Id;
                                 batchBreedingEventParams.Kind = BreedingEventKind.Penning;
                                 batchBreedingEventParams.Nature = BreedingEventNature.PlanningClosing;
