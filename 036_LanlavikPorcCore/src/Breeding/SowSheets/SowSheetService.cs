@@ -112,7 +112,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
             // Those entries must therefore be linked before this point.
             if (result.IsSuccess) {
                 //chargement des fiches d'entrées pour les entrées par report de stock
-                List<SowSheetBreedingEvent> breedingEntries = result.Value.ProductionUnitIdentities.Where(item => item.Entry.Nature == BreedingEventNature.Breeding).Select(item => item.Entry).ToList();
+                List<SowSheetBreedingEvent> breedingEntries = result.Value.ProductionUnitIdentities.Where(item => item.Entry != null && item.Entry.Nature == BreedingEventNature.Breeding).Select(item => item.Entry).ToList();
                 if (!EnumerableHelper.IsNullOrEmpty(breedingEntries)) {
                     BusinessResult resultBreedingEntries = SowSheetDal.LoadBreedingEntries(domainId, breedingEntries);
                     result.Merge(resultBreedingEntries);
@@ -121,7 +121,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
 
             if (result.IsSuccess) {
                 //chargement des fiches d'entrées pour les entrées par transfert de stock
-                List<SowSheetBreedingEvent> breedingTransferEntries = result.Value.ProductionUnitIdentities.Where(item => item.Entry.Nature == BreedingEventNature.BreedingTransfer).Select(item => item.Entry).ToList();
+                List<SowSheetBreedingEvent> breedingTransferEntries = result.Value.ProductionUnitIdentities.Where(item => item.Entry != null && item.Entry.Nature == BreedingEventNature.BreedingTransfer).Select(item => item.Entry).ToList();
                 if (!EnumerableHelper.IsNullOrEmpty(breedingTransferEntries)) {
                     BusinessResult resultBreedingTransferEntries = SowSheetDal.LoadBreedingTransferEntries(domainId, breedingTransferEntries);
                     result.Merge(resultBreedingTransferEntries);
