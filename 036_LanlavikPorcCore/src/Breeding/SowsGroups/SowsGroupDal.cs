@@ -722,14 +722,17 @@ namespace Lanlavik.Porc.Core.Breeding.SowsGroups
             {
                 // Vérification de la présence des truies dans le domaine (pour chaque id dans la collection)
                 List<Guid> breederIds = sowsGroupSows.Where(item => !GuidHelper.IsNullOrEmpty(item.Id)).Select(item => item.Id.GetValueOrDefault()).ToList();
-                // The result of this call is read without testing IsSuccess or merging it into
-                // result, so its errors do not reach the caller here.
+                // The result of this call is merged into result, so its errors reach the caller
+                // here.
                 BusinessResult<List<Guid>> listPresentsInDomain = Lanlavik.Porc.Core.Breeding.BreederDAL.ArePresentInUP(domainId, productionUnitId, breederIds);
+                result.Merge(listPresentsInDomain);
 
-                List<SowsGroupSow> presentSowsGroupSows = listPresentsInDomain.Value.Select(item => new SowsGroupSow { Id = item }).ToList();
+                List<SowsGroupSow> presentSowsGroupSows = listPresentsInDomain.IsSuccess && listPresentsInDomain.Value != null
+                    ? listPresentsInDomain.Value.Select(item => new SowsGroupSow { Id = item }).ToList()
+                    : new List<SowsGroupSow>();
                 // Counts differ when at least one submitted sow is not present in the unit. Only
                 // then is each missing sow looked up to report its register number.
-                if (sowsGroupSows.Count != presentSowsGroupSows.Count)
+                if (listPresentsInDomain.IsSuccess && sowsGroupSows.Count != presentSowsGroupSows.Count)
                 {
 
                     foreach (SowsGroupSow sowsGroupSow in sowsGroupSows.Where(item => !presentSowsGroupSows.Exists(item1 => GuidHelper.IsEqual(item1.Id, item.Id))).ToList())
