@@ -159,17 +159,24 @@ namespace Lanlavik.Porc.Core.Breeding.SowsGroups
 
             // When addSows is false the group's current sows are removed first, so the given list
             // replaces the membership instead of adding to it.
-            if (!addSows)
+            using (PODataAccessSession session = new PODataAccessSession(result))
             {
-                result = SowsGroupDal.DeleteSowsOfSowsGroup(ServiceContext.Current.DomainId, sowsGroupId);
-            }
-            // The add runs only if the clearing step succeeded, so a failed clear never leaves a
-            // half-replaced group.
-            if (result.IsSuccess)
-            {
-                // The last argument is passed as null here; the sows given by the caller are the
-                // only ones written.
-                result.Merge(SowsGroupDal.AddSowsOfSowsGroup(ServiceContext.Current.DomainId, productionUnitId, sowsGroupId, sowsGroupSows, null));
+                if (!addSows)
+                {
+                    result.Merge(SowsGroupDal.DeleteSowsOfSowsGroup(ServiceContext.Current.DomainId, sowsGroupId));
+                }
+                // The add runs only if the clearing step succeeded, so a failed clear never leaves a
+                // half-replaced group.
+                if (result.IsSuccess)
+                {
+                    // The last argument is passed as null here; the sows given by the caller are the
+                    // only ones written.
+                    result.Merge(SowsGroupDal.AddSowsOfSowsGroup(ServiceContext.Current.DomainId, productionUnitId, sowsGroupId, sowsGroupSows, null));
+                }
+                if (result.IsSuccess)
+                {
+                    session.Complete();
+                }
             }
 
             return result;
