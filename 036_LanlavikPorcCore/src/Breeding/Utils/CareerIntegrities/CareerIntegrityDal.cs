@@ -145,7 +145,7 @@ namespace Lanlavik.Porc.Core.Breeding.Utils.CareerIntegrities
                                 currentSow.FarmId = drc.GetGuidValue("FarmId");
                                 currentSow.Id = drc.GetGuidValue("BreederId");
                                 currentSow.AdditionalNo = drc.GetStringValue("AdditionalNo");
-                                currentSow.BirthDate = drc.GetValue<DateTime>("BirthDate");
+                                currentSow.BirthDate = drc.GetNullableValue<DateTime>("BirthDate");
                                 result.Value.Add(currentSow);
                             }
                             currentSow.BreedingEvents.Add(CreateCareerIntegrityBreedingEventsEntity(drc));
@@ -281,9 +281,8 @@ namespace Lanlavik.Porc.Core.Breeding.Utils.CareerIntegrities
             sqlParam.Direction = System.Data.ParameterDirection.Input;
             sqlParam.TypeName = "[PO].[TypeTableBreeder]";
 
-            // Unlike the production unit table, an empty but non-null list sends an empty record
-            // list here.
-            if (sows != null)
+            // As for the production unit table, a null or empty list is sent as null.
+            if (!sows.IsNullOrEmpty())
             {
                 var sqlDataRecords = new List<Microsoft.SqlServer.Server.SqlDataRecord>();
 
