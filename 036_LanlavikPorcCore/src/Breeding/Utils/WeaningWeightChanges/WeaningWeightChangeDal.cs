@@ -31,7 +31,7 @@ namespace Lanlavik.Porc.Core.Breeding.Utils.WeaningWeightChanges
             {
                 // Standard and partial weanings are done first; the adoptive and artificial
                 // updates run only while every earlier step has succeeded.
-                result = UpdateBreedingPartialAndStandardWeaningWeight(domainId, weaningWeightChange);
+                result.Merge(UpdateBreedingPartialAndStandardWeaningWeight(domainId, weaningWeightChange));
 
                 if (result.IsSuccess)
                 {
