@@ -117,7 +117,7 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.BatchSows
 			                    AND (Parity IS NULL OR Parity > bel.LastBatchParity     -- Le rang est null pour une réforme ; saillie (intercalée ou non) = changement de rang
 			                    Or (Parity = bel.LastBatchParity AND                -- Sevrage adoptif : changement de bande en conservant le même rang
 				                    (EventDate > bel.LastBatchDate OR (EventDate = bel.LastBatchDate AND Kind > bel.LastBatchKind))))   -- à Kind identique, la date est différente ou date identique si kind différent.
-		                    ORDER BY Parity, EventDate, Kind
+		                    ORDER BY CASE WHEN Parity IS NULL THEN 1 ELSE 0 END, Parity, EventDate, Kind
 		                    ) as nbe
                         {outerApplySlaughterDateMinSQL}
 
@@ -129,9 +129,9 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.BatchSows
                     dac.SetParam("domainId", domainId);
                     dac.SetParam("productionUnitId", productionUnitId);
                     dac.SetParam("batchId", batchId);
-                    // nbMax is nullable, but TOP(@nbMax) needs a value, so a null here leaves the
-                    // query without a usable limit.
-                    dac.SetParam("nbMax", nbMax);
+                    // nbMax is nullable, but TOP(@nbMax) needs a value, so a null here means
+                    // no limit and passes the largest int.
+                    dac.SetParam("nbMax", nbMax ?? int.MaxValue);
                     dac.SetParam("firstBreederId", firstBreederId);
 
                     using (var rop = dac.ExecuteReader())
