@@ -232,9 +232,10 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Farrowings
                 {
                     boarIds.AddRange(boardIdsOfCoverings.Value[key]);
                 }
-                // The Merge of the boar load result is not applied, so result.IsSuccess below
-                // reflects only the covering and breed loads.
+                // The boar load result is merged, so result.IsSuccess below reflects the
+                // covering, boar and breed loads.
                 boars = BoarDal.LoadBoars(domainId, farmId, productionUnitId, boarIds.Distinct().ToList());
+                result.Merge(boars);
             }
             if (result.IsSuccess)
             {
@@ -334,14 +335,15 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Farrowings
             result.LastEventParity = dataReader.GetNullableValue<short>("LastEventLastParityParity");
 
             result.CoveringId = dataReader.GetGuidValue("CoveringId");
-            // ExistCovering is set to true for every row; covering details below are read only
+            // ExistCovering is set to true, and covering details below are read, only
             // when the last event is a covering or a non-negative ultrasonography.
-            result.ExistCovering = true;
+            result.ExistCovering = false;
             // For other last events (heat, weaning and so on) the covering columns may be null, so
             // they are not read and the covering fields keep their defaults.
             if (result.LastEventKind == BreedingEventKind.Covering
                 || (result.LastEventKind == BreedingEventKind.Ultrasonography && result.LastEventNature != BreedingEventNature.UltrasonographyNegative))
             {
+                result.ExistCovering = true;
                 result.CoveringDate = dataReader.GetValue<DateTime>("CoveringDate");
                 result.CoveringParity = dataReader.GetValue<short>("Parity");
                 result.CoveringBatchId = dataReader.GetGuidValue("BatchId");
