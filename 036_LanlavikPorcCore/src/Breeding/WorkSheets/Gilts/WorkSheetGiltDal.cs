@@ -78,7 +78,7 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Gilts
                             FROM PO.BreedingEvent be
                             WHERE be.DomainId = l.DomainId 
                                 AND be.BreederId = l.BreederId 
-                                AND be.Kind = '{3}') AS HeatMaxDate
+                                AND be.Kind = '{2}') AS HeatMaxDate
  
                     WHERE pb.DomainId = @domainId 
                     AND pb.ProductionUnitId = @productionUnitId 
