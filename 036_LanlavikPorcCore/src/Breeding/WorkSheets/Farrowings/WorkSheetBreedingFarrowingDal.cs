@@ -255,6 +255,11 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Farrowings
                         foreach (Guid boarId in boardIdsOfCoverings.Value[farrowing.CoveringId])
                         {
                             BoarLookup boarLookup = boars.Value.FirstOrDefault(item => item.Id.IsEqual(boarId));
+                            // A boar id not found by BoarDal.LoadBoars is skipped.
+                            if (boarLookup == null)
+                            {
+                                continue;
+                            }
                             // The first boar with a breed sets the candidate; any later boar whose
                             // breed differs resets it to Guid.Empty.
                             if (!boarBreedId.HasValue && !boarLookup.BreedId.IsNullOrEmpty())

@@ -230,6 +230,7 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.HeatReturns
                 // Distinct prevents a boar used on several coverings from being requested more
                 // than once.
                 boars = BoarDal.LoadBoars(domainId, farmId, productionUnitId, boarsIds.Distinct().ToList());
+                result.Merge(boars);
             }
 
             if (result.IsSuccess)
@@ -243,11 +244,11 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.HeatReturns
                     {
                         foreach (Guid boarId in coveringBoarsBusinessResult.Value[heatReturn.CoveringId])
                         {
-                            // The label call reads members of boar directly, so every boar id
-                            // returned for a covering is expected to be found by
-                            // BoarDal.LoadBoars.
+                            // The label call reads members of boar directly, so a boar id not
+                            // found by BoarDal.LoadBoars is skipped.
                             var boar = boars.Value.FirstOrDefault(item => item.Id.IsEqual(boarId));
-                            heatReturn.Boars.Add(BoarRule.GetBoarLabel(boar.RegisterNo, boar.AdditionalNo, boar.Name, boar.EntryDate, boar.OutputDate, heatReturn.CoveringDate, boar.IsBoarAI));
+                            if (boar != null)
+                                heatReturn.Boars.Add(BoarRule.GetBoarLabel(boar.RegisterNo, boar.AdditionalNo, boar.Name, boar.EntryDate, boar.OutputDate, heatReturn.CoveringDate, boar.IsBoarAI));
                         }
                     }
                 }

@@ -231,7 +231,8 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Ultrasonographies
                             // The label is built against the covering date of this row, so one
                             // boar can get a different label on different rows.
                             var boar = boars.Value.FirstOrDefault(item => item.Id.IsEqual(boarId));
-                            workSheetBreedingUltrasonography.Boars.Add(BoarRule.GetBoarLabel(boar.RegisterNo, boar.AdditionalNo, boar.Name, boar.EntryDate, boar.OutputDate, workSheetBreedingUltrasonography.CoveringDate, boar.IsBoarAI));
+                            if (boar != null)
+                                workSheetBreedingUltrasonography.Boars.Add(BoarRule.GetBoarLabel(boar.RegisterNo, boar.AdditionalNo, boar.Name, boar.EntryDate, boar.OutputDate, workSheetBreedingUltrasonography.CoveringDate, boar.IsBoarAI));
                         }
                     }
                 }
