@@ -218,6 +218,7 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Ultrasonographies
                 }
 
                 boars = BoarDal.LoadBoars(domainId, farmId, productionUnitId, boarIds.Distinct().ToList());
+                businessResult.Merge(boars);
             }
 
             if (businessResult.IsSuccess)
