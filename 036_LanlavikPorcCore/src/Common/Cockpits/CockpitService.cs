@@ -427,7 +427,7 @@ namespace Lanlavik.Porc.Core.Common.Cockpits
                         {
                             {
                                 context.ProductionUnitId.Value,
-                                batchesManagementPreference.Value.BatchesManagementMode
+                                batchesManagementPreference.Value == null ? BatchesManagementMode.None : batchesManagementPreference.Value.BatchesManagementMode
                             }
                         };
                         List<PeriodResultSemiElaboratedCriterion> g3tGraphAndTrendPeriodResultSemiElaboratedCriteria =
