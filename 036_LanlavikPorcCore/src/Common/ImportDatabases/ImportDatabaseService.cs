@@ -106,7 +106,7 @@ namespace Lanlavik.Porc.Core.Common.ImportDatabases
 
         /// <summary>
         /// Units are transferred to the kept list before the deleted units' events are removed. The
-        /// deletion step is not skipped when the transfer fails, because IsSuccess is not checked
+        /// deletion step is skipped when the transfer fails, because IsSuccess is checked
         /// between the two steps.
         /// </summary>
         public BusinessResult EmptyProductionUnits(int domainId, System.Collections.Generic.List<System.Guid> productionUnitDeleted, System.Collections.Generic.List<System.Guid> productionUnitKepted)
@@ -120,7 +120,7 @@ namespace Lanlavik.Porc.Core.Common.ImportDatabases
 
             // Only events and breeder links are deleted here. The production unit rows themselves
             // are not removed by this method.
-            if (!productionUnitDeleted.IsNullOrEmpty())
+            if (businessResult.IsSuccess && !productionUnitDeleted.IsNullOrEmpty())
             {
                 businessResult.Merge(DeleteEventsProductionUnits(domainId, productionUnitDeleted));
             }
