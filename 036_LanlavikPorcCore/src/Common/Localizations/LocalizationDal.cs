@@ -363,7 +363,7 @@ namespace Lanlavik.Porc.Core.Common.Localizations
 					Dictionary<Guid, Dictionary<Guid, Localization>> dicResult = productionUnitIds.ToDictionary(pui => pui, pui => new Dictionary<Guid, Localization>());
 
 					using (DataAccessCommand command = session.CreateSqlCommand(@"
-								SELECT l.ProductionUnitId, l.Id, l.Code, l.Name 
+								SELECT l.ProductionUnitId, l.Id, l.ParentId, l.Code, l.Name, l.BuildingLocationType
 								FROM @tableIds t
 								INNER JOIN PO.Localization l 
 									ON t.DomainId = l.DomainId AND t.Id = l.ProductionUnitId "))
@@ -380,6 +380,8 @@ namespace Lanlavik.Porc.Core.Common.Localizations
 									localization.Id = reader.GetGuidValue("Id");
 									localization.Code = reader.GetStringValue("Code");
 									localization.Name = reader.GetStringValue("Name");
+									localization.ParentId = reader.GetNullableValue<Guid>("ParentId");
+									localization.BuildingLocationType = EnumHelper.GetValueOfEnum<BuildingLocationType>(reader.GetStringValue("BuildingLocationType"));
 									dicResult[localization.ProductionUnitId].Add(localization.Id, localization);
 								}
 							}
