@@ -726,7 +726,7 @@ namespace Lanlavik.Porc.Core.Common.Partnerships
                     }
                 }
 
-                if (result.IsSuccess)
+                if (result.IsSuccess && portFolioResult.Value != null)
                 {
                     // The whole portfolio is reloaded, independent of the context, so user
                     // parameters can be spread over every unit and farm the user can see.
