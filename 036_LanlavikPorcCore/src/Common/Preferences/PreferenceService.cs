@@ -674,6 +674,7 @@ namespace Lanlavik.Porc.Core.Common.Preferences
                 result.Merge(inputFarmResult);
 
                 var productionUnitsResult = Lanlavik.Porc.Core.Company.ProductionUnitDal.LoadProductionUnits(ServiceContext.Current.DomainId, new List<Guid> { farmId }, ProductionUnitPart.None);
+                result.Merge(productionUnitsResult);
 
                 if (result.IsSuccess && productionUnitsResult.Value.ContainsKey(farmId))
                 {
