@@ -769,7 +769,7 @@ namespace Lanlavik.Porc.Core.Common.Remarks
 							if (remark.RemarkListValues.Find(item => item.Id.IsEqual(remarkListValue.Id)) == null)
 							{
 								// Stored values that point at a list choice being removed are
-								// deleted first. Passing no bounds makes the range test in
+								// deleted first. Passing a list choice id makes the range test in
 								// DeleteRemarkValues true, so every value of that choice is
 								// removed. The returned result is not merged.
 								DeleteRemarkValues(domainId, remark.ConceptKind, remark.Id, remarkListValue.Id, string.Empty, null, null);
@@ -1467,8 +1467,8 @@ namespace Lanlavik.Porc.Core.Common.Remarks
 						WHERE DomainId = @domainId
 							AND RemarkId = @remarkId 
 							AND (@remarkListValueId IS NULL OR RemarkListValueId = @remarkListValueId) 
-							AND ((@minValue IS NULL OR NumericValue < @minValue)
-								OR (@maxValue IS NULL OR NumericValue > @maxValue)) ", GetRemarkValueTable(conceptKind))))
+							AND (@remarkListValueId IS NOT NULL OR (@minValue IS NOT NULL AND NumericValue < @minValue)
+								OR (@maxValue IS NOT NULL AND NumericValue > @maxValue)) ", GetRemarkValueTable(conceptKind))))
 					{
 						dataCommand.SetParam("domainId", domainId);
 						dataCommand.SetParam("remarkId", remarkId);
