@@ -537,6 +537,11 @@ namespace Lanlavik.Porc.Core.Common.Remarks
             }
 
             var result = new BusinessResult<AddRemarksRepository> { Value = new AddRemarksRepository { AddRemarks = new List<Remark>(), ErrorRepositoryRemarks = new List<RepositoryRemark>() } };
+            if (repositoryRemarkKeys.Count == 0)
+            {
+                return result;
+            }
+
             var resultAdd = new BusinessResult();
             var repositories = new List<Repositories.Repository>();
             // Every key is loaded from the repository of the first key.
