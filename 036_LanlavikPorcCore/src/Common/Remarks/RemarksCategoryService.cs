@@ -195,7 +195,7 @@ namespace Lanlavik.Porc.Core.Common.Remarks
                             result.Merge(RemarksCategoryDal.DeleteRemarksCategories(ServiceContext.Current.DomainId, remarksCategoryIds));
                         }
                     }
-                    else
+                    else if (result.IsSuccess)
                     {
                         result.Merge(RemarksCategoryDal.DeleteRemarksCategories(ServiceContext.Current.DomainId, remarksCategoryIds));
                     }
