@@ -335,7 +335,7 @@ namespace Lanlavik.Porc.Core.Common.Reports
 								// ReportFunctionalThemes.
 								var functionalTheme = ReportFunctionalityRule.ReportFunctionalThemes.First(item => item.Id == functionalThemeId);
 								var rawData = tableResult.GetStringValue("Data");
-								if (!String.IsNullOrEmpty(rawData))
+								if (!String.IsNullOrEmpty(rawData) && !result.Value.ContainsKey(reportId))
 								{
 									// The stored XML is read back as the theme's ParameterType,
 									// resolved by name through Type.GetType.
