@@ -104,7 +104,7 @@ namespace Lanlavik.Porc.Core.Common.Repositories.Imports
                 // catalogue. A concept with several locked links appears once per link, so the
                 // result can hold duplicates.
                 using (var dataAccessCommand = dataAccessSession.CreateSqlCommand(@"
-                        SELECT DomainId, ConceptId
+                        SELECT l.DomainId, l.ConceptId
                         FROM @table t
                             INNER JOIN PO.RepositoryConceptLink l
                                 ON l.DomainId = t.DomainId AND l.ConceptId = t.Id
