@@ -363,16 +363,15 @@ namespace Lanlavik.Porc.Core.Common.Repositories.Imports
                 {
                     if (farmGroupAuthorizations.ContainsKey(userConcept.FarmGroupId))
                     {
-                        // The farm group and farm lists are appended, not merged. A catalogue
-                        // authorized at both levels appears twice, which inflates the Count > 1
-                        // test in GetUpdateUserConceptLinks; for example, one catalogue listed at
-                        // group and farm level gives a count of 2.
+                        // The farm list is merged into the farm group list, skipping catalogues
+                        // already present, so a catalogue authorized at both levels counts once
+                        // in the Count > 1 test in GetUpdateUserConceptLinks.
                         userConceptAuthorizations[userConcept.ConceptId].AddRange(farmGroupAuthorizations[userConcept.FarmGroupId]);
                     }
 
                     if (farmAuthorizations.ContainsKey(userConcept.FarmId))
                     {
-                        userConceptAuthorizations[userConcept.ConceptId].AddRange(farmAuthorizations[userConcept.FarmId]);
+                        userConceptAuthorizations[userConcept.ConceptId].AddRange(farmAuthorizations[userConcept.FarmId].Where(id => !userConceptAuthorizations[userConcept.ConceptId].Contains(id)).ToList());
                     }
                 }
             }
