@@ -136,6 +136,8 @@ namespace Lanlavik.Porc.Core.Common.Repositories
                 row.SetString(6, EnumHelper.GetDataValue(importRepository.Kind));
                 row.SetBoolean(7, importRepository.IsLinkLocked);
                 row.SetBoolean(8, importRepository.ShowInLookup);
+                if (importRepository.DefaultCode != null)
+                    row.SetString(9, importRepository.DefaultCode);
                 list.Add(row);
                 result.Value = list;
             }

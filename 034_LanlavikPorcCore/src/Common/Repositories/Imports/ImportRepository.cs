@@ -27,6 +27,7 @@ namespace Lanlavik.Porc.Core.Common.Repositories.Imports
         public RepositoryKind Kind { get; set; }
         public string NameResourceId { get; set; }
         public bool ShowInLookup { get; set; }
+        public string DefaultCode { get; set; }
         public bool TestMode { get; set; }
         public ImportRepositoryEditor Editor { get; set; }
         [SuppressMessage("Microsoft.Usage", "CA2227:CollectionPropertiesShouldBeReadOnly", Justification = "Autorisé dans le projet Entities")]
