@@ -419,7 +419,9 @@ namespace Lanlavik.Porc.Core.Common.Views
 
         public void SaveView(Guid? userId, Guid? farmGroupId, View view)
         {
-            ViewDal.SaveView(ServiceContext.Current.DomainId, userId, farmGroupId, view);
+            var result = ViewDal.SaveView(ServiceContext.Current.DomainId, userId, farmGroupId, view);
+            if (!result.IsSuccess)
+                throw new FaultException("The view could not be saved.");
         }
 
         public void SaveViewLastUsed(Guid userId, string formId, Version formVersion, Guid viewId)
@@ -429,7 +431,9 @@ namespace Lanlavik.Porc.Core.Common.Views
 
         public void DeleteView(Guid viewId)
         {
-            ViewDal.DeleteViews(new List<Guid>() { viewId });
+            var result = ViewDal.DeleteViews(new List<Guid>() { viewId });
+            if (!result.IsSuccess)
+                throw new FaultException("The view could not be deleted.");
         }
 
         #endregion
