@@ -118,10 +118,12 @@ namespace Lanlavik.Porc.Core.Company
             if (result.IsSuccess)
             {
                 List<Guid> farmIds = farms.Select(farm => farm.Id).ToList();
-                // The result of this load is never merged into result. If it fails, its Value may
-                // be null and the ContainsKey calls below would throw.
+                // The result of this load is merged into result, and the units are only assigned
+                // when it succeeded.
                 var productionUnits = ProductionUnitDal.LoadProductionUnits(domainId, farmIds, ProductionUnitPart.Farm);
+                result.Merge(productionUnits);
 
+                if (result.IsSuccess)
                 foreach (Farm farm in farms)
                 {
                     if (productionUnits.Value.ContainsKey(farm.Id))
@@ -360,7 +362,9 @@ namespace Lanlavik.Porc.Core.Company
                 // ProductionUnitPart.None is passed here, where LoadFarms passes
                 // ProductionUnitPart.Farm.
                 var productionUnits = ProductionUnitDal.LoadProductionUnits(domainId, farmIds, ProductionUnitPart.None);
+                result.Merge(productionUnits);
 
+                if (result.IsSuccess)
                 foreach (Farm farm in farms)
                 {
                     if (productionUnits.Value.ContainsKey(farm.Id))
@@ -579,8 +583,8 @@ namespace Lanlavik.Porc.Core.Company
             }
 
             // If the call failed, usedIds.Value is cleared, so callers cannot tell which farms
-            // were in use. If UsedFarms itself failed, Value is null, and this line then throws.
-            if (!result.IsSuccess)
+            // were in use. If UsedFarms itself failed, Value is null and is returned as it is.
+            if (!result.IsSuccess && usedIds.Value != null)
             {
                 usedIds.Value.Clear();
             }
