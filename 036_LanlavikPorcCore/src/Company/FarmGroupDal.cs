@@ -518,10 +518,10 @@ namespace Lanlavik.Porc.Core.Company
                 {
                     using (PODataAccessSession session = new PODataAccessSession(result))
                     {
-                        // This call receives the full requested list, while the steps below
-                        // receive only the groups that will be deleted.
+                        // This call and the steps below receive only the groups that will be
+                        // deleted.
                         if (result.IsSuccess)
-                            result.Merge(DefaultValueDal.DeleteFromFarmGroups(domainId, ids));
+                            result.Merge(DefaultValueDal.DeleteFromFarmGroups(domainId, farmGroups));
 
                         // Views
                         if (result.IsSuccess)
