@@ -31,7 +31,8 @@ namespace Lanlavik.Porc.Core.Company
             BusinessResult<Dictionary<Guid, List<ProductionUnit>>> productionUnitResult =
                 ProductionUnitDal.LoadProductionUnits(ServiceContext.Current.DomainId, new List<Guid> { farmId }, ProductionUnitPart.Activities);
             // A failed load, a null dictionary or a farm with no entry all yield a null list
-            // rather than an empty one; the failure itself is not merged into the returned result.
+            // rather than an empty one; a failure is merged into the returned result.
+            result.Merge(productionUnitResult);
             if (productionUnitResult.IsSuccess && productionUnitResult.Value != null && productionUnitResult.Value.ContainsKey(farmId))
             {
                 result.Value = productionUnitResult.Value[farmId];
@@ -150,9 +151,8 @@ namespace Lanlavik.Porc.Core.Company
                     {
                         BusinessResult<List<ProductionUnit>> prodResult = LoadProductionUnits(productionUnit.FarmId);
                         result.Merge(prodResult);
-                        // Unlike the delete path, the list is not tested for null here, so this
-                        // relies on LoadProductionUnits returning a value whenever it succeeds.
-                        if (result.IsSuccess && prodResult.Value.Count(item => item.Activities.Contains(ProductionUnitActivity.Animals)) < 2)
+                        // As in the delete path, a null or empty list counts as fewer than two.
+                        if (result.IsSuccess && (EnumerableHelper.IsNullOrEmpty(prodResult.Value) || prodResult.Value.Count(item => item.Activities.Contains(ProductionUnitActivity.Animals)) < 2))
                         {
                             result.Merge(PreferenceDal.SavePreferenceValue<bool>(ServiceContext.Current.DomainId, Preference.IdeopathCheckSelectedIdentificationSystemLinkedWithProductionUnitsAtAnimalCreation, null, SaveLevel.Exploitation, productionUnit.FarmId, false));
                         }
