@@ -204,7 +204,8 @@ namespace Lanlavik.Porc.Core.Company
 					using (DataAccessCommand cmd = session.CreateSqlCommand(@"
 						SELECT SiteId, Number, EndUseDate
 						FROM PO.HistoSiteNumber
-						WHERE DomainId = @domainId "))
+						WHERE DomainId = @domainId
+						ORDER BY SiteId "))
 					{
 						cmd.SetParam("domainId", domainId);
 
@@ -215,9 +216,9 @@ namespace Lanlavik.Porc.Core.Company
 							while (dataReader.Read() && res.IsSuccess)
 							{
 								Guid siteId = dataReader.GetGuidValue("SiteId");
-								// A new list starts each time SiteId changes from the previous
-								// row, so all rows of one site go into the same list only when
-								// they arrive next to each other.
+								// Rows come ordered by SiteId, so a new list starts each time
+								// SiteId changes from the previous row and all rows of one site
+								// go into the same list.
 								if (!siteId.IsEqual(currentSiteId))
 								{
 									histoSiteNumberList = new List<HistoSiteNumber>();
@@ -510,7 +511,7 @@ namespace Lanlavik.Porc.Core.Company
 			BusinessResult trRes = new BusinessResult();
 
 			// 1. check during Rule or Entity
-			POBusinessResultHelper.MergeViolationsOnProperty(() => site.Number, CompanyRule.CheckSiteNumber(site.Number, country));
+			trRes.Merge(POBusinessResultHelper.MergeViolationsOnProperty(() => site.Number, CompanyRule.CheckSiteNumber(site.Number, country)));
 
 			// 2. check during data access
 			if (trRes.IsSuccess)

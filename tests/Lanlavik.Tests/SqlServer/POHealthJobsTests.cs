@@ -45,7 +45,7 @@ namespace Lanlavik.Tests.SqlServer
             var farm = new Farm { Id = Guid.NewGuid(), FarmGroupId = group.Id, Name = "Ferme", IsActive = true, Address = new PostalAddress { Id = Guid.NewGuid(), CountryCodeISO = "FR" } };
             var unit = new ProductionUnit
             {
-                Id = Guid.NewGuid(), FarmId = farm.Id, Name = "Naisseur", SiteNumber = "12345678", IsMain = true, IsActive = true,
+                Id = Guid.NewGuid(), FarmId = farm.Id, Name = "Naisseur", SiteNumber = "FR35001", IsMain = true, IsActive = true,
                 Activities = new List<ProductionUnitActivity> { ProductionUnitActivity.Breeder }, Address = new PostalAddress { Id = Guid.NewGuid(), CountryCodeISO = "FR" },
             };
             Check(ServiceProviderHelper<IFarmGroupService>.Instance.AddFarmGroup(group));
