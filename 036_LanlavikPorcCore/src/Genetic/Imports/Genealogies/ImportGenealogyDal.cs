@@ -71,7 +71,7 @@ namespace Lanlavik.Porc.Core.Genetic.Imports.Genealogies
                        
                         // A left join keeps breeders without a tattooing row; Tattooed is then 1
                         // when any tattooing in the domain has the same number.
-                        tmpInnerJoin += @" LEFT JOIN PO.Tattooing tat
+                        tmpInnerJoin += @" LEFT JOIN (SELECT DISTINCT DomainId, TattooingNo FROM PO.Tattooing) tat
                                         ON t.DomainId = tat.DomainId AND t.Value = tat.TattooingNo ";
                         
                         // One joint necessary to have the number of breeders tattooed into the farm (for export optim)
@@ -85,12 +85,13 @@ namespace Lanlavik.Porc.Core.Genetic.Imports.Genealogies
                         // a unit of this farm. The farm filter sits in the join condition, so a
                         // tattoo from another farm leaves pu.Id null and Tattooed 0, and the
                         // breeder row is still kept.
-                        tmpInnerJoin += @" LEFT JOIN PO.Tattooing tat
-                                        ON t.DomainId = tat.DomainId AND t.Value = tat.TattooingNo 
-                                   LEFT JOIN PO.BreedingEvent be
+                        tmpInnerJoin += @" OUTER APPLY (SELECT TOP 1 pu.Id
+                                   FROM PO.Tattooing tat
+                                   INNER JOIN PO.BreedingEvent be
                                         ON tat.DomainId = be.DomainId AND tat.BreedingEventId = be.Id
-                                   LEFT JOIN PO.ProductionUnit pu
+                                   INNER JOIN PO.ProductionUnit pu
                                         ON be.DomainId = pu.DomainId AND be.ProductionUnitId = pu.Id AND pu.FarmId = @farmId
+                                   WHERE t.DomainId = tat.DomainId AND t.Value = tat.TattooingNo) pu
                                         ";
 
                         // One joint necessary to have the number of breeders tattooed into the farm (for export optim)
