@@ -77,8 +77,8 @@ namespace Lanlavik.Porc.Core.Genetic.Imports.Genealogies
                 response.Br.Merge(brImportGenealogy);
 
                 StringBuilder reportReasonText = new StringBuilder();
-                // When the import fails, the report comment is never written, EndTreatmentReport
-                // is never called and Stream stays unset. The caller gets only Br.
+                // When the import fails, the report comment is never written, the report is ended
+                // in the failure state and Stream stays unset. The caller gets only Br.
                 if (response.Br.IsSuccess)
                 {
                     brImportGenealogy.Value.TreatmentReportId = treatmentReportId;
@@ -197,6 +197,12 @@ namespace Lanlavik.Porc.Core.Genetic.Imports.Genealogies
 
                     //Sérialisation du résultat
                     response.Stream = new MemoryStream(Encoding.UTF8.GetBytes(SerializerHelper.Serialize(typeof(ImportGenealogyResponse), brImportGenealogy.Value)));
+                }
+                else
+                {
+                    response.Br.Merge(treatmentReportService.EndTreatmentReport(treatmentReportId,
+                                                                                POTreatmentType.GeneticServiceGenealogyImport,
+                                                                                TreatmentState.Failure));
                 }
             }
 
