@@ -1067,7 +1067,7 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Deliveries
                         UNION
                         SELECT t.Id
                         FROM @table t
-                        INNER JOIN PO.Tattooing tat ON tat.DomainId = t.DomainId AND tat.Id != t.Id AND tat.DeliveryId != @deliveryId AND tat.EarTagNo = t.Value"))
+                        INNER JOIN PO.Tattooing tat ON tat.DomainId = t.DomainId AND tat.Id != t.Id AND (tat.DeliveryId IS NULL OR tat.DeliveryId != @deliveryId) AND tat.EarTagNo = t.Value"))
                     {
                         cmd.SetParam("productionUnitId", productionUnitId);
                         cmd.SetParam("deliveryId", deliveryId);
@@ -1117,7 +1117,7 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Deliveries
                         UNION
                         SELECT t.Id
                         FROM @table t
-                        INNER JOIN PO.Tattooing tat ON tat.DomainId = t.DomainId AND tat.Id != t.Id AND tat.DeliveryId != @deliveryId AND tat.SpecificNo = t.Value"))
+                        INNER JOIN PO.Tattooing tat ON tat.DomainId = t.DomainId AND tat.Id != t.Id AND (tat.DeliveryId IS NULL OR tat.DeliveryId != @deliveryId) AND tat.SpecificNo = t.Value"))
                     {
                         cmd.SetParam("deliveryId", deliveryId);
                         cmd.Parameters.Add(POSqlParameterHelper.CreateTableStringSqlParameter(domainId, specificNos, "table"));
