@@ -296,9 +296,12 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Tattooings
                             {
                                 // // Mise bas
                                 case BreedingEventKind.Farrowing:
-                                    // Indexing the dictionary directly means a covering must
-                                    // already have been read for this farrowing in date order.
-                                    // Otherwise the key is missing.
+                                    // The entry is created here when no covering was read
+                                    // before this farrowing in date order.
+                                    if (!dicBreedingEvent.ContainsKey(breedingEvendId))
+                                    {
+                                        dicBreedingEvent.Add(breedingEvendId, new List<BreedingEvent>());
+                                    }
                                     dicBreedingEvent[breedingEvendId].Add(breedingEvent);
                                     break;
                                 // Sevrage
@@ -330,7 +333,7 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Tattooings
                     }
                 }
 
-                // Only farrowings that received a covering are keys of dicBreedingEvent, and the
+                // Only farrowings whose events were read are keys of dicBreedingEvent, and the
                 // detail loader builds one entry per key.
                 BusinessResult<List<TattooingFarrowing>> tattooingFarrowings = LoadTattooingFarrowingDetail(domainId, lstBreedingEvent, dicBreedingEvent);
                 result.Merge(tattooingFarrowings);
