@@ -254,13 +254,17 @@ namespace Lanlavik.Porc.Core.Genetic.Logs.TattooingFarrowings
                             previousFarrowingId = dataReader.GetGuidValue("FarrowingId");
                             previousBreedingEvent = CreateBreedingEntity(dataReader);
 
+                            if(!result.Value.ContainsKey(previousFarrowingId))
+                            {
+                                result.Value.Add(previousFarrowingId, new List<LogTattooingFarrowingBreedingEvent>());
+                            }
+
                             switch(previousBreedingEvent.Kind)
                             {
                                 //On insert simplement la mise bas
                                 case BreedingEventKind.Farrowing:
-                                    // Add assumes a covering for this farrowing has already
-                                    // created the dictionary entry. A farrowing or weaning read
-                                    // with no earlier covering in the result has no key to add to.
+                                    // The dictionary entry is created above when no earlier
+                                    // row for this farrowing has been read.
                                     result.Value[previousFarrowingId].Add(previousBreedingEvent);
                                     break;
                                 case BreedingEventKind.Weaning:
