@@ -435,9 +435,8 @@ namespace Lanlavik.Porc.Core.Genetic.Logs.TattooingFarrowings
                                 {
                                     item.WeaningId = breedingEvent.Id;
                                     item.WeaningDate = breedingEvent.EventDate;
-                                    // The total adds the count of the partial weaning read before
-                                    // this global one; because line 382 overwrites rather than
-                                    // adds, only the latest partial weaning counts. For example, a
+                                    // The total adds the counts of all partial weanings read
+                                    // before this global one. For example, a
                                     // partial weaning of 4 followed by a global weaning of 6 gives
                                     // 10.
                                     item.WeanedByNumber = weanedByNumber + breedingWeaning.WeanedByNumber;
@@ -447,7 +446,7 @@ namespace Lanlavik.Porc.Core.Genetic.Logs.TattooingFarrowings
                                     // This count is used only if a global weaning of the same
                                     // litter comes later in the list; event order therefore
                                     // matters.
-                                    weanedByNumber = breedingWeaning.WeanedByNumber;
+                                    weanedByNumber += breedingWeaning.WeanedByNumber;
                                 }
 
                                 break;
