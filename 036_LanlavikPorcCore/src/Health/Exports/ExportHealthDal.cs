@@ -448,7 +448,7 @@ namespace Lanlavik.Porc.Core.Health.Exports
                         // not bound as parameters. Their values come only from code, never from
                         // user input.
                         string commandText = string.Format(@"
-                                    SELECT wp.BreedingEventId, wp.WeanedBy
+                                    SELECT t.Id AS BreedingEventId, wp.WeanedBy
                                         , be.EventDate
                                     FROM @table t
                                         INNER JOIN PO.BreedingEvent be
