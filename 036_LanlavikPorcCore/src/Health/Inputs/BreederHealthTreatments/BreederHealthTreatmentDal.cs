@@ -607,7 +607,7 @@ namespace Lanlavik.Porc.Core.Health.Inputs.BreederHealthTreatments
 						// example, text "12" matches RegisterNo "1234".
 						cmd.SetParam("text", text);
 						cmd.SetParam("nb", nb);
-						cmd.SetParam("treatmentDate", treatmentDate);
+						cmd.SetParam("treatmentDate", treatmentDate.HasValue ? treatmentDate.Value : today);
 
 						using (DataAccessReaderResult dataReader = cmd.ExecuteReader())
 						{
