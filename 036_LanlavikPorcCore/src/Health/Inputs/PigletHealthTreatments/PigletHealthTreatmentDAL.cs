@@ -518,6 +518,11 @@ namespace Lanlavik.Porc.Core.Health.Inputs.PigletHealthTreatments
                     int i = 0;
                     foreach (HealthTreatmentBreeder healthTreatmentBreeder in healthTreatmentBreedersTemp)
                     {
+                        if (!loadLactationPeriodsResult.Value.ContainsKey(healthTreatmentBreeder.Id))
+                        {
+                            continue;
+                        }
+
                         healthTreatmentBreeder.LactationPeriods = loadLactationPeriodsResult.Value[healthTreatmentBreeder.Id];
 
                         // Vérifie que la truie à bien des informations d'âge du sevrage des porceaux
