@@ -24,10 +24,10 @@ namespace Lanlavik.Porc.Core.Health.Lists
     
     
     /// <summary>
-    /// Exception details are sent to WCF clients in faults, and the service instance is kept after
+    /// Exception details are not sent to WCF clients in faults, and the service instance is kept after
     /// a transaction completes.
     /// </summary>
-    [System.ServiceModel.ServiceBehaviorAttribute(IncludeExceptionDetailInFaults=true, ReleaseServiceInstanceOnTransactionComplete=false)]
+    [System.ServiceModel.ServiceBehaviorAttribute(IncludeExceptionDetailInFaults=false, ReleaseServiceInstanceOnTransactionComplete=false)]
     public class HealthProtocolService : Lanlavik.ServiceModel.ServiceBase, IHealthProtocolService
     {
         /// <summary>
@@ -138,7 +138,7 @@ namespace Lanlavik.Porc.Core.Health.Lists
                             {
                                 var veterinaryProduct = healthProtocol.ProtocolVeterinaryProducts[i];
                                 var product = vpResult.Value.FirstOrDefault(item => Lanlavik.GuidHelper.IsEqual(item.Id, veterinaryProduct.VeterinaryProductId));
-                                var therapeuticClass = therapeuticClassResult.Value.FirstOrDefault(item => item.Id.Equals(product.TherapeuticClassId));
+                                var therapeuticClass = product == null ? null : therapeuticClassResult.Value.FirstOrDefault(item => item.Id.Equals(product.TherapeuticClassId));
                                 HealthUnit healthUnit = null;
                                 // When the line has no unit, a null unit is passed to the unit
                                 // factor check.
