@@ -732,9 +732,11 @@ namespace Lanlavik.Porc.Core.Health.Lists
                             INNER JOIN PO.RepositoryHealthReason h
                                 ON l.RepositoryId = h.RepositoryId 
                                 AND l.RepositoryConceptId = h.Id
-                        WHERE l.DomainId = @domainId "))
+                        WHERE l.DomainId = @domainId 
+                            AND l.RepositoryId = @repositoryId "))
                     {
                         cmd.SetParam("domainId", domainId);
+                        cmd.SetParam("repositoryId", repositoryId);
                         // The table rows carry domain and repository along with each id. The joins
                         // keep only links to a PO.RepositoryHealthReason entry, so reasons without
                         // such a link are absent from the dictionary.
