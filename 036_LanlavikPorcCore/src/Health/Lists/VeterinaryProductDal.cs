@@ -816,11 +816,11 @@ namespace Lanlavik.Porc.Core.Health.Lists
                             INNER JOIN PO.RepositoryVeterinaryProduct v 
                                 ON l.RepositoryId = v.RepositoryId 
                                 AND l.RepositoryConceptId = v.Id
-                        WHERE l.DomainId = @domainId "))
+                        WHERE l.DomainId = @domainId AND l.RepositoryId = @repositoryId "))
                     {
                         command.SetParam("domainId", domainId);
-                        // The table parameter carries the repositoryId, but the query does not
-                        // filter on it, so links to any catalogue are returned.
+                        command.SetParam("repositoryId", repositoryId);
+                        // Only links to the given catalogue are returned.
                         command.Parameters.Add(POSqlParameterHelper.CreateTableIdSqlParameter(domainId, repositoryId, veterinaryProductIds, "tableIds"));
 
                         using (var dataReader = command.ExecuteReader())
