@@ -210,7 +210,7 @@ namespace Lanlavik.Porc.Core.Health.Lists
                         if (result.IsSuccess)
                         {
                             // therapeuticClass is null when TherapeuticClassId matches no loaded
-                            // class; the vaccine comparisons below then dereference it.
+                            // class; the vaccine comparisons below then skip it.
                             var therapeuticClass = therapeuticClassBusinessResult.Value.FirstOrDefault(item => item.Id.Equals(veterinaryProduct.TherapeuticClassId));
 
                             HealthUnit healthUnit = null;
@@ -234,12 +234,12 @@ namespace Lanlavik.Porc.Core.Health.Lists
                                     // A product already used may not switch between vaccine and
                                     // non-vaccine classes, in either direction; unused products
                                     // may change freely.
-                                    if (veterinaryProduct.IsUsed && actualTherapeuticClass.IsVaccine && !therapeuticClass.IsVaccine)
+                                    if (veterinaryProduct.IsUsed && therapeuticClass != null && actualTherapeuticClass.IsVaccine && !therapeuticClass.IsVaccine)
                                     {
                                         result.AddError(() => veterinaryProduct.TherapeuticClassId, BusinessErrorKindsCore.Health.VeterinaryProductTherapeuticClassError, "Core.Health.Lists.InputVeterinaryProductForm.VeterinaryProductTherapeuticClassError1");
                                     }
 
-                                    if (veterinaryProduct.IsUsed && !actualTherapeuticClass.IsVaccine && therapeuticClass.IsVaccine)
+                                    if (veterinaryProduct.IsUsed && therapeuticClass != null && !actualTherapeuticClass.IsVaccine && therapeuticClass.IsVaccine)
                                     {
                                         result.AddError(() => veterinaryProduct.TherapeuticClassId, BusinessErrorKindsCore.Health.VeterinaryProductTherapeuticClassError, "Core.Health.Lists.InputVeterinaryProductForm.VeterinaryProductTherapeuticClassError2");
                                     }
