@@ -277,7 +277,7 @@ namespace Lanlavik.Porc.Core.Health.Logs.BreederHealthTreatments
                                 {
                                     // Filtrer sur les lots
                                     if (!locationResult.ReferenceEvent.BatchId.HasValue || (GuidHelper.IsEqual(filter.ProductionUnitId, locationResult.ReferenceEvent.ProductionUnitId) && !filter.BatchIds.Contains(locationResult.ReferenceEvent.BatchId.Value))
-                                        || (!GuidHelper.IsEqual(filter.ProductionUnitId, locationResult.ReferenceEvent.ProductionUnitId) && !filter.BatchIds.Contains(locationResult.ReferenceEvent.TransferBatchId.Value)))
+                                        || (!GuidHelper.IsEqual(filter.ProductionUnitId, locationResult.ReferenceEvent.ProductionUnitId) && (!locationResult.ReferenceEvent.TransferBatchId.HasValue || !filter.BatchIds.Contains(locationResult.ReferenceEvent.TransferBatchId.Value))))
                                     {
                                         add = false;
                                     }
