@@ -111,9 +111,9 @@ namespace Lanlavik.Porc.Core.Health.Logs.BreederHealthTreatments
 				{
 					// The sort keys must stay in step with the equality test in the loop. A
 					// grouping field added to one and not the other splits equal treatments into
-					// several groups. Dates sort newest first, but the loop compares them by day,
-					// so a later time on a given day does not end a group.
-					logBreederHealthTreatments = logBreederHealthTreatments.OrderByDescending(item => item.TreatmentDate).ThenBy(item => item.VeterinaryProductId).ThenBy(item => item.HealthReasonId).ThenBy(item => item.BatchId).ThenBy(item => item.TreatmentKind).ThenBy(item => item.DoseLevel).ThenBy(item => item.HealthUnitId).ThenBy(item => item.UnitFactorId).ThenBy(item => item.AdministrationRouteId).ThenBy(item => item.Duration).ThenBy(item => item.WithdrawalPeriod).ThenBy(item => item.ChineWithdrawalPeriod).ThenBy(item => item.TreatmentNature).ToList();
+					// several groups. Dates sort newest day first, by day only, as the loop
+					// compares them, so a later time on a given day does not end a group.
+					logBreederHealthTreatments = logBreederHealthTreatments.OrderByDescending(item => ((DateTime?)item.TreatmentDate).GetValueOrDefault().Date).ThenBy(item => item.VeterinaryProductId).ThenBy(item => item.HealthReasonId).ThenBy(item => item.BatchId).ThenBy(item => item.TreatmentKind).ThenBy(item => item.DoseLevel).ThenBy(item => item.HealthUnitId).ThenBy(item => item.UnitFactorId).ThenBy(item => item.AdministrationRouteId).ThenBy(item => item.Duration).ThenBy(item => item.WithdrawalPeriod).ThenBy(item => item.ChineWithdrawalPeriod).ThenBy(item => item.TreatmentNature).ToList();
 
 					LogBreederHealthTreatmentGroup logBreederHealthTreatmentGroup = null;
 					Third operatorThird = new Third();
