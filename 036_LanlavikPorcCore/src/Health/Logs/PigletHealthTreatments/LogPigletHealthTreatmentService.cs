@@ -184,7 +184,7 @@ namespace Lanlavik.Porc.Core.Health.Logs.PigletHealthTreatments
                                 // group returned) becomes NextKey, so the next call starts right
                                 // after it. With nbRecord = 0 the check never matches and every
                                 // group is returned.
-                                if (result.Value.Count == nbRecord)
+                                if (nbRecord > 0 && result.Value.Count == nbRecord)
                                     break;
                                 //Initialisation des variable de regroupement
                                 resultLogPigletHealthTreatmentGroup = new LogPigletHealthTreatmentGroup()
@@ -269,7 +269,7 @@ namespace Lanlavik.Porc.Core.Health.Logs.PigletHealthTreatments
                         }
 
                         //Enregistrement de la dernière ligne regroupée 
-                        if (result.Value.Count != nbRecord)
+                        if (nbRecord <= 0 || result.Value.Count != nbRecord)
                         {
                             result.Value.Add(resultLogPigletHealthTreatmentGroup);
                             result.NextKey = null;
