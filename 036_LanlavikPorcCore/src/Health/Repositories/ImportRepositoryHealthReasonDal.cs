@@ -230,8 +230,7 @@ namespace Lanlavik.Porc.Core.Health.Repositories
                 // link for that family.
                 using (var cmd = session.CreateSqlCommand(@"
                     UPDATE hr
-                    SET   hr.Code = t.Code
-                        , hr.NameResourceId = t.NameResourceId
+                    SET   hr.Name = IsNull(t.Name, hr.Name)
                         , hr.HealthReasonFamilyId = IsNull(t.HealthReasonFamilyId, hr.HealthReasonFamilyId)
                     FROM PO.HealthReason hr
                         INNER JOIN @table t
