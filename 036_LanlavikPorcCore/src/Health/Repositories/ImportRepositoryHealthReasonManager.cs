@@ -331,13 +331,13 @@ namespace Lanlavik.Porc.Core.Health.Repositories
                             var curLocalizedResource = ImportRepositoryHelper.GetCorrespondingLocalizedResource(importHealthReason.NameResourceId, userHealthReason.Name, currentRepository.Resources, newRepository.Resources);
                             if (curLocalizedResource != null)
                             {
-                                updatedResources.Add(userHealthReason.Id, curLocalizedResource.Text);
+                                updatedResources[userHealthReason.Id] = curLocalizedResource.Text;
                             }
                         }
                         // When no translated text is found, the user's current name is kept, so
                         // every user reason that is found gets exactly one entry. Keys are user
-                        // concept ids, so two strong links to the same user reason would make the
-                        // earlier Add throw on a duplicate key.
+                        // concept ids, so two strong links to the same user reason share one
+                        // entry, holding the last translated text found.
                         if (userHealthReason != null && !updatedResources.ContainsKey(strongLink.ConceptId))//default name can replace name
                         {
                             updatedResources.Add(userHealthReason.Id, userHealthReason.Name);
