@@ -181,7 +181,7 @@ namespace Lanlavik.Porc.Core.Health.Lists
                 AdministrationRouteName = dataReader.GetStringValue("AdministrationRouteName"),
                 Duration = dataReader.GetNullableValue<short>("Duration") == null ? null : (int?)dataReader.GetNullableValue<short>("Duration"),
                 MedicationInterval = dataReader.GetNullableValue<short>("MedicationInterval") == null ? null : (int?)dataReader.GetNullableValue<short>("MedicationInterval"),
-                TherapeuticClassId = new RepositoryConceptEntityKey { RepositoryId = dataReader.GetGuidValue("RepositoryId"), Id = dataReader.GetValue<Guid>("TherapeuticClassId") },
+                TherapeuticClassId = new RepositoryConceptEntityKey { RepositoryId = dataReader.GetGuidValue("RepositoryId"), Id = dataReader.GetValue<Guid>("TherapeuticClassId", Guid.Empty) },
                 ProjectAdministrationRouteId = dataReader.GetStringValue("ProjectAdministrationRouteId"),
                 ProjectTherapeuticClassId = dataReader.GetStringValue("ProjectTherapeuticClassId"),
                 ProjectHealthUnitId = dataReader.GetNullableValue<short>("ProjectHealthUnitId") == null ? null : (int?)dataReader.GetNullableValue<short>("ProjectHealthUnitId"),

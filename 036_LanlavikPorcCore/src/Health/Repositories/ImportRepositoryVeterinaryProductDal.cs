@@ -349,7 +349,7 @@ namespace Lanlavik.Porc.Core.Health.Repositories
 			using (var session = new PODataAccessSession(result))
 			{
 				const string commandText = @"
-                    SELECT v.DomainId, v.Id, f.Id as FarmId, fg.Id as FarmGroupId, fg.Type as FarmGroupType
+                    SELECT v.DomainId, v.Id, f.Id as FarmId, fg.Id as FarmGroupId, fg.Type
                     FROM @table t
 	                    INNER JOIN PO.VeterinaryProduct v
 		                    ON v.DomainId = t.DomainId AND v.Id = t.Value
@@ -935,7 +935,7 @@ namespace Lanlavik.Porc.Core.Health.Repositories
 				DoseLevel = dataReader.GetNullableValue<decimal>("DoseLevel"),
 				HealthUnitFactorId = dataReader.GetNullableValue<Guid>("HealthUnitFactorId"),
 				AdministrationRouteId = dataReader.GetNullableValue<Guid>("AdministrationRouteId"),
-				TherapeuticClassId = dataReader.GetValue<Guid>("TherapeuticClassId"),
+				TherapeuticClassId = dataReader.GetNullableValue<Guid>("TherapeuticClassId"),
 			};
 			// The database stores these columns as smallint while the model holds int?, so they
 			// are read as short and widened to int.
