@@ -590,7 +590,7 @@ namespace Lanlavik.Porc.Core.Mobility
                         INNER JOIN PO.Livestock l
 		                    ON l.DomainId = b.DomainId AND l.BreederId = b.Id
                         INNER JOIN PO.ProductionUnitBreeder p
-		                    ON p.DomainId = b.DomainId AND p.BreederId = b.Id "))
+		                    ON p.DomainId = b.DomainId AND p.BreederId = b.Id AND p.ProductionUnitId = l.ProductionUnitId "))
                 {
                     // Without onlyUse, every boar currently present in the given units is added. A
                     // null OutputDate means the animal has not left. Only breeders whose Sex
