@@ -25,5 +25,22 @@ namespace Lanlavik.Tests.Porc
 
             Assert.Equal(new[] { BusinessErrorKindsCore.FarrowingWeaning.FarrowingDateInvalid }, result.Violations.Select(item => item.ErrorKind));
         }
+
+        // A sow that left the unit and came back farrows on her current stay, however her stays are listed.
+        [Fact]
+        public void FarrowingOfASowBackOnTheUnitIsAccepted()
+        {
+            var unitId = Guid.NewGuid();
+            var sow = new FarrowingWeaningSow { Id = Guid.NewGuid(), RegisterNo = "1234" };
+            sow.Presences.Add(new BreederRangePresence { ProductionUnitId = unitId, EntryDate = new DateTime(2024, 1, 10), OutputDate = new DateTime(2024, 9, 2) });
+            sow.Presences.Add(new BreederRangePresence { ProductionUnitId = unitId, EntryDate = new DateTime(2025, 11, 3) });
+            sow.Events.Add(new BreedingEvent { Id = Guid.NewGuid(), Kind = BreedingEventKind.Covering, EventDate = new DateTime(2025, 11, 20), Parity = 3, IsReal = true });
+            var farrowingWeaning = new BreedingFarrowingWeaning { FarrowingId = Guid.NewGuid(), WeaningId = Guid.NewGuid(), SowId = sow.Id, Parity = 3, FarrowingDate = new DateTime(2026, 3, 15), WeaningDate = new DateTime(2026, 4, 12), TotalBornNumber = 12, LivebornNumber = 12, PigletsAge = 28, WeanedByNumber = 12 };
+            var limit = new PreferenceLimit { CoveringFarrowingIntervalMin = 110, CoveringFarrowingIntervalMax = 120, CyclesMaxNumber = 15 };
+
+            var result = BreedingFarrowingWeaningRule.Check(farrowingWeaning, sow, unitId, new PreferenceInputProductionUnit(), limit, new PreferenceAverageValue());
+
+            Assert.Empty(result.Violations.Select(item => item.MessageKey));
+        }
     }
 }
