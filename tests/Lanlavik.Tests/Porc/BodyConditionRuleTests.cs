@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Lanlavik.Porc.Core.Breeding.Batches;
+using Lanlavik.Porc.Core.Breeding.Results;
 using Lanlavik.Porc.Core.Breeding.Results.BodyConditions;
+using Lanlavik.Porc.Core.Common.Remarks;
 using Xunit;
 
 namespace Lanlavik.Tests.Porc
@@ -42,6 +45,48 @@ namespace Lanlavik.Tests.Porc
 
             Assert.Equal(new[] { inClass2 }, BodyConditionRule.GetBodyConditionDetailGraphClass(details, classes, true, key, "02"));
             Assert.Equal(2, BodyConditionRule.GetBodyConditionDetailGraphClass(details, classes, false, key, "02").Count);
+        }
+
+        // The analysis as BodyConditionService runs it over a period: each sow's readings of its own parity.
+        private static BodyConditionAnalysis Analyse(List<PreferenceBodyConditionClass> classes, params BodyConditionValue[] values)
+        {
+            var details = values.Select(value => new BodyConditionDetail
+            {
+                BodyConditionDetailKey = new BodyConditionDetailKey { BreederId = Guid.NewGuid(), Parity = value.Parity },
+                ParitySemiElaboratedCriterion = new SowCareerResultSemiElaboratedCriterion(),
+                NextParitySemiElaboratedCriterion = new SowCareerResultSemiElaboratedCriterion(),
+                CareerSemiElaboratedCriterion = new SowCareerResultSemiElaboratedCriterion(),
+                Values = { value }
+            })
+                .ToDictionary(detail => detail.BodyConditionDetailKey);
+            return BodyConditionRule.CalculateBodyConditionAnalysis(details, classes, new List<PreferenceBodyConditionRemark>(), new List<Remark>(), new BodyConditionFilter { IsPeriodSelected = true }, null);
+        }
+
+        private static readonly BodyConditionKey WeaningWeight = new BodyConditionKey { BodyConditionKind = BodyConditionKind.Weight, BodyConditionEvent = BodyConditionEvent.Weaning };
+
+        // A weight read while only backfat classes are set is in no class, yet the analysis runs and counts it in the
+        // distribution's average bucket.
+        [Fact]
+        public void ReadingOfAKindWithoutClassesIsAnalysed()
+        {
+            var classes = new List<PreferenceBodyConditionClass> { new PreferenceBodyConditionClass { BodyConditionKind = BodyConditionKind.BackfatThickness, MaxGroup1 = 12, MaxGroup2 = 16 } };
+
+            BodyConditionAnalysis analysis = Analyse(classes, new BodyConditionValue { BodyConditionKey = WeaningWeight, Value = 200m, Parity = 2, EventDate = new DateTime(2024, 5, 2), IsInclude = true });
+
+            Assert.Equal(1m, analysis.DistributionGraphs.Single(item => item.BodyConditionKey == WeaningWeight && item.Id == "99").Number);
+        }
+
+        // The average column of the by-parity chart is the mean of all the readings of its kind.
+        [Fact]
+        public void ParityChartAverageIsTheMeanOfAllParities()
+        {
+            var classes = new List<PreferenceBodyConditionClass> { new PreferenceBodyConditionClass { BodyConditionKind = BodyConditionKind.Weight, MaxGroup1 = 180, MaxGroup2 = 240 } };
+
+            BodyConditionAnalysis analysis = Analyse(classes,
+                new BodyConditionValue { BodyConditionKey = WeaningWeight, Value = 200m, Parity = 2, EventDate = new DateTime(2024, 5, 2), IsInclude = true },
+                new BodyConditionValue { BodyConditionKey = WeaningWeight, Value = 220m, Parity = 3, EventDate = new DateTime(2024, 6, 3), IsInclude = true });
+
+            Assert.Equal(210m, analysis.ByParityGraphs.Single(item => item.BodyConditionKey == WeaningWeight && item.Id == "99").Average);
         }
     }
 }
