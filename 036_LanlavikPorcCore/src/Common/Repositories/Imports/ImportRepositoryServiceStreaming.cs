@@ -49,9 +49,15 @@ namespace Lanlavik.Porc.Core.Common.Repositories.Imports
                     {
                         importData = JsonHelper.Deserialize<ImportRepository>(importStr, ImportRepositoryHelper.GetJavascriptConverters(), out deserializeSuccess, out deserializationError);
                     }
-                    catch
+                    catch (Exception ex)
                     {
-                        // Any other exception is swallowed and the import data stays null.
+                        // Any other exception is recorded as a parse error too, and the import
+                        // data stays null.
+                        deserializeSuccess = false;
+                        if (string.IsNullOrEmpty(deserializationError))
+                        {
+                            deserializationError = ex.Message;
+                        }
                     }
                     // A parse error does not throw: the helper reports it through the flag.
                     if (!deserializeSuccess)
