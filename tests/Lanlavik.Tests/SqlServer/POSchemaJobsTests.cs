@@ -14,6 +14,8 @@ using Lanlavik.Porc.Core;
 using Lanlavik.Porc.Core.Administration;
 using Lanlavik.Porc.Core.Breeding.Lists;
 using Lanlavik.Porc.Core.Breeding.Results;
+using Lanlavik.Porc.Core.Common.Localizations;
+using Lanlavik.Porc.Core.Common.Remarks;
 using Lanlavik.Porc.Core.Common.Repositories;
 using Lanlavik.Porc.Core.Common.Results;
 using Lanlavik.Porc.Core.Common.Specifications;
@@ -294,6 +296,48 @@ namespace Lanlavik.Tests.SqlServer
                 Assert.Equal(BusinessErrorKindsCore.BreedNameAllreadyUsed, sameName.Violations.Single().ErrorKind);
                 Assert.True(otherFarm.IsSuccess, otherFarm.GetAllViolationMessages());
                 Assert.Equal(new[] { "Landrace", "Large White" }, breeds.LoadBreeds(farmId, BreedPart.BasePart).Value.Select(b => b.Name));
+            }
+        }
+
+        [Fact]
+        public void ABarnIsRefusedWhenAStoredBarnOfTheUnitHasItsCodeOrName()
+        {
+            using (new Farm())
+            {
+                Guid unitId = Guid.NewGuid();
+                Func<string, string, Localization> barn = (code, name) => new Localization { Id = Guid.NewGuid(), ProductionUnitId = unitId, Code = code, Name = name, BuildingLocationType = BuildingLocationType.Barn, Visible = true };
+
+                BusinessResult stored = LocalizationDal.SaveLocalizations(DomainId, new List<Localization> { barn("B1", "Gestante") });
+                BusinessResult sameCode = LocalizationDal.SaveLocalizations(DomainId, new List<Localization> { barn("B1", "Maternite") });
+                BusinessResult sameName = LocalizationDal.SaveLocalizations(DomainId, new List<Localization> { barn("B2", "Gestante") });
+
+                Assert.True(stored.IsSuccess, stored.GetAllViolationMessages());
+                Assert.Equal(BusinessErrorKindsCore.Localization.CodeAlreadyUsed, sameCode.Violations.Single().ErrorKind);
+                Assert.Equal(BusinessErrorKindsCore.Localization.NameAlreadyUsed, sameName.Violations.Single().ErrorKind);
+            }
+        }
+
+        [Fact]
+        public void ANumberRemarkGivenOnlyAMinimumLosesOnlyTheValuesBelowIt()
+        {
+            using (var farm = new Farm(typeof(RemarkService)))
+            {
+                IRemarkService remarks = ServiceProviderHelper<IRemarkService>.Instance;
+                Guid farmId = Guid.NewGuid();
+                var remark = new Remark { Id = Guid.NewGuid(), Code = "ECL", Name = "Epaisseur de lard", Kind = RemarkKind.Numeric, ConceptKind = RemarkConceptKind.Breeder, IsUsedForSow = true, FormatText = "##0", Visible = true, RepositoryConceptLinks = new RepositoryConceptLinks() };
+                BusinessResult<Remark> added = remarks.AddRemark(null, farmId, remark, false);
+                foreach (int value in new[] { 8, 15, 22 })
+                {
+                    farm.Database.Scalar("INSERT INTO PO.BreederRemarkValue (DomainId, BreederId, RemarkId, NumericValue) VALUES (" + DomainId + ", '" + Guid.NewGuid() + "', '" + remark.Id + "', " + value + ")");
+                }
+
+                remark.MinValue = 10;
+                BusinessResult<Remark> updated = remarks.UpdateRemark(null, farmId, remark, false);
+
+                Assert.True(added.IsSuccess, added.GetAllViolationMessages());
+                Assert.True(updated.IsSuccess, updated.GetAllViolationMessages());
+                Assert.Equal(2, Convert.ToInt32(farm.Database.Scalar("SELECT COUNT(*) FROM PO.BreederRemarkValue WHERE RemarkId = '" + remark.Id + "'")));
+                Assert.Equal(15, Convert.ToInt32(farm.Database.Scalar("SELECT MIN(NumericValue) FROM PO.BreederRemarkValue WHERE RemarkId = '" + remark.Id + "'")));
             }
         }
     }
