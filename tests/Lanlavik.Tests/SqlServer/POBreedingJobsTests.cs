@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using Lanlavik.Data;
+using Lanlavik.Porc.Common.DefaultValues;
 using Lanlavik.Porc.Core;
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Breeding.Batches;
@@ -135,6 +136,47 @@ namespace Lanlavik.Tests.SqlServer
                     sheet.Value.BreedingEvents.OrderBy(e => e.EventDate).Select(e => e.Kind).ToArray());
                 Assert.Equal(14, sheet.Value.BreedingEvents.OfType<SowSheetBreedingFarrowing>().Single().LivebornNumber);
                 Assert.Equal(12, sheet.Value.BreedingEvents.OfType<SowSheetBreedingWeaning>().Single().WeanedByNumber);
+            });
+        }
+
+        [Fact]
+        public void AUnitWhoseSiteNumberBreaksTheFrenchRuleIsRefused()
+        {
+            AsClient(database =>
+            {
+                ProductionUnit unit = AddBreedingUnit();
+                var other = new ProductionUnit
+                {
+                    Id = Guid.NewGuid(), FarmId = unit.FarmId, SiteId = Guid.NewGuid(), Name = "Engraisseur", SiteNumber = "FR00ABC", IsActive = true,
+                    Activities = new List<ProductionUnitActivity> { ProductionUnitActivity.Breeder }, Address = new PostalAddress { Id = Guid.NewGuid(), CountryCodeISO = "FR" },
+                };
+
+                BusinessResult added = ProductionUnitDal.AddProductionUnit(7, other, new InstalledLicenceBase { Country = "FR" });
+
+                Assert.Equal(BusinessErrorKindsCore.InvalidFormat, Assert.Single(added.Violations).ErrorKind);
+            });
+        }
+
+        [Fact]
+        public void AGroupStillUsedByAFarmKeepsItsDefaultValuesWhenDeletedWithAnother()
+        {
+            AsClient(database =>
+            {
+                IFarmGroupService groups = ServiceProviderHelper<IFarmGroupService>.Instance;
+                var used = new FarmGroup { Id = Guid.NewGuid(), Name = "Groupe", FarmGroupType = FarmGroupType.Individual };
+                var unused = new FarmGroup { Id = Guid.NewGuid(), Name = "Groupe 2", FarmGroupType = FarmGroupType.Individual };
+                var farm = new Farm { Id = Guid.NewGuid(), FarmGroupId = used.Id, Name = "Ferme", Activity = FarmActivity.BreedingPigProduction, IsActive = true, Address = new PostalAddress { Id = Guid.NewGuid(), CountryCodeISO = "FR" } };
+                var values = new Dictionary<string, string> { { "Kind", "1" } };
+                Check(groups.AddFarmGroup(used));
+                Check(groups.AddFarmGroup(unused));
+                Check(ServiceProviderHelper<IFarmService>.Instance.AddFarm(farm));
+                Check(DefaultValueDal.Save(7, null, used.Id, null, null, DefaultValueConceptKind.User, "PeriodResult", values));
+
+                BusinessResult<List<Guid>> kept = groups.DeleteFarmGroups(new List<Guid> { used.Id, unused.Id });
+
+                Check(kept);
+                Assert.Equal(used.Id, Assert.Single(kept.Value));
+                Assert.Equal(values, DefaultValueDal.Load(7, null, used.Id, null, null, DefaultValueConceptKind.User, "PeriodResult").Value);
             });
         }
 
