@@ -155,5 +155,23 @@ namespace Lanlavik.Tests.SqlServer
                 Assert.Equal(0, database.Scalar("SELECT COUNT(*) FROM PO.BreederHealthTreatment"));
             });
         }
+
+        [Fact]
+        public void ASowThatLeftLastMonthIsFoundByHerNumberForATreatmentWithNoDateYet()
+        {
+            AsClient(database =>
+            {
+                ProductionUnit unit = AddBreedingUnit();
+                Guid sowId = AddSow(unit, "101");
+                // Her exit (a standard output) on 2 March.
+                database.Scalar("INSERT INTO PO.BreedingEvent (DomainId, Id, EventDate, Kind, ProductionUnitId, Nature, Parity, BreederId, IsReal) VALUES (7, '"
+                    + Guid.NewGuid() + "', '2026-03-02', 'W', '" + unit.Id + "', 'K', 1, '" + sowId + "', 1)");
+
+                BusinessResult<List<HealthTreatmentBreeder>> found = ServiceProviderHelper<IBreederHealthTreatmentService>.Instance.LoadBreederHealthTreatmentBreeders(unit.Id, "101", 10, null, new DateTime(2026, 4, 1));
+
+                Check(found);
+                Assert.Equal(sowId, Assert.Single(found.Value).Id);
+            });
+        }
     }
 }
