@@ -5,15 +5,19 @@ using System.Linq;
 using Lanlavik.Data;
 using Lanlavik.Porc.Core;
 using Lanlavik.Porc.Core.Breeding;
+using Lanlavik.Porc.Common;
 using Lanlavik.Porc.Core.Breeding.Inputs.CareerInit;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Common.Repositories;
+using Lanlavik.Porc.Core.Common.Repositories.Imports;
 using Lanlavik.Porc.Core.Common.Specifications;
 using Lanlavik.Porc.Core.Company;
 using Lanlavik.Porc.Core.Health;
 using Lanlavik.Porc.Core.Health.Inputs;
 using Lanlavik.Porc.Core.Health.Inputs.BreederHealthTreatments;
 using Lanlavik.Porc.Core.Health.Lists;
+using Lanlavik.Porc.Core.Health.Repositories;
+using Lanlavik.Porc.Core.Health.Repositories.Imports;
 using Lanlavik.Porc.Core.Thirds;
 using Lanlavik.Progiciel.Data.Licence;
 using Lanlavik.Progiciel.ServiceModel;
@@ -171,6 +175,44 @@ namespace Lanlavik.Tests.SqlServer
 
                 Check(found);
                 Assert.Equal(sowId, Assert.Single(found.Value).Id);
+            });
+        }
+
+        [Fact]
+        public void ACatalogueProductWithoutTherapeuticClassIsReadBackByTheImportAndTheCatalogueScreen()
+        {
+            AsClient(database =>
+            {
+                Guid repositoryId = Guid.NewGuid();
+                database.Scalar("INSERT INTO PO.Repository (Id, CountryId, LanguageId) VALUES ('" + repositoryId + "', 'FR', 'fr')");
+                var product = new ImportRepositoryVeterinaryProduct { Id = Guid.NewGuid(), Code = "AMX", Name = "Amoxicilline", WithdrawalPeriod = 28 };
+                Check(ImportRepositoryVeterinaryProductDal.AddRepositoryVeterinaryProducts(repositoryId, new List<ImportRepositoryVeterinaryProduct> { product }));
+
+                BusinessResult<List<ImportRepositoryVeterinaryProduct>> imported = ImportRepositoryVeterinaryProductDal.LoadRepositoryVeterinaryProducts(repositoryId);
+                BusinessResult<List<RepositoryVeterinaryProduct>> listed = ServiceProviderHelper<IVeterinaryProductService>.Instance.LoadRepositoryVeterinaryProducts(repositoryId);
+
+                Check(imported);
+                Assert.Null(Assert.Single(imported.Value).TherapeuticClassId);
+                Check(listed);
+                Assert.Equal("AMX", Assert.Single(listed.Value).Code);
+            });
+        }
+
+        [Fact]
+        public void AFarmsVeterinaryProductIsFoundByTheCatalogueImportWithItsFarmAndGroupKind()
+        {
+            AsClient(database =>
+            {
+                ProductionUnit unit;
+                BreederHealthTreatment treatment = AddSowAndProduct(database, out unit, Entry.AddDays(10));
+
+                BusinessResult<List<ImportUserConcept>> concepts = new ImportRepositoryVeterinaryProductManager().LoadUserConcepts(
+                    new List<ConceptKey> { new ConceptKey { DomainId = 7, ConceptId = treatment.VeterinaryProductId.Value } });
+
+                Check(concepts);
+                ImportUserConcept concept = Assert.Single(concepts.Value);
+                Assert.Equal(unit.FarmId, concept.FarmId);
+                Assert.Equal(FarmGroupType.Individual, concept.FarmGroupKind);
             });
         }
     }
