@@ -215,5 +215,26 @@ namespace Lanlavik.Tests.SqlServer
                 Assert.Equal(FarmGroupType.Individual, concept.FarmGroupKind);
             });
         }
+
+        [Fact]
+        public void ACatalogueUpdateRenamesTheFarmsHealthReasonStronglyLinkedToIt()
+        {
+            AsClient(database =>
+            {
+                ProductionUnit unit = AddBreedingUnit();
+                Guid reasonId = Guid.NewGuid();
+                database.Scalar("INSERT INTO PO.HealthReason (DomainId, Id, FarmId, Name, Visible) VALUES (7, '" + reasonId + "', '" + unit.FarmId + "', 'Diarrhee', 1)");
+                var catalogueReason = new ImportRepositoryHealthReason { Id = Guid.NewGuid(), Code = "D1", NameResourceId = "HR_D1" };
+                var current = new ImportRepositoryHealthReasonLoaded { HealthReasons = { catalogueReason } };
+                current.Resources.Add(new ImportLocalizedResource { Id = "HR_D1", Country = "FR", Language = "fr", Text = "Diarrhee" });
+                var updated = new ImportRepositoryHealthReasonLoaded { HealthReasons = { catalogueReason } };
+                updated.Resources.Add(new ImportLocalizedResource { Id = "HR_D1", Country = "FR", Language = "fr", Text = "Diarrhee neonatale" });
+                var link = new ImportRepositoryConceptLink { RepositoryId = Guid.NewGuid(), RepositoryConceptId = catalogueReason.Id, DomainId = 7, ConceptId = reasonId, IsLocked = true };
+
+                Check(new ImportRepositoryHealthReasonManager().UpdateStrongLinks(current, updated, new List<ImportRepositoryConceptLink> { link }));
+
+                Assert.Equal("Diarrhee neonatale", database.Scalar("SELECT Name FROM PO.HealthReason WHERE Id = '" + reasonId + "'"));
+            });
+        }
     }
 }
