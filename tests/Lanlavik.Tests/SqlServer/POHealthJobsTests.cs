@@ -13,6 +13,7 @@ using Lanlavik.Porc.Core.Common.Repositories.Imports;
 using Lanlavik.Porc.Core.Common.Specifications;
 using Lanlavik.Porc.Core.Company;
 using Lanlavik.Porc.Core.Health;
+using Lanlavik.Porc.Core.Health.Exports;
 using Lanlavik.Porc.Core.Health.Inputs;
 using Lanlavik.Porc.Core.Health.Inputs.BreederHealthTreatments;
 using Lanlavik.Porc.Core.Health.Lists;
@@ -46,7 +47,7 @@ namespace Lanlavik.Tests.SqlServer
         private static ProductionUnit AddBreedingUnit()
         {
             var group = new FarmGroup { Id = Guid.NewGuid(), Name = "Groupe", FarmGroupType = FarmGroupType.Individual };
-            var farm = new Farm { Id = Guid.NewGuid(), FarmGroupId = group.Id, Name = "Ferme", IsActive = true, Address = new PostalAddress { Id = Guid.NewGuid(), CountryCodeISO = "FR" } };
+            var farm = new Farm { Id = Guid.NewGuid(), FarmGroupId = group.Id, Name = "Ferme", Activity = FarmActivity.BreedingPigProduction, IsActive = true, Address = new PostalAddress { Id = Guid.NewGuid(), CountryCodeISO = "FR" } };
             var unit = new ProductionUnit
             {
                 Id = Guid.NewGuid(), FarmId = farm.Id, Name = "Naisseur", SiteNumber = "FR35001", IsMain = true, IsActive = true,
@@ -60,7 +61,7 @@ namespace Lanlavik.Tests.SqlServer
         }
 
         /// <summary>A sow entered on the unit by the career initialisation screen (entered, then integrated); returns her id.</summary>
-        private static Guid AddSow(ProductionUnit unit, string registerNo)
+        private static Guid AddSow(ProductionUnit unit, string registerNo, bool farrowed = false)
         {
             var context = new POContext { FarmId = unit.FarmId, ProductionUnitId = unit.Id };
             var sow = new AnimalCareerInit
@@ -68,6 +69,14 @@ namespace Lanlavik.Tests.SqlServer
                 BreederId = Guid.NewGuid(), ProductionUnitId = unit.Id, RegisterNo = registerNo, AdditionalNo = "FR" + registerNo, Sex = Sex.Female, BirthDate = Entry.AddDays(-200),
                 EntryDate = Entry, EntryParity = 0, CoveringDate = Entry.AddDays(20), LastParity = 0,
             };
+            if (farrowed)
+            {
+                sow.FarrowingDate = Entry.AddDays(135);
+                sow.LivebornNumber = 14;
+                sow.WeaningDate = Entry.AddDays(163);
+                sow.WeanedNumber = 10;
+                sow.LastParity = 1;
+            }
             ICareerInitService careers = ServiceProviderHelper<ICareerInitService>.Instance;
             Check(careers.AddAnimalCareerInit(Specification.IFIP, context, sow));
             Check(careers.IntegrateAnimalCareerInits(Specification.IFIP, context, new List<Guid> { sow.BreederId }));
@@ -234,6 +243,30 @@ namespace Lanlavik.Tests.SqlServer
                 Check(new ImportRepositoryHealthReasonManager().UpdateStrongLinks(current, updated, new List<ImportRepositoryConceptLink> { link }));
 
                 Assert.Equal("Diarrhee neonatale", database.Scalar("SELECT Name FROM PO.HealthReason WHERE Id = '" + reasonId + "'"));
+            });
+        }
+
+        [Fact]
+        public void APigletTreatmentOfAPartlyWeanedLitterIsExportedWithThePigletsLeft()
+        {
+            AsClient(database =>
+            {
+                ProductionUnit unit;
+                BreederHealthTreatment treatment = AddSowAndProduct(database, out unit, Entry.AddDays(10));
+                Guid sowId = AddSow(unit, "102", true);
+                object farrowingId = database.Scalar("SELECT Id FROM PO.BreedingEvent WHERE BreederId = '" + sowId + "' AND Kind = '" + EnumHelper.GetDataValue(BreedingEventKind.Farrowing) + "'");
+                // 4 piglets weaned early (a partial weaning) ten days after the farrowing, then one treatment of the litter, its piglets not counted.
+                Guid partialWeaningId = Guid.NewGuid();
+                database.Scalar("INSERT INTO PO.BreedingEvent (DomainId, Id, EventDate, Kind, ProductionUnitId, Nature, Parity, BreederId, IsReal) SELECT 7, '" + partialWeaningId + "', '2026-05-30', '"
+                    + EnumHelper.GetDataValue(BreedingEventKind.Weaning) + "', ProductionUnitId, '" + EnumHelper.GetDataValue(BreedingEventNature.Partial_Weaning) + "', Parity, BreederId, 1 FROM PO.BreedingEvent WHERE Id = '" + farrowingId + "'");
+                database.Scalar("INSERT INTO PO.BreedingWeaning (DomainId, BreedingEventId, WeanedBy) VALUES (7, '" + partialWeaningId + "', 4)");
+                database.Scalar("INSERT INTO PO.PigletHealthTreatment (DomainId, Id, ProductionUnitId, BreedingEventId, VeterinaryProductId, TreatmentDate, TreatmentKind, WithdrawalPeriod, DoseLevel, HealthUnitId, AdministrationRouteId, Duration, MedicationInterval) VALUES (7, '"
+                    + Guid.NewGuid() + "', '" + unit.Id + "', '" + farrowingId + "', '" + treatment.VeterinaryProductId + "', '2026-06-01', 'C', 28, 2, 1, 'I', 3, 24)");
+
+                BusinessResult<ExportHealthData> exported = ExportHealthDal.LoadData(7, new ExportHealthLoadParameter { ProductionUnits = new List<Guid> { unit.Id } });
+
+                Check(exported);
+                Assert.Equal(10, Assert.Single(exported.Value.PigletHealthTreatments.Values).PigletNumber);
             });
         }
     }
