@@ -249,6 +249,44 @@ namespace Lanlavik.Tests.SqlServer
                 }
             }
         }
+
+        [Fact]
+        public void AnIntegratedProfileIsListedWithTheCountOfTheFarmGroupsUsingIt()
+        {
+            using (new Farm(typeof(POUserService), typeof(POProfileService), typeof(Lanlavik.Porc.Core.Company.FarmGroupService)))
+            {
+                var directory = new POUserDirectory();
+                BusinessResult domain;
+                directory.CreateDomain(new DomainDescription(DomainId) { Name = "Ferme" }, out domain);
+                UserDirectoryManager.LoadUserDirectoryService(directory);
+                try
+                {
+                    IPOProfileService profiles = ServiceProviderHelper<IPOProfileService>.Instance;
+                    IPOUserService users = ServiceProviderHelper<IPOUserService>.Instance;
+                    var profile = new POProfile { Id = Guid.NewGuid(), Name = "Integre", ProfileType = POProfileType.Integrated, FunctionsNames = new List<string> { "Breeding.Input" } };
+                    Assert.True(profiles.AddProfile(profile).IsSuccess);
+                    var group = new Lanlavik.Porc.Core.Company.FarmGroup { Id = Guid.NewGuid(), Name = "Groupe", FarmGroupType = Lanlavik.Porc.Core.Company.FarmGroupType.Individual, IntegratedProfileId = profile.Id };
+                    BusinessResult addedGroup = ServiceProviderHelper<Lanlavik.Porc.Core.Company.IFarmGroupService>.Instance.AddFarmGroup(group);
+                    Assert.True(addedGroup.IsSuccess, addedGroup.GetAllViolationMessages());
+                    foreach (string login in new[] { "jporcher", "mporcher" })
+                    {
+                        var user = new POUser { Id = Guid.NewGuid(), Login = login, LastName = "Porcher", NewPassword = "s3cret" };
+                        user.UserProfiles.Add(new POUserProfile { ProfileId = profile.Id, AccessAllProductionUnit = true });
+                        BusinessResult<Guid> created = users.AddUser(null, user);
+                        Assert.True(created.IsSuccess, created.GetAllViolationMessages());
+                    }
+
+                    // Two users share the profile, so the join holds two rows for its one farm group.
+                    POProfile listed = profiles.LoadProfiles(new Lanlavik.Porc.Core.Common.POContext()).Value.Single(p => p.Id == profile.Id);
+
+                    Assert.Equal(1, listed.NbUsers);
+                }
+                finally
+                {
+                    UserDirectoryManager.DirectoryService = null;
+                }
+            }
+        }
     
 
         [Fact]
