@@ -9,9 +9,11 @@ using Lanlavik.Porc.Core;
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Breeding.Batches;
 using Lanlavik.Porc.Core.Breeding.Exports;
+using Lanlavik.Porc.Core.Breeding.Filters;
 using Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings;
 using Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings.Readers;
 using Lanlavik.Porc.Core.Breeding.Inputs.CareerInit;
+using Lanlavik.Porc.Core.Breeding.Inputs.Coverings;
 using Lanlavik.Porc.Core.Breeding.Inputs.Ultrasonographies;
 using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Porc.Core.Breeding.Results;
@@ -50,7 +52,7 @@ namespace Lanlavik.Tests.SqlServer
         {
             typeof(FarmGroupService), typeof(FarmService), typeof(CareerInitService), typeof(SowSheetService), typeof(BatchService),
             typeof(PeriodResultService), typeof(ReturnAnalysisService), typeof(ImportDatabaseServiceStreaming), typeof(BreederService),
-            typeof(BreedingUltrasonographyService), typeof(PreferenceService), typeof(BreederDeletionService),
+            typeof(BreedingUltrasonographyService), typeof(PreferenceService), typeof(BreederDeletionService), typeof(BreedingCoveringService),
         };
 
         private static readonly DateTime Entry = new DateTime(2026, 1, 5);
@@ -289,6 +291,25 @@ namespace Lanlavik.Tests.SqlServer
                 Assert.Equal(sow.BreederId, member.BreederId);
                 Assert.Equal(Covering, member.CoveringDate);
                 Assert.Equal("B01", Assert.Single(batches.LoadBatchSchedule(Specification.IFIP, unit.Id, BatchPart.Batches).Value.Batches).Name);
+            });
+        }
+
+        [Fact]
+        public void ACoveringSentWithoutItsSowsGroupListIsSavedAgain()
+        {
+            AsClient(database =>
+            {
+                ProductionUnit unit = AddBreedingUnit();
+                AddSowCareer(unit, false);
+                Check(ServiceProviderHelper<IPreferenceService>.Instance.UpdatePreferenceBreedingLimit(new PreferenceLimit { CyclesMaxNumber = 12, CoveringsByParityMaxNumber = 3 }));
+                IBreedingCoveringService coverings = ServiceProviderHelper<IBreedingCoveringService>.Instance;
+                BusinessResult<BreedingCoveringLoaded> loaded = coverings.LoadBreedingCoverings(unit.Id, new FilterPeriod { DateFrom = Covering, DateTo = Covering });
+                Check(loaded);
+                BreedingCovering covering = Assert.Single(loaded.Value.Coverings);
+                // A covering deserialized without SowsGroupIds skips the constructor, so its list is null.
+                covering.SowsGroupIds = null;
+
+                Check(coverings.SaveBreedingCoverings(Specification.IFIP, unit.FarmId, unit.Id, new List<BreedingCovering>(), new List<BreedingCovering> { covering }, new List<BreedingCovering>()));
             });
         }
 
