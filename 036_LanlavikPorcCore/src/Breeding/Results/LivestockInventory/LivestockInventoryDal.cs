@@ -197,7 +197,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.LivestockInventory
                                 animal.AdditionalNo = reader.GetStringValue("AdditionalNo");
                                 animal.EarTagNo = reader.GetStringValue("EarTagNo");
                                 animal.Sex = EnumHelper.GetValueOfEnum<Sex>(reader.GetStringValue("Sex"));
-                                animal.BirthDate = reader.GetValue<DateTime>("BirthDate");
+                                animal.BirthDate = reader.GetNullableValue<DateTime>("BirthDate");
                                 if (animal.BirthDate.HasValue)
                                     animal.InventoryAge = filter.Date.Subtract(animal.BirthDate.Value).Days;
                                 animal.BreedId = reader.GetNullableValue<Guid>("BreedId");
