@@ -38,6 +38,7 @@ using Lanlavik.ServiceModel;
 using Lanlavik.ServiceModel.Configuration;
 using Lanlavik.Tests.PorcClient;
 using Xunit;
+using Lanlavik.Porc.Core.Breeding.Logs.Entries;
 
 namespace Lanlavik.Tests.SqlServer
 {
@@ -53,6 +54,7 @@ namespace Lanlavik.Tests.SqlServer
             typeof(FarmGroupService), typeof(FarmService), typeof(CareerInitService), typeof(SowSheetService), typeof(BatchService),
             typeof(PeriodResultService), typeof(ReturnAnalysisService), typeof(ImportDatabaseServiceStreaming), typeof(BreederService),
             typeof(BreedingUltrasonographyService), typeof(PreferenceService), typeof(BreederDeletionService), typeof(BreedingCoveringService),
+            typeof(LogBreedingEntryService),
         };
 
         private static readonly DateTime Entry = new DateTime(2026, 1, 5);
@@ -179,6 +181,25 @@ namespace Lanlavik.Tests.SqlServer
                 Check(kept);
                 Assert.Equal(used.Id, Assert.Single(kept.Value));
                 Assert.Equal(values, DefaultValueDal.Load(7, null, used.Id, null, null, DefaultValueConceptKind.User, "PeriodResult").Value);
+            });
+        }
+
+        [Fact]
+        public void ASowEnteredWithoutABirthDateIsListedInTheEntryLogAtAgeZero()
+        {
+            AsClient(database =>
+            {
+                ProductionUnit unit = AddBreedingUnit();
+                AnimalCareerInit sow = AddSowCareer(unit);
+                // A breeder whose birth date is unknown (the column is nullable).
+                database.Scalar("UPDATE PO.Breeder SET BirthDate = NULL WHERE Id = '" + sow.BreederId + "'");
+                BusinessResult<List<LogBreedingEntry>> log = ServiceProviderHelper<ILogBreedingEntryService>.Instance.LoadLogBreedingEntries(
+                    new FilterLogBreedingEntry { ProductionUnitIds = new List<Guid> { unit.Id } });
+
+                Check(log);
+                LogBreedingEntry entry = log.Value.Single(item => item.BreederId == sow.BreederId);
+                Assert.Null(entry.BirthDate);
+                Assert.Equal(0, entry.EntryAge);
             });
         }
 
