@@ -39,6 +39,7 @@ using Lanlavik.ServiceModel.Configuration;
 using Lanlavik.Tests.PorcClient;
 using Xunit;
 using Lanlavik.Porc.Core.Breeding.Logs.Entries;
+using Lanlavik.Porc.Core.Breeding.Lists;
 
 namespace Lanlavik.Tests.SqlServer
 {
@@ -54,7 +55,7 @@ namespace Lanlavik.Tests.SqlServer
             typeof(FarmGroupService), typeof(FarmService), typeof(CareerInitService), typeof(SowSheetService), typeof(BatchService),
             typeof(PeriodResultService), typeof(ReturnAnalysisService), typeof(ImportDatabaseServiceStreaming), typeof(BreederService),
             typeof(BreedingUltrasonographyService), typeof(PreferenceService), typeof(BreederDeletionService), typeof(BreedingCoveringService),
-            typeof(LogBreedingEntryService),
+            typeof(LogBreedingEntryService), typeof(CullingCauseService),
         };
 
         private static readonly DateTime Entry = new DateTime(2026, 1, 5);
@@ -200,6 +201,23 @@ namespace Lanlavik.Tests.SqlServer
                 LogBreedingEntry entry = log.Value.Single(item => item.BreederId == sow.BreederId);
                 Assert.Null(entry.BirthDate);
                 Assert.Equal(0, entry.EntryAge);
+            });
+        }
+
+        [Fact]
+        public void ACullingCauseCodeImportedTwiceWithoutRepositoryIsCreatedOnce()
+        {
+            AsClient(database =>
+            {
+                ProductionUnit unit = AddBreedingUnit();
+                ICullingCauseService causes = ServiceProviderHelper<ICullingCauseService>.Instance;
+                BusinessResult<Dictionary<string, List<Guid>>> imported = causes.ImportCullingCauses(unit.FarmId, null, new List<string> { "ZZ", "ZZ" }, "fr", "FR", true);
+
+                Check(imported);
+                Guid id = Assert.Single(imported.Value["ZZ"]);
+                BusinessResult<List<CullingCause>> loaded = causes.LoadCullingCauses(unit.FarmId, CullingCausePart.None);
+                Check(loaded);
+                Assert.Equal(id, Assert.Single(loaded.Value, item => item.Code == "ZZ").Id);
             });
         }
 
