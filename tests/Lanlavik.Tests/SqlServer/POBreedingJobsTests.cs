@@ -286,6 +286,27 @@ namespace Lanlavik.Tests.SqlServer
         }
 
         [Fact]
+        public void ASowsUltrasonographyIsReplacedByAnotherInOneSave()
+        {
+            AsClient(database =>
+            {
+                ProductionUnit unit = AddBreedingUnit();
+                AnimalCareerInit sow = AddSowCareer(unit, false);
+                IBreedingUltrasonographyService scans = ServiceProviderHelper<IBreedingUltrasonographyService>.Instance;
+                Func<int, BreedingUltrasonography> scanOn = day => new BreedingUltrasonography { Id = Guid.NewGuid(), BreederId = sow.BreederId, UltrasonographyDate = Covering.AddDays(day), UltrasonographyResult = BreedingEventNature.PositiveUltrasonography,
+                    RemarkValues = new RemarkValues { ConceptKind = RemarkConceptKind.Breeding_Ultrasonography, SubConceptKind = RemarkSubConceptKind.Breeding_Ultrasonography_Ultrasonography } };
+                BreedingUltrasonography first = scanOn(28), second = scanOn(35);
+                Check(scans.Save(Specification.IFIP, unit.FarmId, unit.Id, new List<BreedingUltrasonography> { first }, new List<BreedingUltrasonography>(), new List<BreedingUltrasonography>()));
+
+                BusinessResult<BreedingUltrasonographySaved> saved = scans.Save(Specification.IFIP, unit.FarmId, unit.Id,
+                    new List<BreedingUltrasonography> { second }, new List<BreedingUltrasonography>(), new List<BreedingUltrasonography> { first });
+
+                Check(saved);
+                Assert.Equal(second.Id, ServiceProviderHelper<ISowSheetService>.Instance.LoadSow(unit.FarmId, sow.BreederId).Value.BreedingEvents.OfType<SowSheetBreedingUltrasonography>().Single().Id);
+            });
+        }
+
+        [Fact]
         public void ABreedingLimitSavedForTheDomainIsReadBackAndChecksTheSowsUltrasonography()
         {
             AsClient(database =>
