@@ -34,5 +34,25 @@ namespace Lanlavik.Tests.Porc
             Assert.Equal(202403, crushedInMarch.Group);
             Assert.Equal(16.6m, crushedInMarch.Rate);
         }
+
+        // By batch: the 2 piglets crushed in a litter of 12 of batch "B10" give the batch a rate of 16.6.
+        [Fact]
+        public void DeathRateByBatch()
+        {
+            var crushed = new PigletMortalityAnalysisAnimal
+            {
+                BreederId = Guid.NewGuid(), BreedingEventId = Guid.NewGuid(), Parity = 1, FarrowingDate = new DateTime(2024, 3, 4), TotalLiveBorn = 12, TotalDead = 2,
+                BatchId = Guid.NewGuid(), BatchName = "B10", BatchEventDate = new DateTime(2024, 3, 1),
+                PigletMortalityId = Guid.NewGuid(), PigletMortalityCause = "Crushed", PigletMortalityNumber = 2, PigletMortalityAge = 2, PigletMortalityDate = new DateTime(2024, 3, 6)
+            };
+            var changes = new List<PigletMortalityAnalysisDetail>();
+            PigletMortalityAnalysisRule.ComputePigletMortalityAnalyses("FR", new List<PigletMortalityAnalysisAnimal> { crushed },
+                new PreferencePigletMortality { MaxAgeGroup1 = 3, MaxAgeGroup2 = 7 }, null, null, true,
+                new List<PigletMortalityAnalysisResult>(), new List<PigletMortalityAnalysisDetail>(), changes, new List<PigletMortalityAnalysisDetail>(), new List<PigletMortalityAnalysisDetail>(), new List<PigletMortalityAnalysisDetail>());
+
+            var batch = changes.Single(item => item.PigletMortalityCause == "Crushed");
+            Assert.Equal("B10", batch.GroupName);
+            Assert.Equal(16.6m, batch.Rate);
+        }
     }
 }
