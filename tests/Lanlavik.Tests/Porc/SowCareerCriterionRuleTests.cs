@@ -32,5 +32,23 @@ namespace Lanlavik.Tests.Porc
 
             Assert.Equal((decimal?)expectedAverage, career.WeanedByWeightAverageValue);
         }
+
+        // A litter of 3 still born and no live piglet leaves the loss rates empty (it gave a division by zero).
+        [Fact]
+        public void LitterWithoutLiveBornHasNoLossRate()
+        {
+            var events = SowLitter.Events();
+            var farrowing = events.OfType<SowCareerResultBreedingFarrowing>().Single();
+            farrowing.LivebornNumber = 0;
+            farrowing.StillbornNumber = 3;
+            farrowing.TotalBornNumber = 3;
+            events.OfType<SowCareerResultBreedingWeaning>().Single().WeanedByNumber = 0;
+            var counters = SowCareerCriterionRule.CalculationCareerCriteriaCounters(events, SowLitter.Entry.AddDays(250), 125, 35, 35, true);
+            var career = SowCareerCriterionRule.CalculationCareerResults(counters).Values.Single(item => item.Parity == 0);
+
+            Assert.Equal(0m, career.LivebornByParity);
+            Assert.Null(career.EarlyLossRateOnLiveBorn);
+            Assert.Null(career.LossRateOnLiveBorn);
+        }
     }
 }
