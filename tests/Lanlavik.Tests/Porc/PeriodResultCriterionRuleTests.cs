@@ -29,5 +29,18 @@ namespace Lanlavik.Tests.Porc
             Assert.Equal(11m, result.NumberWeaningWeanedByPerWeaning);
             Assert.Equal(8.33m, decimal.Round(result.LossPercentageOnLiveBorn.Value, 2));
         }
+
+        // Results per parity over a period that ends before the first weaning: parities 1 and 2 have a weaning share of 0.
+        [Fact]
+        public void PeriodWithoutWeaningByParity()
+        {
+            DateTime today = SowLitter.Entry.AddDays(250);
+            var semiElaborated = PeriodResultCriterionRule.CalculationOfSemiElaboratedG3TCriteria(
+                new Dictionary<Guid, DateTime?> { { SowLitter.ProductionUnitId, today } }, SowLitter.Events(), today, SowLitter.Entry, SowLitter.Entry.AddDays(160),
+                BreedingCalculationKind.IFIP, 2, 35, 150, 100, 35, new Dictionary<Guid, int>(), new Dictionary<Guid, BatchesManagementMode>());
+            var results = PeriodResultCriterionRule.CalculationG3TPeriodResults(semiElaborated, new Specification { BreedingCalculation = BreedingCalculationKind.IFIP });
+
+            Assert.Equal(new decimal?[] { 0m, 0m }, results.Where(item => item.Classe == "01" || item.Classe == "02").Select(item => item.RankNWeaningsRate));
+        }
     }
 }
