@@ -40,6 +40,7 @@ using Lanlavik.Tests.PorcClient;
 using Xunit;
 using Lanlavik.Porc.Core.Breeding.Logs.Entries;
 using Lanlavik.Porc.Core.Breeding.Lists;
+using Lanlavik.Porc.Core.Breeding.Reports.Lookups;
 
 namespace Lanlavik.Tests.SqlServer
 {
@@ -55,7 +56,7 @@ namespace Lanlavik.Tests.SqlServer
             typeof(FarmGroupService), typeof(FarmService), typeof(CareerInitService), typeof(SowSheetService), typeof(BatchService),
             typeof(PeriodResultService), typeof(ReturnAnalysisService), typeof(ImportDatabaseServiceStreaming), typeof(BreederService),
             typeof(BreedingUltrasonographyService), typeof(PreferenceService), typeof(BreederDeletionService), typeof(BreedingCoveringService),
-            typeof(LogBreedingEntryService), typeof(CullingCauseService),
+            typeof(LogBreedingEntryService), typeof(CullingCauseService), typeof(BreedingReportListService),
         };
 
         private static readonly DateTime Entry = new DateTime(2026, 1, 5);
@@ -79,7 +80,7 @@ namespace Lanlavik.Tests.SqlServer
         }
 
         /// <summary>A sow's career on the unit (entry, covering, farrowing, weaning), entered and integrated as the career initialisation screen does.</summary>
-        private static AnimalCareerInit AddSowCareer(ProductionUnit unit, bool farrowed = true)
+        private static AnimalCareerInit AddSowCareer(ProductionUnit unit, bool farrowed = true, Action<AnimalCareerInit> change = null)
         {
             var context = new POContext { FarmId = unit.FarmId, ProductionUnitId = unit.Id };
             var sow = new AnimalCareerInit
@@ -92,6 +93,10 @@ namespace Lanlavik.Tests.SqlServer
             {
                 sow.FarrowingDate = sow.WeaningDate = null;
                 sow.LivebornNumber = sow.StillbornNumber = sow.WeanedNumber = null;
+            }
+            if (change != null)
+            {
+                change(sow);
             }
             ICareerInitService careers = ServiceProviderHelper<ICareerInitService>.Instance;
             Check(careers.AddAnimalCareerInit(Specification.IFIP, context, sow));
@@ -370,6 +375,37 @@ namespace Lanlavik.Tests.SqlServer
                 covering.SowsGroupIds = null;
 
                 Check(coverings.SaveBreedingCoverings(Specification.IFIP, unit.FarmId, unit.Id, new List<BreedingCovering>(), new List<BreedingCovering> { covering }, new List<BreedingCovering>()));
+            });
+        }
+
+        [Fact]
+        public void TheSowsToCoverReportPagesThroughEverySow()
+        {
+            AsClient(database =>
+            {
+                ProductionUnit unit = AddBreedingUnit();
+                // The sow weaned first comes first in the report's order but has the greater id.
+                AnimalCareerInit first = AddSowCareer(unit, change: sow => sow.BreederId = new Guid("99999999-9999-9999-9999-999999999999"));
+                AnimalCareerInit second = AddSowCareer(unit, change: sow =>
+                {
+                    sow.BreederId = new Guid("11111111-1111-1111-1111-111111111111");
+                    sow.RegisterNo = "102";
+                    sow.AdditionalNo = "FR1235";
+                    sow.WeaningDate = sow.WeaningDate.Value.AddDays(7);
+                });
+                var read = new List<Guid>();
+                Guid? key = null;
+                do
+                {
+                    // One sow a page, each next page asked with the key of the previous one.
+                    PaginatedBusinessResult<Guid?, List<BreedingReportSowToCover>> page = ServiceProviderHelper<IBreedingReportListService>.Instance.LoadSowsToCover(unit.Id, 1, key);
+                    Check(page);
+                    read.AddRange(page.Value.Select(s => s.Id));
+                    key = page.NextKey;
+                }
+                while (key != null);
+
+                Assert.Equal(new[] { first.BreederId, second.BreederId }.OrderBy(id => id), read.OrderBy(id => id));
             });
         }
 
