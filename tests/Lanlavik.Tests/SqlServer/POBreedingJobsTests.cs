@@ -41,6 +41,9 @@ using Xunit;
 using Lanlavik.Porc.Core.Breeding.Logs.Entries;
 using Lanlavik.Porc.Core.Breeding.Lists;
 using Lanlavik.Porc.Core.Breeding.Reports.Lookups;
+using Lanlavik.Porc.Core.Breeding.Inputs.ArtificialWeanings;
+using Lanlavik.Porc.Core.Breeding.Logs.Weanings;
+using Lanlavik.Porc.Core.Breeding.NursingRobots;
 
 namespace Lanlavik.Tests.SqlServer
 {
@@ -57,6 +60,7 @@ namespace Lanlavik.Tests.SqlServer
             typeof(PeriodResultService), typeof(ReturnAnalysisService), typeof(ImportDatabaseServiceStreaming), typeof(BreederService),
             typeof(BreedingUltrasonographyService), typeof(PreferenceService), typeof(BreederDeletionService), typeof(BreedingCoveringService),
             typeof(LogBreedingEntryService), typeof(CullingCauseService), typeof(BreedingReportListService),
+            typeof(NursingRobotService), typeof(LogBreedingWeaningService),
         };
 
         private static readonly DateTime Entry = new DateTime(2026, 1, 5);
@@ -406,6 +410,30 @@ namespace Lanlavik.Tests.SqlServer
                 while (key != null);
 
                 Assert.Equal(new[] { first.BreederId, second.BreederId }.OrderBy(id => id), read.OrderBy(id => id));
+            });
+        }
+
+        [Fact]
+        public void TheWeaningLogFilteredByOperatorLeavesOutArtificialWeanings()
+        {
+            AsClient(database =>
+            {
+                ProductionUnit unit = AddBreedingUnit();
+                var robot = new NursingRobot { Id = Guid.NewGuid(), Code = "R1", Name = "Robot", Visible = true };
+                Check(ServiceProviderHelper<INursingRobotService>.Instance.AddNursingRobot(unit.Id, robot));
+                var weaning = new ArtificialWeaning { Id = Guid.NewGuid(), NursingRobotId = robot.Id, AdoptionDate = Covering, WeaningDate = Covering.AddDays(28), AdoptedNumber = 10, WeanedByNumber = 10, WeanedAverageAge = 28 };
+                // The weaning service reads the installed licence's preferences (none can be installed here): its DAL.
+                Check(ArtificialWeaningDal.AddArtificialWeaning(7, unit.Id, weaning));
+                ILogBreedingWeaningService logs = ServiceProviderHelper<ILogBreedingWeaningService>.Instance;
+                var filter = new FilterLogBreedingWeaning { ProductionUnitIds = new List<Guid> { unit.Id } };
+                Assert.Equal(weaning.Id, Assert.Single(logs.LoadLogBreedingWeanings(filter).Value).Id);
+
+                // An artificial weaning has no operator, so a log of one operator's weanings leaves it out.
+                filter.OperatorThirdIds = new List<Guid> { Guid.NewGuid() };
+                BusinessResult<List<LogBreedingWeaning>> byOperator = logs.LoadLogBreedingWeanings(filter);
+
+                Check(byOperator);
+                Assert.Empty(byOperator.Value);
             });
         }
 
