@@ -408,7 +408,7 @@ namespace Lanlavik.Porc.Core.Common.ImportDatabases
 						record.SetString(index, value);
 						break;
 					case SqlDbType.Real:
-						record.SetDouble(index, System.Convert.ToDouble(value, CultureInfo.InvariantCulture));
+						record.SetFloat(index, System.Convert.ToSingle(value, CultureInfo.InvariantCulture));
 						break;
 					case SqlDbType.UniqueIdentifier:
 						record.SetGuid(index, new Guid(value));
@@ -454,10 +454,7 @@ namespace Lanlavik.Porc.Core.Common.ImportDatabases
 							tableDefinition.Add(new SqlMetaData(column.Name, column.DataType, SqlMetaData.Max));
 						}
 					}
-					else if (column.DataType == SqlDbType.Decimal ||
-						column.DataType == SqlDbType.Real ||
-						column.DataType == SqlDbType.Money ||
-						column.DataType == SqlDbType.SmallMoney)
+					else if (column.DataType == SqlDbType.Decimal)
 					{
 						tableDefinition.Add(new SqlMetaData(column.Name, column.DataType, column.Precision, column.Scale));
 					}
