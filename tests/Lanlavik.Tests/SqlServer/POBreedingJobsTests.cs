@@ -12,14 +12,21 @@ using Lanlavik.Porc.Core.Breeding.Exports;
 using Lanlavik.Porc.Core.Breeding.Filters;
 using Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings;
 using Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings.Readers;
+using Lanlavik.Porc.Core.Breeding.Inputs.ArtificialWeanings;
 using Lanlavik.Porc.Core.Breeding.Inputs.CareerInit;
 using Lanlavik.Porc.Core.Breeding.Inputs.Coverings;
 using Lanlavik.Porc.Core.Breeding.Inputs.Ultrasonographies;
+using Lanlavik.Porc.Core.Breeding.Lists;
+using Lanlavik.Porc.Core.Breeding.Logs.Entries;
+using Lanlavik.Porc.Core.Breeding.Logs.Weanings;
+using Lanlavik.Porc.Core.Breeding.NursingRobots;
 using Lanlavik.Porc.Core.Breeding.Preferences;
+using Lanlavik.Porc.Core.Breeding.Reports.Lookups;
 using Lanlavik.Porc.Core.Breeding.Results;
 using Lanlavik.Porc.Core.Breeding.Results.PeriodResults;
 using Lanlavik.Porc.Core.Breeding.Results.ReturnAnalyses;
 using Lanlavik.Porc.Core.Breeding.SowSheets;
+using Lanlavik.Porc.Core.Breeding.SowsGroups;
 using Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Common.ImportDatabases;
@@ -38,12 +45,6 @@ using Lanlavik.ServiceModel;
 using Lanlavik.ServiceModel.Configuration;
 using Lanlavik.Tests.PorcClient;
 using Xunit;
-using Lanlavik.Porc.Core.Breeding.Logs.Entries;
-using Lanlavik.Porc.Core.Breeding.Lists;
-using Lanlavik.Porc.Core.Breeding.Reports.Lookups;
-using Lanlavik.Porc.Core.Breeding.Inputs.ArtificialWeanings;
-using Lanlavik.Porc.Core.Breeding.Logs.Weanings;
-using Lanlavik.Porc.Core.Breeding.NursingRobots;
 
 namespace Lanlavik.Tests.SqlServer
 {
@@ -60,7 +61,7 @@ namespace Lanlavik.Tests.SqlServer
             typeof(PeriodResultService), typeof(ReturnAnalysisService), typeof(ImportDatabaseServiceStreaming), typeof(BreederService),
             typeof(BreedingUltrasonographyService), typeof(PreferenceService), typeof(BreederDeletionService), typeof(BreedingCoveringService),
             typeof(LogBreedingEntryService), typeof(CullingCauseService), typeof(BreedingReportListService),
-            typeof(NursingRobotService), typeof(LogBreedingWeaningService),
+            typeof(NursingRobotService), typeof(LogBreedingWeaningService), typeof(SowsGroupService),
         };
 
         private static readonly DateTime Entry = new DateTime(2026, 1, 5);
@@ -462,6 +463,26 @@ namespace Lanlavik.Tests.SqlServer
                 Check(analysis);
                 Assert.Equal(new decimal?[] { 1, 1, 0 }, new[] { Result.ReturnAnalysisCoveringNumber, Result.ReturnAnalysisQualifiedCoveringNumber, Result.ReturnAnalysisCoveringOnCoveringNumber }
                     .Select(id => analysis.Value.CoveringAnalysisResults.Single(r => r.CriteriaId == id).Number).ToArray());
+            });
+        }
+
+        [Fact]
+        public void ASowsGroupWhoseNewMembersAreRefusedKeepsItsSows()
+        {
+            AsClient(database =>
+            {
+                ProductionUnit unit = AddBreedingUnit();
+                AnimalCareerInit sow = AddSowCareer(unit);
+                var group = new SowsGroup { Id = Guid.NewGuid(), ProductionUnitId = unit.Id, Code = "G1", Name = "Groupe 1", SowsGroupType = SowsGroupType.Normal, IsActive = true,
+                    SowsGroupSows = new List<SowsGroupSow> { new SowsGroupSow { Id = sow.BreederId } } };
+                ISowsGroupService groups = ServiceProviderHelper<ISowsGroupService>.Instance;
+                Check(groups.AddSowsGroup(group));
+
+                // The replacing list holds a sow the unit does not know: the add is refused, so the clear before it must not stay.
+                BusinessResult replaced = groups.AddSowsOfSowsGroup(unit.Id, group.Id, new List<SowsGroupSow> { new SowsGroupSow { Id = Guid.NewGuid() } }, false);
+
+                Assert.False(replaced.IsSuccess);
+                Assert.Equal(sow.BreederId, Assert.Single(groups.LoadSowsGroup(group.Id).Value.SowsGroupSows).Id);
             });
         }
 
