@@ -116,8 +116,8 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.CareerInit
         }
         
         /// <summary>
-        /// Maps one reader row to an entity. BirthDate and EntryDate are read as non-nullable, so
-        /// every stored row is expected to have them. The column BoarBreederId feeds the BoarId
+        /// Maps one reader row to an entity. EntryDate is read as non-nullable, so every stored row
+        /// is expected to have it; BirthDate is optional. The column BoarBreederId feeds the BoarId
         /// property. Sex is stored as its data value and parsed back here, the counterpart of
         /// EnumHelper.GetDataValue used when writing.
         /// </summary>
@@ -127,7 +127,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.CareerInit
             {
                 BreederId = dataReader.GetGuidValue("BreederId"),
                 RegisterNo = dataReader.GetStringValue("RegisterNo"),
-                BirthDate = dataReader.GetValue<DateTime>("BirthDate"),
+                BirthDate = dataReader.GetNullableValue<DateTime>("BirthDate"),
                 BirthThirdId = dataReader.GetNullableValue<Guid>("BirthThirdId"),
                 AdditionalNo = dataReader.GetStringValue("AdditionalNo"),
                 EntryDate = dataReader.GetValue<DateTime>("EntryDate"),
