@@ -487,6 +487,26 @@ namespace Lanlavik.Tests.SqlServer
         }
 
         [Fact]
+        public void ASowsCareerInitialisedWithoutABirthDateIsIntegrated()
+        {
+            AsClient(database =>
+            {
+                ProductionUnit unit = AddBreedingUnit();
+                var context = new POContext { FarmId = unit.FarmId, ProductionUnitId = unit.Id };
+                // The birth date is optional on the career initialisation screen: a sow entered and covered, born on an unknown date.
+                var sow = new AnimalCareerInit { BreederId = Guid.NewGuid(), ProductionUnitId = unit.Id, RegisterNo = "102", AdditionalNo = "FR1235", Sex = Sex.Female, EntryDate = Entry, EntryParity = 0, CoveringDate = Covering, LastParity = 1 };
+                ICareerInitService careers = ServiceProviderHelper<ICareerInitService>.Instance;
+                Check(careers.AddAnimalCareerInit(Specification.IFIP, context, sow));
+
+                Check(careers.IntegrateAnimalCareerInits(Specification.IFIP, context, new List<Guid> { sow.BreederId }));
+                BusinessResult<SowSheet> sheet = ServiceProviderHelper<ISowSheetService>.Instance.LoadSow(unit.FarmId, sow.BreederId);
+
+                Check(sheet);
+                Assert.Equal(Covering, Assert.Single(sheet.Value.BreedingEvents, e => e.Kind == BreedingEventKind.Covering).EventDate);
+            });
+        }
+
+        [Fact]
         public void ASowIsExportedToABreedingFileAndImportedBackIntoAnotherFarm()
         {
             AsClient(database =>
