@@ -298,26 +298,24 @@ namespace Lanlavik.Porc.Core.Administration
 					// If the load failed, Value is null, so the loop runs only when the merged
 					// result is still a success.
 					if (result.IsSuccess)
+					foreach (POUserProfile userProfile in portFolioUnitsResult.Value.Keys)
 					{
-						foreach (POUserProfile userProfile in portFolioUnitsResult.Value.Keys)
+						foreach (PortFolio portFolio in portFolios)
 						{
-							foreach (PortFolio portFolio in portFolios)
+							// Rows with no profile come from the LEFT JOIN, for a user with no
+							// UserProfile. They never receive units and keep whatever list
+							// PortFolio sets by default.
+							if (portFolio.UserProfile.ProfileId.HasValue
+							    && GuidHelper.IsEqual(portFolio.UserProfile.UserId, userProfile.UserId)
+							    && GuidHelper.IsEqual(portFolio.UserProfile.ProfileId, userProfile.ProfileId))
 							{
-								// Rows with no profile come from the LEFT JOIN, for a user with no
-								// UserProfile. They never receive units and keep whatever list
-								// PortFolio sets by default.
-								if (portFolio.UserProfile.ProfileId.HasValue
-								    && GuidHelper.IsEqual(portFolio.UserProfile.UserId, userProfile.UserId)
-								    && GuidHelper.IsEqual(portFolio.UserProfile.ProfileId, userProfile.ProfileId))
-								{
-									// Matching portfolios share the same list instance from the
-									// dictionary, not a copy.
-									portFolio.ProductionUnitIds = portFolioUnitsResult.Value[userProfile];
+								// Matching portfolios share the same list instance from the
+								// dictionary, not a copy.
+								portFolio.ProductionUnitIds = portFolioUnitsResult.Value[userProfile];
 								
-									if (result.HasViolations())
-									{
-										break;
-									}
+								if (result.HasViolations())
+								{
+									break;
 								}
 							}
 						}

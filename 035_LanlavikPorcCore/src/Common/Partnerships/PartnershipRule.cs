@@ -37,35 +37,35 @@ namespace Lanlavik.Porc.Core.Common.Partnerships
             object implementation = null;
             lock (_cacheLock)
             {
-                // A cached entry is returned even when it is null. A partnership without a class name
-                // is therefore never looked up again.
-                if (_implementationCache.ContainsKey(partnership.Id))
+            // A cached entry is returned even when it is null. A partnership without a class name
+            // is therefore never looked up again.
+            if (_implementationCache.ContainsKey(partnership.Id))
+            {
+                implementation = _implementationCache[partnership.Id];
+            }
+            else
+            {
+                // With no class name, null is cached and returned instead of an exception.
+                if (!string.IsNullOrEmpty(partnership.ImplementationClassName))
                 {
-                    implementation = _implementationCache[partnership.Id];
-                }
-                else
-                {
-                    // With no class name, null is cached and returned instead of an exception.
-                    if (!string.IsNullOrEmpty(partnership.ImplementationClassName))
+                    // The class name must be resolvable by Type.GetType. This means it must be
+                    // assembly-qualified unless the type is in the calling assembly or mscorlib.
+                    Type implementationType = Type.GetType(partnership.ImplementationClassName);
+                    if (implementationType != null)
                     {
-                        // The class name must be resolvable by Type.GetType. This means it must be
-                        // assembly-qualified unless the type is in the calling assembly or mscorlib.
-                        Type implementationType = Type.GetType(partnership.ImplementationClassName);
-                        if (implementationType != null)
-                        {
-                            // The implementation type needs a public parameterless constructor.
-                            implementation = Activator.CreateInstance(implementationType);
-                        }
-                        else
-                        {
-                            // An unresolved type is not cached, so the next call retries the lookup.
-                            throw new TypeAccessException(
-                                string.Format(CultureInfo.InvariantCulture, "Cannot find {0} type", partnership.ImplementationClassName));
-                        }
+                        // The implementation type needs a public parameterless constructor.
+                        implementation = Activator.CreateInstance(implementationType);
                     }
-
-                    _implementationCache.Add(partnership.Id, implementation);
+                    else
+                    {
+                        // An unresolved type is not cached, so the next call retries the lookup.
+                        throw new TypeAccessException(
+                            string.Format(CultureInfo.InvariantCulture, "Cannot find {0} type", partnership.ImplementationClassName));
+                    }
                 }
+
+                _implementationCache.Add(partnership.Id, implementation);
+            }
             }
 
             return implementation;

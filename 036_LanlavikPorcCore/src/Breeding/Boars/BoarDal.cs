@@ -748,8 +748,8 @@ namespace Lanlavik.Porc.Core.Breeding.Boars
                             // BirthDate.Value assumes the boar has a birth date, which is expected
                             // to be checked before this call. A missing minimum age counts as 0
                             // days and a missing maximum age is not checked. Example: birth on 1
-                            // Jan 2020 with a 150-day minimum gives 30 May 2020, so an entry on
-                            // 29 May 2020 is refused.
+                            // Jan 2020 with a 150-day minimum gives 30
+                            // May 2020, so an entry on 29 May 2020 is refused.
                             if ((entryDate != null) && DateHelper.IsGreaterThan(boar.BirthDate.Value.AddDays(preferenceLimit.BreederEntryAgeMin ?? 0), entryDate.Value))
                             {
                                 result.AddError(() => boar.BirthDate, BusinessErrorKindsCore.BoarAI.BirthDateInvalid, "Core.Breeding.Boars.Errors.EntryAgeMin", preferenceLimit.BreederEntryAgeMin);
