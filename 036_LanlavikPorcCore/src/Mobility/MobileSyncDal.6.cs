@@ -364,7 +364,7 @@ namespace Lanlavik.Porc.Core.Mobility
 						records.Add(newRow);
 					}
 				}
-				sqlParameter.Value = records;
+				sqlParameter.Value = records.Count > 0 ? records : null;
 			}
 			else
 			{
