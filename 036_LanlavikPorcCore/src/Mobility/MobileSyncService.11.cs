@@ -129,7 +129,7 @@ namespace Lanlavik.Porc.Core.Mobility
                 }
 
                 //Si aucune date de saillie calculée, on compte sur le nb de jours de date max de mise bas pour retirer la durée inverse de gestation
-                if (coveringDateMin.IsEqualTo(DateTime.MaxValue))
+                if (coveringDateMin.IsEqualTo(DateTime.MaxValue) && !(farrowingDateMin.IsEqualTo(DateTime.MaxValue) && weaningDateMin.IsEqualTo(DateTime.MaxValue)))
                 {
                     //En l'absence de mise bas on prend l'inverse du nb de jours d'âge max des porcelets
                     DateTime coveringReferenceDate = farrowingDateMin.IsEqualTo(DateTime.MaxValue) ? weaningDateMin.AddDays(-(preferenceLimit.WeaningPigletsAgeMax ?? 0)) : farrowingDateMin;
@@ -138,11 +138,11 @@ namespace Lanlavik.Porc.Core.Mobility
                 }
 
                 //Si aucune date de mise bas calculée, on compte sur le nb de jours de date min de saillie pour ajouter la durée de gestation
-                if (farrowingDateMin.IsEqualTo(DateTime.MaxValue))
+                if (farrowingDateMin.IsEqualTo(DateTime.MaxValue) && !coveringDateMin.IsEqualTo(DateTime.MaxValue))
                     farrowingDateMin = coveringDateMin.AddDays(preferenceLimit.CoveringFarrowingIntervalMin ?? 0); //Date Limite Mise Bas
 
                 //Si aucune date de sevrage calculée, on compte sur le nb d'âge min des porcelets pour ajouter cet âge à la dernière date de mise bas
-                if (weaningDateMin.IsEqualTo(DateTime.MaxValue))
+                if (weaningDateMin.IsEqualTo(DateTime.MaxValue) && !farrowingDateMin.IsEqualTo(DateTime.MaxValue))
                     weaningDateMin = farrowingDateMin.AddDays(BreederRule.WeaningPigletsAgeMin); //Date Limite Sevrage
 
                 //On ramène les dates limites pour toutes les sources, et si aucun truie on ramène tout
