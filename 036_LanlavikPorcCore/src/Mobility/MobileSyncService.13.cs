@@ -321,16 +321,16 @@ namespace Lanlavik.Porc.Core.Mobility
                 }
 
                 // Mise à jour des numéros boucles
-                if (result.IsSuccess && VersionHelper.CompareTo(new Version(mobileData.Version), new Version(1, 60), 2) >= 0)
+                if (result.IsSuccess && mobileData.Livestocks != null && VersionHelper.CompareTo(new Version(mobileData.Version), new Version(1, 60), 2) >= 0)
                 {
-                    // Unlike the cull step, this line and the teat count update below read
-                    // mobileData.Livestocks without a null check. The dictionary may be empty, and
+                    // Like the cull step, this line and the teat count update below are skipped
+                    // when mobileData.Livestocks is null. The dictionary may be empty, and
                     // it throws on duplicate sow ids.
                     result.Merge(BreederDAL.UpdateSowsEarTagNo(domainId, productionUnitId, mobileData.Livestocks.Where(item => item.BreederEarTagNoUpdate).ToDictionary(item => item.Id, item => item.EarTagNo)));
                 }
 
                 // Mise à jour du nombre de tétines
-                if (result.IsSuccess)
+                if (result.IsSuccess && mobileData.Livestocks != null)
                 {
                     result.Merge(BreederDAL.UpdateSowsTeatsNumber(domainId, mobileData.Livestocks.Where(item => item.BreederTeatsUpdate).ToDictionary(item => item.Id, item => item.TeatsNumber)));
                 }
