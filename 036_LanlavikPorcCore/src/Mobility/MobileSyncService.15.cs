@@ -134,13 +134,14 @@ namespace Lanlavik.Porc.Core.Mobility
 					// On construit la portée au fur et à mesure pour comparaison technique avec la portée Prod
 					if (!smFarrowings.ContainsKey(smTattooing.BreedingEventId))
 						smFarrowings.Add(smTattooing.BreedingEventId, new BreedingFarrowing());
-					// The mobile farrowing is only a counter holder. Every record adds one to
-					// LivebornNumber, even a stillborn one. For example, 10 records with 2
-					// stillborn give Liveborn 10 and Stillborn 2.
+					// The mobile farrowing is only a counter holder. Each record adds one to
+					// LivebornNumber, or to StillbornNumber when stillborn. For example, 10 records
+					// with 2 stillborn give Liveborn 8 and Stillborn 2.
 					BreedingFarrowing farrowing = smFarrowings[smTattooing.BreedingEventId];
-					farrowing.LivebornNumber++;
 					if (smTattooing.IsStillborn == true)
 						farrowing.StillbornNumber++;
+					else
+						farrowing.LivebornNumber++;
 					// Any sex that does not resolve to Female is counted as male.
 					if (EnumHelper.GetValueOfEnum<Sex>(smTattooing.Sex) == Sex.Female)
 						farrowing.FemalesTattooingNumber++;
@@ -593,10 +594,10 @@ namespace Lanlavik.Porc.Core.Mobility
 						{
 							fTattooings.Add(smTattooing);
 
-							// These dictionaries are keyed by Id.Value, so they assume the record
-							// has an Id. A duplicate Id would make Add throw.
-							if (!string.IsNullOrEmpty(smTattooing.SpecificNo)) specificNos.Add(smTattooing.Id.Value, smTattooing.SpecificNo);
-							if (!string.IsNullOrEmpty(smTattooing.EarTagNo)) earTagNos.Add(smTattooing.Id.Value, smTattooing.EarTagNo);
+							// These dictionaries are keyed by Id.Value, so only records with an
+							// Id are added. A duplicate Id would make Add throw.
+							if (!smTattooing.Id.IsNullOrEmpty() && !string.IsNullOrEmpty(smTattooing.SpecificNo)) specificNos.Add(smTattooing.Id.Value, smTattooing.SpecificNo);
+							if (!smTattooing.Id.IsNullOrEmpty() && !string.IsNullOrEmpty(smTattooing.EarTagNo)) earTagNos.Add(smTattooing.Id.Value, smTattooing.EarTagNo);
 						}
 					}
 
