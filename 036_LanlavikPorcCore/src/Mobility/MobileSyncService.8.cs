@@ -107,6 +107,7 @@ namespace Lanlavik.Porc.Core.Mobility
 
                     // on réinitialise nos variables de contrôle animal
                     isLactating = false;
+                    otherMovementNumber = 0;
                     isWeaning = false;
 
                     lastCoveringDate = null;
@@ -262,10 +263,13 @@ namespace Lanlavik.Porc.Core.Mobility
                             previousEvent.Parity = breedingEvents[index1 + 1].EventParity;
                         }
 
-                        // The stored nature is replaced by the one the rule derives from the last
-                        // covering date and the two interval preferences. Missing preferences
-                        // count as 0 through GetValueOrDefault.
-                        breedingEvent.EventNature = EnumHelper.GetDataValue(SowRule.GetAbortionNature(currentEvent, previousEvent, lastCoveringDate.Value, preferenceLimit.CoveringAbortionNewParityIntervalMin.GetValueOrDefault(), preferenceLimit.CoveringAbortionForAdoptionIntervalMin.GetValueOrDefault()));
+                        // When a last covering date is known, the stored nature is replaced by the
+                        // one the rule derives from it and the two interval preferences. Missing
+                        // preferences count as 0 through GetValueOrDefault.
+                        if (lastCoveringDate.HasValue)
+                        {
+                            breedingEvent.EventNature = EnumHelper.GetDataValue(SowRule.GetAbortionNature(currentEvent, previousEvent, lastCoveringDate.Value, preferenceLimit.CoveringAbortionNewParityIntervalMin.GetValueOrDefault(), preferenceLimit.CoveringAbortionForAdoptionIntervalMin.GetValueOrDefault()));
+                        }
 
                         break;
                     case BreedingEventKind.Weaning:
