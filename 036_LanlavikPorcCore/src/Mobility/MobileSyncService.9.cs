@@ -1518,6 +1518,16 @@ namespace Lanlavik.Porc.Core.Mobility
                             {
                                 if(livestock.TeatsNumber < breedingLimitPreference.TattooingTeatsNumberMin || livestock.TeatsNumber > breedingLimitPreference.TattooingTeatsNumberMax)
                                 {
+                                    pcLivestock = livestocks.FirstOrDefault((item) =>
+                                    {
+                                        return GuidHelper.IsEqual(item.ProductionUnitId, livestock.ProductionUnitId) && GuidHelper.IsEqual(item.Id, livestock.Id);
+                                    });
+
+                                    if (pcLivestock == null)
+                                    {
+                                        continue;
+                                    }
+
                                     comment.AppendLine(ApplicationResources.Instance.GetString("Core.Mobility.Errors.BreederTeatsNumberInvalid", pcLivestock.RegisterNo, breedingLimitPreference.TattooingTeatsNumberMin, breedingLimitPreference.TattooingTeatsNumberMax));
                                     // Gérer le reproducteur sans renseignements de tétines
                                     livestock.BreederTeatsUpdate = false;
