@@ -161,8 +161,9 @@ namespace Lanlavik.Porc.Core.Mobility
                     return JsonHelper.Serialize(mobileDomainList, new List<JavaScriptConverter>() { new DateTimeJSONConverter() });
                 }
 
-                // A business failure returns null with no status or Warning header set, so the
-                // caller gets the default success status with an empty body.
+                // A business failure returns null with a BadRequest status and the violation
+                // messages in the Warning header.
+                SetResponseError(HttpStatusCode.BadRequest, result.GetAllViolationMessages());
                 return null;
             }
             catch (Exception ex)
