@@ -244,9 +244,14 @@ namespace Lanlavik.Porc.Core.Specific.Lorratro
                             {
                                 // Removing here is safe because the loop walks the keys of the
                                 // breeding-event result, not dicSows itself; sows with no breeding
-                                // events never enter this loop and stay in dicSows.
+                                // events never enter this loop and are removed just below.
                                 dicSows.Remove(breederId);
                             }
+                        }
+
+                        foreach (var sowId in dicSows.Keys.Where(id => !dicSowIdAnniversaryIds.ContainsKey(id)).ToList())
+                        {
+                            dicSows.Remove(sowId);
                         }
 
                         // Calcul des races des verrats avec lesquels les femelles ont été saillies
@@ -286,10 +291,8 @@ namespace Lanlavik.Porc.Core.Specific.Lorratro
                                 {
                                     foreach (var kvpSow in dicSows)
                                     {
-                                        // This lookup assumes every sow still in dicSows was given
-                                        // an insemination event above; a sow left in dicSows with
-                                        // no breeding events would have no entry and make the
-                                        // indexer throw.
+                                        // Every sow still in dicSows was given an insemination
+                                        // event above, so the lookup finds its entry.
                                         var animalbirthIdAnniversaryId = dicSowIdAnniversaryIds[kvpSow.Key];
                                         var boarIds = new List<Guid>();
                                         if (retBoarIds.Value.ContainsKey(animalbirthIdAnniversaryId))
