@@ -103,7 +103,12 @@ namespace Lanlavik.Porc.Core.Specific.TopigsSesame
                 }
                 // A success with no slips also covers units with no pending slip. The task is then
                 // marked succeeded without any export.
-                if (brDeliveries.IsSuccess && brDeliveries.Value.Any())
+                if (!br.IsSuccess)
+                {
+                    Trace.WriteLine(string.Format(CultureInfo.InvariantCulture, "Erreur de la tâche d'export Topigs Sésame {0} ({1})", taskQueueId, br.GetAllViolationMessages()), TraceLevel.Error);
+                    br.Merge(TaskManagerHelper.UpdateQueueTaskStatus(taskQueueId, QueueTaskStatus.Completed));
+                }
+                else if (brDeliveries.Value.Any())
                 {
                     // Exports
                     br.Merge(ExportDeliveries(brDeliveries.Value, isTestEnvironment, partnershipId, treatmentReportId));
