@@ -736,9 +736,9 @@ namespace Lanlavik.Porc.Core.Thirds
                 session.Complete();
             }
 
-            // countries is null when the load failed, so OrderBy throws here in that case. Sorting
+            // countries is null when the load failed, and the value is then null. Sorting
             // is done in memory because Name comes from resources, not from the table.
-            result.Value = countries.OrderBy(item => item.Name).ToList();
+            result.Value = countries == null ? null : countries.OrderBy(item => item.Name).ToList();
             return result;
         }
 
