@@ -193,8 +193,7 @@ namespace Lanlavik.Porc.Core.Thirds
         }
         /// <summary>
         /// Loads thirds by id across farms. The child parts are loaded before the thirds
-        /// themselves; ThirdPart.None loads no parts, which UsedThirds relies on to avoid
-        /// recursing.
+        /// themselves; UsedThirds leaves out ThirdPart.ThirdUsed to avoid recursing.
         /// </summary>
         public static BusinessResult<List<Third>> LoadThirds(int domainId, IEnumerable<Guid> thirdIds, ThirdPart thirdPart)
         {
@@ -398,8 +397,8 @@ namespace Lanlavik.Porc.Core.Thirds
                     if (brThirds.IsSuccess)
                     {
                         List<Guid> thirdIDs = thirds.Select(third => third.Id).ToList();
-                        // Every third is assumed to have an address here; the indexer below throws
-                        // if an id is missing from the loaded addresses.
+                        // A third without an address, or whose address id is missing from the
+                        // loaded addresses, keeps its stub address.
                         List<Guid> addressIds = thirds.Where(third => !GuidHelper.IsNullOrEmpty(third.Address.Id)).Select(third => third.Address.Id).ToList();
 
                         //Récupération des fonctions
@@ -474,7 +473,10 @@ namespace Lanlavik.Porc.Core.Thirds
                                             third.FarmAIs = brDictionaryThirdFarms.Value.Where(farm => GuidHelper.IsEqual(farm.ThirdId, third.Id)).ToList();
                                         }
                                         //Adresses
-                                        third.Address = brDicoPostalAddress.Value[third.Address.Id];
+                                        if (brDicoPostalAddress.Value.ContainsKey(third.Address.Id))
+                                        {
+                                            third.Address = brDicoPostalAddress.Value[third.Address.Id];
+                                        }
                                         //RepositoryConceptLinks
                                         if (brDictionaryThirdRepositoryConceptLinks.Value.ContainsKey(third.Id))
                                         {
@@ -2143,7 +2145,7 @@ namespace Lanlavik.Porc.Core.Thirds
                 // checked through their drivers, registrations and AI sites.
                 List<Guid> idsToSearchForDependentEntities = thirdIds.Except(usedThirds).ToList();
 
-                BusinessResult<List<Third>> brIsOperatorOrLabour = LoadThirds(domainId, idsToSearchForDependentEntities, ThirdPart.None);
+                BusinessResult<List<Third>> brIsOperatorOrLabour = LoadThirds(domainId, idsToSearchForDependentEntities, ThirdPart.ThirdDrivers | ThirdPart.ThirdRegistrations | ThirdPart.ThirdFarmAIs);
                 List<Guid> thirdDriverIds = new List<Guid>();
                 List<Guid> thirdRegistrationIds = new List<Guid>();
                 List<Guid> thirdFarmAIIds = new List<Guid>();
