@@ -19,14 +19,18 @@ namespace Lanlavik.Porc.Core.Administration.InputPOProfile
             get { return Module.InstanceFor<NavigationDataProvider>(NavigationDataProvider.Description).CurrentNavigationContext; }
 	    }
 
-		public POProfileView()
+		static POProfileView()
 		{
             // événements
             POProfileViewInstance.SetDefaultValues += new EventHandler<EntityInstancePropertySetDefaultValuesEventArgs<POProfile, POProfileView>>(POProfileViewInstance_SetDefaultValues);
             POProfileViewInstance.Validating += new EventHandler<EntityInstancePropertyValidatingEventArgs<POProfile, POProfileView>>(POProfileViewInstance_Validating);
 		}
 
-        private void POProfileViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<POProfile, POProfileView> e)
+		public POProfileView()
+		{
+		}
+
+        private static void POProfileViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<POProfile, POProfileView> e)
         {
             if (String.IsNullOrEmpty(e.EntityView.UpdatingEntity.Name))
             {
@@ -34,10 +38,10 @@ namespace Lanlavik.Porc.Core.Administration.InputPOProfile
             } 
         }
 
-        private void POProfileViewInstance_SetDefaultValues(object sender, EntityInstancePropertySetDefaultValuesEventArgs<POProfile, POProfileView> e)
+        private static void POProfileViewInstance_SetDefaultValues(object sender, EntityInstancePropertySetDefaultValuesEventArgs<POProfile, POProfileView> e)
         {
             e.NewEntity.Id = Guid.NewGuid();
-            e.NewEntity.FarmGroupId = CurrentNavigationContext.FarmGroupId;
+            e.NewEntity.FarmGroupId = e.EntityView.CurrentNavigationContext.FarmGroupId;
         }
 
 		/// <summary>
