@@ -128,6 +128,10 @@ namespace Lanlavik.Porc.Core.Administration
         /// <param name="e"></param>
         void IsIntegratedAddProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<ListOfEntities<UIPOProfile>, InputPOProfileModule, bool> e)
         {
+            if (!ReferenceEquals(sender, this))
+            {
+                return;
+            }
             //Auto selection IsOrganisation
             IsOrganization = !e.CurrentValue;
 
@@ -166,6 +170,10 @@ namespace Lanlavik.Porc.Core.Administration
         /// <param name="e"></param>
         void IsOrganizationProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<ListOfEntities<UIPOProfile>, InputPOProfileModule, bool> e)
         {
+            if (!ReferenceEquals(sender, this))
+            {
+                return;
+            }
             // In list mode a type change reloads the whole list; in single add mode the rights
             // tree is rebuilt first so the new item added next is copied from the up-to-date tree.
             if (!IsSingleAddMode)
@@ -187,6 +195,10 @@ namespace Lanlavik.Porc.Core.Administration
         /// <param name="e"></param>
         void NameProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<POProfile, POProfileView, string> e)
         {
+            if (e.EntityView.Module != this)
+            {
+                return;
+            }
             //Name doit etre unique
             foreach (UIPOProfileView item in CurrentItems)
             {
@@ -207,6 +219,10 @@ namespace Lanlavik.Porc.Core.Administration
         /// <param name="e">The EntityInstancePropertySetDefaultValuesEventArgs</param>
         void UIPOProfileViewInstance_SetDefaultValues(object sender, EntityInstancePropertySetDefaultValuesEventArgs<UIPOProfile, UIPOProfileView> e)
         {
+            if (e.EntityView.Module != this)
+            {
+                return;
+            }
             // Every new profile starts with a private deep copy of the current rights tree, so
             // ticking rights on it does not alter the template or other profiles.
             e.NewEntity.FunctionGroups = CloneableManager.DeepCopy(_functionGroups);
