@@ -105,7 +105,7 @@ namespace Lanlavik.Porc.Core.Administration.InputPortFolio
 		{
 			e.EntityView.Entity.PortFolio.ProductionUnitIds.Clear();
 			
-			if (e.EntityView.UpdatingEntity.PortFolio.UserProfile.AccessAllProductionUnit == false)
+			if (e.EntityView.UpdatingEntity.PortFolio.UserProfile.AccessAllProductionUnit != true)
 			{
 				foreach (UIProductionUnit list in e.EntityView.UpdatingEntity.ProductionUnitIds)
 				{
