@@ -16,6 +16,13 @@ namespace Lanlavik.Porc.Core.Administration.SelectFilterProductionUnit
 		/// </summary>
 		public UIProductionUnitFilterView()
 		{
+		}
+
+		/// <summary>
+		/// Initializes static members of the <see cref="UIProductionUnitFilterView"/> class.
+		/// </summary>
+		static UIProductionUnitFilterView()
+		{
 			UserIdProperty.Changed += new System.EventHandler<Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<UIProductionUnitFilter, UIProductionUnitFilterView, System.Nullable<System.Guid>>>(UserIdProperty_Changed);
 			IsUnaffectedSiteProperty.Changed += new System.EventHandler<Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<UIProductionUnitFilter, UIProductionUnitFilterView, System.Nullable<bool>>>(IsUnaffectedSiteProperty_Changed);
 		}
@@ -25,7 +32,7 @@ namespace Lanlavik.Porc.Core.Administration.SelectFilterProductionUnit
 		/// </summary>
 		/// <param name="sender">The sender.</param>
 		/// <param name="e">Arguments of the event.</param>
-		void IsUnaffectedSiteProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<UIProductionUnitFilter, UIProductionUnitFilterView, System.Nullable<bool>> e)
+		static void IsUnaffectedSiteProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<UIProductionUnitFilter, UIProductionUnitFilterView, System.Nullable<bool>> e)
 		{
 			if (e.CurrentValue.GetValueOrDefault())
 			{
@@ -38,7 +45,7 @@ namespace Lanlavik.Porc.Core.Administration.SelectFilterProductionUnit
 		/// </summary>
 		/// <param name="sender">The sender.</param>
 		/// <param name="e">Arguments of the event.</param>
-		void UserIdProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<UIProductionUnitFilter, UIProductionUnitFilterView, System.Nullable<System.Guid>> e)
+		static void UserIdProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<UIProductionUnitFilter, UIProductionUnitFilterView, System.Nullable<System.Guid>> e)
 		{
 			if (!GuidHelper.IsNullOrEmpty(e.CurrentValue))
 			{
