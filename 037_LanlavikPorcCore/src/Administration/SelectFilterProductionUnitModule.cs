@@ -209,7 +209,7 @@ namespace Lanlavik.Porc.Core.Administration
 					// A unit counts as unaffected only if no non-administrator portfolio grants
 					// access to all units and none lists the unit. With no such portfolios, every
 					// unit passes.
-					if (this.CurrentItem.IsUnaffectedSite == true)
+					if (this.CurrentItem.IsUnaffectedSite == true && _portFolios != null)
 					{
 						// $CA-IGNORE$
 						foreach (PortFolio portfolio in _portFolios.Where(item => GuidHelper.IsEqual(item.UserProfile.ProfileId, POFunctionHelper.AdministratorProfileId) == false))
