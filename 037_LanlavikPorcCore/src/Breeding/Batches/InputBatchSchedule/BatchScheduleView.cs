@@ -983,10 +983,10 @@ namespace Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule
 				}
 
 				// Check if we can change the RegularInterval => all the batch must have the event between the tolerance.
-				if (e.EntityView.CoveredSow + e.EntityView.WeanedSow > 0)
+				if (e.ProposedValue != null && e.EntityView.CoveredSow + e.EntityView.WeanedSow > 0)
 				{
-					// ProposedValue.Value throws when the weaning date is being cleared on a batch
-					// that has covered or weaned sows.
+					// A cleared weaning date has no event date to check, so the service is not
+					// called for it.
 					BusinessResult<bool> result = ServiceProviderHelper<IBatchService>.Instance.CheckEventDateChanged(this.CurrentNavigationContext.ProductionUnitId.GetValueOrDefault(), this.RegularInterval, this.IrregularInterval, e.EntityView.Id, e.ProposedValue.Value);
 					if (result.IsSuccess)
 					{
@@ -1007,8 +1007,12 @@ namespace Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule
 			{
 				if (DateHelper.IsEqualTo(this.Batches[i].WeaningDate, e.CurrentValue, DateComparisonType.Date))
 				{
-					// Value throws if this batch or the previous one has no weaning date.
-					this.Batches[i].Interval = (int)Math.Round(Math.RoundKind.Down, (this.Batches[i].WeaningDate.Value - this.Batches[i - 1].WeaningDate.Value).Days / 7.0, 0);
+					// The interval is computed only when this batch and the previous one both have
+					// a weaning date.
+					if (this.Batches[i].WeaningDate != null && this.Batches[i - 1].WeaningDate != null)
+					{
+						this.Batches[i].Interval = (int)Math.Round(Math.RoundKind.Down, (this.Batches[i].WeaningDate.Value - this.Batches[i - 1].WeaningDate.Value).Days / 7.0, 0);
+					}
 					break;
 				}
 			}
