@@ -39,10 +39,18 @@ namespace Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule
         /// </summary>
         public BatchSchedulePeriodFilterView()
         {
-            // Validating belongs to a static property that every view shares. Each view built here
-            // adds one more handler to that same event, so it must be subscribed exactly once per
-            // instance.
-            BatchSchedulePeriodFilterViewInstance.Validating += BatchSchedulePeriodFilterViewInstance_Validating;
+            // Validating belongs to a static property that every view shares. It is subscribed once
+            // for the type in the static constructor, which routes each event to the view it carries.
+        }
+
+        static BatchSchedulePeriodFilterView()
+        {
+            BatchSchedulePeriodFilterViewInstance.Validating += OnBatchSchedulePeriodFilterViewInstanceValidating;
+        }
+
+        private static void OnBatchSchedulePeriodFilterViewInstanceValidating(object sender, EntityInstancePropertyValidatingEventArgs<BatchSchedulePeriodFilter, BatchSchedulePeriodFilterView> e)
+        {
+            e.EntityView.BatchSchedulePeriodFilterViewInstance_Validating(sender, e);
         }
 
         #region Déclarations des propriétés :
@@ -182,7 +190,7 @@ namespace Lanlavik.Porc.Core.Breeding.Batches.InputBatchSchedule
         private void BatchSchedulePeriodFilterViewInstance_Validating(object sender, Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyValidatingEventArgs<BatchSchedulePeriodFilter, BatchSchedulePeriodFilterView> e)
         {
             // The rule is given the entity currently being updated. Its result is applied to the
-            // view carried by the event, which may be a different view from this one.
+            // view carried by the event, which is this view.
             e.EntityView.CheckBusinessResult(BatchRule.CheckBatchSchedulePeriodFilter(this.UpdatingEntity));
         }
     }
