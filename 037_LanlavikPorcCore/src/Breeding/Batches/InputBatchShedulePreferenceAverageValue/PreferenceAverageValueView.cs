@@ -18,6 +18,10 @@ namespace Lanlavik.Porc.Core.Breeding.Batches.InputBatchShedulePreferenceAverage
 
 		public PreferenceAverageValueView()
 		{
+		}
+
+		static PreferenceAverageValueView()
+		{
 			CoveringFarrowingAverageValueProperty.Changing += CoveringFarrowingAverageValueProperty_Changing;
 			AverageAgeInTheWeaningProperty.Changing += AverageAgeInTheWeaningProperty_Changing;
 			PreferenceAverageValueViewInstance.Validating += PreferenceAverageValueViewInstance_Validating;
@@ -27,7 +31,7 @@ namespace Lanlavik.Porc.Core.Breeding.Batches.InputBatchShedulePreferenceAverage
 
 		#region Evenements
 
-		private void PreferenceAverageValueViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<global::Lanlavik.Porc.Core.Breeding.Preferences.PreferenceAverageValue, PreferenceAverageValueView> e)
+		private static void PreferenceAverageValueViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<global::Lanlavik.Porc.Core.Breeding.Preferences.PreferenceAverageValue, PreferenceAverageValueView> e)
 		{
 			PreferenceAverageValueView view = e.EntityView;
 			BusinessResult<List<PreferenceDefinition>> definitions = ((IObjectProvider)view.Module).InstanceFor<PreferenceDataProvider>(PreferenceDataProvider.Description).LoadPreferenceDefinitions();
@@ -47,18 +51,18 @@ namespace Lanlavik.Porc.Core.Breeding.Batches.InputBatchShedulePreferenceAverage
 			}
 		}
 
-		private void CoveringFarrowingAverageValueProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<global::Lanlavik.Porc.Core.Breeding.Preferences.PreferenceAverageValue, PreferenceAverageValueView, global::System.Nullable<Int32>> e)
+		private static void CoveringFarrowingAverageValueProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<global::Lanlavik.Porc.Core.Breeding.Preferences.PreferenceAverageValue, PreferenceAverageValueView, global::System.Nullable<Int32>> e)
 		{
-			CheckBusinessResult(PreferenceAverageValueRule.CheckCoveringFarrowingAverageValue(
+			e.EntityView.CheckBusinessResult(PreferenceAverageValueRule.CheckCoveringFarrowingAverageValue(
 				e.EntityView.Entity,
 				e.ProposedValue,
 				UIContextBase<BreedingPreferenceContext>.DefaultContext.PreferenceLimit.CoveringFarrowingIntervalMin,
 				UIContextBase<BreedingPreferenceContext>.DefaultContext.PreferenceLimit.CoveringFarrowingIntervalMax));
 		}
 
-		private void AverageAgeInTheWeaningProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<global::Lanlavik.Porc.Core.Breeding.Preferences.PreferenceAverageValue, PreferenceAverageValueView, global::System.Nullable<Int32>> e)
+		private static void AverageAgeInTheWeaningProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<global::Lanlavik.Porc.Core.Breeding.Preferences.PreferenceAverageValue, PreferenceAverageValueView, global::System.Nullable<Int32>> e)
 		{
-			CheckBusinessResult(PreferenceAverageValueRule.CheckAverageAgeInTheWeaning(
+			e.EntityView.CheckBusinessResult(PreferenceAverageValueRule.CheckAverageAgeInTheWeaning(
 				e.EntityView.Entity,
 				e.ProposedValue,
 				UIContextBase<BreedingPreferenceContext>.DefaultContext.PreferenceLimit.WeaningPigletsAgeMax));
