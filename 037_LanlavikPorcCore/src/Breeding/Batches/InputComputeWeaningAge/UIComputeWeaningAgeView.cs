@@ -238,7 +238,8 @@ namespace Lanlavik.Porc.Core.Breeding.Batches.InputComputeWeaningAge
         /// </summary>
         public UIComputeWeaningAgeView()
         {
-            UIComputeWeaningAgeViewInstance.Validating += this.UIComputeWeaningAgeViewInstance_Validating;
+            UIComputeWeaningAgeViewInstance.Validating -= UIComputeWeaningAgeViewInstance_Validating;
+            UIComputeWeaningAgeViewInstance.Validating += UIComputeWeaningAgeViewInstance_Validating;
         }
 
         /// <summary>
@@ -246,18 +247,18 @@ namespace Lanlavik.Porc.Core.Breeding.Batches.InputComputeWeaningAge
         /// </summary>
         /// <param name="sender">The sender.</param>
         /// <param name="e">The EntityInstancePropertyValidatingEventArgs instance containing the event data.</param>
-        private void UIComputeWeaningAgeViewInstance_Validating(object sender, Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyValidatingEventArgs<UIComputeWeaningAge, UIComputeWeaningAgeView> e)
+        private static void UIComputeWeaningAgeViewInstance_Validating(object sender, Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyValidatingEventArgs<UIComputeWeaningAge, UIComputeWeaningAgeView> e)
         {
             // Verify that the batch Id is not empty
-            if (GuidHelper.IsNullOrEmpty(this.BatchId))
+            if (GuidHelper.IsNullOrEmpty(e.EntityView.BatchId))
             {
-                e.EntityView.CheckBusinessError(() => this.BatchId, BusinessErrorKindsCore.BatchWeaningDateForCompute, "Core.Breeding.Batches.InputComputeWeaningAgeForm.BatchWeaningDateForCompute");
+                e.EntityView.CheckBusinessError(() => e.EntityView.BatchId, BusinessErrorKindsCore.BatchWeaningDateForCompute, "Core.Breeding.Batches.InputComputeWeaningAgeForm.BatchWeaningDateForCompute");
             }
 
             // Verify that the last covering date is not empty
-            if (this.LastCoveringDate == null)
+            if (e.EntityView.LastCoveringDate == null)
             {
-                e.EntityView.CheckBusinessError(() => this.LastCoveringDate, BusinessErrorKindsCore.BatchLastCoveringDateForCompute, "Core.Breeding.Batches.InputComputeWeaningAgeForm.BatchLastCoveringDateForCompute");
+                e.EntityView.CheckBusinessError(() => e.EntityView.LastCoveringDate, BusinessErrorKindsCore.BatchLastCoveringDateForCompute, "Core.Breeding.Batches.InputComputeWeaningAgeForm.BatchLastCoveringDateForCompute");
             }
         }
     }
