@@ -51,13 +51,13 @@ namespace Lanlavik.Porc.Core.Breeding.Batches
         }
 
         /// <summary>
-        /// Returns 0, not null, when the parameter is not a BatchSchedule or the dialog is not
-        /// validated, so callers cannot tell a cancel from a computed age of zero.
+        /// Returns null when the parameter is not a BatchSchedule or the dialog is not
+        /// validated, so callers can tell a cancel from a computed age of zero.
         /// </summary>
         public byte? ShowModal(object parameters)
         {
             var batchSchedule =  parameters as BatchSchedule;
-            byte? result = 0;
+            byte? result = null;
             if (batchSchedule != null)
             {
                 this.Module.BatchSchedule = batchSchedule;
