@@ -94,7 +94,7 @@ namespace Lanlavik.Porc.Core.Breeding.Batches
             if (e.EntityView.FirstDate == null) e.EntityView.CheckBusinessError(() => e.EntityView.FirstDate, BusinessErrorKindsCore.BatchEventDateMandatory, "Core.Breeding.Batches.InputInitBatchScheduleForm.BatchEventDateMandatory");
 
             // Vérification du numéro de groupe
-            if (e.EntityView.GroupNo == 0) e.EntityView.CheckBusinessError(() => e.EntityView.GroupNo, BusinessErrorKindsCore.BatchGroupNoMandatory, "Core.Breeding.Batches.InputInitBatchScheduleForm.BatchGroupNoMandatory");
+            if (!e.EntityView.GroupNo.HasValue || e.EntityView.GroupNo == 0) e.EntityView.CheckBusinessError(() => e.EntityView.GroupNo, BusinessErrorKindsCore.BatchGroupNoMandatory, "Core.Breeding.Batches.InputInitBatchScheduleForm.BatchGroupNoMandatory");
             // GroupNo is a nullable byte, so a missing value fails both comparisons here and is
             // only reported by the mandatory check above; a value of 0 raises both errors.
             if (e.EntityView.GroupNo < 1 || e.EntityView.GroupNo > BatchSchedule.GroupNumber) e.EntityView.CheckBusinessError(() => e.EntityView.GroupNo, BusinessErrorKindsCore.BatchGroupNoInvalid, "Core.Breeding.Batches.InputInitBatchScheduleForm.BatchGroupNoInvalid", BatchSchedule.GroupNumber);
