@@ -211,7 +211,7 @@ namespace Lanlavik.Porc.Core.Breeding.Batches
         private void UIUpdateBatchScheduleViewInstance_Validating(object sender, Windows.Data.PropertyDescription.EntityInstancePropertyValidatingEventArgs<UIUpdateBatchSchedule, UIUpdateBatchScheduleView> e)
         {
 
-            if (e.EntityView.GroupNo == 0)
+            if (e.EntityView.GroupNo.GetValueOrDefault() == 0)
             {
                 e.EntityView.CheckBusinessError(BusinessErrorKindsCore.BatchGroupNoMandatory, "Core.Breeding.Batches.InputUpdateBatchScheduleForm.BatchGroupNoMandatory");
             }
