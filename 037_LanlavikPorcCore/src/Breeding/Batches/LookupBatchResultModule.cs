@@ -174,7 +174,7 @@ namespace Lanlavik.Porc.Core.Breeding.Batches
       {
         result = InstanceFor<BatchDataProvider>(BatchDataProvider.Description).LoadBatchesResult(UserContext.Current.Specification.Id, InstanceFor<NavigationDataProvider>(NavigationDataProvider.Description).CurrentNavigationContext.ProductionUnitId.Value, Params.Entity);
       }
-      // Returns Value without checking the result.
+      CheckBusinessResult(result);
       return result.Value;
     }
 
