@@ -39,11 +39,11 @@ namespace Lanlavik.Porc.Core.Breeding.Batches.ToolsBatchChange
             BatchSowsProperty = new EntityListProperty<UIToolsBatchChange, UIToolsBatchChangeView, BatchSow, BatchSowView>("BatchSows");
             ProductionUnitIdProperty.Changed += ProductionUnitIdProperty_Changed;
             BatchIdSourceProperty.Changed += BatchIdSourceProperty_Changed;
+            LookupBatchModule.LookupEvents[BatchIdSourceProperty].Initialize += UIToolsBatchChangeView_Initialize;
         }
         
         public UIToolsBatchChangeView()
         {
-            LookupBatchModule.LookupEvents[BatchIdSourceProperty].Initialize += UIToolsBatchChangeView_Initialize;
         }
 
         private static void ProductionUnitIdProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<UIToolsBatchChange, UIToolsBatchChangeView, Nullable<Guid>> e)
@@ -66,10 +66,12 @@ namespace Lanlavik.Porc.Core.Breeding.Batches.ToolsBatchChange
             e.EntityView.BatchSows.MoveCurrentToFirst();
         }
 
-        private void UIToolsBatchChangeView_Initialize(object sender, InitializeLookupModuleEventArgs<BatchParams> e)
+        private static void UIToolsBatchChangeView_Initialize(object sender, InitializeLookupModuleEventArgs<BatchParams> e)
         {
+            // The lookup is raised with the view it is bound to as sender.
+            var view = sender as UIToolsBatchChangeView;
             e.Params.IsBatchNameShow = true;
-            e.Params.ProductionUnitId = ProductionUnitId.GetValueOrDefault();
+            e.Params.ProductionUnitId = view != null ? view.ProductionUnitId.GetValueOrDefault() : Guid.Empty;
 
             if (e.CurrentTrigger == Lanlavik.Windows.Controls.InitializeTrigger.Explicit)
             {
