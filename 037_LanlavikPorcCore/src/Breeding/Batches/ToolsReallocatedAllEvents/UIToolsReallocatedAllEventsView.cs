@@ -53,6 +53,11 @@ namespace Lanlavik.Porc.Core.Breeding.Batches.ToolsReallocatedAllEvents
         {
             get
             {
+                if (!this.ProductionUnitId.HasValue)
+                {
+                    return string.Empty;
+                }
+
                 POContext productionUnitContext = this.Module.InstanceFor<NavigationDataProvider>(NavigationDataProvider.Description).CurrentNavigationContext.POContext;
 
                 var result = this.Module.InstanceFor<FarmDataProvider>(FarmDataProvider.Description).LoadProductionUnit(productionUnitContext, this.ProductionUnitId.Value);
