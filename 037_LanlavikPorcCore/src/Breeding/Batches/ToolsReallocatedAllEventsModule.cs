@@ -81,6 +81,11 @@ namespace Lanlavik.Porc.Core.Breeding.Batches
 
         public void ReallocateAllEvents()
         {
+            if (!this.CurrentItem.ProductionUnitId.HasValue)
+            {
+                return;
+            }
+
             BusinessResult<List<Batch>> br = this.InstanceFor<BatchDataProvider>(BatchDataProvider.Description).LoadBatches(UserContext.Current.Specification.Id, this.CurrentItem.ProductionUnitId.Value);
 
             if (br.IsSuccess)
