@@ -82,6 +82,7 @@ namespace Lanlavik.Porc.Core.Breeding.Boars
             ShowBoarAIProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<BoarLookupParams, BoarLookupParamsView, bool?>>(ShowBoarAIProperty_Changed);
             CenterAIThirdIdProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<BoarLookupParams, BoarLookupParamsView, Guid?>>(CenterAIThirdIdProperty_Changed);
             FarmAIIdProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<BoarLookupParams, BoarLookupParamsView, Guid?>>(FarmAIIdProperty_Changed);
+            Porc.Core.Thirds.LookupThirdFarmAIModule.LookupEvents[FarmAIIdProperty].Initialize += new EventHandler<Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<Porc.Core.Thirds.ThirdFarmAIParams>>(LookupThirdFarmAI_InitializeCurrent);
 
             Lanlavik.Porc.Core.Common.POValuePropertyDescriptorHelper.SetInputProperty<BoarLookupParams, BoarLookupParamsView, int?>(BornSinceFarmProperty, Lanlavik.Porc.Core.Common.POPropertyType.PositiveTwoDigitsIntegerValue);
             Lanlavik.Porc.Core.Common.POValuePropertyDescriptorHelper.SetInputProperty<BoarLookupParams, BoarLookupParamsView, int?>(BornSinceAIProperty, Lanlavik.Porc.Core.Common.POPropertyType.PositiveTwoDigitsIntegerValue);
@@ -90,7 +91,14 @@ namespace Lanlavik.Porc.Core.Breeding.Boars
         /// <summary> Constructor. </summary>
         public BoarLookupParamsView()
         {
-            Porc.Core.Thirds.LookupThirdFarmAIModule.LookupEvents[FarmAIIdProperty].Initialize += new EventHandler<Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<Porc.Core.Thirds.ThirdFarmAIParams>>(LookupThirdFarmAI_Initialize);
+        }
+
+        /// <summary> Applies the FarmAI lookup filter of the view that opens the lookup. </summary>
+        private static void LookupThirdFarmAI_InitializeCurrent(object sender, Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<Porc.Core.Thirds.ThirdFarmAIParams> e)
+        {
+            var view = sender as BoarLookupParamsView;
+            if (view != null)
+                view.LookupThirdFarmAI_Initialize(sender, e);
         }
 
         #region Farm and AI boar filters
