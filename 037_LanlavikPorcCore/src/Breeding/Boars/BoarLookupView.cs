@@ -34,7 +34,7 @@ namespace Lanlavik.Porc.Core.Breeding.Boars
                 {
                     kind = BoarKind.StationDeSaturation;
                 }
-                else
+                else if (this.IsBoarAI == true)
                 {
                     kind = BoarKind.BonPied;
                 }
