@@ -429,11 +429,10 @@ namespace Lanlavik.Porc.Core.Breeding.Boars.Exports
                         }
                     }
 
-                    // A Terminated task always adds ExportTaskFailedError, so a successful queued
-                    // export never reaches this point as Terminated. Success must come through
-                    // another status that stops the loop, and an error text stored for the queue
-                    // id takes precedence over the generic message.
-                    if (br.IsSuccess && (!backgroundWorker.CancellationPending) && (exportTask.TaskStatus == QueueTaskStatus.Terminated))
+                    // A Terminated task succeeded and its data is loaded below; its error entry
+                    // is not read, as reading it deletes the stored data. A task that ends
+                    // otherwise failed: its stored error text is reported, else the generic message.
+                    if (br.IsSuccess && (!backgroundWorker.CancellationPending) && (exportTask.TaskStatus != QueueTaskStatus.Terminated))
                     {
                         // On récupère le message d'erreur
                         BusinessResult<string> errBr = ServiceProviderHelper<IExportDataService>.Instance.LoadErrorData(exportTask.TaskQueueId);
