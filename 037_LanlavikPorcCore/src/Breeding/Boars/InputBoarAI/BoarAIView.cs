@@ -174,7 +174,6 @@ namespace Lanlavik.Porc.Core.Breeding.Boars.InputBoarAI
         /// </summary>
         public BoarAIView()
         {
-            LookupThirdFarmAIModule.LookupEvents[FarmAIIdProperty].Initialize += this.LookupThirdFarmAI_Initialize;
         }
 
         #endregion
@@ -282,6 +281,20 @@ namespace Lanlavik.Porc.Core.Breeding.Boars.InputBoarAI
             }
         }
 
+        /// <summary>
+        /// Forwards the Initialize event of the LookupThirdFarmAI control to the view that raises it.
+        /// </summary>
+        /// <param name="sender">Provient de l'objet appelant.</param>
+        /// <param name="e">Informations à propos de l'évènement.</param>
+        private static void LookupThirdFarmAI_InitializeCurrent(object sender, InitializeLookupModuleEventArgs<ThirdFarmAIParams> e)
+        {
+            var view = sender as BoarAIView;
+            if (view != null)
+            {
+                view.LookupThirdFarmAI_Initialize(sender, e);
+            }
+        }
+
         #endregion
 
         #endregion
@@ -367,6 +380,7 @@ namespace Lanlavik.Porc.Core.Breeding.Boars.InputBoarAI
             StartProductionDateProperty.Changing += StartProductionDateProperty_Changing;
 
             LookupBreedModule.LookupEvents[BreedIdProperty].Initialize += LookupBreed_Initialize;
+            LookupThirdFarmAIModule.LookupEvents[FarmAIIdProperty].Initialize += LookupThirdFarmAI_InitializeCurrent;
         }
 
         /// <summary>
