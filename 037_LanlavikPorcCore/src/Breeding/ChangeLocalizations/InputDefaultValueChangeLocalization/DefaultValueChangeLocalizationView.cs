@@ -40,25 +40,30 @@ namespace Lanlavik.Porc.Core.Breeding.ChangeLocalizations.InputDefaultValueChang
 		#endregion For Lookup Core
 		#endregion Properties
 
-		public DefaultValueChangeLocalizationView()
+		static DefaultValueChangeLocalizationView()
         {
 			#region For Lookup Core
-			LookupHierarchicalLocalizationModule.LookupEvents[LocalizationIdProperty].Initialize += this.InputLocalizationLookup_Initialize;
-			LocalizationIdProperty.Changing += this.LocalizationIdProperty_Changing;
-			LocalizationIdProperty.Changed += this.LocalizationIdProperty_Changed;
-			NoLocalizationProperty.Changed += this.NoLocalizationProperty_Changed;
+			LookupHierarchicalLocalizationModule.LookupEvents[LocalizationIdProperty].Initialize += InputLocalizationLookup_Initialize;
+			LocalizationIdProperty.Changing += LocalizationIdProperty_Changing;
+			LocalizationIdProperty.Changed += LocalizationIdProperty_Changed;
+			NoLocalizationProperty.Changed += NoLocalizationProperty_Changed;
 			#endregion For Lookup Core
 		}
 
-		private void InputLocalizationLookup_Initialize(object sender, InitializeLookupModuleEventArgs<HierarchicalLocalizationParams> e)
+		private static void InputLocalizationLookup_Initialize(object sender, InitializeLookupModuleEventArgs<HierarchicalLocalizationParams> e)
 		{
-			e.Params.ProductionUnitId = CurrentNavigationContext.ProductionUnitId.Value;
+			// The lookup is raised with the view it is bound to as sender.
+			var view = sender as DefaultValueChangeLocalizationView;
+			if (view != null)
+			{
+				e.Params.ProductionUnitId = view.CurrentNavigationContext.ProductionUnitId.Value;
+			}
 			e.Params.SubStageTypes = new List<Lanlavik.Porc.Core.Common.Localizations.SubStageType> { SubStageType.UnitProduction };
 		}
 
 		#region For Lookup Core
 
-		private void LocalizationIdProperty_Changing(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangingEventArgs<DefaultValueChangeLocalization, DefaultValueChangeLocalizationView, Guid?> e)
+		private static void LocalizationIdProperty_Changing(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangingEventArgs<DefaultValueChangeLocalization, DefaultValueChangeLocalizationView, Guid?> e)
 		{
 			if (e.ProposedValue.HasValue)
 			{
@@ -67,20 +72,20 @@ namespace Lanlavik.Porc.Core.Breeding.ChangeLocalizations.InputDefaultValueChang
 				businessResult.Merge(locResult);
 				if (locResult != null && locResult.IsSuccess && locResult.Value.PlaceNumber == 1)
 				{
-					businessResult.AddError(BusinessErrorKindsCore.Localization.LocalizationUniquePlace, "Core.Common.Localizations.Messages.LocalizationUniquePlaceForbidden", new object[] { this.LocalizationFullPathCode(e.ProposedValue.Value) });
+					businessResult.AddError(BusinessErrorKindsCore.Localization.LocalizationUniquePlace, "Core.Common.Localizations.Messages.LocalizationUniquePlaceForbidden", new object[] { e.EntityView.LocalizationFullPathCode(e.ProposedValue.Value) });
 				}
 				e.BusinessResult.Merge(businessResult);
 			}
 		}
 
-		private void LocalizationIdProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<DefaultValueChangeLocalization, DefaultValueChangeLocalizationView, Guid?> e)
+		private static void LocalizationIdProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<DefaultValueChangeLocalization, DefaultValueChangeLocalizationView, Guid?> e)
 		{
 			if (e.CurrentValue.HasValue)
 			{
 				e.EntityView.NoLocalization = false;
 			}
 		}
-		private void NoLocalizationProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<DefaultValueChangeLocalization, DefaultValueChangeLocalizationView, bool?> e)
+		private static void NoLocalizationProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<DefaultValueChangeLocalization, DefaultValueChangeLocalizationView, bool?> e)
 		{
 			if (e.CurrentValue.Value)
 			{
