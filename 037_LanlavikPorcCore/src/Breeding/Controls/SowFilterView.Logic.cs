@@ -132,6 +132,7 @@ namespace Lanlavik.Porc.Core.Breeding.Controls
             OperatorParityProperty.Changed += OperatorParityProperty_Changed;
             OperatorAgeProperty.Changed += OperatorAgeProperty_Changed;
             OperatorGroupProperty.Changed += OperatorGroupProperty_Changed;
+            LastEventIdProperty.Changed += LastEventIdProperty_Changed;
 
             SowFilterViewInstance.Validating += SowFilterViewInstance_Validating;
             SowFilterViewInstance.Initialized += SowFilterViewInstance_Initialized;
@@ -144,7 +145,6 @@ namespace Lanlavik.Porc.Core.Breeding.Controls
             UILookupModuleBase<LookupBatchResultModule, Batch, LookupBatchResultBlue.BatchView, Guid, BatchResultParams, EntityViewBase<BatchResultParams>>.LookupEvents[BatchIdProperty].Initialize += BatchLookup_Initialize;
             UILookupModuleBase<LookupHierarchicalLocalizationModule, Localization, LocalizationView, Guid, HierarchicalLocalizationParams, EntityViewBase<HierarchicalLocalizationParams>>.LookupEvents[LocalizationIdsProperty].Initialize += LocalizationLookup_Initialize;
             UILookupModuleBase<LookupSowsGroupModule, SowsGroup, EntityViewBase<SowsGroup>, Guid, SowsGroupParams, EntityViewBase<SowsGroupParams>>.LookupEvents[SowsGroupIdsProperty].Initialize += LookupSowsGroupModule_Initialize;
-            LastEventIdProperty.Changed += LastEventIdProperty_Changed;
         }
 
         public NavigationContext CurrentNavigationContext
@@ -511,21 +511,21 @@ namespace Lanlavik.Porc.Core.Breeding.Controls
             }
         }
 
-        private void LastEventIdProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<SowFilter, SowFilterView, int?> e)
+        private static void LastEventIdProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<SowFilter, SowFilterView, int?> e)
         {
             if (e.CurrentValue != null)
             {
-                var eventKindNature = Module.InstanceFor<BreedingEventKindNatureDataProvider>(BreedingEventKindNatureDataProvider.Description).LoadBreedingEventKindNature(e.CurrentValue);
-                LastEventKind = eventKindNature.Kind;
-                LastEventNature = eventKindNature.Nature;
+                var eventKindNature = e.EntityView.Module.InstanceFor<BreedingEventKindNatureDataProvider>(BreedingEventKindNatureDataProvider.Description).LoadBreedingEventKindNature(e.CurrentValue);
+                e.EntityView.LastEventKind = eventKindNature.Kind;
+                e.EntityView.LastEventNature = eventKindNature.Nature;
             }
             else
             {
-                LastEventKind = BreedingEventKind.None;
-                LastEventNature = BreedingEventNature.None;
+                e.EntityView.LastEventKind = BreedingEventKind.None;
+                e.EntityView.LastEventNature = BreedingEventNature.None;
             }
 
-            if (LastEventKind == BreedingEventKind.None)
+            if (e.EntityView.LastEventKind == BreedingEventKind.None)
             {
                 e.EntityView.LastEventMin = null;
                 e.EntityView.LastEventMax = null;
