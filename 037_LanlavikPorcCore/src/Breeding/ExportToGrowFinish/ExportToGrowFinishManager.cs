@@ -123,6 +123,7 @@ namespace Lanlavik.Porc.Core.Breeding.ExportToGrowFinish
                     string path = GetProcessPathNameServiceName(serviceName);
                     if (!string.IsNullOrEmpty(path))
                     {
+                        path = ExtractExecutablePath(path);
                         // The tool is looked for in the parent of the service executable's folder.
                         // C:\X\bin\svc.exe gives C:\X\synchromobile.exe.
                         string configPath = Path.Combine(Directory.GetParent(Path.GetDirectoryName(path)).FullName, "synchromobile.exe");
@@ -141,6 +142,19 @@ namespace Lanlavik.Porc.Core.Breeding.ExportToGrowFinish
                 Lanlavik.Diagnostics.Trace.WriteLine(ex.Message, TraceLevel.Error);
                 this._bellatroPorcExePath = null;
             }
+        }
+
+        private static string ExtractExecutablePath(string pathName)
+        {
+            string text = pathName.Trim();
+            if (text.StartsWith("\"", StringComparison.Ordinal))
+            {
+                int end = text.IndexOf('"', 1);
+                return end > 0 ? text.Substring(1, end - 1) : text.Substring(1);
+            }
+
+            int exeIndex = text.IndexOf(".exe", StringComparison.OrdinalIgnoreCase);
+            return exeIndex >= 0 ? text.Substring(0, exeIndex + 4) : text;
         }
 
         private static string GetProcessPathNameServiceName(string serviceName)
@@ -491,12 +505,13 @@ namespace Lanlavik.Porc.Core.Breeding.ExportToGrowFinish
                             parameter.Port,
                             parameter.ApplicationVersion);
 
-                        if (!p.Start())
+                        bool started = p.Start();
+                        if (!started)
                         {
                             result.AddError(BusinessErrorKindsCore.ErrorExportToGrowFinish.ProcessError, "ExportToGrowFinishManager : Erreur de création du process BellatroPorc");
                         }
 
-                        if (result.IsSuccess)
+                        if (started)
                         {
                             // Each production unit gets up to 60000 ms, one minute, before the
                             // process is killed.
