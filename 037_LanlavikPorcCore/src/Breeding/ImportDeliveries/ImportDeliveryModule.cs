@@ -599,7 +599,7 @@ namespace Lanlavik.Porc.Core.Breeding.ImportDeliveries
             {
                 ProductionUnitId = CurrentNavigationContext.ProductionUnitId.GetValueOrDefault(),
                 FarmId = CurrentNavigationContext.FarmId.GetValueOrDefault(),
-                ReportEditorId = CurrentItem.Setting.RepositoryEditorId.Value,
+                ReportEditorId = CurrentItem.Setting.RepositoryEditorId,
                 Breeders = CurrentItem.DeliveryBreeders.Where(item => item.ErrorKind == ImportDeliveryErrorKind.NoError).Select(item => item.Entity).ToList()
             };
         }
