@@ -854,6 +854,7 @@ namespace Lanlavik.Porc.Core.Breeding.ImportDeliveries.Readers
             if (!importDeliveryBreeder.Weight.HasValue)
             {
                 if (importDelivery.BreedersNb.HasValue
+                    && importDelivery.BreedersNb.Value != 0
                     && importDelivery.BreedersWeight.HasValue)
                 {
                     importDeliveryBreeder.Weight = Lanlavik.Math.Round(
