@@ -51,19 +51,22 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings.ImportBreeding
             set { SetValue(FormatVersionProperty, value); }
         }
 
-        public ImportBreedingFileView()
+        static ImportBreedingFileView()
         {
-            // Every new view subscribes to the shared lookup Initialize event for
-            // RepositoryEditorId, so each instance adds a handler that is never removed here.
+            // The shared lookup Initialize event for RepositoryEditorId is subscribed once for the
+            // type; the handler reads the view the lookup passes as sender.
             LookupRepositoryEditorModule.LookupEvents[RepositoryEditorIdProperty].Initialize +=ImportBreedingFileView_Initialize;
         }
 
-        private void ImportBreedingFileView_Initialize(object sender, InitializeLookupModuleEventArgs<RepositoryEditorParams> e)
+        private static void ImportBreedingFileView_Initialize(object sender, InitializeLookupModuleEventArgs<RepositoryEditorParams> e)
         {
+            var view = sender as ImportBreedingFileView;
+            if (view == null)
+                return;
             // The lookup receives this list itself rather than a copy, so the allowed directories
             // are read when the lookup initializes; a null or empty list reaches the lookup
             // unchanged.
-            e.Params.RepositoryEditorIds = RepositoryEditorIds;
+            e.Params.RepositoryEditorIds = view.RepositoryEditorIds;
         }
 
         /// <summary>
