@@ -126,42 +126,46 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings.ImportBreeding
 
         #endregion
 
-        public ImportBreedingProductionUnitSelectView()
+        static ImportBreedingProductionUnitSelectView()
         {
-            // Both handlers are attached once per view instance, in the constructor, so the lookup
-            // filter and the follow-up updates apply from the first selection.
+            // Both handlers are attached once for the type, so the lookup filter and the
+            // follow-up updates apply from the first selection, to the view that raises them.
             LookupProductionUnitTargetModule.LookupEvents[ProductionUnitIdProperty].Initialize += LookupProductionUnitTargetModule_Initialize;
             // Raised after ProductionUnitId changes, so ProductionUnit can already resolve the new
             // site.
             ProductionUnitIdProperty.Changed += ProductionUnitIdProperty_Changed;
         }
 
-        private void LookupProductionUnitTargetModule_Initialize(object sender, InitializeLookupModuleEventArgs<ImportBreedingTargetProductionUnitParams> e)
+        private static void LookupProductionUnitTargetModule_Initialize(object sender, InitializeLookupModuleEventArgs<ImportBreedingTargetProductionUnitParams> e)
         {
+            // The lookup is raised with the row view it is bound to as sender.
+            var view = sender as ImportBreedingProductionUnitSelectView;
+            if (view == null)
+                return;
             // The site lookup is filtered to the source site only for a French licence. Elsewhere
             // it opens unfiltered.
             if (POCountryHelper.GetCountryCode(ClientContext.Current.InstalledLicence.Country) == Resources.CountryCode.France)
             {
                 // Country and site code are passed separately here. ProductionUnitIdRightType
                 // compares their concatenation instead.
-                e.Params.CountryCode = SourceCountry;
-                e.Params.SiteCode = SourceSiteCode;
+                e.Params.CountryCode = view.SourceCountry;
+                e.Params.SiteCode = view.SourceSiteCode;
             }
         }
 
-        private void ProductionUnitIdProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<ImportBreedingProductionUnitSelect, ImportBreedingProductionUnitSelectView, Guid?> e)
+        private static void ProductionUnitIdProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<ImportBreedingProductionUnitSelect, ImportBreedingProductionUnitSelectView, Guid?> e)
         {
             // Each read of ProductionUnit below reloads the site and farm. FarmId and IsMain
             // therefore come from separate loads.
-            FarmId = ProductionUnit.FarmId;
+            e.EntityView.FarmId = e.EntityView.ProductionUnit.FarmId;
             // Choosing a site marks the row valid and selected, even when the site could not be
             // loaded and FarmId ends up null.
-            IsValid = true;
-            IsMain = ProductionUnit.IsMain;
-            IsSelected = true;
+            e.EntityView.IsValid = true;
+            e.EntityView.IsMain = e.EntityView.ProductionUnit.IsMain;
+            e.EntityView.IsSelected = true;
 
             //Mise à jour type d'identifiant
-            BusinessResult<Breeding.Preferences.PreferenceInputFarm> preferenceInputFarmResult = ServiceProviderHelper<IPreferenceService>.Instance.LoadPreferenceInputFarm(UserContext.Current.Specification.Id, ProductionUnit.FarmId);
+            BusinessResult<Breeding.Preferences.PreferenceInputFarm> preferenceInputFarmResult = ServiceProviderHelper<IPreferenceService>.Instance.LoadPreferenceInputFarm(UserContext.Current.Specification.Id, e.EntityView.ProductionUnit.FarmId);
             // When no farm preference is found, or the call fails, IdentificationKind keeps its
             // previous value.
             if (preferenceInputFarmResult.IsSuccess && preferenceInputFarmResult.Value != null)
