@@ -231,7 +231,7 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings
                 if (canContinue && result.IsSuccess)
                 {
                     // Vérification de la présence du même fichier qu'à l'import précédent
-                    if (_lastFile.FileName.Equals(this.CurrentItem.File.UpdatingEntity.FileName, StringComparison.CurrentCulture) &&
+                    if (string.Equals(_lastFile.FileName, this.CurrentItem.File.UpdatingEntity.FileName, StringComparison.CurrentCulture) &&
                         _lastFile.FileSize == this.CurrentItem.File.UpdatingEntity.FileSize &&
                         _lastFile.FileDate.Date.CompareTo(this.CurrentItem.File.UpdatingEntity.FileDate.Date) == 0 &&
                         _lastFile.FileDate.Hour == this.CurrentItem.File.UpdatingEntity.FileDate.Hour &&
@@ -921,15 +921,23 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings
                         elementRepositoryId = elementRepository.Value.Id;
                     }
 
-                    // The default culling code of the Reform repository is applied to causes and
-                    // events before the codes are imported. This line reads
-                    // elementRepository.Value without the null check used just above.
-                    ImportBreedingRule.UpdatingCullingCause(elementRepository.Value.DefaultCode, forFormatTables.Value.CullingCauses, forFormatTables.Value.Events);
+                    // The default culling code of the Reform repository, when one exists, is
+                    // applied to causes and events before the codes are imported. Without one,
+                    // the causes are imported without a repository.
+                    if (elementRepository.Value != null)
+                    {
+                        ImportBreedingRule.UpdatingCullingCause(elementRepository.Value.DefaultCode, forFormatTables.Value.CullingCauses, forFormatTables.Value.Events);
+                    }
+                    else
+                    {
+                        elementRepositoryId = null;
+                    }
 
                     elements = forFormatTables.Value.CullingCauses.Keys.Where(item => item.FarmId.Equals(farmIdItem)).Select(item => item.Code).ToList();
-                    // Unlike the other kinds, this import result is not merged into result, so its
-                    // errors are not reported.
+                    // As with the other kinds, this import result is merged into result, so its
+                    // errors are reported.
                     BusinessResult<Dictionary<string, List<Guid>>> importElements = ServiceProviderHelper<ICullingCauseService>.Instance.ImportCullingCauses(farmIdItem, elementRepositoryId, elements, data.Language, data.Country, true);
+                    result.Merge(importElements);
                     if (importElements.IsSuccess && importElements.Value.IsNotNullOrEmpty())
                     {
                         BusinessResult<List<CullingCause>> importedItems = ServiceProviderHelper<ICullingCauseService>.Instance.LoadCullingCauses(farmIdItem, CullingCausePart.Code);
@@ -1089,9 +1097,9 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings
                         cpt = 0;
                         foreach (ImportBreedingEvent eventItem in import.Events.Values)
                         {
-                            // When the scan reaches the end of the current slice, indice moves on
-                            // and the scan stops. The next pass then restarts from the first event
-                            // and skips everything already sent.
+                            // When the scan reaches the end of the current slice, the scan stops,
+                            // and indice moves on after each pass. The next pass then restarts
+                            // from the first event and skips everything already sent.
                             if (cpt < 100000 * indice)
                             {
                                 if (cpt >= (100000 * (indice - 1)))
@@ -1101,16 +1109,17 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings
                             }
                             else
                             {
-                                indice++;
                                 break;
                             }
 
                             cpt++;
                         }
 
-                        // The result is overwritten on each slice, not merged. Only the outcome of
-                        // the last slice reaches the checks that follow.
-                        result = ImportData("BreedingEvent", ImportBreedingRule.FmtBreedingEvent(domainId, eventBreeding));
+                        indice++;
+
+                        // The result of each slice is merged, so a failure in any slice reaches
+                        // the checks that follow.
+                        result.Merge(ImportData("BreedingEvent", ImportBreedingRule.FmtBreedingEvent(domainId, eventBreeding)));
                     }
                     while (eventBreeding.Count == 100000);
                 }
