@@ -142,9 +142,8 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.ArtificialWeanings
         private void BatchLookup_Initialize(object sender, InitializeLookupModuleEventArgs<BatchParams> e)
         {
             e.Params.IsBatchDateShow = false;
-            // This throws if no production unit is selected, because Value is read without a
-            // HasValue check.
-            e.Params.ProductionUnitId = CurrentNavigationContext.ProductionUnitId.Value;
+            // With no production unit selected, the default id is used.
+            e.Params.ProductionUnitId = CurrentNavigationContext.ProductionUnitId.GetValueOrDefault();
             // The list starts empty, so any trigger other than GotFocus, or any failed load,
             // offers no batches.
             e.Params.Batches = new List<Batch>();
