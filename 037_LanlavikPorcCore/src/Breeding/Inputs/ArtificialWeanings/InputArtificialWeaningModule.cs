@@ -66,6 +66,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.ArtificialWeanings
             // A change of navigation context resets the filters and empties the list, so rows from
             // the previous production unit are not left displayed.
             FilterModule.ClearFiltersCommand.Execute(null);
+            LoadDefaultValues();
         }
 
         /// <summary>
