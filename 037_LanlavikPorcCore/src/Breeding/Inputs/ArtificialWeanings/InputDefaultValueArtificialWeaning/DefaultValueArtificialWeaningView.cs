@@ -35,10 +35,25 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.ArtificialWeanings.InputDefaultValu
         #region Constructors
 
         /// <summary>
+        /// The view whose handlers are currently attached to the shared property events.
+        /// </summary>
+        private static DefaultValueArtificialWeaningView attachedView;
+
+        /// <summary>
         /// Initializes a new instance of the <see cref="DefaultValueArtificialWeaningView" /> class.
         /// </summary>
         public DefaultValueArtificialWeaningView()
         {
+            var previousView = attachedView;
+            if (previousView != null)
+            {
+                DefaultValueArtificialWeaningViewInstance.Validating -= previousView.DefaultValueArtificialWeaningViewInstance_Validating;
+                WeaningDateProperty.Changing -= previousView.WeaningDateProperty_Changing;
+                AdoptionDateProperty.Changing -= previousView.AdoptionDateProperty_Changing;
+                LookupBatchBreedingEventModule.LookupEvents[BatchIdProperty].Initialize -= previousView.DefaultValueArtificialWeaningView_Initialize;
+            }
+
+            attachedView = this;
             DefaultValueArtificialWeaningViewInstance.Validating += this.DefaultValueArtificialWeaningViewInstance_Validating;
             WeaningDateProperty.Changing += this.WeaningDateProperty_Changing;
             AdoptionDateProperty.Changing += this.AdoptionDateProperty_Changing;
