@@ -109,14 +109,26 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.ArtificialWeanings
 
         #region Constructors
 
+        // The module whose handlers are currently attached to the static view descriptors.
+        private static InputDefaultValueArtificialWeaningModule lastInstance;
+
         /// <summary>
         /// Initializes a new instance of the <see cref="InputDefaultValueArtificialWeaningModule"/> class.
         /// </summary>
         public InputDefaultValueArtificialWeaningModule()
             : base(Windows.Data.UIModuleBaseOptions.ReadOnly)
         {
-            // These handlers are attached to static view descriptors, so each module instance adds
-            // its own handlers on every construction.
+            // These handlers are attached to static view descriptors, so the handlers of the
+            // previously constructed module are detached before this instance adds its own.
+            InputDefaultValueArtificialWeaningModule previous = lastInstance;
+            if (previous != null)
+            {
+                DefaultValueArtificialWeaningView.DefaultValueArtificialWeaningViewInstance.Initialized -= previous.DefaultValueArtificialWeaningViewInstance_Initialized;
+                DefaultValueArtificialWeaningView.WeaningDateProperty.Changing -= previous.WeaningDateProperty_Changing;
+                DefaultValueArtificialWeaningView.WeaningDateProperty.Changed -= previous.WeaningDateProperty_Changed;
+                DefaultValueArtificialWeaningView.WeanedAverageWeightProperty.Changing -= previous.WeanedAverageWeightProperty_Changing;
+            }
+            lastInstance = this;
             DefaultValueArtificialWeaningView.DefaultValueArtificialWeaningViewInstance.Initialized += this.DefaultValueArtificialWeaningViewInstance_Initialized;
             DefaultValueArtificialWeaningView.WeaningDateProperty.Changing += this.WeaningDateProperty_Changing;
             DefaultValueArtificialWeaningView.WeaningDateProperty.Changed += this.WeaningDateProperty_Changed;
