@@ -205,10 +205,6 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.CareerInit.InputCareerInit
             // Wired per instance because BoarLookup_Initialize reads this view's CoveringTypeId
             // and CoveringDate to filter the boars offered.
             LookupBoarModule.LookupEvents[BoarIdProperty].Initialize += BoarLookup_Initialize;
-
-			// Runs per instance because the handler reads this view's
-			// PreferenceInputProductionUnit and CurrentNavigationContext.
-			AdditionalNoProperty.Changed += AdditionalNoProperty_Changed;
         }
 
 		/// <summary>
@@ -266,6 +262,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.CareerInit.InputCareerInit
 			BirthDateProperty.Changed += BirthDateProperty_Changed;
 			EntryDateProperty.Changed += EntryDateProperty_Changed;
 			SexProperty.Changed += SexProperty_Changed;
+			AdditionalNoProperty.Changed += AdditionalNoProperty_Changed;
 
 			// DataUse
 			RegisterNoProperty.SetInputProperty(POPropertyType.RegisterNo);
@@ -448,7 +445,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.CareerInit.InputCareerInit
 			e.EntityView.CheckBusinessResult(AnimalCareerInitRule.CheckLastParity(e.ProposedValue, e.EntityView.BirthDate, e.EntityView.EntryDate, e.EntityView.CoveringDate, e.EntityView.PreferenceAverageValue, PreferenceLimit, e.EntityView.PreferenceTargetAlert));
 		}
 
-		private void AdditionalNoProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<AnimalCareerInit, AnimalCareerInitView, string> e)
+		private static void AdditionalNoProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<AnimalCareerInit, AnimalCareerInitView, string> e)
 		{
 			#region Importer l'ascendance à partir du L.I.I
 
@@ -464,14 +461,14 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.CareerInit.InputCareerInit
 				BreederRule.DecodeFrenchIdentificationAdditionalNo(e.CurrentValue, out _picStockFarmNo, out _farmNo, out _animalNo);
 
 				// On importe la naissance enntie si elle n'existe pas
-				if (GuidHelper.IsNullOrEmpty(e.EntityView.BirthThirdId) && PreferenceInputProductionUnit.IsInputStockFarmOfBirth)
+				if (GuidHelper.IsNullOrEmpty(e.EntityView.BirthThirdId) && e.EntityView.PreferenceInputProductionUnit.IsInputStockFarmOfBirth)
 				{
 					// The birth farm is looked up in the current farm by the decoded stock-farm
 					// number. FarmId.Value throws if the navigation context has no farm.
-					var _thirdResult = Module.InstanceFor<ThirdDataProvider>(ThirdDataProvider.Description).LoadThird(CurrentNavigationContext.FarmId.Value, _picStockFarmNo);
+					var _thirdResult = e.EntityView.Module.InstanceFor<ThirdDataProvider>(ThirdDataProvider.Description).LoadThird(e.EntityView.CurrentNavigationContext.FarmId.Value, _picStockFarmNo);
 					// A failed load is reported through CheckBusinessResult. Nothing is assigned
 					// when no third party matches, so BirthThirdId stays empty.
-					if (CheckBusinessResult(_thirdResult) && _thirdResult.Value != null)
+					if (e.EntityView.CheckBusinessResult(_thirdResult) && _thirdResult.Value != null)
 					{
 						e.EntityView.BirthThirdId = _thirdResult.Value.Id;
 					}
@@ -483,7 +480,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.CareerInit.InputCareerInit
 					// The register number is built from the full identification value, using the
 					// unit's creation mode and length. An existing register number is never
 					// replaced, even when the identification number changes.
-					e.EntityView.RegisterNo = BreederRule.CreateRegisterNo(e.CurrentValue, PreferenceInputProductionUnit.RegisterNoCreationMode, PreferenceInputProductionUnit.RegisterNoLength);
+					e.EntityView.RegisterNo = BreederRule.CreateRegisterNo(e.CurrentValue, e.EntityView.PreferenceInputProductionUnit.RegisterNoCreationMode, e.EntityView.PreferenceInputProductionUnit.RegisterNoLength);
 				}
             }
 
