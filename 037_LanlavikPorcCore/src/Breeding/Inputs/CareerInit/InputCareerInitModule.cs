@@ -279,10 +279,12 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.CareerInit
                     e.EntityView.CurrentNavigationContext.POContext, 
                     e.EntityView.CurrentItems.SelectedItems.Select(item => item.Entity.BreederId).ToList());
                 
-                e.EntityView.CheckBusinessResult(br);
-                // Only the rows whose BreederId the service returned are removed. Rows that were
-                // not integrated stay in the grid.
-                e.EntityView.CurrentEntities.RemoveAll(item => br.Value.Contains(item.BreederId));
+                if (e.EntityView.CheckBusinessResult(br) && br.Value != null)
+                {
+                    // Only the rows whose BreederId the service returned are removed. Rows that were
+                    // not integrated stay in the grid.
+                    e.EntityView.CurrentEntities.RemoveAll(item => br.Value.Contains(item.BreederId));
+                }
                 e.EntityView.CurrentItems.Refresh();
             }
         }
@@ -498,6 +500,11 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.CareerInit
             // exclude the row itself from the grid list.
             e.NewEntity.BreederId = Guid.NewGuid();
             e.NewEntity.Sex = Sex.Female;
+
+            if (InputDefaultValue == null)
+            {
+                return;
+            }
 
             // Each default is copied only when it is set, so an unset default leaves the entity
             // value untouched.
@@ -949,7 +956,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.CareerInit
                 if (e.CurrentValue != null && e.EntityView.EntryDate != null)
                 {
                     // Mettre à jour la date de saillie.
-                    e.EntityView.CoveringDate = AnimalCareerInitRule.GetCoveringDateFromWeaningDate(e.EntityView.BirthDate.Value, e.EntityView.EntryDate.Value, e.CurrentValue.Value, PreferenceLimit.GiltFirstCoveringAgeMin.GetValueOrDefault(0), this.PreferenceAverageValue.CoveringFarrowingAverageValue.GetValueOrDefault(), this.PreferenceAverageValue.AverageAgeInTheWeaning.GetValueOrDefault());
+                    e.EntityView.CoveringDate = e.EntityView.BirthDate == null ? (DateTime?)null : AnimalCareerInitRule.GetCoveringDateFromWeaningDate(e.EntityView.BirthDate.Value, e.EntityView.EntryDate.Value, e.CurrentValue.Value, PreferenceLimit.GiltFirstCoveringAgeMin.GetValueOrDefault(0), this.PreferenceAverageValue.CoveringFarrowingAverageValue.GetValueOrDefault(), this.PreferenceAverageValue.AverageAgeInTheWeaning.GetValueOrDefault());
                     // Mettre à jour la date de mise-bas.
                     e.EntityView.FarrowingDate = AnimalCareerInitRule.GetFarrowingDateFromWeaningDate(e.EntityView.EntryDate.Value, e.EntityView.CoveringDate, e.CurrentValue.Value, this.PreferenceAverageValue.CoveringFarrowingAverageValue.GetValueOrDefault());
                 }
@@ -962,9 +969,9 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.CareerInit
                 {
                     farrowingOut = AnimalCareerInitRule.GetFarrowingDate(e.EntityView.EntryDate.Value, e.EntityView.CoveringDate.Value, e.CurrentValue.Value,
                                                                   PreferenceLimit.CoveringFarrowingIntervalMin.GetValueOrDefault(),
-                                                                  PreferenceLimit.CoveringFarrowingIntervalMax.GetValueOrDefault(),
+                                                                  PreferenceLimit.CoveringFarrowingIntervalMax.GetValueOrDefault(Int32.MaxValue),
                                                                   this.PreferenceAverageValue.CoveringFarrowingAverageValue.GetValueOrDefault(),
-                                                                  PreferenceLimit.WeaningPigletsAgeMax.GetValueOrDefault(),
+                                                                  PreferenceLimit.WeaningPigletsAgeMax.GetValueOrDefault(Int32.MaxValue),
                                                                   this.PreferenceAverageValue.AverageAgeInTheWeaning.GetValueOrDefault());
                     br.Merge(farrowingOut);
                     e.EntityView.FarrowingDate = farrowingOut.Value;
@@ -1079,9 +1086,9 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.CareerInit
                         {
                             BusinessResult<DateTime?> farrowingOut = AnimalCareerInitRule.GetFarrowingDate(e.EntityView.EntryDate.Value, e.EntityView.CoveringDate.Value, e.EntityView.WeaningDate.Value,
                                                                                             PreferenceLimit.CoveringFarrowingIntervalMin.GetValueOrDefault(),
-                                                                                            PreferenceLimit.CoveringFarrowingIntervalMax.GetValueOrDefault(),
+                                                                                            PreferenceLimit.CoveringFarrowingIntervalMax.GetValueOrDefault(Int32.MaxValue),
                                                                                             PreferenceAverageValue.CoveringFarrowingAverageValue.GetValueOrDefault(),
-                                                                                            PreferenceLimit.WeaningPigletsAgeMax.GetValueOrDefault(),
+                                                                                            PreferenceLimit.WeaningPigletsAgeMax.GetValueOrDefault(Int32.MaxValue),
                                                                                             PreferenceAverageValue.AverageAgeInTheWeaning.GetValueOrDefault());
                             // Violations are shown on the weaning date, and the farrowing date is
                             // filled only on success with a value.
@@ -1467,8 +1474,8 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.CareerInit
         {
             get
             {
-                // In Removed mode, adopted and removed are read-only because they are then the
-                // entered inputs for deriving dead... only editable outside that mode.
+                // In Removed mode, adopted and removed are editable because they are then the
+                // entered inputs for deriving dead; outside that mode they are read-only.
                 return (InputDefaultValue != null && InputDefaultValue.IsInputFarrowingDate)
                            ? RightTypeHelper.ReadOnlyToRightType(!(InputDefaultValue.AdoptedRemovedDeadInputMode == Preferences.AdoptedRemovedDeadInputMode.Removed))
                            : RightType.None;
@@ -1488,14 +1495,14 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.CareerInit
         {
             get
             {
-                // Adopted and removed follow the same row rules as stillborn, and are also
-                // read-only in Removed mode.
+                // Adopted and removed follow the same row rules as stillborn, and are editable
+                // only in Removed mode.
                 return RightTypeHelper.ReadOnlyToRightType(!(this.CurrentItems.CurrentItem != null 
                                                            && this.CurrentItems.CurrentItem.FarrowingDate != null 
                                                            && !DateHelper.IsGreaterThan(this.CurrentItems.CurrentItem.FarrowingDate, DateTime.Today, DateComparisonType.DateOnly)
                                                            && !String.IsNullOrEmpty(this.CurrentItems.CurrentItem.RegisterNo)
                                                            && this.CurrentItems.CurrentItem.Sex != Sex.Male 
-                                                           && !(InputDefaultValue.AdoptedRemovedDeadInputMode == Preferences.AdoptedRemovedDeadInputMode.Removed)));
+                                                           && InputDefaultValue.AdoptedRemovedDeadInputMode == Preferences.AdoptedRemovedDeadInputMode.Removed));
             }
         }
 
@@ -1513,14 +1520,14 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.CareerInit
             get
             {
                 // Dead can be edited only for a non-male row with a register number and a weaning
-                // date no later than today, and not in Computing mode, where it is an input to the
+                // date no later than today, and only in Computing mode, where it is an input to the
                 // computed counts.
                 return RightTypeHelper.ReadOnlyToRightType(!(this.CurrentItems.CurrentItem != null 
                                                            && this.CurrentItems.CurrentItem.WeaningDate != null 
                                                            && !DateHelper.IsGreaterThan(this.CurrentItems.CurrentItem.WeaningDate, DateTime.Today, DateComparisonType.DateOnly) 
                                                            && !String.IsNullOrEmpty(this.CurrentItems.CurrentItem.RegisterNo) 
                                                            && this.CurrentItems.CurrentItem.Sex != Sex.Male 
-                                                           && !(InputDefaultValue.AdoptedRemovedDeadInputMode == Preferences.AdoptedRemovedDeadInputMode.Computing)));
+                                                           && InputDefaultValue.AdoptedRemovedDeadInputMode == Preferences.AdoptedRemovedDeadInputMode.Computing));
             }
         }
 
