@@ -73,6 +73,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.CareerInit.InputDefaultValueAnimalC
             Lanlavik.Porc.Core.Common.POValuePropertyDescriptorHelper.SetInputProperty<DefaultValueAnimalCareerInit, DefaultValueAnimalCareerInitView, System.Nullable<int>>(LivebornNumberProperty, Lanlavik.Porc.Core.Common.POPropertyType.PositiveTwoDigitsIntegerValue);
 
             DefaultValueAnimalCareerInitViewInstance.Initialized += new EventHandler<Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyInitializedEventArgs<DefaultValueAnimalCareerInit, DefaultValueAnimalCareerInitView>>(DefaultValueAnimalCareerInitViewInstance_Initialized);
+            DefaultValueAnimalCareerInitViewInstance.Validating += new EventHandler<EntityInstancePropertyValidatingEventArgs<DefaultValueAnimalCareerInit, DefaultValueAnimalCareerInitView>>(DefaultValueAnimalCareerInitViewInstance_Validating);
             LookupAdoptedRemovedDeadInputModeModule.LookupEvents[AdoptedRemovedDeadInputModeProperty].Initialize += new EventHandler<Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<Lanlavik.Porc.Core.Breeding.Preferences.AdoptedRemovedDeadInputModeParams>>(AdoptedRemovedDeadInputModeLookup_Initialize);
             BirthDateProperty.Changing += new EventHandler<UpdatablePropertyChangingEventArgs<DefaultValueAnimalCareerInit, DefaultValueAnimalCareerInitView, System.Nullable<System.DateTime>>>(BirthDateProperty_Changing);
             EntryDateProperty.Changing += new EventHandler<UpdatablePropertyChangingEventArgs<DefaultValueAnimalCareerInit, DefaultValueAnimalCareerInitView, System.Nullable<System.DateTime>>>(EntryDateProperty_Changing);
@@ -88,7 +89,6 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.CareerInit.InputDefaultValueAnimalC
         }
 
         public DefaultValueAnimalCareerInitView() {
-            DefaultValueAnimalCareerInitViewInstance.Validating += new EventHandler<EntityInstancePropertyValidatingEventArgs<DefaultValueAnimalCareerInit, DefaultValueAnimalCareerInitView>>(DefaultValueAnimalCareerInitViewInstance_Validating);
             
             AdditionalNoFirstFieldProperty.CharacterCasing = System.Windows.Controls.CharacterCasing.Upper;
             AdditionalNoSecondFieldProperty.CharacterCasing = System.Windows.Controls.CharacterCasing.Upper;
@@ -118,18 +118,18 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.CareerInit.InputDefaultValueAnimalC
             e.Params.IsInputAllVisible = false;
         }
 
-        private void DefaultValueAnimalCareerInitViewInstance_Validating(object sender, Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyValidatingEventArgs<DefaultValueAnimalCareerInit, DefaultValueAnimalCareerInitView> e) {
+        private static void DefaultValueAnimalCareerInitViewInstance_Validating(object sender, Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyValidatingEventArgs<DefaultValueAnimalCareerInit, DefaultValueAnimalCareerInitView> e) {
             BusinessResult result = new BusinessResult();
 
             var prefLimit = UIContextBase<BreedingPreferenceContext>.DefaultContext.PreferenceLimit;
-            if (BirthDate != null && EntryDate != null) {
-                BusinessResult entryAgeCheck = BreederRule.CheckAgeAtEvent(BirthDate.Value, Sex.Female, null, EntryDate.Value, BreedingEventKind.CareerInit, prefLimit);
-                result.Merge(POBusinessResultHelper.MergeViolationsOnProperty(() => EntryDate, entryAgeCheck));
+            if (e.EntityView.BirthDate != null && e.EntityView.EntryDate != null) {
+                BusinessResult entryAgeCheck = BreederRule.CheckAgeAtEvent(e.EntityView.BirthDate.Value, Sex.Female, null, e.EntityView.EntryDate.Value, BreedingEventKind.CareerInit, prefLimit);
+                result.Merge(POBusinessResultHelper.MergeViolationsOnProperty(() => e.EntityView.EntryDate, entryAgeCheck));
             }
             if (UIContextBase<BreedingPreferenceContext>.DefaultContext.PreferenceInputFarm.IdentificationKind == IdentificationKind.France) {
                 if (e.EntityView.UpdatingEntity.BirthDate != null) { 
                     if (e.EntityView.AdditionalNoYear != null && e.EntityView.UpdatingEntity.BirthDate.Value.Year != e.EntityView.AdditionalNoYear) {
-                        this.CheckBusinessError(() => this.AdditionalNoYear, BusinessErrorKindsCore.BirthDateAndYearInvalid, "Core.Breeding.Inputs.Entries.InputDefaultValueBreedingEntryForm.BirthDateAndYearInvalid");
+                        e.EntityView.CheckBusinessError(() => e.EntityView.AdditionalNoYear, BusinessErrorKindsCore.BirthDateAndYearInvalid, "Core.Breeding.Inputs.Entries.InputDefaultValueBreedingEntryForm.BirthDateAndYearInvalid");
                     }
                 }
                 if (!string.IsNullOrEmpty(e.EntityView.AdditionalNoFirstField) && Lanlavik.Porc.Core.Thirds.POCountryHelper.GetCountryCode(e.EntityView.AdditionalNoCountryCode) == Lanlavik.Resources.CountryCode.France && !string.IsNullOrEmpty(e.EntityView.AdditionalNoFirstField)) {
