@@ -45,13 +45,24 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering
       IsSowProperty.Changed += IsSowProperty_Changed;
 
       CoveringSowParamsViewInstance.Initialized += CoveringSowParamsViewInstance_Initialized;
+
+      // Recherche des lots.
+      LookupBatchResultModule.LookupEvents[SowBatchIdProperty].Initialize += LookupBatchResultLookup_Initialize;
+    }
+
+    /// <summary>Applique le filtre de la vue qui ouvre la recherche des lots.</summary>
+    private static void LookupBatchResultLookup_Initialize(object sender, InitializeLookupModuleEventArgs<BatchResultParams> e)
+    {
+      CoveringSowParamsView view = sender as CoveringSowParamsView;
+      if (view != null)
+      {
+        view.LookupBatchResult_Initialize(sender, e);
+      }
     }
 
     /// <summary>Constructeur par défaut.</summary>
     public CoveringSowParamsView()
     {
-      // Recherche des lots.
-      LookupBatchResultModule.LookupEvents[SowBatchIdProperty].Initialize += LookupBatchResult_Initialize;
     }
 
     private static void IsSowProperty_Changed(
