@@ -302,12 +302,11 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering
         /// </summary>
         public string LastEventKindDisplay
         {
-            // EntryDate.Value is read with no HasValue check, so a sow whose EntryDate is null
-            // makes this getter throw InvalidOperationException, which can break the binding or
-            // the row that shows it. Only the last-parity event fields and OutputDate are passed
+            // A sow whose EntryDate is null gets a null label, as BreederRule is not called
+            // without an entry date. Only the last-parity event fields and OutputDate are passed
             // here. LastEventDate, LastEventKind and LastEventNature, which are also on this view,
             // do not feed the label. The last argument is always null in this view.
-            get { return BreederRule.GetLastEventKindLabel(EntryDate.Value, LastEventLastParityDate, LastEventLastParityKind, LastEventLastParityNature, OutputDate, null); }
+            get { return EntryDate.HasValue ? BreederRule.GetLastEventKindLabel(EntryDate.Value, LastEventLastParityDate, LastEventLastParityKind, LastEventLastParityNature, OutputDate, null) : null; }
         }
 
         /// <summary>
@@ -316,7 +315,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering
         /// </summary>
         public string LastEventParityDisplay
         {
-            // Unlike the two BreederRule getters, this one never throws on missing data. A null
+            // Like the two BreederRule getters, this one never throws on missing data. A null
             // EntryParity becomes 0 and a null ExistCovering becomes false before SowRule sees
             // them, so "unknown" is treated the same as "parity zero, no covering".
             // LastEventLastParityParity is passed as it stands, null included, so SowRule has to
@@ -330,12 +329,12 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputBreedingCovering
         /// </summary>
         public DateTime? LastEventDateDisplay
         {
-            // EntryDate.Value is dereferenced here too, so a null EntryDate throws before
-            // BreederRule is reached. This getter and LastEventKindDisplay take the same
+            // A null EntryDate gives a null date here too, without BreederRule being
+            // called. This getter and LastEventKindDisplay take the same
             // EntryDate, LastEventLastParityDate and OutputDate, so the date shown stays
             // consistent with the kind label. Keep the two in step if one of them gets another
             // input.
-            get { return BreederRule.GetLastEventDate(EntryDate.Value, LastEventLastParityDate, OutputDate); }
+            get { return EntryDate.HasValue ? BreederRule.GetLastEventDate(EntryDate.Value, LastEventLastParityDate, OutputDate) : null; }
         }
         #endregion // Non-Converter Properties
     }
