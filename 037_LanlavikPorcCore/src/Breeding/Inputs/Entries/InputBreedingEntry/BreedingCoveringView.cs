@@ -83,11 +83,11 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries.InputBreedingEntry
 			BoarBreedIdProperty = new EntityValueProperty<BreedingCovering, BreedingCoveringView, Guid?>("BoarBreedId");
 
 			BreedingCoveringViewInstance.SetDefaultValues += BreedingCoveringViewInstance_SetDefaultValues;
+			BreedingCoveringViewInstance.Validating += BreedingCoveringViewInstance_Validating;
 		}
 
 		public BreedingCoveringView()
 		{
-			BreedingCoveringViewInstance.Validating += BreedingCoveringViewInstance_Validating;
 		}
 
 		public NavigationContext CurrentNavigationContext
@@ -105,7 +105,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries.InputBreedingEntry
 		/// Cette méthode est appelée au niveau objet et à chaque action
 		/// <para>Sources utilisées par la méthode : extrait du schéma actuel de l'entité à valider</para>
 		/// </summary>
-		private void BreedingCoveringViewInstance_Validating(object sender,
+		private static void BreedingCoveringViewInstance_Validating(object sender,
 			Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyValidatingEventArgs<Lanlavik.Porc.Core.Breeding.Inputs.Coverings.BreedingCovering, Lanlavik.Porc.Core.Breeding.Inputs.Entries.InputBreedingEntry.BreedingCoveringView>
 				e)
 		{
@@ -132,8 +132,8 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries.InputBreedingEntry
 					List<BatchBreedingEventParams> eventParamsList = new List<BatchBreedingEventParams>();
 					eventParamsList.Add(eventParamsToCheck);
 
-					BatchDataProvider batchDataProvider = ((IObjectProvider)this.Module).InstanceFor<BatchDataProvider>((IObjectDescription<BatchDataProvider>)BatchDataProvider.Description);
-					if (batchDataProvider.CheckBatches(UserContext.Current.Specification.Id, CurrentNavigationContext.POContext.ProductionUnitId.GetValueOrDefault(), eventParamsList).Value.Count > 0)
+					BatchDataProvider batchDataProvider = ((IObjectProvider)e.EntityView.Module).InstanceFor<BatchDataProvider>((IObjectDescription<BatchDataProvider>)BatchDataProvider.Description);
+					if (batchDataProvider.CheckBatches(UserContext.Current.Specification.Id, e.EntityView.CurrentNavigationContext.POContext.ProductionUnitId.GetValueOrDefault(), eventParamsList).Value.Count > 0)
 						e.EntityView.BatchId = null;
 				}
 
