@@ -66,6 +66,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries.InputDefaultValueBreedingEn
 
         static DefaultValueBreedingEntryView() {
             DefaultValueBreedingEntryViewInstance.Initialized += DefaultValueBreedingEntryViewInstance_Initialized;
+            DefaultValueBreedingEntryViewInstance.Validating += OnDefaultValueBreedingEntryViewInstance_Validating;
             BirthDateProperty.Changing += BirthDateProperty_Changing;
             BirthDateProperty.Changed += BirthDateProperty_Changed;
             EntryDateProperty.Changing += EntryDateProperty_Changing;
@@ -98,7 +99,6 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries.InputDefaultValueBreedingEn
         }
 
         public DefaultValueBreedingEntryView() {
-            DefaultValueBreedingEntryViewInstance.Validating += this.DefaultValueBreedingEntryViewInstance_Validating;
 
             // Manage the CharacterCasing
             AdditionalNoFirstFieldProperty.CharacterCasing = CharacterCasing.Upper;
@@ -213,6 +213,12 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries.InputDefaultValueBreedingEn
         /// </summary>
         /// <param name="sender">The sender object</param>
         /// <param name="e">The event args</param>
+        // The instance events take no lambda, so the validation goes through a static method that
+        // calls it on the view that raised the event.
+        private static void OnDefaultValueBreedingEntryViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<DefaultValueBreedingEntry, DefaultValueBreedingEntryView> e) {
+            e.EntityView.DefaultValueBreedingEntryViewInstance_Validating(sender, e);
+        }
+
         private void DefaultValueBreedingEntryViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<DefaultValueBreedingEntry, DefaultValueBreedingEntryView> e) {
             var businessResults = new BusinessResult();
             var inputProductionUnit = UIContext.DefaultContext.GetPreferenceInputProductionUnit(this.CurrentNavigationContext.ProductionUnitId.Value);
