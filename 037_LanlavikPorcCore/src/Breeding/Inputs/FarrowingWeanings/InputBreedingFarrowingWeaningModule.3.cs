@@ -161,7 +161,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings
             // A pending row of this module takes priority over the service list for the name shown
             // in the prompt. Only the first matching row's register number is shown, even if
             // several rows match.
-            if( !breederDescription.IsNullOrEmpty() )
+            if( ( !breederDescription.IsNullOrEmpty() ) && ( breederDescription[0].Sow != null ) )
                 registerNo = breederDescription[0].Sow.RegisterNo;
 
             // Breeders recorded on the place by the service. Only these set isFreeSow, so
@@ -274,7 +274,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings
                              && ( ( item.IsAdding ) || ( item.IsAdded ) || ( item.IsModified ) || ( item.IsModifying ) ) )
                 .ToList();
 
-            if( !breederDescription.IsNullOrEmpty() )
+            if( ( !breederDescription.IsNullOrEmpty() ) && ( breederDescription[0].Sow != null ) )
                 registerNo = breederDescription[0].Sow.RegisterNo;
 
             if( ( breederResult.IsSuccess ) && ( !breederResult.Value.IsNullOrEmpty() ) )
