@@ -25,8 +25,21 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.InputBreedingFarrowing
             CoveringFarrowingIntervalMinProperty.InputFormatText = "##0";
         }
 
+        private static SowToFarrowParamsView batchLookupView;
+
         public SowToFarrowParamsView()
         {
+            if (batchLookupView != null)
+            {
+                UILookupModuleBase<Lanlavik.Porc.Core.Breeding.Batches.LookupBatchResultModule,
+                                   Lanlavik.Porc.Core.Breeding.Batches.Batch,
+                                   Lanlavik.Porc.Core.Breeding.Batches.LookupBatchResultBlue.BatchView,
+                                   System.Guid,
+                                   Lanlavik.Porc.Core.Breeding.Batches.BatchResultParams,
+                                   EntityViewBase<Lanlavik.Porc.Core.Breeding.Batches.BatchResultParams>>
+                    .LookupEvents[BatchIdProperty].Initialize -= batchLookupView.LookupBatchResult_Initialize;
+            }
+            batchLookupView = this;
             UILookupModuleBase<Lanlavik.Porc.Core.Breeding.Batches.LookupBatchResultModule,
                                Lanlavik.Porc.Core.Breeding.Batches.Batch,
                                Lanlavik.Porc.Core.Breeding.Batches.LookupBatchResultBlue.BatchView,
