@@ -123,6 +123,11 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.InputBreedingFarrowing
 		{
 			get
 			{
+				if (!this.EntryDate.HasValue)
+				{
+					return null;
+				}
+
 				return BreederRule.GetLastEventKindLabel(
 					this.EntryDate.Value,
 					this.LastEventLastParityDate,
@@ -151,6 +156,11 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.InputBreedingFarrowing
 		{
 			get
 			{
+				if (!this.EntryDate.HasValue)
+				{
+					return null;
+				}
+
 				return BreederRule.GetLastEventDate(this.EntryDate.Value, this.LastEventLastParityDate, this.OutputDate);
 			}
 		}
