@@ -349,6 +349,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Farrowings
         /// Gets the right type for entry and modification of stillborn number
         /// </summary>
         [DependOn("BreedingPreferenceContextChanged")]
+        [DependOn("ProductionUnitChanged")]
         public RightType StillbornNumberRightType
         {
             get
@@ -1217,9 +1218,13 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Farrowings
         private void LoadDefaultValues()
         {
             // A fresh empty default object is set first, so InputDefaultValue is never null even
-            // if the service fails or returns nothing. SowToFarrowParamsDefaultValue has no such
-            // fallback and keeps its previous value.
+            // if the service fails or returns nothing. SowToFarrowParamsDefaultValue gets an empty
+            // object only when it has none yet, and otherwise keeps its previous value.
             InputDefaultValue = new DefaultValueBreedingFarrowing();
+            if (SowToFarrowParamsDefaultValue == null)
+            {
+                SowToFarrowParamsDefaultValue = new SowToFarrowParams();
+            }
 
             var brDefaultValues = ServiceProviderHelper<IBreedingFarrowingService>.Instance.LoadDefaultValues(CurrentNavigationContext.ProductionUnitId.Value, CurrentNavigationContext.POContext.UserId);
             if (CheckBusinessResult(brDefaultValues) && brDefaultValues.Value != null)
