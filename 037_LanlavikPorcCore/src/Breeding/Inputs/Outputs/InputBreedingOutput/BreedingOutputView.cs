@@ -223,7 +223,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs.InputBreedingOutput
 
                 e.EntityView.BreedingOutputWeaning.RegisterNo = e.EntityView.Breeder.RegisterNo;
 
-                if(e.EntityView.Breeder.LastEventBatchId.HasValue)
+                if(e.EntityView.Breeder.LastEventLastParityBatchId.HasValue)
                 {
                     e.EntityView.BreedingOutputWeaning.BatchId = e.EntityView.Breeder.LastEventLastParityBatchId.Value; 
                 }
@@ -263,7 +263,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs.InputBreedingOutput
                     e.EntityView.BreedingOutputWeaning.BeginEdit();
 
                     // On vérifie que l'incrémentation de temps n'a pas dépasser l'age max du sevrage.
-                    if(((e.CurrentValue.Value.Subtract(e.EntityView.Breeder.FarrowingDate.Value)).Days) > BreedingPreferenceContext.DefaultContext.PreferenceLimit.WeaningPigletsAgeMax)
+                    if(e.CurrentValue.HasValue && ((e.CurrentValue.Value.Subtract(e.EntityView.Breeder.FarrowingDate.Value)).Days) > BreedingPreferenceContext.DefaultContext.PreferenceLimit.WeaningPigletsAgeMax)
                     {
                         e.EntityView.BreedingOutputWeaning.AdoptedNumber = 0;
                         e.EntityView.BreedingOutputWeaning.DeadNumber = 0;
