@@ -586,6 +586,8 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs.InputBreedingOutput
         {
             get
             {
+                if (!EntryDate.HasValue)
+                    return string.Empty;
                 return BreederRule.GetLastEventKindLabel(
                 EntryDate.Value,
                 this.LastEventLastParityDate,
@@ -616,6 +618,8 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs.InputBreedingOutput
         {
             get
             {
+                if (!EntryDate.HasValue)
+                    return null;
                 return BreederRule.GetLastEventDate(EntryDate.Value, this.LastEventLastParityDate, null);
             }
         }
