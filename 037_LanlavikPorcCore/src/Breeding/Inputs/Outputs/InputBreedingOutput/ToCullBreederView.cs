@@ -248,7 +248,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs.InputBreedingOutput
 
 		public string LastEventKindDisplay
 		{
-			get { return Lanlavik.Porc.Core.Breeding.BreederRule.GetLastEventKindLabel(this.EntryDate.Value, this.LastEventDate, this.LastEventKind, this.LastEventNature, null, null); }
+			get { return this.EntryDate.HasValue ? Lanlavik.Porc.Core.Breeding.BreederRule.GetLastEventKindLabel(this.EntryDate.Value, this.LastEventDate, this.LastEventKind, this.LastEventNature, null, null) : null; }
 		}
 
 		#endregion
@@ -267,7 +267,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Outputs.InputBreedingOutput
 		/// </summary>
 		public System.Nullable<System.DateTime> LastEventDateDisplay
 		{
-			get { return Lanlavik.Porc.Core.Breeding.BreederRule.GetLastEventDate(this.EntryDate.Value, this.LastEventDate, null); }
+			get { return this.EntryDate.HasValue ? Lanlavik.Porc.Core.Breeding.BreederRule.GetLastEventDate(this.EntryDate.Value, this.LastEventDate, null) : (System.Nullable<System.DateTime>)null; }
 		}
 
 		#endregion
