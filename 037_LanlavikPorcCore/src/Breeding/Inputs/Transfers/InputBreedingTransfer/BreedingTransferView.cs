@@ -115,10 +115,11 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Transfers.InputBreedingTransfer
                 {
                     result.Merge(CheckRule.CheckCurrentDate(e.ProposedValue.Value, businessResult.Value.TransferDateToleranceMax, businessResult.Value.WeaningDateToleranceMaxWarning, null));
                 }
-                CheckBusinessResult(result);
+                e.EntityView.CheckBusinessResult(result);
                 if (result.IsSuccess)
                 {
-                    e.EntityView.CheckBusinessResult(BreedingTransferRule.CheckTransferDate(e.ProposedValue.Value, Breeder.Sex, Breeder.LastEventKind, Breeder.LastEventNature, Breeder.LastEventDate, Breeder.RegisterNoOutput, Breeder.AdditionalNoOutput, Breeder.EntryDate, Breeder.LastHealthTreatmentOutput, FirstHealthTreatmentEntry));
+                    TransferBreeder breeder = e.EntityView.Breeder;
+                    e.EntityView.CheckBusinessResult(BreedingTransferRule.CheckTransferDate(e.ProposedValue.Value, breeder.Sex, breeder.LastEventKind, breeder.LastEventNature, breeder.LastEventDate, breeder.RegisterNoOutput, breeder.AdditionalNoOutput, breeder.EntryDate, breeder.LastHealthTreatmentOutput, e.EntityView.FirstHealthTreatmentEntry));
                 }
             }
         }
