@@ -129,7 +129,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Transfers
       {
         if (InputDefaultValue.KeepRegisterNo || InputDefaultValue.KeepEarTagNo)
         {
-          var transferBreeder = InstanceFor<TransferBreederDataProvider>(TransferBreederDataProvider.Description).LoadBreeder(transfer.BreedingEventOutputId, transfer.BreederId);
+          var transferBreeder = InstanceFor<TransferBreederDataProvider>(TransferBreederDataProvider.Description).LoadBreeder(CurrentNavigationContext.ProductionUnitId.Value, transfer.BreederId);
 
           if (InputDefaultValue.KeepRegisterNo)
           {
