@@ -24,9 +24,10 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Transfers
     protected override TransferBreeder KeyToEntity(Guid key)
     {
       POContext poContext = this.InstanceFor<NavigationDataProvider>(NavigationDataProvider.Description).CurrentNavigationContext.POContext;
-      // GetValueOrDefault passes Guid.Empty when no unit is selected, rather than throwing as
-      // LoadEntities does.
-      return this.InstanceFor<TransferBreederDataProvider>(TransferBreederDataProvider.Description).LoadBreeder(poContext.ProductionUnitId.GetValueOrDefault(), key);
+      // The unit chosen in the sow filter wins; otherwise GetValueOrDefault passes Guid.Empty when
+      // no unit is selected, rather than throwing as LoadEntities does.
+      Guid productionUnitId = this.Params.UpdatingEntity.ProductionUnitId.HasValue ? this.Params.UpdatingEntity.ProductionUnitId.Value : poContext.ProductionUnitId.GetValueOrDefault();
+      return this.InstanceFor<TransferBreederDataProvider>(TransferBreederDataProvider.Description).LoadBreeder(productionUnitId, key);
     }
 
     protected override System.Collections.Generic.IEnumerable<TransferBreeder> LoadEntities()
@@ -118,9 +119,9 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Transfers
 
     private void LookupHierarchicalLocalizationModule_Initialize(object sender, InitializeLookupModuleEventArgs<HierarchicalLocalizationParams> e)
     {
-      // The localization picker uses the navigation unit, not the unit chosen in the filter, and
-      // throws when no unit is selected.
-      e.Params.ProductionUnitId = this.InstanceFor<NavigationDataProvider>(NavigationDataProvider.Description).CurrentNavigationContext.ProductionUnitId.Value;
+      // The localization picker uses the unit chosen in the filter, falling back to the navigation
+      // unit, and throws when neither is selected.
+      e.Params.ProductionUnitId = this.Params.UpdatingEntity.ProductionUnitId.HasValue ? this.Params.UpdatingEntity.ProductionUnitId.Value : this.InstanceFor<NavigationDataProvider>(NavigationDataProvider.Description).CurrentNavigationContext.ProductionUnitId.Value;
       // Restricts the localization tree to the PriceStage sub-stage type.
       e.Params.SubStageTypes = new List<SubStageType>() { SubStageType.PriceStage };
     }
