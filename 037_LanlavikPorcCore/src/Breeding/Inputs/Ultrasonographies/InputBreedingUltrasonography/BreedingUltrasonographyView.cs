@@ -242,6 +242,10 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Ultrasonographies.InputBreedingUltr
 
         private static void BreederIdProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<BreedingUltrasonography, BreedingUltrasonographyView, Guid> e)
         {
+            if (e.CurrentValue.IsNullOrEmpty())
+            {
+                return;
+            }
            
             e.EntityView.ToCull = e.EntityView.Sow.ToCull;
        
@@ -524,7 +528,11 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Ultrasonographies.InputBreedingUltr
         [DependOn("BreederId")]
         public string RegisterNoForSort
         {
-            get { return BreederRule.RegisterNoForSort(Sow.RegisterNo); }
+            get
+            {
+                UltrasonographySow sow = Sow;
+                return sow == null ? string.Empty : BreederRule.RegisterNoForSort(sow.RegisterNo);
+            }
         }
 
         #endregion Dependant Properties
