@@ -641,7 +641,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Ultrasonographies
                         {
                             UltrasonographySow addsow = brSowLoad.Value.FirstOrDefault(item => GuidHelper.IsEqual(item.Id, ultrasonography.BreederId));
 
-                            if (ultrasonography.IsAdded || ultrasonography.IsAdding)
+                            if (addsow != null && (ultrasonography.IsAdded || ultrasonography.IsAdding))
                             {
                                 if (BreedingUltrasonographyRule.CheckIsUltrasonographyAllreadyInput(ultrasonography.Id, addsow.LastEventLastParityId, addsow.LastEventLastParityKind, addsow.LastEventLastParityNature).HasViolations(BusinessViolationLevel.Warning))
                                 {
@@ -1078,7 +1078,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Ultrasonographies
             }
             else
             {
-                if (e.EntityView.Sow.SowsGroupIds.Any())
+                if (e.EntityView.Sow != null && e.EntityView.Sow.SowsGroupIds.Any())
                 {
                     foreach (var sowGroupId in e.EntityView.Sow.SowsGroupIds)
                     {
@@ -1101,7 +1101,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Ultrasonographies
                 //Recupération des infformations de la localisation du défaut de valeurs
                 e.EntityView.LocalizationId = InputDefaultValue.LocalizationId;
             }
-            else if (GuidHelper.IsNullOrEmpty(e.EntityView.Sow.LocalizationId) == false)
+            else if (e.EntityView.Sow != null && GuidHelper.IsNullOrEmpty(e.EntityView.Sow.LocalizationId) == false)
             {
 
                 var brP = InstanceFor<LocalizationDataProvider>(LocalizationDataProvider.Description).LoadLocalization(e.EntityView.Sow.LocalizationId.Value);
