@@ -435,7 +435,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Weanings.InputBreedingWeaning
 		[DependOn("SowId")]
 		public string RegisterNoForSort
 		{
-			get { return BreederRule.RegisterNoForSort(this.Sow.RegisterNo); }
+			get { return this.Sow == null ? string.Empty : BreederRule.RegisterNoForSort(this.Sow.RegisterNo); }
 		}
 
 		[DependOn("LocalizationId")]
@@ -523,7 +523,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Weanings.InputBreedingWeaning
 				e.EntityView.WeaningNature,
 				e.EntityView.BatchId,
 				e.EntityView.WeaningNature == BreedingEventNature.Standard ? e.EntityView.FarrowingBatchId : null,
-                BreedingPreferenceContext.DefaultContext.GetPreferenceBatchesManagement(e.EntityView.CurrentNavigationContext.ProductionUnitId.Value).BatchesManagementMode,
+                e.EntityView.BatchesManagement,
                 BreedingPreferenceContext.DefaultContext.GetPreferenceAverageValue(e.EntityView.CurrentNavigationContext.ProductionUnitId.Value),
                 Lanlavik.Progiciel.ServiceModel.ClientContext.Current.InstalledLicence.Country
                 ));
@@ -545,7 +545,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Weanings.InputBreedingWeaning
 		{
             if (e.EntityView.WeaningNature == BreedingEventNature.Adoptive)
             {
-                e.EntityView.CheckBusinessResult(BreedingWeaningRule.CheckPigletsAgeMax(e.EntityView.PigletsAge.GetValueOrDefault(), PreferenceLimit));
+                e.EntityView.CheckBusinessResult(BreedingWeaningRule.CheckPigletsAgeMax(e.ProposedValue.GetValueOrDefault(), PreferenceLimit));
             }
 		}
 
@@ -745,7 +745,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Weanings.InputBreedingWeaning
 					e.EntityView.WeaningNature,
 					e.EntityView.BatchId,
 					e.EntityView.WeaningNature == BreedingEventNature.Standard ? e.EntityView.FarrowingBatchId : null,
-                BreedingPreferenceContext.DefaultContext.GetPreferenceBatchesManagement(e.EntityView.CurrentNavigationContext.ProductionUnitId.Value).BatchesManagementMode,
+                e.EntityView.BatchesManagement,
                     BreedingPreferenceContext.DefaultContext.GetPreferenceAverageValue(e.EntityView.CurrentNavigationContext.ProductionUnitId.Value),
                         Lanlavik.Progiciel.ServiceModel.ClientContext.Current.InstalledLicence.Country
 					);
