@@ -87,8 +87,16 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Weanings.InputBreedingWeaning
         public SowToWeanParamsView() : base()
         {
             // DEFINITION OF LOOKUP FILTER
-            LookupBatchResultModule.LookupEvents[BatchIdProperty].Initialize += new EventHandler<InitializeLookupModuleEventArgs<BatchResultParams>>(LookupBatchResult_Initialize);
+            if (lookupBatchResultHandler != null)
+                LookupBatchResultModule.LookupEvents[BatchIdProperty].Initialize -= lookupBatchResultHandler;
+            lookupBatchResultHandler = new EventHandler<InitializeLookupModuleEventArgs<BatchResultParams>>(LookupBatchResult_Initialize);
+            LookupBatchResultModule.LookupEvents[BatchIdProperty].Initialize += lookupBatchResultHandler;
         }
+
+        /// <summary>
+        /// Lookup filter handler of the most recently created view.
+        /// </summary>
+        private static EventHandler<InitializeLookupModuleEventArgs<BatchResultParams>> lookupBatchResultHandler;
         
         /// <summary>
         /// Lookup filter definition.
