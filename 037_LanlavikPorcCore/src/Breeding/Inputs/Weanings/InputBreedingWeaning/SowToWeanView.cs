@@ -51,6 +51,8 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Weanings.InputBreedingWeaning
         {
             get
             {
+                if (!EntryDate.HasValue)
+                    return null;
                 return BreederRule.GetLastEventKindLabel(EntryDate.Value, LastEventLastParityDate, LastEventLastParityKind, LastEventLastParityNature, OutputDate, null);
             }
         }
@@ -73,6 +75,8 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Weanings.InputBreedingWeaning
         {
             get
             {
+                if (!EntryDate.HasValue)
+                    return null;
                 return BreederRule.GetLastEventDate(EntryDate.Value, LastEventLastParityDate, OutputDate);
             }
         }
