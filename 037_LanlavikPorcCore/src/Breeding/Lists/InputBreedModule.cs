@@ -154,7 +154,7 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
             }
 
             // In list mode all new breeds are sent to the service in one call, and the rows are
-            // added to the grid even when that call reports a failure. In single-add mode
+            // added to the grid only when that call succeeds. In single-add mode
             // newEntity holds the last breed built in the loop; the dialog allows only one
             // selection there.
             if (!e.EntityView.IsSingleAddMode)
@@ -165,6 +165,10 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
                     if (e.EntityView.CheckBusinessResult(brAdd))
                     {
                         e.EntityView.InstanceFor<BreedDataProvider>(BreedDataProvider.Description).PreloadAsync(e.EntityView.CurrentNavigationContext.FarmId.Value);
+                    }
+                    else
+                    {
+                        entitiesToAdd.Clear();
                     }
                 }
 
@@ -239,10 +243,13 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
             e.Params.Availability = Porc.Core.Breeding.Availability.Current;
             e.Params.PigBreedingOrganization = null;
             // This is a static handler, so a throwaway module instance is created just to reach
-            // the data provider. This needs FarmGroupId, FarmId and ProductionUnitId in the global
-            // navigation context to have values.
+            // the data provider, and the subscriptions its constructor adds are removed at once.
+            // This needs FarmGroupId, FarmId and ProductionUnitId in the global navigation context
+            // to have values.
+            InputBreedModule module = new InputBreedModule();
+            module.DetachStaticHandlers();
             BusinessResult<List<Repository>> br =
-                new InputBreedModule().InstanceFor<RepositoryDataProvider>(RepositoryDataProvider.Description).LoadRepositories(RepositoryKind.Breed, NavigationDataProvider.GlobalNavigationContext.FarmGroupId.Value, NavigationDataProvider.GlobalNavigationContext.FarmId.Value, NavigationDataProvider.GlobalNavigationContext.ProductionUnitId.Value);
+                module.InstanceFor<RepositoryDataProvider>(RepositoryDataProvider.Description).LoadRepositories(RepositoryKind.Breed, NavigationDataProvider.GlobalNavigationContext.FarmGroupId.Value, NavigationDataProvider.GlobalNavigationContext.FarmId.Value, NavigationDataProvider.GlobalNavigationContext.ProductionUnitId.Value);
             if (br.IsSuccess && EnumerableHelper.IsNotNullOrEmpty(br.Value))
             {
                 BusinessResult<Guid?> resultComputedRepositoryId = ServiceProviderHelper<IRepositoryService>.Instance.LoadLastRepository(NavigationDataProvider.GlobalNavigationContext.FarmId.Value, RepositoryKind.Breed);
@@ -376,6 +383,20 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
             Porc.Core.Common.Repositories.RepositoryConceptLinkView.IsLockedProperty.Changed += this.IsLockedProperty_Changed;
             AvailabilityProperty.Changed += this.AvailabilityProperty_Changed;
             CurrentItemsProperty.PreviewFilter += this.CurrentItemsProperty_PreviewFilter;
+        }
+
+        /// <summary>
+        /// Removes the handlers this instance added to the static events.
+        /// </summary>
+        private void DetachStaticHandlers()
+        {
+            InputBreed.BreedView.CodeProperty.Changing -= CodeProperty_Changing;
+            InputBreed.BreedView.NameProperty.Changing -= NameProperty_Changing;
+            LookupRepositoryBreedModule.LookupEvents[Porc.Core.Common.Repositories.RepositoryConceptLinkView.KeyProperty].Initialize -= this.LookupRepositoryBreed_Initialize;
+            Porc.Core.Common.Repositories.RepositoryConceptLinkView.KeyProperty.Changing -= this.KeyProperty_Changing;
+            Porc.Core.Common.Repositories.RepositoryConceptLinkView.KeyProperty.Changed -= this.KeyProperty_Changed;
+            Porc.Core.Common.Repositories.RepositoryConceptLinkView.IsLockedProperty.Changing -= this.IsLockedProperty_Changing;
+            Porc.Core.Common.Repositories.RepositoryConceptLinkView.IsLockedProperty.Changed -= this.IsLockedProperty_Changed;
         }
         #endregion Constructors
 
