@@ -93,7 +93,7 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
 
             // Repository columns are generated after InitializeComponent, so they are appended
             // after the four columns declared in XAML.
-            BusinessResult<List<Repository>> bizResult = Module.InstanceFor<RepositoryDataProvider>(RepositoryDataProvider.Description).LoadRepositories(RepositoryKind.CoveringReason, null, null, null);
+            BusinessResult<List<Repository>> bizResult = Module.InstanceFor<RepositoryDataProvider>(RepositoryDataProvider.Description).LoadRepositories(RepositoryKind.CoveringType, null, null, null);
             Module.CheckBusinessResult(bizResult);
             // On failure the grid keeps only its fixed columns; CheckBusinessResult has already
             // surfaced the error.
