@@ -285,7 +285,9 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
         {
             // A throwaway module instance is built only to reach the data provider, because this
             // static handler has no module to call it on.
-            BusinessResult<List<Repository>> br = new InputCoveringTypeModule().InstanceFor<RepositoryDataProvider>(RepositoryDataProvider.Description).LoadRepositories(RepositoryKind.DestinationType, NavigationDataProvider.GlobalNavigationContext.FarmGroupId.Value, NavigationDataProvider.GlobalNavigationContext.FarmId.Value, NavigationDataProvider.GlobalNavigationContext.ProductionUnitId.Value);
+            InputCoveringTypeModule module = new InputCoveringTypeModule();
+            module.DetachStaticHandlers();
+            BusinessResult<List<Repository>> br = module.InstanceFor<RepositoryDataProvider>(RepositoryDataProvider.Description).LoadRepositories(RepositoryKind.DestinationType, NavigationDataProvider.GlobalNavigationContext.FarmGroupId.Value, NavigationDataProvider.GlobalNavigationContext.FarmId.Value, NavigationDataProvider.GlobalNavigationContext.ProductionUnitId.Value);
             if (br.IsSuccess && br.Value.IsNotNullOrEmpty())
             {
                 BusinessResult<Guid?> brLastRepository = ServiceProviderHelper<IRepositoryService>.Instance.LoadLastRepository(NavigationDataProvider.GlobalNavigationContext.FarmId.Value, RepositoryKind.DestinationType);
@@ -366,6 +368,21 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
             RepositoryConceptLinkView.KeyProperty.Changing += KeyProperty_Changing;
             RepositoryConceptLinkView.KeyProperty.Changed += KeyProperty_Changed;
             UILookupModuleBase<LookupRepositoryCoveringTypeModule, RepositoryCoveringType, RepositoryCoveringTypeView, RepositoryConceptEntityKey, RepositoryCoveringTypeParams, RepositoryCoveringTypeParamsView>.LookupEvents[RepositoryConceptLinkView.KeyProperty].Initialize += LookupRepositoryCoveringTypeModule_Initialize;
+        }
+
+        /// <summary>
+        /// Removes the handlers this instance added to the static events.
+        /// </summary>
+        private void DetachStaticHandlers()
+        {
+            CoveringTypeView.CodeProperty.Changing -= CodeProperty_Changing;
+            CoveringTypeView.NameProperty.Changing -= NameProperty_Changing;
+
+            RepositoryConceptLinkView.IsLockedProperty.Changing -= IsLockedProperty_Changing;
+            RepositoryConceptLinkView.IsLockedProperty.Changed -= IsLockedProperty_Changed;
+            RepositoryConceptLinkView.KeyProperty.Changing -= KeyProperty_Changing;
+            RepositoryConceptLinkView.KeyProperty.Changed -= KeyProperty_Changed;
+            UILookupModuleBase<LookupRepositoryCoveringTypeModule, RepositoryCoveringType, RepositoryCoveringTypeView, RepositoryConceptEntityKey, RepositoryCoveringTypeParams, RepositoryCoveringTypeParamsView>.LookupEvents[RepositoryConceptLinkView.KeyProperty].Initialize -= LookupRepositoryCoveringTypeModule_Initialize;
         }
 
         /// <summary>
