@@ -151,7 +151,7 @@ namespace Lanlavik.Porc.Core.Breeding.Lists.InputCullingCause
         {
             get
             {
-                return (!string.IsNullOrEmpty(Code) && !string.IsNullOrEmpty(Name) && (IsUsedForBoar.Value || IsUsedForSow.Value));
+                return (!string.IsNullOrEmpty(Code) && !string.IsNullOrEmpty(Name) && (IsUsedForBoar == true || IsUsedForSow == true));
             }
         }
 
