@@ -83,7 +83,7 @@ namespace Lanlavik.Porc.Core.Breeding.Lists.InputPigletMortality
         {
             e.NewEntity.Id = Guid.NewGuid();
             e.NewEntity.Visible = true;
-            var repositoryResult = e.EntityView.Module.InstanceFor<RepositoryDataProvider>(RepositoryDataProvider.Description).LoadRepositories(RepositoryKind.Paritye);
+            var repositoryResult = e.EntityView.Module.InstanceFor<RepositoryDataProvider>(RepositoryDataProvider.Description).LoadRepositories(RepositoryKind.PigletMortality);
             e.NewEntity.RepositoryConceptLinks = RepositoryConceptLinksView.GetEmptyRepositoryConceptLinks(repositoryResult.Value);
             e.EntityView.CheckBusinessResult(repositoryResult);
         }
