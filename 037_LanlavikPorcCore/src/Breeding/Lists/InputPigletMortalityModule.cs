@@ -225,6 +225,7 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
                     {
                         // All new entries go to the service in one call. The cache is reloaded
                         // only if that call succeeds.
+                        bool added = false;
                         if (pigletMortalities.Count > 0)
                         {
                             if (e.EntityView.CheckBusinessResult(ServiceProviderHelper<IPigletMortalityService>.Instance.AddPigletMortalities(
@@ -233,6 +234,7 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
                             {
                                 // Asynchronous reload keyed by the current farm.
                                 e.EntityView.InstanceFor<PigletMortalityDataProvider>().PreloadAsync(e.EntityView.CurrentNavigationContext.FarmId.Value);
+                                added = true;
                             }
                         }
 
@@ -275,11 +277,14 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
                             e.EntityView.CheckBusinessResult(notAddedBusinessResult);
                         }
 
-                        // New entries are appended to the local list whatever the service returned
-                        // above.
-                        foreach (PigletMortality currentPigletMortality in pigletMortalities)
+                        // New entries are appended to the local list only when the service stored
+                        // them above.
+                        if (added)
                         {
-                            e.EntityView.CurrentEntities.Add(currentPigletMortality);
+                            foreach (PigletMortality currentPigletMortality in pigletMortalities)
+                            {
+                                e.EntityView.CurrentEntities.Add(currentPigletMortality);
+                            }
                         }
 
                         // The refresh makes the view pick up the appended entities.
@@ -324,9 +329,11 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
         private static void LookupRepositoryPigletMortalityModule_Initialize(object sender, InitializeLookupModuleEventArgs<RepositoryPigletMortalitiesParams> e)
         {
             // The handler is static, so a module instance is built just to reach the data
-            // provider. Building it also runs the constructor and its subscriptions. The Value
+            // provider. The subscriptions its constructor adds are removed at once. The Value
             // reads on the context ids throw if a farm group, farm or production unit is not set.
-            BusinessResult<List<Repository>> brRepositories = new InputPigletMortalityModule().InstanceFor<RepositoryDataProvider>().LoadRepositories(
+            InputPigletMortalityModule module = new InputPigletMortalityModule();
+            module.DetachStaticHandlers();
+            BusinessResult<List<Repository>> brRepositories = module.InstanceFor<RepositoryDataProvider>().LoadRepositories(
                    RepositoryKind.PigletMortalities,
                    NavigationDataProvider.GlobalNavigationContext.FarmGroupId.Value,
                    NavigationDataProvider.GlobalNavigationContext.FarmId.Value,
@@ -485,6 +492,33 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
             RepositoryConceptLinkView.KeyProperty.Changed += KeyProperty_Changed;
             RepositoryConceptLinkView.IsLockedProperty.Changing += IsLockedProperty_Changing;
             RepositoryConceptLinkView.IsLockedProperty.Changed += IsLockedProperty_Changed;
+        }
+
+        /// <summary>
+        /// Removes the handlers this instance added to the static events.
+        /// </summary>
+        private void DetachStaticHandlers()
+        {
+            PigletMortalityView.CodeProperty.Changing -= CodeProperty_Changing;
+            PigletMortalityView.NameProperty.Changing -= NameProperty_Changing;
+
+            UILookupModuleBase
+            <
+                LookupRepositoryPigletMortalityModule,
+                RepositoryPigletMortality,
+                EntityViewBase<RepositoryPigletMortality>,
+                RepositoryConceptEntityKey,
+                RepositoryPigletMortalitiesParams,
+                RepositoryPigletMortalitiesParamsView
+            >.LookupEvents
+            [
+                RepositoryConceptLinkView.KeyProperty
+            ].Initialize -= LookupRepositoryPigletMortality_Initialize;
+
+            RepositoryConceptLinkView.KeyProperty.Changing -= KeyProperty_Changing;
+            RepositoryConceptLinkView.KeyProperty.Changed -= KeyProperty_Changed;
+            RepositoryConceptLinkView.IsLockedProperty.Changing -= IsLockedProperty_Changing;
+            RepositoryConceptLinkView.IsLockedProperty.Changed -= IsLockedProperty_Changed;
         }
 
 
