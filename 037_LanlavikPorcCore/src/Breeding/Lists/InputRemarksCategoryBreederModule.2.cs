@@ -270,8 +270,8 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
                 businessResult.Value = businessResultRemarksCategories.Value;
             }
 
-            // If the Remark Categorie list is empty add to the list with every repository
-            if (businessResult.IsSuccess && EnumerableHelper.IsNullOrEmpty(businessResult.Value))
+            // If the Remark Categorie list is not empty complete its links with every repository
+            if (businessResult.IsSuccess && !EnumerableHelper.IsNullOrEmpty(businessResult.Value))
             {
                 // Get all repositories
                 var businessResultRepositories = InstanceFor<RepositoryDataProvider>(RepositoryDataProvider.Description).LoadRepositories(RepositoryKind.FarmStatus, null, null, null);
