@@ -31,7 +31,11 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
 		{
 			var result = InstanceFor<CoveringTypeDataProvider>(CoveringTypeDataProvider.Description).LoadCoveringTypes();
 			CheckBusinessResult(result);
-			return result.Value.Where(coveringtype => Params.Entity.OnlyVisible = coveringtype.Visible);
+			if (!result.IsSuccess || result.Value == null)
+			{
+				return Enumerable.Empty<CoveringType>();
+			}
+			return result.Value.Where(coveringtype => !Params.Entity.OnlyVisible || coveringtype.Visible);
 		}
 
 		/// <summary>
