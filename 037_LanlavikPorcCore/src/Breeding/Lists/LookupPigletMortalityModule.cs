@@ -22,6 +22,8 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
     {
       var result = InstanceFor<PigletMortalityDataProvider>(PigletMortalityDataProvider.Description).LoadPigletMortalities();
       CheckBusinessResult(result);
+      if (!result.IsSuccess || result.Value == null)
+        return Enumerable.Empty<PigletMortality>();
 
       // When OnlyVisible is false every mortality cause is listed, and when it is true only the
       // visible ones are listed.
