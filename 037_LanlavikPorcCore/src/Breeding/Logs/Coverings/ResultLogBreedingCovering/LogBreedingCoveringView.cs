@@ -353,7 +353,7 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Coverings.ResultLogBreedingCovering
         {
             get
             {
-                if (!this.IsReal.Value)
+                if (this.IsReal == false)
                 {
                     return Application.Current.Resources["FontColor27"] as Brush;
                 }
@@ -403,22 +403,16 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Coverings.ResultLogBreedingCovering
 
         public LogBreedingCoveringView()
         {
-            LookupThirdModule.LookupEvents[OperatorThirdIdProperty].Initialize += OperatorThirdIdsLookup_Initialize;
-            LookupBoarResultModule.LookupEvents[BoarId1Property].Initialize += BoarLookup_Initialize;
-            LookupBoarResultModule.LookupEvents[BoarId2Property].Initialize += BoarLookup_Initialize;
-            LookupBoarResultModule.LookupEvents[BoarId3Property].Initialize += BoarLookup_Initialize;
-            LookupBoarResultModule.LookupEvents[BoarId4Property].Initialize += BoarLookup_Initialize;
-            
         }
 
-        private void BoarLookup_Initialize(object sender, Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<Lanlavik.Porc.Core.Breeding.Boars.Results.BoarResultParams> e)
+        private static void BoarLookup_Initialize(object sender, Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<Lanlavik.Porc.Core.Breeding.Boars.Results.BoarResultParams> e)
         {
-            e.Params.CoveringDate = this.CoveringDate.Value;
+            e.Params.CoveringDate = ((LogBreedingCoveringView)sender).CoveringDate.Value;
         }
 
-        private void OperatorThirdIdsLookup_Initialize(object sender, Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<Lanlavik.Porc.Core.Thirds.ThirdParam> e)
+        private static void OperatorThirdIdsLookup_Initialize(object sender, Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<Lanlavik.Porc.Core.Thirds.ThirdParam> e)
         {
-            e.Params.FarmId = this.Module.InstanceFor<NavigationDataProvider>(NavigationDataProvider.Description).CurrentNavigationContext.FarmId.Value;
+            e.Params.FarmId = ((LogBreedingCoveringView)sender).Module.InstanceFor<NavigationDataProvider>(NavigationDataProvider.Description).CurrentNavigationContext.FarmId.Value;
             e.Params.ThirdTypes = new List<ThirdType>()
             {
                 ThirdType.Operator,
@@ -488,6 +482,11 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Coverings.ResultLogBreedingCovering
             RemarkValuesProperty = new EntityReferenceProperty<LogBreedingCovering, LogBreedingCoveringView, Lanlavik.Porc.Core.Common.Remarks.RemarkValues, Lanlavik.Porc.Core.Common.Remarks.RemarkValuesView>("RemarkValues");
 
             LookupProductionUnitModule.LookupEvents[ProductionUnitIdProperty].Initialize += LookupProductionUnitModule_Initialize;
+            LookupThirdModule.LookupEvents[OperatorThirdIdProperty].Initialize += OperatorThirdIdsLookup_Initialize;
+            LookupBoarResultModule.LookupEvents[BoarId1Property].Initialize += BoarLookup_Initialize;
+            LookupBoarResultModule.LookupEvents[BoarId2Property].Initialize += BoarLookup_Initialize;
+            LookupBoarResultModule.LookupEvents[BoarId3Property].Initialize += BoarLookup_Initialize;
+            LookupBoarResultModule.LookupEvents[BoarId4Property].Initialize += BoarLookup_Initialize;
         }
 
         #region Id
