@@ -535,8 +535,11 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Coverings
 								// The first-element or next-element format is picked by whether
 								// earlier blocks already wrote text, so the order of these blocks
 								// decides which filter opens the line.
-								string batches = ApplicationResources.Instance.GetString(string.IsNullOrEmpty((string)fieldData.Value) ? "Core.Breeding.Logs.Common.FilterListFirstElement" : "Core.Breeding.Logs.Common.FilterListNextElement", ApplicationResources.Instance.GetString("Core.Breeding.Logs.Coverings.ResultLogBreedingCoveringForm.Batch"), batchesName.Substring(filterSeparatorBetweenValues.Length));
-								fieldData.Value += batches;
+								if (!string.IsNullOrEmpty(batchesName))
+								{
+									string batches = ApplicationResources.Instance.GetString(string.IsNullOrEmpty((string)fieldData.Value) ? "Core.Breeding.Logs.Common.FilterListFirstElement" : "Core.Breeding.Logs.Common.FilterListNextElement", ApplicationResources.Instance.GetString("Core.Breeding.Logs.Coverings.ResultLogBreedingCoveringForm.Batch"), batchesName.Substring(filterSeparatorBetweenValues.Length));
+									fieldData.Value += batches;
+								}
 							}
 							// Groups
 							if (!FilterModule.CurrentEntity.SowsGroupIds.IsEmpty())
