@@ -109,12 +109,12 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Entries.ResultLogBreedingEntry
             POValuePropertyDescriptorHelper.SetInputProperty<LogBreedingEntry, LogBreedingEntryView, decimal?>(PurchasePriceProperty, POPropertyType.Price);
 
             LookupProductionUnitModule.LookupEvents[ProductionUnitIdProperty].Initialize += LookupProductionUnitModule_Initialize;
+            LookupThirdModule.LookupEvents[BirthThirdIdProperty].Initialize += BirthThirdIdsLookup_Initialize;
+            LookupThirdModule.LookupEvents[OriginThirdIdProperty].Initialize += OriginThirdIdsLookup_Initialize;
         }
 
         public LogBreedingEntryView()
         {
-            LookupThirdModule.LookupEvents[BirthThirdIdProperty].Initialize += BirthThirdIdsLookup_Initialize;
-            LookupThirdModule.LookupEvents[OriginThirdIdProperty].Initialize += OriginThirdIdsLookup_Initialize;
         }
 
         public string RegisterNoForSort { get { return BreederRule.RegisterNoForSort(RegisterNo); } }
@@ -124,14 +124,14 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Entries.ResultLogBreedingEntry
             e.Params.OnlySiteNumber = true;
         }
 
-        private void BirthThirdIdsLookup_Initialize(object sender, global::Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<ThirdParam> e)
+        private static void BirthThirdIdsLookup_Initialize(object sender, global::Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<ThirdParam> e)
         {
-            e.Params.FarmId = Module.InstanceFor<NavigationDataProvider>(NavigationDataProvider.Description).CurrentNavigationContext.FarmId.Value;
+            e.Params.FarmId = ((LogBreedingEntryView)sender).Module.InstanceFor<NavigationDataProvider>(NavigationDataProvider.Description).CurrentNavigationContext.FarmId.Value;
         }
 
-        private void OriginThirdIdsLookup_Initialize(object sender, global::Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<ThirdParam> e)
+        private static void OriginThirdIdsLookup_Initialize(object sender, global::Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<ThirdParam> e)
         {
-            e.Params.FarmId = Module.InstanceFor<NavigationDataProvider>(NavigationDataProvider.Description).CurrentNavigationContext.FarmId.Value;
+            e.Params.FarmId = ((LogBreedingEntryView)sender).Module.InstanceFor<NavigationDataProvider>(NavigationDataProvider.Description).CurrentNavigationContext.FarmId.Value;
         }
 
         [GeneratedCode(GeneratorName, GeneratorVersion)]
