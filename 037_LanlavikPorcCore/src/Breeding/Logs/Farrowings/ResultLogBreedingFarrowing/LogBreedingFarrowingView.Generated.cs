@@ -228,7 +228,7 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Farrowings.ResultLogBreedingFarrowing
 		/// </summary>
 		public string DayOfWeek
 		{
-			get => FarrowingDate.Value.ToString("dddd", System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat);
+			get => FarrowingDate?.ToString("dddd", System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat) ?? string.Empty;
 		}
 		/// <summary>
 		/// Gets the RegisterNo to sort.
