@@ -656,15 +656,15 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Farrowings
 					if (!sumOfLivebornTotalWeight.HasValue) sumOfLivebornTotalWeight = logBreedingFarrowing.LivebornTotalWeight;
 					else sumOfLivebornTotalWeight = sumOfLivebornTotalWeight + logBreedingFarrowing.LivebornTotalWeight;
 
-					// The per-piglet weight is only added when the total born is known and above
+					// The per-piglet weight is only added when the liveborn count is known and above
 					// zero, which keeps this division from dividing by zero. Example: 18.6 kg over
-					// 12 born adds 1.55 to the running sum.
-					if (logBreedingFarrowing.TotalBornNumber.HasValue && logBreedingFarrowing.TotalBornNumber > 0)
+					// 12 liveborn adds 1.55 to the running sum.
+					if (logBreedingFarrowing.LivebornNumber.HasValue && logBreedingFarrowing.LivebornNumber > 0)
 					{
-						if (!sumOfLivebornAverageWeight.HasValue) sumOfLivebornAverageWeight = logBreedingFarrowing.LivebornTotalWeight / logBreedingFarrowing.TotalBornNumber.Value;
+						if (!sumOfLivebornAverageWeight.HasValue) sumOfLivebornAverageWeight = logBreedingFarrowing.LivebornTotalWeight / logBreedingFarrowing.LivebornNumber.Value;
 						else
 						{
-							sumOfLivebornAverageWeightClone = logBreedingFarrowing.LivebornTotalWeight / logBreedingFarrowing.TotalBornNumber.Value;
+							sumOfLivebornAverageWeightClone = logBreedingFarrowing.LivebornTotalWeight / logBreedingFarrowing.LivebornNumber.Value;
 							sumOfLivebornAverageWeight = sumOfLivebornAverageWeight + sumOfLivebornAverageWeightClone;
 						}
 					}
@@ -700,7 +700,7 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Farrowings
 			// weight was added, so the weight sum is set.
 			avgOfLivebornTotalWeight = divider > 0 ? Math.Round(Math.RoundKind.Normal, sumOfLivebornTotalWeight.Value / divider.Value, 2) : (decimal?)null;
 			// The per-piglet weight sum can stay null even when divider > 0, if no weighed litter
-			// had a positive total born, so it is checked separately.
+			// had a positive liveborn count, so it is checked separately.
 			avgOfLivebornAverageWeight = divider > 0 && sumOfLivebornAverageWeight.HasValue ? Math.Round(Math.RoundKind.Normal, sumOfLivebornAverageWeight.Value / divider.Value, 2) : (decimal?)null;
 			// Gestation length is rounded to 1 decimal. For example, 229 + 232 days over 2 litters
 			// gives 230.5.
@@ -979,7 +979,7 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Farrowings
 								// Each name was prefixed with the separator, so Substring drops
 								// the leading one. For example, ", A, B" becomes "A, B" when the
 								// separator is ", ".
-								fieldData.Value = fieldData.Value + ApplicationResources.Instance.GetString(elementFormatId, ApplicationResources.Instance.GetString("Core.Breeding.Logs.Farrowings.ResultLogBreedingFarrowingForm.Batch"), batchNames.Substring(separator.Length));
+								fieldData.Value = fieldData.Value + ApplicationResources.Instance.GetString(elementFormatId, ApplicationResources.Instance.GetString("Core.Breeding.Logs.Farrowings.ResultLogBreedingFarrowingForm.Batch"), batchNames.Length > 0 ? batchNames.Substring(separator.Length) : batchNames);
 							}
 						}
 
@@ -1018,8 +1018,9 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Farrowings
 							var operatorNames = string.Empty;
 							foreach (var operatorId in this.FilterModule.CurrentEntity.OperatorIds)
 							{
-								// Operators are looked up in the context farm.
-								var rOperator = this.InstanceFor<ThirdDataProvider>().LoadThird(poContext.FarmId.Value, operatorId);
+								// Operators are looked up in the context farm. With none, the
+								// default Guid is passed.
+								var rOperator = this.InstanceFor<ThirdDataProvider>().LoadThird(poContext.FarmId.GetValueOrDefault(), operatorId);
 								operatorNames = operatorNames + separator + (rOperator.IsSuccess && rOperator.Value != null ? rOperator.Value.Name : operatorId.ToString("D", CultureInfo.CurrentCulture));
 							}
 
