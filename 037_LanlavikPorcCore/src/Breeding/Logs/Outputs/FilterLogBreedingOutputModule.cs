@@ -151,13 +151,13 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Outputs
     #endregion
 
     /// <summary>
-    /// Batch and sow group filters only make sense for one production unit; with several units
+    /// Batch and sow group filters only make sense for one production unit; with none or several units
     /// selected in advanced mode they are cleared before the base filtering runs, so stale
     /// selections from a single unit cannot narrow the results.
     /// </summary>
     protected override void OnApplyFilters()
     {
-      if (IsAdvancedMode && CurrentItem.ProductionUnitIds.Count > 1)
+      if (IsAdvancedMode && CurrentItem.ProductionUnitIds.Count != 1)
       {
         CurrentItem.BatchIds.Clear();
         CurrentItem.SowsGroupIds.Clear();
