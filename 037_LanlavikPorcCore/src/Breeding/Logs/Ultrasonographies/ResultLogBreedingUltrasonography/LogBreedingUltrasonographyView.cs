@@ -34,7 +34,12 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Ultrasonographies.ResultLogBreedingUl
 
         static LogBreedingUltrasonographyView()
         {
+            LogBreedingUltrasonographyViewInstance.Initialized += LogBreedingUltrasonographyViewInstance_Initialized;
             LookupProductionUnitModule.LookupEvents[ProductionUnitIdProperty].Initialize += LookupProductionUnitModule_Initialize;
+            LookupBoarResultModule.LookupEvents[BoarId1Property].Initialize += BoarLookup_Initialize;
+            LookupBoarResultModule.LookupEvents[BoarId2Property].Initialize += BoarLookup_Initialize;
+            LookupBoarResultModule.LookupEvents[BoarId3Property].Initialize += BoarLookup_Initialize;
+            LookupBoarResultModule.LookupEvents[BoarId4Property].Initialize += BoarLookup_Initialize;
         }
 
         /// <summary>
@@ -75,30 +80,24 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Ultrasonographies.ResultLogBreedingUl
         /// </summary>
         public LogBreedingUltrasonographyView()
         {
-            LogBreedingUltrasonographyViewInstance.Initialized += LogBreedingUltrasonographyViewInstance_Initialized;
-
-            LookupBoarResultModule.LookupEvents[BoarId1Property].Initialize += BoarLookup_Initialize;
-            LookupBoarResultModule.LookupEvents[BoarId2Property].Initialize += BoarLookup_Initialize;
-            LookupBoarResultModule.LookupEvents[BoarId3Property].Initialize += BoarLookup_Initialize;
-            LookupBoarResultModule.LookupEvents[BoarId4Property].Initialize += BoarLookup_Initialize;
         }
 
-        private void LogBreedingUltrasonographyViewInstance_Initialized(object sender, EntityInstancePropertyInitializedEventArgs<LogBreedingUltrasonography, LogBreedingUltrasonographyView> e)
+        private static void LogBreedingUltrasonographyViewInstance_Initialized(object sender, EntityInstancePropertyInitializedEventArgs<LogBreedingUltrasonography, LogBreedingUltrasonographyView> e)
         {
-            if (this.BoarIds.Count > 0)
+            if (e.EntityView.BoarIds.Count > 0)
             {
-                this.BoarId1 = BoarIds[0];
-                if (this.BoarIds.Count > 1)
+                e.EntityView.BoarId1 = e.EntityView.BoarIds[0];
+                if (e.EntityView.BoarIds.Count > 1)
                 {
-                    this.BoarId2 = BoarIds[1];
+                    e.EntityView.BoarId2 = e.EntityView.BoarIds[1];
                 }
-                if (this.BoarIds.Count > 2)
+                if (e.EntityView.BoarIds.Count > 2)
                 {
-                    this.BoarId3 = BoarIds[2];
+                    e.EntityView.BoarId3 = e.EntityView.BoarIds[2];
                 }
-                if (this.BoarIds.Count > 3)
+                if (e.EntityView.BoarIds.Count > 3)
                 {
-                    this.BoarId4 = BoarIds[3];
+                    e.EntityView.BoarId4 = e.EntityView.BoarIds[3];
                 }
             }
         }
@@ -124,9 +123,9 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Ultrasonographies.ResultLogBreedingUl
         /// </summary>
         public Guid BoarId4 { get { return this.GetValue<Guid>(BoarId4Property); } set { this.SetValue<Guid>(BoarId4Property, value); } }
 
-        private void BoarLookup_Initialize(object sender, InitializeLookupModuleEventArgs<BoarResultParams> e)
+        private static void BoarLookup_Initialize(object sender, InitializeLookupModuleEventArgs<BoarResultParams> e)
         {
-            e.Params.CoveringDate = this.LastCoveringDate.Value;
+            e.Params.CoveringDate = ((LogBreedingUltrasonographyView)sender).LastCoveringDate.Value;
         }
         #endregion
 
