@@ -632,6 +632,10 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Ultrasonographies
 								{
 									batchNames += separator + batch.Value.Name;
 								}
+								else
+								{
+									batchNames += separator + batchId.ToString("D", CultureInfo.CurrentCulture);
+								}
 							}
 							// The first criterion on the line uses the "first element" resource
 							// and every later one uses "next element", so the joining text depends
