@@ -41,6 +41,8 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Weanings.ResultLogBreedingWeaning
 		{
 			//{{LookupsEvents
 			Porc.Core.Company.LookupProductionUnitModule.LookupEvents[ ( InputPropertyDescriptor )ProductionUnitIdProperty ].Initialize += LookupProductionUnitModule_Initialize;
+			Porc.Core.Thirds.LookupThirdModule.LookupEvents[ ( InputPropertyDescriptor ) OperatorThirdIdProperty ].Initialize +=
+				OperatorThirdIdsLookup_Initialize;
 			//}}LookupsEvents
 
 		}
@@ -48,8 +50,6 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Weanings.ResultLogBreedingWeaning
 		public LogBreedingWeaningView()
 		{
 			//{{ViewConstructor			
-			Porc.Core.Thirds.LookupThirdModule.LookupEvents[ ( InputPropertyDescriptor ) OperatorThirdIdProperty ].Initialize +=
-				OperatorThirdIdsLookup_Initialize;
 
             //}}ViewConstructor
 		}
@@ -60,9 +60,9 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Weanings.ResultLogBreedingWeaning
 			e.Params.OnlySiteNumber		= true;
 		}
 
-		private void OperatorThirdIdsLookup_Initialize( object sender, Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs< Lanlavik.Porc.Core.Thirds.ThirdParam > e )
+		private static void OperatorThirdIdsLookup_Initialize( object sender, Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs< Lanlavik.Porc.Core.Thirds.ThirdParam > e )
 		{
-            e.Params.FarmId = Module.InstanceFor<Porc.Core.Company.Navigations.NavigationDataProvider>( Porc.Core.Company.Navigations.NavigationDataProvider.Description ).CurrentNavigationContext.FarmId.Value;
+            e.Params.FarmId = ( ( LogBreedingWeaningView )sender ).Module.InstanceFor<Porc.Core.Company.Navigations.NavigationDataProvider>( Porc.Core.Company.Navigations.NavigationDataProvider.Description ).CurrentNavigationContext.FarmId.Value;
             e.Params.ThirdTypes = new System.Collections.Generic.List<Porc.Core.Thirds.ThirdType>()
             {
                 Porc.Core.Thirds.ThirdType.Doctor,
