@@ -905,7 +905,7 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Weanings
 
 								var keyPart1 = string.IsNullOrEmpty((string)fieldData.Value) ? "Core.Breeding.Logs.Common.FilterListFirstElement" : "Core.Breeding.Logs.Common.FilterListNextElement";
 								fieldData.Value = fieldData.Value +
-									ApplicationResources.Instance.GetString(keyPart1, ApplicationResources.Instance.GetString("Core.Breeding.Logs.Weanings.ResultLogBreedingWeaningForm.Batch"), batchs.ToString().Substring(intervalBetweenValueCharacter.Length));
+									ApplicationResources.Instance.GetString(keyPart1, ApplicationResources.Instance.GetString("Core.Breeding.Logs.Weanings.ResultLogBreedingWeaningForm.Batch"), batchs.Length > 0 ? batchs.ToString().Substring(intervalBetweenValueCharacter.Length) : string.Empty);
 
 							}
 
