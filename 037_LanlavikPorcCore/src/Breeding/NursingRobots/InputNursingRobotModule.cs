@@ -178,6 +178,7 @@ namespace Lanlavik.Porc.Core.Breeding.NursingRobots
             var entitiesIds = entities.Select(entity => entity.Id).ToList();
 
             var brDelete = ServiceProviderHelper<INursingRobotService>.Instance.DeleteNursingRobots(this.CurrentNavigationContext.ProductionUnitId.Value, entitiesIds);
+            result.Merge(brDelete);
 
             if (brDelete.IsSuccess)
                 this.InstanceFor<NursingRobotDataProvider>(NursingRobotDataProvider.Description).Clear();
