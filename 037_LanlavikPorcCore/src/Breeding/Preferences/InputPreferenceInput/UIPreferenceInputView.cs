@@ -127,6 +127,10 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences.InputPreferenceInput
         /// </summary>
         private void IsInputAdditionalNoProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<PreferenceInputFarm, PreferenceInputFarmView, bool?> e)
         {
+            if (!object.ReferenceEquals(e.EntityView, this.PreferenceInputFarm))
+            {
+                return;
+            }
             bool? newValue = e.CurrentValue;
             if (newValue == false)
             {
@@ -155,6 +159,10 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences.InputPreferenceInput
 
         private void IdentificationKindProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<PreferenceInputFarm, PreferenceInputFarmView, IdentificationKind> e)
         {
+            if (!object.ReferenceEquals(e.EntityView, this.PreferenceInputFarm))
+            {
+                return;
+            }
             IdentificationKind newValue = e.CurrentValue;
             if (newValue == IdentificationKind.Registration)
             {
