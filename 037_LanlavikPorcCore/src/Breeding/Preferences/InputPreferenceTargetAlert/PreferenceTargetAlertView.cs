@@ -163,6 +163,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences.InputPreferenceTargetAlert
             BatchReturnsToHeatNumberTargetProperty.Changed += BatchReturnsToHeatNumberTargetProperty_Changed;
             BatchInPigSowsNumberTargetProperty.Changed += BatchInPigSowsNumberTargetProperty_Changed;
             BatchCoveredGiltsNumberTargetProperty.Changed += BatchCoveredGiltsNumberTargetProperty_Changed;
+            BatchPeriodProperty.Changed += BatchPeriodProperty_Changed;
             PreferenceTargetAlertViewInstance.Validating += PreferenceTargetAlertViewInstance_Validating;
         }
 
@@ -171,7 +172,6 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences.InputPreferenceTargetAlert
         /// </summary>
         public PreferenceTargetAlertView()
         {
-            BatchPeriodProperty.Changed += BatchPeriodProperty_Changed;
         }
 
         #endregion
@@ -443,11 +443,10 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences.InputPreferenceTargetAlert
             /// </summary>
             /// <param name="sender"></param>
             /// <param name="e"></param>
-            private void BatchPeriodProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<PreferenceTargetAlert, PreferenceTargetAlertView, int?> e)
+            private static void BatchPeriodProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<PreferenceTargetAlert, PreferenceTargetAlertView, int?> e)
             {
                 //Update covering group number by year target
-                e.EntityView.BatchCoveringGroupNumberByYearTarget = ComputeBatchCoveringGroupNumberByYearTarget();
-                e.EntityView.BatchCoveringGroupNumberByYearTarget = PreferenceTargetAlertRule.ComputeBatchCoveringGroupNumberByYear(e.CurrentValue);
+                e.EntityView.BatchCoveringGroupNumberByYearTarget = e.EntityView.ComputeBatchCoveringGroupNumberByYearTarget();
 
                 //Update weaned number by year target
                 e.EntityView.BatchWeanedNumberByYearTarget = PreferenceTargetAlertRule.ComputeBatchWeanedNumberByYearTarget(e.EntityView.BatchWeanedPigletsNumberTarget, e.EntityView.BatchCoveringGroupNumberByYearTarget);
