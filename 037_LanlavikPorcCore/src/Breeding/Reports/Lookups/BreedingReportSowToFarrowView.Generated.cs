@@ -136,8 +136,8 @@ namespace Lanlavik.Porc.Core.Breeding.Reports.Lookups{
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
         public DateTime? EntryDate 
         { 
-            // Nullable here, but LastEventKindDisplay and LastEventDateDisplay read
-            // EntryDate.Value, so rows shown through those members must have an entry date.
+            // Nullable here; LastEventKindDisplay and LastEventDateDisplay yield null for a row
+            // without an entry date.
             get {return GetValue(EntryDateProperty);}
             set 
             {
@@ -322,12 +322,11 @@ namespace Lanlavik.Porc.Core.Breeding.Reports.Lookups{
         #endregion
         #region User code
         /// <summary>
-        /// EntryDate.Value requires EntryDate to hold a value; reading this property on a row whose
-        /// EntryDate is null throws InvalidOperationException before BreederRule is called. The
+        /// A row whose EntryDate is null yields null without calling BreederRule. The
         /// last two arguments are always passed as null here, so the label depends only on the
         /// entry date and the last event of the last parity.
         /// </summary>
-        public string LastEventKindDisplay => BreederRule.GetLastEventKindLabel(EntryDate.Value, LastEventLastParityDate, LastEventLastParityKind, LastEventLastParityNature, null, null);
+        public string LastEventKindDisplay => EntryDate.HasValue ? BreederRule.GetLastEventKindLabel(EntryDate.Value, LastEventLastParityDate, LastEventLastParityKind, LastEventLastParityNature, null, null) : null;
         /// <summary>
         /// A missing EntryParity is passed as 0, so a row with EntryParity null and one with
         /// EntryParity 0 get the same label. LastEventLastParityParity is passed through unchanged,
@@ -337,12 +336,12 @@ namespace Lanlavik.Porc.Core.Breeding.Reports.Lookups{
         /// </summary>
         public string LastEventParityDisplay => SowRule.GetParityLabel(EntryParity ?? 0, LastEventLastParityParity, true);
         /// <summary>
-        /// Like LastEventKindDisplay, this reads EntryDate.Value, so a row without an entry date
-        /// throws on access. The last argument is always null, so the result comes from the entry
+        /// Like LastEventKindDisplay, a row without an entry date yields null without calling
+        /// BreederRule. The last argument is always null, so the result comes from the entry
         /// date and the last-parity event date alone. The result is nullable, so callers must
         /// handle a row that yields no date.
         /// </summary>
-        public DateTime? LastEventDateDisplay => BreederRule.GetLastEventDate(EntryDate.Value, LastEventLastParityDate, null);
+        public DateTime? LastEventDateDisplay => EntryDate.HasValue ? BreederRule.GetLastEventDate(EntryDate.Value, LastEventLastParityDate, null) : (DateTime?)null;
 
         /// <summary>
         /// Sort key for the register number, built by BreederRule from RegisterNo as it stands.
