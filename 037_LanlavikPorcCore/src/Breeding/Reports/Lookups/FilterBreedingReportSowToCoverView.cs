@@ -144,6 +144,22 @@ namespace Lanlavik.Porc.Core.Breeding.Reports.Lookups
         static FilterBreedingReportSowToCoverView()
         {
             UILookupModuleBase<LookupSowsGroupModule, SowsGroup, EntityViewBase<SowsGroup>, Guid, SowsGroupParams, EntityViewBase<SowsGroupParams>>.LookupEvents[SowsGroupIdsProperty].Initialize += SowsGroupLookup_Initialize;
+
+            UILookupModuleBase<LookupWorkSheetBatchModule, WorkSheetBatch, EntityViewBase<WorkSheetBatch>, Guid, WorkSheetBatchParams, EntityViewBase<WorkSheetBatchParams>>.LookupEvents[BatchIdsProperty].Initialize += WorkSheetBatchLookup_Initialize;
+
+            UILookupModuleBase<LookupWorkSheetWeekModule, WorkSheetWeek, EntityViewBase<WorkSheetWeek>, string, WorkSheetWeekParams, EntityViewBase<WorkSheetWeekParams>>.LookupEvents[WeekIdsProperty].Initialize += WorkSheetWeekLookup_Initialize;
+
+            IsBatchSelectedProperty.Changed += IsBatchSelectedProperty_Changed;
+
+            IsWeekSelectedProperty.Changed += IsWeekSelectedProperty_Changed;
+
+            IsPeriodSelectedProperty.Changed += IsPeriodSelectedProperty_Changed;
+
+            DateFromProperty.Changing += DateFromProperty_Changing;
+
+            ExcludedDelayProperty.Changed += ExcludedDelayProperty_Changed;
+
+            FilterBreedingReportSowToCoverViewInstance.Validating += FilterBreedingReportSowToCoverViewInstance_Validating;
         }
 
         static void SowsGroupLookup_Initialize(object sender, Windows.Lookups.InitializeLookupModuleEventArgs<SowsGroupParams> e)
@@ -156,16 +172,6 @@ namespace Lanlavik.Porc.Core.Breeding.Reports.Lookups
         /// </summary>
         public FilterBreedingReportSowToCoverView()
         {
-            IsBatchSelectedProperty.Changed += IsBatchSelectedProperty_Changed;
-
-            IsWeekSelectedProperty.Changed += IsWeekSelectedProperty_Changed;
-
-            IsPeriodSelectedProperty.Changed += IsPeriodSelectedProperty_Changed;
-
-            DateFromProperty.Changing += DateFromProperty_Changing;
-
-            ExcludedDelayProperty.Changed += ExcludedDelayProperty_Changed;
-
             WeanedSowsFromProperty.SetInputProperty(POPropertyType.PositiveTwoDigitsIntegerValue);
 
             DelayExceedingToProperty.FormatText = "##0";
@@ -174,30 +180,26 @@ namespace Lanlavik.Porc.Core.Breeding.Reports.Lookups
             DelayExceedingToProperty.FilterChar = "-";
             DelayExceedingToProperty.FilterCharMode = Windows.Controls.FilterCharMode.SignsIncluded;
             DelayExceedingToProperty.MinValue = 0;
-
-            UILookupModuleBase<LookupWorkSheetBatchModule, WorkSheetBatch, EntityViewBase<WorkSheetBatch>, Guid, WorkSheetBatchParams, EntityViewBase<WorkSheetBatchParams>>.LookupEvents[BatchIdsProperty].Initialize += WorkSheetBatchLookup_Initialize;
-
-            UILookupModuleBase<LookupWorkSheetWeekModule, WorkSheetWeek, EntityViewBase<WorkSheetWeek>, string, WorkSheetWeekParams, EntityViewBase<WorkSheetWeekParams>>.LookupEvents[WeekIdsProperty].Initialize += WorkSheetWeekLookup_Initialize;
-
-            FilterBreedingReportSowToCoverViewInstance.Validating += FilterBreedingReportSowToCoverViewInstance_Validating;
         }
 
         #endregion Constructors
 
         #region Lookups
 
-        void WorkSheetBatchLookup_Initialize(object sender, Windows.Lookups.InitializeLookupModuleEventArgs<WorkSheetBatchParams> e)
+        static void WorkSheetBatchLookup_Initialize(object sender, Windows.Lookups.InitializeLookupModuleEventArgs<WorkSheetBatchParams> e)
         {
             if (e == null)
             {
                 throw new ArgumentNullException("e");
             }
 
-            var preferenceAverageValue = BreedingPreferenceContext.DefaultContext.GetPreferenceAverageValue(UpdatingEntity.ProductionUnitId);
-            var preferenceBatchesManagement = BreedingPreferenceContext.DefaultContext.GetPreferenceBatchesManagement(UpdatingEntity.ProductionUnitId);
+            var view = (FilterBreedingReportSowToCoverView)sender;
 
-            var batchSchedule = Module.InstanceFor<BatchDataProvider>(BatchDataProvider.Description).LoadBatchSchedule(UserContext.Current.Specification.Id, UpdatingEntity.ProductionUnitId);
-            var sows = Module.InstanceFor<BreedingReportSowToCoverDataProvider>(BreedingReportSowToCoverDataProvider.Description).LoadSowsToCover();
+            var preferenceAverageValue = BreedingPreferenceContext.DefaultContext.GetPreferenceAverageValue(view.UpdatingEntity.ProductionUnitId);
+            var preferenceBatchesManagement = BreedingPreferenceContext.DefaultContext.GetPreferenceBatchesManagement(view.UpdatingEntity.ProductionUnitId);
+
+            var batchSchedule = view.Module.InstanceFor<BatchDataProvider>(BatchDataProvider.Description).LoadBatchSchedule(UserContext.Current.Specification.Id, view.UpdatingEntity.ProductionUnitId);
+            var sows = view.Module.InstanceFor<BreedingReportSowToCoverDataProvider>(BreedingReportSowToCoverDataProvider.Description).LoadSowsToCover();
             if (sows.Any())
             {
                 foreach (var breedingReportSowToCover in sows)
@@ -213,7 +215,7 @@ namespace Lanlavik.Porc.Core.Breeding.Reports.Lookups
 
                     if (!Lanlavik.GuidHelper.IsNullOrEmpty(breedingReportSowToCover.ExpectedBatchId))
                     {
-                        var batch = Module.InstanceFor<BatchDataProvider>(BatchDataProvider.Description).LoadBatch(UserContext.Current.Specification.Id, UpdatingEntity.ProductionUnitId, breedingReportSowToCover.ExpectedBatchId.Value);
+                        var batch = view.Module.InstanceFor<BatchDataProvider>(BatchDataProvider.Description).LoadBatch(UserContext.Current.Specification.Id, view.UpdatingEntity.ProductionUnitId, breedingReportSowToCover.ExpectedBatchId.Value);
                         if (batch.IsSuccess && batch.Value != null)
                         {
                             breedingReportSowToCover.ExpectedBatchName = batch.Value.Name;
@@ -229,38 +231,39 @@ namespace Lanlavik.Porc.Core.Breeding.Reports.Lookups
                 }
 
                 List<IWorkSheetBatch> items = new List<IWorkSheetBatch>();
-                items.AddRange(BreedingReportSowToCoverRule.SowsInFilterForList(sows, UpdatingEntity, DateTime.Today));
+                items.AddRange(BreedingReportSowToCoverRule.SowsInFilterForList(sows, view.UpdatingEntity, DateTime.Today));
 
                 e.Params.WorkSheetBatches = WorkSheetRule.InitLookupWorkSheetBatch(items).ToList();
-                e.Params.ProductionUnitId = UpdatingEntity.ProductionUnitId;
+                e.Params.ProductionUnitId = view.UpdatingEntity.ProductionUnitId;
             }
         }
 
-        void WorkSheetWeekLookup_Initialize(object sender, Windows.Lookups.InitializeLookupModuleEventArgs<WorkSheetWeekParams> e)
+        static void WorkSheetWeekLookup_Initialize(object sender, Windows.Lookups.InitializeLookupModuleEventArgs<WorkSheetWeekParams> e)
         {
-            var sows = Module.InstanceFor<BreedingReportSowToCoverDataProvider>(BreedingReportSowToCoverDataProvider.Description).LoadSowsToCover();
+            var view = (FilterBreedingReportSowToCoverView)sender;
+            var sows = view.Module.InstanceFor<BreedingReportSowToCoverDataProvider>(BreedingReportSowToCoverDataProvider.Description).LoadSowsToCover();
             if (sows.Any())
             {
                 List<IWorkSheetWeek> items = new List<IWorkSheetWeek>();
-                items.AddRange(BreedingReportSowToCoverRule.SowsInFilterForList(sows, UpdatingEntity, DateTime.Today));
+                items.AddRange(BreedingReportSowToCoverRule.SowsInFilterForList(sows, view.UpdatingEntity, DateTime.Today));
 
                 e.Params.WorkSheetWeeks = WorkSheetRule.InitLookupWorkSheetWeek(items, ClientContext.Current.InstalledLicence.Country).ToList();
-                e.Params.ProductionUnitId = UpdatingEntity.ProductionUnitId;
+                e.Params.ProductionUnitId = view.UpdatingEntity.ProductionUnitId;
             }
         }
         #endregion Lookups
 
         #region Validation
 
-        void FilterBreedingReportSowToCoverViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<FilterBreedingReportSowToCover, FilterBreedingReportSowToCoverView> e)
+        static void FilterBreedingReportSowToCoverViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<FilterBreedingReportSowToCover, FilterBreedingReportSowToCoverView> e)
         {
-            CheckBusinessResult(BreedingReportSowToCoverRule.Check(e.EntityView.UpdatingEntity));
+            e.EntityView.CheckBusinessResult(BreedingReportSowToCoverRule.Check(e.EntityView.UpdatingEntity));
         }
         #endregion Validation
 
         #region Events
 
-        void IsBatchSelectedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterBreedingReportSowToCover, FilterBreedingReportSowToCoverView, System.Nullable<System.Boolean>> e)
+        static void IsBatchSelectedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterBreedingReportSowToCover, FilterBreedingReportSowToCoverView, System.Nullable<System.Boolean>> e)
         {
             if (e.CurrentValue.GetValueOrDefault())
             {
@@ -277,7 +280,7 @@ namespace Lanlavik.Porc.Core.Breeding.Reports.Lookups
             }
         }
 
-        void IsWeekSelectedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterBreedingReportSowToCover, FilterBreedingReportSowToCoverView, System.Nullable<System.Boolean>> e)
+        static void IsWeekSelectedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterBreedingReportSowToCover, FilterBreedingReportSowToCoverView, System.Nullable<System.Boolean>> e)
         {
             if (e.CurrentValue.GetValueOrDefault())
             {
@@ -294,7 +297,7 @@ namespace Lanlavik.Porc.Core.Breeding.Reports.Lookups
             }
         }
 
-        void IsPeriodSelectedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterBreedingReportSowToCover, FilterBreedingReportSowToCoverView, System.Nullable<System.Boolean>> e)
+        static void IsPeriodSelectedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterBreedingReportSowToCover, FilterBreedingReportSowToCoverView, System.Nullable<System.Boolean>> e)
         {
             if (e.CurrentValue.GetValueOrDefault())
             {
@@ -313,12 +316,12 @@ namespace Lanlavik.Porc.Core.Breeding.Reports.Lookups
             }
         }
 
-        void DateFromProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<FilterBreedingReportSowToCover, FilterBreedingReportSowToCoverView, DateTime?> e)
+        static void DateFromProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<FilterBreedingReportSowToCover, FilterBreedingReportSowToCoverView, DateTime?> e)
         {
             e.EntityView.CheckBusinessResult(CheckRule.IsLowerThanToday(e.ProposedValue, DateTime.Today));
         }
 
-        void ExcludedDelayProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterBreedingReportSowToCover, FilterBreedingReportSowToCoverView, System.Nullable<System.Boolean>> e)
+        static void ExcludedDelayProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterBreedingReportSowToCover, FilterBreedingReportSowToCoverView, System.Nullable<System.Boolean>> e)
         {
             if (e.CurrentValue.GetValueOrDefault())
             {
