@@ -596,11 +596,10 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchResults
 
         private static void DifferenceKindValueProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<ItemOfEntity<BatchResultEntity>, ResultBatchResultModule, bool> e)
         {
-            // Mirror of the gauge handler. Unlike it, this one reads CurrentItem without a null
-            // check, so it assumes an item is loaded whenever the value flag changes.
+            // Mirror of the gauge handler.
             e.EntityView.DifferenceKindGauge = !e.CurrentValue;
 
-            if (e.EntityView.CurrentItem.SummaryBatchResults.Any())
+            if (e.EntityView.CurrentItem != null && e.EntityView.CurrentItem.SummaryBatchResults.Any())
             {
                 e.EntityView.RefreshDifferenceDisplay();
             }
@@ -1053,13 +1052,13 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchResults
             var summaryBatchResultTitles = new List<SummaryBatchResultTitle>();
 
             BusinessResult<ResultModel> modelResult = InstanceFor<ResultModelDataProvider>(ResultModelDataProvider.Description).LoadResultModel(UserContext.Current.Specification.Id, ResultModelKind.BreedingBatchResult);
-            // A failed model load is reported to the user here. The loop below still reads
-            // modelResult.Value.
+            // A failed model load is reported to the user here, and no title is built.
             CheckBusinessResult(modelResult);
+            if (!modelResult.IsSuccess)
+                return summaryBatchResultTitles;
 
             PreferenceTargetAlert preferenceTargetAlert = null;
-            // Target alerts are read only when the result model loaded. Otherwise every item is
-            // built without target, difference or gauge.
+            // Target alerts are read only when the result model loaded.
             if (modelResult.IsSuccess)            
                 preferenceTargetAlert = BreedingPreferenceContext.GetPreferenceTargetAlert(FilterModule.CurrentItem.ProductionUnitId);
                 
