@@ -93,7 +93,12 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps {
 		{
 			// Uses the current unit's batch mode to pick which business rules apply to the filter
 			// being edited.
-			e.EntityView.CheckBusinessResult (BatchesFollowUpRule.CheckFilterBatchesFollowUp (e.EntityView.UpdatingEntity, this.PreferenceBatchesManagement.BatchesManagementMode));
+			Preferences.PreferenceBatchesManagement preference = this.PreferenceBatchesManagement;
+			if (preference == null)
+			{
+				return;
+			}
+			e.EntityView.CheckBusinessResult (BatchesFollowUpRule.CheckFilterBatchesFollowUp (e.EntityView.UpdatingEntity, preference.BatchesManagementMode));
 		}
 
         /// <summary>
