@@ -359,10 +359,10 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
         /// </summary>
         private void ProductionUnitIdProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<FilterBatchesFollowUp, FilterBatchesFollowUpView, Guid> e)
         {
-            // The indexer expects both the old and the new production unit to have an entry in
-            // PreferenceBatchesManagements.
-            var preferenceBatchesManagement = BreedingPreferenceContext.BreedingPreference.PreferenceBatchesManagements[e.CurrentValue];
-            var newPreferenceBatchesManagement = BreedingPreferenceContext.BreedingPreference.PreferenceBatchesManagements[e.ProposedValue];
+            // The batch management preferences of the old and the new production unit are compared. A
+            // unit without stored preferences gets a default object, as in PreferenceBatchesManagement.
+            var preferenceBatchesManagement = BreedingPreferenceContext.GetPreferenceBatchesManagement(e.CurrentValue) ?? new PreferenceBatchesManagement();
+            var newPreferenceBatchesManagement = BreedingPreferenceContext.GetPreferenceBatchesManagement(e.ProposedValue) ?? new PreferenceBatchesManagement();
             PreferenceBatchesManagementChanged = ((preferenceBatchesManagement.BatchesManagementMode == BatchesManagementMode.None &&
                                                   newPreferenceBatchesManagement.BatchesManagementMode != BatchesManagementMode.None) ||
                                                     (preferenceBatchesManagement.BatchesManagementMode != BatchesManagementMode.None &&
@@ -426,9 +426,9 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
 
             foreach (var item in CurrentItem.BatchesFollowUp.BatchResultCriteria)
             {
-                // Rows without WeaningWeanedByNumber add nothing and keep their previous
-                // cumulative values. The running totals carry across them.
-                if (item.WeaningWeanedByNumber != null)
+                // Rows without WeaningWeanedByNumber or TotalWeanedByNumber add nothing and keep
+                // their previous cumulative values. The running totals carry across them.
+                if (item.WeaningWeanedByNumber != null && item.TotalWeanedByNumber != null)
                 {
                     cumulatedWeaned = cumulatedWeaned.GetValueOrDefault() + item.TotalWeanedByNumber.Value;
                     cumulativeTarget = cumulativeTarget.GetValueOrDefault() + weanedTarget;
