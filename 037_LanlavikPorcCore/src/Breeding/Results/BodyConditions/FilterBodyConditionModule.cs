@@ -80,9 +80,9 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions
                 // On ne déclare les champs obligatoires uniquement si le nombre de sites sélectionnés est 1
                 if (CurrentItem.ProductionUnitIds.Count == 1)
                 {
-                    // Reads the preference through DefaultContext, unlike
+                    // Reads the preference through the module's own context, like
                     // BatchManagementRightType.
-                    var preference = BreedingPreferenceContext.DefaultContext.GetPreferenceBatchesManagement(CurrentItem.ProductionUnitIds[0]);
+                    var preference = BreedingPreferenceContext.GetPreferenceBatchesManagement(CurrentItem.ProductionUnitIds[0]);
 
                     if (preference != null && preference.BatchesManagementMode != BatchesManagementMode.None)
                     {
