@@ -519,7 +519,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions.ResultBodyCondition
 
         private void IsGroupSelectedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<BodyConditionFilter, BodyConditionFilterView, Nullable<bool>> e)
         {
-            if (e.CurrentValue.GetValueOrDefault(false) == true && this.ProductionUnitIds.Count == 1)
+            if (e.EntityView == this && e.CurrentValue.GetValueOrDefault(false) == true && this.ProductionUnitIds.Count == 1)
             {
                 this.IsPeriodSelected = false;
                 this.IsBatchSelected = false;
@@ -547,7 +547,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions.ResultBodyCondition
 
         private void IsBatchSelectedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<BodyConditionFilter, BodyConditionFilterView, Nullable<bool>> e)
         {
-            if (e.CurrentValue.GetValueOrDefault(false) == true && this.ProductionUnitIds.Count == 1)
+            if (e.EntityView == this && e.CurrentValue.GetValueOrDefault(false) == true && this.ProductionUnitIds.Count == 1)
             {
                 this.IsPeriodSelected = false;
                 this.IsGroupSelected = false;
@@ -560,7 +560,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions.ResultBodyCondition
 
         private void IsPeriodSelectedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<BodyConditionFilter, BodyConditionFilterView, Nullable<bool>> e)
         {
-            if (e.CurrentValue.GetValueOrDefault(false) == true)
+            if (e.EntityView == this && e.CurrentValue.GetValueOrDefault(false) == true)
             {
                 this.IsGroupSelected = false;
                 this.IsBatchSelected = false;
