@@ -928,8 +928,10 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions
 			CurrentItem.Details.FilteredCollectionChanged += Details_FilteredCollectionChanged;
 
 			// This handler goes on a static property-changed event, so it runs for a selection
-			// change in any BodyConditionDetail view, not only this module's grid. Each call to
-			// Load adds it again, and it is never removed here.
+			// change in any BodyConditionDetail view, not only this module's grid. It is removed
+			// before being added, so repeated calls to Load keep a single subscription, and the
+			// handler releases it once the module is closed.
+			Lanlavik.Windows.Data.EntityViewBase<BodyConditionDetail>.IsSelectedProperty.Changed -= IsSelectedProperty_Changed;
 			Lanlavik.Windows.Data.EntityViewBase<BodyConditionDetail>.IsSelectedProperty.Changed += IsSelectedProperty_Changed;
 		}
 
@@ -987,6 +989,14 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions
 
 		private void IsSelectedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<BodyConditionDetail, Lanlavik.Windows.Data.EntityViewBase<BodyConditionDetail>, bool> e)
 		{
+			// Once the form is closed the module is no longer alive: it releases the static event
+			// here, and a later Load subscribes it again.
+			if (!IsAlive)
+			{
+				Lanlavik.Windows.Data.EntityViewBase<BodyConditionDetail>.IsSelectedProperty.Changed -= IsSelectedProperty_Changed;
+				return;
+			}
+
 			SowsToCullCommand.Refresh();
 			SowsGroupAssignToCommand.Refresh();
 		}
