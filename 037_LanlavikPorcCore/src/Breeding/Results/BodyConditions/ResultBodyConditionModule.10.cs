@@ -170,9 +170,8 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions
                             // The batch text starts with a separator before the first name, so
                             // Substring drops it. Example: with separator ", " and batches "B1"
                             // and "B2", ", B1, B2" becomes "B1, B2". If no batch loads,
-                            // batchesSelected is empty and Substring throws
-                            // ArgumentOutOfRangeException.
-                            fieldData.Value += ApplicationResources.Instance.GetString("Core.Breeding.Logs.Common.FilterListFirstElement", ApplicationResources.Instance.GetString("Core.Breeding.Results.BodyConditions.FilterBodyConditionControl.Batch"), batchesSelected.Substring(stringResourceSeparator.Length));
+                            // batchesSelected is empty and an empty list is printed.
+                            fieldData.Value += ApplicationResources.Instance.GetString("Core.Breeding.Logs.Common.FilterListFirstElement", ApplicationResources.Instance.GetString("Core.Breeding.Results.BodyConditions.FilterBodyConditionControl.Batch"), batchesSelected.Length >= stringResourceSeparator.Length ? batchesSelected.Substring(stringResourceSeparator.Length) : string.Empty);
                         }
 
                         break;
