@@ -225,6 +225,11 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions
                 }
             }
 
+            if (DefaultFilterEntity == null)
+            {
+                return;
+            }
+
             // InitFilter runs after the view values are applied, so its defaults and its switch to
             // the period mode override what the view sent. Its errors are reported but do not stop
             // the loading.
