@@ -1086,10 +1086,13 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults
                                 AverageN = avarageN,
                             };
                         }
+                        else
+                        {
+                            continue;
+                        }
 
-                        // changeGraph keeps the object from the previous iteration when the unit
-                        // cannot be loaded. The first unit must load, otherwise changeGraph is
-                        // null here.
+                        // Units that cannot be loaded are skipped above, so changeGraph is the
+                        // current unit's object here.
                         if (PropertyUtils.GetValueProperty(periodElaboredN.FirstOrDefault(item => item.ProductionUnitId.IsEqual(productionUnitId)), resultCriterion.PropertyName, out value) && value != null)
                         {
                             changeGraph.ValueN = Convert.ToDecimal(value);
@@ -1219,9 +1222,9 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults
 
                 if (!dicresultPeriodCriterion.IsNullOrEmpty())
                 {
-                    // If the average has no value for the criterion, value keeps the last unit's
-                    // value from the loop above. The deviation-based intervals are then built
-                    // around that value.
+                    // If the average has no value for the criterion, value stays null and the
+                    // intervals come from the min and max below.
+                    value = null;
                     if (PropertyUtils.GetValueProperty(totalAverage, resultPeriodCriterion.PropertyName, out propertyValue) && propertyValue != null)
                     {
                         value = Convert.ToDecimal(propertyValue);
