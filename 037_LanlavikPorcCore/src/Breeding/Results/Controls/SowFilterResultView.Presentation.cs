@@ -1040,6 +1040,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.Controls
                 e.EntityView.SowsGroupIds.Clear();
                 e.EntityView.OperatorGroup = null;
                 e.EntityView.ToCull = null;
+                e.EntityView.RegisterNo = e.CurrentValue;
             }
         }
 
@@ -1328,13 +1329,13 @@ namespace Lanlavik.Porc.Core.Breeding.Results.Controls
             get
             {
                 string remarkCommandName = string.Empty;
-                if (this.Entity.Remarks.IsNullOrEmpty())
+                if (this.UpdatingEntity.Remarks.IsNullOrEmpty())
                 {
                     remarkCommandName = ApplicationResources.Instance.GetString("Core.Breeding.Results.Controls.SowFilterResultControl.RemarksCommandNameEmpty");
                 } 
                 else
                 {
-                    remarkCommandName = ApplicationResources.Instance.GetString("Core.Breeding.Results.Controls.SowFilterResultControl.RemarksCommandNameNotEmpty", FilterCount(this.Entity.Remarks));
+                    remarkCommandName = ApplicationResources.Instance.GetString("Core.Breeding.Results.Controls.SowFilterResultControl.RemarksCommandNameNotEmpty", FilterCount(this.UpdatingEntity.Remarks));
                 }
                 return remarkCommandName;
             }
