@@ -118,7 +118,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.FertilityAnalyses.SowFertilityAnal
                 IsPeriodSelected = false;
                 IsBatchSelected = false;
                 BatchIds.Clear();
-                if (UIContextBase<BreedingPreferenceContext>.DefaultContext.GetPreferenceBatchesManagement(ProductionUnitIds[0]).BatchesManagementMode != BatchesManagementMode.ManagedByPerformanceTrakers)
+                if (ProductionUnitIds.Count > 0 && UIContextBase<BreedingPreferenceContext>.DefaultContext.GetPreferenceBatchesManagement(ProductionUnitIds[0]).BatchesManagementMode != BatchesManagementMode.ManagedByPerformanceTrakers)
                 {
                     BusinessResult<BatchSchedule> batchSchedule = Module.InstanceFor<BatchDataProvider>(BatchDataProvider.Description).LoadBatchSchedule(UserContext.Current.Specification.Id, ProductionUnitIds[0]);
                     if (CheckBusinessResult(batchSchedule))
@@ -143,7 +143,10 @@ namespace Lanlavik.Porc.Core.Breeding.Results.FertilityAnalyses.SowFertilityAnal
 
         private void LocalizationIdsLookup_Initialize(object sender, InitializeLookupModuleEventArgs<HierarchicalLocalizationParams> e)
         {
-            e.Params.ProductionUnitId = ProductionUnitIds[0];
+            if (ProductionUnitIds.Count == 1)
+            {
+                e.Params.ProductionUnitId = ProductionUnitIds[0];
+            }
             e.Params.SubStageTypes = new List<SubStageType> { SubStageType.Animal };
         }
 
@@ -341,13 +344,13 @@ namespace Lanlavik.Porc.Core.Breeding.Results.FertilityAnalyses.SowFertilityAnal
             get
             {
                 String locRemarkCommandTitle = String.Empty;
-                if (Entity.Remarks.IsNullOrEmpty())
+                if (UpdatingEntity.Remarks.IsNullOrEmpty())
                 {
                     locRemarkCommandTitle = ApplicationResources.Instance.GetString("Core.Breeding.Results.Controls.SowFilterResultControl.RemarksCommandNameEmpty");
                 }
                 else
                 {
-                    locRemarkCommandTitle = ApplicationResources.Instance.GetString("Core.Breeding.Results.Controls.SowFilterResultControl.RemarksCommandNameNotEmpty", FilterCount(Entity.Remarks));
+                    locRemarkCommandTitle = ApplicationResources.Instance.GetString("Core.Breeding.Results.Controls.SowFilterResultControl.RemarksCommandNameNotEmpty", FilterCount(UpdatingEntity.Remarks));
                 }
                 return locRemarkCommandTitle;
             }
