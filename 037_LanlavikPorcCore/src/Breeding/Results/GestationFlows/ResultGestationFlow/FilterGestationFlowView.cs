@@ -155,6 +155,22 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow
 
             Porc.Core.Common.POValuePropertyDescriptorHelper.SetInputProperty(CoveringGroupNumberProperty, Porc.Core.Common.POPropertyType.PositiveTwoDigitsIntegerValue);
             Porc.Core.Common.POValuePropertyDescriptorHelper.SetInputProperty(BatchesNumberProperty, Porc.Core.Common.POPropertyType.PositiveTwoDigitsIntegerValue);
+
+            Windows.Lookups.Internal.UILookupModuleBase<Porc.Core.Breeding.Batches.LookupBatchResultModule, Porc.Core.Breeding.Batches.Batch, Porc.Core.Breeding.Batches.LookupBatchResultBlue.BatchView, Guid, Porc.Core.Breeding.Batches.BatchResultParams, Windows.Data.EntityViewBase<Porc.Core.Breeding.Batches.BatchResultParams>>.LookupEvents[BatchIdProperty].Initialize += new EventHandler<Windows.Lookups.InitializeLookupModuleEventArgs<Porc.Core.Breeding.Batches.BatchResultParams>>(OnBatchLookupInitialize);
+        }
+
+        /// <summary>
+        /// Transmet l'initialisation de la loupe de bande à la vue concernée
+        /// </summary>
+        /// <param name="sender">FilterGestationFlowView</param>
+        /// <param name="e">évènement d'initialisation</param>
+        private static void OnBatchLookupInitialize(object sender, Windows.Lookups.InitializeLookupModuleEventArgs<Porc.Core.Breeding.Batches.BatchResultParams> e)
+        {
+            FilterGestationFlowView view = sender as FilterGestationFlowView;
+            if (view != null)
+            {
+                view.FilterGestationFlowView_Initialize(sender, e);
+            }
         }
 
         /// <summary>
@@ -162,7 +178,6 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows.ResultGestationFlow
         /// </summary>
         public FilterGestationFlowView()
         {
-            Windows.Lookups.Internal.UILookupModuleBase<Porc.Core.Breeding.Batches.LookupBatchResultModule, Porc.Core.Breeding.Batches.Batch, Porc.Core.Breeding.Batches.LookupBatchResultBlue.BatchView, Guid, Porc.Core.Breeding.Batches.BatchResultParams, Windows.Data.EntityViewBase<Porc.Core.Breeding.Batches.BatchResultParams>>.LookupEvents[BatchIdProperty].Initialize += new EventHandler<Windows.Lookups.InitializeLookupModuleEventArgs<Porc.Core.Breeding.Batches.BatchResultParams>>(FilterGestationFlowView_Initialize);
         }
 
         /// <summary>
