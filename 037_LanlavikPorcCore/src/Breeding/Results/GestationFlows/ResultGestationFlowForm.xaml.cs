@@ -136,7 +136,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows
         {
             ExtendedDataGrid xGrid = sender as ExtendedDataGrid;
 
-            if (xGrid != null)
+            if (xGrid != null && xGrid.CurrentCell.Column != null)
             {
                 // The detail shown depends on the clicked column's display position, so reordering
                 // grid columns changes which result opens.
@@ -148,7 +148,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows
         {
             ExtendedDataGrid xGrid = sender as ExtendedDataGrid;
 
-            if (xGrid != null)
+            if (xGrid != null && xGrid.CurrentCell.Column != null)
             {
                 this.Module.ShowResultExit(xGrid.CurrentCell.Column.DisplayIndex);
             }
