@@ -261,7 +261,6 @@ namespace Lanlavik.Porc.Core.Breeding.Results.LiveStockLists.ResultLiveStockList
             LookupThirdModule.LookupEvents[OriginThirdIdsProperty].Initialize += this.OriginThirdIdsLookup_Initialize;
             LookupSowsGroupModule.LookupEvents[SowsGroupIdsProperty].Initialize += this.SowsGroupLookup_Initialize;
             LookupBatchResultModule.LookupEvents[BatchIdProperty].Initialize += this.BatchLookup_Initialize;
-            LastEventIdProperty.Changed += this.LastEventIdProperty_Changed;
         }
 
         static FilterLiveStockListSowView() {
@@ -275,6 +274,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.LiveStockLists.ResultLiveStockList
 
             LookupOperatorModule.LookupEvents[OperatorParityProperty].Initialize += OperatorParityLookup_Initialize;
 
+            LastEventIdProperty.Changed += LastEventIdProperty_Changed;
             SinceEventProperty.Changed += SinceEventProperty_Changed;
             FromToEventProperty.Changed += FromToEventProperty_Changed;
             OperatorParityProperty.Changed += OperatorParityProperty_Changed;
@@ -351,17 +351,17 @@ namespace Lanlavik.Porc.Core.Breeding.Results.LiveStockLists.ResultLiveStockList
         #endregion
 
         #region Event Handling
-        private void LastEventIdProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterLiveStockListSow, FilterLiveStockListSowView, System.Nullable<int>> e) {
+        private static void LastEventIdProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterLiveStockListSow, FilterLiveStockListSowView, System.Nullable<int>> e) {
             if (e.CurrentValue != null) {
-                var lastBreedingEventKindNature = this.Module.InstanceFor(BreedingEventKindNatureDataProvider.Description).LoadBreedingEventKindNature(e.CurrentValue);
-                this.LastEventKind = lastBreedingEventKindNature.Kind;
-                this.LastEventNature = lastBreedingEventKindNature.Nature;
+                var lastBreedingEventKindNature = e.EntityView.Module.InstanceFor(BreedingEventKindNatureDataProvider.Description).LoadBreedingEventKindNature(e.CurrentValue);
+                e.EntityView.LastEventKind = lastBreedingEventKindNature.Kind;
+                e.EntityView.LastEventNature = lastBreedingEventKindNature.Nature;
             } else {
-                this.LastEventKind = BreedingEventKind.None;
-                this.LastEventNature = BreedingEventNature.None;
+                e.EntityView.LastEventKind = BreedingEventKind.None;
+                e.EntityView.LastEventNature = BreedingEventNature.None;
             }
 
-            if (this.LastEventKind == BreedingEventKind.None) {
+            if (e.EntityView.LastEventKind == BreedingEventKind.None) {
                 e.EntityView.LastEventMin = null;
                 e.EntityView.LastEventMax = null;
                 e.EntityView.LastEventDays = null;
