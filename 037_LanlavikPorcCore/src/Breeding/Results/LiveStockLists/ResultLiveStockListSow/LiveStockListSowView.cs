@@ -595,9 +595,9 @@ namespace Lanlavik.Porc.Core.Breeding.Results.LiveStockLists.ResultLiveStockList
       /// </summary>
       [DependOn("BirthDate")]
       [DependOn("OutputDate")]
-      public int Age
+      public int? Age
       {
-         get { return this.OutputDate.HasValue ? this.OutputDate.Value.Subtract(this.BirthDate.Value).Days : DateTime.Today.Subtract(this.BirthDate.Value).Days; }
+         get { return !this.BirthDate.HasValue ? (int?)null : this.OutputDate.HasValue ? this.OutputDate.Value.Subtract(this.BirthDate.Value).Days : DateTime.Today.Subtract(this.BirthDate.Value).Days; }
       }
 
       #endregion
