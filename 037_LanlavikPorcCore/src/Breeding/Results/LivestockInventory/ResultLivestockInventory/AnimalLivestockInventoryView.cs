@@ -449,7 +449,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.LivestockInventory.ResultLivestock
 
 							CheckBusinessResult(ret);
 
-							if (ret.IsSuccess && ret.Value != null)
+							if (ret.IsSuccess && ret.Value != null && ret.Value.BuildingLocationType == BuildingLocationType.Room)
 							{
 								result = ret.Value.Code;
 							}
