@@ -74,7 +74,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.LivestockInventory.ResultLivestock
 		{
 			get
 			{
-				return ApplicationResources.Instance.GetString("Core.Breeding.Results.LivestockInventory.ResultLivestockInventoryForm.PregnancyPeriodLabel", PregnancyPeriod1LastDayNo.Value + 1);
+				return ApplicationResources.Instance.GetString("Core.Breeding.Results.LivestockInventory.ResultLivestockInventoryForm.PregnancyPeriodLabel", PregnancyPeriod1LastDayNo + 1);
 			}
 		}
 
@@ -96,7 +96,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.LivestockInventory.ResultLivestock
 		{
 			get
 			{
-				return ApplicationResources.Instance.GetString("Core.Breeding.Results.LivestockInventory.ResultLivestockInventoryForm.PregnancyPeriodLabel", PregnancyPeriod2LastDayNo.Value + 1);
+				return ApplicationResources.Instance.GetString("Core.Breeding.Results.LivestockInventory.ResultLivestockInventoryForm.PregnancyPeriodLabel", PregnancyPeriod2LastDayNo + 1);
 			}
 		}
 
@@ -118,7 +118,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.LivestockInventory.ResultLivestock
 		{
 			get
 			{
-				return ApplicationResources.Instance.GetString("Core.Breeding.Results.LivestockInventory.ResultLivestockInventoryForm.PregnancyPeriodLabel", PregnancyPeriod3LastDayNo.Value + 1);
+				return ApplicationResources.Instance.GetString("Core.Breeding.Results.LivestockInventory.ResultLivestockInventoryForm.PregnancyPeriodLabel", PregnancyPeriod3LastDayNo + 1);
 			}
 		}
 
@@ -140,7 +140,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.LivestockInventory.ResultLivestock
 		{
 			get
 			{
-				return (PregnancyPeriod4LastDayNo.Value + 1).ToString(System.Globalization.CultureInfo.CurrentCulture);
+				return PregnancyPeriod4LastDayNo.HasValue ? (PregnancyPeriod4LastDayNo.Value + 1).ToString(System.Globalization.CultureInfo.CurrentCulture) : string.Empty;
 			}
 		}
 
@@ -148,7 +148,10 @@ namespace Lanlavik.Porc.Core.Breeding.Results.LivestockInventory.ResultLivestock
 
 		#region Constructor
 
-		public PreferenceLivestockInventoryView()
+		/// <summary>
+		/// The handlers are attached once for the type and work on e.EntityView, the view that raised the event.
+		/// </summary>
+		static PreferenceLivestockInventoryView()
 		{
 			PregnancyPeriod1LastDayNoProperty.Changing += new EventHandler<UpdatablePropertyChangingEventArgs<PreferenceLivestockInventory, PreferenceLivestockInventoryView, Nullable<int>>>(PregnancyPeriod1LastDayNoProperty_Changing);
 			PregnancyPeriod2LastDayNoProperty.Changing += new EventHandler<UpdatablePropertyChangingEventArgs<PreferenceLivestockInventory, PreferenceLivestockInventoryView, Nullable<int>>>(PregnancyPeriod2LastDayNoProperty_Changing);
@@ -156,7 +159,10 @@ namespace Lanlavik.Porc.Core.Breeding.Results.LivestockInventory.ResultLivestock
 			PregnancyPeriod4LastDayNoProperty.Changing += new EventHandler<UpdatablePropertyChangingEventArgs<PreferenceLivestockInventory, PreferenceLivestockInventoryView, Nullable<int>>>(PregnancyPeriod4LastDayNoProperty_Changing);
 
 			PreferenceLivestockInventoryViewInstance.Validating += new EventHandler<EntityInstancePropertyValidatingEventArgs<PreferenceLivestockInventory, PreferenceLivestockInventoryView>>(PreferenceLivestockInventoryViewInstance_Validating);
+		}
 
+		public PreferenceLivestockInventoryView()
+		{
 			POValuePropertyDescriptorHelper.SetInputProperty(PregnancyPeriod1LastDayNoProperty, POPropertyType.PositiveThreeDigitsIntegerValue);
 			POValuePropertyDescriptorHelper.SetInputProperty(PregnancyPeriod2LastDayNoProperty, POPropertyType.PositiveThreeDigitsIntegerValue);
 			POValuePropertyDescriptorHelper.SetInputProperty(PregnancyPeriod3LastDayNoProperty, POPropertyType.PositiveThreeDigitsIntegerValue);
@@ -167,7 +173,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.LivestockInventory.ResultLivestock
 		#endregion Constructor
 
 		#region PreferenceLivestockInventoryViewInstance Property
-		private void PreferenceLivestockInventoryViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<PreferenceLivestockInventory, PreferenceLivestockInventoryView> e)
+		private static void PreferenceLivestockInventoryViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<PreferenceLivestockInventory, PreferenceLivestockInventoryView> e)
 		{
 			if (!e.EntityView.PregnancyPeriod1LastDayNo.HasValue)
 			{
@@ -190,7 +196,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.LivestockInventory.ResultLivestock
 
 		#region PregnancyPeriod1LastDayNo Property
 
-		private void PregnancyPeriod1LastDayNoProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<PreferenceLivestockInventory, PreferenceLivestockInventoryView, Nullable<int>> e)
+		private static void PregnancyPeriod1LastDayNoProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<PreferenceLivestockInventory, PreferenceLivestockInventoryView, Nullable<int>> e)
 		{
       if (e.ProposedValue.HasValue)
       {
@@ -212,7 +218,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.LivestockInventory.ResultLivestock
 
 		#region PregnancyPeriod2LastDayNo Property
 
-		private void PregnancyPeriod2LastDayNoProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<PreferenceLivestockInventory, PreferenceLivestockInventoryView, Nullable<int>> e)
+		private static void PregnancyPeriod2LastDayNoProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<PreferenceLivestockInventory, PreferenceLivestockInventoryView, Nullable<int>> e)
 		{
       if (e.ProposedValue.HasValue)
       {
@@ -234,7 +240,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.LivestockInventory.ResultLivestock
 
 		#region PregnancyPeriod3LastDayNo Property
 
-		private void PregnancyPeriod3LastDayNoProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<PreferenceLivestockInventory, PreferenceLivestockInventoryView, Nullable<int>> e)
+		private static void PregnancyPeriod3LastDayNoProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<PreferenceLivestockInventory, PreferenceLivestockInventoryView, Nullable<int>> e)
 		{
       if (e.ProposedValue.HasValue)
       {
@@ -256,7 +262,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.LivestockInventory.ResultLivestock
 
 		#region PregnancyPeriod4LastDayNo Property
 
-		private void PregnancyPeriod4LastDayNoProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<PreferenceLivestockInventory, PreferenceLivestockInventoryView, Nullable<int>> e)
+		private static void PregnancyPeriod4LastDayNoProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<PreferenceLivestockInventory, PreferenceLivestockInventoryView, Nullable<int>> e)
 		{
       if (e.ProposedValue.HasValue)
       {
