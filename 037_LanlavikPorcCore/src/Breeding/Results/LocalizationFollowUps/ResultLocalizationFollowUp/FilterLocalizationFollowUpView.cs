@@ -25,10 +25,10 @@ namespace Lanlavik.Porc.Core.Breeding.Results.LocalizationFollowUps.ResultLocali
 		public static readonly EntityValueProperty<FilterLocalizationFollowUp, FilterLocalizationFollowUpView, LocalizationFollowUpGroupingKind> KindProperty = new EntityValueProperty<FilterLocalizationFollowUp, FilterLocalizationFollowUpView, LocalizationFollowUpGroupingKind>("Kind");
 
 		/// <summary>
-		/// Both handlers are attached to static descriptors, so every new filter view adds one more
-		/// subscription to them.
+		/// Both handlers are attached to static descriptors, so they are attached once for the type
+		/// and work on the view that raised the event.
 		/// </summary>
-		public FilterLocalizationFollowUpView()
+		static FilterLocalizationFollowUpView()
 		{
 			LookupHierarchicalLocalizationModule.LookupEvents[LocalizationIdsProperty].Initialize += LocalizationLookup_Initialize;
 			// Validation of the whole filter is delegated to the business rule when the instance
@@ -66,7 +66,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.LocalizationFollowUps.ResultLocali
 			set { this.SetValue<LocalizationFollowUpGroupingKind>(KindProperty, value); }
 		}
 
-		void FilterLocalizationFollowUpViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<FilterLocalizationFollowUp, FilterLocalizationFollowUpView> e)
+		static void FilterLocalizationFollowUpViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<FilterLocalizationFollowUp, FilterLocalizationFollowUpView> e)
 		{
 			// The rule checks the entity being edited, not the committed one, so pending edits are
 			// validated.
@@ -76,15 +76,16 @@ namespace Lanlavik.Porc.Core.Breeding.Results.LocalizationFollowUps.ResultLocali
 		/// <summary>
 		/// Prepares the hierarchical location lookup before it opens.
 		/// </summary>
-		private void LocalizationLookup_Initialize(object sender, InitializeLookupModuleEventArgs<HierarchicalLocalizationParams> e)
+		private static void LocalizationLookup_Initialize(object sender, InitializeLookupModuleEventArgs<HierarchicalLocalizationParams> e)
 		{
+			var view = (FilterLocalizationFollowUpView)sender;
 			// Limits the lookup to the filter's production unit.
-			e.Params.ProductionUnitId = this.ProductionUnitId;
+			e.Params.ProductionUnitId = view.ProductionUnitId;
 			// Only locations of the localization sub-stage type are offered.
 			e.Params.SubStageTypes = new List<SubStageType>() { SubStageType.LocalizationSubStage };
 			// Pre-selects the locations already in the edited filter, so reopening the lookup
 			// keeps the current choice.
-			e.Params.SelectedIds = this.UpdatingEntity.LocalizationIds;
+			e.Params.SelectedIds = view.UpdatingEntity.LocalizationIds;
 		}
 	}
 
