@@ -86,7 +86,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.LocalizationFollowUps {
 
         private void xResultLocalizationFollowUpDataGrid_MouseDoubleClick(object sender, MouseButtonEventArgs e) {
             Lanlavik.Windows.Controls.ExtendedDataGrid dataGrid = sender as Lanlavik.Windows.Controls.ExtendedDataGrid;
-            if (null != dataGrid) {
+            if (null != dataGrid && null != dataGrid.CurrentCell.Column) {
                 // DisplayIndex is the column's current on-screen position, so the value passed
                 // follows the visual order: 0 is the criterion column, 1 to 12 the periods, 13 the
                 // total and 14 the average.
