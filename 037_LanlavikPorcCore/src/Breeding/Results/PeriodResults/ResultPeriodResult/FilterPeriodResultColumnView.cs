@@ -26,19 +26,23 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults.ResultPeriodResult
 
     #region Constructeur
 
-    public FilterPeriodResultColumnView()
+    static FilterPeriodResultColumnView()
     {
       UILookupModuleBase<LookupProductionUnitModule, ProductionUnit, EntityViewBase<ProductionUnit>, Guid, ProductionUnitParams, EntityViewBase<ProductionUnitParams>>.LookupEvents[SowFilterResultView.ProductionUnitIdsProperty].Initialize += ProductionUnitIdsLookup_Initialize;
       KindProperty.Changed += KindProperty_Changed;
+    }
+
+    public FilterPeriodResultColumnView()
+    {
     }
 
     #endregion
 
     #region Variables
 
-    private void KindProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterPeriodResultColumn, FilterPeriodResultColumnView, PeriodResultKind> e)
+    private static void KindProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterPeriodResultColumn, FilterPeriodResultColumnView, PeriodResultKind> e)
     {
-      Guid? productionUnitid = Module.InstanceFor<Lanlavik.Porc.Core.Company.Navigations.NavigationDataProvider>().CurrentNavigationContext.ProductionUnitId;
+      Guid? productionUnitid = e.EntityView.Module.InstanceFor<Lanlavik.Porc.Core.Company.Navigations.NavigationDataProvider>().CurrentNavigationContext.ProductionUnitId;
       // Construction d'une instance de filtre liée à ce type
       SowFilterResult sowFilterResult = new SowFilterResult();
 
@@ -76,7 +80,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults.ResultPeriodResult
     #endregion
 
     #region"Lookup"
-    private void ProductionUnitIdsLookup_Initialize(object sender, InitializeLookupModuleEventArgs<ProductionUnitParams> e)
+    private static void ProductionUnitIdsLookup_Initialize(object sender, InitializeLookupModuleEventArgs<ProductionUnitParams> e)
     {
       e.Params.Activity = ProductionUnitActivity.Breeding;
       e.Params.OnlyActive = true;
