@@ -339,6 +339,30 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
         static ResultPeriodResultModule()
         {
             _breedingPreferenceContextProperty.Changed += _breedingPreferenceContextProperty_Changed;
+            LitterResultPeriodColumnNoProperty.Changed += OnLitterResultPeriodColumnNoProperty_Changed;
+            CurrentTabItemProperty.Changed += On_CurrentTabItem_Changed;
+            LookupPeriodResultColumnModule.LookupEvents[LitterResultPeriodColumnNoProperty].Initialize += OnPeriodResultColumnLookup_Initialize;
+        }
+
+        // The descriptor events take no lambda, so each handler goes through a static method that
+        // calls it on the view that raised the event.
+        private static void OnLitterResultPeriodColumnNoProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<ItemOfEntity<PeriodResultEntity>, ResultPeriodResultModule, PeriodResultColumn> e)
+        {
+            e.EntityView.LitterResultPeriodColumnNoProperty_Changed(sender, e);
+        }
+
+        private static void On_CurrentTabItem_Changed(object sender, UpdatablePropertyChangedEventArgs<ItemOfEntity<PeriodResultEntity>, ResultPeriodResultModule, int> e)
+        {
+            // Tab changes before OnInitialized has created the report manager are ignored.
+            if (e.EntityView.ReportManager != null)
+            {
+                e.EntityView._CurrentTabItem_Changed(sender, e);
+            }
+        }
+
+        private static void OnPeriodResultColumnLookup_Initialize(object sender, InitializeLookupModuleEventArgs<PeriodResultColumnParam> e)
+        {
+            ((ResultPeriodResultModule)sender).PeriodResultColumnLookup_Initialize(sender, e);
         }
 
         private static void _breedingPreferenceContextProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<ItemOfEntity<PeriodResultEntity>, ResultPeriodResultModule, BreedingPreferenceContext> e)
@@ -358,10 +382,6 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
 
             // Propriété initialisée lorsque l'utilisateur change le contexte de l'élevage
             BreedingPreferenceContext = UIContextBase<BreedingPreferenceContext>.DefaultContext;
-
-            LitterResultPeriodColumnNoProperty.Changed += LitterResultPeriodColumnNoProperty_Changed;
-
-            LookupPeriodResultColumnModule.LookupEvents[LitterResultPeriodColumnNoProperty].Initialize += PeriodResultColumnLookup_Initialize;
         }
 
         /// <summary>
@@ -456,8 +476,6 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
             ReportManager.ExportToPdfCommandCanExecute = OnReportCommandCanExecute;
 
             SetCurrentReport();
-
-            CurrentTabItemProperty.Changed += _CurrentTabItem_Changed;
 
             // The litter column is set before the first load because LoadLitterResultEntity reads
             // it to pick its criteria.
@@ -1023,6 +1041,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
 
             #region 11 colonnes de critères
 
+            result = null;
             if (litterResultCriterions.Exists(item => item.Classe == "01"))
             {
                 result = litterResultCriterions.Where(item => item.Classe == "01").ToList()[0];
@@ -1033,6 +1052,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                 litterItem.ValueColumn2 = CalculateLitterResultValue(criterion, result, format, ref itemIsVisible);
             }
 
+            result = null;
             if (litterResultCriterions.Exists(item => item.Classe == "02"))
             {
                 result = litterResultCriterions.Where(item => item.Classe == "02").ToList()[0];
@@ -1043,6 +1063,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                 litterItem.ValueColumn3 = CalculateLitterResultValue(criterion, result, format, ref itemIsVisible);
             }
 
+            result = null;
             if (litterResultCriterions.Exists(item => item.Classe == "03"))
             {
                 result = litterResultCriterions.Where(item => item.Classe == "03").ToList()[0];
@@ -1053,6 +1074,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                 litterItem.ValueColumn4 = CalculateLitterResultValue(criterion, result, format, ref itemIsVisible);
             }
 
+            result = null;
             if (litterResultCriterions.Exists(item => item.Classe == "04"))
             {
                 result = litterResultCriterions.Where(item => item.Classe == "04").ToList()[0];
@@ -1063,6 +1085,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                 litterItem.ValueColumn5 = CalculateLitterResultValue(criterion, result, format, ref itemIsVisible);
             }
 
+            result = null;
             if (litterResultCriterions.Exists(item => item.Classe == "05"))
             {
                 result = litterResultCriterions.Where(item => item.Classe == "05").ToList()[0];
@@ -1073,6 +1096,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                 litterItem.ValueColumn6 = CalculateLitterResultValue(criterion, result, format, ref itemIsVisible);
             }
 
+            result = null;
             if (litterResultCriterions.Exists(item => item.Classe == "06"))
             {
                 result = litterResultCriterions.Where(item => item.Classe == "06").ToList()[0];
@@ -1083,6 +1107,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                 litterItem.ValueColumn7 = CalculateLitterResultValue(criterion, result, format, ref itemIsVisible);
             }
 
+            result = null;
             if (litterResultCriterions.Exists(item => item.Classe == "07"))
             {
                 result = litterResultCriterions.Where(item => item.Classe == "07").ToList()[0];
@@ -1093,6 +1118,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                 litterItem.ValueColumn8 = CalculateLitterResultValue(criterion, result, format, ref itemIsVisible);
             }
 
+            result = null;
             if (litterResultCriterions.Exists(item => item.Classe == "08"))
             {
                 result = litterResultCriterions.Where(item => item.Classe == "08").ToList()[0];
@@ -1103,6 +1129,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                 litterItem.ValueColumn9 = CalculateLitterResultValue(criterion, result, format, ref itemIsVisible);
             }
 
+            result = null;
             if (litterResultCriterions.Exists(item => item.Classe == "09"))
             {
                 result = litterResultCriterions.Where(item => item.Classe == "09").ToList()[0];
@@ -1114,6 +1141,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
             }
 
 
+            result = null;
             if (litterResultCriterions.Exists(item => item.Classe == "10"))
             {
                 result = litterResultCriterions.Where(item => item.Classe == "10").ToList()[0];
@@ -1205,7 +1233,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
             }
             else if (id == Result.AverageModifiedAgeOfDaysDeath)
             {
-                result = !ShowCondition(periodResultCriterion, Result.AverageNumberUnits);
+                result = ShowCondition(periodResultCriterion, Result.AverageNumberUnits);
             }
             else if (id == Result.AverageModifiedAgeOfDaysDisposal)
             {
