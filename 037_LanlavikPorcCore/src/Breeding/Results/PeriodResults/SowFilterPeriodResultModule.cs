@@ -36,11 +36,11 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                 // Cette façon de procéder est atypique mais répond aux besoins spécifiques des résultats:
                 //      => Les données utilisateurs son stockées dans la table T_Period_RES et non dans la table T_Filter_RES
                 //      => Le filtre résultat doit être sauvegardé pour que les rafraîchissements automatiques soient corrects
-                BusinessResult result = new BusinessResult();
                 // The handler receives the entity being edited and the column number from the
                 // parameter, so Load must have run before a save.
-                this.CheckBusinessResult(FilterParameter.SaveHandler(this.CurrentItem.UpdatingEntity, FilterParameter.ColumnNo));
-                // Success is read from the local result, not from the one returned by the handler.
+                BusinessResult result = FilterParameter.SaveHandler(this.CurrentItem.UpdatingEntity, FilterParameter.ColumnNo);
+                this.CheckBusinessResult(result);
+                // Success is read from the result returned by the handler.
                 e.Success = result.IsSuccess;
             }
         }
