@@ -79,8 +79,8 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PigletMortalityAnalyses
 		{
 			get
 			{
-				// Tied to IsInputLocalization, the same flag the localization filter uses.
-				if (PreferenceInputProductionUnit != null && PreferenceInputProductionUnit.IsInputLocalization)
+				// Tied to IsInputSowGroup of the selected production unit.
+				if (PreferenceInputProductionUnit != null && PreferenceInputProductionUnit.IsInputSowGroup)
 					return RightType.Read;
 				return RightType.None;
 			}
