@@ -32,16 +32,16 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PigletMortalityAnalyses.ResultPigl
             get { return BreederRule.RegisterNoForSort(this.RegisterNo); }
         }
 
-        public PigletMortalityAnalysisAnimalView()
+        static PigletMortalityAnalysisAnimalView()
         {
-            // Each new view subscribes to the shared lookup event for the farrowing operator and
-            // is never unsubscribed here.
-            LookupThirdModule.LookupEvents[FarrowingOperatorIdProperty].Initialize += this.PigletMortalityAnalysisAnimalView_Initialize;
+            // The shared lookup event for the farrowing operator is subscribed once for the type;
+            // the handler works on the row view that opened the lookup.
+            LookupThirdModule.LookupEvents[FarrowingOperatorIdProperty].Initialize += PigletMortalityAnalysisAnimalView_Initialize;
         }
         
-        private void PigletMortalityAnalysisAnimalView_Initialize(Object sender, InitializeLookupModuleEventArgs<ThirdParam> e)
+        private static void PigletMortalityAnalysisAnimalView_Initialize(Object sender, InitializeLookupModuleEventArgs<ThirdParam> e)
         {
-            var context = Module.InstanceFor(NavigationDataProvider.Description).CurrentNavigationContext;
+            var context = ((PigletMortalityAnalysisAnimalView)sender).Module.InstanceFor(NavigationDataProvider.Description).CurrentNavigationContext;
             // Reads FarmId.Value without a check, so the navigation context must have a current
             // farm before the operator lookup opens.
             e.Params.FarmId = context.FarmId.Value;
