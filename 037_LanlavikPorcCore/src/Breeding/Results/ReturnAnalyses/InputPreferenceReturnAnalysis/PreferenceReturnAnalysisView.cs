@@ -875,20 +875,93 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ReturnAnalyses.InputPreferenceRetu
 			POValuePropertyDescriptorHelper.SetInputProperty(Group7LastProperty, POPropertyType.PositiveTwoDigitsIntegerValue);
 			POValuePropertyDescriptorHelper.SetInputProperty(Group8LastProperty, POPropertyType.PositiveTwoDigitsIntegerValue);
 			POValuePropertyDescriptorHelper.SetInputProperty(Group9LastProperty, POPropertyType.PositiveTwoDigitsIntegerValue);
+		}
 
-			PreferenceReturnAnalysisViewInstance.Initialized += PreferenceReturnAnalysisViewInstance_Initialized;
-			GroupNumberProperty.Changing += GroupNumberProperty_Changing;
-			GroupNumberProperty.Changed += GroupNumberProperty_Changed;
-			Group1LastProperty.Changed += Group1LastProperty_Changed;
-			Group2LastProperty.Changed += Group2LastProperty_Changed;
-			Group3LastProperty.Changed += Group3LastProperty_Changed;
-			Group4LastProperty.Changed += Group4LastProperty_Changed;
-			Group5LastProperty.Changed += Group5LastProperty_Changed;
-			Group6LastProperty.Changed += Group6LastProperty_Changed;
-			Group7LastProperty.Changed += Group7LastProperty_Changed;
-			Group8LastProperty.Changed += Group8LastProperty_Changed;
-			Group9LastProperty.Changed += Group9LastProperty_Changed;
-			PreferenceReturnAnalysisViewInstance.Validating += PreferenceReturnAnalysisViewInstance_Validating;
+		/// <summary>
+		/// Registers the descriptor handlers once; each handler runs on the view that raised the event.
+		/// </summary>
+		static PreferenceReturnAnalysisView()
+		{
+			PreferenceReturnAnalysisViewInstance.Initialized += OnPreferenceReturnAnalysisViewInstance_Initialized;
+			GroupNumberProperty.Changing += OnGroupNumberProperty_Changing;
+			GroupNumberProperty.Changed += OnGroupNumberProperty_Changed;
+			Group1LastProperty.Changed += OnGroup1LastProperty_Changed;
+			Group2LastProperty.Changed += OnGroup2LastProperty_Changed;
+			Group3LastProperty.Changed += OnGroup3LastProperty_Changed;
+			Group4LastProperty.Changed += OnGroup4LastProperty_Changed;
+			Group5LastProperty.Changed += OnGroup5LastProperty_Changed;
+			Group6LastProperty.Changed += OnGroup6LastProperty_Changed;
+			Group7LastProperty.Changed += OnGroup7LastProperty_Changed;
+			Group8LastProperty.Changed += OnGroup8LastProperty_Changed;
+			Group9LastProperty.Changed += OnGroup9LastProperty_Changed;
+			PreferenceReturnAnalysisViewInstance.Validating += OnPreferenceReturnAnalysisViewInstance_Validating;
+		}
+
+		// The descriptor events take no lambda, so each handler goes through a static method that
+		// calls it on the view that raised the event.
+		private static void OnPreferenceReturnAnalysisViewInstance_Initialized(object sender, EntityInstancePropertyInitializedEventArgs<PreferenceReturnAnalysis, PreferenceReturnAnalysisView> e)
+		{
+			e.EntityView.PreferenceReturnAnalysisViewInstance_Initialized(sender, e);
+		}
+
+		private static void OnGroupNumberProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<PreferenceReturnAnalysis, PreferenceReturnAnalysisView, Int32> e)
+		{
+			e.EntityView.GroupNumberProperty_Changing(sender, e);
+		}
+
+		private static void OnGroupNumberProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<PreferenceReturnAnalysis, PreferenceReturnAnalysisView, Int32> e)
+		{
+			e.EntityView.GroupNumberProperty_Changed(sender, e);
+		}
+
+		private static void OnGroup1LastProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<PreferenceReturnAnalysis, PreferenceReturnAnalysisView, Int32> e)
+		{
+			e.EntityView.Group1LastProperty_Changed(sender, e);
+		}
+
+		private static void OnGroup2LastProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<PreferenceReturnAnalysis, PreferenceReturnAnalysisView, Nullable<Int32>> e)
+		{
+			e.EntityView.Group2LastProperty_Changed(sender, e);
+		}
+
+		private static void OnGroup3LastProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<PreferenceReturnAnalysis, PreferenceReturnAnalysisView, Nullable<Int32>> e)
+		{
+			e.EntityView.Group3LastProperty_Changed(sender, e);
+		}
+
+		private static void OnGroup4LastProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<PreferenceReturnAnalysis, PreferenceReturnAnalysisView, Nullable<Int32>> e)
+		{
+			e.EntityView.Group4LastProperty_Changed(sender, e);
+		}
+
+		private static void OnGroup5LastProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<PreferenceReturnAnalysis, PreferenceReturnAnalysisView, Nullable<Int32>> e)
+		{
+			e.EntityView.Group5LastProperty_Changed(sender, e);
+		}
+
+		private static void OnGroup6LastProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<PreferenceReturnAnalysis, PreferenceReturnAnalysisView, Nullable<Int32>> e)
+		{
+			e.EntityView.Group6LastProperty_Changed(sender, e);
+		}
+
+		private static void OnGroup7LastProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<PreferenceReturnAnalysis, PreferenceReturnAnalysisView, Nullable<Int32>> e)
+		{
+			e.EntityView.Group7LastProperty_Changed(sender, e);
+		}
+
+		private static void OnGroup8LastProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<PreferenceReturnAnalysis, PreferenceReturnAnalysisView, Nullable<Int32>> e)
+		{
+			e.EntityView.Group8LastProperty_Changed(sender, e);
+		}
+
+		private static void OnGroup9LastProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<PreferenceReturnAnalysis, PreferenceReturnAnalysisView, Nullable<Int32>> e)
+		{
+			e.EntityView.Group9LastProperty_Changed(sender, e);
+		}
+
+		private static void OnPreferenceReturnAnalysisViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<PreferenceReturnAnalysis, PreferenceReturnAnalysisView> e)
+		{
+			e.EntityView.PreferenceReturnAnalysisViewInstance_Validating(sender, e);
 		}
 
 		/// <summary>
@@ -1041,10 +1114,10 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ReturnAnalyses.InputPreferenceRetu
 		void Group1LastProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<PreferenceReturnAnalysis, PreferenceReturnAnalysisView, Int32> e)
 		{
 			// Use to initialise the second group which may be default value => bkind of reinitialise
-			if (GroupNumber == 2)
+			if (e.EntityView.GroupNumber == 2)
 			{
-				BeginEdit();
-				Group2Last = e.CurrentValue;
+				e.EntityView.BeginEdit();
+				e.EntityView.Group2Last = e.CurrentValue;
 			}
 		}
 
