@@ -159,6 +159,9 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ReturnAnalyses.ResultReturnAnalysi
 		{
 			get
 			{
+				if (!this.PreviousCoveringDate.HasValue)
+					return string.Empty;
+
 				return this.PreviousCoveringDate.Value.ToString("dddd", CultureInfo.CurrentUICulture);
 			}
 		}
@@ -184,7 +187,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ReturnAnalyses.ResultReturnAnalysi
 		{
 			get
 			{
-				if (!this.CoveringDate.HasValue)
+				if (!this.CoveringDate.HasValue || !this.PreviousCoveringDate.HasValue)
 					return null;
 
 				return (this.CoveringDate.Value - this.PreviousCoveringDate.GetValueOrDefault()).Days;
@@ -195,7 +198,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ReturnAnalyses.ResultReturnAnalysi
 		{
 			get
 			{
-				var arr = this.PreviousCoveringIntervalList.Split(';');
+				var arr = (this.PreviousCoveringIntervalList ?? string.Empty).Split(';');
 				if (arr.Length == 0)
 					return string.Empty;
 
@@ -207,7 +210,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ReturnAnalyses.ResultReturnAnalysi
 		{
 			get
 			{
-				var arr = this.PreviousCoveringIntervalList.Split(';');
+				var arr = (this.PreviousCoveringIntervalList ?? string.Empty).Split(';');
 				if (arr.Length <= 1)
 					return string.Empty;
 
@@ -219,7 +222,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ReturnAnalyses.ResultReturnAnalysi
 		{
 			get
 			{
-				var arr = this.PreviousCoveringIntervalList.Split(';');
+				var arr = (this.PreviousCoveringIntervalList ?? string.Empty).Split(';');
 				if (arr.Length <= 2)
 					return string.Empty;
 
@@ -231,7 +234,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ReturnAnalyses.ResultReturnAnalysi
 		{
 			get
 			{
-				var arr = this.PreviousCoveringIntervalList.Split(';');
+				var arr = (this.PreviousCoveringIntervalList ?? string.Empty).Split(';');
 				if (arr.Length <= 3)
 					return string.Empty;
 
