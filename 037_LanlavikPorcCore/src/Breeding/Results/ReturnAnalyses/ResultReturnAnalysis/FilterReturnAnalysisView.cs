@@ -83,8 +83,8 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ReturnAnalyses.ResultReturnAnalysi
 		#region Constructors
 
 		/// <summary>
-		/// These handlers use no instance state, so they are registered once per type. The ones
-		/// that read the view's selected units are hooked in the instance constructor.
+		/// These handlers are registered once per type. The ones that read a view's selected
+		/// units take that view from the sender.
 		/// </summary>
 		static FilterReturnAnalysisView()
 		{
@@ -94,14 +94,6 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ReturnAnalyses.ResultReturnAnalysi
 			LookupThirdModule.LookupEvents[OperatorThirdIdsProperty].Initialize += OperatorThirdIdsLookup_Initialize;
 			LookupRemarkBooleanListValueModule.LookupEvents[FilterView.ValueLookupProperty].Initialize += LookupRemarkBooleanListValueModule_Initialize;
 			LookupRemarkListValueModule.LookupEvents[FilterView.ValueLookupProperty].Initialize += LookupRemarkListValueModule_Initialize;
-		}
-
-		/// <summary>
-		/// The handlers added here read this view's ProductionUnitIds to scope their lookups.
-		/// </summary>
-		public FilterReturnAnalysisView()
-			: base()
-		{
 			LookupSowsGroupModule.LookupEvents[SowsGroupIdsProperty].Initialize += SowsGroupIdsLookup_Initialize;
 			LookupHierarchicalLocalizationModule.LookupEvents[LocalizationIdsProperty].Initialize += LocalizationIdsLookup_Initialize;
 			LookupBoarResultModule.LookupEvents[CoveringBoarIdProperty].Initialize += BoarIdLookup_Initialize;
@@ -109,6 +101,14 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ReturnAnalyses.ResultReturnAnalysi
 			ProductionUnitIdsProperty.ItemsChanged += ProductionUnitIdsProperty_ItemsChanged;
 
 			FilterReturnAnalysisViewInstance.Validating += FilterReturnAnalysisViewInstance_Validating;
+		}
+
+		/// <summary>
+		/// All handlers are registered once in the static constructor.
+		/// </summary>
+		public FilterReturnAnalysisView()
+			: base()
+		{
 		}
 
 		#endregion Constructors
@@ -169,11 +169,15 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ReturnAnalyses.ResultReturnAnalysi
 		/// are cleared whenever the unit list changes. Otherwise they could keep ids from units no
 		/// longer chosen.
 		/// </summary>
-		private void ProductionUnitIdsProperty_ItemsChanged(object sender, PrimitiveItemsChangedEventArgs<Guid> e)
+		private static void ProductionUnitIdsProperty_ItemsChanged(object sender, PrimitiveItemsChangedEventArgs<Guid> e)
 		{
-			this.SowsGroupIds.Clear();
-			this.LocalizationIds.Clear();
-			this.CoveringBoarId = null;
+			var view = sender as FilterReturnAnalysisView;
+			if (view != null)
+			{
+				view.SowsGroupIds.Clear();
+				view.LocalizationIds.Clear();
+				view.CoveringBoarId = null;
+			}
 		}
 
 		private static void ProductionUnitIdsLookup_Initialize(object sender, InitializeLookupModuleEventArgs<ProductionUnitParams> e)
@@ -224,25 +228,29 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ReturnAnalyses.ResultReturnAnalysi
 			e.Params.ShowSiteNumber = false;
 		}
 
-		private void LocalizationIdsLookup_Initialize(object sender, InitializeLookupModuleEventArgs<HierarchicalLocalizationParams> e)
+		private static void LocalizationIdsLookup_Initialize(object sender, InitializeLookupModuleEventArgs<HierarchicalLocalizationParams> e)
 		{
-			// Reads the first unit only, so the unit list must hold at least one id when this
-			// lookup opens.
-			e.Params.ProductionUnitId = this.ProductionUnitIds[0]; // On prend le premier (l'utilisateur ne peut pas selctionner plusieurs site)
+			var view = sender as FilterReturnAnalysisView;
+			// Reads the first unit only. With no unit selected, the unit param is left unset.
+			if (view != null && view.ProductionUnitIds.Count > 0)
+			{
+				e.Params.ProductionUnitId = view.ProductionUnitIds[0]; // On prend le premier (l'utilisateur ne peut pas selctionner plusieurs site)
+			}
 			e.Params.SubStageTypes = new List<SubStageType>()
 			{
 				SubStageType.SowsCycleLocalization
 			};
 		}
 
-		private void SowsGroupIdsLookup_Initialize(object sender, InitializeLookupModuleEventArgs<SowsGroupParams> e)
+		private static void SowsGroupIdsLookup_Initialize(object sender, InitializeLookupModuleEventArgs<SowsGroupParams> e)
 		{
+			var view = sender as FilterReturnAnalysisView;
 			e.Params.IsActive = true;
 			// With exactly one unit the groups are limited to it. With none or several, no unit
 			// restriction is set and only the active flag applies.
-			if (this.ProductionUnitIds.Count == 1)
+			if (view != null && view.ProductionUnitIds.Count == 1)
 			{
-				e.Params.ProductionUnitId = this.ProductionUnitIds[0];
+				e.Params.ProductionUnitId = view.ProductionUnitIds[0];
 			}
 			else
 			{
@@ -250,17 +258,21 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ReturnAnalyses.ResultReturnAnalysi
 			}
 		}
 
-		private void BoarIdLookup_Initialize(object sender, InitializeLookupModuleEventArgs<BoarResultParams> e)
+		private static void BoarIdLookup_Initialize(object sender, InitializeLookupModuleEventArgs<BoarResultParams> e)
 		{
-			// Copied into a new list so the lookup does not hold the view's live collection.
-			e.Params.ProductionUnitIds = new List<Guid>(this.ProductionUnitIds);
+			var view = sender as FilterReturnAnalysisView;
+			if (view != null)
+			{
+				// Copied into a new list so the lookup does not hold the view's live collection.
+				e.Params.ProductionUnitIds = new List<Guid>(view.ProductionUnitIds);
+			}
 		}
 
 		/// <summary>
 		/// Checks the entity being edited, not the saved Entity, so the rules apply to the pending
 		/// values.
 		/// </summary>
-		private void FilterReturnAnalysisViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<FilterReturnAnalysis, FilterReturnAnalysisView> e)
+		private static void FilterReturnAnalysisViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<FilterReturnAnalysis, FilterReturnAnalysisView> e)
 		{
 			// Any failure is reported on the view through CheckBusinessResult.
 			e.EntityView.CheckBusinessResult(ReturnAnalysisRule.CheckFilter(e.EntityView.UpdatingEntity));
@@ -338,13 +350,13 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ReturnAnalyses.ResultReturnAnalysi
 				var commandName = string.Empty;
 				// A null or empty remark list shows the "empty" caption. Otherwise the caption
 				// carries the leaf count from FilterCount.
-				if (Entity.Remarks.IsNullOrEmpty())
+				if (UpdatingEntity.Remarks.IsNullOrEmpty())
 				{
 					commandName = ApplicationResources.Instance.GetString("Core.Breeding.Results.Controls.SowFilterResultControl.RemarksCommandNameEmpty");
 				}
 				else
 				{
-					commandName = ApplicationResources.Instance.GetString("Core.Breeding.Results.Controls.SowFilterResultControl.RemarksCommandNameNotEmpty", FilterCount(Entity.Remarks));
+					commandName = ApplicationResources.Instance.GetString("Core.Breeding.Results.Controls.SowFilterResultControl.RemarksCommandNameNotEmpty", FilterCount(UpdatingEntity.Remarks));
 				}
 				return commandName;
 			}
