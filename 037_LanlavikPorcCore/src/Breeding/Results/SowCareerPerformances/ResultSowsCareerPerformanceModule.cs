@@ -609,7 +609,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.SowCareerPerformances
             const int bufferLength = 2000;
 
             Guid? nextKey = null;
-            // The key only advances when a page brings rows back. The loop ends on the first
+            // The key advances after every page. The loop ends on the first
             // failure or when the result has no NextKey.
             do
             {
@@ -624,8 +624,8 @@ namespace Lanlavik.Porc.Core.Breeding.Results.SowCareerPerformances
                 {
                     _sowsCareerPerformance.SowCareerPerformances.AddRange(result.Value.SowCareerPerformances);
                     _sowsCareerPerformance.SemiElaboratedCriteria.AddRange(result.Value.SemiElaboratedCriteria);
-                    nextKey = result.NextKey;
                 }
+                nextKey = result.NextKey;
             } while (result.IsSuccess && result.NextKey.HasValue);
 
             // Criteria are calculated only when every page loaded successfully. A failed page
@@ -1212,7 +1212,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.SowCareerPerformances
                 ? context.FarmId.Value.ToString("D", CultureInfo.CurrentCulture)
                 : farmResult.Value.Name;
 
-            Guid productionUnitId = FilterModule.CurrentEntity.ProductionUnitIds[0];
+            Guid productionUnitId = FilterModule.CurrentEntity.ProductionUnitIds.FirstOrDefault();
             // An empty production unit id prints the farm name alone, with no site number.
             if (GuidHelper.IsNullOrEmpty(productionUnitId))
             {
