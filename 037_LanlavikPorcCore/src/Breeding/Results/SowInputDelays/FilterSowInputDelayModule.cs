@@ -26,6 +26,14 @@ namespace Lanlavik.Porc.Core.Breeding.Results.SowInputDelays
         //Navigation
         public NavigationManager NavigationManager {get;set;}
         /// <summary>
+        /// The kind lookup handler hangs on a static lookup event, so it is added once for the type
+        /// and reads the filter view that opened the lookup.
+        /// </summary>
+        static FilterSowInputDelayModule()
+        {
+            LookupInputDelayKindModule.LookupEvents[FilterSowInputDelayView.KindProperty].Initialize += InputDelayKindLookup_Initialize;
+        }
+        /// <summary>
         /// Initialisation du module.
         /// </summary>
         public override void OnInitialized() 
@@ -51,9 +59,6 @@ namespace Lanlavik.Porc.Core.Breeding.Results.SowInputDelays
                 currentFilter.Kind = InputDelayKind.Detection;
                 this.SetDefaultFilter(currentFilter);
             }
-            // The handler hangs on a static lookup event and is added on each initialization, so
-            // every module instance adds one more subscriber.
-            LookupInputDelayKindModule.LookupEvents[FilterSowInputDelayView.KindProperty].Initialize += InputDelayKindLookup_Initialize;
         }
 
         private void NavigationManager_ChangeExecute( object sender, NavigationExecuteEventArgs e )
@@ -71,13 +76,14 @@ namespace Lanlavik.Porc.Core.Breeding.Results.SowInputDelays
         /// <summary>
         /// Initialisation du paramètre du lookup des types de l'apport.
         /// </summary>
-        private void InputDelayKindLookup_Initialize(Object sender, InitializeLookupModuleEventArgs<InputDelayKindParams> e)
+        private static void InputDelayKindLookup_Initialize(Object sender, InitializeLookupModuleEventArgs<InputDelayKindParams> e)
         {
-            // Without a current item or production unit, Covering stays offered; otherwise the
+            // Without a filter view or production unit, Covering stays offered; otherwise the
             // unit's preference decides.
-            if (base.CurrentItem != null && !base.CurrentItem.ProductionUnitId.IsNullOrEmpty())
+            FilterSowInputDelayView currentItem = sender as FilterSowInputDelayView;
+            if (currentItem != null && !currentItem.ProductionUnitId.IsNullOrEmpty())
             {
-                e.Params.IsCoveringVisible = BreedingPreferenceContext.GetPreferenceInputProductionUnit(base.CurrentItem.ProductionUnitId).IsInputCoveringEvent;
+                e.Params.IsCoveringVisible = Lanlavik.Porc.Core.Breeding.Preferences.BreedingPreferenceContext.DefaultContext.GetPreferenceInputProductionUnit(currentItem.ProductionUnitId).IsInputCoveringEvent;
             }
             else
             {
