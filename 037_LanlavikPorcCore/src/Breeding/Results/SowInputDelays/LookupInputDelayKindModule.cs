@@ -24,6 +24,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.SowInputDelays
             // The order added here is the order shown in the picker; Covering sits between Cycle
             // and Gestation only when the covering preference is on.
             List<InputDelayKind> values = new List<InputDelayKind>();
+            values.Add(InputDelayKind.Detection);   // Adding Detection Delay
             values.Add(InputDelayKind.Cycle);       // Adding Cycle Delay
             // IsCoveringVisible is set by the Initialize handler in LookupSowInputDelayModule from
             // the production unit's covering-event preference.
