@@ -126,15 +126,24 @@ namespace Lanlavik.Porc.Core.Breeding.Results.SowInputDelays
         }
 
         /// <summary>
+        /// Handler currently attached to the kind picker's Initialize event.
+        /// </summary>
+        private static EventHandler<InitializeLookupModuleEventArgs<InputDelayKindParams>> s_kindInitializeHandler;
+
+        /// <summary>
         /// Initializes a new instance of the LookupSowInputDelayModule class.
         /// </summary>
         public LookupSowInputDelayModule()
         {
             // Hooks the kind picker bound to the Kind property, so its params are filled before
             // LoadValues reads IsCoveringVisible.
-            LookupInputDelayKindModule.LookupEvents[ResultSowInputDelay.SowInputDelayParamsView.KindProperty].Initialize +=
-                new EventHandler<InitializeLookupModuleEventArgs<InputDelayKindParams>>
+            if (s_kindInitializeHandler != null)
+                LookupInputDelayKindModule.LookupEvents[ResultSowInputDelay.SowInputDelayParamsView.KindProperty].Initialize -=
+                    s_kindInitializeHandler;
+            s_kindInitializeHandler = new EventHandler<InitializeLookupModuleEventArgs<InputDelayKindParams>>
                 (LookupSowInputDelayModule_Initialize);
+            LookupInputDelayKindModule.LookupEvents[ResultSowInputDelay.SowInputDelayParamsView.KindProperty].Initialize +=
+                s_kindInitializeHandler;
         }
 
         /// <summary>
