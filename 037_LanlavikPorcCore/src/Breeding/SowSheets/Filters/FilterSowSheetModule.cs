@@ -336,6 +336,8 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.Filters
 				}
 			} while( localResult.NextKey.HasValue );
 
+			this.CheckBusinessResult( result );
+
 			// SowId is cleared before the list is replaced, so the single-sow lookup does not fire
 			// on the new results.
 			this.SowId = null;
