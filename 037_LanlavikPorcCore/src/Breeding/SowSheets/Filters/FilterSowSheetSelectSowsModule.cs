@@ -49,10 +49,10 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.Filters
 
 					// Passes the entity being edited to the handler. Any errors it returns are
 					// shown on this module.
-					this.CheckBusinessResult( this.FilterParameter.SaveHandler( this.CurrentItem.UpdatingEntity ) );
+					localResult = this.FilterParameter.SaveHandler( this.CurrentItem.UpdatingEntity );
+					this.CheckBusinessResult( localResult );
 
-					// Success is taken from localResult, which is never merged with the handler's
-					// result.
+					// Success is taken from localResult, which holds the handler's result.
 					e.Success = localResult.IsSuccess;
 				}
 			}
