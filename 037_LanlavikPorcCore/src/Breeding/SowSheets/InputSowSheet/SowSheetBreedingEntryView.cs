@@ -44,33 +44,33 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
 			POValuePropertyDescriptorHelper.SetInputProperty(ParityProperty, POPropertyType.PositiveTwoDigitsIntegerValue);
 			POValuePropertyDescriptorHelper.SetInputProperty(InvoiceNumberProperty, POPropertyType.InvoiceNumber);
 			POValuePropertyDescriptorHelper.SetInputProperty(VoucherNumberProperty, POPropertyType.VoucherNumber);
+			ParityProperty.Changing += ParityProperty_Changing;
+			InvoiceNumberProperty.Changed += InvoiceNumberProperty_Changed;
+			VoucherNumberProperty.Changed += VoucherNumberProperty_Changed;
+			WeightProperty.Changing += WeightProperty_Changing;
 		}
 
 		public SowSheetBreedingEntryView()
 		{
-			ParityProperty.Changing += this.ParityProperty_Changing;
-			InvoiceNumberProperty.Changed += this.InvoiceNumberProperty_Changed;
-			VoucherNumberProperty.Changed += this.VoucherNumberProperty_Changed;
-			WeightProperty.Changing += WeightProperty_Changing;
 		}
 
-		private void WeightProperty_Changing(object sender, Windows.Data.PropertyDescription.UpdatablePropertyChangingEventArgs<SowSheetBreedingEntry, SowSheetBreedingEntryView, decimal?> e)
+		private static void WeightProperty_Changing(object sender, Windows.Data.PropertyDescription.UpdatablePropertyChangingEventArgs<SowSheetBreedingEntry, SowSheetBreedingEntryView, decimal?> e)
 		{
 			e.EntityView.CheckBusinessResult(SowSheetRule.CheckBreedingEntryWeight(e.ProposedValue, Windows.UIContextBase<BreedingPreferenceContext>.DefaultContext.PreferenceLimit));
 		}
 
-		private void ParityProperty_Changing(object sender, Windows.Data.PropertyDescription.UpdatablePropertyChangingEventArgs<SowSheetBreedingEntry, SowSheetBreedingEventView<SowSheetBreedingEntry>, int?> e)
+		private static void ParityProperty_Changing(object sender, Windows.Data.PropertyDescription.UpdatablePropertyChangingEventArgs<SowSheetBreedingEntry, SowSheetBreedingEventView<SowSheetBreedingEntry>, int?> e)
 		{
 			e.EntityView.CheckBusinessResult(BreedingEntryRule.CheckEntryParity(e.ProposedValue, default(Sex), null, null, null, Windows.UIContextBase<BreedingPreferenceContext>.DefaultContext.PreferenceLimit, null, null, false));
 		}
 
-		private void InvoiceNumberProperty_Changed(object sender, Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<SowSheetBreedingEntry, SowSheetBreedingEntryView, String> e)
+		private static void InvoiceNumberProperty_Changed(object sender, Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<SowSheetBreedingEntry, SowSheetBreedingEntryView, String> e)
 		{
 			if (e.CurrentValue.IsNullOrEmpty() && e.EntityView.VoucherNumber.IsNullOrEmpty())
 				e.EntityView.PurchasePrice = null;
 		}
 
-		private void VoucherNumberProperty_Changed(object sender, Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<SowSheetBreedingEntry, SowSheetBreedingEntryView, String> e)
+		private static void VoucherNumberProperty_Changed(object sender, Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<SowSheetBreedingEntry, SowSheetBreedingEntryView, String> e)
 		{
 			if (e.CurrentValue.IsNullOrEmpty() && e.EntityView.InvoiceNumber.IsNullOrEmpty())
 				e.EntityView.PurchasePrice = null;
