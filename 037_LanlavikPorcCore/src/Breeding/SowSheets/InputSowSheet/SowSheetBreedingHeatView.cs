@@ -35,15 +35,15 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
             get { return System.DateTime.Today; }
         }
 
-        public SowSheetBreedingHeatView()
+        static SowSheetBreedingHeatView()
         {
             SowSheetBreedingHeatViewInstance.Validating += SowSheetBreedingHeatViewInstance_Validating;
         }
 
-        void SowSheetBreedingHeatViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<SowSheetBreedingHeat, SowSheetBreedingHeatView> e)
+        static void SowSheetBreedingHeatViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<SowSheetBreedingHeat, SowSheetBreedingHeatView> e)
         {
-            // The check's result is reported through the view carried by the event.
-            e.EntityView.CheckBusinessResult(SowSheetRule.CheckBreedingHeat(UpdatingEntity));
+            // The heat checked and the check's result both come from the view carried by the event.
+            e.EntityView.CheckBusinessResult(SowSheetRule.CheckBreedingHeat(e.EntityView.UpdatingEntity));
         }
     }
 }
