@@ -221,9 +221,12 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
                     }
 
                     RemarkValuesView.CompleteRemarkValues(currentValues, previewedResult.Value);
-                    // This assumes RemarkValues is not null; the null check above only picks which
-                    // values get completed.
-                    e.EntityView.RemarkValues.SetValues(currentValues, false);
+                    // The values are set only when RemarkValues exists; the null check above only
+                    // picks which values get completed.
+                    if (e.EntityView.RemarkValues != null)
+                    {
+                        e.EntityView.RemarkValues.SetValues(currentValues, false);
+                    }
                 }
 
                 // The load result is reported even when it failed. In that case the remark values
