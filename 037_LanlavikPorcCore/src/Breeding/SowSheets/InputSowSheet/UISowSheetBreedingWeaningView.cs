@@ -124,6 +124,25 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
 			AdoptedNumberProperty.Changing += AdoptedNumberProperty_Changing;
 			RemovedNumberProperty.Changing += RemovedNumberProperty_Changing;
 			DeadNumberProperty.Changing += DeadNumberProperty_Changing;
+			PigletMortalityValueView.PigletMortalityValueViewInstance.Initialized += PigletMortalityValueViewInstance_InitializedForParent;
+
+			// On connect l'évènement setDefaultValue sur le event "WeaningByNumber"
+			// Afin de modifier la valeur à la création au fur et a mesure de la saisie des autres champs
+			UISowSheetBreedingWeaningViewInstance.SetDefaultValues += UISowSheetBreedingWeaningViewInstance_SetDefaultValues1;
+		}
+
+		/// <summary>
+		/// Transmet l'initialisation d'une mortalité à la vue sevrage parente
+		/// </summary>
+		/// <param name="sender">Expediteur de l'évènement</param>
+		/// <param name="e">Données associées</param>
+		private static void PigletMortalityValueViewInstance_InitializedForParent(object sender, EntityInstancePropertyInitializedEventArgs<PigletMortalityValue, PigletMortalityValueView> e)
+		{
+			UISowSheetBreedingWeaningView weaningView = e.EntityView.ParentView as UISowSheetBreedingWeaningView;
+			if (weaningView != null)
+			{
+				weaningView.PigletMortalityValueViewInstance_Initialized(sender, e);
+			}
 		}
 
 		/// <summary>
@@ -131,13 +150,6 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
 		/// </summary>
 		public UISowSheetBreedingWeaningView()
 		{
-			// This is an instance handler on a static event: each constructed view adds one more
-			// subscription, and every new mortality row raises the handler of each living view.
-			PigletMortalityValueView.PigletMortalityValueViewInstance.Initialized += this.PigletMortalityValueViewInstance_Initialized;
-
-			// On connect l'évènement setDefaultValue sur le event "WeaningByNumber"
-			// Afin de modifier la valeur à la création au fur et a mesure de la saisie des autres champs
-			UISowSheetBreedingWeaningViewInstance.SetDefaultValues += this.UISowSheetBreedingWeaningViewInstance_SetDefaultValues1;
 		}
 
 		/// <summary>
@@ -145,14 +157,14 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
 		/// </summary>
 		/// <param name="sender">sender</param>
 		/// <param name="e">EventArgs</param>
-		private void UISowSheetBreedingWeaningViewInstance_SetDefaultValues1(object sender, EntityInstancePropertySetDefaultValuesEventArgs<UISowSheetBreedingWeaning, UISowSheetBreedingWeaningView> e)
+		private static void UISowSheetBreedingWeaningViewInstance_SetDefaultValues1(object sender, EntityInstancePropertySetDefaultValuesEventArgs<UISowSheetBreedingWeaning, UISowSheetBreedingWeaningView> e)
 		{
 			// Si le type de saisie porc vivant n'est pas le recalcul total alors on recalcul le porc vivant à la création
-			if ((this.PreferenceInputProductionUnit.AdoptedRemovedDeadInputMode == AdoptedRemovedDeadInputMode.Recalculation) && (e.NewEntity.Nature == BreedingEventNature.AtDate))
+			if ((e.EntityView.PreferenceInputProductionUnit.AdoptedRemovedDeadInputMode == AdoptedRemovedDeadInputMode.Recalculation) && (e.NewEntity.Nature == BreedingEventNature.AtDate))
 			{
 				// In recalculation mode a new at-date weaning starts with the computed balance as
 				// its weaned count; other modes keep the default.
-				e.NewEntity.WeanedByNumber = this.Balance;
+				e.NewEntity.WeanedByNumber = e.EntityView.Balance;
 			}
 		}
 
