@@ -51,7 +51,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
 			{
 				// The weaning before this farrowing closes the previous cycle. The weaning after
 				// it belongs to the current cycle. Both feed the mortality check below.
-				previousWeaning = breedingEvents.FirstOrDefault(item =>
+				previousWeaning = breedingEvents.LastOrDefault(item =>
 					item.Kind == Lanlavik.Porc.Core.Breeding.BreedingEventKind.Weaning
 					&& SowSheetRule.IsFarrowingOccuredAfterWeaning(farrowing, ((SowSheetBreedingWeaning)item))) as UISowSheetBreedingWeaning;
 
@@ -140,9 +140,9 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
 
 			if (result.IsSuccess)
 			{
-				// This takes the first weaning in the entity's own event list, which is not the
-				// sorted list used above.
-				SowSheetBreedingWeaning weanig = base.UpdatingEntity.BreedingEvents.FirstOrDefault(item => item.Kind == Lanlavik.Porc.Core.Breeding.BreedingEventKind.Weaning) as SowSheetBreedingWeaning;
+				// This takes the first weaning after this farrowing in the sorted list used above.
+				SowSheetBreedingWeaning weanig = breedingEvents.FirstOrDefault(item => item.Kind == Lanlavik.Porc.Core.Breeding.BreedingEventKind.Weaning
+					&& SowSheetRule.IsFarrowingOccuredBeforeWeaning(farrowing, ((SowSheetBreedingWeaning)item))) as SowSheetBreedingWeaning;
 				DateTime? weaningDate = null;
 				int? weanedByNumber = null;
 				if (weanig != null)
