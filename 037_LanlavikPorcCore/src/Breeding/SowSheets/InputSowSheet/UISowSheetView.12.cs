@@ -110,8 +110,8 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
 				if (weaningView.WeanedTotalWeight != null)
 				{
 					// A weaned count of zero gives an average of zero instead of dividing by zero.
-					// A null weaned count is not zero, so it reaches the division.
-					decimal weanedAverageWeight = weaningView.WeanedByNumber != 0 ? weaningView.WeanedTotalWeight.Value / weaningView.WeanedByNumber.Value : decimal.Zero;
+					// A null weaned count is treated as zero.
+					decimal weanedAverageWeight = (weaningView.WeanedByNumber ?? 0) != 0 ? weaningView.WeanedTotalWeight.Value / weaningView.WeanedByNumber.Value : decimal.Zero;
 					// An unset limit becomes -1. An unset maximum therefore warns for any positive
 					// average, and an unset minimum never warns.
 					if (weanedAverageWeight > (PreferenceLimit.WeanedWeightMaxWarning ?? -1))
@@ -140,7 +140,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
 					result.Merge(PigletMortalityValueRule.CheckPigletMortalityValuesAtFarrowing(weaningView.UpdatingEntity.PigletMortalityValues, PreferenceLimit, PreferenceInput.AdoptedRemovedDeadInputMode, farrowing.EventDate.Value, farrowing.LivebornNumber, weaningView.AdoptedNumber ?? 0, weaningView.RemovedNumber ?? 0, weaningView.EventDate, weaningView.WeanedByNumber));
 			}
 
-			if (result.IsSuccess)
+			if (result.IsSuccess && farrowing != null)
 			{
 				if (weaningView.Nature == BreedingEventNature.FarrowingWeaning)
 				{
