@@ -78,7 +78,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
                     // When WeanedByNumber is 0 the average is taken as 0 rather than dividing, so
                     // a total weight with no weaned piglets is tested only against the minimum
                     // threshold.
-                    decimal averageWeight = e.EntityView.WeanedByNumber == 0 ? 0 : e.EntityView.WeanedTotalWeight.Value / e.EntityView.WeanedByNumber.Value;
+                    decimal averageWeight = (e.EntityView.WeanedByNumber ?? 0) == 0 ? 0 : e.EntityView.WeanedTotalWeight.Value / e.EntityView.WeanedByNumber.Value;
                     // A missing limit preference falls back to -1; any average weight, including
                     // 0, is then above it, so an unset maximum always raises the warning and an
                     // unset minimum never does.
