@@ -193,9 +193,9 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
                 // date.
                 if (e.EntityView.EventDate.HasValue && preferenceBatch.BatchesManagementMode != BatchesManagementMode.None)
                 {
-                    // This lookup uses CurrentParity rather than the abortion's parity, and it
-                    // runs on the list that may already hold the covering just generated.
-                    SowSheetBreedingEvent fictiveCovering = SowSheetRule.GetFertilizedCovering(this.CurrentParity, e.EntityView.EventDate, breedingEvents);
+                    // This lookup uses the abortion's parity, and it runs on the list that may
+                    // already hold the covering just generated.
+                    SowSheetBreedingEvent fictiveCovering = SowSheetRule.GetFertilizedCovering(e.EntityView.Parity.Value, e.EntityView.EventDate, breedingEvents);
 
                     if (fictiveCovering != null)
                     {
