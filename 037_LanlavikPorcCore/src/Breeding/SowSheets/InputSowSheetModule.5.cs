@@ -317,7 +317,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
 
                 // With no breeding events the parity starts one above the in-farm introduction
                 // entry's parity, at least 1; entry parity 2 gives 3, no entry parity gives 1.
-                CurrentItem.CurrentParity = !CurrentItem.UpdatingEntity.BreedingEvents.IsNullOrEmpty() ? CurrentItem.LastParity : Lanlavik.Math.Max(new int[2] { (entryOfSowSheetIdentity.UpdatingEntity.Entry.Parity.GetValueOrDefault() + 1), 1 });
+                CurrentItem.CurrentParity = !CurrentItem.UpdatingEntity.BreedingEvents.IsNullOrEmpty() ? CurrentItem.LastParity : Lanlavik.Math.Max(new int[2] { ((entryOfSowSheetIdentity != null ? entryOfSowSheetIdentity.UpdatingEntity.Entry.Parity.GetValueOrDefault() : 0) + 1), 1 });
             }
         }
     }
