@@ -413,6 +413,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
             
             SowSheetBreedingFarrowingViewInstance.SetDefaultValues += SowSheetBreedingFarrowingViewInstance_SetDefaultValues;
             SowSheetBreedingFarrowingViewInstance.Initialized += SowSheetBreedingFarrowingViewInstance_Initialized;
+            PigletMortalityValueView.PigletMortalityValueViewInstance.Initialized += PigletMortalityValueViewInstance_Initialized;
             
             #endregion #SowSheetBreedingFarrowingViewSyncEntityProperty
 				
@@ -563,8 +564,6 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
             LookupThirdModule.LookupEvents[OperatorThirdIdProperty].Initialize += ThirdLookup_Initialize;
 
             LookupBatchBreedingEventModule.LookupEvents[BatchIdProperty].Initialize += FarrowingLookupBatch_Initialize;
-
-            PigletMortalityValueView.PigletMortalityValueViewInstance.Initialized += PigletMortalityValueViewInstance_Initialized;
         }
 
         private void ThirdLookup_Initialize(object sender, InitializeLookupModuleEventArgs<ThirdParam> e)
@@ -630,9 +629,11 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
             e.Params.PreviousBatchId = fertilized == null ? (Guid?)null : fertilized.BatchId;
         }
 
-        private void PigletMortalityValueViewInstance_Initialized(object sender, EntityInstancePropertyInitializedEventArgs<PigletMortalityValue, PigletMortalityValueView> e)
+        private static void PigletMortalityValueViewInstance_Initialized(object sender, EntityInstancePropertyInitializedEventArgs<PigletMortalityValue, PigletMortalityValueView> e)
         {
-            e.EntityView.PigletMortalityValueDateInit = this.FarrowingDateInit;
+            SowSheetBreedingFarrowingView farrowingView = e.EntityView.ParentView as SowSheetBreedingFarrowingView;
+            if (farrowingView != null)
+                e.EntityView.PigletMortalityValueDateInit = farrowingView.FarrowingDateInit;
         }
 
         private static void FemaleLivebornNumberProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<SowSheetBreedingFarrowing, SowSheetBreedingFarrowingView, int?> e)
