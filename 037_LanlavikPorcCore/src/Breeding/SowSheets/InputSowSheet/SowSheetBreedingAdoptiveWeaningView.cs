@@ -107,6 +107,12 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
                 RemovedNumberProperty_Changing;
             DeadNumberProperty.Changing +=
                 DeadNumberProperty_Changing;
+            PigletMortalityValueView.PigletMortalityValueViewInstance.Initialized +=
+                PigletMortalityValueViewInstance_InitializedForParent;
+            EventDateProperty.Changing +=
+                EventDateProperty_Changing;
+            EventDateProperty.Changed +=
+                EventDateProperty_Changed;
             AdoptedNumberProperty.IsNullable = false;
             RemovedNumberProperty.IsNullable = false;
             DeadNumberProperty.IsNullable = false;
@@ -167,9 +173,20 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
         {
             LookupThirdModule.LookupEvents[OperatorThirdIdProperty].Initialize += ThirdLookup_Initialize;
             LookupBatchBreedingEventModule.LookupEvents[BatchIdProperty].Initialize += WeaningLookupBatch_Initialize;
-            PigletMortalityValueView.PigletMortalityValueViewInstance.Initialized += PigletMortalityValueViewInstance_Initialized;
-            EventDateProperty.Changing += EventDateProperty_Changing;
-            EventDateProperty.Changed += EventDateProperty_Changed;
+        }
+
+        /// <summary>
+        /// Transmet l'initialisation d'une mortalité à la vue sevrage adoptif parente.
+        /// </summary>
+        /// <param name="sender">L'instance propriétaire.</param>
+        /// <param name="e">L'évènement.</param>
+        private static void PigletMortalityValueViewInstance_InitializedForParent(object sender, EntityInstancePropertyInitializedEventArgs<PigletMortalityValue, PigletMortalityValueView> e)
+        {
+            var adoptiveWeaningView = e.EntityView.ParentView as SowSheetBreedingAdoptiveWeaningView;
+            if (adoptiveWeaningView != null)
+            {
+                adoptiveWeaningView.PigletMortalityValueViewInstance_Initialized(sender, e);
+            }
         }
 
         /// <summary>
@@ -394,7 +411,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void EventDateProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<SowSheetBreedingAdoptiveWeaning, SowSheetBreedingEventView<SowSheetBreedingAdoptiveWeaning>, Nullable<DateTime>> e)
+        private static void EventDateProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<SowSheetBreedingAdoptiveWeaning, SowSheetBreedingEventView<SowSheetBreedingAdoptiveWeaning>, Nullable<DateTime>> e)
         {
             var view = e.EntityView as SowSheetBreedingAdoptiveWeaningView;
             e.EntityView.CheckBusinessResult(BatchHelper.GetDefaultBatch(view.Module, UserContext.Current.Specification.Id, view.ProductionUnitId, null, null, e.ProposedValue, view.Kind, view.Nature, view.BatchId, null, BreedingPreferenceContext.DefaultContext.GetPreferenceBatchesManagement(view.ProductionUnitId).BatchesManagementMode, BreedingPreferenceContext.DefaultContext.GetPreferenceAverageValue(view.ProductionUnitId), ClientContext.Current.InstalledLicence.Country));
@@ -405,7 +422,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        void EventDateProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<SowSheetBreedingAdoptiveWeaning, SowSheetBreedingEventView<SowSheetBreedingAdoptiveWeaning>, Nullable<DateTime>> e)
+        static void EventDateProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<SowSheetBreedingAdoptiveWeaning, SowSheetBreedingEventView<SowSheetBreedingAdoptiveWeaning>, Nullable<DateTime>> e)
         {
             if (e.CurrentValue != null)
             {
