@@ -35,18 +35,20 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
 		public static readonly EntityValueProperty<SowSheetBreedingTransferEntry, SowSheetBreedingTransferEntryView, decimal?> WeightProperty = new EntityValueProperty<SowSheetBreedingTransferEntry, SowSheetBreedingTransferEntryView, decimal?>("Weight");
 
 		/// <summary>
+		/// Constructeur statique
+		/// </summary>
+		static SowSheetBreedingTransferEntryView()
+		{
+			WeightProperty.Changing += WeightProperty_Changing;
+		}
+
+		/// <summary>
 		/// Constructeur
 		/// </summary>
 		public SowSheetBreedingTransferEntryView()
 		{
 			#region Traitement des changements des propriétés natures de données des valeurs en entrée
 			WeightProperty.SetInputProperty(Common.POPropertyType.Weight);
-			#endregion
-
-			#region Traitement des changements des propriétés de la vue
-
-			WeightProperty.Changing += WeightProperty_Changing;
-
 			#endregion
 
 			#region Prise en charge de l'initialisation de la vue
@@ -105,7 +107,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
 		/// </summary>
 		/// <param name="sender">Le sender</param>
 		/// <param name="e">argument de l'evennement</param>
-		void WeightProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<SowSheetBreedingTransferEntry, SowSheetBreedingTransferEntryView, decimal?> e)
+		static void WeightProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<SowSheetBreedingTransferEntry, SowSheetBreedingTransferEntryView, decimal?> e)
 		{
 			e.EntityView.CheckBusinessResult(SowSheetRule.CheckBreedingTransferWeight(e.ProposedValue, DefaultContext.PreferenceLimit));
 		}
@@ -197,6 +199,15 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
 		public static readonly EntityValueProperty<SowSheetBreedingTransferOutput, SowSheetBreedingTransferOutputView, bool?> HasConfirmEarTagNoUpdateProperty = new EntityValueProperty<SowSheetBreedingTransferOutput, SowSheetBreedingTransferOutputView, bool?>("HasConfirmEarTagNoUpdate");
 
 		/// <summary>
+		/// Constructeur statique
+		/// </summary>
+		static SowSheetBreedingTransferOutputView()
+		{
+			WeightProperty.Changing += WeightProperty_Changing;
+			SowSheetBreedingEventView<SowSheetBreedingTransferOutput>.EventDateProperty.Changed += EventDateProperty_Changed;
+		}
+
+		/// <summary>
 		/// Constructeur
 		/// </summary>
 		public SowSheetBreedingTransferOutputView()
@@ -205,14 +216,6 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
 			WeightProperty.SetInputProperty(Common.POPropertyType.Weight);
 			RegisterNoProperty.SetInputProperty(Common.POPropertyType.RegisterNo);
 			EarTagNoProperty.SetInputProperty(Common.POPropertyType.EarTagNo);
-			#endregion
-
-			#region Traitement des changements des propriétés de la vue
-
-			WeightProperty.Changing += WeightProperty_Changing;
-			SowSheetBreedingEventView<SowSheetBreedingTransferOutput>.EventDateProperty.Changed += EventDateProperty_Changed;
-
-			
 			#endregion
 
 			#region Prise en charge de l'initialisation de la vue
@@ -328,7 +331,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
 		/// </summary>
 		/// <param name="sender">le sender</param>
 		/// <param name="e">les arguments</param>
-		void EventDateProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<SowSheetBreedingTransferOutput, SowSheetBreedingEventView<SowSheetBreedingTransferOutput>, DateTime?> e)
+		static void EventDateProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<SowSheetBreedingTransferOutput, SowSheetBreedingEventView<SowSheetBreedingTransferOutput>, DateTime?> e)
 		{
 			//On vide les champs de sortie quand la date est effacée
 			if (!(e.CurrentValue.HasValue))
@@ -364,7 +367,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
 		/// </summary>
 		/// <param name="sender">Le sender</param>
 		/// <param name="e">argument de l'evennement</param>
-		void WeightProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<SowSheetBreedingTransferOutput, SowSheetBreedingTransferOutputView, decimal?> e)
+		static void WeightProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<SowSheetBreedingTransferOutput, SowSheetBreedingTransferOutputView, decimal?> e)
 		{
 			e.EntityView.CheckBusinessResult(SowSheetRule.CheckBreedingTransferWeight(e.ProposedValue, DefaultContext.PreferenceLimit));
 		}
