@@ -254,10 +254,10 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
                 // In Global batch management the batch is not derived from the covering.
                 if (e.EntityView.EventDate != null && preferenceBatchesManagement.BatchesManagementMode != BatchesManagementMode.Global)
                 {
-                    // The scan's batch follows the fertilizing covering of the current parity
+                    // The scan's batch follows the fertilizing covering of the scan's parity
                     // found in the events ordered by date and then by kind, so the order of that
                     // list matters when events share a date.
-                    SowSheetBreedingEvent firstEffectiveCovering = SowSheetRule.GetFertilizedCovering(CurrentParity, e.EntityView.EventDate, orderedBreedingEvents);
+                    SowSheetBreedingEvent firstEffectiveCovering = SowSheetRule.GetFertilizedCovering(e.EntityView.Parity.Value, e.EntityView.EventDate, orderedBreedingEvents);
                     if (firstEffectiveCovering != null)
                     {
                         if (GuidHelper.IsEqual(firstEffectiveCovering.ProductionUnitId, e.EntityView.ProductionUnitId))
