@@ -120,6 +120,13 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions
         /// </summary>
         private void IsSelectedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<BodyConditionDetail, EntityViewBase<BodyConditionDetail>, bool> e)
         {
+            // The static event was subscribed in OnInitialized; a closed module releases it here.
+            if (!IsAlive)
+            {
+                EntityViewBase<BodyConditionDetail>.IsSelectedProperty.Changed -= IsSelectedProperty_Changed;
+                return;
+            }
+
             SowsToCullCommand.Refresh();
             SowsGroupAssignToCommand.Refresh();
         }
