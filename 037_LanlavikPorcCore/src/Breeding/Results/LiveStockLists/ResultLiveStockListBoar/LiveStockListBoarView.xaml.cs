@@ -14,12 +14,16 @@ namespace Lanlavik.Porc.Core.Breeding.Results.LiveStockLists.ResultLiveStockList
         /// </summary>
         [DependOn("BirthDate")]
         [DependOn("OutputDate")]
-        public int Age
+        public int? Age
         {
             get
             {
-                // BirthDate must be set: both branches cast it to DateTime, so a null birth date
-                // throws instead of giving an age.
+                // An animal without a birth date has no age.
+                if (BirthDate == null)
+                {
+                    return null;
+                }
+
                 if (OutputDate != null)
                 {
                     // An animal that has left is aged at its exit date, not today. The value is
