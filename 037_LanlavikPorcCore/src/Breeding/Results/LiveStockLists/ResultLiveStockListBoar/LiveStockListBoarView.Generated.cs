@@ -58,8 +58,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.LiveStockLists.ResultLiveStockList
         public static readonly EntityValueProperty<LiveStockListBoar, LiveStockListBoarView, DateTime?> EndProductionDateProperty = new EntityValueProperty<LiveStockListBoar, LiveStockListBoarView, DateTime?>("EndProductionDate");
 
         /// <summary>
-        /// BirthDate is nullable here, but Age casts it without a check, so rows shown with an age
-        /// need a value.
+        /// BirthDate is nullable here; a row without it has no Age.
         /// </summary>
         public static readonly EntityValueProperty<LiveStockListBoar, LiveStockListBoarView, DateTime?> BirthDateProperty = new EntityValueProperty<LiveStockListBoar, LiveStockListBoarView, DateTime?>("BirthDate");
 
