@@ -33,6 +33,10 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
 		{
 			var result = InstanceFor<BreedDataProvider>(BreedDataProvider.Description).LoadBreeds();
 			CheckBusinessResult(result);
+			if (!result.IsSuccess || result.Value == null)
+			{
+				return Enumerable.Empty<Breed>();
+			}
 			
 			// A breed is kept only if it passes every test. The date test is skipped when
 			// DateOfUse or EndOfUse is missing, and it compares by day, so a breed ending on the
