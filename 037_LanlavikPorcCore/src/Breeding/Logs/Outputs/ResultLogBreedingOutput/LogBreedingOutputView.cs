@@ -87,6 +87,9 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Outputs.ResultLogBreedingOutput
         static LogBreedingOutputView()
         {
             LookupProductionUnitModule.LookupEvents[ProductionUnitIdProperty].Initialize += LookupProductionUnitModule_Initialize;
+            LookupBreedingEventNatureModule.LookupEvents[BreedingOutputNatureProperty].Initialize += BreedingOutputNaturesLookup_Initialize;
+            LookupThirdModule.LookupEvents[RecipientThirdIdProperty].Initialize += RecipientThirdIdsLookup_Initialize;
+            LookupCullingCauseModule.LookupEvents[CullingCauseIdProperty].Initialize += CullingCauseIdsLookup_Initialize;
             POValuePropertyDescriptorHelper.SetInputProperty(WeightProperty, POPropertyType.Weight);
         }
 
@@ -97,24 +100,21 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Outputs.ResultLogBreedingOutput
 
         public LogBreedingOutputView()
         {
-            LookupBreedingEventNatureModule.LookupEvents[BreedingOutputNatureProperty].Initialize += BreedingOutputNaturesLookup_Initialize;
-            LookupThirdModule.LookupEvents[RecipientThirdIdProperty].Initialize += RecipientThirdIdsLookup_Initialize;
-            LookupCullingCauseModule.LookupEvents[CullingCauseIdProperty].Initialize += CullingCauseIdsLookup_Initialize;
         }
 
-        private void CullingCauseIdsLookup_Initialize(object sender, InitializeLookupModuleEventArgs<CullingCauseParam> e)
+        private static void CullingCauseIdsLookup_Initialize(object sender, InitializeLookupModuleEventArgs<CullingCauseParam> e)
         {
             e.Params.DisplayCodeAndName = true;
         }
 
-        private void BreedingOutputNaturesLookup_Initialize(object sender, InitializeLookupModuleEventArgs<BreedingEventNatureParams> e)
+        private static void BreedingOutputNaturesLookup_Initialize(object sender, InitializeLookupModuleEventArgs<BreedingEventNatureParams> e)
         {
             e.Params.Kind = BreedingEventKind.Output;
         }
 
-        private void RecipientThirdIdsLookup_Initialize(object sender, InitializeLookupModuleEventArgs<ThirdParam> e)
+        private static void RecipientThirdIdsLookup_Initialize(object sender, InitializeLookupModuleEventArgs<ThirdParam> e)
         {
-            e.Params.FarmId = this.Module.InstanceFor<NavigationDataProvider>().CurrentNavigationContext.FarmId.Value;
+            e.Params.FarmId = ((LogBreedingOutputView)sender).Module.InstanceFor<NavigationDataProvider>().CurrentNavigationContext.FarmId.Value;
             e.Params.ThirdFunctions = new List<ThirdFunction>
             {
                 ThirdFunction.Breeding, 
