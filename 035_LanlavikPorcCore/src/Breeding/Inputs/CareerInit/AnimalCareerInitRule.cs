@@ -1227,6 +1227,11 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.CareerInit
             // is added and Value is null.
             BusinessResult<DateTime?> results = new BusinessResult<DateTime?>();
             DateTime? dateTemp = null;
+            // An unset maximum comes as int.MaxValue. No span tried below is longer than the days
+            // between these three dates, so the maxima are capped there to keep AddDays in range.
+            int longestSpan = Math.Abs(weaningDate.Subtract(coveringDate).Days) + Math.Abs(weaningDate.Subtract(entryDate).Days) + 1;
+            coveringFarrowingIntervalMax = Math.Min(coveringFarrowingIntervalMax, longestSpan);
+            weaningPigletsAgeMax = Math.Min(weaningPigletsAgeMax, longestSpan);
             DateTime dateMiseBasTemp = coveringDate.AddDays(coveringFarrowingIntervalMoy);
             // A calculated farrowing date is never earlier than entry, because the sow's events
             // before entry are not on this farm. Example: covering on day 0 plus 115, with entry
