@@ -148,9 +148,26 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Transfers.InputDefaultValueBreeding
 
         #endregion
 
+        /// <summary>
+        /// The view whose handlers are currently attached to the shared events.
+        /// </summary>
+        private static DefaultValueBreedingTransferView attachedView;
+
         public DefaultValueBreedingTransferView()
         {
 
+
+            var previousView = attachedView;
+            if (previousView != null)
+            {
+                Lanlavik.Porc.Core.Company.LookupProductionUnitModule.LookupEvents[ProductionUnitOutputIdProperty].Initialize -= previousView.LookupProductionUnitOutput_Initialize;
+                Lanlavik.Porc.Core.Company.LookupProductionUnitModule.LookupEvents[ProductionUnitEntryIdProperty].Initialize -= previousView.LookupProductionUnitEntry_Initialize;
+                TransferDateProperty.Changing -= previousView.TransferDateProperty_Changing;
+                WeightProperty.Changing -= previousView.WeightProperty_Changing;
+                DefaultValueBreedingTransferViewInstance.Validating -= previousView.DefaultValueBreedingTransferViewInstance_Validating;
+            }
+
+            attachedView = this;
 
             Lanlavik.Porc.Core.Company.LookupProductionUnitModule.LookupEvents[ProductionUnitOutputIdProperty].Initialize += this.LookupProductionUnitOutput_Initialize;
             Lanlavik.Porc.Core.Company.LookupProductionUnitModule.LookupEvents[ProductionUnitEntryIdProperty].Initialize += this.LookupProductionUnitEntry_Initialize;
