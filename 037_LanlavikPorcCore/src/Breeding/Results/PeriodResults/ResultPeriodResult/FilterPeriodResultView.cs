@@ -34,13 +34,47 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults.ResultPeriodResult
             }
         }
 
+        /// <summary>Abonnements uniques aux descripteurs statiques : chaque handler s'exécute sur la vue filtre qui porte la colonne.</summary>
+        static FilterPeriodResultView()
+        {
+            LookupPeriodResultKindModule.LookupEvents[(InputPropertyDescriptor)FilterPeriodResultColumnView.KindProperty].Initialize += OnKindLookup_Initialize;
+            FilterPeriodResultColumnView.KindProperty.Changing += OnKindProperty_Changing;
+            FilterPeriodResultViewInstance.Validating += OnFilterPeriodResultViewInstance_Validating;
+            FilterPeriodResultColumnView.KindProperty.Changed += OnKindProperty_Changed;
+        }
+
+        // The descriptor events take no lambda, so each handler goes through a static method that
+        // calls it on the view that raised the event.
+        private static void OnKindLookup_Initialize(object sender, InitializeLookupModuleEventArgs<PeriodResultKindParam> e)
+        {
+            ParentOf(sender)?.KindLookup_Initialize(sender, e);
+        }
+
+        private static void OnKindProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<FilterPeriodResultColumn, FilterPeriodResultColumnView, PeriodResultKind> e)
+        {
+            ParentOf(e.EntityView)?.KindProperty_Changing(sender, e);
+        }
+
+        private static void OnFilterPeriodResultViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<FilterPeriodResult, FilterPeriodResultView> e)
+        {
+            e.EntityView.FilterPeriodResultViewInstance_Validating(sender, e);
+        }
+
+        private static void OnKindProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterPeriodResultColumn, FilterPeriodResultColumnView, PeriodResultKind> e)
+        {
+            ParentOf(e.EntityView)?.KindProperty_Changed(sender, e);
+        }
+
         /// <summary>Constructeur de l&apos;objet.</summary>
         public FilterPeriodResultView()
         {
-            LookupPeriodResultKindModule.LookupEvents[(InputPropertyDescriptor)FilterPeriodResultColumnView.KindProperty].Initialize += new EventHandler<InitializeLookupModuleEventArgs<PeriodResultKindParam>>(this.KindLookup_Initialize);
-            FilterPeriodResultColumnView.KindProperty.Changing += new EventHandler<UpdatablePropertyChangingEventArgs<FilterPeriodResultColumn, FilterPeriodResultColumnView, PeriodResultKind>>(this.KindProperty_Changing);
-            FilterPeriodResultViewInstance.Validating += new EventHandler<EntityInstancePropertyValidatingEventArgs<FilterPeriodResult, FilterPeriodResultView>>(this.FilterPeriodResultViewInstance_Validating);            
-            FilterPeriodResultColumnView.KindProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<FilterPeriodResultColumn, FilterPeriodResultColumnView, PeriodResultKind>>(this.KindProperty_Changed);               
+        }
+
+        /// <summary>La vue filtre qui porte la colonne donnée.</summary>
+        private static FilterPeriodResultView ParentOf(object columnView)
+        {
+            FilterPeriodResultColumnView column = columnView as FilterPeriodResultColumnView;
+            return column != null ? column.ParentView as FilterPeriodResultView : null;
         }
 
         private void KindProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterPeriodResultColumn, FilterPeriodResultColumnView, PeriodResultKind> e)
