@@ -189,17 +189,41 @@ namespace Lanlavik.Porc.Core.Breeding.Results.LivestockInventory.ResultLivestock
             Lanlavik.Porc.Core.Breeding.Lists.LookupBreedModule.LookupEvents[BreedIdsProperty].Initialize += new System.EventHandler<Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<Lanlavik.Porc.Core.Breeding.Lists.BreedParam>>(BreedIdsLookup_Initialize);
             Lanlavik.Porc.Core.Thirds.LookupThirdModule.LookupEvents[BirthThirdIdsProperty].Initialize += new System.EventHandler<Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<Lanlavik.Porc.Core.Thirds.ThirdParam>>(BirthThirdIdsLookup_Initialize);
             Lanlavik.Porc.Core.Thirds.LookupThirdModule.LookupEvents[OriginThirdIdsProperty].Initialize += new System.EventHandler<Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<Lanlavik.Porc.Core.Thirds.ThirdParam>>(OriginThirdIdsLookup_Initialize);
+            // Attached once for the type; each handler runs on the filter view that raised the event.
+            Lanlavik.Porc.Core.Breeding.Batches.LookupBatchModule.LookupEvents[BatchIdsProperty].Initialize += OnBatchIdsLookup_Initialize;
+            Lanlavik.Porc.Core.Breeding.SowsGroups.LookupSowsGroupModule.LookupEvents[SowsGroupIdsProperty].Initialize += OnSowsGroupLookup_Initialize;
+            Lanlavik.Porc.Core.Common.Localizations.LookupHierarchicalLocalizationModule.LookupEvents[LocalizationIdsProperty].Initialize += OnLocalizationIdsLookup_Initialize;
+            ProductionUnitIdProperty.Changed += OnProductionUnitIdProperty_Changed;
+            FilterLivestockInventoryViewInstance.Validating += OnFilterLivestockInventoryViewInstance_Validating;
+        }
+
+        // The descriptor events take no lambda, so each handler goes through a static method that
+        // calls it on the view that raised the event.
+        private static void OnBatchIdsLookup_Initialize(object sender, InitializeLookupModuleEventArgs<BatchParams> e)
+        {
+            ((FilterLivestockInventoryView)sender).BatchIdsLookup_Initialize(sender, e);
+        }
+
+        private static void OnSowsGroupLookup_Initialize(object sender, InitializeLookupModuleEventArgs<SowsGroupParams> e)
+        {
+            ((FilterLivestockInventoryView)sender).SowsGroupLookup_Initialize(sender, e);
+        }
+
+        private static void OnLocalizationIdsLookup_Initialize(object sender, InitializeLookupModuleEventArgs<HierarchicalLocalizationParams> e)
+        {
+            ((FilterLivestockInventoryView)sender).LocalizationIdsLookup_Initialize(sender, e);
+        }
+
+        private static void OnProductionUnitIdProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<FilterLivestockInventory, FilterLivestockInventoryView, System.Guid> e)
+        {
+            e.EntityView.ProductionUnitIdProperty_Changed(sender, e);
+        }
+
+        private static void OnFilterLivestockInventoryViewInstance_Validating(object sender, Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyValidatingEventArgs<FilterLivestockInventory, FilterLivestockInventoryView> e)
+        {
+            e.EntityView.FilterLivestockInventoryViewInstance_Validating(sender, e);
         }
         #endregion
-
-        public FilterLivestockInventoryView()
-        {
-            Lanlavik.Porc.Core.Breeding.Batches.LookupBatchModule.LookupEvents[BatchIdsProperty].Initialize += new System.EventHandler<Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<Lanlavik.Porc.Core.Breeding.Batches.BatchParams>>(BatchIdsLookup_Initialize);
-            Lanlavik.Porc.Core.Breeding.SowsGroups.LookupSowsGroupModule.LookupEvents[SowsGroupIdsProperty].Initialize += new System.EventHandler<Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<Lanlavik.Porc.Core.Breeding.SowsGroups.SowsGroupParams>>(SowsGroupLookup_Initialize);
-            Lanlavik.Porc.Core.Common.Localizations.LookupHierarchicalLocalizationModule.LookupEvents[LocalizationIdsProperty].Initialize += new System.EventHandler<Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<Lanlavik.Porc.Core.Common.Localizations.HierarchicalLocalizationParams>>(LocalizationIdsLookup_Initialize);
-            ProductionUnitIdProperty.Changed += new System.EventHandler<Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<FilterLivestockInventory, FilterLivestockInventoryView, System.Guid>>(ProductionUnitIdProperty_Changed);
-            FilterLivestockInventoryViewInstance.Validating += new System.EventHandler<Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyValidatingEventArgs<FilterLivestockInventory, FilterLivestockInventoryView>>(FilterLivestockInventoryViewInstance_Validating);
-        }
 
         private void FilterLivestockInventoryViewInstance_Validating(object sender, Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyValidatingEventArgs<FilterLivestockInventory, FilterLivestockInventoryView> e)
         {
