@@ -535,22 +535,84 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PigletMortalityAnalyses.ResultPigl
 		}
 		
         /// <summary>
-        /// Constructeur
+        /// Constructeur statique : les handlers sont attachés une fois et s'exécutent sur la vue qui lève l'événement
         /// </summary>
-        public PreferencePigletMortalityView()
+        static PreferencePigletMortalityView()
         {
-            PigletMortalityAgeGroupNumberProperty.Changing += new EventHandler<UpdatablePropertyChangingEventArgs<PreferencePigletMortality, PreferencePigletMortalityView, int>>(PigletMortalityAgeGroupNumberProperty_Changing);
-            PigletMortalityAgeGroupNumberProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<PreferencePigletMortality, PreferencePigletMortalityView, int>>(PigletMortalityAgeGroupNumberProperty_Changed);
-            PigletMortalityAgeGroup1LastProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<PreferencePigletMortality, PreferencePigletMortalityView, int>>(PigletMortalityAgeGroup1LastProperty_Changed);
-            PigletMortalityAgeGroup2LastProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<PreferencePigletMortality, PreferencePigletMortalityView, int?>>(PigletMortalityAgeGroup2LastProperty_Changed);
-            PigletMortalityAgeGroup3LastProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<PreferencePigletMortality, PreferencePigletMortalityView, int?>>(PigletMortalityAgeGroup3LastProperty_Changed);
-            PigletMortalityAgeGroup4LastProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<PreferencePigletMortality, PreferencePigletMortalityView, int?>>(PigletMortalityAgeGroup4LastProperty_Changed);
-            PigletMortalityAgeGroup5LastProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<PreferencePigletMortality, PreferencePigletMortalityView, int?>>(PigletMortalityAgeGroup5LastProperty_Changed);
-            PigletMortalityAgeGroup6LastProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<PreferencePigletMortality, PreferencePigletMortalityView, int?>>(PigletMortalityAgeGroup6LastProperty_Changed);
-            PigletMortalityAgeGroup7LastProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<PreferencePigletMortality, PreferencePigletMortalityView, int?>>(PigletMortalityAgeGroup7LastProperty_Changed);
-            PigletMortalityAgeGroup8LastProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<PreferencePigletMortality, PreferencePigletMortalityView, int?>>(PigletMortalityAgeGroup8LastProperty_Changed);
-            PigletMortalityAgeGroup9LastProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<PreferencePigletMortality, PreferencePigletMortalityView, int?>>(PigletMortalityAgeGroup9LastProperty_Changed);
-            PreferencePigletMortalityViewInstance.Validating += new EventHandler<EntityInstancePropertyValidatingEventArgs<PreferencePigletMortality, PreferencePigletMortalityView>>(PreferencePigletMortalityViewInstance_Validating);
+            PigletMortalityAgeGroupNumberProperty.Changing += OnPigletMortalityAgeGroupNumberProperty_Changing;
+            PigletMortalityAgeGroupNumberProperty.Changed += OnPigletMortalityAgeGroupNumberProperty_Changed;
+            PigletMortalityAgeGroup1LastProperty.Changed += OnPigletMortalityAgeGroup1LastProperty_Changed;
+            PigletMortalityAgeGroup2LastProperty.Changed += OnPigletMortalityAgeGroup2LastProperty_Changed;
+            PigletMortalityAgeGroup3LastProperty.Changed += OnPigletMortalityAgeGroup3LastProperty_Changed;
+            PigletMortalityAgeGroup4LastProperty.Changed += OnPigletMortalityAgeGroup4LastProperty_Changed;
+            PigletMortalityAgeGroup5LastProperty.Changed += OnPigletMortalityAgeGroup5LastProperty_Changed;
+            PigletMortalityAgeGroup6LastProperty.Changed += OnPigletMortalityAgeGroup6LastProperty_Changed;
+            PigletMortalityAgeGroup7LastProperty.Changed += OnPigletMortalityAgeGroup7LastProperty_Changed;
+            PigletMortalityAgeGroup8LastProperty.Changed += OnPigletMortalityAgeGroup8LastProperty_Changed;
+            PigletMortalityAgeGroup9LastProperty.Changed += OnPigletMortalityAgeGroup9LastProperty_Changed;
+            PreferencePigletMortalityViewInstance.Validating += OnPreferencePigletMortalityViewInstance_Validating;
+        }
+
+        // The descriptor events take no lambda, so each handler goes through a static method that
+        // calls it on the view that raised the event.
+        private static void OnPigletMortalityAgeGroupNumberProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<PreferencePigletMortality, PreferencePigletMortalityView, int> e)
+        {
+            e.EntityView.PigletMortalityAgeGroupNumberProperty_Changing(sender, e);
+        }
+
+        private static void OnPigletMortalityAgeGroupNumberProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<PreferencePigletMortality, PreferencePigletMortalityView, int> e)
+        {
+            e.EntityView.PigletMortalityAgeGroupNumberProperty_Changed(sender, e);
+        }
+
+        private static void OnPigletMortalityAgeGroup1LastProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<PreferencePigletMortality, PreferencePigletMortalityView, int> e)
+        {
+            e.EntityView.PigletMortalityAgeGroup1LastProperty_Changed(sender, e);
+        }
+
+        private static void OnPigletMortalityAgeGroup2LastProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<PreferencePigletMortality, PreferencePigletMortalityView, int?> e)
+        {
+            e.EntityView.PigletMortalityAgeGroup2LastProperty_Changed(sender, e);
+        }
+
+        private static void OnPigletMortalityAgeGroup3LastProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<PreferencePigletMortality, PreferencePigletMortalityView, int?> e)
+        {
+            e.EntityView.PigletMortalityAgeGroup3LastProperty_Changed(sender, e);
+        }
+
+        private static void OnPigletMortalityAgeGroup4LastProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<PreferencePigletMortality, PreferencePigletMortalityView, int?> e)
+        {
+            e.EntityView.PigletMortalityAgeGroup4LastProperty_Changed(sender, e);
+        }
+
+        private static void OnPigletMortalityAgeGroup5LastProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<PreferencePigletMortality, PreferencePigletMortalityView, int?> e)
+        {
+            e.EntityView.PigletMortalityAgeGroup5LastProperty_Changed(sender, e);
+        }
+
+        private static void OnPigletMortalityAgeGroup6LastProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<PreferencePigletMortality, PreferencePigletMortalityView, int?> e)
+        {
+            e.EntityView.PigletMortalityAgeGroup6LastProperty_Changed(sender, e);
+        }
+
+        private static void OnPigletMortalityAgeGroup7LastProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<PreferencePigletMortality, PreferencePigletMortalityView, int?> e)
+        {
+            e.EntityView.PigletMortalityAgeGroup7LastProperty_Changed(sender, e);
+        }
+
+        private static void OnPigletMortalityAgeGroup8LastProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<PreferencePigletMortality, PreferencePigletMortalityView, int?> e)
+        {
+            e.EntityView.PigletMortalityAgeGroup8LastProperty_Changed(sender, e);
+        }
+
+        private static void OnPigletMortalityAgeGroup9LastProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<PreferencePigletMortality, PreferencePigletMortalityView, int?> e)
+        {
+            e.EntityView.PigletMortalityAgeGroup9LastProperty_Changed(sender, e);
+        }
+
+        private static void OnPreferencePigletMortalityViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<PreferencePigletMortality, PreferencePigletMortalityView> e)
+        {
+            e.EntityView.PreferencePigletMortalityViewInstance_Validating(sender, e);
         }
 
         #region Private Methods
