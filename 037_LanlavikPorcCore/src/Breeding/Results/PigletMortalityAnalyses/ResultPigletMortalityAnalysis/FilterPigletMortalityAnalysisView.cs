@@ -98,19 +98,55 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PigletMortalityAnalyses.ResultPigl
         public static readonly EntityListPrimitiveProperty<FilterPigletMortalityAnalysis, FilterPigletMortalityAnalysisView, System.Guid> LocalizationIdsProperty = new EntityListPrimitiveProperty<FilterPigletMortalityAnalysis, FilterPigletMortalityAnalysisView, System.Guid>("LocalizationIds");
 
         /// <summary>
-        /// Initializes a new instance of the <see cref="FilterPigletMortalityAnalysisView"/> class.
+        /// Attaches the handlers once for the type; each runs on the filter view that raised the event.
         /// </summary>
-        public FilterPigletMortalityAnalysisView()
-            : base()
+        static FilterPigletMortalityAnalysisView()
         {
-            ProductionUnitIdProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<FilterPigletMortalityAnalysis, FilterPigletMortalityAnalysisView, System.Guid>>(this.ProductionUnitIdProperty_Changed);
-            IsPeriodSelectedProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<FilterPigletMortalityAnalysis, FilterPigletMortalityAnalysisView, System.Boolean?>>(this.IsPeriodSelectedProperty_Changed);
-            IsBatchSelectedProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<FilterPigletMortalityAnalysis, FilterPigletMortalityAnalysisView, System.Boolean?>>(this.IsBatchSelectedProperty_Changed);
-            UILookupModuleBase<LookupBatchResultModule, Batch, Lanlavik.Porc.Core.Breeding.Batches.LookupBatchResultBlue.BatchView, System.Guid, BatchResultParams, EntityViewBase<BatchResultParams>>.LookupEvents[BatchIdsProperty].Initialize += new EventHandler<InitializeLookupModuleEventArgs<BatchResultParams>>(this.LookupBatch_Initialize);
-            UILookupModuleBase<LookupBreedModule, Breed, EntityViewBase<Breed>, System.Guid, BreedParam, EntityViewBase<BreedParam>>.LookupEvents[BreedIdsProperty].Initialize += new EventHandler<InitializeLookupModuleEventArgs<BreedParam>>(this.LookupBreed_Initialize);
-            UILookupModuleBase<LookupSowsGroupModule, SowsGroup, EntityViewBase<SowsGroup>, System.Guid, SowsGroupParams, EntityViewBase<SowsGroupParams>>.LookupEvents[SowsGroupIdsProperty].Initialize += new EventHandler<InitializeLookupModuleEventArgs<SowsGroupParams>>(this.LookupSowsGroup_Initialize);
-            UILookupModuleBase<LookupHierarchicalLocalizationModule, Localization, LocalizationView, System.Guid, HierarchicalLocalizationParams, EntityViewBase<HierarchicalLocalizationParams>>.LookupEvents[LocalizationIdsProperty].Initialize += new EventHandler<InitializeLookupModuleEventArgs<HierarchicalLocalizationParams>>(this.LookupLocalization_Initialize);
-            FilterPigletMortalityAnalysisViewInstance.Validating += new EventHandler<EntityInstancePropertyValidatingEventArgs<FilterPigletMortalityAnalysis, FilterPigletMortalityAnalysisView>>(this.FilterPigletMortalityAnalysisViewInstance_Validating);
+            ProductionUnitIdProperty.Changed += OnProductionUnitIdProperty_Changed;
+            IsPeriodSelectedProperty.Changed += OnIsPeriodSelectedProperty_Changed;
+            IsBatchSelectedProperty.Changed += OnIsBatchSelectedProperty_Changed;
+            UILookupModuleBase<LookupBatchResultModule, Batch, Lanlavik.Porc.Core.Breeding.Batches.LookupBatchResultBlue.BatchView, System.Guid, BatchResultParams, EntityViewBase<BatchResultParams>>.LookupEvents[BatchIdsProperty].Initialize += OnLookupBatch_Initialize;
+            UILookupModuleBase<LookupBreedModule, Breed, EntityViewBase<Breed>, System.Guid, BreedParam, EntityViewBase<BreedParam>>.LookupEvents[BreedIdsProperty].Initialize += LookupBreed_Initialize;
+            UILookupModuleBase<LookupSowsGroupModule, SowsGroup, EntityViewBase<SowsGroup>, System.Guid, SowsGroupParams, EntityViewBase<SowsGroupParams>>.LookupEvents[SowsGroupIdsProperty].Initialize += OnLookupSowsGroup_Initialize;
+            UILookupModuleBase<LookupHierarchicalLocalizationModule, Localization, LocalizationView, System.Guid, HierarchicalLocalizationParams, EntityViewBase<HierarchicalLocalizationParams>>.LookupEvents[LocalizationIdsProperty].Initialize += OnLookupLocalization_Initialize;
+            FilterPigletMortalityAnalysisViewInstance.Validating += OnFilterPigletMortalityAnalysisViewInstance_Validating;
+        }
+
+        // The descriptor events take no lambda, so each handler goes through a static method that
+        // calls it on the view that raised the event.
+        private static void OnProductionUnitIdProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterPigletMortalityAnalysis, FilterPigletMortalityAnalysisView, System.Guid> e)
+        {
+            e.EntityView.ProductionUnitIdProperty_Changed(sender, e);
+        }
+
+        private static void OnIsPeriodSelectedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterPigletMortalityAnalysis, FilterPigletMortalityAnalysisView, System.Boolean?> e)
+        {
+            e.EntityView.IsPeriodSelectedProperty_Changed(sender, e);
+        }
+
+        private static void OnIsBatchSelectedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterPigletMortalityAnalysis, FilterPigletMortalityAnalysisView, System.Boolean?> e)
+        {
+            e.EntityView.IsBatchSelectedProperty_Changed(sender, e);
+        }
+
+        private static void OnLookupBatch_Initialize(object sender, InitializeLookupModuleEventArgs<BatchResultParams> e)
+        {
+            ((FilterPigletMortalityAnalysisView)sender).LookupBatch_Initialize(sender, e);
+        }
+
+        private static void OnLookupSowsGroup_Initialize(object sender, InitializeLookupModuleEventArgs<SowsGroupParams> e)
+        {
+            ((FilterPigletMortalityAnalysisView)sender).LookupSowsGroup_Initialize(sender, e);
+        }
+
+        private static void OnLookupLocalization_Initialize(object sender, InitializeLookupModuleEventArgs<HierarchicalLocalizationParams> e)
+        {
+            ((FilterPigletMortalityAnalysisView)sender).LookupLocalization_Initialize(sender, e);
+        }
+
+        private static void OnFilterPigletMortalityAnalysisViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<FilterPigletMortalityAnalysis, FilterPigletMortalityAnalysisView> e)
+        {
+            e.EntityView.FilterPigletMortalityAnalysisViewInstance_Validating(sender, e);
         }
 
         private void FilterPigletMortalityAnalysisViewInstance_Validating(
@@ -182,7 +218,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PigletMortalityAnalyses.ResultPigl
             e.Params.BatchesManagementMode = BreedingPreferenceContext.DefaultContext.GetPreferenceBatchesManagement(this.ProductionUnitId).BatchesManagementMode;
         }
 
-        private void LookupBreed_Initialize(object sender, InitializeLookupModuleEventArgs<BreedParam> e)
+        private static void LookupBreed_Initialize(object sender, InitializeLookupModuleEventArgs<BreedParam> e)
         {
             e.Params.OnlyVisible = true;
         }
