@@ -5,8 +5,11 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Web.Script.Serialization;
+using Lanlavik.Data;
 using Lanlavik.Porc.Common;
 using Lanlavik.Porc.Common.JSON;
+using Lanlavik.Porc.Core.Breeding;
+using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Porc.Core.Mobility;
 using Lanlavik.Porc.Core.Mobility.ReceiveFromMobile;
 using SendToMobile = Lanlavik.Porc.Core.Mobility.SendToMobile;
@@ -91,6 +94,40 @@ namespace Lanlavik.Tests.PorcServer
             Assert.All(read.InputMessages, message => Assert.Equal(unitId, message.ProductionUnitId));
             Assert.Equal(new[] { (int)MobileMessage.AllowedBatchErrorId, (int)MobileMessage.AllowedBatchErrorId,
                 (int)MobileMessage.HeatIntervalLastEventMaxreached, (int)MobileMessage.HeatIntervalLastEventMaxreached }, read.InputMessages.Select(message => message.Id));
+        }
+
+        // The download's event history (MobileSyncService.CalculateBreedingEventsStatistics) numbers other movements per
+        // sow: a sow whose first event is an other movement starts again at 1 after another sow's other movement.
+        [Fact]
+        public void OtherMovementsAreNumberedAgainForEachSow()
+        {
+            Guid unitId = Guid.NewGuid();
+            var sows = new List<SendToMobile.Breeding.MobileLivestock>
+            {
+                new SendToMobile.Breeding.MobileLivestock { Id = Guid.NewGuid(), ProductionUnitId = unitId },
+                new SendToMobile.Breeding.MobileLivestock { Id = Guid.NewGuid(), ProductionUnitId = unitId },
+            };
+            var events = sows.Select(sow => new SendToMobile.Breeding.MobileBreedingEvent
+            {
+                Id = Guid.NewGuid(), ProductionUnitId = unitId, LivestockId = sow.Id, EventDate = new DateTime(2024, 3, 1),
+                EventKind = BreedingEventKind.OtherMovement.GetDataValue(), EventParity = 1,
+            }).ToList();
+
+            List<SendToMobile.Breeding.MobileBreedingEvent> history = CalculateStatistics(sows, events);
+
+            Assert.Equal(new[] { 1, 1 }, history.Select(item => item.EventNumber));
+        }
+
+        private static List<SendToMobile.Breeding.MobileBreedingEvent> CalculateStatistics(List<SendToMobile.Breeding.MobileLivestock> livestocks, List<SendToMobile.Breeding.MobileBreedingEvent> events)
+        {
+            MethodInfo calculate = typeof(MobileSyncService).GetMethod("CalculateBreedingEventsStatistics", BindingFlags.NonPublic | BindingFlags.Static);
+            var result = (BusinessResult<List<SendToMobile.Breeding.MobileBreedingEvent>>)calculate.Invoke(null, new object[]
+            {
+                livestocks, events, new List<SendToMobile.Breeding.MobileBreedingEventRule>(), new PreferenceLimit(),
+                new List<SendToMobile.Breeding.MobileBreedingCovering>(), new List<SendToMobile.Breeding.MobileBreedingCoveringBoar>(), new List<SendToMobile.Breeding.MobileBoar>(),
+            });
+            Assert.True(result.IsSuccess, result.GetAllViolationMessages());
+            return result.Value;
         }
     }
 }
