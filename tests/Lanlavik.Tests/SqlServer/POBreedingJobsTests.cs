@@ -61,7 +61,7 @@ namespace Lanlavik.Tests.SqlServer
             typeof(PeriodResultService), typeof(ReturnAnalysisService), typeof(ImportDatabaseServiceStreaming), typeof(BreederService),
             typeof(BreedingUltrasonographyService), typeof(PreferenceService), typeof(BreederDeletionService), typeof(BreedingCoveringService),
             typeof(LogBreedingEntryService), typeof(CullingCauseService), typeof(BreedingReportListService),
-            typeof(NursingRobotService), typeof(LogBreedingWeaningService), typeof(SowsGroupService),
+            typeof(NursingRobotService), typeof(LogBreedingWeaningService), typeof(SowsGroupService), typeof(ThirdService),
         };
 
         private static readonly DateTime Entry = new DateTime(2026, 1, 5);
@@ -575,6 +575,27 @@ namespace Lanlavik.Tests.SqlServer
                 Assert.NotEqual(sow.BreederId, imported.Value.Id);
                 Assert.Equal(Sex.Female, imported.Value.Sex);
                 Assert.Equal(sow.BirthDate, imported.Value.BirthDate);
+            });
+        }
+
+        [Fact]
+        public void AThirdWhoseDriverADeliveryNamesIsKeptWhenDeleted()
+        {
+            AsClient(database =>
+            {
+                ProductionUnit unit = AddBreedingUnit();
+                var third = new Third { Id = Guid.NewGuid(), ThirdType = ThirdType.Company, Name = "Transports", Address = new PostalAddress { Id = Guid.NewGuid(), CountryCodeISO = "FR" }, RepositoryConceptLinks = new RepositoryConceptLinks() };
+                var driver = new ThirdDriver { Id = Guid.NewGuid(), Name = "Chauffeur" };
+                third.ThirdDrivers.Add(driver);
+                IThirdService thirds = ServiceProviderHelper<IThirdService>.Instance;
+                Check(thirds.AddThird(unit.FarmId, third));
+                database.Scalar("INSERT INTO PO.Delivery (DomainId, Id, ProductionUnitId, ThirdDriverId) VALUES (7, '" + Guid.NewGuid() + "', '" + unit.Id + "', '" + driver.Id + "')");
+
+                // The delivery names only the third's driver: UsedThirds finds it through the third's drivers.
+                BusinessResult<List<Guid>> kept = thirds.DeleteThirds(new List<Guid> { third.Id });
+
+                Check(kept);
+                Assert.Equal(third.Id, Assert.Single(kept.Value));
             });
         }
     }
