@@ -118,6 +118,25 @@ namespace Lanlavik.Tests.PorcServer
             Assert.Equal(new[] { 1, 1 }, history.Select(item => item.EventNumber));
         }
 
+        // An abortion sent with no covering before it in the sow's history keeps its nature instead of stopping the download.
+        [Fact]
+        public void AnAbortionWithNoCoveringBeforeItKeepsItsNature()
+        {
+            Guid unitId = Guid.NewGuid();
+            var sow = new SendToMobile.Breeding.MobileLivestock { Id = Guid.NewGuid(), ProductionUnitId = unitId };
+            string nature = BreedingEventNature.AbortionLate.GetDataValue();
+            var abortion = new SendToMobile.Breeding.MobileBreedingEvent
+            {
+                Id = Guid.NewGuid(), ProductionUnitId = unitId, LivestockId = sow.Id, EventDate = new DateTime(2024, 3, 1),
+                EventKind = BreedingEventKind.Abortion.GetDataValue(), EventNature = nature, EventParity = 1,
+            };
+
+            List<SendToMobile.Breeding.MobileBreedingEvent> history = CalculateStatistics(new List<SendToMobile.Breeding.MobileLivestock> { sow },
+                new List<SendToMobile.Breeding.MobileBreedingEvent> { abortion });
+
+            Assert.Equal(nature, Assert.Single(history).EventNature);
+        }
+
         private static List<SendToMobile.Breeding.MobileBreedingEvent> CalculateStatistics(List<SendToMobile.Breeding.MobileLivestock> livestocks, List<SendToMobile.Breeding.MobileBreedingEvent> events)
         {
             MethodInfo calculate = typeof(MobileSyncService).GetMethod("CalculateBreedingEventsStatistics", BindingFlags.NonPublic | BindingFlags.Static);
