@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using Lanlavik.Data;
 using Lanlavik.Porc.Common.DefaultValues;
@@ -361,6 +362,33 @@ namespace Lanlavik.Tests.SqlServer
                 Assert.Equal(sow.BreederId, member.BreederId);
                 Assert.Equal(Covering, member.CoveringDate);
                 Assert.Equal("B01", Assert.Single(batches.LoadBatchSchedule(Specification.IFIP, unit.Id, BatchPart.Batches).Value.Batches).Name);
+            });
+        }
+
+        [Fact]
+        public void AUnitWithNoSowSendsItsBatchesToTheMobile()
+        {
+            AsClient(database =>
+            {
+                ProductionUnit unit = AddBreedingUnit();
+                var batch = new Batch { Id = Guid.NewGuid(), Name = "B01", EventDate = Covering, GroupNo = 1 };
+                var schedule = new BatchSchedule
+                {
+                    BatchFarrowing = BatchFarrowing.MixGilts, Increment = BatchScheduleIncrement.SlidingWeek, GroupNumber = 1, RegularInterval = 21, BatchFormat = "B", WeaningAgeRegular = 28, DayOfWeek = DayOfWeek.Monday,
+                    Batches = new List<Batch> { batch },
+                };
+                Check(ServiceProviderHelper<IBatchService>.Instance.SaveBatchSchedule(unit.Id, schedule, BatchesManagementMode.CoveringBatchSchedule, 115, 28));
+                var data = new Lanlavik.Porc.Core.Mobility.SendToMobile.MobileProductionUnitData();
+                data.ProductionUnits.Add(new Lanlavik.Porc.Core.Mobility.SendToMobile.MobileProductionUnit { Id = unit.Id });
+                var managements = new Dictionary<Guid, PreferenceBatchesManagement> { { unit.Id, new PreferenceBatchesManagement { BatchesManagementModeValue = (int)BatchesManagementMode.CoveringBatchSchedule } } };
+                var averages = new Dictionary<Guid, PreferenceAverageValue> { { unit.Id, new PreferenceAverageValue() } };
+                MethodInfo load = typeof(Lanlavik.Porc.Core.Mobility.MobileSyncService).GetMethod("LoadBatches", BindingFlags.NonPublic | BindingFlags.Static);
+
+                // No sow gives a date and the covering interval and piglet age limits are unset: every batch is sent.
+                var sent = (BusinessResult<List<Lanlavik.Porc.Core.Mobility.SendToMobile.Breeding.MobileBatch>>)load.Invoke(null, new object[] { Specification.IFIP, data, managements, averages, new PreferenceLimit(), Covering });
+
+                Check(sent);
+                Assert.Equal(batch.Id, Assert.Single(sent.Value).Id);
             });
         }
 
