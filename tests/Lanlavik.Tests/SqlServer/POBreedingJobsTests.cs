@@ -393,6 +393,33 @@ namespace Lanlavik.Tests.SqlServer
         }
 
         [Fact]
+        public void AStillbornPigletTattooedOnTheMobileKeepsItsLitter()
+        {
+            AsClient(database =>
+            {
+                ProductionUnit unit = AddBreedingUnit();
+                AddSowCareer(unit);
+                Guid farrowingId = Guid.Parse(database.Scalar("SELECT BreedingEventId FROM PO.BreedingFarrowing").ToString());
+                var data = new Lanlavik.Porc.Core.Mobility.ReceiveFromMobile.MobileProductionUnitData();
+                for (int piglet = 0; piglet < 15; piglet++)
+                {
+                    data.Tattooings.Add(new Lanlavik.Porc.Core.Mobility.ReceiveFromMobile.Genetic.MobileTattooing
+                    {
+                        Id = Guid.NewGuid(), ProductionUnitId = unit.Id, BreedingEventId = farrowingId, TattooingNo = "T" + piglet, Sex = Sex.Female.GetDataValue(), IsStillborn = piglet == 0,
+                    });
+                }
+                MethodInfo check = typeof(Lanlavik.Porc.Core.Mobility.MobileSyncService).GetMethod("CheckGenetic", BindingFlags.NonPublic | BindingFlags.Static);
+
+                // The career's litter has 14 liveborn and 1 stillborn: the mobile's 14 live and 1 stillborn records all pass.
+                var result = (BusinessResult)check.Invoke(null, new object[] { 7, data, unit.FarmId, new Lanlavik.Porc.Core.Mobility.SendToMobile.MobileProductionUnit { Id = unit.Id },
+                    new PreferenceLimit(), new PreferenceInputFarm(), new PreferenceInputProductionUnit(), new TreatmentReport() });
+
+                Check(result);
+                Assert.Equal(15, data.Tattooings.Count);
+            });
+        }
+
+        [Fact]
         public void ACoveringSentWithoutItsSowsGroupListIsSavedAgain()
         {
             AsClient(database =>
