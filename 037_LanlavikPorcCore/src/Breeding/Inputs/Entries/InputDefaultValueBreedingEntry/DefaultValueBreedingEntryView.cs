@@ -208,17 +208,17 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries.InputDefaultValueBreedingEn
 
         #endregion
 
-        /// <summary>
-        /// Call when validating the entity
-        /// </summary>
-        /// <param name="sender">The sender object</param>
-        /// <param name="e">The event args</param>
         // The instance events take no lambda, so the validation goes through a static method that
         // calls it on the view that raised the event.
         private static void OnDefaultValueBreedingEntryViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<DefaultValueBreedingEntry, DefaultValueBreedingEntryView> e) {
             e.EntityView.DefaultValueBreedingEntryViewInstance_Validating(sender, e);
         }
 
+        /// <summary>
+        /// Call when validating the entity
+        /// </summary>
+        /// <param name="sender">The sender object</param>
+        /// <param name="e">The event args</param>
         private void DefaultValueBreedingEntryViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<DefaultValueBreedingEntry, DefaultValueBreedingEntryView> e) {
             var businessResults = new BusinessResult();
             var inputProductionUnit = UIContext.DefaultContext.GetPreferenceInputProductionUnit(this.CurrentNavigationContext.ProductionUnitId.Value);

@@ -17,6 +17,13 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.InputBreedingFarrowing
                                Lanlavik.Porc.Core.Breeding.SowsGroups.SowsGroupParams,
                                EntityViewBase<Lanlavik.Porc.Core.Breeding.SowsGroups.SowsGroupParams>>
                 .LookupEvents[SowsGroupIdsProperty].Initialize += SowsGroupModuleLookup_Initialize;
+            UILookupModuleBase<Lanlavik.Porc.Core.Breeding.Batches.LookupBatchResultModule,
+                               Lanlavik.Porc.Core.Breeding.Batches.Batch,
+                               Lanlavik.Porc.Core.Breeding.Batches.LookupBatchResultBlue.BatchView,
+                               System.Guid,
+                               Lanlavik.Porc.Core.Breeding.Batches.BatchResultParams,
+                               EntityViewBase<Lanlavik.Porc.Core.Breeding.Batches.BatchResultParams>>
+                .LookupEvents[BatchIdProperty].Initialize += LookupBatchResultLookup_Initialize;
 
             CoveringFarrowingIntervalMinProperty.Changing += CoveringFarrowingIntervalMinProperty_Changing;
             CoveringFarrowingIntervalMinProperty.FixedInteger = true;
@@ -25,28 +32,18 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.InputBreedingFarrowing
             CoveringFarrowingIntervalMinProperty.InputFormatText = "##0";
         }
 
-        private static SowToFarrowParamsView batchLookupView;
-
         public SowToFarrowParamsView()
         {
-            if (batchLookupView != null)
-            {
-                UILookupModuleBase<Lanlavik.Porc.Core.Breeding.Batches.LookupBatchResultModule,
-                                   Lanlavik.Porc.Core.Breeding.Batches.Batch,
-                                   Lanlavik.Porc.Core.Breeding.Batches.LookupBatchResultBlue.BatchView,
-                                   System.Guid,
-                                   Lanlavik.Porc.Core.Breeding.Batches.BatchResultParams,
-                                   EntityViewBase<Lanlavik.Porc.Core.Breeding.Batches.BatchResultParams>>
-                    .LookupEvents[BatchIdProperty].Initialize -= batchLookupView.LookupBatchResult_Initialize;
-            }
-            batchLookupView = this;
-            UILookupModuleBase<Lanlavik.Porc.Core.Breeding.Batches.LookupBatchResultModule,
-                               Lanlavik.Porc.Core.Breeding.Batches.Batch,
-                               Lanlavik.Porc.Core.Breeding.Batches.LookupBatchResultBlue.BatchView,
-                               System.Guid,
-                               Lanlavik.Porc.Core.Breeding.Batches.BatchResultParams,
-                               EntityViewBase<Lanlavik.Porc.Core.Breeding.Batches.BatchResultParams>>
-                .LookupEvents[BatchIdProperty].Initialize += this.LookupBatchResult_Initialize;
+        }
+
+        /// <summary>
+        /// Applies the batch lookup filter of the view that opens the lookup.
+        /// </summary>
+        private static void LookupBatchResultLookup_Initialize(object sender, Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<Lanlavik.Porc.Core.Breeding.Batches.BatchResultParams> e)
+        {
+            var view = sender as SowToFarrowParamsView;
+            if (view != null)
+                view.LookupBatchResult_Initialize(sender, e);
         }
 
         #endregion

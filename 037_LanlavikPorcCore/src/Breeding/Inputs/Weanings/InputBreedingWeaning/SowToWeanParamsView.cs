@@ -75,6 +75,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Weanings.InputBreedingWeaning
         {
             // DEFINITION OF LOOKUP FILTER
             LookupSowsGroupModule.LookupEvents[SowsGroupIdsProperty].Initialize += new EventHandler<InitializeLookupModuleEventArgs<SowsGroupParams>>(LookupSowsGroup_Initialize);
+            LookupBatchResultModule.LookupEvents[BatchIdProperty].Initialize += new EventHandler<InitializeLookupModuleEventArgs<BatchResultParams>>(LookupBatchResultLookup_Initialize);
 
             // LookupProperties settings
             LactationDurationMinProperty.FormatText = "##0";
@@ -86,17 +87,17 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Weanings.InputBreedingWeaning
         /// </summary>
         public SowToWeanParamsView() : base()
         {
-            // DEFINITION OF LOOKUP FILTER
-            if (lookupBatchResultHandler != null)
-                LookupBatchResultModule.LookupEvents[BatchIdProperty].Initialize -= lookupBatchResultHandler;
-            lookupBatchResultHandler = new EventHandler<InitializeLookupModuleEventArgs<BatchResultParams>>(LookupBatchResult_Initialize);
-            LookupBatchResultModule.LookupEvents[BatchIdProperty].Initialize += lookupBatchResultHandler;
         }
 
         /// <summary>
-        /// Lookup filter handler of the most recently created view.
+        /// Applies the batch lookup filter of the view that opens the lookup.
         /// </summary>
-        private static EventHandler<InitializeLookupModuleEventArgs<BatchResultParams>> lookupBatchResultHandler;
+        static void LookupBatchResultLookup_Initialize(object sender, InitializeLookupModuleEventArgs<BatchResultParams> e)
+        {
+            var view = sender as SowToWeanParamsView;
+            if (view != null)
+                view.LookupBatchResult_Initialize(sender, e);
+        }
         
         /// <summary>
         /// Lookup filter definition.
