@@ -48,13 +48,32 @@ namespace Lanlavik.Porc.Core.Breeding.SowsGroups {
         public InputAddStaticSowsGroupModule() {
         }
 
+        static InputAddStaticSowsGroupModule() {
+            // The code and name descriptors are static, so their handlers are attached once, here,
+            // and each change is checked by the add module that holds the edited group.
+            SowsGroupView.CodeProperty.Changing += new EventHandler<UpdatablePropertyChangingEventArgs<SowsGroup, SowsGroupView, string>>(OnCodeProperty_Changing);
+            SowsGroupView.NameProperty.Changing += new EventHandler<UpdatablePropertyChangingEventArgs<SowsGroup, SowsGroupView, string>>(OnNameProperty_Changing);
+        }
+
         public InputAddStaticSowsGroupModule(params UIModuleOption[] moduleOptions)
             : base(moduleOptions) {
-            // Handlers are attached only by this constructor; the parameterless one leaves code
-            // and name unchecked and save does nothing.
-            SowsGroupView.CodeProperty.Changing += new EventHandler<UpdatablePropertyChangingEventArgs<SowsGroup, SowsGroupView, string>>(CodeProperty_Changing);
-            SowsGroupView.NameProperty.Changing += new EventHandler<UpdatablePropertyChangingEventArgs<SowsGroup, SowsGroupView, string>>(NameProperty_Changing);
+            // The save handler is attached only by this constructor; with the parameterless one
+            // save does nothing.
             Manager.SaveExecuted += new EventHandler<ExecutedEventArgs>(Manager_SaveExecuted);
+        }
+
+        private static void OnCodeProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<SowsGroup, SowsGroupView, string> e) {
+            var module = e.EntityView.Module as InputAddStaticSowsGroupModule;
+            if (module != null) {
+                module.CodeProperty_Changing(sender, e);
+            }
+        }
+
+        private static void OnNameProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<SowsGroup, SowsGroupView, string> e) {
+            var module = e.EntityView.Module as InputAddStaticSowsGroupModule;
+            if (module != null) {
+                module.NameProperty_Changing(sender, e);
+            }
         }
 
         /// <summary>
@@ -63,6 +82,9 @@ namespace Lanlavik.Porc.Core.Breeding.SowsGroups {
         /// <param name="sender">The sender.</param>
         /// <param name="e">The <see cref="Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangingEventArgs{Lanlavik.Porc.Core.Breeding.SowsGroup, Lanlavik.Porc.Core.Breeding.SowsGroups.InputSowsGroup.SowsGroupView, System.String}"/> instance containing the event data.</param>
         private void CodeProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<SowsGroup, SowsGroupView, string> e) {
+            if (!ReferenceEquals(e.EntityView, CurrentItem)) {
+                return;
+            }
             var br = this.InstanceFor<SowsGroupDataProvider>(SowsGroupDataProvider.Description).LoadSowsGroups(this.ProductionUnitId.Value);
             if (br.IsSuccess && br.Value != null) {
                 // The proposed code is checked together with the current name, because the rule
@@ -80,6 +102,9 @@ namespace Lanlavik.Porc.Core.Breeding.SowsGroups {
         /// <param name="sender">The sender.</param>
         /// <param name="e">The <see cref="Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangingEventArgs{Lanlavik.Porc.Core.Breeding.SowsGroup, Lanlavik.Porc.Core.Breeding.SowsGroups.InputSowsGroup.SowsGroupView, System.String}"/> instance containing the event data.</param>
         private void NameProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<SowsGroup, SowsGroupView, string> e) {
+            if (!ReferenceEquals(e.EntityView, CurrentItem)) {
+                return;
+            }
             var br = this.InstanceFor<SowsGroupDataProvider>(SowsGroupDataProvider.Description).LoadSowsGroups(this.ProductionUnitId.Value);
             if (br.IsSuccess && br.Value != null) {
                 // Mirrors the code check: the proposed name is paired with the current code.
