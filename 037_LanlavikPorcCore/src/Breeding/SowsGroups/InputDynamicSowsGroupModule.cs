@@ -33,7 +33,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowsGroups
 			BusinessResult br = new BusinessResult();
 
 			// Remise a zéro des resultats
-			e.EntityView.CurrentItems.CurrentItem.Criteria = "toto";
+			e.EntityView.CurrentItems.CurrentItem.Criteria = null;
 
             // The collection is copied into a new list first, because removing from it while
             // enumerating it directly would break the enumeration.
@@ -88,24 +88,31 @@ namespace Lanlavik.Porc.Core.Breeding.SowsGroups
 		/// </summary>
 		public InputDynamicSowsGroupModule() : base(new UIModuleOption[] { UIListModuleOptions.ItemSaveMode })
         {
+        }
+
+		static InputDynamicSowsGroupModule()
+        {
             #region Abonnement aux propriétés
 			
-            // The handlers are attached to static properties of SowsGroupView, so they are added
-            // again for every module instance that is created.
-            SowsGroupView.CodeProperty.Changing += new EventHandler<UpdatablePropertyChangingEventArgs<SowsGroup, Lanlavik.Porc.Core.Breeding.SowsGroups.InputSowsGroup.SowsGroupView, string>>(CodeProperty_Changing);
-            SowsGroupView.NameProperty.Changing += new EventHandler<UpdatablePropertyChangingEventArgs<SowsGroup, Lanlavik.Porc.Core.Breeding.SowsGroups.InputSowsGroup.SowsGroupView, string>>(NameProperty_Changing);
+            // The handlers are attached once to the static properties of SowsGroupView; each
+            // forwards to the dynamic group module that holds the view.
+            SowsGroupView.CodeProperty.Changing += new EventHandler<UpdatablePropertyChangingEventArgs<SowsGroup, Lanlavik.Porc.Core.Breeding.SowsGroups.InputSowsGroup.SowsGroupView, string>>(OnCodeProperty_Changing);
+            SowsGroupView.NameProperty.Changing += new EventHandler<UpdatablePropertyChangingEventArgs<SowsGroup, Lanlavik.Porc.Core.Breeding.SowsGroups.InputSowsGroup.SowsGroupView, string>>(OnNameProperty_Changing);
             #endregion
 
             #region Initialisation par défaut
 			
 	        // New groups created in this screen are always of the dynamic type.
-	        SowsGroupView.SowsGroupViewInstance.SetDefaultValues += this.SowsGroupViewInstance_SetDefaultValues;
+	        SowsGroupView.SowsGroupViewInstance.SetDefaultValues += SowsGroupViewInstance_SetDefaultValues;
             #endregion
         }
 
-        void SowsGroupViewInstance_SetDefaultValues(object sender, EntityInstancePropertySetDefaultValuesEventArgs<SowsGroup, SowsGroupView> e)
+        static void SowsGroupViewInstance_SetDefaultValues(object sender, EntityInstancePropertySetDefaultValuesEventArgs<SowsGroup, SowsGroupView> e)
         {
-            e.NewEntity.SowsGroupType = SowsGroupType.Dynamic;
+            if (e.EntityView.Module is InputDynamicSowsGroupModule)
+            {
+                e.NewEntity.SowsGroupType = SowsGroupType.Dynamic;
+            }
         }
        	#endregion
 
@@ -143,7 +150,8 @@ namespace Lanlavik.Porc.Core.Breeding.SowsGroups
                 brResult.Value = entities.Where(entity => br.Value.Contains(entity.Id)).ToList();
             }
 
-            // Errors from the delete call are not merged into this result.
+            // Errors from the delete call are merged into this result.
+            brResult.Merge(br);
             return brResult;
         }
 
@@ -157,6 +165,24 @@ namespace Lanlavik.Porc.Core.Breeding.SowsGroups
         #endregion
 
         #region Property changing
+        private static void OnCodeProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<SowsGroup, SowsGroupView, string> e)
+        {
+            var module = e.EntityView.Module as InputDynamicSowsGroupModule;
+            if (module != null)
+            {
+                module.CodeProperty_Changing(sender, e);
+            }
+        }
+
+        private static void OnNameProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<SowsGroup, SowsGroupView, string> e)
+        {
+            var module = e.EntityView.Module as InputDynamicSowsGroupModule;
+            if (module != null)
+            {
+                module.NameProperty_Changing(sender, e);
+            }
+        }
+
         private void CodeProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<SowsGroup, SowsGroupView, string> e)
         {
             // Groups of every type are loaded, so a code must be unique across static and dynamic
