@@ -274,16 +274,29 @@ namespace Lanlavik.Porc.Core.Breeding.SowsGroups
             : base(POModuleOptions.EnableNavigation,
                    UIListModuleOptions.ItemSaveMode)
         {
-            // These handlers are attached to static view properties, so they are registered each
-            // time a module instance is constructed.
-            SowsGroupView.CodeProperty.Changing += this.CodeProperty_Changing;
-            SowsGroupView.NameProperty.Changing += this.NameProperty_Changing;
-            SowsGroupView.SowsGroupViewInstance.SetDefaultValues += this.SowsGroupViewInstance_SetDefaultValues;
-            CurrentItemsProperty.CurrentItemChange += this.CurrentItemsProperty_CurrentItemChange;
+        }
+
+        static InputStaticSowsGroupModule()
+        {
+            // These handlers are attached once to static properties; each forwards to the static
+            // group module that holds the view or list.
+            SowsGroupView.CodeProperty.Changing += OnCodeProperty_Changing;
+            SowsGroupView.NameProperty.Changing += OnNameProperty_Changing;
+            SowsGroupView.SowsGroupViewInstance.SetDefaultValues += SowsGroupViewInstance_SetDefaultValues;
+            CurrentItemsProperty.CurrentItemChange += OnCurrentItemsProperty_CurrentItemChange;
         }
 
         #endregion Constructors
         #region Overrides
+        private static void OnCurrentItemsProperty_CurrentItemChange(object sender, CurrentItemChangeEventArgs<SowsGroupView> e)
+        {
+            var module = e.ListView.Module as InputStaticSowsGroupModule;
+            if (module != null)
+            {
+                module.CurrentItemsProperty_CurrentItemChange(sender, e);
+            }
+        }
+
         private void CurrentItemsProperty_CurrentItemChange(object sender, CurrentItemChangeEventArgs<SowsGroupView> e)
         {
             if (e.NewCurrentItem != null)
@@ -309,11 +322,14 @@ namespace Lanlavik.Porc.Core.Breeding.SowsGroups
             }
         }
 
-        private void SowsGroupViewInstance_SetDefaultValues(object sender, EntityInstancePropertySetDefaultValuesEventArgs<SowsGroup, SowsGroupView> e)
+        private static void SowsGroupViewInstance_SetDefaultValues(object sender, EntityInstancePropertySetDefaultValuesEventArgs<SowsGroup, SowsGroupView> e)
         {
             // New groups are always manual. This matches the filter in Load, so a created group
             // stays in the list after a reload.
-            e.NewEntity.SowsGroupType = SowsGroupType.Manual;
+            if (e.EntityView.Module is InputStaticSowsGroupModule)
+            {
+                e.NewEntity.SowsGroupType = SowsGroupType.Manual;
+            }
         }
 
         /// <summary>
@@ -364,6 +380,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowsGroups
             // Only the entities whose ids the provider reports as deleted are returned. On
             // failure, or when nothing was deleted, Value is left unset.
             BusinessResult<List<Guid>> br = this.InstanceFor<SowsGroupDataProvider>(SowsGroupDataProvider.Description).DeleteSowsGroups(ids);
+            businessResult.Merge(br);
             if (br.IsSuccess && !br.Value.IsNullOrEmpty())
             {
                 businessResult.Value = entities.Where(entity => br.Value.Contains(entity.Id)).ToList();
@@ -392,6 +409,24 @@ namespace Lanlavik.Porc.Core.Breeding.SowsGroups
         #endregion Overrides
 
         #region Private Methods
+
+        private static void OnCodeProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<SowsGroup, SowsGroupView, string> e)
+        {
+            var module = e.EntityView.Module as InputStaticSowsGroupModule;
+            if (module != null)
+            {
+                module.CodeProperty_Changing(sender, e);
+            }
+        }
+
+        private static void OnNameProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<SowsGroup, SowsGroupView, string> e)
+        {
+            var module = e.EntityView.Module as InputStaticSowsGroupModule;
+            if (module != null)
+            {
+                module.NameProperty_Changing(sender, e);
+            }
+        }
 
         private void CodeProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<SowsGroup, SowsGroupView, string> e)
         {
