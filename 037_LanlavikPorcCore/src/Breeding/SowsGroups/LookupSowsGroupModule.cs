@@ -32,16 +32,11 @@ namespace Lanlavik.Porc.Core.Breeding.SowsGroups
 		/// <returns>Objet recherché null si non trouvé</returns>
 		protected override SowsGroup KeyToEntity(Guid key)
 		{
-			// The production unit of the current navigation context is the default; it must have a
-			// value or .Value throws.
-			Guid productionUnitId = this.InstanceFor<NavigationDataProvider>(NavigationDataProvider.Description).CurrentNavigationContext.ProductionUnitId.Value;
-
-			// A production unit set in the lookup parameters takes precedence over the navigation
-			// context.
-			if (!GuidHelper.IsNullOrEmpty(this.Params.Entity.ProductionUnitId))
-			{
-				productionUnitId = this.Params.Entity.ProductionUnitId.Value;
-			}
+			// The production unit of the current navigation context is the default; it is only read
+			// when the lookup parameters provide none, and then it must have a value or .Value throws.
+			Guid productionUnitId = !GuidHelper.IsNullOrEmpty(this.Params.Entity.ProductionUnitId)
+				? this.Params.Entity.ProductionUnitId.Value
+				: this.InstanceFor<NavigationDataProvider>(NavigationDataProvider.Description).CurrentNavigationContext.ProductionUnitId.Value;
 
 			// Failures in the result are reported through CheckBusinessResult before the value is
 			// returned.
@@ -59,13 +54,9 @@ namespace Lanlavik.Porc.Core.Breeding.SowsGroups
 		{
 			// Same production unit choice as in KeyToEntity, so the list and the key lookup read
 			// the same unit.
-			Guid productionUnitId =
-				this.InstanceFor<NavigationDataProvider>(NavigationDataProvider.Description).CurrentNavigationContext.ProductionUnitId.Value;
-
-			if (!GuidHelper.IsNullOrEmpty(this.Params.Entity.ProductionUnitId))
-			{
-				productionUnitId = this.Params.Entity.ProductionUnitId.Value;
-			}
+			Guid productionUnitId = !GuidHelper.IsNullOrEmpty(this.Params.Entity.ProductionUnitId)
+				? this.Params.Entity.ProductionUnitId.Value
+				: this.InstanceFor<NavigationDataProvider>(NavigationDataProvider.Description).CurrentNavigationContext.ProductionUnitId.Value;
            
 			// All group types are loaded here; the type filter is applied below, on the client.
 			BusinessResult<IList<SowsGroup>> br = this.InstanceFor<SowsGroupDataProvider>(SowsGroupDataProvider.Description).LoadSowsGroups(productionUnitId, null);
@@ -111,12 +102,9 @@ namespace Lanlavik.Porc.Core.Breeding.SowsGroups
 		{
 			// Stays null when the load fails or when neither a name nor a code matches the text.
 			SowsGroup result = null;
-			Guid productionUnitId = this.InstanceFor<NavigationDataProvider>(NavigationDataProvider.Description).CurrentNavigationContext.ProductionUnitId.Value;
-			
-			if (!GuidHelper.IsNullOrEmpty(this.Params.Entity.ProductionUnitId))
-			{
-				productionUnitId = this.Params.Entity.ProductionUnitId.Value;
-			}
+			Guid productionUnitId = !GuidHelper.IsNullOrEmpty(this.Params.Entity.ProductionUnitId)
+				? this.Params.Entity.ProductionUnitId.Value
+				: this.InstanceFor<NavigationDataProvider>(NavigationDataProvider.Description).CurrentNavigationContext.ProductionUnitId.Value;
 
 			BusinessResult<IList<SowsGroup>> br = this.InstanceFor<SowsGroupDataProvider>(SowsGroupDataProvider.Description).LoadSowsGroups(productionUnitId, null);
 			this.CheckBusinessResult(br);
