@@ -125,8 +125,9 @@ namespace Lanlavik.Porc.Core.Breeding.SowsGroups
             this.CurrentNavigationContext = navigationContext;
             // The ids are copied into the module's own list, so later changes to the caller's list
             // have no effect here.
+            var ids = new List<Guid>(selectedIds);
             this.SelectedBreedersId.Clear();
-            this.SelectedBreedersId.AddRange(selectedIds);
+            this.SelectedBreedersId.AddRange(ids);
 
             // Drops the previous list module so the new one starts with no leftover candidates or
             // selections.
