@@ -150,7 +150,6 @@ namespace Lanlavik.Porc.Core.Breeding.Utils.AdditionalNoChanges.UtilAdditionalNo
                 }
                 else
                 {
-                    e.EntityView.IsPresent = true;
                     e.EntityView.AdditionalNoSource = e.EntityView.SourceBreeder.AdditionalNo;
                 }
             }
@@ -252,14 +251,14 @@ namespace Lanlavik.Porc.Core.Breeding.Utils.AdditionalNoChanges.UtilAdditionalNo
                 BusinessResult<List<Country>> countriesResult = new BusinessResult<List<Country>>();
                 countriesResult = e.EntityView.Module.InstanceFor<LocationDataProvider>(LocationDataProvider.Description).GetCountries(null);
 
-                if (e.EntityView.CheckBusinessResult(countriesResult))
+                if (e.EntityView.SourceBreeder != null && e.EntityView.CheckBusinessResult(countriesResult))
                 {
                     // Empty by default. They stay empty when the breeder has no birth third, or
                     // when that third cannot be found.
                     string siteNumberBirth = "";
                     string countryCodeISO = "";
-                    // Reads SourceBreeder directly, so a breeder must already be selected through
-                    // the register number or the source number.
+                    // No check runs until a breeder is selected through the register number or
+                    // the source number; selecting one clears this number.
                     if (e.EntityView.SourceBreeder.BirthThirdId.HasValue)
                     {
                         Third thirdBirth = e.EntityView.Module.InstanceFor<ThirdDataProvider>(ThirdDataProvider.Description).KeyToEntity(e.EntityView.SourceBreeder.BirthThirdId.Value);
