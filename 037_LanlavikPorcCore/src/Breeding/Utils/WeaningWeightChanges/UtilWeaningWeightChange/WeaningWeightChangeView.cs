@@ -67,6 +67,7 @@ namespace Lanlavik.Porc.Core.Breeding.Utils.WeaningWeightChanges.UtilWeaningWeig
             POValuePropertyDescriptorHelper.SetInputProperty(WeanedWeightProperty, POPropertyType.PositiveDecimalTwoDecimalValue);
 
             LookupProductionUnitModule.LookupEvents[ProductionUnitIdProperty].Initialize += ProductionUnitIdsLookup_Initialize;
+            LookupBatchResultModule.LookupEvents[BatchIdsProperty].Initialize += BatchIdsLookup_Initialize;
             ProductionUnitIdProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<WeaningWeightChange, WeaningWeightChangeView, Guid>>(ProductionUnitIdProperty_Changed);
         }
 
@@ -92,7 +93,6 @@ namespace Lanlavik.Porc.Core.Breeding.Utils.WeaningWeightChanges.UtilWeaningWeig
         /// </summary>
         public WeaningWeightChangeView()
         {
-            LookupBatchResultModule.LookupEvents[BatchIdsProperty].Initialize += BatchIdsLookup_Initialize;
         }
 
         /// <summary>
@@ -113,16 +113,20 @@ namespace Lanlavik.Porc.Core.Breeding.Utils.WeaningWeightChanges.UtilWeaningWeig
         /// </summary>
         /// <param name="sender">Emmetteur de l'événement.</param>
         /// <param name="e">Garde les informations d'initialisation du module lookup.</param>
-        void BatchIdsLookup_Initialize(object sender, InitializeLookupModuleEventArgs<BatchResultParams> e)
+        private static void BatchIdsLookup_Initialize(object sender, InitializeLookupModuleEventArgs<BatchResultParams> e)
         {
-            e.Params.ProductionUnitId = ProductionUnitId;
+            // Le lookup est ouvert par la vue qui l'émet.
+            var view = sender as WeaningWeightChangeView;
+            if (view == null)
+                return;
+            e.Params.ProductionUnitId = view.ProductionUnitId;
             e.Params.Sort = true;
             e.Params.Used = true; 
             e.Params.ShowCoveredSow = true;
             e.Params.ShowFarrowingSow = true;
             e.Params.ShowWeanedSow = true;
             e.Params.WeanedUsed = true;
-            e.Params.BatchesManagementMode = BreedingPreferenceContext.DefaultContext.GetPreferenceBatchesManagement(ProductionUnitId).BatchesManagementMode;
+            e.Params.BatchesManagementMode = BreedingPreferenceContext.DefaultContext.GetPreferenceBatchesManagement(view.ProductionUnitId).BatchesManagementMode;
         }
 
         #endregion
