@@ -42,12 +42,12 @@ namespace  Lanlavik.Porc.Core.Breeding.WorkSheets.BatchSows.ResultWorkSheetBreed
         static FilterWorkSheetBreedingBatchSowView()
         {
             ProductionUnitIdProperty.Changed += ProductionUnitIdProperty_Changed;
+            LookupBatchResultModule.LookupEvents[BatchIdProperty].Initialize += BatchLookup_Initialize;
+            FilterWorkSheetBreedingBatchSowViewInstance.Validating += FilterWorkSheetBreedingBatchSowViewInstance_Validating;
         }
 
         public FilterWorkSheetBreedingBatchSowView()
         {
-            LookupBatchResultModule.LookupEvents[BatchIdProperty].Initialize += BatchLookup_Initialize;
-            FilterWorkSheetBreedingBatchSowViewInstance.Validating += FilterWorkSheetBreedingBatchSowViewInstance_Validating;
         }
 
         #endregion
@@ -72,21 +72,25 @@ namespace  Lanlavik.Porc.Core.Breeding.WorkSheets.BatchSows.ResultWorkSheetBreed
 
         #region Eventhandlers
 
-        private void BatchLookup_Initialize(object sender, InitializeLookupModuleEventArgs<Lanlavik.Porc.Core.Breeding.Batches.BatchResultParams> e)
+        private static void BatchLookup_Initialize(object sender, InitializeLookupModuleEventArgs<Lanlavik.Porc.Core.Breeding.Batches.BatchResultParams> e)
         {
-            e.Params.ProductionUnitId = ProductionUnitId;
+            // The lookup is raised by the view that opens it.
+            var view = sender as FilterWorkSheetBreedingBatchSowView;
+            if (view == null)
+                return;
+            e.Params.ProductionUnitId = view.ProductionUnitId;
             e.Params.Sort = true;
             e.Params.ShowCoveredSow = true;
             e.Params.ShowFarrowingSow= true;
             e.Params.ShowWeanedSow=true;
             e.Params.OnlyLastBatches = true;
-            e.Params.BatchesManagementMode = BreedingPreferenceContext.DefaultContext.GetPreferenceBatchesManagement(ProductionUnitId).BatchesManagementMode;
+            e.Params.BatchesManagementMode = BreedingPreferenceContext.DefaultContext.GetPreferenceBatchesManagement(view.ProductionUnitId).BatchesManagementMode;
         }
 
-        private void FilterWorkSheetBreedingBatchSowViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<FilterWorkSheetBreedingBatchSow, FilterWorkSheetBreedingBatchSowView> e)
+        private static void FilterWorkSheetBreedingBatchSowViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<FilterWorkSheetBreedingBatchSow, FilterWorkSheetBreedingBatchSowView> e)
         {
             var result = WorkSheetBreedingBatchSowRule.Check(e.EntityView.UpdatingEntity);
-            CheckBusinessResult(result);
+            e.EntityView.CheckBusinessResult(result);
         }
 
         private static void ProductionUnitIdProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterWorkSheetBreedingBatchSow, FilterWorkSheetBreedingBatchSowView, Guid> e)
