@@ -124,9 +124,9 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Coverings
         {
             get
             {
-                // ProductionUnitId.Value is read without a null check here. When IsAdvancedMode is
+                // ProductionUnitId.Value is read only once the id has a value. When IsAdvancedMode is
                 // false, the && short-circuits and Value is never evaluated.
-                return this.IsAdvancedMode && BreedingPreferenceContext.GetPreferenceInputProductionUnit(this.NavigationManager.ProductionUnitId.Value).IsInputHeatManaging;
+                return this.IsAdvancedMode && this.NavigationManager.ProductionUnitId.HasValue && BreedingPreferenceContext.GetPreferenceInputProductionUnit(this.NavigationManager.ProductionUnitId.Value).IsInputHeatManaging;
             }
         }
 
@@ -140,7 +140,7 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Coverings
         {
             get
             {
-                return this.IsAdvancedMode && !BreedingPreferenceContext.GetPreferenceInputProductionUnit(this.NavigationManager.ProductionUnitId.Value).IsInputHeatManaging;
+                return this.IsAdvancedMode && this.NavigationManager.ProductionUnitId.HasValue && !BreedingPreferenceContext.GetPreferenceInputProductionUnit(this.NavigationManager.ProductionUnitId.Value).IsInputHeatManaging;
             }
         }
         #endregion
