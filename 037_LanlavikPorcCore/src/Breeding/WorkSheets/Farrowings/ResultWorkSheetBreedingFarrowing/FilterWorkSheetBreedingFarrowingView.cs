@@ -182,38 +182,43 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Farrowings.ResultWorkSheetBreed
         #region CONSTRUCTOR
 
         /// <summary>
-        /// Wires the mutually exclusive selection modes, the DateFrom check, the late-sow option,
-        /// numeric input limits and the validation of the whole filter.
+        /// Wires the mutually exclusive selection modes, the DateFrom check, the late-sow option
+        /// and the validation of the whole filter, once for every view.
         /// </summary>
-        public FilterWorkSheetBreedingFarrowingView()
+        static FilterWorkSheetBreedingFarrowingView()
         {
-            // The handlers are attached to static property descriptors, so each new view adds
-            // another subscription to the same shared events. Each handler works on e.EntityView
-            // rather than on this, which keeps the outcome tied to the instance being changed.
+            // The handlers are attached once to the static property descriptors. Each handler works
+            // on e.EntityView, which keeps the outcome tied to the instance being changed.
             IsBatchSelectedProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<FilterWorkSheetBreedingFarrowing, FilterWorkSheetBreedingFarrowingView, bool?>>(IsBatchSelectedProperty_Changed);
             IsWeekSelectedProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<FilterWorkSheetBreedingFarrowing, FilterWorkSheetBreedingFarrowingView, bool?>>(IsWeekSelectedProperty_Changed);
             IsPeriodSelectedProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<FilterWorkSheetBreedingFarrowing, FilterWorkSheetBreedingFarrowingView, bool?>>(IsPeriodSelectedProperty_Changed);
             DateFromProperty.Changing += new EventHandler<UpdatablePropertyChangingEventArgs<FilterWorkSheetBreedingFarrowing, FilterWorkSheetBreedingFarrowingView, DateTime?>>(DateFromProperty_Changing);
             ExcludedDelayProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<FilterWorkSheetBreedingFarrowing, FilterWorkSheetBreedingFarrowingView, bool?>>(ExcludedDelayProperty_Changed);
-            
-            // numeric entries
-            CoveringFarrowingValueFromProperty.SetInputProperty(Common.POPropertyType.PositiveThreeDigitsIntegerValue);
-            // Input limits: free lines take at most two positive digits, the covering value and
-            // delay at most three.
-            FreeLineNumberProperty.SetInputProperty(Common.POPropertyType.PositiveTwoDigitsIntegerValue);
-            DelayExceedingToProperty.SetInputProperty(Common.POPropertyType.PositiveThreeDigitsIntegerValue);
 
             // Whole-entity check run on validation: the business rule receives the entity being
             // updated, so the combined settings are checked, not single fields.
             FilterWorkSheetBreedingFarrowingViewInstance.Validating += new EventHandler<EntityInstancePropertyValidatingEventArgs<FilterWorkSheetBreedingFarrowing, FilterWorkSheetBreedingFarrowingView>>(FilterWorkSheetBreedingFarrowingViewInstance_Validating);
         }
 
-        void FilterWorkSheetBreedingFarrowingViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<FilterWorkSheetBreedingFarrowing, FilterWorkSheetBreedingFarrowingView> e)
+        /// <summary>
+        /// Sets the numeric input limits.
+        /// </summary>
+        public FilterWorkSheetBreedingFarrowingView()
         {
-            CheckBusinessResult(WorkSheetBreedingFarrowingRule.Check(e.EntityView.UpdatingEntity));
+            // numeric entries
+            CoveringFarrowingValueFromProperty.SetInputProperty(Common.POPropertyType.PositiveThreeDigitsIntegerValue);
+            // Input limits: free lines take at most two positive digits, the covering value and
+            // delay at most three.
+            FreeLineNumberProperty.SetInputProperty(Common.POPropertyType.PositiveTwoDigitsIntegerValue);
+            DelayExceedingToProperty.SetInputProperty(Common.POPropertyType.PositiveThreeDigitsIntegerValue);
+        }
+
+        static void FilterWorkSheetBreedingFarrowingViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<FilterWorkSheetBreedingFarrowing, FilterWorkSheetBreedingFarrowingView> e)
+        {
+            e.EntityView.CheckBusinessResult(WorkSheetBreedingFarrowingRule.Check(e.EntityView.UpdatingEntity));
         }
         
-        void IsBatchSelectedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterWorkSheetBreedingFarrowing, FilterWorkSheetBreedingFarrowingView, bool?> e)
+        static void IsBatchSelectedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterWorkSheetBreedingFarrowing, FilterWorkSheetBreedingFarrowingView, bool?> e)
         {
             // Batch, week and period are mutually exclusive: turning one on sets the other two
             // flags to false and clears their data. A null flag counts as false through
@@ -245,7 +250,7 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Farrowings.ResultWorkSheetBreed
                 e.EntityView.BatchIds.Clear();
         }
 
-        void IsWeekSelectedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterWorkSheetBreedingFarrowing, FilterWorkSheetBreedingFarrowingView, bool?> e)
+        static void IsWeekSelectedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterWorkSheetBreedingFarrowing, FilterWorkSheetBreedingFarrowingView, bool?> e)
         {
             // Same exclusion rule as for batches: choosing weeks drops the batch and period
             // selections and their values; unchecking clears only WeekIds.
@@ -275,7 +280,7 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Farrowings.ResultWorkSheetBreed
                 e.EntityView.WeekIds.Clear();
         }
 
-        void IsPeriodSelectedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterWorkSheetBreedingFarrowing, FilterWorkSheetBreedingFarrowingView, bool?> e)
+        static void IsPeriodSelectedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterWorkSheetBreedingFarrowing, FilterWorkSheetBreedingFarrowingView, bool?> e)
         {
             // Choosing the period drops batch and week data and fills in a default one-week range;
             // unchecking clears the dates and CoveringFarrowingValueFrom.
@@ -312,7 +317,7 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Farrowings.ResultWorkSheetBreed
             }
         }
 
-        void DateFromProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<FilterWorkSheetBreedingFarrowing, FilterWorkSheetBreedingFarrowingView, DateTime?> e)
+        static void DateFromProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<FilterWorkSheetBreedingFarrowing, FilterWorkSheetBreedingFarrowingView, DateTime?> e)
         {
             // Runs before DateFrom is stored, so a proposed date is checked against the current
             // date at the moment of entry. This also runs for the DateTime.Today value that the
@@ -325,7 +330,7 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Farrowings.ResultWorkSheetBreed
         /// in the piglets to be born; when false or null it becomes null, meaning no time limit on
         /// lateness.
         /// </summary>
-        void ExcludedDelayProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterWorkSheetBreedingFarrowing, FilterWorkSheetBreedingFarrowingView, bool?> e)
+        static void ExcludedDelayProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterWorkSheetBreedingFarrowing, FilterWorkSheetBreedingFarrowingView, bool?> e)
         {
             // On exclut ou non les truies en retard du calcul du nombre de porcelets à naitre
             if (e.CurrentValue.GetValueOrDefault())
