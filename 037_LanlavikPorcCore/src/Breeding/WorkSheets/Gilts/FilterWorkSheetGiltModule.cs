@@ -49,8 +49,10 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Gilts
         {
             get
             {
-                // Unlike the gilt rule, this reads ProductionUnitId.Value with no empty check, so
-                // it needs a unit to be selected before the binding is evaluated.
+                // Like the gilt rule, no unit selected means the column stays hidden.
+                if (GuidHelper.IsNullOrEmpty(NavigationManager.ProductionUnitId))
+                    return RightType.Hidden;
+
                 if (!BreedingPreferenceContext.GetPreferenceInputProductionUnit(NavigationManager.ProductionUnitId.Value).IsInputSowGroup)
                     return RightType.Hidden;
 
@@ -67,7 +69,10 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Gilts
         {
             get
             {
-                // Same precondition as the groups rule: ProductionUnitId must have a value here.
+                // Same rule as the groups column: no unit selected means the column stays hidden.
+                if (GuidHelper.IsNullOrEmpty(NavigationManager.ProductionUnitId))
+                    return RightType.Hidden;
+
                 if (!BreedingPreferenceContext.GetPreferenceInputProductionUnit(NavigationManager.ProductionUnitId.Value).IsInputLocalization)
                     return RightType.Hidden;
 
