@@ -13,15 +13,22 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Gilts.ResultWorkSheetGilt
     public class FilterWorkSheetGiltView : EntityViewBase<FilterWorkSheetGilt>
     {
         /// <summary>
+        /// Constructeur statique.
+        /// </summary>
+        static FilterWorkSheetGiltView()
+        {
+            // abonnement aux évènements issus élèments de définition de la vue.
+            DateFromProperty.Changing += new EventHandler<UpdatablePropertyChangingEventArgs<FilterWorkSheetGilt, FilterWorkSheetGiltView, System.DateTime?>>(DateFromProperty_Changing);
+
+            FilterWorkSheetGiltViewInstance.Validating += FilterWorkSheetGiltViewInstance_Validating;
+        }
+
+        /// <summary>
         /// Constructeur.
         /// </summary>
         public FilterWorkSheetGiltView() : base()
         {
-            // abonnement aux évènements issus élèments de définition de la vue.
-            DateFromProperty.Changing += new EventHandler<UpdatablePropertyChangingEventArgs<FilterWorkSheetGilt, FilterWorkSheetGiltView, System.DateTime?>>(DateFromProperty_Changing);
             FreeLineNumberProperty.SetInputProperty(POPropertyType.PositiveTwoDigitsIntegerValue);
-
-            FilterWorkSheetGiltViewInstance.Validating += FilterWorkSheetGiltViewInstance_Validating;
         }
 
         /// <summary>
@@ -29,14 +36,14 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Gilts.ResultWorkSheetGilt
         /// </summary>
         /// <param name="sender">émetteur de l'évènement</param>
         /// <param name="e">paramètres de l'évènement</param>
-        private void DateFromProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<FilterWorkSheetGilt, FilterWorkSheetGiltView, System.DateTime?> e)
+        private static void DateFromProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<FilterWorkSheetGilt, FilterWorkSheetGiltView, System.DateTime?> e)
         {
             e.EntityView.CheckBusinessResult(Common.CheckRule.IsLowerThanToday(e.ProposedValue, DateTime.Today));
         }
 
-        private void FilterWorkSheetGiltViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<FilterWorkSheetGilt, FilterWorkSheetGiltView> e)
+        private static void FilterWorkSheetGiltViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<FilterWorkSheetGilt, FilterWorkSheetGiltView> e)
         {
-            CheckBusinessResult(WorkSheetGiltRule.Check(e.EntityView.UpdatingEntity, DateTime.Today));
+            e.EntityView.CheckBusinessResult(WorkSheetGiltRule.Check(e.EntityView.UpdatingEntity, DateTime.Today));
         }
 
         #region Generated Properties
