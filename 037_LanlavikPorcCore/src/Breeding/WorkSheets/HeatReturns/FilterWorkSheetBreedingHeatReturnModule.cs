@@ -68,8 +68,8 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.HeatReturns
         }
 
         /// <summary>
-        /// ProductionUnitId.Value is read without a null check, so this throws while no production
-        /// unit is chosen.
+        /// Sow groups are offered only when a production unit is chosen and it accepts sow group
+        /// input.
         /// </summary>
         [DependOn("BreedingPreferenceContextChanged")]
         [DependOn("ProductionUnitChanged")]
@@ -77,7 +77,7 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.HeatReturns
         {
             get
             {
-                if (!this.BreedingPreferenceContext.GetPreferenceInputProductionUnit(this.NavigationManager.ProductionUnitId.Value).IsInputSowGroup)
+                if (GuidHelper.IsNullOrEmpty(this.NavigationManager.ProductionUnitId) || !this.BreedingPreferenceContext.GetPreferenceInputProductionUnit(this.NavigationManager.ProductionUnitId.Value).IsInputSowGroup)
                 {
                     return RightType.None;
                 }
@@ -86,8 +86,7 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.HeatReturns
         }
 
         /// <summary>
-        /// Like SowsGroupIdsRightType, this reads ProductionUnitId.Value directly and needs a unit
-        /// to be chosen.
+        /// Like SowsGroupIdsRightType, this is None while no production unit is chosen.
         /// </summary>
         [DependOn("BreedingPreferenceContextChanged")]
         [DependOn("ProductionUnitChanged")]
@@ -95,7 +94,7 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.HeatReturns
         {
             get
             {
-                if (!this.BreedingPreferenceContext.GetPreferenceInputProductionUnit(this.NavigationManager.ProductionUnitId.Value).IsInputLocalization)
+                if (GuidHelper.IsNullOrEmpty(this.NavigationManager.ProductionUnitId) || !this.BreedingPreferenceContext.GetPreferenceInputProductionUnit(this.NavigationManager.ProductionUnitId.Value).IsInputLocalization)
                 {
                     return RightType.None;
                 }
