@@ -32,7 +32,7 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.HeatReturns.ResultWorkSheetBree
         /// <summary>
         /// Constructeur
         /// </summary>
-        public FilterWorkSheetBreedingHeatReturnView()
+        static FilterWorkSheetBreedingHeatReturnView()
         {
             // Propriété entité
             FilterWorkSheetBreedingHeatReturnViewInstance.Validating += new EventHandler<EntityInstancePropertyValidatingEventArgs<FilterWorkSheetBreedingHeatReturn, FilterWorkSheetBreedingHeatReturnView>>(FilterWorkSheetBreedingHeatReturnViewInstance_Validating);
@@ -44,6 +44,10 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.HeatReturns.ResultWorkSheetBree
             IsPeriodSelectedProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<FilterWorkSheetBreedingHeatReturn, FilterWorkSheetBreedingHeatReturnView, bool?>>(IsPeriodSelectedProperty_Changed);
             DateFromProperty.Changing += new EventHandler<UpdatablePropertyChangingEventArgs<FilterWorkSheetBreedingHeatReturn, FilterWorkSheetBreedingHeatReturnView, DateTime?>>(DateFromProperty_Changing);
             ExcludedDelayProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<FilterWorkSheetBreedingHeatReturn, FilterWorkSheetBreedingHeatReturnView, bool?>>(ExcludedDelayProperty_Changed);
+        }
+
+        public FilterWorkSheetBreedingHeatReturnView()
+        {
             // These input types limit what can be typed into the numeric fields. The covering
             // range and the delay share one input type, and the free line number uses a narrower
             // one. They are set in the constructor so each view applies them before any input.
@@ -164,14 +168,14 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.HeatReturns.ResultWorkSheetBree
         /// </summary>
         /// <param name="sender">Object</param>
         /// <param name="e">Arguments</param>
-        private void FilterWorkSheetBreedingHeatReturnViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<FilterWorkSheetBreedingHeatReturn, FilterWorkSheetBreedingHeatReturnView> e)
+        private static void FilterWorkSheetBreedingHeatReturnViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<FilterWorkSheetBreedingHeatReturn, FilterWorkSheetBreedingHeatReturnView> e)
         {
             // This checks UpdatingEntity, the pending edit, so the rules see the values about to
             // be committed. They do not see the last saved state.
-            CheckBusinessResult(WorkSheetBreedingHeatReturnRule.Check(e.EntityView.UpdatingEntity));
+            e.EntityView.CheckBusinessResult(WorkSheetBreedingHeatReturnRule.Check(e.EntityView.UpdatingEntity));
         }
 
-        private void IsBatchSelectedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterWorkSheetBreedingHeatReturn, FilterWorkSheetBreedingHeatReturnView, bool?> e)
+        private static void IsBatchSelectedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterWorkSheetBreedingHeatReturn, FilterWorkSheetBreedingHeatReturnView, bool?> e)
         {
             // A null flag counts as false through GetValueOrDefault, so clearing the checkbox to
             // null takes the else branch.
@@ -200,7 +204,7 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.HeatReturns.ResultWorkSheetBree
             }
         }
 
-        private void IsWeekSelectedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterWorkSheetBreedingHeatReturn, FilterWorkSheetBreedingHeatReturnView, bool?> e)
+        private static void IsWeekSelectedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterWorkSheetBreedingHeatReturn, FilterWorkSheetBreedingHeatReturnView, bool?> e)
         {
             if (e.CurrentValue.GetValueOrDefault())
             {
@@ -221,7 +225,7 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.HeatReturns.ResultWorkSheetBree
             }
         }
 
-        private void IsPeriodSelectedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterWorkSheetBreedingHeatReturn, FilterWorkSheetBreedingHeatReturnView, bool?> e)
+        private static void IsPeriodSelectedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterWorkSheetBreedingHeatReturn, FilterWorkSheetBreedingHeatReturnView, bool?> e)
         {
             if (e.CurrentValue.GetValueOrDefault())
             {
@@ -255,13 +259,13 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.HeatReturns.ResultWorkSheetBree
         /// whole-filter validation. Only DateFrom is checked here. DateTo and the other fields rely
         /// on the entity-level rules.
         /// </summary>
-        private void DateFromProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<FilterWorkSheetBreedingHeatReturn, FilterWorkSheetBreedingHeatReturnView, DateTime?> e)
+        private static void DateFromProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<FilterWorkSheetBreedingHeatReturn, FilterWorkSheetBreedingHeatReturnView, DateTime?> e)
         {
             // Today is read at the time of each change, so the limit moves with the calendar date.
             e.EntityView.CheckBusinessResult(CheckRule.IsLowerThanToday(e.ProposedValue, DateTime.Today));
         }
 
-        private void ExcludedDelayProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterWorkSheetBreedingHeatReturn, FilterWorkSheetBreedingHeatReturnView, bool?> e)
+        private static void ExcludedDelayProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterWorkSheetBreedingHeatReturn, FilterWorkSheetBreedingHeatReturnView, bool?> e)
         {
             // Turning on the excluded delay gives DelayExceedingTo a starting value of 0 for the
             // user to edit.
