@@ -66,9 +66,8 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Outputs
         {
             get
             {
-                // This reads ProductionUnitId.Value directly, unlike the batch right, so it
-                // depends on a production unit being set.
-                if (!GuidHelper.IsNullOrEmpty(this.NavigationManager.ProductionUnitId.Value) && IsAdvancedMode)
+                // Like the batch right, this stays hidden when no production unit is set.
+                if (!GuidHelper.IsNullOrEmpty(this.NavigationManager.ProductionUnitId) && IsAdvancedMode)
                 {
                     if (BreedingPreferenceContext.GetPreferenceInputProductionUnit(this.NavigationManager.ProductionUnitId.Value).IsInputSowGroup)
                     {
@@ -89,7 +88,7 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Outputs
             {
                 // Advanced filters are offered when the unit's preference enables either sow-group
                 // or localization input.
-                if (!GuidHelper.IsNullOrEmpty(this.NavigationManager.ProductionUnitId.Value))
+                if (!GuidHelper.IsNullOrEmpty(this.NavigationManager.ProductionUnitId))
                 {
                     if (BreedingPreferenceContext.GetPreferenceInputProductionUnit(this.NavigationManager.ProductionUnitId.Value).IsInputSowGroup)
                     {
@@ -112,9 +111,9 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Outputs
         {
             get
             {
-                // Unlike the other rights, this one has no production-unit check before reading
-                // the preference.
-                if (IsAdvancedMode && BreedingPreferenceContext.GetPreferenceInputProductionUnit(this.NavigationManager.ProductionUnitId.Value).IsInputLocalization)
+                // Like the other rights, the production unit is checked before reading the
+                // preference.
+                if (IsAdvancedMode && !GuidHelper.IsNullOrEmpty(this.NavigationManager.ProductionUnitId) && BreedingPreferenceContext.GetPreferenceInputProductionUnit(this.NavigationManager.ProductionUnitId.Value).IsInputLocalization)
                     return RightType.edit;
                 return RightType.hidden;
             }
