@@ -60,21 +60,20 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Ultrasonographies
         }
 
         /// <summary>
-        /// Reads ProductionUnitId.Value directly, so a production unit must already be set when
-        /// this is evaluated.
+        /// Returns None while no production unit is set in navigation.
         /// </summary>
         [DependOn("BreedingPreferenceContextChanged")]
         [DependOn("ProductionUnitChanged")]
         public RightType SowsGroupIdsRightType
         {
-            get { return BreedingPreferenceContext.GetPreferenceInputProductionUnit(this.NavigationManager.ProductionUnitId.Value).IsInputSowGroup ? RightType.Edit : RightType.None; }
+            get { return !Lanlavik.GuidHelper.IsNullOrEmpty(this.NavigationManager.ProductionUnitId) && BreedingPreferenceContext.GetPreferenceInputProductionUnit(this.NavigationManager.ProductionUnitId.Value).IsInputSowGroup ? RightType.Edit : RightType.None; }
         }
 
         [DependOn("BreedingPreferenceContextChanged")]
         [DependOn("ProductionUnitChanged")]
         public RightType LocalizationIdsRightType
         {
-            get { return BreedingPreferenceContext.GetPreferenceInputProductionUnit(this.NavigationManager.ProductionUnitId.Value).IsInputLocalization ? RightType.Edit : RightType.None; }
+            get { return !Lanlavik.GuidHelper.IsNullOrEmpty(this.NavigationManager.ProductionUnitId) && BreedingPreferenceContext.GetPreferenceInputProductionUnit(this.NavigationManager.ProductionUnitId.Value).IsInputLocalization ? RightType.Edit : RightType.None; }
         }
         #endregion
 
