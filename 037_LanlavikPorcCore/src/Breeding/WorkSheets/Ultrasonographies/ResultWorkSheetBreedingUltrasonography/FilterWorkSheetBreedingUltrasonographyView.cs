@@ -9,28 +9,30 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Ultrasonographies.ResultWorkShe
 {
     public class FilterWorkSheetBreedingUltrasonographyView : EntityViewBase<FilterWorkSheetBreedingUltrasonography>
 	{
-		public FilterWorkSheetBreedingUltrasonographyView()
+		static FilterWorkSheetBreedingUltrasonographyView()
 		{
 			IsBatchSelectedProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<FilterWorkSheetBreedingUltrasonography, FilterWorkSheetBreedingUltrasonographyView, bool?>>(IsBatchSelectedProperty_Changed);
 			IsWeekSelectedProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<FilterWorkSheetBreedingUltrasonography, FilterWorkSheetBreedingUltrasonographyView, bool?>>(IsWeekSelectedProperty_Changed);
 			IsPeriodSelectedProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<FilterWorkSheetBreedingUltrasonography, FilterWorkSheetBreedingUltrasonographyView, bool?>>(IsPeriodSelectedProperty_Changed);
 			DateFromProperty.Changing += new EventHandler<UpdatablePropertyChangingEventArgs<FilterWorkSheetBreedingUltrasonography, FilterWorkSheetBreedingUltrasonographyView, System.DateTime?>>(DateFromProperty_Changing);
 			ExcludedDelayProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<FilterWorkSheetBreedingUltrasonography, FilterWorkSheetBreedingUltrasonographyView, bool?>>(ExcludedDelayProperty_Changed);
-			
+			FilterWorkSheetBreedingUltrasonographyViewInstance.Validating += new EventHandler<EntityInstancePropertyValidatingEventArgs<FilterWorkSheetBreedingUltrasonography, FilterWorkSheetBreedingUltrasonographyView>>(FilterWorkSheetBreedingUltrasonographyViewInstance_Validating);
+		}
+
+		public FilterWorkSheetBreedingUltrasonographyView()
+		{
 			POValuePropertyDescriptorHelper.SetInputProperty(CoveringFarrowingValueMinProperty, POPropertyType.PositiveThreeDigitsIntegerValue);
 			POValuePropertyDescriptorHelper.SetInputProperty(CoveringFarrowingValueMaxProperty, POPropertyType.PositiveThreeDigitsIntegerValue);
 			POValuePropertyDescriptorHelper.SetInputProperty(FreeLineNumberProperty, POPropertyType.PositiveTwoDigitsIntegerValue);
 			POValuePropertyDescriptorHelper.SetInputProperty(DelayExceedingToProperty, POPropertyType.PositiveThreeDigitsIntegerValue);
-
-			FilterWorkSheetBreedingUltrasonographyViewInstance.Validating += new EventHandler<EntityInstancePropertyValidatingEventArgs<FilterWorkSheetBreedingUltrasonography, FilterWorkSheetBreedingUltrasonographyView>>(FilterWorkSheetBreedingUltrasonographyViewInstance_Validating);
 		}
 
-		void FilterWorkSheetBreedingUltrasonographyViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<FilterWorkSheetBreedingUltrasonography, FilterWorkSheetBreedingUltrasonographyView> e)
+		static void FilterWorkSheetBreedingUltrasonographyViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<FilterWorkSheetBreedingUltrasonography, FilterWorkSheetBreedingUltrasonographyView> e)
 		{
-			this.CheckBusinessResult(WorkSheetBreedingUltrasonographyRule.Check(e.EntityView.UpdatingEntity));
+			e.EntityView.CheckBusinessResult(WorkSheetBreedingUltrasonographyRule.Check(e.EntityView.UpdatingEntity));
 		}
 
-		private void IsBatchSelectedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterWorkSheetBreedingUltrasonography, FilterWorkSheetBreedingUltrasonographyView, bool?> e)
+		private static void IsBatchSelectedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterWorkSheetBreedingUltrasonography, FilterWorkSheetBreedingUltrasonographyView, bool?> e)
 		{
 			if (e.CurrentValue.GetValueOrDefault())
 			{
@@ -46,7 +48,7 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Ultrasonographies.ResultWorkShe
 				e.EntityView.BatchIds.Clear();
 		}
 
-        private void IsWeekSelectedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterWorkSheetBreedingUltrasonography, FilterWorkSheetBreedingUltrasonographyView, bool?> e)
+        private static void IsWeekSelectedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterWorkSheetBreedingUltrasonography, FilterWorkSheetBreedingUltrasonographyView, bool?> e)
         {
             if (e.CurrentValue.GetValueOrDefault())
             {
@@ -62,7 +64,7 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Ultrasonographies.ResultWorkShe
                 e.EntityView.WeekIds.Clear();
         }
 
-        private void IsPeriodSelectedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterWorkSheetBreedingUltrasonography, FilterWorkSheetBreedingUltrasonographyView, bool?> e)
+        private static void IsPeriodSelectedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterWorkSheetBreedingUltrasonography, FilterWorkSheetBreedingUltrasonographyView, bool?> e)
         {
             if (e.CurrentValue.GetValueOrDefault())
             {
@@ -82,12 +84,12 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Ultrasonographies.ResultWorkShe
             }
         }
 
-        private void DateFromProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<FilterWorkSheetBreedingUltrasonography, FilterWorkSheetBreedingUltrasonographyView, DateTime?> e)
+        private static void DateFromProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<FilterWorkSheetBreedingUltrasonography, FilterWorkSheetBreedingUltrasonographyView, DateTime?> e)
         {
             e.EntityView.CheckBusinessResult(CheckRule.IsLowerThanToday(e.ProposedValue, DateTime.Today));
         }
 
-        private void ExcludedDelayProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterWorkSheetBreedingUltrasonography, FilterWorkSheetBreedingUltrasonographyView, bool?> e)
+        private static void ExcludedDelayProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterWorkSheetBreedingUltrasonography, FilterWorkSheetBreedingUltrasonographyView, bool?> e)
         {
             if (e.CurrentValue.GetValueOrDefault())
             {
