@@ -81,7 +81,8 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Weanings
         {
             get
             {
-                if (!BreedingPreferenceContext.GetPreferenceInputProductionUnit(NavigationManager.ProductionUnitId.Value)
+                if (NavigationManager.ProductionUnitId.IsNullOrEmpty() ||
+                    !BreedingPreferenceContext.GetPreferenceInputProductionUnit(NavigationManager.ProductionUnitId.Value)
                     .IsInputSowGroup)
                 {
                     return RightType.None;
@@ -100,7 +101,8 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Weanings
         {
             get
             {
-                if (!BreedingPreferenceContext.GetPreferenceInputProductionUnit(NavigationManager.ProductionUnitId.Value)
+                if (NavigationManager.ProductionUnitId.IsNullOrEmpty() ||
+                    !BreedingPreferenceContext.GetPreferenceInputProductionUnit(NavigationManager.ProductionUnitId.Value)
                     .IsInputLocalization)
                 {
                     return RightType.None;
