@@ -44,23 +44,27 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Weanings.ResultWorkSheetBreedin
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
         public static readonly EntityValueProperty<FilterWorkSheetBreedingWeaning, FilterWorkSheetBreedingWeaningView, DateTime?> TodayProperty = new EntityValueProperty<FilterWorkSheetBreedingWeaning, FilterWorkSheetBreedingWeaningView, DateTime?>("Today");
 
-        public FilterWorkSheetBreedingWeaningView()
+        static FilterWorkSheetBreedingWeaningView()
         {
             IsBatchSelectedProperty.Changed += IsBatchSelectedProperty_Changed;
             IsWeekSelectedProperty.Changed += IsWeekSelectedProperty_Changed;
             IsPeriodSelectedProperty.Changed += IsPeriodSelectedProperty_Changed;
             DateFromProperty.Changing += DateFromProperty_Changing;
             ExcludedDelayProperty.Changed += ExcludedDelayProperty_Changed;
+            FilterWorkSheetBreedingWeaningViewInstance.Validating += FilterWorkSheetBreedingWeaningViewInstance_Validating;
+        }
+
+        public FilterWorkSheetBreedingWeaningView()
+        {
             LactationDurationFromProperty.SetInputProperty(POPropertyType.PositiveThreeDigitsIntegerValue);
             FreeLineNumberProperty.SetInputProperty(POPropertyType.PositiveTwoDigitsIntegerValue);
             DelayExceedingToProperty.SetInputProperty(POPropertyType.PositiveTwoDigitsIntegerValue);
-            FilterWorkSheetBreedingWeaningViewInstance.Validating += FilterWorkSheetBreedingWeaningViewInstance_Validating;
         }
-        void FilterWorkSheetBreedingWeaningViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<FilterWorkSheetBreedingWeaning, FilterWorkSheetBreedingWeaningView> e)
+        static void FilterWorkSheetBreedingWeaningViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<FilterWorkSheetBreedingWeaning, FilterWorkSheetBreedingWeaningView> e)
         {
-            CheckBusinessResult(WorkSheetBreedingWeaningRule.Check(e.EntityView.UpdatingEntity));
+            e.EntityView.CheckBusinessResult(WorkSheetBreedingWeaningRule.Check(e.EntityView.UpdatingEntity));
         }
-        void IsBatchSelectedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterWorkSheetBreedingWeaning, FilterWorkSheetBreedingWeaningView, bool?> e)
+        static void IsBatchSelectedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterWorkSheetBreedingWeaning, FilterWorkSheetBreedingWeaningView, bool?> e)
         {
             if (e.CurrentValue.GetValueOrDefault())
             {
@@ -77,7 +81,7 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Weanings.ResultWorkSheetBreedin
             }
         }
 
-        void IsWeekSelectedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterWorkSheetBreedingWeaning, FilterWorkSheetBreedingWeaningView, bool?> e)
+        static void IsWeekSelectedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterWorkSheetBreedingWeaning, FilterWorkSheetBreedingWeaningView, bool?> e)
         {
             if (e.CurrentValue.GetValueOrDefault())
             {
@@ -94,7 +98,7 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Weanings.ResultWorkSheetBreedin
             }
         }
 
-        void IsPeriodSelectedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterWorkSheetBreedingWeaning, FilterWorkSheetBreedingWeaningView, bool?> e)
+        static void IsPeriodSelectedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterWorkSheetBreedingWeaning, FilterWorkSheetBreedingWeaningView, bool?> e)
         {
             if (e.CurrentValue.GetValueOrDefault())
             {
@@ -113,12 +117,12 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Weanings.ResultWorkSheetBreedin
             }
         }
 
-        void DateFromProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<FilterWorkSheetBreedingWeaning, FilterWorkSheetBreedingWeaningView, DateTime?> e)
+        static void DateFromProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<FilterWorkSheetBreedingWeaning, FilterWorkSheetBreedingWeaningView, DateTime?> e)
         {
             e.EntityView.CheckBusinessResult(CheckRule.IsLowerThanToday(e.ProposedValue, DateTime.Today));
         }
 
-        void ExcludedDelayProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterWorkSheetBreedingWeaning, FilterWorkSheetBreedingWeaningView, bool?> e)
+        static void ExcludedDelayProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterWorkSheetBreedingWeaning, FilterWorkSheetBreedingWeaningView, bool?> e)
         {
             if (e.CurrentValue.GetValueOrDefault())
             {
