@@ -50,9 +50,9 @@ namespace Lanlavik.Porc.Core.Common.AdvancedFilter
         /// </summary>
         private void AdvancedFilterForm_ParamChanged(object sender, ParamChangeEventArgs e)
         {
-            if (e.Param is List<FilterElement>)
+            if (e.Param is IList<FilterElement>)
             {
-                List<FilterElement> filters = (List<FilterElement>)e.Param;
+                IList<FilterElement> filters = (IList<FilterElement>)e.Param;
                 // An empty list is given one empty group so the control always has a group to
                 // edit.
                 if (filters.Count == 0)
