@@ -35,6 +35,8 @@ namespace Lanlavik.Porc.Core.Common.Cockpits
             list = new List<CockpitChart>();
             if (this.Params.Entity != null && this.Params.Entity.Charts != null)
             {
+                var themes = this.Params.Entity.Themes;
+
                 // The batch management theme, or else the final product theme, is listed first,
                 // ahead of every other theme, in its own OrderInTheme order.
                 if (this.Params.Entity.IsBatchManagement)
@@ -43,9 +45,9 @@ namespace Lanlavik.Porc.Core.Common.Cockpits
                     {
                         list.AddRange(this.Params.Entity.Charts.Where<CockpitChart>(item => item.Theme == CockpitChartTheme.BatchManagement).OrderBy<CockpitChart, Int32>(item => item.OrderInTheme));
                         // XOR clears the flag just found to be set, so the general query below
-                        // does not add these charts a second time. The flag stays cleared on
-                        // Params.Entity.Themes after this call.
-                        this.Params.Entity.Themes ^= CockpitChartTheme.BatchManagement;
+                        // does not add these charts a second time. Only the local copy is
+                        // changed; Params.Entity.Themes keeps its value.
+                        themes ^= CockpitChartTheme.BatchManagement;
                     }
                 }
                 else
@@ -53,14 +55,14 @@ namespace Lanlavik.Porc.Core.Common.Cockpits
                     if ((this.Params.Entity.Themes & CockpitChartTheme.FinalProduct) == CockpitChartTheme.FinalProduct)
                     {
                         list.AddRange(this.Params.Entity.Charts.Where<CockpitChart>(item => item.Theme == CockpitChartTheme.FinalProduct).OrderBy<CockpitChart, Int32>(item => item.OrderInTheme));
-                        this.Params.Entity.Themes ^= CockpitChartTheme.FinalProduct;
+                        themes ^= CockpitChartTheme.FinalProduct;
                     }
                 }
 
                 // Adds the remaining charts whose Theme flags are all set in Themes, so a chart
                 // with several theme flags needs every one. They are sorted by theme value, then
                 // by OrderInTheme.
-                list.AddRange(this.Params.Entity.Charts.Where<CockpitChart>(item => (this.Params.Entity.Themes & item.Theme) == item.Theme).OrderBy<CockpitChart, CockpitChartTheme>(item => item.Theme).ThenBy<CockpitChart, Int32>(item => item.OrderInTheme));
+                list.AddRange(this.Params.Entity.Charts.Where<CockpitChart>(item => (themes & item.Theme) == item.Theme).OrderBy<CockpitChart, CockpitChartTheme>(item => item.Theme).ThenBy<CockpitChart, Int32>(item => item.OrderInTheme));
             }
 
             return list;
