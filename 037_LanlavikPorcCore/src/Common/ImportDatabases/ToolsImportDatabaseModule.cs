@@ -528,7 +528,7 @@ namespace Lanlavik.Porc.Core.Common.ImportDatabases
                 Paths[6] = @"C:\Temp\";
             }
 
-            // An empty or "E" letter falls back to Ediporc. "S" and "H" are honoured only when a
+            // An empty or "E" letter falls back to Ediporc. "S", "H" and "X" are honoured only when a
             // farm is selected, because those sources are hidden otherwise, and in every other
             // case the final else also opens on Ediporc.
             if (Paths[3].IsNullOrEmpty() || Paths[3] == "E")
@@ -595,7 +595,7 @@ namespace Lanlavik.Porc.Core.Common.ImportDatabases
                     Passwd = String.Empty
                 };
             }
-            else if (Paths[3] == "X")
+            else if (Paths[3] == "X" && !GuidHelper.IsNullOrEmpty(this.CurrentNavigationContext.FarmId))
             {
                 // Création de la nouvelle entité pour Excel
                 CurrentEntity = new UIImportDatabase()
@@ -1327,9 +1327,8 @@ namespace Lanlavik.Porc.Core.Common.ImportDatabases
             String resultPath = workPath + @"\Result.txt";
             String warningCode = null;
 
-            // The paths are not quoted, so a path containing spaces would split into separate
-            // arguments.
-            String arg = @"-c GetSiteNumbers -dbp " + databasePath + " -wkp " + workPath;
+            // The paths are quoted, so a path containing spaces stays a single argument.
+            String arg = @"-c GetSiteNumbers -dbp " + QuoteArgument(databasePath) + " -wkp " + QuoteArgument(workPath);
             if (LaunchSyncApplication(exePath, workPath, arg, out warningCode))
             {
                 // A missing result file after a successful launch is not treated as an error, and
@@ -1408,7 +1407,7 @@ namespace Lanlavik.Porc.Core.Common.ImportDatabases
             String resultPath = workPath + @"\Result.txt";
             String warningCode = null;
 
-            String arg = @"-c GetPigUPData -dbp " + databasePath + " -wkp " + workPath + " -did " + domainId +
+            String arg = @"-c GetPigUPData -dbp " + QuoteArgument(databasePath) + " -wkp " + QuoteArgument(workPath) + " -did " + domainId +
                          " -fgid " + ( farmGroupId.HasValue ? farmGroupId.ToString() : "null" ) + " -pref " + ( existPreferenceValue ? "1" : "0" ) +
                          " -ver " + Lanlavik.Progiciel.Windows.Application.Current.ApplicationInfo.Version;
             if (LaunchSyncApplication(exePath, workPath, arg, out warningCode))
@@ -1511,6 +1510,18 @@ namespace Lanlavik.Porc.Core.Common.ImportDatabases
                 }
             }
             return hasBeenLaunched;
+        }
+
+        /// <summary>
+        /// Entoure un chemin de guillemets pour la ligne de commande
+        /// </summary>
+        /// <param name="value"></param>
+        /// <returns></returns>
+        private static String QuoteArgument(String value)
+        {
+            String text = value ?? String.Empty;
+            int trailing = text.Length - text.TrimEnd('\\').Length;
+            return "\"" + text + new String('\\', trailing) + "\"";
         }
 
         #endregion Constructors
