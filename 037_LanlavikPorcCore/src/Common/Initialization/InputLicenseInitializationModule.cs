@@ -198,14 +198,16 @@ namespace Lanlavik.Porc.Core.Common.Initialization
                 }
             }
 
-            // The result is reported before moving on, and GoToNextStep is called whatever the
-            // outcome, so a failing rule check does not by itself keep the wizard on the current
-            // step.
+            // The result is reported before moving on, and GoToNextStep is called only on
+            // success, so a failing rule check keeps the wizard on the current step.
             this.CheckBusinessResult(result);
 
             // Advancing is done here rather than by the wizard manager, so the step order lives
             // entirely in GoToNextStep.
-            this.GoToNextStep();
+            if (result.IsSuccess)
+            {
+                this.GoToNextStep();
+            }
         }
 
         /// <summary>
