@@ -568,7 +568,10 @@ namespace Lanlavik.Porc.Core.Common.Localizations.InputLocalization
 
         private void GrandParentIdProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<Localization, LocalizationView, Guid> e)
         {
-            ParentId = null;
+            if (ReferenceEquals(e.EntityView, this))
+            {
+                ParentId = null;
+            }
         }
 
 
