@@ -78,8 +78,8 @@ namespace Lanlavik.Porc.Core.Common.Localizations
             InitializeModule();
             xNavigation.NavigationManager = this.Module.NavigationManager;
             xFilterControl.DataContext = this.Module.FilterModule;
-            // A click only sets the flag to true; nothing in this form clears it again.
-            xAddPenButton.Click += delegate { IsAddPenButtonChecked = true; };
+            // Each click toggles the flag on or off.
+            xAddPenButton.Click += delegate { IsAddPenButtonChecked = !IsAddPenButtonChecked; };
         }
 
         #endregion Constructors
