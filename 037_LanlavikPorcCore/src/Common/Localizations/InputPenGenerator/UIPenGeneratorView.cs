@@ -81,6 +81,7 @@ namespace Lanlavik.Porc.Core.Common.Localizations.InputPenGenerator
         /// <param name="e">The <see cref="UpdatablePropertyChangedEventArgs&lt;UIPenGenerator,UIPenGeneratorView,Guid&gt;"/> instance containing the event data.</param>
         private void BarnIdProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<UIPenGenerator, UIPenGeneratorView, Guid> e)
         {
+            if (e.EntityView != this) return;
             this.RoomId = null;
         }
 
@@ -91,6 +92,7 @@ namespace Lanlavik.Porc.Core.Common.Localizations.InputPenGenerator
         /// <param name="e">The <see cref="UpdatablePropertyChangedEventArgs&lt;UIPenGenerator,UIPenGeneratorView,Nullable&lt;Guid&gt;&gt;"/> instance containing the event data.</param>
         private void RoomIdProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<UIPenGenerator, UIPenGeneratorView, Guid?> e)
         {
+            if (e.EntityView != this) return;
             if (e.CurrentValue.HasValue)
             {
                 var localization = this.Module.InstanceFor<LocalizationDataProvider>(LocalizationDataProvider.Description).LoadLocalization(e.CurrentValue.Value);
@@ -314,7 +316,7 @@ namespace Lanlavik.Porc.Core.Common.Localizations.InputPenGenerator
                                     businessResult.AddError(() => this.PlaceNumber
                                                           , BusinessErrorKindsCore.Localization.PlaceNumberHigherThanParent
                                                           , "Core.Common.Localizations.Messages.PenPlaceNumberHigherThanBarnOrRoom"
-                                                          , (localization.Value.PlaceNumber.Value - childPlaceNumber) / penNumber);
+                                                          , (localization.Value.PlaceNumber.Value - childPlaceNumber) / Math.Max(penNumber, 1));
                                 }
                             }
                         }
