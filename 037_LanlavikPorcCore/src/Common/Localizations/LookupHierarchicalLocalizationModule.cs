@@ -126,7 +126,8 @@ namespace Lanlavik.Porc.Core.Common.Localizations
                         {
                             if (selectedDico.ContainsKey(localView.ParentId.Value))
                             {
-                                // A pen or place whose parent is also selected is marked again.
+                                // A pen or place whose parent is also selected is flagged here so the next pass
+                                // leaves it cleared.
                                 localView.IsSelected = true;
                             }
                         }
@@ -135,12 +136,9 @@ namespace Lanlavik.Porc.Core.Common.Localizations
 
                 foreach (LocalizationView localView in selectedDico.Values)
                 {
-                    // Every selected view that is not a room ends up marked again. After both
-                    // passes, rooms are the only selected entries left cleared.
-                    if (!localView.IsSelected && localView.BuildingLocationType != BuildingLocationType.Room)
-                    {
-                         localView.IsSelected = true;
-                    }
+                    // Flagged views are cleared and every other selected view is marked again. After
+                    // both passes, pens and places whose parent is selected are the only entries left cleared.
+                    localView.IsSelected = !localView.IsSelected;
                 }
             }
         }
