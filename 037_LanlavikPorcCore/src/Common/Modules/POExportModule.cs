@@ -597,7 +597,7 @@ namespace Lanlavik.Porc.Core.Common.Modules
 			_worker.RunWorkerCompleted -= Worker_RunWorkerCompletedFormat;
 			_worker = null;
 
-			if (OnEndFormatTask(e))
+			if (OnEndFormatTask(e) && !e.Cancelled)
 			{
 				// The current step is still FormatStep here, so this moves to TargetStep;
 				// returning false from OnEndFormatTask keeps the wizard on the format step.
