@@ -189,21 +189,34 @@ namespace Lanlavik.Porc.Core.Common.Modules
         /// </summary>
         private void Worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            // The result is read first; it is null when the task returned no BusinessResult.
-            BusinessResult b = e.Result as BusinessResult;
+            // The result is read first; it is null when the task failed, was cancelled or returned no BusinessResult.
+            BusinessResult b = (e.Error == null && !e.Cancelled) ? e.Result as BusinessResult : null;
 
             this._worker.DoWork -= ExecuteTask;
             this._worker.RunWorkerCompleted -= Worker_RunWorkerCompleted;
             this._worker.ProgressChanged -= _worker_ProgressChanged;
             this._worker = null;
 
-            OnEndTask(e);
+            // The subclasses read the task's result, so they run only when the task completed.
+            if (e.Error == null && !e.Cancelled)
+            {
+                OnEndTask(e);
+            }
 
             // Advances from the progress step to the report whether the task succeeded, failed or
-            // was cancelled; the result is checked afterwards.
+            // was cancelled; the result is checked afterwards, a failure as an error.
             GoToNextStep(this.WizardManager.CurrentStep);
 
-            base.CheckBusinessResult(b);
+            if (e.Error != null)
+            {
+                b = new BusinessResult();
+                b.AddError(BusinessErrorKindsCore.UnexpectedError, e.Error.Message);
+            }
+
+            if (b != null)
+            {
+                base.CheckBusinessResult(b);
+            }
         }
 
         private BackgroundWorker _worker;
