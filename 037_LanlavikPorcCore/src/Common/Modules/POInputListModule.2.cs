@@ -444,6 +444,7 @@ namespace Lanlavik.Porc.Core.Common.Modules
             }
 
             CheckBusinessResult(br);
+            e.Success = br.IsSuccess;
         }
 
         /// <summary>
