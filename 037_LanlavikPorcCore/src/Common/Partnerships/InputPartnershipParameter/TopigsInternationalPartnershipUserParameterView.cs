@@ -48,7 +48,7 @@ namespace Lanlavik.Porc.Core.Common.Partnerships.InputPartnershipParameter
 
         private void TopigsInternationalPartnershipUserParameterViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<TopigsInternationalPartnershipUserParameter, TopigsInternationalPartnershipUserParameterView> e)
         {
-            if (String.IsNullOrWhiteSpace(IpgNo)) { e.EntityView.CheckBusinessError(() => IpgNo, BusinessErrorKindsCore.Partnership.UserParameterValueMandatory, "Core.Common.Partnerships.TopigsInternationalPartnershipUserParameterControl.IpgNoMandatory"); }
+            if (ReferenceEquals(e.EntityView, this) && String.IsNullOrWhiteSpace(IpgNo)) { e.EntityView.CheckBusinessError(() => IpgNo, BusinessErrorKindsCore.Partnership.UserParameterValueMandatory, "Core.Common.Partnerships.TopigsInternationalPartnershipUserParameterControl.IpgNoMandatory"); }
         }
         #endregion Constructors
 
