@@ -11,13 +11,17 @@ namespace Lanlavik.Porc.Core.Common.Remarks.InputRemarkEvent
     /// </summary>
     public class RemarkListValueView : EntityViewBase<RemarkListValue>
     {
-        public RemarkListValueView() : base()
+        static RemarkListValueView()
         {
-            // Handlers are attached to static property descriptors, so every instance construction
-            // adds them again to shared events.
+            // Handlers are attached to static property descriptors, so they are added to the shared
+            // events once, here; they work on the view that raises the event.
             RemarkListValueViewInstance.SetDefaultValues += new EventHandler<EntityInstancePropertySetDefaultValuesEventArgs<RemarkListValue, RemarkListValueView>>(RemarkListValueViewInstance_SetDefaultValues);
             RemarkListValueViewInstance.Validating += new EventHandler<EntityInstancePropertyValidatingEventArgs<RemarkListValue, RemarkListValueView>>(RemarkListValueViewInstance_Validating);
             ValueProperty.Changing += new EventHandler<UpdatablePropertyChangingEventArgs<RemarkListValue, RemarkListValueView, string>>(ValueProperty_Changing);
+        }
+
+        public RemarkListValueView() : base()
+        {
             // Caps the editable name at 50 characters; the mandatory check below is separate and
             // still rejects an empty name.
             ValueProperty.MaxLength = 50;
@@ -26,7 +30,7 @@ namespace Lanlavik.Porc.Core.Common.Remarks.InputRemarkEvent
         /// Runs on whole-entity validation, so an entry whose name was never edited is still caught
         /// when empty.
         /// </summary>
-        private void RemarkListValueViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<RemarkListValue, RemarkListValueView> e)
+        private static void RemarkListValueViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<RemarkListValue, RemarkListValueView> e)
         {
             // Null and empty string are both treated as a missing name.
             if (string.IsNullOrEmpty(e.EntityView.Value))
@@ -39,7 +43,7 @@ namespace Lanlavik.Porc.Core.Common.Remarks.InputRemarkEvent
         /// Flags the error as soon as a null or empty name is proposed, before the value is
         /// committed.
         /// </summary>
-        void ValueProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<RemarkListValue, RemarkListValueView, string> e)
+        static void ValueProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<RemarkListValue, RemarkListValueView, string> e)
         {
             if (string.IsNullOrEmpty(e.ProposedValue))
             {                
@@ -50,7 +54,7 @@ namespace Lanlavik.Porc.Core.Common.Remarks.InputRemarkEvent
         /// <summary>
         /// New entries start visible.
         /// </summary>
-        void RemarkListValueViewInstance_SetDefaultValues(object sender, EntityInstancePropertySetDefaultValuesEventArgs<RemarkListValue, RemarkListValueView> e)
+        static void RemarkListValueViewInstance_SetDefaultValues(object sender, EntityInstancePropertySetDefaultValuesEventArgs<RemarkListValue, RemarkListValueView> e)
         {
             e.NewEntity.Visible = true;
         }
