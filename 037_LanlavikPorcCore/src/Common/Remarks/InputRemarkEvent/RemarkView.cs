@@ -93,12 +93,12 @@ namespace Lanlavik.Porc.Core.Common.Remarks.InputRemarkEvent
                 {
                     if (ConceptKind == RemarkConceptKind.Breeder)
                     {
-                        if (IsUsedForBoar.Value)
+                        if (IsUsedForBoar.GetValueOrDefault())
                         {
                             return true;
                         }
 
-                        return IsUsedForSow.Value;
+                        return IsUsedForSow.GetValueOrDefault();
                     }
 
                     return ConceptKind != RemarkConceptKind.Mating;
@@ -419,7 +419,7 @@ namespace Lanlavik.Porc.Core.Common.Remarks.InputRemarkEvent
 
                 // In case new format is incompatible with the remark min and max values
                 // should we cancel this change, or update the remark min and max value
-                if (e.EntityView.IsUsedAsInput.Value == true && compatibilityResult.HasViolations(Porc.Common.BusinessErrorKindsCommon.SecondPartChange))
+                if (e.CancelValue == false && e.EntityView.IsUsedAsInput.Value == true && compatibilityResult.HasViolations(Porc.Common.BusinessErrorKindsCommon.SecondPartChange))
                 {
                     e.CancelValue = Windows.DialogBox.Confirm(ApplicationResources.Instance.GetString("Core.Common.Remarks.RemarkControl.FormatTextRemarkChangingUpdate")) == System.Windows.MessageBoxResult.Cancel;
                 }
