@@ -28,12 +28,33 @@ namespace Lanlavik.Porc.Core.Common.Remarks.InputRemarkEvent
     public class RepositoryRemarkParamsView : EntityViewBase<RepositoryRemarkParams>
     {
         /// <summary>
+        /// Abonne une seule fois les évènements statiques ; chacun agit sur la vue qui le lève.
+        /// </summary>
+        static RepositoryRemarkParamsView()
+        {
+            LookupRepositoryModule.LookupEvents[RepositoryIdProperty].Initialize += OnLookupRepositoryModule_Initialize;
+            RepositoryIdProperty.Changed += OnRepositoryIdProperty_Changed;
+        }
+
+        /// <summary>
         /// Initialise une nouvelle instance de la classe <see cref="RepositoryRemarkParamsView"/>.
         /// </summary>
         public RepositoryRemarkParamsView()
         {
-            LookupRepositoryModule.LookupEvents[RepositoryIdProperty].Initialize += LookupRepositoryModule_Initialize;
-            RepositoryIdProperty.Changed += RepositoryIdProperty_Changed;
+        }
+
+        private static void OnLookupRepositoryModule_Initialize(object sender, InitializeLookupModuleEventArgs<RepositoryParams> e)
+        {
+            var view = sender as RepositoryRemarkParamsView;
+            if (view != null)
+            {
+                view.LookupRepositoryModule_Initialize(sender, e);
+            }
+        }
+
+        private static void OnRepositoryIdProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<RepositoryRemarkParams, RepositoryRemarkParamsView, Guid> e)
+        {
+            e.EntityView.RepositoryIdProperty_Changed(sender, e);
         }
 
         /// <summary>
