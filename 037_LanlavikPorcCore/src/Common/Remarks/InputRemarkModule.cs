@@ -642,10 +642,9 @@ namespace Lanlavik.Porc.Core.Common.Remarks
 		private void KeyProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<RepositoryConceptLink, RepositoryConceptLinkView, RepositoryConceptEntityKey?> e)
 		{
 			// Lors du Changement de la repositoryRemark --> UpdateMaximalAttributes
-			if (e.EntityView.IsLocked.Value)
+			if (e.EntityView.IsLocked.Value && e.CurrentValue != null)
 			{
-				// This reads CurrentValue.Value before the null check below, so a null key on a
-				// locked link would throw here.
+				// A locked link with a key loads its catalogue entry and updates the row.
 				var brRepositoryRemark = InstanceFor<RepositoryRemarkDataProvider>(RepositoryRemarkDataProvider.Description).LoadEntity(e.CurrentValue.Value);
 				if (brRepositoryRemark.Value != null)
 				{
@@ -732,7 +731,7 @@ namespace Lanlavik.Porc.Core.Common.Remarks
 		private void IsLockedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<RepositoryConceptLink, RepositoryConceptLinkView, bool?> e)
 		{
 			//When changing the value of the locks, you must update all model attributes and collections (List of values, filtering, etc.)
-			if (e.CurrentValue.Value)
+			if (e.CurrentValue.Value && e.EntityView.Key != null)
 			{
 				var brRepositoryRemark = InstanceFor<RepositoryRemarkDataProvider>(RepositoryRemarkDataProvider.Description).LoadEntity(e.EntityView.Key.Value);
 				if (brRepositoryRemark != null)
@@ -749,11 +748,11 @@ namespace Lanlavik.Porc.Core.Common.Remarks
 		private void IsLockedProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<RepositoryConceptLink, RepositoryConceptLinkView,
 						bool?> e)
 		{
-			if (e.ProposedValue.Value)
+			if (e.ProposedValue.Value && e.EntityView.Key != null)
 			{
 				BusinessResult<RepositoryRemark>
 					brRepositoryRemark = InstanceFor<RepositoryRemarkDataProvider>(RepositoryRemarkDataProvider.Description).LoadEntity(e.EntityView.Key.Value);
-				if (brRepositoryRemark != null)
+				if (brRepositoryRemark.Value != null)
 				{
 					if (CurrentItems.Any(item => item != CurrentItems.CurrentItem && POStringHelper.AreEqual(item.Code, brRepositoryRemark.Value.Code)))
 					{
