@@ -33,9 +33,9 @@ namespace Lanlavik.Porc.Core.Common.Remarks
 
 		private void AddRemark_Notified(object sender, UINotifierAddedEventArgs<Remark> e)
 		{
-			// Only notifications raised with a calling property and while an item is shown are
-			// applied.
-			if (e.PropertyCaller != null && CurrentItem != null)
+			// Only notifications raised with a calling property and while an item is shown with a
+			// value row selected are applied.
+			if (e.PropertyCaller != null && CurrentItem != null && CurrentItem.Values.CurrentItem != null)
 			{
 				// For breeder concepts a new remark is applied only when it suits the row's
 				// sub-concept: boar remarks to breeding central or semen storage rows, sow remarks
