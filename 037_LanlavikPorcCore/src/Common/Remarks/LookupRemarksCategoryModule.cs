@@ -49,9 +49,9 @@ namespace Lanlavik.Porc.Core.Common.Remarks
         protected override RemarksCategory UnknownValueToNewEntity(string text)
         {
             RemarksCategory result = null;
-            // Typed text is matched only against breeding production categories with no
-            // sub-concept, whatever concept the params hold.
-            BusinessResult<IEnumerable<RemarksCategory>> searchUsageResult = InstanceFor<RemarksCategoryDataProvider>(RemarksCategoryDataProvider.Description).LoadRemarksCategories(RemarkConceptKind.BreedingProduction, null);
+            // Typed text is matched against the categories of the concept and sub-concept
+            // the params hold.
+            BusinessResult<IEnumerable<RemarksCategory>> searchUsageResult = InstanceFor<RemarksCategoryDataProvider>(RemarksCategoryDataProvider.Description).LoadRemarksCategories(Params.Entity.ConceptKind, Params.Entity.SubConceptKind);
 
             if (this.CheckBusinessResult(searchUsageResult) == true && searchUsageResult.Value != null)
             {
