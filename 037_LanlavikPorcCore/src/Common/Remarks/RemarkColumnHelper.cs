@@ -562,6 +562,7 @@ namespace Lanlavik.Porc.Core.Common.Remarks
                     // The kind is saved before the look-ahead replaces the current value. The
                     // total depends on the kind of the last remark of the family.
                     RemarkKind currentKind = previewedRemarkValue.Kind;
+                    string currentFormatText = previewedRemarkValue.FormatText;
 
                     index++;
                     if (index < previewedRemarkValues.Count)
@@ -582,7 +583,7 @@ namespace Lanlavik.Porc.Core.Common.Remarks
                         // at least two columns; a single column would be its own total.
                         if (currentKind == RemarkKind.Float && numberOfColumnsInCurrentCategory > 1)
                         {
-                            AddTotalCategoryColumn(dataGrid, categoryId, categoryName, columnGroup, propertyPath, currentIndex, previewedRemarkValue.FormatText, remarkRole, columnDefaultVisibility);
+                            AddTotalCategoryColumn(dataGrid, categoryId, categoryName, columnGroup, propertyPath, currentIndex, currentFormatText, remarkRole, columnDefaultVisibility);
                             currentIndex++;
                         }
                         if (columnGroup != null)
