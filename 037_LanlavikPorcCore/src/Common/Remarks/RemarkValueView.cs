@@ -33,6 +33,16 @@ namespace Lanlavik.Porc.Core.Common.Remarks
             ValueProperty = new EntityValueProperty<RemarkValue, RemarkValueView, Object>("Value");
             ValueKindProperty = new EntityValueProperty<RemarkValue, RemarkValueView, RemarkKind>("ValueKind");
             RemarkValueViewInstance.Initialized += new EventHandler<EntityInstancePropertyInitializedEventArgs<RemarkValue, RemarkValueView>>(RemarkValueViewInstance_Initialized);
+            RemarkIdProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<RemarkValue, RemarkValueView, Guid>>(OnRemarkIdProperty_Changed);
+        }
+
+        /// <summary>
+        /// The static event takes no lambda, so the change is handled by the view that raised it
+        /// through this static method.
+        /// </summary>
+        private static void OnRemarkIdProperty_Changed(Object sender, UpdatablePropertyChangedEventArgs<RemarkValue, RemarkValueView, Guid> e)
+        {
+            e.EntityView.RemarkIdProperty_Changed(sender, e);
         }
 
         public NavigationContext CurrentNavigationContext
@@ -346,18 +356,18 @@ namespace Lanlavik.Porc.Core.Common.Remarks
 
         public RemarkValueView()
         {
-            RemarkIdProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<RemarkValue, RemarkValueView, Guid>>(RemarkIdProperty_Changed);
         }
 
         /// <summary>
         /// Runs after a new RemarkId is set and rebuilds the existing cell in place rather than
-        /// discarding it. It assumes DynamicCell was already read so _dynamicCell is not null. It
+        /// discarding it. It builds the cell first if DynamicCell has not been read yet. It
         /// clears the value first so a value of the previous remark's kind is never kept under the
         /// new one.
         /// </summary>
         private void RemarkIdProperty_Changed(Object sender, UpdatablePropertyChangedEventArgs<RemarkValue, RemarkValueView, Guid> e)
         {
             e.EntityView.Value = null;
+            if (_dynamicCell == null) _dynamicCell = DynamicCell;
             // Resets every setting a previous kind may have left, so that, for example, a Number
             // format or the Text limit of 50 does not carry over to a Date cell.
             _dynamicCell.LookupKind = null;
