@@ -42,15 +42,21 @@ namespace Lanlavik.Porc.Core.Common.Views
         #region Constructors
 
         /// <summary>
+        /// Attaches the handlers of the shared instance once; each call works on the module of the
+        /// view that raised it.
+        /// </summary>
+        static CreateViewModule()
+        {
+            UICreateView.UICreateViewInstance.SetDefaultValues += new EventHandler<EntityInstancePropertySetDefaultValuesEventArgs<UICreate, UICreateView>>(OnUICreateViewInstance_SetDefaultValues);
+            UICreateView.UICreateViewInstance.Validating += new EventHandler<EntityInstancePropertyValidatingEventArgs<UICreate, UICreateView>>(OnUICreateViewInstance_Validating);
+        }
+
+        /// <summary>
         /// Créé une instance de la classe <see cref="CreateViewModule"/>
         /// </summary>      
         public CreateViewModule()
             : base(UIModuleBaseOptions.NotNotifyEditing, UIModuleBaseOptions.ReadOnly)
         {
-            // These handlers are attached to a shared instance and are not detached here, so each
-            // new module adds another subscription to it.
-            UICreateView.UICreateViewInstance.SetDefaultValues += new EventHandler<EntityInstancePropertySetDefaultValuesEventArgs<UICreate, UICreateView>>(UICreateViewInstance_SetDefaultValues);
-            UICreateView.UICreateViewInstance.Validating += new EventHandler<EntityInstancePropertyValidatingEventArgs<UICreate, UICreateView>>(UICreateViewInstance_Validating);
         }
 
         #endregion Constructors
@@ -77,6 +83,20 @@ namespace Lanlavik.Porc.Core.Common.Views
         }// Initialize(UICreateParams)
 
         #region Events
+        private static void OnUICreateViewInstance_SetDefaultValues(object sender, EntityInstancePropertySetDefaultValuesEventArgs<UICreate, UICreateView> e)
+        {
+            CreateViewModule module = e.EntityView.Module as CreateViewModule;
+            if (module != null)
+                module.UICreateViewInstance_SetDefaultValues(sender, e);
+        }
+
+        private static void OnUICreateViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<UICreate, UICreateView> e)
+        {
+            CreateViewModule module = e.EntityView.Module as CreateViewModule;
+            if (module != null)
+                module.UICreateViewInstance_Validating(sender, e);
+        }
+
         /// <summary>
         /// Passe les valeurs par defaut.
         /// </summary>
