@@ -127,8 +127,8 @@ namespace Lanlavik.Porc.Core.Common.Views
             UIFormProxy<ManageViewFormProxy>.Instance.ShowDialog(uiManageParams);
 
             IObjectProvider context = new ObjectContext();
-            // Expects a current view here: _currentView.Id is read without a null check.
-            View view = context.InstanceFor<ViewDataProvider>(ViewDataProvider.Description).LoadView(_currentView.Id);
+            // With no current view, the form's default view is loaded instead.
+            View view = _currentView == null ? null : context.InstanceFor<ViewDataProvider>(ViewDataProvider.Description).LoadView(_currentView.Id);
             if (view == null)
             {
                 // If the current view was deleted in the dialog, the form's default view takes its
