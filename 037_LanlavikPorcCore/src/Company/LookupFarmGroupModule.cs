@@ -41,9 +41,12 @@ namespace Lanlavik.Porc.Core.Company
         protected override IEnumerable<FarmGroup> LoadEntities()
         {
             BusinessResult<List<FarmGroup>> brFarmGroup = this.InstanceFor<FarmGroupDataProvider>(FarmGroupDataProvider.Description).LoadFarmGroups();
-            // Entries with a null or empty name are dropped before any type filter; this line runs
-            // before IsSuccess is checked, so a failed load with a null Value would throw here.
-            brFarmGroup.Value = brFarmGroup.Value.Where(item => !string.IsNullOrEmpty(item.Name)).ToList();
+            // Entries with a null or empty name are dropped before any type filter; a failed load
+            // is left as is and reported by CheckBusinessResult.
+            if (brFarmGroup.IsSuccess)
+            {
+                brFarmGroup.Value = brFarmGroup.Value.Where(item => !string.IsNullOrEmpty(item.Name)).ToList();
+            }
 
             // filtrage des résultats en fonction des paramètres initiaux
             if (brFarmGroup.IsSuccess && this.Params.UpdatingEntity.FarmGroupTypes != null && this.Params.UpdatingEntity.FarmGroupTypes.Count > 0)
