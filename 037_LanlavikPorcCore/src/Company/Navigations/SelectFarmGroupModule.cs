@@ -88,6 +88,10 @@ namespace Lanlavik.Porc.Core.Company.Navigations
             if (this.CurrentItems.Count > 0)
             {
                 this.CurrentItems.MoveCurrentToFirst();
+                if (this.CurrentItems.CurrentItem != null)
+                {
+                    this.CurrentItems.CurrentItem.Farms.Refresh();
+                }
             }
         }
 
@@ -102,6 +106,10 @@ namespace Lanlavik.Porc.Core.Company.Navigations
             if (this.CurrentItems.Count > 0)
             {
                 this.CurrentItems.MoveCurrentToFirst();
+                if (this.CurrentItems.CurrentItem != null)
+                {
+                    this.CurrentItems.CurrentItem.Farms.Refresh();
+                }
             }
         }
 
