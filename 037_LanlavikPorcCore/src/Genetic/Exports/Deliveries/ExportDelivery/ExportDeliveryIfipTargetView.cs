@@ -96,7 +96,7 @@ namespace Lanlavik.Porc.Core.Genetic.Exports.Deliveries.ExportDelivery
 
             // DeliveyNo
             ExportDeliveryIfipSendParameter defaultParameter = this.GetSendParameter() as ExportDeliveryIfipSendParameter;
-            if (defaultParameter.Deliveries.Any())
+            if (defaultParameter.Deliveries != null && defaultParameter.Deliveries.Any())
             {
                 Guid deliveryFarmId = defaultParameter.Deliveries[0].ProductionUnitId;
                 this.DeliveryNo = defaultParameter.Deliveries[0].DeliveryNo;
