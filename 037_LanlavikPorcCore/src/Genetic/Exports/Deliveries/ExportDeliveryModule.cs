@@ -182,10 +182,14 @@ namespace Lanlavik.Porc.Core.Genetic.Exports.Deliveries {
                     return;
                 }
             } else if (currentStepId == ExportStep.FormatStep) {
-                // Leaving the format step assumes a single delivery; DeliveryId.Value throws if no
-                // delivery id was given.
+                // Leaving the format step passes the single delivery, or the deliveries of the
+                // format data when the export is selected by filter.
                 List<Guid> ids = new List<Guid>();
-                ids.Add(CurrentItem.DeliveryId.Value);
+                if (CurrentItem.DeliveryId != null) {
+                    ids.Add(CurrentItem.DeliveryId.Value);
+                } else {
+                    ids.AddRange(_formatDatas.SelectMany(item => item.DeliveryIds));
+                }
                 (CurrentItem.Target as ExportDelivery.IExportDeliveryDataTargetView).Initialize(ids);
             }
 
@@ -470,11 +474,11 @@ namespace Lanlavik.Porc.Core.Genetic.Exports.Deliveries {
             }
 
             // A successful run that was cancelled closes the treatment report as cancelled; it is
-            // read from CurrentItem, which is only set after the task ends.
+            // read from this run's result.
             if (taskResult.IsSuccess && backgroundWorker.CancellationPending) {
                 e.Cancel = true; 
-                if (!CurrentItem.TreatmentReportId.IsNullOrEmpty()) {
-                    taskResult.Merge(ServiceProviderHelper<IPOTreatmentReportService>.Instance.EndTreatmentReport(CurrentItem.TreatmentReportId, POTreatmentType.ExportDelivery, Progiciel.Data.Treatment.TreatmentState.Cancel));
+                if (!taskResult.Value.TreatmentReportId.IsNullOrEmpty()) {
+                    taskResult.Merge(ServiceProviderHelper<IPOTreatmentReportService>.Instance.EndTreatmentReport(taskResult.Value.TreatmentReportId, POTreatmentType.ExportDelivery, Progiciel.Data.Treatment.TreatmentState.Cancel));
                 }
             }
 
@@ -697,8 +701,12 @@ namespace Lanlavik.Porc.Core.Genetic.Exports.Deliveries {
 
             // Dans le cas d'une livraison individuelle
             List<Guid> deliveryIds = new List<Guid>();
-            // Assumes a single delivery; DeliveryId.Value throws when no delivery id was given.
-            deliveryIds.Add(data.DeliveryId.Value);
+            // Without a single delivery, the deliveries of the format data are used.
+            if (data.DeliveryId != null) {
+                deliveryIds.Add(data.DeliveryId.Value);
+            } else {
+                deliveryIds.AddRange(_formatDatas.SelectMany(item => item.DeliveryIds));
+            }
 
             // Records now as the last export date for the sent deliveries.
             result.Merge(ServiceProviderHelper<IExportDataService>.Instance.UpdateLastExportDataHistory(data.RepositoryExportKey, deliveryIds, DateTime.Now, null, null));
