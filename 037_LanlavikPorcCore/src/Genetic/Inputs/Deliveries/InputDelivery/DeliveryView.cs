@@ -78,30 +78,16 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Deliveries.InputDelivery
             TotalWeightProperty.SetInputProperty(POPropertyType.PositiveFiveDigitsIntegerValue);
 
             DeliveryDateProperty.Changing += DeliveryDateProperty_Changing;
-            DeliveryDateProperty.Changed += DeliveryDateProperty_Changed;
 
             LoadingTimeProperty.Changing += LoadingTimeProperty_Changing;
             CarrierThirdIdProperty.Changed += CarrierThirdIdProperty_Changed;
 
             IsUsedForExportProperty.Changed += IsUsedForExportProperty_Changed;
 
-            DeliveryTattooingView.IdProperty.Changed += IdProperty_Changed;
-            DeliveryTattooingView.BirthDateProperty.Changed += BirthDateProperty_Changed;
-
-            DeliveryTattooingView.DeliveryTattooingViewInstance.Initialized += DeliveryTattooingViewInstance_Initialized;
-
             LookupThirdModule.LookupEvents[RecipientThirdIdProperty].Initialize += InitializeRecipientLookup;
             LookupThirdModule.LookupEvents[CarrierThirdIdProperty].Initialize += InitializeCarrierLookup;
-            LookupThirdDriverModule.LookupEvents[ThirdDriverIdProperty].Initialize += InitializeDriverLookup;
-            LookupThirdRegistrationModule.LookupEvents[ThirdRegistrationIdProperty].Initialize += InitializeRegistrationNoLookup;
-            LookupTattooingSelectionModule.LookupEvents[DeliveryTattooingView.IdProperty].Initialize += LookupTattooingSelectionModule_Initialize;
 
             DeliveryViewInstance.Validating += DeliveryViewInstance_Validating;
-            DeliveryTattooingView.DeliveryTattooingViewInstance.Validating += DeliveryTattooingViewInstance_Validating;
-
-            DeliveryTattooingView.EarTagNoProperty.Changing += EarTagNoProperty_Changing;
-            DeliveryTattooingView.SpecificNoProperty.Changing += SpecificNoProperty_Changing;
-            DeliveryTattooingView.RegisterNoProperty.Changing += RegisterNoProperty_Changing;
         }
 
         public DateTime DeliveryDateInit
@@ -136,15 +122,20 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Deliveries.InputDelivery
             }
         }
 
-        private void EarTagNoProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<DeliveryTattooing, DeliveryTattooingView, string> e)
+        private static void EarTagNoProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<DeliveryTattooing, DeliveryTattooingView, string> e)
         {
+            DeliveryView deliveryView = e.EntityView.ParentView as DeliveryView;
+            if (deliveryView == null)
+            {
+                return;
+            }
             if (!e.ProposedValue.IsNullOrEmpty())
             {
-                var result = DeliveryRule.CheckEarTagNo(e.ProposedValue, e.EntityView.Id, this.Tattooings.Select(t => t.UpdatingEntity).ToList());
+                var result = DeliveryRule.CheckEarTagNo(e.ProposedValue, e.EntityView.Id, deliveryView.Tattooings.Select(t => t.UpdatingEntity).ToList());
                 if (result.HasViolations(BusinessErrorKindsCore.InputDelivery.NumberNotUnique) && result.Violations.Count == 1 && DialogBox.Confirm("Core.Genetic.Inputs.Deliveries.InputDeliveryForm.AskClearEarTag") == MessageBoxResult.OK)
                 {
                     result.Clear(BusinessErrorKindsCore.InputDelivery.NumberNotUnique);
-                    var temp = this.Tattooings.FirstOrDefault(t => String.Equals(t.EarTagNo, e.ProposedValue, StringComparison.CurrentCultureIgnoreCase));
+                    var temp = deliveryView.Tattooings.FirstOrDefault(t => String.Equals(t.EarTagNo, e.ProposedValue, StringComparison.CurrentCultureIgnoreCase));
                     if (temp != null)
                     {
                         temp.BeginEdit();
@@ -153,9 +144,9 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Deliveries.InputDelivery
                 }
                 if (e.EntityView.CheckBusinessResult(result))
                 {
-                    Guid productionUnitId = ((IObjectProvider)this.Module).InstanceFor<NavigationDataProvider>(NavigationDataProvider.Description).CurrentNavigationContext.ProductionUnitId.GetValueOrDefault();
+                    Guid productionUnitId = ((IObjectProvider)deliveryView.Module).InstanceFor<NavigationDataProvider>(NavigationDataProvider.Description).CurrentNavigationContext.ProductionUnitId.GetValueOrDefault();
 
-                    BusinessResult resultCheckEarTag = ServiceProviderHelper<IDeliveryService>.Instance.CheckTattooingEarTagNo(productionUnitId, e.EntityView.Id, e.ProposedValue, this.Id);
+                    BusinessResult resultCheckEarTag = ServiceProviderHelper<IDeliveryService>.Instance.CheckTattooingEarTagNo(productionUnitId, e.EntityView.Id, e.ProposedValue, deliveryView.Id);
                     if (resultCheckEarTag.HasViolations(BusinessErrorKindsCore.InputDelivery.NumberNotUnique) && resultCheckEarTag.Violations.Count == 1 && DialogBox.Confirm("Core.Genetic.Inputs.Deliveries.InputDeliveryForm.AskClearEarTag") == MessageBoxResult.OK)
                     {
                         resultCheckEarTag.Clear(BusinessErrorKindsCore.InputDelivery.NumberNotUnique);
@@ -166,30 +157,45 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Deliveries.InputDelivery
             }
         }
 
-        private void SpecificNoProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<DeliveryTattooing, DeliveryTattooingView, string> e)
+        private static void SpecificNoProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<DeliveryTattooing, DeliveryTattooingView, string> e)
         {
+            DeliveryView deliveryView = e.EntityView.ParentView as DeliveryView;
+            if (deliveryView == null)
+            {
+                return;
+            }
             if (!e.ProposedValue.IsNullOrEmpty())
             {
-                BusinessResult result = DeliveryRule.CheckSpecificNo(e.ProposedValue, e.EntityView.Id, this.Tattooings.Select(t => t.UpdatingEntity).ToList());
+                BusinessResult result = DeliveryRule.CheckSpecificNo(e.ProposedValue, e.EntityView.Id, deliveryView.Tattooings.Select(t => t.UpdatingEntity).ToList());
                 if (e.EntityView.CheckBusinessResult(result))
                 {
-                    e.EntityView.CheckBusinessResult(ServiceProviderHelper<IDeliveryService>.Instance.CheckTattooingSpecificNo(e.EntityView.Id, e.ProposedValue, this.Id));
+                    e.EntityView.CheckBusinessResult(ServiceProviderHelper<IDeliveryService>.Instance.CheckTattooingSpecificNo(e.EntityView.Id, e.ProposedValue, deliveryView.Id));
                 }
             }
         }
 
-        private void RegisterNoProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<DeliveryTattooing, DeliveryTattooingView, string> e)
+        private static void RegisterNoProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<DeliveryTattooing, DeliveryTattooingView, string> e)
         {
+            DeliveryView deliveryView = e.EntityView.ParentView as DeliveryView;
+            if (deliveryView == null)
+            {
+                return;
+            }
             if (!e.ProposedValue.IsNullOrEmpty())
             {
-                BusinessResult result = DeliveryRule.CheckRegisterNo(e.ProposedValue, e.EntityView.Id, this.Tattooings.Select(t => t.UpdatingEntity).ToList());
+                BusinessResult result = DeliveryRule.CheckRegisterNo(e.ProposedValue, e.EntityView.Id, deliveryView.Tattooings.Select(t => t.UpdatingEntity).ToList());
                 e.EntityView.CheckBusinessResult(result);
             }
         }
 
-        private void DeliveryTattooingViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<DeliveryTattooing, DeliveryTattooingView> e)
+        private static void DeliveryTattooingViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<DeliveryTattooing, DeliveryTattooingView> e)
         {
-            e.EntityView.CheckBusinessResult(DeliveryRule.CheckTattooing(e.EntityView.UpdatingEntity, this.Tattooings.Select(t => t.UpdatingEntity).ToList(), BreedingPreferenceContext.DefaultContext.PreferenceLimit.TattooingTeatsNumberMin, BreedingPreferenceContext.DefaultContext.PreferenceLimit.TattooingTeatsNumberMax, BreedingPreferenceContext.DefaultContext.PreferenceInputFarm.IdentificationKind));
+            DeliveryView deliveryView = e.EntityView.ParentView as DeliveryView;
+            if (deliveryView == null)
+            {
+                return;
+            }
+            e.EntityView.CheckBusinessResult(DeliveryRule.CheckTattooing(e.EntityView.UpdatingEntity, deliveryView.Tattooings.Select(t => t.UpdatingEntity).ToList(), BreedingPreferenceContext.DefaultContext.PreferenceLimit.TattooingTeatsNumberMin, BreedingPreferenceContext.DefaultContext.PreferenceLimit.TattooingTeatsNumberMax, BreedingPreferenceContext.DefaultContext.PreferenceInputFarm.IdentificationKind));
         }
 
         private void DeliveryViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<Delivery, DeliveryView> e)
@@ -206,28 +212,41 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Deliveries.InputDelivery
             }
         }
 
-        private void InitializeDriverLookup(object sender, InitializeLookupModuleEventArgs<ThirdDriverParams> e)
+        private static void InitializeDriverLookup(object sender, InitializeLookupModuleEventArgs<ThirdDriverParams> e)
         {
-            e.Params.ThirdId = this.CarrierThirdId.GetValueOrDefault();
+            DeliveryView deliveryView = sender as DeliveryView;
+            if (deliveryView != null)
+            {
+                e.Params.ThirdId = deliveryView.CarrierThirdId.GetValueOrDefault();
+            }
         }
 
-        private void InitializeRegistrationNoLookup(object sender, InitializeLookupModuleEventArgs<ThirdRegistrationParams> e)
+        private static void InitializeRegistrationNoLookup(object sender, InitializeLookupModuleEventArgs<ThirdRegistrationParams> e)
         {
-            e.Params.ThirdId = this.CarrierThirdId.GetValueOrDefault();
+            DeliveryView deliveryView = sender as DeliveryView;
+            if (deliveryView != null)
+            {
+                e.Params.ThirdId = deliveryView.CarrierThirdId.GetValueOrDefault();
+            }
         }
 
-        private void IdProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<DeliveryTattooing, DeliveryTattooingView, Guid> e)
+        private static void IdProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<DeliveryTattooing, DeliveryTattooingView, Guid> e)
         {
+            DeliveryView deliveryView = e.EntityView.ParentView as DeliveryView;
+            if (deliveryView == null)
+            {
+                return;
+            }
             if (!GuidHelper.IsEqual(e.CurrentValue, e.OldValue) && !e.CurrentValue.IsNullOrEmpty())
             {
                 BusinessResult<DeliveryTattooing> tattooing = ServiceProviderHelper<IDeliveryService>.Instance.LoadDeliveryTattooing(e.CurrentValue);
-                if (CheckBusinessResult(tattooing))
+                if (deliveryView.CheckBusinessResult(tattooing))
                 {
                     e.EntityView.Entity.Id = tattooing.Value.Id;
 
                     BusinessResult<List<PreviewedRemarkValue>> resultPreviewedRemarkValues = ((IObjectProvider)e.EntityView.Module).InstanceFor<RemarkValuesPreviewedDataProvider>(RemarkValuesPreviewedDataProvider.Description).LoadRemarkValuesPreviewed(RemarkConceptKind.DeliveryTattooing, Porc.Core.Common.Remarks.RemarkSubConceptKind.DeliveryTattooing);
 
-                    if (CheckBusinessResult(resultPreviewedRemarkValues))
+                    if (deliveryView.CheckBusinessResult(resultPreviewedRemarkValues))
                     {
                         RemarkValuesView.CompleteRemarkValues(tattooing.Value.RemarkValues, resultPreviewedRemarkValues.Value);
                     }
@@ -236,9 +255,9 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Deliveries.InputDelivery
 
                     e.EntityView.UpdatePreviewedRemarkValuesRightTypes();
 
-                    if (this.DeliveryDate.IsGreaterThan(e.EntityView.BirthDate, DateComparisonType.Day))
+                    if (deliveryView.DeliveryDate.IsGreaterThan(e.EntityView.BirthDate, DateComparisonType.Day))
                     {
-                        e.EntityView.LeavingAge = (this.DeliveryDate - e.EntityView.BirthDate).Value.Days;
+                        e.EntityView.LeavingAge = (deliveryView.DeliveryDate - e.EntityView.BirthDate).Value.Days;
                     }
                     else
                     {
@@ -248,10 +267,16 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Deliveries.InputDelivery
             }
         }
 
-        private void LookupTattooingSelectionModule_Initialize(object sender, InitializeLookupModuleEventArgs<TattooingSelectionParams> e)
+        private static void LookupTattooingSelectionModule_Initialize(object sender, InitializeLookupModuleEventArgs<TattooingSelectionParams> e)
         {
-            e.Params.DeliveryDate = DeliveryDate.GetValueOrDefault(DateTime.Today);
-            e.Params.DeliveryTattooingIds.AddRange(this.Tattooings.Select(item => item.Id));
+            DeliveryTattooingView tattooingView = sender as DeliveryTattooingView;
+            DeliveryView deliveryView = tattooingView != null ? tattooingView.ParentView as DeliveryView : sender as DeliveryView;
+            if (deliveryView == null)
+            {
+                return;
+            }
+            e.Params.DeliveryDate = deliveryView.DeliveryDate.GetValueOrDefault(DateTime.Today);
+            e.Params.DeliveryTattooingIds.AddRange(deliveryView.Tattooings.Select(item => item.Id));
         }
 
         private void DeliveryDateProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<Delivery, DeliveryView, DateTime?> e)
@@ -259,21 +284,21 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Deliveries.InputDelivery
             e.EntityView.CheckBusinessResult(DeliveryRule.CheckDeliveryDate(e.ProposedValue));
         }
 
-        private void DeliveryDateProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<Delivery, DeliveryView, DateTime?> e)
+        private static void DeliveryDateProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<Delivery, DeliveryView, DateTime?> e)
         {
             if (e.EntityView.IsAdded || e.EntityView.IsAdding)
             {
                 if (e.CurrentValue.HasValue && !(e.OldValue.HasValue && e.CurrentValue.Value.Year == e.OldValue.Value.Year))
                 {
-                    var result = ServiceProviderHelper<IDeliveryService>.Instance.GetNextDeliveryNo(((IObjectProvider)this.Module).InstanceFor<NavigationDataProvider>(NavigationDataProvider.Description).CurrentNavigationContext.ProductionUnitId.Value, e.CurrentValue.Value.Year);
-                    if (CheckBusinessResult(result))
+                    var result = ServiceProviderHelper<IDeliveryService>.Instance.GetNextDeliveryNo(((IObjectProvider)e.EntityView.Module).InstanceFor<NavigationDataProvider>(NavigationDataProvider.Description).CurrentNavigationContext.ProductionUnitId.Value, e.CurrentValue.Value.Year);
+                    if (e.EntityView.CheckBusinessResult(result))
                     {
                         e.EntityView.DeliveryNo = result.Value ?? String.Empty;
-                        NextDeliveryNoComputed = !NextDeliveryNoComputed;
+                        e.EntityView.NextDeliveryNoComputed = !e.EntityView.NextDeliveryNoComputed;
                     }
                 }
             }
-            foreach (var item in this.Tattooings)
+            foreach (var item in e.EntityView.Tattooings)
             {
                 if (e.CurrentValue.IsGreaterThan(item.BirthDate, DateComparisonType.Day))
                 {
@@ -337,11 +362,16 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Deliveries.InputDelivery
             }
         }
 
-        private void BirthDateProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<DeliveryTattooing, DeliveryTattooingView, DateTime?> e)
+        private static void BirthDateProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<DeliveryTattooing, DeliveryTattooingView, DateTime?> e)
         {
-            if (this.DeliveryDate.IsGreaterThan(e.CurrentValue, DateComparisonType.Day))
+            DeliveryView deliveryView = e.EntityView.ParentView as DeliveryView;
+            if (deliveryView == null)
             {
-                e.EntityView.LeavingAge = (this.DeliveryDate - e.CurrentValue).Value.Days;
+                return;
+            }
+            if (deliveryView.DeliveryDate.IsGreaterThan(e.CurrentValue, DateComparisonType.Day))
+            {
+                e.EntityView.LeavingAge = (deliveryView.DeliveryDate - e.CurrentValue).Value.Days;
             }
             else
             {
@@ -491,11 +521,16 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Deliveries.InputDelivery
             e.Params.ShowSiteNumber = false;
         }
 
-        private void DeliveryTattooingViewInstance_Initialized(object sender, EntityInstancePropertyInitializedEventArgs<DeliveryTattooing, DeliveryTattooingView> e)
+        private static void DeliveryTattooingViewInstance_Initialized(object sender, EntityInstancePropertyInitializedEventArgs<DeliveryTattooing, DeliveryTattooingView> e)
         {
-            if (this.DeliveryDate.IsGreaterThan(e.EntityView.BirthDate, DateComparisonType.Day))
+            DeliveryView deliveryView = e.EntityView.ParentView as DeliveryView;
+            if (deliveryView == null)
             {
-                e.EntityView.LeavingAge = (this.DeliveryDate - e.EntityView.BirthDate).Value.Days;
+                return;
+            }
+            if (deliveryView.DeliveryDate.IsGreaterThan(e.EntityView.BirthDate, DateComparisonType.Day))
+            {
+                e.EntityView.LeavingAge = (deliveryView.DeliveryDate - e.EntityView.BirthDate).Value.Days;
             }
             else
             {
@@ -553,6 +588,23 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Deliveries.InputDelivery
         static DeliveryView()
         {
             DeliveryViewInstance.SetDefaultValues += DeliveryViewInstance_SetDefaultValues;
+
+            DeliveryDateProperty.Changed += DeliveryDateProperty_Changed;
+
+            DeliveryTattooingView.IdProperty.Changed += IdProperty_Changed;
+            DeliveryTattooingView.BirthDateProperty.Changed += BirthDateProperty_Changed;
+
+            DeliveryTattooingView.DeliveryTattooingViewInstance.Initialized += DeliveryTattooingViewInstance_Initialized;
+
+            LookupThirdDriverModule.LookupEvents[ThirdDriverIdProperty].Initialize += InitializeDriverLookup;
+            LookupThirdRegistrationModule.LookupEvents[ThirdRegistrationIdProperty].Initialize += InitializeRegistrationNoLookup;
+            LookupTattooingSelectionModule.LookupEvents[DeliveryTattooingView.IdProperty].Initialize += LookupTattooingSelectionModule_Initialize;
+
+            DeliveryTattooingView.DeliveryTattooingViewInstance.Validating += DeliveryTattooingViewInstance_Validating;
+
+            DeliveryTattooingView.EarTagNoProperty.Changing += EarTagNoProperty_Changing;
+            DeliveryTattooingView.SpecificNoProperty.Changing += SpecificNoProperty_Changing;
+            DeliveryTattooingView.RegisterNoProperty.Changing += RegisterNoProperty_Changing;
         }
 
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
