@@ -189,9 +189,12 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing
                         {
                             // Siteless identification stores site number, then the four-digit
                             // farrowing year, then the input number, e.g. site "12345", year 2015
-                            // and input "0042" give "1234520150042". FarrowingDate must have a
-                            // value here.
-                            view.TattooingNo = _productionUnitSiteNumber + FarrowingDate.Value.Year.ToString(CultureInfo.CurrentCulture) + result;
+                            // and input "0042" give "1234520150042". The full number is built only
+                            // once FarrowingDate has a value.
+                            if (FarrowingDate.HasValue)
+                            {
+                                view.TattooingNo = _productionUnitSiteNumber + FarrowingDate.Value.Year.ToString(CultureInfo.CurrentCulture) + result;
+                            }
                         }
                         else
                         {
@@ -293,7 +296,10 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Tattooings.InputTattooingFarrowing
                 {
                     if (PreferenceInputFarm.IdentificationKind == IdentificationKind.Siteless)
                     {
-                        e.EntityView.TattooingNo = _productionUnitSiteNumber + FarrowingDate.Value.Year.ToString(CultureInfo.CurrentCulture) + e.CurrentValue;
+                        if (FarrowingDate.HasValue)
+                        {
+                            e.EntityView.TattooingNo = _productionUnitSiteNumber + FarrowingDate.Value.Year.ToString(CultureInfo.CurrentCulture) + e.CurrentValue;
+                        }
                     }
                     else
                     {
