@@ -669,7 +669,11 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Tattooings
                 BusinessResult<IList<TattooingFarrowing>> brDelete = e.EntityView.Delete(e.EntityView.CurrentEntities);
                 // brDelete.Value holds the litters not deleted; only the first is named in the
                 // message.
-                if (!brDelete.Value.IsNullOrEmpty())
+                if (!brDelete.IsSuccess)
+                {
+                    e.EntityView.CheckBusinessResult(brDelete);
+                }
+                else if (!brDelete.Value.IsNullOrEmpty())
                 {
                     //Message indiquant que l'on a pas pu supprimer la portée et listant les raisons.
                     string erreursMessage = ApplicationResources.Instance.GetString(e.EntityView.GetNotDeleteOneMessageResourceId, e.EntityView.EntityToText(brDelete.Value[0]));
@@ -893,8 +897,7 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Tattooings
             BusinessResult brValue = new BusinessResult();
             Breed sowBreed = null;
             Breed fatherBreed = null;
-            // Read from the sow cache; sow is dereferenced below without a null check once the
-            // loads succeed.
+            // Read from the sow cache; sow may be null.
             TattooingSow sow = this.InstanceFor(TattooingSowDataProvider.Description).LoadTattooingSow(breedingEvenId);
             if (sow != null
                 && !sow.SowBreedId.IsNullOrEmpty())
@@ -951,7 +954,8 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Tattooings
                 protocol = (brFarrowing.Value.BreedIdBoar1 != null && brFarrowing.Value.BreedIdBoar2 != null) ? true : false;
 
                 //Vérification que la portée n'est pas déja ajoutée.
-                if (!sow.BreedingEventId.IsNullOrEmpty()
+                if (sow != null
+                    && !sow.BreedingEventId.IsNullOrEmpty()
                     && CurrentItems.Any(item => item.BreedingEventId.IsEqual(sow.BreedingEventId)))
                 {
                     // The same breeding event already in the grid is an error only when it is on
@@ -985,7 +989,7 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Tattooings
                     && fatherBreed != null
                     && !fatherBreed.Id.IsNullOrEmpty())
                 {
-                    BusinessResult<CrossBreed> crossBreedBr = this.InstanceFor(CrossBreedDataProvider.Description).LoadCrossBreed(CurrentNavigationContext.ProductionUnitId.Value, brFarrowing.Value.ChildBreedId.GetValueOrDefault(), sowBreed.Id, fatherBreed.Id);
+                    BusinessResult<CrossBreed> crossBreedBr = this.InstanceFor(CrossBreedDataProvider.Description).LoadCrossBreed(CurrentNavigationContext.ProductionUnitId.Value, brFarrowing.Value.ChildBreedId.GetValueOrDefault(), fatherBreed.Id, sowBreed.Id);
                     brValue.Merge(crossBreedBr);
                     if (brValue.IsSuccess && crossBreedBr.Value != null)
                     {
@@ -1039,7 +1043,7 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Tattooings
 
             // A sow without a breeding event leaves the row unfilled, but the check below still
             // runs.
-            if (!sow.BreedingEventId.IsNullOrEmpty())
+            if (sow != null && !sow.BreedingEventId.IsNullOrEmpty())
             {
                 e.EntityView.SowId = sow.SowId;
                 e.EntityView.Parity = sow.Parity;
@@ -1125,8 +1129,11 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Tattooings
                         e.EntityView.MalesTattooingNumber = 0;
                     }
                 }
-                // farrwoingBR is read here even when its load failed or returned null.
-                e.EntityView.SearchLastNumber(e.EntityView.CrossBreed, farrwoingBR.Value.FarrowingDate.GetValueOrDefault(), true);
+                // The last number is searched only when the litter was loaded.
+                if (farrwoingBR.IsSuccess && farrwoingBR.Value != null)
+                {
+                    e.EntityView.SearchLastNumber(e.EntityView.CrossBreed, farrwoingBR.Value.FarrowingDate.GetValueOrDefault(), true);
+                }
             }
 
             e.EntityView.CheckBusinessResult(CheckTattooingFarrowing(e.CurrentValue, true));
@@ -1265,8 +1272,7 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Tattooings
                             && !fatherBreedId.IsNullOrEmpty())
                         {
                             // Argument order here is child, father, sow, as in
-                            // InitializeFromBreedingEvent; CheckTattooingFarrowing passes sow
-                            // before father.
+                            // InitializeFromBreedingEvent and CheckTattooingFarrowing.
                             BusinessResult<CrossBreed> brCrossBreed = this.InstanceFor(CrossBreedDataProvider.Description).LoadCrossBreed(CurrentNavigationContext.ProductionUnitId.Value,
                                 farrowing.ChildBreedId.Value, fatherBreedId.Value, sowBreed.Id);
                             brResult.Merge(brCrossBreed);
@@ -1606,12 +1612,11 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Tattooings
                 brResult.Value = entities.Where(entity => brDelete.Value.Contains(entity.BreedingEventId)).ToList();
             }
 
-            if (brResult.IsSuccess
-                && shouldModifyView)
+            if (brResult.IsSuccess)
             {
                 foreach (TattooingFarrowingView view in this.CurrentItems)
                 {
-                    if (!entities.Any(item => item.BreedingEventId.Equals(view.BreedingEventId)))
+                    if (shouldModifyView && !entities.Any(item => item.BreedingEventId.Equals(view.BreedingEventId)))
                     {
                         view.tattooingNewLitter = view.FemalesTattooingNumber.GetValueOrDefault() + view.MalesTattooingNumber.GetValueOrDefault() == 0;
                         view.SearchLastNumber(view.CrossBreed, view.FarrowingDate.GetValueOrDefault(), true);
@@ -1619,9 +1624,8 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Tattooings
                 }
 
                 // Only ids that were really deleted leave the cache; litters the service refused
-                // stay cached. This runs only when shouldModifyView is true, so deleting rows
-                // without _lastLitter leaves their entries cached.
-                this.InstanceFor(TattooingFarrowingDataProvider.Description).RemoveToCache(entityIds.Where(entity => !brDelete.Value.Contains(entity)).ToList());
+                // stay cached.
+                this.InstanceFor(TattooingFarrowingDataProvider.Description).RemoveToCache(entityIds.Where(entity => brDelete.Value == null || !brDelete.Value.Contains(entity)).ToList());
             }
 
             return brResult;
