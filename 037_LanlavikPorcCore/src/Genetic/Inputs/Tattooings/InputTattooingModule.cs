@@ -49,9 +49,10 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Tattooings
 		/// <param name="e">Arguments de l'événement.</param>
 		private void TattooingFarrowingViewInstance_Initialized(object sender, EntityInstancePropertyInitializedEventArgs<TattooingFarrowing, TattooingFarrowingView> e)
 		{
-			// _tattooingParameter is assigned only at the end of Load; if the view initializes
-			// before any Load, this line throws on null.
-			e.EntityView.tattooingParameterNewLitter = _tattooingParameter.NewLitter;
+			// _tattooingParameter is assigned only at the end of Load; before any Load the view
+			// keeps its default.
+			if (_tattooingParameter != null)
+				e.EntityView.tattooingParameterNewLitter = _tattooingParameter.NewLitter;
 		}
 		/// <summary>
 		/// Gère la définition des valeurs par défaut la création d'une nouvelle entité.
@@ -63,7 +64,8 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Tattooings
 		{
 			// The sex of a new tattooing comes from the parameter of the last Load, so new rows in
 			// a female form are female and male otherwise.
-			e.NewEntity.Sex = _tattooingParameter.IsFemaleTattooings ? Sex.Female : Sex.Male;
+			if (_tattooingParameter != null)
+				e.NewEntity.Sex = _tattooingParameter.IsFemaleTattooings ? Sex.Female : Sex.Male;
 
 			// Shared defaults are applied after the sex is set, so they receive an entity that
 			// already carries its sex.
