@@ -179,40 +179,43 @@ namespace Lanlavik.Porc.Core.Genetic.Lists.InputCrossBreed
         #endregion
 
         #region Constructeur
+        static CrossBreedView()
+        {
+            CrossBreedViewInstance.SetDefaultValues += new EventHandler<EntityInstancePropertySetDefaultValuesEventArgs<CrossBreed, CrossBreedView>>(CrossBreedViewInstance_SetDefaultValues);
+            CrossBreedViewInstance.Initialized += new EventHandler<EntityInstancePropertyInitializedEventArgs<CrossBreed, CrossBreedView>>(CrossBreedViewInstance_Initialized);
+            LookupBreedModule.LookupEvents[ChildBreedIdProperty].Initialize += new EventHandler<Windows.Lookups.InitializeLookupModuleEventArgs<Porc.Core.Breeding.Lists.BreedParam>>(CrossBreedView_BreedIdInitialize);
+            LookupBreedModule.LookupEvents[FatherBreedIdProperty].Initialize += new EventHandler<Windows.Lookups.InitializeLookupModuleEventArgs<Porc.Core.Breeding.Lists.BreedParam>>(CrossBreedView_BreedIdInitialize);
+            LookupBreedModule.LookupEvents[MotherBreedIdProperty].Initialize += new EventHandler<Windows.Lookups.InitializeLookupModuleEventArgs<Porc.Core.Breeding.Lists.BreedParam>>(CrossBreedView_BreedIdInitialize);
+            
+            MalesTattooingProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<CrossBreed, CrossBreedView, bool?>>(MalesTattooingProperty_Changed);
+
+            FemalesTattooingProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<CrossBreed, CrossBreedView, bool?>>(FemalesTattooingProperty_Changed);
+
+            TattooingKindProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<CrossBreed, CrossBreedView, TattooingKind?>>(TattooingKindProperty_Changed);
+
+            TeatsTestProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<CrossBreed, CrossBreedView, bool?>>(TeatsTestProperty_Changed);
+            
+            FirstTattooingProperty.Changing += new EventHandler<UpdatablePropertyChangingEventArgs<CrossBreed, CrossBreedView, string>>(FirstTattooingProperty_Changing);
+
+            LastTattooingProperty.Changing += new EventHandler<UpdatablePropertyChangingEventArgs<CrossBreed, CrossBreedView, string>>(LastTattooingProperty_Changing);
+
+            MaskProperty.Changing += new EventHandler<UpdatablePropertyChangingEventArgs<CrossBreed, CrossBreedView, string>>(MaskProperty_Changing);
+
+            MaskProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<CrossBreed, CrossBreedView, string>>(MaskProperty_Changed);
+
+            SpecificTattooingKindProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<CrossBreed, CrossBreedView, TattooingKind?>>(SpecificTattooingKindProperty_Changed);
+
+            FirstSpecificNumberProperty.Changing += new EventHandler<UpdatablePropertyChangingEventArgs<CrossBreed, CrossBreedView, string>>(FirstSpecificNumberProperty_Changing);
+
+            LastSpecificNumberProperty.Changing += new EventHandler<UpdatablePropertyChangingEventArgs<CrossBreed, CrossBreedView, string>>(LastSpecificNumberProperty_Changing);
+
+            SpecificMaskProperty.Changing += new EventHandler<UpdatablePropertyChangingEventArgs<CrossBreed, CrossBreedView, string>>(SpecificMaskProperty_Changing);
+
+            SpecificMaskProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<CrossBreed, CrossBreedView, string>>(SpecificMaskProperty_Changed);
+        }
+
         public CrossBreedView()
         {
-            CrossBreedViewInstance.SetDefaultValues += new EventHandler<EntityInstancePropertySetDefaultValuesEventArgs<CrossBreed, CrossBreedView>>(this.CrossBreedViewInstance_SetDefaultValues);
-            CrossBreedViewInstance.Initialized += new EventHandler<EntityInstancePropertyInitializedEventArgs<CrossBreed, CrossBreedView>>(this.CrossBreedViewInstance_Initialized);
-            LookupBreedModule.LookupEvents[ChildBreedIdProperty].Initialize += new EventHandler<Windows.Lookups.InitializeLookupModuleEventArgs<Porc.Core.Breeding.Lists.BreedParam>>(this.CrossBreedView_BreedIdInitialize);
-            LookupBreedModule.LookupEvents[FatherBreedIdProperty].Initialize += new EventHandler<Windows.Lookups.InitializeLookupModuleEventArgs<Porc.Core.Breeding.Lists.BreedParam>>(this.CrossBreedView_BreedIdInitialize);
-            LookupBreedModule.LookupEvents[MotherBreedIdProperty].Initialize += new EventHandler<Windows.Lookups.InitializeLookupModuleEventArgs<Porc.Core.Breeding.Lists.BreedParam>>(this.CrossBreedView_BreedIdInitialize);
-            
-            MalesTattooingProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<CrossBreed, CrossBreedView, bool?>>(this.MalesTattooingProperty_Changed);
-
-            FemalesTattooingProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<CrossBreed, CrossBreedView, bool?>>(this.FemalesTattooingProperty_Changed);
-
-            TattooingKindProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<CrossBreed, CrossBreedView, TattooingKind?>>(this.TattooingKindProperty_Changed);
-
-            TeatsTestProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<CrossBreed, CrossBreedView, bool?>>(this.TeatsTestProperty_Changed);
-            
-            FirstTattooingProperty.Changing += new EventHandler<UpdatablePropertyChangingEventArgs<CrossBreed, CrossBreedView, string>>(this.FirstTattooingProperty_Changing);
-
-            LastTattooingProperty.Changing += new EventHandler<UpdatablePropertyChangingEventArgs<CrossBreed, CrossBreedView, string>>(this.LastTattooingProperty_Changing);
-
-            MaskProperty.Changing += new EventHandler<UpdatablePropertyChangingEventArgs<CrossBreed, CrossBreedView, string>>(this.MaskProperty_Changing);
-
-            MaskProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<CrossBreed, CrossBreedView, string>>(this.MaskProperty_Changed);
-
-            SpecificTattooingKindProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<CrossBreed, CrossBreedView, TattooingKind?>>(this.SpecificTattooingKindProperty_Changed);
-
-            FirstSpecificNumberProperty.Changing += new EventHandler<UpdatablePropertyChangingEventArgs<CrossBreed, CrossBreedView, string>>(this.FirstSpecificNumberProperty_Changing);
-
-            LastSpecificNumberProperty.Changing += new EventHandler<UpdatablePropertyChangingEventArgs<CrossBreed, CrossBreedView, string>>(this.LastSpecificNumberProperty_Changing);
-
-            SpecificMaskProperty.Changing += new EventHandler<UpdatablePropertyChangingEventArgs<CrossBreed, CrossBreedView, string>>(this.SpecificMaskProperty_Changing);
-
-            SpecificMaskProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<CrossBreed, CrossBreedView, string>>(this.SpecificMaskProperty_Changed);
-            
             //
             // Masques des champs premier SIRE, dernier SIRE, premier numéro spécifique et dernier numéro spécifique.
             //
@@ -259,14 +262,14 @@ namespace Lanlavik.Porc.Core.Genetic.Lists.InputCrossBreed
         #region Gestionnaires d'événement
 
         #region Sur initialisation des recherches de race
-        void CrossBreedView_BreedIdInitialize(object sender, Windows.Lookups.InitializeLookupModuleEventArgs<BreedParam> e)
+        static void CrossBreedView_BreedIdInitialize(object sender, Windows.Lookups.InitializeLookupModuleEventArgs<BreedParam> e)
         {
             e.Params.OnlyVisible = true;
         }
         #endregion
 
         #region Sur SetDefaultValues
-        private void CrossBreedViewInstance_SetDefaultValues(object sender, EntityInstancePropertySetDefaultValuesEventArgs<CrossBreed, CrossBreedView> e)
+        private static void CrossBreedViewInstance_SetDefaultValues(object sender, EntityInstancePropertySetDefaultValuesEventArgs<CrossBreed, CrossBreedView> e)
         {
             e.NewEntity.Id = Guid.NewGuid();
             e.NewEntity.Visible = true;
@@ -299,11 +302,11 @@ namespace Lanlavik.Porc.Core.Genetic.Lists.InputCrossBreed
         #endregion
 
         #region Gestionnaire de l'événement Initialized
-        private void CrossBreedViewInstance_Initialized(object sender, EntityInstancePropertyInitializedEventArgs<CrossBreed, CrossBreedView> e)
+        private static void CrossBreedViewInstance_Initialized(object sender, EntityInstancePropertyInitializedEventArgs<CrossBreed, CrossBreedView> e)
         {
             if (e.EntityView.TattooingKind != Lists.TattooingKind.None)
             {
-                e.EntityView.Mask = CrossBreedRule.VisualIncrementMaskToBaseIncrementMask(e.EntityView.TattooingMask);
+                e.EntityView.Mask = CrossBreedRule.BaseIncrementMaskToVisualIncrementMask(e.EntityView.TattooingMask, !e.EntityView.PreferenceGeneticProductionUnit.IsInputTattooingMaskIncrementOrder);
             }
             else
             {
@@ -312,7 +315,7 @@ namespace Lanlavik.Porc.Core.Genetic.Lists.InputCrossBreed
 
             if (e.EntityView.SpecificTattooingKind != Lists.TattooingKind.None)
             {
-                e.EntityView.SpecificMask = CrossBreedRule.VisualIncrementMaskToBaseIncrementMask(e.EntityView.SpecificNumberMask);
+                e.EntityView.SpecificMask = CrossBreedRule.BaseIncrementMaskToVisualIncrementMask(e.EntityView.SpecificNumberMask, !e.EntityView.PreferenceGeneticProductionUnit.IsInputTattooingMaskIncrementOrder);
             }
             else
             {
@@ -322,7 +325,7 @@ namespace Lanlavik.Porc.Core.Genetic.Lists.InputCrossBreed
         #endregion
 
         #region Gestionnaire de l'événement FemalesTattooingProperty_Changed
-        private void FemalesTattooingProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<CrossBreed, CrossBreedView, bool?> e)
+        private static void FemalesTattooingProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<CrossBreed, CrossBreedView, bool?> e)
         {
             if (!e.CurrentValue.GetValueOrDefault())
                 e.EntityView.TattooingOrder = null;
@@ -330,7 +333,7 @@ namespace Lanlavik.Porc.Core.Genetic.Lists.InputCrossBreed
         #endregion
 
         #region Gestionnaire de l'événement MalesTattooingProperty_Changed
-        private void MalesTattooingProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<CrossBreed, CrossBreedView, bool?> e)
+        private static void MalesTattooingProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<CrossBreed, CrossBreedView, bool?> e)
         {
             if (!e.CurrentValue.GetValueOrDefault())
                 e.EntityView.TattooingOrder = null;
@@ -338,7 +341,7 @@ namespace Lanlavik.Porc.Core.Genetic.Lists.InputCrossBreed
         #endregion
 
         #region Gestionnaire de l'événement FirstTattooingProperty_Changing
-        private void FirstTattooingProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<CrossBreed, CrossBreedView, string> e)
+        private static void FirstTattooingProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<CrossBreed, CrossBreedView, string> e)
         {
             if (!e.ProposedValue.IsNullOrEmpty())
             {
@@ -348,7 +351,7 @@ namespace Lanlavik.Porc.Core.Genetic.Lists.InputCrossBreed
         #endregion
 
         #region Gestionnaire de l'événement LastTattooingProperty_Changing
-        private void LastTattooingProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<CrossBreed, CrossBreedView, string> e)
+        private static void LastTattooingProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<CrossBreed, CrossBreedView, string> e)
         {
             if (!e.ProposedValue.IsNullOrEmpty())
             {
@@ -358,7 +361,7 @@ namespace Lanlavik.Porc.Core.Genetic.Lists.InputCrossBreed
         #endregion
 
         #region Gestionnaire de l'événement MaskProperty_Changing
-        private void MaskProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<CrossBreed, CrossBreedView, string> e)
+        private static void MaskProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<CrossBreed, CrossBreedView, string> e)
         {
             e.EntityView.BeginEdit();
             if (!e.ProposedValue.IsNullOrEmpty())
@@ -369,7 +372,7 @@ namespace Lanlavik.Porc.Core.Genetic.Lists.InputCrossBreed
         #endregion
 
         #region Gestionnaire de l'événement FirstSpecificNumberProperty_Changing
-        private void FirstSpecificNumberProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<CrossBreed, CrossBreedView, string> e)
+        private static void FirstSpecificNumberProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<CrossBreed, CrossBreedView, string> e)
         {
             if (!e.ProposedValue.IsNullOrEmpty())
             {
@@ -379,7 +382,7 @@ namespace Lanlavik.Porc.Core.Genetic.Lists.InputCrossBreed
         #endregion
 
         #region Gestionnaire de l'événement LastSpecificNumberProperty_Changing
-        private void LastSpecificNumberProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<CrossBreed, CrossBreedView, string> e)
+        private static void LastSpecificNumberProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<CrossBreed, CrossBreedView, string> e)
         {
             if (!e.ProposedValue.IsNullOrEmpty())
             {
@@ -389,7 +392,7 @@ namespace Lanlavik.Porc.Core.Genetic.Lists.InputCrossBreed
         #endregion
 
         #region Gestionnaire de l'événement SpecificMaskProperty_Changing
-        private void SpecificMaskProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<CrossBreed, CrossBreedView, string> e)
+        private static void SpecificMaskProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<CrossBreed, CrossBreedView, string> e)
         {
             e.EntityView.BeginEdit();
             if (!e.ProposedValue.IsNullOrEmpty())
@@ -400,7 +403,7 @@ namespace Lanlavik.Porc.Core.Genetic.Lists.InputCrossBreed
         #endregion
 
         #region Gestionnaire de l'événement TattooingKindProperty_Changed
-        private void TattooingKindProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<CrossBreed, CrossBreedView, TattooingKind?> e)
+        private static void TattooingKindProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<CrossBreed, CrossBreedView, TattooingKind?> e)
         {
             if (e.CurrentValue == Lists.TattooingKind.Automatic)
             {
@@ -420,14 +423,14 @@ namespace Lanlavik.Porc.Core.Genetic.Lists.InputCrossBreed
                 e.EntityView.FirstTattooing = CrossBreedView._MinIncrement;
                 e.EntityView.LastTattooing = CrossBreedView._MaxIncrement;
                 e.EntityView.TattooingMask = CrossBreedView._MaskIncrement;
-                e.EntityView.Mask = CrossBreedRule.BaseIncrementMaskToVisualIncrementMask(e.EntityView.TattooingMask, !this.PreferenceGeneticProductionUnit.IsInputTattooingMaskIncrementOrder);
+                e.EntityView.Mask = CrossBreedRule.BaseIncrementMaskToVisualIncrementMask(e.EntityView.TattooingMask, !e.EntityView.PreferenceGeneticProductionUnit.IsInputTattooingMaskIncrementOrder);
             }
             e.EntityView.TattooingNewYearIncrement = false;
         }
         #endregion
 
         #region Gestionnaire de l'événement MaskProperty_Changed
-        private void MaskProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<CrossBreed, CrossBreedView, string> e)
+        private static void MaskProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<CrossBreed, CrossBreedView, string> e)
         {
             if (e.EntityView.TattooingKind != Lists.TattooingKind.None)
             {
@@ -441,7 +444,7 @@ namespace Lanlavik.Porc.Core.Genetic.Lists.InputCrossBreed
         #endregion
 
         #region Gestionnaire de l'événement SpecificTattooingKindProperty_Changed
-        private void SpecificTattooingKindProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<CrossBreed, CrossBreedView, TattooingKind?> e)
+        private static void SpecificTattooingKindProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<CrossBreed, CrossBreedView, TattooingKind?> e)
         {
             if (e.CurrentValue == Lists.TattooingKind.None)
             {
@@ -455,13 +458,13 @@ namespace Lanlavik.Porc.Core.Genetic.Lists.InputCrossBreed
                 e.EntityView.FirstSpecificNumber = CrossBreedView._MinIncrement;
                 e.EntityView.LastSpecificNumber = CrossBreedView._MaxIncrement;
                 e.EntityView.SpecificNumberMask = CrossBreedView._MaskIncrement;
-                e.EntityView.SpecificMask = CrossBreedRule.BaseIncrementMaskToVisualIncrementMask(e.EntityView.SpecificNumberMask, !this.PreferenceGeneticProductionUnit.IsInputTattooingMaskIncrementOrder);
+                e.EntityView.SpecificMask = CrossBreedRule.BaseIncrementMaskToVisualIncrementMask(e.EntityView.SpecificNumberMask, !e.EntityView.PreferenceGeneticProductionUnit.IsInputTattooingMaskIncrementOrder);
             }
         }
         #endregion
 
         #region Gestionnaire de l'événement SpecificMaskProperty_Changed
-        private void SpecificMaskProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<CrossBreed, CrossBreedView, string> e)
+        private static void SpecificMaskProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<CrossBreed, CrossBreedView, string> e)
         {
             if (e.EntityView.SpecificTattooingKind != Lists.TattooingKind.None)
             {
@@ -475,12 +478,12 @@ namespace Lanlavik.Porc.Core.Genetic.Lists.InputCrossBreed
         #endregion
 
         #region Gestionnaire de l'événement TeatsTestProperty_Changed
-        private void TeatsTestProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<CrossBreed, CrossBreedView, bool?> e)
+        private static void TeatsTestProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<CrossBreed, CrossBreedView, bool?> e)
         {
             if (e.CurrentValue.GetValueOrDefault(false) == false)
             {
-                this.LeftRightTeatsTest = false;
-                this.BadGoodTeatsTest = false;
+                e.EntityView.LeftRightTeatsTest = false;
+                e.EntityView.BadGoodTeatsTest = false;
             }
         }
         #endregion
