@@ -229,17 +229,18 @@ namespace Lanlavik.Porc.Core.Genetic.Lists
 										if(!childNotFoundBreedIds.IsNullOrEmpty())
 										{
 											// On ajoute les lignées
-											repositoryBreedBreedLnksResult = ServiceProviderHelper<IBreedService>.Instance.AddRepositoryBreeds(e.EntityView.CurrentNavigationContext.FarmId.Value, childNotFoundBreedIds);
+											BusinessResult<Dictionary<RepositoryConceptEntityKey, List<Guid>>> addRepositoryBreedsResult = ServiceProviderHelper<IBreedService>.Instance.AddRepositoryBreeds(e.EntityView.CurrentNavigationContext.FarmId.Value, childNotFoundBreedIds);
 
-											// repositoryBreedBreedLnksResult is replaced by the
-											// result of this call. Every later key in the loop
+											// When this call succeeds, repositoryBreedBreedLnksResult
+											// is replaced by its result. Every later key in the loop
 											// then reads this new dictionary instead of the one
 											// loaded before the loop.
-											if(!repositoryBreedBreedLnksResult.IsSuccess)
+											if(!addRepositoryBreedsResult.IsSuccess)
 											{
 												notAddedCrossBreed.Add(repositoryCrossBreed);
 												continue;
 											}
+											repositoryBreedBreedLnksResult = addRepositoryBreedsResult;
 
 											//Si il n'y a qu'une lignées ayant ce code, on mappe la lignée demandée avec celle créée
 											if(crossBreed.ChildBreedId.IsNullOrEmpty() && repositoryBreedBreedLnksResult.Value.ContainsKey(repositoryCrossBreed.ChildRepositoryBreedId) && repositoryBreedBreedLnksResult.Value[repositoryCrossBreed.ChildRepositoryBreedId].Count == 1)
@@ -551,6 +552,7 @@ namespace Lanlavik.Porc.Core.Genetic.Lists
 				// The year-increment field is editable only for the FRExport identification kind
 				// when the current item uses YearIncrement tattooing.
 				if ( BreedingPreferenceContext.DefaultContext.PreferenceInputFarm.IdentificationKind == IdentificationKind.FRExport && 
+					this.CurrentItems.CurrentItem != null &&
 					this.CurrentItems.CurrentItem.TattooingKind == TattooingKind.YearIncrement)
 				{
 					return RightType.AllowModifyMandatoryWithoutDiscreetness;
@@ -832,7 +834,7 @@ namespace Lanlavik.Porc.Core.Genetic.Lists
 
 			// Value is assigned even when a load failed, so the result can carry violations
 			// together with the loaded list.
-			businessResult.Value = CrossBreedResult.Value.ToList ();
+			businessResult.Value = CrossBreedResult.Value != null ? CrossBreedResult.Value.ToList () : null;
 
 			return businessResult;
 		}
