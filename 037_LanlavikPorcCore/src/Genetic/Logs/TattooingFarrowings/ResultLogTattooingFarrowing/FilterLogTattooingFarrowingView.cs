@@ -77,7 +77,10 @@ namespace Lanlavik.Porc.Core.Genetic.Logs.TattooingFarrowings.ResultLogTattooing
         }
         private void SowIdLookup_Initialize(object sender, Windows.Lookups.InitializeLookupModuleEventArgs<FilterLogTattooingSowParams> e)
         {
-            e.Params.ProductionUnitId = this.ProductionUnitIds[0];
+            if (this.ProductionUnitIds.Count > 0)
+            {
+                e.Params.ProductionUnitId = this.ProductionUnitIds[0];
+            }
             e.Params.OnlySows = true;
         }
 
