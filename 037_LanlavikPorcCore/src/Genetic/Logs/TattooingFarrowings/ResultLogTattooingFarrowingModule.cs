@@ -840,9 +840,9 @@ namespace Lanlavik.Porc.Core.Genetic.Logs.TattooingFarrowings
                         // femelle
                         if (this.FilterModule.CurrentEntity.SowId != null)
                         {
-                            // The register number is taken from the selected row, not looked up
-                            // from the filter's sow id.
-                            string sowRegisterNo = this.CurrentItems.CurrentItem.RegisterNo;
+                            // The register number is taken from a listed row of the filter's sow.
+                            ResultLogTattooingFarrowing.LogTattooingFarrowingView sowItem = this.CurrentItems.Cast<ResultLogTattooingFarrowing.LogTattooingFarrowingView>().FirstOrDefault(item => item.SowId == this.FilterModule.CurrentEntity.SowId);
+                            string sowRegisterNo = sowItem != null ? sowItem.RegisterNo : null;
                             if (!sowRegisterNo.IsNullOrEmpty())
                             {
                                 // The first entry uses the first-element format and later ones the
@@ -966,8 +966,11 @@ namespace Lanlavik.Porc.Core.Genetic.Logs.TattooingFarrowings
 
                         string firstAllFilterLabelPath = string.IsNullOrEmpty((string)field.Value) ? "Core.Breeding.Logs.Common.FilterListFirstElement" : "Core.Breeding.Logs.Common.FilterListNextElement";
 
-                        field.Value = field.Value +
-                            ApplicationResources.Instance.GetString(firstAllFilterLabelPath, ApplicationResources.Instance.GetString("Core.Genetic.Logs.TattooingFarrowings.FilterLogTattooingFarrowingControl.Group"), groupsText.Substring(listSeparator.Length));
+                        if (!groupsText.IsNullOrEmpty())
+                        {
+                            field.Value = field.Value +
+                                ApplicationResources.Instance.GetString(firstAllFilterLabelPath, ApplicationResources.Instance.GetString("Core.Genetic.Logs.TattooingFarrowings.FilterLogTattooingFarrowingControl.Group"), groupsText.Substring(listSeparator.Length));
+                        }
 
                         break;
 
