@@ -118,10 +118,10 @@ namespace Lanlavik.Porc.Core.Genetic.Logs.Tattooings
         /// <see cref="ReadFilterModule&lt;TFilter&gt;.OnApplyFilters" />
         protected override void OnApplyFilters()
         {
-            // With several units the batch, localization and sow fields are hidden or read-only,
+            // Unless exactly one unit is selected the batch, localization and sow fields are hidden or read-only,
             // so values kept from a single-unit selection are cleared here before the base applies
             // the filter. Otherwise they would still restrict the results unseen.
-            if (IsAdvancedMode && CurrentItem.ProductionUnitIds.Count > 1)
+            if (IsAdvancedMode && CurrentItem.ProductionUnitIds.Count != 1)
             {
                 CurrentItem.BatchIds.Clear();
                 CurrentItem.LocalizationIds.Clear();
