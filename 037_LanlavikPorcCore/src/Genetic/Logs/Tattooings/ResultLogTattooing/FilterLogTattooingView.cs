@@ -292,7 +292,7 @@ namespace Lanlavik.Porc.Core.Genetic.Logs.Tattooings.ResultLogTattooing
 
         private void SowIdLookup_Initialize(object sender, Windows.Lookups.InitializeLookupModuleEventArgs<FilterLogTattooingSowParams> e)
         {
-            e.Params.ProductionUnitId = ProductionUnitIds[0];
+            e.Params.ProductionUnitId = ProductionUnitIds.Count > 0 ? ProductionUnitIds[0] : Guid.Empty;
             e.Params.OnlySows = true;
         }
 
