@@ -131,7 +131,7 @@ namespace Lanlavik.Porc.Core.Genetic.Logs.Tattooings
                 bool isAnalysisLaunched;
                 if (e.Param is string && bool.TryParse((string)e.Param, out isAnalysisLaunched))
                 {
-                    this.Module.IsAnalysisLaunched = true;
+                    this.Module.IsAnalysisLaunched = isAnalysisLaunched;
                 }
 
                 // The filter panel can only be bound once the module exists, since FilterModule is
