@@ -23,7 +23,6 @@ namespace Lanlavik.Porc.Core.Health.Exports.ExportHealth
 
         public ExportHealthIfipTargetView()
         {
-            IsCompressProperty.Changed += IsCompressProperty_Changed;
         }
 
         [DependOn(nameof(IsCompress))]
@@ -74,10 +73,11 @@ namespace Lanlavik.Porc.Core.Health.Exports.ExportHealth
             return fileName;
         }
 
-        void IsCompressProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<ExportHealthIfipTarget, ExportHealthIfipTargetView, bool?> e)
+        static void IsCompressProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<ExportHealthIfipTarget, ExportHealthIfipTargetView, bool?> e)
         {
-            this.BeginEdit();
-            this.FileName = GetDefaultFileName(this.Path, e.CurrentValue.GetValueOrDefault(), _productionUnits);
+            ExportHealthIfipTargetView view = e.EntityView;
+            view.BeginEdit();
+            view.FileName = GetDefaultFileName(view.Path, e.CurrentValue.GetValueOrDefault(), view._productionUnits);
         }
 
         public bool IsValid()
@@ -168,6 +168,7 @@ namespace Lanlavik.Porc.Core.Health.Exports.ExportHealth
             FileNameProperty = new EntityValueProperty<ExportHealthIfipTarget, ExportHealthIfipTargetView, string>("FileName");
             EmailProperty = new EntityValueProperty<ExportHealthIfipTarget, ExportHealthIfipTargetView, string>("Email");
             IsCompressProperty = new EntityValueProperty<ExportHealthIfipTarget, ExportHealthIfipTargetView, bool?>("IsCompress");
+            IsCompressProperty.Changed += IsCompressProperty_Changed;
         }
 
         /// <summary>
