@@ -149,22 +149,6 @@ namespace Lanlavik.Porc.Core.Health.Inputs
 			}
 		}
 
-		public HealthTreatmentBreederParamsView()
-		{
-			LookupBatchResultModule.LookupEvents[BatchIdProperty].Initialize += BatchLookup_Initialize;
-			LookupHierarchicalLocalizationModule.LookupEvents[LocalizationIdsProperty].Initialize += LocalizationLookup_Initialize;
-			LookupSowsGroupModule.LookupEvents[SowsGroupIdsProperty].Initialize += GroupLookup_Initialize;
-
-			LastEventIdProperty.Changed += LastEventIdProperty_Changed;
-			IncludeGiltsProperty.Changed += IncludeGiltsProperty_Changed;
-			IncludeCycledGiltsProperty.Changed += IncludeCycledGiltsProperty_Changed;
-			IncludeNotCycledGiltsProperty.Changed += IncludeNotCycledGiltsProperty_Changed;
-			IncludeSowsProperty.Changing += IncludeSowsProperty_Changing;
-			IncludeGiltsProperty.Changing += IncludeGiltsProperty_Changing;
-			IncludeCycledGiltsProperty.Changing += IncludeCycledGiltsProperty_Changing;
-			IncludeNotCycledGiltsProperty.Changing += IncludeNotCycledGiltsProperty_Changing;
-		}
-		
 		static HealthTreatmentBreederParamsView()
 		{
 			LastEventDaysProperty.MaxLength = 3;
@@ -176,12 +160,24 @@ namespace Lanlavik.Porc.Core.Health.Inputs
 
 			LookupOperatorModule.LookupEvents[OperatorParityProperty].Initialize += OperatorParityLookup_Initialize;
 			LookupOperatorModule.LookupEvents[OperatorGroupProperty].Initialize += OperatorGroupLookup_Initialize;
+			LookupBatchResultModule.LookupEvents[BatchIdProperty].Initialize += BatchLookup_Initialize;
+			LookupHierarchicalLocalizationModule.LookupEvents[LocalizationIdsProperty].Initialize += LocalizationLookup_Initialize;
+			LookupSowsGroupModule.LookupEvents[SowsGroupIdsProperty].Initialize += GroupLookup_Initialize;
 
 			SinceEventProperty.Changed += SinceEventProperty_Changed;
 			FromToEventProperty.Changed += FromToEventProperty_Changed;
 			OperatorParityProperty.Changed += OperatorParityProperty_Changed;
 			OperatorGroupProperty.Changed += OperatorGroupProperty_Changed;
 			HealthTreatmentBreederParamsViewInstance.Validating += HealthTreatmentBreederParamsViewInstance_Validating;
+
+			LastEventIdProperty.Changed += LastEventIdProperty_Changed;
+			IncludeGiltsProperty.Changed += IncludeGiltsProperty_Changed;
+			IncludeCycledGiltsProperty.Changed += IncludeCycledGiltsProperty_Changed;
+			IncludeNotCycledGiltsProperty.Changed += IncludeNotCycledGiltsProperty_Changed;
+			IncludeSowsProperty.Changing += IncludeSowsProperty_Changing;
+			IncludeGiltsProperty.Changing += IncludeGiltsProperty_Changing;
+			IncludeCycledGiltsProperty.Changing += IncludeCycledGiltsProperty_Changing;
+			IncludeNotCycledGiltsProperty.Changing += IncludeNotCycledGiltsProperty_Changing;
 		}
 		
 		private static void OperatorParityLookup_Initialize(object sender, InitializeLookupModuleEventArgs<CompareOperatorParams> e)
@@ -208,11 +204,16 @@ namespace Lanlavik.Porc.Core.Health.Inputs
 		/// <summary>
 		/// Définit les paramètres de recherche de l'entité Lot
 		/// </summary>
-		private void BatchLookup_Initialize(object sender, InitializeLookupModuleEventArgs<BatchResultParams> e)
+		private static void BatchLookup_Initialize(object sender, InitializeLookupModuleEventArgs<BatchResultParams> e)
 		{
+			var view = sender as HealthTreatmentBreederParamsView;
+			if (view == null)
+			{
+				return;
+			}
 			e.Params.Used = true;
 			e.Params.Sort = true;
-			e.Params.ProductionUnitId = CurrentNavigationContext.ProductionUnitId.Value;
+			e.Params.ProductionUnitId = view.CurrentNavigationContext.ProductionUnitId.Value;
 			e.Params.ShowCoveredSow = false;
 			e.Params.ShowFarrowingSow = false;
 			e.Params.ShowWeanedSow = false;
@@ -221,60 +222,70 @@ namespace Lanlavik.Porc.Core.Health.Inputs
 		/// <summary>
 		/// Définit les paramètres de recherche de l'entité Localisation
 		/// </summary>
-		private void LocalizationLookup_Initialize(object sender, InitializeLookupModuleEventArgs<HierarchicalLocalizationParams> e)
+		private static void LocalizationLookup_Initialize(object sender, InitializeLookupModuleEventArgs<HierarchicalLocalizationParams> e)
 		{
-			e.Params.ProductionUnitId = CurrentNavigationContext.ProductionUnitId.Value;
+			var view = sender as HealthTreatmentBreederParamsView;
+			if (view == null)
+			{
+				return;
+			}
+			e.Params.ProductionUnitId = view.CurrentNavigationContext.ProductionUnitId.Value;
 			e.Params.SubStageTypes = new List<SubStageType>{SubStageType.Breeding};
-			e.Params.SelectedIds = UpdatingEntity.LocalizationIds;
+			e.Params.SelectedIds = view.UpdatingEntity.LocalizationIds;
 		}
 
 		/// <summary>
 		/// Définit les paramètres de recherche de l'entité Groupe Truie
 		/// </summary>
-		private void GroupLookup_Initialize(object sender, InitializeLookupModuleEventArgs<SowsGroupParams> e)
+		private static void GroupLookup_Initialize(object sender, InitializeLookupModuleEventArgs<SowsGroupParams> e)
 		{
-			e.Params.ProductionUnitId = CurrentNavigationContext.ProductionUnitId.Value;
+			var view = sender as HealthTreatmentBreederParamsView;
+			if (view == null)
+			{
+				return;
+			}
+			e.Params.ProductionUnitId = view.CurrentNavigationContext.ProductionUnitId.Value;
 		}
 
-		private void IncludeNotCycledGiltsProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<HealthTreatmentBreederParams, HealthTreatmentBreederParamsView, bool?> e)
+		private static void IncludeNotCycledGiltsProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<HealthTreatmentBreederParams, HealthTreatmentBreederParamsView, bool?> e)
 		{
-			e.CancelValue = e.ProposedValue != true && IncludeSows != true && IncludeCycledGilts != true;
+			e.CancelValue = e.ProposedValue != true && e.EntityView.IncludeSows != true && e.EntityView.IncludeCycledGilts != true;
 		}
 
-		private void IncludeCycledGiltsProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<HealthTreatmentBreederParams, HealthTreatmentBreederParamsView, bool?> e)
+		private static void IncludeCycledGiltsProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<HealthTreatmentBreederParams, HealthTreatmentBreederParamsView, bool?> e)
 		{
-			e.CancelValue = e.ProposedValue != true && IncludeSows != true && IncludeNotCycledGilts != true;
+			e.CancelValue = e.ProposedValue != true && e.EntityView.IncludeSows != true && e.EntityView.IncludeNotCycledGilts != true;
 		}
 
-		private void IncludeGiltsProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<HealthTreatmentBreederParams, HealthTreatmentBreederParamsView, bool?> e)
+		private static void IncludeGiltsProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<HealthTreatmentBreederParams, HealthTreatmentBreederParamsView, bool?> e)
 		{
-			e.CancelValue = e.ProposedValue != true && IncludeSows != true;
+			e.CancelValue = e.ProposedValue != true && e.EntityView.IncludeSows != true;
 		}
 
-		private void IncludeSowsProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<HealthTreatmentBreederParams, HealthTreatmentBreederParamsView, bool?> e)
+		private static void IncludeSowsProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<HealthTreatmentBreederParams, HealthTreatmentBreederParamsView, bool?> e)
 		{
-			e.CancelValue = e.ProposedValue != true && IncludeGilts != true;
+			e.CancelValue = e.ProposedValue != true && e.EntityView.IncludeGilts != true;
 		}
 
-		private void IncludeGiltsProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<HealthTreatmentBreederParams, HealthTreatmentBreederParamsView, bool?> e)
+		private static void IncludeGiltsProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<HealthTreatmentBreederParams, HealthTreatmentBreederParamsView, bool?> e)
 		{
-			IncludeNotCycledGilts = e.CurrentValue;
-			IncludeCycledGilts = e.CurrentValue;
+			e.EntityView.IncludeNotCycledGilts = e.CurrentValue;
+			e.EntityView.IncludeCycledGilts = e.CurrentValue;
 		}
 
-		private void IncludeCycledGiltsProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<HealthTreatmentBreederParams, HealthTreatmentBreederParamsView, bool?> e)
+		private static void IncludeCycledGiltsProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<HealthTreatmentBreederParams, HealthTreatmentBreederParamsView, bool?> e)
 		{
-			IncludeGilts = IncludeNotCycledGilts == true || e.CurrentValue == true;
+			e.EntityView.IncludeGilts = e.EntityView.IncludeNotCycledGilts == true || e.CurrentValue == true;
 		}
 
-		private void IncludeNotCycledGiltsProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<HealthTreatmentBreederParams, HealthTreatmentBreederParamsView, bool?> e)
+		private static void IncludeNotCycledGiltsProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<HealthTreatmentBreederParams, HealthTreatmentBreederParamsView, bool?> e)
 		{
-			IncludeGilts = e.CurrentValue == true || IncludeCycledGilts == true;
+			e.EntityView.IncludeGilts = e.CurrentValue == true || e.EntityView.IncludeCycledGilts == true;
 		}
 	
-		private void LastEventIdProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<HealthTreatmentBreederParams, HealthTreatmentBreederParamsView, int?> e)
+		private static void LastEventIdProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<HealthTreatmentBreederParams, HealthTreatmentBreederParamsView, int?> e)
 		{
-			var breedingEventKindNature = Module.InstanceFor<BreedingEventKindNatureDataProvider>(BreedingEventKindNatureDataProvider.Description).LoadBreedingEventKindNature(e.CurrentValue);
+			var breedingEventKindNature = e.EntityView.Module.InstanceFor<BreedingEventKindNatureDataProvider>(BreedingEventKindNatureDataProvider.Description).LoadBreedingEventKindNature(e.CurrentValue);
 			if (breedingEventKindNature == null)
 			{
 				e.EntityView.LastEventKind = BreedingEventKind.None;
