@@ -20,14 +20,14 @@ namespace Lanlavik.Porc.Core.Health.Inputs
 		public int? ParityForSort => Id.IsNullOrEmpty() ? null :
             SowRule.GetParityForSort(EntryParity, LastEventLastParityParity, HasCovering);
 
-        public string LastEventLastParityKindDisplay => BreederRule.GetLastEventKindLabel(EntryDate.Value, LastEventLastParityDate,
-            LastEventLastParityKind, LastEventLastParityNature, OutputDate, OutputNature);
+        public string LastEventLastParityKindDisplay => EntryDate.HasValue ? BreederRule.GetLastEventKindLabel(EntryDate.Value, LastEventLastParityDate,
+            LastEventLastParityKind, LastEventLastParityNature, OutputDate, OutputNature) : null;
 
         public string LastEventLastParityParityDisplay => Sex == Porc.Core.Breeding.Sex.Female
             ? SowRule.GetParityLabel(EntryParity.GetValueOrDefault(0), LastEventLastParityParity, HasCovering.GetValueOrDefault(false))
             : ApplicationResources.Instance.GetString("Core.Breeding.Animal.Boar");
 
-        public DateTime? LastEventLastParityDateDisplay => BreederRule.GetLastEventDate(EntryDate.Value, LastEventLastParityDate, OutputDate);
+        public DateTime? LastEventLastParityDateDisplay => EntryDate.HasValue ? BreederRule.GetLastEventDate(EntryDate.Value, LastEventLastParityDate, OutputDate) : (DateTime?)null;
         #endregion
 
         /// <summary>
