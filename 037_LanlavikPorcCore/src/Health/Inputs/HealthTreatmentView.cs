@@ -155,7 +155,7 @@ namespace Lanlavik.Porc.Core.Health.Inputs
 
                     if (CheckBusinessResult(businessResult) && businessResult.Value != null)
                     {
-                        if (businessResult.Value.InputUnitFactor == HealthInputKind.Visualization)
+                        if (businessResult.Value.InputUnitFactor != HealthInputKind.Visualization)
                         {
                             rightType = RightType.Authorized;
                         }
@@ -280,15 +280,6 @@ namespace Lanlavik.Porc.Core.Health.Inputs
 
             LookupHealthReasonModule.LookupEvents[HealthReasonIdProperty].Initialize += HealthReasonLookupInitialize;
 
-            #endregion
-        }
-
-        /// <summary>
-        /// Constructeur par défaut
-        /// </summary>
-        public HealthTreatmentView()
-        {
-            #region Abonnements aux evenements des propriétés
             TreatmentDateProperty.Changing += TreatmentDateProperty_Changing;
             KindProperty.Changed += KindProperty_Changed;
             VeterinaryProductIdProperty.Changed += VeterinaryProductIdProperty_Changed;
@@ -301,7 +292,15 @@ namespace Lanlavik.Porc.Core.Health.Inputs
             LookupMedicationIntervalModule.LookupEvents[MedicationIntervalProperty].Initialize += MedicationIntervalLookupInitialize;
             LookupThirdModule.LookupEvents[OperatorThirdIdProperty].Initialize += OperatorLookupInitialize;
             LookupThirdModule.LookupEvents[PrescriberThirdIdProperty].Initialize += PrescriberLookupInitialize;
+
             #endregion
+        }
+
+        /// <summary>
+        /// Constructeur par défaut
+        /// </summary>
+        public HealthTreatmentView()
+        {
         }
         #endregion
 
@@ -313,9 +312,14 @@ namespace Lanlavik.Porc.Core.Health.Inputs
         /// </summary>
         /// <param name="sender">HealthTreatmentViewBase</param>
         /// <param name="e"><see cref="InitializeLookupModuleEventArgs{THealthTreatmentBreeder}"/>
-        private void HealthTreatmentBreederLookupInitialize(object sender, InitializeLookupModuleEventArgs<HealthTreatmentBreederParams> e)
+        private static void HealthTreatmentBreederLookupInitialize(object sender, InitializeLookupModuleEventArgs<HealthTreatmentBreederParams> e)
         {
-            e.Params.TreatmentDate = TreatmentDate;
+            var view = sender as HealthTreatmentView<T>;
+            if (view == null)
+            {
+                return;
+            }
+            e.Params.TreatmentDate = view.TreatmentDate;
         }
 
         /// <summary>
@@ -323,12 +327,17 @@ namespace Lanlavik.Porc.Core.Health.Inputs
         /// </summary>
         /// <param name="sender">HealthTreatmentViewBase</param>
         /// <param name="e"><see cref="InitializeLookupModuleEventArgs{TVeterinaryProductParams}"/>
-        private void VeterinaryProductLookupInitialize(object sender, InitializeLookupModuleEventArgs<VeterinaryProductParams> e)
+        private static void VeterinaryProductLookupInitialize(object sender, InitializeLookupModuleEventArgs<VeterinaryProductParams> e)
         {
-            e.Params.IsVaccine = Kind == TreatmentKind.Vaccination;
-            e.Params.IsNoVaccine = !(Kind == TreatmentKind.Vaccination);
+            var view = sender as HealthTreatmentView<T>;
+            if (view == null)
+            {
+                return;
+            }
+            e.Params.IsVaccine = view.Kind == TreatmentKind.Vaccination;
+            e.Params.IsNoVaccine = !(view.Kind == TreatmentKind.Vaccination);
             e.Params.OnlyVisible = true;
-            e.Params.DateOfUse = TreatmentDate;
+            e.Params.DateOfUse = view.TreatmentDate;
             e.Params.AddRepository = true;
         }
 
@@ -337,9 +346,14 @@ namespace Lanlavik.Porc.Core.Health.Inputs
         /// </summary>
         /// <param name="sender">HealthTreatmentViewBase</param>
         /// <param name="e"><see cref="InitializeLookupModuleEventArgs{TMedicationIntervalParams}"/>
-        private void MedicationIntervalLookupInitialize(object sender, InitializeLookupModuleEventArgs<MedicationIntervalLookupParams> e)
+        private static void MedicationIntervalLookupInitialize(object sender, InitializeLookupModuleEventArgs<MedicationIntervalLookupParams> e)
         {
-            e.Params.Duration = Duration;
+            var view = sender as HealthTreatmentView<T>;
+            if (view == null)
+            {
+                return;
+            }
+            e.Params.Duration = view.Duration;
         }
 
         /// <summary>
@@ -357,9 +371,14 @@ namespace Lanlavik.Porc.Core.Health.Inputs
         /// </summary>
         /// <param name="sender">HealthTreatmentViewBase</param>
         /// <param name="e"><see cref="InitializeLookupModuleEventArgs{TThirdParam}"/>
-        private void OperatorLookupInitialize(object sender, InitializeLookupModuleEventArgs<ThirdParam> e)
+        private static void OperatorLookupInitialize(object sender, InitializeLookupModuleEventArgs<ThirdParam> e)
         {
-            e.Params.FarmId = Module.InstanceFor<Company.Navigations.NavigationDataProvider>().CurrentNavigationContext.FarmId.Value;
+            var view = sender as HealthTreatmentView<T>;
+            if (view == null)
+            {
+                return;
+            }
+            e.Params.FarmId = view.Module.InstanceFor<Company.Navigations.NavigationDataProvider>().CurrentNavigationContext.FarmId.Value;
             e.Params.ShowSiteNumber = false;
             e.Params.ShowFirstName = true;
             e.Params.OnlyVisible = true;
@@ -371,9 +390,14 @@ namespace Lanlavik.Porc.Core.Health.Inputs
         /// </summary>
         /// <param name="sender">HealthTreatmentViewBase</param>
         /// <param name="e"><see cref="InitializeLookupModuleEventArgs{TThirdParam}"/>
-        private void PrescriberLookupInitialize(object sender, InitializeLookupModuleEventArgs<ThirdParam> e)
+        private static void PrescriberLookupInitialize(object sender, InitializeLookupModuleEventArgs<ThirdParam> e)
         {
-            e.Params.FarmId = Module.InstanceFor<Company.Navigations.NavigationDataProvider>().CurrentNavigationContext.FarmId.Value;
+            var view = sender as HealthTreatmentView<T>;
+            if (view == null)
+            {
+                return;
+            }
+            e.Params.FarmId = view.Module.InstanceFor<Company.Navigations.NavigationDataProvider>().CurrentNavigationContext.FarmId.Value;
             e.Params.ShowSiteNumber = false;
             e.Params.ShowFirstName = true;
             e.Params.OnlyVisible = true;
@@ -390,11 +414,11 @@ namespace Lanlavik.Porc.Core.Health.Inputs
         /// </summary>
         /// <param name="sender">HealthTreatmentView</param>
         /// <param name="e">UpdatablePropertyChangingEventArgs<HealthTreatmentView<T>, DateTime?></param>
-        private void TreatmentDateProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<T, HealthTreatmentView<T>, DateTime?> e)
+        private static void TreatmentDateProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<T, HealthTreatmentView<T>, DateTime?> e)
         {
             if (e.ProposedValue != null)
             {
-                BusinessResult<Porc.Core.Common.Preferences.PreferenceSpecification> Value = Module.InstanceFor<PreferenceDataProvider>().LoadPreferenceSpecification();
+                BusinessResult<Porc.Core.Common.Preferences.PreferenceSpecification> Value = e.EntityView.Module.InstanceFor<PreferenceDataProvider>().LoadPreferenceSpecification();
                 e.BusinessResult.Merge(Value);
 
                 if (Value.IsSuccess)
@@ -414,30 +438,30 @@ namespace Lanlavik.Porc.Core.Health.Inputs
         /// </summary>
         /// <param name="sender">HealthTreatmentView</param>
         /// <param name="e">UpdatablePropertyChangedEventArgs&lt;HealthTreatmentView&lt;T&gt;, TreatmentKind&gt;</param>
-        private void KindProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<T, HealthTreatmentView<T>, TreatmentKind> e)
+        private static void KindProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<T, HealthTreatmentView<T>, TreatmentKind> e)
         {
-            if (e.CurrentValue != e.OldValue && !VeterinaryProductId.IsNullOrEmpty())
+            if (e.CurrentValue != e.OldValue && !e.EntityView.VeterinaryProductId.IsNullOrEmpty())
             {
-                VeterinaryProductDataProvider veterinaryProductDataProvider = Module.InstanceFor<VeterinaryProductDataProvider>();
-                BusinessResult<VeterinaryProduct> vetPro = veterinaryProductDataProvider.LoadVeterinaryProduct(VeterinaryProductId.Value);
-                CheckBusinessResult(vetPro);
+                VeterinaryProductDataProvider veterinaryProductDataProvider = e.EntityView.Module.InstanceFor<VeterinaryProductDataProvider>();
+                BusinessResult<VeterinaryProduct> vetPro = veterinaryProductDataProvider.LoadVeterinaryProduct(e.EntityView.VeterinaryProductId.Value);
+                e.EntityView.CheckBusinessResult(vetPro);
 
                 if (vetPro.IsSuccess && vetPro.Value != null)
                 {
-                    BusinessResult<TherapeuticClass> businessResult = Module.InstanceFor<TherapeuticClassDataProvider>().GetTherapeuticClass(vetPro.Value.TherapeuticClassId);
-                    if (CheckBusinessResult(businessResult) && businessResult.Value != null)
+                    BusinessResult<TherapeuticClass> businessResult = e.EntityView.Module.InstanceFor<TherapeuticClassDataProvider>().GetTherapeuticClass(vetPro.Value.TherapeuticClassId);
+                    if (e.EntityView.CheckBusinessResult(businessResult) && businessResult.Value != null)
                     {
                         if (((e.CurrentValue == TreatmentKind.Butcher || e.CurrentValue == TreatmentKind.Test) && businessResult.Value.IsVaccine == true) || (e.CurrentValue == TreatmentKind.Vaccination && businessResult.Value.IsVaccine == false))
                         {
-                            VeterinaryProductId = null;
-                            DoseLevel = null;
-                            HealthUnitId = null;
-                            UnitFactorId = null;
-                            AdministrationRouteId = null;
-                            Duration = null;
-                            MedicationInterval = null;
-                            WithdrawalPeriod = null;
-                            ChineWithdrawalPeriod = null;
+                            e.EntityView.VeterinaryProductId = null;
+                            e.EntityView.DoseLevel = null;
+                            e.EntityView.HealthUnitId = null;
+                            e.EntityView.UnitFactorId = null;
+                            e.EntityView.AdministrationRouteId = null;
+                            e.EntityView.Duration = null;
+                            e.EntityView.MedicationInterval = null;
+                            e.EntityView.WithdrawalPeriod = null;
+                            e.EntityView.ChineWithdrawalPeriod = null;
                         }
                     }
                 }
@@ -449,33 +473,33 @@ namespace Lanlavik.Porc.Core.Health.Inputs
         /// </summary>
         /// <param name="sender">HealthTreatmentView</param>
         /// <param name="e">UpdatablePropertyChangedEventArgs<HealthTreatmentView<T>, Guid?></param>
-        private void VeterinaryProductIdProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<T, HealthTreatmentView<T>, Guid?> e)
+        private static void VeterinaryProductIdProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<T, HealthTreatmentView<T>, Guid?> e)
         {
             if (!e.CurrentValue.IsEqual(e.OldValue) && !e.CurrentValue.IsNullOrEmpty())
             {
                 BusinessResult<VeterinaryProduct> vetPro =
-                    Module.InstanceFor<VeterinaryProductDataProvider>().LoadVeterinaryProduct(e.CurrentValue.Value);
-                CheckBusinessResult(vetPro);
+                    e.EntityView.Module.InstanceFor<VeterinaryProductDataProvider>().LoadVeterinaryProduct(e.CurrentValue.Value);
+                e.EntityView.CheckBusinessResult(vetPro);
 
                 if (vetPro.IsSuccess && vetPro.Value != null)
                 {
-                    BusinessResult<TherapeuticClass> businessResult = Module.InstanceFor<TherapeuticClassDataProvider>().GetTherapeuticClass(vetPro.Value.TherapeuticClassId);
-                    if(CheckBusinessResult(businessResult) && businessResult.Value != null)
+                    BusinessResult<TherapeuticClass> businessResult = e.EntityView.Module.InstanceFor<TherapeuticClassDataProvider>().GetTherapeuticClass(vetPro.Value.TherapeuticClassId);
+                    if(e.EntityView.CheckBusinessResult(businessResult) && businessResult.Value != null)
                     {
-                        DoseLevel = vetPro.Value.DoseLevel;
-                        HealthUnitId = vetPro.Value.HealthUnitId;
-                        UnitFactorId = vetPro.Value.UnitFactorId;
-                        AdministrationRouteId = vetPro.Value.AdministrationRouteId;
-                        Duration = businessResult.Value.IsVaccine ? 1 : vetPro.Value.Duration;
-                        MedicationInterval = !businessResult.Value.IsVaccine ? vetPro.Value.MedicationInterval : (int?)null;
-                        WithdrawalPeriod = vetPro.Value.WithdrawalPeriod;
-                        ChineWithdrawalPeriod = vetPro.Value.ChineWithdrawalPeriod;
+                        e.EntityView.DoseLevel = vetPro.Value.DoseLevel;
+                        e.EntityView.HealthUnitId = vetPro.Value.HealthUnitId;
+                        e.EntityView.UnitFactorId = vetPro.Value.UnitFactorId;
+                        e.EntityView.AdministrationRouteId = vetPro.Value.AdministrationRouteId;
+                        e.EntityView.Duration = businessResult.Value.IsVaccine ? 1 : vetPro.Value.Duration;
+                        e.EntityView.MedicationInterval = !businessResult.Value.IsVaccine ? vetPro.Value.MedicationInterval : (int?)null;
+                        e.EntityView.WithdrawalPeriod = vetPro.Value.WithdrawalPeriod;
+                        e.EntityView.ChineWithdrawalPeriod = vetPro.Value.ChineWithdrawalPeriod;
 
-                        if (HealthReasonId == null)
+                        if (e.EntityView.HealthReasonId == null)
                         {
                             if (vetPro.Value.HealthReasonId != null)
                             {
-                                HealthReasonId = vetPro.Value.HealthReasonId;
+                                e.EntityView.HealthReasonId = vetPro.Value.HealthReasonId;
                             }
                         }
                     }
@@ -488,7 +512,7 @@ namespace Lanlavik.Porc.Core.Health.Inputs
         /// </summary>
         /// <param name="sender">HealthTreatmentView</param>
         /// <param name="e">UpdatablePropertyChangedEventArgs<HealthTreatmentView<T>, int?></param>
-        private void HealthUnitIdProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<T, HealthTreatmentView<T>, Int32?> e)
+        private static void HealthUnitIdProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<T, HealthTreatmentView<T>, Int32?> e)
         {
             if(e.CurrentValue != null)
             {
@@ -513,17 +537,17 @@ namespace Lanlavik.Porc.Core.Health.Inputs
         /// </summary>
         /// <param name="sender">HealthTreatmentView</param>
         /// <param name="e">UpdatablePropertyChangedEventArgs<HealthTreatmentView<T>, int?></param>
-        private void DurationProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<T, HealthTreatmentView<T>, Int32?> e)
+        private static void DurationProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<T, HealthTreatmentView<T>, Int32?> e)
         {
-            if (Kind != TreatmentKind.Vaccination)
+            if (e.EntityView.Kind != TreatmentKind.Vaccination)
             {
                 if (e.CurrentValue != null)
                 {
                     if (Convert.ToInt32(e.CurrentValue) == 1)
                     {
-                        if (MedicationInterval == null)
+                        if (e.EntityView.MedicationInterval == null)
                         {
-                            MedicationInterval = 0;
+                            e.EntityView.MedicationInterval = 0;
                         }
                     }
                 }
@@ -535,13 +559,13 @@ namespace Lanlavik.Porc.Core.Health.Inputs
         /// </summary>
         /// <param name="sender">HealthTreatmentView</param>
         /// <param name="e">UpdatablePropertyChangingEventArgs<HealthTreatmentView<T>, int?></param>
-        private void MedicationIntervalProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<T, HealthTreatmentView<T>, Int32?> e)
+        private static void MedicationIntervalProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<T, HealthTreatmentView<T>, Int32?> e)
         {
-            if (Kind != TreatmentKind.Vaccination)
+            if (e.EntityView.Kind != TreatmentKind.Vaccination)
             {
                 if (e.ProposedValue != null)
                 {
-                    e.BusinessResult.Merge(VeterinaryProductRule.CheckMedicationInterval(Kind == TreatmentKind.Vaccination,
+                    e.BusinessResult.Merge(VeterinaryProductRule.CheckMedicationInterval(e.EntityView.Kind == TreatmentKind.Vaccination,
                                                                                          e.ProposedValue, null));
                 }
             }
