@@ -155,7 +155,7 @@ namespace Lanlavik.Porc.Core.Health.Inputs.PigletHealthTreatments.InputPigletHea
                     {
                         var mortalityValuesResult = new BusinessResult<Dictionary<Guid, List<Breeding.PigletMortalityValues.PigletMortalityValue>>> { Value = new Dictionary<Guid, List<Breeding.PigletMortalityValues.PigletMortalityValue>>() };
 
-                        if (!e.EntityView.UpdatingEntity.AllPiglets)
+                        if (!e.EntityView.UpdatingEntity.AllPiglets && this.BreedingEventId.HasValue)
                         {
                             mortalityValuesResult = ServiceProviderHelper<Lanlavik.Porc.Core.Breeding.Lists.IPigletMortalityService>.Instance.LoadPigletMortalityValues(new List<Guid> { this.BreedingEventId.Value });
                             this.CheckBusinessResult(mortalityValuesResult);
@@ -301,6 +301,12 @@ namespace Lanlavik.Porc.Core.Health.Inputs.PigletHealthTreatments.InputPigletHea
                             this.BreedingEventId = lactationPeriod.EndEventId;
                             this.BatchId = lactationPeriod.EndBatchId;
                             this.LocalizationId = lactationPeriod.EndLocalizationId;
+                        }
+                        else
+                        {
+                            this.BreedingEventId = null;
+                            this.BatchId = null;
+                            this.LocalizationId = null;
                         }
                     }
                 }
