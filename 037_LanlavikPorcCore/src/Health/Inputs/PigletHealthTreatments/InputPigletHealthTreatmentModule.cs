@@ -99,7 +99,7 @@ namespace Lanlavik.Porc.Core.Health.Inputs.PigletHealthTreatments
             businessResult.Merge(brHealthUnits);
 
             // The reference lists are loaded before the dialog opens. When any of them fails, no
-            // form is shown, no error is displayed, and an empty list is returned.
+            // form is shown, the errors are reported, and an empty list is returned.
             if (businessResult.IsSuccess)
             {
                 var viewParam = new UIPreloadedHealthTreatmentParameter();
@@ -137,10 +137,8 @@ namespace Lanlavik.Porc.Core.Health.Inputs.PigletHealthTreatments
                                                                                                 Breeding.Preferences.BreedingPreferenceContext.DefaultContext.PreferenceLimit.WeaningPigletsAgeMax.GetValueOrDefault());
 
                                 // A treatment is only checked when a breeding event was resolved
-                                // for the sow and nothing has failed so far. Once one check fails,
-                                // businessResult stays failed and every later treatment goes
-                                // straight to the error list without being checked.
-                                if (pigletHealthTreatment.BreedingEventId.HasValue && businessResult.IsSuccess)
+                                // for the sow.
+                                if (pigletHealthTreatment.BreedingEventId.HasValue)
                                 {
                                     // The mortality map passed to the check is always empty here,
                                     // and merging this result does not change businessResult.
@@ -174,12 +172,14 @@ namespace Lanlavik.Porc.Core.Health.Inputs.PigletHealthTreatments
                     }
                     else
                     {
-                        // Loading failures from the reference lists are only reported when the sow
-                        // lookup is cancelled or returns nothing. If the lookup succeeds, the
-                        // failure shows up as every treatment landing in the error list.
+                        // Reached when the sow lookup is cancelled or returns nothing.
                         CheckBusinessResult(businessResult);
                     }
                 }
+            }
+            else
+            {
+                CheckBusinessResult(businessResult);
             }
             return insertedPigletHealthTreatments;
         }
@@ -237,7 +237,7 @@ namespace Lanlavik.Porc.Core.Health.Inputs.PigletHealthTreatments
                 var brHealthUnits = InstanceFor<HealthUnitDataProvider>().GetHealthUnits();
                 businessResult.Merge(brHealthUnits);
 
-                // A failure here is not shown to the user; the method simply returns no
+                // A failure here is reported to the user and the method returns no
                 // treatments.
                 if (businessResult.IsSuccess)
                 {
@@ -256,9 +256,9 @@ namespace Lanlavik.Porc.Core.Health.Inputs.PigletHealthTreatments
                                     var insertedPigletHealthTreatment = PigletHealthTreatmentRule.GetPigletScheduledHealthTreatment(
                                                                         scheduledTreatment, breeder, Breeding.Preferences.BreedingPreferenceContext.DefaultContext.PreferenceLimit.WeaningPigletsAgeMax.GetValueOrDefault());
 
-                                    // As in the preload path, the first failed check makes all
-                                    // later treatments count as errors.
-                                    if (insertedPigletHealthTreatment.BreedingEventId.HasValue && businessResult.IsSuccess)
+                                    // As in the preload path, a treatment is only checked when a
+                                    // breeding event was resolved.
+                                    if (insertedPigletHealthTreatment.BreedingEventId.HasValue)
                                     {
                                         var brBreedingEventPigletMortalities = new BusinessResult<Dictionary<Guid, List<Lanlavik.Porc.Core.Breeding.PigletMortalityValues.PigletMortalityValue>>> { Value = new Dictionary<Guid, List<Lanlavik.Porc.Core.Breeding.PigletMortalityValues.PigletMortalityValue>>() };
                                         businessResult.Merge(brBreedingEventPigletMortalities);
@@ -292,6 +292,10 @@ namespace Lanlavik.Porc.Core.Health.Inputs.PigletHealthTreatments
                         // preloaded treatments report them as an error.
                         CheckBusinessWarning(BusinessErrorKindsCore.Health.PigletHealthTreatmentPreloadError, GetErrorMessage(pigletHealthTreatmentErrors, brVeterinaryProducts.Value));
                     }
+                }
+                else
+                {
+                    CheckBusinessResult(businessResult);
                 }
             }
             // The scheduled-treatment cache is cleared on every exit, including a cancelled
