@@ -191,9 +191,9 @@ namespace Lanlavik.Porc.Core.Health.Inputs.ScheduledHealthTreatments.InputSchedu
 
             // Validation fails when neither vaccine nor treatment is true, whether the flags are
             // false or null; the same error goes on both fields so each checkbox shows it.
-            if (!IsVaccine.GetValueOrDefault(false))
+            if (!e.EntityView.IsVaccine.GetValueOrDefault(false))
             {
-                if (!IsTreatment.GetValueOrDefault(false))
+                if (!e.EntityView.IsTreatment.GetValueOrDefault(false))
                 {
                     e.EntityView.CheckBusinessError(() => this.IsVaccine, BusinessErrorKindsCore.Health.IsVaccineTreatmentError, "Core.Health.Inputs.ScheduledHealthTreatments.InputScheduledHealthTreatmentDetailForm.IsVaccineTreatmentError");
                     e.EntityView.CheckBusinessError(() => this.IsTreatment, BusinessErrorKindsCore.Health.IsVaccineTreatmentError, "Core.Health.Inputs.ScheduledHealthTreatments.InputScheduledHealthTreatmentDetailForm.IsVaccineTreatmentError");
