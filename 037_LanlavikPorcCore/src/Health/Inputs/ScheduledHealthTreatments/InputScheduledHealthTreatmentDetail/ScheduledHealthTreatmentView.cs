@@ -86,20 +86,11 @@ namespace Lanlavik.Porc.Core.Health.Inputs.ScheduledHealthTreatments.InputSchedu
         }
 
         /// <summary>
-        /// Instance handlers go to the static property objects' events, so each view adds its own
-        /// handlers and never removes them here. The health reason lookup handler is static and is
-        /// hooked once in the static constructor instead.
+        /// The property and lookup handlers are static and are hooked once in the static
+        /// constructor; each works on the view that raised the event.
         /// </summary>
         public ScheduledHealthTreatmentView()
         {
-            ScheduledHealthTreatmentViewInstance.Initialized += ScheduledHealthTreatmentViewInstance_Initialized;
-            ScheduledDateProperty.Changing += ScheduledDateProperty_Changing;
-            IsPreventiveTreatmentProperty.Changed += IsPreventiveTreatmentProperty_Changed;
-            IsCurrativeTreatmentProperty.Changed += IsCurrativeTreatmentProperty_Changed;
-
-            LookupMedicationIntervalModule.LookupEvents[MedicationIntervalProperty].Initialize += MedicationIntervalLookupInitialize;
-            LookupThirdModule.LookupEvents[OperatorThirdIdProperty].Initialize += OperatorLookupInitialize;
-            LookupThirdModule.LookupEvents[PrescriberThirdIdProperty].Initialize += PrescriberLookupInitialize;
         }
         #endregion
 
@@ -177,9 +168,9 @@ namespace Lanlavik.Porc.Core.Health.Inputs.ScheduledHealthTreatments.InputSchedu
         /// </summary>
         public string ScheduledDay
         {
-            // ScheduledDate.Value throws when no date is set, unlike ScheduledWeek, which copes
-            // with a null date. The day name follows the current UI culture.
-            get { return ScheduledDate.Value.ToString("dddd", CultureInfo.CurrentCulture.DateTimeFormat); }
+            // With no date set the result is an empty string, as in ScheduledWeek. The day name
+            // follows the current UI culture.
+            get { return ScheduledDate.HasValue ? ScheduledDate.Value.ToString("dddd", CultureInfo.CurrentCulture.DateTimeFormat) : string.Empty; }
         }
 
         /// <summary>
@@ -352,12 +343,12 @@ namespace Lanlavik.Porc.Core.Health.Inputs.ScheduledHealthTreatments.InputSchedu
         /// <param name="sender">The source of the event.</param>
         /// <param name="e">The <see cref="EntityInstancePropertyInitializedEventArgs{TEntity,TView}" />
         /// instance containing the event data.</param>
-        private void ScheduledHealthTreatmentViewInstance_Initialized(object sender, EntityInstancePropertyInitializedEventArgs<ScheduledHealthTreatment, ScheduledHealthTreatmentView> e)
+        private static void ScheduledHealthTreatmentViewInstance_Initialized(object sender, EntityInstancePropertyInitializedEventArgs<ScheduledHealthTreatment, ScheduledHealthTreatmentView> e)
         {
             // The flags are derived from Kind once the entity is loaded. Any Kind other than
             // Prophylactic or Curative leaves both flags false.
-            IsPreventiveTreatment = Kind == TreatmentKind.Prophylactic;
-            IsCurrativeTreatment = Kind == TreatmentKind.Curative;
+            e.EntityView.IsPreventiveTreatment = e.EntityView.Kind == TreatmentKind.Prophylactic;
+            e.EntityView.IsCurrativeTreatment = e.EntityView.Kind == TreatmentKind.Curative;
         }
 
         /// <summary>
@@ -365,12 +356,12 @@ namespace Lanlavik.Porc.Core.Health.Inputs.ScheduledHealthTreatments.InputSchedu
         /// accepted. A null date is never checked. If the preferences fail to load, that failure is
         /// merged into e.BusinessResult and the date check is skipped.
         /// </summary>
-        private void ScheduledDateProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<ScheduledHealthTreatment, ScheduledHealthTreatmentView, DateTime?> e)
+        private static void ScheduledDateProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<ScheduledHealthTreatment, ScheduledHealthTreatmentView, DateTime?> e)
         {
             DateTime? newValue = e.ProposedValue;
             if (e.ProposedValue != null)
             {
-                BusinessResult<PreferenceSpecification> bsPreferenceSpecification = this.Module.InstanceFor<PreferenceDataProvider>()
+                BusinessResult<PreferenceSpecification> bsPreferenceSpecification = e.EntityView.Module.InstanceFor<PreferenceDataProvider>()
                                                                                             .LoadPreferenceSpecification();
                 // The load result is merged even when it succeeds, so any messages it carries
                 // reach the caller along with the date check.
@@ -392,32 +383,37 @@ namespace Lanlavik.Porc.Core.Health.Inputs.ScheduledHealthTreatments.InputSchedu
 
         #region ExtraText
 
-        private void IsPreventiveTreatmentProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<ScheduledHealthTreatment, ScheduledHealthTreatmentView, bool> e)
+        private static void IsPreventiveTreatmentProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<ScheduledHealthTreatment, ScheduledHealthTreatmentView, bool> e)
         {
             // The handler acts only when the flag becomes true. Clearing the other flag raises its
             // Changed event with false, which does nothing here, so the two handlers never call
             // each other in a loop.
             if (e.CurrentValue == true)
             {
-                IsCurrativeTreatment = false;
-                Kind = TreatmentKind.Prophylactic;
+                e.EntityView.IsCurrativeTreatment = false;
+                e.EntityView.Kind = TreatmentKind.Prophylactic;
             }
         }
 
-        private void IsCurrativeTreatmentProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<ScheduledHealthTreatment, ScheduledHealthTreatmentView, bool> e)
+        private static void IsCurrativeTreatmentProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<ScheduledHealthTreatment, ScheduledHealthTreatmentView, bool> e)
         {
             if (e.CurrentValue)
             {
-                IsPreventiveTreatment = false;
-                Kind = TreatmentKind.Curative;
+                e.EntityView.IsPreventiveTreatment = false;
+                e.EntityView.Kind = TreatmentKind.Curative;
             }
         }
 
-        private void MedicationIntervalLookupInitialize(object sender, InitializeLookupModuleEventArgs<MedicationIntervalLookupParams> e)
+        private static void MedicationIntervalLookupInitialize(object sender, InitializeLookupModuleEventArgs<MedicationIntervalLookupParams> e)
         {
+            var view = sender as ScheduledHealthTreatmentView;
+            if (view == null)
+            {
+                return;
+            }
             // The interval lookup receives the treatment's current Duration at the moment the
             // lookup opens, not a value captured earlier.
-            e.Params.Duration = Duration;
+            e.Params.Duration = view.Duration;
         }
 
         private static void HealthReasonLookupInitialize(object sender, InitializeLookupModuleEventArgs<HealthReasonParams> e)
@@ -426,11 +422,16 @@ namespace Lanlavik.Porc.Core.Health.Inputs.ScheduledHealthTreatments.InputSchedu
             e.Params.OnlyVisible = true;
         }
 
-        private void OperatorLookupInitialize(object sender, InitializeLookupModuleEventArgs<ThirdParam> e)
+        private static void OperatorLookupInitialize(object sender, InitializeLookupModuleEventArgs<ThirdParam> e)
         {
+            var view = sender as ScheduledHealthTreatmentView;
+            if (view == null)
+            {
+                return;
+            }
             // Both third-party lookups are limited to the current farm. FarmId.Value throws when
             // no farm is in the navigation context.
-            e.Params.FarmId = Module.InstanceFor<NavigationDataProvider>().CurrentNavigationContext.FarmId.Value;
+            e.Params.FarmId = view.Module.InstanceFor<NavigationDataProvider>().CurrentNavigationContext.FarmId.Value;
             e.Params.ShowSiteNumber = false;
             e.Params.ShowFirstName = true;
             e.Params.OnlyVisible = true;
@@ -439,9 +440,14 @@ namespace Lanlavik.Porc.Core.Health.Inputs.ScheduledHealthTreatments.InputSchedu
             e.Params.ThirdTypes = new List<ThirdType>() { ThirdType.SitePig, ThirdType.SiteFarm };
         }
 
-        private void PrescriberLookupInitialize(object sender, InitializeLookupModuleEventArgs<ThirdParam> e)
+        private static void PrescriberLookupInitialize(object sender, InitializeLookupModuleEventArgs<ThirdParam> e)
         {
-            e.Params.FarmId = Module.InstanceFor<NavigationDataProvider>().CurrentNavigationContext.FarmId.Value;
+            var view = sender as ScheduledHealthTreatmentView;
+            if (view == null)
+            {
+                return;
+            }
+            e.Params.FarmId = view.Module.InstanceFor<NavigationDataProvider>().CurrentNavigationContext.FarmId.Value;
             e.Params.ShowSiteNumber = false;
             e.Params.ShowFirstName = true;
             e.Params.OnlyVisible = true;
@@ -466,6 +472,14 @@ namespace Lanlavik.Porc.Core.Health.Inputs.ScheduledHealthTreatments.InputSchedu
             PrescriptionNoProperty.MaxLength = 20;
 
             LookupHealthReasonModule.LookupEvents[HealthReasonIdProperty].Initialize += HealthReasonLookupInitialize;
+            LookupMedicationIntervalModule.LookupEvents[MedicationIntervalProperty].Initialize += MedicationIntervalLookupInitialize;
+            LookupThirdModule.LookupEvents[OperatorThirdIdProperty].Initialize += OperatorLookupInitialize;
+            LookupThirdModule.LookupEvents[PrescriberThirdIdProperty].Initialize += PrescriberLookupInitialize;
+
+            ScheduledHealthTreatmentViewInstance.Initialized += ScheduledHealthTreatmentViewInstance_Initialized;
+            ScheduledDateProperty.Changing += ScheduledDateProperty_Changing;
+            IsPreventiveTreatmentProperty.Changed += IsPreventiveTreatmentProperty_Changed;
+            IsCurrativeTreatmentProperty.Changed += IsCurrativeTreatmentProperty_Changed;
         }
         #endregion
 
