@@ -305,7 +305,7 @@ namespace Lanlavik.Porc.Core.Health.Lists.InputHealthProtocol
             object sender,
             EntityInstancePropertySetDefaultValuesEventArgs<HealthProtocolVeterinaryProduct, HealthProtocolVeterinaryProductView> e)
         {
-            e.NewEntity.Id = ProtocolVeterinaryProducts.Max(item => item.Id).Value + 1;
+            e.NewEntity.Id = ProtocolVeterinaryProducts.Max(item => item.Id).GetValueOrDefault() + 1;
         }
 
         private void HealthProtocolVeterinaryProductViewInstance_Validated(
