@@ -146,7 +146,7 @@ namespace Lanlavik.Porc.Core.Health.Lists
             // The new product is assigned only when its therapeutic class's vaccine flag matches
             // the protocol's, so vaccine protocols get vaccines and non-vaccine protocols get
             // non-vaccines.
-            if (therapeuticClass.IsVaccine == CurrentItems.CurrentItem.IsVaccine)
+            if (therapeuticClass != null && therapeuticClass.IsVaccine == CurrentItems.CurrentItem.IsVaccine)
             {
                 // The product goes on the protocol's currently selected product line, not on a new
                 // line.
