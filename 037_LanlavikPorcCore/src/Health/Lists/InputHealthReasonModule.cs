@@ -202,6 +202,10 @@ namespace Lanlavik.Porc.Core.Health.Lists
                                 e.EntityView.InstanceFor<HealthReasonDataProvider>(HealthReasonDataProvider.Description).PreloadAsync(
                                     e.EntityView.CurrentNavigationContext.FarmId.Value);
                             }
+                            else
+                            {
+                                newEntities.Clear();
+                            }
                         }
                         string message = string.Empty;
 
