@@ -690,7 +690,7 @@ namespace Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct
 
 				if( this.RepositoryConceptLinks.HasLockedLink )
 				{
-					if( !this.RepositoryVeterinaryProductionHasLockedLink.TherapeuticClassId.Id.IsNullOrEmpty() )
+					if( this.RepositoryVeterinaryProductionHasLockedLink?.TherapeuticClassId.Id.IsNullOrEmpty() == false )
 					{
 						return RightType.VisibleButProtected;
 					}
@@ -720,7 +720,7 @@ namespace Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct
 
 				if( this.RepositoryConceptLinks.HasLockedLink )
 				{
-					if( this.RepositoryVeterinaryProductionHasLockedLink.DoseLevel.HasValue )
+					if( this.RepositoryVeterinaryProductionHasLockedLink?.DoseLevel.HasValue == true )
 					{
 						result = RightType.VisibleButProtected;
 					}
@@ -738,7 +738,7 @@ namespace Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct
 
 				if( this.RepositoryConceptLinks.HasLockedLink )
 				{
-					if( this.RepositoryVeterinaryProductionHasLockedLink.ProjectHealthUnitId.HasValue )
+					if( this.RepositoryVeterinaryProductionHasLockedLink?.ProjectHealthUnitId.HasValue == true )
 					{
 						result = RightType.VisibleButProtected;
 					}
@@ -758,7 +758,7 @@ namespace Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct
 
 				if( this.RepositoryConceptLinks.HasLockedLink )
 				{
-					if( this.RepositoryVeterinaryProductionHasLockedLink.Duration.HasValue )
+					if( this.RepositoryVeterinaryProductionHasLockedLink?.Duration.HasValue == true )
 					{
 						result = RightType.VisibleButProtected;
 					}
@@ -791,7 +791,7 @@ namespace Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct
 
 				if( this.RepositoryConceptLinks.HasLockedLink )
 				{
-					if( this.RepositoryVeterinaryProductionHasLockedLink.MedicationInterval.HasValue )
+					if( this.RepositoryVeterinaryProductionHasLockedLink?.MedicationInterval.HasValue == true )
 					{
 						result = RightType.VisibleButProtected;
 					}
@@ -822,7 +822,7 @@ namespace Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct
 			{
 				RightType result = RightType.Give;
 
-				if( this.RepositoryConceptLinks.HasLockedLink && !this.RepositoryVeterinaryProductionHasLockedLink.AdministrationRouteName.IsNullOrEmpty() )
+				if( this.RepositoryConceptLinks.HasLockedLink && this.RepositoryVeterinaryProductionHasLockedLink?.AdministrationRouteName.IsNullOrEmpty() == false )
 				{
 					result = RightType.VisibleButProtected;
 				}
@@ -839,7 +839,7 @@ namespace Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct
 
 				if( this.RepositoryConceptLinks.HasLockedLink )
 				{
-					if( !this.RepositoryVeterinaryProductionHasLockedLink.ChineWithdrawalPeriod.HasValue )
+					if( this.RepositoryVeterinaryProductionHasLockedLink?.ChineWithdrawalPeriod.HasValue == true )
 					{
 						result = RightType.VisibleButProtected;
 					}
@@ -857,7 +857,7 @@ namespace Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct
 
 				if( this.RepositoryConceptLinks.HasLockedLink )
 				{
-					if( this.RepositoryVeterinaryProductionHasLockedLink.StartUseDate.HasValue )
+					if( this.RepositoryVeterinaryProductionHasLockedLink?.StartUseDate.HasValue == true )
 					{
 						result = RightType.VisibleButProtected;
 					}
@@ -876,7 +876,7 @@ namespace Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct
 
 				if( this.RepositoryConceptLinks.HasLockedLink )
 				{
-					if( this.RepositoryVeterinaryProductionHasLockedLink.EndUseDate.HasValue )
+					if( this.RepositoryVeterinaryProductionHasLockedLink?.EndUseDate.HasValue == true )
 					{
 						result = RightType.VisibleButProtected;
 					}
@@ -893,7 +893,7 @@ namespace Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct
 			{
 				RightType result = RightType.Give;
 
-				if( this.RepositoryConceptLinks.HasLockedLink && !this.RepositoryVeterinaryProductionHasLockedLink.MarketingAuthorizationNo.IsNullOrEmpty() )
+				if( this.RepositoryConceptLinks.HasLockedLink && this.RepositoryVeterinaryProductionHasLockedLink?.MarketingAuthorizationNo.IsNullOrEmpty() == false )
 				{
 					result = RightType.VisibleButProtected;
 				}
@@ -912,7 +912,7 @@ namespace Lanlavik.Porc.Core.Health.Lists.InputVeterinaryProduct
 
 				if( this.RepositoryConceptLinks.HasLockedLink )
 				{
-					if( this.RepositoryVeterinaryProductionHasLockedLink.ProjectUnitFactorId.HasValue )
+					if( this.RepositoryVeterinaryProductionHasLockedLink?.ProjectUnitFactorId.HasValue == true )
 					{
 						result = RightType.VisibleButProtected;
 						return result;
