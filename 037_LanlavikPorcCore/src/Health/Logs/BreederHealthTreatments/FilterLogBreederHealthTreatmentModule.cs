@@ -66,11 +66,10 @@ namespace Lanlavik.Porc.Core.Health.Logs.BreederHealthTreatments
 
         #region Constructor
 
-        public FilterLogBreederHealthTreatmentModule() : base()
+        static FilterLogBreederHealthTreatmentModule()
         {
-            // The handler is attached to a static instance property, so every module constructed
-            // adds one more subscription. That subscription keeps the module reachable from the
-            // static field.
+            // The static handler is attached once to the static instance property and works on
+            // the view being validated, so no module is held by it.
             FilterLogBreederHealthTreatmentView.FilterLogBreederHealthTreatmentViewInstance.Validating += new EventHandler<EntityInstancePropertyValidatingEventArgs<FilterLogBreederHealthTreatment, FilterLogBreederHealthTreatmentView>>(FilterLogBreederHealthTreatmentViewInstance_Validating);
         }
         #endregion
@@ -128,7 +127,7 @@ namespace Lanlavik.Porc.Core.Health.Logs.BreederHealthTreatments
 
         #region Private methods
 
-        private void FilterLogBreederHealthTreatmentViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<FilterLogBreederHealthTreatment, FilterLogBreederHealthTreatmentView> e)
+        private static void FilterLogBreederHealthTreatmentViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<FilterLogBreederHealthTreatment, FilterLogBreederHealthTreatmentView> e)
         {
             // Filter validation runs through LogBreederHealthTreatmentRule.CheckFilter on the
             // entity being updated. Its business result is reported on the view, so a failing
