@@ -112,7 +112,11 @@ namespace Lanlavik.Porc.Core.Health.Logs.BreederHealthTreatments.ResultLogBreede
 			OnlyWithoutHealthReasonFamilyProperty = new EntityValueProperty<FilterLogBreederHealthTreatment, FilterLogBreederHealthTreatmentView, System.Nullable<bool>>("OnlyWithoutHealthReasonFamily");
 			ToCullProperty = new EntityValueProperty<FilterLogBreederHealthTreatment, FilterLogBreederHealthTreatmentView, System.Nullable<bool>>("ToCull");
 
-            LookupHealthReasonModuleBase.LookupEvents[HealthReasonFamilyIdsProperty].Initialize += HealthReasonLookup_Initialize;
+            LookupHealthReasonModuleBase.LookupEvents[HealthReasonIdsProperty].Initialize += HealthReasonLookup_Initialize;
+            // Attached once for the type; each handler runs on the filter view that raised the event.
+            LookupBatchModuleBase.LookupEvents[BatchIdsProperty].Initialize += OnBatchIdsLookup_Initialize;
+            LookupLocalizationModule.LookupEvents[LocalizationIdsProperty].Initialize += OnLocalizationLookup_Initialize;
+            LookupSowsGroupModuleBase.LookupEvents[SowsGroupIdsProperty].Initialize += OnSowsGroupIdsLookup_Initialize;
         }
 
         private static void HealthReasonLookup_Initialize(object sender, InitializeLookupModuleEventArgs<HealthReasonParams> e)
@@ -120,17 +124,20 @@ namespace Lanlavik.Porc.Core.Health.Logs.BreederHealthTreatments.ResultLogBreede
             e.Params.OnlyVisible = true;
         }
 
-        #region Ctor
-
-        public FilterLogBreederHealthTreatmentView()
+        private static void OnBatchIdsLookup_Initialize(object sender, InitializeLookupModuleEventArgs<BatchParams> e)
         {
-            LookupBatchModuleBase.LookupEvents[BatchIdsProperty].Initialize += BatchIdsLookup_Initialize;
-            LookupLocalizationModule.LookupEvents[LocalizationIdsProperty].Initialize += LocalizationLookup_Initialize;
-            LookupSowsGroupModuleBase.LookupEvents[SowsGroupIdsProperty].Initialize += SowsGroupIdsLookup_Initialize;
+            ((FilterLogBreederHealthTreatmentView)sender).BatchIdsLookup_Initialize(sender, e);
         }
 
+        private static void OnLocalizationLookup_Initialize(object sender, InitializeLookupModuleEventArgs<HierarchicalLocalizationParams> e)
+        {
+            ((FilterLogBreederHealthTreatmentView)sender).LocalizationLookup_Initialize(sender, e);
+        }
 
-        #endregion
+        private static void OnSowsGroupIdsLookup_Initialize(object sender, InitializeLookupModuleEventArgs<SowsGroupParams> e)
+        {
+            ((FilterLogBreederHealthTreatmentView)sender).SowsGroupIdsLookup_Initialize(sender, e);
+        }
 
         #region Initialize
 
