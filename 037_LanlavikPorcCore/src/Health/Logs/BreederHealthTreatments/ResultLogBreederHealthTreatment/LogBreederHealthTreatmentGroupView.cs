@@ -392,6 +392,10 @@ namespace Lanlavik.Porc.Core.Health.Logs.BreederHealthTreatments.ResultLogBreede
 		{
 			get
 			{
+				if (!this.HealthUnitId.HasValue)
+				{
+					return string.Empty;
+				}
 				BusinessResult<HealthUnit> loadHealthUnitResult = ((IObjectProvider)base.Module).InstanceFor<HealthUnitDataProvider>(HealthUnitDataProvider.Description).GetHealthUnit(this.HealthUnitId.Value);
 				// The unit name is only read after the unit load has passed CheckBusinessResult.
 				// Every other branch depends on this check.
@@ -434,8 +438,8 @@ namespace Lanlavik.Porc.Core.Health.Logs.BreederHealthTreatments.ResultLogBreede
 			// Both slaughter dates use the same HealthRule formula with the same treatment date
 			// and duration. Only the withdrawal period differs. The period is passed as nullable,
 			// so HealthRule decides what a missing period yields, and the result is itself
-			// nullable.
-			get { return HealthRule.CalculateSlaughterDateMin(this.WithdrawalPeriod, this.TreatmentDate.Value, this.Duration.Value); }
+			// nullable. Without a duration there is no date, as in the treatment log detail.
+			get { return this.Duration.HasValue ? HealthRule.CalculateSlaughterDateMin(this.WithdrawalPeriod, this.TreatmentDate.Value, this.Duration.Value) : null; }
 		}
 
 		/// <summary>
@@ -445,7 +449,7 @@ namespace Lanlavik.Porc.Core.Health.Logs.BreederHealthTreatments.ResultLogBreede
 		{
 			// Same calculation as SlaughterDateMin, but it uses the Chine withdrawal period. The
 			// two dates differ only when the two periods differ.
-			get { return HealthRule.CalculateSlaughterDateMin(this.ChineWithdrawalPeriod, this.TreatmentDate.Value, this.Duration.Value); }
+			get { return this.Duration.HasValue ? HealthRule.CalculateSlaughterDateMin(this.ChineWithdrawalPeriod, this.TreatmentDate.Value, this.Duration.Value) : null; }
 		}
 
 		/// <summary>
