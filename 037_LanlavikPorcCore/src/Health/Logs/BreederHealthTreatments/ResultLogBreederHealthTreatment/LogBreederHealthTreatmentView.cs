@@ -126,6 +126,8 @@ namespace Lanlavik.Porc.Core.Health.Logs.BreederHealthTreatments.ResultLogBreede
         {
             get
             {
+                if (!HealthUnitId.HasValue)
+                    return string.Empty;
                 BusinessResult<HealthUnit> resultHealthUnit = Module.InstanceFor<HealthUnitDataProvider>(HealthUnitDataProvider.Description).GetHealthUnit(HealthUnitId.Value);
                 if (CheckBusinessResult(resultHealthUnit))
                 {
@@ -149,6 +151,8 @@ namespace Lanlavik.Porc.Core.Health.Logs.BreederHealthTreatments.ResultLogBreede
         {
             get
             {
+                if (!this.TreatmentDate.HasValue || !this.Duration.HasValue)
+                    return null;
                 return HealthRule.CalculateSlaughterDateMin(this.WithdrawalPeriod, this.TreatmentDate.Value, this.Duration.Value);
             }
         }
@@ -157,6 +161,8 @@ namespace Lanlavik.Porc.Core.Health.Logs.BreederHealthTreatments.ResultLogBreede
         {
             get
             {
+                if (!this.TreatmentDate.HasValue || !this.Duration.HasValue)
+                    return null;
                 return HealthRule.CalculateSlaughterDateMin(this.ChineWithdrawalPeriod, this.TreatmentDate.Value, this.Duration.Value);
             }
         }
