@@ -111,15 +111,27 @@ namespace Lanlavik.Porc.Core.Health.Logs.PigletHealthTreatments.ResultLogPigletH
         static FilterLogPigletHealthTreatmentView()
         {
             UILookupModuleBase<LookupHealthReasonModule, HealthReason, EntityViewBase<HealthReason>, Guid, HealthReasonParams, EntityViewBase<HealthReasonParams>>.LookupEvents[HealthReasonIdsProperty].Initialize += new EventHandler<InitializeLookupModuleEventArgs<HealthReasonParams>>(HealthReasonLookup_Initialize);
+            // Attached once for the type; each handler runs on the filter view that raised the event.
+            UILookupModuleBase<LookupBatchModule, Batch, EntityViewBase<Batch>, Guid, BatchParams, EntityViewBase<BatchParams>>.LookupEvents[BatchIdsProperty].Initialize += new EventHandler<InitializeLookupModuleEventArgs<BatchParams>>(OnBatchIdsLookup_Initialize);
+            UILookupModuleBase<LookupSowsGroupModule, SowsGroup, EntityViewBase<SowsGroup>, Guid, SowsGroupParams, EntityViewBase<SowsGroupParams>>.LookupEvents[SowsGroupIdsProperty].Initialize += new EventHandler<InitializeLookupModuleEventArgs<SowsGroupParams>>(OnSowsGroupIdsLookup_Initialize);
+            UILookupModuleBase<LookupHierarchicalLocalizationModule, Localization, LocalizationView, Guid, HierarchicalLocalizationParams, EntityViewBase<HierarchicalLocalizationParams>>.LookupEvents[LocalizationIdsProperty].Initialize += new EventHandler<InitializeLookupModuleEventArgs<HierarchicalLocalizationParams>>(OnLocalizationLookup_Initialize);
         }
 
-        public FilterLogPigletHealthTreatmentView()
-            : base()
+        private static void OnBatchIdsLookup_Initialize(object sender, InitializeLookupModuleEventArgs<BatchParams> e)
         {
-            UILookupModuleBase<LookupBatchModule, Batch, EntityViewBase<Batch>, Guid, BatchParams, EntityViewBase<BatchParams>>.LookupEvents[BatchIdsProperty].Initialize += new EventHandler<InitializeLookupModuleEventArgs<BatchParams>>(BatchIdsLookup_Initialize);
-            UILookupModuleBase<LookupSowsGroupModule, SowsGroup, EntityViewBase<SowsGroup>, Guid, SowsGroupParams, EntityViewBase<SowsGroupParams>>.LookupEvents[SowsGroupIdsProperty].Initialize += new EventHandler<InitializeLookupModuleEventArgs<SowsGroupParams>>(SowsGroupIdsLookup_Initialize);
-            UILookupModuleBase<LookupHierarchicalLocalizationModule, Localization, LocalizationView, Guid, HierarchicalLocalizationParams, EntityViewBase<HierarchicalLocalizationParams>>.LookupEvents[LocalizationIdsProperty].Initialize += new EventHandler<InitializeLookupModuleEventArgs<HierarchicalLocalizationParams>>(LocalizationLookup_Initialize);
+            ((FilterLogPigletHealthTreatmentView)sender).BatchIdsLookup_Initialize(sender, e);
         }
+
+        private static void OnSowsGroupIdsLookup_Initialize(object sender, InitializeLookupModuleEventArgs<SowsGroupParams> e)
+        {
+            ((FilterLogPigletHealthTreatmentView)sender).SowsGroupIdsLookup_Initialize(sender, e);
+        }
+
+        private static void OnLocalizationLookup_Initialize(object sender, InitializeLookupModuleEventArgs<HierarchicalLocalizationParams> e)
+        {
+            ((FilterLogPigletHealthTreatmentView)sender).LocalizationLookup_Initialize(sender, e);
+        }
+
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
         public Guid ProductionUnitId
         {
