@@ -475,6 +475,8 @@ namespace Lanlavik.Porc.Core.Health.Logs.PigletHealthTreatments.ResultLogPigletH
         {
             get
             {
+                if (!HealthUnitId.HasValue)
+                    return string.Empty;
                 var msgHealthUnit = Module.InstanceFor<HealthUnitDataProvider>(HealthUnitDataProvider.Description).GetHealthUnit(HealthUnitId.Value);
                 if (this.CheckBusinessResult(msgHealthUnit))
                 {
@@ -498,6 +500,8 @@ namespace Lanlavik.Porc.Core.Health.Logs.PigletHealthTreatments.ResultLogPigletH
         {
             get
             {
+                if (!this.Duration.HasValue)
+                    return null;
                 return HealthRule.CalculateSlaughterDateMin(this.WithdrawalPeriod, this.TreatmentDate.Value, this.Duration.Value);
             }
         }
@@ -506,6 +510,8 @@ namespace Lanlavik.Porc.Core.Health.Logs.PigletHealthTreatments.ResultLogPigletH
         {
             get
             {
+                if (!this.Duration.HasValue)
+                    return null;
                 return HealthRule.CalculateSlaughterDateMin(this.ChineWithdrawalPeriod, this.TreatmentDate.Value, this.Duration.Value);
             }
         }
