@@ -415,6 +415,7 @@ namespace Lanlavik.Porc.Core.Health.Logs.PigletHealthTreatments
                         // Details, so the AddRange that follows appends resultLoad.Value, which
                         // that method leaves as the list it created itself.
                         resultLoad = this.LoadLogPigletHealthTreatmentPaginated(this.nbRecord, pageResult.NextKey);
+                        this.CheckBusinessResult(resultLoad);
                         if (resultLoad.IsSuccess && resultLoad.Value.Any())
                         {
                             this.CurrentEntity.Details.AddRange(resultLoad.Value);
@@ -903,7 +904,7 @@ namespace Lanlavik.Porc.Core.Health.Logs.PigletHealthTreatments
                             field.Value = field.Value + ApplicationResources.Instance.GetString(
                                 error,
                                 ApplicationResources.Instance.GetString("Core.Health.Logs.PigletHealthTreatments.FilterLogPigletHealthTreatmentControl.HealthReason"),
-                                temp.Substring(separator.Length));
+                                temp.Length >= separator.Length ? temp.Substring(separator.Length) : temp);
                         }
 
                         if (!this.FilterModule.CurrentEntity.VeterinaryProductIds.IsNullOrEmpty())
@@ -922,7 +923,7 @@ namespace Lanlavik.Porc.Core.Health.Logs.PigletHealthTreatments
                             field.Value = field.Value + ApplicationResources.Instance.GetString(
                                 error,
                                 ApplicationResources.Instance.GetString("Core.Health.Logs.PigletHealthTreatments.FilterLogPigletHealthTreatmentControl.TreatmentProduct"),
-                                temp.Substring(separator.Length));
+                                temp.Length >= separator.Length ? temp.Substring(separator.Length) : temp);
                         }
 
                         // The register number is left out of the group-list header.
@@ -966,7 +967,7 @@ namespace Lanlavik.Porc.Core.Health.Logs.PigletHealthTreatments
                             field.Value = field.Value + ApplicationResources.Instance.GetString(
                                 error, 
                                 ApplicationResources.Instance.GetString("Core.Health.Logs.PigletHealthTreatments.FilterLogPigletHealthTreatmentControl.Batch"),
-                                temp.Substring(separator.Length));
+                                temp.Length >= separator.Length ? temp.Substring(separator.Length) : temp);
                         }
 
                         if (!this.FilterModule.CurrentEntity.SowsGroupIds.IsEmpty())
@@ -1023,7 +1024,7 @@ namespace Lanlavik.Porc.Core.Health.Logs.PigletHealthTreatments
                             field.Value = field.Value + ApplicationResources.Instance.GetString(
                                 error,
                                 ApplicationResources.Instance.GetString("Core.Health.Logs.PigletHealthTreatments.FilterLogPigletHealthTreatmentControl.TherapeuticClass"),
-                                temp.Substring(separator.Length));
+                                temp.Length >= separator.Length ? temp.Substring(separator.Length) : temp);
                         }
 
                         break;
