@@ -248,6 +248,7 @@ namespace Lanlavik.Porc.Core.Health.Results.BreederPersistences.ResultBreederPer
         {
             get
             {
+                if (!HealthUnitId.HasValue) return string.Empty;
                 var busRes = Module.InstanceFor<HealthUnitDataProvider>(HealthUnitDataProvider.Description).GetHealthUnit(HealthUnitId.Value);
                 if (CheckBusinessResult(busRes))
                 {
