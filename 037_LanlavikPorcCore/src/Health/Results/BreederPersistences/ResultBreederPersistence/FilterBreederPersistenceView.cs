@@ -124,23 +124,28 @@ namespace Lanlavik.Porc.Core.Health.Results.BreederPersistences.ResultBreederPer
             #region Gestionnaires d'événements
 
             FilterBreederPersistenceViewInstance.Validating   += FilterBreederPersistenceViewInstance_Validating;
+
+            // Attached once for the type; each handler runs on the filter view that raised the event.
+            LookupBatchResultModule.LookupEvents[BatchIdProperty].Initialize += OnBatchLookup_Initialize;
+            LookupSowsGroupModule.LookupEvents[SowsGroupIdsProperty].Initialize += OnSowsGroupLookup_Initialize;
+
+            LastEventIdProperty.Changed += OnLastEventIdProperty_Changed;
             #endregion
         }
 
-        /// <summary>
-        ///  Constructeur d'instance
-        /// </summary>
-        public FilterBreederPersistenceView()
-            : base()
+        private static void OnBatchLookup_Initialize(object sender, InitializeLookupModuleEventArgs<BatchResultParams> e)
         {
-            #region Gestionnaires d'événements
+            ((FilterBreederPersistenceView)sender).BatchLookup_Initialize(sender, e);
+        }
 
-            LookupBatchResultModule.LookupEvents[BatchIdProperty].Initialize += BatchLookup_Initialize;
-            LookupSowsGroupModule.LookupEvents[SowsGroupIdsProperty].Initialize += SowsGroupLookup_Initialize;
+        private static void OnSowsGroupLookup_Initialize(object sender, InitializeLookupModuleEventArgs<SowsGroupParams> e)
+        {
+            ((FilterBreederPersistenceView)sender).SowsGroupLookup_Initialize(sender, e);
+        }
 
-            LastEventIdProperty.Changed += LastEventIdProperty_Changed;
-
-            #endregion
+        private static void OnLastEventIdProperty_Changed(Object sender, UpdatablePropertyChangedEventArgs<FilterBreederPersistence, FilterBreederPersistenceView, Int32?> e)
+        {
+            e.EntityView.LastEventIdProperty_Changed(sender, e);
         }
 
 
