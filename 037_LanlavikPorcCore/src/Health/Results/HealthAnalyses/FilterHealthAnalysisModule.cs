@@ -48,13 +48,13 @@ namespace Lanlavik.Porc.Core.Health.Results.HealthAnalyses
         /// <summary>
         /// Constructor
         /// </summary>
-        public FilterHealthAnalysisModule() {
-            // This handler is added to a static descriptor each time a module is built, so every
-            // instance adds one more subscription to the shared event.
+        static FilterHealthAnalysisModule() {
+            // The static handler is added once to the static descriptor and works on the view
+            // being validated.
             FilterHealthAnalysisView.FilterHealthAnalysisViewInstance.Validating += new EventHandler<EntityInstancePropertyValidatingEventArgs<FilterHealthAnalysis, FilterHealthAnalysisView>>(FilterHealthAnalysisViewInstance_Validating);
         }
 
-        void FilterHealthAnalysisViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<FilterHealthAnalysis, FilterHealthAnalysisView> e) {
+        static void FilterHealthAnalysisViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<FilterHealthAnalysis, FilterHealthAnalysisView> e) {
             // Validation goes through the rule's filter check on the entity being updated, so
             // business rules apply before the filter is accepted.
             e.EntityView.CheckBusinessResult(HealthAnalysisRule.CheckFilter(e.EntityView.UpdatingEntity));
