@@ -30,6 +30,11 @@ namespace Lanlavik.Porc.Core.Health.WorkSheets.Breeders
         {
         }
 
+        static FilterWorkSheetBreederHealthTreatmentModule()
+        {
+            FilterWorkSheetBreederHealthTreatmentView.FilterWorkSheetBreederHealthTreatmentViewInstance.Validating += FilterWorkSheetBreederHealthTreatmentViewInstance_Validating;
+        }
+
         #endregion
 
         #region Public Properties
@@ -103,8 +108,9 @@ namespace Lanlavik.Porc.Core.Health.WorkSheets.Breeders
         {
             get
             {
-                // Unlike the batch rights, this reads ProductionUnitId.Value without a check, so
-                // it expects a unit to be set.
+                // Like the batch rights, the sows group stays hidden while no unit is chosen.
+                if (GuidHelper.IsNullOrEmpty(NavigationManager.ProductionUnitId))
+                    return RightType.Hidden;
                 if (!BreedingPreferenceContext.GetPreferenceInputProductionUnit(NavigationManager.ProductionUnitId.Value).IsInputSowGroup)
                 {
                     return RightType.Hidden;
@@ -122,8 +128,10 @@ namespace Lanlavik.Porc.Core.Health.WorkSheets.Breeders
         {
             get
             {
-                // Shown only when the unit's input preferences ask for a location; reads the unit
-                // id without checking it either.
+                // Shown only when the unit's input preferences ask for a location; hidden while no
+                // unit is chosen.
+                if (GuidHelper.IsNullOrEmpty(NavigationManager.ProductionUnitId))
+                    return RightType.Hidden;
                 if (!BreedingPreferenceContext.GetPreferenceInputProductionUnit(NavigationManager.ProductionUnitId.Value).IsInputLocalization)
                 {
                     return RightType.Hidden;
@@ -145,9 +153,6 @@ namespace Lanlavik.Porc.Core.Health.WorkSheets.Breeders
             base.Initialize(module);
             BreedingPreferenceContextChangedProperty.Changed += BreedingPreferenceContextChangedProperty_Changed;
             NavigationManager.ChangeExecute += NavigationManager_ChangeExecute;            
-            // Subscribes on a shared view instance, so every initialized module adds its own
-            // handler to the same event.
-            FilterWorkSheetBreederHealthTreatmentView.FilterWorkSheetBreederHealthTreatmentViewInstance.Validating += FilterWorkSheetBreederHealthTreatmentViewInstance_Validating;
         }
 
         /// <summary>
@@ -177,7 +182,7 @@ namespace Lanlavik.Porc.Core.Health.WorkSheets.Breeders
         /// </summary>
         /// <param name="sender">serder validated</param>
         /// <param name="e">event arg</param>
-        private void FilterWorkSheetBreederHealthTreatmentViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<FilterWorkSheetBreederHealthTreatment, FilterWorkSheetBreederHealthTreatmentView> e)
+        private static void FilterWorkSheetBreederHealthTreatmentViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<FilterWorkSheetBreederHealthTreatment, FilterWorkSheetBreederHealthTreatmentView> e)
         {
             // The filter is checked on the entity being updated, and the rule's result decides
             // whether the filter can be used.
