@@ -837,7 +837,7 @@ namespace Lanlavik.Porc.Core.Health.WorkSheets.Breeders
                 detailTreatment.LastEventParity = currentBreeder.LastEventLastParityParity;
                 detailTreatment.LocalizationId = currentBreeder.LocalizationId;
 
-                if (detailTreatment.TreatmentDate.IsLessThanOrEqualTo(DateTime.Today))
+                if (healthTreatment.TreatmentDate.IsLessThanOrEqualTo(DateTime.Today))
                 {
                     detailTreatment.PregnancyDuration = currentBreeder.PregnancyDuration;
                 }
@@ -1432,7 +1432,7 @@ namespace Lanlavik.Porc.Core.Health.WorkSheets.Breeders
                             // joined line reads correctly.
                             String propertyFilterFormat = String.IsNullOrEmpty((String)fieldData.Value) ? "Core.Breeding.Logs.Common.FilterListFirstElement" : "Core.Breeding.Logs.Common.FilterListNextElement";
 
-                            fieldData.Value = (String)fieldData.Value + ApplicationResources.Instance.GetString(propertyFilterFormat, ApplicationResources.Instance.GetString("Core.Health.WorkSheets.Breeders.FilterWorkSheetBreederHealthTreatmentControl.Protocol"), propertyList.Substring(sepBetweenValues.Length));
+                            fieldData.Value = (String)fieldData.Value + ApplicationResources.Instance.GetString(propertyFilterFormat, ApplicationResources.Instance.GetString("Core.Health.WorkSheets.Breeders.FilterWorkSheetBreederHealthTreatmentControl.Protocol"), propertyList.Length > 0 ? propertyList.Substring(sepBetweenValues.Length) : String.Empty);
                         }
 
                         if (FilterModule.CurrentEntity.VeterinaryProductIds.IsNotNullOrEmpty())
@@ -1451,7 +1451,7 @@ namespace Lanlavik.Porc.Core.Health.WorkSheets.Breeders
 
                             String veterinaryProductFilterFormat = String.IsNullOrEmpty((String)fieldData.Value) ? "Core.Breeding.Logs.Common.FilterListFirstElement" : "Core.Breeding.Logs.Common.FilterListNextElement";
 
-                            fieldData.Value = (String)fieldData.Value + ApplicationResources.Instance.GetString(veterinaryProductFilterFormat, ApplicationResources.Instance.GetString("Core.Health.WorkSheets.Breeders.FilterWorkSheetBreederHealthTreatmentControl.Product"), veterinaryProductList.Substring(sepBetweenValues.Length));
+                            fieldData.Value = (String)fieldData.Value + ApplicationResources.Instance.GetString(veterinaryProductFilterFormat, ApplicationResources.Instance.GetString("Core.Health.WorkSheets.Breeders.FilterWorkSheetBreederHealthTreatmentControl.Product"), veterinaryProductList.Length > 0 ? veterinaryProductList.Substring(sepBetweenValues.Length) : String.Empty);
                         }
 
                         if (!FilterModule.CurrentEntity.SowsGroupIds.IsEmpty())
@@ -1471,7 +1471,7 @@ namespace Lanlavik.Porc.Core.Health.WorkSheets.Breeders
 
                             String sowsGroupFilterFormat = String.IsNullOrEmpty((String)fieldData.Value) ? "Core.Breeding.Logs.Common.FilterListFirstElement" : "Core.Breeding.Logs.Common.FilterListNextElement";
 
-                            fieldData.Value = (String)fieldData.Value + ApplicationResources.Instance.GetString(sowsGroupFilterFormat, ApplicationResources.Instance.GetString("Core.Health.WorkSheets.Breeders.FilterWorkSheetBreederHealthTreatmentControl.Group"), sowsGroupList.Substring(sepBetweenValues.Length));
+                            fieldData.Value = (String)fieldData.Value + ApplicationResources.Instance.GetString(sowsGroupFilterFormat, ApplicationResources.Instance.GetString("Core.Health.WorkSheets.Breeders.FilterWorkSheetBreederHealthTreatmentControl.Group"), sowsGroupList.Length > 0 ? sowsGroupList.Substring(sepBetweenValues.Length) : String.Empty);
                         }
 
                         if (!FilterModule.CurrentEntity.LocalizationIds.IsNullOrEmpty())
