@@ -403,7 +403,7 @@ namespace Lanlavik.Porc.Core
                                                           };
 
                     // Verifie si pas utilisateur est pas admin
-                    if (user.FarmGroupId.IsNullOrEmpty() || farmGroup.FarmGroupType != FarmGroupType.Producer)
+                    if (user.FarmGroupId.IsNullOrEmpty() || farmGroup == null || farmGroup.FarmGroupType != FarmGroupType.Producer)
                     {
                         // Ajout des presentation anormale a charger
                         brAnormales.Add(ViewKind.User);
