@@ -40,7 +40,7 @@ namespace Lanlavik.Porc.Core.Thirds.InputThird
 		
 		static void ThirdDriverViewInstance_PreviewDelete(object sender, global::Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyBaseEventArgs<global::Lanlavik.Porc.Core.Thirds.ThirdDriver, global::Lanlavik.Porc.Core.Thirds.InputThird.ThirdDriverView> e)
 		{
-			if (e.EntityView.IsUsed.Value) {
+			if (e.EntityView.IsUsed == true) {
 				e.EntityView.CheckBusinessError(global::Lanlavik.Porc.Core.BusinessErrorKindsCore.DriverUsed, "//Core.Thirds.Errors.DriverUsed");
 				e.Handled = true;
 				return;
