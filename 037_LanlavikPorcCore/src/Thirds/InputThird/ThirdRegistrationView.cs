@@ -40,7 +40,7 @@ namespace Lanlavik.Porc.Core.Thirds.InputThird
 		
 		static void ThirdRegistrationViewInstance_PreviewDelete(object sender, global::Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyBaseEventArgs<global::Lanlavik.Porc.Core.Thirds.ThirdRegistration, global::Lanlavik.Porc.Core.Thirds.InputThird.ThirdRegistrationView> e)
 		{
-			if (e.EntityView.IsUsed.Value) {
+			if (e.EntityView.IsUsed.GetValueOrDefault()) {
 				e.EntityView.CheckBusinessError(global::Lanlavik.Porc.Core.BusinessErrorKindsCore.RegistrationUsed, "//Core.Thirds.Errors.RegistrationUsed");
 				e.Handled = true;
 				return;
