@@ -233,6 +233,8 @@ namespace Lanlavik.Porc.Core.Thirds.InputThird
       VeterinaryProperty.Changed += VeterinaryProperty_Changed;
       OtherOperatorProperty.Changed += OtherOperatorProperty_Changed;
       ThirdFunctionsProperty.ItemsChanged += ThirdFunctionsProperty_ItemsChanged;
+      // The guard works on the view whose list changes: the sender.
+      ThirdFunctionsProperty.ItemsChanging += ThirdFunctionsProperty_ItemsChanging;
       LookupThirdTypeModule.LookupEvents[ThirdTypeProperty].Initialize += LookupThirdType_Initialize;
       LookupFunctionModule.LookupEvents[ThirdFunctionsProperty].Initialize += LookupFunction_Initialize;
       #endregion
@@ -283,8 +285,6 @@ namespace Lanlavik.Porc.Core.Thirds.InputThird
       // Instance-level subscription, because checking a farm row's site number needs this
       // partner's address country, which a static handler cannot reach.
       ThirdFarmAIView.SiteNumberProperty.Changing += SiteNumberProperty_Changing;
-      // Subscribed per instance because the guard reads this view's IsUsed and saved entity.
-      ThirdFunctionsProperty.ItemsChanging += ThirdFunctionsProperty_ItemsChanging;
       #endregion
       #region Others Events
       ThirdFarmAIView.ThirdFarmAIViewInstance.SetDefaultValues += ThirdFarmAIViewInstance_SetDefaultValues;
@@ -1015,12 +1015,13 @@ namespace Lanlavik.Porc.Core.Thirds.InputThird
     /// Guards changes to the function list before they apply. It runs before ItemsChanged, so a
     /// cancelled edit never reaches UpdateFunctions and the role checkboxes stay as they were.
     /// </summary>
-    private void ThirdFunctionsProperty_ItemsChanging(object sender, PrimitiveItemsChangingEventArgs<ThirdFunction> e)
+    private static void ThirdFunctionsProperty_ItemsChanging(object sender, PrimitiveItemsChangingEventArgs<ThirdFunction> e)
     {
+      ThirdView view = (ThirdView)sender;
       // Functions may be withdrawn freely while the partner is unused. Once IsUsed is true,
       // dropping a function that existed before is blocked so records that depend on it keep their
       // role.
-      if (IsUsed == true)
+      if (view.IsUsed == true)
       {
         var added = ThirdFunctionsProperty.GetAddedItems(e.ListPrimitive);
         var removedFunctions = ThirdFunctionsProperty.GetRemovedItems(e.ListPrimitive);
@@ -1034,13 +1035,13 @@ namespace Lanlavik.Porc.Core.Thirds.InputThird
             // can still be dropped.
             if (added.Count == 0 && removedFunctions.Count == 0)
             {
-              if (this.Entity.ThirdFunctions.Contains(item))
+              if (view.Entity.ThirdFunctions.Contains(item))
               {
                 // A fresh result is built each time so only this one error is reported, not one
                 // carried over from an earlier item.
                 result = new BusinessResult();
                 result.AddError(BusinessErrorKindsCore.FunctionDisabled, "Core.Thirds.Errors.FunctionDisabled");
-                this.CheckBusinessResult(result);
+                view.CheckBusinessResult(result);
                 // CancelItems rejects the whole proposed list, not just this item, and the loop
                 // stops at the first refusal.
                 e.CancelItems = true;
@@ -1056,7 +1057,7 @@ namespace Lanlavik.Porc.Core.Thirds.InputThird
             {
               result = new BusinessResult();
               result.AddError(BusinessErrorKindsCore.FunctionDisabled, "Core.Thirds.Errors.FunctionDisabled");
-              this.CheckBusinessResult(result);
+              view.CheckBusinessResult(result);
               e.CancelItems = true;
               return;
             }
