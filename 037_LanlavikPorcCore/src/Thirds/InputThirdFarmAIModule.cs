@@ -85,14 +85,17 @@ namespace Lanlavik.Porc.Core.Thirds
 
     #region Constructors
 
+        static InputThirdFarmAIModule()
+        {
+            // One static subscription each; the handlers work on the module of the edited view.
+            ThirdFarmAIView.SiteNumberProperty.Changing += new EventHandler<UpdatablePropertyChangingEventArgs<ThirdFarmAI, ThirdFarmAIView, string>>(SiteNumberProperty_Changing);
+            ThirdFarmAIView.NameProperty.Changing += new EventHandler<UpdatablePropertyChangingEventArgs<ThirdFarmAI, ThirdFarmAIView, string>>(NameProperty_Changing);
+            ThirdFarmAIView.ThirdFarmAIViewInstance.Validating += new EventHandler<EntityInstancePropertyValidatingEventArgs<ThirdFarmAI, ThirdFarmAIView>>(ThirdFarmAIViewInstance_Validating);
+        }
+
         public InputThirdFarmAIModule()
         {
             ((UIModuleManager)Manager).SaveExecuted += Manager_SaveExecuted;
-            // These handlers are attached to static view properties, so each module instance
-            // created adds its own handler.
-            ThirdFarmAIView.SiteNumberProperty.Changing += new EventHandler<UpdatablePropertyChangingEventArgs<ThirdFarmAI, ThirdFarmAIView, string>>(this.SiteNumberProperty_Changing);
-            ThirdFarmAIView.NameProperty.Changing += new EventHandler<UpdatablePropertyChangingEventArgs<ThirdFarmAI, ThirdFarmAIView, string>>(this.NameProperty_Changing);
-            ThirdFarmAIView.ThirdFarmAIViewInstance.Validating += new EventHandler<EntityInstancePropertyValidatingEventArgs<ThirdFarmAI, ThirdFarmAIView>>(this.ThirdFarmAIViewInstance_Validating);
         }
 
     #endregion
@@ -137,25 +140,40 @@ namespace Lanlavik.Porc.Core.Thirds
         /// The proposed name is checked against all current farms, excluding the current item by
         /// its Id.
         /// </summary>
-        private void NameProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<ThirdFarmAI, ThirdFarmAIView, string> e)
+        private static void NameProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<ThirdFarmAI, ThirdFarmAIView, string> e)
         {
-            CheckBusinessResult(ThirdRule.CheckFarmAIsNameUnicity(this.CurrentItems.CurrentItem.Id, e.ProposedValue, this.CurrentItems.Select(item => item.UpdatingEntity).ToList()));
+            InputThirdFarmAIModule module = e.EntityView.Module as InputThirdFarmAIModule;
+            if (module == null)
+            {
+                return;
+            }
+            module.CheckBusinessResult(ThirdRule.CheckFarmAIsNameUnicity(module.CurrentItems.CurrentItem.Id, e.ProposedValue, module.CurrentItems.Select(item => item.UpdatingEntity).ToList()));
         }
 
         /// <summary>
         /// Unlike the name check, the excluded farm is the edited view's own Id rather than the
         /// current item.
         /// </summary>
-        private void SiteNumberProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<ThirdFarmAI, ThirdFarmAIView, string> e)
+        private static void SiteNumberProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<ThirdFarmAI, ThirdFarmAIView, string> e)
         {
-            CheckBusinessResult(ThirdRule.CheckFarmAIsSiteNumberUnicity(e.EntityView.Id, e.ProposedValue, this.CurrentItems.Select(item => item.UpdatingEntity).ToList()));
+            InputThirdFarmAIModule module = e.EntityView.Module as InputThirdFarmAIModule;
+            if (module == null)
+            {
+                return;
+            }
+            module.CheckBusinessResult(ThirdRule.CheckFarmAIsSiteNumberUnicity(e.EntityView.Id, e.ProposedValue, module.CurrentItems.Select(item => item.UpdatingEntity).ToList()));
         }
 
-        private void ThirdFarmAIViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<ThirdFarmAI, ThirdFarmAIView> e)
+        private static void ThirdFarmAIViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<ThirdFarmAI, ThirdFarmAIView> e)
         {
-            // Requires Load to have run: ThirdParameter is dereferenced without a null check to
-            // get the country code.
-            e.EntityView.CheckBusinessResult(ThirdRule.CheckFarmAI(e.EntityView.UpdatingEntity, this.ThirdParameter.CoutryCode));
+            // Only the farms of a loaded module are checked: its ThirdParameter supplies the
+            // country code.
+            InputThirdFarmAIModule module = e.EntityView.Module as InputThirdFarmAIModule;
+            if (module == null || module.ThirdParameter == null)
+            {
+                return;
+            }
+            e.EntityView.CheckBusinessResult(ThirdRule.CheckFarmAI(e.EntityView.UpdatingEntity, module.ThirdParameter.CoutryCode));
         }
     
     #endregion
