@@ -36,8 +36,11 @@ namespace Lanlavik.Porc.Core.Thirds
 				thirdLookup.Name = repositoryThird.Name;
 				thirdLookup.FirstName = repositoryThird.FirstName;
 				thirdLookup.ThirdFunctions = repositoryThird.ThirdFunctions;
-				thirdLookup.PostalCode = repositoryThird.Address.PostalCode;
-				thirdLookup.CityName = repositoryThird.Address.CityName;
+				if (repositoryThird.Address != null)
+				{
+					thirdLookup.PostalCode = repositoryThird.Address.PostalCode;
+					thirdLookup.CityName = repositoryThird.Address.CityName;
+				}
 			}
 			else
 			{
@@ -47,8 +50,11 @@ namespace Lanlavik.Porc.Core.Thirds
 				thirdLookup.Name = third.Name;
 				thirdLookup.FirstName = third.FirstName;
 				thirdLookup.ThirdFunctions = third.ThirdFunctions;
-				thirdLookup.PostalCode = third.Address.PostalCode;
-				thirdLookup.CityName = third.Address.CityName;
+				if (third.Address != null)
+				{
+					thirdLookup.PostalCode = third.Address.PostalCode;
+					thirdLookup.CityName = third.Address.CityName;
+				}
 			}
 			return thirdLookup;
 		}
@@ -74,10 +80,10 @@ namespace Lanlavik.Porc.Core.Thirds
 						// the postal code matches by prefix, the city by substring, functions
 						// match if any one is shared, and Utilization picks all, used or new.
 						entities = from item in entities
-						where (base.Params.UpdatingEntity.ThirdType == null || base.Params.UpdatingEntity.ThirdType == ThirdType.None || item.ThirdType == base.Params.UpdatingEntity.ThirdType.GetValueOrDefault()) && (string.IsNullOrEmpty(base.Params.UpdatingEntity.PostalCode) || POStringHelper.StartWith(item.Address.PostalCode, base.Params.UpdatingEntity.PostalCode)) && (string.IsNullOrEmpty(base.Params.UpdatingEntity.CityName) || POStringHelper.Contains(item.Address.CityName, base.Params.UpdatingEntity.CityName)) && (base.Params.UpdatingEntity.ThirdFunctions == null || item.ThirdFunctions.Exists((ThirdFunction function) => base.Params.UpdatingEntity.ThirdFunctions.Contains(function))) && (base.Params.UpdatingEntity.Utilization == ThirdUtilization.All || (base.Params.UpdatingEntity.Utilization == ThirdUtilization.Used && this.IsUsed(item)) || (base.Params.UpdatingEntity.Utilization == ThirdUtilization.New && !this.IsUsed(item)))
+						where (base.Params.UpdatingEntity.ThirdType == null || base.Params.UpdatingEntity.ThirdType == ThirdType.None || item.ThirdType == base.Params.UpdatingEntity.ThirdType.GetValueOrDefault()) && (string.IsNullOrEmpty(base.Params.UpdatingEntity.PostalCode) || (item.Address != null && POStringHelper.StartWith(item.Address.PostalCode, base.Params.UpdatingEntity.PostalCode))) && (string.IsNullOrEmpty(base.Params.UpdatingEntity.CityName) || (item.Address != null && POStringHelper.Contains(item.Address.CityName, base.Params.UpdatingEntity.CityName))) && (base.Params.UpdatingEntity.ThirdFunctions == null || item.ThirdFunctions.Exists((ThirdFunction function) => base.Params.UpdatingEntity.ThirdFunctions.Contains(function))) && (base.Params.UpdatingEntity.Utilization == ThirdUtilization.All || (base.Params.UpdatingEntity.Utilization == ThirdUtilization.Used && this.IsUsed(item)) || (base.Params.UpdatingEntity.Utilization == ThirdUtilization.New && !this.IsUsed(item)))
 						select item;
 					}
-					foreach (RepositoryThird current in entities)
+					foreach (RepositoryThird current in entities ?? Enumerable.Empty<RepositoryThird>())
 					{
 						ThirdLookup item2 = new ThirdLookup
 						{
@@ -122,10 +128,10 @@ namespace Lanlavik.Porc.Core.Thirds
 						// through ThirdParam, so only postal code, city and utilization are
 						// checked here; the city here must be equal, not merely contained.
 						entities2 = from third in entities2
-						where (string.IsNullOrEmpty(base.Params.UpdatingEntity.PostalCode) || POStringHelper.StartWith(third.Address.PostalCode, base.Params.UpdatingEntity.PostalCode)) && (string.IsNullOrEmpty(base.Params.UpdatingEntity.CityName) || third.Address.CityName == base.Params.UpdatingEntity.CityName) && (base.Params.UpdatingEntity.Utilization == ThirdUtilization.All || (base.Params.UpdatingEntity.Utilization == ThirdUtilization.Used && this.IsUsed(third)) || (base.Params.UpdatingEntity.Utilization == ThirdUtilization.New && !this.IsUsed(third)))
+						where (string.IsNullOrEmpty(base.Params.UpdatingEntity.PostalCode) || (third.Address != null && POStringHelper.StartWith(third.Address.PostalCode, base.Params.UpdatingEntity.PostalCode))) && (string.IsNullOrEmpty(base.Params.UpdatingEntity.CityName) || (third.Address != null && third.Address.CityName == base.Params.UpdatingEntity.CityName)) && (base.Params.UpdatingEntity.Utilization == ThirdUtilization.All || (base.Params.UpdatingEntity.Utilization == ThirdUtilization.Used && this.IsUsed(third)) || (base.Params.UpdatingEntity.Utilization == ThirdUtilization.New && !this.IsUsed(third)))
 						select third;
 					}
-					foreach (Third current2 in entities2)
+					foreach (Third current2 in entities2 ?? Enumerable.Empty<Third>())
 					{
 						ThirdLookup item3 = new ThirdLookup
 						{
