@@ -80,7 +80,7 @@ namespace Lanlavik.Porc.Core.Thirds
         {
             // Filters the cached list down to the items whose key matches the requested
             // repository.
-            return cachedResult.Where(item => item.Key.Equals(publicQuery.RepositoryId));
+            return cachedResult.Where(item => item.Key.RepositoryId.Equals(publicQuery.RepositoryId));
         }
     }
 }
