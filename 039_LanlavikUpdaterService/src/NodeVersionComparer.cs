@@ -6,7 +6,7 @@ using System.Xml;
 namespace Lanlavik.UpdaterService
 {
     /// <summary>
-    /// Orders manifest nodes by the text of their Version attribute.
+    /// Orders manifest nodes by the numeric value of their Version attribute.
     /// </summary>
     internal class NodeVersionComparer : IComparer<XmlNode>
     {
@@ -24,9 +24,9 @@ namespace Lanlavik.UpdaterService
                 throw new ArgumentNullException("y");
             }
 
-            // Case-sensitive, current-culture text comparison; a node without a Version attribute
+            // Component-wise numeric version comparison; a node without a Version attribute
             // throws NullReferenceException.
-            return string.Compare(x.Attributes["Version"].Value, y.Attributes["Version"].Value, false, CultureInfo.CurrentCulture);
+            return new Version(x.Attributes["Version"].Value).CompareTo(new Version(y.Attributes["Version"].Value));
         }
 
         #endregion
