@@ -519,11 +519,10 @@ namespace Lanlavik.UpdaterService
 
             if (File.Exists(updateFile))
             {
-                File.Delete(updateCheckSumFile);
-                File.Delete(updateFile);
-
                 if (FilesCompare.HashCompareFile(checkSumFile, updateCheckSumFile))
                 {
+                    File.Delete(updateCheckSumFile);
+                    File.Delete(updateFile);
                     File.Move(checkSumFile, updateCheckSumFile);
                     File.Move(packageFileName, updateFile);
                     return;
@@ -603,6 +602,8 @@ namespace Lanlavik.UpdaterService
             // package file appears in the repository.
             WriteToXML(indexFile, indexDocument);
 
+            File.Delete(updateCheckSumFile);
+            File.Delete(updateFile);
             File.Move(checkSumFile, updateCheckSumFile);
             File.Move(packageFileName, updateFile);
         }
@@ -689,7 +690,8 @@ namespace Lanlavik.UpdaterService
                                 if (cancelledDueToDownloadIssues)
                                 {
                                     // A connection problem ends pruning immediately, and the index
-                                    // is not saved.
+                                    // is saved with the removals done so far.
+                                    indexDocument.Save(indexFile);
                                     return;
                                 }
 
@@ -744,6 +746,7 @@ namespace Lanlavik.UpdaterService
                                 var historicPackageDescription = GetUpdatedPackageDescription(id.ToString(), out cancelledDueToDownloadIssues, out isValid);
                                 if (cancelledDueToDownloadIssues)
                                 {
+                                    indexDocument.Save(indexFile);
                                     return;
                                 }
 
