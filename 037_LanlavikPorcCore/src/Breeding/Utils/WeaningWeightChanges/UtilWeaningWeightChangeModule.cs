@@ -21,6 +21,18 @@ namespace Lanlavik.Porc.Core.Breeding.Utils.WeaningWeightChanges
         //==========================================
 
         /// <summary>
+        /// Constructeur statique
+        /// </summary>
+        static UtilWeaningWeightChangeModule()
+        {
+            // These are static view properties, so the handlers are added once for every module
+            // and work on the view that raised the event.
+            WeaningWeightChangeView.WeanedWeightProperty.Changing += new EventHandler<UpdatablePropertyChangingEventArgs<Lanlavik.Porc.Core.Breeding.Utils.WeaningWeightChanges.WeaningWeightChange, WeaningWeightChangeView, System.Nullable<decimal>>>(WeanedWeightProperty_Changing);
+
+            WeaningWeightChangeView.WeaningWeightChangeViewInstance.Validating += new EventHandler<EntityInstancePropertyValidatingEventArgs<Lanlavik.Porc.Core.Breeding.Utils.WeaningWeightChanges.WeaningWeightChange, WeaningWeightChangeView>>(WeaningWeightChangeViewInstance_Validating);
+        }
+
+        /// <summary>
         /// Constructeur
         /// </summary>
         public UtilWeaningWeightChangeModule()
@@ -30,18 +42,12 @@ namespace Lanlavik.Porc.Core.Breeding.Utils.WeaningWeightChanges
             Manager.FirstExecuted += new EventHandler<ExecutedEventArgs>(this.Manager_FirstExecuted);
             ((UIModuleManager)Manager).SaveExecuted += new EventHandler<ExecutedEventArgs>(this.Manager_SaveExecuted);
             Manager.MoveCurrentToFirst();
-
-            // These are static view properties, so each module instance adds its own handler to a
-            // shared event.
-            WeaningWeightChangeView.WeanedWeightProperty.Changing += new EventHandler<UpdatablePropertyChangingEventArgs<Lanlavik.Porc.Core.Breeding.Utils.WeaningWeightChanges.WeaningWeightChange, WeaningWeightChangeView, System.Nullable<decimal>>>(this.WeanedWeightProperty_Changing);
-
-            WeaningWeightChangeView.WeaningWeightChangeViewInstance.Validating += new EventHandler<EntityInstancePropertyValidatingEventArgs<Lanlavik.Porc.Core.Breeding.Utils.WeaningWeightChanges.WeaningWeightChange, WeaningWeightChangeView>>(this.WeaningWeightChangeViewInstance_Validating);
         }
 
         /// <summary>
         /// Evénement survenant lors d'une modification de la propriété WeanedWeightProperty
         /// </summary>
-        void WeanedWeightProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<Lanlavik.Porc.Core.Breeding.Utils.WeaningWeightChanges.WeaningWeightChange, WeaningWeightChangeView, System.Nullable<decimal>> e)
+        static void WeanedWeightProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<Lanlavik.Porc.Core.Breeding.Utils.WeaningWeightChanges.WeaningWeightChange, WeaningWeightChangeView, System.Nullable<decimal>> e)
         {
             // The proposed weight is checked against the configured preference limits before it is
             // accepted; true is passed to the rule as a flag whose meaning lies in
@@ -53,11 +59,15 @@ namespace Lanlavik.Porc.Core.Breeding.Utils.WeaningWeightChanges
         /// <summary>
         /// Evénement survenant lors d'une validation de l'instance de la entity view WeaningWeightChangeView
         /// </summary>
-        void WeaningWeightChangeViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<Lanlavik.Porc.Core.Breeding.Utils.WeaningWeightChanges.WeaningWeightChange, WeaningWeightChangeView> e)
+        static void WeaningWeightChangeViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<Lanlavik.Porc.Core.Breeding.Utils.WeaningWeightChanges.WeaningWeightChange, WeaningWeightChangeView> e)
         {
+            var module = e.EntityView.Module as UtilWeaningWeightChangeModule;
+            if (module == null)
+                return;
+
             // Whole-entity validation depends on whether batches are managed, because the batch
             // field only applies then.
-            e.EntityView.CheckBusinessResult(WeaningWeightChangeRule.Check(e.EntityView.UpdatingEntity, this.BatchesManagement));
+            e.EntityView.CheckBusinessResult(WeaningWeightChangeRule.Check(e.EntityView.UpdatingEntity, module.BatchesManagement));
         }
 
         /// <summary>
