@@ -9,7 +9,7 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Coverings.ResultWorkSheetBreedi
 {
     public class FilterWorkSheetBreedingCoveringView : EntityViewBase<FilterWorkSheetBreedingCovering>
     {
-        public FilterWorkSheetBreedingCoveringView()
+        static FilterWorkSheetBreedingCoveringView()
         {
             // Initialisation de la vue des filtres
             IsBatchSelectedProperty.Changed += IsBatchSelectedProperty_Changed;
@@ -18,6 +18,11 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Coverings.ResultWorkSheetBreedi
             DateFromProperty.Changing += DateFromProperty_Changing;
             ExcludedDelayProperty.Changed += ExcludedDelayProperty_Changed;
 
+            FilterWorkSheetBreedingCoveringViewInstance.Validating += FilterWorkSheetBreedingCoveringViewInstance_Validating;
+        }
+
+        public FilterWorkSheetBreedingCoveringView()
+        {
             // Formats
             POValuePropertyDescriptorHelper.SetInputProperty(WeanedSowsFromProperty, POPropertyType.PositiveTwoDigitsIntegerValue);
             POValuePropertyDescriptorHelper.SetInputProperty(FreeLineNumberProperty, POPropertyType.PositiveTwoDigitsIntegerValue);
@@ -28,17 +33,15 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Coverings.ResultWorkSheetBreedi
             DelayExceedingToProperty.FilterChar = "-";
             DelayExceedingToProperty.FilterCharMode = Lanlavik.Windows.Controls.FilterCharMode.IgnoreAfterFirst;
             DelayExceedingToProperty.MinValue = 0;
-
-            FilterWorkSheetBreedingCoveringViewInstance.Validating += FilterWorkSheetBreedingCoveringViewInstance_Validating;
         }
 
-        private void FilterWorkSheetBreedingCoveringViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<FilterWorkSheetBreedingCovering, FilterWorkSheetBreedingCoveringView> e)
+        private static void FilterWorkSheetBreedingCoveringViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<FilterWorkSheetBreedingCovering, FilterWorkSheetBreedingCoveringView> e)
         {
             // Contrôle de mise à jour client
-            CheckBusinessResult(WorkSheetBreedingCoveringRule.Check(e.EntityView.UpdatingEntity));
+            e.EntityView.CheckBusinessResult(WorkSheetBreedingCoveringRule.Check(e.EntityView.UpdatingEntity));
         }
 
-        private void IsBatchSelectedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterWorkSheetBreedingCovering, FilterWorkSheetBreedingCoveringView, bool?> e)
+        private static void IsBatchSelectedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterWorkSheetBreedingCovering, FilterWorkSheetBreedingCoveringView, bool?> e)
         {
             if (e.CurrentValue ?? false)
             {
@@ -56,7 +59,7 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Coverings.ResultWorkSheetBreedi
             }
         }
 
-        private void IsWeekSelectedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterWorkSheetBreedingCovering, FilterWorkSheetBreedingCoveringView, bool?> e)
+        private static void IsWeekSelectedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterWorkSheetBreedingCovering, FilterWorkSheetBreedingCoveringView, bool?> e)
         {
             if (e.CurrentValue ?? false)
             {
@@ -74,7 +77,7 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Coverings.ResultWorkSheetBreedi
             }
         }
 
-        private void IsPeriodSelectedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterWorkSheetBreedingCovering, FilterWorkSheetBreedingCoveringView, bool?> e)
+        private static void IsPeriodSelectedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterWorkSheetBreedingCovering, FilterWorkSheetBreedingCoveringView, bool?> e)
         {
             if (e.CurrentValue ?? false)
             {
@@ -95,13 +98,13 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Coverings.ResultWorkSheetBreedi
             }
         }
 
-        private void DateFromProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<FilterWorkSheetBreedingCovering, FilterWorkSheetBreedingCoveringView, DateTime?> e)
+        private static void DateFromProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<FilterWorkSheetBreedingCovering, FilterWorkSheetBreedingCoveringView, DateTime?> e)
         {
             // Vérifier que la date saisie est supérieure ou égale à la date du jour
             e.EntityView.CheckBusinessResult(CheckRule.IsLowerThanToday(e.ProposedValue, DateTime.Today));
         }
 
-        private void ExcludedDelayProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterWorkSheetBreedingCovering, FilterWorkSheetBreedingCoveringView, bool?> e)
+        private static void ExcludedDelayProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterWorkSheetBreedingCovering, FilterWorkSheetBreedingCoveringView, bool?> e)
         {
             if (e.CurrentValue ?? false)
             {
