@@ -111,7 +111,7 @@ namespace Lanlavik.Porc.Core.Breeding.Boars.Exports
 
 		#region LifeCycle
 
-		public ExportBoarAIVsiTargetView()
+		static ExportBoarAIVsiTargetView()
 		{
 			IsCompressProperty.Changed += IsCompressProperty_Changed;
 		}
@@ -212,9 +212,9 @@ namespace Lanlavik.Porc.Core.Breeding.Boars.Exports
 		/// <summary>
 		/// Handles the Changed event of the IsCompressProperty control.
 		/// </summary>
-		private void IsCompressProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<ExportBoarAIVsiTarget, ExportBoarAIVsiTargetView, bool?> e)
+		private static void IsCompressProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<ExportBoarAIVsiTarget, ExportBoarAIVsiTargetView, bool?> e)
 		{
-			FileName = GetDefaultFileName(e.CurrentValue.GetValueOrDefault(false));
+			e.EntityView.FileName = e.EntityView.GetDefaultFileName(e.CurrentValue.GetValueOrDefault(false));
 		}
 
 		#endregion
