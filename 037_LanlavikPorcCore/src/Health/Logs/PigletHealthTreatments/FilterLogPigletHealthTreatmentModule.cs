@@ -36,7 +36,7 @@ namespace Lanlavik.Porc.Core.Health.Logs.PigletHealthTreatments
         /// <summary>
         /// Constructeur par défaut.
         /// </summary>
-        public FilterLogPigletHealthTreatmentModule()
+        static FilterLogPigletHealthTreatmentModule()
         {
             FilterLogPigletHealthTreatmentView.FilterLogPigletHealthTreatmentViewInstance.Validating += FilterLogPigletHealthTreatmentViewInstance_Validating;
         }
@@ -57,7 +57,7 @@ namespace Lanlavik.Porc.Core.Health.Logs.PigletHealthTreatments
         /// <summary>
         /// Postcondition pour le fitre de la lignée porcelet.
         /// </summary>
-        private void FilterLogPigletHealthTreatmentViewInstance_Validating(Object sender, EntityInstancePropertyValidatingEventArgs<FilterLogPigletHealthTreatment, FilterLogPigletHealthTreatmentView> e)
+        private static void FilterLogPigletHealthTreatmentViewInstance_Validating(Object sender, EntityInstancePropertyValidatingEventArgs<FilterLogPigletHealthTreatment, FilterLogPigletHealthTreatmentView> e)
         {
             e.EntityView.CheckBusinessResult(LogPigletHealthTreatmentRule.CheckFilter(e.EntityView.UpdatingEntity));
         }
