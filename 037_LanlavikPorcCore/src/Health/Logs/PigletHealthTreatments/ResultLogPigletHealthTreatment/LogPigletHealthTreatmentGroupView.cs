@@ -77,8 +77,7 @@ namespace Lanlavik.Porc.Core.Health.Logs.PigletHealthTreatments.ResultLogPigletH
 		= new EntityValueProperty<LogPigletHealthTreatmentGroup, LogPigletHealthTreatmentGroupView, System.Nullable<decimal>>("DoseLevel");
 
 		/// <summary>
-		/// HealthUnitFactor reads the Value of this property, so it must be set whenever that text
-		/// is displayed.
+		/// When it has no value, HealthUnitFactor is empty.
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
     public static readonly EntityValueProperty<LogPigletHealthTreatmentGroup, LogPigletHealthTreatmentGroupView, System.Nullable<int>> HealthUnitIdProperty
@@ -96,7 +95,7 @@ namespace Lanlavik.Porc.Core.Health.Logs.PigletHealthTreatments.ResultLogPigletH
 		= new EntityValueProperty<LogPigletHealthTreatmentGroup, LogPigletHealthTreatmentGroupView, string>("AdministrationRouteId");
 
 		/// <summary>
-		/// Like TreatmentDate, this must be set before either minimum slaughter date is read.
+		/// Without it, both minimum slaughter dates are empty.
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
     public static readonly EntityValueProperty<LogPigletHealthTreatmentGroup, LogPigletHealthTreatmentGroupView, System.Nullable<int>> DurationProperty
@@ -238,8 +237,9 @@ namespace Lanlavik.Porc.Core.Health.Logs.PigletHealthTreatments.ResultLogPigletH
     {
       get
       {
-        // HealthUnitId must have a value before this getter runs, or Nullable.Value throws. Every
-        // read loads the unit again from the provider.
+        // Without a unit the text is empty. Every read loads the unit again from the provider.
+        if (!this.HealthUnitId.HasValue)
+          return string.Empty;
         BusinessResult<HealthUnit> loadResult = ((IObjectProvider)this.Module).InstanceFor<HealthUnitDataProvider>(HealthUnitDataProvider.Description).GetHealthUnit((int)this.HealthUnitId.Value);
         if (this.CheckBusinessResult(loadResult))
         {
@@ -280,10 +280,11 @@ namespace Lanlavik.Porc.Core.Health.Logs.PigletHealthTreatments.ResultLogPigletH
         {
             get
             {
-               // TreatmentDate and Duration must both have values before this is read, because
-               // Nullable.Value throws InvalidOperationException when empty. WithdrawalPeriod is
-               // passed on still nullable, so HealthRule decides what a missing period gives. The
-               // date is recomputed on every read and never stored.
+               // TreatmentDate must have a value before this is read; without a duration there is
+               // no date. WithdrawalPeriod is passed on still nullable, so HealthRule decides what a
+               // missing period gives. The date is recomputed on every read and never stored.
+               if (!this.Duration.HasValue)
+                   return null;
                return HealthRule.CalculateSlaughterDateMin(this.WithdrawalPeriod, this.TreatmentDate.Value, this.Duration.Value);
             }
         }
@@ -297,7 +298,9 @@ namespace Lanlavik.Porc.Core.Health.Logs.PigletHealthTreatments.ResultLogPigletH
             {
                 // This follows the same rule as SlaughterDateMin but uses ChineWithdrawalPeriod.
                 // With the same treatment date and duration, the two dates differ only through
-                // their withdrawal periods. TreatmentDate and Duration must both be set here too.
+                // their withdrawal periods, and there is no date without a duration either.
+                if (!this.Duration.HasValue)
+                    return null;
                 return HealthRule.CalculateSlaughterDateMin(this.ChineWithdrawalPeriod, this.TreatmentDate.Value, this.Duration.Value);
             }
         }
