@@ -139,14 +139,15 @@ namespace Lanlavik.Porc.Core.Genetic.Logs.TattooingFarrowings
         /// </summary>
         protected override void OnApplyFilters()
         {
-            // Detail filters only make sense for a single unit, so with several units they are
-            // emptied before the base applies the filter. They are left untouched when exactly one
-            // unit, or none, is selected, and when advanced mode is off.
-            if (IsAdvancedMode && CurrentItem.ProductionUnitIds.Count > 1)
+            // Detail filters only make sense for a single unit, so unless exactly one unit is
+            // selected they are emptied before the base applies the filter. They are left
+            // untouched when advanced mode is off.
+            if (IsAdvancedMode && CurrentItem.ProductionUnitIds.Count != 1)
             {
                 CurrentItem.BatchIds.Clear();
                 CurrentItem.SowsGroupIds.Clear();
                 CurrentItem.LocalizationIds.Clear();
+                CurrentItem.SowId = null;
             }
             // The base call comes after the clearing so the filter it applies no longer carries
             // batch, sow group or location ids.
