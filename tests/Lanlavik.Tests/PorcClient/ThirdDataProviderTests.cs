@@ -30,7 +30,11 @@ namespace Lanlavik.Tests.PorcClient
 
             public BusinessResult<List<Guid>> DeleteThirds(List<Guid> ids) { throw new NotSupportedException(); }
 
-            public BusinessResult<List<RepositoryThird>> LoadRepositoryThirds(Guid repositoryId) { throw new NotSupportedException(); }
+            public BusinessResult<List<RepositoryThird>> LoadRepositoryThirds(Guid repositoryId)
+            {
+                var third = new RepositoryThird { Key = new RepositoryConceptEntityKey { RepositoryId = repositoryId, Id = Guid.NewGuid() }, Name = "Abattoir" };
+                return new BusinessResult<List<RepositoryThird>> { Value = new List<RepositoryThird> { third } };
+            }
 
             public BusinessResult<List<Third>> CopyThirds(Guid farmId, List<Guid> thirdIds) { throw new NotSupportedException(); }
 
@@ -43,12 +47,15 @@ namespace Lanlavik.Tests.PorcClient
 
         private readonly PorcServices _services = new PorcServices(typeof(ThirdService));
         private readonly ThirdDataProvider _provider;
+        private readonly RepositoryThirdDataProvider _repositoryProvider;
 
         public ThirdDataProviderTests()
         {
             ThirdService.Stored.Clear();
             _provider = new Screen().InstanceFor(ThirdDataProvider.Description);
             _provider.ClearCache();
+            _repositoryProvider = new Screen().InstanceFor(RepositoryThirdDataProvider.Description);
+            _repositoryProvider.ClearCache();
         }
 
         public void Dispose()
@@ -67,6 +74,18 @@ namespace Lanlavik.Tests.PorcClient
             Assert.True(_provider.AddThird(farm, third).IsSuccess);
 
             Assert.Equal(new[] { third.Id }, _provider.GetEntities(new ThirdParam { FarmId = farm }).Value.Select(t => t.Id));
+        }
+
+        // The partners of a shared repository, read through the cache: the list holds the repository's partner.
+        [Fact]
+        public void TheThirdsOfARepositoryAreListed()
+        {
+            var repository = Guid.NewGuid();
+
+            BusinessResult<IEnumerable<RepositoryThird>> thirds = _repositoryProvider.GetEntities(new RepositoryThirdParams { RepositoryId = repository });
+
+            Assert.True(thirds.IsSuccess);
+            Assert.Equal(new[] { repository }, thirds.Value.Select(t => t.Key.RepositoryId));
         }
     }
 }
