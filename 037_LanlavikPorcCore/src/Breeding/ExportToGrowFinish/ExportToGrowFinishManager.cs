@@ -550,7 +550,7 @@ namespace Lanlavik.Porc.Core.Breeding.ExportToGrowFinish
             return result;
         }
 
-        private static string QuoteArgument(object value)
+        internal static string QuoteArgument(object value)
         {
             string text = Convert.ToString(value, System.Globalization.CultureInfo.CurrentCulture) ?? string.Empty;
             // Only non-empty values without whitespace or quotes go unquoted. An empty or null

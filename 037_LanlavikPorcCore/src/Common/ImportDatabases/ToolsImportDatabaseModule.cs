@@ -35,6 +35,7 @@ using System.Net;
 using System.Runtime.InteropServices;
 using Lanlavik.Progiciel.Windows;
 using Forms = System.Windows.Forms;
+using ExportToGrowFinishManager = Lanlavik.Porc.Core.Breeding.ExportToGrowFinish.ExportToGrowFinishManager;
 using Microsoft.CSharp.RuntimeBinder;
 
 namespace Lanlavik.Porc.Core.Common.ImportDatabases
@@ -1328,7 +1329,7 @@ namespace Lanlavik.Porc.Core.Common.ImportDatabases
             String warningCode = null;
 
             // The paths are quoted, so a path containing spaces stays a single argument.
-            String arg = @"-c GetSiteNumbers -dbp " + QuoteArgument(databasePath) + " -wkp " + QuoteArgument(workPath);
+            String arg = @"-c GetSiteNumbers -dbp " + ExportToGrowFinishManager.QuoteArgument(databasePath) + " -wkp " + ExportToGrowFinishManager.QuoteArgument(workPath);
             if (LaunchSyncApplication(exePath, workPath, arg, out warningCode))
             {
                 // A missing result file after a successful launch is not treated as an error, and
@@ -1407,7 +1408,7 @@ namespace Lanlavik.Porc.Core.Common.ImportDatabases
             String resultPath = workPath + @"\Result.txt";
             String warningCode = null;
 
-            String arg = @"-c GetPigUPData -dbp " + QuoteArgument(databasePath) + " -wkp " + QuoteArgument(workPath) + " -did " + domainId +
+            String arg = @"-c GetPigUPData -dbp " + ExportToGrowFinishManager.QuoteArgument(databasePath) + " -wkp " + ExportToGrowFinishManager.QuoteArgument(workPath) + " -did " + domainId +
                          " -fgid " + ( farmGroupId.HasValue ? farmGroupId.ToString() : "null" ) + " -pref " + ( existPreferenceValue ? "1" : "0" ) +
                          " -ver " + Lanlavik.Progiciel.Windows.Application.Current.ApplicationInfo.Version;
             if (LaunchSyncApplication(exePath, workPath, arg, out warningCode))
@@ -1510,18 +1511,6 @@ namespace Lanlavik.Porc.Core.Common.ImportDatabases
                 }
             }
             return hasBeenLaunched;
-        }
-
-        /// <summary>
-        /// Entoure un chemin de guillemets pour la ligne de commande
-        /// </summary>
-        /// <param name="value"></param>
-        /// <returns></returns>
-        private static String QuoteArgument(String value)
-        {
-            String text = value ?? String.Empty;
-            int trailing = text.Length - text.TrimEnd('\\').Length;
-            return "\"" + text + new String('\\', trailing) + "\"";
         }
 
         #endregion Constructors
