@@ -128,14 +128,14 @@ namespace Lanlavik.Zenrolin.Common
             {
                 // The 64-bit view is opened explicitly so a 32-bit process reads the native SQL
                 // Server keys rather than the redirected ones.
-                using (RegistryKey local32 = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry64))
+                using (RegistryKey localMachine64 = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry64))
                 {
                     // Use .NET API to get to SQL Server instance client configuration entries
-                    if (local32 != null)
+                    if (localMachine64 != null)
                     {
                         // The instance name maps to an instance id, which is the folder holding
                         // that instance's network settings.
-                        RegistryKey instanceMap = local32.OpenSubKey(@"SOFTWARE\Microsoft\Microsoft SQL Server\Instance Names\SQL");
+                        RegistryKey instanceMap = localMachine64.OpenSubKey(@"SOFTWARE\Microsoft\Microsoft SQL Server\Instance Names\SQL");
                         var instanceId = instanceMap.GetValue(instance);
                         string serverProtocolsKeyPath = string.Concat(
                             @"SOFTWARE\Microsoft\Microsoft SQL Server\",
@@ -143,7 +143,7 @@ namespace Lanlavik.Zenrolin.Common
                             @"\MSSQLServer\SuperSocketNetLib");
                         // Any failure opening these keys, for instance an unknown instance, lands
                         // in the general catch and leaves the result partially filled.
-                        using (RegistryKey serverProtocols = local32.OpenSubKey(serverProtocolsKeyPath))
+                        using (RegistryKey serverProtocols = localMachine64.OpenSubKey(serverProtocolsKeyPath))
                         {
                             using (RegistryKey sharedMemory = serverProtocols.OpenSubKey("Sm"))
                             {
@@ -211,7 +211,7 @@ namespace Lanlavik.Zenrolin.Common
 
                         // Client settings read from the SNI10.0 key only; other client versions
                         // are not consulted.
-                        using (RegistryKey registryKeyClientLocal = local32.OpenSubKey(@"SOFTWARE\Microsoft\MSSQLServer\Client\SNI10.0"))
+                        using (RegistryKey registryKeyClientLocal = localMachine64.OpenSubKey(@"SOFTWARE\Microsoft\MSSQLServer\Client\SNI10.0"))
                         {
                             if (registryKeyClientLocal != null)
                             {
@@ -247,7 +247,7 @@ namespace Lanlavik.Zenrolin.Common
                             }
                         }
 
-                        using (RegistryKey aliasNames = local32.OpenSubKey(@"SOFTWARE\Microsoft\MSSQLServer\Client\ConnectTo"))
+                        using (RegistryKey aliasNames = localMachine64.OpenSubKey(@"SOFTWARE\Microsoft\MSSQLServer\Client\ConnectTo"))
                         {
                             if (aliasNames != null)
                             {
