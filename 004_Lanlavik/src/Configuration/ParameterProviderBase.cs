@@ -94,13 +94,13 @@ namespace Lanlavik.Configuration
     /// <param name="context">The context of the section to query.</param>
     protected virtual string GetSectionName(SettingsContext context)
     {
-      string str = (string)context["GroupName"];
-      string str2 = (string)context["SettingsKey"];
+      string sectionName = (string)context["GroupName"];
+      string settingsKey = (string)context["SettingsKey"];
       // Example: group "Default.IW.Render" with key "A" gives "Default.IW.Render.A". Without a
       // key, the group name is used alone.
-      if (!string.IsNullOrEmpty(str2))
-        str = string.Format(CultureInfo.InvariantCulture, "{0}.{1}", new object[] { str, str2 });
-      return str;
+      if (!string.IsNullOrEmpty(settingsKey))
+        sectionName = string.Format(CultureInfo.InvariantCulture, "{0}.{1}", new object[] { sectionName, settingsKey });
+      return sectionName;
     }
 
     /// <summary>

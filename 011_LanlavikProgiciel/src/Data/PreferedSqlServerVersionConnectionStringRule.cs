@@ -109,18 +109,18 @@ namespace Lanlavik.Progiciel.Data
 
     private static void AddToIgnoreList(string dataSource)
     {
-      var d = IGNORELIST_CACHE_REGION + (dataSource ?? "%NULL%");
-      var p = new CacheItemPolicy()
+      var cacheKey = IGNORELIST_CACHE_REGION + (dataSource ?? "%NULL%");
+      var policy = new CacheItemPolicy()
         {
           SlidingExpiration = new TimeSpan(0, 5, 0)
         };
-      MemoryCache.Default.Add(d, dataSource, p);
+      MemoryCache.Default.Add(cacheKey, dataSource, policy);
     }
 
     private static bool MustIgnoreDataSource(string dataSource)
     {
-      var d = IGNORELIST_CACHE_REGION + (dataSource ?? "%NULL%");
-      if (MemoryCache.Default.Get(d) != null)
+      var cacheKey = IGNORELIST_CACHE_REGION + (dataSource ?? "%NULL%");
+      if (MemoryCache.Default.Get(cacheKey) != null)
       {
         return true;
       }

@@ -175,13 +175,13 @@ namespace Lanlavik.IO.Ionic
       foreach (string filePath in this.Files)
       {
         // Check if sub-folder or file and create directory accordingly
-        string[] p = filePath.Split('/');
+        string[] segments = filePath.Split('/');
         string path = string.Empty;
         // Segments run from 1 to Length-2: index 0 is empty because every listed name starts with
         // "/", and the last is the file name. For "/a/b/c.txt" this gives "/a/b".
-        for (int i = 1; i < p.Length - 1; i++)
+        for (int i = 1; i < segments.Length - 1; i++)
         {
-          path = path + "/" + p[i];
+          path = path + "/" + segments[i];
         }
 
         // If path exists, create directory
@@ -191,7 +191,7 @@ namespace Lanlavik.IO.Ionic
         }
 
         //If not ends with "/" then it is a file, perform file copy.
-        if (!string.IsNullOrEmpty(p[p.Length - 1]))
+        if (!string.IsNullOrEmpty(segments[segments.Length - 1]))
         {
           this.GetFile(filePath, GetPathInsideDirectory(pathDestinationDirectory, filePath));
         }

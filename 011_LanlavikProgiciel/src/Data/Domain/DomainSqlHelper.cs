@@ -690,10 +690,10 @@ namespace Lanlavik.Progiciel.Data.Domain
 						string dataBaseCollation = string.Empty;
 						var collationCommand = sqlConnection.CreateSqlCommand("SELECT TOP 1 collation_name FROM sys.databases WHERE name = @Name");
 						collationCommand.Parameters.Add(SqlParameterHelper.GetParameter("Name", logicalBaseName));
-						object o = collationCommand.ExecuteScalar();
-						if (o != null)
+						object collationValue = collationCommand.ExecuteScalar();
+						if (collationValue != null)
 						{
-							dataBaseCollation = o.ToString();
+							dataBaseCollation = collationValue.ToString();
 						}
 
 						string expectedCollationStr = "Latin1_General_CI_AS";
