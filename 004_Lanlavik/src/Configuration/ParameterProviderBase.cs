@@ -99,7 +99,7 @@ namespace Lanlavik.Configuration
       // Example: group "Default.IW.Render" with key "A" gives "Default.IW.Render.A". Without a
       // key, the group name is used alone.
       if (!string.IsNullOrEmpty(settingsKey))
-        sectionName = string.Format(CultureInfo.InvariantCulture, "{0}.{1}", new object[] { sectionName, settingsKey });
+        sectionName = string.Format(CultureInfo.InvariantCulture, "{0}.{1}", sectionName, settingsKey);
       return sectionName;
     }
 
