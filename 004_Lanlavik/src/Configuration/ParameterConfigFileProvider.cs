@@ -72,7 +72,7 @@ namespace Lanlavik.Configuration
         else if (storedSettings.Contains(propertyName))
         {
           StoredSetting settingElement = (StoredSetting)storedSettings[propertyName];
-          string value_equal = settingElement.Value.InnerXml;
+          string storedText = settingElement.Value.InnerXml;
           Boolean getCryptValue = false;
 
           foreach (Attribute attribute in property.Attributes.Values)
@@ -88,30 +88,30 @@ namespace Lanlavik.Configuration
           {
             // Decryption runs before unescaping, the reverse of the write order in
             // SerializeToXmlElement.
-            value_equal = SymetricCryptography.DecryptString(value_equal);
+            storedText = SymetricCryptography.DecryptString(storedText);
           }
 
           if (settingElement.SerializeAs == SettingsSerializeAs.String)
           {
-            value_equal = Escaper.Unescape(value_equal);
+            storedText = Escaper.Unescape(storedText);
           }
 
           if (property.PropertyType == typeof(DateTime) || property.PropertyType == typeof(DateTime?))
           {
             // Dates use a fixed invariant layout, for example "31/12/2024-08:05:00". Text that
             // does not match falls back to the normal deserializer.
-            if (DateTime.TryParseExact(value_equal, "dd/MM/yyyy-HH:mm:ss", CultureInfo.InvariantCulture, DateTimeStyles.None, out var propertyValue))
+            if (DateTime.TryParseExact(storedText, "dd/MM/yyyy-HH:mm:ss", CultureInfo.InvariantCulture, DateTimeStyles.None, out var propertyValue))
             {
               value.PropertyValue = propertyValue;
             }
             else
             {
-              value.SerializedValue = value_equal;
+              value.SerializedValue = storedText;
             }
           }
           else
           {
-            value.SerializedValue = value_equal;
+            value.SerializedValue = storedText;
           }
         }
         else if (property.DefaultValue != null)
@@ -293,7 +293,7 @@ namespace Lanlavik.Configuration
     private XmlNode SerializeToXmlElement(SettingsProperty setting, SettingsPropertyValue value, Boolean cryptValue)
     {
       XmlDocument xmldoc = new XmlDocument();
-      XmlElement visibilityNode = xmldoc.CreateElement("value");
+      XmlElement valueNode = xmldoc.CreateElement("value");
       String innerText = value.SerializedValue as string;
       // Binary settings are stored as Base64 text. A null serialized value is stored as an empty
       // element.
@@ -310,19 +310,19 @@ namespace Lanlavik.Configuration
         innerText = Escaper.Escape(innerText);
 
       // Assigning InnerXml parses the text as markup, so the escaped form must be well-formed XML.
-      visibilityNode.InnerXml = innerText;
+      valueNode.InnerXml = innerText;
 
       if (cryptValue)
       {
         // The text passed in is the escaped plain text, so after decryption the reader can still
         // unescape it.
-        visibilityNode.InnerXml = SymetricCryptography.EncryptString(innerText);
+        valueNode.InnerXml = SymetricCryptography.EncryptString(innerText);
       }
 
       XmlNode child = null;
       // Strips a declaration node if the assigned markup produced one, leaving only the value
       // content.
-      foreach (XmlNode node in visibilityNode.ChildNodes)
+      foreach (XmlNode node in valueNode.ChildNodes)
       {
         if (node.NodeType == XmlNodeType.XmlDeclaration)
         {
@@ -331,9 +331,9 @@ namespace Lanlavik.Configuration
         }
       }
       if (child != null)
-        visibilityNode.RemoveChild(child);
+        valueNode.RemoveChild(child);
 
-      return visibilityNode;
+      return valueNode;
     }
 
     private XmlEscaper Escaper
