@@ -20,14 +20,14 @@ namespace Lanlavik.ComponentModel.Internal
                 // Reading this property therefore also prunes the list.
                 for (int i = _contexts.Count - 1; i >= 0; i--)
                 {
-                    Object obj = _contexts[i].Target;
-                    if (obj == null)
+                    Object target = _contexts[i].Target;
+                    if (target == null)
                     {
                         _contexts.RemoveAt(i);
                     }
                     else
                     {
-                        liveContexts.Add(obj as IObjectProviderOwner);
+                        liveContexts.Add(target as IObjectProviderOwner);
                     }
                 }
                 return liveContexts;
