@@ -317,7 +317,7 @@ namespace Lanlavik.Progiciel.Backup
                         // A restore as a new domain is refused when the backup's domain is already
                         // known, unless a new data set label is given that differs from the labels
                         // already used by that domain.
-                        if (args.NewDataSetLabel == null || domainFinded.Count((item2) => item2.DataSetLabel.Equals(args.NewDataSetLabel, StringComparison.InvariantCultureIgnoreCase)) > 0)
+                        if (args.NewDataSetLabel == null || domainFinded.Count((domain) => domain.DataSetLabel.Equals(args.NewDataSetLabel, StringComparison.InvariantCultureIgnoreCase)) > 0)
                         {
                             br.Violations.Add(BusinessErrorKinds.BackupServices.RestoreArgsIncorrect, BusinessViolationLevel.Error, ResourceTypes.BusinessResourceName, "Backup.ServerErrors.NewDomainToRestoreIsKnown", bd.IdDomain);
                         }

@@ -128,19 +128,19 @@ namespace Lanlavik.Reporting.Data.ReportDescription
                 }
                 else
                 {
-                    IterationArray array2 = element as IterationArray;
-                    if (array2 != null)
+                    IterationArray elementArray = element as IterationArray;
+                    if (elementArray != null)
                     {
-                        parent = array2.Parent as ContainerBase;
-                        left = array2.Left;
+                        parent = elementArray.Parent as ContainerBase;
+                        left = elementArray.Left;
                     }
                     else
                     {
-                        IterationDetail detail2 = element as IterationDetail;
-                        if (detail2 != null)
+                        IterationDetail elementDetail = element as IterationDetail;
+                        if (elementDetail != null)
                         {
-                            parent = detail2.Parent as ContainerBase;
-                            left = detail2.Left;
+                            parent = elementDetail.Parent as ContainerBase;
+                            left = elementDetail.Left;
                         }
                     }
                 }
@@ -194,19 +194,19 @@ namespace Lanlavik.Reporting.Data.ReportDescription
                 }
                 else
                 {
-                    IterationArray array2 = element as IterationArray;
-                    if (array2 != null)
+                    IterationArray elementArray = element as IterationArray;
+                    if (elementArray != null)
                     {
-                        parent = array2.Parent as ContainerBase;
-                        top = array2.Top;
+                        parent = elementArray.Parent as ContainerBase;
+                        top = elementArray.Top;
                     }
                     else
                     {
-                        IterationDetail detail2 = element as IterationDetail;
-                        if (detail2 != null)
+                        IterationDetail elementDetail = element as IterationDetail;
+                        if (elementDetail != null)
                         {
-                            parent = detail2.Parent as ContainerBase;
-                            top = detail2.Top;
+                            parent = elementDetail.Parent as ContainerBase;
+                            top = elementDetail.Top;
                         }
                     }
                 }

@@ -38,31 +38,31 @@ namespace Lanlavik.Progiciel.Windows.Diagnostics.BenderIdentifier.Common
             // between read and write.
             add
             {
-                EventHandler handler1;
+                EventHandler comparand;
                 System.EventHandler canExecuteChanged = _canExecuteChanged;
                 do
                 {
-                    handler1 = canExecuteChanged;
-                    EventHandler handler2 = (EventHandler)System.Delegate.Combine(handler1, value);
-                    // CompareExchange returns the value it found; if that differs from handler1
+                    comparand = canExecuteChanged;
+                    EventHandler newHandler = (EventHandler)System.Delegate.Combine(comparand, value);
+                    // CompareExchange returns the value it found; if that differs from comparand
                     // another thread won, so the loop repeats with the newer list.
                     canExecuteChanged = System.Threading.Interlocked.CompareExchange(ref _canExecuteChanged,
-                                                                                     handler2, handler1);
-                } while (canExecuteChanged != handler1);
+                                                                                     newHandler, comparand);
+                } while (canExecuteChanged != comparand);
             }
             // Same retry loop as add, using Remove; removing a handler never subscribed leaves the
             // list unchanged.
             remove
             {
-                EventHandler handler1;
+                EventHandler comparand;
                 System.EventHandler canExecuteChanged = _canExecuteChanged;
                 do
                 {
-                    handler1 = canExecuteChanged;
-                    EventHandler handler2 = (EventHandler)System.Delegate.Remove(handler1, value);
+                    comparand = canExecuteChanged;
+                    EventHandler newHandler = (EventHandler)System.Delegate.Remove(comparand, value);
                     canExecuteChanged = System.Threading.Interlocked.CompareExchange(ref _canExecuteChanged,
-                                                                                     handler2, handler1);
-                } while (canExecuteChanged != handler1);
+                                                                                     newHandler, comparand);
+                } while (canExecuteChanged != comparand);
             }
         }
 

@@ -257,17 +257,17 @@ namespace Lanlavik.ServiceModel.Configuration.Internal
             for (int i = 0; i < element.Count; i++)
             {
                 BehaviorExtensionElement behaviorExtension = element[i];
-                object obj2 = behaviorExtension.GetType().InvokeMember(
+                object behavior = behaviorExtension.GetType().InvokeMember(
                     "CreateBehavior",
                     BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.InvokeMethod,
                     null,
                     behaviorExtension,
                     null, CultureInfo.InvariantCulture);
-                if (obj2 != null)
+                if (behavior != null)
                 {
                     // The cast throws if an extension yields something other than an endpoint
                     // behavior.
-                    serviceEndpoint.Behaviors.Add((IEndpointBehavior)obj2);
+                    serviceEndpoint.Behaviors.Add((IEndpointBehavior)behavior);
                 }
             }
         }
