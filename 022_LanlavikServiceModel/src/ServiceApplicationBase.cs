@@ -434,8 +434,8 @@ namespace Lanlavik.ServiceModel
             OperationContextFunc.GetCurrentLanguage = () => 
             ServiceContextBase.Current != null ? ServiceContextBase.Current.Language : CultureInfo.CurrentUICulture;
 
-            OperationContextFunc.GetValueCurrentContext = (tmp) =>
-            ServiceContextBase.Current != null ? ServiceContextBase.Current.GetValueProperties(tmp) : string.Empty;
+            OperationContextFunc.GetValueCurrentContext = (key) =>
+            ServiceContextBase.Current != null ? ServiceContextBase.Current.GetValueProperties(key) : string.Empty;
 
             // Initializers and resource assemblies are set up before the service parameters, which
             // may rely on them.

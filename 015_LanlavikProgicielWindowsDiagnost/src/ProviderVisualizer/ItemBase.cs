@@ -72,10 +72,10 @@ namespace Lanlavik.Progiciel.Windows.Diagnostics.ProviderVisualizer
         {
             // Copy first so that a handler removed between the check and the call cannot leave a
             // null delegate.
-            PropertyChangedEventHandler tmp = PropertyChanged;
+            PropertyChangedEventHandler handler = PropertyChanged;
 
-            if (tmp != null)
-                tmp(this, new PropertyChangedEventArgs(propertyName));
+            if (handler != null)
+                handler(this, new PropertyChangedEventArgs(propertyName));
         }
     }
 }

@@ -1767,18 +1767,18 @@ namespace Lanlavik.Reporting.Data.NativeReport
 						string textContent = NativeComponentInfo.GetStringValue(nativeComponentInfo.ComponentValueProperties[ContentText]);
 
 						bool haveRef = false;
-						int temp1 = textContent.IndexOf("<|", StringComparison.InvariantCultureIgnoreCase);
-						int temp2 = -1;
-						while (temp1 >= 0)
+						int referenceStart = textContent.IndexOf("<|", StringComparison.InvariantCultureIgnoreCase);
+						int referenceEnd = -1;
+						while (referenceStart >= 0)
 						{
-							temp2 = textContent.IndexOf("|>", temp1 + 2, StringComparison.InvariantCultureIgnoreCase);
-							if (temp2 > temp1)
+							referenceEnd = textContent.IndexOf("|>", referenceStart + 2, StringComparison.InvariantCultureIgnoreCase);
+							if (referenceEnd > referenceStart)
 							{
 								haveRef = true;
 
 								if (newString.Length == 0)
 								{
-									newString = textContent.Substring(0, temp1);
+									newString = textContent.Substring(0, referenceStart);
 								}
 
 								newString += "<|";
@@ -1786,7 +1786,7 @@ namespace Lanlavik.Reporting.Data.NativeReport
 								// On insert le nom renommé, attention à _customFieldsLinked
 								string strTemp = string.Empty;
 
-								string oldIdentifier = textContent.Substring(temp1 + 2, temp2 - temp1 - 2).ToUpperInvariant();
+								string oldIdentifier = textContent.Substring(referenceStart + 2, referenceEnd - referenceStart - 2).ToUpperInvariant();
 								if (_componentsRenamed.ContainsKey(oldIdentifier))
 								{
 									strTemp = _componentsRenamed[oldIdentifier].ToUpperInvariant();
@@ -1862,17 +1862,17 @@ namespace Lanlavik.Reporting.Data.NativeReport
 							}
 							else
 							{
-								temp2 = temp1 + 2;
+								referenceEnd = referenceStart + 2;
 							}
 
-							temp1 = textContent.IndexOf("<|", temp2, StringComparison.InvariantCultureIgnoreCase);
-							if (temp1 >= 0)
+							referenceStart = textContent.IndexOf("<|", referenceEnd, StringComparison.InvariantCultureIgnoreCase);
+							if (referenceStart >= 0)
 							{
-								newString += textContent.Substring(temp2 + 2, temp1 - (temp2 + 2));
+								newString += textContent.Substring(referenceEnd + 2, referenceStart - (referenceEnd + 2));
 							}
 							else
 							{
-								newString += textContent.Substring(temp2 + 2, textContent.Length - (temp2 + 2));
+								newString += textContent.Substring(referenceEnd + 2, textContent.Length - (referenceEnd + 2));
 							}
 						}
 

@@ -393,8 +393,8 @@ namespace Lanlavik.ServiceModel.Configuration
 			XmlNodeList clientDeploymentsNode = setupConfigDocument.DocumentElement.SelectNodes(".//" + ConstClass.ItemClientConfiguration);
 			if (clientDeploymentsNode != null)
 			{
-				string tmp = BuildXPath(ConstClass.ItemApplication, ConstClass.ItemDeployment, ConstClass.ItemConfigurations, ConstClass.ItemClientConfigurations);
-				Dictionary<string, XmlNode> configurationsList = GetConfigurationsList(applicationsConfigDocument, tmp);
+				string configurationsXPath = BuildXPath(ConstClass.ItemApplication, ConstClass.ItemDeployment, ConstClass.ItemConfigurations, ConstClass.ItemClientConfigurations);
+				Dictionary<string, XmlNode> configurationsList = GetConfigurationsList(applicationsConfigDocument, configurationsXPath);
 
 				foreach (XmlNode currentDeploymentNode in clientDeploymentsNode)
 				{
@@ -411,8 +411,8 @@ namespace Lanlavik.ServiceModel.Configuration
 			clientDeploymentsNode = setupConfigDocument.DocumentElement.SelectNodes(".//" + ConstClass.ItemServerConfiguration);
 			if (clientDeploymentsNode != null)
 			{
-				string tmp = BuildXPath(ConstClass.ItemApplication, ConstClass.ItemDeployment, ConstClass.ItemConfigurations, ConstClass.ItemServerConfigurations);
-				Dictionary<string, XmlNode> configurationsList = GetConfigurationsList(applicationsConfigDocument, tmp);
+				string configurationsXPath = BuildXPath(ConstClass.ItemApplication, ConstClass.ItemDeployment, ConstClass.ItemConfigurations, ConstClass.ItemServerConfigurations);
+				Dictionary<string, XmlNode> configurationsList = GetConfigurationsList(applicationsConfigDocument, configurationsXPath);
 
 				foreach (XmlNode currentDeploymentNode in clientDeploymentsNode)
 				{
