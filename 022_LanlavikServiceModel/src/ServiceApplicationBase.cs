@@ -102,7 +102,7 @@ namespace Lanlavik.ServiceModel
 
                         using (StreamWriter writer = testFile.CreateText())
                         {
-                            writer.Write((object)DateTime.Now);
+                            writer.Write(DateTime.Now);
                         }
 
                         FileSecurity fileSecurity = testFile.GetAccessControl();
