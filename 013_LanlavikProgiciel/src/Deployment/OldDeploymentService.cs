@@ -88,7 +88,7 @@ namespace Lanlavik.Progiciel.Deployment
     }
 
     /// <summary>
-    /// Get BELLATRO setup service parameters ticket # 8194
+    /// Get BELLATRO setup service parameters
     /// </summary>
     /// <param name="applicationName">Application name</param>
     /// <returns>Deployment parameters</returns>
@@ -112,7 +112,7 @@ namespace Lanlavik.Progiciel.Deployment
 
 
     /// <summary>
-    /// Set BELLATRO setup service parameter ticket # 8194
+    /// Set BELLATRO setup service parameter
     /// </summary>
     /// <param name="parameters">Deployment parameters to set</param>
     public SimpleBusinessResult SetDeploymentParameters(DeploymentParametersV1 parameters)
