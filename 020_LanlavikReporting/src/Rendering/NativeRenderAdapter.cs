@@ -743,10 +743,10 @@ namespace Lanlavik.Reporting.Rendering
             {
                 EndOfReports = false;
 
-                var args1 = new NeedNativeReportCommandArgs();
-                this.NeedReport(args1);
+                var reportArgs = new NeedNativeReportCommandArgs();
+                this.NeedReport(reportArgs);
                 args.FirstReportName = this._documentRender.ReportId;
-                args.FirstReportFilePath = args1.ReportFilePath;
+                args.FirstReportFilePath = reportArgs.ReportFilePath;
             }
             return true;
         }
@@ -1575,7 +1575,7 @@ namespace Lanlavik.Reporting.Rendering
                     this._nativeIterations.Push(iterationAmongCurrentIteration);
                 }
                 this._lastNativeIterationFields = FieldData.GetFieldsData(iterationAmongCurrentIteration.Fields);
-                var args1 = new NeedIterationOccurrenceDataEventArgs(
+                var occurrenceDataArgs = new NeedIterationOccurrenceDataEventArgs(
                     iterationAmongCurrentIteration,
                     args.OccurrenceNumber,
                     this._lastNativeIterationFields, null, true);
@@ -1614,12 +1614,12 @@ namespace Lanlavik.Reporting.Rendering
                         do
                         {
                             this._reportDataRequester.NeedIterationOccurrenceData(this,
-                                args1);
-                            if (args1.ResultIteration != null)
+                                occurrenceDataArgs);
+                            if (occurrenceDataArgs.ResultIteration != null)
                             {
                                 // Results for other iterations than the one last saved are
                                 // skipped; only the saved iteration is replayed.
-                                if (!string.Equals(args1.ResultIteration.Id, this._lastResultIterationOccurrenceDataSaved.Id))
+                                if (!string.Equals(occurrenceDataArgs.ResultIteration.Id, this._lastResultIterationOccurrenceDataSaved.Id))
                                 {
                                     continue;
                                 }
@@ -1631,14 +1631,14 @@ namespace Lanlavik.Reporting.Rendering
                             // When the replayed iteration has no more occurrences the cache is
                             // exhausted and is released, so later requests go to the document
                             // render.
-                            if (!args1.IsOccurrenceExist && (string.Equals(args1.Iteration.Id, _lastResultIterationOccurrenceDataSaved.Id)
-                                || (args1.ResultIteration != null && string.Equals(args1.ResultIteration.Id, _lastResultIterationOccurrenceDataSaved.Id))))
+                            if (!occurrenceDataArgs.IsOccurrenceExist && (string.Equals(occurrenceDataArgs.Iteration.Id, _lastResultIterationOccurrenceDataSaved.Id)
+                                || (occurrenceDataArgs.ResultIteration != null && string.Equals(occurrenceDataArgs.ResultIteration.Id, _lastResultIterationOccurrenceDataSaved.Id))))
                             {
                                 DisposeResultIterationOccurrenceDataSaved();
                                 break;
                             }
                         }
-                        while (args1.ResultIteration != null);
+                        while (occurrenceDataArgs.ResultIteration != null);
                     }
                 }
                 // When replaying from the cache found no result iteration, the live request is
@@ -1648,10 +1648,10 @@ namespace Lanlavik.Reporting.Rendering
                     do
                     {
                         ((IRequestBehavior)this._documentRender).NeedIterationOccurrenceData(this,
-                            args1);
-                        if (args1.ResultIteration != null)
+                            occurrenceDataArgs);
+                        if (occurrenceDataArgs.ResultIteration != null)
                         {
-                            var iterationFound = this.Report.GetContainer(args1.ResultIteration.Id) as Iteration;
+                            var iterationFound = this.Report.GetContainer(occurrenceDataArgs.ResultIteration.Id) as Iteration;
                             bool isIterationNearAnother = IsIterationNearAnother(iterationFound) && this._nextPageRequesting;
                             if (iterationFound != null)
                             {
@@ -1659,7 +1659,7 @@ namespace Lanlavik.Reporting.Rendering
                                 if (args.IsLookaheadOccurrence || isIterationNearAnother)
                                 {
                                     //Enregistrement des données dans le cache
-                                    args1.ResultIteration = iterationFound;
+                                    occurrenceDataArgs.ResultIteration = iterationFound;
                                     // The triggering arguments are remembered only when the cache
                                     // is created, so the later staleness check compares with the
                                     // first look-ahead request.
@@ -1674,15 +1674,15 @@ namespace Lanlavik.Reporting.Rendering
                                             this._datasNearArgs = args;
                                         }
                                     }
-                                    SaveResultIterationOccurrenceData(args1);
+                                    SaveResultIterationOccurrenceData(occurrenceDataArgs);
                                 }
                             }
                         }
                     }
-                    while (args1.ResultIteration != null);
+                    while (occurrenceDataArgs.ResultIteration != null);
                 }
 
-                args.IsOccurrenceExist = args1.IsOccurrenceExist;
+                args.IsOccurrenceExist = occurrenceDataArgs.IsOccurrenceExist;
             }
             else
             {

@@ -149,8 +149,8 @@ namespace Lanlavik.Reporting.Data.Behaviors.Request
 				_reportDataRequestBehavior = new ReportDataRequestBehavior();
 
 
-				var reportDataRequest2 = _reportDataRequestBehavior as ReportDataRequestBehavior;
-				reportDataRequest2.NeedReportData += new EventHandler<NeedReportDataEventArgs>(GetReportData);
+				var newReportDataRequest = _reportDataRequestBehavior as ReportDataRequestBehavior;
+				newReportDataRequest.NeedReportData += new EventHandler<NeedReportDataEventArgs>(GetReportData);
 
 				_reportDataRequestBehavior.InitializeDocument(sender, e);
 
@@ -198,9 +198,9 @@ namespace Lanlavik.Reporting.Data.Behaviors.Request
 			if (_reportDataRequestBehavior != null)
 			{
 				_reportDataRequestBehavior.FinalizeDocument(sender, e);
-				var reportDataRequest2 = _reportDataRequestBehavior as ReportDataRequestBehavior;
-				reportDataRequest2.NeedReportData -= new EventHandler<NeedReportDataEventArgs>(GetReportData);
-				reportDataRequest2.Dispose();
+				var reportDataRequest = _reportDataRequestBehavior as ReportDataRequestBehavior;
+				reportDataRequest.NeedReportData -= new EventHandler<NeedReportDataEventArgs>(GetReportData);
+				reportDataRequest.Dispose();
 				_reportDataRequestBehavior = null;
 			}
 			if (_documentPackageReader != null)
@@ -554,9 +554,9 @@ namespace Lanlavik.Reporting.Data.Behaviors.Request
 					(this as IBehavior).FinalizeDocument(sender, documentEventArgs);
 					e.BusinessResult.Merge(documentEventArgs.BusinessResult);
 
-					var documentEventArgs2 = new DocumentEventArgs();
-					(this as IBehavior).InitializeDocument(sender, documentEventArgs2);
-					e.BusinessResult.Merge(documentEventArgs2.BusinessResult);
+					var initializeDocumentEventArgs = new DocumentEventArgs();
+					(this as IBehavior).InitializeDocument(sender, initializeDocumentEventArgs);
+					e.BusinessResult.Merge(initializeDocumentEventArgs.BusinessResult);
 
 
 				}
