@@ -375,18 +375,18 @@ namespace Lanlavik.Reporting.Data.NativeReport
                                 // value null instead of allocating.
                                 if (length < 0 || length > BaseStream.Length - BaseStream.Position)
                                     break;
-                                byte[] str = new byte[length];
-                                bytesWrite = BaseStream.Read(str, 0, length);
+                                byte[] stringBytes = new byte[length];
+                                bytesWrite = BaseStream.Read(stringBytes, 0, length);
                                 
                                 if (bytesWrite != length)
                                     break;
 
                                 if (typeValue == ValuePropertyType.Utf8String)
-                                    value = UTF8Encoding.UTF8.GetString(str);
+                                    value = UTF8Encoding.UTF8.GetString(stringBytes);
                                 else if (typeValue == ValuePropertyType.WString)
-                                    value = UnicodeEncoding.Unicode.GetString(str);
+                                    value = UnicodeEncoding.Unicode.GetString(stringBytes);
                                 else
-                                    value = UnicodeEncoding.Default.GetString(str);
+                                    value = UnicodeEncoding.Default.GetString(stringBytes);
 
                                 size += length;
                                 break;
