@@ -49,7 +49,7 @@ namespace Lanlavik.Messaging
         private const int ReturnOKCreateMsg = 100;
 
         /// <summary>
-        /// setDocs, setDocsNotRemove and LanceEnvoi return exactly this on success; the same value
+        /// CreeDesti, setDocs, setDocsNotRemove and LanceEnvoi return exactly this on success; the same value
         /// is also passed as an argument to setDocs and setDocsNotRemove.
         /// </summary>
         private const int ResultOkAction = 0;
@@ -1115,7 +1115,7 @@ namespace Lanlavik.Messaging
 				{
 					result.AddError(BusinessErrorKinds.Message.SendMessageIIError, ResourceTypes.Framework, "Messaging.WebServiceIIError.AddDestNoReturnError", receiver.FirstName, receiver.LastName);
 				}
-				else if (createDestResponse.Body.CreeDestiResult != 0)
+				else if (createDestResponse.Body.CreeDestiResult != ResultOkAction)
 				{
 					result.AddError(BusinessErrorKinds.Message.SendMessageIIError, ResourceTypes.Framework, "Messaging.WebServiceIIError.AddDestError", receiver.FirstName, receiver.LastName, createDestResponse.Body.CreeDestiResult);
 				}
