@@ -54,11 +54,10 @@ namespace Lanlavik.Progiciel.Windows.Diagnostics.BenderIdentifier.UIAccess.Wpf
         /// <summary>
         /// Draws an border decoration around a visual control object
         /// </summary>
-        /// <param name="obj">Wpf object to be decorated</param>
+        /// <param name="element">Wpf object to be decorated</param>
         /// <param name="color">Color found for the control</param>
-        public static void ShowResultByAdorner(UIElement obj, Color color)
+        public static void ShowResultByAdorner(UIElement element, Color color)
         {
-            UIElement element = obj;
             if (element != null)
             {
                 // GetAdornerLayer returns null when no adorner layer sits above the element, for
@@ -68,7 +67,7 @@ namespace Lanlavik.Progiciel.Windows.Diagnostics.BenderIdentifier.UIAccess.Wpf
                 {
                     // Removing any earlier outline first keeps at most one container per element.
                     // Repeated calls then change the colour instead of stacking borders.
-                    CleanResultByAdorner(obj);
+                    CleanResultByAdorner(element);
                     AdornerContainer ac = GetAdornerContainer(element);
                     Grid grid = new Grid() ;                    
                     // The border is 2 pixels thick. The Grid lets it stretch to the full size that
@@ -97,10 +96,9 @@ namespace Lanlavik.Progiciel.Windows.Diagnostics.BenderIdentifier.UIAccess.Wpf
         /// <summary>
         /// Remove a border decoration from a visual control object
         /// </summary>
-        /// <param name="obj">Wpf object</param>
-        public static void CleanResultByAdorner(UIElement obj)
+        /// <param name="element">Wpf object</param>
+        public static void CleanResultByAdorner(UIElement element)
         {
-            UIElement element = obj;
             if (element != null)
             {
                 AdornerLayer layer = AdornerLayer.GetAdornerLayer(element);
