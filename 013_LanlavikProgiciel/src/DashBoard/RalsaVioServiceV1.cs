@@ -155,7 +155,7 @@ namespace Lanlavik.Progiciel.DashBoard
     /// <returns>List of <see cref="DashBoardMessageV1"/></returns>
     private static List<DashBoardMessageV1> ConvertEAMessageCIToDashBoardMessageV1(EAMessageCI[] messages)
     {
-      List<DashBoardMessageV1> list = new List<DashBoardMessageV1>();
+      List<DashBoardMessageV1> dashBoardMessages = new List<DashBoardMessageV1>();
       foreach (EAMessageCI message in messages)
       {
         MessageFrameworkInfos frameworkInfos = new MessageFrameworkInfos();
@@ -208,9 +208,9 @@ namespace Lanlavik.Progiciel.DashBoard
                                          Arguments = arguments
                                        });
         }
-        list.Add(dashBoardMessage);
+        dashBoardMessages.Add(dashBoardMessage);
       }
-      return list;
+      return dashBoardMessages;
     }
 
     private enum UserStatus

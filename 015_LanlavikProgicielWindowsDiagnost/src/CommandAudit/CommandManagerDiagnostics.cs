@@ -57,14 +57,14 @@ namespace Lanlavik.Progiciel.Windows.Diagnostics.CommandAudit
         /// Always emits the header line, even for a null or empty list, so the text view keeps its
         /// column layout.
         /// </summary>
-        private static string GetCommandManagerReferencesAsText( List<CommandManagerReference> list )
+        private static string GetCommandManagerReferencesAsText( List<CommandManagerReference> references )
         {
             StringBuilder sb = new StringBuilder();
 
             sb.AppendLine(CommandManagerReference.ToCsvHeaderString());
-            if( list != null )
+            if( references != null )
             {
-                foreach (CommandManagerReference cmr in list)
+                foreach (CommandManagerReference cmr in references)
                 {
                     sb.AppendLine(cmr.ToCsvString());
                 }
@@ -359,16 +359,16 @@ namespace Lanlavik.Progiciel.Windows.Diagnostics.CommandAudit
         /// </summary>
         /// <param name="sb">Texte recevant les mesures</param>
         /// <param name="label">Libellé de l'ordre de parcours</param>
-        /// <param name="list">Abonnés à RequerySuggested</param>
+        /// <param name="subscribers">Abonnés à RequerySuggested</param>
         /// <param name="nbCallTest">Nombre d'appels par abonné</param>
         /// <param name="iNum">Numéro de la première mesure</param>
         /// <returns>Numéro de la mesure suivante</returns>
-        private static int xPerfPerEvent_Sub(StringBuilder sb, string label, List<WeakReference> list, int nbCallTest, int iNum)
+        private static int xPerfPerEvent_Sub(StringBuilder sb, string label, List<WeakReference> subscribers, int nbCallTest, int iNum)
         {
             // i counts only live handlers within one pass, while iNum keeps counting across both
             // passes.
             int i = 0;
-            foreach (WeakReference eventHandlerWeakRef in list)
+            foreach (WeakReference eventHandlerWeakRef in subscribers)
             {
                 
                 EventHandler eventHandler = (EventHandler)eventHandlerWeakRef.Target;

@@ -573,9 +573,9 @@ namespace Lanlavik.Progiciel.Windows.Diagnostics.NavigationAudit
 
         private void UpdateLines()
         {
-            foreach (object obj in this.Children)
+            foreach (object child in this.Children)
             {
-                Path canvasLine = obj as Path;
+                Path canvasLine = child as Path;
                 if (canvasLine != null)
                 {
                     UIElement start = KeyboardNavigationAnalyzer.GetStartElement(canvasLine);

@@ -49,9 +49,9 @@ namespace Lanlavik.Progiciel.Windows.Diagnostics.ProviderVisualizer
       {
         // A context stays visible while any child is visible, even when its own description does
         // not match.
-        foreach (object obj in this.Childs)
+        foreach (object child in this.Childs)
         {
-          ItemBase item = (ItemBase)obj;
+          ItemBase item = (ItemBase)child;
 
           if (item.IsVisible)
             return true;
