@@ -272,7 +272,7 @@ namespace Lanlavik.Tests.WindowsUI
         private static readonly string[][] Throwing =
         {
             new[] { "024_LanlavikWindows/src/Controls/WizardStepPresenter.cs", "FindResource(WizardPage.DefaultTemplateKey) as ControlTemplate", "DefaultWizardPageTemplate", "ControlTemplate" },
-            new[] { "024_LanlavikWindows/src/Controls/ExtendedDataGrid.3.cs", "ThemeHelper.FindResource(\"ExtendedDataGridContextMenu\") as ContextMenu", "ExtendedDataGridContextMenu", "ContextMenu" },
+            new[] { "024_LanlavikWindows/src/Controls/ExtendedDataGrid.DependencyProperties.cs", "ThemeHelper.FindResource(\"ExtendedDataGridContextMenu\") as ContextMenu", "ExtendedDataGridContextMenu", "ContextMenu" },
             new[] { "024_LanlavikWindows/src/Controls/UIComboBoxLookupContainerBase.cs", "Application.Current.FindResource(\"LookupDataGridCellStyle\")", "LookupDataGridCellStyle", "Style" },
             new[] { "024_LanlavikWindows/src/Controls/UIComboBoxLookupContainerBase.cs", "Application.Current.FindResource(\"LookupDataGridRowStyle\")", "LookupDataGridRowStyle", "Style" },
         };
