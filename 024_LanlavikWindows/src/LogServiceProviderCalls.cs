@@ -51,12 +51,12 @@ namespace Lanlavik.Windows
 				}));
 		}
 
-		String BuildLine(string nature, int num, int nbCall, int threadId, string time, string serviceName, string methodName, string protocol, string hostAddress,
+		String BuildLine(string nature, int lineNumber, int nbCall, int threadId, string time, string serviceName, string methodName, string protocol, string hostAddress,
 											   string fullAddress, int elapsedTime, long sizeRequest, long sizeResponse)
 		{
 			// _lineValue is only built in OnRegister; calling this earlier formats with a null
 			// template and fails.
-			return string.Format(CultureInfo.InvariantCulture, _lineValue, nature, num, nbCall, threadId, time, serviceName, methodName, protocol, hostAddress,
+			return string.Format(CultureInfo.InvariantCulture, _lineValue, nature, lineNumber, nbCall, threadId, time, serviceName, methodName, protocol, hostAddress,
 											   fullAddress, elapsedTime, sizeRequest, sizeResponse);
 		}
 		void LogInformations(CallDescription serviceInfos)

@@ -607,9 +607,9 @@ namespace Lanlavik.Windows
                             {
                                 continue;
                             }
-                            foreach (FrameworkElement item2 in GetChildren(child))
+                            foreach (FrameworkElement descendant in GetChildren(child))
                             {
-                                yield return item2;
+                                yield return descendant;
                             }
                         }
                     }
@@ -640,9 +640,9 @@ namespace Lanlavik.Windows
                     {
                         continue;
                     }
-                    foreach (FrameworkElement item2 in GetChildren(child))
+                    foreach (FrameworkElement descendant in GetChildren(child))
                     {
-                        yield return item2;
+                        yield return descendant;
                     }
                 }
             }

@@ -57,8 +57,8 @@ namespace Lanlavik.Windows.Controls
                 do
                 {
                     handler = current;
-                    EventHandler handler2 = System.Delegate.Combine(handler, value) as EventHandler;
-                    current = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this.templateApplyingHandler, handler2, handler);
+                    EventHandler combined = System.Delegate.Combine(handler, value) as EventHandler;
+                    current = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this.templateApplyingHandler, combined, handler);
                 }
                 while (current != handler);
             }
@@ -70,8 +70,8 @@ namespace Lanlavik.Windows.Controls
                 do
                 {
                     handler = current;
-                    EventHandler handler2 = System.Delegate.Remove(handler, value) as EventHandler;
-                    current = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this.templateApplyingHandler, handler2, handler);
+                    EventHandler remaining = System.Delegate.Remove(handler, value) as EventHandler;
+                    current = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this.templateApplyingHandler, remaining, handler);
                 }
                 while (current != handler);
             }
@@ -91,8 +91,8 @@ namespace Lanlavik.Windows.Controls
                 do
                 {
                     handler = current;
-                    EventHandler handler2 = System.Delegate.Combine(handler, value) as EventHandler;
-                    current = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this.templateAppliedHandler, handler2, handler);
+                    EventHandler combined = System.Delegate.Combine(handler, value) as EventHandler;
+                    current = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this.templateAppliedHandler, combined, handler);
                 }
                 while (current != handler);
             }
@@ -104,8 +104,8 @@ namespace Lanlavik.Windows.Controls
                 do
                 {
                     handler = current;
-                    EventHandler handler2 = System.Delegate.Remove(handler, value) as EventHandler;
-                    current = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this.templateAppliedHandler, handler2, handler);
+                    EventHandler remaining = System.Delegate.Remove(handler, value) as EventHandler;
+                    current = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this.templateAppliedHandler, remaining, handler);
                 }
                 while (current != handler);
             }

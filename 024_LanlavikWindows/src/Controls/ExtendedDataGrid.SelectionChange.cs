@@ -99,9 +99,9 @@ namespace Lanlavik.Windows.Controls
             selectedItems = selectedItems.OrderBy(item => ItemsFast.IndexOf(item)).ToList();
 
             List<object> removedItems = new List<object>();
-            foreach (object item2 in e.RemovedItems)
+            foreach (object removedItem in e.RemovedItems)
             {
-                removedItems.Add(item2);
+                removedItems.Add(removedItem);
             }
             // Removed items get the same ordering, so RemovedItems[0] is the topmost row that left
             // the selection; the details-grid reset and UpdateSelectedItem rely on that.

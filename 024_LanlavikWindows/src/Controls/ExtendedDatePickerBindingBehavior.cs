@@ -306,10 +306,10 @@ namespace Lanlavik.Windows.Controls
                 {
                     // Vérifier si la source est nullable ou non
                     // Indépendamment de la sérialisation de la source, on doit connaître sa nullité pour permettre le traitement validant du champ
-                    bool? nullable = SourcePropertyIsNullable(bindingExpressions);
+                    bool? isSourceNullable = SourcePropertyIsNullable(bindingExpressions);
 
                     // Gérer le cas ou la valeur n'est pas nullable
-                    if (nullable.HasValue && nullable.Value == false)
+                    if (isSourceNullable.HasValue && isSourceNullable.Value == false)
                     {
                         string error = Lanlavik.FrameworkResources.Instance.GetString("Errors.DataRequiredException");
                         

@@ -678,18 +678,18 @@ namespace Lanlavik.Windows.Controls
                     var binding = BindingOperations.GetBindingExpression(ets, SelectedItemProperty);
                     if (binding != null)
                     {
-                        var obj2 = BindingHelper.GetSourceItem(binding);
-                        if (!BindingHelper.SourceItemIsNull(obj2))
+                        var sourceItem = BindingHelper.GetSourceItem(binding);
+                        if (!BindingHelper.SourceItemIsNull(sourceItem))
                         {
                             var propertyName = BindingHelper.GetSourcePropertyName(binding);
                             // Reads and writes the source through reflection on the bound property
                             // name. A property missing from the source's type makes GetProperty
                             // return null, and the next line then throws.
-                            var sourceProperty = obj2.GetType().GetProperty(propertyName);
-                            var sourceValue = sourceProperty.GetValue(obj2, null);
+                            var sourceProperty = sourceItem.GetType().GetProperty(propertyName);
+                            var sourceValue = sourceProperty.GetValue(sourceItem, null);
                             if (!object.Equals(sourceValue, ets.SelectedItem))
                             {
-                                sourceProperty.SetValue(obj2, ets.SelectedItem, null);
+                                sourceProperty.SetValue(sourceItem, ets.SelectedItem, null);
                             }
                         }
                     }
@@ -887,24 +887,24 @@ namespace Lanlavik.Windows.Controls
             add
             {
                 var handler = this.SelectedItemChangingInternal;
-                EventHandler<ValueChangingCancelEventArgs> handler2;
+                EventHandler<ValueChangingCancelEventArgs> previous;
                 do
                 {
-                    handler2 = handler;
-                    var handler3 = (EventHandler<ValueChangingCancelEventArgs>)Delegate.Combine(handler2, value);
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.SelectedItemChangingInternal, handler3, handler2);
-                } while (handler != handler2);
+                    previous = handler;
+                    var combined = (EventHandler<ValueChangingCancelEventArgs>)Delegate.Combine(previous, value);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.SelectedItemChangingInternal, combined, previous);
+                } while (handler != previous);
             }
             remove
             {
                 var handler = this.SelectedItemChangingInternal;
-                EventHandler<ValueChangingCancelEventArgs> handler2;
+                EventHandler<ValueChangingCancelEventArgs> previous;
                 do
                 {
-                    handler2 = handler;
-                    var handler3 = (EventHandler<ValueChangingCancelEventArgs>)Delegate.Remove(handler2, value);
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.SelectedItemChangingInternal, handler3, handler2);
-                } while (handler != handler2);
+                    previous = handler;
+                    var remaining = (EventHandler<ValueChangingCancelEventArgs>)Delegate.Remove(previous, value);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.SelectedItemChangingInternal, remaining, previous);
+                } while (handler != previous);
             }
         }
 
@@ -1110,24 +1110,24 @@ namespace Lanlavik.Windows.Controls
             add
             {
                 var handler = this.IsExpandedChangingInternal;
-                EventHandler<PropertyChangingEventArgs> handler2;
+                EventHandler<PropertyChangingEventArgs> previous;
                 do
                 {
-                    handler2 = handler;
-                    var handler3 = (EventHandler<PropertyChangingEventArgs>)Delegate.Combine(handler2, value);
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.IsExpandedChangingInternal, handler3, handler2);
-                } while (handler != handler2);
+                    previous = handler;
+                    var combined = (EventHandler<PropertyChangingEventArgs>)Delegate.Combine(previous, value);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.IsExpandedChangingInternal, combined, previous);
+                } while (handler != previous);
             }
             remove
             {
                 var handler = this.IsExpandedChangingInternal;
-                EventHandler<PropertyChangingEventArgs> handler2;
+                EventHandler<PropertyChangingEventArgs> previous;
                 do
                 {
-                    handler2 = handler;
-                    var handler3 = (EventHandler<PropertyChangingEventArgs>)Delegate.Remove(handler2, value);
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.IsExpandedChangingInternal, handler3, handler2);
-                } while (handler != handler2);
+                    previous = handler;
+                    var remaining = (EventHandler<PropertyChangingEventArgs>)Delegate.Remove(previous, value);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.IsExpandedChangingInternal, remaining, previous);
+                } while (handler != previous);
             }
         }
 

@@ -116,9 +116,9 @@ namespace Lanlavik.Windows.Data
                     {
                         keyContent = string.Empty;
                         Dictionary<string, object> values = entityKey.GetType().GetField("_values", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(entityKey) as Dictionary<string, object>;
-                        foreach (KeyValuePair<string, object> item2 in values)
+                        foreach (KeyValuePair<string, object> keyValue in values)
                         {
-                            keyContent += Environment.NewLine + "- Propriété : " + item2.Key + " - Valeur : " + item2.Value;
+                            keyContent += Environment.NewLine + "- Propriété : " + keyValue.Key + " - Valeur : " + keyValue.Value;
                         }
                     }
                     debugMessage += string.Format(CultureInfo.CurrentCulture, Environment.NewLine + Environment.NewLine + "[Aide au débogage]" + Environment.NewLine + "Type de l'objet : {0}" + Environment.NewLine + "Clés (EntityKey) de l'objet : {1}", item.GetType().FullName, keyContent);

@@ -112,9 +112,9 @@ namespace Lanlavik.Windows.Input
             if (sourceList != null)
             {
                 Dictionary<ICommand, object> commands = sourceList.GetCommands();
-                foreach (KeyValuePair<ICommand, object> current in commands)
+                foreach (KeyValuePair<ICommand, object> commandAndParameter in commands)
                 {
-                    ExtendedCommand.LaunchCommand(targetElement, current.Key, current.Value, inputEventArgs);
+                    ExtendedCommand.LaunchCommand(targetElement, commandAndParameter.Key, commandAndParameter.Value, inputEventArgs);
                     if (inputEventArgs.Handled)
                     {
                         return;
@@ -124,9 +124,9 @@ namespace Lanlavik.Windows.Input
             ContextMenu contextMenu = targetElement as ContextMenu;
             if (contextMenu != null)
             {
-                foreach (object current2 in contextMenu.Items)
+                foreach (object menuItem in contextMenu.Items)
                 {
-                    IInputElement inputElement = current2 as IInputElement;
+                    IInputElement inputElement = menuItem as IInputElement;
                     ExtendedCommand.TranslateInput(inputElement, inputEventArgs);
                     if (inputEventArgs.Handled)
                     {
@@ -174,9 +174,9 @@ namespace Lanlavik.Windows.Input
             }
             if (inputBindings != null && inputBindings.Count > 0)
             {
-                foreach (InputBinding current3 in inputBindings)
+                foreach (InputBinding inputBinding in inputBindings)
                 {
-                    ExtendedCommand.LaunchCommand(targetElement, current3, inputEventArgs);
+                    ExtendedCommand.LaunchCommand(targetElement, inputBinding, inputEventArgs);
                     if (inputEventArgs.Handled)
                     {
                         return;

@@ -48,8 +48,8 @@ namespace Lanlavik.Windows.Data.Internal
                propertyDescriptorType = propertyDescriptorType.GetGenericArguments()[1];
             }
 
-            string result2 = string.Format(CultureInfo.CurrentCulture, "{0}", TraceHelper.ToShortTypeName(propertyDescriptorType));
-            return result2;
+            string shortTypeName = string.Format(CultureInfo.CurrentCulture, "{0}", TraceHelper.ToShortTypeName(propertyDescriptorType));
+            return shortTypeName;
          });
          TraceHelper.RegisterDescriptor(typeof(Delegate), delegate (object anObject, TraceHelper traceHelper)
          {
