@@ -179,21 +179,21 @@ namespace Lanlavik.Windows.Controls
                 {
                         // Does the dragging object is an over column which is or not frozen ? If yes, over column mustn't be frozen AND not frozen at the same time.
                         if (draggingColumnDatas.SubColumns != null)
-                                if ((bool?)draggingColumnDatas.IsFrozen == null)
+                                if (draggingColumnDatas.IsFrozen == null)
                                         return false;
 
                         // Does the dragging object is a column or an over column not frozen ? If yes,
                         // the target next column must be not frozen or null (null means targeting after the last column).
                         if ((bool)draggingColumnDatas.IsFrozen == false &&
                                 targetNextColumnDatas != null &&
-                                ((bool?)targetNextColumnDatas.IsFrozen == null || (bool)targetNextColumnDatas.IsFrozen == true))
+                                (targetNextColumnDatas.IsFrozen == null || (bool)targetNextColumnDatas.IsFrozen == true))
                                 return false;
 
                         // Does the dragging object is a column or an over column frozen ? If yes,
                         // the target previous column must be frozen or null (null means targeting before the first column).
                         if ((bool)draggingColumnDatas.IsFrozen == true &&
                                 targetPreviousColumnDatas != null &&
-                                ((bool?)targetPreviousColumnDatas.IsFrozen == null || (bool)targetPreviousColumnDatas.IsFrozen == false))
+                                (targetPreviousColumnDatas.IsFrozen == null || (bool)targetPreviousColumnDatas.IsFrozen == false))
                                 return false;
                         return true;
                 }

@@ -108,7 +108,7 @@ namespace Lanlavik.Windows.Controls
             string[] paths = bindingPath.Split('.');
             PropertyInfo info = null;
 
-            object bindingCleRecord = (object)targetItem;
+            object bindingCleRecord = targetItem;
             object editedItem = grid.Items[filterZoneIndex];
             foreach (string path in paths)
             {

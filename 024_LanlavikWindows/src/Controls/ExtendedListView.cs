@@ -109,10 +109,9 @@ namespace Lanlavik.Windows.Controls {
         }
 
         protected override void OnSelectionChanged(SelectionChangedEventArgs e) {
-            bool? synced = IsSynchronizedWithCurrentItem;
             // Applies only to synchronized single selection; with multiple selection the selected
             // items and the current item may differ.
-            if (synced.GetValueOrDefault() && synced.HasValue
+            if (IsSynchronizedWithCurrentItem == true
                 && this.SelectionMode == SelectionMode.Single && this.SelectedItem != Items.CurrentItem) {
 
                 // paradoxalement, cette affectation provoque un display item selection mode active = true

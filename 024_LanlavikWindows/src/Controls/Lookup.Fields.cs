@@ -766,7 +766,7 @@ namespace Lanlavik.Windows.Controls
         /// Identifies the <see cref="MaxLength"/> dependency property
         /// </summary>
         public static readonly DependencyProperty MaxLengthProperty =
-            DependencyProperty.Register("MaxLength", typeof(int), typeof(Lookup), new UIPropertyMetadata((int)0, null, new CoerceValueCallback(MaxLengthCoerce)));
+            DependencyProperty.Register("MaxLength", typeof(int), typeof(Lookup), new UIPropertyMetadata(0, null, new CoerceValueCallback(MaxLengthCoerce)));
 
         /// <summary>
         /// Gets or sets the maximum number of character eguals zero is no limit

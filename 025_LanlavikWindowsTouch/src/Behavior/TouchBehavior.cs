@@ -88,7 +88,7 @@ namespace Lanlavik.Windows.Touch.Behavior
 
         private static readonly DependencyProperty IsTouchBehaviorAttachedProperty =
             DependencyProperty.RegisterAttached("IsTouchBehaviorAttached", typeof(bool), typeof(TouchBehavior),
-                                                new FrameworkPropertyMetadata((bool)false));
+                                                new FrameworkPropertyMetadata(false));
 
         private static bool GetIsTouchBehaviorAttached(DependencyObject obj)
         {
