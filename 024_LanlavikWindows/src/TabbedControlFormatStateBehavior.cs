@@ -173,7 +173,7 @@ namespace Lanlavik.Windows
             // readable.
             if (e.CurrentTabItem != null)
             {
-                //Bug 11995 : on teste la nullité de fe
+                //on teste la nullité de fe
                 //Le fe peut être null si rien n'est affecté a Content du TabItem
                 //(ca arrive a priori lorsqu'une customisation existe pour un écran mais pas par exemple pour de l'adaptatif...)
                 FrameworkElement fe = e.CurrentTabItem.Content as FrameworkElement;
@@ -201,7 +201,7 @@ namespace Lanlavik.Windows
 
             foreach (FrameworkElement child in UIFormatStateManager.GetChildren(element))
             {
-                //Bug 11538 | Bug 11647 : pour les ContentControl, on ne veut pas prendre en compte
+                //pour les ContentControl, on ne veut pas prendre en compte
                 //le FormatState du ContentControl mais l'ensemble du FormatState de ses enfants
                 //il faut donc descendre plus profondément dans l'arbre...
                 FormatStateBehaviorBase behavior = GetFormatStateBehavior(child);

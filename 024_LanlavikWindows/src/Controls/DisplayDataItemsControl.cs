@@ -488,7 +488,6 @@ namespace Lanlavik.Windows.Controls
                 ExtendedListView listView = ddic.InternalListView;
                 if (listView != null)
                 {
-                    //Fix Bug 4285 à patcher sur un client ...
                     IEditableCollectionView view = ddic.Items;
                     if (view.IsAddingNew)
                         view.CancelNew();

@@ -380,7 +380,7 @@ namespace Lanlavik.Windows.Controls
         protected override void OnMouseMove(MouseEventArgs e)
         {
             if (!IsSelectionLocked)
-                // Fix INTWF-15832 : comportement désactivé en IsSelectionLocked
+                // comportement désactivé en IsSelectionLocked
                 base.OnMouseMove(e);
 
             ManageDraggingSelectionMouse();
@@ -415,7 +415,7 @@ namespace Lanlavik.Windows.Controls
                     // flagged.
                     if (ItemsSourceAsListCollectionView != null && ItemsSourceAsListCollectionView.IsAddingNew)
                     {
-                        // INTWF-13013s : Le code suivant a été écrit suite a un changement de comportement de la DataGrid WPF sur le NewItem
+                        // Le code suivant a été écrit suite a un changement de comportement de la DataGrid WPF sur le NewItem
                         // Auparavant, lorsque l'on sélectionné avec la souris une range (drag selection) qui incluait le NewItem (en bas),
                         // la sélection continuait de s'effectuer jusqu'au dernier enregistrement (sans le NewItem)
                         // Aujourd'hui, lorsque l'on étend une sélection qui passe au dela de la dernière ligne de l'ItemSource,
@@ -701,7 +701,7 @@ namespace Lanlavik.Windows.Controls
                             {
                                 ForceSelectionItem(selectedRow);
                                 e.Handled = true;
-                                // MWF-4752 : Besoin de synchroniser le currentCell sinon après avoir sélectionner plusieurs lignes (par exemple avec la souris tout en cliquant ctrl gauche)
+                                // Besoin de synchroniser le currentCell sinon après avoir sélectionner plusieurs lignes (par exemple avec la souris tout en cliquant ctrl gauche)
                                 // le focusedBorder est désynchronisé et reste sur un ancien row (non sélectionnée). Il serai possible d'écrire
                                 // du code qui ne synchronise que le FocusedBorder mais j'ai pas envie (risque de side effect).
                                 SynchronizeCurrentCell();
@@ -847,7 +847,6 @@ namespace Lanlavik.Windows.Controls
                                     if (grid.CurrentCell.Item != rowDetails.Item)
                                         grid.ScrollIntoView(rowDetails.Item, grid.ColumnFromDisplayIndex(0));
 
-                                    // Ref INTWF-11954
                                     grid.HandleSelectionForRowHeaderAndDetailsInput(rowDetails, Mouse.Captured == null);
                                 }
                             }

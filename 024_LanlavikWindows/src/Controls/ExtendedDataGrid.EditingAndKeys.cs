@@ -778,7 +778,7 @@ namespace Lanlavik.Windows.Controls
 
                 if (itemIndex >= 0)
                 {
-                    e.Handled = IsKeyboardFocusWithin; // XTCD-400
+                    e.Handled = IsKeyboardFocusWithin;
 
                     // The page size is the viewport height in items minus one, with a minimum of
                     // 1. For a viewport of 20 rows, PageDown from index 5 targets index 24,

@@ -1694,7 +1694,7 @@ namespace Lanlavik.Windows.Controls
                     int index = dataGrid.Columns.IndexOf(Column);
                     DataGridCell cell = (DataGridCell)presenter.ItemContainerGenerator.ContainerFromIndex(index);
 
-                    // ZALNETRO-519: cas où la colonne a changée d'index avant que la ligne soit refreshée:
+                    // cas où la colonne a changée d'index avant que la ligne soit refreshée:
                     dataGrid.ScrollIntoView(rowContainer, Column);
                     if (cell == null)
                     {

@@ -965,7 +965,7 @@ namespace Lanlavik.Windows.Controls
                 // later.
                 if (this._needRefreshSelectedText && this.IsVisible)
                 {
-                    //Bug PNOW_2009-22662 Interface problem. If a PNOW screen is open include a Patient lookup
+                    //Interface problem. If a PNOW screen is open include a Patient lookup
                     // When you click on patients in main screen, PCL Plan of meau bar is open it create a errors in 
                     // journal and probably it affect a patients lookup
                     // NOTE : this is a stange error so there is a possibility that the root cause is not identifyed.

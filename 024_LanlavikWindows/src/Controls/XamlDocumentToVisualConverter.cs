@@ -9,7 +9,7 @@ namespace Lanlavik.Windows.Controls
 {
     /// <summary>
     /// Permet de convertir un texte au format xaml en son visual réel permettant ainsi de résoudre partiellement les dépendances
-    /// (videos, images,... cf PREVEN-1084) à un texte xaml.
+    /// (videos, images,...) à un texte xaml.
     /// </summary>
     public class XamlDocumentToVisualConverter : IValueConverter
     {

@@ -1114,7 +1114,7 @@ namespace Lanlavik.Windows.Data {
                     // while deferral was on. This is done only if the module is still editing.
                     if (!value) {
                         var uiModule = (IUIModuleInternal)UIModule;
-                        if (uiModule.IsEditing) { // Issue_IDPORT-607
+                        if (uiModule.IsEditing) {
                             uiModule.EndEdit();
                             uiModule.ClearStates();
                         }
@@ -1168,7 +1168,7 @@ namespace Lanlavik.Windows.Data {
                             try {
                                 LaunchExecutedEvent(SaveExecuted, "SaveExecuted", sender, e);
                             }
-                            catch (InvalidOperationException) {  // Issue_IDPORT-856 Mantis 315196
+                            catch (InvalidOperationException) {
                             }
                             if (e.Success) {
                                 _executed = true;
@@ -1269,7 +1269,6 @@ namespace Lanlavik.Windows.Data {
                     UIFormatStateManager.SetFormatStateContext(dobj, args.MainFormatState);
                 }
                 OnAfterLoadFormatState(this);
-                // IDPORT-1097
                 dobj.Dispatcher.BeginInvoke(
                     DispatcherPriority.Render,
                     (System.Action)(() => {
@@ -1850,7 +1849,7 @@ namespace Lanlavik.Windows.Data {
 
                     foreach (var viewKeyGesture in uiForm.viewKeyGestureList) {
                         // viewKeyGesture is the datacontext or one of the grand parent datacontext.
-                        IOwnedBindableObjectBase iOBBOwner = viewKeyGesture.DataContext as IOwnedBindableObjectBase; //IDPORT-851, case of new lazy virtual grid
+                        IOwnedBindableObjectBase iOBBOwner = viewKeyGesture.DataContext as IOwnedBindableObjectBase; // case of new lazy virtual grid
                         // A view whose DataContext is owned by the current context also matches,
                         // so lazily created child grids answer for their parent.
                         if (viewKeyGesture.DataContext == currentContext || (iOBBOwner != null && iOBBOwner.Owner == currentContext)) {
@@ -2326,7 +2325,6 @@ namespace Lanlavik.Windows.Data {
                         // After the post, the parent only receives Ok if the module has left edit
                         // and has no warning-level violations.
                         OnHostOk(module);
-                        // Issue_IDPORT-1224 et Issue_IDPORT-1225
                         canContinue = !module.IsEditing && !module.HasViolation(BusinessViolationLevel.Warning) && !module.HasPropertiesViolation(BusinessViolationLevel.Warning);
                     }
                     else {
@@ -2370,7 +2368,7 @@ namespace Lanlavik.Windows.Data {
         }
 
         /// <summary>
-        /// Mantis 339301:IDALGO-S#5137611 - Annuler en fin de saisie dans le cas d'une saisie sur tableau redescend au debut de la grille.
+        /// Annuler en fin de saisie dans le cas d'une saisie sur tableau redescend au debut de la grille.
         /// Sauvegarde le FormatState pour le comparer avec le FormatState apres l'execution du ok.
         /// </summary>
         private MainFormatState _savedFormatState;

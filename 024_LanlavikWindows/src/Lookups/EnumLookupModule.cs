@@ -78,7 +78,7 @@ namespace Lanlavik.Windows.Lookups
 
 		protected virtual IEnumerable<TEnum> LoadValues()
 		{
-			// SIRECH-2941 : Dans le cadre d'une enum nullable, typeof(TEnum).GetGenericArguments() permet de récupérer le type de l'enum
+			// Dans le cadre d'une enum nullable, typeof(TEnum).GetGenericArguments() permet de récupérer le type de l'enum
 			Type type = typeof(TEnum);
 			if (!typeof(TEnum).IsEnum)
 			{

@@ -219,7 +219,7 @@ namespace Lanlavik.Windows.Messaging
 		/// </summary>
 		private void Manager_SaveExecuted(object sender, ExecutedEventArgs e)
 		{
-			//On sort de l'enregistrement si la valeur n'a pas bien été mise à jour dans le contexte de données (cf TFS : 163944).
+			//On sort de l'enregistrement si la valeur n'a pas bien été mise à jour dans le contexte de données.
 			if (!BindingHelper.UpdateSourceFromFocusedElement())
 			{
 				// A failed binding update fails the save and writes nothing, so the

@@ -252,7 +252,7 @@ namespace Lanlavik.Windows.DocumentManagement.Viewers
         oldValue.FileName = null;
         ScalingHelper.EnableScaling(oldValue);
         oldValue = null;
-        // On appelle le ramasse miette pour éviter le Critical Finalize... avec NE_SMALL_OBJ_HEAP (Ticket #28538)
+        // On appelle le ramasse miette pour éviter le Critical Finalize... avec NE_SMALL_OBJ_HEAP
         System.Windows.Threading.Dispatcher.CurrentDispatcher.BeginInvoke(new System.Action(() => GC.Collect(2, GCCollectionMode.Forced)), System.Windows.Threading.DispatcherPriority.ContextIdle);
       }
 

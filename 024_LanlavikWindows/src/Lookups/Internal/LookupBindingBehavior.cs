@@ -93,7 +93,7 @@ namespace Lanlavik.Windows.Lookups.Internal
                         // treated as leaving, so no update is made.
                         if (dynamicControl != null && dynamicControl.IsKeyboardFocusWithin)
                         {
-                            // cas d'une fenetre flottante du QuickFilter type customizer...  FR-BAOR-SGAPRO-11FAX4
+                            // cas d'une fenetre flottante du QuickFilter type customizer...
                             result = false;
                         }
                         else

@@ -118,7 +118,7 @@ namespace Lanlavik.Windows.Lookups.Internal.Containers
 				// injected one is at t+501, so WPF does not pair them into a double click.
 				if (eb == lookup.ShowButton && eb != null)
 				{
-					// On contred la simulation du double clic pour casser le popup dans le cas de TFS 94138
+					// On contred la simulation du double clic pour casser le popup
 					var press = new MouseButtonEventArgs(Mouse.PrimaryDevice, e.Timestamp + MouseHelper.DoubleClickTime + 1, MouseButton.Left);
 					press.RoutedEvent = Mouse.PreviewMouseDownEvent;
 					InputManager.Current.ProcessInput(press);
@@ -227,7 +227,7 @@ namespace Lanlavik.Windows.Lookups.Internal.Containers
 			// close command executes.
 			base.OnClosed(e);
 			Lookup.CloseLookupCommand.Execute(_userControl);
-			// Tfs 48283: Ne pas utiliser ErrorToolTip.HideToolTip() ici.
+			// Ne pas utiliser ErrorToolTip.HideToolTip() ici.
 			// En effet, si la lookup est proche du texbox celui-ci sera perturbé (l'erreur ne sera pas visible tant qu'on n'a pas bougé la souris)
 			ErrorToolTip.EnableToolTip();
 		}
