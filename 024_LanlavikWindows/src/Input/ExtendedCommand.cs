@@ -138,10 +138,10 @@ namespace Lanlavik.Windows.Input
                 return;
             }
             InputBindingCollection inputBindings = null;
-            UIElement uIElement = targetElement as UIElement;
-            if (uIElement != null)
+            UIElement uiElement = targetElement as UIElement;
+            if (uiElement != null)
             {
-                inputBindings = uIElement.InputBindings;
+                inputBindings = uiElement.InputBindings;
             }
             else
             {
@@ -157,10 +157,10 @@ namespace Lanlavik.Windows.Input
                 }
                 else
                 {
-                    UIElement3D uIElement3D = targetElement as UIElement3D;
-                    if (uIElement3D != null)
+                    UIElement3D uiElement3D = targetElement as UIElement3D;
+                    if (uiElement3D != null)
                     {
-                        inputBindings = uIElement3D.InputBindings;
+                        inputBindings = uiElement3D.InputBindings;
                     }
                     else
                     {
