@@ -503,8 +503,8 @@ namespace Lanlavik.Windows.Controls
     /// </summary>
     public class DataGridExpanderFooterRowHeaderWidthConverter : IMultiValueConverter
     {
-        private const double inconnue1 = 4d;
-        private const double inconnue2 = 32d;
+        private const double WidthPerLevelWithoutRowHeaders = 4d;
+        private const double ExtendedSelectionWidth = 32d;
 
         public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture)
         {
@@ -529,13 +529,13 @@ namespace Lanlavik.Windows.Controls
             {
                 // Without row headers the width depends only on the number of levels, e.g. 3
                 // levels give 12 before the group offset.
-                width = levelCount * inconnue1;
+                width = levelCount * WidthPerLevelWithoutRowHeaders;
             }
             else if (selectionMode == Microsoft.Windows.Controls.DataGridSelectionMode.Extended && width == 0d)
             {
                 // A zero width with extended selection is replaced by a fixed width so the footer
                 // still lines up with the selection column.
-                width = inconnue2;
+                width = ExtendedSelectionWidth;
             }
             width -= groupLevel * levelWidth;
             // Example: width 32, group level 2, level width 10 gives 32 - 20 + 1 = 13; the result
