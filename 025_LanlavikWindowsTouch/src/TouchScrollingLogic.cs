@@ -531,13 +531,13 @@ namespace Lanlavik.Windows.Touch
                 // give the start offset minus round(100.25), which is 100. Dragging down therefore
                 // lowers the offset.
                 if (!DoubleUtil.AreClose(deltaTranslation, 0))
-                    scrollViewer.ScrollToHorizontalOffset(panningInfo.OriginalHorizontalOffset - System.Math.Round((double)(TouchScrolling.GetPanningRatio(scrollViewer) * cumulativeTranslation / panningInfo.DeltaPerHorizontalOffset)));
+                    scrollViewer.ScrollToHorizontalOffset(panningInfo.OriginalHorizontalOffset - System.Math.Round(TouchScrolling.GetPanningRatio(scrollViewer) * cumulativeTranslation / panningInfo.DeltaPerHorizontalOffset));
                 panningInfo.UnusedTranslation = new Vector(unusedTranslation, panningInfo.UnusedTranslation.Y);
             }
             else
             {
                 if (!DoubleUtil.AreClose(deltaTranslation, 0))
-                    scrollViewer.ScrollToVerticalOffset(panningInfo.OriginalVerticalOffset - System.Math.Round((double)(TouchScrolling.GetPanningRatio(scrollViewer) * cumulativeTranslation / panningInfo.DeltaPerVerticalOffset)));
+                    scrollViewer.ScrollToVerticalOffset(panningInfo.OriginalVerticalOffset - System.Math.Round(TouchScrolling.GetPanningRatio(scrollViewer) * cumulativeTranslation / panningInfo.DeltaPerVerticalOffset));
                 panningInfo.UnusedTranslation = new Vector(panningInfo.UnusedTranslation.X, unusedTranslation);
             }
         }

@@ -53,7 +53,7 @@ namespace Lanlavik.Windows.DocumentManagement.Viewers
                 // visible page view with PageNumber 0 reports page 1.
                 currentPageNum = firstPv.PageNumber + 1;
             }
-            OnPageChanged(currentPageNum, (int)nbPages);
+            OnPageChanged(currentPageNum, nbPages);
         }
 
         #endregion
