@@ -154,7 +154,6 @@ namespace Lanlavik.Porc.Core.Thirds
         /// <returns></returns>
         public BusinessResult<City> LoadEntity(string id)
         {   
-            //Bug 40741
             if (id == null)
             {
                 throw new ArgumentNullException("id");  

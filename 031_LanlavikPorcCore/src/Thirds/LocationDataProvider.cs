@@ -106,7 +106,6 @@ namespace Lanlavik.Porc.Core.Thirds
             }
             var result = new BusinessResult<Country>();
 
-            //Bug 39332
             if (!_countryCache.ContainsByTechnicalKey(countryCodeISO.ToUpperInvariant()))
             {
                 // A missing code triggers a full reload, so repeated requests for an unknown code

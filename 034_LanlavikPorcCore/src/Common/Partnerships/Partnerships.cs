@@ -4,7 +4,7 @@ using Lanlavik.Data;
 namespace Lanlavik.Porc.Core.Common.Partnerships
 {
     /// <summary>
-    /// LE#117509 gestion de la propagation la hiérarchie des référentiels
+    /// gestion de la propagation la hiérarchie des référentiels
     /// Niveau du referentiel
     /// </summary>
     [EnumDescription("Core.Common.Partnerships.PartnershipLevel")]
@@ -39,9 +39,8 @@ namespace Lanlavik.Porc.Core.Common.Partnerships
     }
 
     /// <summary>
-    /// lE#137646 partie concernant le referentiel à propager dans la hierarchie
+    /// partie concernant le referentiel à propager dans la hierarchie
     /// </summary>
-    /// <remarks>le#170079 : [UT] Var ERP - Les référentiels de porcIS qui ne sont pas partagés sur un ERP ne doivent pas s'afficher.</remarks>
     [Flags]
     public enum PartnershipPart
     {
@@ -58,7 +57,6 @@ namespace Lanlavik.Porc.Core.Common.Partnerships
         /// </summary>
         Repository = 2,
         /// <summary>
-        /// le#170079 : [UT] Var ERP - Les référentiels de porcIS qui ne sont pas partagés sur un ERP ne doivent pas s'afficher.
         /// Vrai seulement si Repository et Function
         /// </summary>
         All = 3,

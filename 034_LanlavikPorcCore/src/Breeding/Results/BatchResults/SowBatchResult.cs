@@ -8,8 +8,6 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchResults
 {
     /// <summary>
     /// Informations de résultat d'un lot pour une truie
-    /// <para>history:</para>
-    /// <para>- V2.18.1.0 (Part II 4.8)</para>
     /// </summary>
     [DataContract]
     public class SowBatchResult
@@ -52,8 +50,6 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchResults
 
     /// <summary>
     /// Liste des informations de résultat d'un lot pour les truies
-    /// <para>history:</para>
-    /// <para>- V2.18.1.0 (Part II 4.8)</para>
     /// </summary>
     public class SowBatchResultLoaded
     {

@@ -8,8 +8,6 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
 {
     /// <summary>
     /// Critère moyen pour le résultat de suivi de bande
-    /// <para>history:</para>
-    /// <para>- V2.18.8.0 (83453)</para>
     /// </summary>
     [DataContract]
     public class AverageBatchResultCriterion
@@ -125,8 +123,6 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
 
     /// <summary>
     /// Suivi par bande
-    /// <para>history:</para>
-    /// <para>- V2.18 (part II 4.3)</para>
     /// </summary>
     [DataContract]
     public class BatchesFollowUp
@@ -173,10 +169,6 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
     /// <summary>
     /// Ensemble de brourchette de résultats de bande
     /// </summary>
-    /// <remarks>
-    /// <para>history:</para>
-    /// <para>- V2.18.1.0 (2340)</para>
-    /// </remarks>
     public class BatchResultCriteria
     {
         /// <summary>

@@ -5,10 +5,6 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
 {
     /// <summary>
     /// Element contenant le critère de résultat de période semi élaboré
-    /// <para>history:</para>
-    /// <para>- V2.18.1.0 (Part II 4.13)</para>
-    /// <para>- V2.19.0.0 (Part I 19.14)</para>
-    /// <para>- V2.20.0.0 (#67390)</para>
     /// </summary>
     [DataContract]
     public class PeriodResultSemiElaboratedCriterion

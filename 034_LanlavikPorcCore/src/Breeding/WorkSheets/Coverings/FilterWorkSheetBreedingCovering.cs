@@ -149,7 +149,7 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Coverings
         /// </summary>
         public FilterWorkSheetBreedingCovering()
         {
-            // RG-PORC3G-1633 : on initialise le batchId avec une valeur différente de null
+            // on initialise le batchId avec une valeur différente de null
             this.BatchIds = new List<Guid>();
             // Week filter identifiers start as an empty list of strings.
             WeekIds = new List<string>();
@@ -158,7 +158,7 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Coverings
             SowsGroupIds = new List<Guid>();
             // Location supports start empty so that callers can add ids without a null check.
             LocalizationIds = new List<Guid>();
-            // RG-PORC3G-1633 : initialisation pour l'affichage de la ligne libre sous forme liste
+            // initialisation pour l'affichage de la ligne libre sous forme liste
             this.Today = DateTime.Today;
         }
     }

@@ -131,7 +131,7 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Farrowings
         /// </summary>
         public FilterWorkSheetBreedingFarrowing()
         {
-            // RG-PORC3G-1633 : on initialise le batchId avec une valeur différente de null
+            // on initialise le batchId avec une valeur différente de null
             this.BatchIds = new List<Guid>();
             // Weeks are held as string identifiers, not dates. They have the same type as
             // ExpectedWeekId on the sheet rows.
@@ -140,7 +140,7 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Farrowings
             SowsGroupIds = new List<Guid>();
             // Starts empty for the same reason as the other list filters.
             LocalizationIds = new List<Guid>();
-            // RG-PORC3G-1633 : initialisation pour l'affichage de la ligne libre sous forme liste
+            // initialisation pour l'affichage de la ligne libre sous forme liste
             this.Today = DateTime.Today;
         }
     }
