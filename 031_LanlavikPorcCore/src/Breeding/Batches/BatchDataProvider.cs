@@ -151,7 +151,7 @@ namespace Lanlavik.Porc.Core.Breeding.Batches
                                                                       batchSchedule.CoveringFarrowingAverageValue,
                                                                       batch.GroupNo,
                                                                       (batchSchedule.GroupNumber ?? 0),
-                                                                      batchSchedule.IrregularGroupNo.HasValue ? (int?)batchSchedule.IrregularGroupNo.Value : null,
+                                                                      batchSchedule.IrregularGroupNo,
                                                                       (batchSchedule.RegularInterval ?? 0),
                                                                       batchSchedule.IrregularInterval,
                                                                       (batchSchedule.WeaningAgeRegular ?? 0), batchSchedule.AverageAgeInTheWeaning,
