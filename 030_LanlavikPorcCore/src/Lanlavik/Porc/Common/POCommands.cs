@@ -84,21 +84,21 @@ namespace Lanlavik.Porc.Common
         {
             // UseShellExecute must be true, because the runas verb is honoured only through the
             // shell.
-            var p = new ProcessStartInfo();
-            p.FileName = "IM.Application.exe";
+            var startInfo = new ProcessStartInfo();
+            startInfo.FileName = "IM.Application.exe";
             // The path is built from the current directory, so the launch depends on where the
             // process was started and fails if that directory changes.
-            p.WorkingDirectory = Environment.CurrentDirectory + @"\..\IM.Application\";
-            p.UseShellExecute = true;
+            startInfo.WorkingDirectory = Environment.CurrentDirectory + @"\..\IM.Application\";
+            startInfo.UseShellExecute = true;
             //il faut toujours redemander les droits admin
-            p.Verb = "runas";
+            startInfo.Verb = "runas";
             // Passes the UI culture name, such as fr-FR, so the maintenance application opens in
             // the same language.
-            p.Arguments = String.Format("/IP.Localization.Language=\"{0}\"", CultureInfo.CurrentCulture.Name);
+            startInfo.Arguments = String.Format("/IP.Localization.Language=\"{0}\"", CultureInfo.CurrentCulture.Name);
 
             // If the user refuses elevation or the executable is missing, Process.Start throws,
             // and nothing here catches it.
-            Process.Start(p);
+            Process.Start(startInfo);
         }
         #endregion
 

@@ -105,15 +105,15 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Deliveries
             System.Nullable<System.Guid> key = null;
             do
             {
-                var temp = ServiceProviderHelper<IDeliveryService>.Instance.LoadDeliveryTattooingSelectables(specificationId,
+                var page = ServiceProviderHelper<IDeliveryService>.Instance.LoadDeliveryTattooingSelectables(specificationId,
                     productionUnitId, deliveryDate, key, 5000);
                 // Every page result is merged so that any failure makes the overall result fail
                 // and ends the loop.
-                result.Merge(temp);
-                if (temp.IsSuccess)
+                result.Merge(page);
+                if (page.IsSuccess)
                 {
-                    key = temp.NextKey;
-                    foreach (var tattoned in temp.Value)
+                    key = page.NextKey;
+                    foreach (var tattoned in page.Value)
                     {
                         AddToCache(tattoned);
                     }

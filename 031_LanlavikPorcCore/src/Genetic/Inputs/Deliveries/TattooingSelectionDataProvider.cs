@@ -51,12 +51,12 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Deliveries
             // An empty or null text skips the service call and returns a successful empty list.
             if (!string.IsNullOrEmpty(text))
             {
-                var temp = ServiceProviderHelper<IDeliveryService>.Instance.LoadTattooingSelections(specificationId, farmId, productionUnitId, text,
+                var selections = ServiceProviderHelper<IDeliveryService>.Instance.LoadTattooingSelections(specificationId, farmId, productionUnitId, text,
                     nb, deliveryDate, ignoredTatooedIds);
-                result.Merge(temp);
-                if (temp.IsSuccess && !temp.Value.IsNullOrEmpty())
+                result.Merge(selections);
+                if (selections.IsSuccess && !selections.Value.IsNullOrEmpty())
                 {
-                    foreach (var tattooed in temp.Value)
+                    foreach (var tattooed in selections.Value)
                     {
                         AddToCache(tattooed, productionUnitId);
                         result.Value.Add(tattooed);

@@ -147,14 +147,14 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Tattooings
             var result = new List<TattooingSow>();
             var sowLastParity = new List<TattooingSow>();
 
-            var temp = LoadTattooingSows(productionUnitId, text, nbRecord);
-            if (temp.IsSuccess && !temp.Value.IsNullOrEmpty())
+            var loadedSows = LoadTattooingSows(productionUnitId, text, nbRecord);
+            if (loadedSows.IsSuccess && !loadedSows.Value.IsNullOrEmpty())
             {
                 // The service result is narrowed to register numbers starting with the text,
                 // excluded farrowings are removed, and each sow's records are grouped together
                 // with the highest parity first.
                 sowLastParity =
-                    temp.Value.Where(item => item.RegisterNo.StartsWith(text, StringComparison.CurrentCultureIgnoreCase) && !excludedFarrowingIds.Any(exclus => exclus.Equals(item.BreedingEventId)))
+                    loadedSows.Value.Where(item => item.RegisterNo.StartsWith(text, StringComparison.CurrentCultureIgnoreCase) && !excludedFarrowingIds.Any(exclus => exclus.Equals(item.BreedingEventId)))
                     .OrderBy(item => BreederRule.RegisterNoForSort(item.RegisterNo))
                     .ThenByDescending(item => item.Parity)
                     .ToList();
