@@ -22,13 +22,12 @@ namespace Lanlavik.Porc.Core.Breeding.Batches
         /// <returns>Result of the form.</returns>
         public System.Nullable<byte> ShowModal(object parameters)
         {
-            // Named parameters1 because the method argument already uses the name parameters; the
-            // caller's object is passed through as the single positional argument.
-            object[] parameters1 = new object[] {
+            // The caller's object is passed through as the single positional argument.
+            object[] formArguments = new object[] {
                     parameters};
             // The cast to a nullable byte lets a null result through as no value, while a boxed
             // value of any other type throws an InvalidCastException.
-            return (global::System.Nullable<byte>)(this.InvokeFunction("ShowModal", parameters1));
+            return (global::System.Nullable<byte>)(this.InvokeFunction("ShowModal", formArguments));
         }
         
         /// <summary>

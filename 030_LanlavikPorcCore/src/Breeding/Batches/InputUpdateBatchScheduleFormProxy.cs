@@ -22,11 +22,11 @@ namespace Lanlavik.Porc.Core.Breeding.Batches
         {
             // The caller's object is wrapped as the only positional argument, so the form's
             // ShowModal must take exactly one parameter.
-            object[] parameters1 = new object[] {
+            object[] formArguments = new object[] {
                     parameters};
             // The result is returned untyped, so callers must know and cast the type the form
             // actually returns; null passes through unchanged.
-            return ((object)(this.InvokeFunction("ShowModal", parameters1)));
+            return ((object)(this.InvokeFunction("ShowModal", formArguments)));
         }
         
         /// <summary>
