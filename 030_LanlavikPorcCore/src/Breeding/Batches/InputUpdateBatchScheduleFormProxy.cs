@@ -26,7 +26,7 @@ namespace Lanlavik.Porc.Core.Breeding.Batches
                     parameters};
             // The result is returned untyped, so callers must know and cast the type the form
             // actually returns; null passes through unchanged.
-            return ((object)(this.InvokeFunction("ShowModal", formArguments)));
+            return this.InvokeFunction("ShowModal", formArguments);
         }
         
         /// <summary>
