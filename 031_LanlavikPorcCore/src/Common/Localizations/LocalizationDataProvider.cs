@@ -72,9 +72,9 @@ namespace Lanlavik.Porc.Core.Common.Localizations
                             // Parents are read through LoadLocalization, which tolerates a missing
                             // id and returns a copy. The location itself is read with
                             // GetByTechnicalKey.
-                            var resultLocalization1 = this.LoadLocalization(resultLocalization.Value.ParentId.Value);
-                            result.Merge(resultLocalization1);
-                            if (resultLocalization1.IsSuccess && resultLocalization1.Value != null)
+                            var resultParent = this.LoadLocalization(resultLocalization.Value.ParentId.Value);
+                            result.Merge(resultParent);
+                            if (resultParent.IsSuccess && resultParent.Value != null)
                             {
                                 var isEnd = false;
                                 // The prefix is added only while the new text stays under
@@ -82,20 +82,20 @@ namespace Lanlavik.Porc.Core.Common.Localizations
                                 // is added. With maxLength 5, "B2" + "/" + "R1" is 5 long, so the
                                 // result becomes ".../R1". The ".../" marker itself can make the
                                 // result longer than maxLength.
-                                if (maxLength != null && (resultLocalization1.Value.Code + "/" + result.Value).Length >= maxLength.Value)
+                                if (maxLength != null && (resultParent.Value.Code + "/" + result.Value).Length >= maxLength.Value)
                                 {
                                     result.Value = ".../" + result.Value;
                                     isEnd = true;
                                 }
                                 else
                                 {
-                                    result.Value = resultLocalization1.Value.Code + "/" + result.Value;
+                                    result.Value = resultParent.Value.Code + "/" + result.Value;
                                 }
                                 // Only rooms go up a second level, and only when the first prefix
                                 // was not cut.
-                                if (resultLocalization1.Value.ParentId != null && resultLocalization.Value.BuildingLocationType == BuildingLocationType.Room && !isEnd)
+                                if (resultParent.Value.ParentId != null && resultLocalization.Value.BuildingLocationType == BuildingLocationType.Room && !isEnd)
                                 {
-                                    var resultBarn = this.InstanceFor<LocalizationDataProvider>(Description).LoadLocalization(resultLocalization1.Value.ParentId.Value);
+                                    var resultBarn = this.InstanceFor<LocalizationDataProvider>(Description).LoadLocalization(resultParent.Value.ParentId.Value);
                                     result.Merge(resultBarn);
                                     if (resultBarn.IsSuccess && resultBarn.Value != null)
                                     {
