@@ -1,6 +1,0 @@
-namespace Lanlavik.Porc.Core.Breeding.SowSheets
-{
-  public static partial class SowSheetRule
-  {
-  }
-}
