@@ -90,10 +90,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
             {
                 // Multiplying by 100 before dividing keeps the result a percentage in decimal
                 // precision instead of integer division.
-                var num1 = 100 * (decimal)batchInPigSowsNumberTarget.GetValueOrDefault();
-                int? nullable = batchCoveringNumberTarget;
-                decimal? num2 = nullable.HasValue ? (decimal?)nullable.GetValueOrDefault() : null;
-                result = num2.HasValue ? (decimal?)(num1 / num2.GetValueOrDefault()) : null;
+                result = 100 * (decimal)batchInPigSowsNumberTarget.GetValueOrDefault() / batchCoveringNumberTarget;
             }
 
             if (result == null)
@@ -119,10 +116,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
             }
             else
             {
-                var num1 = 100 * (decimal)batchReturnsToHeatNumberTarget.GetValueOrDefault();
-                int? nullable = batchCoveringNumberTarget;
-                decimal? num2 = nullable.HasValue ? (decimal?)nullable.GetValueOrDefault() : null;
-                result = num2.HasValue ? (decimal?)(num1 / num2.GetValueOrDefault()) : null;
+                result = 100 * (decimal)batchReturnsToHeatNumberTarget.GetValueOrDefault() / batchCoveringNumberTarget;
             }
 
             if (result == null)
@@ -147,10 +141,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
             }
             else
             {
-                var num1 = 100 * (decimal)batchFarrowingNumberTarget.GetValueOrDefault();
-                int? nullable = batchCoveringNumberTarget;
-                decimal? num2 = nullable.HasValue ? (decimal?)nullable.GetValueOrDefault() : null;
-                result = num2.HasValue ? (decimal?)(num1 / num2.GetValueOrDefault()) : null;
+                result = 100 * (decimal)batchFarrowingNumberTarget.GetValueOrDefault() / batchCoveringNumberTarget;
             }
 
             if (result == null)
@@ -175,10 +166,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
             }
             else
             {
-                decimal num1 = batchTotalBornNumberTarget.Value;
-                int? nullable = batchFarrowingNumberTarget;
-                decimal? num2 = nullable.HasValue ? (decimal?)nullable.GetValueOrDefault() : null;
-                result = num2.HasValue ? (decimal?)(num1 / num2.GetValueOrDefault()) : null;
+                result = (decimal)batchTotalBornNumberTarget.Value / batchFarrowingNumberTarget;
             }
 
             if (result == null)
@@ -203,10 +191,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
             }
             else
             {
-                decimal num1 = batchLivebornNumberTarget.Value;
-                int? nullable = batchFarrowingNumberTarget;
-                decimal? num2 = nullable.HasValue ? (decimal?)nullable.GetValueOrDefault() : null;
-                result = num2.HasValue ? (decimal?)(num1 / num2.GetValueOrDefault()) : null;
+                result = (decimal)batchLivebornNumberTarget.Value / batchFarrowingNumberTarget;
             }
 
             if (result == null)
@@ -232,10 +217,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
             {
                 // Stillborn pigs are derived as total born minus live born. For example, 260 total
                 // and 240 live gives 100 * 20 / 260 = 7.69... before rounding to one decimal.
-                var num1 = 100 * (decimal)(batchTotalBornNumberTarget.GetValueOrDefault() - batchLivebornNumberTarget.GetValueOrDefault());
-                int? nullable = batchTotalBornNumberTarget;
-                decimal? num2 = nullable.HasValue ? (decimal?)nullable.GetValueOrDefault() : null;
-                result = num2.HasValue ? (decimal?)(num1 / num2.GetValueOrDefault()) : null;
+                result = 100 * (decimal)(batchTotalBornNumberTarget.GetValueOrDefault() - batchLivebornNumberTarget.GetValueOrDefault()) / batchTotalBornNumberTarget;
             }
 
             if (result == null)
@@ -259,10 +241,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
             }
             else
             {
-                decimal num1 = batchWeanedPigletsNumberTarget.Value;
-                int? nullable = batchWeanedSowsNumberTarget;
-                decimal? num2 = nullable.HasValue ? (decimal?)nullable.GetValueOrDefault() : null;
-                result = num2.HasValue ? (decimal?)(num1 / num2.GetValueOrDefault()) : null;
+                result = (decimal)batchWeanedPigletsNumberTarget.Value / batchWeanedSowsNumberTarget;
             }
 
             if (result == null)
@@ -287,10 +266,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
             {
                 // Losses are live born minus weaned. For example, 240 live and 216 weaned gives
                 // 100 * 24 / 240 = 10.0.
-                var num1 = 100 * (decimal)(batchLivebornNumberTarget.GetValueOrDefault() - batchWeanedPigletsNumberTarget.GetValueOrDefault());
-                int? nullable = batchLivebornNumberTarget;
-                decimal? num2 = nullable.HasValue ? (decimal?)nullable.GetValueOrDefault() : null;
-                result = num2.HasValue ? (decimal?)(num1 / num2.GetValueOrDefault()) : null;
+                result = 100 * (decimal)(batchLivebornNumberTarget.GetValueOrDefault() - batchWeanedPigletsNumberTarget.GetValueOrDefault()) / batchLivebornNumberTarget;
             }
 
             if (result == null)
@@ -315,10 +291,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
             {
                 // This is the same loss rate measured against total born. For example, 260 total
                 // and 216 weaned gives 100 * 44 / 260 = 16.92... before rounding.
-                var num1 = 100 * (decimal)(batchTotalBornNumberTarget.GetValueOrDefault() - batchWeanedPigletsNumberTarget.GetValueOrDefault());
-                int? nullable = batchTotalBornNumberTarget;
-                decimal? num2 = nullable.HasValue ? (decimal?)nullable.GetValueOrDefault() : null;
-                result = num2.HasValue ? (decimal?)(num1 / num2.GetValueOrDefault()) : null;
+                result = 100 * (decimal)(batchTotalBornNumberTarget.GetValueOrDefault() - batchWeanedPigletsNumberTarget.GetValueOrDefault()) / batchTotalBornNumberTarget;
             }
 
             if (result == null)
