@@ -87,8 +87,7 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings
 					ImportBreedingEvent item = imports[i];
 					if (!item.IsDelete && item.Sex != Sex.Male)
 					{
-						bool flag = item.IsReal.GetValueOrDefault();
-						if (flag)
+						if (item.IsReal.GetValueOrDefault())
 						{
 							// A real pregnancy check with no open cycle and no covering during
 							// lactation is dropped. It is flagged, its remark values are updated,
