@@ -1153,20 +1153,20 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PigletMortalityAnalyses
                         number = pigletMortalityAgeDistribution.Where(item => item.Group == group && pigletMortalityIds.FindAll(item1 => GuidHelper.IsEqual(item1, item.PigletMortalityId)).Count > 0).Sum(item => item.PigletMortalityNumber);
                     }
 
-                    PigletMortalityAnalysisDetail item2 = new PigletMortalityAnalysisDetail();
-                    item2.Group = group;
-                    item2.GroupName = name;
-                    item2.PigletMortalityNumber = number;
+                    PigletMortalityAnalysisDetail detail = new PigletMortalityAnalysisDetail();
+                    detail.Group = group;
+                    detail.GroupName = name;
+                    detail.PigletMortalityNumber = number;
 
                     // When the selected causes have no deaths, Rate keeps its default value, but
                     // the label below is still set from it.
                     if (allNumberTotal != 0)
                     {
-                        item2.Rate = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.ToInferior, (decimal)number / (decimal)allNumberTotal * 100, 1);
+                        detail.Rate = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.ToInferior, (decimal)number / (decimal)allNumberTotal * 100, 1);
                     }
 
-                    item2.RateName = ApplicationResources.Instance.GetString("Core.Breeding.Results.PigletMortalityAnalyses.ResultPigletMortalityAnalysisForm.RateName", item2.Rate.ToString("##0.0", CultureInfo.CurrentCulture));
-                    listePigletMortalityAgeDistribution.Add(item2);
+                    detail.RateName = ApplicationResources.Instance.GetString("Core.Breeding.Results.PigletMortalityAnalyses.ResultPigletMortalityAnalysisForm.RateName", detail.Rate.ToString("##0.0", CultureInfo.CurrentCulture));
+                    listePigletMortalityAgeDistribution.Add(detail);
                 }
             }
             // Groups are returned in ascending order, so class 0 (unspecified) or the lowest
