@@ -45,7 +45,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results
 					criterion.Parity = semiElaboratedCriterion.Parity;
 					if (semiElaboratedCriterion.CoveringNumber.HasValue)
 					{
-						criterion.CoveringNumber = semiElaboratedCriterion.CoveringNumber.HasValue ? (decimal?)semiElaboratedCriterion.CoveringNumber : null;
+						criterion.CoveringNumber = (decimal?)semiElaboratedCriterion.CoveringNumber;
 					}
 
 					if (criterion.Parity == 0)
@@ -55,7 +55,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results
 							if (semiElaboratedCriterion.ParityWithCoveringNumber > 0)
 							{
 								decimal coveringNumber = (decimal)semiElaboratedCriterion.CoveringNumber.GetValueOrDefault();
-								decimal? parityWithCoveringNumber = semiElaboratedCriterion.ParityWithCoveringNumber.HasValue ? (decimal?)semiElaboratedCriterion.ParityWithCoveringNumber : null;
+								decimal? parityWithCoveringNumber = (decimal?)semiElaboratedCriterion.ParityWithCoveringNumber;
 								// Coverings per parity is computed only on the career row and only
 								// when there is at least one parity with a covering, so it never
 								// divides by zero.
@@ -68,7 +68,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results
 						if (semiElaboratedCriterion.QualifiedCoveringNumber > 0)
 						{
 							decimal fertilizingCoveringNumber = semiElaboratedCriterion.FertilizingCoveringNumber.GetValueOrDefault(0);
-							decimal? qualifiedCoveringNumber = semiElaboratedCriterion.QualifiedCoveringNumber.HasValue ? (decimal?)semiElaboratedCriterion.QualifiedCoveringNumber : null;
+							decimal? qualifiedCoveringNumber = (decimal?)semiElaboratedCriterion.QualifiedCoveringNumber;
 							decimal? temp = qualifiedCoveringNumber.HasValue ? (fertilizingCoveringNumber / qualifiedCoveringNumber) : null;
 							decimal percentageValue = (decimal)percentage;
 							// Fertility rate = fertilizing / qualified coverings * 100, computed
