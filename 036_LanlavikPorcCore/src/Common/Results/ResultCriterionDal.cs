@@ -192,7 +192,7 @@ namespace Lanlavik.Porc.Core.Common.Results
                 int resultModelId = dataReader.GetValue<short>("ResultModelId");
                 Result? parentResult = null;
                 short? parentResultValue = dataReader.GetNullableValue<short>("ParentResultCriterionId");
-                int? parentResultId = parentResultValue.HasValue ? (int?)parentResultValue.GetValueOrDefault() : null;
+                int? parentResultId = parentResultValue;
                 if (parentResultId.HasValue)
                 {
                     parentResult = EnumHelper.GetValueOfEnum<Result>(parentResultId.Value);
@@ -222,7 +222,7 @@ namespace Lanlavik.Porc.Core.Common.Results
                         parentResult = null;
 
                         parentResultValue = dataReader.GetNullableValue<short>("ParentResultCriterionId");
-                        parentResultId = parentResultValue.HasValue ? (int?)parentResultValue.GetValueOrDefault() : null;
+                        parentResultId = parentResultValue;
                         if (parentResultId.HasValue)
                         {
                             parentResult = EnumHelper.GetValueOfEnum<Result>(parentResultId.Value);
@@ -300,7 +300,7 @@ namespace Lanlavik.Porc.Core.Common.Results
 
             // The id is read as short and widened to int? so that null is kept.
             short? specificationId = dataReader.GetNullableValue<short>("SpecificationId");
-            result.SpecificationId = specificationId.HasValue ? (int?)specificationId.GetValueOrDefault() : null;
+            result.SpecificationId = specificationId;
 
             return result;
         }
