@@ -357,8 +357,8 @@ namespace Lanlavik.Porc.Core.Breeding.Utils.CareerIntegrities
             breedingEvent.Nature = natureId;
             // Parity is a nullable smallint in the row and is widened to int? so that null is
             // kept.
-            short? sureliquottNumber = dataReader.GetNullableValue<short>("Parity");
-            breedingEvent.Parity = sureliquottNumber.HasValue ? (int?)sureliquottNumber.Value : null;
+            short? parity = dataReader.GetNullableValue<short>("Parity");
+            breedingEvent.Parity = parity.HasValue ? (int?)parity.Value : null;
             // This value is kept on the event so that later ordering can reproduce the query's
             // tie-break between two production units on the same date.
             breedingEvent.SequenceNumberForSorting = dataReader.GetValue<short>("SequenceNumberForSorting");
@@ -399,8 +399,8 @@ namespace Lanlavik.Porc.Core.Breeding.Utils.CareerIntegrities
                         CareerIntegrityBreedingWeaning weaning = new CareerIntegrityBreedingWeaning();
 
                         weaning.WeanedByNumber = dataReader.GetValue<short>("WeanedBy");
-                        short? surevariedNumber = dataReader.GetNullableValue<short>("WeanedOf");
-                        weaning.WeanedOfNumber = surevariedNumber.HasValue ? (int?)surevariedNumber.Value : null;
+                        short? weanedOfNumber = dataReader.GetNullableValue<short>("WeanedOf");
+                        weaning.WeanedOfNumber = weanedOfNumber.HasValue ? (int?)weanedOfNumber.Value : null;
                         weaning.WeanedTotalWeight = dataReader.GetNullableValue<decimal>("WeanedTotalWeight");
 
                         result = weaning;
@@ -412,8 +412,8 @@ namespace Lanlavik.Porc.Core.Breeding.Utils.CareerIntegrities
                         weaning.WeanedByNumber = dataReader.GetValue<short>("AdoptiveWeanedBy");
                         // The adoptive weaning average age is read as a nullable smallint and
                         // widened to int?.
-                        short? surevariedNumber = dataReader.GetNullableValue<short>("AdoptiveWeanedAverageAge");
-                        weaning.WeanedAverageAge = surevariedNumber.HasValue ? (int?)surevariedNumber.Value : null;
+                        short? weanedAverageAge = dataReader.GetNullableValue<short>("AdoptiveWeanedAverageAge");
+                        weaning.WeanedAverageAge = weanedAverageAge.HasValue ? (int?)weanedAverageAge.Value : null;
                         weaning.WeanedTotalWeight = dataReader.GetNullableValue<decimal>("AdoptiveWeanedTotalWeight");
                         weaning.AdoptedNumber = dataReader.GetValue<short>("AdoptiveWeaningAdopted");
                         weaning.RemovedNumber = dataReader.GetValue<short>("AdoptiveWeaningRemoved");
