@@ -143,7 +143,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
             {
                 DateTime? currentMonth = periodResultSemiElaboratedCriterionList[0].EndDate;
                 Guid? currentProductionUnitId = periodResultSemiElaboratedCriterionList[0].ProductionUnitId;
-                bool pourEgort = true;
+                bool canGroup = true;
                 // The loop stops only when an item differs from the first one in both production
                 // unit and month. If either one matches, the item is accepted.
                 foreach (var item in periodResultSemiElaboratedCriterionList)
@@ -151,13 +151,13 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                     if (!Lanlavik.GuidHelper.IsEqual(currentProductionUnitId, item.ProductionUnitId)
                         && !Lanlavik.DateHelper.IsEqualTo(currentMonth, item.EndDate, Lanlavik.DateComparisonType.DateOnly))
                     {
-                        pourEgort = false;
+                        canGroup = false;
                         break;
                     }
                 }
 
                 // If the check fails, no groups are built and the method returns an empty list.
-                if (pourEgort)
+                if (canGroup)
                 {
                     // Sort by class, then by production unit
                     List<PeriodResultSemiElaboratedCriterion> list = periodResultSemiElaboratedCriterionList.OrderBy(item => item.Classe).ThenBy(item => item.ProductionUnitId).ToList();
