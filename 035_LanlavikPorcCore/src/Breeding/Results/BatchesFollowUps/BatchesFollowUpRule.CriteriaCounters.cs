@@ -1037,7 +1037,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
                                     abortionCycleDate = lastAbortionDate.HasValue && lastAbortionParity < breedingEvent.Parity ? lastAbortionDate : abortionCycleDate;
                                     lastCycleStartingDate = PODateHelper.Max(lastWeaningDate, abortionCycleDate);
 
-                                    SowCareerResultBreedingCovering covenv = breedingEvent as SowCareerResultBreedingCovering;
+                                    SowCareerResultBreedingCovering coveringEvent = breedingEvent as SowCareerResultBreedingCovering;
                                     // coveringOrder counts coverings within the current parity and
                                     // is reset with the cycle accumulators. Order 1 marks a first
                                     // covering.
@@ -1253,8 +1253,8 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
                                             insideBreederParity = breedingEvent.Parity;
                                             insideBreederCoveringDate = breedingEvent.EventDate;
                                             insideBreederCoveringId = breedingEvent.Id;
-                                            insideBreederCoveringTypeId = covenv.CoveringTypeId;
-                                            insideBreederCoveringMoment = covenv.DayMoment;
+                                            insideBreederCoveringTypeId = coveringEvent.CoveringTypeId;
+                                            insideBreederCoveringMoment = coveringEvent.DayMoment;
                                             insideBreederCoveringOrder = coveringOrder;
                                             insideBreederIsFertilizedCovering = null;
                                             insideBreederBatchExitKind = null;
