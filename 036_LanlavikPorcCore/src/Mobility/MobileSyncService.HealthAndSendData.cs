@@ -600,31 +600,31 @@ namespace Lanlavik.Porc.Core.Mobility
                 if (result.IsSuccess)
                 {
                     // On crée un rapport de synchro
-                    var buceauHydraulicReadingReportResult = CreateTreatmentReport(smProductionUnitData.ProductionUnits[0].Id);
-                    result.Merge(buceauHydraulicReadingReportResult);
+                    var treatmentReportResult = CreateTreatmentReport(smProductionUnitData.ProductionUnits[0].Id);
+                    result.Merge(treatmentReportResult);
                     if (result.IsSuccess)
                     {
-                        treatmentReportId = buceauHydraulicReadingReportResult.Value;
+                        treatmentReportId = treatmentReportResult.Value;
                     }
                 }
 
                 if (result.IsSuccess)
                 {
                     // Clé du token.
-                    string buHydrauLicReadingToken = string.Format(CultureInfo.InvariantCulture, "UserId={0};ClientId={1};ProductionUnitId={2}",
+                    string taskToken = string.Format(CultureInfo.InvariantCulture, "UserId={0};ClientId={1};ProductionUnitId={2}",
                         ServiceContext.Current.UserId, ServiceContext.Current.ClientId, smProductionUnitData.ProductionUnits[0].Id);
                     // Parametres de tache
-                    AddTaskInQueueParameters addTaskInQueueParametersbuHydraulicReading = new AddTaskInQueueParameters();
-                    addTaskInQueueParametersbuHydraulicReading.LaunchingCommand = ".\\PO.Application.exe";
-                    addTaskInQueueParametersbuHydraulicReading.LaunchingParameters = "/novisual";
-                    addTaskInQueueParametersbuHydraulicReading.Token = buHydrauLicReadingToken;
-                    addTaskInQueueParametersbuHydraulicReading.OwnerId = Guid.Empty;
-                    addTaskInQueueParametersbuHydraulicReading.OwnerInfos = "";
-                    addTaskInQueueParametersbuHydraulicReading.TaskId = POTask.SynchronizationMobileToPC;
-                    addTaskInQueueParametersbuHydraulicReading.DomainId = ServiceContext.Current.DomainId;
+                    AddTaskInQueueParameters addTaskInQueueParameters = new AddTaskInQueueParameters();
+                    addTaskInQueueParameters.LaunchingCommand = ".\\PO.Application.exe";
+                    addTaskInQueueParameters.LaunchingParameters = "/novisual";
+                    addTaskInQueueParameters.Token = taskToken;
+                    addTaskInQueueParameters.OwnerId = Guid.Empty;
+                    addTaskInQueueParameters.OwnerInfos = "";
+                    addTaskInQueueParameters.TaskId = POTask.SynchronizationMobileToPC;
+                    addTaskInQueueParameters.DomainId = ServiceContext.Current.DomainId;
                     // The import runs later, at the lowest priority, in a separate process; this
                     // call only queues it.
-                    addTaskInQueueParametersbuHydraulicReading.Priority = TaskPriority.Min;
+                    addTaskInQueueParameters.Priority = TaskPriority.Min;
                     // Parametre de notre traitement
                     var mtp = new MobileTaskParameter();
                     // The task receives the full JSON text and the report id so that the import
@@ -632,7 +632,7 @@ namespace Lanlavik.Porc.Core.Mobility
                     mtp.Data = strData;
                     mtp.TreatmentReportId = treatmentReportId;
                     // Ordonnancement de la tache
-                    var taskResult = new POTaskService().AddTaskInQueue(addTaskInQueueParametersbuHydraulicReading, SerializerHelper.Serialize(typeof(MobileTaskParameter), mtp));
+                    var taskResult = new POTaskService().AddTaskInQueue(addTaskInQueueParameters, SerializerHelper.Serialize(typeof(MobileTaskParameter), mtp));
                     result.Merge(taskResult);
                     if (result.IsSuccess)
                     {
