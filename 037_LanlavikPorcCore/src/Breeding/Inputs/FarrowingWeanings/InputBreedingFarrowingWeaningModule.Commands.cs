@@ -281,19 +281,18 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings
                 {
                     // Sum over nullable ints skips nulls and yields null only when the list is
                     // empty, so an empty list never touches the dead count.
-                    int? num = pigletMortalityValues.Sum((PigletMortalityValues.PigletMortalityValue item) => item.Number);
-                    if (num.HasValue)
+                    int? mortalityNumber = pigletMortalityValues.Sum((PigletMortalityValues.PigletMortalityValue item) => item.Number);
+                    if (mortalityNumber.HasValue)
                     {
                         int? deadNumber = base.CurrentItems.CurrentItem.DeadNumber;
-                        int? num2 = num;
                         // Lifted comparison: both values must be present and the stored dead count
                         // lower than the summed mortalities, e.g. 2 stored and 3 entered gives 3.
                         // A higher stored count is kept, and a null on either side leaves it
                         // unchanged.
-                        if (deadNumber.GetValueOrDefault() < num2.GetValueOrDefault() && (deadNumber != null & num2 != null))
+                        if (deadNumber < mortalityNumber)
                         {
                             base.CurrentItems.CurrentItem.BeginEdit();
-                            base.CurrentItems.CurrentItem.DeadNumber = new int?(num.Value);
+                            base.CurrentItems.CurrentItem.DeadNumber = mortalityNumber;
                         }
                     }
                 }
