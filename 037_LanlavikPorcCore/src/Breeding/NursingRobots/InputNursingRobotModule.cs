@@ -82,10 +82,8 @@ namespace Lanlavik.Porc.Core.Breeding.NursingRobots
             base.OnInitialized();
             // The handlers are attached to static property descriptors, so they fire for every
             // NursingRobotView, not only the views of this module.
-            EventHandler<UpdatablePropertyChangingEventArgs<NursingRobot, NursingRobotView, string>> value = new EventHandler<UpdatablePropertyChangingEventArgs<NursingRobot, NursingRobotView, string>>(this.CodeProperty_Changing);
-            NursingRobotView.CodeProperty.Changing += value;
-            EventHandler<UpdatablePropertyChangingEventArgs<NursingRobot, NursingRobotView, string>> value2 = new EventHandler<UpdatablePropertyChangingEventArgs<NursingRobot, NursingRobotView, string>>(this.NameProperty_Changing);
-            NursingRobotView.NameProperty.Changing += value2;
+            NursingRobotView.CodeProperty.Changing += this.CodeProperty_Changing;
+            NursingRobotView.NameProperty.Changing += this.NameProperty_Changing;
         }
         
         /// <summary>
