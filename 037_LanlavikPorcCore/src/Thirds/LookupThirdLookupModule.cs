@@ -116,8 +116,7 @@ namespace Lanlavik.Porc.Core.Thirds
 					// A None type means no type restriction, so it is not added to ThirdTypes.
 					if (base.Params.UpdatingEntity.ThirdType != null && base.Params.UpdatingEntity.ThirdType != ThirdType.None)
 					{
-						ICollection<ThirdType> thirdTypes = target2.ThirdTypes;
-						thirdTypes.Add(base.Params.UpdatingEntity.ThirdType.Value);
+						target2.ThirdTypes.Add(base.Params.UpdatingEntity.ThirdType.Value);
 					}
 					target2.ThirdFunctions = base.Params.UpdatingEntity.ThirdFunctions;
 					BusinessResult value3;
