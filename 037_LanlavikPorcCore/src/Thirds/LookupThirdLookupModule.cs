@@ -61,99 +61,99 @@ namespace Lanlavik.Porc.Core.Thirds
 
 		protected override IEnumerable<ThirdLookup> LoadEntities()
 		{
-			List<ThirdLookup> list = new List<ThirdLookup>();
+			List<ThirdLookup> lookups = new List<ThirdLookup>();
 			// With no source key, the lookup stays empty; OnInitialize sets the key only when
 			// exactly one source exists.
 			if (base.Params.UpdatingEntity.Key.HasValue)
 			{
 				if (base.Params.UpdatingEntity.Key.Value.IsRepositorySource)
 				{
-					RepositoryThirdParams target = new RepositoryThirdParams
+					RepositoryThirdParams repositoryParams = new RepositoryThirdParams
 					{
 						RepositoryId = base.Params.UpdatingEntity.Key.Value.RepositoryId
 					};
-					BusinessResult value;
-					IEnumerable<RepositoryThird> entities = this.InstanceFor<RepositoryThirdDataProvider>(RepositoryThirdDataProvider.Description).GetEntities(target, out value);
-					if (entities != null)
+					BusinessResult repositoryResult;
+					IEnumerable<RepositoryThird> repositoryThirds = this.InstanceFor<RepositoryThirdDataProvider>(RepositoryThirdDataProvider.Description).GetEntities(repositoryParams, out repositoryResult);
+					if (repositoryThirds != null)
 					{
 						// Repository filters apply in memory: a null or None type means any type,
 						// the postal code matches by prefix, the city by substring, functions
 						// match if any one is shared, and Utilization picks all, used or new.
-						entities = from item in entities
+						repositoryThirds = from item in repositoryThirds
 						where (base.Params.UpdatingEntity.ThirdType == null || base.Params.UpdatingEntity.ThirdType == ThirdType.None || item.ThirdType == base.Params.UpdatingEntity.ThirdType.GetValueOrDefault()) && (string.IsNullOrEmpty(base.Params.UpdatingEntity.PostalCode) || (item.Address != null && POStringHelper.StartWith(item.Address.PostalCode, base.Params.UpdatingEntity.PostalCode))) && (string.IsNullOrEmpty(base.Params.UpdatingEntity.CityName) || (item.Address != null && POStringHelper.Contains(item.Address.CityName, base.Params.UpdatingEntity.CityName))) && (base.Params.UpdatingEntity.ThirdFunctions == null || item.ThirdFunctions.Exists((ThirdFunction function) => base.Params.UpdatingEntity.ThirdFunctions.Contains(function))) && (base.Params.UpdatingEntity.Utilization == ThirdUtilization.All || (base.Params.UpdatingEntity.Utilization == ThirdUtilization.Used && this.IsUsed(item)) || (base.Params.UpdatingEntity.Utilization == ThirdUtilization.New && !this.IsUsed(item)))
 						select item;
 					}
-					foreach (RepositoryThird current in entities ?? Enumerable.Empty<RepositoryThird>())
+					foreach (RepositoryThird repositoryThird in repositoryThirds ?? Enumerable.Empty<RepositoryThird>())
 					{
-						ThirdLookup item2 = new ThirdLookup
+						ThirdLookup repositoryLookup = new ThirdLookup
 						{
 							Key = new ThirdLookupKey
 							{
-								RepositoryConceptKey = current.Key,
+								RepositoryConceptKey = repositoryThird.Key,
 								IsRepositorySource = true
 							},
-							ThirdType = current.ThirdType,
-							Name = current.Name,
-							FirstName = current.FirstName,
-							ThirdFunctions = current.ThirdFunctions
+							ThirdType = repositoryThird.ThirdType,
+							Name = repositoryThird.Name,
+							FirstName = repositoryThird.FirstName,
+							ThirdFunctions = repositoryThird.ThirdFunctions
 						};
 						// Address may be null here, so postal code and city stay unset instead of
 						// being read.
-						if (current.Address != null)
+						if (repositoryThird.Address != null)
 						{
-							item2.PostalCode = current.Address.PostalCode;
-							item2.CityName = current.Address.CityName;
+							repositoryLookup.PostalCode = repositoryThird.Address.PostalCode;
+							repositoryLookup.CityName = repositoryThird.Address.CityName;
 						}
-						list.Add(item2);
+						lookups.Add(repositoryLookup);
 					}
 				}
 				else
 				{
-					ThirdParam target2 = new ThirdParam
+					ThirdParam thirdParams = new ThirdParam
 					{
 						FarmId = base.Params.UpdatingEntity.Key.Value.FarmId
 					};
 					// A None type means no type restriction, so it is not added to ThirdTypes.
 					if (base.Params.UpdatingEntity.ThirdType != null && base.Params.UpdatingEntity.ThirdType != ThirdType.None)
 					{
-						target2.ThirdTypes.Add(base.Params.UpdatingEntity.ThirdType.Value);
+						thirdParams.ThirdTypes.Add(base.Params.UpdatingEntity.ThirdType.Value);
 					}
-					target2.ThirdFunctions = base.Params.UpdatingEntity.ThirdFunctions;
-					BusinessResult value3;
-					IEnumerable<Third> entities2 = this.InstanceFor<ThirdDataProvider>(ThirdDataProvider.Description).GetEntities(target2, out value3);
-					if (entities2 != null)
+					thirdParams.ThirdFunctions = base.Params.UpdatingEntity.ThirdFunctions;
+					BusinessResult thirdResult;
+					IEnumerable<Third> thirds = this.InstanceFor<ThirdDataProvider>(ThirdDataProvider.Description).GetEntities(thirdParams, out thirdResult);
+					if (thirds != null)
 					{
 						// Farm entries get type and functions filtered by the data provider
 						// through ThirdParam, so only postal code, city and utilization are
 						// checked here; the city here must be equal, not merely contained.
-						entities2 = from third in entities2
+						thirds = from third in thirds
 						where (string.IsNullOrEmpty(base.Params.UpdatingEntity.PostalCode) || (third.Address != null && POStringHelper.StartWith(third.Address.PostalCode, base.Params.UpdatingEntity.PostalCode))) && (string.IsNullOrEmpty(base.Params.UpdatingEntity.CityName) || (third.Address != null && third.Address.CityName == base.Params.UpdatingEntity.CityName)) && (base.Params.UpdatingEntity.Utilization == ThirdUtilization.All || (base.Params.UpdatingEntity.Utilization == ThirdUtilization.Used && this.IsUsed(third)) || (base.Params.UpdatingEntity.Utilization == ThirdUtilization.New && !this.IsUsed(third)))
 						select third;
 					}
-					foreach (Third current2 in entities2 ?? Enumerable.Empty<Third>())
+					foreach (Third farmThird in thirds ?? Enumerable.Empty<Third>())
 					{
-						ThirdLookup item3 = new ThirdLookup
+						ThirdLookup farmLookup = new ThirdLookup
 						{
 							Key = new ThirdLookupKey
 							{
-								ThirdId = current2.Id,
+								ThirdId = farmThird.Id,
 								IsRepositorySource = false
 							},
-							ThirdType = current2.ThirdType,
-							Name = current2.Name,
-							FirstName = current2.FirstName,
-							ThirdFunctions = current2.ThirdFunctions
+							ThirdType = farmThird.ThirdType,
+							Name = farmThird.Name,
+							FirstName = farmThird.FirstName,
+							ThirdFunctions = farmThird.ThirdFunctions
 						};
-						if (current2.Address != null)
+						if (farmThird.Address != null)
 						{
-							item3.PostalCode = current2.Address.PostalCode;
-							item3.CityName = current2.Address.CityName;
+							farmLookup.PostalCode = farmThird.Address.PostalCode;
+							farmLookup.CityName = farmThird.Address.CityName;
 						}
-						list.Add(item3);
+						lookups.Add(farmLookup);
 					}
 				}
 			}
-			return list;
+			return lookups;
 		}
 
 		private bool IsUsed(Third third)
