@@ -1961,7 +1961,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Weanings
 			//On check la localization uniquement si cette dernière et différente de celle initialisé selon les valeur par défaut de l'utilisateur. Puisque dans ce cas on ce trouve dans le cas où le numero a changé et donc on doit aussi changer le lieu pour ça.
 			if (!this.States.IsActive(_changeRegisterNo))
 			{
-				//Lorsque l'on essaie de valider une localisation on controle l'occupation du lieu.||Modif !GuidHelper.IsNullOrEmpty(e.ProposedValue.Value) pour le bug 6087 EVOL - lieu sur gestion des sevrés
+				//Lorsque l'on essaie de valider une localisation on controle l'occupation du lieu.
 				if (e.ProposedValue.HasValue)
 				{
 					BusinessResult branewRetour = new BusinessResult();

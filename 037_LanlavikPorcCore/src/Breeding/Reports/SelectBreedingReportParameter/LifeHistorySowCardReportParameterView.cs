@@ -41,7 +41,6 @@ namespace Lanlavik.Porc.Core.Breeding.Reports.SelectBreedingReportParameter
         }
 
         /// <summary>
-        /// Bug 3703
         /// Chapitres « Parité de … à … » et « Nature des soins » en lecture seule après avoir coché Masquer historique 
         /// </summary>
         [DependOn(nameof(HideHealthHistory))]
@@ -65,7 +64,6 @@ namespace Lanlavik.Porc.Core.Breeding.Reports.SelectBreedingReportParameter
         }
 
         /// <summary>
-        /// Bug 3703
         /// Chapitres « Parité de … à … » et « Nature des soins » en lecture seule après avoir coché Masquer historique 
         /// </summary>
         [DependOn(nameof(HideHealthHistory))]

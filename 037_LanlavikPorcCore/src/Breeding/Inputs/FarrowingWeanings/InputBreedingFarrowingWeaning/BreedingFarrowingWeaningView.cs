@@ -35,7 +35,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarr
         private System.Nullable<System.DateTime> _weaningDateInitFake;
         #endregion
 
-        #region STEP-55_Exposition de l'identifiant de l'élevage
+        #region Exposition de l'identifiant de l'élevage
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
         public static readonly EntityInstanceProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView> BreedingFarrowingWeaningViewInstance;
 
@@ -97,7 +97,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarr
         public static readonly EntityListProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, Lanlavik.Porc.Core.Breeding.PigletMortalityValues.PigletMortalityValue, Lanlavik.Porc.Core.Breeding.PigletMortalityValues.PigletMortalityValueView> PigletMortalityValuesProperty;
          #endregion
 
-        #region Step-59_3633_Calcul du résultat tatouage MTD
+        #region Calcul du résultat tatouage MTD
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
         public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<bool>> ExistBreederTattooingProperty;
 
@@ -151,7 +151,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarr
                     {
                         Wait.ShowWaitStatus();
 
-                        #region STEP-59_3633_Calcul du résultat tatouage MTD
+                        #region Calcul du résultat tatouage MTD
                         if (InputTattooingFarrowingFormProxy.Instance.HasInstance())
                         {
                             InputTattooingFarrowingForm form = InputTattooingFarrowingFormProxy.Instance.GetInstance() as InputTattooingFarrowingForm;
@@ -203,8 +203,8 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarr
                                     }
                                 }
 
-                                #region STEP-90_3654_Calcul des tatouages d'étriquage
-                                //  Step-90_3654_Changer le calcul du nb porcelet avec Tatouage d'élevage
+                                #region Calcul des tatouages d'étriquage
+                                //  Changer le calcul du nb porcelet avec Tatouage d'élevage
                                 if (tattooing.IsSold || tattooing.IsRenewal)
                                 {
                                     breedingFarrowing.ExistBreederTattooing = true;
@@ -222,24 +222,22 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarr
 
                         e.EntityView.SetValueWithoutEdit(ExistBreederTattooingProperty, breedingFarrowing.ExistBreederTattooing);
 
-                        #endregion Step-59_3633_Calcul du résultat tatouage MTD
+                        #endregion Calcul du résultat tatouage MTD
                     }
                 }
             }
         }
         #endregion
-        #region Step-96_3680
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
         public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<System.Guid>> ChildBreedIdProperty;
 
-        #endregion
 
-        #region STEP-97_3674_Ajout du nb et du pds des porcelets vendus
+        #region Ajout du nb et du pds des porcelets vendus
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
         public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<int>> PigletsAgeProperty;
         #endregion
 
-        #region STEP-102_3693_Création des sevrages
+        #region Création des sevrages
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
         public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<bool>> ToCullProperty;
         #endregion
@@ -276,17 +274,17 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarr
         public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<bool>> ForceCoveringCreationProperty;
         #endregion
 
-        #region STEP-127_3845_Affichage de l'âge de la truie au moment dela mise bas
+        #region Affichage de l'âge de la truie au moment dela mise bas
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
         public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<int>> ParityProperty;
         #endregion
 
-        #region STEP-133_3865_Prise en compte des fausses saisies
+        #region Prise en compte des fausses saisies
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
         public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<System.DateTime>> FarrowingDateProperty;
         #endregion
 
-        #region STEP-136_3869_Affichage des erreurs de surlignage
+        #region Affichage des erreurs de surlignage
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
         public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<bool>> ExistChildProperty;
         #endregion
@@ -296,7 +294,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarr
         public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<System.Guid>> FarrowingLocalizationIdProperty;
         #endregion
 
-        #region [IT119_MN362] Soins quotidiens
+        #region Soins quotidiens
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
         public static readonly EntityValueProperty<Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.BreedingFarrowingWeaning, Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings.InputBreedingFarrowingWeaning.BreedingFarrowingWeaningView, System.Nullable<System.DateTime>> MinPigletHealthTreatmentDateProperty;
 

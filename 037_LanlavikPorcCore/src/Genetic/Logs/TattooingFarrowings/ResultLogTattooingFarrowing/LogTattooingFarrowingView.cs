@@ -19,7 +19,7 @@ namespace Lanlavik.Porc.Core.Genetic.Logs.TattooingFarrowings.ResultLogTattooing
     public class LogTattooingFarrowingView : Lanlavik.Windows.Data.EntityViewBase<Lanlavik.Porc.Core.Genetic.Logs.TattooingFarrowings.LogTattooingFarrowing>
     {
         
-        // STEP2 : Boolean pour déterminer si la liste des détails est imprimée sous forme simple (Tatoué N° X) ou complet (Tatoué N° X Mâle Brun(e) Actif)
+        // Boolean pour déterminer si la liste des détails est imprimée sous forme simple (Tatoué N° X) ou complet (Tatoué N° X Mâle Brun(e) Actif)
         public static readonly Lanlavik.Windows.Data.Internal.ViewBase<LogTattooingFarrowing>.ViewValueProperty<LogTattooingFarrowingView, bool> SimpleDetailListChangedProperty = new Lanlavik.Windows.Data.Internal.ViewBase<LogTattooingFarrowing>.ViewValueProperty<LogTattooingFarrowingView, bool>("SimpleDetailListChanged");
 
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "9.8.12.0")]
@@ -197,7 +197,7 @@ namespace Lanlavik.Porc.Core.Genetic.Logs.TattooingFarrowings.ResultLogTattooing
             }
         }
 
-        // STEP3 : Ajout des propriétés en charge de l'impression simple avec "Numéro Affichable" ou complet avec le libellé
+        // Ajout des propriétés en charge de l'impression simple avec "Numéro Affichable" ou complet avec le libellé
         [Lanlavik.Data.DependOn("SimpleDetailListChanged")]
         public string TattooingNoListFmt
         {
