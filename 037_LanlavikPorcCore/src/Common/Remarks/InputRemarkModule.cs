@@ -859,7 +859,7 @@ namespace Lanlavik.Porc.Core.Common.Remarks
 					}
 
 					// Remove Entities for the CurrentItem if not existed
-					foreach (var itemToRemove in CurrentItems.CurrentItem.RemarkListValues.Where(item => repositoryRemark.RemarkListValues.Exists(item1 => item1.Value == item.Value && item1.Sort == item.Sort) == false).ToList())
+					foreach (var itemToRemove in CurrentItems.CurrentItem.RemarkListValues.Where(item => repositoryRemark.RemarkListValues.Exists(repositoryValue => repositoryValue.Value == item.Value && repositoryValue.Sort == item.Sort) == false).ToList())
 					{
 						CurrentItems.CurrentItem.RemarkListValues.Remove(itemToRemove);
 					}

@@ -1053,7 +1053,7 @@ namespace Lanlavik.Porc.Core.Thirds.InputThird
             // the proposed list is refused unless it is among the added items that are not also
             // removed. Any one refused item cancels the whole edit and shows a single
             // FunctionDisabled error.
-            if (!added.Where(item3 => !removedFunctions.Contains(item3)).Contains(item))
+            if (!added.Where(addedFunction => !removedFunctions.Contains(addedFunction)).Contains(item))
             {
               result = new BusinessResult();
               result.AddError(BusinessErrorKindsCore.FunctionDisabled, "Core.Thirds.Errors.FunctionDisabled");

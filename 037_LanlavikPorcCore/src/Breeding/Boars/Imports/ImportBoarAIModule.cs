@@ -251,34 +251,34 @@ namespace Lanlavik.Porc.Core.Breeding.Boars.Imports
                     view.Reader = identifyFormatResult.Value.Reader as IBoarAIReader;
                     // Keeps only major and minor parts of the format version, e.g. 2.1.
                     view.FormatVersion = identifyFormatResult.Value.Format.Version.ToString(2);
-                    BusinessResult<DataExchangeRepositoryEditorIdentifyResult> result2 = this.InstanceFor<DataExchangeDataProvider>(
+                    BusinessResult<DataExchangeRepositoryEditorIdentifyResult> editorIdentifyResult = this.InstanceFor<DataExchangeDataProvider>(
                             DataExchangeDataProvider.Description).IdentifyRepositoryEditor(
                             ClientContext.Current.InstalledLicence.Country,
                             identifyFormatResult.Value.Format,
                             identifyFormatResult.Value.Reader,
                             UserContext.Current.Specification);
-                    result.Merge(result2);
-                    if (result.IsSuccess && result2.Value != null)
+                    result.Merge(editorIdentifyResult);
+                    if (result.IsSuccess && editorIdentifyResult.Value != null)
                     {
                         this.CurrentItem.Setting.BeginEdit();
-                        this.CurrentItem.Setting.RepositoryEditorRightType = RightTypeHelper.VisibilityToRightType(result2.Value.NeedUserValidation);
-                        this.CurrentItem.Setting.RepositoryEditorIds = result2.Value.RepositoryEditorIds;
+                        this.CurrentItem.Setting.RepositoryEditorRightType = RightTypeHelper.VisibilityToRightType(editorIdentifyResult.Value.NeedUserValidation);
+                        this.CurrentItem.Setting.RepositoryEditorIds = editorIdentifyResult.Value.RepositoryEditorIds;
                         // With a single repository editor it is chosen directly; with several, the
                         // user's own editor is preferred when listed, otherwise the first one;
                         // with none, the editor id is left unchanged.
-                        if (result2.Value.RepositoryEditorIds.Count == 1)
+                        if (editorIdentifyResult.Value.RepositoryEditorIds.Count == 1)
                         {
-                            this.CurrentItem.Setting.RepositoryEditorId = result2.Value.RepositoryEditorIds[0];
+                            this.CurrentItem.Setting.RepositoryEditorId = editorIdentifyResult.Value.RepositoryEditorIds[0];
                         }
-                        else if (result2.Value.RepositoryEditorIds.Count > 1)
+                        else if (editorIdentifyResult.Value.RepositoryEditorIds.Count > 1)
                         {
-                            if (result2.Value.RepositoryEditorIds.Contains(UserContext.Current.Specification.RepositoryEditorId))
+                            if (editorIdentifyResult.Value.RepositoryEditorIds.Contains(UserContext.Current.Specification.RepositoryEditorId))
                             {
                                 this.CurrentItem.Setting.RepositoryEditorId = UserContext.Current.Specification.RepositoryEditorId;
                             }
                             else
                             {
-                                this.CurrentItem.Setting.RepositoryEditorId = result2.Value.RepositoryEditorIds[0];
+                                this.CurrentItem.Setting.RepositoryEditorId = editorIdentifyResult.Value.RepositoryEditorIds[0];
                             }
                         }
                     }

@@ -269,7 +269,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings
 			// Warn when any selected sow has a fertilization or covering dated after the farrowing
 			// day and on or before the weaning day, compared by day only. EventDate.Value is read
 			// directly, so every sow event must carry a date.
-			if (views.Any((BreedingFarrowingWeaningView item) => item.Sow != null && item.Sow.Events.Any((BreedingEvent item1) => DateHelper.IsGreaterThan(item1.EventDate.Value, item.FarrowingDate, DateComparisonType.Day) && DateHelper.IsLessThanOrEqualTo(item1.EventDate, item.WeaningDate, DateComparisonType.Day) && (item1.Kind == BreedingEventKind.Fertilize || item1.Kind == BreedingEventKind.Covering))))
+			if (views.Any((BreedingFarrowingWeaningView item) => item.Sow != null && item.Sow.Events.Any((BreedingEvent breedingEvent) => DateHelper.IsGreaterThan(breedingEvent.EventDate.Value, item.FarrowingDate, DateComparisonType.Day) && DateHelper.IsLessThanOrEqualTo(breedingEvent.EventDate, item.WeaningDate, DateComparisonType.Day) && (breedingEvent.Kind == BreedingEventKind.Fertilize || breedingEvent.Kind == BreedingEventKind.Covering))))
 			{
 				hasWarning = true;
 				message += ApplicationResources.Instance.GetString("Core.Breeding.Inputs.Weanings.InputBreedingWeaningForm.DeleteRequestMessageMidCycleCovering");

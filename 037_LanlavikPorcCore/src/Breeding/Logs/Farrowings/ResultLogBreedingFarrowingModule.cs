@@ -549,7 +549,7 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Farrowings
 					 divider = null,
 					 sumOfLivebornAverageWeight = null,
 					 sumOfLivebornAverageWeightClone = null,
-					 divider2 = null;
+					 sumOfGestationLength = null;
 
 			// Each field is counted on its own. A litter with no stillborn value still adds to the
 			// total born count, so each average divides only by the litters that recorded that
@@ -670,15 +670,15 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Farrowings
 					}
 				}
 
-				// divider2 holds the sum of gestation lengths, not a divisor, and
+				// sumOfGestationLength holds the sum of gestation lengths, and
 				// avgOfGestationLength holds the count of litters that have one.
 				if (logBreedingFarrowing.GestationLength.HasValue)
 				{
 					if (!avgOfGestationLength.HasValue) avgOfGestationLength = one;
 					else avgOfGestationLength = avgOfGestationLength + one;
 
-					if (!divider2.HasValue) divider2 = logBreedingFarrowing.GestationLength;
-					else divider2 = divider2 + logBreedingFarrowing.GestationLength;
+					if (!sumOfGestationLength.HasValue) sumOfGestationLength = logBreedingFarrowing.GestationLength;
+					else sumOfGestationLength = sumOfGestationLength + logBreedingFarrowing.GestationLength;
 				}
 			}
 
@@ -704,7 +704,7 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Farrowings
 			avgOfLivebornAverageWeight = divider > 0 && sumOfLivebornAverageWeight.HasValue ? Math.Round(Math.RoundKind.Normal, sumOfLivebornAverageWeight.Value / divider.Value, 2) : (decimal?)null;
 			// Gestation length is rounded to 1 decimal. For example, 229 + 232 days over 2 litters
 			// gives 230.5.
-			decimal? averageOfGestationLength = avgOfGestationLength > 0 ? Math.Round(Math.RoundKind.Normal, divider2.Value / Convert.ToDecimal(avgOfGestationLength), 1) : (decimal?)null;
+			decimal? averageOfGestationLength = avgOfGestationLength > 0 ? Math.Round(Math.RoundKind.Normal, sumOfGestationLength.Value / Convert.ToDecimal(avgOfGestationLength), 1) : (decimal?)null;
 
 			// The values are formatted in the current culture because they are bound to the screen
 			// and the report as text.

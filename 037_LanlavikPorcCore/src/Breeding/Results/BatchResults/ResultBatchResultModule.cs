@@ -1283,29 +1283,29 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchResults
         /// <summary>
         /// renvoi la différence litteral entre la valeur et la cible
         /// </summary>
-        /// <param name="value1">valeur actuelle</param>
-        /// <param name="value2">valeur de la cible</param>
+        /// <param name="currentValue">valeur actuelle</param>
+        /// <param name="targetValue">valeur de la cible</param>
         /// <param name="format">Format d'affichage de la valeur.</param>
         /// <returns>string représentant la différence entre la valeur et la cible</returns>
-        private static string DifferenceString(object value1, object value2, string format)
+        private static string DifferenceString(object currentValue, object targetValue, string format)
         {
             // A coefficient of 1 keeps the sign as real minus target.
-            return DifferenceString(value1, value2, format, 1);
+            return DifferenceString(currentValue, targetValue, format, 1);
         }
 
         /// <summary>
         /// renvoi la différence litteral entre la valeur et la cible
         /// </summary>
-        /// <param name="value1">valeur actuelle</param>
-        /// <param name="value2">valeur de la cible</param>
+        /// <param name="currentValue">valeur actuelle</param>
+        /// <param name="targetValue">valeur de la cible</param>
         /// <param name="format">Format d'affichage de la valeur.</param>
         /// <param name="coef">coefficient multiplicateur de la différence (utilisé pour faire l'inverse)</param>
         /// <returns>string représentant la différence entre la valeur et la cible</returns>
-        private static string DifferenceString(object value1, object value2, string format, int coef)
+        private static string DifferenceString(object currentValue, object targetValue, string format, int coef)
 
         {
             string resultValue = null;
-            decimal? diffValue = ComputeDifferenceValue(value1, value2);
+            decimal? diffValue = ComputeDifferenceValue(currentValue, targetValue);
 
             if (diffValue != null)
             {
@@ -1323,34 +1323,34 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchResults
         /// decimal?, so the mixed cases are tested separately. Example: int 12 minus decimal 13.5
         /// gives -1.5.
         /// </summary>
-        private static decimal? ComputeDifferenceValue(object value1, object value2)
+        private static decimal? ComputeDifferenceValue(object currentValue, object targetValue)
         {
             decimal? diffValue = null;
 
-            decimal? current1 = value1 as decimal?;
-            decimal? current2 = value2 as decimal?;
+            decimal? currentDecimal = currentValue as decimal?;
+            decimal? targetDecimal = targetValue as decimal?;
 
-            if (current1 != null && current2 != null)
+            if (currentDecimal != null && targetDecimal != null)
             {
-                diffValue = current1 - current2;
+                diffValue = currentDecimal - targetDecimal;
             }
             else
             {
-                int? currentInt1 = value1 as int?;
-                int? currentInt2 = value2 as int?;
-                if (currentInt1 != null && currentInt2 != null)
+                int? currentInt = currentValue as int?;
+                int? targetInt = targetValue as int?;
+                if (currentInt != null && targetInt != null)
                 {
                     // The int subtraction is done in int and only then converted, so it relies on
                     // the difference fitting in an int.
-                    diffValue = (decimal)(currentInt1 - currentInt2);
+                    diffValue = (decimal)(currentInt - targetInt);
                 }
-                else if (currentInt1 != null && current2 != null)
+                else if (currentInt != null && targetDecimal != null)
                 {
-                    diffValue = (decimal)currentInt1 - current2;
+                    diffValue = (decimal)currentInt - targetDecimal;
                 }
-                else if (current1 != null && currentInt2 != null)
+                else if (currentDecimal != null && targetInt != null)
                 {
-                    diffValue = current1 - (decimal)currentInt2;
+                    diffValue = currentDecimal - (decimal)targetInt;
                 }
             }
             return diffValue;

@@ -146,7 +146,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults
             e.EntityView.CurrentItem.SelectPeriodId = e.EntityView.CurrentItem.Kind.GetDataValue() + (e.EntityView.Periods.Count - 1).ToString(CultureInfo.CurrentCulture);
             // The lookup uses the id just built; when no period has that id, PeriodDateFrom and
             // PeriodDateTo keep their previous values.
-            var item = e.EntityView.Periods.FirstOrDefault(item1 => item1.Id.Equals(e.EntityView.CurrentItem.SelectPeriodId));
+            var item = e.EntityView.Periods.FirstOrDefault(period => period.Id.Equals(e.EntityView.CurrentItem.SelectPeriodId));
             if (item != null)
             {
                 e.EntityView.CurrentItem.PeriodDateFrom = item.StartDate;
@@ -204,7 +204,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults
             // An earlier period is the next higher index. "M2" becomes "M3" with a Kind prefix of
             // "M". This relies on Periods having been loaded by the matching CanExecute.
             e.EntityView.CurrentItem.SelectPeriodId = e.EntityView.CurrentItem.Kind.GetDataValue() + (id + 1).ToString(CultureInfo.CurrentCulture);
-            var item = e.EntityView.Periods.FirstOrDefault(item1 => item1.Id.Equals(e.EntityView.CurrentItem.SelectPeriodId));
+            var item = e.EntityView.Periods.FirstOrDefault(period => period.Id.Equals(e.EntityView.CurrentItem.SelectPeriodId));
             if (item != null)
             {
                 e.EntityView.CurrentItem.PeriodDateFrom = item.StartDate;
@@ -257,7 +257,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults
             // A later period is the next lower index, so "M3" becomes "M2". CanExecute guarantees
             // id > 0, so the result is never negative.
             e.EntityView.CurrentItem.SelectPeriodId = e.EntityView.CurrentItem.Kind.GetDataValue() + (id - 1).ToString(CultureInfo.CurrentCulture);
-            var item = e.EntityView.Periods.FirstOrDefault(item1 => item1.Id.Equals(e.EntityView.CurrentItem.SelectPeriodId));
+            var item = e.EntityView.Periods.FirstOrDefault(period => period.Id.Equals(e.EntityView.CurrentItem.SelectPeriodId));
             if (item != null)
             {
                 e.EntityView.CurrentItem.PeriodDateFrom = item.StartDate;
@@ -303,7 +303,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults
             // Index 0 is always the most recent period, so the id is the Kind prefix followed by
             // "0".
             e.EntityView.CurrentItem.SelectPeriodId = e.EntityView.CurrentItem.Kind.GetDataValue() + "0";
-            var item = e.EntityView.Periods.FirstOrDefault(item1 => item1.Id.Equals(e.EntityView.CurrentItem.SelectPeriodId));
+            var item = e.EntityView.Periods.FirstOrDefault(period => period.Id.Equals(e.EntityView.CurrentItem.SelectPeriodId));
             if (item != null)
             {
                 e.EntityView.CurrentItem.PeriodDateFrom = item.StartDate;
@@ -527,7 +527,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults
                 {
                     // This match ignores case, unlike the exact Equals used by the period
                     // commands.
-                    var item = Periods.FirstOrDefault(item2 => item2.Id.Equals(CurrentItem.SelectPeriodId, StringComparison.InvariantCultureIgnoreCase));
+                    var item = Periods.FirstOrDefault(period => period.Id.Equals(CurrentItem.SelectPeriodId, StringComparison.InvariantCultureIgnoreCase));
                     if (item != null)
                     {
                         strToolTip = ApplicationResources.Instance.GetString(
@@ -562,7 +562,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults
             if (Periods == null)
                 return;
 
-            var item = Periods.FirstOrDefault(item2 => item2.Id.Equals(e.CurrentValue));
+            var item = Periods.FirstOrDefault(period => period.Id.Equals(e.CurrentValue));
             if (item != null)
             {
                 // Choosing a period copies its start and end dates, which keeps PeriodDateFrom and

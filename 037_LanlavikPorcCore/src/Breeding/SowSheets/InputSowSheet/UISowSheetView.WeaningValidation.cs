@@ -147,10 +147,10 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
 
 					SowSheetPigletHealthTreatment maxSowcard = null;
 					bool isBalanceOne = false;
-					foreach (var item2 in this.Entity.PigletHealthTreatments.Where(item =>
+					foreach (var treatment in this.Entity.PigletHealthTreatments.Where(item =>
 							item.BreedingEventId.IsEqual(farrowing.Id) && item.PigletNumber.HasValue))
 					{
-						int balancePigletSowCard = HealthRule.GetPigletBalanceAtTreatmentDate(item2.TreatmentDate.Value, e.EntityView.UpdatingEntity.PigletMortalityValues, farrowing.LivebornNumber,
+						int balancePigletSowCard = HealthRule.GetPigletBalanceAtTreatmentDate(treatment.TreatmentDate.Value, e.EntityView.UpdatingEntity.PigletMortalityValues, farrowing.LivebornNumber,
 													e.EntityView.UpdatingEntity.AdoptedNumber, e.EntityView.EventDate, e.EntityView.WeanedByNumber);
 
 						if (balancePigletSowCard == 0)
@@ -165,13 +165,13 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
 						// the candidate. After that, the candidate is replaced by any treatment
 						// with more piglets, or the same count on a later date, even if that
 						// treatment fits within its own balance.
-						if ((item2.PigletNumber > balancePigletSowCard) && maxSowcard == null)
+						if ((treatment.PigletNumber > balancePigletSowCard) && maxSowcard == null)
 						{
-							maxSowcard = item2;
+							maxSowcard = treatment;
 						}
-						else if (maxSowcard != null && (item2.PigletNumber > maxSowcard.PigletNumber || (item2.PigletNumber == maxSowcard.PigletNumber && item2.TreatmentDate.IsGreaterThan(maxSowcard.TreatmentDate, DateComparisonType.DateOnly))))
+						else if (maxSowcard != null && (treatment.PigletNumber > maxSowcard.PigletNumber || (treatment.PigletNumber == maxSowcard.PigletNumber && treatment.TreatmentDate.IsGreaterThan(maxSowcard.TreatmentDate, DateComparisonType.DateOnly))))
 						{
-							maxSowcard = item2;
+							maxSowcard = treatment;
 						}
 					}
 
@@ -211,13 +211,13 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
 
 					SowSheetPigletHealthTreatment maxSowcard = null;
 					bool isBalanceOne = false;
-					foreach (var item2 in this.Entity.PigletHealthTreatments.Where(item =>
+					foreach (var treatment in this.Entity.PigletHealthTreatments.Where(item =>
 							item.BreedingEventId.IsEqual(farrowing.Id) && item.PigletNumber.HasValue))
 					{
 						// Unlike the farrowing-weaning branch, the weaning date and count here
 						// come from the stored farrowing-weaning event of the same parity, or null
 						// when there is none.
-						int balancePigletSowCard = HealthRule.GetPigletBalanceAtTreatmentDate(item2.TreatmentDate.Value, e.EntityView.UpdatingEntity.PigletMortalityValues, farrowing.LivebornNumber,
+						int balancePigletSowCard = HealthRule.GetPigletBalanceAtTreatmentDate(treatment.TreatmentDate.Value, e.EntityView.UpdatingEntity.PigletMortalityValues, farrowing.LivebornNumber,
 													e.EntityView.UpdatingEntity.AdoptedNumber, weaningDate, weaningWeaned);
 
 						if (balancePigletSowCard == 0)
@@ -225,13 +225,13 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
 							isBalanceOne = true;
 						}
 
-						if ((item2.PigletNumber > balancePigletSowCard) && maxSowcard == null)
+						if ((treatment.PigletNumber > balancePigletSowCard) && maxSowcard == null)
 						{
-							maxSowcard = item2;
+							maxSowcard = treatment;
 						}
-						else if (maxSowcard != null && (item2.PigletNumber > maxSowcard.PigletNumber || (item2.PigletNumber == maxSowcard.PigletNumber && item2.TreatmentDate.IsGreaterThan(maxSowcard.TreatmentDate, DateComparisonType.DateOnly))))
+						else if (maxSowcard != null && (treatment.PigletNumber > maxSowcard.PigletNumber || (treatment.PigletNumber == maxSowcard.PigletNumber && treatment.TreatmentDate.IsGreaterThan(maxSowcard.TreatmentDate, DateComparisonType.DateOnly))))
 						{
-							maxSowcard = item2;
+							maxSowcard = treatment;
 						}
 					}
 

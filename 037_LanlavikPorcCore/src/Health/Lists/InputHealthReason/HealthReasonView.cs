@@ -111,7 +111,7 @@ namespace Lanlavik.Porc.Core.Health.Lists.InputHealthReason
 									// equals the reason's family id. No match makes the whole
 									// property false even though a locked link exists.
 									result = this.Module.InstanceFor<HealthReasonFamilyDataProvider>(HealthReasonFamilyDataProvider.Description).GetHealthReasonFamilies().Value.FirstOrDefault(
-										item => item.RepositoryProjectConceptLinks.Links.FirstOrDefault(item1 => item1.Key.Equals(brRepositoryHealthReason.Value.HealthReasonFamilyId)) != null) != null;
+										item => item.RepositoryProjectConceptLinks.Links.FirstOrDefault(link => link.Key.Equals(brRepositoryHealthReason.Value.HealthReasonFamilyId)) != null) != null;
 								}
 							}
 						}
