@@ -521,17 +521,17 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Farrowings
 		private void ComputeStatistics(IEnumerable<LogBreedingFarrowing> logBreedingFarrowings)
 		{
 			const int one = 1;
-			int? avgOfTotalBornNumber = null,
-				avgOfLivebornNumber = null,
-				avgOfStillbornNumber = null,
-				avgOfMummifiedNumber = null,
-				avgOfMaleLivebornNumber = null,
-				avgOfFemaleLivebornNumber = null,
-				avgOfAdoptedNumber = null,
-				avgOfRemovedNumber = null,
-				avgOfDeadNumber = null,
-				avgOfKeptNumber = null,
-				avgOfGestationLength = null,
+			int? countOfTotalBornNumber = null,
+				countOfLivebornNumber = null,
+				countOfStillbornNumber = null,
+				countOfMummifiedNumber = null,
+				countOfMaleLivebornNumber = null,
+				countOfFemaleLivebornNumber = null,
+				countOfAdoptedNumber = null,
+				countOfRemovedNumber = null,
+				countOfDeadNumber = null,
+				countOfKeptNumber = null,
+				countOfGestationLength = null,
 				sumOfTotalBornNumber = null,
 				sumOfLivebornNumber = null,
 				sumOfStillbornNumber = null,
@@ -558,8 +558,8 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Farrowings
 			{
 				if (logBreedingFarrowing.TotalBornNumber.HasValue)
 				{
-					if (!avgOfTotalBornNumber.HasValue) avgOfTotalBornNumber = one;
-					else avgOfTotalBornNumber = avgOfTotalBornNumber + one;
+					if (!countOfTotalBornNumber.HasValue) countOfTotalBornNumber = one;
+					else countOfTotalBornNumber = countOfTotalBornNumber + one;
 
 					if (!sumOfTotalBornNumber.HasValue) sumOfTotalBornNumber = logBreedingFarrowing.TotalBornNumber;
 					else sumOfTotalBornNumber = sumOfTotalBornNumber + logBreedingFarrowing.TotalBornNumber;
@@ -567,8 +567,8 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Farrowings
 
 				if (logBreedingFarrowing.LivebornNumber.HasValue)
 				{
-					if (!avgOfLivebornNumber.HasValue) avgOfLivebornNumber = one;
-					else avgOfLivebornNumber = avgOfLivebornNumber + one;
+					if (!countOfLivebornNumber.HasValue) countOfLivebornNumber = one;
+					else countOfLivebornNumber = countOfLivebornNumber + one;
 
 					if (!sumOfLivebornNumber.HasValue) sumOfLivebornNumber = logBreedingFarrowing.LivebornNumber;
 					else sumOfLivebornNumber = sumOfLivebornNumber + logBreedingFarrowing.LivebornNumber;
@@ -576,8 +576,8 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Farrowings
 
 				if (logBreedingFarrowing.StillbornNumber.HasValue)
 				{
-					if (!avgOfStillbornNumber.HasValue) avgOfStillbornNumber = one;
-					else avgOfStillbornNumber = avgOfStillbornNumber + one;
+					if (!countOfStillbornNumber.HasValue) countOfStillbornNumber = one;
+					else countOfStillbornNumber = countOfStillbornNumber + one;
 
 					if (!sumOfStillbornNumber.HasValue) sumOfStillbornNumber = logBreedingFarrowing.StillbornNumber;
 					else sumOfStillbornNumber = sumOfStillbornNumber + logBreedingFarrowing.StillbornNumber;
@@ -585,8 +585,8 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Farrowings
 
 				if (logBreedingFarrowing.MummifiedNumber.HasValue)
 				{
-					if (!avgOfMummifiedNumber.HasValue) avgOfMummifiedNumber = one;
-					else avgOfMummifiedNumber = avgOfMummifiedNumber + one;
+					if (!countOfMummifiedNumber.HasValue) countOfMummifiedNumber = one;
+					else countOfMummifiedNumber = countOfMummifiedNumber + one;
 
 					if (!sumOfMummifiedNumber.HasValue) sumOfMummifiedNumber = logBreedingFarrowing.MummifiedNumber;
 					else sumOfMummifiedNumber = sumOfMummifiedNumber + logBreedingFarrowing.MummifiedNumber;
@@ -594,8 +594,8 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Farrowings
 
 				if (logBreedingFarrowing.MaleLivebornNumber.HasValue)
 				{
-					if (!avgOfMaleLivebornNumber.HasValue) avgOfMaleLivebornNumber = one;
-					else avgOfMaleLivebornNumber = avgOfMaleLivebornNumber + one;
+					if (!countOfMaleLivebornNumber.HasValue) countOfMaleLivebornNumber = one;
+					else countOfMaleLivebornNumber = countOfMaleLivebornNumber + one;
 
 					if (!sumOfMaleLivebornNumber.HasValue) sumOfMaleLivebornNumber = logBreedingFarrowing.MaleLivebornNumber;
 					else sumOfMaleLivebornNumber = sumOfMaleLivebornNumber + logBreedingFarrowing.MaleLivebornNumber;
@@ -603,8 +603,8 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Farrowings
 
 				if (logBreedingFarrowing.FemaleLivebornNumber.HasValue)
 				{
-					if (!avgOfFemaleLivebornNumber.HasValue) avgOfFemaleLivebornNumber = one;
-					else avgOfFemaleLivebornNumber = avgOfFemaleLivebornNumber + one;
+					if (!countOfFemaleLivebornNumber.HasValue) countOfFemaleLivebornNumber = one;
+					else countOfFemaleLivebornNumber = countOfFemaleLivebornNumber + one;
 
 					if (!sumOfFemaleLivebornNumber.HasValue) sumOfFemaleLivebornNumber = logBreedingFarrowing.FemaleLivebornNumber;
 					else sumOfFemaleLivebornNumber = sumOfFemaleLivebornNumber + logBreedingFarrowing.FemaleLivebornNumber;
@@ -612,8 +612,8 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Farrowings
 
 				if (logBreedingFarrowing.AdoptedNumber.HasValue)
 				{
-					if (!avgOfAdoptedNumber.HasValue) avgOfAdoptedNumber = one;
-					else avgOfAdoptedNumber = avgOfAdoptedNumber + one;
+					if (!countOfAdoptedNumber.HasValue) countOfAdoptedNumber = one;
+					else countOfAdoptedNumber = countOfAdoptedNumber + one;
 
 					if (!sumOfAdoptedNumber.HasValue) sumOfAdoptedNumber = logBreedingFarrowing.AdoptedNumber;
 					else sumOfAdoptedNumber = sumOfAdoptedNumber + logBreedingFarrowing.AdoptedNumber;
@@ -621,8 +621,8 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Farrowings
 
 				if (logBreedingFarrowing.RemovedNumber.HasValue)
 				{
-					if (!avgOfRemovedNumber.HasValue) avgOfRemovedNumber = one;
-					else avgOfRemovedNumber = avgOfRemovedNumber + one;
+					if (!countOfRemovedNumber.HasValue) countOfRemovedNumber = one;
+					else countOfRemovedNumber = countOfRemovedNumber + one;
 
 					if (!sumOfRemovedNumber.HasValue) sumOfRemovedNumber = logBreedingFarrowing.RemovedNumber;
 					else sumOfRemovedNumber = sumOfRemovedNumber + logBreedingFarrowing.RemovedNumber;
@@ -630,8 +630,8 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Farrowings
 
 				if (logBreedingFarrowing.DeadNumber.HasValue)
 				{
-					if (!avgOfDeadNumber.HasValue) avgOfDeadNumber = one;
-					else avgOfDeadNumber = avgOfDeadNumber + one;
+					if (!countOfDeadNumber.HasValue) countOfDeadNumber = one;
+					else countOfDeadNumber = countOfDeadNumber + one;
 
 					if (!sumOfDeadNumber.HasValue) sumOfDeadNumber = logBreedingFarrowing.DeadNumber;
 					else sumOfDeadNumber = sumOfDeadNumber + logBreedingFarrowing.DeadNumber;
@@ -639,8 +639,8 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Farrowings
 
 				if (logBreedingFarrowing.KeptNumber.HasValue)
 				{
-					if (!avgOfKeptNumber.HasValue) avgOfKeptNumber = one;
-					else avgOfKeptNumber = avgOfKeptNumber + one;
+					if (!countOfKeptNumber.HasValue) countOfKeptNumber = one;
+					else countOfKeptNumber = countOfKeptNumber + one;
 
 					if (!sumOfKeptNumber.HasValue) sumOfKeptNumber = logBreedingFarrowing.KeptNumber;
 					else sumOfKeptNumber = sumOfKeptNumber + logBreedingFarrowing.KeptNumber;
@@ -671,11 +671,11 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Farrowings
 				}
 
 				// sumOfGestationLength holds the sum of gestation lengths, and
-				// avgOfGestationLength holds the count of litters that have one.
+				// countOfGestationLength holds the count of litters that have one.
 				if (logBreedingFarrowing.GestationLength.HasValue)
 				{
-					if (!avgOfGestationLength.HasValue) avgOfGestationLength = one;
-					else avgOfGestationLength = avgOfGestationLength + one;
+					if (!countOfGestationLength.HasValue) countOfGestationLength = one;
+					else countOfGestationLength = countOfGestationLength + one;
 
 					if (!sumOfGestationLength.HasValue) sumOfGestationLength = logBreedingFarrowing.GestationLength;
 					else sumOfGestationLength = sumOfGestationLength + logBreedingFarrowing.GestationLength;
@@ -685,16 +685,16 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Farrowings
 			// Average is sum over count, rounded to 2 decimals. For example, totals of 12 and 15
 			// over 2 litters give 13.50. It is null when no litter had the value, and that null
 			// becomes an empty string below.
-			decimal? averageOfTotalBornNumber = avgOfTotalBornNumber > 0 ? Math.Round(Math.RoundKind.Normal, Convert.ToDecimal(sumOfTotalBornNumber) / Convert.ToDecimal(avgOfTotalBornNumber), 2) : (decimal?)null;
-			decimal? averageOfLivebornNumber = avgOfLivebornNumber > 0 ? Math.Round(Math.RoundKind.Normal, Convert.ToDecimal(sumOfLivebornNumber) / Convert.ToDecimal(avgOfLivebornNumber), 2) : (decimal?)null;
-			decimal? averageOfStillbornNumber = avgOfStillbornNumber > 0 ? Math.Round(Math.RoundKind.Normal, Convert.ToDecimal(sumOfStillbornNumber) / Convert.ToDecimal(avgOfStillbornNumber), 2) : (decimal?)null;
-			decimal? averageOfMummifiedNumber = avgOfMummifiedNumber > 0 ? Math.Round(Math.RoundKind.Normal, Convert.ToDecimal(sumOfMummifiedNumber) / Convert.ToDecimal(avgOfMummifiedNumber), 2) : (decimal?)null;
-			decimal? averageOfMaleLivebornNumber = avgOfMaleLivebornNumber > 0 ? Math.Round(Math.RoundKind.Normal, Convert.ToDecimal(sumOfMaleLivebornNumber) / Convert.ToDecimal(avgOfMaleLivebornNumber), 2) : (decimal?)null;
-			decimal? averageOfFemaleLivebornNumber = avgOfFemaleLivebornNumber > 0 ? Math.Round(Math.RoundKind.Normal, Convert.ToDecimal(sumOfFemaleLivebornNumber) / Convert.ToDecimal(avgOfFemaleLivebornNumber), 2) : (decimal?)null;
-			decimal? averageOfAdoptedNumber = avgOfAdoptedNumber > 0 ? Math.Round(Math.RoundKind.Normal, Convert.ToDecimal(sumOfAdoptedNumber) / Convert.ToDecimal(avgOfAdoptedNumber), 2) : (decimal?)null;
-			decimal? averageOfRemovedNumber = avgOfRemovedNumber > 0 ? Math.Round(Math.RoundKind.Normal, Convert.ToDecimal(sumOfRemovedNumber) / Convert.ToDecimal(avgOfRemovedNumber), 2) : (decimal?)null;
-			decimal? averageOfDeadNumber = avgOfDeadNumber > 0 ? Math.Round(Math.RoundKind.Normal, Convert.ToDecimal(sumOfDeadNumber) / Convert.ToDecimal(avgOfDeadNumber), 2) : (decimal?)null;
-			decimal? averageOfKeptNumber = avgOfKeptNumber > 0 ? Math.Round(Math.RoundKind.Normal, Convert.ToDecimal(sumOfKeptNumber) / Convert.ToDecimal(avgOfKeptNumber), 2) : (decimal?)null;
+			decimal? averageOfTotalBornNumber = countOfTotalBornNumber > 0 ? Math.Round(Math.RoundKind.Normal, Convert.ToDecimal(sumOfTotalBornNumber) / Convert.ToDecimal(countOfTotalBornNumber), 2) : (decimal?)null;
+			decimal? averageOfLivebornNumber = countOfLivebornNumber > 0 ? Math.Round(Math.RoundKind.Normal, Convert.ToDecimal(sumOfLivebornNumber) / Convert.ToDecimal(countOfLivebornNumber), 2) : (decimal?)null;
+			decimal? averageOfStillbornNumber = countOfStillbornNumber > 0 ? Math.Round(Math.RoundKind.Normal, Convert.ToDecimal(sumOfStillbornNumber) / Convert.ToDecimal(countOfStillbornNumber), 2) : (decimal?)null;
+			decimal? averageOfMummifiedNumber = countOfMummifiedNumber > 0 ? Math.Round(Math.RoundKind.Normal, Convert.ToDecimal(sumOfMummifiedNumber) / Convert.ToDecimal(countOfMummifiedNumber), 2) : (decimal?)null;
+			decimal? averageOfMaleLivebornNumber = countOfMaleLivebornNumber > 0 ? Math.Round(Math.RoundKind.Normal, Convert.ToDecimal(sumOfMaleLivebornNumber) / Convert.ToDecimal(countOfMaleLivebornNumber), 2) : (decimal?)null;
+			decimal? averageOfFemaleLivebornNumber = countOfFemaleLivebornNumber > 0 ? Math.Round(Math.RoundKind.Normal, Convert.ToDecimal(sumOfFemaleLivebornNumber) / Convert.ToDecimal(countOfFemaleLivebornNumber), 2) : (decimal?)null;
+			decimal? averageOfAdoptedNumber = countOfAdoptedNumber > 0 ? Math.Round(Math.RoundKind.Normal, Convert.ToDecimal(sumOfAdoptedNumber) / Convert.ToDecimal(countOfAdoptedNumber), 2) : (decimal?)null;
+			decimal? averageOfRemovedNumber = countOfRemovedNumber > 0 ? Math.Round(Math.RoundKind.Normal, Convert.ToDecimal(sumOfRemovedNumber) / Convert.ToDecimal(countOfRemovedNumber), 2) : (decimal?)null;
+			decimal? averageOfDeadNumber = countOfDeadNumber > 0 ? Math.Round(Math.RoundKind.Normal, Convert.ToDecimal(sumOfDeadNumber) / Convert.ToDecimal(countOfDeadNumber), 2) : (decimal?)null;
+			decimal? averageOfKeptNumber = countOfKeptNumber > 0 ? Math.Round(Math.RoundKind.Normal, Convert.ToDecimal(sumOfKeptNumber) / Convert.ToDecimal(countOfKeptNumber), 2) : (decimal?)null;
 
 			// The .Value accesses are only reached when divider > 0. That means at least one
 			// weight was added, so the weight sum is set.
@@ -704,7 +704,7 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Farrowings
 			avgOfLivebornAverageWeight = divider > 0 && sumOfLivebornAverageWeight.HasValue ? Math.Round(Math.RoundKind.Normal, sumOfLivebornAverageWeight.Value / divider.Value, 2) : (decimal?)null;
 			// Gestation length is rounded to 1 decimal. For example, 229 + 232 days over 2 litters
 			// gives 230.5.
-			decimal? averageOfGestationLength = avgOfGestationLength > 0 ? Math.Round(Math.RoundKind.Normal, sumOfGestationLength.Value / Convert.ToDecimal(avgOfGestationLength), 1) : (decimal?)null;
+			decimal? averageOfGestationLength = countOfGestationLength > 0 ? Math.Round(Math.RoundKind.Normal, sumOfGestationLength.Value / Convert.ToDecimal(countOfGestationLength), 1) : (decimal?)null;
 
 			// The values are formatted in the current culture because they are bound to the screen
 			// and the report as text.
