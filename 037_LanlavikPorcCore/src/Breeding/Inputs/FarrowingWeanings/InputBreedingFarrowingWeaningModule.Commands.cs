@@ -279,8 +279,8 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings
             {
                 if (base.CurrentItems.CurrentItem.FarrowingDate != null)
                 {
-                    // Sum over nullable ints skips nulls and yields null only when the list is
-                    // empty, so an empty list never touches the dead count.
+                    // Sum over nullable ints skips nulls and gives 0, never null, for an empty
+                    // list, so an empty list never raises the dead count.
                     int? mortalityNumber = pigletMortalityValues.Sum((PigletMortalityValues.PigletMortalityValue item) => item.Number);
                     if (mortalityNumber.HasValue)
                     {
