@@ -58,7 +58,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings
 				{
 					// TimeSpan.Days keeps whole days only, e.g. a farrowing on the 1st and a
 					// weaning on the 22nd gives an age of 21.
-					entity.PigletsAge = new int?((entity.WeaningDate.Value - entity.FarrowingDate.Value).Days);
+					entity.PigletsAge = (entity.WeaningDate.Value - entity.FarrowingDate.Value).Days;
 				}
 				BreedingEvent fertilizeCovering = null;
 				// The covering event is looked up only for a row that already has a sow; without
@@ -250,7 +250,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings
 					});
                     pigletMortalityValuesParameter.HandlerEventKind = BreedingEventKind.Weaning;
                     pigletMortalityValuesParameter.ProductionUnitId = e.EntityView.CurrentNavigationContext.ProductionUnitId.Value;
-                    pigletMortalityValuesParameter.LivebornNumber = new int?(e.EntityView.CurrentItems.CurrentItem.UpdatingEntity.LivebornNumber);
+                    pigletMortalityValuesParameter.LivebornNumber = e.EntityView.CurrentItems.CurrentItem.UpdatingEntity.LivebornNumber;
                     pigletMortalityValuesParameter.AdoptedNumber = e.EntityView.CurrentItems.CurrentItem.UpdatingEntity.AdoptedNumber;
                     pigletMortalityValuesParameter.RemovedNumber = e.EntityView.CurrentItems.CurrentItem.UpdatingEntity.RemovedNumber;
                     pigletMortalityValuesParameter.FarrowingDate = e.EntityView.CurrentItems.CurrentItem.UpdatingEntity.FarrowingDate;

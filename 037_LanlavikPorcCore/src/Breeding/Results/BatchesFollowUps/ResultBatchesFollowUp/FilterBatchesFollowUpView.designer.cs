@@ -75,9 +75,9 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFoll
         {
             if (e.CurrentValue.GetValueOrDefault())
             {
-                this.IsBatchSelected = new bool?(false);
+                this.IsBatchSelected = false;
                 this.BatchIds.Clear();
-                this.IsWeanedSelected = new bool?(false);
+                this.IsWeanedSelected = false;
                 this.FirstDate = null;
                 this.LastDate = null;
             }
@@ -86,9 +86,9 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFoll
         {
             if (e.CurrentValue.GetValueOrDefault())
             {
-                this.IsLastBatchSelected = new bool?(false);
+                this.IsLastBatchSelected = false;
                 this.BatchesNumber = null;
-                this.IsWeanedSelected = new bool?(false);
+                this.IsWeanedSelected = false;
                 this.FirstDate = null;
                 this.LastDate = null;
             }
@@ -97,9 +97,9 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps.ResultBatchesFoll
         {
             if (e.CurrentValue.GetValueOrDefault())
             {
-                this.IsLastBatchSelected = new bool?(false);
+                this.IsLastBatchSelected = false;
                 this.BatchesNumber = null;
-                this.IsBatchSelected = new bool?(false);
+                this.IsBatchSelected = false;
                 this.BatchIds.Clear();
             }
         }

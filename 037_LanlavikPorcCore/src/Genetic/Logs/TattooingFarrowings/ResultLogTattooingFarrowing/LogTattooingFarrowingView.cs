@@ -612,7 +612,7 @@ namespace Lanlavik.Porc.Core.Genetic.Logs.TattooingFarrowings.ResultLogTattooing
             BoarResultGeneticIdentity boar = new BoarResultGeneticIdentity();
             if(!Lanlavik.GuidHelper.IsNullOrEmpty(boarId))
             {
-                boar = this.Module.InstanceFor<Lanlavik.Porc.Core.Genetic.Logs.BoarResultGeneticDataProvider>(Lanlavik.Porc.Core.Genetic.Logs.BoarResultGeneticDataProvider.Description).LoadBoar(new Guid?(boarId.Value), productionUnitId);
+                boar = this.Module.InstanceFor<Lanlavik.Porc.Core.Genetic.Logs.BoarResultGeneticDataProvider>(Lanlavik.Porc.Core.Genetic.Logs.BoarResultGeneticDataProvider.Description).LoadBoar(boarId, productionUnitId);
             }
             return boar;
         }
