@@ -24,7 +24,7 @@ namespace Lanlavik.Tests.Progiciel
             using (new PorcServices(typeof(RalsaVioServiceV1)))
             {
                 IRalsaVioServiceV1 service = ServiceProvider.Instance.GetService<IRalsaVioServiceV1>();
-                var framework = new RequestFrameworkInfosV1 { PluginProductId = "12", ApplicationVersion = new Version(5, 2, 1), Language = "fr", ClientId = "C1", ApplicationName = "Porc", IdentificationKind = 1 };
+                var framework = new RequestFrameworkInfosV1 { PluginProductId = "12", ApplicationVersion = new Version(5, 2, 1), Language = "fr", ClientId = "C1", ApplicationName = "Porc", IdentificationKind = SaasIdentificationKind.App };
 
                 SimpleBusinessResult<IList<DashBoardMessageV1>> result = service.GetMessages(framework, new RequestApplicationInfosV1 { Infos = "<Application/>" });
 
@@ -102,7 +102,7 @@ namespace Lanlavik.Tests.Progiciel
             UIDashBoardMessage message = Assert.Single(result.Value);
             Assert.Equal("Rappel <b>PCV2</b>", message.Content);
             Assert.False(message.IsRead);
-            Assert.Equal(1, (int)message.DisplayContext);
+            Assert.Equal((int)DisplayContextV1.MessageListDisplay, (int)message.DisplayContext);
             UIDashBoardVisualAction action = Assert.Single(message.Actions);
             Assert.Equal("M1", action.MessageId);
             Assert.Equal("IconeInternet", action.Icon);
