@@ -105,7 +105,7 @@ namespace Lanlavik.Tests.Porc
             {
                 events.AddRange(Sow(38, between.Value, betweenNature, 1));
             }
-            events.AddRange(Sow(outputDay, BreedingEventKind.Output, (BreedingEventNature)(int)atOutput, 1));
+            events.AddRange(Sow(outputDay, BreedingEventKind.Output, (BreedingEventNature)atOutput, 1));
             events.ForEach(item => item.BreederId = events[0].BreederId);
 
             var detail = Details(events, Filter(ReturnAnalysisPeriodKind.Return, 0, 365), Day0.AddDays(400)).Single();
