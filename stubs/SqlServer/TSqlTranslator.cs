@@ -364,18 +364,18 @@ namespace Lanlavik.SqlServer.PostgreSql
 
         private sealed class EditVisitor : TSqlFragmentVisitor
         {
-            private readonly TSqlTranslator _t;
+            private readonly TSqlTranslator _translator;
 
             public EditVisitor(TSqlTranslator translator)
             {
-                _t = translator;
+                _translator = translator;
             }
 
             public override void Visit(SchemaObjectName node)
             {
                 if (node.SchemaIdentifier != null && string.Equals(node.SchemaIdentifier.Value, "dbo", StringComparison.OrdinalIgnoreCase))
                 {
-                    _t.AddEdit(node.SchemaIdentifier, () => "public");
+                    _translator.AddEdit(node.SchemaIdentifier, () => "public");
                 }
             }
 
@@ -384,7 +384,7 @@ namespace Lanlavik.SqlServer.PostgreSql
                 if (node.SchemaObjectName.BaseIdentifier.Value.StartsWith("#", StringComparison.Ordinal))
                 {
                     // A #table is the session's temporary table, as SQL Server keeps it; its name resolves there first.
-                    _t.AddEdit(node.FirstTokenIndex, node.FirstTokenIndex, () => "CREATE TEMP");
+                    _translator.AddEdit(node.FirstTokenIndex, node.FirstTokenIndex, () => "CREATE TEMP");
                 }
             }
 
@@ -393,40 +393,40 @@ namespace Lanlavik.SqlServer.PostgreSql
                 if (node.ColumnName != null && node.ColumnName.ValueExpression is StringLiteral)
                 {
                     // A column named by a string (AS 'Type.Text') is a quoted name in PostgreSQL.
-                    _t.AddEdit(node.ColumnName, () => Quote(node.ColumnName.Value));
+                    _translator.AddEdit(node.ColumnName, () => Quote(node.ColumnName.Value));
                 }
             }
 
             public override void Visit(ExistsPredicate node)
             {
-                if (_t._tokens[node.FirstTokenIndex].TokenType != TSqlTokenType.Exists)
+                if (_translator._tokens[node.FirstTokenIndex].TokenType != TSqlTokenType.Exists)
                 {
                     // EXISTS( written without a space: the predicate starts at its parenthesis, the keyword before it is left out here
                     int keyword = node.FirstTokenIndex - 1;
-                    while (keyword >= 0 && _t._tokens[keyword].TokenType == TSqlTokenType.WhiteSpace)
+                    while (keyword >= 0 && _translator._tokens[keyword].TokenType == TSqlTokenType.WhiteSpace)
                     {
                         keyword--;
                     }
-                    if (keyword >= 0 && _t._tokens[keyword].TokenType == TSqlTokenType.Exists)
+                    if (keyword >= 0 && _translator._tokens[keyword].TokenType == TSqlTokenType.Exists)
                     {
-                        _t.AddEdit(keyword, node.FirstTokenIndex - 1, () => string.Empty);
+                        _translator.AddEdit(keyword, node.FirstTokenIndex - 1, () => string.Empty);
                     }
-                    _t.AddEdit(node, () => "EXISTS " + _t.Render(node.Subquery));
+                    _translator.AddEdit(node, () => "EXISTS " + _translator.Render(node.Subquery));
                 }
             }
 
             public override void Visit(Identifier node)
             {
-                _t.AddEdit(node, () => Quote(node.Value));
+                _translator.AddEdit(node, () => Quote(node.Value));
             }
 
             public override void Visit(GlobalVariableExpression node)
             {
                 if (string.Equals(node.Name, "@@ROWCOUNT", StringComparison.OrdinalIgnoreCase))
                 {
-                    _t.AddEdit(node, () =>
+                    _translator.AddEdit(node, () =>
                     {
-                        _t._usedVariables.Add("@" + RowCount);
+                        _translator._usedVariables.Add("@" + RowCount);
                         return "@" + RowCount;
                     });
                 }
@@ -434,24 +434,24 @@ namespace Lanlavik.SqlServer.PostgreSql
 
             public override void Visit(SqlDataTypeReference node)
             {
-                _t.AddEdit(node, () => MapType(node));
+                _translator.AddEdit(node, () => MapType(node));
             }
 
             public override void Visit(UserDataTypeReference node)
             {
                 string name = node.Name.BaseIdentifier.Value.ToLowerInvariant();
-                _t.AddEdit(node, () => name == "sysname" ? "varchar(128)" : name);
+                _translator.AddEdit(node, () => name == "sysname" ? "varchar(128)" : name);
             }
 
             public override void Visit(BinaryExpression node)
             {
-                if (node.BinaryExpressionType == BinaryExpressionType.Add && (_t.IsString(node.FirstExpression) || _t.IsString(node.SecondExpression)))
+                if (node.BinaryExpressionType == BinaryExpressionType.Add && (_translator.IsString(node.FirstExpression) || _translator.IsString(node.SecondExpression)))
                 {
                     for (int i = node.FirstExpression.LastTokenIndex + 1; i < node.SecondExpression.FirstTokenIndex; i++)
                     {
-                        if (_t._tokens[i].TokenType == TSqlTokenType.Plus)
+                        if (_translator._tokens[i].TokenType == TSqlTokenType.Plus)
                         {
-                            _t.AddEdit(i, i, () => "||");
+                            _translator.AddEdit(i, i, () => "||");
                         }
                     }
                 }
@@ -461,8 +461,8 @@ namespace Lanlavik.SqlServer.PostgreSql
             {
                 if (node.TopRowFilter != null)
                 {
-                    _t.AddEdit(node.TopRowFilter, () => string.Empty);
-                    _t._suffixes[node.LastTokenIndex] = " LIMIT " + _t.Render(node.TopRowFilter.Expression);
+                    _translator.AddEdit(node.TopRowFilter, () => string.Empty);
+                    _translator._suffixes[node.LastTokenIndex] = " LIMIT " + _translator.Render(node.TopRowFilter.Expression);
                 }
             }
 
@@ -475,28 +475,28 @@ namespace Lanlavik.SqlServer.PostgreSql
                 {
                     if (view.Contains("lanlavik_ci"))
                     {
-                        _t._batch.CaseInsensitiveNames();
+                        _translator._batch.CaseInsensitiveNames();
                     }
-                    if (view.Contains("lanlavik_extended_property") && !_t._batch.HasExtendedProperties)
+                    if (view.Contains("lanlavik_extended_property") && !_translator._batch.HasExtendedProperties)
                     {
                         // A database that the stand-in did not create has no properties.
                         view = SystemViews["extended_properties-none"];
                     }
-                    _t.AddEdit(name, () => "(" + view + ")" + (node.Alias == null ? " AS " + Quote(name.BaseIdentifier.Value) : string.Empty));
+                    _translator.AddEdit(name, () => "(" + view + ")" + (node.Alias == null ? " AS " + Quote(name.BaseIdentifier.Value) : string.Empty));
                 }
                 if (node.TableHints.Count > 0)
                 {
                     int first = node.TableHints[0].FirstTokenIndex;
                     int last = node.TableHints[node.TableHints.Count - 1].LastTokenIndex;
-                    while (first > node.FirstTokenIndex && _t._tokens[first].TokenType != TSqlTokenType.With)
+                    while (first > node.FirstTokenIndex && _translator._tokens[first].TokenType != TSqlTokenType.With)
                     {
                         first--;
                     }
-                    while (last < node.LastTokenIndex && _t._tokens[last].TokenType != TSqlTokenType.RightParenthesis)
+                    while (last < node.LastTokenIndex && _translator._tokens[last].TokenType != TSqlTokenType.RightParenthesis)
                     {
                         last++;
                     }
-                    _t.AddEdit(first, last, () => string.Empty);
+                    _translator.AddEdit(first, last, () => string.Empty);
                 }
             }
 
@@ -511,23 +511,23 @@ namespace Lanlavik.SqlServer.PostgreSql
                     return;
                 }
                 int last = node.Parameters[node.Parameters.Count - 1].LastTokenIndex;
-                while (_t._tokens[last].TokenType != TSqlTokenType.RightParenthesis)
+                while (_translator._tokens[last].TokenType != TSqlTokenType.RightParenthesis)
                 {
                     last++;
                 }
                 string alias = node.Alias == null ? " AS " + Quote(node.SchemaObject.BaseIdentifier.Value) : string.Empty;
-                _t.AddEdit(node.FirstTokenIndex, last, () => !_t._batch.HasExtendedProperties
+                _translator.AddEdit(node.FirstTokenIndex, last, () => !_translator._batch.HasExtendedProperties
                     ? "(SELECT NULL::text AS objtype, NULL::text AS objname, ''::text AS name, ''::text AS value WHERE false)" + alias
-                    : "(SELECT NULL::text AS objtype, NULL::text AS objname, name, value FROM public.lanlavik_extended_property WHERE name = " + _t.Render(node.Parameters[0])
-                        + " OR " + _t.Render(node.Parameters[0]) + " IS NULL)" + alias);
+                    : "(SELECT NULL::text AS objtype, NULL::text AS objname, name, value FROM public.lanlavik_extended_property WHERE name = " + _translator.Render(node.Parameters[0])
+                        + " OR " + _translator.Render(node.Parameters[0]) + " IS NULL)" + alias);
             }
 
             public override void Visit(VariableTableReference node)
             {
-                TSqlBatch.Variable variable = _t._batch.GetVariable(node.Variable.Name);
+                TSqlBatch.Variable variable = _translator._batch.GetVariable(node.Variable.Name);
                 if (variable != null && variable.TempTable != null)
                 {
-                    _t.AddEdit(node, () => variable.TempTable + (node.Alias == null ? string.Empty : " AS " + Quote(node.Alias.Value)));
+                    _translator.AddEdit(node, () => variable.TempTable + (node.Alias == null ? string.Empty : " AS " + Quote(node.Alias.Value)));
                     return;
                 }
                 if (variable == null || variable.Table == null)
@@ -535,13 +535,13 @@ namespace Lanlavik.SqlServer.PostgreSql
                     return;
                 }
                 string name = node.Variable.Name;
-                IList<string[]> typeColumns = _t._batch.TableTypeColumns(variable);
+                IList<string[]> typeColumns = _translator._batch.TableTypeColumns(variable);
                 string columns = typeColumns != null ? string.Join(", ", typeColumns.Select(c => Quote(c[0]) + " " + c[1]))
                     : string.Join(", ", variable.Table.Columns.Cast<DataColumn>().Select(c => Quote(c.ColumnName) + " " + ColumnType(c.DataType)));
                 string alias = node.Alias == null ? Quote(name.TrimStart('@')) : Quote(node.Alias.Value);
-                _t.AddEdit(node, () =>
+                _translator.AddEdit(node, () =>
                 {
-                    _t._usedVariables.Add(name);
+                    _translator._usedVariables.Add(name);
                     return "json_to_recordset(" + name + "::json) AS " + alias + "(" + columns + ")";
                 });
             }
@@ -551,8 +551,8 @@ namespace Lanlavik.SqlServer.PostgreSql
                 if (node.UnqualifiedJoinType == UnqualifiedJoinType.CrossApply || node.UnqualifiedJoinType == UnqualifiedJoinType.OuterApply)
                 {
                     bool outer = node.UnqualifiedJoinType == UnqualifiedJoinType.OuterApply;
-                    _t.AddEdit(node, () => _t.Render(node.FirstTableReference) + (outer ? " LEFT JOIN LATERAL " : " CROSS JOIN LATERAL ")
-                        + _t.Render(node.SecondTableReference) + (outer ? " ON true" : string.Empty));
+                    _translator.AddEdit(node, () => _translator.Render(node.FirstTableReference) + (outer ? " LEFT JOIN LATERAL " : " CROSS JOIN LATERAL ")
+                        + _translator.Render(node.SecondTableReference) + (outer ? " ON true" : string.Empty));
                 }
             }
 
@@ -561,16 +561,16 @@ namespace Lanlavik.SqlServer.PostgreSql
                 // WHEN NOT MATCHED BY TARGET is PostgreSQL's WHEN NOT MATCHED.
                 for (int i = node.FirstTokenIndex; i < node.LastTokenIndex; i++)
                 {
-                    if (string.Equals(_t._tokens[i].Text, "BY", StringComparison.OrdinalIgnoreCase))
+                    if (string.Equals(_translator._tokens[i].Text, "BY", StringComparison.OrdinalIgnoreCase))
                     {
                         int next = i + 1;
-                        while (next < node.LastTokenIndex && _t._tokens[next].TokenType == TSqlTokenType.WhiteSpace)
+                        while (next < node.LastTokenIndex && _translator._tokens[next].TokenType == TSqlTokenType.WhiteSpace)
                         {
                             next++;
                         }
-                        if (string.Equals(_t._tokens[next].Text, "TARGET", StringComparison.OrdinalIgnoreCase))
+                        if (string.Equals(_translator._tokens[next].Text, "TARGET", StringComparison.OrdinalIgnoreCase))
                         {
-                            _t.AddEdit(i, next, () => string.Empty);
+                            _translator.AddEdit(i, next, () => string.Empty);
                         }
                     }
                 }
@@ -584,13 +584,13 @@ namespace Lanlavik.SqlServer.PostgreSql
             private void MergeIntoAndBySourceDelete(MergeSpecification node)
             {
                 int keyword = node.Target.FirstTokenIndex - 1;
-                while (keyword > 0 && _t._tokens[keyword].TokenType == TSqlTokenType.WhiteSpace)
+                while (keyword > 0 && _translator._tokens[keyword].TokenType == TSqlTokenType.WhiteSpace)
                 {
                     keyword--;
                 }
-                if (string.Equals(_t._tokens[keyword].Text, "MERGE", StringComparison.OrdinalIgnoreCase))
+                if (string.Equals(_translator._tokens[keyword].Text, "MERGE", StringComparison.OrdinalIgnoreCase))
                 {
-                    _t.AddEdit(keyword, keyword, () => "MERGE INTO");
+                    _translator.AddEdit(keyword, keyword, () => "MERGE INTO");
                 }
                 var target = node.Target as NamedTableReference;
                 MergeActionClause bySource = node.ActionClauses.FirstOrDefault(c => c.Condition == MergeCondition.NotMatchedBySource && c.Action is DeleteMergeAction);
@@ -599,13 +599,13 @@ namespace Lanlavik.SqlServer.PostgreSql
                     return;
                 }
                 int first = bySource.FirstTokenIndex;
-                while (!string.Equals(_t._tokens[first].Text, "WHEN", StringComparison.OrdinalIgnoreCase))
+                while (!string.Equals(_translator._tokens[first].Text, "WHEN", StringComparison.OrdinalIgnoreCase))
                 {
                     first--;
                 }
-                _t.AddEdit(first, bySource.LastTokenIndex, () => "; DELETE FROM " + _t.Render(target.SchemaObject) + (node.TableAlias == null ? string.Empty : " AS " + Quote(node.TableAlias.Value))
-                    + " WHERE " + (bySource.SearchCondition == null ? string.Empty : "(" + _t.Render(bySource.SearchCondition) + ") AND ")
-                    + "NOT EXISTS (SELECT 1 FROM " + _t.Render(node.TableReference) + " WHERE " + _t.Render(node.SearchCondition) + ")");
+                _translator.AddEdit(first, bySource.LastTokenIndex, () => "; DELETE FROM " + _translator.Render(target.SchemaObject) + (node.TableAlias == null ? string.Empty : " AS " + Quote(node.TableAlias.Value))
+                    + " WHERE " + (bySource.SearchCondition == null ? string.Empty : "(" + _translator.Render(bySource.SearchCondition) + ") AND ")
+                    + "NOT EXISTS (SELECT 1 FROM " + _translator.Render(node.TableReference) + " WHERE " + _translator.Render(node.SearchCondition) + ")");
             }
 
             /// <summary>The DELETE of a table named by itself in its FROM (no alias): see <see cref="Visit(DeleteSpecification)"/>.</summary>
@@ -629,9 +629,9 @@ namespace Lanlavik.SqlServer.PostgreSql
                 {
                     conditions.Add(node.WhereClause.SearchCondition);
                 }
-                _t.AddEdit(node, () => "DELETE FROM " + _t.Render(own)
-                    + (leaves.Count > 1 ? " USING " + string.Join(", ", leaves.Where(l => l != own).Select(l => _t.Render(l))) : string.Empty)
-                    + (conditions.Count > 0 ? " WHERE " + string.Join(" AND ", conditions.Select(c => "(" + _t.Render(c) + ")")) : string.Empty));
+                _translator.AddEdit(node, () => "DELETE FROM " + _translator.Render(own)
+                    + (leaves.Count > 1 ? " USING " + string.Join(", ", leaves.Where(l => l != own).Select(l => _translator.Render(l))) : string.Empty)
+                    + (conditions.Count > 0 ? " WHERE " + string.Join(" AND ", conditions.Select(c => "(" + _translator.Render(c) + ")")) : string.Empty));
             }
 
             /// <summary>The tables and the join conditions of a FROM clause of inner joins; false for another join.</summary>
@@ -671,14 +671,14 @@ namespace Lanlavik.SqlServer.PostgreSql
                     return;
                 }
                 string match = "lanlavik_target.ctid = " + Quote(aliased.Alias.Value) + ".ctid";
-                _t.AddEdit(target, () => _t.Render(aliased.SchemaObject) + " AS lanlavik_target");
+                _translator.AddEdit(target, () => _translator.Render(aliased.SchemaObject) + " AS lanlavik_target");
                 if (node.WhereClause != null)
                 {
-                    _t.AddEdit(node.WhereClause, () => "WHERE " + match + " AND (" + _t.Render(node.WhereClause.SearchCondition) + ")");
+                    _translator.AddEdit(node.WhereClause, () => "WHERE " + match + " AND (" + _translator.Render(node.WhereClause.SearchCondition) + ")");
                 }
                 else
                 {
-                    _t._suffixes[node.FromClause.LastTokenIndex] = " WHERE " + match;
+                    _translator._suffixes[node.FromClause.LastTokenIndex] = " WHERE " + match;
                 }
             }
 
@@ -694,15 +694,15 @@ namespace Lanlavik.SqlServer.PostgreSql
                     return;
                 }
                 string match = "lanlavik_target.ctid = " + Quote(aliased.Alias.Value) + ".ctid";
-                _t.AddEdit(node.FirstTokenIndex, target.LastTokenIndex, () => "DELETE FROM " + _t.Render(aliased.SchemaObject) + " AS lanlavik_target");
-                _t.AddEdit(node.FromClause.FirstTokenIndex, node.FromClause.FirstTokenIndex, () => "USING");
+                _translator.AddEdit(node.FirstTokenIndex, target.LastTokenIndex, () => "DELETE FROM " + _translator.Render(aliased.SchemaObject) + " AS lanlavik_target");
+                _translator.AddEdit(node.FromClause.FirstTokenIndex, node.FromClause.FirstTokenIndex, () => "USING");
                 if (node.WhereClause != null)
                 {
-                    _t.AddEdit(node.WhereClause, () => "WHERE " + match + " AND (" + _t.Render(node.WhereClause.SearchCondition) + ")");
+                    _translator.AddEdit(node.WhereClause, () => "WHERE " + match + " AND (" + _translator.Render(node.WhereClause.SearchCondition) + ")");
                 }
                 else
                 {
-                    _t._suffixes[node.FromClause.LastTokenIndex] = " WHERE " + match;
+                    _translator._suffixes[node.FromClause.LastTokenIndex] = " WHERE " + match;
                 }
             }
 
@@ -748,7 +748,7 @@ namespace Lanlavik.SqlServer.PostgreSql
             {
                 if (node.Column != null && node.Column.MultiPartIdentifier.Count > 1)
                 {
-                    _t.AddEdit(node.Column, () => Quote(node.Column.MultiPartIdentifier.Identifiers.Last().Value));
+                    _translator.AddEdit(node.Column, () => Quote(node.Column.MultiPartIdentifier.Identifiers.Last().Value));
                 }
             }
 
@@ -764,92 +764,92 @@ namespace Lanlavik.SqlServer.PostgreSql
                 }
                 foreach (IntegerLiteral literal in arguments.OfType<IntegerLiteral>().Where(l => l.Value == "0" || l.Value == "1"))
                 {
-                    _t.AddEdit(literal, () => "'" + literal.Value + "'");
+                    _translator.AddEdit(literal, () => "'" + literal.Value + "'");
                 }
             }
 
             public override void Visit(ConvertCall node)
             {
-                _t.AddEdit(node, () => "CAST(" + _t.Render(node.Parameter) + " AS " + _t.Render(node.DataType) + ")");
+                _translator.AddEdit(node, () => "CAST(" + _translator.Render(node.Parameter) + " AS " + _translator.Render(node.DataType) + ")");
             }
 
             public override void Visit(FunctionCall node)
             {
                 IList<ScalarExpression> p = node.Parameters;
-                Func<int, string> arg = i => _t.Render(p[i]);
+                Func<int, string> arg = i => _translator.Render(p[i]);
                 switch (node.FunctionName.Value.ToUpperInvariant())
                 {
                     case "ISNULL":
                     case "COALESCE":
-                        _t.AddEdit(node.FunctionName, () => "COALESCE");
+                        _translator.AddEdit(node.FunctionName, () => "COALESCE");
                         UntypedBitLiterals(p);
                         break;
                     case "COUNT":
                         // T-SQL's COUNT is an int, PostgreSQL's a bigint.
-                        _t.AddEdit(node.FunctionName, () => "CAST(count");
-                        _t._suffixes[node.LastTokenIndex] = " AS int)";
+                        _translator.AddEdit(node.FunctionName, () => "CAST(count");
+                        _translator._suffixes[node.LastTokenIndex] = " AS int)";
                         break;
                     case "LEN":
-                        _t.AddEdit(node.FunctionName, () => "length");
+                        _translator.AddEdit(node.FunctionName, () => "length");
                         break;
                     case "GETDATE":
                     case "SYSDATETIME":
-                        _t.AddEdit(node, () => "LOCALTIMESTAMP");
+                        _translator.AddEdit(node, () => "LOCALTIMESTAMP");
                         break;
                     case "GETUTCDATE":
                     case "SYSUTCDATETIME":
-                        _t.AddEdit(node, () => "(now() AT TIME ZONE 'utc')");
+                        _translator.AddEdit(node, () => "(now() AT TIME ZONE 'utc')");
                         break;
                     case "NEWID":
-                        _t.AddEdit(node, () => "gen_random_uuid()");
+                        _translator.AddEdit(node, () => "gen_random_uuid()");
                         break;
                     case "DB_ID":
-                        _t.AddEdit(node, () => "(SELECT oid::int FROM pg_database WHERE datname = " + (p.Count == 0 ? "current_database()" : arg(0)) + ")");
+                        _translator.AddEdit(node, () => "(SELECT oid::int FROM pg_database WHERE datname = " + (p.Count == 0 ? "current_database()" : arg(0)) + ")");
                         break;
                     case "DB_NAME":
-                        _t.AddEdit(node, () => "current_database()");
+                        _translator.AddEdit(node, () => "current_database()");
                         break;
                     case "TYPE_ID":
-                        _t.AddEdit(node, () => "to_regtype(lower(replace(replace(" + arg(0) + ", '[', ''), ']', '')))::oid::int");
+                        _translator.AddEdit(node, () => "to_regtype(lower(replace(replace(" + arg(0) + ", '[', ''), ']', '')))::oid::int");
                         break;
                     case "SCHEMA_ID":
-                        _t.AddEdit(node, () => "(SELECT oid::int FROM pg_namespace WHERE nspname = lower(" + arg(0) + "))");
+                        _translator.AddEdit(node, () => "(SELECT oid::int FROM pg_namespace WHERE nspname = lower(" + arg(0) + "))");
                         break;
                     case "OBJECT_ID":
-                        _t.AddEdit(node, () => !_t._batch.HasProcedures ? "to_regclass(lower(" + arg(0) + "))::oid::int"
+                        _translator.AddEdit(node, () => !_translator._batch.HasProcedures ? "to_regclass(lower(" + arg(0) + "))::oid::int"
                             : "COALESCE(to_regclass(lower(" + arg(0) + "))::oid::int, (SELECT 0 FROM public.lanlavik_procedure WHERE name = lower(replace(replace("
                             + arg(0) + ", '[', ''), ']', ''))))");
                         break;
                     case "QUOTENAME":
-                        _t.AddEdit(node, () => "('[' || replace(" + arg(0) + ", ']', ']]') || ']')");
+                        _translator.AddEdit(node, () => "('[' || replace(" + arg(0) + ", ']', ']]') || ']')");
                         break;
                     case "DATEADD":
-                        _t.AddEdit(node, () => "(" + arg(2) + " + (" + arg(1) + ") * interval '1 " + DatePart(p[0]) + "')");
+                        _translator.AddEdit(node, () => "(" + arg(2) + " + (" + arg(1) + ") * interval '1 " + DatePart(p[0]) + "')");
                         break;
                     case "DATEPART":
-                        _t.AddEdit(node, () => "date_part('" + DatePart(p[0]) + "', " + arg(1) + ")::int");
+                        _translator.AddEdit(node, () => "date_part('" + DatePart(p[0]) + "', " + arg(1) + ")::int");
                         break;
                     case "YEAR":
                     case "MONTH":
                     case "DAY":
-                        _t.AddEdit(node, () => "date_part('" + node.FunctionName.Value.ToLowerInvariant() + "', " + arg(0) + ")::int");
+                        _translator.AddEdit(node, () => "date_part('" + node.FunctionName.Value.ToLowerInvariant() + "', " + arg(0) + ")::int");
                         break;
                     case "DATEDIFF":
-                        _t.AddEdit(node, () => DateDiff(DatePart(p[0]), arg(1), arg(2)));
+                        _translator.AddEdit(node, () => DateDiff(DatePart(p[0]), arg(1), arg(2)));
                         break;
                     case "CHECKSUM":
                         // A hash of the values; CHECKSUM_AGG, their exclusive or.
-                        _t.AddEdit(node, () => "hashtext(concat_ws('|', " + string.Join(", ", p.Select(x => _t.Render(x))) + "))");
+                        _translator.AddEdit(node, () => "hashtext(concat_ws('|', " + string.Join(", ", p.Select(x => _translator.Render(x))) + "))");
                         break;
                     case "CHECKSUM_AGG":
-                        _t.AddEdit(node.FunctionName, () => "bit_xor");
+                        _translator.AddEdit(node.FunctionName, () => "bit_xor");
                         break;
                     case "HAS_DBACCESS":
-                        _t.AddEdit(node, () => "CASE WHEN has_database_privilege(" + arg(0) + ", 'CONNECT') THEN 1 ELSE 0 END");
+                        _translator.AddEdit(node, () => "CASE WHEN has_database_privilege(" + arg(0) + ", 'CONNECT') THEN 1 ELSE 0 END");
                         break;
                     case "SERVERPROPERTY":
                         // The engine edition of a full server (3): no Express size limit; PostgreSQL's version, data folder, machine.
-                        _t.AddEdit(node, () => "CASE lower(" + arg(0) + ") WHEN 'engineedition' THEN '3' WHEN 'productversion' THEN split_part(current_setting('server_version'), ' ', 1)"
+                        _translator.AddEdit(node, () => "CASE lower(" + arg(0) + ") WHEN 'engineedition' THEN '3' WHEN 'productversion' THEN split_part(current_setting('server_version'), ' ', 1)"
                             + " WHEN 'instancedefaultdatapath' THEN current_setting('data_directory') WHEN 'instancedefaultlogpath' THEN current_setting('data_directory')"
                             + " WHEN 'machinename' THEN btrim(pg_read_file('/etc/hostname', 0, 255, true), E' \\n') END");
                         break;
@@ -857,7 +857,7 @@ namespace Lanlavik.SqlServer.PostgreSql
                         ResourceString(node, arg);
                         break;
                     default:
-                        _t.AddEdit(node.FunctionName, () => node.FunctionName.Value);
+                        _translator.AddEdit(node.FunctionName, () => node.FunctionName.Value);
                         break;
                 }
             }
@@ -868,7 +868,7 @@ namespace Lanlavik.SqlServer.PostgreSql
             /// </summary>
             private void ResourceString(FunctionCall node, Func<int, string> arg)
             {
-                _t.AddEdit(node, () => "(SELECT \"text\" FROM \"iw\".\"resourcestring\" WHERE \"resourceid\" = " + arg(0)
+                _translator.AddEdit(node, () => "(SELECT \"text\" FROM \"iw\".\"resourcestring\" WHERE \"resourceid\" = " + arg(0)
                     + " AND \"languageid\" = " + arg(1) + " AND \"countryid\" = " + arg(2) + " LIMIT 1)");
             }
 
