@@ -222,7 +222,7 @@ namespace Lanlavik.Progiciel.Windows.Diagnostics.ServiceAudit
     }
 
     /// <summary>
-    /// QuterP23070: comportement des boutons radio
+    /// Comportement des boutons radio
     /// </summary>
     private void IsSqlTracingEnabledProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<ItemOfEntity<ServiceTrace>, ServiceAuditModule, bool> e)
     {

@@ -94,7 +94,7 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Farrowings
         public int FreeLineNumber { get; set; }
         #endregion
 
-        #region Ajout RG-PORC3G-1609
+        #region Ajout Delays, Country And Reference Day
         /// <summary>
         /// Exclure les retards dans les calculs
         /// </summary>

@@ -476,7 +476,7 @@ namespace Lanlavik.Porc.Core.Genetic.Exports.Deliveries
         }
         else if (!string.IsNullOrWhiteSpace(recipientThird.SiteNumber))
         {
-          // TFS536683 - Retirer le code pays du numéro du site (inclut dans le numéro)
+          // Retirer le code pays du numéro du site (inclut dans le numéro)
           if (recipientThird.SiteNumber.StartsWith(recipientThird.Country, StringComparison.OrdinalIgnoreCase))
           {
             writer.WriteAttributeString(DeliverySiteNumberToAttribute, recipientThird.SiteNumber.Substring(recipientThird.Country.Length));
