@@ -81,7 +81,7 @@ namespace Lanlavik.Reflection
         /// "m_Name", ignoring case. For a property Total, a field _total matches. The first match
         /// in GetFields order wins, and the result is null when none matches.
         /// </summary>
-        internal static FieldInfo DeductFieldInfo(PropertyInfo propertyInfo, BindingFlags flag)
+        internal static FieldInfo DeduceFieldInfo(PropertyInfo propertyInfo, BindingFlags flag)
         {
             string underscore = "_" + propertyInfo.Name;
             string lateBinding = "<" + propertyInfo.Name + ">k__BackingField";
@@ -197,7 +197,7 @@ namespace Lanlavik.Reflection
             _setMethod = (Action<TObject, TValue>)Delegate.CreateDelegate(typeof(Action<TObject, TValue>), setMethodInfo);
 
             // on vérifie qu'il y a pas de field backer.
-            FieldInfo fieldInfo = PropertyAccessorHelper.DeductFieldInfo(propertyInfo, BindingFlags.Instance);
+            FieldInfo fieldInfo = PropertyAccessorHelper.DeduceFieldInfo(propertyInfo, BindingFlags.Instance);
             if (fieldInfo != null)
                 _associatedFieldName = fieldInfo.Name;            
         }
@@ -221,7 +221,7 @@ namespace Lanlavik.Reflection
         public FastPropertyAccessorWithSetFieldInfo(PropertyInfo propertyInfo)
             : base(propertyInfo)
         {                        
-            _fieldInfo = PropertyAccessorHelper.DeductFieldInfo(propertyInfo, BindingFlags.Instance);
+            _fieldInfo = PropertyAccessorHelper.DeduceFieldInfo(propertyInfo, BindingFlags.Instance);
             if (_fieldInfo != null)
                 _associatedFieldName = _fieldInfo.Name;
 
@@ -257,7 +257,7 @@ namespace Lanlavik.Reflection
             _setMethod = (Action<TValue>)Delegate.CreateDelegate(typeof(Action<TValue>), setMethodInfo);
 
             // on vérifie qu'il y a pas de field backer.
-            FieldInfo fieldInfo = PropertyAccessorHelper.DeductFieldInfo(propertyInfo, BindingFlags.Static);
+            FieldInfo fieldInfo = PropertyAccessorHelper.DeduceFieldInfo(propertyInfo, BindingFlags.Static);
             if (fieldInfo != null)
                 _associatedFieldName = fieldInfo.Name;
         }
@@ -275,7 +275,7 @@ namespace Lanlavik.Reflection
         public StaticFastPropertyAccessorWithSetFieldInfo(PropertyInfo propertyInfo)
             : base(propertyInfo)
         {
-            _fieldInfo = PropertyAccessorHelper.DeductFieldInfo(propertyInfo, BindingFlags.Static);
+            _fieldInfo = PropertyAccessorHelper.DeduceFieldInfo(propertyInfo, BindingFlags.Static);
             if (_fieldInfo != null)
                 _associatedFieldName = _fieldInfo.Name;
 
