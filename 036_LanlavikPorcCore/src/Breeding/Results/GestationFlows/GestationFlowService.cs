@@ -313,7 +313,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows
                     int batchPeriod = preferenceAlert.BatchPeriod ?? 1;         //Number of weeks of a covering period
                     if (dicCoveringPeriod != null)
                     {
-                        for (int i = 0; i < filter.CoveringGroupNumber.GetValueOrDefault() && filter.CoveringGroupNumber.HasValue; i++)
+                        for (int i = 0; i < filter.CoveringGroupNumber; i++)
                         {
                             // Each period ends batchPeriod weeks before the previous one and
                             // starts the day after the next period's end. With batchPeriod 1 and
