@@ -399,22 +399,22 @@ namespace Lanlavik.Porc.Core.Mobility
 			};
 
 			short? goodTeats = dataReader.GetNullableValue<short>("GoodTeatsNumber");
-			entity.GoodTeatsNumber = goodTeats.HasValue ? (int?)goodTeats.Value : null;
+			entity.GoodTeatsNumber = goodTeats;
 
 			short? badTeats = dataReader.GetNullableValue<short>("BadTeatsNumber");
-			entity.BadTeatsNumber = badTeats.HasValue ? (int?)badTeats.Value : null;
+			entity.BadTeatsNumber = badTeats;
 
 			short? goodLeftTeats = dataReader.GetNullableValue<short>("GoodLeftTeatsNumber");
-			entity.GoodLeftTeatsNumber = goodLeftTeats.HasValue ? (int?)goodLeftTeats.Value : null;
+			entity.GoodLeftTeatsNumber = goodLeftTeats;
 
 			short? goodRightTeats = dataReader.GetNullableValue<short>("GoodRightTeatsNumber");
-			entity.GoodRightTeatsNumber = goodRightTeats.HasValue ? (int?)goodRightTeats.Value : null;
+			entity.GoodRightTeatsNumber = goodRightTeats;
 
 			short? badLeftTeats = dataReader.GetNullableValue<short>("BadLeftTeatsNumber");
-			entity.BadLeftTeatsNumber = badLeftTeats.HasValue ? (int?)badLeftTeats.Value : null;
+			entity.BadLeftTeatsNumber = badLeftTeats;
 
 			short? badRightTeats = dataReader.GetNullableValue<short>("BadRightTeatsNumber");
-			entity.BadRightTeatsNumber = badRightTeats.HasValue ? (int?)badRightTeats.Value : null;
+			entity.BadRightTeatsNumber = badRightTeats;
 
 			return entity;
 		}

@@ -1022,7 +1022,7 @@ namespace Lanlavik.Porc.Core.Breeding.Batches
                              ? (byte?)batchSchedule.IrregularInterval.Value
                              : batchSchedule.RegularInterval;
             // A null regular interval gives null, which callers turn into a 0-week step.
-            return interval.HasValue ? (int?)interval.Value : null;
+            return interval;
         }
 
         /// <summary>

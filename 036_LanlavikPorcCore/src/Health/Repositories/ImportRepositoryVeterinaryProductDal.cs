@@ -940,9 +940,9 @@ namespace Lanlavik.Porc.Core.Health.Repositories
 			// The database stores these columns as smallint while the model holds int?, so they
 			// are read as short and widened to int.
 			var duration = dataReader.GetNullableValue<short>("Duration");
-			repositoryVeterinaryProduct.Duration = duration.HasValue ? (int?)duration : null;
+			repositoryVeterinaryProduct.Duration = duration;
 			var medicationInterval = dataReader.GetNullableValue<short>("MedicationInterval");
-			repositoryVeterinaryProduct.MedicationInterval = medicationInterval.HasValue ? (int?)medicationInterval : null;
+			repositoryVeterinaryProduct.MedicationInterval = medicationInterval;
 			repositoryVeterinaryProduct.InstructionLink = dataReader.GetStringValue("InstructionLink");
 			return repositoryVeterinaryProduct;
 		}

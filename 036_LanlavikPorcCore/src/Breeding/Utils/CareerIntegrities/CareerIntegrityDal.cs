@@ -358,7 +358,7 @@ namespace Lanlavik.Porc.Core.Breeding.Utils.CareerIntegrities
             // Parity is a nullable smallint in the row and is widened to int? so that null is
             // kept.
             short? parity = dataReader.GetNullableValue<short>("Parity");
-            breedingEvent.Parity = parity.HasValue ? (int?)parity.Value : null;
+            breedingEvent.Parity = parity;
             // This value is kept on the event so that later ordering can reproduce the query's
             // tie-break between two production units on the same date.
             breedingEvent.SequenceNumberForSorting = dataReader.GetValue<short>("SequenceNumberForSorting");
@@ -383,7 +383,7 @@ namespace Lanlavik.Porc.Core.Breeding.Utils.CareerIntegrities
                     farrowing.LivebornNumber = dataReader.GetValue<short>("Liveborn");
                     farrowing.StillbornNumber = dataReader.GetValue<short>("StillBorn");
                     short? mummifiedNumber = dataReader.GetNullableValue<short>("Mummified");
-                    farrowing.MummifiedNumber = mummifiedNumber.HasValue ? (int?)mummifiedNumber.Value : null;
+                    farrowing.MummifiedNumber = mummifiedNumber;
                     farrowing.AdoptedNumber = dataReader.GetValue<short>("Adopted");
                     farrowing.RemovedNumber = dataReader.GetValue<short>("Removed");
                     farrowing.DeadNumber = dataReader.GetValue<short>("Dead");
@@ -400,7 +400,7 @@ namespace Lanlavik.Porc.Core.Breeding.Utils.CareerIntegrities
 
                         weaning.WeanedByNumber = dataReader.GetValue<short>("WeanedBy");
                         short? weanedOfNumber = dataReader.GetNullableValue<short>("WeanedOf");
-                        weaning.WeanedOfNumber = weanedOfNumber.HasValue ? (int?)weanedOfNumber.Value : null;
+                        weaning.WeanedOfNumber = weanedOfNumber;
                         weaning.WeanedTotalWeight = dataReader.GetNullableValue<decimal>("WeanedTotalWeight");
 
                         result = weaning;
@@ -413,7 +413,7 @@ namespace Lanlavik.Porc.Core.Breeding.Utils.CareerIntegrities
                         // The adoptive weaning average age is read as a nullable smallint and
                         // widened to int?.
                         short? weanedAverageAge = dataReader.GetNullableValue<short>("AdoptiveWeanedAverageAge");
-                        weaning.WeanedAverageAge = weanedAverageAge.HasValue ? (int?)weanedAverageAge.Value : null;
+                        weaning.WeanedAverageAge = weanedAverageAge;
                         weaning.WeanedTotalWeight = dataReader.GetNullableValue<decimal>("AdoptiveWeanedTotalWeight");
                         weaning.AdoptedNumber = dataReader.GetValue<short>("AdoptiveWeaningAdopted");
                         weaning.RemovedNumber = dataReader.GetValue<short>("AdoptiveWeaningRemoved");
