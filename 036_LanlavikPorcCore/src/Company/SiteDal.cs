@@ -590,7 +590,7 @@ namespace Lanlavik.Porc.Core.Company
 
 							// The activity list is folded into one bit set, the reverse of the
 							// split in CreateEntity; an empty list stores 0.
-							ProductionUnitActivity activity = (ProductionUnitActivity)0;
+							ProductionUnitActivity activity = ProductionUnitActivity.None;
 							if (site.Activities.Contains(ProductionUnitActivity.Semination))
 								activity |= ProductionUnitActivity.Semination;
 
@@ -680,7 +680,7 @@ namespace Lanlavik.Porc.Core.Company
 							cmd.SetParam("email", site.EMail);
 							cmd.SetParam("name", site.Name);
 
-							ProductionUnitActivity activity = (ProductionUnitActivity)0;
+							ProductionUnitActivity activity = ProductionUnitActivity.None;
 							if (site.Activities.Contains(ProductionUnitActivity.Semination))
 								activity |= ProductionUnitActivity.Semination;
 
