@@ -92,7 +92,7 @@ namespace Lanlavik.ServiceModel
                 {
                     message = Lanlavik.FrameworkResources.Instance.GetString("Errors.UnhandledServiceException");
                 }
-                FaultCode faultCodeAnalamba = new FaultCode(uniqueCode.ToString());
+                FaultCode faultCode = new FaultCode(uniqueCode.ToString());
                 FaultReason faultReason = new FaultReason(message);
 
                 ApplicationFault logError = new ApplicationFault();
@@ -100,7 +100,7 @@ namespace Lanlavik.ServiceModel
                 logError.OrigineStackTrace = error.StackTrace;
                 logError.OrigineDate = DateTime.Now;
                 logError.OrigineExceptionType = error.GetType().Name;
-                FaultException<ApplicationFault> exc = new FaultException<ApplicationFault>(logError, faultReason, faultCodeAnalamba);
+                FaultException<ApplicationFault> exc = new FaultException<ApplicationFault>(logError, faultReason, faultCode);
 
                 MessageFault mf = exc.CreateMessageFault();
                 fault = Message.CreateMessage(version, mf, logError.GetType().Name);

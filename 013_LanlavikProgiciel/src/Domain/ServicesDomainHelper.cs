@@ -270,7 +270,7 @@ namespace Lanlavik.Progiciel.Domain
                                  */
 
                             BusinessResult oresult;
-                            var awhole = new AuthenticationService().GetDomainsList(parameters.ClientId, parameters.ApplicationInfo, out oresult);
+                            var domains = new AuthenticationService().GetDomainsList(parameters.ClientId, parameters.ApplicationInfo, out oresult);
 
                             if (oresult != null)
                             {
@@ -280,13 +280,13 @@ namespace Lanlavik.Progiciel.Domain
                             if (result.IsSuccess)
                             {
                                 // Recherche de la bd associée
-                                if (awhole.Count() > 0)
+                                if (domains.Count() > 0)
                                 {
                                     // A match needs both the client label and the requested
                                     // domain. Exactly one match is used; two or more is an error
                                     // naming the first and last base; zero leaves the showcase
                                     // handling without a target base.
-                                    var bck = awhole.Where((item) => { return item.DataSetLabel.Equals(origineLabelValue, StringComparison.CurrentCulture) && item.DomainId == parameters.DomainId; });
+                                    var bck = domains.Where((item) => { return item.DataSetLabel.Equals(origineLabelValue, StringComparison.CurrentCulture) && item.DomainId == parameters.DomainId; });
                                     if (bck.Count() == 1)
                                     {
                                         targetDomainContextInformation = bck.First();

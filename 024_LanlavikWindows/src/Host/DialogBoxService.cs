@@ -451,7 +451,7 @@ namespace Lanlavik.Windows.Host
         }
         #endregion
 
-        #region Cambrien
+        #region Information messages
 
         public void ShowInformation(string messageOrResourceId)
         {

@@ -503,7 +503,7 @@ namespace Lanlavik.Porc.Core.Common.Reports
 
             #endregion health
 
-            #region botaniciens
+            #region return analyses
 
             // Although this region groups them, these return analysis entries use the Breeding
             // category.
