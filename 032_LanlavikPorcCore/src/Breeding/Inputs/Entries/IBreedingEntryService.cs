@@ -76,7 +76,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries {
         [OperationContract]
         BusinessResult SaveDefaultValue(Guid productionUnitId, Guid userId, DefaultValueBreedingEntry defaultValue);
 
-        #region Temphearm
+        #region TempHerd
 
         /// <summary>
         /// Chargement des temp herd
