@@ -207,7 +207,7 @@ namespace Lanlavik.Progiciel.Windows.Diagnostics.ServiceAudit
       this.CurrentServiceQuotasMode = ServiceQuotasModifierBase.CurrentMode;
       this.AppliedRatioForSendTimeout = ServiceQuotasModifierBase.GetCurrentRatioForTimeouts();
       // The edited ratio starts equal to the applied one. The apply command is then offered only
-      // when the ratio is 0 and the mode is not RangerMode.
+      // when the ratio is 0 and the mode is not None.
       this.RatioForSendTimeout = this.AppliedRatioForSendTimeout;
       ServiceQuotasModifierBase.ServiceQuotasModeChanged += new ServiceQuotasModifierBase.ServiceQuotasModeChangedEventHandler(ServiceQuotasModifierBase_ServiceQuotasModeChanged);
 
@@ -1107,9 +1107,9 @@ namespace Lanlavik.Progiciel.Windows.Diagnostics.ServiceAudit
       get
       {
         // The ratio can be applied when it differs from the applied one. A ratio of 0 can also be
-        // applied to bring back RangerMode when another mode is active.
+        // applied to bring back the None mode when another mode is active.
         return (this.RatioForSendTimeout != this.AppliedRatioForSendTimeout) ||
-          (this.RatioForSendTimeout == 0 && ServiceQuotasModifierBase.CurrentMode != ServiceQuotasMode.RangerMode);
+          (this.RatioForSendTimeout == 0 && ServiceQuotasModifierBase.CurrentMode != ServiceQuotasMode.None);
       }
     }
 
@@ -1176,11 +1176,11 @@ namespace Lanlavik.Progiciel.Windows.Diagnostics.ServiceAudit
 
     static void ApplyRatioOnTimeoutCommandProperty_Executed(object sender, ViewCommandExecutedEventArgs<ServiceAuditModule> e)
     {
-      // A ratio of 0 means returning to RangerMode. Any other value installs a mode with that
+      // A ratio of 0 means returning to the None mode. Any other value installs a mode with that
       // specific ratio.
       if (e.EntityView.RatioForSendTimeout == 0)
       {
-        ServiceQuotasModifierBase.ApplyServiceQuotasMode(ServiceQuotasMode.RangerMode);
+        ServiceQuotasModifierBase.ApplyServiceQuotasMode(ServiceQuotasMode.None);
       }
       else
       {

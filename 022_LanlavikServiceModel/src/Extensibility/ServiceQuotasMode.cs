@@ -20,7 +20,5 @@ namespace Lanlavik.ServiceModel.Extensibility
         Normal = None,
         /// <summary>Development mode (callers' name): restricted quotas.</summary>
         Dev = Restrict,
-        /// <summary>No timeout ratio applied (callers' name).</summary>
-        RangerMode = None,
     }
 }
