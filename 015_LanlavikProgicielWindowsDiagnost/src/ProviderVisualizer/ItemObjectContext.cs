@@ -118,7 +118,7 @@ namespace Lanlavik.Progiciel.Windows.Diagnostics.ProviderVisualizer
           // Méthode bloc langage ...
           if (context != null)
           {
-            List<object> contractions = new List<object>();
+            List<object> subContextOwners = new List<object>();
             foreach (ItemBase item in this.Visualizer.Items)
             {
               ItemObjectContext subContext = item as ItemObjectContext;
@@ -126,7 +126,7 @@ namespace Lanlavik.Progiciel.Windows.Diagnostics.ProviderVisualizer
               if (subContext != null && subContext.Context != null && subContext.Context.Context == this.Context) // Pas de redéfinition d'operator == et on ne veux pas des Equals (IM, on ne compare pas des instances)
               {
                 // Dans ce cas on ne veux pas l'afficher dans les enfants classique mais dans les enfants sous la branche (car il y a des cas ou le context ne se contient pas tout seul)
-                contractions.Add(((ObjectContext)subContext.Context).Owner);
+                subContextOwners.Add(((ObjectContext)subContext.Context).Owner);
                 yield return subContext;
               }
             }
@@ -134,7 +134,7 @@ namespace Lanlavik.Progiciel.Windows.Diagnostics.ProviderVisualizer
             // Permet de mattre en commun ce context et son context (Cas de champ ObjectProvider interne a une classe ObjectProvider)
             foreach (object res in ((IDiagnosticableObjectContext)context).Contents)
             {
-              if (contractions.Contains(res))
+              if (subContextOwners.Contains(res))
                 continue;
 
               ItemBase toAdd = null;
