@@ -23,8 +23,8 @@ namespace Lanlavik.Progiciel.Windows.Diagnostics
         public override void OnCommandExecuted(object commandParameter)
         {
             // A new window is created on every click, so several can be open at once.
-            ApplicationDirectoryCartographyForm bodypartform = new ApplicationDirectoryCartographyForm();
-            bodypartform.Show();
+            ApplicationDirectoryCartographyForm form = new ApplicationDirectoryCartographyForm();
+            form.Show();
         }
     }
 }
