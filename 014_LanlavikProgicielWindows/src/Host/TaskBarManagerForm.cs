@@ -53,13 +53,13 @@ namespace Lanlavik.Progiciel.Windows.Host
         {
             get
             {
-                UIFormBase isettings = null;
+                UIFormBase innerForm = null;
                 if (_presenter != null)
                 {
-                    isettings = _presenter.CurrentForm;
+                    innerForm = _presenter.CurrentForm;
                 }
 
-                return isettings;
+                return innerForm;
             }
         }
 
