@@ -45,7 +45,7 @@ namespace Lanlavik.Zenrolin.Support
         }
         #endregion
 
-        #region Consomme
+        #region IMaintPlugin Members
         /// <summary>
         /// Gets the tool bar description.
         /// </summary>
