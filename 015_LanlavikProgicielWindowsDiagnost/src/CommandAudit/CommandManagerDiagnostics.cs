@@ -95,7 +95,7 @@ namespace Lanlavik.Progiciel.Windows.Diagnostics.CommandAudit
 
         #endregion
 
-        #region internes GetRequend
+        #region internes GetRequerySuggestedList
 
         /// <summary>
         /// Reads the listeners of CommandManager.RequerySuggested through private WPF framework
