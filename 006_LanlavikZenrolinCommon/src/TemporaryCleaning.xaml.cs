@@ -103,13 +103,13 @@ namespace Lanlavik.Zenrolin.Common {
 			// stays C:\.
 			int drivesBeforeReachRootDirectory = 2;
 
-			DirectoryInfo demarchagePaths = new DirectoryInfo(Directory.GetCurrentDirectory());
-			while (demarchagePaths.Parent != null && drivesBeforeReachRootDirectory > 0) {
-				demarchagePaths = demarchagePaths.Parent;
+			DirectoryInfo searchDirectory = new DirectoryInfo(Directory.GetCurrentDirectory());
+			while (searchDirectory.Parent != null && drivesBeforeReachRootDirectory > 0) {
+				searchDirectory = searchDirectory.Parent;
 				drivesBeforeReachRootDirectory--;
 			}
 
-			e.EntityView.SearchDirectory = demarchagePaths.FullName;
+			e.EntityView.SearchDirectory = searchDirectory.FullName;
 		}
 
 		private static void SearchTemporaryFilesCommandExecute(object sender, ViewCommandExecutedEventArgs<TemporaryCleaningModule> e) {
