@@ -62,9 +62,9 @@ namespace Lanlavik.Reporting.Data.ReportDescription
         {
             if (this._fields != null)
             {
-                foreach (Field iteti in this._fields.Values)
+                foreach (Field field in this._fields.Values)
                 {
-                    yield return iteti;
+                    yield return field;
                 }
             }
         }

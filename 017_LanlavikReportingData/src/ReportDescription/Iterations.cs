@@ -126,9 +126,9 @@ namespace Lanlavik.Reporting.Data.ReportDescription
         {
             if (this._iterations != null)
             {
-                foreach (ReportElement iteti in this._iterations.Values)
+                foreach (ReportElement iteration in this._iterations.Values)
                 {
-                    yield return iteti;
+                    yield return iteration;
                 }
             }
         }
