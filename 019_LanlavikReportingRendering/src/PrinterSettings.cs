@@ -397,20 +397,20 @@ namespace Lanlavik.Reporting.Rendering
                 return null;
             }
 
-            byte[] floatyDevModeBits = null;
+            byte[] devModeBits = null;
             // The ticket is converted against the current queue's driver and schema version, so
             // the DevMode is only meaningful for that printer.
             using (PrintTicketConverter printTicketConv = new PrintTicketConverter(printerSettings.PrintQueue.FullName, printerSettings.PrintQueue.ClientPrintSchemaVersion))
             {
-                floatyDevModeBits = printTicketConv.ConvertPrintTicketToDevMode(printerSettings.PrintTicket, BaseDevModeType.UserDefault);
+                devModeBits = printTicketConv.ConvertPrintTicketToDevMode(printerSettings.PrintTicket, BaseDevModeType.UserDefault);
             }
 
-            if ((floatyDevModeBits == null) || (floatyDevModeBits.Length == 0))
+            if ((devModeBits == null) || (devModeBits.Length == 0))
             {
                 return null;
             }
 
-            return Lanlavik.BaseConverter.HexaToAscii(floatyDevModeBits);
+            return Lanlavik.BaseConverter.HexaToAscii(devModeBits);
         }
 
         /// <summary>
@@ -428,8 +428,8 @@ namespace Lanlavik.Reporting.Rendering
 
             // The text is put in upper case before conversion, so hexadecimal input is accepted in
             // either case.
-            byte[] floatyDevModeBits = Lanlavik.BaseConverter.AsciiToHexa(devModeAscii.ToUpperInvariant());
-            if ((floatyDevModeBits == null) || (floatyDevModeBits.Length == 0))
+            byte[] devModeBits = Lanlavik.BaseConverter.AsciiToHexa(devModeAscii.ToUpperInvariant());
+            if ((devModeBits == null) || (devModeBits.Length == 0))
             {
                 return false;
             }
@@ -437,7 +437,7 @@ namespace Lanlavik.Reporting.Rendering
             PrintTicket curPrintTicket = null;
             using (PrintTicketConverter converter = new PrintTicketConverter(printerSettings.PrintQueue.FullName, printerSettings.PrintQueue.ClientPrintSchemaVersion))
             {
-                curPrintTicket = converter.ConvertDevModeToPrintTicket(floatyDevModeBits);
+                curPrintTicket = converter.ConvertDevModeToPrintTicket(devModeBits);
             }
 
             if (curPrintTicket != null)
