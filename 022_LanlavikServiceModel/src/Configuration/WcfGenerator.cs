@@ -144,7 +144,7 @@ namespace Lanlavik.ServiceModel.Configuration
 		{
 			List<string> serviceEndPointName = new List<string>();
 			List<string> consumeEndPointName = new List<string>();
-			List<string> hostNameWithve = new List<string>();
+			List<string> endPointKeyCollection = new List<string>();
 			List<string> securedServiceEndPointName = new List<string>();
 
 			XmlDocument serviceDocument = new XmlDocument();
@@ -159,7 +159,7 @@ namespace Lanlavik.ServiceModel.Configuration
 				{
 					// The name lists are shared across all server deployments in this loop, so
 					// they accumulate entries from every deployment written to the same file.
-					server.GenerateEndpointToHost(serviceEndPointName, serviceConfigurationNode, _applicationParameterCollection, securedServiceEndPointName, hostNameWithve, _serviceBehaviorCollection, typeHost, _extendedEndPointElementList, this.GenerateEndpointAddress, this.ForceNonSecureServices);
+					server.GenerateEndpointToHost(serviceEndPointName, serviceConfigurationNode, _applicationParameterCollection, securedServiceEndPointName, endPointKeyCollection, _serviceBehaviorCollection, typeHost, _extendedEndPointElementList, this.GenerateEndpointAddress, this.ForceNonSecureServices);
 					server.GenerateEndpointToConsume(consumeEndPointName, consumeConfigurationNode, _applicationParameterCollection, typeHost);
 				}
 			}
