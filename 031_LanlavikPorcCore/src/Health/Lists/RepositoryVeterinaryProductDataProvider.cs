@@ -213,9 +213,9 @@ namespace Lanlavik.Porc.Core.Health.Lists
             // already cached is not reloaded.
             if (EnumerableHelper.IsNullOrEmpty(GetEntities()))
             {
-                foreach (Guid intrsaNouv in repositoryIds)
+                foreach (Guid repositoryId in repositoryIds)
                 {
-                    GetEntities(new RepositoryVeterinaryProductParams() { RepositoryId = intrsaNouv, Utilization = Utilization.All });
+                    GetEntities(new RepositoryVeterinaryProductParams() { RepositoryId = repositoryId, Utilization = Utilization.All });
                 }
             }
 
