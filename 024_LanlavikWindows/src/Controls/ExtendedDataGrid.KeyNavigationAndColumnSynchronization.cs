@@ -517,62 +517,62 @@ namespace Lanlavik.Windows.Controls
 						if (dp != null)
 						{
 							// need to move up
-							ExtendedDataGrid echelveDataGrid = dp.DataGridRowOwner.DataGridOwner as ExtendedDataGrid;
-							if (echelveDataGrid != null)
+							ExtendedDataGrid parentDataGrid = dp.DataGridRowOwner.DataGridOwner as ExtendedDataGrid;
+							if (parentDataGrid != null)
 							{
-								echelveDataGrid._forceNavigateKeyDown = true;
+								parentDataGrid._forceNavigateKeyDown = true;
 								try
 								{
 									if (e.Key == Key.Up)
 									{
 										// Up from the first nested row goes back to the owner's
 										// current row, keeping the column.
-										echelveDataGrid.NavigateTo(this.CurrentColumn.DisplayIndex, echelveDataGrid.SelectedIndex, true, e);
+										parentDataGrid.NavigateTo(this.CurrentColumn.DisplayIndex, parentDataGrid.SelectedIndex, true, e);
 									}
 									else if (e.Key == Key.Left)
 									{
-										if (echelveDataGrid.SelectedIndex > 0)
+										if (parentDataGrid.SelectedIndex > 0)
 										{
-											echelveDataGrid.NavigateTo(this.InternalColumns.LastVisibleDisplayIndex, echelveDataGrid.SelectedIndex, true, e);
+											parentDataGrid.NavigateTo(this.InternalColumns.LastVisibleDisplayIndex, parentDataGrid.SelectedIndex, true, e);
 										}
 									}
 									else if (e.Key == Key.Right)
 									{
 										// Right past the end moves to the owner's next row, unless
 										// that row is the last one.
-										if (echelveDataGrid.SelectedIndex < echelveDataGrid.Items.Count - 1)
+										if (parentDataGrid.SelectedIndex < parentDataGrid.Items.Count - 1)
 										{
-											echelveDataGrid.NavigateTo(this.FirstColumnVisibleDisplayIndex, echelveDataGrid.SelectedIndex + 1, true, e);
+											parentDataGrid.NavigateTo(this.FirstColumnVisibleDisplayIndex, parentDataGrid.SelectedIndex + 1, true, e);
 										}
 									}
 									else if (e.Key == Key.Tab)
 									{
 										if ((e.KeyboardDevice.Modifiers & ModifierKeys.Shift) == ModifierKeys.Shift)
 										{
-											if (echelveDataGrid.SelectedIndex > 0)
+											if (parentDataGrid.SelectedIndex > 0)
 											{
-												echelveDataGrid.NavigateTo(echelveDataGrid.GetLastTabColumnIndexFromIndex(echelveDataGrid.SelectedIndex), echelveDataGrid.SelectedIndex, true, e);
+												parentDataGrid.NavigateTo(parentDataGrid.GetLastTabColumnIndexFromIndex(parentDataGrid.SelectedIndex), parentDataGrid.SelectedIndex, true, e);
 											}
 										}
 										else
 										{
-											if (echelveDataGrid.SelectedIndex < echelveDataGrid.Items.Count - 1)
+											if (parentDataGrid.SelectedIndex < parentDataGrid.Items.Count - 1)
 											{
 												// Forward Tab goes through the owner's full Tab
 												// logic, so its tab stops and add-row rules still
 												// apply.
-												echelveDataGrid.OnNavigateKeyDown(e);
+												parentDataGrid.OnNavigateKeyDown(e);
 											}
 										}
 									}
 									else
 									{
-										echelveDataGrid.OnNavigateKeyDown(e);
+										parentDataGrid.OnNavigateKeyDown(e);
 									}
 								}
 								finally
 								{
-									echelveDataGrid._forceNavigateKeyDown = false;
+									parentDataGrid._forceNavigateKeyDown = false;
 								}
 
 								e.Handled = true;
