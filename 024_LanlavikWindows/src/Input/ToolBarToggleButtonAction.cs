@@ -179,10 +179,10 @@ namespace Lanlavik.Windows.Input
 
         private static void OnIsCheckedChanged(DependencyObject sender, DependencyPropertyChangedEventArgs e)
         {
-            ToolBarToggleButtonAction datum = sender as ToolBarToggleButtonAction;
+            ToolBarToggleButtonAction action = sender as ToolBarToggleButtonAction;
             // Assumes the sender is this type; the property is registered only on it, so the cast
             // holds.
-            datum.OnIsCheckedChanged(new ValueChangedEventArgs(e.OldValue, e.NewValue));
+            action.OnIsCheckedChanged(new ValueChangedEventArgs(e.OldValue, e.NewValue));
         }
 
         private event EventHandler<ValueChangedEventArgs> IsCheckedChangedEvent;
