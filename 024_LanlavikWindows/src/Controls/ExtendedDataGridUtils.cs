@@ -1742,12 +1742,12 @@ namespace Lanlavik.Windows.Controls
 
         internal static void VisibilityPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            var chartobj = (IInternalExtendedDataGridColumn)d;
-            chartobj.OnVisibilityChanged();
+            var column = (IInternalExtendedDataGridColumn)d;
+            column.OnVisibilityChanged();
 
             // Rows and the over-columns line are refreshed only while no format state is loading,
             // which avoids repeated relayout during a bulk restore.
-            var dataGridOwner = ((DataGridColumn)chartobj).DataGridOwner as ExtendedDataGrid;
+            var dataGridOwner = ((DataGridColumn)column).DataGridOwner as ExtendedDataGrid;
             if (dataGridOwner != null
                 && FormatStateBehaviorBase.GetIsLoadingFormatState(dataGridOwner) == false)
             {
