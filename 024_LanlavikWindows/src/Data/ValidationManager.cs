@@ -1533,10 +1533,10 @@ namespace Lanlavik.Windows.Data
 						GeneralTransform transformTo = cell.TransformToAncestor(layoutSaf);
 
 						Rect posDataGridCell = transformTo.TransformBounds(new Rect(new Point(0, 0), cell.RenderSize));
-						Rect portions = Rect.Intersect(new Rect(new Point(0, 0), layoutSaf.RenderSize), posDataGridCell);
+						Rect intersection = Rect.Intersect(new Rect(new Point(0, 0), layoutSaf.RenderSize), posDataGridCell);
 						// A cell scrolled out of view transforms to bounds outside the viewport,
 						// so the intersection is empty.
-						return !portions.IsEmpty;
+						return !intersection.IsEmpty;
 					}
 				}
 			}
