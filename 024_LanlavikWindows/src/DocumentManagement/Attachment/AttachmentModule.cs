@@ -620,11 +620,11 @@ namespace Lanlavik.Windows.DocumentManagement.Attachment
 					// Paths are grouped without regard to case. The working directory is
 					// remembered only when every picked file came from one folder, so a later
 					// dialog opens there.
-					var refactorList = returnedValue.Value.Keys.GroupBy(fileInfo => fileInfo.DirectoryName.ToUpperInvariant()).Select(g => g.Key).ToList();
-					switch (refactorList.Count)
+					var directoryNames = returnedValue.Value.Keys.GroupBy(fileInfo => fileInfo.DirectoryName.ToUpperInvariant()).Select(g => g.Key).ToList();
+					switch (directoryNames.Count)
 					{
 						case 1:
-							WorkingDirectory = refactorList.Single();
+							WorkingDirectory = directoryNames.Single();
 							break;
 					}
 				}
