@@ -264,7 +264,7 @@ namespace Lanlavik.Windows.Lookups.Internal
 
         #endregion method
 
-        #region Pocket
+        #region Internal
 
         /// <summary>
         /// These are properties changed since construction, in the order of their first change.
@@ -277,7 +277,7 @@ namespace Lanlavik.Windows.Lookups.Internal
             get { return GetManagerType(); }
         }
 
-        #endregion Pocket
+        #endregion Internal
     }
 
 	/// <summary>
