@@ -411,14 +411,14 @@ namespace Lanlavik.Porc.Core.Common.Localizations
                             Localization parentLocalization = localizations.FirstOrDefault(item => item.Id.IsEqual(localization.ParentId));
                             if (parentLocalization != null)
                             {
-                                bool isHardened = false;
+                                bool isTruncated = false;
                                 // When the limit is reached, the parent code is replaced by ".../"
                                 // and no further levels are added. Example: "B1/R2/P3" with no
                                 // limit, or ".../P3" if "R2/P3" is already too long.
                                 if (maxLength.HasValue && (parentLocalization.Code + "/" + localizationCode).Length >= maxLength.GetValueOrDefault())
                                 {
                                     localizationCode = ".../" + localizationCode;
-                                    isHardened = true;
+                                    isTruncated = true;
                                 }
                                 else
                                 {
@@ -427,7 +427,7 @@ namespace Lanlavik.Porc.Core.Common.Localizations
 
                                 // Only pens reach the grandparent, which gives barn/room/pen. The
                                 // limit check is done again on the longer string.
-                                if (parentLocalization.ParentId.HasValue && localization.BuildingLocationType == BuildingLocationType.Penning && !isHardened)
+                                if (parentLocalization.ParentId.HasValue && localization.BuildingLocationType == BuildingLocationType.Penning && !isTruncated)
                                 {
                                     Localization grandParentLocalization = localizations.FirstOrDefault(item => item.Id.IsEqual(parentLocalization.ParentId));
                                     if (grandParentLocalization != null)
