@@ -22,7 +22,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
         public static BatchResultCriteria CalculationBatchResults(DateTime today, List<BatchResultSemiElaboratedCriterion> semiElaboratedCriteria, bool calculationAverage)
         {
             // Multiplier that turns ratios into percentages.
-            int centent = 100;
+            int percentageFactor = 100;
             BatchResultCriteria batchResultCriteria = new BatchResultCriteria();
             batchResultCriteria.BatchCriteria = new List<BatchResultCriterion>();  // List report Results
             batchResultCriteria.AverageResultCriterion = new AverageBatchResultCriterion(); // Summary Report Results
@@ -120,7 +120,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
                 if (item.CoveringNumber > 0 && item.FarrowingNumber != null &&
                     item.CoveringNumber <= Porc.Common.PONumericHelper.Nvl(item.QualifiedCoveringNumber) + Porc.Common.PONumericHelper.Nvl(item.ReformedOtherFemaleNumber) &&
                     ((Porc.Common.PONumericHelper.Nvl(item.UnreformedFertilizingCoveringNumber) - Porc.Common.PONumericHelper.Nvl(item.AbortionNumber)) - Porc.Common.PONumericHelper.Nvl(item.FarrowingNumber)) == 0)
-                    batchResultCriterion.FarrowingRate = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, Decimal.Divide((Decimal)item.FarrowingNumber, (Decimal)item.CoveringNumber) * centent, 1);
+                    batchResultCriterion.FarrowingRate = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, Decimal.Divide((Decimal)item.FarrowingNumber, (Decimal)item.CoveringNumber) * percentageFactor, 1);
 
                 {
                     // Total born needs both the liveborn and stillborn counts; otherwise it is
@@ -136,14 +136,14 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
                     // Stillborn share of total born, times 100. Example: 1 stillborn out of 14
                     // total born gives 7.1.
                     if (batchResultCriterion.TotalBornNumber > 0)
-                        batchResultCriterion.StillbornOnTotalBornRate = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, Decimal.Divide((Decimal)item.StillbornNumber, (Decimal)((item.LivebornNumber + item.StillbornNumber) == 0 ? 1 : (item.LivebornNumber + item.StillbornNumber))) * centent, 1);
+                        batchResultCriterion.StillbornOnTotalBornRate = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, Decimal.Divide((Decimal)item.StillbornNumber, (Decimal)((item.LivebornNumber + item.StillbornNumber) == 0 ? 1 : (item.LivebornNumber + item.StillbornNumber))) * percentageFactor, 1);
 
                     if (item.KeptNumber != null && item.KeptNumber > 0)
                     {
                         // Early loss rate: potential kept minus kept, over potential kept, times
                         // 100. Example: 120 potential and 114 kept gives 5.0. A zero potential
                         // count is replaced by 1 in the divisor, and negative results become null.
-                        Decimal? valEarlyLossRateOnLiveborn = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, Decimal.Divide(Porc.Common.PONumericHelper.Nvl(item.PotentialKeptNumber) - Porc.Common.PONumericHelper.Nvl(item.KeptNumber), (Decimal)(item.PotentialKeptNumber == 0 ? 1 : item.PotentialKeptNumber)) * centent, 1);
+                        Decimal? valEarlyLossRateOnLiveborn = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, Decimal.Divide(Porc.Common.PONumericHelper.Nvl(item.PotentialKeptNumber) - Porc.Common.PONumericHelper.Nvl(item.KeptNumber), (Decimal)(item.PotentialKeptNumber == 0 ? 1 : item.PotentialKeptNumber)) * percentageFactor, 1);
                         batchResultCriterion.EarlyLossRateOnLiveborn = (valEarlyLossRateOnLiveborn != null && valEarlyLossRateOnLiveborn >= 0 ? valEarlyLossRateOnLiveborn : null);
                     }
 
