@@ -775,8 +775,8 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps
             bool covering = false;
             int numberCoveringOrGestation = 0;
             DateTime? dateLastCoveringOrGestation = null;
-            int bornNumber = 0;
-            int wearningNumber = 0;
+            int qualifiedCoveringCount = 0;
+            int fertilizingCoveringCount = 0;
             int numberStillBornFarrow = 0;
             int numberLiveBornFarrow = 0;
             int numberAdoptedFarrow = 0;
@@ -910,8 +910,8 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps
                             covering = false;
                             numberCoveringOrGestation = 0;
                             dateLastCoveringOrGestation = null;
-                            bornNumber = 0;
-                            wearningNumber = 0;
+                            qualifiedCoveringCount = 0;
+                            fertilizingCoveringCount = 0;
                             numberStillBornFarrow = 0;
                             numberLiveBornFarrow = 0;
                             numberAdoptedFarrow = 0;
@@ -1248,20 +1248,20 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps
                         {
                             SowCareerResultBreedingOutput outputEvent = breedingEvent as SowCareerResultBreedingOutput;
 
-                            // When a female leaves with a pending covering, bornNumber decides
-                            // whether the covering is qualified and wearningNumber whether it is
+                            // When a female leaves with a pending covering, qualifiedCoveringCount decides
+                            // whether the covering is qualified and fertilizingCoveringCount whether it is
                             // fertilizing.
                             if (covering)
                             {
                                 if (outputEvent.PregnancyState == PregnancyState.PregnantConfirmed && kindEvent == BreedingEventKind.Confirmation && natureEvent == BreedingEventNature.Gestation)
                                 {
-                                    bornNumber = 1;
-                                    wearningNumber = 1;
+                                    qualifiedCoveringCount = 1;
+                                    fertilizingCoveringCount = 1;
                                 }
                                 else if (outputEvent.PregnancyState == PregnancyState.NotPregnant && kindEvent == BreedingEventKind.Confirmation && natureEvent == BreedingEventNature.NegativeGestation)
                                 {
-                                    bornNumber = 1;
-                                    wearningNumber = 0;
+                                    qualifiedCoveringCount = 1;
+                                    fertilizingCoveringCount = 0;
                                 }
                                 else
                                 {
@@ -1272,42 +1272,42 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ActivityFollowUps
                                     TimeSpan timeSpan = outputEvent.EventDate.Subtract(dateLastCoveringOrGestation.Value);
                                     if (timeSpan.Days > coveringFarrowingIntervalMax)
                                     {
-                                        bornNumber = 1;
-                                        wearningNumber = 0;
+                                        qualifiedCoveringCount = 1;
+                                        fertilizingCoveringCount = 0;
                                     }
                                     else if (outputEvent.PregnancyState == PregnancyState.PregnantConfirmed ||
                                             (outputEvent.PregnancyState == PregnancyState.PregnantNotConfirmed &&
                                              ((kindEvent == BreedingEventKind.Confirmation && natureEvent == BreedingEventNature.Gestation) ||
                                               ((kindEvent == BreedingEventKind.Covering || (kindEvent == BreedingEventKind.Confirmation && natureEvent == BreedingEventNature.Embryo)) && timeSpan.Days >= numberOfDaysToSowConsideredPregnantMin))))
                                     {
-                                        bornNumber = 1;
-                                        wearningNumber = 1;
+                                        qualifiedCoveringCount = 1;
+                                        fertilizingCoveringCount = 1;
                                     }
                                     else if (outputEvent.PregnancyState == PregnancyState.NotPregnant)
                                     {
-                                        bornNumber = 1;
-                                        wearningNumber = 0;
+                                        qualifiedCoveringCount = 1;
+                                        fertilizingCoveringCount = 0;
                                     }
                                     else if (kindEvent == BreedingEventKind.Confirmation && natureEvent == BreedingEventNature.NegativeGestation)
                                     {
-                                        bornNumber = 1;
-                                        wearningNumber = 0;
+                                        qualifiedCoveringCount = 1;
+                                        fertilizingCoveringCount = 0;
                                     }
                                     else
                                     {
-                                        bornNumber = 0;
-                                        wearningNumber = 0;
+                                        qualifiedCoveringCount = 0;
+                                        fertilizingCoveringCount = 0;
                                     }
                                 }
 
-                                if (bornNumber == 0)
+                                if (qualifiedCoveringCount == 0)
                                 {
                                     activityFollowUpSemiElaboratedCriterion.QualifiedCoveringNumber = (activityFollowUpSemiElaboratedCriterion.QualifiedCoveringNumber ?? 0);
                                 }
                                 else
                                 {
-                                    activityFollowUpSemiElaboratedCriterion.QualifiedCoveringNumber = (activityFollowUpSemiElaboratedCriterion.QualifiedCoveringNumber ?? 0) + bornNumber;
-                                    activityFollowUpSemiElaboratedCriterion.FertilizingCoveringNumber = (activityFollowUpSemiElaboratedCriterion.FertilizingCoveringNumber ?? 0) + wearningNumber;
+                                    activityFollowUpSemiElaboratedCriterion.QualifiedCoveringNumber = (activityFollowUpSemiElaboratedCriterion.QualifiedCoveringNumber ?? 0) + qualifiedCoveringCount;
+                                    activityFollowUpSemiElaboratedCriterion.FertilizingCoveringNumber = (activityFollowUpSemiElaboratedCriterion.FertilizingCoveringNumber ?? 0) + fertilizingCoveringCount;
                                 }
 
                                 covering = false;
