@@ -130,7 +130,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
             int covignNumberAtStart = 0;
             int ovuNumberAtStart = 0;
             int adoptionNumberAtStart = 0;
-            int fertilityDisorderNumberAtStart = 0;
+            int heatNumberAtStart = 0;
 
             if (businessResult.IsSuccess)
             {
@@ -385,7 +385,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
                         ovuNumberAtStart++;
                         break;
                     case Breeding.BreedingEventKind.Heat:
-                        fertilityDisorderNumberAtStart++;
+                        heatNumberAtStart++;
                         break;
                     case Breeding.BreedingEventKind.PostWeaning:
                         if (breedingEvent.Nature == Breeding.BreedingEventNature.AdoptiveNursing)
@@ -422,7 +422,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
                 }
 
                 if (breedingEvent.Kind == Breeding.BreedingEventKind.Heat
-                && fertilityDisorderNumberAtStart > Lanlavik.Porc.Core.Common.Constants.HeatParityNumberMax)
+                && heatNumberAtStart > Lanlavik.Porc.Core.Common.Constants.HeatParityNumberMax)
                 {
                     businessResult.AddError(Lanlavik.Porc.Core.BusinessErrorKindsCore.SowSheet.EventNumberMax, "Core.Breeding.SowSheets.Errors.HeatNumberMaxInvalid");
                     break;
