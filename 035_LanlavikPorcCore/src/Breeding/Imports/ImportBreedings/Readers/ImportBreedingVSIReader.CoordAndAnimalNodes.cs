@@ -75,7 +75,7 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings.Readers
             ImportBreedingStatementMale newMale = new ImportBreedingStatementMale();
             ImportBreedingStatementFemale newFemale = new ImportBreedingStatementFemale();
             ImportBreedingStatementMale newParent = new ImportBreedingStatementMale();
-            ImportBreedingStatementFemale newInvitedParent = new ImportBreedingStatementFemale();
+            ImportBreedingStatementFemale newMotherParent = new ImportBreedingStatementFemale();
 
             // French identifiers have a fixed length. Other identifiers only have an upper bound,
             // and longer codes are cut down to their last maxLength characters further on.
@@ -494,20 +494,20 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings.Readers
                         additionalNos.Add(new ImportBreedingFarmCodeIndex() { FarmId = farmId, Code = strMotherAdditionalNo.PadRight(Constants.AdditionalNoMaxLength) }, new ImportBreedingAdditionalNo() { FarmId = farmId, AdditionalNo = strMotherAdditionalNo, CodeAnimal = motherAdditionalNo, Sex = Sex.Female });
                         motherBreederId = Guid.NewGuid();
 
-                        newInvitedParent = new ImportBreedingStatementFemale();
-                        newInvitedParent.FarmId = farmId;
-                        newInvitedParent.BreederId = motherBreederId.Value;
-                        newInvitedParent.AnimalSheet = false;
-                        newInvitedParent.CodeAnimal = motherAdditionalNo;
-                        newInvitedParent.AdditionalNo = strMotherAdditionalNo;
-                        newInvitedParent.AdditionalOldNo = additionalNo;
-                        newInvitedParent.BreedCode = animalMotherBreedCode;
-                        newInvitedParent.MamyStatus = false;
-                        newInvitedParent.IsTattooed = false;
-                        newInvitedParent.IsEntry = false;
-                        newInvitedParent.ToCull = false;
+                        newMotherParent = new ImportBreedingStatementFemale();
+                        newMotherParent.FarmId = farmId;
+                        newMotherParent.BreederId = motherBreederId.Value;
+                        newMotherParent.AnimalSheet = false;
+                        newMotherParent.CodeAnimal = motherAdditionalNo;
+                        newMotherParent.AdditionalNo = strMotherAdditionalNo;
+                        newMotherParent.AdditionalOldNo = additionalNo;
+                        newMotherParent.BreedCode = animalMotherBreedCode;
+                        newMotherParent.MamyStatus = false;
+                        newMotherParent.IsTattooed = false;
+                        newMotherParent.IsEntry = false;
+                        newMotherParent.ToCull = false;
 
-                        females.Add(new ImportBreedingFarmCodeIndex() { FarmId = farmId, Code = motherAdditionalNo.PadRight(Constants.AdditionalNoMaxLength) }, newInvitedParent);
+                        females.Add(new ImportBreedingFarmCodeIndex() { FarmId = farmId, Code = motherAdditionalNo.PadRight(Constants.AdditionalNoMaxLength) }, newMotherParent);
                     }
                 }
             }
