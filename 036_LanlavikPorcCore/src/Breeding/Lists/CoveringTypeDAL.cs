@@ -41,7 +41,7 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
             // Used ids start as an empty list, so when IsUsed is not requested, every IsUsed flag
             // stays false.
             BusinessResult<List<CoveringType>> result = new BusinessResult<List<CoveringType>>();
-            List<CoveringType> furheeCoveringTypes = new List<CoveringType>();
+            List<CoveringType> coveringTypes = new List<CoveringType>();
             BusinessResult<List<Guid>> usedCoveringTypeIdsResult = new BusinessResult<List<Guid>>();
             usedCoveringTypeIdsResult.Value = new List<Guid>();
 
@@ -82,7 +82,7 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
                                         // grows with the number of used types times the number of
                                         // rows.
                                         coveringType.IsUsed = usedCoveringTypeIdsResult.Value.Contains(coveringType.Id);
-                                        furheeCoveringTypes.Add(coveringType);
+                                        coveringTypes.Add(coveringType);
                                     }
                                 }
                             }
@@ -91,17 +91,17 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
 
                     if (result.IsSuccess && part.HasFlag(CoveringTypePart.RepositoryLinks))
                     {
-                        BusinessResult<Dictionary<Guid, RepositoryConceptLinks>> repositoryConceptLinksResult = RepositoryDal.LoadRepositoryConceptLinks(domainId, furheeCoveringTypes.Select(ct => ct.Id).ToList());
+                        BusinessResult<Dictionary<Guid, RepositoryConceptLinks>> repositoryConceptLinksResult = RepositoryDal.LoadRepositoryConceptLinks(domainId, coveringTypes.Select(ct => ct.Id).ToList());
                         result.Merge(repositoryConceptLinksResult);
                         if (result.IsSuccess)
                         {
-                            foreach (CoveringType furheeCoveringType in furheeCoveringTypes)
+                            foreach (CoveringType coveringType in coveringTypes)
                             {
                                 // Types with no repository link keep the empty
                                 // RepositoryConceptLinks that CreateCoveringType sets, never null.
-                                if (repositoryConceptLinksResult.Value.ContainsKey(furheeCoveringType.Id))
+                                if (repositoryConceptLinksResult.Value.ContainsKey(coveringType.Id))
                                 {
-                                    furheeCoveringType.RepositoryConceptLinks = repositoryConceptLinksResult.Value[furheeCoveringType.Id];
+                                    coveringType.RepositoryConceptLinks = repositoryConceptLinksResult.Value[coveringType.Id];
                                 }
                             }
                         }
@@ -110,7 +110,7 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
                     // On failure the caller gets an empty list rather than a partial one.
                     if (!result.IsSuccess)
                     {
-                        furheeCoveringTypes.Clear();
+                        coveringTypes.Clear();
                     }
 
                     #endregion
@@ -120,7 +120,7 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
                 }
             }
 
-            result.Value = furheeCoveringTypes;
+            result.Value = coveringTypes;
             return result;
         }
 
