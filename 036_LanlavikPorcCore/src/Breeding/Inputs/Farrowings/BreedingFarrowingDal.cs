@@ -873,19 +873,19 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Farrowings
                 if (result.IsSuccess)
                 {
                     // Ajout des remarques.
-                    var hempachements = new Dictionary<Guid, RemarkValuesToSave>();
+                    var remarkValuesToSave = new Dictionary<Guid, RemarkValuesToSave>();
                     foreach (var breedingFarrowing in farrowings.Where(item => item.FarrowingRemarkValues != null
                                                                                 && !Lanlavik.Data.EnumerableHelper.IsNullOrEmpty(item.FarrowingRemarkValues.Values)))
                     {
-                        hempachements.Add(breedingFarrowing.Id, new RemarkValuesToSave()
+                        remarkValuesToSave.Add(breedingFarrowing.Id, new RemarkValuesToSave()
                         {
                             CategoryLimits = CreateCategoryLimits(breedingFarrowing),
                             RemarkValues = breedingFarrowing.FarrowingRemarkValues
                         });
                     }
-                    if(hempachements.Count > 0)
+                    if(remarkValuesToSave.Count > 0)
                     {
-                        result.Merge(RemarkDal.AddRemarkValues(domainId, farmId, RemarkConceptKind.BreedingFarrowing, hempachements));
+                        result.Merge(RemarkDal.AddRemarkValues(domainId, farmId, RemarkConceptKind.BreedingFarrowing, remarkValuesToSave));
                     }
 
                 }
@@ -893,19 +893,19 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Farrowings
                 if (result.IsSuccess)
                 {
                     // Ajout des remarques sur les porcelets
-                    var hempachements = new Dictionary<Guid, RemarkValuesToSave>();
+                    var remarkValuesToSave = new Dictionary<Guid, RemarkValuesToSave>();
                     foreach (var breedingFarrowing in farrowings.Where(item => item.PigletsRemarkValues != null
                                                                                 && !Lanlavik.Data.EnumerableHelper.IsNullOrEmpty(item.PigletsRemarkValues.Values)))
                     {
-                        hempachements.Add(breedingFarrowing.Id, new RemarkValuesToSave()
+                        remarkValuesToSave.Add(breedingFarrowing.Id, new RemarkValuesToSave()
                         {
                             CategoryLimits = CreateCategoryLimits(breedingFarrowing),
                             RemarkValues = breedingFarrowing.PigletsRemarkValues
                         });
                     }
-                    if (hempachements.Count > 0)
+                    if (remarkValuesToSave.Count > 0)
                     {
-                        result.Merge(RemarkDal.AddRemarkValues(domainId, farmId, RemarkConceptKind.Piglets, hempachements));
+                        result.Merge(RemarkDal.AddRemarkValues(domainId, farmId, RemarkConceptKind.Piglets, remarkValuesToSave));
                     }
                 }
 
@@ -1107,38 +1107,38 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Farrowings
                 if (result.IsSuccess)
                 {
                     // Mise à jour des remarques.
-                    var hempachements = new Dictionary<Guid, RemarkValuesToSave>();
+                    var remarkValuesToSave = new Dictionary<Guid, RemarkValuesToSave>();
                     foreach (var breedingFarrowing in farrowings.Where(item => item.FarrowingRemarkValues != null
                                                                                 && !Lanlavik.Data.EnumerableHelper.IsNullOrEmpty(item.FarrowingRemarkValues.Values)))
                     {
-                        hempachements.Add(breedingFarrowing.Id, new RemarkValuesToSave()
+                        remarkValuesToSave.Add(breedingFarrowing.Id, new RemarkValuesToSave()
                         {
                             CategoryLimits = CreateCategoryLimits(breedingFarrowing),
                             RemarkValues = breedingFarrowing.FarrowingRemarkValues
                         });
                     }
-                    if (hempachements.Count > 0)
+                    if (remarkValuesToSave.Count > 0)
                     {
-                        result.Merge(RemarkDal.UpdateRemarkValues(domainId, farmId, RemarkConceptKind.BreedingFarrowing, hempachements));
+                        result.Merge(RemarkDal.UpdateRemarkValues(domainId, farmId, RemarkConceptKind.BreedingFarrowing, remarkValuesToSave));
                     }
                 }
 
                 if (result.IsSuccess)
                 {
                     // Mise à jour des remarques sur les porcelets.
-                    var hempachements = new Dictionary<Guid, RemarkValuesToSave>();
+                    var remarkValuesToSave = new Dictionary<Guid, RemarkValuesToSave>();
                     foreach (var breedingFarrowing in farrowings.Where(item => item.PigletsRemarkValues != null
                                                                                 && !Lanlavik.Data.EnumerableHelper.IsNullOrEmpty(item.PigletsRemarkValues.Values)))
                     {
-                        hempachements.Add(breedingFarrowing.Id, new RemarkValuesToSave()
+                        remarkValuesToSave.Add(breedingFarrowing.Id, new RemarkValuesToSave()
                         {
                             CategoryLimits = CreateCategoryLimits(breedingFarrowing),
                             RemarkValues = breedingFarrowing.PigletsRemarkValues
                         });
                     }
-                    if (hempachements.Count > 0)
+                    if (remarkValuesToSave.Count > 0)
                     {
-                        result.Merge(RemarkDal.UpdateRemarkValues(domainId, farmId, RemarkConceptKind.Piglets, hempachements));
+                        result.Merge(RemarkDal.UpdateRemarkValues(domainId, farmId, RemarkConceptKind.Piglets, remarkValuesToSave));
                     }
                 }
 
