@@ -511,12 +511,12 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.FarrowingWeanings
                         }
 
                         // Contrôle éventuel de la foreign key 'Separation' de la table BreedingEvent (mode de gestion des bâtiments libres)                                                
-                        List<Guid> focsedDeleteWeaningIds = deletedFarrowingWeaningIds.Values.ToList().Where(id => !br.Value.NotDeletedIds.Contains(id)).ToList();
-                        brCanDelete = BreedingEventDal.CheckCanDeleteEvents(lanlavikDomainId, focsedDeleteWeaningIds);
+                        List<Guid> deleteWeaningIdsToCheck = deletedFarrowingWeaningIds.Values.ToList().Where(id => !br.Value.NotDeletedIds.Contains(id)).ToList();
+                        brCanDelete = BreedingEventDal.CheckCanDeleteEvents(lanlavikDomainId, deleteWeaningIdsToCheck);
                         br.Merge(brCanDelete);
                         if (br.IsSuccess)
                         {
-                            br.Value.NotDeletedIds.AddRange(focsedDeleteWeaningIds.Where(item => !brCanDelete.Value.Contains(item)));
+                            br.Value.NotDeletedIds.AddRange(deleteWeaningIdsToCheck.Where(item => !brCanDelete.Value.Contains(item)));
                         }
                     }
 
