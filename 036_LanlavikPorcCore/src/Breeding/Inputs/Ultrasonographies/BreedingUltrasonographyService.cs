@@ -634,33 +634,33 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Ultrasonographies
 			{
                 UltrasonographySowParams filter = new UltrasonographySowParams();
 
-				BusinessResult<Dictionary<string, string>> businessResumtarDefaultValue = DefaultValueDal.Load(
+				BusinessResult<Dictionary<string, string>> businessResultDefaultValue = DefaultValueDal.Load(
 					ServiceContext.Current.DomainId, userId, null, null, productionUnitId,
 					DefaultValueConceptKind.UsedMedias,
                     EnumHelper.GetDataValue(DefaultValueForm.Ultrasonographies));
-				result.Merge(businessResumtarDefaultValue);
+				result.Merge(businessResultDefaultValue);
 
 				if (result.IsSuccess)
 				{
-					if (businessResumtarDefaultValue.Value.ContainsKey("HasNoUltrasonography"))
+					if (businessResultDefaultValue.Value.ContainsKey("HasNoUltrasonography"))
 					{
 						// bool.Parse throws on any text other than True or False. The saver always
 						// writes these keys with the invariant culture.
-						filter.HasNoUltrasonography = bool.Parse(businessResumtarDefaultValue.Value["HasNoUltrasonography"]);
+						filter.HasNoUltrasonography = bool.Parse(businessResultDefaultValue.Value["HasNoUltrasonography"]);
 					}
-					if (businessResumtarDefaultValue.Value.ContainsKey("IsUltrasonographyDoubtFul"))
+					if (businessResultDefaultValue.Value.ContainsKey("IsUltrasonographyDoubtFul"))
 					{
-						filter.IsUltrasonographyDoubtFul = bool.Parse(businessResumtarDefaultValue.Value["IsUltrasonographyDoubtFul"]);
+						filter.IsUltrasonographyDoubtFul = bool.Parse(businessResultDefaultValue.Value["IsUltrasonographyDoubtFul"]);
 					}
                     // Any() on the string skips an empty stored value, so the bound stays null
                     // instead of int.Parse throwing.
-                    if (businessResumtarDefaultValue.Value.ContainsKey("CoveringUltrasonographyMin") && businessResumtarDefaultValue.Value["CoveringUltrasonographyMin"].Any())
+                    if (businessResultDefaultValue.Value.ContainsKey("CoveringUltrasonographyMin") && businessResultDefaultValue.Value["CoveringUltrasonographyMin"].Any())
                     {
-                        filter.CoveringUltrasonographyMin = int.Parse(businessResumtarDefaultValue.Value["CoveringUltrasonographyMin"], CultureInfo.InvariantCulture);
+                        filter.CoveringUltrasonographyMin = int.Parse(businessResultDefaultValue.Value["CoveringUltrasonographyMin"], CultureInfo.InvariantCulture);
                     }
-                    if (businessResumtarDefaultValue.Value.ContainsKey("CoveringUltrasonographyMax") && businessResumtarDefaultValue.Value["CoveringUltrasonographyMax"].Any())
+                    if (businessResultDefaultValue.Value.ContainsKey("CoveringUltrasonographyMax") && businessResultDefaultValue.Value["CoveringUltrasonographyMax"].Any())
                     {
-                        filter.CoveringUltrasonographyMax = int.Parse(businessResumtarDefaultValue.Value["CoveringUltrasonographyMax"], CultureInfo.InvariantCulture);
+                        filter.CoveringUltrasonographyMax = int.Parse(businessResultDefaultValue.Value["CoveringUltrasonographyMax"], CultureInfo.InvariantCulture);
                     }
 				}
                 // The filter is returned even when the second load fails, as long as the first
