@@ -258,9 +258,9 @@ namespace Lanlavik.Porc.Core.Genetic.Logs.Tattooings
             br.Value = new LogTattooingLoaded();
 
             // Chargement de la liste des attributations
-            BusinessResult<List<LogTattooing>> brTattooingSourdsTems = new BusinessResult<List<LogTattooing>>();
-            brTattooingSourdsTems.Value = new List<LogTattooing>();
-            List<LogTattooing> listTattooingSourdsTems = new List<LogTattooing>();
+            BusinessResult<List<LogTattooing>> brLogTattooings = new BusinessResult<List<LogTattooing>>();
+            brLogTattooings.Value = new List<LogTattooing>();
+            List<LogTattooing> logTattooings = new List<LogTattooing>();
 
             // The session is completed only when every step succeeded. Otherwise it is disposed
             // without Complete.
@@ -270,14 +270,14 @@ namespace Lanlavik.Porc.Core.Genetic.Logs.Tattooings
                 // substituted EventDate, read them from breeding events.
                 if (filter.PeriodKind == TattooingPeriodKind.Delivery)
                 {
-                    brTattooingSourdsTems = LogTattooingDal.LoadLogTattooingFromDeliveries(ServiceContext.Current.DomainId, filter);
+                    brLogTattooings = LogTattooingDal.LoadLogTattooingFromDeliveries(ServiceContext.Current.DomainId, filter);
                 }
                 else
                 {
-                    brTattooingSourdsTems = LogTattooingDal.LoadLogTattooingFromBreedingEvents(ServiceContext.Current.DomainId, filter);
+                    brLogTattooings = LogTattooingDal.LoadLogTattooingFromBreedingEvents(ServiceContext.Current.DomainId, filter);
                 }
 
-                br.Merge(brTattooingSourdsTems);
+                br.Merge(brLogTattooings);
 
                 // Chargement de la table des événements de naissance
                 BusinessResult<Dictionary<Guid, LogTattooingBirthEvent>> brPanelEvt = new BusinessResult<Dictionary<Guid, LogTattooingBirthEvent>>();
@@ -288,11 +288,11 @@ namespace Lanlavik.Porc.Core.Genetic.Logs.Tattooings
                 brGenealogy.Value = new Dictionary<Guid, TattooingGenealogy>();
 
                 Dictionary<Guid, IEnumerable<Guid>> panelSows = new Dictionary<Guid, IEnumerable<Guid>>();
-                if (br.IsSuccess && brTattooingSourdsTems.Value.Any())
+                if (br.IsSuccess && brLogTattooings.Value.Any())
                 {
                     // Birth events are requested only for farrowings that appear in the
                     // tattooings, each once.
-                    List<Guid> farrowingIds = brTattooingSourdsTems.Value.Select(entity => entity.FarrowingId).Distinct().ToList();
+                    List<Guid> farrowingIds = brLogTattooings.Value.Select(entity => entity.FarrowingId).Distinct().ToList();
                     brPanelEvt = LogTattooingDal.LoadTattooingBirthEvents(ServiceContext.Current.DomainId, farrowingIds, filter);
                     br.Merge(brPanelEvt);
 
@@ -346,20 +346,20 @@ namespace Lanlavik.Porc.Core.Genetic.Logs.Tattooings
                 {
                     // Tattooings whose farrowing has no loaded birth event are dropped here. With
                     // no birth events at all, the list stays empty.
-                    foreach (LogTattooing item in brTattooingSourdsTems.Value)
+                    foreach (LogTattooing item in brLogTattooings.Value)
                     {
                         if (brPanelEvt.Value.ContainsKey(item.FarrowingId))
                         {
-                            listTattooingSourdsTems.Add(item);
+                            logTattooings.Add(item);
                         }
                     }
                 }
 
-                if (br.IsSuccess && listTattooingSourdsTems.Any())
+                if (br.IsSuccess && logTattooings.Any())
                 {
                     // Tattooings without a delivery add no id. Repeated deliveries are requested
                     // once.
-                    List<Guid> listDeliveryIdIds = listTattooingSourdsTems.Where(entity => !GuidHelper.IsNullOrEmpty(entity.DeliveryId)).Select(entity => entity.DeliveryId.Value).Distinct().ToList();
+                    List<Guid> listDeliveryIdIds = logTattooings.Where(entity => !GuidHelper.IsNullOrEmpty(entity.DeliveryId)).Select(entity => entity.DeliveryId.Value).Distinct().ToList();
 
                     BusinessResult<Dictionary<Guid, LogTattooingDelivery>> brDeliveries = LogTattooingDal.LoadDeliveries(
                         ServiceContext.Current.DomainId,
@@ -375,7 +375,7 @@ namespace Lanlavik.Porc.Core.Genetic.Logs.Tattooings
                         // On retire de la liste des portées toutes celles qui ont une livraison qui n'est pas sur un transporteur spécifié                
                         if (filter.RecipientThirdIds.Any())
                         {
-                            listTattooingSourdsTems = listTattooingSourdsTems.Where(
+                            logTattooings = logTattooings.Where(
                                 entity => !GuidHelper.IsNullOrEmpty(entity.DeliveryId)
                                           && brDeliveries.Value.ContainsKey(entity.DeliveryId.Value)).ToList();
                         }
@@ -387,7 +387,7 @@ namespace Lanlavik.Porc.Core.Genetic.Logs.Tattooings
                 {
                     // This is set only on success. Otherwise the list keeps whatever the
                     // LogTattooingLoaded constructor gave it.
-                    br.Value.LogTattooings = listTattooingSourdsTems;
+                    br.Value.LogTattooings = logTattooings;
                 }
 
                 // Preferences are read for the farm's production units, even after an earlier
