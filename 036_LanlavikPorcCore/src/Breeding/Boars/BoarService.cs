@@ -373,13 +373,13 @@ namespace Lanlavik.Porc.Core.Breeding.Boars
                 // Vérifier que le reproducteur n'est pas une femelle
                 if (result.IsSuccess && breeder != null)
                 {
-                    var resultAreAnimatingPresent = BreederDAL.ArePresent(PorcServiceContext.Current.DomainId, new List<Guid> { breeder.Id });
-                    result.Merge(resultAreAnimatingPresent);
+                    var resultArePresent = BreederDAL.ArePresent(PorcServiceContext.Current.DomainId, new List<Guid> { breeder.Id });
+                    result.Merge(resultArePresent);
                     if (result.IsSuccess)
                     {
                         // A female breeder is refused in both branches. The presence result only
                         // selects which error is reported.
-                        if (!resultAreAnimatingPresent.Value.IsNullOrEmpty())
+                        if (!resultArePresent.Value.IsNullOrEmpty())
                         {
                             if (breeder.Sex == Sex.Female)
                             {
@@ -797,11 +797,11 @@ namespace Lanlavik.Porc.Core.Breeding.Boars
             // Vérifier que le reproducteur n'est pas une femelle
             if (result.IsSuccess && breederFoundByAdditionalNo != null)
             {
-                var resultAreAnimatingPresent = BreederDAL.ArePresent(PorcServiceContext.Current.DomainId, new List<Guid> { breederFoundByAdditionalNo.Id });
-                result.Merge(resultAreAnimatingPresent);
+                var resultArePresent = BreederDAL.ArePresent(PorcServiceContext.Current.DomainId, new List<Guid> { breederFoundByAdditionalNo.Id });
+                result.Merge(resultArePresent);
                 if (result.IsSuccess)
                 {
-                    if (!resultAreAnimatingPresent.Value.IsNullOrEmpty())
+                    if (!resultArePresent.Value.IsNullOrEmpty())
                     {
                         if (breederFoundByAdditionalNo.Sex == Sex.Female)
                         {
