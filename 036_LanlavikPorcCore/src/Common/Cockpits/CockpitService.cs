@@ -822,9 +822,9 @@ namespace Lanlavik.Porc.Core.Common.Cockpits
                         }
 
                         // Date du dernière déclenchement et date du dernier lançon.
-                        List<DateTime> codevingDates = BatchesFollowUpRule.GetLastCoveringDates(sowCareerResultBreedingEvents.Value, context.ProductionUnitId.Value, periodDateEnd);
-                        DateTime lastCoveredSowDate = codevingDates[0];
-                        DateTime lastCoveringDate = codevingDates[1];
+                        List<DateTime> lastCoveringDates = BatchesFollowUpRule.GetLastCoveringDates(sowCareerResultBreedingEvents.Value, context.ProductionUnitId.Value, periodDateEnd);
+                        DateTime lastCoveredSowDate = lastCoveringDates[0];
+                        DateTime lastCoveringDate = lastCoveringDates[1];
 
                         // Rechargement des rythme de sous période en fonction des dates maximum de fin de période.
                         periodBasedSubPeriods.Clear();
