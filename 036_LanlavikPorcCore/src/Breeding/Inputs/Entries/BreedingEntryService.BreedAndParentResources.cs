@@ -163,9 +163,9 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries {
                     foreach (EntrySearchBreeder searchBreeder in searchBreeders) {
                         if (!searchBreeder.FatherAdditionalNo.IsNullOrEmpty()) {
                             String siteNumber;
-                            Int32 serialNumber;
-                            String milkingNumber;
-                            BreederRule.DecodeFrenchIdentificationAdditionalNo(searchBreeder.FatherAdditionalNo, out siteNumber, out serialNumber, out milkingNumber);
+                            Int32 birthYear;
+                            String animalNo;
+                            BreederRule.DecodeFrenchIdentificationAdditionalNo(searchBreeder.FatherAdditionalNo, out siteNumber, out birthYear, out animalNo);
                             // Each site is kept once so the farm lookup does not repeat the same
                             // site.
                             if (!siteNumbers.Contains(siteNumber)) {
@@ -174,9 +174,9 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries {
                         }
                         if (!searchBreeder.MotherAdditionalNo.IsNullOrEmpty()) {
                             String siteNumber;
-                            Int32 serialNumber;
-                            String milkingNumber;
-                            BreederRule.DecodeFrenchIdentificationAdditionalNo(searchBreeder.MotherAdditionalNo, out siteNumber, out serialNumber, out milkingNumber);
+                            Int32 birthYear;
+                            String animalNo;
+                            BreederRule.DecodeFrenchIdentificationAdditionalNo(searchBreeder.MotherAdditionalNo, out siteNumber, out birthYear, out animalNo);
                             if (!siteNumbers.Contains(siteNumber)) {
                                 siteNumbers.Add(siteNumber);
                             }
