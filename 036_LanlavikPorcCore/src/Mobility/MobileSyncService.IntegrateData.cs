@@ -206,10 +206,10 @@ namespace Lanlavik.Porc.Core.Mobility
 
                 #endregion Load production unit
                 
-                #region Load mobile breeding event ruler and rules
+                #region Load mobile breeding event rules and breeding rules
 
                 // Charger les règles des événements d'élevage
-                List<MobileBreedingEventRule> mobileBreedingEventRulers = new List<MobileBreedingEventRule>();
+                List<MobileBreedingEventRule> mobileBreedingEventRules = new List<MobileBreedingEventRule>();
                 List<IMobileBreedingRule> mobileBreedingRules = new List<IMobileBreedingRule>();
 
                 if (br.IsSuccess)
@@ -219,7 +219,7 @@ namespace Lanlavik.Porc.Core.Mobility
                     br.Merge(brMobileBreedingEventRule);
                     if (br.IsSuccess)
                     {
-                        mobileBreedingEventRulers = brMobileBreedingEventRule.Value;
+                        mobileBreedingEventRules = brMobileBreedingEventRule.Value;
                     }
                 }
 
@@ -228,11 +228,11 @@ namespace Lanlavik.Porc.Core.Mobility
                 if (br.IsSuccess)
                 {
                     // Filtrer par unité de production
-                    BusinessResult<List<MobileBreedingEventRule>> brMobileBreedingEventRule = GenerateMobileEventRulesUP(productionUnitId, mobileBreedingEventRulers, specificationPreference, breedingLimitPreference.CyclesMaxNumber, batchesManagementPreference.BatchesManagementMode);
+                    BusinessResult<List<MobileBreedingEventRule>> brMobileBreedingEventRule = GenerateMobileEventRulesUP(productionUnitId, mobileBreedingEventRules, specificationPreference, breedingLimitPreference.CyclesMaxNumber, batchesManagementPreference.BatchesManagementMode);
                     br.Merge(brMobileBreedingEventRule);
                     if (br.IsSuccess)
                     {
-                        mobileBreedingEventRulers = brMobileBreedingEventRule.Value;
+                        mobileBreedingEventRules = brMobileBreedingEventRule.Value;
                     }
                 }
 
@@ -241,14 +241,14 @@ namespace Lanlavik.Porc.Core.Mobility
                 if (br.IsSuccess)
                 {
                     // Générer les données MobileBreedingRule
-                    mobileBreedingRules.Add(GenerateMobileAbortionRule(mobileBreedingEventRulers, breedingLimitPreference, inputProductionUnitPreference));
-                    mobileBreedingRules.Add(GenerateMobileAdoptiveWeaningRule(mobileBreedingEventRulers, breedingLimitPreference, inputProductionUnitPreference, productionUnit));
-                    mobileBreedingRules.Add(GenerateMobileCoveringRule(mobileBreedingEventRulers, breedingLimitPreference, averageValuePreference, inputProductionUnitPreference));
-                    mobileBreedingRules.Add(GenerateMobileFarrowingRule(mobileBreedingEventRulers, breedingLimitPreference, inputProductionUnitPreference));
-                    mobileBreedingRules.Add(GenerateMobileHeatRule(mobileBreedingEventRulers, breedingLimitPreference));
-                    mobileBreedingRules.Add(GenerateMobileOutputRule(mobileBreedingEventRulers));
-                    mobileBreedingRules.Add(GenerateMobileStandardWeaningRule(mobileBreedingEventRulers, breedingLimitPreference, inputProductionUnitPreference, averageValuePreference, productionUnit));
-                    mobileBreedingRules.Add(GenerateMobileUltrasonographyRule(mobileBreedingEventRulers, breedingLimitPreference, inputProductionUnitPreference));
+                    mobileBreedingRules.Add(GenerateMobileAbortionRule(mobileBreedingEventRules, breedingLimitPreference, inputProductionUnitPreference));
+                    mobileBreedingRules.Add(GenerateMobileAdoptiveWeaningRule(mobileBreedingEventRules, breedingLimitPreference, inputProductionUnitPreference, productionUnit));
+                    mobileBreedingRules.Add(GenerateMobileCoveringRule(mobileBreedingEventRules, breedingLimitPreference, averageValuePreference, inputProductionUnitPreference));
+                    mobileBreedingRules.Add(GenerateMobileFarrowingRule(mobileBreedingEventRules, breedingLimitPreference, inputProductionUnitPreference));
+                    mobileBreedingRules.Add(GenerateMobileHeatRule(mobileBreedingEventRules, breedingLimitPreference));
+                    mobileBreedingRules.Add(GenerateMobileOutputRule(mobileBreedingEventRules));
+                    mobileBreedingRules.Add(GenerateMobileStandardWeaningRule(mobileBreedingEventRules, breedingLimitPreference, inputProductionUnitPreference, averageValuePreference, productionUnit));
+                    mobileBreedingRules.Add(GenerateMobileUltrasonographyRule(mobileBreedingEventRules, breedingLimitPreference, inputProductionUnitPreference));
                 }
                 #endregion
 
@@ -309,7 +309,7 @@ namespace Lanlavik.Porc.Core.Mobility
                         breedingEvents = brMobileBreedingEvent.Value;
                         // Statistics are computed from stored events only. The covering and boar
                         // lists are empty, so no covering details are used.
-                        br.Merge(CalculateBreedingEventsStatistics(livestocks, breedingEvents, mobileBreedingEventRulers, breedingLimitPreference, new List<MobileBreedingCovering>(), new List<MobileBreedingCoveringBoar>(), new List<MobileBoar>()));
+                        br.Merge(CalculateBreedingEventsStatistics(livestocks, breedingEvents, mobileBreedingEventRules, breedingLimitPreference, new List<MobileBreedingCovering>(), new List<MobileBreedingCoveringBoar>(), new List<MobileBoar>()));
                     }
 
                     if (br.IsSuccess)
@@ -916,7 +916,7 @@ namespace Lanlavik.Porc.Core.Mobility
                             }
                             
                             // Pour l'événement d'élevage fourni, faire correspondre le dernier événement effectué avec la connaissance d'une combinaison valide
-                            MobileBreedingEventRule mobileBreedingEventRule = mobileBreedingEventRulers.FirstOrDefault((item) =>
+                            MobileBreedingEventRule mobileBreedingEventRule = mobileBreedingEventRules.FirstOrDefault((item) =>
                             {
                                 return GuidHelper.IsEqual(item.ProductionUnitId, pcLivestock.ProductionUnitId)
                                     && item.PhysiologicalStage == pcLivestock.PhysiologicalStage
