@@ -1245,7 +1245,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
                         }
                         #endregion
 
-                        #region Mises à jour des soulèvements des porcelets
+                        #region Mises à jour des mortalités des porcelets
 
                         if (result.IsSuccess)
                         {
@@ -1270,11 +1270,11 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
                                 }
                                 else if (breedingEvent is SowSheetBreedingAdoptiveWeaning)
                                 {
-                                    SowSheetBreedingAdoptiveWeaning adaptiveWeaning = breedingEvent as SowSheetBreedingAdoptiveWeaning;
+                                    SowSheetBreedingAdoptiveWeaning adoptiveWeaning = breedingEvent as SowSheetBreedingAdoptiveWeaning;
 
-                                    if (!adaptiveWeaning.PigletMortalityValues.IsNullOrEmpty())
+                                    if (!adoptiveWeaning.PigletMortalityValues.IsNullOrEmpty())
                                     {
-                                        pigletMortalityValues.Add(breedingEvent.Id, adaptiveWeaning.PigletMortalityValues);
+                                        pigletMortalityValues.Add(breedingEvent.Id, adoptiveWeaning.PigletMortalityValues);
                                     }
                                 }
                             }
