@@ -372,7 +372,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BreedingResults
         /// </summary>
         internal static SowInputDelay CreateSowInputDelayEntity(DataAccessReaderResult dataReader)
         {
-            #region Création de la dispensation 
+            #region Création du délai d'entrée 
 
             // LocalizationId on the sow takes CurrentLocalizationId from the production unit
             // breeder row. The event's own LocalizationId goes on ReferenceEvent.

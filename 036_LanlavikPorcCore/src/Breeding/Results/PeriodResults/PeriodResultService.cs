@@ -146,7 +146,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
         /// <returns>Liste de guid unité de production</returns>
         internal static BusinessResult<List<Guid>> LoadProductionUnits(int domainId)
         {
-            #region brHardwareAst
+            #region Declarations
             BusinessResult<List<Guid>> retProductionunit = new BusinessResult<List<Guid>>();
             retProductionunit.Value = new List<Guid>();
             #endregion

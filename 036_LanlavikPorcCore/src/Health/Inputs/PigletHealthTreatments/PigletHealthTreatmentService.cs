@@ -461,7 +461,7 @@ namespace Lanlavik.Porc.Core.Health.Inputs.PigletHealthTreatments
 
                                 if (saveResult.IsSuccess)
                                 {
-                                    #region Récupération des valeurs de mortalité pour les porcelets bâtis
+                                    #region Récupération des valeurs de mortalité pour les porcelets traités
 
                                     // Stays empty when the treatment covers all piglets or no
                                     // weaning is found. The check then gets no mortality values.
