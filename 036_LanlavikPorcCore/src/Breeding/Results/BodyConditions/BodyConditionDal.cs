@@ -51,7 +51,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions
                     // Placeholders: {0} takes the optional filter joins, {1} the optional WHERE
                     // conditions and {2} the stored value of Sex.Female. Rows come back ordered by
                     // breeder id, which keeps batch-by-batch paging on firstBreederId consistent.
-                    string cmdChevronFormat = @"SELECT b.Id, b.Birthdate, b.Sex, b.AdditionalNo, b.BreedId, b.SpecificNo, b.ToCull
+                    string cmdSelectFormat = @"SELECT b.Id, b.Birthdate, b.Sex, b.AdditionalNo, b.BreedId, b.SpecificNo, b.ToCull
                                             , l.ProductionUnitId, l.EntryDate, l.EntryParity, l.OutputDate, l.OutputNature
                                             , p.RegisterNo, p.EarTagNo, p.LocalizationId
                                         FROM @tableProductionUnit t
@@ -73,7 +73,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions
 
                     // Despite its name, this collects the optional WHERE conditions that go into
                     // {1}. Each one begins with AND, so they can be appended in any order.
-                    string cmdHoursFormat = string.Empty;
+                    string cmdWhereFormat = string.Empty;
                     string cmdFilterFormat = string.Empty;
 
                     // Firstbreeder not null calcul batch by batch
@@ -82,7 +82,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions
                         // Paging: only breeders whose id is greater than or equal to the given one
                         // are read. Together with ORDER BY b.Id, a caller can resume from a given
                         // breeder.
-                        cmdHoursFormat = " AND b.Id >= @breederId ";
+                        cmdWhereFormat = " AND b.Id >= @breederId ";
                         cmd.SetParam("breederId", firstBreederId);
                     }
 
@@ -90,7 +90,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions
                     {
                         // Stays in units entered after the end of the period are excluded. An
                         // entry on the last date itself is kept.
-                        cmdHoursFormat += " AND l.EntryDate <= @endDate ";
+                        cmdWhereFormat += " AND l.EntryDate <= @endDate ";
                         cmd.SetParam("endDate", filter.LastDate);
                     }
 
@@ -99,7 +99,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions
                         // A stay with no output date is still running and always passes. A stay
                         // that ended before the start date is dropped, and one that ended on the
                         // start date is kept.
-                        cmdHoursFormat += " AND ISNULL(l.OutputDate, @startDate) >= @startDate";
+                        cmdWhereFormat += " AND ISNULL(l.OutputDate, @startDate) >= @startDate";
                         cmd.SetParam("startDate", filter.FirstDate);
                     }
 
@@ -133,7 +133,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions
                     {
                         if (filter.ExcludedToOutput)
                         {
-                            cmdHoursFormat += " AND l.OutputDate IS NULL";
+                            cmdWhereFormat += " AND l.OutputDate IS NULL";
                         }
                     }
 
@@ -157,7 +157,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions
                     cmd.SetParam("domainId", domainId);
                     // Only the sex value is inlined into the SQL text. Every user-supplied value
                     // goes through parameters.
-                    cmd.CommandText = string.Format(CultureInfo.InvariantCulture, cmdChevronFormat, cmdFilterFormat, cmdHoursFormat, Sex.Female.GetDataValue<Sex>());  // filter
+                    cmd.CommandText = string.Format(CultureInfo.InvariantCulture, cmdSelectFormat, cmdFilterFormat, cmdWhereFormat, Sex.Female.GetDataValue<Sex>());  // filter
 
                     using (DataAccessReaderResult dataReader = cmd.ExecuteReader())
                     {
@@ -215,7 +215,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions
                 {
                     // {0} takes the optional paging condition. This query has no ORDER BY, so rows
                     // arrive in no particular order, but the set result makes that irrelevant.
-                    string cmdChevronFormat = @"SELECT be.BreederId
+                    string cmdSelectFormat = @"SELECT be.BreederId
                                         FROM @tableThird t
                                             INNER JOIN PO.BreedingEntry e
                                                 ON e.DomainId = t.DomainId
@@ -226,20 +226,20 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BodyConditions
 	                                    WHERE e.DomainId = @domainId 
                                             {0} ";
 
-                    string cmdHoursFormat = string.Empty;
+                    string cmdWhereFormat = string.Empty;
 
                     // Firstbreeder not null calcul batch by batch
                     if (!GuidHelper.IsNullOrEmpty(firstBreederId))
                     {
                         // Same paging rule as LoadBreeders: only breeders whose id is greater than
                         // or equal to firstBreederId are returned.
-                        cmdHoursFormat = " AND be.BreederId >= @breederId ";
+                        cmdWhereFormat = " AND be.BreederId >= @breederId ";
                         cmd.SetParam("breederId", firstBreederId);
                     }
 
                     cmd.Parameters.Add(POSqlParameterHelper.CreateTableIdSqlParameter(domainId, originThirdIds, "tableThird"));
                     cmd.SetParam("domainId", domainId);
-                    cmd.CommandText = string.Format(CultureInfo.InvariantCulture, cmdChevronFormat, cmdHoursFormat);  // filter
+                    cmd.CommandText = string.Format(CultureInfo.InvariantCulture, cmdSelectFormat, cmdWhereFormat);  // filter
 
                     using (DataAccessReaderResult dataReader = cmd.ExecuteReader())
                     {
