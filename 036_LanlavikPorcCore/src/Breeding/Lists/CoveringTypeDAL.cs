@@ -1270,8 +1270,8 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
                     // SaveCoveringTypes writes every row in one batch and does not run
                     // CheckCoveringType. Uniqueness of the created names relies only on the
                     // in-memory search above.
-                    BusinessResult saveGroupExamsResult = SaveCoveringTypes(domainId, farmId, coveringTypesToSave);
-                    result.Merge(saveGroupExamsResult);
+                    BusinessResult saveCoveringTypesResult = SaveCoveringTypes(domainId, farmId, coveringTypesToSave);
+                    result.Merge(saveCoveringTypesResult);
                 }
 
                 if (result.IsSuccess)
@@ -1360,8 +1360,8 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
 
                 if (result.IsSuccess && !coveringTypesToSave.IsNullOrEmpty())
                 {
-                    BusinessResult saveGroupExamsResult = SaveCoveringTypes(domainId, farmId, coveringTypesToSave);
-                    result.Merge(saveGroupExamsResult);
+                    BusinessResult saveCoveringTypesResult = SaveCoveringTypes(domainId, farmId, coveringTypesToSave);
+                    result.Merge(saveCoveringTypesResult);
                 }
 
                 if (result.IsSuccess)
