@@ -225,8 +225,8 @@ namespace Lanlavik.Porc.Core.Specific.Lorratro
                     ret.Merge(retBreedingEvents);
                     if (ret.IsSuccess)
                     {
-                        // Anniversaires des femelles considérées comme gestantes à la date de l'inventaire
-                        var dicSowIdAnniversaryIds = new Dictionary<Guid, Guid>();
+                        // Inséminations des femelles considérées comme gestantes à la date de l'inventaire
+                        var dicSowIdInseminationIds = new Dictionary<Guid, Guid>();
                         foreach (var breederId in retBreedingEvents.Value.Keys)
                         {
                             var phyHerdRet = SowRule.GetPhysiologicalHerd(retBreedingEvents.Value[breederId], inventoryDate);
@@ -238,7 +238,7 @@ namespace Lanlavik.Porc.Core.Specific.Lorratro
                                 // at 10:00 two days before a midnight inventory date gives 1, not
                                 // 2.
                                 dicSows[breederId].PregnancyDuration = inventoryDate.Subtract(phyHerdRet.ReferenceEvent.EventDate.Value).Days;
-                                dicSowIdAnniversaryIds.Add(breederId, phyHerdRet.ReferenceEvent.Id);
+                                dicSowIdInseminationIds.Add(breederId, phyHerdRet.ReferenceEvent.Id);
                             }
                             else
                             {
@@ -249,15 +249,15 @@ namespace Lanlavik.Porc.Core.Specific.Lorratro
                             }
                         }
 
-                        foreach (var sowId in dicSows.Keys.Where(id => !dicSowIdAnniversaryIds.ContainsKey(id)).ToList())
+                        foreach (var sowId in dicSows.Keys.Where(id => !dicSowIdInseminationIds.ContainsKey(id)).ToList())
                         {
                             dicSows.Remove(sowId);
                         }
 
                         // Calcul des races des verrats avec lesquels les femelles ont été saillies
-                        if (ret.IsSuccess && !dicSowIdAnniversaryIds.IsNullOrEmpty())
+                        if (ret.IsSuccess && !dicSowIdInseminationIds.IsNullOrEmpty())
                         {
-                            var retBoarIds = BreedingCoveringDal.LoadCoveringBoarIds(domainId, dicSowIdAnniversaryIds.Values.ToList());
+                            var retBoarIds = BreedingCoveringDal.LoadCoveringBoarIds(domainId, dicSowIdInseminationIds.Values.ToList());
                             ret.Merge(retBoarIds);
                             if (ret.IsSuccess)
                             {
@@ -293,11 +293,11 @@ namespace Lanlavik.Porc.Core.Specific.Lorratro
                                     {
                                         // Every sow still in dicSows was given an insemination
                                         // event above, so the lookup finds its entry.
-                                        var animalbirthIdAnniversaryId = dicSowIdAnniversaryIds[kvpSow.Key];
+                                        var inseminationId = dicSowIdInseminationIds[kvpSow.Key];
                                         var boarIds = new List<Guid>();
-                                        if (retBoarIds.Value.ContainsKey(animalbirthIdAnniversaryId))
+                                        if (retBoarIds.Value.ContainsKey(inseminationId))
                                         {
-                                            boarIds.AddRange(retBoarIds.Value[animalbirthIdAnniversaryId]);
+                                            boarIds.AddRange(retBoarIds.Value[inseminationId]);
                                         }
 
                                         foreach (var boarId in boarIds)
