@@ -1220,7 +1220,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
                         }
                         #endregion
 
-                        #region Sevrages normaux et sauvages
+                        #region Sevrages normaux et de portées mortes
 
                         if (result.IsSuccess)
                         {
