@@ -315,10 +315,10 @@ namespace Lanlavik.Porc.Core.Breeding.Results.SowInputDelays
 						// If the farm cannot be loaded, its identifier formatted with "D" stands
 						// in for the name.
 						String farmName = farmResult.IsSuccess && farmResult.Value != null ? farmResult.Value.Name : posCtx.FarmId.Value.ToString("D", System.Globalization.CultureInfo.CurrentCulture);
-						var ruminatingAnimalResult = this.InstanceFor<FarmDataProvider>(FarmDataProvider.Description).LoadProductionUnit(posCtx, this.FilterModule.CurrentEntity.ProductionUnitId);
+						var productionUnitResult = this.InstanceFor<FarmDataProvider>(FarmDataProvider.Description).LoadProductionUnit(posCtx, this.FilterModule.CurrentEntity.ProductionUnitId);
 						// Likewise, the production unit identifier replaces the site number when
 						// the unit cannot be loaded.
-						String productionUnitIdDefault = ruminatingAnimalResult.IsSuccess && ruminatingAnimalResult.Value != null ? ruminatingAnimalResult.Value.SiteNumber : this.FilterModule.CurrentEntity.ProductionUnitId.ToString("D", System.Globalization.CultureInfo.CurrentCulture);
+						String productionUnitIdDefault = productionUnitResult.IsSuccess && productionUnitResult.Value != null ? productionUnitResult.Value.SiteNumber : this.FilterModule.CurrentEntity.ProductionUnitId.ToString("D", System.Globalization.CultureInfo.CurrentCulture);
 
 						fd.Value = ReportRule.GetFarmNameAndSiteNumber(farmName, productionUnitIdDefault);
 						break;
