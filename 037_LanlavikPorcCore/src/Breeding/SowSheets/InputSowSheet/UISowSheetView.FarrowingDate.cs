@@ -28,8 +28,8 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
                 return;
 
             SowSheetBreedingEvent fertilizedCovering = null;
-            SowSheetBreedingEvent eventSurgeryWhenning = null;
-            SowSheetBreedingEvent eventSurgeryWhenningNext = null;
+            SowSheetBreedingEvent previousFarrowing = null;
+            SowSheetBreedingEvent nextFarrowing = null;
             //Récupération des préférences
             var businessresult = ((IObjectProvider)e.EntityView.Module).InstanceFor<PreferenceDataProvider>(PreferenceDataProvider.Description).LoadPreferenceSpecification();
             // Preferences are merged first because later checks read businessresult.Value; if
@@ -77,26 +77,26 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
             if (e.BusinessResult.IsSuccess)
             {
                 // on cherche le premiere mise bas de la truie pour la parite - 1
-                eventSurgeryWhenning = allSowSheetBreedingEvents.FirstOrDefault(item => item.Parity == e.EntityView.Parity - 1 && item.Kind == BreedingEventKind.Farrowing);
+                previousFarrowing = allSowSheetBreedingEvents.FirstOrDefault(item => item.Parity == e.EntityView.Parity - 1 && item.Kind == BreedingEventKind.Farrowing);
                 // FirstOrDefault picks one farrowing per neighbouring parity; any further
                 // farrowings on those parities are not interval-checked.
-                eventSurgeryWhenningNext = allSowSheetBreedingEvents.FirstOrDefault(item => item.Parity == e.EntityView.Parity + 1 && item.Kind == BreedingEventKind.Farrowing);
+                nextFarrowing = allSowSheetBreedingEvents.FirstOrDefault(item => item.Parity == e.EntityView.Parity + 1 && item.Kind == BreedingEventKind.Farrowing);
 
-                if (eventSurgeryWhenning != null)
+                if (previousFarrowing != null)
                 {
                     // TimeSpan.Days truncates toward zero, so 10 days 23 hours counts as 10; a
                     // date before the previous farrowing gives a negative count and always fails
                     // an unset (0) minimum as well.
-                    if ((e.ProposedValue.Value - eventSurgeryWhenning.EventDate.Value).Days < PreferenceLimit.BetweenTwoFarrowingsIntervalMin.GetValueOrDefault())
+                    if ((e.ProposedValue.Value - previousFarrowing.EventDate.Value).Days < PreferenceLimit.BetweenTwoFarrowingsIntervalMin.GetValueOrDefault())
                         e.BusinessResult.AddError(BusinessErrorKindsCore.SowSheet.EventDateInvalid, "Core.Breeding.SowSheets.Errors.IntervalFarrowingFarrowingMinInvalid", PreferenceLimit.BetweenTwoFarrowingsIntervalMin.GetValueOrDefault());
                 }
 
-                if (eventSurgeryWhenningNext != null)
+                if (nextFarrowing != null)
                 {
                     // Same minimum applied forward: the next parity's farrowing must lie at least
                     // BetweenTwoFarrowingsIntervalMin days after the proposed date, so moving a
                     // date can break the interval on either side.
-                    if ((eventSurgeryWhenningNext.EventDate.Value - e.ProposedValue.Value).Days < PreferenceLimit.BetweenTwoFarrowingsIntervalMin.GetValueOrDefault())
+                    if ((nextFarrowing.EventDate.Value - e.ProposedValue.Value).Days < PreferenceLimit.BetweenTwoFarrowingsIntervalMin.GetValueOrDefault())
                         e.BusinessResult.AddError(BusinessErrorKindsCore.SowSheet.EventDateInvalid, "Core.Breeding.SowSheets.Errors.IntervalFarrowingFarrowingMinInvalid", PreferenceLimit.BetweenTwoFarrowingsIntervalMin.GetValueOrDefault());
                 }
             }
@@ -118,15 +118,15 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
                     if ((e.ProposedValue.Value - fertilizedCovering.EventDate.Value).Days < PreferenceLimit.CoveringFarrowingIntervalMinWarning.GetValueOrDefault())
                         e.BusinessResult.AddWarning(BusinessErrorKindsCore.SowSheet.EventDateInvalid, "Core.Breeding.SowSheets.Errors.IntervalCoveringFarrowingMinWarning", PreferenceLimit.CoveringFarrowingIntervalMinWarning.GetValueOrDefault());
                 }
-                if (eventSurgeryWhenning != null)
+                if (previousFarrowing != null)
                 {
-                    if ((e.ProposedValue.Value - eventSurgeryWhenning.EventDate.Value).Days > PreferenceLimit.BetweenTwoFarrowingsIntervalMaxWarning.GetValueOrDefault(Int32.MaxValue))
+                    if ((e.ProposedValue.Value - previousFarrowing.EventDate.Value).Days > PreferenceLimit.BetweenTwoFarrowingsIntervalMaxWarning.GetValueOrDefault(Int32.MaxValue))
                         e.BusinessResult.AddWarning(BusinessErrorKindsCore.SowSheet.EventDateInvalid, "Core.Breeding.SowSheets.Errors.IntervalFarrowingFarrowingMaxWarning", PreferenceLimit.BetweenTwoFarrowingsIntervalMaxWarning.GetValueOrDefault(Int32.MaxValue));
                 }
 
-                if (eventSurgeryWhenningNext != null)
+                if (nextFarrowing != null)
                 {
-                    if ((eventSurgeryWhenningNext.EventDate.Value - e.ProposedValue.Value).Days > PreferenceLimit.BetweenTwoFarrowingsIntervalMaxWarning.GetValueOrDefault(Int32.MaxValue))
+                    if ((nextFarrowing.EventDate.Value - e.ProposedValue.Value).Days > PreferenceLimit.BetweenTwoFarrowingsIntervalMaxWarning.GetValueOrDefault(Int32.MaxValue))
                         e.BusinessResult.AddWarning(BusinessErrorKindsCore.SowSheet.EventDateInvalid, "Core.Breeding.SowSheets.Errors.IntervalFarrowingFarrowingMaxWarning", PreferenceLimit.BetweenTwoFarrowingsIntervalMaxWarning.GetValueOrDefault(Int32.MaxValue));
                 }
 
