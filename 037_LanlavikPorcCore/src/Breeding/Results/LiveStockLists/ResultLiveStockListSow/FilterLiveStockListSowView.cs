@@ -5,7 +5,6 @@ using Lanlavik.Data;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Lookups;
-using CroitPorc = Lanlavik.Porc.Core.Common.POPropertyType;
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Breeding.Batches;
 using Lanlavik.Porc.Core.Breeding.SowsGroups;
@@ -269,8 +268,8 @@ namespace Lanlavik.Porc.Core.Breeding.Results.LiveStockLists.ResultLiveStockList
             LastEventDaysProperty.FilterCharMode = Lanlavik.Windows.Controls.FilterCharMode.ShowOnly;
             LastEventDaysProperty.MinValue = 0;
 
-            ParityProperty.SetInputProperty(CroitPorc.PositiveTwoDigitsIntegerValue);
-            ParityMaxProperty.SetInputProperty(CroitPorc.PositiveTwoDigitsIntegerValue);
+            ParityProperty.SetInputProperty(POPropertyType.PositiveTwoDigitsIntegerValue);
+            ParityMaxProperty.SetInputProperty(POPropertyType.PositiveTwoDigitsIntegerValue);
 
             LookupOperatorModule.LookupEvents[OperatorParityProperty].Initialize += OperatorParityLookup_Initialize;
 
