@@ -16,7 +16,6 @@ using Lanlavik.Rights;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Lookups;
-using IDataProvider = Lanlavik.ComponentModel.IObjectProvider;
 using Lanlavik.Porc.Core.Common.Remarks;
 using Lanlavik.Porc.Core.Company.Navigations;
 using UIContext = Lanlavik.Porc.Core.Breeding.Preferences.BreedingPreferenceContext;
@@ -35,7 +34,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Ultrasonographies.InputBreedingUltr
         {
             get
             {
-                IDataProvider context = this.Module as IDataProvider;
+                IObjectProvider context = this.Module as IObjectProvider;
 
                 return context.InstanceFor<NavigationDataProvider>(NavigationDataProvider.Description).CurrentNavigationContext;
             }
