@@ -8,7 +8,6 @@ using Lanlavik.Progiciel.Windows;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Data;
 using Microsoft.Windows.Controls;
-using MasterDataGrid = Lanlavik.Windows.Controls.DisplayDataControl;
 using System.Diagnostics.CodeAnalysis;
 using System;
 using Lanlavik.Windows;
@@ -126,7 +125,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Weanings
 
         /// <summary>Reference to the XAML master display data control named xMasterDDC</summary>
         [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-        internal MasterDataGrid xMasterDDC;
+        internal DisplayDataControl xMasterDDC;
 
         /// <summary>Reference to the XAML data grid column named xColRegisterNo</summary>
         [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
