@@ -47,9 +47,9 @@ namespace Lanlavik.Porc.Core.Breeding.Boars
                         if (UIContextBase<BreedingPreferenceContext>.DefaultContext.PreferenceInputFarm.IdentificationKind == IdentificationKind.French && text.Length >= 2 && text.Substring(0, 2).Equals("FR", StringComparison.CurrentCultureIgnoreCase))
                         {
                             // Récupérer la date exacte si elle est définie
-                            string breedingButchery, breedingCenter;
+                            string breedingSiteNumber, breedingAnimalNo;
                             int breedingYear;
-                            BreederRule.DecodeFrenchIdentificationAdditionalNo(text, out breedingButchery, out breedingYear, out breedingCenter);
+                            BreederRule.DecodeFrenchIdentificationAdditionalNo(text, out breedingSiteNumber, out breedingYear, out breedingAnimalNo);
                             // A decoded year of zero or below, or one later than the current year,
                             // leaves birthDate null, and then no boar is created.
                             if (breedingYear > 0 && breedingYear <= DateTime.Today.Year)
