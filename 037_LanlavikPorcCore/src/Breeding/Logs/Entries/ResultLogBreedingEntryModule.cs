@@ -495,8 +495,8 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Entries
         {
             int nbSows = 0;
             int nbBoars = 0;
-            int nbLivingSows = 0;
-            int nbLivingBoars = 0;
+            int nbWeighedSows = 0;
+            int nbWeighedBoars = 0;
             int nbValidBirthDate = 0;
             int sumAge = 0;
 
@@ -506,7 +506,7 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Entries
             // Both preferences are read from the default context once, before the loop, so one
             // pass uses the same settings for every entry.
             var hasRightToManageBreederWeight = Lanlavik.Windows.UIContextBase<BreedingPreferenceContext>.DefaultContext.PreferenceInputProductionUnits.Any(pipu => pipu.IsInputBreederWeight);
-            var isTransferable = Lanlavik.Windows.UIContextBase<BreedingPreferenceContext>.DefaultContext.PreferenceInputFarm.IsInputTransfer;
+            var isInputTransfer = Lanlavik.Windows.UIContextBase<BreedingPreferenceContext>.DefaultContext.PreferenceInputFarm.IsInputTransfer;
             var nbTransfert = 0;
             foreach (var lbe in logBreedingEntries)
             {
@@ -542,11 +542,11 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Entries
                         switch (lbe.Sex)
                         {
                             case Sex.Female:
-                                nbLivingSows++;
+                                nbWeighedSows++;
                                 sumSowsWeight += lbe.EntryWeight.Value;
                                 break;
                             case Sex.Male:
-                                nbLivingBoars++;
+                                nbWeighedBoars++;
                                 sumBoarsWeight += lbe.EntryWeight.Value;
                                 break;
                         }
@@ -555,7 +555,7 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Entries
 
                 // Transfers are counted only when the farm asks for transfer input. Otherwise
                 // EntryTransfertNumber stays 0.
-                if (isTransferable)
+                if (isInputTransfer)
                 {
                     if (lbe.BreedingEntryNature == BreedingEventNature.Transfer)
                     {
@@ -568,8 +568,8 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Entries
             // Each average divides by its own count of weighed animals, not by NbSows. For
             // example, weights 100.0, 110.0 and 115.5 with one unweighed sow give 325.5 / 3 =
             // 108.5.
-            stats.SowsAvgOfWeights = (nbLivingSows != 0) ? (decimal?)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.HalfAwayFromZero, sumSowsWeight / nbLivingSows, 1) : null;
-            stats.BoarsAvgOfWeights = (nbLivingBoars != 0) ? (decimal?)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.HalfAwayFromZero, sumBoarsWeight / nbLivingBoars, 1) : null;
+            stats.SowsAvgOfWeights = (nbWeighedSows != 0) ? (decimal?)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.HalfAwayFromZero, sumSowsWeight / nbWeighedSows, 1) : null;
+            stats.BoarsAvgOfWeights = (nbWeighedBoars != 0) ? (decimal?)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.HalfAwayFromZero, sumBoarsWeight / nbWeighedBoars, 1) : null;
             // sumAge is cast to decimal so the division is not done in integers. Ages of 200 and
             // 201 days give 200.5, which rounds half away from zero to 201.
             stats.AvgOfAges = (nbValidBirthDate != 0) ? (decimal?)Lanlavik.Math.Round(Lanlavik.Math.RoundKind.HalfAwayFromZero, (decimal)sumAge / nbValidBirthDate, 0) : null;
