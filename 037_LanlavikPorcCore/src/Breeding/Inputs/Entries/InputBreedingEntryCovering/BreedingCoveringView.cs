@@ -284,7 +284,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Entries.InputBreedingEntryCovering
         }
         #endregion
 
-        #region Badge methods
+        #region Batch methods
 
         /// <summary>
         /// Gets the right type from covering date
