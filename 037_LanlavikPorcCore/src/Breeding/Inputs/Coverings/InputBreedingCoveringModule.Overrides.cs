@@ -851,13 +851,13 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Coverings
                                 sowWithBoarList.Add(breedingCoveringView.BoarId1.Value);
                             }
 
-                            var bornLoader = this.InstanceFor<BoarLookupDataProvider>(BoarLookupDataProvider.Description).LoadBoar(CurrentNavigationContext.ProductionUnitId.Value, breedingCoveringView.BoarId1.Value);
-                            br.Merge(bornLoader);
+                            var boarResult = this.InstanceFor<BoarLookupDataProvider>(BoarLookupDataProvider.Description).LoadBoar(CurrentNavigationContext.ProductionUnitId.Value, breedingCoveringView.BoarId1.Value);
+                            br.Merge(boarResult);
                             // br collects the errors of all earlier rows, so once any check fails,
                             // the boars that follow are loaded but not checked.
                             if (br.IsSuccess)
                             {
-                                BoarLookup boar = bornLoader.Value;
+                                BoarLookup boar = boarResult.Value;
                                 BusinessResult brBoar = BreedingCoveringRule.CheckBoar(breedingCoveringView.CoveringDate, boarOriginSimu, boar, preferenceLimit);
                                 // Boar errors are attached to the matching boar field so that they
                                 // show on that column.
@@ -871,11 +871,11 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Coverings
                                 sowWithBoarList.Add(breedingCoveringView.BoarId2.Value);
                             }
 
-                         var bornLoader =  this.InstanceFor<BoarLookupDataProvider>(BoarLookupDataProvider.Description).LoadBoar(CurrentNavigationContext.ProductionUnitId.Value, breedingCoveringView.BoarId2.Value);
-                            br.Merge(bornLoader);
+                         var boarResult =  this.InstanceFor<BoarLookupDataProvider>(BoarLookupDataProvider.Description).LoadBoar(CurrentNavigationContext.ProductionUnitId.Value, breedingCoveringView.BoarId2.Value);
+                            br.Merge(boarResult);
                             if (br.IsSuccess)
                             {
-                                BoarLookup boar = bornLoader.Value;
+                                BoarLookup boar = boarResult.Value;
                                 BusinessResult brBoar = BreedingCoveringRule.CheckBoar(breedingCoveringView.CoveringDate, boarOriginSimu, boar, preferenceLimit);
                                 br.Merge(POBusinessResultHelper.MergeViolationsOnProperty(() => breedingCoveringView.BoarId2, brBoar));
                             }
@@ -888,11 +888,11 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Coverings
                                 sowWithBoarList.Add(breedingCoveringView.BoarId3.Value);
                             }
 
-                            var bornLoader = this.InstanceFor<BoarLookupDataProvider>(BoarLookupDataProvider.Description).LoadBoar(CurrentNavigationContext.ProductionUnitId.Value, breedingCoveringView.BoarId3.Value);
-                            br.Merge(bornLoader);
+                            var boarResult = this.InstanceFor<BoarLookupDataProvider>(BoarLookupDataProvider.Description).LoadBoar(CurrentNavigationContext.ProductionUnitId.Value, breedingCoveringView.BoarId3.Value);
+                            br.Merge(boarResult);
                             if (br.IsSuccess)
                             {
-                                BoarLookup boar = bornLoader.Value;
+                                BoarLookup boar = boarResult.Value;
                                 BusinessResult brBoar = BreedingCoveringRule.CheckBoar(breedingCoveringView.CoveringDate, boarOriginSimu, boar, preferenceLimit);
                                 br.Merge(POBusinessResultHelper.MergeViolationsOnProperty(() => breedingCoveringView.BoarId3, brBoar));
                             }
@@ -904,11 +904,11 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Coverings
                                 sowWithBoarList.Add(breedingCoveringView.BoarId4.Value);
                             }
 
-                            var bornLoader =  this.InstanceFor<BoarLookupDataProvider>(BoarLookupDataProvider.Description).LoadBoar(CurrentNavigationContext.ProductionUnitId.Value, breedingCoveringView.BoarId4.Value);
-                            br.Merge(bornLoader);
+                            var boarResult =  this.InstanceFor<BoarLookupDataProvider>(BoarLookupDataProvider.Description).LoadBoar(CurrentNavigationContext.ProductionUnitId.Value, breedingCoveringView.BoarId4.Value);
+                            br.Merge(boarResult);
                             if (br.IsSuccess)
                             {
-                                BoarLookup boar = bornLoader.Value;
+                                BoarLookup boar = boarResult.Value;
                                 BusinessResult brBoar = BreedingCoveringRule.CheckBoar(breedingCoveringView.CoveringDate, boarOriginSimu, boar, preferenceLimit);
                                 br.Merge(POBusinessResultHelper.MergeViolationsOnProperty(() => breedingCoveringView.BoarId4, brBoar));
                             }
