@@ -135,10 +135,10 @@ namespace Lanlavik.Porc.Core.Breeding.NursingRobots
             BusinessResult<IList<NursingRobot>> result = new BusinessResult<IList<NursingRobot>>();
             // ProductionUnitId.Value throws if the navigation context has no production unit, so
             // this screen requires one to be selected.
-            var roomBusiness = ServiceProviderHelper<INursingRobotService>.Instance.LoadNursingRobots(this.CurrentNavigationContext.ProductionUnitId.Value);
-            result.Merge(roomBusiness);
+            var nursingRobotsResult = ServiceProviderHelper<INursingRobotService>.Instance.LoadNursingRobots(this.CurrentNavigationContext.ProductionUnitId.Value);
+            result.Merge(nursingRobotsResult);
             if (result.IsSuccess)
-                result.Value = roomBusiness.Value;
+                result.Value = nursingRobotsResult.Value;
             this.InstanceFor<NursingRobotDataProvider>(NursingRobotDataProvider.Description).Clear();
             return result;
         }
