@@ -157,10 +157,10 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows
                             string farmName = (!farm.IsSuccess || farm.Value == null ? POContext.FarmId.Value.ToString("D", System.Globalization.CultureInfo.CurrentCulture) : farm.Value.Name);
 
                             List<string> productionUnits = new List<string>();
-                            BusinessResult<ProductionUnit> supplierSite = InstanceFor<FarmDataProvider>(FarmDataProvider.Description).LoadProductionUnit(POContext, CurrentItem.ProductionUnitId);
+                            BusinessResult<ProductionUnit> productionUnitResult = InstanceFor<FarmDataProvider>(FarmDataProvider.Description).LoadProductionUnit(POContext, CurrentItem.ProductionUnitId);
                             // The site number falls back to the production unit id in the same way
                             // when the unit cannot be loaded.
-                            productionUnits.Add(!supplierSite.IsSuccess || supplierSite.Value == null ? CurrentItem.ProductionUnitId.ToString("D", System.Globalization.CultureInfo.CurrentCulture) : supplierSite.Value.SiteNumber);
+                            productionUnits.Add(!productionUnitResult.IsSuccess || productionUnitResult.Value == null ? CurrentItem.ProductionUnitId.ToString("D", System.Globalization.CultureInfo.CurrentCulture) : productionUnitResult.Value.SiteNumber);
 
                             fieldData.Value = ReportRule.GetFarmNameAndSiteNumbers(farmName, productionUnits, ",");
                         }
