@@ -56,7 +56,7 @@ namespace Lanlavik.Porc.Core.Common.Localizations
         private void Manager_SaveExecuted(System.Object sender, Windows.Data.ExecutedEventArgs e)
         {
             var global = new BusinessResult();
-            var localizationActor = new System.Collections.Generic.Dictionary<System.Guid, Localization>();
+            var changedLocalizations = new System.Collections.Generic.Dictionary<System.Guid, Localization>();
             // Passes sub-stage types down to descendants; changed locations are collected by id.
             var subStageTypeLocalization = CurrentItem.SetDescendanteSubStageType();
             global.Merge(subStageTypeLocalization);
@@ -66,7 +66,7 @@ namespace Lanlavik.Porc.Core.Common.Localizations
                 {
                     // Dictionary.Add throws on a repeated id, so each pass before the surface pass
                     // must return each location once and no id already collected.
-                    localizationActor.Add(pLocalization.Id, pLocalization);
+                    changedLocalizations.Add(pLocalization.Id, pLocalization);
                 }
             }
 
@@ -80,7 +80,7 @@ namespace Lanlavik.Porc.Core.Common.Localizations
                 {
                     foreach (var pLocalization in placeNumberLocalization.Value)
                     {
-                        localizationActor.Add(pLocalization.Id, pLocalization);
+                        changedLocalizations.Add(pLocalization.Id, pLocalization);
                     }
                 }
             }
@@ -95,13 +95,13 @@ namespace Lanlavik.Porc.Core.Common.Localizations
                     {
                         // An ancestor may already be collected; only its Surface is copied onto
                         // that instance, so its earlier changes are kept.
-                        if (!localizationActor.ContainsKey((pLocalization.Id)))
+                        if (!changedLocalizations.ContainsKey((pLocalization.Id)))
                         {
-                            localizationActor.Add(pLocalization.Id, pLocalization);
+                            changedLocalizations.Add(pLocalization.Id, pLocalization);
                         }
                         else
                         {
-                            localizationActor[pLocalization.Id].Surface = pLocalization.Surface;
+                            changedLocalizations[pLocalization.Id].Surface = pLocalization.Surface;
                         }
                     }
                 }
@@ -115,7 +115,7 @@ namespace Lanlavik.Porc.Core.Common.Localizations
                 // The new location goes first, ahead of every changed parent or child, in one save
                 // call.
                 var localizations = new System.Collections.Generic.List<Localization> { CurrentItem.UpdatingEntity };
-                localizations.AddRange(localizationActor.Values);
+                localizations.AddRange(changedLocalizations.Values);
                 var br = InstanceFor<LocalizationDataProvider>(LocalizationDataProvider.Description).SaveLocalizations(localizations);
                 global.Merge(br);
                 if (global.IsSuccess)
