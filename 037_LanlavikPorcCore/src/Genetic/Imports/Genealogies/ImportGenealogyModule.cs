@@ -91,17 +91,17 @@ namespace Lanlavik.Porc.Core.Genetic.Imports.Genealogies
             {
                 // Restores the last file name saved for this farm, but only if the file still
                 // exists and passes the same checks as a typed name.
-                var naturalEnvironementResult = ServiceProviderHelper<IImportGenealogyService>.Instance.LoadImportDefaultValue(this.CurrentNavigationContext.FarmId.Value);
+                var importDefaultValueResult = ServiceProviderHelper<IImportGenealogyService>.Instance.LoadImportDefaultValue(this.CurrentNavigationContext.FarmId.Value);
 
-                if(this.CheckBusinessResult(naturalEnvironementResult) && naturalEnvironementResult.Value != null && !string.IsNullOrWhiteSpace(naturalEnvironementResult.Value.FileName) && File.Exists(naturalEnvironementResult.Value.FileName))
+                if(this.CheckBusinessResult(importDefaultValueResult) && importDefaultValueResult.Value != null && !string.IsNullOrWhiteSpace(importDefaultValueResult.Value.FileName) && File.Exists(importDefaultValueResult.Value.FileName))
                 {
                     // The edit is opened before CheckFile, which writes the reader and format
                     // version into this same view.
                     this.CurrentItem.File.BeginEdit();
 
-                    if(this.CheckFile(naturalEnvironementResult.Value.FileName,this.CurrentItem.File).IsSuccess)
+                    if(this.CheckFile(importDefaultValueResult.Value.FileName,this.CurrentItem.File).IsSuccess)
                     {
-                        this.CurrentItem.File.FileName = naturalEnvironementResult.Value.FileName;
+                        this.CurrentItem.File.FileName = importDefaultValueResult.Value.FileName;
                     }
                 }
             }
