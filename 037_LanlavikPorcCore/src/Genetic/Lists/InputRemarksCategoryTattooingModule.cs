@@ -303,7 +303,7 @@ namespace Lanlavik.Porc.Core.Genetic.Lists
 
             List<Guid> notDeletedIds = null;
             BusinessResult<IList<RemarksCategory>> Result = new BusinessResult<IList<RemarksCategory>>();
-            BusinessResult resultrugDelete = new BusinessResult();
+            BusinessResult deleteResult = new BusinessResult();
             // The selection is deferred; it is enumerated once for the emptiness check and again
             // by ToList.
             var remarksCategoryIds = entities.Select(RemarksCategory => RemarksCategory.Id);
@@ -313,10 +313,10 @@ namespace Lanlavik.Porc.Core.Genetic.Lists
                 // The concept and sub-concept kinds of the first entity are sent for the whole
                 // batch. The service reports through notDeletedIds the categories it refused to
                 // delete.
-                resultrugDelete = ServiceProviderHelper<IRemarksCategoryService>.Instance.DeleteRemarksCategories(CurrentNavigationContext.FarmId.Value, entities[0].ConceptKind,
+                deleteResult = ServiceProviderHelper<IRemarksCategoryService>.Instance.DeleteRemarksCategories(CurrentNavigationContext.FarmId.Value, entities[0].ConceptKind,
                                                                                                                      entities[0].SubConceptKind, remarksCategoryIds.ToList(), out notDeletedIds);
 
-                Result.Merge(resultrugDelete);
+                Result.Merge(deleteResult);
             }
 
             // An empty batch leaves the result successful, so the category cache is still
@@ -328,7 +328,7 @@ namespace Lanlavik.Porc.Core.Genetic.Lists
 
             // The returned value lists the entities the service did not delete, which the base
             // class uses to pick one of the not-deleted messages below.
-            if (resultrugDelete.IsSuccess && notDeletedIds != null)
+            if (deleteResult.IsSuccess && notDeletedIds != null)
             {
                 Result.Value = entities.Where(entity => notDeletedIds.Contains(entity.Id)).ToList();
             }
