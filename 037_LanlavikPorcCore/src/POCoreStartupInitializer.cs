@@ -1093,7 +1093,7 @@ namespace Lanlavik.Porc.Core
         }
         #endregion
 
-        #region Méthode pour lancement des éffort de saisie
+        #region Méthode pour lancement des écrans
 
         /// <summary>
         /// Méthode lancant le formulaire pour afficher calculatrice

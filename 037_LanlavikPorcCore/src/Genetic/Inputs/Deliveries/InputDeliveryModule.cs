@@ -1045,7 +1045,7 @@ namespace Lanlavik.Porc.Core.Genetic.Inputs.Deliveries
         }
         #endregion
 
-        #region HawkRuby / Report
+        #region Report
         private static IterationContextDescription _iterationCopyKindContextDescription = new IterationContextDescription { FieldName = "IT_DELIVERYCOPYKIND_KindName", IterationName = "DELIVERYCOPYKIND" };
         private static IterationContextDescription _iterationTattooedContextDescription = new IterationContextDescription { FieldName = "IT_DELIVERYTATTOOEDITEM_LineNo", IterationName = "DELIVERYTATTOOEDITEM" };
 

@@ -51,7 +51,7 @@ namespace Lanlavik.Porc.Core.Health.WorkSheets.Breeders
     /// </summary>
     public class ResultWorkSheetBreederHealthTreatmentModule : POLogItemModule<UIWorkSheetBreederHealthTreatment, UIWorkSheetBreederHealthTreatmentView, FilterWorkSheetBreederHealthTreatment, FilterWorkSheetBreederHealthTreatmentView, FilterWorkSheetBreederHealthTreatmentModule>
     {
-        #region ScriptFields
+        #region Static Fields
 
         public new static readonly ViewBase<ItemOfEntity<UIWorkSheetBreederHealthTreatment>>.ViewValueProperty<ResultWorkSheetBreederHealthTreatmentModule, Boolean> IsActiveSummaryGridProperty;
         public static readonly ViewBase<ItemOfEntity<UIWorkSheetBreederHealthTreatment>>.ViewValueProperty<ResultWorkSheetBreederHealthTreatmentModule, Boolean> ProductionUnitChangedProperty;
