@@ -133,7 +133,7 @@ namespace Lanlavik.Porc.Core.Common.Tools.DateCalculators
             // With no batch management mode the label is left empty and no batch lookup is made.
             CurrentItem.BatchManagementLabel = (PreferenceBatchesManagement.BatchesManagementMode == BatchesManagementMode.None) ? string.Empty : InitBatchManagementLabel();
         }
-#region Bug B®Fonct-00000373 - Calcul automatique des dates prévisionnelles
+#region Calcul automatique des dates prévisionnelles
 
         private void AgeInTheWeaningProperty_Changed(object sender, UpdatablePropertyChangedEventArgs e)
         {
