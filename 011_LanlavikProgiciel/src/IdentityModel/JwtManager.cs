@@ -1,4 +1,7 @@
+using System;
+using System.Configuration;
 using System.Security.Claims;
+using System.Security.Cryptography;
 using Lanlavik.IdentityModel;
 using Lanlavik.Progiciel.ServiceModel.IdentityModel;
 
@@ -6,7 +9,20 @@ namespace Lanlavik.Progiciel.IdentityModel
 {
     internal class JwtManager
     {
-        public const string Secret = "SecretKeyPlaceholderSecretKey000";
+        /// <summary>
+        /// Token signing key (base64): the application's JwtSecret setting, else a random key drawn when the process starts.
+        /// </summary>
+        public static readonly string Secret = ConfigurationManager.AppSettings["JwtSecret"] ?? NewSecret();
+
+        private static string NewSecret()
+        {
+            byte[] key = new byte[32];
+            using (var random = RandomNumberGenerator.Create())
+            {
+                random.GetBytes(key);
+            }
+            return Convert.ToBase64String(key);
+        }
 
         public static string GenerateToken(Lanlavik.Progiciel.Data.Domain.User user, int expireMinutes = 20)
         {

@@ -33,6 +33,7 @@ namespace Lanlavik.Tests.Progiciel
         [Theory]
         [InlineData("tampered")]
         [InlineData("garbage")]
+        [InlineData("resigned")]
         public void InvalidTokenGivesNoPrincipal(string kind)
         {
             string token = JwtManager.GenerateToken(User());
@@ -46,6 +47,16 @@ namespace Lanlavik.Tests.Progiciel
             else if (kind == "garbage")
             {
                 token = "not.a.token";
+            }
+            else if (kind == "resigned")
+            {
+                // The same claims signed with the key that was once written in the source.
+                string[] parts = token.Split('.');
+                using (var hmac = new System.Security.Cryptography.HMACSHA256(Convert.FromBase64String("SecretKeyPlaceholderSecretKey000")))
+                {
+                    parts[2] = Convert.ToBase64String(hmac.ComputeHash(System.Text.Encoding.ASCII.GetBytes(parts[0] + "." + parts[1]))).TrimEnd('=').Replace('+', '-').Replace('/', '_');
+                }
+                token = string.Join(".", parts);
             }
 
             Assert.Null(JwtManager.GetPrincipal(token));
