@@ -94,17 +94,22 @@ namespace Lanlavik.BackgroundTask
         [SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes")]
         private void ExecuteAsync(object args)
         {
-            // The timer is rearmed only after a successful run, so an exception from the task ends
-            // the schedule until Start is called again.
+            // The timer is rearmed after each run, even one that throws, so an exception from the
+            // task is reported and the schedule carries on.
             try
             {
-                ExecuteInternalAsync();
-
-                lock (_timerLock)
+                try
                 {
-                    // One-shot rearm: the delay counts from the end of each run, so runs never
-                    // overlap.
-                    _timer.Change(Convert.ToInt64(Delay.TotalMilliseconds), Timeout.Infinite);
+                    ExecuteInternalAsync();
+                }
+                finally
+                {
+                    lock (_timerLock)
+                    {
+                        // One-shot rearm: the delay counts from the end of each run, so runs never
+                        // overlap.
+                        _timer.Change(Convert.ToInt64(Delay.TotalMilliseconds), Timeout.Infinite);
+                    }
                 }
             }
             catch (Exception e)
