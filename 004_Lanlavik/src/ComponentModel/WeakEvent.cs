@@ -197,8 +197,8 @@ namespace Lanlavik.ComponentModel
             get
             {
                 // The count goes up on each Add and down on each Remove. Removing a handler that
-                // was never added still decrements it, and the instance-reference loop in Remove
-                // decrements once per entry, so the count can become inaccurate or negative.
+                // was never added still decrements it, so the count can become inaccurate or
+                // negative.
                 return this._handlersCount == 0;
             }
         }
@@ -326,7 +326,7 @@ namespace Lanlavik.ComponentModel
                 {
                     // The list is walked backwards so that RemoveAt does not skip entries. The
                     // handler is removed from every live provided repository, and the count drops
-                    // once for each entry visited, including dead ones.
+                    // once for the handler, as Add raised it once.
                     for (int refIndex = _instanceReferences.Count - 1; refIndex >= 0; refIndex--)
                     {
                         repository = _instanceReferences[refIndex].Target as IHandlersRepository;
@@ -338,9 +338,9 @@ namespace Lanlavik.ComponentModel
                         {
                             repository.RemoveHandler(this, handler);
                         }
-
-                        this._handlersCount--;
                     }
+
+                    this._handlersCount--;
                 }
             }
         }
