@@ -123,6 +123,9 @@ namespace Lanlavik.Configuration
                 }
             }
 
+            // Values from the environment win over the ini files, so they are kept apart here.
+            Dictionary<SettingsPropertyValue, object> environmentValues = new Dictionary<SettingsPropertyValue, object>(valueToOverride);
+
             List<string> iniFilesURI = new List<string>();
             string iniName = System.Diagnostics.Process.GetCurrentProcess().ProcessName + ".ini";
             if (System.IO.File.Exists(iniName))
@@ -146,7 +149,7 @@ namespace Lanlavik.Configuration
                 // Compare standard values
                 foreach (SettingsPropertyValue property in result)
                 {
-                    if (property.SerializedValue == property.Property.DefaultValue)
+                    if (property.SerializedValue == property.Property.DefaultValue && !environmentValues.ContainsKey(property))
                     {
                         foreach (SettingsPropertyValue settingsFromIni in results)
                         {
