@@ -19,6 +19,11 @@ namespace Lanlavik.IO
         /// </summary>
         private float _lastRate;
         private long _minRateProgress;
+        /// <summary>
+        /// Bytes read or written through this stream. It stands in for the position of an inner
+        /// stream that cannot report one, such as a non-seekable stream.
+        /// </summary>
+        private long _transferredBytes;
         #endregion
 
         #region Propriétés
@@ -148,7 +153,7 @@ namespace Lanlavik.IO
                 }
                 catch (Exception)
                 {
-                    return 1;
+                    return _transferredBytes;
                 }
             }
             set
@@ -168,6 +173,7 @@ namespace Lanlavik.IO
             // when the position did not move, which covers end of stream and zero-length reads.
             long oldPosition = Position;
             int rtn = _internalStream.Read(buffer, offset, count);
+            _transferredBytes += rtn;
             long currentPosition = Position;
             if (ProgressRead != null && oldPosition < currentPosition)
             {
@@ -198,6 +204,10 @@ namespace Lanlavik.IO
         {
             long oldPosition = Position;
             int rtn = _internalStream.ReadByte();
+            if (rtn != -1)
+            {
+                _transferredBytes++;
+            }
             long currentPosition = Position;
             if (ProgressRead != null && oldPosition < currentPosition)
             {
@@ -252,6 +262,7 @@ namespace Lanlavik.IO
             long oldPosition = Position;
             long oldLength = Length;
             _internalStream.Write(buffer, offset, count);
+            _transferredBytes += count;
             long newLength = Length;
             long newPosition = Position;
             if(ProgressWrite != null)
@@ -291,6 +302,7 @@ namespace Lanlavik.IO
             long oldPosition = Position;
             long oldLength = Length;
             _internalStream.WriteByte(value);
+            _transferredBytes++;
             long newLength = Length;
             // Unlike Write, a single byte is reported only when it extends the stream, so
             // overwrites stay silent.
