@@ -182,20 +182,20 @@ namespace Lanlavik.Windows.Controls
 		protected override void OnItemsSourceChanged(IEnumerable oldValue, IEnumerable newValue)
 		{
 			base.OnItemsSourceChanged(oldValue, newValue);
-			if (newValue != null)
-			{
-				foreach (MenuActionBase action in newValue)
-				{
-					if (action != null)
-						action.ParentControl = this;
-				}
-			}
 			if (oldValue != null)
 			{
 				foreach (MenuActionBase action in oldValue)
 				{
 					if (action != null)
 						action.ParentControl = null;
+				}
+			}
+			if (newValue != null)
+			{
+				foreach (MenuActionBase action in newValue)
+				{
+					if (action != null)
+						action.ParentControl = this;
 				}
 			}
 		}
