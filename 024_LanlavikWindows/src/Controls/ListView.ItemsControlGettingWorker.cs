@@ -52,6 +52,9 @@ namespace Lanlavik.Windows.Controls
                 if (value != _path)
                 {
                     CurrentItemsControl = null;
+                    // At the root the line above changes nothing, so the owner's generator is
+                    // detached here.
+                    CurrentObservatedGenerator = null;
 
                     StopAllLaunchers();
                     
