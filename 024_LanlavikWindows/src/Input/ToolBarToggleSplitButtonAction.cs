@@ -159,7 +159,7 @@ namespace Lanlavik.Windows.Input
 		/// </summary>
 		public static readonly DependencyProperty IsCheckedProperty =
 		 DependencyProperty.Register("IsChecked", typeof(bool?),
-		 typeof(ToolBarToggleSplitButtonAction), new UIPropertyMetadata(null));
+		 typeof(ToolBarToggleSplitButtonAction), new UIPropertyMetadata(null, OnIsCheckedChanged));
 
 		/// <summary>
 		/// Permet d'avoir ou de changer l'état coché du bouton
@@ -168,6 +168,11 @@ namespace Lanlavik.Windows.Input
 		{
 			get { return (bool?)GetValue(IsCheckedProperty); }
 			set { SetValue(IsCheckedProperty, value); }
+		}
+
+		private static void OnIsCheckedChanged(DependencyObject sender, DependencyPropertyChangedEventArgs e)
+		{
+			((ToolBarToggleSplitButtonAction)sender).OnIsCheckedChanged(new ValueChangedEventArgs(e.OldValue, e.NewValue));
 		}
 
 		/// <summary>
