@@ -993,10 +993,12 @@ namespace Lanlavik.Windows.Messaging
 				// the account to the caller after a context check. Any other account sends
 				// directly, and the caller then receives the message with no account.
 				if (CurrentItem.MessagingAccountParameter.AccountType == AccountType.LanlavikActiveMail
-					&& CurrentItem.MessagingAccountParameter.DisplayMessagingWindows
-					&& CheckBusinessResult(MessageManager.CheckSendMailContext(mainMessage, CurrentItem.MessagingAccountParameter)))
+					&& CurrentItem.MessagingAccountParameter.DisplayMessagingWindows)
 				{
-					CloseMessageEditFormAction.Invoke(mainMessage, CurrentItem.MessagingAccountParameter);
+					if (CheckBusinessResult(MessageManager.CheckSendMailContext(mainMessage, CurrentItem.MessagingAccountParameter)))
+					{
+						CloseMessageEditFormAction.Invoke(mainMessage, CurrentItem.MessagingAccountParameter);
+					}
 				}
 				else if (CheckBusinessResult(MessageManager.SendMail(mainMessage, CurrentItem.MessagingAccountParameter)))
 				{
