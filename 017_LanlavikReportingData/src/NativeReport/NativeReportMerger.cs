@@ -1233,7 +1233,7 @@ namespace Lanlavik.Reporting.Data.NativeReport
 					nativeComponentInfo.ChangeParentComponent(null);
 					nativeStructureSafedInfo.FormReportAndInterfaces.Add(nativeComponentInfo);
 
-					LocateStructures(nativeComponentInfo, sortedStructureSafedInfoResult);
+					LocateStructures(nativeComponentInfo, allStructures, sortedStructureSafedInfoResult, nativeStructureSafedInfo);
 				}
 				else if (readReport.Component.Type == ComponentIfmType.IDesign || readReport.Component.Type == ComponentIfmType.IGenerate)
 				{
@@ -1285,10 +1285,12 @@ namespace Lanlavik.Reporting.Data.NativeReport
 		/// Recherche, au sein du report, les structures explicites.
 		/// </summary>
 		/// <param name="reportComponant">Le composant [ENTETE] du state.</param>
+		/// <param name="allStructures">Les structures lues dans le report.</param>
 		/// <param name="sortedStructureSafedInfoResult">résultat de l'analyse.</param>
+		/// <param name="reportStructureSafedInfo">Les composants lus hors des structures, repris par le corps.</param>
 		/// <returns>La structure de corps de l'état si définie ou sinon null.</returns>
 		[SuppressMessage("Microsoft.Globalization", "CA1309:UseOrdinalStringComparison", MessageId = "System.String.Equals(System.String,System.StringComparison)")]
-		private static NativeStructureSafedInfo LocateStructures(NativeComponentInfo reportComponant, Dictionary<NativeStructuresUsages, NativeStructureSafedInfo> sortedStructureSafedInfoResult)
+		private static NativeStructureSafedInfo LocateStructures(NativeComponentInfo reportComponant, Collection<NativeStructureSafedInfo> allStructures, Dictionary<NativeStructuresUsages, NativeStructureSafedInfo> sortedStructureSafedInfoResult, NativeStructureSafedInfo reportStructureSafedInfo)
 		{
 			NativeStructureSafedInfo bodyStructureSafedInfo = null;
 			string currentReportName = string.Empty;
@@ -1296,7 +1298,7 @@ namespace Lanlavik.Reporting.Data.NativeReport
 			if (reportComponant.ComponentValueProperties.ContainsKey(HDocName))
 			{
 				currentReportName = reportComponant.ComponentValueProperties[HDocName].Value as string;
-				foreach (NativeStructureSafedInfo itemReportSafed in sortedStructureSafedInfoResult.Values)
+				foreach (NativeStructureSafedInfo itemReportSafed in allStructures)
 				{
 					if (itemReportSafed.StructureSafed.ComponentName.Equals(currentReportName, StringComparison.InvariantCultureIgnoreCase))
 					{
@@ -1310,7 +1312,7 @@ namespace Lanlavik.Reporting.Data.NativeReport
 			if (reportComponant.ComponentValueProperties.ContainsKey(HpgName))
 			{
 				currentReportName = reportComponant.ComponentValueProperties[HpgName].Value as string;
-				foreach (NativeStructureSafedInfo itemReportSafed in sortedStructureSafedInfoResult.Values)
+				foreach (NativeStructureSafedInfo itemReportSafed in allStructures)
 				{
 					if (itemReportSafed.StructureSafed.ComponentName.Equals(currentReportName, StringComparison.InvariantCultureIgnoreCase))
 					{
@@ -1324,17 +1326,17 @@ namespace Lanlavik.Reporting.Data.NativeReport
 			if (reportComponant.ComponentValueProperties.ContainsKey(BodyName))
 			{
 				currentReportName = reportComponant.ComponentValueProperties[BodyName].Value as string;
-				foreach (NativeStructureSafedInfo itemReportSafed in sortedStructureSafedInfoResult.Values)
+				foreach (NativeStructureSafedInfo itemReportSafed in allStructures)
 				{
 					if (itemReportSafed.StructureSafed.ComponentName.Equals(currentReportName, StringComparison.InvariantCultureIgnoreCase))
 					{
 						itemReportSafed.StructureSafed.StructureUsage = NativeStructuresUsages.Body;
 
 						sortedStructureSafedInfoResult.Add(NativeStructuresUsages.Body, itemReportSafed);
-						itemReportSafed.ApplicationCustomFields = new Dictionary<string, NativeComponentInfo>(bodyStructureSafedInfo.ApplicationCustomFields);
-						itemReportSafed.InternalCustomFields = new Dictionary<string, NativeComponentInfo>(bodyStructureSafedInfo.InternalCustomFields);
-						itemReportSafed.FormReportAndInterfaces = new Collection<NativeComponentInfo>(bodyStructureSafedInfo.FormReportAndInterfaces);
-						itemReportSafed.LinesAndShapes = new Collection<NativeComponentInfo>(bodyStructureSafedInfo.LinesAndShapes);
+						itemReportSafed.ApplicationCustomFields = reportStructureSafedInfo.ApplicationCustomFields;
+						itemReportSafed.InternalCustomFields = reportStructureSafedInfo.InternalCustomFields;
+						itemReportSafed.FormReportAndInterfaces = reportStructureSafedInfo.FormReportAndInterfaces;
+						itemReportSafed.LinesAndShapes = reportStructureSafedInfo.LinesAndShapes;
 						bodyStructureSafedInfo = itemReportSafed;
 
 						break;
@@ -1345,7 +1347,7 @@ namespace Lanlavik.Reporting.Data.NativeReport
 			if (reportComponant.ComponentValueProperties.ContainsKey(LpgName))
 			{
 				currentReportName = reportComponant.ComponentValueProperties[LpgName].Value as string;
-				foreach (NativeStructureSafedInfo itemReportSafed in sortedStructureSafedInfoResult.Values)
+				foreach (NativeStructureSafedInfo itemReportSafed in allStructures)
 				{
 					if (itemReportSafed.StructureSafed.ComponentName.Equals(currentReportName, StringComparison.InvariantCultureIgnoreCase))
 					{
@@ -1359,7 +1361,7 @@ namespace Lanlavik.Reporting.Data.NativeReport
 			if (reportComponant.ComponentValueProperties.ContainsKey(LDocName))
 			{
 				currentReportName = reportComponant.ComponentValueProperties[LDocName].Value as string;
-				foreach (NativeStructureSafedInfo itemReportSafed in sortedStructureSafedInfoResult.Values)
+				foreach (NativeStructureSafedInfo itemReportSafed in allStructures)
 				{
 					if (itemReportSafed.StructureSafed.ComponentName.Equals(currentReportName, StringComparison.InvariantCultureIgnoreCase))
 					{
