@@ -264,10 +264,8 @@ namespace Lanlavik.Reporting.Designing
             {
                 throw new Rendering.ReportingRenderException("An event must be received the informations about this event (\"DesignerClosing\").");
             }
-            // Unlike the other requests, violations are shown before the behaviour handles the
-            // closing.
-            e.BusinessResult.ShowViolations();
             this._behaviorDesigner.DesignerClosing(sender, e);
+            e.BusinessResult.ShowViolations();
         }
 
         void IDesignerDescriptionRequest.DoChooseField(object sender, NeedFieldInfoEventArgs e)
