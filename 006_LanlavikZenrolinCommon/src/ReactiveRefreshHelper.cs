@@ -33,8 +33,9 @@ namespace Lanlavik.Zenrolin.Common
                 throw new ArgumentNullException("element");
             }
 
+            element.TextChanged -= Element_TextChanged;
             element.TextChanged += Element_TextChanged;
-            // A second registration adds the handler again but keeps the first module and delay.
+            // A second registration keeps one handler and the first module and delay.
             if(!_componentToRefresh.Any(entry => entry.Key.Equals(element)))
             {
                 _componentToRefresh.Add(element,new Tuple<object, Timer, int>(module,null,delay));
