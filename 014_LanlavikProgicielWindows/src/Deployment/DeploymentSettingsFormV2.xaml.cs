@@ -189,9 +189,9 @@ namespace Lanlavik.Progiciel.Windows.Deployment
         {
           updaterSettings.NotifyAddresses.Add(notificationMail);
         }
+
+        Lanlavik.Progiciel.Deployment.UpdaterServiceProxy.SetUpdaterSettings(updaterSettings);
       }
-      
-      Lanlavik.Progiciel.Deployment.UpdaterServiceProxy.SetUpdaterSettings(updaterSettings);
     }
   }
 
