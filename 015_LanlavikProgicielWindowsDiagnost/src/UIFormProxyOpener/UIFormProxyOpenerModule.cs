@@ -149,11 +149,11 @@ namespace Lanlavik.Progiciel.Windows.Diagnostics.UIFormProxyOpener
 
                 foreach (Assembly assembly in uiContractsAssemblyList)
                 {
-                    Dictionary<UIFormProxy, Type> proxyForm = GetProxysAndForms(assembly);
                     // A failure in one module is turned into a report line, and the loop moves on
                     // to the next assembly.
                     try
                     {
+                        Dictionary<UIFormProxy, Type> proxyForm = GetProxysAndForms(assembly);
                         String modulename = String.Format(CultureInfo.CurrentCulture,
                                                                    "Test d'ouverture des fenêtres du module {0}",
                                                                    assembly.GetName().Name);
