@@ -142,6 +142,28 @@ namespace Lanlavik.Tests.SqlServer
         }
     
         [Fact]
+        public void TheEndOfDomainRetentionOfTheBackupSettingsIsStoredAndReadBack()
+        {
+            using (var database = new PostgreSqlDatabase())
+            using (new PorcServices(typeof(BackupService)))
+            using (new ConnectionStringRuleContext(new SettableConnectionStringRule(database.ConnectionString)))
+            {
+                DataBaseManager.UpgradeOrCreateFrameworkSchemas(PostgreSqlDatabase.DataSource, database.Name);
+                database.Scalar("INSERT INTO IP.Domain (Id, IsActivated, Name) VALUES (7, 1, N'Ferme')");
+                var farm = new DomainFilter(RadicalApplication.PO, new Version(5, 2), "C1", 7);
+                var local = new BackupLocation(Guid.NewGuid(), BackupLocationKind.Local, new BackupLocationDescriptionPath("farm", Environment.MachineName, Path.GetTempPath()));
+                var backups = new BackupDataProvider();
+                BusinessResult configured, read;
+
+                backups.UpdateSettings(new BackupSettings(farm, BackupTriggerType.User, new Dictionary<BackupSettingsLocationType, BackupLocation> { { BackupSettingsLocationType.Local, local } }) { EndDomainTurnOver = 12 }, out configured);
+                BackupSettings stored = backups.GetBackupSettings(farm, out read);
+
+                Assert.True(configured.IsSuccess, configured.GetAllViolationMessages());
+                Assert.Equal(12, stored.EndDomainTurnOver);
+            }
+        }
+    
+        [Fact]
         public void AUserStoredInTheDatabaseLogsInAndIsRefusedOnAWrongPasswordOrDuringAMaintenance()
         {
             using (var database = new PODatabase())

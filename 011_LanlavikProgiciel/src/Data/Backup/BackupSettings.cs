@@ -134,13 +134,7 @@ namespace Lanlavik.Progiciel.Data.Backup
 			}
 			set
 			{
-				// Only a field holding int.MinValue accepts a new value. Constructed instances
-				// start at DefaultTurnOver (5), so on them this setter changes nothing. After the
-				// value is stored, later assignments are ignored.
-				if (_endDomainTurnOver == int.MinValue)
-				{
-					_endDomainTurnOver = value;
-				}
+				_endDomainTurnOver = value;
 			}
 		}
 
