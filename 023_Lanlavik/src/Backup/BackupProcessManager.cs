@@ -1021,7 +1021,7 @@ namespace Lanlavik.Backup
                 this.ProcessStatusAccessor.UpdateProcess(e.ProcessStatus, e.BR);
 
                 // Lecture du processus avec status (pour garder l'idProcess à jour et éviter une erreur proc non exists)
-                e.ProcessStatus = this.ProcessStatusAccessor.GetProcess(this.ProcessStatus.IdProcess, e.BR);
+                e.ProcessStatus = this.ProcessStatusAccessor.GetProcess(e.ProcessStatus.IdProcess, e.BR);
             }
         }
 

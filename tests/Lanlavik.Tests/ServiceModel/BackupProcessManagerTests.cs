@@ -31,6 +31,19 @@ namespace Lanlavik.Tests.ServiceModel
             }
         }
 
+        /// <summary>A note provider reporting, while it restores, the progress of the process it works out itself.</summary>
+        public class ProgressProvider : NoteProvider
+        {
+            public static Guid ProcessId;
+            public static ProcessStatus Reported;
+
+            protected override void RestoreElementOfContainer(Container containerParent)
+            {
+                base.RestoreElementOfContainer(containerParent);
+                Reported = ((BackupProviderContext)ProviderContext).OnUpdateProcess(new ProcessStatus { IdProcess = ProcessId, Rate = 60 });
+            }
+        }
+
         /// <summary>Process statuses kept in memory instead of the database table.</summary>
         private class MemoryStatusAccessor : ProcessStatusAccessor
         {
@@ -155,6 +168,33 @@ namespace Lanlavik.Tests.ServiceModel
             Assert.Equal("pigs: 12", NoteProvider.Restored);
             Assert.Equal(WorkStateProcessus.End, accessor.Statuses[restoreId].State);
             Assert.False(Directory.Exists(upload));
+        }
+
+        [Fact]
+        public void A_provider_reporting_its_own_process_during_a_restore_without_status_gets_that_process_back()
+        {
+            var accessor = new MemoryStatusAccessor();
+            ContainerRootDescription root = NewRoot();
+            var br = new BusinessResult();
+            Guid? id = CreateManager(accessor).Generate(TemporaryGeneration(root, accessor), br);
+            string backup = Path.Combine(WorkSpaceManager.GetBackupWorkPath(id.ToString()), id + ".svgx");
+            string upload = Path.Combine(Path.GetTempPath(), "upload-" + Guid.NewGuid());
+            Directory.CreateDirectory(upload);
+            File.Move(backup, Path.Combine(upload, Path.GetFileName(backup)));
+            DirectoryHelper.Delete(Path.GetDirectoryName(backup), true);
+            ProgressProvider.ProcessId = id.Value;
+            ProgressProvider.Reported = null;
+
+            new BackupProcessManager(new Dictionary<string, string> { { ProviderId.ToString(), typeof(ProgressProvider).AssemblyQualifiedName } }) { ProcessStatusAccessor = accessor }.Restore(new RestoreArgs
+            {
+                IdProcess = Guid.NewGuid(),
+                BackupFileInfo = new PackageFileInfo(root, new BackupLocation(Guid.NewGuid(), BackupLocationKind.Temporary, null), backup),
+                UploadBackupLocation = new BackupLocation(Guid.NewGuid(), BackupLocationKind.Server, new BackupLocationDescriptionPath("upload", "server", upload)),
+            }, br);
+
+            Assert.True(br.IsSuccess, br.GetAllViolationMessages());
+            Assert.Equal(id, ProgressProvider.Reported.IdProcess);
+            Assert.Equal(60, ProgressProvider.Reported.Rate);
         }
 
         [Fact]
