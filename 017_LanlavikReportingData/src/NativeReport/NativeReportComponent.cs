@@ -30,8 +30,8 @@ namespace Lanlavik.Reporting.Data.NativeReport
 		const string CLASSNAME_TEXT = "TRGTextField";
 		const string CLASSNAME_GRAPH = "TRGChart";
 		const string CLASSNAME_INTERNALGRAPH = "TRGChartControl";
-		internal const string CLASSNAME_SERIEGRAPH_POINT = "TRGLineSeries";
-		internal const string CLASSNAME_SERIEGRAPH_LINE = "TRGPointSeries";
+		internal const string CLASSNAME_SERIEGRAPH_POINT = "TRGPointSeries";
+		internal const string CLASSNAME_SERIEGRAPH_LINE = "TRGLineSeries";
 		internal const string CLASSNAME_SERIEGRAPH_FLINE = "TRGFastLineSeries";
 		internal const string CLASSNAME_SERIEGRAPH_VBARRE = "TRGVertBarSeries";
 		internal const string CLASSNAME_SERIEGRAPH_HBARRE = "TRGHorizBarSeries";

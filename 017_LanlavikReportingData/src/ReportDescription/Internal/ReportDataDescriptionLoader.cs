@@ -131,11 +131,11 @@ namespace Lanlavik.Reporting.Data.ReportDescription.Internal
         {
             switch (objectNameType)
             {
-                case "TRGLineSeries":
+                case "TRGPointSeries":
                     type = TypeGraphSerie.PointGraph;
                     break;
 
-                case "TRGPointSeries":
+                case "TRGLineSeries":
                     type = TypeGraphSerie.LineGraph;
                     break;
 
