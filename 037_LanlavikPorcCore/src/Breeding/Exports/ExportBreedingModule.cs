@@ -668,9 +668,9 @@ namespace Lanlavik.Porc.Core.Breeding.Exports
 				e.Cancel = true;
 
 				// fermeture du trp s'il existe
-				if (!GuidHelper.IsNullOrEmpty(CurrentItem.TreatmentReportId))
+				if (!GuidHelper.IsNullOrEmpty(busResult.Value.TreatmentReportId))
 				{
-					busResult.Merge(ServiceProviderHelper<IPOTreatmentReportService>.Instance.EndTreatmentReport(CurrentItem.TreatmentReportId, POTreatmentType.ExportBreeding, TreatmentState.Canceled));
+					busResult.Merge(ServiceProviderHelper<IPOTreatmentReportService>.Instance.EndTreatmentReport(busResult.Value.TreatmentReportId, POTreatmentType.ExportBreeding, TreatmentState.Canceled));
 				}
 			}
 
