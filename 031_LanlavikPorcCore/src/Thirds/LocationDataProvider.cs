@@ -24,6 +24,12 @@ namespace Lanlavik.Porc.Core.Thirds
         private static CacheDescription<string, RegionLevel2> _customRegionLevel2CacheDescription = new CacheDescription<string, RegionLevel2>(Lanlavik.ComponentModel.ObjectScope.Application);
         private static CacheDescription<string, Country> _countryCacheDescripton = new CacheDescription<string, Country>(Lanlavik.ComponentModel.ObjectScope.Application);
 
+        /// <summary>
+        /// The country cache is cleared and refilled on a reload, so every use of it, reload and read, holds this
+        /// lock: no one reads it half filled, and two reloads never fill it together.
+        /// </summary>
+        private static readonly object _countryCacheLock = new object();
+
         private Cache<string, City> _customCityCache
         {
             get { return this.InstanceFor<Cache<string, City>>(_customCityCacheDescripton); }
@@ -72,21 +78,24 @@ namespace Lanlavik.Porc.Core.Thirds
         {
             var result = new BusinessResult<List<Country>>();
 
-            // The country list is loaded only when the cache is invalid; once loaded it stays
-            // valid until LoadCountryCache runs again.
-            if (this._countryCache.State == CacheState.Invalid)
+            lock (_countryCacheLock)
             {
-                result.Merge(LoadCountryCache());
-            }
-            if (result.IsSuccess)
-            {
-                result.Value = _countryCache.Values.ToList();
-            }
-            else
-            {
-                // An empty list rather than null on failure, so callers can enumerate without a
-                // null check.
-                result.Value = new List<Country>();
+                // The country list is loaded only when the cache is invalid; once loaded it stays
+                // valid until LoadCountryCache runs again.
+                if (this._countryCache.State == CacheState.Invalid)
+                {
+                    result.Merge(LoadCountryCache());
+                }
+                if (result.IsSuccess)
+                {
+                    result.Value = _countryCache.Values.ToList();
+                }
+                else
+                {
+                    // An empty list rather than null on failure, so callers can enumerate without a
+                    // null check.
+                    result.Value = new List<Country>();
+                }
             }
 
             return result;
@@ -106,29 +115,32 @@ namespace Lanlavik.Porc.Core.Thirds
             }
             var result = new BusinessResult<Country>();
 
-            if (!_countryCache.ContainsByTechnicalKey(countryCodeISO.ToUpperInvariant()))
-            {
-                // A missing code triggers a full reload, so repeated requests for an unknown code
-                // call the service each time.
-                result.Merge(LoadCountryCache());
-            }
-            if (result.IsSuccess)
+            lock (_countryCacheLock)
             {
                 if (!_countryCache.ContainsByTechnicalKey(countryCodeISO.ToUpperInvariant()))
                 {
-                    // Only added when the reload itself succeeded; a service failure is reported
-                    // by its own errors instead.
-                    result.AddError(BusinessErrorKindsCore.CountryUnknown, "Core.Thirds.Errors.CountryUnknown");
+                    // A missing code triggers a full reload, so repeated requests for an unknown code
+                    // call the service each time.
+                    result.Merge(LoadCountryCache());
                 }
-            }
+                if (result.IsSuccess)
+                {
+                    if (!_countryCache.ContainsByTechnicalKey(countryCodeISO.ToUpperInvariant()))
+                    {
+                        // Only added when the reload itself succeeded; a service failure is reported
+                        // by its own errors instead.
+                        result.AddError(BusinessErrorKindsCore.CountryUnknown, "Core.Thirds.Errors.CountryUnknown");
+                    }
+                }
 
-            if (result.IsSuccess)
-            {
-                result.Value = _countryCache.GetByTechnicalKey(countryCodeISO.ToUpperInvariant());
-            }
-            else
-            {
-                result.Value = null;
+                if (result.IsSuccess)
+                {
+                    result.Value = _countryCache.GetByTechnicalKey(countryCodeISO.ToUpperInvariant());
+                }
+                else
+                {
+                    result.Value = null;
+                }
             }
 
             return result;
