@@ -14,8 +14,8 @@ namespace Lanlavik.Windows.Transformer.Paml.Designer
 		///</summary>
 		public override IEnumerable<Type> AllowedChildrenAncestorsTypes
 		{
-			// Only context menu views may sit under this item list.
-			get { return new List<Type>() { typeof(ContextMenuElementView) }; }
+			// Only context menu item views may sit under this item list.
+			get { return new List<Type>() { typeof(ContextMenuItemElementView) }; }
 		}
 	}
 	/// <summary>
