@@ -211,7 +211,7 @@ namespace MemoryAudit.UI
                 objetCourant = GCStatsUtils.GetObjects().Filter("", false, false);
 
             } while (objetPrecedent.CurrentObjectCount > 0 &&
-                     Math.Abs(objetPrecedent.CurrentObjectCount - objetCourant.CurrentObjectCount) / objetPrecedent.CurrentObjectCount > 0.0001);
+                     (double)Math.Abs(objetPrecedent.CurrentObjectCount - objetCourant.CurrentObjectCount) / objetPrecedent.CurrentObjectCount > 0.0001);
         }
 
         /// <summary>
