@@ -78,7 +78,7 @@ namespace Lanlavik.Porc.Core.Common.Initialization
             }
 
             // The site number is checked against the code derived from the country string.
-            POBusinessResultHelper.MergeViolationsOnProperty(() => updatingEntity.SiteNumber, CompanyRule.CheckSiteNumber(updatingEntity.SiteNumber, POCountryHelper.GetCountryCode(country)));
+            res.Merge(POBusinessResultHelper.MergeViolationsOnProperty(() => updatingEntity.SiteNumber, CompanyRule.CheckSiteNumber(updatingEntity.SiteNumber, POCountryHelper.GetCountryCode(country))));
 
             return res;
         }
