@@ -101,10 +101,9 @@ namespace Lanlavik.Porc.Core.Mobility.Health
                 result.Value = false;
             }
 
-            // A missing entry date becomes DateTime.MaxValue, so every treatment date is strictly
-            // earlier and the check fails; a missing output date also becomes MaxValue, which
-            // removes the upper bound.
-            if (DateHelper.IsLessThan(healthTreatment.TreatmentDate, entryDate ?? DateTime.MaxValue, DateComparisonType.DateOnly) || DateHelper.IsGreaterThan(healthTreatment.TreatmentDate, outputDate ?? DateTime.MaxValue, DateComparisonType.DateOnly))
+            // A missing entry date becomes DateTime.MinValue, which removes the lower bound; a
+            // missing output date becomes MaxValue, which removes the upper bound.
+            if (DateHelper.IsLessThan(healthTreatment.TreatmentDate, entryDate ?? DateTime.MinValue, DateComparisonType.DateOnly) || DateHelper.IsGreaterThan(healthTreatment.TreatmentDate, outputDate ?? DateTime.MaxValue, DateComparisonType.DateOnly))
             {
                 // With no output date only the lower bound can apply, so the message names the
                 // entry date alone.
