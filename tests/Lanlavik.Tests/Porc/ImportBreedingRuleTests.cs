@@ -61,5 +61,31 @@ namespace Lanlavik.Tests.Porc
 
             Assert.Equal(new DateTime(2024, 5, 1).AddDays(-114 - 130), boar.BirthDate);
         }
+
+        // A sow moved on one day from unit A to unit B: her entry into B is read before her output from A, and the two
+        // are still linked as one transfer.
+        [Fact]
+        public void OutputReadAfterTheTransferEntryIsLinkedToIt()
+        {
+            Guid farm = Guid.NewGuid(), sow = Guid.NewGuid(), unitA = Guid.NewGuid(), unitB = Guid.NewGuid();
+            var events = new Dictionary<ImportBreedingEventIndex, ImportBreedingEvent>();
+            var entryB = new ImportBreedingEvent { BreederId = sow, ProductionUnitId = unitB, EventDate = new DateTime(2024, 3, 1), EventKind = BreedingEventKind.Entry };
+            var outputA = new ImportBreedingEvent { BreederId = sow, ProductionUnitId = unitA, EventDate = new DateTime(2024, 3, 1), EventKind = BreedingEventKind.Output };
+            foreach (var item in new[] { new ImportBreedingEvent { BreederId = sow, ProductionUnitId = unitA, EventDate = new DateTime(2024, 1, 1), EventKind = BreedingEventKind.Entry }, entryB, outputA })
+            {
+                item.FarmId = farm;
+                item.Sex = Sex.Female;
+                item.BreedingEventId = Guid.NewGuid();
+                events.Add(new ImportBreedingEventIndex { FarmId = farm, BreederId = sow, EventDate = item.EventDate.Value, Kind = item.EventKind }, item);
+            }
+            var transfers = new List<ImportBreedingTransfer>();
+
+            ImportBreedingRule.EventNatureCalculating(events, transfers, new List<ImportBreedingEventRemarkValue>(), new List<ImportBreedingEventPigletMortalityValue>(), new Dictionary<ImportBreedingFarmCodeIndex, ImportBreedingTattooing>());
+
+            Assert.Equal(BreedingEventNature.TransferOutput, outputA.EventNature);
+            ImportBreedingTransfer transfer = Assert.Single(transfers);
+            Assert.Equal(outputA.BreedingEventId, transfer.BreedingEventOutPutId);
+            Assert.Equal(entryB.BreedingEventId, transfer.BreedingEventEntryId);
+        }
     }
 }

@@ -540,9 +540,9 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings
                                 outputIndex = i;
                                 outputNature = currentEventNature;
 
-                                // This links the output to an entry only if both ids are still
-                                // pending.
-                                if (outputNature == BreedingEventNature.TransferOutput && outputEventId.HasValue && entryEventId.HasValue)
+                                // This links the output to a transfer entry that is still
+                                // pending, such as one read first on the same date.
+                                if (outputNature == BreedingEventNature.TransferOutput && entryEventId.HasValue)
                                 {
                                     outputEventId = currentEvent.BreedingEventId;
 
