@@ -62,6 +62,31 @@ namespace Lanlavik.Tests.Porc
             Assert.Equal(new DateTime(2024, 5, 1).AddDays(-114 - 130), boar.BirthDate);
         }
 
+        // Of two coverings read before a sow's first entry only the last is kept, as it is the one that led to it.
+        [Fact]
+        public void OnlyTheLastCoveringBeforeTheEntryIsKept()
+        {
+            Guid farm = Guid.NewGuid(), sow = Guid.NewGuid();
+            var events = new Dictionary<ImportBreedingEventIndex, ImportBreedingEvent>();
+            var firstCovering = new ImportBreedingEvent { EventDate = new DateTime(2024, 1, 3), EventKind = BreedingEventKind.AFSCovering };
+            var lastCovering = new ImportBreedingEvent { EventDate = new DateTime(2024, 1, 10), EventKind = BreedingEventKind.AFSCovering };
+            foreach (var item in new[] { firstCovering, lastCovering, new ImportBreedingEvent { EventDate = new DateTime(2024, 1, 20), EventKind = BreedingEventKind.Entry } })
+            {
+                item.FarmId = farm;
+                item.BreederId = sow;
+                item.CodeAnimal = "S1";
+                item.Sex = Sex.Female;
+                item.BreedingEventId = Guid.NewGuid();
+                events.Add(new ImportBreedingEventIndex { FarmId = farm, BreederId = sow, EventDate = item.EventDate.Value, Kind = item.EventKind }, item);
+            }
+
+            ImportBreedingRule.EventNatureCalculating(events, new List<ImportBreedingTransfer>(), new List<ImportBreedingEventRemarkValue>(), new List<ImportBreedingEventPigletMortalityValue>(), new Dictionary<ImportBreedingFarmCodeIndex, ImportBreedingTattooing>());
+
+            Assert.True(firstCovering.IsDelete);
+            Assert.False(lastCovering.IsDelete);
+            Assert.Equal(2, events.Count);
+        }
+
         // A sow moved on one day from unit A to unit B: her entry into B is read before her output from A, and the two
         // are still linked as one transfer.
         [Fact]

@@ -430,8 +430,8 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings
                                 if (fromIndex == -1 && DateHelper.IsLessThan(coveringBeforeEntryDateMin, coveringBeforeEntryDateMax, DateComparisonType.DateOnly))
                                 {
                                     // This query runs over the whole list, not only the current
-                                    // farm. It matches on CodeAnimal against the breeder id.
-                                    foreach (ImportBreedingEvent previousEvent in events.Where(item => !item.IsDelete && item.CodeAnimal.Equals(currentBreederId) && DateHelper.IsLessThan(item.EventDate, coveringBeforeEntryDateMax, DateComparisonType.DateOnly)))
+                                    // farm. It matches on the breeder id.
+                                    foreach (ImportBreedingEvent previousEvent in events.Where(item => !item.IsDelete && item.BreederId.Equals(currentBreederId) && DateHelper.IsLessThan(item.EventDate, coveringBeforeEntryDateMax, DateComparisonType.DateOnly)))
                                     {
                                         BreedingEventRemarkValueUpdate(previousEvent.EventKind, previousEvent.BreedingEventId, remarkValues, pigletMortalityValues, tattooings);
                                         previousEvent.IsDelete = true;
