@@ -4,6 +4,7 @@ using System.Linq;
 using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings;
 using Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings.Readers;
+using Lanlavik.Porc.Core.Common;
 using Xunit;
 
 namespace Lanlavik.Tests.Porc
@@ -60,6 +61,26 @@ namespace Lanlavik.Tests.Porc
             ImportBreedingRule.UpdateBoarAIBirthDate(boars, new List<ImportBreedingProductionUnitSelect> { new ImportBreedingProductionUnitSelect { IdentificationKind = IdentificationKind.Free } }, null, null);
 
             Assert.Equal(new DateTime(2024, 5, 1).AddDays(-114 - 130), boar.BirthDate);
+        }
+
+        // An entered boar with no tattooing whose dam is known but whose sire is not still has the dam's own dam
+        // linked, as an entered female has.
+        [Fact]
+        public void EnteredBoarWithOnlyADamGetsItsGrandDamLinked()
+        {
+            Guid farm = Guid.NewGuid();
+            var dam = new ImportBreedingStatementFemale { FarmId = farm, BreederId = Guid.NewGuid(), CodeAnimal = "F1", MamyCodeAnimal = "F0" };
+            var grandDam = new ImportBreedingStatementFemale { FarmId = farm, BreederId = Guid.NewGuid(), CodeAnimal = "F0" };
+            var females = new Dictionary<ImportBreedingFarmCodeIndex, ImportBreedingStatementFemale>();
+            foreach (var female in new[] { dam, grandDam })
+                females.Add(new ImportBreedingFarmCodeIndex { FarmId = farm, Code = female.CodeAnimal.PadRight(Constants.AdditionalNoMaxLength) }, female);
+            var boar = new ImportBreedingStatementMale { FarmId = farm, BreederId = Guid.NewGuid(), CodeAnimal = "M1", IsEntry = true, MamyCodeAnimal = "F1" };
+            var males = new Dictionary<ImportBreedingFarmCodeIndex, ImportBreedingStatementMale> { { new ImportBreedingFarmCodeIndex { FarmId = farm, Code = "M1".PadRight(Constants.AdditionalNoMaxLength) }, boar } };
+
+            var genealogies = ImportBreedingRule.UpdateGenealogy(new List<ImportBreedingTattooing>(), females, males).Value;
+
+            Assert.Equal(dam.BreederId, genealogies[new ImportBreedingGenealogyIndex { BreederId = boar.BreederId, Sex = Sex.Female }].ParentBreederId);
+            Assert.Equal(grandDam.BreederId, genealogies[new ImportBreedingGenealogyIndex { BreederId = dam.BreederId, Sex = Sex.Female }].ParentBreederId);
         }
 
         // Of two coverings read before a sow's first entry only the last is kept, as it is the one that led to it.

@@ -340,12 +340,9 @@ namespace Lanlavik.Porc.Core.Breeding.Imports.ImportBreedings
 										genealogies.Add(new ImportBreedingGenealogyIndex() { BreederId = needMaleGenealogy.BreederId, Sex = needMaleGenealogy.ParentSex }, needMaleGenealogy);
 									}
 								}
-
-								// Unlike the female pass, this call sits inside the sire branch,
-								// so it runs only when a sire breeder id was found; a male with a
-								// known dam only gets its maternal link without this update.
-								UpdatingMethodGenealogy(farmId.Value, mamyCodeAnimal, mamyBreederId, dadyCodeAnimal, dadyBreederId, genealogies, females, males);
 							}
+
+							UpdatingMethodGenealogy(farmId.Value, mamyCodeAnimal, mamyBreederId, dadyCodeAnimal, dadyBreederId, genealogies, females, males);
 						}
 					}
 				}
