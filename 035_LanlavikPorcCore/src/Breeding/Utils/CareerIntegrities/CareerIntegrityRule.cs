@@ -281,11 +281,12 @@ namespace Lanlavik.Porc.Core.Breeding.Utils.CareerIntegrities
           if (breedingEventRules.ContainsKey(rule))
           {
             // Other means the next herd depends on the ultrasonography result: a negative result
-            // empties the sow, any other result keeps her in gestation.
+            // empties the sow, any other result keeps her in gestation. Paro keeps the herd the sow
+            // had before her transfer, and her later events are checked from it.
             if (breedingEventRules[rule] == PhysiologicalHerd.Other)
               physiologicalHerd = eventNature == BreedingEventNature.UltrasonographyNegative ? PhysiologicalHerd.Empty : PhysiologicalHerd.Gestation;
             else if (breedingEventRules[rule] == PhysiologicalHerd.Paro)
-              break;
+              { }
             else
               physiologicalHerd = breedingEventRules[rule];
           }
