@@ -17,5 +17,12 @@ namespace Lanlavik.Tests.Porc
 
             Assert.Equal(expected, string.Join(" ", periods.Select(item => item.StartDate.Value.ToString("yyyy-MM-dd") + "/" + item.EndDate.Value.ToString("yyyy-MM-dd"))));
         }
+
+        // The chart bands over a min-max span of 8 step by 1, from 0 to 8.
+        [Fact]
+        public void MinMaxBandsOfASmallSpan()
+        {
+            Assert.Equal(new decimal[] { 0, 1, 2, 3, 4, 5, 6, 7, 8 }, CollectivePeriodResultRule.GetIntervalsWithMinMax(0, 8));
+        }
     }
 }

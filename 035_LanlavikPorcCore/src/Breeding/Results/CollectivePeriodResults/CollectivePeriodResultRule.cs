@@ -67,7 +67,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults
 
         /// <summary>
         /// Maps a raw step to a rounded one: under 0.15 gives 0.1, under 0.25 gives 0.2, under 0.75
-        /// gives 0.5, up to 10 floors to a whole number, and above 10 floors to a multiple of ten.
+        /// gives 0.5, up to 10 floors to a whole number of at least 1, and above 10 floors to a multiple of ten.
         /// Example: 0.3 gives 0.5, 7.8 gives 7, 37 gives 30. The result is never zero.
         /// </summary>
         private static decimal GetInterval(decimal target)
@@ -90,7 +90,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults
             }
             else if (target >= (decimal)0.75 && target <= (decimal)10)
             {
-                result = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.ToInferior, target, 0);
+                result = Lanlavik.Math.Max((decimal)1, Lanlavik.Math.Round(Lanlavik.Math.RoundKind.ToInferior, target, 0));
             }
             else
             {
