@@ -295,7 +295,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
                     if (item.GroupWithKnownFarrowingFarrowingNumber != null)
                         batchResultCriteria.AverageResultCriterion.FarrowingAverageRate = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, Decimal.Divide((Decimal)item.GroupWithKnownFarrowingFarrowingNumber, (Decimal)Porc.Common.PONumericHelper.Nvl(item.GroupWithKnownFarrowingCoveringNumber, 1)) * 100, 1);
                     if (item.GroupWithKnownFarrowingLivebornNumber != null || item.GroupWithKnownFarrowingStillbornNumber != null)
-                        batchResultCriteria.AverageResultCriterion.TotalBornAverageNumber = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, Decimal.Divide((Decimal)(item.GroupWithKnownFarrowingLivebornNumber + item.GroupWithKnownFarrowingStillbornNumber), (Decimal)Porc.Common.PONumericHelper.Nvl(item.GroupWithKnownFarrowingNumber, 1)), 1);
+                        batchResultCriteria.AverageResultCriterion.TotalBornAverageNumber = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, Decimal.Divide(Porc.Common.PONumericHelper.Nvl(item.GroupWithKnownFarrowingLivebornNumber) + Porc.Common.PONumericHelper.Nvl(item.GroupWithKnownFarrowingStillbornNumber), (Decimal)Porc.Common.PONumericHelper.Nvl(item.GroupWithKnownFarrowingNumber, 1)), 1);
                     if (item.GroupWithKnownFarrowingLivebornNumber != null)
                         batchResultCriteria.AverageResultCriterion.LivebornAverageNumber = Lanlavik.Math.Round(Lanlavik.Math.RoundKind.Near, Decimal.Divide((Decimal)item.GroupWithKnownFarrowingLivebornNumber, (Decimal)Porc.Common.PONumericHelper.Nvl(item.GroupWithKnownFarrowingNumber, 1)), 1);
                     if (item.GroupWithKnownLivebornSexMaleNumber != null)
