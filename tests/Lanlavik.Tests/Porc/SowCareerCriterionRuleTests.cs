@@ -50,5 +50,14 @@ namespace Lanlavik.Tests.Porc
             Assert.Null(career.EarlyLossRateOnLiveBorn);
             Assert.Null(career.LossRateOnLiveBorn);
         }
+
+        // An abortion 20 days after covering, followed by an adoptive weaning in the same parity, ends the parity: a late abortion.
+        [Fact]
+        public void AbortionFollowedByAdoptiveWeaningIsLate()
+        {
+            var counters = SowCareerCriterionRule.CalculationCareerCriteriaCounters(SowLitter.Events(null, false, true), SowLitter.Entry.AddDays(250), 125, 35, 35, false);
+
+            Assert.Equal(1, counters.Single().LateAbortionParityNumber);
+        }
     }
 }

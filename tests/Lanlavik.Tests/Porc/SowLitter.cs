@@ -22,9 +22,11 @@ namespace Lanlavik.Tests.Porc
 
         /// <summary>
         /// The same litter; with <paramref name="withEmptySow"/> a second gilt, covered on day 32,
-        /// is found empty by ultrasonography on day 60.
+        /// is found empty by ultrasonography on day 60. With <paramref name="withAbortion"/> the gilt
+        /// aborts on day 50 instead of farrowing, then is weaned as an adoptive sow on day 80, in
+        /// the same parity.
         /// </summary>
-        public static List<SowCareerResultBreedingEvent> Events(decimal? weanedTotalWeight, bool withEmptySow)
+        public static List<SowCareerResultBreedingEvent> Events(decimal? weanedTotalWeight, bool withEmptySow, bool withAbortion = false)
         {
             Guid sowId = Guid.NewGuid();
             Func<SowCareerResultBreedingEvent, int, BreedingEventKind, BreedingEventNature, int, SowCareerResultBreedingEvent> set = (e, day, kind, nature, parity) =>
@@ -48,6 +50,12 @@ namespace Lanlavik.Tests.Porc
                 set(new SowCareerResultBreedingWeaning { WeanedByNumber = 11, WeanedTotalWeight = weanedTotalWeight }, 173, BreedingEventKind.Weaning, BreedingEventNature.WeaningStandard, 1),
                 set(new SowCareerResultBreedingCovering(), 178, BreedingEventKind.Covering, BreedingEventNature.CoveringStandard, 2),
             };
+            if (withAbortion)
+            {
+                events.RemoveRange(2, 3);
+                events.Add(set(new SowCareerResultBreedingAbortion(), 50, BreedingEventKind.Abortion, BreedingEventNature.None, 1));
+                events.Add(set(new SowCareerResultBreedingAdoptiveWeaning { AdoptedNumber = 10, WeanedByNumber = 10 }, 80, BreedingEventKind.Weaning, BreedingEventNature.WeaningAdoptif, 1));
+            }
             if (withEmptySow)
             {
                 sowId = Guid.NewGuid();

@@ -582,7 +582,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results
                                     isSamePU = nextBreedingEvent != null && GuidHelper.IsEqual(nextBreedingEvent.ProductionUnitId, lastWeaningProductionUnitId) && GuidHelper.IsEqual(nextBreedingEvent.BreederId, lastWeaningBreederId) && nextBreedingEvent.Parity == lastWeaningParity && (nextBreedingEvent.Kind == BreedingEventKind.Heat || nextBreedingEvent.Kind == BreedingEventKind.Covering);
                                     // isNextParity is true when the next event moves to the
                                     // following parity in the same unit and breeder.
-                                    isNextParity = nextBreedingEvent != null && GuidHelper.IsEqual(nextBreedingEvent.ProductionUnitId, lastWeaningProductionUnitId) && GuidHelper.IsEqual(nextBreedingEvent.BreederId, lastWeaningBreederId) && (nextBreedingEvent.Parity == lastWeaningParity + 1 || (nextBreedingEvent.Kind == BreedingEventKind.Weaning && sowCareerResultBreedingEvent.Nature == BreedingEventNature.WeaningAdoptif));
+                                    isNextParity = nextBreedingEvent != null && GuidHelper.IsEqual(nextBreedingEvent.ProductionUnitId, lastWeaningProductionUnitId) && GuidHelper.IsEqual(nextBreedingEvent.BreederId, lastWeaningBreederId) && (nextBreedingEvent.Parity == lastWeaningParity + 1 || (nextBreedingEvent.Kind == BreedingEventKind.Weaning && nextBreedingEvent.Nature == BreedingEventNature.WeaningAdoptif));
 
                                     //Late abortion
                                     if (!isSamePU)
