@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Lanlavik.Porc.Core.Breeding;
 using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Porc.Core.Breeding.Results;
 using Lanlavik.Porc.Core.Breeding.Results.PeriodResults;
@@ -41,6 +42,20 @@ namespace Lanlavik.Tests.Porc
             var results = PeriodResultCriterionRule.CalculationG3TPeriodResults(semiElaborated, new Specification { BreedingCalculation = BreedingCalculationKind.IFIP });
 
             Assert.Equal(new decimal?[] { 0m, 0m }, results.Where(item => item.Classe == "01" || item.Classe == "02").Select(item => item.RankNWeaningsRate));
+        }
+
+        // An abortion 20 days after covering, followed by an adoptive weaning in the same parity, ends the parity: not an early abortion.
+        [Theory]
+        [InlineData(BreedingCalculationKind.IFIP)]
+        public void AbortionFollowedByAdoptiveWeaningEndsTheParity(BreedingCalculationKind kind)
+        {
+            DateTime today = SowLitter.Entry.AddDays(250);
+            var semiElaborated = PeriodResultCriterionRule.CalculationOfSemiElaboratedG3TCriteria(
+                new Dictionary<Guid, DateTime?> { { SowLitter.ProductionUnitId, today } }, SowLitter.Events(null, false, true), today, SowLitter.Entry, today.AddDays(-1),
+                kind, null, 35, 150, 100, 35, new Dictionary<Guid, int>(), new Dictionary<Guid, BatchesManagementMode>());
+
+            Assert.Equal(1, semiElaborated.Sum(item => item.AbortionParityNumber ?? 0));
+            Assert.Equal(0, semiElaborated.Sum(item => item.EarlyAbortionParityNumber ?? 0));
         }
     }
 }

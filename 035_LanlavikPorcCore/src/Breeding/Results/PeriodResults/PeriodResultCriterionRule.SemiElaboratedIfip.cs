@@ -697,7 +697,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
 
                     // Avortement suivi d'un nouveau rang
                     bool isFollowedByNewParity = nextEvent != null && GuidHelper.IsEqual(nextEvent.ProductionUnitId, abortionProductionUnitId) && GuidHelper.IsEqual(nextEvent.BreederId, abortionBreederId) &&
-                        (nextEvent.Parity == abortionEventParity + 1 || nextEvent.Kind == BreedingEventKind.Weaning && sowCareerResultBreedingEvent.Nature == BreedingEventNature.WeaningAdoptif);
+                        (nextEvent.Parity == abortionEventParity + 1 || nextEvent.Kind == BreedingEventKind.Weaning && nextEvent.Nature == BreedingEventNature.WeaningAdoptif);
 
                     // An abortion marks the last covering qualified and fertile, since the sow was
                     // pregnant.
