@@ -13,13 +13,15 @@ namespace Lanlavik.Tests.Porc
     public class PeriodResultCriterionRuleTests
     {
         // As the period result service chains it: semi-elaborated criteria, their sums, then the G3T results.
-        [Fact]
-        public void PeriodResultsOfOneLitter()
+        [Theory]
+        [InlineData(BreedingCalculationKind.IFIP)]
+        [InlineData(BreedingCalculationKind.Export)]
+        public void PeriodResultsOfOneLitter(BreedingCalculationKind kind)
         {
             DateTime today = SowLitter.Entry.AddDays(250);
             var semiElaborated = PeriodResultCriterionRule.CalculationOfSemiElaboratedG3TCriteria(
                 new Dictionary<Guid, DateTime?> { { SowLitter.ProductionUnitId, today } }, SowLitter.Events(), today, SowLitter.Entry, today.AddDays(-1),
-                BreedingCalculationKind.IFIP, null, 35, 150, 100, 35, new Dictionary<Guid, int>(), new Dictionary<Guid, BatchesManagementMode>());
+                kind, null, 35, 150, 100, 35, new Dictionary<Guid, int>(), new Dictionary<Guid, BatchesManagementMode>());
             var sums = PeriodResultCriterionRule.CalculationOfSumSemiElaboratedG3TCriteria(semiElaborated);
             var result = PeriodResultCriterionRule.CalculationG3TPeriodResults(sums, new Specification { BreedingCalculation = BreedingCalculationKind.IFIP }).Single();
 

@@ -451,7 +451,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                     inputParity = sowCareerResultBreedingEvent.Parity;
                 }
                 // Evenement retour en chaleur
-                else if (sowCareerResultBreedingEvent.Kind == BreedingEventKind.Covering)
+                else if (sowCareerResultBreedingEvent.Kind == BreedingEventKind.Heat)
                 {
                     // A return to heat after a real in-period mating makes that mating qualified
                     // but not fertilizing.
