@@ -49,6 +49,7 @@ namespace Lanlavik.Tests.Porc
         // An abortion 20 days after covering, followed by an adoptive weaning in the same parity, ends the parity: not an early abortion.
         [Theory]
         [InlineData(BreedingCalculationKind.IFIP)]
+        [InlineData(BreedingCalculationKind.Export)]
         public void AbortionFollowedByAdoptiveWeaningEndsTheParity(BreedingCalculationKind kind)
         {
             DateTime today = SowLitter.Entry.AddDays(250);

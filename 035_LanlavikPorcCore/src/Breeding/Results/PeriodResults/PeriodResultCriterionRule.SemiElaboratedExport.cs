@@ -587,7 +587,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                     var isFollowedBySameParityCovering = (eventOffset != null) && GuidHelper.IsEqual(eventOffset.ProductionUnitId, uPProductionUnitId) && GuidHelper.IsEqual(eventOffset.BreederId, uPBreederId)
                         && (eventOffset.Parity == uPParity) && (eventOffset.Kind == BreedingEventKind.Covering || eventOffset.Kind == BreedingEventKind.Covering);
                     var isFollowedByNewParity = (eventOffset != null) && GuidHelper.IsEqual(eventOffset.ProductionUnitId, uPProductionUnitId) && GuidHelper.IsEqual(eventOffset.BreederId, uPBreederId)
-                        && (eventOffset.Parity == uPParity + 1 || (eventOffset.Kind == BreedingEventKind.Weaning && sowCareerResultBreedingEvent.Nature == BreedingEventNature.WeaningAdoptif));
+                        && (eventOffset.Parity == uPParity + 1 || (eventOffset.Kind == BreedingEventKind.Weaning && eventOffset.Nature == BreedingEventNature.WeaningAdoptif));
 
                     // An abortion proves the open mating was fertilizing, whatever the interval.
                     if (coveringInUP && coveringIsReal && PODateHelper.Between(coveringDate.Value, startDate, endDate))
