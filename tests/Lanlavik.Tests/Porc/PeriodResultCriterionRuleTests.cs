@@ -60,5 +60,24 @@ namespace Lanlavik.Tests.Porc
             Assert.Equal(1, semiElaborated.Sum(item => item.AbortionParityNumber ?? 0));
             Assert.Equal(0, semiElaborated.Sum(item => item.EarlyAbortionParityNumber ?? 0));
         }
+
+        // An abortion 40 days after covering, followed by a return to heat in the same parity, is an early abortion.
+        [Theory]
+        [InlineData(BreedingCalculationKind.IFIP)]
+        [InlineData(BreedingCalculationKind.Export)]
+        public void AbortionFollowedByHeatIsEarly(BreedingCalculationKind kind)
+        {
+            DateTime today = SowLitter.Entry.AddDays(250);
+            var events = SowLitter.Events(null, false, true);
+            events[2].EventDate = SowLitter.Entry.AddDays(70);
+            events[3].Kind = BreedingEventKind.Heat;
+            events[3].Nature = BreedingEventNature.None;
+            var semiElaborated = PeriodResultCriterionRule.CalculationOfSemiElaboratedG3TCriteria(
+                new Dictionary<Guid, DateTime?> { { SowLitter.ProductionUnitId, today } }, events, today, SowLitter.Entry, today.AddDays(-1),
+                kind, null, 35, 150, 100, 35, new Dictionary<Guid, int>(), new Dictionary<Guid, BatchesManagementMode>());
+
+            Assert.Equal(0, semiElaborated.Sum(item => item.AbortionParityNumber ?? 0));
+            Assert.Equal(1, semiElaborated.Sum(item => item.EarlyAbortionParityNumber ?? 0));
+        }
     }
 }

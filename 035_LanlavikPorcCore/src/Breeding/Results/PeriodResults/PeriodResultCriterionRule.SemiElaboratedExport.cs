@@ -585,7 +585,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                         eventOffset = sowCareerResultBreedingEvents[eventIndex + 1];
                     }
                     var isFollowedBySameParityCovering = (eventOffset != null) && GuidHelper.IsEqual(eventOffset.ProductionUnitId, uPProductionUnitId) && GuidHelper.IsEqual(eventOffset.BreederId, uPBreederId)
-                        && (eventOffset.Parity == uPParity) && (eventOffset.Kind == BreedingEventKind.Covering || eventOffset.Kind == BreedingEventKind.Covering);
+                        && (eventOffset.Parity == uPParity) && (eventOffset.Kind == BreedingEventKind.Heat || eventOffset.Kind == BreedingEventKind.Covering);
                     var isFollowedByNewParity = (eventOffset != null) && GuidHelper.IsEqual(eventOffset.ProductionUnitId, uPProductionUnitId) && GuidHelper.IsEqual(eventOffset.BreederId, uPBreederId)
                         && (eventOffset.Parity == uPParity + 1 || (eventOffset.Kind == BreedingEventKind.Weaning && eventOffset.Nature == BreedingEventNature.WeaningAdoptif));
 
