@@ -46,6 +46,20 @@ namespace Lanlavik.Tests.Porc
             Assert.Equal(new decimal?[] { 0m, 0m }, results.Where(item => item.Classe == "01" || item.Classe == "02").Select(item => item.RankNWeaningsRate));
         }
 
+        // Summed by class, each class keeps its own dates: the second class starts with its own item.
+        [Fact]
+        public void SumsByClassKeepTheirDates()
+        {
+            DateTime end = SowLitter.Entry.AddDays(30);
+            var sums = PeriodResultCriterionRule.CalculationOfSumSemiElaboratedG3TCriteria(new List<PeriodResultSemiElaboratedCriterion>
+            {
+                new PeriodResultSemiElaboratedCriterion { Classe = "01", ProductionUnitId = SowLitter.ProductionUnitId, StartDate = SowLitter.Entry, EndDate = end },
+                new PeriodResultSemiElaboratedCriterion { Classe = "02", ProductionUnitId = SowLitter.ProductionUnitId, StartDate = SowLitter.Entry.AddDays(10), EndDate = end },
+            });
+
+            Assert.Equal(new DateTime?[] { SowLitter.Entry, SowLitter.Entry.AddDays(10) }, sums.Select(item => item.StartDate));
+        }
+
         // An abortion 20 days after covering, followed by an adoptive weaning in the same parity, ends the parity: not an early abortion.
         [Theory]
         [InlineData(BreedingCalculationKind.IFIP)]

@@ -167,10 +167,6 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                     tempCriterion.Classe = list[0].Classe;
                     foreach (var item in list)
                     {
-                        // Every item must have both StartDate and EndDate set. The group spans the
-                        // earliest start and the latest end.
-                        tempCriterion.StartDate = Lanlavik.Porc.Common.PODateHelper.Min(tempCriterion.StartDate.GetValueOrDefault(DateTime.MaxValue), item.StartDate.Value);
-                        tempCriterion.EndDate = Lanlavik.Porc.Common.PODateHelper.Max(tempCriterion.EndDate.GetValueOrDefault(DateTime.MinValue), item.EndDate.Value);
                         if (item.Classe != oldClass)
                         {
                             groupedG3tCriteria.Add(tempCriterion);
@@ -178,6 +174,10 @@ namespace Lanlavik.Porc.Core.Breeding.Results.PeriodResults
                             tempCriterion.Classe = item.Classe;
                             oldClass = item.Classe;
                         }
+                        // Every item must have both StartDate and EndDate set. The group spans the
+                        // earliest start and the latest end.
+                        tempCriterion.StartDate = Lanlavik.Porc.Common.PODateHelper.Min(tempCriterion.StartDate.GetValueOrDefault(DateTime.MaxValue), item.StartDate.Value);
+                        tempCriterion.EndDate = Lanlavik.Porc.Common.PODateHelper.Max(tempCriterion.EndDate.GetValueOrDefault(DateTime.MinValue), item.EndDate.Value);
 
                         // Every nullable decimal or int property is summed, and null values are
                         // skipped. A sum therefore stays null only when every item in the group is
