@@ -727,7 +727,7 @@ namespace Lanlavik.Porc.Core.Breeding.Boars
                     // Tant qu'il y a des reproducteurs sans liens ni descendant on supprime
                     var nb = 0;
                     // Each pass deletes breeders without links or descendants. Removing one can
-                    // leave its parents unused, so the loop repeats until a pass deletes nothing.
+                    // leave its parents unused, so the loop repeats until a pass deletes nothing or fails.
                     // For example, deleting a boar frees its father on the next pass.
                     do
                     {
@@ -737,7 +737,7 @@ namespace Lanlavik.Porc.Core.Breeding.Boars
                         {
                             nb = resultDeleteUnusedBreeders.Value;
                         }
-                    } while (nb > 0);
+                    } while (result.IsSuccess && nb > 0);
                 }
 
                 // Fin de la session
