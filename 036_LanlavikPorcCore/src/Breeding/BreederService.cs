@@ -247,8 +247,7 @@ namespace Lanlavik.Porc.Core.Breeding
                     int nbBreedersDeleted = 0;
                     // Deleting unused breeders can leave others unused, for example parents only
                     // referenced by the deleted ones. The loop repeats until a pass deletes
-                    // nothing. A failed pass keeps the count from the previous pass, so the loop
-                    // may run again while errors are merged.
+                    // nothing or a pass fails.
                     do
                     {
                         var del = BreederDAL.DeleteUnusedBreeders(ServiceContext.Current.DomainId, farmId);
@@ -259,7 +258,7 @@ namespace Lanlavik.Porc.Core.Breeding
                             nbBreedersDeleted = del.Value;
                         }
                     }
-                    while (nbBreedersDeleted > 0);
+                    while (toReturn.IsSuccess && nbBreedersDeleted > 0);
                 }
 
                 if (toReturn.IsSuccess)
