@@ -24,6 +24,7 @@ using Lanlavik.Porc.Core.Breeding.NursingRobots;
 using Lanlavik.Porc.Core.Breeding.Preferences;
 using Lanlavik.Porc.Core.Breeding.Reports.Lookups;
 using Lanlavik.Porc.Core.Breeding.Results;
+using Lanlavik.Porc.Core.Breeding.Results.LivestockInventory;
 using Lanlavik.Porc.Core.Breeding.Results.PeriodResults;
 using Lanlavik.Porc.Core.Breeding.Results.ReturnAnalyses;
 using Lanlavik.Porc.Core.Breeding.SowSheets;
@@ -62,7 +63,7 @@ namespace Lanlavik.Tests.SqlServer
             typeof(PeriodResultService), typeof(ReturnAnalysisService), typeof(ImportDatabaseServiceStreaming), typeof(BreederService),
             typeof(BreedingUltrasonographyService), typeof(PreferenceService), typeof(BreederDeletionService), typeof(BreedingCoveringService),
             typeof(LogBreedingEntryService), typeof(CullingCauseService), typeof(BreedingReportListService),
-            typeof(NursingRobotService), typeof(LogBreedingWeaningService), typeof(SowsGroupService), typeof(ThirdService),
+            typeof(NursingRobotService), typeof(LogBreedingWeaningService), typeof(SowsGroupService), typeof(ThirdService), typeof(LivestockInventoryService),
         };
 
         private static readonly DateTime Entry = new DateTime(2026, 1, 5);
@@ -464,6 +465,35 @@ namespace Lanlavik.Tests.SqlServer
                     key = page.NextKey;
                 }
                 while (key != null);
+
+                Assert.Equal(new[] { first.BreederId, second.BreederId }.OrderBy(id => id), read.OrderBy(id => id));
+            });
+        }
+
+        [Fact]
+        public void TheLivestockInventoryPagesThroughEverySow()
+        {
+            AsClient(database =>
+            {
+                ProductionUnit unit = AddBreedingUnit();
+                AnimalCareerInit first = AddSowCareer(unit);
+                AnimalCareerInit second = AddSowCareer(unit, change: sow =>
+                {
+                    sow.RegisterNo = "102";
+                    sow.AdditionalNo = "FR1235";
+                });
+                var filter = new FilterLivestockInventory { ProductionUnitId = unit.Id, Date = Covering };
+                var read = new List<Guid>();
+                Guid? key = null;
+                do
+                {
+                    // One sow a page, each next page asked from the key of the previous one.
+                    PaginatedBusinessResult<Guid?, List<AnimalLivestockInventory>> page = ServiceProviderHelper<ILivestockInventoryService>.Instance.LoadLivestockInventoryAnimals(Guid.Empty, filter, key, 1, DateTime.Today);
+                    Check(page);
+                    read.AddRange(page.Value.Select(s => s.BreederId));
+                    key = page.NextKey;
+                }
+                while (key != null && read.Count < 3);
 
                 Assert.Equal(new[] { first.BreederId, second.BreederId }.OrderBy(id => id), read.OrderBy(id => id));
             });

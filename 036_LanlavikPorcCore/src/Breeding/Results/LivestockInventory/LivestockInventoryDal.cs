@@ -189,7 +189,11 @@ namespace Lanlavik.Porc.Core.Breeding.Results.LivestockInventory
                             {
                                 // A null nbMax never equals the count, so every row is read.
                                 if (animalsById.Count == nbMax)
+                                {
+                                    // This row is the first of the next page.
+                                    result.NextKey = reader.GetGuidValue("BreederId");
                                     break;
+                                }
 
                                 AnimalLivestockInventory animal = new AnimalLivestockInventory();
                                 animal.BreederId = reader.GetGuidValue("BreederId");
