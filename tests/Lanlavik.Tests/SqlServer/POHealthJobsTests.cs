@@ -247,6 +247,33 @@ namespace Lanlavik.Tests.SqlServer
         }
 
         [Fact]
+        public void AProductsLongerWithdrawalPeriodLeavesAProtocolLineWithALongerOneAsItIs()
+        {
+            AsClient(database =>
+            {
+                ProductionUnit unit;
+                Guid productId = AddSowAndProduct(database, out unit, Entry.AddDays(10)).VeterinaryProductId.Value;
+                // Two protocols of the unit giving the product, one with a 10-day withdrawal period, the other with 35 days.
+                Guid[] protocolIds = { Guid.NewGuid(), Guid.NewGuid() };
+                int[] periods = { 10, 35 };
+                for (int i = 0; i < protocolIds.Length; i++)
+                {
+                    database.Scalar("INSERT INTO PO.HealthProtocol (DomainId, Id, ProductionUnitId, Name, Visible) VALUES (7, '" + protocolIds[i] + "', '" + unit.Id + "', 'Protocole " + i + "', 1)");
+                    database.Scalar("INSERT INTO PO.HealthProtocolVeterinaryProduct (DomainId, HealthProtocolId, Id, VeterinaryProductId, DoseLevel, HealthUnitId, Duration, AdministrationRouteId, WithdrawalPeriod) VALUES (7, '"
+                        + protocolIds[i] + "', 1, '" + productId + "', 10, 1, 3, 'I', " + periods[i] + ")");
+                }
+                IVeterinaryProductService products = ServiceProviderHelper<IVeterinaryProductService>.Instance;
+                VeterinaryProduct product = products.LoadVeterinaryProduct(productId).Value;
+                product.WithdrawalPeriod = 30;
+
+                Check(products.UpdateVeterinaryProduct(unit.FarmId, Specification.IFIP, product));
+
+                // The 10-day line is raised to the product's 30 days; the 35-day one keeps its own.
+                Assert.Equal(new object[] { 30, 35 }, protocolIds.Select(id => database.Scalar("SELECT WithdrawalPeriod FROM PO.HealthProtocolVeterinaryProduct WHERE HealthProtocolId = '" + id + "'")).ToArray());
+            });
+        }
+
+        [Fact]
         public void APigletTreatmentOfAPartlyWeanedLitterIsExportedWithThePigletsLeft()
         {
             AsClient(database =>

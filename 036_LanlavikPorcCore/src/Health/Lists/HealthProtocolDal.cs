@@ -776,9 +776,8 @@ namespace Lanlavik.Porc.Core.Health.Lists
 
             using (PODataAccessSession session = new PODataAccessSession(result))
             {
-                // Joins on the product only, not on the protocol or line id. Every protocol line
-                // in the domain that uses the product takes the period sent for it. If one product
-                // appears with different periods in the table, which row wins is not set.
+                // Joins on the protocol and line id, so only the lines sent take their periods; the
+                // other lines that use the product keep theirs.
                 using (DataAccessCommand command = session.CreateSqlCommand(@"
                         UPDATE hpvp
                             Set WithdrawalPeriod = t.WithdrawalPeriod
@@ -786,6 +785,8 @@ namespace Lanlavik.Porc.Core.Health.Lists
                         FROM @tableProtocolVeterinaryProducts t
                         INNER JOIN PO.HealthProtocolVeterinaryProduct hpvp
                             ON hpvp.DomainId = t.DomainId
+                                AND hpvp.HealthProtocolId = t.HealthProtocolId
+                                AND hpvp.Id = t.Id
                                 AND hpvp.VeterinaryProductId = t.VeterinaryProductId"))
                 {
                     // The domain is taken from the argument for every row. The @domainId parameter
@@ -822,6 +823,8 @@ namespace Lanlavik.Porc.Core.Health.Lists
                         FROM @tableProtocolVeterinaryProducts t
                         INNER JOIN PO.HealthProtocolVeterinaryProduct hpvp
                             ON hpvp.DomainId = t.DomainId
+                                AND hpvp.HealthProtocolId = t.HealthProtocolId
+                                AND hpvp.Id = t.Id
                                 AND hpvp.VeterinaryProductId = t.VeterinaryProductId"))
                 {
                     // Rows are built per link, with the link's own domain id.
