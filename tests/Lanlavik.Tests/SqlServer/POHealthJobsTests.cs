@@ -19,6 +19,7 @@ using Lanlavik.Porc.Core.Health.Inputs.BreederHealthTreatments;
 using Lanlavik.Porc.Core.Health.Lists;
 using Lanlavik.Porc.Core.Health.Repositories;
 using Lanlavik.Porc.Core.Health.Repositories.Imports;
+using Lanlavik.Porc.Core.Health.Results.HealthAnalyses;
 using Lanlavik.Porc.Core.Thirds;
 using Lanlavik.Progiciel.Data.Licence;
 using Lanlavik.Progiciel.ServiceModel;
@@ -273,27 +274,50 @@ namespace Lanlavik.Tests.SqlServer
             });
         }
 
+        /// <summary>
+        /// A sow's litter of 14 born alive, 4 of them weaned early (a partial weaning) ten days after the farrowing, then one
+        /// treatment of the litter, its piglets not counted; returns the unit.
+        /// </summary>
+        private static ProductionUnit AddPartlyWeanedLitterTreatment(PODatabase database)
+        {
+            ProductionUnit unit;
+            BreederHealthTreatment treatment = AddSowAndProduct(database, out unit, Entry.AddDays(10));
+            Guid sowId = AddSow(unit, "102", true);
+            object farrowingId = database.Scalar("SELECT Id FROM PO.BreedingEvent WHERE BreederId = '" + sowId + "' AND Kind = '" + EnumHelper.GetDataValue(BreedingEventKind.Farrowing) + "'");
+            Guid partialWeaningId = Guid.NewGuid();
+            database.Scalar("INSERT INTO PO.BreedingEvent (DomainId, Id, EventDate, Kind, ProductionUnitId, Nature, Parity, BreederId, IsReal) SELECT 7, '" + partialWeaningId + "', '2026-05-30', '"
+                + EnumHelper.GetDataValue(BreedingEventKind.Weaning) + "', ProductionUnitId, '" + EnumHelper.GetDataValue(BreedingEventNature.Partial_Weaning) + "', Parity, BreederId, 1 FROM PO.BreedingEvent WHERE Id = '" + farrowingId + "'");
+            database.Scalar("INSERT INTO PO.BreedingWeaning (DomainId, BreedingEventId, WeanedBy) VALUES (7, '" + partialWeaningId + "', 4)");
+            database.Scalar("INSERT INTO PO.PigletHealthTreatment (DomainId, Id, ProductionUnitId, BreedingEventId, VeterinaryProductId, TreatmentDate, TreatmentKind, WithdrawalPeriod, DoseLevel, HealthUnitId, AdministrationRouteId, Duration, MedicationInterval) VALUES (7, '"
+                + Guid.NewGuid() + "', '" + unit.Id + "', '" + farrowingId + "', '" + treatment.VeterinaryProductId + "', '2026-06-01', 'C', 28, 2, 1, 'I', 3, 24)");
+            return unit;
+        }
+
         [Fact]
         public void APigletTreatmentOfAPartlyWeanedLitterIsExportedWithThePigletsLeft()
         {
             AsClient(database =>
             {
-                ProductionUnit unit;
-                BreederHealthTreatment treatment = AddSowAndProduct(database, out unit, Entry.AddDays(10));
-                Guid sowId = AddSow(unit, "102", true);
-                object farrowingId = database.Scalar("SELECT Id FROM PO.BreedingEvent WHERE BreederId = '" + sowId + "' AND Kind = '" + EnumHelper.GetDataValue(BreedingEventKind.Farrowing) + "'");
-                // 4 piglets weaned early (a partial weaning) ten days after the farrowing, then one treatment of the litter, its piglets not counted.
-                Guid partialWeaningId = Guid.NewGuid();
-                database.Scalar("INSERT INTO PO.BreedingEvent (DomainId, Id, EventDate, Kind, ProductionUnitId, Nature, Parity, BreederId, IsReal) SELECT 7, '" + partialWeaningId + "', '2026-05-30', '"
-                    + EnumHelper.GetDataValue(BreedingEventKind.Weaning) + "', ProductionUnitId, '" + EnumHelper.GetDataValue(BreedingEventNature.Partial_Weaning) + "', Parity, BreederId, 1 FROM PO.BreedingEvent WHERE Id = '" + farrowingId + "'");
-                database.Scalar("INSERT INTO PO.BreedingWeaning (DomainId, BreedingEventId, WeanedBy) VALUES (7, '" + partialWeaningId + "', 4)");
-                database.Scalar("INSERT INTO PO.PigletHealthTreatment (DomainId, Id, ProductionUnitId, BreedingEventId, VeterinaryProductId, TreatmentDate, TreatmentKind, WithdrawalPeriod, DoseLevel, HealthUnitId, AdministrationRouteId, Duration, MedicationInterval) VALUES (7, '"
-                    + Guid.NewGuid() + "', '" + unit.Id + "', '" + farrowingId + "', '" + treatment.VeterinaryProductId + "', '2026-06-01', 'C', 28, 2, 1, 'I', 3, 24)");
+                ProductionUnit unit = AddPartlyWeanedLitterTreatment(database);
 
                 BusinessResult<ExportHealthData> exported = ExportHealthDal.LoadData(7, new ExportHealthLoadParameter { ProductionUnits = new List<Guid> { unit.Id } });
 
                 Check(exported);
                 Assert.Equal(10, Assert.Single(exported.Value.PigletHealthTreatments.Values).PigletNumber);
+            });
+        }
+
+        [Fact]
+        public void ThePigletHealthAnalysisOfAPartlyWeanedLitterCountsThePigletsLeft()
+        {
+            AsClient(database =>
+            {
+                ProductionUnit unit = AddPartlyWeanedLitterTreatment(database);
+
+                BusinessResult<List<PigletHealthTreatmentAnalysis>> analysed = HealthAnalysisDal.LoadPigletHealthAnalysis(7, new List<Guid> { unit.Id }, new DateTime(2026, 1, 1), new DateTime(2026, 12, 31), true, true, true);
+
+                Check(analysed);
+                Assert.Equal(10, Assert.Single(analysed.Value).PigletNumber);
             });
         }
     }

@@ -135,7 +135,7 @@ namespace Lanlavik.Porc.Core.Health.Results.HealthAnalyses
                     command.SetParam("kindWeaning", EnumHelper.GetDataValue(BreedingEventKind.Weaning));
                     // kindWeaning and weaningPartial restrict the weaning join to partial weanings
                     // of the same sow, unit and parity made on or before the treatment date.
-                    command.SetParam("weaningPartial", EnumHelper.GetDataValue(BreedingEventNature.Weaning));
+                    command.SetParam("weaningPartial", EnumHelper.GetDataValue(BreedingEventNature.PartialWeaning));
 
                     command.Parameters.Add(POSqlParameterHelper.CreateTableIdSqlParameter(domainId, productionUnitIds, "tableIds"));
                     // Each branch of the UNION ALL inserts the same {0} filter, so one kind
