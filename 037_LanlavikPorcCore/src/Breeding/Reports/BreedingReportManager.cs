@@ -121,10 +121,9 @@ namespace Lanlavik.Porc.Core.Breeding.Reports
                 }
                 else
                 {
-                    // When reportId is given here it is known to exist in the list, so First
-                    // cannot throw; otherwise the first report is taken, which is also the
-                    // only one when the count is 1.
-                    reportManager.ReportSettings.ReportId = reportId.HasValue ? brReports.Value.First(report => report.Id.IsEqual(reportId.Value)).Id : brReports.Value[0].Id;
+                    // The given report is taken when it is in the list; otherwise the first
+                    // report is taken, which is also the only one when the count is 1.
+                    reportManager.ReportSettings.ReportId = (brReports.Value.FirstOrDefault(report => reportId.HasValue && report.Id.IsEqual(reportId.Value)) ?? brReports.Value[0]).Id;
                 }
             }
 
