@@ -267,10 +267,10 @@ namespace Lanlavik.Porc.Core.Breeding.Results.LiveStockLists
             get
             {
                 // This follows the same rule as the breed column, using the production unit's
-                // IsInputStockFarmOfOrigin preference.
+                // IsInputLocalization preference.
                 return this.FilterModule.CurrentItem.ProductionUnitId.IsNullOrEmpty()
                     ? RightType.Undefined
-                    : this.BreedingPreferenceContext.GetPreferenceInputProductionUnit(this.FilterModule.CurrentItem.ProductionUnitId).IsInputStockFarmOfOrigin
+                    : this.BreedingPreferenceContext.GetPreferenceInputProductionUnit(this.FilterModule.CurrentItem.ProductionUnitId).IsInputLocalization
                         ? RightType.ReadWrite
                         : RightType.Undefined;
             }
