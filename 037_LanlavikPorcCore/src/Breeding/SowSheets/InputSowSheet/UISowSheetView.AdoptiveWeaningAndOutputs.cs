@@ -334,7 +334,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
                     if (result.IsSuccess)
                     {
                         // une valeur de date de transfert est saisie alors verification du delta par rapport à la date courante --> start
-                        result.Merge(Lanlavik.Porc.Core.Common.CheckRule.CheckCurrentDate(e.ProposedValue.Value, preferenceResult.Value.TransferDateToleranceMax, preferenceResult.Value.WeaningDateToleranceMaxWarning));
+                        result.Merge(Lanlavik.Porc.Core.Common.CheckRule.CheckCurrentDate(e.ProposedValue.Value, preferenceResult.Value.TransferDateToleranceMax, preferenceResult.Value.TransferDateToleranceMaxWarning));
                     }
                 }
 

@@ -97,9 +97,8 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
                 if (businessResult.IsSuccess)
                 {
                     // The tolerance check runs only after the preferences have loaded, since it
-                    // reads values from them. The warning limit passed here is the weaning one,
-                    // not a transfer one.
-                    businessResult.Merge(CheckRule.CheckCurrentDate(e.ProposedValue.Value, preferenceSpecificationResult.Value.TransferDateToleranceMax, preferenceSpecificationResult.Value.WeaningDateToleranceMaxWarning, null));
+                    // reads values from them.
+                    businessResult.Merge(CheckRule.CheckCurrentDate(e.ProposedValue.Value, preferenceSpecificationResult.Value.TransferDateToleranceMax, preferenceSpecificationResult.Value.TransferDateToleranceMaxWarning, null));
                 }
             }
             if (businessResult.IsSuccess)

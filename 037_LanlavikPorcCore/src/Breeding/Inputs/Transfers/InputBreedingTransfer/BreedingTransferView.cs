@@ -113,7 +113,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Transfers.InputBreedingTransfer
                 result.Merge(businessResult);
                 if (businessResult.IsSuccess)
                 {
-                    result.Merge(CheckRule.CheckCurrentDate(e.ProposedValue.Value, businessResult.Value.TransferDateToleranceMax, businessResult.Value.WeaningDateToleranceMaxWarning, null));
+                    result.Merge(CheckRule.CheckCurrentDate(e.ProposedValue.Value, businessResult.Value.TransferDateToleranceMax, businessResult.Value.TransferDateToleranceMaxWarning, null));
                 }
                 e.EntityView.CheckBusinessResult(result);
                 if (result.IsSuccess)
