@@ -56,7 +56,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
         /// <param name="targetType">.</param>
         /// <param name="parameter">Parameter passed to the TargetBinding used in the View.</param>
         /// <param name="culture">Culture in which to convert. Not used in this converter.</param>
-        /// <returns>If the radiobutton's checked state is true, the BreedingEventKind indicated by the parameter, else it is BreedingEventKind.Covering.</returns>
+        /// <returns>If the radiobutton's checked state is true, the BreedingEventKind indicated by the parameter, else Binding.DoNothing, so the source keeps its kind.</returns>
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
             // Same rule as Convert: the parameter must already be a BreedingEventKind.
@@ -66,8 +66,8 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
             }
 
             // A true check state returns the parameter's kind; false, null or a non-bool value all
-            // return Covering, so unchecking any button sets Covering.
-            return value is bool && (bool)value ? ((BreedingEventKind)parameter) : BreedingEventKind.Covering;
+            // return Binding.DoNothing, so unchecking a button leaves the newly checked kind in place.
+            return value is bool && (bool)value ? ((BreedingEventKind)parameter) : Binding.DoNothing;
         }
     }
 }
