@@ -464,7 +464,7 @@ namespace Lanlavik.Porc.Core.Common.Tools.DateCalculators
                     DateTime endDate = (DateHelper.IsLessThanOrEqualTo(CurrentItem.UpdatingEntity.IntervalDateBegin, CurrentItem.UpdatingEntity.IntervalDateEnd.Value, DateComparisonType.Date) ? CurrentItem.UpdatingEntity.IntervalDateEnd.Value : CurrentItem.UpdatingEntity.IntervalDateBegin);
                     int value;
 
-                    if (CurrentItem.ResultKind == DateCalculatorResultKind.ByYearWeekDay)
+                    if (CurrentItem.ResultKind == DateCalculatorResultKind.Year)
                     {
                         value = 1;
                         // Counts whole years by growing the offset from the start date until it
@@ -482,8 +482,8 @@ namespace Lanlavik.Porc.Core.Common.Tools.DateCalculators
                         // week and day parts below only measure the remainder.
                         beginDate = beginDate.AddYears(value);
                     }
-                    if (CurrentItem.ResultKind == DateCalculatorResultKind.ByYearWeekDay ||
-                        CurrentItem.ResultKind == DateCalculatorResultKind.ByYearMonthDay)
+                    if (CurrentItem.ResultKind == DateCalculatorResultKind.Year ||
+                        CurrentItem.ResultKind == DateCalculatorResultKind.Month)
                     {
                         value = 1;
                         // Same count for whole months on what is left after the years. Example:
@@ -497,12 +497,12 @@ namespace Lanlavik.Porc.Core.Common.Tools.DateCalculators
                         CurrentItem.IntervalResult += string.Format(System.Globalization.CultureInfo.CurrentCulture, "{0} ", ApplicationResources.Instance.GetString("Core.Common.Tools.DateCalculators.DateCalculatorForm.ResultInMonths", value));
                         beginDate = beginDate.AddMonths(value);
                     }
-                    if (CurrentItem.ResultKind == DateCalculatorResultKind.ByMonthWeekDay)
+                    if (CurrentItem.ResultKind == DateCalculatorResultKind.Week)
                     {
                         value = 1;
                         // Weeks are counted as blocks of 7 days from the running start date. Only
-                        // the month-week-day mode does this, so in the year-week-day mode the
-                        // weeks are never shown, only years, months and days.
+                        // the week mode does this, so the year mode gives years, months and days
+                        // and the month mode months and days.
                         while (DateHelper.IsLessThanOrEqualTo(beginDate.AddDays(value * 7), endDate, DateComparisonType.Date))
                         {
                             value++;
