@@ -338,8 +338,8 @@ namespace Lanlavik.Porc.Core.Genetic.Exports.Deliveries {
 
                             // On patiente tant que toutes les tâches ne sont pas finie
                             foreach (ExportGeneticTask task in exportGeneticTasks) {
-                                // Tasks already in Error or Canceled are not polled again.
-                                if (task.TaskStatus != QueueTaskStatus.Error && task.TaskStatus != QueueTaskStatus.Canceled) {
+                                // Tasks already Succeeded, in Error or Canceled are not polled again.
+                                if (task.TaskStatus != QueueTaskStatus.Succeeded && task.TaskStatus != QueueTaskStatus.Error && task.TaskStatus != QueueTaskStatus.Canceled) {
                                     BusinessResult<QueueTaskStatus> status = ServiceProviderHelper<ITaskManagerService>.Instance.GetQueueTaskStatus(task.TaskQueueId);
                                     taskResult.Merge(status);
 
@@ -353,7 +353,7 @@ namespace Lanlavik.Porc.Core.Genetic.Exports.Deliveries {
 
                                     // Polling stops at the first task still running, so later
                                     // tasks are only checked once earlier ones have ended.
-                                    if (status.Value != QueueTaskStatus.Canceled && status.Value != QueueTaskStatus.Error) {
+                                    if (status.Value != QueueTaskStatus.Succeeded && status.Value != QueueTaskStatus.Canceled && status.Value != QueueTaskStatus.Error) {
                                         break;
                                     }
                                 }
@@ -368,7 +368,7 @@ namespace Lanlavik.Porc.Core.Genetic.Exports.Deliveries {
                             if (!taskResult.IsSuccess) {
                                 break;
                             }
-                        } while (exportGeneticTasks.Any(item => item.TaskStatus != QueueTaskStatus.Canceled && item.TaskStatus != QueueTaskStatus.Error));
+                        } while (exportGeneticTasks.Any(item => item.TaskStatus != QueueTaskStatus.Succeeded && item.TaskStatus != QueueTaskStatus.Canceled && item.TaskStatus != QueueTaskStatus.Error));
                     }
 
                     if (backgroundWorker.CancellationPending) {
