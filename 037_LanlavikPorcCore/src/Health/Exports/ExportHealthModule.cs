@@ -413,9 +413,9 @@ namespace Lanlavik.Porc.Core.Health.Exports
                             {
                                 // Final states are skipped so a finished task is never queried
                                 // again.
-                                if (export.TaskStatus != QueueTaskStatus.Done && export.TaskStatus != QueueTaskStatus.CancellationRequested)
+                                if (export.TaskStatus != QueueTaskStatus.Succeeded && export.TaskStatus != QueueTaskStatus.Done && export.TaskStatus != QueueTaskStatus.CancellationRequested)
                                 {
-                                    // Check only is not Done or CancellationRequested (which are final stats)
+                                    // Check only is not Succeeded, Done or CancellationRequested (which are final stats)
                                     var taskQueueStatus = ServiceProviderHelper<Lanlavik.Progiciel.Task.ITaskManagerService>.Instance.GetQueueTaskStatus(export.TaskQueueId);
                                     result.Merge(taskQueueStatus);
                                     if (result.IsSuccess)
@@ -427,7 +427,7 @@ namespace Lanlavik.Porc.Core.Health.Exports
                                     {
                                         break;      // Stop if an error is occurred
                                     }
-                                    else if (taskQueueStatus.Value != QueueTaskStatus.CancellationRequested && taskQueueStatus.Value != QueueTaskStatus.Done)
+                                    else if (taskQueueStatus.Value != QueueTaskStatus.Succeeded && taskQueueStatus.Value != QueueTaskStatus.CancellationRequested && taskQueueStatus.Value != QueueTaskStatus.Done)
                                     {
                                         break;      // It shows new information, stop to search the next information
                                     }
@@ -440,7 +440,7 @@ namespace Lanlavik.Porc.Core.Health.Exports
                                 // step, while the denominator stays the production unit count, so
                                 // the label can end below the total when steps group several
                                 // units.
-                                worker.ReportProgress(0, new ProgressReportData { ResourceId = "Core.Health.Exports.ExportHealthFormatControl.ProgressFormat", Parameters = new object[] { exports.Count(item => item.TaskStatus == QueueTaskStatus.CancellationRequested || item.TaskStatus == QueueTaskStatus.Done), paramForAsync.ProductionUnits.Count } });
+                                worker.ReportProgress(0, new ProgressReportData { ResourceId = "Core.Health.Exports.ExportHealthFormatControl.ProgressFormat", Parameters = new object[] { exports.Count(item => item.TaskStatus == QueueTaskStatus.Succeeded || item.TaskStatus == QueueTaskStatus.CancellationRequested || item.TaskStatus == QueueTaskStatus.Done), paramForAsync.ProductionUnits.Count } });
                             }
 
                             if (!result.IsSuccess)
@@ -448,7 +448,7 @@ namespace Lanlavik.Porc.Core.Health.Exports
                                 break;
                             }
                         }
-                        while (exports.Any(item => item.TaskStatus != QueueTaskStatus.CancellationRequested && item.TaskStatus != QueueTaskStatus.Done));
+                        while (exports.Any(item => item.TaskStatus != QueueTaskStatus.Succeeded && item.TaskStatus != QueueTaskStatus.CancellationRequested && item.TaskStatus != QueueTaskStatus.Done));
                     }
 
                     // Data for tasks marked CancellationRequested is deleted on the server so a
