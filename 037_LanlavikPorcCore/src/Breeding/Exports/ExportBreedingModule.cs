@@ -465,8 +465,8 @@ namespace Lanlavik.Porc.Core.Breeding.Exports
 					if (busResult.IsSuccess)
 					{
 						// In hosted mode the worker polls the queue once per second until every
-						// task is Completed or Aborted. The loop also ends early as soon as any
-						// service call fails.
+						// task is Succeeded, Completed or Aborted. The loop also ends early as soon
+						// as any service call fails.
 						do
 						{
 							// Pour l'annulation, on demande l'annulation des taches s'il y en a
@@ -498,7 +498,7 @@ namespace Lanlavik.Porc.Core.Breeding.Exports
 							// first one still running. A tick can therefore refresh several
 							// statuses when the earlier tasks have finished, but it never looks
 							// past a running one.
-							foreach (ExportBreedingTask task in tasks.Where(task => task.TaskStatus != QueueTaskStatus.Cancelled && task.TaskStatus != QueueTaskStatus.Completed))
+							foreach (ExportBreedingTask task in tasks.Where(task => task.TaskStatus != QueueTaskStatus.Succeeded && task.TaskStatus != QueueTaskStatus.Cancelled && task.TaskStatus != QueueTaskStatus.Completed))
 							{
 								BusinessResult<QueueTaskStatus> queueStatus = ServiceProviderHelper<Lanlavik.Progiciel.Task.ITaskManagerService>.Instance.GetQueueTaskStatus(task.TaskQueueId);
 								busResult.Merge(queueStatus);
@@ -513,7 +513,7 @@ namespace Lanlavik.Porc.Core.Breeding.Exports
 								}
 
 								// On s'arrête à la première tâche qui n'est pas terminée
-								if (queueStatus.Value != QueueTaskStatus.Completed && queueStatus.Value != QueueTaskStatus.Cancelled)
+								if (queueStatus.Value != QueueTaskStatus.Succeeded && queueStatus.Value != QueueTaskStatus.Completed && queueStatus.Value != QueueTaskStatus.Cancelled)
 								{
 									break;
 								}
@@ -525,7 +525,7 @@ namespace Lanlavik.Porc.Core.Breeding.Exports
 								// while the denominator is the number of selected production
 								// units. For example, 2 finished tasks with 5 selected units
 								// displays 2 and 5.
-								worker.ReportProgress(0, new ProgressReportData { ResourceId = "Core.Breeding.Exports.ExportBreedingFormatControl.ProgressFormat", Parameters = new object[] { tasks.Count(item => item.TaskStatus == QueueTaskStatus.Completed || item.TaskStatus == QueueTaskStatus.Cancelled), taskParameter.ProductionUnits.Count } });
+								worker.ReportProgress(0, new ProgressReportData { ResourceId = "Core.Breeding.Exports.ExportBreedingFormatControl.ProgressFormat", Parameters = new object[] { tasks.Count(item => item.TaskStatus == QueueTaskStatus.Succeeded || item.TaskStatus == QueueTaskStatus.Completed || item.TaskStatus == QueueTaskStatus.Cancelled), taskParameter.ProductionUnits.Count } });
 							}
 
 							if (!busResult.IsSuccess)
@@ -533,7 +533,7 @@ namespace Lanlavik.Porc.Core.Breeding.Exports
 								break;
 							}
 						}
-						while (tasks.Any(item => item.TaskStatus != QueueTaskStatus.Completed && item.TaskStatus != QueueTaskStatus.Cancelled));
+						while (tasks.Any(item => item.TaskStatus != QueueTaskStatus.Succeeded && item.TaskStatus != QueueTaskStatus.Completed && item.TaskStatus != QueueTaskStatus.Cancelled));
 					}
 
 					// Pour l'annulation, on demande la suppression des données formatées
