@@ -30,7 +30,7 @@ namespace Lanlavik.Porc.Core.Breeding.Boars.Exports
     {
         /// <summary>
         /// Moves the queue entry to Working, reads its XML parameter, exports, saves the compressed
-        /// output and deletes the parameter, then sets Completed or Error.
+        /// output and deletes the parameter, then sets Succeeded or Error.
         /// </summary>
         public void ExportDataTask(Guid taskId, Guid taskQueueId)
         {
@@ -89,7 +89,7 @@ namespace Lanlavik.Porc.Core.Breeding.Boars.Exports
                 }
                 // The status update result is not merged, so failing to record it does not change
                 // the outcome.
-                TaskManagerHelper.UpdateQueueTaskStatus(taskQueueId, br.IsSuccess ? QueueTaskStatus.Completed : QueueTaskStatus.Error);
+                TaskManagerHelper.UpdateQueueTaskStatus(taskQueueId, br.IsSuccess ? QueueTaskStatus.Succeeded : QueueTaskStatus.Error);
                 Trace.WriteLine(string.Format(System.Globalization.CultureInfo.InvariantCulture, "Fin de la tâche d'export - {0}", taskQueueId), TraceLevel.Information);
             }
             catch (Exception ex)
