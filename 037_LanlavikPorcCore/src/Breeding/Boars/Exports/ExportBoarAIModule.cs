@@ -372,10 +372,10 @@ namespace Lanlavik.Porc.Core.Breeding.Boars.Exports
                     // Polling.
                     if (br.IsSuccess)
                     {
-                        // Polls once per second until the queued task is Terminated or Deleted, or
-                        // a service call fails. A cancel only removes the task while it is still
-                        // Pending or Waiting; once running, the loop keeps polling until the task
-                        // ends on its own.
+                        // Polls once per second until the queued task is Terminated, in Error or
+                        // Deleted, or a service call fails. A cancel only removes the task while it
+                        // is still Pending or Waiting; once running, the loop keeps polling until
+                        // the task ends on its own.
                         do
                         {
                             // Click à TimeOut
@@ -396,10 +396,10 @@ namespace Lanlavik.Porc.Core.Breeding.Boars.Exports
                             // Wait 1s
                             Thread.Sleep(1000);
 
-                            // Terminated and Deleted are final states, so the status is not
+                            // Terminated, Error and Deleted are final states, so the status is not
                             // queried again once one is reached; a failed status query ends the
                             // loop through br.IsSuccess.
-                            if ((exportTask.TaskStatus != QueueTaskStatus.Terminated) && (exportTask.TaskStatus != QueueTaskStatus.Deleted))
+                            if ((exportTask.TaskStatus != QueueTaskStatus.Terminated) && (exportTask.TaskStatus != QueueTaskStatus.Error) && (exportTask.TaskStatus != QueueTaskStatus.Deleted))
                             {
                                 var taskStatusBr = ServiceProviderHelper<ITaskManagerService>.Instance.GetQueueTaskStatus(exportTask.TaskQueueId);
                                 br.Merge(taskStatusBr);
@@ -414,7 +414,7 @@ namespace Lanlavik.Porc.Core.Breeding.Boars.Exports
                                 // Progression
                                 backgroundWorker.ReportProgress(0, new ProgressReportData() { ResourceId = "Core.Breeding.Boars.Exports.ExportBoarAIFormatControl.ProgressFormat" });
                             }
-                        } while (br.IsSuccess && (exportTask.TaskStatus != QueueTaskStatus.Deleted) && (exportTask.TaskStatus != QueueTaskStatus.Terminated));
+                        } while (br.IsSuccess && (exportTask.TaskStatus != QueueTaskStatus.Deleted) && (exportTask.TaskStatus != QueueTaskStatus.Error) && (exportTask.TaskStatus != QueueTaskStatus.Terminated));
                     }
 
                     if (backgroundWorker.CancellationPending)
