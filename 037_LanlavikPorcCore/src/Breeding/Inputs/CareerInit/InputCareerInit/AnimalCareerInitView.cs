@@ -202,14 +202,11 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.CareerInit.InputCareerInit
 		/// </summary>
         public AnimalCareerInitView()
 		{
-            // Wired per instance because BoarLookup_Initialize reads this view's CoveringTypeId
-            // and CoveringDate to filter the boars offered.
-            LookupBoarModule.LookupEvents[BoarIdProperty].Initialize += BoarLookup_Initialize;
         }
 
 		/// <summary>
 		/// Static setup runs once per type, so every handler wired here is shared by all views. The
-		/// views are reached only through e.EntityView, never through instance state.
+		/// views are reached only through e.EntityView or a lookup's sender, never through instance state.
 		/// </summary>
 		static AnimalCareerInitView()
 		{
@@ -281,6 +278,9 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.CareerInit.InputCareerInit
 			// Lookups
 			LookupBreedModule.LookupEvents[BreedIdProperty].Initialize += BreedLookup_Initialize;
 			LookupCoveringTypeModule.LookupEvents[CoveringTypeIdProperty].Initialize += CoveringTypeLookup_Initialize;
+			// BoarLookup_Initialize filters the boars offered by the CoveringTypeId and CoveringDate
+			// of the row view the lookup is raised for.
+			LookupBoarModule.LookupEvents[BoarIdProperty].Initialize += BoarLookup_Initialize;
 			#endregion
 		}
 
@@ -314,15 +314,19 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.CareerInit.InputCareerInit
         /// <summary>
         /// BoarLookup_Initialize
         /// </summary>
-        private void BoarLookup_Initialize(object sender, InitializeLookupModuleEventArgs<BoarLookupParams> e)
+        private static void BoarLookup_Initialize(object sender, InitializeLookupModuleEventArgs<BoarLookupParams> e)
         {
+            // The lookup is raised with the row view it is bound to as sender.
+            var view = sender as AnimalCareerInitView;
+            if (view == null)
+                return;
             // Stays null when no covering type is chosen, or when it cannot be loaded. The boar
             // filter then applies no origin restriction.
             CoveringTypeBoarOrigin? _coveringTypeBoarOrigin = null;
 
-            if (CoveringTypeId.HasValue)
+            if (view.CoveringTypeId.HasValue)
             {
-                var _coveringType = Module.InstanceFor<CoveringTypeDataProvider>(CoveringTypeDataProvider.Description).LoadCoveringType(CoveringTypeId.Value);
+                var _coveringType = view.Module.InstanceFor<CoveringTypeDataProvider>(CoveringTypeDataProvider.Description).LoadCoveringType(view.CoveringTypeId.Value);
                 // A failed load is ignored here and reports nothing, so the lookup still opens
                 // with the unrestricted filter.
                 if (_coveringType.IsSuccess && _coveringType.Value != null)
@@ -333,7 +337,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.CareerInit.InputCareerInit
 
             // The production unit and the covering date narrow the boar list.
             // ProductionUnitId.Value throws if the navigation context has no production unit.
-            LookupBoarModule.InitializeFilterParam(CurrentNavigationContext.ProductionUnitId.Value, e.Params, _coveringTypeBoarOrigin, CoveringDate);
+            LookupBoarModule.InitializeFilterParam(view.CurrentNavigationContext.ProductionUnitId.Value, e.Params, _coveringTypeBoarOrigin, view.CoveringDate);
         }
 
 		#region Properties CallBacks
