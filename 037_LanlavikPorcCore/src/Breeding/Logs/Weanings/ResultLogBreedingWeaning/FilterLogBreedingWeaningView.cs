@@ -137,6 +137,9 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Weanings.ResultLogBreedingWeaning {
         }
 
         public FilterLogBreedingWeaningView() {
+        }
+
+        static FilterLogBreedingWeaningView() {
             LookupBatchModule.LookupEvents[BatchIdsProperty].Initialize += new System.EventHandler<Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<Lanlavik.Porc.Core.Breeding.Batches.BatchParams>>(BatchIdsLookup_Initialize);
 
             LookupSowsGroupModule.LookupEvents[SowsGroupIdsProperty].Initialize += new System.EventHandler<Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<Lanlavik.Porc.Core.Breeding.SowsGroups.SowsGroupParams>>(SowsGroupIdsLookup_Initialize);
@@ -147,20 +150,20 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Weanings.ResultLogBreedingWeaning {
 
             ProductionUnitIdsProperty.ItemsChanged += new EventHandler<PrimitiveItemsChangedEventArgs<Guid>>(ProductionUnitIdsProperty_ItemsChanged);
             FilterLogBreedingWeaningViewInstance.Validating += new EventHandler<EntityInstancePropertyValidatingEventArgs<FilterLogBreedingWeaning, FilterLogBreedingWeaningView>>(FilterLogBreedingWeaningViewInstance_Validating);
-        }
-
-        static FilterLogBreedingWeaningView() {
             LookupProductionUnitModule.LookupEvents[ProductionUnitIdsProperty].Initialize += new System.EventHandler<Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<Lanlavik.Porc.Core.Company.ProductionUnitParams>>(ProductionUnitIdsLookup_Initialize);
         }
 
-        private void ProductionUnitIdsProperty_ItemsChanged(object sender, PrimitiveItemsChangedEventArgs<Guid> e) {
-            this.BatchIds.Clear();
-            this.SowsGroupIds.Clear();
-            this.LocalizationIds.Clear();
+        private static void ProductionUnitIdsProperty_ItemsChanged(object sender, PrimitiveItemsChangedEventArgs<Guid> e) {
+            var view = sender as FilterLogBreedingWeaningView;
+            if (view == null)
+                return;
+            view.BatchIds.Clear();
+            view.SowsGroupIds.Clear();
+            view.LocalizationIds.Clear();
         }
 
-        private void FilterLogBreedingWeaningViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<FilterLogBreedingWeaning, FilterLogBreedingWeaningView> e) {
-            this.CheckBusinessResult(LogBreedingWeaningRule.CheckLogBreedingWeaningFilter(e.EntityView.UpdatingEntity));
+        private static void FilterLogBreedingWeaningViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<FilterLogBreedingWeaning, FilterLogBreedingWeaningView> e) {
+            e.EntityView.CheckBusinessResult(LogBreedingWeaningRule.CheckLogBreedingWeaningFilter(e.EntityView.UpdatingEntity));
         }
 
         private static void ProductionUnitIdsLookup_Initialize(object sender, Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<Lanlavik.Porc.Core.Company.ProductionUnitParams> e) {
@@ -170,21 +173,25 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Weanings.ResultLogBreedingWeaning {
             e.Params.OnlySiteNumber = true;
         }
 
-        private void BatchIdsLookup_Initialize(object sender, Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<Lanlavik.Porc.Core.Breeding.Batches.BatchParams> e) {
-            if (this.ProductionUnitIds.Count == 1) {
-                e.Params.ProductionUnitId = this.ProductionUnitIds[0];
+        private static void BatchIdsLookup_Initialize(object sender, Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<Lanlavik.Porc.Core.Breeding.Batches.BatchParams> e) {
+            // The lookup is raised with the filter view it is bound to as sender.
+            var view = sender as FilterLogBreedingWeaningView;
+            if (view == null)
+                return;
+            if (view.ProductionUnitIds.Count == 1) {
+                e.Params.ProductionUnitId = view.ProductionUnitIds[0];
                 if (e.CurrentTrigger == InitializeTrigger.CurrentButtonClick) {
                     e.Params.Batches = new List<Batch>();
-                    if (this.ProposedBatchIds.IsNullOrEmpty()) {
-                        BusinessResult<List<Batch>> result = this.Module.InstanceFor<BatchDataProvider>(BatchDataProvider.Description).LoadBatchLog(UserContext.Current.Specification.Id, e.Params.ProductionUnitId, this.DateFrom.GetValueOrDefault(), this.DateTo.GetValueOrDefault());
-                        if (this.CheckBusinessResult(result) && result.Value != null) {
+                    if (view.ProposedBatchIds.IsNullOrEmpty()) {
+                        BusinessResult<List<Batch>> result = view.Module.InstanceFor<BatchDataProvider>(BatchDataProvider.Description).LoadBatchLog(UserContext.Current.Specification.Id, e.Params.ProductionUnitId, view.DateFrom.GetValueOrDefault(), view.DateTo.GetValueOrDefault());
+                        if (view.CheckBusinessResult(result) && result.Value != null) {
                             e.Params.Batches = result.Value;
                         }
                     }
                     else {
-                        BusinessResult<List<Batch>> result = this.Module.InstanceFor<BatchDataProvider>(BatchDataProvider.Description).LoadBatches(UserContext.Current.Specification.Id, e.Params.ProductionUnitId);
-                        if (this.CheckBusinessResult(result) && result.Value != null) {
-                            e.Params.Batches = result.Value.Where(b => this.ProposedBatchIds.Contains(b.Id)).ToList();
+                        BusinessResult<List<Batch>> result = view.Module.InstanceFor<BatchDataProvider>(BatchDataProvider.Description).LoadBatches(UserContext.Current.Specification.Id, e.Params.ProductionUnitId);
+                        if (view.CheckBusinessResult(result) && result.Value != null) {
+                            e.Params.Batches = result.Value.Where(b => view.ProposedBatchIds.Contains(b.Id)).ToList();
                         }
                     }
                 }
@@ -195,29 +202,38 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Weanings.ResultLogBreedingWeaning {
             }
         }
 
-        private void SowsGroupIdsLookup_Initialize(object sender, Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<Lanlavik.Porc.Core.Breeding.SowsGroups.SowsGroupParams> e) {
+        private static void SowsGroupIdsLookup_Initialize(object sender, Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<Lanlavik.Porc.Core.Breeding.SowsGroups.SowsGroupParams> e) {
+            var view = sender as FilterLogBreedingWeaningView;
+            if (view == null)
+                return;
             e.Params.IsActive = true;
-            if (this.ProductionUnitIds.Count == 1) {
-                e.Params.ProductionUnitId = this.ProductionUnitIds[0];
+            if (view.ProductionUnitIds.Count == 1) {
+                e.Params.ProductionUnitId = view.ProductionUnitIds[0];
             }
             else {
                 e.Params.ProductionUnitId = null;
             }
         }
 
-        private void OperatorThirdIdsLookup_Initialize(object sender, Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<Lanlavik.Porc.Core.Thirds.ThirdParam> e) {
-            e.Params.FarmId = this.Module.InstanceFor<NavigationDataProvider>(NavigationDataProvider.Description).CurrentNavigationContext.FarmId.Value;
+        private static void OperatorThirdIdsLookup_Initialize(object sender, Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<Lanlavik.Porc.Core.Thirds.ThirdParam> e) {
+            var view = sender as FilterLogBreedingWeaningView;
+            if (view == null)
+                return;
+            e.Params.FarmId = view.Module.InstanceFor<NavigationDataProvider>(NavigationDataProvider.Description).CurrentNavigationContext.FarmId.Value;
             e.Params.ThirdTypes = new List<Lanlavik.Porc.Core.Thirds.ThirdType>() { Lanlavik.Porc.Core.Thirds.ThirdType.Operator, Lanlavik.Porc.Core.Thirds.ThirdType.ProductionUnitOwner };
             e.Params.OnlyVisible = true;
             e.Params.ShowSiteNumber = false;
             e.Params.ShowFirstName = true;
         }
 
-        private void LocalizationLookup_Initialize(object sender, InitializeLookupModuleEventArgs<HierarchicalLocalizationParams> e) {
+        private static void LocalizationLookup_Initialize(object sender, InitializeLookupModuleEventArgs<HierarchicalLocalizationParams> e) {
+            var view = sender as FilterLogBreedingWeaningView;
+            if (view == null)
+                return;
             e.Params.SubStageTypes = new List<SubStageType>() { SubStageType.BreedingSubStage };
-            e.Params.SelectedIds = this.UpdatingEntity.LocalizationIds;
-            if (this.ProductionUnitIds.Count == 1) {
-                e.Params.ProductionUnitId = this.ProductionUnitIds[0];
+            e.Params.SelectedIds = view.UpdatingEntity.LocalizationIds;
+            if (view.ProductionUnitIds.Count == 1) {
+                e.Params.ProductionUnitId = view.ProductionUnitIds[0];
             }
         }
     }
