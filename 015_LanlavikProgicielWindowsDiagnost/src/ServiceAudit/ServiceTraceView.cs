@@ -51,10 +51,10 @@ namespace Lanlavik.Progiciel.Windows.Diagnostics.ServiceAudit
 		/// <summary>
 		/// Initialise <see cref="ServiceTraceView"/>
 		/// </summary>
-		public ServiceTraceView()
+		static ServiceTraceView()
 		{
-			// These handlers go on static descriptors shared by every ServiceTraceView, so each
-			// new instance attaches its own pair.
+			// These handlers go on static descriptors shared by every ServiceTraceView, so they are
+			// attached once, here, and work on the view that owns the list.
 			CallsProperty.Created += CallsProperty_Created;
 			CallsProperty.AddItem += CallsProperty_AddItem;
 		}
@@ -64,7 +64,7 @@ namespace Lanlavik.Progiciel.Windows.Diagnostics.ServiceAudit
 		/// </summary>
 		/// <param name="sender">Sender</param>
 		/// <param name="e">Propriété changée</param>
-		private void CallsProperty_Created(object sender, ListPropertyEventArgs<TracedCallView> e)
+		private static void CallsProperty_Created(object sender, ListPropertyEventArgs<TracedCallView> e)
 		{
 			// Sorting by Time descending keeps the newest call at the top. It is added when the
 			// list is created, so it applies before any call is shown. Using TimeProperty.Name
@@ -77,11 +77,14 @@ namespace Lanlavik.Progiciel.Windows.Diagnostics.ServiceAudit
 		/// </summary>
 		/// <param name="sender">Sender</param>
 		/// <param name="e">Propriété changée</param>
-		private void CallsProperty_AddItem(object sender, AddItemEventArgs<TracedCallView> e)
+		private static void CallsProperty_AddItem(object sender, AddItemEventArgs<TracedCallView> e)
 		{
+			var view = e.ListView.Owner as ServiceTraceView;
+			if (view == null)
+				return;
 			// Each incoming call updates the aggregate for its service and method. The aggregate
 			// for a pair is created on the first call of that pair.
-			GetCallAgregate(e.NewItem.Entity).UpdateValues(e.NewItem.Entity);
+			view.GetCallAgregate(e.NewItem.Entity).UpdateValues(e.NewItem.Entity);
 		}
 
 		/// <summary>
