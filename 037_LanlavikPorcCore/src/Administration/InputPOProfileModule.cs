@@ -35,6 +35,10 @@ namespace Lanlavik.Porc.Core.Administration
 
         private List<UIPOProfileRight> _functionGroups;
 
+        // Set by OnInitialized once it has set the organisation flag; the flag handlers act on
+        // this module only from then on.
+        private bool _flagHandlersActive;
+
         #endregion
 
         #region Public property
@@ -104,6 +108,54 @@ namespace Lanlavik.Porc.Core.Administration
         {
         }
 
+        /// <summary>
+        /// The descriptors are static, so their handlers are attached once, here, and each raise
+        /// is handed to the module it concerns.
+        /// </summary>
+        static InputPOProfileModule()
+        {
+            IsIntegratedAddProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<ListOfEntities<UIPOProfile>, InputPOProfileModule, bool>>(OnIsIntegratedAddProperty_Changed);
+            IsOrganizationProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<ListOfEntities<UIPOProfile>, InputPOProfileModule, bool>>(OnIsOrganizationProperty_Changed);
+            UIPOProfileView.UIPOProfileViewInstance.SetDefaultValues += new EventHandler<EntityInstancePropertySetDefaultValuesEventArgs<UIPOProfile, UIPOProfileView>>(OnUIPOProfileViewInstance_SetDefaultValues);
+            POProfileView.NameProperty.Changing += new EventHandler<UpdatablePropertyChangingEventArgs<POProfile, POProfileView, string>>(OnNameProperty_Changing);
+        }
+
+        private static void OnIsIntegratedAddProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<ListOfEntities<UIPOProfile>, InputPOProfileModule, bool> e)
+        {
+            var module = sender as InputPOProfileModule;
+            if (module != null && module._flagHandlersActive)
+            {
+                module.IsIntegratedAddProperty_Changed(sender, e);
+            }
+        }
+
+        private static void OnIsOrganizationProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<ListOfEntities<UIPOProfile>, InputPOProfileModule, bool> e)
+        {
+            var module = sender as InputPOProfileModule;
+            if (module != null && module._flagHandlersActive)
+            {
+                module.IsOrganizationProperty_Changed(sender, e);
+            }
+        }
+
+        private static void OnNameProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<POProfile, POProfileView, string> e)
+        {
+            var module = e.EntityView.Module as InputPOProfileModule;
+            if (module != null)
+            {
+                module.NameProperty_Changing(sender, e);
+            }
+        }
+
+        private static void OnUIPOProfileViewInstance_SetDefaultValues(object sender, EntityInstancePropertySetDefaultValuesEventArgs<UIPOProfile, UIPOProfileView> e)
+        {
+            var module = e.EntityView.Module as InputPOProfileModule;
+            if (module != null)
+            {
+                module.UIPOProfileViewInstance_SetDefaultValues(sender, e);
+            }
+        }
+
         #endregion
         #region Event
         /// <summary>
@@ -151,14 +203,9 @@ namespace Lanlavik.Porc.Core.Administration
             //initialisation
             IsOrganization = !IsIntegratedAdd;
 
-            IsIntegratedAddProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<ListOfEntities<UIPOProfile>, InputPOProfileModule, bool>>(IsIntegratedAddProperty_Changed);
-            IsOrganizationProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<ListOfEntities<UIPOProfile>, InputPOProfileModule, bool>>(IsOrganizationProperty_Changed);
-
-
-            // The handlers are registered on static property descriptors, so they stay attached
-            // and are not removed anywhere in this class.
-            UIPOProfileView.UIPOProfileViewInstance.SetDefaultValues += new EventHandler<EntityInstancePropertySetDefaultValuesEventArgs<UIPOProfile, UIPOProfileView>>(UIPOProfileViewInstance_SetDefaultValues);
-            POProfileView.NameProperty.Changing += new EventHandler<UpdatablePropertyChangingEventArgs<POProfile, POProfileView, string>>(NameProperty_Changing);
+            // The handlers are attached once in the static constructor; the flag handlers act on
+            // this module from here on, so the flag set just above is not handled.
+            _flagHandlersActive = true;
 
             base.OnInitialized();
         }
