@@ -32,36 +32,45 @@ namespace Lanlavik.Porc.Core.Administration.InputPortFolio
 		static UIPortFolioView()
 		{
 			UIPortFolioViewInstance.Validating += UIPortFolioViewInstance_Validating;
+			// The profile and production unit rows are reached from the portfolio view that holds them.
+			((UpdatablePropertyDescriptor<POUserProfile, POUserProfileView, bool?>)POUserProfileView.AccessAllProductionUnitProperty).Changed += AccessAllProductionUnitProperty_Changed;
+			((UpdatablePropertyDescriptor<UIProductionUnit, UIProductionUnitView, Guid>)UIProductionUnitView.ProductionUnitIdProperty).Changing += ProductionUnitIdProperty_Changing;
+			UILookupModuleBase<LookupProductionUnitModule, ProductionUnit, EntityViewBase<ProductionUnit>, Guid, ProductionUnitParams, EntityViewBase<ProductionUnitParams>>.LookupEvents[UIProductionUnitView.ProductionUnitIdProperty].Initialize += UIPortFolioView_Initialize;
 		}
 
         /// <summary>Initializes a new instance of <see cref="UIPortFolioView"/> class</summary>
         public UIPortFolioView() : base()
         {
-			((UpdatablePropertyDescriptor<POUserProfile, POUserProfileView, bool?>)POUserProfileView.AccessAllProductionUnitProperty).Changed += AccessAllProductionUnitProperty_Changed;
-			((UpdatablePropertyDescriptor<UIProductionUnit, UIProductionUnitView, Guid>)UIProductionUnitView.ProductionUnitIdProperty).Changing += ProductionUnitIdProperty_Changing;
-			UILookupModuleBase<LookupProductionUnitModule, ProductionUnit, EntityViewBase<ProductionUnit>, Guid, ProductionUnitParams, EntityViewBase<ProductionUnitParams>>.LookupEvents[UIProductionUnitView.ProductionUnitIdProperty].Initialize += UIPortFolioView_Initialize;
         }
         
-        private void UIPortFolioView_Initialize(object sender, Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<Lanlavik.Porc.Core.Company.ProductionUnitParams> e)
+        private static void UIPortFolioView_Initialize(object sender, Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<Lanlavik.Porc.Core.Company.ProductionUnitParams> e)
         {
 			e.Params.OnlySiteNumber = true;
 			e.Params.OnlyActive = true;
 			e.Params.OnlyDelegationAccess = true;
 			
-			foreach (UIProductionUnitView productionUnitId in this.ProductionUnitIds)
+			// The lookup is raised with the production unit row it is bound to as sender.
+			var row = sender as UIProductionUnitView;
+			var view = row == null ? null : row.ParentView as UIPortFolioView;
+			if (view == null)
+				return;
+			foreach (UIProductionUnitView productionUnitId in view.ProductionUnitIds)
 			{
-				if ((object)productionUnitId != (object)this.ProductionUnitIds.CurrentItem)
+				if ((object)productionUnitId != (object)view.ProductionUnitIds.CurrentItem)
 				{
 					e.Params.OnlyNotInList.Add(productionUnitId.ProductionUnitId);
 				}
 			}
         }
 		
-		private void ProductionUnitIdProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<UIProductionUnit, UIProductionUnitView, Guid> e)
+		private static void ProductionUnitIdProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<UIProductionUnit, UIProductionUnitView, Guid> e)
 		{
+			var view = e.EntityView.ParentView as UIPortFolioView;
+			if (view == null)
+				return;
 			if (!GuidHelper.IsEqual(e.CurrentValue, e.ProposedValue))
 			{
-				foreach (UIProductionUnitView productionUnitId in this.ProductionUnitIds)
+				foreach (UIProductionUnitView productionUnitId in view.ProductionUnitIds)
 				{
 					if (productionUnitId.ProductionUnitId == e.ProposedValue)
 					{
@@ -72,22 +81,27 @@ namespace Lanlavik.Porc.Core.Administration.InputPortFolio
 			}
 		}
 		
-		private void AccessAllProductionUnitProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<POUserProfile, POUserProfileView, bool?> e)
+		private static void AccessAllProductionUnitProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<POUserProfile, POUserProfileView, bool?> e)
 		{
-			this.ProductionUnitIds.Clear();
+			// Only a profile held by a portfolio (itself held by a portfolio view) is handled here.
+			var portFolio = e.EntityView.ParentView as PortFolioView;
+			var view = portFolio == null ? null : portFolio.ParentView as UIPortFolioView;
+			if (view == null)
+				return;
+			view.ProductionUnitIds.Clear();
 
 			if (e.CurrentValue != true)
 			{
 				if (ClientContext.Current.InstalledLicence.ClientKind == Lanlavik.Progiciel.Data.Licence.ClientKind.Delegation ||
 					ClientContext.Current.InstalledLicence.ClientKind == Lanlavik.Progiciel.Data.Licence.ClientKind.Company)
 				{
-					BusinessResult<List<ProductionUnit>> resultProductionUnit = this.Module.InstanceFor<FarmDataProvider>(FarmDataProvider.Description).LoadActiveProductionUnitsWithoutInputDelegation(this.Module.InstanceFor<NavigationDataProvider>(NavigationDataProvider.Description).CurrentNavigationContext.POContext);
+					BusinessResult<List<ProductionUnit>> resultProductionUnit = view.Module.InstanceFor<FarmDataProvider>(FarmDataProvider.Description).LoadActiveProductionUnitsWithoutInputDelegation(view.Module.InstanceFor<NavigationDataProvider>(NavigationDataProvider.Description).CurrentNavigationContext.POContext);
 	
 					if (resultProductionUnit.IsSuccess)
 					{
 						foreach (ProductionUnit productionUnit in resultProductionUnit.Value)
 						{
-							this.ProductionUnitIds.AddEntity(new UIProductionUnit()
+							view.ProductionUnitIds.AddEntity(new UIProductionUnit()
 							{
 								ProductionUnitId = productionUnit.Id
 							});
