@@ -19,9 +19,6 @@ namespace Lanlavik.Porc.Core.Breeding.Filters
         /// </summary>
         public FilterPeriodView()
         {
-            // Each instance hooks the lookup for BatchId, because the handler reads this view's
-            // navigation context to choose the production unit.
-            LookupBatchResultModule.LookupEvents[BatchIdProperty].Initialize += new System.EventHandler<InitializeLookupModuleEventArgs<BatchResultParams>>(this.LookupBatchResult_Initialize);
         }
 
         /// <summary>
@@ -39,6 +36,9 @@ namespace Lanlavik.Porc.Core.Breeding.Filters
             DateFromProperty.Changed += new System.EventHandler<UpdatablePropertyChangedEventArgs<FilterPeriod, FilterPeriodView, System.DateTime?>>(DateFromProperty_Changed);
             DateToProperty.Changed += new System.EventHandler<UpdatablePropertyChangedEventArgs<FilterPeriod, FilterPeriodView, System.DateTime?>>(DateToProperty_Changed);
             BatchIdProperty.Changed += new System.EventHandler<UpdatablePropertyChangedEventArgs<FilterPeriod, FilterPeriodView, System.Guid?>>(BatchIdProperty_Changed);
+            // The BatchId lookup is raised with the view it is bound to as sender, whose navigation
+            // context chooses the production unit.
+            LookupBatchResultModule.LookupEvents[BatchIdProperty].Initialize += new System.EventHandler<InitializeLookupModuleEventArgs<BatchResultParams>>(LookupBatchResult_Initialize);
 
 
         }
@@ -50,13 +50,16 @@ namespace Lanlavik.Porc.Core.Breeding.Filters
         /// </summary>
         /// <param name="sender">The source of the event.</param>
         /// <param name="e">The <see cref="Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs{BatchResultParams}"/> instance containing the event data.</param>
-        private void LookupBatchResult_Initialize(object sender, InitializeLookupModuleEventArgs<BatchResultParams> e)
+        private static void LookupBatchResult_Initialize(object sender, InitializeLookupModuleEventArgs<BatchResultParams> e)
         {
+            var view = sender as FilterPeriodView;
+            if (view == null)
+                return;
             e.Params.Used = true;
             e.Params.Sort = true;
             // Value is read without a check, so a production unit must be selected in the current
             // navigation context before the batch lookup opens.
-            e.Params.ProductionUnitId = this.CurrentNavigationContext.ProductionUnitId.Value;
+            e.Params.ProductionUnitId = view.CurrentNavigationContext.ProductionUnitId.Value;
             // Sows that are covered, farrowing or weaned are left out, so the lookup only lists
             // batches.
             e.Params.ShowCoveredSow = false;
