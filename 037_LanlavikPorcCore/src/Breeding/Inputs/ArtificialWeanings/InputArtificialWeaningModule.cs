@@ -217,6 +217,11 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.ArtificialWeanings
             BreedingPreferenceContextChangedProperty = new ViewValueProperty<InputArtificialWeaningModule, bool>("BreedingPreferenceContextChanged");
             DefaultValueCommandProperty = new ViewCommandProperty<InputArtificialWeaningModule>("DefaultValueCommand", DefaultValueCommandProperty_Execute);
             _breedingPreferenceContextProperty.Changed += BreedingPreferenceContextProperty_Changed;
+            // The row descriptors are static, so their handlers are attached once, here, and each
+            // event is handled by the module that holds the row.
+            InputArtificialWeaning.ArtificialWeaningView.ArtificialWeaningViewInstance.SetDefaultValues += OnArtificialWeaningViewInstance_SetDefaultValues;
+            InputArtificialWeaning.ArtificialWeaningView.ArtificialWeaningViewInstance.Validating += OnArtificialWeaningViewInstance_Validating;
+            InputArtificialWeaning.ArtificialWeaningView.WeanedByNumberProperty.Changed += OnWeanedByNumberProperty_Changed;
         }
         public InputArtificialWeaningModule()
             : base(UIListModuleOptions.ItemSaveMode, POModuleOptions.EnableNavigation)
@@ -234,10 +239,6 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.ArtificialWeanings
 
             InitDataTotal();
 
-            InputArtificialWeaning.ArtificialWeaningView.ArtificialWeaningViewInstance.SetDefaultValues += ArtificialWeaningViewInstance_SetDefaultValues;
-            InputArtificialWeaning.ArtificialWeaningView.ArtificialWeaningViewInstance.Validating += ArtificialWeaningViewInstance_Validating;
-            InputArtificialWeaning.ArtificialWeaningView.WeanedByNumberProperty.Changed += WeanedByNumberProperty_Changed;
-
             FilterModule.ClearFilters += FilterModule_ClearFilters;
             FilterModule.ApplyFilters += FilterModule_ApplyFilters;
 
@@ -250,6 +251,27 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.ArtificialWeanings
             // item's edit cycle. A current item must exist when a robot is added.
             CurrentItems.CurrentItem.BeginEdit();
             CurrentItems.CurrentItem.NursingRobotId = e.Value.Id;
+        }
+
+        private static void OnWeanedByNumberProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<ArtificialWeaning, InputArtificialWeaning.ArtificialWeaningView, int?> e)
+        {
+            var module = e.EntityView.Module as InputArtificialWeaningModule;
+            if (module != null)
+                module.WeanedByNumberProperty_Changed(sender, e);
+        }
+
+        private static void OnArtificialWeaningViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<ArtificialWeaning, InputArtificialWeaning.ArtificialWeaningView> e)
+        {
+            var module = e.EntityView.Module as InputArtificialWeaningModule;
+            if (module != null)
+                module.ArtificialWeaningViewInstance_Validating(sender, e);
+        }
+
+        private static void OnArtificialWeaningViewInstance_SetDefaultValues(object sender, EntityInstancePropertySetDefaultValuesEventArgs<ArtificialWeaning, InputArtificialWeaning.ArtificialWeaningView> e)
+        {
+            var module = e.EntityView.Module as InputArtificialWeaningModule;
+            if (module != null)
+                module.ArtificialWeaningViewInstance_SetDefaultValues(sender, e);
         }
 
         private void WeanedByNumberProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<ArtificialWeaning, InputArtificialWeaning.ArtificialWeaningView, int?> e)
