@@ -243,7 +243,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputDefaultValueBreeding
             }
         }
 
-        public DefaultValueBreedingCoveringView()
+        static DefaultValueBreedingCoveringView()
         {
             UILookupModuleBase<LookupBoarModule, BoarLookup, BoarLookupView, System.Guid, BoarLookupParams, BoarLookupParamsView>.LookupEvents[BoarId1Property].Initialize += BoarLookup_Initialize;
             UILookupModuleBase<LookupBoarModule, BoarLookup, BoarLookupView, System.Guid, BoarLookupParams, BoarLookupParamsView>.LookupEvents[BoarId2Property].Initialize += BoarLookup_Initialize;
@@ -251,10 +251,6 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputDefaultValueBreeding
             UILookupModuleBase<LookupBoarModule, BoarLookup, BoarLookupView, System.Guid, BoarLookupParams, BoarLookupParamsView>.LookupEvents[BoarId4Property].Initialize += BoarLookup_Initialize;
             UILookupModuleBase<LookupBatchBreedingEventModule, Batch, EntityViewBase<Batch>, System.Guid, BatchBreedingEventParams, EntityViewBase<BatchBreedingEventParams>>.LookupEvents[BatchIdProperty].Initialize += BatchLookup_Initialize;
             DefaultValueBreedingCoveringViewInstance.Validating += DefaultValueBreedingCoveringViewInstance_Validating;
-        }
-
-        static DefaultValueBreedingCoveringView()
-        {
             UILookupModuleBase<LookupSowsGroupModule, SowsGroup, EntityViewBase<SowsGroup>, System.Guid, SowsGroupParams, EntityViewBase<SowsGroupParams>>.LookupEvents[SowsGroupIdsProperty].Initialize += SowsGroupIdsLookup_Initialize;
             ((UpdatablePropertyDescriptor<DefaultValueBreedingCovering, DefaultValueBreedingCoveringView, System.Nullable<System.DateTime>>)CoveringDateProperty).Changing += CoveringDateProperty_Changing;
         }
@@ -276,7 +272,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputDefaultValueBreeding
             }
         }
 
-        private void DefaultValueBreedingCoveringViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<DefaultValueBreedingCovering, DefaultValueBreedingCoveringView> e)
+        private static void DefaultValueBreedingCoveringViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<DefaultValueBreedingCovering, DefaultValueBreedingCoveringView> e)
         {
             var result = new BusinessResult();
             var limit = UIContextBase<BreedingPreferenceContext>.DefaultContext.PreferenceLimit;
@@ -293,8 +289,8 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputDefaultValueBreeding
             if (e.EntityView.BoarId1 != null)
             {
                 var loadBoar =
-                    this.Module.InstanceFor<BoarLookupDataProvider>(BoarLookupDataProvider.Description)
-                        .LoadBoar(this.CurrentNavigationContext.ProductionUnitId.Value, e.EntityView.BoarId1.Value);
+                    e.EntityView.Module.InstanceFor<BoarLookupDataProvider>(BoarLookupDataProvider.Description)
+                        .LoadBoar(e.EntityView.CurrentNavigationContext.ProductionUnitId.Value, e.EntityView.BoarId1.Value);
 
                 result.Merge(loadBoar);
 
@@ -311,8 +307,8 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputDefaultValueBreeding
             if (e.EntityView.BoarId2 != null)
             {
                 var loadBoar =
-                    this.Module.InstanceFor<BoarLookupDataProvider>(BoarLookupDataProvider.Description)
-                        .LoadBoar(this.CurrentNavigationContext.ProductionUnitId.Value, e.EntityView.BoarId2.Value);
+                    e.EntityView.Module.InstanceFor<BoarLookupDataProvider>(BoarLookupDataProvider.Description)
+                        .LoadBoar(e.EntityView.CurrentNavigationContext.ProductionUnitId.Value, e.EntityView.BoarId2.Value);
 
                 result.Merge(loadBoar);
 
@@ -329,8 +325,8 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputDefaultValueBreeding
             if (e.EntityView.BoarId3 != null)
             {
                 var loadBoar =
-                    this.Module.InstanceFor<BoarLookupDataProvider>(BoarLookupDataProvider.Description)
-                        .LoadBoar(this.CurrentNavigationContext.ProductionUnitId.Value, e.EntityView.BoarId3.Value);
+                    e.EntityView.Module.InstanceFor<BoarLookupDataProvider>(BoarLookupDataProvider.Description)
+                        .LoadBoar(e.EntityView.CurrentNavigationContext.ProductionUnitId.Value, e.EntityView.BoarId3.Value);
 
                 result.Merge(loadBoar);
 
@@ -347,8 +343,8 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputDefaultValueBreeding
             if (e.EntityView.BoarId4 != null)
             {
                 var loadBoar =
-                    this.Module.InstanceFor<BoarLookupDataProvider>(BoarLookupDataProvider.Description)
-                        .LoadBoar(this.CurrentNavigationContext.ProductionUnitId.Value, e.EntityView.BoarId4.Value);
+                    e.EntityView.Module.InstanceFor<BoarLookupDataProvider>(BoarLookupDataProvider.Description)
+                        .LoadBoar(e.EntityView.CurrentNavigationContext.ProductionUnitId.Value, e.EntityView.BoarId4.Value);
 
                 result.Merge(loadBoar);
 
@@ -380,7 +376,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputDefaultValueBreeding
 
                     var list = new List<BatchBreedingEventParams> { eventParams };
 
-                    var checkBatch = this.Module.InstanceFor<BatchDataProvider>(BatchDataProvider.Description).CheckBatches(UserContext.Current.Specification.Id, this.CurrentNavigationContext.ProductionUnitId.GetValueOrDefault(), list);
+                    var checkBatch = e.EntityView.Module.InstanceFor<BatchDataProvider>(BatchDataProvider.Description).CheckBatches(UserContext.Current.Specification.Id, e.EntityView.CurrentNavigationContext.ProductionUnitId.GetValueOrDefault(), list);
 
                     result.Merge(POBusinessResultHelper.MergeViolationsOnProperty<System.Nullable<System.Guid>>(() => e.EntityView.BatchId, checkBatch));
                 }
@@ -389,13 +385,17 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputDefaultValueBreeding
             e.EntityView.CheckBusinessResult(result);
         }
 
-        private void BoarLookup_Initialize(object sender, Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<Lanlavik.Porc.Core.Breeding.Boars.BoarLookupParams> e)
+        private static void BoarLookup_Initialize(object sender, Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<Lanlavik.Porc.Core.Breeding.Boars.BoarLookupParams> e)
         {
+            // The lookup is raised with the view it is bound to as sender.
+            var view = sender as DefaultValueBreedingCoveringView;
+            if (view == null)
+                return;
             CoveringTypeBoarOrigin? type = null;
 
-            if (this.CoveringTypeId != null)
+            if (view.CoveringTypeId != null)
             {
-                var result = this.Module.InstanceFor<CoveringTypeDataProvider>(CoveringTypeDataProvider.Description).LoadCoveringType(this.CoveringTypeId.Value);
+                var result = view.Module.InstanceFor<CoveringTypeDataProvider>(CoveringTypeDataProvider.Description).LoadCoveringType(view.CoveringTypeId.Value);
 
                 if (result.IsSuccess && result.Value != null)
                 {
@@ -403,7 +403,7 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputDefaultValueBreeding
                 }
             }
 
-            LookupBoarModule.InitializeFilterParam(this.CurrentNavigationContext.ProductionUnitId.Value, e.Params, type, this.CoveringDate);
+            LookupBoarModule.InitializeFilterParam(view.CurrentNavigationContext.ProductionUnitId.Value, e.Params, type, view.CoveringDate);
 
         }
 
@@ -412,12 +412,16 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Coverings.InputDefaultValueBreeding
             e.Params.IsActive = true;
         }
 
-        private void BatchLookup_Initialize(object sender, Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<Lanlavik.Porc.Core.Breeding.Batches.BatchBreedingEventParams> e)
+        private static void BatchLookup_Initialize(object sender, Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<Lanlavik.Porc.Core.Breeding.Batches.BatchBreedingEventParams> e)
         {
-            e.Params.ProductionUnitId = this.CurrentNavigationContext.ProductionUnitId.GetValueOrDefault();
+            // The lookup is raised with the view it is bound to as sender.
+            var view = sender as DefaultValueBreedingCoveringView;
+            if (view == null)
+                return;
+            e.Params.ProductionUnitId = view.CurrentNavigationContext.ProductionUnitId.GetValueOrDefault();
             e.Params.Kind = BreedingEventKind.Covering;
-            e.Params.BatchId = this.BatchId;
-            e.Params.CoveringDate = this.CoveringDate;
+            e.Params.BatchId = view.BatchId;
+            e.Params.CoveringDate = view.CoveringDate;
             e.Params.FarrowingDate = null;
             e.Params.WeaningDate = null;
             e.Params.PreviousBatchId = null;
