@@ -43,21 +43,6 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Coverings
         public InputDefaultValueBreedingCoveringModule()
             : base(UIModuleBaseOptions.ReadOnly)
         {
-            // These lookups are wired per instance because their filters read this module's
-            // CurrentNavigationContext.
-            LookupThirdModule.LookupEvents[twi.DefaultValueBreedingCoveringView.ThirdIdProperty].Initialize += ThirdLookup_Initialize;
-            LookupHierarchicalLocalizationModule.LookupEvents[twi.DefaultValueBreedingCoveringView.LocalizationIdProperty].Initialize += InputLocalizationLookup_Initialize;
-
-            twi.DefaultValueBreedingCoveringView.DefaultValueBreedingCoveringViewInstance.Initialized += DefaultValueBreedingCoveringViewInstance_Initialized;
-
-
-            //Règle
-            twi.DefaultValueBreedingCoveringView.CoveringDateProperty.Changing += CoveringDateProperty_Changing;
-            twi.DefaultValueBreedingCoveringView.CoveringDateProperty.Changed += CoveringDateProperty_Changed;
-
-            //Localization
-            twi.DefaultValueBreedingCoveringView.LocalizationIdProperty.Changing += LocalizationIdProperty_Changing;
-
         }
 
         /// <summary>
@@ -66,8 +51,8 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Coverings
         static InputDefaultValueBreedingCoveringModule()
         {
             // These handlers are attached in the static constructor, so they are registered once
-            // for the type and are shared by every instance. That is why they cannot use instance
-            // members such as CurrentNavigationContext.
+            // for the type and are shared by every instance. They need only the view that raised
+            // the event.
             LookupBreedModule.LookupEvents[twi.DefaultValueBreedingCoveringView.BoarBreedIdProperty].Initialize += BoarBreedLookup_Initialize;
 
             //Boar
@@ -75,6 +60,66 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Coverings
             twi.DefaultValueBreedingCoveringView.BoarId2Property.Changed += BoarIdProperty_Changed;
             twi.DefaultValueBreedingCoveringView.BoarId3Property.Changed += BoarIdProperty_Changed;
             twi.DefaultValueBreedingCoveringView.BoarId4Property.Changed += BoarIdProperty_Changed;
+
+            // These lookups, the view's initialization and the checks below read this module's
+            // CurrentNavigationContext, so each is handed to the module that holds the view.
+            LookupThirdModule.LookupEvents[twi.DefaultValueBreedingCoveringView.ThirdIdProperty].Initialize += OnThirdLookup_Initialize;
+            LookupHierarchicalLocalizationModule.LookupEvents[twi.DefaultValueBreedingCoveringView.LocalizationIdProperty].Initialize += OnInputLocalizationLookup_Initialize;
+
+            twi.DefaultValueBreedingCoveringView.DefaultValueBreedingCoveringViewInstance.Initialized += OnDefaultValueBreedingCoveringViewInstance_Initialized;
+
+
+            //Règle
+            twi.DefaultValueBreedingCoveringView.CoveringDateProperty.Changing += OnCoveringDateProperty_Changing;
+            twi.DefaultValueBreedingCoveringView.CoveringDateProperty.Changed += OnCoveringDateProperty_Changed;
+
+            //Localization
+            twi.DefaultValueBreedingCoveringView.LocalizationIdProperty.Changing += OnLocalizationIdProperty_Changing;
+        }
+
+        private static void OnThirdLookup_Initialize(object sender, InitializeLookupModuleEventArgs<ThirdParam> e)
+        {
+            // The lookup is raised with the view it is bound to as sender.
+            var view = sender as twi.DefaultValueBreedingCoveringView;
+            var module = view == null ? null : view.Module as InputDefaultValueBreedingCoveringModule;
+            if (module != null)
+                module.ThirdLookup_Initialize(sender, e);
+        }
+
+        private static void OnInputLocalizationLookup_Initialize(object sender, InitializeLookupModuleEventArgs<HierarchicalLocalizationParams> e)
+        {
+            var view = sender as twi.DefaultValueBreedingCoveringView;
+            var module = view == null ? null : view.Module as InputDefaultValueBreedingCoveringModule;
+            if (module != null)
+                module.InputLocalizationLookup_Initialize(sender, e);
+        }
+
+        private static void OnDefaultValueBreedingCoveringViewInstance_Initialized(object sender, EntityInstancePropertyInitializedEventArgs<DefaultValueBreedingCovering, twi.DefaultValueBreedingCoveringView> e)
+        {
+            var module = e.EntityView.Module as InputDefaultValueBreedingCoveringModule;
+            if (module != null)
+                module.DefaultValueBreedingCoveringViewInstance_Initialized(sender, e);
+        }
+
+        private static void OnCoveringDateProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<DefaultValueBreedingCovering, twi.DefaultValueBreedingCoveringView, DateTime?> e)
+        {
+            var module = e.EntityView.Module as InputDefaultValueBreedingCoveringModule;
+            if (module != null)
+                module.CoveringDateProperty_Changing(sender, e);
+        }
+
+        private static void OnCoveringDateProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<DefaultValueBreedingCovering, twi.DefaultValueBreedingCoveringView, DateTime?> e)
+        {
+            var module = e.EntityView.Module as InputDefaultValueBreedingCoveringModule;
+            if (module != null)
+                module.CoveringDateProperty_Changed(sender, e);
+        }
+
+        private static void OnLocalizationIdProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<DefaultValueBreedingCovering, twi.DefaultValueBreedingCoveringView, Guid?> e)
+        {
+            var module = e.EntityView.Module as InputDefaultValueBreedingCoveringModule;
+            if (module != null)
+                module.LocalizationIdProperty_Changing(sender, e);
         }
 
         // vide la race du verrat dès qu'un verrat est saisi
