@@ -20,6 +20,9 @@ using Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.InputBreedingFarrowing;
 using Lanlavik.Porc.Core.Common.Remarks;
 using Lanlavik.Porc.Core.Common;
 using Lanlavik.Porc.Core.Breeding.Preferences;
+using Lanlavik.Porc.Core.Breeding.Batches;
+using Lanlavik.Porc.Core.Common.Localizations;
+using Lanlavik.Porc.Core.Thirds;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Lookups.Internal;
@@ -344,6 +347,15 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.InputBreedingFarrowing
             TotalBornNumberProperty.Changed += TotalBornNumberProperty_Changed;
             MummifiedNumberProperty.Changed += MummifiedNumberProperty_Changed;
             KeptNumberProperty.Changed += KeptNumberProperty_Changed;
+
+            // Attached once for the type; each lookup and mortality-row event is handed to the
+            // farrowing view it concerns.
+            LookupThirdModule.LookupEvents[OperatorIdProperty].Initialize += new EventHandler<InitializeLookupModuleEventArgs<ThirdParam>>(OnLookupThird_Initialize);
+            LookupBatchBreedingEventModule.LookupEvents[BatchIdProperty].Initialize += new EventHandler<InitializeLookupModuleEventArgs<BatchBreedingEventParams>>(OnLookupBatch_Initialize);
+            LookupHierarchicalLocalizationModule.LookupEvents[LocalizationIdProperty].Initialize += new EventHandler<InitializeLookupModuleEventArgs<HierarchicalLocalizationParams>>(OnInputLocalizationLookup_Initialize);
+            PigletMortalityValueView.PigletMortalityValueViewInstance.Validating += OnPigletMortalityValueViewInstance_Validating;
+            PigletMortalityValueView.PigletMortalityValueViewInstance.Initialized += OnPigletMortalityValueViewInstance_Initialized;
+            (PigletMortalityValueView.DateProperty as UpdatablePropertyDescriptor<PigletMortalityValue, PigletMortalityValueView, DateTime?>).Changing += OnPigletMortalityDateProperty_Changing;
             #endregion
 
             #region Initialisation des propriétés de validations pré-définies

@@ -173,22 +173,53 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Farrowings.InputBreedingFarrowing
 
         #region Constructeur
         /// <summary>
-        /// Initialiser une nouvelle instance de la classe <see cref="BreedingFarrowingView"/>
+        /// The lookup is raised with the farrowing view it is bound to as sender, and that view
+        /// fills the lookup parameters from its navigation context and current values.
         /// </summary>
-        public BreedingFarrowingView()
+        private static void OnLookupThird_Initialize(object sender, InitializeLookupModuleEventArgs<ThirdParam> e)
         {
-            // The lookup parameters are filled from this view's navigation context and current
-            // values each time a lookup opens.
-            LookupThirdModule.LookupEvents[OperatorIdProperty].Initialize += new EventHandler<InitializeLookupModuleEventArgs<ThirdParam>>(LookupThird_Initialize);
-            LookupBatchBreedingEventModule.LookupEvents[BatchIdProperty].Initialize += new EventHandler<InitializeLookupModuleEventArgs<BatchBreedingEventParams>>(LookupBatch_Initialize);
-            LookupHierarchicalLocalizationModule.LookupEvents[LocalizationIdProperty].Initialize += new EventHandler<InitializeLookupModuleEventArgs<HierarchicalLocalizationParams>>(InputLocalizationLookup_Initialize);
+            var view = sender as BreedingFarrowingView;
+            if (view != null)
+                view.LookupThird_Initialize(sender, e);
+        }
 
-            // These handlers are attached to the shared mortality-row descriptors, not to one row.
-            // That is how every mortality row can be checked against this farrowing's date and
-            // counts.
-            PigletMortalityValueView.PigletMortalityValueViewInstance.Validating += PigletMortalityValueViewInstance_Validating;
-            PigletMortalityValueView.PigletMortalityValueViewInstance.Initialized += PigletMortalityValueViewInstance_Initialized;
-            (PigletMortalityValueView.DateProperty as UpdatablePropertyDescriptor<PigletMortalityValue, PigletMortalityValueView, DateTime?>).Changing += PigletMortalityDateProperty_Changing;
+        private static void OnLookupBatch_Initialize(object sender, InitializeLookupModuleEventArgs<BatchBreedingEventParams> e)
+        {
+            var view = sender as BreedingFarrowingView;
+            if (view != null)
+                view.LookupBatch_Initialize(sender, e);
+        }
+
+        private static void OnInputLocalizationLookup_Initialize(object sender, InitializeLookupModuleEventArgs<HierarchicalLocalizationParams> e)
+        {
+            var view = sender as BreedingFarrowingView;
+            if (view != null)
+                view.InputLocalizationLookup_Initialize(sender, e);
+        }
+
+        /// <summary>
+        /// The mortality-row descriptors are shared by every row, so each row's event is handed to
+        /// the farrowing view that holds the row's list, and checked against its date and counts.
+        /// </summary>
+        private static void OnPigletMortalityDateProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<PigletMortalityValue, PigletMortalityValueView, DateTime?> e)
+        {
+            var view = e.EntityView.Owner == null ? null : e.EntityView.Owner.Owner as BreedingFarrowingView;
+            if (view != null)
+                view.PigletMortalityDateProperty_Changing(sender, e);
+        }
+
+        private static void OnPigletMortalityValueViewInstance_Initialized(object sender, EntityInstancePropertyInitializedEventArgs<PigletMortalityValue, PigletMortalityValueView> e)
+        {
+            var view = e.EntityView.Owner == null ? null : e.EntityView.Owner.Owner as BreedingFarrowingView;
+            if (view != null)
+                view.PigletMortalityValueViewInstance_Initialized(sender, e);
+        }
+
+        private static void OnPigletMortalityValueViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<PigletMortalityValue, PigletMortalityValueView> e)
+        {
+            var view = e.EntityView.Owner == null ? null : e.EntityView.Owner.Owner as BreedingFarrowingView;
+            if (view != null)
+                view.PigletMortalityValueViewInstance_Validating(sender, e);
         }
 
         /// <summary>
