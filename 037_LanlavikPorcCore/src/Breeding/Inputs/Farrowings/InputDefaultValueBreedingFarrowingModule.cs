@@ -52,17 +52,46 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Farrowings
         static public readonly ObjectDescription<InputDefaultValueBreedingFarrowingModule> Description = new ObjectDescription<InputDefaultValueBreedingFarrowingModule>(ObjectScope.InputView);
 
         /// <summary>
-        /// The module is built read-only; the three handlers below are attached once per instance
-        /// here rather than in Initialize.
+        /// The three handlers below are attached once for the type, to the static lookup events and
+        /// property description, and each runs on the module of the view that raises it.
+        /// </summary>
+        static InputDefaultValueBreedingFarrowingModule()
+        {
+            LookupThirdModule.LookupEvents[DefaultValueBreedingFarrowingView.OperatorIdProperty].Initialize += OnThirdLookup_Initialize;
+            LookupHierarchicalLocalizationModule.LookupEvents[DefaultValueBreedingFarrowingView.LocalizationIdProperty].Initialize += OnInputLocalizationLookup_Initialize;
+            InputDefaultValueBreedingFarrowing.DefaultValueBreedingFarrowingView.LocalizationIdProperty.Changing += OnLocalizationIdProperty_Changing;
+        }
+
+        /// <summary>
+        /// The module is built read-only.
         /// </summary>
         public InputDefaultValueBreedingFarrowingModule()
             : base(UIModuleBaseOptions.ReadOnly)
         {
-            LookupThirdModule.LookupEvents[DefaultValueBreedingFarrowingView.OperatorIdProperty].Initialize += ThirdLookup_Initialize;
-            LookupHierarchicalLocalizationModule.LookupEvents[DefaultValueBreedingFarrowingView.LocalizationIdProperty].Initialize += InputLocalizationLookup_Initialize;
-            // This handler is attached to a static property description, so every constructed
-            // module adds its own handler to it.
-            InputDefaultValueBreedingFarrowing.DefaultValueBreedingFarrowingView.LocalizationIdProperty.Changing += LocalizationIdProperty_Changing;
+        }
+
+        private static void OnThirdLookup_Initialize(object sender, InitializeLookupModuleEventArgs<ThirdParam> e)
+        {
+            // The lookup is raised with the view it is bound to as sender.
+            var view = sender as DefaultValueBreedingFarrowingView;
+            var module = view == null ? null : view.Module as InputDefaultValueBreedingFarrowingModule;
+            if (module != null)
+                module.ThirdLookup_Initialize(sender, e);
+        }
+
+        private static void OnInputLocalizationLookup_Initialize(object sender, InitializeLookupModuleEventArgs<HierarchicalLocalizationParams> e)
+        {
+            var view = sender as DefaultValueBreedingFarrowingView;
+            var module = view == null ? null : view.Module as InputDefaultValueBreedingFarrowingModule;
+            if (module != null)
+                module.InputLocalizationLookup_Initialize(sender, e);
+        }
+
+        private static void OnLocalizationIdProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<DefaultValueBreedingFarrowing, DefaultValueBreedingFarrowingView, Guid?> e)
+        {
+            var module = e.EntityView.Module as InputDefaultValueBreedingFarrowingModule;
+            if (module != null)
+                module.LocalizationIdProperty_Changing(sender, e);
         }
 
         #endregion
