@@ -61,6 +61,15 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Transfers.InputBreedingTransfer
         /// </summary>
         public BreedingTransferView()
         {
+        }
+
+        static BreedingTransferView()
+        {
+            POValuePropertyDescriptorHelper.SetInputProperty(WeightProperty, POPropertyType.Weight);
+            POValuePropertyDescriptorHelper.SetInputProperty(RegisterNoEntryProperty, POPropertyType.RegisterNo);
+            POValuePropertyDescriptorHelper.SetInputProperty(BreederIdAdditionalNoProperty, POPropertyType.AdditionalNo);
+            POValuePropertyDescriptorHelper.SetInputProperty(EarTagNoEntryProperty, POPropertyType.EarTagNo);
+
             LookupProductionUnitModule.LookupEvents[ProductionUnitOutputIdProperty].Initialize += LookupProductionUnitOutput_Initialize;
             LookupTransferBreederModule.LookupEvents[BreederIdAdditionalNoProperty].Initialize += InputBreedingTransferModule_Initialize;
             LookupProductionUnitModule.LookupEvents[ProductionUnitEntryIdProperty].Initialize += LookupProductionUnitEntry_Initialize;
@@ -71,20 +80,12 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Transfers.InputBreedingTransfer
             ProductionUnitEntryIdProperty.Changing += ProductionUnitEntryIdProperty_Changing;
         }
 
-        static BreedingTransferView()
+        private static void BreedingTransferViewInstance_Initialized(object sender, EntityInstancePropertyInitializedEventArgs<BreedingTransfer, BreedingTransferView> e)
         {
-            POValuePropertyDescriptorHelper.SetInputProperty(WeightProperty, POPropertyType.Weight);
-            POValuePropertyDescriptorHelper.SetInputProperty(RegisterNoEntryProperty, POPropertyType.RegisterNo);
-            POValuePropertyDescriptorHelper.SetInputProperty(BreederIdAdditionalNoProperty, POPropertyType.AdditionalNo);
-            POValuePropertyDescriptorHelper.SetInputProperty(EarTagNoEntryProperty, POPropertyType.EarTagNo);
+            e.EntityView.BreederIdAdditionalNo = e.EntityView.BreederId;
         }
 
-        private void BreedingTransferViewInstance_Initialized(object sender, EntityInstancePropertyInitializedEventArgs<BreedingTransfer, BreedingTransferView> e)
-        {
-            BreederIdAdditionalNo = e.EntityView.BreederId;
-        }
-
-        private void LookupProductionUnitOutput_Initialize(object sender, Windows.Lookups.InitializeLookupModuleEventArgs<ProductionUnitParams> e)
+        private static void LookupProductionUnitOutput_Initialize(object sender, Windows.Lookups.InitializeLookupModuleEventArgs<ProductionUnitParams> e)
         {
             e.Params.OnlyActive = true;
             e.Params.OnlySiteNumber = true;
@@ -92,19 +93,23 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Transfers.InputBreedingTransfer
             e.Params.OnlyInPortFolio = true;
         }
 
-        private void InputBreedingTransferModule_Initialize(object sender, Windows.Lookups.InitializeLookupModuleEventArgs<TransferBreederParams> e)
+        private static void InputBreedingTransferModule_Initialize(object sender, Windows.Lookups.InitializeLookupModuleEventArgs<TransferBreederParams> e)
         {
             e.Params.ShowAdditionalNo = true;
         }
 
-        private void LookupProductionUnitEntry_Initialize(object sender, Windows.Lookups.InitializeLookupModuleEventArgs<ProductionUnitParams> e)
+        private static void LookupProductionUnitEntry_Initialize(object sender, Windows.Lookups.InitializeLookupModuleEventArgs<ProductionUnitParams> e)
         {
+            // The lookup is raised with the transfer view it is bound to as sender.
+            var view = sender as BreedingTransferView;
+            if (view == null)
+                return;
             e.Params.OnlyActive = true;
             e.Params.OnlySiteNumber = true;
-            e.Params.OnlyNotInList = new System.Collections.Generic.List<Guid>() { ProductionUnitOutputId };
+            e.Params.OnlyNotInList = new System.Collections.Generic.List<Guid>() { view.ProductionUnitOutputId };
         }
 
-        private void TransferDateProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<BreedingTransfer, BreedingTransferView, DateTime?> e)
+        private static void TransferDateProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<BreedingTransfer, BreedingTransferView, DateTime?> e)
         {
             BusinessResult result = new BusinessResult();
             if (e.ProposedValue != null)
@@ -124,12 +129,12 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Transfers.InputBreedingTransfer
             }
         }
 
-        private void BreederIdAdditionalNoProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<BreedingTransfer, BreedingTransferView, Guid> e)
+        private static void BreederIdAdditionalNoProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<BreedingTransfer, BreedingTransferView, Guid> e)
         {
             e.EntityView.BreederId = e.CurrentValue;
         }
 
-        private void ProductionUnitEntryIdProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<BreedingTransfer, BreedingTransferView, Guid> e)
+        private static void ProductionUnitEntryIdProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<BreedingTransfer, BreedingTransferView, Guid> e)
         {
             if (e.EntityView.FirstHealthTreatmentEntry != null)
             {
