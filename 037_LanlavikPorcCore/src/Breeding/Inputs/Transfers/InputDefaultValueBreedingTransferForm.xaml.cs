@@ -126,6 +126,15 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Transfers
     }
 
     /// <summary>
+    /// Attaches the output unit handler once for the type; it runs on the module of the view whose
+    /// output unit changed.
+    /// </summary>
+    static InputDefaultValueBreedingTransferModule()
+    {
+      InputDefaultValueBreedingTransfer.DefaultValueBreedingTransferView.ProductionUnitOutputIdProperty.Changed += OnProductionUnitOutputIdProperty_Changed;
+    }
+
+    /// <summary>
     /// Initializes a new instance of the <see cref="InputDefaultValueBreedingTransferModule"/> class.
     /// </summary>
     public InputDefaultValueBreedingTransferModule()
@@ -148,9 +157,15 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Transfers
     public override void OnInitialized()
     {
       base.OnInitialized();
-      // This handler is attached to the static property descriptor, so it fires for changes on any
-      // view of this type, and each call to OnInitialized adds it once more.
-      InputDefaultValueBreedingTransfer.DefaultValueBreedingTransferView.ProductionUnitOutputIdProperty.Changed += ProductionUnitOutputIdProperty_Changed;
+    }
+
+    private static void OnProductionUnitOutputIdProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<DefaultValueBreedingTransfer, InputDefaultValueBreedingTransfer.DefaultValueBreedingTransferView, Guid?> e)
+    {
+      var module = e.EntityView.Module as InputDefaultValueBreedingTransferModule;
+      if (module != null)
+      {
+        module.ProductionUnitOutputIdProperty_Changed(sender, e);
+      }
     }
 
     private void ProductionUnitOutputIdProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<DefaultValueBreedingTransfer, InputDefaultValueBreedingTransfer.DefaultValueBreedingTransferView, Guid?> e)
