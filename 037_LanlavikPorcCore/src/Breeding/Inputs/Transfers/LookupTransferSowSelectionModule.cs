@@ -108,13 +108,30 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs.Transfers
     }
 
     /// <summary>
+    /// Registers the localization lookup handler once on the shared static event table; it runs on
+    /// the module of the sow filter the lookup is opened from.
+    /// </summary>
+    static LookupTransferSowSelectionModule()
+    {
+      LookupHierarchicalLocalizationModule.LookupEvents[SowFilterView.LocalizationIdsProperty].Initialize += OnLookupHierarchicalLocalizationModule_Initialize;
+    }
+
+    /// <summary>
     /// Initializes a new instance of the <see cref="LookupTransferSowSelectionModule"/> class.
     /// </summary>
     public LookupTransferSowSelectionModule()
     {
-      // Registered in the constructor on a shared static event table, so every module instance
-      // adds its own handler for the localization lookup.
-      LookupHierarchicalLocalizationModule.LookupEvents[SowFilterView.LocalizationIdsProperty].Initialize += LookupHierarchicalLocalizationModule_Initialize;
+    }
+
+    private static void OnLookupHierarchicalLocalizationModule_Initialize(object sender, InitializeLookupModuleEventArgs<HierarchicalLocalizationParams> e)
+    {
+      // The lookup is raised with the sow filter it is bound to as sender.
+      var view = sender as SowFilterView;
+      var module = view == null ? null : view.Module as LookupTransferSowSelectionModule;
+      if (module != null)
+      {
+        module.LookupHierarchicalLocalizationModule_Initialize(sender, e);
+      }
     }
 
     private void LookupHierarchicalLocalizationModule_Initialize(object sender, InitializeLookupModuleEventArgs<HierarchicalLocalizationParams> e)
