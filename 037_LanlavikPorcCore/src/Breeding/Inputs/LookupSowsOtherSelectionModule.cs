@@ -113,13 +113,31 @@ namespace Lanlavik.Porc.Core.Breeding.Inputs
 		}
 
 		/// <summary>
+		/// The handler is attached once for the type to the event table looked up through
+		/// LookupHierarchicalLocalizationModule.LookupEvents; it runs on the module of the sow filter
+		/// the lookup is opened from.
+		/// </summary>
+		static LookupSowsOtherSelectionModule()
+		{
+			LookupHierarchicalLocalizationModule.LookupEvents[SowFilterView.LocalizationIdsProperty].Initialize += OnLookupSowsToCoverModule_Initialize;
+		}
+
+		/// <summary>
 		/// Constructeur.
 		/// </summary>
 		public LookupSowsOtherSelectionModule()
 		{
-			// The handler is attached to an event table looked up through
-			// LookupHierarchicalLocalizationModule.LookupEvents and is never detached here.
-			LookupHierarchicalLocalizationModule.LookupEvents[SowFilterView.LocalizationIdsProperty].Initialize += LookupSowsToCoverModule_Initialize;
+		}
+
+		private static void OnLookupSowsToCoverModule_Initialize(object sender, InitializeLookupModuleEventArgs<HierarchicalLocalizationParams> e)
+		{
+			// The lookup is raised with the sow filter it is bound to as sender.
+			var view = sender as SowFilterView;
+			var module = view == null ? null : view.Module as LookupSowsOtherSelectionModule;
+			if (module != null)
+			{
+				module.LookupSowsToCoverModule_Initialize(sender, e);
+			}
 		}
 
 		/// <summary>
