@@ -123,11 +123,6 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
 
         public InputRemarksCategoryEventModule() : base(Windows.Data.UIListModuleOptions.ItemSaveMode)
         {
-            // These handlers are static events and are attached per instance; they are never
-            // detached in this class, so every module created stays subscribed.
-            RemarksCategoryView.RemarksCategoryViewInstance.SetDefaultValues += RemarksCategoryViewInstance_SetDefaultValues;
-            RemarksCategoryView.CodeProperty.Changing += CodeProperty_Changing;
-            RemarksCategoryView.NameProperty.Changing += NameProperty_Changing;
         }
         #endregion
 
@@ -145,14 +140,18 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
         new ViewValueProperty<InputRemarksCategoryEventModule, RemarkSubConceptKind>("SubConceptKind", RemarkSubConceptKind.None);
 
         /// <summary>
-        /// The handlers are attached once per type, and each one reloads through the module
-        /// instance named in the event args.
+        /// The handlers are attached once per type, and each one works on the module instance
+        /// named in the event args: the reloads on this module, the row handlers on the module
+        /// holding the row.
         /// </summary>
         static InputRemarksCategoryEventModule()
         {
             //Rechargement des catégories de remarques dès changement sur les propriétés publiques
             ConceptKindProperty.Changed += ConceptKindProperty_Changed;
             SubConceptKindProperty.Changed += SubConceptKindProperty_Changed;
+            RemarksCategoryView.RemarksCategoryViewInstance.SetDefaultValues += OnRemarksCategoryViewInstance_SetDefaultValues;
+            RemarksCategoryView.CodeProperty.Changing += OnCodeProperty_Changing;
+            RemarksCategoryView.NameProperty.Changing += OnNameProperty_Changing;
         }
 
         private static void SubConceptKindProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<ListOfEntities<RemarksCategory>, InputRemarksCategoryEventModule, RemarkSubConceptKind> e)
@@ -170,6 +169,33 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
         #endregion
 
         #region Implémentations des méthodes abstraites
+
+        private static void OnCodeProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<RemarksCategory, RemarksCategoryView, string> e)
+        {
+            var module = e.EntityView.Module as InputRemarksCategoryEventModule;
+            if (module != null)
+            {
+                module.CodeProperty_Changing(sender, e);
+            }
+        }
+
+        private static void OnNameProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<RemarksCategory, RemarksCategoryView, string> e)
+        {
+            var module = e.EntityView.Module as InputRemarksCategoryEventModule;
+            if (module != null)
+            {
+                module.NameProperty_Changing(sender, e);
+            }
+        }
+
+        private static void OnRemarksCategoryViewInstance_SetDefaultValues(object sender, EntityInstancePropertySetDefaultValuesEventArgs<RemarksCategory, RemarksCategoryView> e)
+        {
+            var module = e.EntityView.Module as InputRemarksCategoryEventModule;
+            if (module != null)
+            {
+                module.RemarksCategoryViewInstance_SetDefaultValues(sender, e);
+            }
+        }
 
         private void CodeProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<RemarksCategory, RemarksCategoryView, string> e)
         {
