@@ -183,14 +183,47 @@ namespace Lanlavik.Porc.Core.Breeding.Lists
         public InputRemarksCategoryBreederModule()
             : base(UIListModuleOptions.ItemSaveMode)
         {
-            // These are static events on RemarksCategoryView. Each new module instance adds its
-            // own handlers to them.
-            RemarksCategoryView.RemarksCategoryViewInstance.SetDefaultValues += RemarksCategoryViewInstance_SetDefaultValues;
-            RemarksCategoryView.CodeProperty.Changing += (this.CodeProperty_Changing);
-            RemarksCategoryView.NameProperty.Changing += (this.NameProperty_Changing);
+        }
+
+        /// <summary>
+        /// These are static events on RemarksCategoryView, so the handlers are attached once for
+        /// the type, and each event goes to the module holding the row.
+        /// </summary>
+        static InputRemarksCategoryBreederModule()
+        {
+            RemarksCategoryView.RemarksCategoryViewInstance.SetDefaultValues += OnRemarksCategoryViewInstance_SetDefaultValues;
+            RemarksCategoryView.CodeProperty.Changing += OnCodeProperty_Changing;
+            RemarksCategoryView.NameProperty.Changing += OnNameProperty_Changing;
         }
 
         #endregion Constructor
+
+        private static void OnCodeProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<RemarksCategory, RemarksCategoryView, string> e)
+        {
+            var module = e.EntityView.Module as InputRemarksCategoryBreederModule;
+            if (module != null)
+            {
+                module.CodeProperty_Changing(sender, e);
+            }
+        }
+
+        private static void OnNameProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<RemarksCategory, RemarksCategoryView, string> e)
+        {
+            var module = e.EntityView.Module as InputRemarksCategoryBreederModule;
+            if (module != null)
+            {
+                module.NameProperty_Changing(sender, e);
+            }
+        }
+
+        private static void OnRemarksCategoryViewInstance_SetDefaultValues(object sender, EntityInstancePropertySetDefaultValuesEventArgs<RemarksCategory, RemarksCategoryView> e)
+        {
+            var module = e.EntityView.Module as InputRemarksCategoryBreederModule;
+            if (module != null)
+            {
+                module.RemarksCategoryViewInstance_SetDefaultValues(sender, e);
+            }
+        }
 
         /// <summary>
         /// Checks the code property changing to raise an error if the current code alredy exists in the CurrentItems list.

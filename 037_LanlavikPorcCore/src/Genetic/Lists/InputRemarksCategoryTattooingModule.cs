@@ -136,12 +136,47 @@ namespace Lanlavik.Porc.Core.Genetic.Lists
         public InputRemarksCategoryTattooingModule()
             : base(UIListModuleOptions.ItemSaveMode)
         {
-            // These handlers hang on shared RemarksCategoryView descriptors, not on this instance;
-            // they supply defaults for new rows and refuse duplicate codes and names.
-            RemarksCategoryView.RemarksCategoryViewInstance.SetDefaultValues += RemarksCategoryViewInstance_SetDefaultValues;
+        }
 
-            RemarksCategoryView.CodeProperty.Changing += CodeProperty_Changing;
-            RemarksCategoryView.NameProperty.Changing += NameProperty_Changing;
+        /// <summary>
+        /// Constructeur statique
+        /// </summary>
+        static InputRemarksCategoryTattooingModule()
+        {
+            // These handlers hang on shared RemarksCategoryView descriptors, so they are attached
+            // once for the type and each event goes to the module holding the row; they supply
+            // defaults for new rows and refuse duplicate codes and names.
+            RemarksCategoryView.RemarksCategoryViewInstance.SetDefaultValues += OnRemarksCategoryViewInstance_SetDefaultValues;
+
+            RemarksCategoryView.CodeProperty.Changing += OnCodeProperty_Changing;
+            RemarksCategoryView.NameProperty.Changing += OnNameProperty_Changing;
+        }
+
+        private static void OnCodeProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<RemarksCategory, RemarksCategoryView, string> e)
+        {
+            var module = e.EntityView.Module as InputRemarksCategoryTattooingModule;
+            if (module != null)
+            {
+                module.CodeProperty_Changing(sender, e);
+            }
+        }
+
+        private static void OnNameProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<RemarksCategory, RemarksCategoryView, string> e)
+        {
+            var module = e.EntityView.Module as InputRemarksCategoryTattooingModule;
+            if (module != null)
+            {
+                module.NameProperty_Changing(sender, e);
+            }
+        }
+
+        private static void OnRemarksCategoryViewInstance_SetDefaultValues(object sender, EntityInstancePropertySetDefaultValuesEventArgs<RemarksCategory, RemarksCategoryView> e)
+        {
+            var module = e.EntityView.Module as InputRemarksCategoryTattooingModule;
+            if (module != null)
+            {
+                module.RemarksCategoryViewInstance_SetDefaultValues(sender, e);
+            }
         }
 
         /// <summary>
