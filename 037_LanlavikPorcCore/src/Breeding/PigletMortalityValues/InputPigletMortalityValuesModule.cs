@@ -58,11 +58,6 @@ namespace Lanlavik.Porc.Core.Breeding.PigletMortalityValues
         public InputPigletMortalityValuesModule()
         {            
             Manager.SaveExecuted += new EventHandler<ExecutedEventArgs>(Manager_SaveExecuted);
-            // These handlers are attached to static property descriptions, so they are set up
-            // once, in the constructor, before any row exists.
-            PigletMortalityValueView.DateProperty.Changing += new EventHandler<UpdatablePropertyChangingEventArgs<PigletMortalityValue, PigletMortalityValueView, Nullable<DateTime>>>(PigletMortalityDateProperty_Changing);
-            PigletMortalityValueView.PigletMortalityValueViewInstance.Initialized += new EventHandler<EntityInstancePropertyInitializedEventArgs<PigletMortalityValue, PigletMortalityValueView>>(PigletMortalityValueViewInstance_Initialized);
-            PigletMortalityValueView.PigletMortalityValueViewInstance.Validating += new EventHandler<EntityInstancePropertyValidatingEventArgs<PigletMortalityValue, PigletMortalityValueView>>(PigletMortalityValueViewInstance_Validating);
             // The total is the sum of the Number column over all rows. For example, rows of 2, 0
             // and 3 give 5.
             CurrentItems.DataTotal.AddSum("TotalPigletMortalityValuesNumber", PigletMortalityValueView.NumberProperty.Name);
@@ -71,6 +66,44 @@ namespace Lanlavik.Porc.Core.Breeding.PigletMortalityValues
 
             //Alias pour simplifier
             PigletMortalityValues = CurrentItems;
+        }
+
+        /// <summary>
+        /// These handlers are attached to static property descriptions, so they are set up once
+        /// for the type, and each event goes to the module holding the row.
+        /// </summary>
+        static InputPigletMortalityValuesModule()
+        {
+            PigletMortalityValueView.DateProperty.Changing += new EventHandler<UpdatablePropertyChangingEventArgs<PigletMortalityValue, PigletMortalityValueView, Nullable<DateTime>>>(OnPigletMortalityDateProperty_Changing);
+            PigletMortalityValueView.PigletMortalityValueViewInstance.Initialized += new EventHandler<EntityInstancePropertyInitializedEventArgs<PigletMortalityValue, PigletMortalityValueView>>(OnPigletMortalityValueViewInstance_Initialized);
+            PigletMortalityValueView.PigletMortalityValueViewInstance.Validating += new EventHandler<EntityInstancePropertyValidatingEventArgs<PigletMortalityValue, PigletMortalityValueView>>(OnPigletMortalityValueViewInstance_Validating);
+        }
+
+        private static void OnPigletMortalityDateProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<PigletMortalityValue, PigletMortalityValueView, DateTime?> e)
+        {
+            var module = e.EntityView.Module as InputPigletMortalityValuesModule;
+            if (module != null)
+            {
+                module.PigletMortalityDateProperty_Changing(sender, e);
+            }
+        }
+
+        private static void OnPigletMortalityValueViewInstance_Initialized(object sender, EntityInstancePropertyInitializedEventArgs<PigletMortalityValue, PigletMortalityValueView> e)
+        {
+            var module = e.EntityView.Module as InputPigletMortalityValuesModule;
+            if (module != null)
+            {
+                module.PigletMortalityValueViewInstance_Initialized(sender, e);
+            }
+        }
+
+        private static void OnPigletMortalityValueViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<PigletMortalityValue, PigletMortalityValueView> e)
+        {
+            var module = e.EntityView.Module as InputPigletMortalityValuesModule;
+            if (module != null)
+            {
+                module.PigletMortalityValueViewInstance_Validating(sender, e);
+            }
         }
 
         void PigletMortalityValueViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<PigletMortalityValue, PigletMortalityValueView> e)
