@@ -26,12 +26,45 @@ namespace Lanlavik.Porc.Core.Common.Remarks
       /// </summary>
       public InputRemarkListValueModule()
       {
-        // These handlers subscribe to static property descriptions and are never removed, so every
-        // transient module instance stays attached to them.
         this.Manager.SaveExecuted += Manager_SaveExecuted;
-        CurrentItemsProperty.DeleteRequestMessage += CurrentItemsProperty_DeleteRequestMessage;
-        RemarkListValueView.RemarkListValueViewInstance.SetDefaultValues += RemarkListValueViewInstance_SetDefaultValues;
-        RemarkListValueView.ValueProperty.Changing += ValueProperty_Changing;
+      }
+
+      /// <summary>
+      /// These handlers subscribe to static property descriptions, so they are attached once for
+      /// the type, and each event goes to the module holding the list or the row.
+      /// </summary>
+      static InputRemarkListValueModule()
+      {
+        CurrentItemsProperty.DeleteRequestMessage += OnCurrentItemsProperty_DeleteRequestMessage;
+        RemarkListValueView.RemarkListValueViewInstance.SetDefaultValues += OnRemarkListValueViewInstance_SetDefaultValues;
+        RemarkListValueView.ValueProperty.Changing += OnValueProperty_Changing;
+      }
+
+      private static void OnCurrentItemsProperty_DeleteRequestMessage(object sender, Lanlavik.Windows.Data.PropertyDescription.DeleteRequestMessageEventArgs<RemarkListValueView> e)
+      {
+        var module = e.ListView.Module as InputRemarkListValueModule;
+        if (module != null)
+        {
+          module.CurrentItemsProperty_DeleteRequestMessage(sender, e);
+        }
+      }
+
+      private static void OnRemarkListValueViewInstance_SetDefaultValues(object sender, Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertySetDefaultValuesEventArgs<RemarkListValue, RemarkListValueView> e)
+      {
+        var module = e.EntityView.Module as InputRemarkListValueModule;
+        if (module != null)
+        {
+          module.RemarkListValueViewInstance_SetDefaultValues(sender, e);
+        }
+      }
+
+      private static void OnValueProperty_Changing(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangingEventArgs<RemarkListValue, RemarkListValueView, string> e)
+      {
+        var module = e.EntityView.Module as InputRemarkListValueModule;
+        if (module != null)
+        {
+          module.ValueProperty_Changing(sender, e);
+        }
       }
 
       /// <summary>
