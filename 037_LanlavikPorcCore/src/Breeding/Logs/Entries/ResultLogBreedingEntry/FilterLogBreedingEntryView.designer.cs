@@ -63,13 +63,7 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Entries.ResultLogBreedingEntry
             global::Lanlavik.Porc.Core.Common.POValuePropertyDescriptorHelper.SetInputProperty(
                 (global::Lanlavik.Windows.Data.PropertyDescription.ValuePropertyDescriptor<global::Lanlavik.Porc.Core.Breeding.Logs.Entries.FilterLogBreedingEntry, global::Lanlavik.Porc.Core.Breeding.Logs.Entries.ResultLogBreedingEntry.FilterLogBreedingEntryView, string>)InvoiceNumberProperty,
                 Lanlavik.Porc.Core.Common.POPropertyType.InvoiceNumber);
-        }
 
-        /// <summary>
-        /// Initializes a new instance of the <see cref="FilterLogBreedingEntryView"/> class.
-        /// </summary>
-        public FilterLogBreedingEntryView()
-        {
             global::Lanlavik.Porc.Core.Thirds.LookupThirdModule.LookupEvents[(InputPropertyDescriptor)BirthThirdIdsProperty].Initialize +=
                 new global::System.EventHandler<Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<global::Lanlavik.Porc.Core.Thirds.ThirdParam>>(BirthThirdIdsLookup_Initialize);
 
@@ -86,16 +80,27 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Entries.ResultLogBreedingEntry
                 new global::System.EventHandler<Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyValidatingEventArgs<global::Lanlavik.Porc.Core.Breeding.Logs.Entries.FilterLogBreedingEntry, global::Lanlavik.Porc.Core.Breeding.Logs.Entries.ResultLogBreedingEntry.FilterLogBreedingEntryView>>(FilterLogBreedingEntryViewInstance_Validating);
         }
 
-        private void FilterLogBreedingEntryViewInstance_Validating(object sender, Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyValidatingEventArgs<global::Lanlavik.Porc.Core.Breeding.Logs.Entries.FilterLogBreedingEntry, global::Lanlavik.Porc.Core.Breeding.Logs.Entries.ResultLogBreedingEntry.FilterLogBreedingEntryView> e)
+        /// <summary>
+        /// Initializes a new instance of the <see cref="FilterLogBreedingEntryView"/> class.
+        /// </summary>
+        public FilterLogBreedingEntryView()
         {
-            this.CheckBusinessResult(
+        }
+
+        private static void FilterLogBreedingEntryViewInstance_Validating(object sender, Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyValidatingEventArgs<global::Lanlavik.Porc.Core.Breeding.Logs.Entries.FilterLogBreedingEntry, global::Lanlavik.Porc.Core.Breeding.Logs.Entries.ResultLogBreedingEntry.FilterLogBreedingEntryView> e)
+        {
+            e.EntityView.CheckBusinessResult(
                 Lanlavik.Porc.Core.Breeding.Logs.Entries.LogBreedingEntryRule.CheckLogBreedingEntryFilter(e.EntityView.UpdatingEntity));
         }
 
-        private void ProductionUnitIdsProperty_ItemsChanged(object sender, Lanlavik.Windows.Data.PropertyDescription.PrimitiveItemsChangedEventArgs<System.Guid> e)
+        private static void ProductionUnitIdsProperty_ItemsChanged(object sender, Lanlavik.Windows.Data.PropertyDescription.PrimitiveItemsChangedEventArgs<System.Guid> e)
         {
-            this.SowsGroupIds.Clear();
-            this.LocalizationIds.Clear();
+            // The list event is raised with the filter view whose production units changed as sender.
+            var view = sender as FilterLogBreedingEntryView;
+            if (view == null)
+                return;
+            view.SowsGroupIds.Clear();
+            view.LocalizationIds.Clear();
         }
 
         private static void ProductionUnitIdsLookup_Initialize(object sender, Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<global::Lanlavik.Porc.Core.Company.ProductionUnitParams> e)
@@ -247,9 +252,13 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Entries.ResultLogBreedingEntry
             }
         }
 
-        private void BirthThirdIdsLookup_Initialize(object sender, Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<global::Lanlavik.Porc.Core.Thirds.ThirdParam> e)
+        private static void BirthThirdIdsLookup_Initialize(object sender, Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<global::Lanlavik.Porc.Core.Thirds.ThirdParam> e)
         {
-            e.Params.FarmId = ((IObjectProvider)this.Module).InstanceFor<Lanlavik.Porc.Core.Company.Navigations.NavigationDataProvider>(Lanlavik.Porc.Core.Company.Navigations.NavigationDataProvider.Description).CurrentNavigationContext.FarmId.Value;
+            // The lookup is raised with the filter view it is bound to as sender.
+            var view = sender as FilterLogBreedingEntryView;
+            if (view == null)
+                return;
+            e.Params.FarmId = ((IObjectProvider)view.Module).InstanceFor<Lanlavik.Porc.Core.Company.Navigations.NavigationDataProvider>(Lanlavik.Porc.Core.Company.Navigations.NavigationDataProvider.Description).CurrentNavigationContext.FarmId.Value;
             e.Params.ThirdFunctions = new List<global::Lanlavik.Porc.Core.Thirds.ThirdFunction> { global::Lanlavik.Porc.Core.Thirds.ThirdFunction.Farmer };
             e.Params.OnlyVisible = true;
         }
@@ -268,9 +277,13 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Entries.ResultLogBreedingEntry
             }
         }
 
-        private void OriginThirdIdsLookup_Initialize(object sender, Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<global::Lanlavik.Porc.Core.Thirds.ThirdParam> e)
+        private static void OriginThirdIdsLookup_Initialize(object sender, Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<global::Lanlavik.Porc.Core.Thirds.ThirdParam> e)
         {
-            e.Params.FarmId = ((IObjectProvider)this.Module).InstanceFor<Lanlavik.Porc.Core.Company.Navigations.NavigationDataProvider>(Lanlavik.Porc.Core.Company.Navigations.NavigationDataProvider.Description).CurrentNavigationContext.FarmId.Value;
+            // The lookup is raised with the filter view it is bound to as sender.
+            var view = sender as FilterLogBreedingEntryView;
+            if (view == null)
+                return;
+            e.Params.FarmId = ((IObjectProvider)view.Module).InstanceFor<Lanlavik.Porc.Core.Company.Navigations.NavigationDataProvider>(Lanlavik.Porc.Core.Company.Navigations.NavigationDataProvider.Description).CurrentNavigationContext.FarmId.Value;
             e.Params.ThirdFunctions = new List<global::Lanlavik.Porc.Core.Thirds.ThirdFunction> { global::Lanlavik.Porc.Core.Thirds.ThirdFunction.Farmer };
             e.Params.OnlyVisible = true;
         }
@@ -317,13 +330,18 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Entries.ResultLogBreedingEntry
             }
         }
 
-        private void SowsGroupLookup_Initialize(object sender, Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<global::Lanlavik.Porc.Core.Breeding.SowsGroups.SowsGroupParams> e)
+        private static void SowsGroupLookup_Initialize(object sender, Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<global::Lanlavik.Porc.Core.Breeding.SowsGroups.SowsGroupParams> e)
         {
             e.Params.IsActive = true;
 
-            if (this.ProductionUnitIds.Count == 1)
+            // The lookup is raised with the filter view it is bound to as sender.
+            var view = sender as FilterLogBreedingEntryView;
+            if (view == null)
+                return;
+
+            if (view.ProductionUnitIds.Count == 1)
             {
-                e.Params.ProductionUnitId = this.ProductionUnitIds[0];
+                e.Params.ProductionUnitId = view.ProductionUnitIds[0];
             }
             else
             {
