@@ -243,7 +243,6 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Farrowings.ResultLogBreedingFarrowing
 		/// </summary>
 		public LogBreedingFarrowingView() : base()
 		{
-			LookupThirdModule.LookupEvents[OperatorIdProperty].Initialize += OperatorIdsLookup_Initialize;
 		}
 
 		static LogBreedingFarrowingView()
@@ -252,15 +251,20 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Farrowings.ResultLogBreedingFarrowing
 			POValuePropertyDescriptorHelper.SetInputProperty(LivebornTotalWeightProperty, POPropertyType.PositiveDecimalTwoDecimalValue);
 			POValuePropertyDescriptorHelper.SetInputProperty(LivebornAverageWeightProperty, POPropertyType.PositiveDecimalTwoDecimalValue);
 			LookupProductionUnitModule.LookupEvents[ProductionUnitIdProperty].Initialize += LookupProductionUnitModule_Initialize;
+			LookupThirdModule.LookupEvents[OperatorIdProperty].Initialize += OperatorIdsLookup_Initialize;
 		}
 		private static void LookupProductionUnitModule_Initialize(object sender, InitializeLookupModuleEventArgs<Lanlavik.Porc.Core.Company.ProductionUnitParams> e)
 		{
 			e.Params.OnlySiteNumber = true;
 
 		}
-		private void OperatorIdsLookup_Initialize(object sender, InitializeLookupModuleEventArgs<Lanlavik.Porc.Core.Thirds.ThirdParam> e)
+		private static void OperatorIdsLookup_Initialize(object sender, InitializeLookupModuleEventArgs<Lanlavik.Porc.Core.Thirds.ThirdParam> e)
 		{
-			e.Params.FarmId = Module.InstanceFor<Lanlavik.Porc.Core.Company.Navigations.NavigationDataProvider>(Lanlavik.Porc.Core.Company.Navigations.NavigationDataProvider.Description).CurrentNavigationContext.FarmId.Value;
+			// The lookup is raised with the log row view it is bound to as sender.
+			var view = sender as LogBreedingFarrowingView;
+			if (view == null)
+				return;
+			e.Params.FarmId = view.Module.InstanceFor<Lanlavik.Porc.Core.Company.Navigations.NavigationDataProvider>(Lanlavik.Porc.Core.Company.Navigations.NavigationDataProvider.Description).CurrentNavigationContext.FarmId.Value;
 			e.Params.ThirdTypes = new List<Lanlavik.Porc.Core.Thirds.ThirdType> { Lanlavik.Porc.Core.Thirds.ThirdType.Employee, Lanlavik.Porc.Core.Thirds.ThirdType.Interne };
 			e.Params.ShowSiteNumber = false;
 			e.Params.ShowFirstName = true;
