@@ -59,12 +59,6 @@ namespace Lanlavik.Porc.Core.Breeding.Results.FertilityAnalyses.SowFertilityAnal
             LookupRemarkListValueModule.LookupEvents[FilterView.ValueLookupProperty].Initialize += LookupRemarkListValueModule_Initialize;
             #endregion
             OperatorParityProperty.Changed += OperatorParityProperty_Changed;
-        }
-        public FilterSowFertilityAnalysisView()
-        {
-            POValuePropertyDescriptorHelper.SetInputProperty(PeriodNumberProperty, POPropertyType.PositiveTwoDigitsIntegerValue);
-            POValuePropertyDescriptorHelper.SetInputProperty(CustomizedPeriodDurationProperty, POPropertyType.PositiveThreeDigitsIntegerValue);
-            POValuePropertyDescriptorHelper.SetInputProperty(BatchesNumberProperty, POPropertyType.PositiveThreeDigitsIntegerValue);
             LookupBatchResultModule.LookupEvents[BatchIdsProperty].Initialize += BatchLookup_Initialize;
             LookupSowsGroupModule.LookupEvents[SowsGroupIdsProperty].Initialize += SowsGroupIdsLookup_Initialize;
             LookupHierarchicalLocalizationModule.LookupEvents[LocalizationIdsProperty].Initialize += LocalizationIdsLookup_Initialize;
@@ -78,21 +72,31 @@ namespace Lanlavik.Porc.Core.Breeding.Results.FertilityAnalyses.SowFertilityAnal
             IsBatchSelectedProperty.Changed += IsBatchSelectedProperty_Changed;
             FilterSowFertilityAnalysisViewInstance.Validating += FilterSowFertilityAnalysisViewInstance_Validating;
         }
+        public FilterSowFertilityAnalysisView()
+        {
+            POValuePropertyDescriptorHelper.SetInputProperty(PeriodNumberProperty, POPropertyType.PositiveTwoDigitsIntegerValue);
+            POValuePropertyDescriptorHelper.SetInputProperty(CustomizedPeriodDurationProperty, POPropertyType.PositiveThreeDigitsIntegerValue);
+            POValuePropertyDescriptorHelper.SetInputProperty(BatchesNumberProperty, POPropertyType.PositiveThreeDigitsIntegerValue);
+        }
         #endregion
 
         #region Properties
 
-        private void BatchLookup_Initialize(object sender, InitializeLookupModuleEventArgs<BatchResultParams> e)
+        private static void BatchLookup_Initialize(object sender, InitializeLookupModuleEventArgs<BatchResultParams> e)
         {
-            if (ProductionUnitIds.Count == 1)
+            // The lookup is raised with the filter view it is bound to as sender.
+            var view = sender as FilterSowFertilityAnalysisView;
+            if (view == null)
+                return;
+            if (view.ProductionUnitIds.Count == 1)
             {
-                e.Params.ProductionUnitId = ProductionUnitIds[0];
+                e.Params.ProductionUnitId = view.ProductionUnitIds[0];
                 e.Params.Used = true;
                 e.Params.Sort = true;
                 e.Params.ShowCoveredSow = true;
                 e.Params.ShowFarrowingSow = true;
                 e.Params.ShowWeanedSow = true;
-                e.Params.BatchesManagementMode = UIContextBase<BreedingPreferenceContext>.DefaultContext.GetPreferenceBatchesManagement(ProductionUnitIds[0]).BatchesManagementMode;
+                e.Params.BatchesManagementMode = UIContextBase<BreedingPreferenceContext>.DefaultContext.GetPreferenceBatchesManagement(view.ProductionUnitIds[0]).BatchesManagementMode;
             }
         }
 
@@ -101,27 +105,27 @@ namespace Lanlavik.Porc.Core.Breeding.Results.FertilityAnalyses.SowFertilityAnal
             e.Params.Values = new List<CompareOperator> { CompareOperator.Equal, CompareOperator.Different, CompareOperator.SuperiorOrEqual, CompareOperator.Superior, CompareOperator.Inferior, CompareOperator.InferiorOrEqual, CompareOperator.NotEqual };
         }
 
-        private void IsPeriodSelectedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterSowFertilityAnalysis, FilterSowFertilityAnalysisView, Boolean?> e)
+        private static void IsPeriodSelectedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterSowFertilityAnalysis, FilterSowFertilityAnalysisView, Boolean?> e)
         {
             if (e.CurrentValue == true)
             {
-                IsLastBatchSelected = false;
-                IsBatchSelected = false;
-                BatchIds.Clear();
+                e.EntityView.IsLastBatchSelected = false;
+                e.EntityView.IsBatchSelected = false;
+                e.EntityView.BatchIds.Clear();
             }
         }
 
-        private void IsLastBatchSelectedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterSowFertilityAnalysis, FilterSowFertilityAnalysisView, Boolean?> e)
+        private static void IsLastBatchSelectedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterSowFertilityAnalysis, FilterSowFertilityAnalysisView, Boolean?> e)
         {
             if (e.CurrentValue == true)
             {
-                IsPeriodSelected = false;
-                IsBatchSelected = false;
-                BatchIds.Clear();
-                if (ProductionUnitIds.Count > 0 && UIContextBase<BreedingPreferenceContext>.DefaultContext.GetPreferenceBatchesManagement(ProductionUnitIds[0]).BatchesManagementMode != BatchesManagementMode.ManagedByPerformanceTrakers)
+                e.EntityView.IsPeriodSelected = false;
+                e.EntityView.IsBatchSelected = false;
+                e.EntityView.BatchIds.Clear();
+                if (e.EntityView.ProductionUnitIds.Count > 0 && UIContextBase<BreedingPreferenceContext>.DefaultContext.GetPreferenceBatchesManagement(e.EntityView.ProductionUnitIds[0]).BatchesManagementMode != BatchesManagementMode.ManagedByPerformanceTrakers)
                 {
-                    BusinessResult<BatchSchedule> batchSchedule = Module.InstanceFor<BatchDataProvider>(BatchDataProvider.Description).LoadBatchSchedule(UserContext.Current.Specification.Id, ProductionUnitIds[0]);
-                    if (CheckBusinessResult(batchSchedule))
+                    BusinessResult<BatchSchedule> batchSchedule = e.EntityView.Module.InstanceFor<BatchDataProvider>(BatchDataProvider.Description).LoadBatchSchedule(UserContext.Current.Specification.Id, e.EntityView.ProductionUnitIds[0]);
+                    if (e.EntityView.CheckBusinessResult(batchSchedule))
                     {
                         if (batchSchedule.Value != null)
                         {
@@ -132,20 +136,22 @@ namespace Lanlavik.Porc.Core.Breeding.Results.FertilityAnalyses.SowFertilityAnal
             }
         }
 
-        private void IsBatchSelectedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterSowFertilityAnalysis, FilterSowFertilityAnalysisView, Boolean?> e)
+        private static void IsBatchSelectedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterSowFertilityAnalysis, FilterSowFertilityAnalysisView, Boolean?> e)
         {
             if (e.CurrentValue == true)
             {
-                IsPeriodSelected = false;
-                IsLastBatchSelected = false;
+                e.EntityView.IsPeriodSelected = false;
+                e.EntityView.IsLastBatchSelected = false;
             }
         }
 
-        private void LocalizationIdsLookup_Initialize(object sender, InitializeLookupModuleEventArgs<HierarchicalLocalizationParams> e)
+        private static void LocalizationIdsLookup_Initialize(object sender, InitializeLookupModuleEventArgs<HierarchicalLocalizationParams> e)
         {
-            if (ProductionUnitIds.Count == 1)
+            // The lookup is raised with the filter view it is bound to as sender.
+            var view = sender as FilterSowFertilityAnalysisView;
+            if (view != null && view.ProductionUnitIds.Count == 1)
             {
-                e.Params.ProductionUnitId = ProductionUnitIds[0];
+                e.Params.ProductionUnitId = view.ProductionUnitIds[0];
             }
             e.Params.SubStageTypes = new List<SubStageType> { SubStageType.Animal };
         }
@@ -185,27 +191,31 @@ namespace Lanlavik.Porc.Core.Breeding.Results.FertilityAnalyses.SowFertilityAnal
             e.Params.ShowSiteNumber = false;
         }
 
-        private void ProductionUnitIdsProperty_ItemsChanged(object sender, PrimitiveItemsChangedEventArgs<Guid> e)
+        private static void ProductionUnitIdsProperty_ItemsChanged(object sender, PrimitiveItemsChangedEventArgs<Guid> e)
         {
-            SowsGroupIds.Clear();
-            LocalizationIds.Clear();
-            CoveringBoarId = null;
-            BatchIds.Clear();
+            // The list event is raised with the filter view whose production units changed as sender.
+            var view = sender as FilterSowFertilityAnalysisView;
+            if (view == null)
+                return;
+            view.SowsGroupIds.Clear();
+            view.LocalizationIds.Clear();
+            view.CoveringBoarId = null;
+            view.BatchIds.Clear();
             if (e.CurrentItems.Count == 1)
             {
                 BusinessResult<List<BreedingLastInformation>> breedingLastInformation = ServiceProviderHelper<IBreedingResultService>.Instance.LoadBreedingLastInformation(UserContext.Current.Specification.Id, e.CurrentItems[0]);
-                if (CheckBusinessResult(breedingLastInformation) && breedingLastInformation.Value != null)
+                if (view.CheckBusinessResult(breedingLastInformation) && breedingLastInformation.Value != null)
                 {
-                    PeriodEndDate = FertilityAnalysisRule.InitPeriodDateEnd(breedingLastInformation.Value, PeriodDuration.Value, ClientContext.Current.InstalledLicence.Country, DateTime.Today);
+                    view.PeriodEndDate = FertilityAnalysisRule.InitPeriodDateEnd(breedingLastInformation.Value, view.PeriodDuration.Value, ClientContext.Current.InstalledLicence.Country, DateTime.Today);
                 }
-                IsPeriodSelected = true;
+                view.IsPeriodSelected = true;
                 return;
             }
-            PeriodEndDate = DateTime.Today;
-            IsPeriodSelected = true;
+            view.PeriodEndDate = DateTime.Today;
+            view.IsPeriodSelected = true;
         }
 
-        private void PeriodDurationProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterSowFertilityAnalysis, FilterSowFertilityAnalysisView, FertilityAnalysisPeriodDuration?> e)
+        private static void PeriodDurationProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterSowFertilityAnalysis, FilterSowFertilityAnalysisView, FertilityAnalysisPeriodDuration?> e)
         {
             e.EntityView.CustomizedPeriodDuration = null;
             if (e.CurrentValue == FertilityAnalysisPeriodDuration.CustomizedDays)
@@ -224,18 +234,22 @@ namespace Lanlavik.Porc.Core.Breeding.Results.FertilityAnalyses.SowFertilityAnal
             }
         }
 
-        private void FilterSowFertilityAnalysisViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<FilterSowFertilityAnalysis, FilterSowFertilityAnalysisView> e)
+        private static void FilterSowFertilityAnalysisViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<FilterSowFertilityAnalysis, FilterSowFertilityAnalysisView> e)
         {
             e.EntityView.CheckBusinessResult
                 (FertilityAnalysisRule.CheckSowFilter(e.EntityView.UpdatingEntity));
         }
 
-        private void SowsGroupIdsLookup_Initialize(object sender, InitializeLookupModuleEventArgs<SowsGroupParams> e)
+        private static void SowsGroupIdsLookup_Initialize(object sender, InitializeLookupModuleEventArgs<SowsGroupParams> e)
         {
             e.Params.IsActive = true;
-            if (ProductionUnitIds.Count == 1)
+            // The lookup is raised with the filter view it is bound to as sender.
+            var view = sender as FilterSowFertilityAnalysisView;
+            if (view == null)
+                return;
+            if (view.ProductionUnitIds.Count == 1)
             {
-                e.Params.ProductionUnitId = ProductionUnitIds[0];
+                e.Params.ProductionUnitId = view.ProductionUnitIds[0];
             }
             else
             {
@@ -243,9 +257,13 @@ namespace Lanlavik.Porc.Core.Breeding.Results.FertilityAnalyses.SowFertilityAnal
             }
         }
 
-        private void BoarIdLookup_Initialize(object sender, InitializeLookupModuleEventArgs<BoarResultParams> e)
+        private static void BoarIdLookup_Initialize(object sender, InitializeLookupModuleEventArgs<BoarResultParams> e)
         {
-            e.Params.ProductionUnitIds = new List<Guid>(ProductionUnitIds);
+            // The lookup is raised with the filter view it is bound to as sender.
+            var view = sender as FilterSowFertilityAnalysisView;
+            if (view == null)
+                return;
+            e.Params.ProductionUnitIds = new List<Guid>(view.ProductionUnitIds);
         }
         #endregion
 
