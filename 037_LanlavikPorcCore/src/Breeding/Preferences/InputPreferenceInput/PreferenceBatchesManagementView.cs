@@ -79,10 +79,10 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences.InputPreferenceInput
         /// <summary>
         /// Constructeur de la vue
         /// </summary>
-        public PreferenceBatchesManagementView()
+        static PreferenceBatchesManagementView()
         {
-            // These handlers are attached to static property descriptors from an instance
-            // constructor, so each new view adds another subscription to the same events.
+            // The property descriptors are static, so their handlers are attached once for the type
+            // and each works on the view that raises the event.
             PreferenceBatchesManagementViewInstance.Initialized += PreferenceBatchesManagementViewInstance_Initialized;
             PreferenceBatchesManagementViewInstance.Validating += PreferenceBatchesManagementViewInstance_Validating;
             IsInputBatchesManagementModeProperty.Changing += IsInputBatchesManagementModeProperty_Changing;
@@ -93,29 +93,29 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences.InputPreferenceInput
         /// <summary>
         /// Validation des informations avant enregistrement
         /// </summary>
-        private void PreferenceBatchesManagementViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<PreferenceBatchesManagement, PreferenceBatchesManagementView> e)
+        private static void PreferenceBatchesManagementViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<PreferenceBatchesManagement, PreferenceBatchesManagementView> e)
         {
             // Si les lots sont gérés : obligation de choisir un mode de gestion autre que Aucune
-            if (IsInputBatchesManagementMode && BatchesManagementMode == BatchesManagementMode.None)
+            if (e.EntityView.IsInputBatchesManagementMode && e.EntityView.BatchesManagementMode == BatchesManagementMode.None)
             {
                 // Blocks saving with batch management on but no mode chosen, for example after the
                 // user enables it without picking a mode.
-                e.EntityView.CheckBusinessError(() => BatchesManagementMode, BusinessErrorKindsCore.PreferenceBatchesManagementError, "\\Core.Breeding.Preferences.InputPreferenceInputForm.PreferenceBatchesManagementError");
+                e.EntityView.CheckBusinessError(() => e.EntityView.BatchesManagementMode, BusinessErrorKindsCore.PreferenceBatchesManagementError, "\\Core.Breeding.Preferences.InputPreferenceInputForm.PreferenceBatchesManagementError");
             }
         }
 
         /// <summary>
         /// BEFORE Changing du mode d'input who 
         /// </summary>
-        private void IsInputBatchesManagementModeProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<PreferenceBatchesManagement, PreferenceBatchesManagementView, bool> e)
+        private static void IsInputBatchesManagementModeProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<PreferenceBatchesManagement, PreferenceBatchesManagementView, bool> e)
         {
             //s'il y a un calendrier pour la filière on doit demander une confirmation.
             if (e.ProposedValue == false)
             {
                 // Only switching batch management off needs the schedule check; switching it on
                 // never asks.
-                ComputeBatchExist();
-                if (BatchExist == true)
+                e.EntityView.ComputeBatchExist();
+                if (e.EntityView.BatchExist == true)
                 {
                     //demande de confirmation 
                     string message = ApplicationResources.Instance.GetString("{\\Core.Breeding.Preferences.InputPreferenceInputForm.ConfirmNotBatchSchedule");
@@ -144,7 +144,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences.InputPreferenceInput
                     // Keeps the cached schedule flag unless the user confirmed both dialogs, so
                     // accepting the change resets it to false and later changes in the same
                     // session skip the questions.
-                    BatchExist = e.CancelValue ? BatchExist : false;
+                    e.EntityView.BatchExist = e.CancelValue ? e.EntityView.BatchExist : false;
                 }
             }
         }
@@ -152,7 +152,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences.InputPreferenceInput
         /// <summary>
         /// After Changing mode d'input who
         /// </summary>
-        private void IsInputBatchesManagementModeProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<PreferenceBatchesManagement, PreferenceBatchesManagementView, bool> e)
+        private static void IsInputBatchesManagementModeProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<PreferenceBatchesManagement, PreferenceBatchesManagementView, bool> e)
         {
             //s'il n'y a pas de gestion des lots on positionne le mode de gestion des lots à aucun
             if (e.CurrentValue == false)
@@ -160,21 +160,21 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences.InputPreferenceInput
                  // Setting the mode to None here fires BatchesManagementModeProperty_Changing,
                  // which skips its checks for None, so the user is not asked a second time.
                  e.EntityView.BeginEdit();
-                BatchesManagementMode = BatchesManagementMode.None;
+                e.EntityView.BatchesManagementMode = BatchesManagementMode.None;
             }
         }
 
         /// <summary>
         /// Modification de la gestion des lots suivant la destination
         /// </summary>
-        private void BatchesManagementModeProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<PreferenceBatchesManagement, PreferenceBatchesManagementView, BatchesManagementMode> e)
+        private static void BatchesManagementModeProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<PreferenceBatchesManagement, PreferenceBatchesManagementView, BatchesManagementMode> e)
         {
             // Any change to a mode other than None goes through the same two confirmations when a
             // schedule is in use, even a change between two non-None modes.
             if (e.ProposedValue != BatchesManagementMode.None)
             {
-                ComputeBatchExist();
-                if (BatchExist == true)
+                e.EntityView.ComputeBatchExist();
+                if (e.EntityView.BatchExist == true)
                 {
                     string message = ApplicationResources.Instance.GetString("\\Core.Breeding.Preferences.InputPreferenceInputForm.ConfirmUpdateEvent");
 
@@ -196,7 +196,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences.InputPreferenceInput
                         e.CancelValue = true;
                     }
 
-                    BatchExist = e.CancelValue ? BatchExist : false;
+                    e.EntityView.BatchExist = e.CancelValue ? e.EntityView.BatchExist : false;
                 }
             }
         }
@@ -224,13 +224,13 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences.InputPreferenceInput
         /// <summary>
         /// Initialisation de la vue
         /// </summary>
-        private void PreferenceBatchesManagementViewInstance_Initialized(object sender, EntityInstancePropertyInitializedEventArgs<PreferenceBatchesManagement, PreferenceBatchesManagementView> e)
+        private static void PreferenceBatchesManagementViewInstance_Initialized(object sender, EntityInstancePropertyInitializedEventArgs<PreferenceBatchesManagement, PreferenceBatchesManagementView> e)
         {
             // Clears the cached flag so each newly loaded entity asks the service again instead of
             // reusing an earlier answer.
-            BatchExist = null;
+            e.EntityView.BatchExist = null;
             //Les lots sont gérés si un mode de gestion est choisi
-            this.IsInputBatchesManagementMode = BatchesManagementMode != BatchesManagementMode.None;
+            e.EntityView.IsInputBatchesManagementMode = e.EntityView.BatchesManagementMode != BatchesManagementMode.None;
         }
     }
 }
