@@ -94,13 +94,13 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences.InputPreferenceInput
         }
 
         /// <summary>
-        /// Initializes a new instance of the <see cref="UIPreferenceInputView"/> class.
+        /// Attaches the handlers once for the type; the farm handlers work on the view that holds the changed farm.
         /// </summary>
-        public UIPreferenceInputView()
+        static UIPreferenceInputView()
         {
-            UIPreferenceInputViewInstance.Validating += this.UIPreferenceInputViewInstance_Validating;
-            PreferenceInputFarmView.IsInputAdditionalNoProperty.Changed += this.IsInputAdditionalNoProperty_Changed;
-            PreferenceInputFarmView.IdentificationKindProperty.Changed += this.IdentificationKindProperty_Changed;
+            UIPreferenceInputViewInstance.Validating += UIPreferenceInputViewInstance_Validating;
+            PreferenceInputFarmView.IsInputAdditionalNoProperty.Changed += IsInputAdditionalNoProperty_Changed;
+            PreferenceInputFarmView.IdentificationKindProperty.Changed += IdentificationKindProperty_Changed;
         }
 
         #region Methods
@@ -108,7 +108,7 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences.InputPreferenceInput
         /// <summary>
         /// Raised when [business resultuiview invalidating].
         /// </summary>
-        private void UIPreferenceInputViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<UIPreferenceInput, UIPreferenceInputView> e)
+        private static void UIPreferenceInputViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<UIPreferenceInput, UIPreferenceInputView> e)
         {
             #region Post-validation: 'IdentificationKind' must be filled if option 'Non additional identification' is checked in 'Preference 312 : Type d'identification en saisie libre
             
@@ -125,19 +125,20 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences.InputPreferenceInput
         /// <summary>
         /// If the user clicks on "No" in the preference 311, we need to reinit the IdentificationKind with the value set in the preference 312 
         /// </summary>
-        private void IsInputAdditionalNoProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<PreferenceInputFarm, PreferenceInputFarmView, bool?> e)
+        private static void IsInputAdditionalNoProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<PreferenceInputFarm, PreferenceInputFarmView, bool?> e)
         {
-            if (!object.ReferenceEquals(e.EntityView, this.PreferenceInputFarm))
+            var view = e.EntityView.ParentView as UIPreferenceInputView;
+            if (view == null || !object.ReferenceEquals(e.EntityView, view.PreferenceInputFarm))
             {
                 return;
             }
             bool? newValue = e.CurrentValue;
             if (newValue == false)
             {
-                PreferenceInputFarm.BeginEdit();
-                this.PreferenceInputProductionUnit.BeginEdit();
-                this.PreferenceInputFarm.IdentificationKind = IdentificationKind.Random;
-                this.PreferenceInputProductionUnit.IsInputGenealogy = false;
+                view.PreferenceInputFarm.BeginEdit();
+                view.PreferenceInputProductionUnit.BeginEdit();
+                view.PreferenceInputFarm.IdentificationKind = IdentificationKind.Random;
+                view.PreferenceInputProductionUnit.IsInputGenealogy = false;
             }
             else
             {
@@ -147,19 +148,20 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences.InputPreferenceInput
 
                 if (res != null && res.Value != IdentificationKind.None)
                 {
-                    PreferenceInputFarm.BeginEdit();
-                    this.PreferenceInputFarm.IdentificationKind = res.Value;
+                    view.PreferenceInputFarm.BeginEdit();
+                    view.PreferenceInputFarm.IdentificationKind = res.Value;
                 }
                 else
                 {
-                    this.CheckBusinessError(BusinessErrorKindsCore.PreferenceError, "Core.Breeding.Preferences.Errors.IdentificationKindForSpecificationUnknown", UserContext.Current.Specification.Id);
+                    view.CheckBusinessError(BusinessErrorKindsCore.PreferenceError, "Core.Breeding.Preferences.Errors.IdentificationKindForSpecificationUnknown", UserContext.Current.Specification.Id);
                 }
             }
         }
 
-        private void IdentificationKindProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<PreferenceInputFarm, PreferenceInputFarmView, IdentificationKind> e)
+        private static void IdentificationKindProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<PreferenceInputFarm, PreferenceInputFarmView, IdentificationKind> e)
         {
-            if (!object.ReferenceEquals(e.EntityView, this.PreferenceInputFarm))
+            var view = e.EntityView.ParentView as UIPreferenceInputView;
+            if (view == null || !object.ReferenceEquals(e.EntityView, view.PreferenceInputFarm))
             {
                 return;
             }
@@ -167,14 +169,14 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences.InputPreferenceInput
             if (newValue == IdentificationKind.Registration)
             {
                 // we want to take inputs from birth date because it's impossible to have EID type with old registration IW
-                this.PreferenceInputProductionUnit.BeginEdit();
-                this.PreferenceInputProductionUnit.IsInputBirthDate = true;
+                view.PreferenceInputProductionUnit.BeginEdit();
+                view.PreferenceInputProductionUnit.IsInputBirthDate = true;
             }
             else
             {
-                this.PreferenceInputProductionUnit.BeginEdit();
-                this.PreferenceInputProductionUnit.RegisterNoCreationMode = default(RegisterNoCreationMode);
-                this.PreferenceInputProductionUnit.RegisterNoLength = default(int?);
+                view.PreferenceInputProductionUnit.BeginEdit();
+                view.PreferenceInputProductionUnit.RegisterNoCreationMode = default(RegisterNoCreationMode);
+                view.PreferenceInputProductionUnit.RegisterNoLength = default(int?);
             }
         }
         #endregion Methods
