@@ -337,6 +337,16 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
 
         #region Constructeur
         /// <summary>
+        /// Attaches the handlers of the static preference descriptors once for the type; each runs on
+        /// the module of the view that raises it.
+        /// </summary>
+        static InputPreferenceInputModule()
+        {
+            PreferenceInputProductionUnitView.IsInputBreedProperty.Changing += OnIsInputBreedProperty_Changing;
+            PreferenceBatchesManagementView.IsInputBatchesManagementModeProperty.Changed += OnIsInputBatchesManagementModeProperty_Changed;
+        }
+
+        /// <summary>
         /// Builds the preferences screen with navigation enabled. The handlers are attached before
         /// MoveCurrentToFirst so that Manager_FirstExecuted runs on the first load and fills
         /// CurrentEntity.
@@ -346,8 +356,6 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
         {
             Manager.SaveExecuted += Manager_SaveExecuted;
             Manager.FirstExecuted += Manager_FirstExecuted;
-            PreferenceInputProductionUnitView.IsInputBreedProperty.Changing += IsInputBreedProperty_Changing;
-            PreferenceBatchesManagementView.IsInputBatchesManagementModeProperty.Changed += IsInputBatchesManagementModeProperty_Changed;
             Manager.MoveCurrentToFirst();
         }
         #endregion
@@ -503,6 +511,15 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
         #endregion
 
         #region IsInputBreedProperty_Changing : Vérifie le modif du mode
+        private static void OnIsInputBreedProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<PreferenceInputProductionUnit, PreferenceInputProductionUnitView, bool?> e)
+        {
+            var module = e.EntityView.Module as InputPreferenceInputModule;
+            if (module != null)
+            {
+                module.IsInputBreedProperty_Changing(sender, e);
+            }
+        }
+
         /// <summary> 
         /// Vérifie le modif du mode
         /// </summary>
@@ -532,6 +549,15 @@ namespace Lanlavik.Porc.Core.Breeding.Preferences
         #endregion
 
         #region IsInputBatchesManagementModeProperty_Changed : Réinitialise les objectifs de bande au changement du mode de saisie
+        private static void OnIsInputBatchesManagementModeProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<PreferenceBatchesManagement, PreferenceBatchesManagementView, bool> e)
+        {
+            var module = e.EntityView.Module as InputPreferenceInputModule;
+            if (module != null)
+            {
+                module.IsInputBatchesManagementModeProperty_Changed(sender, e);
+            }
+        }
+
         /// <summary>
         /// Réinitialise les objectifs de bande au changement du mode de saisie
         /// </summary>
