@@ -37,14 +37,20 @@ namespace Lanlavik.Porc.Core.Common.Views
         public static readonly ViewBase<ListOfEntities<UIManage>>.ViewValueProperty<ManageViewModule, RightType> CommonRightTypeProperty = new ViewValueProperty<ManageViewModule, RightType>("CommonRightType");
 
         /// <summary>
+        /// The instance property is static, so its handler is attached once for the type and runs
+        /// on the module of the view being validated.
+        /// </summary>
+        static ManageViewModule()
+        {
+            UIManageView.UIManageViewInstance.Validating += OnUIManageViewInstance_Validating;
+        }
+
+        /// <summary>
         /// Constructeur
         /// </summary>
         public ManageViewModule()
             : base(UIListModuleOptions.ItemSaveMode, POModuleOptions.CannotAdd)
         {
-            // The handler is attached to a static instance property, so it fires for every
-            // UIManageView, and a module never detaches it.
-            UIManageView.UIManageViewInstance.Validating += UIManageViewInstance_Validating;
         }
 
         /// <summary>
@@ -79,6 +85,15 @@ namespace Lanlavik.Porc.Core.Common.Views
         }
 
         #region Gestion de la vue
+
+        private static void OnUIManageViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<UIManage, UIManageView> e)
+        {
+            var module = e.EntityView.Module as ManageViewModule;
+            if (module != null)
+            {
+                module.UIManageViewInstance_Validating(sender, e);
+            }
+        }
 
         /// <summary>
         /// Faire les contrôles sur la vue à la validation
