@@ -35,6 +35,16 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults
         private Guid? _lastBreedRepositoryId;
 
         /// <summary>
+        /// Attache une seule fois pour le type les gestionnaires du lookup des races et du changement
+        /// des races ; ils s'exécutent sur le module de la vue concernée.
+        /// </summary>
+        static SowFilterCollectivePeriodResultModule()
+        {
+            LookupCollectiveRepositoryBreedModule.LookupEvents[VC.RepositoryBreedIdsProperty].Initialize += OnSowFilterCollectivePeriodResultModule_Initialize;
+            VC.RepositoryBreedIdsProperty.Changed += OnRepositoryBreedIdsProperty_Changed;
+        }
+
+        /// <summary>
         /// Initialise une nouvelle instance de la classe
         /// </summary>
         public SowFilterCollectivePeriodResultModule()
@@ -80,13 +90,29 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults
         {
             base.OnInitialized();
 
-            // These handlers are attached on every call, so OnInitialized must run only once per
-            // module to avoid handling events twice.
-            LookupCollectiveRepositoryBreedModule.LookupEvents[VC.RepositoryBreedIdsProperty].Initialize += SowFilterCollectivePeriodResultModule_Initialize;
-            VC.RepositoryBreedIdsProperty.Changed += RepositoryBreedIdsProperty_Changed;
-
             ViewManager.GetViewValues = GetViewValues;
             ViewManager.SetViewValues = SetViewValues;
+        }
+
+        private static void OnRepositoryBreedIdsProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<SowFilterCollectivePeriodResult, VC, 
+            List<RepositoryConceptEntityKey>> e)
+        {
+            var module = e.EntityView.Module as SowFilterCollectivePeriodResultModule;
+            if (module != null)
+            {
+                module.RepositoryBreedIdsProperty_Changed(sender, e);
+            }
+        }
+
+        private static void OnSowFilterCollectivePeriodResultModule_Initialize(object sender, InitializeLookupModuleEventArgs<CollectiveRepositoryBreedsParams> e)
+        {
+            // The lookup is raised with the view it is bound to as sender.
+            var view = sender as VC;
+            var module = view == null ? null : view.Module as SowFilterCollectivePeriodResultModule;
+            if (module != null)
+            {
+                module.SowFilterCollectivePeriodResultModule_Initialize(sender, e);
+            }
         }
 
         private void RepositoryBreedIdsProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<SowFilterCollectivePeriodResult, VC, 
