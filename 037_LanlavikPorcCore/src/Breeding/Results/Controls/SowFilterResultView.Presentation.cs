@@ -287,21 +287,6 @@ namespace Lanlavik.Porc.Core.Breeding.Results.Controls
         /// </summary>
         public SowFilterResultView()
         {
-            #region AddHandler
-
-            UILookupModuleBase<LookupBatchResultModule, Batch, Batches.LookupBatchResultBlue.BatchView, Guid, BatchResultParams, EntityViewBase<BatchResultParams>>.LookupEvents[SowFilterResultView.BatchIdProperty].Initialize += new EventHandler<InitializeLookupModuleEventArgs<BatchResultParams>>(BatchLookup_Initialize);
-            UILookupModuleBase<LookupSowsGroupModule, SowsGroup, EntityViewBase<SowsGroup>, Guid, SowsGroupParams, EntityViewBase<SowsGroupParams>>.LookupEvents[SowFilterResultView.SowsGroupIdsProperty].Initialize += new EventHandler<InitializeLookupModuleEventArgs<SowsGroupParams>>(SowsGroupIdsLookup_Initialize);
-            UILookupModuleBase<LookupHierarchicalLocalizationModule, Localization, LocalizationView, Guid, HierarchicalLocalizationParams, EntityViewBase<HierarchicalLocalizationParams>>.LookupEvents[SowFilterResultView.LocalizationIdsProperty].Initialize += new EventHandler<InitializeLookupModuleEventArgs<HierarchicalLocalizationParams>>(LocalizationLookup_Initialize);
-
-            SowFilterResultView.ProductionUnitIdsProperty.ItemsChanged += new EventHandler<PrimitiveItemsChangedEventArgs<Guid>>(ProductionUnitIdsProperty_ItemsChanged);
-            SowFilterResultView.ProductionUnitIdProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<SowFilterResult, SowFilterResultView, Guid>>(ProductionUnitIdProperty_Changed);
-            SowFilterResultView.BreedIdsProperty.ItemsChanged += new EventHandler<PrimitiveItemsChangedEventArgs<Guid>>(BreedIdsProperty_ItemsChanged);
-            SowFilterResultView.BirthThirdIdsProperty.ItemsChanged += new EventHandler<PrimitiveItemsChangedEventArgs<Guid>>(BirthThirdIdsProperty_ItemsChanged);
-            SowFilterResultView.OriginThirdIdsProperty.ItemsChanged += new EventHandler<PrimitiveItemsChangedEventArgs<Guid>>(OriginThirdIdsProperty_ItemsChanged);
-            SowFilterResultView.SowsGroupIdsProperty.ItemsChanged += new EventHandler<PrimitiveItemsChangedEventArgs<Guid>>(SowsGroupIdsProperty_ItemsChanged);
-            SowFilterResultView.LocalizationIdsProperty.ItemsChanged += new EventHandler<PrimitiveItemsChangedEventArgs<Guid>>(LocalizationIdsProperty_ItemsChanged);
-
-            #endregion
         }
 
         /// <summary>
@@ -395,6 +380,18 @@ namespace Lanlavik.Porc.Core.Breeding.Results.Controls
             SowFilterResultView.OperatorGroupProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<SowFilterResult, SowFilterResultView, System.Nullable<Lanlavik.Porc.Core.Common.CompareOperator>>>(OperatorGroupProperty_Changed);
             SowFilterResultView.ToCullProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<SowFilterResult, SowFilterResultView, System.Nullable<bool>>>(ToCullProperty_Changed);
             SowFilterResultView.SowFilterResultViewInstance.Validating += new EventHandler<EntityInstancePropertyValidatingEventArgs<SowFilterResult, SowFilterResultView>>(SowFilterResultViewInstance_Validating);
+
+            UILookupModuleBase<LookupBatchResultModule, Batch, Batches.LookupBatchResultBlue.BatchView, Guid, BatchResultParams, EntityViewBase<BatchResultParams>>.LookupEvents[SowFilterResultView.BatchIdProperty].Initialize += new EventHandler<InitializeLookupModuleEventArgs<BatchResultParams>>(BatchLookup_Initialize);
+            UILookupModuleBase<LookupSowsGroupModule, SowsGroup, EntityViewBase<SowsGroup>, Guid, SowsGroupParams, EntityViewBase<SowsGroupParams>>.LookupEvents[SowFilterResultView.SowsGroupIdsProperty].Initialize += new EventHandler<InitializeLookupModuleEventArgs<SowsGroupParams>>(SowsGroupIdsLookup_Initialize);
+            UILookupModuleBase<LookupHierarchicalLocalizationModule, Localization, LocalizationView, Guid, HierarchicalLocalizationParams, EntityViewBase<HierarchicalLocalizationParams>>.LookupEvents[SowFilterResultView.LocalizationIdsProperty].Initialize += new EventHandler<InitializeLookupModuleEventArgs<HierarchicalLocalizationParams>>(LocalizationLookup_Initialize);
+
+            SowFilterResultView.ProductionUnitIdsProperty.ItemsChanged += new EventHandler<PrimitiveItemsChangedEventArgs<Guid>>(ProductionUnitIdsProperty_ItemsChanged);
+            SowFilterResultView.ProductionUnitIdProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<SowFilterResult, SowFilterResultView, Guid>>(ProductionUnitIdProperty_Changed);
+            SowFilterResultView.BreedIdsProperty.ItemsChanged += new EventHandler<PrimitiveItemsChangedEventArgs<Guid>>(BreedIdsProperty_ItemsChanged);
+            SowFilterResultView.BirthThirdIdsProperty.ItemsChanged += new EventHandler<PrimitiveItemsChangedEventArgs<Guid>>(BirthThirdIdsProperty_ItemsChanged);
+            SowFilterResultView.OriginThirdIdsProperty.ItemsChanged += new EventHandler<PrimitiveItemsChangedEventArgs<Guid>>(OriginThirdIdsProperty_ItemsChanged);
+            SowFilterResultView.SowsGroupIdsProperty.ItemsChanged += new EventHandler<PrimitiveItemsChangedEventArgs<Guid>>(SowsGroupIdsProperty_ItemsChanged);
+            SowFilterResultView.LocalizationIdsProperty.ItemsChanged += new EventHandler<PrimitiveItemsChangedEventArgs<Guid>>(LocalizationIdsProperty_ItemsChanged);
 
             #endregion
         }
@@ -937,15 +934,17 @@ namespace Lanlavik.Porc.Core.Breeding.Results.Controls
         /// </summary>
         /// <param name="sender">L'objet qui a déclenché l'événement.</param>
         /// <param name="e">Les paramètres de l'événement.</param>
-        private void BatchLookup_Initialize(object sender, InitializeLookupModuleEventArgs<BatchResultParams> e)
+        private static void BatchLookup_Initialize(object sender, InitializeLookupModuleEventArgs<BatchResultParams> e)
         {
-            if (this.ProductionUnitIds.Count != 1)
+            // Le lookup est levé avec pour sender la vue du filtre à laquelle il est lié.
+            var view = sender as SowFilterResultView;
+            if (view == null || view.ProductionUnitIds.Count != 1)
             {
                 return;
             }
             e.Params.Used = true;
             e.Params.Sort = true;
-            e.Params.ProductionUnitId = this.ProductionUnitIds[0];
+            e.Params.ProductionUnitId = view.ProductionUnitIds[0];
             e.Params.ShowCoveredSow = false;
             e.Params.ShowFarrowingSow = false;
             e.Params.ShowWeanedSow = false;
@@ -956,16 +955,17 @@ namespace Lanlavik.Porc.Core.Breeding.Results.Controls
         /// </summary>
         /// <param name="sender">L'objet qui a déclenché l'événement.</param>
         /// <param name="e">Les paramètres de l'événement.</param>
-        private void SowsGroupIdsLookup_Initialize(object sender, InitializeLookupModuleEventArgs<SowsGroupParams> e)
+        private static void SowsGroupIdsLookup_Initialize(object sender, InitializeLookupModuleEventArgs<SowsGroupParams> e)
         {
+            var view = sender as SowFilterResultView;
             e.Params.IsActive = true;
 
-            if (this.ProductionUnitIds.Count != 1)
+            if (view == null || view.ProductionUnitIds.Count != 1)
             {
                 e.Params.ProductionUnitId = null;
                 return;
             }
-            e.Params.ProductionUnitId = this.ProductionUnitIds[0];
+            e.Params.ProductionUnitId = view.ProductionUnitIds[0];
         }
 
         /// <summary>
@@ -973,34 +973,38 @@ namespace Lanlavik.Porc.Core.Breeding.Results.Controls
         /// </summary>
         /// <param name="sender">L'objet qui a déclenché l'événement.</param>
         /// <param name="e">Les paramètres de l'événement.</param>
-        private void LocalizationLookup_Initialize(object sender, InitializeLookupModuleEventArgs<HierarchicalLocalizationParams> e)
+        private static void LocalizationLookup_Initialize(object sender, InitializeLookupModuleEventArgs<HierarchicalLocalizationParams> e)
         {
-            if (this.ProductionUnitIds.Count != 1)
+            var view = sender as SowFilterResultView;
+            if (view == null || view.ProductionUnitIds.Count != 1)
             {
                 return;
             }
-            e.Params.ProductionUnitId = this.ProductionUnitIds[0];
+            e.Params.ProductionUnitId = view.ProductionUnitIds[0];
             e.Params.SubStageTypes = new List<SubStageType>() { SubStageType.RearingMixedSite };
         }
 
         /// <summary>
         /// On efface les critères dépendant des unités de production
         /// </summary>
-        private void ProductionUnitIdsProperty_ItemsChanged(object sender, PrimitiveItemsChangedEventArgs<Guid> e)
+        private static void ProductionUnitIdsProperty_ItemsChanged(object sender, PrimitiveItemsChangedEventArgs<Guid> e)
         {
-            this.ClearUpDatas();
+            // L'événement est levé avec pour sender la vue dont la liste a changé.
+            var view = sender as SowFilterResultView;
+            if (view != null)
+                view.ClearUpDatas();
         }
-        private void ProductionUnitIdProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<SowFilterResult, SowFilterResultView, Guid> e)
+        private static void ProductionUnitIdProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<SowFilterResult, SowFilterResultView, Guid> e)
         {
-            this.BeginEdit();
-            this.ClearUpDatas();
+            e.EntityView.BeginEdit();
+            e.EntityView.ClearUpDatas();
             
             e.EntityView.ProductionUnitIds.Clear();
             e.EntityView.ProductionUnitIds.Add(e.CurrentValue);
 
-            NavigationContext navigationContext = this.Module.InstanceFor<NavigationDataProvider>(NavigationDataProvider.Description).CurrentNavigationContext;
+            NavigationContext navigationContext = e.EntityView.Module.InstanceFor<NavigationDataProvider>(NavigationDataProvider.Description).CurrentNavigationContext;
             navigationContext.ProductionUnitId = e.CurrentValue;
-            this.Module.InstanceFor<NavigationDataProvider>(NavigationDataProvider.Description).UpdateGlobalNavigationContext(navigationContext);
+            e.EntityView.Module.InstanceFor<NavigationDataProvider>(NavigationDataProvider.Description).UpdateGlobalNavigationContext(navigationContext);
         }
 
         /// <summary>
@@ -1044,9 +1048,11 @@ namespace Lanlavik.Porc.Core.Breeding.Results.Controls
             }
         }
 
-        private void BreedIdsProperty_ItemsChanged(object sender, PrimitiveItemsChangedEventArgs<Guid> e)
+        private static void BreedIdsProperty_ItemsChanged(object sender, PrimitiveItemsChangedEventArgs<Guid> e)
         {
-            this.RegisterNo = string.Empty;
+            var view = sender as SowFilterResultView;
+            if (view != null)
+                view.RegisterNo = string.Empty;
         }
 
 
@@ -1075,17 +1081,21 @@ namespace Lanlavik.Porc.Core.Breeding.Results.Controls
         /// <summary>
         /// Mise à jour de la vue par rapport à l'originalité
         /// </summary>
-        private void OriginThirdIdsProperty_ItemsChanged(object sender, PrimitiveItemsChangedEventArgs<Guid> e)
+        private static void OriginThirdIdsProperty_ItemsChanged(object sender, PrimitiveItemsChangedEventArgs<Guid> e)
         {
-            this.RegisterNo = string.Empty;
+            var view = sender as SowFilterResultView;
+            if (view != null)
+                view.RegisterNo = string.Empty;
         }
 
 		/// <summary>
 		/// Mise à jour de la vue par rapport à la naissance
 		/// </summary>
-		private void BirthThirdIdsProperty_ItemsChanged(object sender, PrimitiveItemsChangedEventArgs<Guid> e)
+		private static void BirthThirdIdsProperty_ItemsChanged(object sender, PrimitiveItemsChangedEventArgs<Guid> e)
 		{
-			this.RegisterNo = string.Empty;
+			var view = sender as SowFilterResultView;
+			if (view != null)
+				view.RegisterNo = string.Empty;
 		}
 
         /// <summary>
@@ -1216,17 +1226,21 @@ namespace Lanlavik.Porc.Core.Breeding.Results.Controls
         /// <summary>
         /// Mise à jour de la vue par rapport au groupe de vie
         /// </summary>
-        private void SowsGroupIdsProperty_ItemsChanged(object sender, PrimitiveItemsChangedEventArgs<Guid> e)
+        private static void SowsGroupIdsProperty_ItemsChanged(object sender, PrimitiveItemsChangedEventArgs<Guid> e)
         {
-            this.RegisterNo = string.Empty;
+            var view = sender as SowFilterResultView;
+            if (view != null)
+                view.RegisterNo = string.Empty;
         }
 
         /// <summary>
         /// Mise à jour de la vue par rapport à la localisation
         /// </summary>
-        private void LocalizationIdsProperty_ItemsChanged(object sender, PrimitiveItemsChangedEventArgs<Guid> e)
+        private static void LocalizationIdsProperty_ItemsChanged(object sender, PrimitiveItemsChangedEventArgs<Guid> e)
         {
-            this.RegisterNo = string.Empty;
+            var view = sender as SowFilterResultView;
+            if (view != null)
+                view.RegisterNo = string.Empty;
         }
 
         /// <summary>
