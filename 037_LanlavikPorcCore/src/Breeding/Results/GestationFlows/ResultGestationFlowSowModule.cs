@@ -31,11 +31,26 @@ namespace Lanlavik.Porc.Core.Breeding.Results.GestationFlows
 
         public GridLength Cell1Height { get; set; }
 
+        /// <summary>
+        /// Attaches the initialized handler once for the type; it runs on the module of the
+        /// initialized view.
+        /// </summary>
+        static ResultGestationFlowSowModule()
+        {
+            UIGestationFlowSowView.UIGestationFlowSowViewInstance.Initialized += OnUIGestationFlowSowViewInstance_Initialized;
+        }
+
         public ResultGestationFlowSowModule() : base()
         {
-            // The handler is attached to a shared static instance event, so every module created
-            // stays subscribed.
-            UIGestationFlowSowView.UIGestationFlowSowViewInstance.Initialized += UIGestationFlowSowViewInstance_Initialized;
+        }
+
+        private static void OnUIGestationFlowSowViewInstance_Initialized(object sender, EntityInstancePropertyInitializedEventArgs<UIGestationFlowSow, UIGestationFlowSowView> e)
+        {
+            var module = e.EntityView.Module as ResultGestationFlowSowModule;
+            if (module != null)
+            {
+                module.UIGestationFlowSowViewInstance_Initialized(sender, e);
+            }
         }
 
         private void UIGestationFlowSowViewInstance_Initialized(object sender, EntityInstancePropertyInitializedEventArgs<UIGestationFlowSow, UIGestationFlowSowView> e)
