@@ -141,10 +141,6 @@ namespace Lanlavik.Porc.Core.Breeding.Results.FertilityAnalyses.SowFertilityAnal
 
             UILookupModuleBase<LookupProductionUnitModule, ProductionUnit, EntityViewBase<ProductionUnit>, Guid, ProductionUnitParams, EntityViewBase<ProductionUnitParams>>.LookupEvents[ProductionUnitIdProperty].Initialize
                 += new EventHandler<InitializeLookupModuleEventArgs<ProductionUnitParams>>(LookupProductionUnitModule_Initialize);
-        }
-
-        public FertilityAnalysisCoveringView()
-        {
             UILookupModuleBase<LookupThirdModule, Third, EntityViewBase<Third>, Guid, ThirdParam, EntityViewBase<ThirdParam>>.LookupEvents[CoveringOperatorThirdIdProperty].Initialize += new EventHandler<InitializeLookupModuleEventArgs<ThirdParam>>(OperatorThirdLookupInitialize);
             UILookupModuleBase<LookupBoarResultModule, BoarResultIdentity, EntityViewBase<BoarResultIdentity>, Guid, BoarResultParams, EntityViewBase<BoarResultParams>>.LookupEvents[CoveringBoarId1Property].Initialize += new EventHandler<InitializeLookupModuleEventArgs<BoarResultParams>>(BoarLookupInitialize);
             UILookupModuleBase<LookupBoarResultModule, BoarResultIdentity, EntityViewBase<BoarResultIdentity>, Guid, BoarResultParams, EntityViewBase<BoarResultParams>>.LookupEvents[CoveringBoarId2Property].Initialize += new EventHandler<InitializeLookupModuleEventArgs<BoarResultParams>>(BoarLookupInitialize);
@@ -152,14 +148,25 @@ namespace Lanlavik.Porc.Core.Breeding.Results.FertilityAnalyses.SowFertilityAnal
             UILookupModuleBase<LookupBoarResultModule, BoarResultIdentity, EntityViewBase<BoarResultIdentity>, Guid, BoarResultParams, EntityViewBase<BoarResultParams>>.LookupEvents[CoveringBoarId4Property].Initialize += new EventHandler<InitializeLookupModuleEventArgs<BoarResultParams>>(BoarLookupInitialize);
         }
 
-        private void BoarLookupInitialize(object sender, InitializeLookupModuleEventArgs<BoarResultParams> e)
+        public FertilityAnalysisCoveringView()
         {
-            e.Params.ProductionUnitIds = new List<Guid>() { ProductionUnitId };
         }
 
-        private void OperatorThirdLookupInitialize(object sender, InitializeLookupModuleEventArgs<ThirdParam> e)
+        private static void BoarLookupInitialize(object sender, InitializeLookupModuleEventArgs<BoarResultParams> e)
         {
-            e.Params.FarmId = this.Module.InstanceFor(NavigationDataProvider.Description).CurrentNavigationContext.FarmId ?? Guid.Empty;
+            // The lookup is raised with the covering row it is bound to as sender.
+            var view = sender as FertilityAnalysisCoveringView;
+            if (view == null)
+                return;
+            e.Params.ProductionUnitIds = new List<Guid>() { view.ProductionUnitId };
+        }
+
+        private static void OperatorThirdLookupInitialize(object sender, InitializeLookupModuleEventArgs<ThirdParam> e)
+        {
+            var view = sender as FertilityAnalysisCoveringView;
+            if (view == null)
+                return;
+            e.Params.FarmId = view.Module.InstanceFor(NavigationDataProvider.Description).CurrentNavigationContext.FarmId ?? Guid.Empty;
             e.Params.ThirdTypes = new List<ThirdType>() { ThirdType.Helper, ThirdType.Employee };
             e.Params.ShowSiteNumber = false;
             e.Params.ShowFirstName = true;
