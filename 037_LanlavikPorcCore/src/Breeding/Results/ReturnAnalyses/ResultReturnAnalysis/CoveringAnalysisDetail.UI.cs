@@ -263,6 +263,15 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ReturnAnalyses.ResultReturnAnalysi
 		
 		static CoveringAnalysisDetailView() {
 			Lanlavik.Windows.Lookups.Internal.UILookupModuleBase<Lanlavik.Porc.Core.Company.LookupProductionUnitModule, Lanlavik.Porc.Core.Company.ProductionUnit, Lanlavik.Windows.Data.EntityViewBase<Lanlavik.Porc.Core.Company.ProductionUnit>, System.Guid, Lanlavik.Porc.Core.Company.ProductionUnitParams, Lanlavik.Windows.Data.EntityViewBase<Lanlavik.Porc.Core.Company.ProductionUnitParams>>.LookupEvents[(Lanlavik.Windows.Data.PropertyDescription.InputPropertyDescriptor)CoveringAnalysisDetailView.ProductionUnitIdProperty].Initialize += new System.EventHandler<Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<Lanlavik.Porc.Core.Company.ProductionUnitParams>>(LookupProductionUnitModule_Initialize);
+			Lanlavik.Windows.Lookups.Internal.UILookupModuleBase<Lanlavik.Porc.Core.Thirds.LookupThirdModule, Lanlavik.Porc.Core.Thirds.Third, Lanlavik.Windows.Data.EntityViewBase<Lanlavik.Porc.Core.Thirds.Third>, System.Guid, Lanlavik.Porc.Core.Thirds.ThirdParam, Lanlavik.Windows.Data.EntityViewBase<Lanlavik.Porc.Core.Thirds.ThirdParam>>.LookupEvents[(Lanlavik.Windows.Data.PropertyDescription.InputPropertyDescriptor)CoveringAnalysisDetailView.CoveringOperatorThirdIdProperty].Initialize += new System.EventHandler<Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<Lanlavik.Porc.Core.Thirds.ThirdParam>>(OperatorThirdLookupInitialize);
+
+			Lanlavik.Windows.Lookups.Internal.UILookupModuleBase<Lanlavik.Porc.Core.Breeding.Boars.Results.LookupBoarResultModule, Lanlavik.Porc.Core.Breeding.Boars.Results.BoarResultIdentity, Lanlavik.Windows.Data.EntityViewBase<Lanlavik.Porc.Core.Breeding.Boars.Results.BoarResultIdentity>, System.Guid, Lanlavik.Porc.Core.Breeding.Boars.Results.BoarResultParams, Lanlavik.Windows.Data.EntityViewBase<Lanlavik.Porc.Core.Breeding.Boars.Results.BoarResultParams>>.LookupEvents[(Lanlavik.Windows.Data.PropertyDescription.InputPropertyDescriptor)CoveringAnalysisDetailView.CoveringBoarId1Property].Initialize += new System.EventHandler<Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<Lanlavik.Porc.Core.Breeding.Boars.Results.BoarResultParams>>(BoarLookupInitialize);
+
+			Lanlavik.Windows.Lookups.Internal.UILookupModuleBase<Lanlavik.Porc.Core.Breeding.Boars.Results.LookupBoarResultModule, Lanlavik.Porc.Core.Breeding.Boars.Results.BoarResultIdentity, Lanlavik.Windows.Data.EntityViewBase<Lanlavik.Porc.Core.Breeding.Boars.Results.BoarResultIdentity>, System.Guid, Lanlavik.Porc.Core.Breeding.Boars.Results.BoarResultParams, Lanlavik.Windows.Data.EntityViewBase<Lanlavik.Porc.Core.Breeding.Boars.Results.BoarResultParams>>.LookupEvents[(Lanlavik.Windows.Data.PropertyDescription.InputPropertyDescriptor)CoveringAnalysisDetailView.CoveringBoarId2Property].Initialize += new System.EventHandler<Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<Lanlavik.Porc.Core.Breeding.Boars.Results.BoarResultParams>>(BoarLookupInitialize);
+
+			Lanlavik.Windows.Lookups.Internal.UILookupModuleBase<Lanlavik.Porc.Core.Breeding.Boars.Results.LookupBoarResultModule, Lanlavik.Porc.Core.Breeding.Boars.Results.BoarResultIdentity, Lanlavik.Windows.Data.EntityViewBase<Lanlavik.Porc.Core.Breeding.Boars.Results.BoarResultIdentity>, System.Guid, Lanlavik.Porc.Core.Breeding.Boars.Results.BoarResultParams, Lanlavik.Windows.Data.EntityViewBase<Lanlavik.Porc.Core.Breeding.Boars.Results.BoarResultParams>>.LookupEvents[(Lanlavik.Windows.Data.PropertyDescription.InputPropertyDescriptor)CoveringAnalysisDetailView.CoveringBoarId3Property].Initialize += new System.EventHandler<Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<Lanlavik.Porc.Core.Breeding.Boars.Results.BoarResultParams>>(BoarLookupInitialize);
+
+			Lanlavik.Windows.Lookups.Internal.UILookupModuleBase<Lanlavik.Porc.Core.Breeding.Boars.Results.LookupBoarResultModule, Lanlavik.Porc.Core.Breeding.Boars.Results.BoarResultIdentity, Lanlavik.Windows.Data.EntityViewBase<Lanlavik.Porc.Core.Breeding.Boars.Results.BoarResultIdentity>, System.Guid, Lanlavik.Porc.Core.Breeding.Boars.Results.BoarResultParams, Lanlavik.Windows.Data.EntityViewBase<Lanlavik.Porc.Core.Breeding.Boars.Results.BoarResultParams>>.LookupEvents[(Lanlavik.Windows.Data.PropertyDescription.InputPropertyDescriptor)CoveringAnalysisDetailView.CoveringBoarId4Property].Initialize += new System.EventHandler<Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<Lanlavik.Porc.Core.Breeding.Boars.Results.BoarResultParams>>(BoarLookupInitialize);
 		}
 
 		private static void LookupProductionUnitModule_Initialize(object sender, InitializeLookupModuleEventArgs<ProductionUnitParams> e)
@@ -272,26 +281,23 @@ namespace Lanlavik.Porc.Core.Breeding.Results.ReturnAnalyses.ResultReturnAnalysi
  
 		public CoveringAnalysisDetailView()
 		{
-			Lanlavik.Windows.Lookups.Internal.UILookupModuleBase<Lanlavik.Porc.Core.Thirds.LookupThirdModule, Lanlavik.Porc.Core.Thirds.Third, Lanlavik.Windows.Data.EntityViewBase<Lanlavik.Porc.Core.Thirds.Third>, System.Guid, Lanlavik.Porc.Core.Thirds.ThirdParam, Lanlavik.Windows.Data.EntityViewBase<Lanlavik.Porc.Core.Thirds.ThirdParam>>.LookupEvents[(Lanlavik.Windows.Data.PropertyDescription.InputPropertyDescriptor)CoveringAnalysisDetailView.CoveringOperatorThirdIdProperty].Initialize += new System.EventHandler<Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<Lanlavik.Porc.Core.Thirds.ThirdParam>>(this.OperatorThirdLookupInitialize);
-
-			Lanlavik.Windows.Lookups.Internal.UILookupModuleBase<Lanlavik.Porc.Core.Breeding.Boars.Results.LookupBoarResultModule, Lanlavik.Porc.Core.Breeding.Boars.Results.BoarResultIdentity, Lanlavik.Windows.Data.EntityViewBase<Lanlavik.Porc.Core.Breeding.Boars.Results.BoarResultIdentity>, System.Guid, Lanlavik.Porc.Core.Breeding.Boars.Results.BoarResultParams, Lanlavik.Windows.Data.EntityViewBase<Lanlavik.Porc.Core.Breeding.Boars.Results.BoarResultParams>>.LookupEvents[(Lanlavik.Windows.Data.PropertyDescription.InputPropertyDescriptor)CoveringAnalysisDetailView.CoveringBoarId1Property].Initialize += new System.EventHandler<Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<Lanlavik.Porc.Core.Breeding.Boars.Results.BoarResultParams>>(this.BoarLookupInitialize);
-
-			Lanlavik.Windows.Lookups.Internal.UILookupModuleBase<Lanlavik.Porc.Core.Breeding.Boars.Results.LookupBoarResultModule, Lanlavik.Porc.Core.Breeding.Boars.Results.BoarResultIdentity, Lanlavik.Windows.Data.EntityViewBase<Lanlavik.Porc.Core.Breeding.Boars.Results.BoarResultIdentity>, System.Guid, Lanlavik.Porc.Core.Breeding.Boars.Results.BoarResultParams, Lanlavik.Windows.Data.EntityViewBase<Lanlavik.Porc.Core.Breeding.Boars.Results.BoarResultParams>>.LookupEvents[(Lanlavik.Windows.Data.PropertyDescription.InputPropertyDescriptor)CoveringAnalysisDetailView.CoveringBoarId2Property].Initialize += new System.EventHandler<Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<Lanlavik.Porc.Core.Breeding.Boars.Results.BoarResultParams>>(this.BoarLookupInitialize);
-
-			Lanlavik.Windows.Lookups.Internal.UILookupModuleBase<Lanlavik.Porc.Core.Breeding.Boars.Results.LookupBoarResultModule, Lanlavik.Porc.Core.Breeding.Boars.Results.BoarResultIdentity, Lanlavik.Windows.Data.EntityViewBase<Lanlavik.Porc.Core.Breeding.Boars.Results.BoarResultIdentity>, System.Guid, Lanlavik.Porc.Core.Breeding.Boars.Results.BoarResultParams, Lanlavik.Windows.Data.EntityViewBase<Lanlavik.Porc.Core.Breeding.Boars.Results.BoarResultParams>>.LookupEvents[(Lanlavik.Windows.Data.PropertyDescription.InputPropertyDescriptor)CoveringAnalysisDetailView.CoveringBoarId3Property].Initialize += new System.EventHandler<Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<Lanlavik.Porc.Core.Breeding.Boars.Results.BoarResultParams>>(this.BoarLookupInitialize);
-
-			Lanlavik.Windows.Lookups.Internal.UILookupModuleBase<Lanlavik.Porc.Core.Breeding.Boars.Results.LookupBoarResultModule, Lanlavik.Porc.Core.Breeding.Boars.Results.BoarResultIdentity, Lanlavik.Windows.Data.EntityViewBase<Lanlavik.Porc.Core.Breeding.Boars.Results.BoarResultIdentity>, System.Guid, Lanlavik.Porc.Core.Breeding.Boars.Results.BoarResultParams, Lanlavik.Windows.Data.EntityViewBase<Lanlavik.Porc.Core.Breeding.Boars.Results.BoarResultParams>>.LookupEvents[(Lanlavik.Windows.Data.PropertyDescription.InputPropertyDescriptor)CoveringAnalysisDetailView.CoveringBoarId4Property].Initialize += new System.EventHandler<Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<Lanlavik.Porc.Core.Breeding.Boars.Results.BoarResultParams>>(this.BoarLookupInitialize);
-
 		}
 
-		private void BoarLookupInitialize(object sender, InitializeLookupModuleEventArgs<BoarResultParams> e)
+		private static void BoarLookupInitialize(object sender, InitializeLookupModuleEventArgs<BoarResultParams> e)
 		{
-			e.Params.ProductionUnitIds = new List<Guid>() { this.ProductionUnitId };
+			// The lookup is raised with the detail row it is bound to as sender.
+			var view = sender as CoveringAnalysisDetailView;
+			if (view == null)
+				return;
+			e.Params.ProductionUnitIds = new List<Guid>() { view.ProductionUnitId };
 		}
 
-		private void OperatorThirdLookupInitialize(object sender, Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<Lanlavik.Porc.Core.Thirds.ThirdParam> e)
+		private static void OperatorThirdLookupInitialize(object sender, Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<Lanlavik.Porc.Core.Thirds.ThirdParam> e)
 		{
-			e.Params.FarmId = this.Module.InstanceFor<NavigationDataProvider>(NavigationDataProvider.Description).CurrentNavigationContext.FarmId.GetValueOrDefault();
+			var view = sender as CoveringAnalysisDetailView;
+			if (view == null)
+				return;
+			e.Params.FarmId = view.Module.InstanceFor<NavigationDataProvider>(NavigationDataProvider.Description).CurrentNavigationContext.FarmId.GetValueOrDefault();
 			e.Params.ThirdTypes = new List<ThirdType>() { ThirdType.ProductionSite, ThirdType.Worker };
 			e.Params.ShowSiteNumber = false;
 			e.Params.ShowFirstName = true;
