@@ -63,8 +63,6 @@ namespace Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDe
         /// </summary>
         public FilterBreederDeletionView()
         {
-            FilterBreederDeletionViewInstance.SetDefaultValues += FilterBreederDeletionViewInstance_SetDefaultValues;
-            FilterBreederDeletionViewInstance.Validating += FilterBreederDeletionViewInstance_Validating;
             POValuePropertyDescriptorHelper.SetInputProperty(OutputSinceProperty, POPropertyType.PositiveTwoDigitsIntegerValue);
         }
 
@@ -76,6 +74,8 @@ namespace Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDe
             IsBoarProperty.Changed += IsBoarProperty_Changed;
             IsSowProperty.Changed += IsSowProperty_Changed;
             OutputStateProperty.Changed += OutputStateProperty_Changed;
+            FilterBreederDeletionViewInstance.SetDefaultValues += FilterBreederDeletionViewInstance_SetDefaultValues;
+            FilterBreederDeletionViewInstance.Validating += FilterBreederDeletionViewInstance_Validating;
 
             LookupProductionUnitModule.LookupEvents[ProductionUnitIdProperty].Initialize += LookupProductionUnitModule_Initialize;
         }
@@ -144,7 +144,7 @@ namespace Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDe
         /// </summary>
         /// <param name="sender">The sender.</param>
         /// <param name="e">The instance containing the event data.</param>
-        void FilterBreederDeletionViewInstance_Validating(object sender, Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyValidatingEventArgs<Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.FilterBreederDeletion, Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDeletion.FilterBreederDeletionView> e)
+        static void FilterBreederDeletionViewInstance_Validating(object sender, Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyValidatingEventArgs<Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.FilterBreederDeletion, Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDeletion.FilterBreederDeletionView> e)
         {
             if (e.EntityView.IsSow != true && e.EntityView.IsBoar != true)
             {
@@ -163,7 +163,7 @@ namespace Lanlavik.Porc.Core.Breeding.Utils.BreederDeletions.ResultUtilBreederDe
 
         #endregion Validation
 
-        void FilterBreederDeletionViewInstance_SetDefaultValues(object sender, Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertySetDefaultValuesEventArgs<FilterBreederDeletion, FilterBreederDeletionView> e)
+        static void FilterBreederDeletionViewInstance_SetDefaultValues(object sender, Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertySetDefaultValuesEventArgs<FilterBreederDeletion, FilterBreederDeletionView> e)
         {            
             
             e.NewEntity.IsSow = true;
