@@ -36,13 +36,17 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.Filters
 		public static readonly ViewCommandProperty<FilterSowSheetModule> FilterSowSheetSelectSowsCommandProperty = new ViewCommandProperty<FilterSowSheetModule>( "FilterSowSheetSelectSowsCommand", FilterSowSheetSelectSowsCommandProperty_Execute );
 
 		/// <summary>
-		/// Handlers are attached here so that a SowId set from outside and a grid selection both
-		/// reach this instance.
+		/// Handlers are attached once for the type, so that a SowId set from outside and a grid
+		/// selection both reach the module they concern.
 		/// </summary>
+		static FilterSowSheetModule( )
+		{
+			SowIdProperty.Changed += SowIdProperty_Changed;
+			FilterSowSheetView.FilteredSowsProperty.CurrentItemChange += OnFilteredSowsProperty_CurrentItemChange;
+		}
+
 		public FilterSowSheetModule( )
 		{
-			SowIdProperty.Changed += this.SowIdProperty_Changed;
-			FilterSowSheetView.FilteredSowsProperty.CurrentItemChange += FilteredSowsProperty_CurrentItemChange;
 		}
 
 		[DependOn( "BreedingPreferenceContextChanged" )]
@@ -172,6 +176,15 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.Filters
 		/// </summary>
 		private static readonly State _notNotifySowChanged = new State( "NotNotifySowChanged" );
 
+		private static void OnFilteredSowsProperty_CurrentItemChange( object sender, CurrentItemChangeEventArgs<FilteredSowView> e )
+		{
+			var module = e.ListView.Module as FilterSowSheetModule;
+			if( module != null )
+			{
+				module.FilteredSowsProperty_CurrentItemChange( sender, e );
+			}
+		}
+
 		/// <summary>
 		/// Reports the newly selected sow only when a listener exists and a row is selected.
 		/// Clearing the selection raises nothing.
@@ -191,11 +204,11 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.Filters
 		/// Loading a single sow by id replaces the list with that one sow. A null id, a failed load
 		/// or an unknown sow leaves the current list as it is.
 		/// </summary>
-		private void SowIdProperty_Changed( object sender, UpdatablePropertyChangedEventArgs<ItemOfEntity<FilterSowSheet>, FilterSowSheetModule, Guid?> e )
+		private static void SowIdProperty_Changed( object sender, UpdatablePropertyChangedEventArgs<ItemOfEntity<FilterSowSheet>, FilterSowSheetModule, Guid?> e )
 		{
 			if( e.CurrentValue.HasValue == true )
 			{
-				var result = this.InstanceFor<FilterSowSheetDataProvider>( FilterSowSheetDataProvider.Description ).LoadSow( this.InstanceFor<NavigationDataProvider>( NavigationDataProvider.Description ).CurrentNavigationContext.ProductionUnitId.Value, e.CurrentValue.Value );
+				var result = e.EntityView.InstanceFor<FilterSowSheetDataProvider>( FilterSowSheetDataProvider.Description ).LoadSow( e.EntityView.InstanceFor<NavigationDataProvider>( NavigationDataProvider.Description ).CurrentNavigationContext.ProductionUnitId.Value, e.CurrentValue.Value );
 
 				// Shows any business errors from the load on this view before the success check.
 				e.EntityView.CheckBusinessResult( result );
@@ -209,7 +222,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.Filters
 							result.Value
 						};
 
-						this.Manager.MoveCurrentTo(
+						e.EntityView.Manager.MoveCurrentTo(
 							new FilterSowSheet
 							{
 								FilteredSows = filteredSows
