@@ -113,6 +113,10 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
                 EventDateProperty_Changing;
             EventDateProperty.Changed +=
                 EventDateProperty_Changed;
+            LookupThirdModule.LookupEvents[OperatorThirdIdProperty].Initialize +=
+                ThirdLookup_Initialize;
+            LookupBatchBreedingEventModule.LookupEvents[BatchIdProperty].Initialize +=
+                WeaningLookupBatch_Initialize;
             AdoptedNumberProperty.IsNullable = false;
             RemovedNumberProperty.IsNullable = false;
             DeadNumberProperty.IsNullable = false;
@@ -171,8 +175,6 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
 
         public SowSheetBreedingAdoptiveWeaningView()
         {
-            LookupThirdModule.LookupEvents[OperatorThirdIdProperty].Initialize += ThirdLookup_Initialize;
-            LookupBatchBreedingEventModule.LookupEvents[BatchIdProperty].Initialize += WeaningLookupBatch_Initialize;
         }
 
         /// <summary>
@@ -362,9 +364,13 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        void ThirdLookup_Initialize(object sender, InitializeLookupModuleEventArgs<ThirdParam> e)
+        static void ThirdLookup_Initialize(object sender, InitializeLookupModuleEventArgs<ThirdParam> e)
         {
-            e.Params.FarmId = this.CurrentNavigationContext.FarmId.Value;
+            // La recherche est levée avec la vue à laquelle elle est liée comme émetteur.
+            var view = sender as SowSheetBreedingAdoptiveWeaningView;
+            if (view == null)
+                return;
+            e.Params.FarmId = view.CurrentNavigationContext.FarmId.Value;
             e.Params.ThirdTypes = new List<ThirdType> { ThirdType.Operator, ThirdType.Technician };
             e.Params.OnlyVisible = true;
             e.Params.ShowSiteNumber = false;
@@ -376,16 +382,19 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        void WeaningLookupBatch_Initialize(object sender, InitializeLookupModuleEventArgs<BatchBreedingEventParams> e)
+        static void WeaningLookupBatch_Initialize(object sender, InitializeLookupModuleEventArgs<BatchBreedingEventParams> e)
         {
-            e.Params.Id = this.Id;
-            e.Params.ProductionUnitId = this.ProductionUnitId;
-            e.Params.Kind = this.Kind;
-            e.Params.Nature = this.Nature;
-            e.Params.BatchId = this.BatchId;
+            var view = sender as SowSheetBreedingAdoptiveWeaningView;
+            if (view == null)
+                return;
+            e.Params.Id = view.Id;
+            e.Params.ProductionUnitId = view.ProductionUnitId;
+            e.Params.Kind = view.Kind;
+            e.Params.Nature = view.Nature;
+            e.Params.BatchId = view.BatchId;
             e.Params.CoveringDate = null;
             e.Params.FarrowingDate = null;
-            e.Params.WeaningDate = this.EventDate;
+            e.Params.WeaningDate = view.EventDate;
             e.Params.PreviousBatchId = null;
         }
 
