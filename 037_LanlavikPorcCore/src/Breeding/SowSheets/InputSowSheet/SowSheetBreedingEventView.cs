@@ -222,16 +222,20 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
 
         #endregion
 
-        public SowSheetBreedingEventView()
+        static SowSheetBreedingEventView()
         {
             SowSheetBreedingEventViewInstance.SetDefaultValues += new EventHandler<EntityInstancePropertySetDefaultValuesEventArgs<T, SowSheetBreedingEventView<T>>>(SowSheetBreedingEventViewInstance_SetDefaultValues);
             LookupHierarchicalLocalizationModule.LookupEvents[LocalizationIdProperty].Initialize += new EventHandler<InitializeLookupModuleEventArgs<HierarchicalLocalizationParams>>(LookupHierarchicalLocalizationModule_Initialize);
         }
 
-        private void SowSheetBreedingEventViewInstance_SetDefaultValues(object sender, EntityInstancePropertySetDefaultValuesEventArgs<T, SowSheetBreedingEventView<T>> e)
+        public SowSheetBreedingEventView()
+        {
+        }
+
+        private static void SowSheetBreedingEventViewInstance_SetDefaultValues(object sender, EntityInstancePropertySetDefaultValuesEventArgs<T, SowSheetBreedingEventView<T>> e)
         {
             var remarkValuesRes = e.EntityView.Module.InstanceFor<RemarkValuesPreviewedDataProvider>(RemarkValuesPreviewedDataProvider.Description).LoadRemarkValuesPreviewed(e.NewEntity.RemarkValues.ConceptKind, e.NewEntity.RemarkValues.SubConceptKind);
-            if (CheckBusinessResult(remarkValuesRes))
+            if (e.EntityView.CheckBusinessResult(remarkValuesRes))
             {
                 Lanlavik.Porc.Core.Common.Remarks.RemarkValuesView.CompleteRemarkValues(e.NewEntity.RemarkValues, remarkValuesRes.Value);
             }
@@ -243,9 +247,13 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
         /// Et en ajoutant le type de stade correspondant à une truie en reproduction puisque l'on veut récupérer seulement les Localizations
         /// sur lequel la sous fiche de truie peut être affectée.
         /// </summary>
-        private void LookupHierarchicalLocalizationModule_Initialize(object sender, InitializeLookupModuleEventArgs<HierarchicalLocalizationParams> e)
+        private static void LookupHierarchicalLocalizationModule_Initialize(object sender, InitializeLookupModuleEventArgs<HierarchicalLocalizationParams> e)
         {
-            e.Params.ProductionUnitId = this.ProductionUnitId;
+            // La recherche est levée avec la sous fiche à laquelle elle est liée comme émetteur.
+            var view = sender as SowSheetBreedingEventView<T>;
+            if (view == null)
+                return;
+            e.Params.ProductionUnitId = view.ProductionUnitId;
             e.Params.SubStageTypes = new List<SubStageType>() { SubStageType.Reproduction };
         }
 
