@@ -159,6 +159,9 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
             SowSheetBreedingOutputView.CullingCauseIdProperty.Changed += CullingCauseIdProperty_Changed;
             SowSheetBreedingOutputView.LeavingReasonProperty.Changed += LeavingReasonProperty_Changed;
             SowSheetBreedingOutputView.EventDateProperty.Changed += EventDateProperty_Changed;
+            // The recipient lookup is raised with the view it is bound to as sender, whose
+            // navigation context gives the farm.
+            LookupThirdModule.LookupEvents[SowSheetBreedingOutputView.RecipientThirdIdProperty].Initialize += ThirdLookup_Initialize;
             // These tag the fields with their input kind (price, weight, voucher and invoice
             // number), which is presumably used for input formatting.
             SowSheetBreedingOutputView.SalePriceProperty.SetInputProperty(POPropertyType.Price);
@@ -168,19 +171,20 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
         }
 
         /// <summary>
-        /// Initialization of behaviours relating to this entity view
+        /// Initializes a new instance; the behaviours of this entity view are wired once, in the
+        /// static constructor.
         /// </summary>
         public SowSheetBreedingOutputView()
         {
-            // This is wired per instance because the handler reads this instance's navigation
-            // context.
-            LookupThirdModule.LookupEvents[SowSheetBreedingOutputView.RecipientThirdIdProperty].Initialize += ThirdLookup_Initialize;
         }
 
-        private void ThirdLookup_Initialize(object sender, Windows.Lookups.InitializeLookupModuleEventArgs<ThirdParam> e)
+        private static void ThirdLookup_Initialize(object sender, Windows.Lookups.InitializeLookupModuleEventArgs<ThirdParam> e)
         {
+            var view = sender as SowSheetBreedingOutputView;
+            if (view == null)
+                return;
             // This assumes the navigation context has a farm; if FarmId is null, Value throws.
-            e.Params.FarmId = this.CurrentNavigationContext.FarmId.Value;
+            e.Params.FarmId = view.CurrentNavigationContext.FarmId.Value;
             e.Params.ThirdTypes.Add(ThirdType.Establishment);
             e.Params.OnlyVisible = true;
             // A new list replaces any ThirdFunctions already in the params, while ThirdTypes is
