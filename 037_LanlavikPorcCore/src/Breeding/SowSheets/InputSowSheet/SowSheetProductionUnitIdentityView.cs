@@ -102,16 +102,20 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
             POValuePropertyDescriptorHelper.SetInputProperty(RegisterNoProperty, POPropertyType.RegisterNo);
             POValuePropertyDescriptorHelper.SetInputProperty(EarTagNoProperty, POPropertyType.EarTagNo);
             UILookupModuleBase<LookupSowsGroupModule, SowsGroup, EntityViewBase<SowsGroup>, System.Guid, SowsGroupParams, EntityViewBase<SowsGroupParams>>.LookupEvents[SowsGroupIdsProperty].Initialize += LookupSowsGroupModule_Initialize;
+            UILookupModuleBase<LookupHierarchicalLocalizationModule, Localization, LocalizationView, System.Guid, HierarchicalLocalizationParams, EntityViewBase<HierarchicalLocalizationParams>>.LookupEvents[LocalizationIdProperty].Initialize += LookupHierarchicalLocalizationModule_Initialize;
         }
 
         public SowSheetProductionUnitIdentityView()
         {
-            UILookupModuleBase<LookupHierarchicalLocalizationModule, Localization, LocalizationView, System.Guid, HierarchicalLocalizationParams, EntityViewBase<HierarchicalLocalizationParams>>.LookupEvents[LocalizationIdProperty].Initialize += LookupHierarchicalLocalizationModule_Initialize;
         }
 
-        void LookupHierarchicalLocalizationModule_Initialize(object sender, InitializeLookupModuleEventArgs<HierarchicalLocalizationParams> e)
+        static void LookupHierarchicalLocalizationModule_Initialize(object sender, InitializeLookupModuleEventArgs<HierarchicalLocalizationParams> e)
         {
-            e.Params.ProductionUnitId = ProductionUnitId;
+            // The lookup is raised with the identity view it is bound to as sender.
+            var view = sender as SowSheetProductionUnitIdentityView;
+            if (view == null)
+                return;
+            e.Params.ProductionUnitId = view.ProductionUnitId;
             e.Params.SubStageTypes = new List<SubStageType> { SubStageType.ProductionUnit };
         }
 
