@@ -356,13 +356,29 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets
         private SowSheetSelectNewEventParameter _parameter;
 
         /// <summary>
+        /// The subscription is on a shared view instance, so it is made once for the type and runs
+        /// on the module of the view being initialised.
+        /// </summary>
+        static InputSowSheetSelectNewEventModule()
+        {
+            SowSheetNewEventView.SowSheetNewEventViewInstance.Initialized += OnSowSheetNewEventViewInstance_Initialized;
+        }
+
+        /// <summary>
         /// Constructor
         /// </summary>
         public InputSowSheetSelectNewEventModule()
         {
-            // The subscription is on a shared view instance, so every module created adds its own
-            // handler to the same event.
-            SowSheetNewEventView.SowSheetNewEventViewInstance.Initialized += SowSheetNewEventViewInstance_Initialized;
+        }
+
+        private static void OnSowSheetNewEventViewInstance_Initialized(object sender, EntityInstancePropertyInitializedEventArgs<SowSheetNewEvent,
+            SowSheetNewEventView> e)
+        {
+            var module = e.EntityView.Module as InputSowSheetSelectNewEventModule;
+            if (module != null)
+            {
+                module.SowSheetNewEventViewInstance_Initialized(sender, e);
+            }
         }
 
         void SowSheetNewEventViewInstance_Initialized(object sender, EntityInstancePropertyInitializedEventArgs<SowSheetNewEvent,
