@@ -134,19 +134,25 @@ namespace Lanlavik.Porc.Core.Breeding.SowsGroups.InputSowsGroup
 			CodeProperty.SetInputProperty(POPropertyType.Code);
 			NameProperty.SetInputProperty(POPropertyType.Name);
 			CommentProperty.SetInputProperty(POPropertyType.Comment);
-		}
 
-		public SowsGroupView()
-		{
-			// Properties
+			// Properties: the sow rows are handled by the group view that holds them.
 			SowsGroupSowView.IdProperty.Changing += IdProperty_Changing;
 			
 			// Lookups
 			LookupSowsGroupSowModule.LookupEvents[SowsGroupSowView.IdProperty].Initialize += SowsGroupSowLookup_Initialize;
 		}
 
-		private void SowsGroupSowLookup_Initialize(object sender, InitializeLookupModuleEventArgs<SowsGroupBreederParams> e)
+		public SowsGroupView()
 		{
+		}
+
+		private static void SowsGroupSowLookup_Initialize(object sender, InitializeLookupModuleEventArgs<SowsGroupBreederParams> e)
+		{
+			// The lookup is raised with the sow row it is bound to as sender.
+			var row = sender as SowsGroupSowView;
+			var view = row == null ? null : row.ParentView as SowsGroupView;
+			if (view == null)
+				return;
 			// When the trigger carries the Static flag, the exclusion list is left as it is and
 			// only the group name is refreshed below.
 			if (!e.CurrentTrigger.HasFlag(InitializeTrigger.Static))
@@ -154,7 +160,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowsGroups.InputSowsGroup
 				// On vide la liste Reproductrices existantes
 				e.Params.BreederIds.Clear();
 				
-				foreach (SowsGroupSowView sow in this.SowsGroupSows)
+				foreach (SowsGroupSowView sow in view.SowsGroupSows)
 				{
 					// Si la sow est vide (nouvelle), on l'ajoute pas dans la liste :
 					// sinon Code à barre part en erreur (Guid vide)...
@@ -167,16 +173,16 @@ namespace Lanlavik.Porc.Core.Breeding.SowsGroups.InputSowsGroup
 				}
 				
 				// On retire la reproductrice de la grille de l'utilisateur, pour qu'il ne la raffecte pas...
-				if( this.SowsGroupSows.CurrentItem != null
-					&& !GuidHelper.IsNullOrEmpty(this.SowsGroupSows.CurrentItem.Id))
+				if( view.SowsGroupSows.CurrentItem != null
+					&& !GuidHelper.IsNullOrEmpty(view.SowsGroupSows.CurrentItem.Id))
 				{
 					// The sow on the current row is taken back out of the exclusion list so that
 					// the lookup can still show and keep her own value while that row is edited.
-					e.Params.BreederIds.Remove(this.SowsGroupSows.CurrentItem.Id.Value);
+					e.Params.BreederIds.Remove(view.SowsGroupSows.CurrentItem.Id.Value);
 				}
 			}
 			
-			e.Params.SowsGroupName = this.Name;
+			e.Params.SowsGroupName = view.Name;
 		}
 
 		private static void SowsGroupViewInstance_SetDefaultValues(object sender, EntityInstancePropertySetDefaultValuesEventArgs<SowsGroup, SowsGroupView> e)
@@ -201,19 +207,22 @@ namespace Lanlavik.Porc.Core.Breeding.SowsGroups.InputSowsGroup
 			e.EntityView.CheckBusinessResult(businessResult);
 		}
 
-		private void IdProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<SowsGroupSow, SowsGroupSowView, Guid?> e)
+		private static void IdProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<SowsGroupSow, SowsGroupSowView, Guid?> e)
 		{
+			var view = e.EntityView.ParentView as SowsGroupView;
+			if (view == null)
+				return;
 			// Si l'utilisateur saisit une nouvelle sow
 			if (e.ProposedValue.HasValue && !GuidHelper.IsEqual(e.CurrentValue, e.ProposedValue))
 			{
 				// On parcourt toutes les sow du groupe de sows
-				foreach (var sow in this.SowsGroupSows)
+				foreach (var sow in view.SowsGroupSows)
 				{
 					// Si l'id de la sow correspond à la valeur proposée
 					if (sow.Id == e.ProposedValue.Value)
 					{
 						// On génère l'erreur métier
-						e.EntityView.CheckBusinessError(BusinessErrorKindsCore.SowsGroupSowExist, "Core.Breeding.Errors.SowsGroupSowExist", sow.Breeder.RegisterNo, this.Name);
+						e.EntityView.CheckBusinessError(BusinessErrorKindsCore.SowsGroupSowExist, "Core.Breeding.Errors.SowsGroupSowExist", sow.Breeder.RegisterNo, view.Name);
 						// One match is enough to raise the error, so the scan stops at the first
 						// duplicate.
 						break;
