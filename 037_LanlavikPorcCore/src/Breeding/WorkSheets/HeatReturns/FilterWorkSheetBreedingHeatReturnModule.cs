@@ -27,6 +27,17 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.HeatReturns
         }
 
         /// <summary>
+        /// The lookup handlers are attached once for the type to the static LookupEvents entries
+        /// keyed by the view's property descriptors; they work on the filter view the lookup is
+        /// opened from.
+        /// </summary>
+        static FilterWorkSheetBreedingHeatReturnModule()
+        {
+            LookupSowsGroupModule.LookupEvents[(InputPropertyDescriptor)FilterWorkSheetBreedingHeatReturnView.SowsGroupIdsProperty].Initialize += new EventHandler<InitializeLookupModuleEventArgs<SowsGroupParams>>(FilterWorkSheetBreedingHeatReturnModule_Initialize);
+            LookupHierarchicalLocalizationModule.LookupEvents[(InputPropertyDescriptor)FilterWorkSheetBreedingHeatReturnView.LocalizationIdsProperty].Initialize += new EventHandler<InitializeLookupModuleEventArgs<HierarchicalLocalizationParams>>(OnLookupHierarchicalLocalizationModuleInitialize);
+        }
+
+        /// <summary>
         /// Batch periods are offered only when a production unit is chosen and its batch management
         /// mode is not None; with no unit chosen this is always None.
         /// </summary>
@@ -102,17 +113,21 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.HeatReturns
             }
         }
 
-        /// <summary>
-        /// The lookup handlers are attached to static LookupEvents entries keyed by the view's
-        /// property descriptors, so every initialized module adds its own handler to the shared
-        /// entry.
-        /// </summary>
         public override void Initialize(IUIModule module)
         {
             base.Initialize(module);
-            LookupSowsGroupModule.LookupEvents[(InputPropertyDescriptor)FilterWorkSheetBreedingHeatReturnView.SowsGroupIdsProperty].Initialize += new EventHandler<InitializeLookupModuleEventArgs<SowsGroupParams>>(this.FilterWorkSheetBreedingHeatReturnModule_Initialize);
-            LookupHierarchicalLocalizationModule.LookupEvents[(InputPropertyDescriptor)FilterWorkSheetBreedingHeatReturnView.LocalizationIdsProperty].Initialize += new EventHandler<InitializeLookupModuleEventArgs<HierarchicalLocalizationParams>>(this.LookupHierarchicalLocalizationModuleInitialize);
             this.NavigationManager.ChangeExecute += new EventHandler<NavigationExecuteEventArgs>(this.NavigationManager_ChangeExecute);
+        }
+
+        private static void OnLookupHierarchicalLocalizationModuleInitialize(object sender, InitializeLookupModuleEventArgs<HierarchicalLocalizationParams> e)
+        {
+            // The lookup is raised with the filter view it is bound to as sender.
+            var view = sender as FilterWorkSheetBreedingHeatReturnView;
+            var module = view == null ? null : view.Module as FilterWorkSheetBreedingHeatReturnModule;
+            if (module != null)
+            {
+                module.LookupHierarchicalLocalizationModuleInitialize(sender, e);
+            }
         }
 
         private void LookupHierarchicalLocalizationModuleInitialize(object sender, InitializeLookupModuleEventArgs<HierarchicalLocalizationParams> e)
@@ -123,7 +138,7 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.HeatReturns
             e.Params.SubStageTypes = new List<SubStageType>() { SubStageType.Covering };
         }
 
-        private void FilterWorkSheetBreedingHeatReturnModule_Initialize(object sender, InitializeLookupModuleEventArgs<SowsGroupParams> e)
+        private static void FilterWorkSheetBreedingHeatReturnModule_Initialize(object sender, InitializeLookupModuleEventArgs<SowsGroupParams> e)
         {
             e.Params.IsActive = true;
         }
