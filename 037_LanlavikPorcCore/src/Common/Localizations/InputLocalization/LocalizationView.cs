@@ -111,6 +111,13 @@ namespace Lanlavik.Porc.Core.Common.Localizations.InputLocalization
             NameProperty.Changing += NameProperty_Changing;
             SubStageTypeProperty.Changed += SubStageTypeProperty_Changed;
             LocalizationViewInstance.Validating += LocalizationViewInstance_Validating;
+            // The lookups are raised with the view they are bound to as sender.
+            LookupSubStageTypeModule.LookupEvents[SubStageTypeProperty].Initialize += LookupSubStageTypeInitialize;
+            LookupLocalizationModule.LookupEvents[GrandParentIdProperty].Initialize += LookupGrandParentInitialize;
+            LookupLocalizationModule.LookupEvents[ParentIdProperty].Initialize += LookupParentInitialize;
+
+            GrandParentIdProperty.Changed += GrandParentIdProperty_Changed;
+            ParentIdProperty.Changed += ParentIdProperty_Changed;
 
             POValuePropertyDescriptorHelper.SetInputProperty<Localization, LocalizationView, string>(CodeProperty, POPropertyType.Code);
             POValuePropertyDescriptorHelper.SetInputProperty<Localization, LocalizationView, string>(NameProperty, POPropertyType.Name);
@@ -539,12 +546,6 @@ namespace Lanlavik.Porc.Core.Common.Localizations.InputLocalization
 
         public LocalizationView()
         {
-            LookupSubStageTypeModule.LookupEvents[SubStageTypeProperty].Initialize += LookupSubStageTypeInitialize;
-            LookupLocalizationModule.LookupEvents[GrandParentIdProperty].Initialize += LookupGrandParentInitialize;
-            LookupLocalizationModule.LookupEvents[ParentIdProperty].Initialize += LookupParentInitialize;
-
-            GrandParentIdProperty.Changed += GrandParentIdProperty_Changed;
-            ParentIdProperty.Changed += ParentIdProperty_Changed;
         }
         #endregion
 
@@ -566,23 +567,20 @@ namespace Lanlavik.Porc.Core.Common.Localizations.InputLocalization
             set { SetValue(GrandParentIdProperty, value); }
         }
 
-        private void GrandParentIdProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<Localization, LocalizationView, Guid> e)
+        private static void GrandParentIdProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<Localization, LocalizationView, Guid> e)
         {
-            if (ReferenceEquals(e.EntityView, this))
-            {
-                ParentId = null;
-            }
+            e.EntityView.ParentId = null;
         }
 
 
-        private void ParentIdProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<Localization, LocalizationView, Guid?> e)
+        private static void ParentIdProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<Localization, LocalizationView, Guid?> e)
         {
             if (e.CurrentValue != null)
             {
-                var businessResult = Module.InstanceFor<LocalizationDataProvider>(LocalizationDataProvider.Description)
+                var businessResult = e.EntityView.Module.InstanceFor<LocalizationDataProvider>(LocalizationDataProvider.Description)
                     .LoadLocalization(e.CurrentValue.Value
                     );
-                CheckBusinessResult(businessResult);
+                e.EntityView.CheckBusinessResult(businessResult);
                 if (businessResult.IsSuccess && businessResult.Value != null)
                 {
                     if (LocalizationRule.GetGeneralSubStageType(e.EntityView.SubStageType) !=
@@ -596,16 +594,19 @@ namespace Lanlavik.Porc.Core.Common.Localizations.InputLocalization
             }
         }
 
-        private void LookupGrandParentInitialize(object sender, InitializeLookupModuleEventArgs<LocalizationParams> e)
+        private static void LookupGrandParentInitialize(object sender, InitializeLookupModuleEventArgs<LocalizationParams> e)
         {
-            e.Params.ProductionUnitId = ProductionUnitId;
+            var view = sender as LocalizationView;
+            if (view == null)
+                return;
+            e.Params.ProductionUnitId = view.ProductionUnitId;
 
             Guid? grandParentId = null;
-            if (ParentId != null)
+            if (view.ParentId != null)
             {
-                BusinessResult<Localization> businessResult = Module.InstanceFor<LocalizationDataProvider>(LocalizationDataProvider.Description)
-                    .LoadLocalization(ParentId.Value);
-                CheckBusinessResult(businessResult);
+                BusinessResult<Localization> businessResult = view.Module.InstanceFor<LocalizationDataProvider>(LocalizationDataProvider.Description)
+                    .LoadLocalization(view.ParentId.Value);
+                view.CheckBusinessResult(businessResult);
 
                 if (businessResult.IsSuccess && businessResult.Value != null)
                 {
@@ -613,14 +614,14 @@ namespace Lanlavik.Porc.Core.Common.Localizations.InputLocalization
                 }
             } else
             {
-                grandParentId = GrandParentId;
+                grandParentId = view.GrandParentId;
             }
 
             if (grandParentId != null)
             {
-                BusinessResult<Localization> businessResult = Module.InstanceFor<LocalizationDataProvider>(LocalizationDataProvider.Description)
+                BusinessResult<Localization> businessResult = view.Module.InstanceFor<LocalizationDataProvider>(LocalizationDataProvider.Description)
                     .LoadLocalization(grandParentId.Value);
-                CheckBusinessResult(businessResult);
+                view.CheckBusinessResult(businessResult);
 
                 if (businessResult.IsSuccess && businessResult.Value != null)
                 {
@@ -629,15 +630,18 @@ namespace Lanlavik.Porc.Core.Common.Localizations.InputLocalization
             }
         }
 
-        private void LookupParentInitialize(object sender, InitializeLookupModuleEventArgs<LocalizationParams> e)
+        private static void LookupParentInitialize(object sender, InitializeLookupModuleEventArgs<LocalizationParams> e)
         {
-            e.Params.ProductionUnitId = ProductionUnitId;
+            var view = sender as LocalizationView;
+            if (view == null)
+                return;
+            e.Params.ProductionUnitId = view.ProductionUnitId;
 
-            if (ParentId != null)
+            if (view.ParentId != null)
             {
-                BusinessResult<Localization> businessResult = Module.InstanceFor<LocalizationDataProvider>(LocalizationDataProvider.Description)
-                    .LoadLocalization(ParentId.Value);
-                CheckBusinessResult(businessResult);
+                BusinessResult<Localization> businessResult = view.Module.InstanceFor<LocalizationDataProvider>(LocalizationDataProvider.Description)
+                    .LoadLocalization(view.ParentId.Value);
+                view.CheckBusinessResult(businessResult);
 
                 if (businessResult.IsSuccess && businessResult.Value != null)
                 {
@@ -647,7 +651,7 @@ namespace Lanlavik.Porc.Core.Common.Localizations.InputLocalization
             }
             else
             {
-                e.Params.ParentId = GrandParentId;
+                e.Params.ParentId = view.GrandParentId;
             }
         }
 
@@ -667,17 +671,20 @@ namespace Lanlavik.Porc.Core.Common.Localizations.InputLocalization
             }
         }
 
-        private void LookupSubStageTypeInitialize(object sender, InitializeLookupModuleEventArgs<SubStageTypeParams> e)
+        private static void LookupSubStageTypeInitialize(object sender, InitializeLookupModuleEventArgs<SubStageTypeParams> e)
         {
-            e.Params.ProductionUnitId = ProductionUnitId;
-            if (ParentId != null)
+            var view = sender as LocalizationView;
+            if (view == null)
+                return;
+            e.Params.ProductionUnitId = view.ProductionUnitId;
+            if (view.ParentId != null)
             {
-                if (BuildingLocationType > BuildingLocationType.Barn ||
-                    !GuidHelper.IsNullOrEmpty(Id))
+                if (view.BuildingLocationType > BuildingLocationType.Barn ||
+                    !GuidHelper.IsNullOrEmpty(view.Id))
                 {
-                    BusinessResult<Localization> businessResult = Module.InstanceFor<LocalizationDataProvider>(LocalizationDataProvider.Description)
-                        .LoadLocalization(ParentId.Value);
-                    CheckBusinessResult(businessResult);
+                    BusinessResult<Localization> businessResult = view.Module.InstanceFor<LocalizationDataProvider>(LocalizationDataProvider.Description)
+                        .LoadLocalization(view.ParentId.Value);
+                    view.CheckBusinessResult(businessResult);
 
                     if (businessResult.IsSuccess && businessResult.Value != null)
                     {
@@ -688,7 +695,7 @@ namespace Lanlavik.Porc.Core.Common.Localizations.InputLocalization
             }
             else
             {
-                e.Params.SubStageType = SubStageType;
+                e.Params.SubStageType = view.SubStageType;
             }
         }
 
