@@ -108,12 +108,6 @@ namespace Lanlavik.Porc.Core.Common.Modules
             // The starting context is the shared default, and assigning it also flips
             // BreedingPreferenceContextChanged once.
             this.BreedingPreferenceContext = UIContextBase<BreedingPreferenceContext>.DefaultContext;
-
-			// These are static property descriptors, so the handlers attach to a shared object
-			// each time an instance is built, and nothing here removes them.
-			CurrentItemsProperty.PreviewFilter += CurrentItemsProperty_PreviewFilter;
-            CurrentItemsProperty.SortDescriptionsChanged += CurrentItemsProperty_SortDescriptionsChanged;
-
         }
 
         /// <summary>
@@ -135,6 +129,11 @@ namespace Lanlavik.Porc.Core.Common.Modules
 			BreedingPreferenceContext>("BreedingPreferenceContext");
 
             _breedingPreferenceContextProperty.Changed += BreedingPreferenceContextProperty_Changed;
+
+			// The list descriptors are static and shared by every list module of the same entity
+			// and view, so each forwarder acts only for a list held by a module of this type.
+			CurrentItemsProperty.PreviewFilter += OnCurrentItemsProperty_PreviewFilter;
+            CurrentItemsProperty.SortDescriptionsChanged += OnCurrentItemsProperty_SortDescriptionsChanged;
 
             ApplyFilterChangedProperty = new ViewValueProperty<POWorkSheetModule<TEntity,
             TEntityView, TFilterEntity, TFilterEntityView, TNavigationManager,
@@ -202,6 +201,16 @@ namespace Lanlavik.Porc.Core.Common.Modules
 		#endregion
 
         #region Methods
+
+        /// <exclude />
+        private static void OnCurrentItemsProperty_SortDescriptionsChanged(object sender, Windows.Data.PropertyDescription.NotifyCollectionChangedEventArgs<TEntityView> e)
+        {
+            var module = e.ListView.Module as POWorkSheetModule<TEntity, TEntityView, TFilterEntity, TFilterEntityView, TNavigationManager, TFilterModule>;
+            if (module != null)
+            {
+                module.CurrentItemsProperty_SortDescriptionsChanged(sender, e);
+            }
+        }
 
         /// <exclude />
         private void CurrentItemsProperty_SortDescriptionsChanged(object sender, Windows.Data.PropertyDescription.NotifyCollectionChangedEventArgs<TEntityView> e)
@@ -428,6 +437,16 @@ namespace Lanlavik.Porc.Core.Common.Modules
         /// </summary>
         protected virtual void OnClearFilters()
         {         
+        }
+
+        /// <exclude />
+        private static void OnCurrentItemsProperty_PreviewFilter(object sender, PropertyDescription.PreviewFilterEventArgs<TEntityView> e)
+        {
+            var module = e.ListView.Module as POWorkSheetModule<TEntity, TEntityView, TFilterEntity, TFilterEntityView, TNavigationManager, TFilterModule>;
+            if (module != null)
+            {
+                module.CurrentItemsProperty_PreviewFilter(sender, e);
+            }
         }
 
         /// <summary>
