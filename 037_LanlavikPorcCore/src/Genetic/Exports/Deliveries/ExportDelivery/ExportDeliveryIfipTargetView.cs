@@ -163,11 +163,18 @@ namespace Lanlavik.Porc.Core.Genetic.Exports.Deliveries.ExportDelivery
         }
 
         /// <summary>
+        /// Attaches the compress handler once for the type; it works on the view whose compress flag changed.
+        /// </summary>
+        static ExportDeliveryIfipTargetView()
+        {
+            IsCompressProperty.Changed += IsCompressProperty_Changed;
+        }
+
+        /// <summary>
         /// Initializes a new instance of the <see cref="ExportDeliveryIfipTargetView" /> class.
         /// </summary>
         public ExportDeliveryIfipTargetView()
         {
-            IsCompressProperty.Changed += this.IsCompressProperty_Changed;
         }
 
         /// <summary>
@@ -175,11 +182,11 @@ namespace Lanlavik.Porc.Core.Genetic.Exports.Deliveries.ExportDelivery
         /// </summary>
         /// <param name="sender">The sender object.</param>
         /// <param name="e">The <see cref="UpdatablePropertyChangedEventArgs" /> instance containing the event data.</param>
-        private void IsCompressProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<ExportDeliveryIfipTarget, ExportDeliveryIfipTargetView, bool?> e)
+        private static void IsCompressProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<ExportDeliveryIfipTarget, ExportDeliveryIfipTargetView, bool?> e)
         {
-            this.BeginEdit();
+            e.EntityView.BeginEdit();
 
-            this.FileName = this.GetDefaultFileName(this.IsCompress.GetValueOrDefault(false));
+            e.EntityView.FileName = e.EntityView.GetDefaultFileName(e.EntityView.IsCompress.GetValueOrDefault(false));
         }
 
         private string GetDefaultFileName(bool isCompress)
