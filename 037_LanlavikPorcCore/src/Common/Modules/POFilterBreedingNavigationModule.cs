@@ -41,6 +41,17 @@ namespace Lanlavik.Porc.Core.Common.Modules
 		/// </summary>
 		public TNavigationManager NavigationManager { get; set; }
 
+		/// <summary>
+		/// Module donné à Initialize (null avant l'appel)
+		/// </summary>
+		internal IUIModule ModuleOwner
+		{
+			get
+			{
+				return _moduleOwner;
+			}
+		}
+
 		#endregion
 
 		#region Propriétés et commandes de navigation
