@@ -153,7 +153,6 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.HeatReturns
             // The base initialization runs after DefaultFilterEntity is set, so it starts from
             // these defaults.
             base.OnInitialized();
-            POFilterBreedingNavigationModule<FilterWorkSheetBreedingHeatReturn, FilterWorkSheetBreedingHeatReturnView, CoveringNavigationManager>.ProductionUnitChangedProperty.Changed += ProductionUnitChangedProperty_Changed;
         }
 
         /// <summary>
@@ -384,12 +383,33 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.HeatReturns
         {
             // Set visibility to show data
             ShowData = true;
-            // The lookups are filled from the rows currently loaded, so their choices only reflect
-            // the sows on this sheet.
-            LookupWorkSheetBatchModule.LookupEvents[FilterWorkSheetBreedingHeatReturnView.BatchIdsProperty].Initialize += LookupWorkSheetBatch_Initialize;
-            LookupWorkSheetWeekModule.LookupEvents[FilterWorkSheetBreedingHeatReturnView.WeekIdsProperty].Initialize += LookupWorkSheetWeek_Initialize;
             FilterPredicate = WorkSheetBreedingHeatReturnRule.Filtered;
-            BreedingPreferenceContextChangedProperty.Changed += BreedingPreferenceContextChangedProperty_Changed;
+            // The context change flipped by the base constructor is not handled; later ones are.
+            _isBreedingPreferenceContextChangedHandled = true;
+        }
+
+        /// <summary>
+        /// The handlers are attached once for the type to the static events. The lookups are
+        /// filled from the rows currently loaded by the module that owns the filter view, so their
+        /// choices only reflect the sows on this sheet.
+        /// </summary>
+        static ResultWorkSheetBreedingHeatReturnModule()
+        {
+            LookupWorkSheetBatchModule.LookupEvents[FilterWorkSheetBreedingHeatReturnView.BatchIdsProperty].Initialize += OnLookupWorkSheetBatch_Initialize;
+            LookupWorkSheetWeekModule.LookupEvents[FilterWorkSheetBreedingHeatReturnView.WeekIdsProperty].Initialize += OnLookupWorkSheetWeek_Initialize;
+            BreedingPreferenceContextChangedProperty.Changed += OnBreedingPreferenceContextChangedProperty_Changed;
+            POFilterBreedingNavigationModule<FilterWorkSheetBreedingHeatReturn, FilterWorkSheetBreedingHeatReturnView, CoveringNavigationManager>.ProductionUnitChangedProperty.Changed += OnProductionUnitChangedProperty_Changed;
+        }
+
+        private bool _isBreedingPreferenceContextChangedHandled;
+
+        private static void OnBreedingPreferenceContextChangedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<ListOfEntities<WorkSheetBreedingHeatReturn>, POWorkSheetModule<WorkSheetBreedingHeatReturn, WorkSheetBreedingHeatReturnView, FilterWorkSheetBreedingHeatReturn, FilterWorkSheetBreedingHeatReturnView, CoveringNavigationManager, FilterWorkSheetBreedingHeatReturnModule>, bool> e)
+        {
+            var module = e.EntityView as ResultWorkSheetBreedingHeatReturnModule;
+            if (module != null && module._isBreedingPreferenceContextChangedHandled)
+            {
+                module.BreedingPreferenceContextChangedProperty_Changed(sender, e);
+            }
         }
 
         void BreedingPreferenceContextChangedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<ListOfEntities<WorkSheetBreedingHeatReturn>, POWorkSheetModule<WorkSheetBreedingHeatReturn, WorkSheetBreedingHeatReturnView, FilterWorkSheetBreedingHeatReturn, FilterWorkSheetBreedingHeatReturnView, CoveringNavigationManager, FilterWorkSheetBreedingHeatReturnModule>, bool> e)
@@ -397,6 +417,16 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.HeatReturns
             bool isBatchManagementMode = BreedingPreferenceContext.GetPreferenceBatchesManagement(this.InstanceFor<NavigationDataProvider>(NavigationDataProvider.Description).CurrentNavigationContext.ProductionUnitId.Value).BatchesManagementMode != BatchesManagementMode.NoManagement;
             UpdateBreedingPreference(FilterModule.CurrentItem.UpdatingEntity, isBatchManagementMode);
             FilterModule.CurrentItem.SetValues(FilterModule.CurrentItem.UpdatingEntity, false);
+        }
+
+        private static void OnProductionUnitChangedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<ItemOfEntity<FilterWorkSheetBreedingHeatReturn>, POFilterBreedingNavigationModule<FilterWorkSheetBreedingHeatReturn, FilterWorkSheetBreedingHeatReturnView, CoveringNavigationManager>, bool> e)
+        {
+            // The event is raised on the filter module; the module it was initialized for reacts.
+            var module = e.EntityView.ModuleOwner as ResultWorkSheetBreedingHeatReturnModule;
+            if (module != null)
+            {
+                module.ProductionUnitChangedProperty_Changed(sender, e);
+            }
         }
 
         /// <summary>
@@ -412,6 +442,30 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.HeatReturns
             bool isBatchManagementMode = BreedingPreferenceContext.GetPreferenceBatchesManagement(this.InstanceFor<NavigationDataProvider>(NavigationDataProvider.Description).CurrentNavigationContext.ProductionUnitId.Value).BatchesManagementMode != BatchesManagementMode.NoManagement;
             UpdateBreedingPreference(FilterModule.CurrentItem.UpdatingEntity, isBatchManagementMode);
             FilterModule.CurrentItem.SetValues(FilterModule.CurrentItem.UpdatingEntity, false);
+        }
+
+        private static void OnLookupWorkSheetBatch_Initialize(object sender, InitializeLookupModuleEventArgs<WorkSheetBatchParams> e)
+        {
+            // The lookup is raised with the filter view it is bound to as sender; the module the
+            // filter module was initialized for fills it.
+            var view = sender as FilterWorkSheetBreedingHeatReturnView;
+            var filterModule = view == null ? null : view.Module as FilterWorkSheetBreedingHeatReturnModule;
+            var module = filterModule == null ? null : filterModule.ModuleOwner as ResultWorkSheetBreedingHeatReturnModule;
+            if (module != null)
+            {
+                module.LookupWorkSheetBatch_Initialize(sender, e);
+            }
+        }
+
+        private static void OnLookupWorkSheetWeek_Initialize(object sender, InitializeLookupModuleEventArgs<WorkSheetWeekParams> e)
+        {
+            var view = sender as FilterWorkSheetBreedingHeatReturnView;
+            var filterModule = view == null ? null : view.Module as FilterWorkSheetBreedingHeatReturnModule;
+            var module = filterModule == null ? null : filterModule.ModuleOwner as ResultWorkSheetBreedingHeatReturnModule;
+            if (module != null)
+            {
+                module.LookupWorkSheetWeek_Initialize(sender, e);
+            }
         }
 
         /// <summary>
