@@ -407,9 +407,6 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Weanings
 			// already sees the production unit, the country and batch selection.
 			this.DefaultFilterEntity = new FilterWorkSheetBreedingWeaning { ProductionUnitId = productionUnitId, CountryCode = ClientContext.Current.InstalledLicence.Country, IsBatchSelected = true };
 			base.OnInitialized();
-			// The handler is attached to a static property's Changed event. The module stays
-			// subscribed for as long as that event holds it.
-			POFilterBreedingNavigationModule<FilterWorkSheetBreedingWeaning, FilterWorkSheetBreedingWeaningView, NavigationManager>.ProductionUnitChangedProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<ItemOfEntity<FilterWorkSheetBreedingWeaning>, POFilterBreedingNavigationModule<FilterWorkSheetBreedingWeaning, FilterWorkSheetBreedingWeaningView, NavigationManager>, bool>>(this.ProductionUnitChangedProperty_Changed);
 		}
 
 		/// <summary>
@@ -753,10 +750,32 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Weanings
 			: base(options)
 		{
 			this.ShowData = true;
-			LookupWorkSheetBatchModule.LookupEvents[FilterWorkSheetBreedingWeaningView.BatchIdsProperty].Initialize += new EventHandler<InitializeLookupModuleEventArgs<WorkSheetBatchParams>>(this.LookupWorkSheetBatch_Initialize);
-			LookupWorkSheetWeekModule.LookupEvents[FilterWorkSheetBreedingWeaningView.WeekIdsProperty].Initialize += new EventHandler<InitializeLookupModuleEventArgs<WorkSheetWeekParams>>(this.LookupWorkSheetWeek_Initialize);
 			this.FilterPredicate = WorkSheetBreedingWeaningRule.Filtered;
-			BreedingPreferenceContextChangedProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<ListOfEntities<WorkSheetBreedingWeaning>, POWorkSheetModule<WorkSheetBreedingWeaning, WorkSheetBreedingWeaningView, FilterWorkSheetBreedingWeaning, FilterWorkSheetBreedingWeaningView, NavigationManager, FilterWorkSheetBreedingWeaningModule>, bool>>(this.BreedingPreferenceContextChangedProperty_Changed);
+			// The context change flipped by the base constructor is not handled; later ones are.
+			this._isBreedingPreferenceContextChangedHandled = true;
+		}
+
+		/// <summary>
+		/// Attaches the handlers once for the type to the static events; each runs on the module
+		/// that owns the filter or whose preference context changed.
+		/// </summary>
+		static ResultWorkSheetBreedingWeaningModule()
+		{
+			LookupWorkSheetBatchModule.LookupEvents[FilterWorkSheetBreedingWeaningView.BatchIdsProperty].Initialize += new EventHandler<InitializeLookupModuleEventArgs<WorkSheetBatchParams>>(OnLookupWorkSheetBatch_Initialize);
+			LookupWorkSheetWeekModule.LookupEvents[FilterWorkSheetBreedingWeaningView.WeekIdsProperty].Initialize += new EventHandler<InitializeLookupModuleEventArgs<WorkSheetWeekParams>>(OnLookupWorkSheetWeek_Initialize);
+			BreedingPreferenceContextChangedProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<ListOfEntities<WorkSheetBreedingWeaning>, POWorkSheetModule<WorkSheetBreedingWeaning, WorkSheetBreedingWeaningView, FilterWorkSheetBreedingWeaning, FilterWorkSheetBreedingWeaningView, NavigationManager, FilterWorkSheetBreedingWeaningModule>, bool>>(OnBreedingPreferenceContextChangedProperty_Changed);
+			POFilterBreedingNavigationModule<FilterWorkSheetBreedingWeaning, FilterWorkSheetBreedingWeaningView, NavigationManager>.ProductionUnitChangedProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<ItemOfEntity<FilterWorkSheetBreedingWeaning>, POFilterBreedingNavigationModule<FilterWorkSheetBreedingWeaning, FilterWorkSheetBreedingWeaningView, NavigationManager>, bool>>(OnProductionUnitChangedProperty_Changed);
+		}
+
+		private bool _isBreedingPreferenceContextChangedHandled;
+
+		private static void OnBreedingPreferenceContextChangedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<ListOfEntities<WorkSheetBreedingWeaning>, POWorkSheetModule<WorkSheetBreedingWeaning, WorkSheetBreedingWeaningView, FilterWorkSheetBreedingWeaning, FilterWorkSheetBreedingWeaningView, NavigationManager, FilterWorkSheetBreedingWeaningModule>, bool> e)
+		{
+			var module = e.EntityView as ResultWorkSheetBreedingWeaningModule;
+			if (module != null && module._isBreedingPreferenceContextChangedHandled)
+			{
+				module.BreedingPreferenceContextChangedProperty_Changed(sender, e);
+			}
 		}
 
 		/// <summary>
@@ -771,6 +790,16 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Weanings
 			// SetValues pushes the corrected filter entity back into the filter view so that the
 			// batch and week choices on screen follow the new mode.
 			this.FilterModule.CurrentItem.SetValues(this.FilterModule.CurrentItem.UpdatingEntity, false);
+		}
+
+		private static void OnProductionUnitChangedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<ItemOfEntity<FilterWorkSheetBreedingWeaning>, POFilterBreedingNavigationModule<FilterWorkSheetBreedingWeaning, FilterWorkSheetBreedingWeaningView, NavigationManager>, bool> e)
+		{
+			// The event is raised on the filter module; the module it was initialized for reacts.
+			var module = e.EntityView.ModuleOwner as ResultWorkSheetBreedingWeaningModule;
+			if (module != null)
+			{
+				module.ProductionUnitChangedProperty_Changed(sender, e);
+			}
 		}
 
 		/// <summary>
@@ -790,6 +819,30 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Weanings
 			bool isBatchManagementMode = BreedingPreferenceContext.GetPreferenceBatchesManagement(this.InstanceFor<NavigationDataProvider>().CurrentNavigationContext.ProductionUnitId.Value).BatchesManagementMode != BatchesManagementMode.NumberBorn;
 			UpdateBreedingPreference(this.FilterModule.CurrentItem.UpdatingEntity, isBatchManagementMode);
 			this.FilterModule.CurrentItem.SetValues(this.FilterModule.CurrentItem.UpdatingEntity, false);
+		}
+
+		private static void OnLookupWorkSheetBatch_Initialize(object sender, InitializeLookupModuleEventArgs<WorkSheetBatchParams> e)
+		{
+			// The lookup is raised with the filter view it is bound to as sender; the module the
+			// filter module was initialized for fills it.
+			var view = sender as FilterWorkSheetBreedingWeaningView;
+			var filterModule = view == null ? null : view.Module as FilterWorkSheetBreedingWeaningModule;
+			var module = filterModule == null ? null : filterModule.ModuleOwner as ResultWorkSheetBreedingWeaningModule;
+			if (module != null)
+			{
+				module.LookupWorkSheetBatch_Initialize(sender, e);
+			}
+		}
+
+		private static void OnLookupWorkSheetWeek_Initialize(object sender, InitializeLookupModuleEventArgs<WorkSheetWeekParams> e)
+		{
+			var view = sender as FilterWorkSheetBreedingWeaningView;
+			var filterModule = view == null ? null : view.Module as FilterWorkSheetBreedingWeaningModule;
+			var module = filterModule == null ? null : filterModule.ModuleOwner as ResultWorkSheetBreedingWeaningModule;
+			if (module != null)
+			{
+				module.LookupWorkSheetWeek_Initialize(sender, e);
+			}
 		}
 
 		/// <summary>
