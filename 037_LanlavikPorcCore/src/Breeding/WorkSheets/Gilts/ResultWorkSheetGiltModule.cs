@@ -60,10 +60,6 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Gilts
             };
 
             base.OnInitialized();
-
-            // Subscribed after base initialization so that production unit changes reload the
-            // list.
-            FilterWorkSheetGiltModule.ProductionUnitChangedProperty.Changed += this.ProductionUnitChangedProperty_Changed;
         }
 
         #region Sending / getting filter into the view
@@ -346,7 +342,30 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Gilts
             // filter.
             this.FilterPredicate = WorkSheetGiltRule.Filtered;
 
-            BreedingPreferenceContextChangedProperty.Changed += this.BreedingPreferenceContextChangedProperty_Changed;
+            // The context change flipped by the base constructor is not handled; later ones are.
+            this._isBreedingPreferenceContextChangedHandled = true;
+        }
+
+        /// <summary>
+        /// Attaches the handlers once for the type to the static events; each runs on the module
+        /// whose preference context changed, or on the module the filter module was initialized
+        /// for, so production unit changes reload its list.
+        /// </summary>
+        static ResultWorkSheetGiltModule()
+        {
+            BreedingPreferenceContextChangedProperty.Changed += OnBreedingPreferenceContextChangedProperty_Changed;
+            FilterWorkSheetGiltModule.ProductionUnitChangedProperty.Changed += OnProductionUnitChangedProperty_Changed;
+        }
+
+        private bool _isBreedingPreferenceContextChangedHandled;
+
+        private static void OnBreedingPreferenceContextChangedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<ListOfEntities<WorkSheetGilt>, POWorkSheetModule<WorkSheetGilt, WorkSheetGiltView, FilterWorkSheetGilt, FilterWorkSheetGiltView, NavigationManager, FilterWorkSheetGiltModule>, Boolean> e)
+        {
+            var module = e.EntityView as ResultWorkSheetGiltModule;
+            if (module != null && module._isBreedingPreferenceContextChangedHandled)
+            {
+                module.BreedingPreferenceContextChangedProperty_Changed(sender, e);
+            }
         }
 
         private void BreedingPreferenceContextChangedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<ListOfEntities<WorkSheetGilt>, POWorkSheetModule<WorkSheetGilt, WorkSheetGiltView, FilterWorkSheetGilt, FilterWorkSheetGiltView, NavigationManager, FilterWorkSheetGiltModule>, Boolean> e)
@@ -362,6 +381,16 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Gilts
             }
 
             #endregion reinit Gilt status if HeatManaging is not checked
+        }
+
+        private static void OnProductionUnitChangedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<ItemOfEntity<FilterWorkSheetGilt>, POFilterBreedingNavigationModule<FilterWorkSheetGilt, FilterWorkSheetGiltView, NavigationManager>, Boolean> e)
+        {
+            // The event is raised on the filter module; the module it was initialized for reacts.
+            var module = e.EntityView.ModuleOwner as ResultWorkSheetGiltModule;
+            if (module != null)
+            {
+                module.ProductionUnitChangedProperty_Changed(sender, e);
+            }
         }
 
         /// <summary>
