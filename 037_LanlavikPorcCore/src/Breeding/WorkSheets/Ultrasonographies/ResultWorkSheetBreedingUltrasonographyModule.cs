@@ -210,9 +210,6 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Ultrasonographies
             // base class starts from these values.
             DefaultFilterEntity = new FilterWorkSheetBreedingUltrasonography { ProductionUnitId = currentPU, CountryCode = ((Progiciel.Data.Licence.InstalledLicenceBase)Progiciel.ServiceModel.ClientContext.Current.InstalledLicence).Country, IsBatchSelected = true, IsNoUltrasonography = true, IsUltrasonographyDoubtful = true };
             base.OnInitialized();
-            // When the production unit changes, the results are cleared and the batch or week
-            // selection is checked again against that unit's batch-management mode.
-            FilterWorkSheetBreedingUltrasonographyModule.ProductionUnitChangedProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<ItemOfEntity<FilterWorkSheetBreedingUltrasonography>, POFilterBreedingNavigationModule<FilterWorkSheetBreedingUltrasonography, FilterWorkSheetBreedingUltrasonographyView, CoveringNavigationManager>, bool>>(ProductionUnitChangedProperty_Changed);
         }
 
         /// <summary>
@@ -525,17 +522,74 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Ultrasonographies
         public ResultWorkSheetBreedingUltrasonographyModule(UIModuleOption[] options)
             : base(options)
         {
-            // ShowData and the lookup and filter handlers are set up in the constructor so they
-            // are in place before the module is first loaded. The lookup events are static, keyed
-            // by the filter property.
+            // ShowData and the filter predicate are set up in the constructor so they are in place
+            // before the module is first loaded.
             ShowData = true;
-            UILookupModuleBase<LookupWorkSheetBatchModule, WorkSheetBatch, EntityViewBase<WorkSheetBatch>, Guid, WorkSheetBatchParams, EntityViewBase<WorkSheetBatchParams>>.LookupEvents[FilterWorkSheetBreedingUltrasonographyView.BatchIdsProperty].Initialize += new EventHandler<InitializeLookupModuleEventArgs<WorkSheetBatchParams>>(LookupWorkSheetBatch_Initialize);
-            UILookupModuleBase<LookupWorkSheetWeekModule, WorkSheetWeek, EntityViewBase<WorkSheetWeek>, string, WorkSheetWeekParams, EntityViewBase<WorkSheetWeekParams>>.LookupEvents[FilterWorkSheetBreedingUltrasonographyView.WeekIdsProperty].Initialize += new EventHandler<InitializeLookupModuleEventArgs<WorkSheetWeekParams>>(LookupWorkSheetWeek_Initialize);
             // The grid filtering is done by WorkSheetBreedingUltrasonographyRule.Filtered, applied
             // to rows that are already loaded, so a change of filter does not reload data from the
             // service.
             FilterPredicate = WorkSheetBreedingUltrasonographyRule.Filtered;
-            BreedingPreferenceContextChangedProperty.Changed += this.BreedingPreferenceContextChangedProperty_Changed;
+            // The context change flipped by the base constructor is not handled; later ones are.
+            _isBreedingPreferenceContextChangedHandled = true;
+        }
+
+        /// <summary>
+        /// Attaches the handlers once for the type to the static events. The lookup events are
+        /// keyed by the filter property; the lookup and production unit handlers run on the module
+        /// the filter module was initialized for, the context handler on the module whose context
+        /// changed. When the production unit changes, the results are cleared and the batch or
+        /// week selection is checked again against that unit's batch-management mode.
+        /// </summary>
+        static ResultWorkSheetBreedingUltrasonographyModule()
+        {
+            UILookupModuleBase<LookupWorkSheetBatchModule, WorkSheetBatch, EntityViewBase<WorkSheetBatch>, Guid, WorkSheetBatchParams, EntityViewBase<WorkSheetBatchParams>>.LookupEvents[FilterWorkSheetBreedingUltrasonographyView.BatchIdsProperty].Initialize += new EventHandler<InitializeLookupModuleEventArgs<WorkSheetBatchParams>>(OnLookupWorkSheetBatch_Initialize);
+            UILookupModuleBase<LookupWorkSheetWeekModule, WorkSheetWeek, EntityViewBase<WorkSheetWeek>, string, WorkSheetWeekParams, EntityViewBase<WorkSheetWeekParams>>.LookupEvents[FilterWorkSheetBreedingUltrasonographyView.WeekIdsProperty].Initialize += new EventHandler<InitializeLookupModuleEventArgs<WorkSheetWeekParams>>(OnLookupWorkSheetWeek_Initialize);
+            BreedingPreferenceContextChangedProperty.Changed += OnBreedingPreferenceContextChangedProperty_Changed;
+            FilterWorkSheetBreedingUltrasonographyModule.ProductionUnitChangedProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<ItemOfEntity<FilterWorkSheetBreedingUltrasonography>, POFilterBreedingNavigationModule<FilterWorkSheetBreedingUltrasonography, FilterWorkSheetBreedingUltrasonographyView, CoveringNavigationManager>, bool>>(OnProductionUnitChangedProperty_Changed);
+        }
+
+        private bool _isBreedingPreferenceContextChangedHandled;
+
+        private static void OnBreedingPreferenceContextChangedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<ListOfEntities<WorkSheetBreedingUltrasonography>, POWorkSheetModule<WorkSheetBreedingUltrasonography, WorkSheetBreedingUltrasonographyView, FilterWorkSheetBreedingUltrasonography, FilterWorkSheetBreedingUltrasonographyView, CoveringNavigationManager, FilterWorkSheetBreedingUltrasonographyModule>, bool> e)
+        {
+            var module = e.EntityView as ResultWorkSheetBreedingUltrasonographyModule;
+            if (module != null && module._isBreedingPreferenceContextChangedHandled)
+            {
+                module.BreedingPreferenceContextChangedProperty_Changed(sender, e);
+            }
+        }
+
+        private static void OnProductionUnitChangedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<ItemOfEntity<FilterWorkSheetBreedingUltrasonography>, POFilterBreedingNavigationModule<FilterWorkSheetBreedingUltrasonography, FilterWorkSheetBreedingUltrasonographyView, CoveringNavigationManager>, bool> e)
+        {
+            // The event is raised on the filter module; the module it was initialized for reacts.
+            var module = e.EntityView.ModuleOwner as ResultWorkSheetBreedingUltrasonographyModule;
+            if (module != null)
+            {
+                module.ProductionUnitChangedProperty_Changed(sender, e);
+            }
+        }
+
+        private static void OnLookupWorkSheetBatch_Initialize(object sender, InitializeLookupModuleEventArgs<WorkSheetBatchParams> e)
+        {
+            // The lookup is raised with the filter view it is bound to as sender.
+            var view = sender as FilterWorkSheetBreedingUltrasonographyView;
+            var filterModule = view == null ? null : view.Module as FilterWorkSheetBreedingUltrasonographyModule;
+            var module = filterModule == null ? null : filterModule.ModuleOwner as ResultWorkSheetBreedingUltrasonographyModule;
+            if (module != null)
+            {
+                module.LookupWorkSheetBatch_Initialize(sender, e);
+            }
+        }
+
+        private static void OnLookupWorkSheetWeek_Initialize(object sender, InitializeLookupModuleEventArgs<WorkSheetWeekParams> e)
+        {
+            var view = sender as FilterWorkSheetBreedingUltrasonographyView;
+            var filterModule = view == null ? null : view.Module as FilterWorkSheetBreedingUltrasonographyModule;
+            var module = filterModule == null ? null : filterModule.ModuleOwner as ResultWorkSheetBreedingUltrasonographyModule;
+            if (module != null)
+            {
+                module.LookupWorkSheetWeek_Initialize(sender, e);
+            }
         }
 
         /// <summary>
