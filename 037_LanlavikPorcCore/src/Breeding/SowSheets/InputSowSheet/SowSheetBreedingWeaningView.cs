@@ -41,6 +41,8 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
         static SowSheetBreedingWeaningView()
         {
             WeanedByNumberProperty.Changing += new EventHandler<UpdatablePropertyChangingEventArgs<T, SowSheetBreedingWeaningView<T>, int?>>(WeanedByNumberProperty_Changing);
+            LookupThirdModule.LookupEvents[OperatorThirdIdProperty].Initialize += new EventHandler<Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<ThirdParam>>(ThirdLookup_Initialize);
+            LookupBatchBreedingEventModule.LookupEvents[BatchIdProperty].Initialize += new EventHandler<Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<BatchBreedingEventParams>>(WeaningLookupBatch_Initialize);
 
             WeanedByNumberProperty.IsNullable = false;
             WeanedOfNumberProperty.IsNullable = false;
@@ -61,30 +63,35 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
 
         public SowSheetBreedingWeaningView()
         {
-            LookupThirdModule.LookupEvents[OperatorThirdIdProperty].Initialize += new EventHandler<Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<ThirdParam>>(ThirdLookup_Initialize);
-            LookupBatchBreedingEventModule.LookupEvents[BatchIdProperty].Initialize += new EventHandler<Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<BatchBreedingEventParams>>(WeaningLookupBatch_Initialize);
         }
 
-        private void WeaningLookupBatch_Initialize(object sender, Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<BatchBreedingEventParams> e)
+        private static void WeaningLookupBatch_Initialize(object sender, Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<BatchBreedingEventParams> e)
         {
-            UISowSheetView view = this.ParentView as UISowSheetView;
-            SowSheetBreedingEvent fertilizedCovering = SowSheetRule.GetFertilizedCovering(Parity.GetValueOrDefault(), EventDate, view.UpdatingEntity.BreedingEvents);
-            SowSheetBreedingEvent farrowing = Farrowing;
+            // La recherche est levée avec la vue à laquelle elle est liée comme émetteur.
+            var weaningView = sender as SowSheetBreedingWeaningView<T>;
+            if (weaningView == null)
+                return;
+            UISowSheetView view = weaningView.ParentView as UISowSheetView;
+            SowSheetBreedingEvent fertilizedCovering = SowSheetRule.GetFertilizedCovering(weaningView.Parity.GetValueOrDefault(), weaningView.EventDate, view.UpdatingEntity.BreedingEvents);
+            SowSheetBreedingEvent farrowing = weaningView.Farrowing;
 
-            e.Params.Id = Id;
-            e.Params.ProductionUnitId = this.ProductionUnitId;
-            e.Params.Kind = Kind;
-            e.Params.Nature = Nature;
-            e.Params.BatchId = BatchId;
+            e.Params.Id = weaningView.Id;
+            e.Params.ProductionUnitId = weaningView.ProductionUnitId;
+            e.Params.Kind = weaningView.Kind;
+            e.Params.Nature = weaningView.Nature;
+            e.Params.BatchId = weaningView.BatchId;
             e.Params.CoveringDate = fertilizedCovering == null ? (DateTime?)null : fertilizedCovering.EventDate;
             e.Params.FarrowingDate = farrowing == null ? (DateTime?)null : farrowing.EventDate;
-            e.Params.WeaningDate = EventDate;
+            e.Params.WeaningDate = weaningView.EventDate;
             e.Params.PreviousBatchId = farrowing == null ? (Guid?)null : farrowing.BatchId;
         }
 
-        private void ThirdLookup_Initialize(object sender, Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<ThirdParam> e)
+        private static void ThirdLookup_Initialize(object sender, Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<ThirdParam> e)
         {
-            e.Params.FarmId = this.CurrentNavigationContext.FarmId.Value;
+            var view = sender as SowSheetBreedingWeaningView<T>;
+            if (view == null)
+                return;
+            e.Params.FarmId = view.CurrentNavigationContext.FarmId.Value;
             e.Params.ThirdTypes = new List<ThirdType> { ThirdType.Permanent, ThirdType.Payroll };
             e.Params.OnlyVisible = true;
             e.Params.ShowSiteNumber = false;
