@@ -497,6 +497,10 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
             
             #endregion #LivebornTotalWeightEntityProperty
 
+            LookupThirdModule.LookupEvents[OperatorThirdIdProperty].Initialize += ThirdLookup_Initialize;
+
+            LookupBatchBreedingEventModule.LookupEvents[BatchIdProperty].Initialize += FarrowingLookupBatch_Initialize;
+
             TotalBornNumberProperty.IsNullable = false;
             LivebornNumberProperty.IsNullable = false;
             StillbornNumberProperty.IsNullable = false;
@@ -561,14 +565,15 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
 
         public SowSheetBreedingFarrowingView()
         {
-            LookupThirdModule.LookupEvents[OperatorThirdIdProperty].Initialize += ThirdLookup_Initialize;
-
-            LookupBatchBreedingEventModule.LookupEvents[BatchIdProperty].Initialize += FarrowingLookupBatch_Initialize;
         }
 
-        private void ThirdLookup_Initialize(object sender, InitializeLookupModuleEventArgs<ThirdParam> e)
+        private static void ThirdLookup_Initialize(object sender, InitializeLookupModuleEventArgs<ThirdParam> e)
         {
-            e.Params.FarmId = (Guid)this.CurrentNavigationContext.FarmId;
+            // La recherche est levée avec la vue à laquelle elle est liée comme émetteur.
+            var farrowingView = sender as SowSheetBreedingFarrowingView;
+            if (farrowingView == null)
+                return;
+            e.Params.FarmId = (Guid)farrowingView.CurrentNavigationContext.FarmId;
             e.Params.ThirdTypes = new List<ThirdType> { ThirdType.Breeder, ThirdType.SowsShopEmployee };
             e.Params.OnlyVisible = true;
             e.Params.ShowSiteNumber = false;
@@ -610,20 +615,23 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
             }
         }
 
-        private void FarrowingLookupBatch_Initialize(object sender, InitializeLookupModuleEventArgs<BatchBreedingEventParams> e)
+        private static void FarrowingLookupBatch_Initialize(object sender, InitializeLookupModuleEventArgs<BatchBreedingEventParams> e)
         {
-            UISowSheetView view = this.ParentView as UISowSheetView;
-            SowSheetBreedingEvent fertilized = SowSheetRule.GetFertilizedCovering(this.Parity.GetValueOrDefault(),
-                                                                                   this.EventDate,
+            var farrowingView = sender as SowSheetBreedingFarrowingView;
+            if (farrowingView == null)
+                return;
+            UISowSheetView view = farrowingView.ParentView as UISowSheetView;
+            SowSheetBreedingEvent fertilized = SowSheetRule.GetFertilizedCovering(farrowingView.Parity.GetValueOrDefault(),
+                                                                                   farrowingView.EventDate,
                                                                                    view.UpdatingEntity.BreedingEvents);
 
-            e.Params.Id = this.Id;
-            e.Params.ProductionUnitId = this.ProductionUnitId;
-            e.Params.Kind = this.Kind;
-            e.Params.Nature = this.Nature;
-            e.Params.BatchId = this.BatchId;
+            e.Params.Id = farrowingView.Id;
+            e.Params.ProductionUnitId = farrowingView.ProductionUnitId;
+            e.Params.Kind = farrowingView.Kind;
+            e.Params.Nature = farrowingView.Nature;
+            e.Params.BatchId = farrowingView.BatchId;
             e.Params.CoveringDate = fertilized == null ? (DateTime?)null : fertilized.EventDate;
-            e.Params.FarrowingDate = this.EventDate;
+            e.Params.FarrowingDate = farrowingView.EventDate;
             e.Params.WeaningDate = null;
 
             e.Params.PreviousBatchId = fertilized == null ? (Guid?)null : fertilized.BatchId;
