@@ -72,6 +72,14 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
             BoarId2Property.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<SowSheetBreedingCovering, SowSheetBreedingCoveringView, Guid?>>(BoarIdProperty_Changed);
             BoarId3Property.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<SowSheetBreedingCovering, SowSheetBreedingCoveringView, Guid?>>(BoarIdProperty_Changed);
             BoarId4Property.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<SowSheetBreedingCovering, SowSheetBreedingCoveringView, Guid?>>(BoarIdProperty_Changed);
+
+            // Init internal Lookups
+            LookupBoarModule.LookupEvents[BoarId1Property].Initialize += BoarLookup_Initialize;
+            LookupBoarModule.LookupEvents[BoarId2Property].Initialize += BoarLookup_Initialize;
+            LookupBoarModule.LookupEvents[BoarId3Property].Initialize += BoarLookup_Initialize;
+            LookupBoarModule.LookupEvents[BoarId4Property].Initialize += BoarLookup_Initialize;
+            LookupBatchBreedingEventModule.LookupEvents[BatchIdProperty].Initialize += BatchBreedingEventLookup_Initialize;
+            LookupThirdModule.LookupEvents[OperatorThirdIdProperty].Initialize += ThirdLookup_Initialize;
         }
 
         /// <summary>
@@ -89,13 +97,6 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
 
         public SowSheetBreedingCoveringView()
         {
-            // Init internal Lookups
-            LookupBoarModule.LookupEvents[BoarId1Property].Initialize += BoarLookup_Initialize;
-            LookupBoarModule.LookupEvents[BoarId2Property].Initialize += BoarLookup_Initialize;
-            LookupBoarModule.LookupEvents[BoarId3Property].Initialize += BoarLookup_Initialize;
-            LookupBoarModule.LookupEvents[BoarId4Property].Initialize += BoarLookup_Initialize;
-            LookupBatchBreedingEventModule.LookupEvents[BatchIdProperty].Initialize += BatchBreedingEventLookup_Initialize;
-            LookupThirdModule.LookupEvents[OperatorThirdIdProperty].Initialize += ThirdLookup_Initialize;
         }
 
         static void SowSheetBreedingCoveringViewInstance_Edit(object sender, EntityInstancePropertyBaseEventArgs<SowSheetBreedingCovering, SowSheetBreedingCoveringView> e)
@@ -103,37 +104,47 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
             e.EntityView.IsReal = true;
         }
 
-        private void BatchBreedingEventLookup_Initialize(object sender, InitializeLookupModuleEventArgs<BatchBreedingEventParams> e)
+        private static void BatchBreedingEventLookup_Initialize(object sender, InitializeLookupModuleEventArgs<BatchBreedingEventParams> e)
         {
-            e.Params.Id = Id;
-            e.Params.ProductionUnitId = ProductionUnitId;
-            e.Params.Kind = Kind;
-            e.Params.Nature = Nature;
-            e.Params.BatchId = BatchId;
-            e.Params.CoveringDate = EventDate;
+            // La recherche est levée avec la vue à laquelle elle est liée comme émetteur.
+            var view = sender as SowSheetBreedingCoveringView;
+            if (view == null)
+                return;
+            e.Params.Id = view.Id;
+            e.Params.ProductionUnitId = view.ProductionUnitId;
+            e.Params.Kind = view.Kind;
+            e.Params.Nature = view.Nature;
+            e.Params.BatchId = view.BatchId;
+            e.Params.CoveringDate = view.EventDate;
             e.Params.FarrowingDate = null;
             e.Params.WeaningDate = null;
             e.Params.PreviousBatchId = null;
         }
 
-        private void BoarLookup_Initialize(object sender, InitializeLookupModuleEventArgs<BoarLookupParams> e)
+        private static void BoarLookup_Initialize(object sender, InitializeLookupModuleEventArgs<BoarLookupParams> e)
         {
+            var view = sender as SowSheetBreedingCoveringView;
+            if (view == null)
+                return;
             CoveringTypeBoarOrigin? boarOrigin = null;
-            if (CoveringTypeId != null)
+            if (view.CoveringTypeId != null)
             {
                 // cet appel au DataProvider est fait via le module pour préserver le cache client
-                BusinessResult<Lanlavik.Porc.Core.Breeding.Lists.CoveringType> loadResult = Module.InstanceFor<Lanlavik.Porc.Core.Breeding.Lists.CoveringTypeDataProvider>(Lanlavik.Porc.Core.Breeding.Lists.CoveringTypeDataProvider.Description).LoadCoveringType((Guid)CoveringTypeId);
+                BusinessResult<Lanlavik.Porc.Core.Breeding.Lists.CoveringType> loadResult = view.Module.InstanceFor<Lanlavik.Porc.Core.Breeding.Lists.CoveringTypeDataProvider>(Lanlavik.Porc.Core.Breeding.Lists.CoveringTypeDataProvider.Description).LoadCoveringType((Guid)view.CoveringTypeId);
                 if (loadResult.IsSuccess && loadResult.Value != null)
                 {
                     boarOrigin = loadResult.Value.BoarOrigin;
                 }
             }
-            LookupBoarModule.InitializeFilterParam(ProductionUnitId, e.Params, boarOrigin, EventDate);
+            LookupBoarModule.InitializeFilterParam(view.ProductionUnitId, e.Params, boarOrigin, view.EventDate);
         }
 
-        private void ThirdLookup_Initialize(object sender, InitializeLookupModuleEventArgs<ThirdParam> e)
+        private static void ThirdLookup_Initialize(object sender, InitializeLookupModuleEventArgs<ThirdParam> e)
         {
-            e.Params.FarmId = CurrentNavigationContext.FarmId.Value;
+            var view = sender as SowSheetBreedingCoveringView;
+            if (view == null)
+                return;
+            e.Params.FarmId = view.CurrentNavigationContext.FarmId.Value;
             e.Params.ThirdTypes.Add(ThirdType.Worker);
             e.Params.ThirdTypes.Add(ThirdType.TechnicalOperator);
             e.Params.OnlyVisible = true;
