@@ -41,6 +41,7 @@ using System.Windows.Media;
 		static SowSheetBreedingUltrasonographyView()
 		{
 			LookupBreedingEventNatureModule.LookupEvents[NatureProperty].Initialize += NatureLookup_Initialize;
+			Porc.Core.Thirds.LookupThirdModule.LookupEvents[OperatorThirdIdProperty].Initialize += ThirdLookup_Initialize;
 		}
 		#endregion
 
@@ -52,7 +53,6 @@ using System.Windows.Media;
 		/// </summary>
 		public SowSheetBreedingUltrasonographyView()
 		{
-			Porc.Core.Thirds.LookupThirdModule.LookupEvents[OperatorThirdIdProperty].Initialize += this.ThirdLookup_Initialize;
 		}
 		#endregion
 
@@ -164,9 +164,13 @@ using System.Windows.Media;
 		/// </summary>
 		/// <param name="sender">emetteur de l'évènement</param>
 		/// <param name="e">arguments passés</param>
-		private void ThirdLookup_Initialize(object sender, InitializeLookupModuleEventArgs<Porc.Core.Thirds.ThirdParam> e)
+		private static void ThirdLookup_Initialize(object sender, InitializeLookupModuleEventArgs<Porc.Core.Thirds.ThirdParam> e)
 		{
-			e.Params.FarmId = this.CurrentNavigationContext.FarmId.Value;
+			// La recherche est levée avec la vue à laquelle elle est liée comme émetteur.
+			var view = sender as SowSheetBreedingUltrasonographyView;
+			if (view == null)
+				return;
+			e.Params.FarmId = view.CurrentNavigationContext.FarmId.Value;
 			e.Params.ThirdTypes = new List<Porc.Core.Thirds.ThirdType>()
 			{
 				Porc.Core.Thirds.ThirdType.FieldOperator, 
