@@ -315,6 +315,10 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
             // not on the instance.
             LookupThirdModule.LookupEvents[OperatorThirdIdProperty].Initialize += OperatorLookupInitialize;
             LookupThirdModule.LookupEvents[PrescriberThirdIdProperty].Initialize += PrescriberLookupInitialize;
+            // These two read the Kind, TreatmentDate and Duration of the view the lookup is
+            // raised from, which is its sender.
+            LookupVeterinaryProductModule.LookupEvents[VeterinaryProductIdProperty].Initialize += VeterinaryProductLookupInitialize;
+            LookupMedicationIntervalModule.LookupEvents[MedicationIntervalProperty].Initialize += MedicationIntervalLookupInitialize;
 
             // Property Changing and Changed
             TreatmentDateProperty.Changing += new EventHandler<UpdatablePropertyChangingEventArgs<T, SowSheetHealthTreatmentView<T>, DateTime?>>(TreatmentDateProperty_Changing);
@@ -326,14 +330,11 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
         }
 
         /// <summary>
-        /// These two lookups read this instance's Kind, TreatmentDate and Duration. Their handlers
-        /// are therefore attached per instance instead of in the static constructor.
+        /// Initializes a new instance; the lookup handlers are attached once, in the static
+        /// constructor.
         /// </summary>
         public SowSheetHealthTreatmentView()
         {
-            // Property lookup
-            LookupVeterinaryProductModule.LookupEvents[VeterinaryProductIdProperty].Initialize += VeterinaryProductLookupInitialize;
-            LookupMedicationIntervalModule.LookupEvents[MedicationIntervalProperty].Initialize += MedicationIntervalLookupInitialize;
         }
 
         #endregion
@@ -344,17 +345,20 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        void VeterinaryProductLookupInitialize(object sender, InitializeLookupModuleEventArgs<VeterinaryProductParams> e)
+        static void VeterinaryProductLookupInitialize(object sender, InitializeLookupModuleEventArgs<VeterinaryProductParams> e)
         {
+            var view = sender as SowSheetHealthTreatmentView<T>;
+            if (view == null)
+                return;
             // IsVaccine and IsNoVaccine are always opposite. The product list shows either
             // vaccines only or non-vaccines only, according to the treatment kind.
-            e.Params.IsVaccine = this.Kind == TreatmentKind.Vaccine;
-            e.Params.IsNoVaccine = this.Kind != TreatmentKind.Vaccine;
+            e.Params.IsVaccine = view.Kind == TreatmentKind.Vaccine;
+            e.Params.IsNoVaccine = view.Kind != TreatmentKind.Vaccine;
             // Products are filtered on the treatment date. A null TreatmentDate is passed on
             // unchanged.
             e.Params.OnlyVisible = true;
             //Renseigner le paramètre DateOfUse à la date de l'acte
-            e.Params.DateOfUse = this.TreatmentDate;
+            e.Params.DateOfUse = view.TreatmentDate;
             //pour choisir parmi les produits référents et les produits de l'exploitation
             e.Params.AddRepository = true;
         }
@@ -364,10 +368,13 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        void MedicationIntervalLookupInitialize(object sender, InitializeLookupModuleEventArgs<MedicationIntervalLookupParams> e)
+        static void MedicationIntervalLookupInitialize(object sender, InitializeLookupModuleEventArgs<MedicationIntervalLookupParams> e)
         {
+            var view = sender as SowSheetHealthTreatmentView<T>;
+            if (view == null)
+                return;
             // The interval list is filtered by the current Duration, which may be null.
-            e.Params.Duration = this.Duration;
+            e.Params.Duration = view.Duration;
         }
 
         /// <summary>
