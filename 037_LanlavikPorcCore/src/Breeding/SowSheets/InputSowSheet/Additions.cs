@@ -40,6 +40,11 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
 		static SowSheetBreedingTransferEntryView()
 		{
 			WeightProperty.Changing += WeightProperty_Changing;
+
+			#region Prise en charge de l'initialisation de la vue
+
+			Porc.Core.Company.LookupProductionUnitModule.LookupEvents[OriginProductionUnitIdProperty].Initialize += SowSheetBreedingTransferEntryView_Initialize;
+			#endregion
 		}
 
 		/// <summary>
@@ -49,11 +54,6 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
 		{
 			#region Traitement des changements des propriétés natures de données des valeurs en entrée
 			WeightProperty.SetInputProperty(Common.POPropertyType.Weight);
-			#endregion
-
-			#region Prise en charge de l'initialisation de la vue
-
-			Porc.Core.Company.LookupProductionUnitModule.LookupEvents[OriginProductionUnitIdProperty].Initialize += SowSheetBreedingTransferEntryView_Initialize;
 			#endregion
 		}
 
@@ -96,7 +96,7 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
 		/// </summary>
 		/// <param name="sender">Provenance</param>
 		/// <param name="e">Evènements envoyés</param>
-		private void SowSheetBreedingTransferEntryView_Initialize(object sender, InitializeLookupModuleEventArgs<Porc.Core.Company.ProductionUnitParams> e)
+		private static void SowSheetBreedingTransferEntryView_Initialize(object sender, InitializeLookupModuleEventArgs<Porc.Core.Company.ProductionUnitParams> e)
 		{
 			//Seulement les numéros de site
 			e.Params.OnlySiteNumber = true;
@@ -205,6 +205,11 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
 		{
 			WeightProperty.Changing += WeightProperty_Changing;
 			SowSheetBreedingEventView<SowSheetBreedingTransferOutput>.EventDateProperty.Changed += EventDateProperty_Changed;
+
+			#region Prise en charge de l'initialisation de la vue
+
+			Porc.Core.Company.LookupProductionUnitModule.LookupEvents[DestinationProductionUnitIdProperty].Initialize += SowSheetBreedingTransferOutputView_Initialize;
+			#endregion
 		}
 
 		/// <summary>
@@ -216,11 +221,6 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
 			WeightProperty.SetInputProperty(Common.POPropertyType.Weight);
 			RegisterNoProperty.SetInputProperty(Common.POPropertyType.RegisterNo);
 			EarTagNoProperty.SetInputProperty(Common.POPropertyType.EarTagNo);
-			#endregion
-
-			#region Prise en charge de l'initialisation de la vue
-
-			Porc.Core.Company.LookupProductionUnitModule.LookupEvents[DestinationProductionUnitIdProperty].Initialize += SowSheetBreedingTransferOutputView_Initialize;
 			#endregion
 		}
 
@@ -352,12 +352,16 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
 		/// </summary>
 		/// <param name="sender">Provenance</param>
 		/// <param name="e">Evènements envoyés</param>
-		void SowSheetBreedingTransferOutputView_Initialize(object sender, InitializeLookupModuleEventArgs<Porc.Core.Company.ProductionUnitParams> e)
+		static void SowSheetBreedingTransferOutputView_Initialize(object sender, InitializeLookupModuleEventArgs<Porc.Core.Company.ProductionUnitParams> e)
 		{
+			// La recherche est levée avec la vue à laquelle elle est liée comme émetteur.
+			var view = sender as SowSheetBreedingTransferOutputView;
+			if (view == null)
+				return;
 			e.Params.Activity = Porc.Core.Company.ProductionUnitActivity.Gestation;
 			e.Params.OnlyActive = true;
 			//Ne doit pas être égal au PU courant
-			e.Params.OnlyNotInList = new List<Guid>() { this.CurrentNavigationContext.ProductionUnitId.Value };
+			e.Params.OnlyNotInList = new List<Guid>() { view.CurrentNavigationContext.ProductionUnitId.Value };
 			//Seulement les numéros de site
 			e.Params.OnlySiteNumber = true;
 		}
