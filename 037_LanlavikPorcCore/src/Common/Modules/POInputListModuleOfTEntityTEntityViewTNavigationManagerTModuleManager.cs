@@ -176,6 +176,17 @@ namespace Lanlavik.Porc.Core.Common.Modules
             return options.ToArray();
         }
 
+        /// <summary>
+        /// The list events are static, so the handlers are attached once for the type, and each
+        /// event goes to the module holding the list.
+        /// </summary>
+        static POInputListModule()
+        {
+            // Initialisation du message lors de la demande de suppression
+            CurrentItemsProperty.DeleteRequestMessage += OnCurrentItemsProperty_DeleteRequestMessage;
+            CurrentItemsProperty.CurrentItemChange += OnCurrentItemsProperty_CurrentItemChange;
+        }
+
         #endregion Constructor
 
         #region OnInitialized
@@ -186,9 +197,6 @@ namespace Lanlavik.Porc.Core.Common.Modules
         public override void OnInitialized()
         {
             base.OnInitialized();
-
-            // Initialisation du message lors de la demande de suppression
-            CurrentItemsProperty.DeleteRequestMessage += CurrentItemsProperty_DeleteRequestMessage;
 
             // Si présence de la navigation
             if (Options.Contains(POModuleOptions.EnableNavigation))
@@ -229,12 +237,26 @@ namespace Lanlavik.Porc.Core.Common.Modules
                 }
 
                 // Gère le changement d'élément courant
-                CurrentItemsProperty.CurrentItemChange += CurrentItemsProperty_CurrentItemChange;
+                _handlesCurrentItemChange = true;
             }
             else
             {
                 // chargement par défaut
                 Manager.LoadExecutedDefault(this);
+            }
+        }
+
+        /// <summary>
+        /// Vrai une fois que le module gère le changement d'élément courant (mode d'ajout unique, après l'initialisation)
+        /// </summary>
+        private bool _handlesCurrentItemChange;
+
+        private static void OnCurrentItemsProperty_CurrentItemChange(object sender, CurrentItemChangeEventArgs<TEntityView> e)
+        {
+            var module = e.ListView.Module as POInputListModule<TEntity, TEntityView, TNavigationManager, TModuleManager>;
+            if (module != null && module._handlesCurrentItemChange)
+            {
+                module.CurrentItemsProperty_CurrentItemChange(sender, e);
             }
         }
 
@@ -544,6 +566,15 @@ namespace Lanlavik.Porc.Core.Common.Modules
         protected virtual string GetNotDeleteMoreMessageResourceId
         {
             get { return "Common.Messages.NotDeletedMore"; }
+        }
+
+        private static void OnCurrentItemsProperty_DeleteRequestMessage(object sender, DeleteRequestMessageEventArgs<TEntityView> e)
+        {
+            var module = e.ListView.Module as POInputListModule<TEntity, TEntityView, TNavigationManager, TModuleManager>;
+            if (module != null)
+            {
+                module.CurrentItemsProperty_DeleteRequestMessage(sender, e);
+            }
         }
 
         /// <summary>
