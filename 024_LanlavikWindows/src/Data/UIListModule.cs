@@ -25,6 +25,16 @@ namespace Lanlavik.Windows.Data
     public static readonly EntityListProperty<ListOfEntities<TEntity>, UIListModule<TEntity, TEntityView, TModuleManager>, TEntity, TEntityView> CurrentItemsProperty =
       new EntityListProperty<ListOfEntities<TEntity>, UIListModule<TEntity, TEntityView, TModuleManager>, TEntity, TEntityView>("CurrentItems");
 
+    /// <summary>
+    /// CurrentItemsProperty and OwnedEditableObjectBase raise static events, so the ItemSaveMode
+    /// handlers are attached once for the type and reach a module only while it has the option.
+    /// </summary>
+    static UIListModule()
+    {
+      CurrentItemsProperty.CurrentItemChange += OnCurrentItems_CurrentItemChange;
+      OwnedEditableObjectBase.RequestObjectToSave += OnOwnedEditableObjectBase_RequestObjectClone;
+    }
+
     #endregion
 
     #region Constructor
@@ -134,6 +144,15 @@ namespace Lanlavik.Windows.Data
       }
     }
 
+    private static void OnCurrentItems_CurrentItemChange(object sender, CurrentItemChangeEventArgs<TEntityView> e)
+    {
+      var module = e.ListView.Module as UIListModule<TEntity, TEntityView, TModuleManager>;
+      if (module != null && module.Options.Contains(UIListModuleOptions.ItemSaveMode))
+      {
+        module.CurrentItems_CurrentItemChange(sender, e);
+      }
+    }
+
     /// <summary>
     /// After a move, the module edit is ended for the new row. This is skipped during a save, while
     /// a new item is being removed, or when the new row is being added.
@@ -170,6 +189,17 @@ namespace Lanlavik.Windows.Data
         entityView.CancelEdit();
       }
       e.Success = Manager.SaveExecutedDefault(this);
+    }
+
+    private static void OnOwnedEditableObjectBase_RequestObjectClone(object sender, ObjectToSaveEventArgs e)
+    {
+      // The handler only acts for the module's own entity or list, so it is the module above the sender.
+      var owned = sender as OwnedEditableObjectBase;
+      var module = owned != null ? owned.ParentHighest as UIListModule<TEntity, TEntityView, TModuleManager> : null;
+      if (module != null && module.Options.Contains(UIListModuleOptions.ItemSaveMode))
+      {
+        module.OwnedEditableObjectBase_RequestObjectClone(sender, e);
+      }
     }
 
     private void OwnedEditableObjectBase_RequestObjectClone(object sender, ObjectToSaveEventArgs e)
@@ -286,10 +316,8 @@ namespace Lanlavik.Windows.Data
           CurrentItems.CanRefreshOnCancelEdit = false;
           CurrentItems.DeletingItemsInternal += CurrentItems_DeletingItemsInternal;
           CurrentItems.PreviewCurrentItemChangeInternal += CurrentItems_PreviewCurrentItemChange;
-          // CurrentItemsProperty and OwnedEditableObjectBase are static, so these subscriptions
-          // keep this module referenced until the option is removed.
-          CurrentItemsProperty.CurrentItemChange += CurrentItems_CurrentItemChange;
-          OwnedEditableObjectBase.RequestObjectToSave += OwnedEditableObjectBase_RequestObjectClone;
+          // CurrentItemChange and RequestObjectToSave reach this module through the static
+          // handlers while the option is in Options.
         }
         else if (e.Action == UIModuleOptionsChangedAction.Remove)
         {
@@ -297,8 +325,6 @@ namespace Lanlavik.Windows.Data
           CurrentItems.CanRefreshOnCancelEdit = true;
           CurrentItems.DeletingItemsInternal -= CurrentItems_DeletingItemsInternal;
           CurrentItems.PreviewCurrentItemChangeInternal -= CurrentItems_PreviewCurrentItemChange;
-          CurrentItemsProperty.CurrentItemChange -= CurrentItems_CurrentItemChange;
-          OwnedEditableObjectBase.RequestObjectToSave -= OwnedEditableObjectBase_RequestObjectClone;
         }
       }
     }
