@@ -340,8 +340,8 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Farrowings
 			// it.
 			base.OnInitialized();
 
-			// Callback sur le changement de l'unité de production
-			FilterWorkSheetBreedingFarrowingModule.ProductionUnitChangedProperty.Changed += this.ProductionUnitChangedProperty_Changed;
+			// Callback sur le changement de l'unité de production, traité à partir d'ici
+			this._handlesProductionUnitChanged = true;
 		}
 		#endregion
 
@@ -680,6 +680,34 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Farrowings
 
 		#region Constructor
 		/// <summary>
+		/// Vrai une fois le constructeur terminé : le changement fait par le constructeur de base n'est pas traité.
+		/// </summary>
+		private bool _handlesBreedingPreferenceContextChanged;
+
+		/// <summary>
+		/// Vrai une fois OnInitialized terminé : un changement d'unité pendant l'initialisation de base n'est pas traité.
+		/// </summary>
+		private bool _handlesProductionUnitChanged;
+
+		/// <summary>
+		/// Attache une seule fois pour le type les gestionnaires des lookups, du contexte de préférences
+		/// et du changement d'unité de production ; ils s'exécutent sur le module de résultat concerné.
+		/// </summary>
+		static ResultWorkSheetBreedingFarrowingModule()
+		{
+			// On affecte aux lookups les uiLoader associés
+			LookupWorkSheetBatchModule.LookupEvents[FilterWorkSheetBreedingFarrowingView.BatchIdsProperty].Initialize += OnLookupWorkSheetBatch_Initialize;
+			LookupWorkSheetWeekModule.LookupEvents[FilterWorkSheetBreedingFarrowingView.WeekIdsProperty].Initialize += OnLookupWorkSheetWeek_Initialize;
+
+			// The column rights depend on preferences, so a change in preferences also corrects
+			// the filter mode.
+			BreedingPreferenceContextChangedProperty.Changed += OnBreedingPreferenceContextChangedProperty_Changed;
+
+			// Callback sur le changement de l'unité de production
+			FilterWorkSheetBreedingFarrowingModule.ProductionUnitChangedProperty.Changed += OnProductionUnitChangedProperty_Changed;
+		}
+
+		/// <summary>
 		/// Initialise une nouvelle instance de la classe ResultWorkSheetBreedingFarrowingModule.
 		/// </summary>
 		public ResultWorkSheetBreedingFarrowingModule() :
@@ -698,19 +726,27 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Farrowings
 			// passes NotNotifyEditing.
 			this.ShowData = true;
 
-			// On affecte aux lookups les uiLoader associés
-			LookupWorkSheetBatchModule.LookupEvents[FilterWorkSheetBreedingFarrowingView.BatchIdsProperty].Initialize += this.LookupWorkSheetBatch_Initialize;
-			LookupWorkSheetWeekModule.LookupEvents[FilterWorkSheetBreedingFarrowingView.WeekIdsProperty].Initialize += this.LookupWorkSheetWeek_Initialize;
 			// The grid rows are filtered client-side by this rule.
 			this.FilterPredicate = WorkSheetBreedingFarrowingRule.Filtered;
 
-			// The column rights depend on preferences, so a change in preferences also corrects
-			// the filter mode.
-			BreedingPreferenceContextChangedProperty.Changed += this.BreedingPreferenceContextChangedProperty_Changed;
+			// Preference changes are handled from here on, not the one made by the base constructor.
+			this._handlesBreedingPreferenceContextChanged = true;
 		}
 		#endregion
 
 		#region BreedingPreferenceContextChangedProperty_Changed
+		/// <summary>
+		/// Transmet le changement au module de résultat qui le lève (il est la vue de l'évènement).
+		/// </summary>
+		private static void OnBreedingPreferenceContextChangedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<ListOfEntities<WorkSheetBreedingFarrowing>, POWorkSheetModule<WorkSheetBreedingFarrowing, WorkSheetBreedingFarrowingView, FilterWorkSheetBreedingFarrowing, FilterWorkSheetBreedingFarrowingView, NavigationManager, FilterWorkSheetBreedingFarrowingModule>, bool> e)
+		{
+			var module = e.EntityView as ResultWorkSheetBreedingFarrowingModule;
+			if (module != null && module._handlesBreedingPreferenceContextChanged)
+			{
+				module.BreedingPreferenceContextChangedProperty_Changed(sender, e);
+			}
+		}
+
 		/// <summary>
 		/// Méthode appelée lors du changement sur la propriété BreedingPreferenceContext
 		/// </summary>
@@ -723,6 +759,19 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Farrowings
 			// adjusted mode.
 			UpdateBreedingPreference(this.FilterModule.CurrentItem.UpdatingEntity, isBatchManagementMode);
 			this.FilterModule.CurrentItem.SetValues(this.FilterModule.CurrentItem.UpdatingEntity, false);
+		}
+
+		/// <summary>
+		/// Transmet le changement au module de résultat auquel appartient le module de filtre qui le lève.
+		/// </summary>
+		private static void OnProductionUnitChangedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<ItemOfEntity<FilterWorkSheetBreedingFarrowing>, POFilterBreedingNavigationModule<FilterWorkSheetBreedingFarrowing, FilterWorkSheetBreedingFarrowingView, NavigationManager>, bool> e)
+		{
+			// The event is raised on the filter module; its owner is the result module that initialized it.
+			var module = e.EntityView.ModuleOwner as ResultWorkSheetBreedingFarrowingModule;
+			if (module != null && module._handlesProductionUnitChanged)
+			{
+				module.ProductionUnitChangedProperty_Changed(sender, e);
+			}
 		}
 
 		/// <summary>
@@ -746,6 +795,22 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Farrowings
 		#endregion
 
 		#region LookupWorkSheetBatch_Initialize
+		/// <summary>
+		/// Transmet l'ouverture du lookup des bandes au module de résultat du filtre d'où il est ouvert.
+		/// </summary>
+		private static void OnLookupWorkSheetBatch_Initialize(object sender, InitializeLookupModuleEventArgs<WorkSheetBatchParams> e)
+		{
+			// The lookup is raised with the filter view it is bound to as sender; the view's module
+			// is the filter module, whose owner is the result module.
+			var view = sender as FilterWorkSheetBreedingFarrowingView;
+			var filterModule = view == null ? null : view.Module as FilterWorkSheetBreedingFarrowingModule;
+			var module = filterModule == null ? null : filterModule.ModuleOwner as ResultWorkSheetBreedingFarrowingModule;
+			if (module != null)
+			{
+				module.LookupWorkSheetBatch_Initialize(sender, e);
+			}
+		}
+
 		/// <summary>
 		/// Tentative d'ouverture du lookup des bandes.
 		/// </summary>
@@ -830,6 +895,21 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Farrowings
 		#endregion
 
 		#region LookupWorkSheetWeek_Initialize
+		/// <summary>
+		/// Transmet l'ouverture du lookup des semaines au module de résultat du filtre d'où il est ouvert.
+		/// </summary>
+		private static void OnLookupWorkSheetWeek_Initialize(object sender, InitializeLookupModuleEventArgs<WorkSheetWeekParams> e)
+		{
+			// Same path as for the batch lookup: filter view, filter module, then its owner.
+			var view = sender as FilterWorkSheetBreedingFarrowingView;
+			var filterModule = view == null ? null : view.Module as FilterWorkSheetBreedingFarrowingModule;
+			var module = filterModule == null ? null : filterModule.ModuleOwner as ResultWorkSheetBreedingFarrowingModule;
+			if (module != null)
+			{
+				module.LookupWorkSheetWeek_Initialize(sender, e);
+			}
+		}
+
 		/// <summary>
 		/// Tentative d'ouverture du lookup des semaines.
 		/// </summary>
