@@ -279,7 +279,18 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Outputs
         {
             // Annulation de la saisie du tableau de gestation sur l'axe au retour sur l'écran
             DataContracts.ResultWorkSheetBreedingOutput.FilterWorkSheetBreedingOutputView.FilterWorkSheetBreedingOutputViewInstance.Validating += new EventHandler<EntityInstancePropertyValidatingEventArgs<FilterWorkSheetBreedingOutput, DataContracts.ResultWorkSheetBreedingOutput.FilterWorkSheetBreedingOutputView>>(FilterWorkSheetBreedingOutputViewInstance_Validating);
+
+            // La recherche des lots utilisante uniquement les lots de sortie de la gestation.
+            // The lookup and unit change handlers are attached once for the type and run on the
+            // result module that owns the filter module raising them.
+            LookupWorkSheetBatchModule.LookupEvents[DataContracts.ResultWorkSheetBreedingOutput.FilterWorkSheetBreedingOutputView.BatchIdsProperty].Initialize += new EventHandler<InitializeLookupModuleEventArgs<Lanlavik.Porc.Core.Breeding.WorkSheets.WorkSheetBatchParams>>(OnLookupWorkSheetBatch_Initialize);
+            BreedingModule.ProductionUnitChangedProperty.Changed += new EventHandler<Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<Lanlavik.Windows.Data.ItemOfEntity<FilterWorkSheetBreedingOutput>, Lanlavik.Porc.Core.Common.Modules.POFilterBreedingNavigationModule<FilterWorkSheetBreedingOutput, Lanlavik.Porc.Core.Breeding.WorkSheets.Outputs.ResultWorkSheetBreedingOutput.FilterWorkSheetBreedingOutputView, Lanlavik.Porc.Core.Company.Navigations.NavigationManager>, bool>>(OnProductionUnitChangedProperty_Changed);
         }
+
+        /// <summary>
+        /// Vrai une fois OnInitialized terminé : un changement d'unité pendant l'initialisation de base n'est pas traité.
+        /// </summary>
+        private bool _handlesProductionUnitChanged;
 
         /// <summary>
         /// Constructeur.
@@ -300,9 +311,6 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Outputs
             // filters turns it back on.
             this.ShowData = true;
             this.FilterPredicate = WorkSheetBreedingOutputRule.Filtered;
-
-            // La recherche des lots utilisante uniquement les lots de sortie de la gestation
-            LookupWorkSheetBatchModule.LookupEvents[DataContracts.ResultWorkSheetBreedingOutput.FilterWorkSheetBreedingOutputView.BatchIdsProperty].Initialize += new EventHandler<InitializeLookupModuleEventArgs<Lanlavik.Porc.Core.Breeding.WorkSheets.WorkSheetBatchParams>>(this.LookupWorkSheetBatch_Initialize);
         }
 
 
@@ -327,9 +335,9 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Outputs
 
             base.OnInitialized();
 
-            // Subscribed after base initialisation, so a production-unit switch made while the
+            // Handled only after base initialisation, so a production-unit switch made while the
             // screen is open reloads it through ProductionUnitChangedProperty_Changed.
-            BreedingModule.ProductionUnitChangedProperty.Changed += new EventHandler<Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<Lanlavik.Windows.Data.ItemOfEntity<FilterWorkSheetBreedingOutput>, Lanlavik.Porc.Core.Common.Modules.POFilterBreedingNavigationModule<FilterWorkSheetBreedingOutput, Lanlavik.Porc.Core.Breeding.WorkSheets.Outputs.ResultWorkSheetBreedingOutput.FilterWorkSheetBreedingOutputView, Lanlavik.Porc.Core.Company.Navigations.NavigationManager>, bool>>(ProductionUnitChangedProperty_Changed);
+            this._handlesProductionUnitChanged = true;
         }
 
         /// <summary>
@@ -504,6 +512,21 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Outputs
         }
 
         /// <summary>
+        /// Transmet le changement au module de résultat auquel appartient le module de filtre qui le lève.
+        /// </summary>
+        /// <param name="sender">sender</param>
+        /// <param name="e">Arguments de l'événement</param>
+        private static void OnProductionUnitChangedProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<Lanlavik.Windows.Data.ItemOfEntity<FilterWorkSheetBreedingOutput>, Lanlavik.Porc.Core.Common.Modules.POFilterBreedingNavigationModule<FilterWorkSheetBreedingOutput, Lanlavik.Porc.Core.Breeding.WorkSheets.Outputs.ResultWorkSheetBreedingOutput.FilterWorkSheetBreedingOutputView, Lanlavik.Porc.Core.Company.Navigations.NavigationManager>, bool> e)
+        {
+            // The event is raised on the filter module; its owner is the result module that initialized it.
+            var module = e.EntityView.ModuleOwner as ResultWorkSheetBreedingOutputModule;
+            if (module != null && module._handlesProductionUnitChanged)
+            {
+                module.ProductionUnitChangedProperty_Changed(sender, e);
+            }
+        }
+
+        /// <summary>
         /// ProductionUnitChangedProperty_Changed
         /// </summary>
         /// <param name="sender">sender</param>
@@ -536,6 +559,24 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Outputs
             // The whole filter is checked against today's date each time it is validated, and any
             // failing rule is reported on the filter view.
             e.EntityView.CheckBusinessResult(WorkSheetBreedingOutputRule.Check(e.EntityView.UpdatingEntity, DateTime.Today));
+        }
+
+        /// <summary>
+        /// Transmet l'ouverture du lookup des lots au module de résultat du filtre d'où il est ouvert.
+        /// </summary>
+        /// <param name="sender">sender parameter.</param>
+        /// <param name="e">InitializeLookupModuleEventArgs parameter.</param>
+        private static void OnLookupWorkSheetBatch_Initialize(object sender, Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<Lanlavik.Porc.Core.Breeding.WorkSheets.WorkSheetBatchParams> e)
+        {
+            // The lookup is raised with the filter view it is bound to as sender; the view's module
+            // is the filter module, whose owner is the result module.
+            var view = sender as DataContracts.ResultWorkSheetBreedingOutput.FilterWorkSheetBreedingOutputView;
+            var filterModule = view == null ? null : view.Module as FilterWorkSheetBreedingOutputModule;
+            var module = filterModule == null ? null : filterModule.ModuleOwner as ResultWorkSheetBreedingOutputModule;
+            if (module != null)
+            {
+                module.LookupWorkSheetBatch_Initialize(sender, e);
+            }
         }
 
         /// <summary>
