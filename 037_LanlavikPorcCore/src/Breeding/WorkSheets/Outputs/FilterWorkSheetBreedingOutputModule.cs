@@ -58,6 +58,21 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Outputs
         /// </summary>
         public static readonly ObjectDescription<FilterWorkSheetBreedingOutputModule> Description = new ObjectDescription<FilterWorkSheetBreedingOutputModule>(ObjectScope.InstanceScope);
 
+        /// <summary>
+        /// The lookup handlers are attached once for the type to the static LookupEvents entries
+        /// keyed by the view's property descriptors; they work on the filter view the lookup is
+        /// opened from.
+        /// </summary>
+        static FilterWorkSheetBreedingOutputModule()
+        {
+            UILookupModuleBase<LookupSowsGroupModule, SowsGroup, EntityViewBase<SowsGroup>, Guid, SowsGroupParams, EntityViewBase<SowsGroupParams>>
+                .LookupEvents[(InputPropertyDescriptor)FilterWorkSheetBreedingOutputView.SowsGroupIdsProperty]
+                .Initialize += new System.EventHandler<InitializeLookupModuleEventArgs<SowsGroupParams>>(FilterWorkSheetBreedingOutputModule_Initialize);
+            UILookupModuleBase<LookupHierarchicalLocalizationModule, Localization, LocalizationView, Guid, HierarchicalLocalizationParams, EntityViewBase<HierarchicalLocalizationParams>>
+                .LookupEvents[(InputPropertyDescriptor)FilterWorkSheetBreedingOutputView.LocalizationIdsProperty]
+                .Initialize += new System.EventHandler<InitializeLookupModuleEventArgs<HierarchicalLocalizationParams>>(OnLookupHierarchicalLocalizationModuleInitialize);
+        }
+
         [DependOn("BreedingPreferenceContextChanged")]
         [DependOn("ProductionUnitChanged")]
         [DependOn("CurrentItem.ToCull")]
@@ -125,17 +140,22 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Outputs
         public override void Initialize(IUIModule module)
         {
             base.Initialize(module);
-            // The lookup handlers are registered in a static table keyed by property, so they are
-            // attached after the base initialization and shared by every lookup on that property.
-            UILookupModuleBase<LookupSowsGroupModule, SowsGroup, EntityViewBase<SowsGroup>, Guid, SowsGroupParams, EntityViewBase<SowsGroupParams>>
-                .LookupEvents[(InputPropertyDescriptor)FilterWorkSheetBreedingOutputView.SowsGroupIdsProperty]
-                .Initialize += new System.EventHandler<InitializeLookupModuleEventArgs<SowsGroupParams>>(FilterWorkSheetBreedingOutputModule_Initialize);
-            UILookupModuleBase<LookupHierarchicalLocalizationModule, Localization, LocalizationView, Guid, HierarchicalLocalizationParams, EntityViewBase<HierarchicalLocalizationParams>>
-                .LookupEvents[(InputPropertyDescriptor)FilterWorkSheetBreedingOutputView.LocalizationIdsProperty]
-                .Initialize += new System.EventHandler<InitializeLookupModuleEventArgs<HierarchicalLocalizationParams>>(this.LookupHierarchicalLocalizationModuleInitialize);
             // The NavigationManager is only read here after base.Initialize, so the subscription
             // follows it.
             this.NavigationManager.ChangeExecute += NavigationManager_ChangeExecute;
+        }
+
+        /// <param name="sender">L'émetteur</param>
+        /// <param name="e">Les données associées à l'événement</param>
+        private static void OnLookupHierarchicalLocalizationModuleInitialize(object sender, InitializeLookupModuleEventArgs<HierarchicalLocalizationParams> e)
+        {
+            // The lookup is raised with the filter view it is bound to as sender.
+            var view = sender as FilterWorkSheetBreedingOutputView;
+            var module = view == null ? null : view.Module as FilterWorkSheetBreedingOutputModule;
+            if (module != null)
+            {
+                module.LookupHierarchicalLocalizationModuleInitialize(sender, e);
+            }
         }
         /// <param name="sender">L'émetteur</param>
         /// <param name="e">Les données associées à l'événement</param>
@@ -149,7 +169,7 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Outputs
 
         /// <param name="sender">L'émetteur</param>
         /// <param name="e">Les données associées à l'événement</param>
-        private void FilterWorkSheetBreedingOutputModule_Initialize(object sender, InitializeLookupModuleEventArgs<SowsGroupParams> e)
+        private static void FilterWorkSheetBreedingOutputModule_Initialize(object sender, InitializeLookupModuleEventArgs<SowsGroupParams> e)
         {
             // The sow-group lookup lists only active groups.
             e.Params.IsActive = true;
