@@ -374,10 +374,10 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Coverings
 				IsGiltsStatus = true
 			};
 			
-			// The production unit change handler is attached after base initialization.
+			// The production unit change is handled only after base initialization.
 			base.OnInitialized();
 			 
-			( ( UpdatablePropertyDescriptor< ItemOfEntity< FilterWorkSheetBreedingCovering >, POFilterBreedingNavigationModule< FilterWorkSheetBreedingCovering, FilterWorkSheetBreedingCoveringView, NavigationManager >, bool > )POFilterBreedingNavigationModule< FilterWorkSheetBreedingCovering, FilterWorkSheetBreedingCoveringView, NavigationManager >.ProductionUnitChangedProperty ).Changed += ProductionUnitChangedProperty_Changed;
+			this._handlesProductionUnitChanged = true;
   
 		}
         
@@ -711,19 +711,55 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Coverings
 		/// <param name="options">options</param>
 		public ResultWorkSheetBreedingCoveringModule( UIModuleOption[] options ) : base( options )
 		{
-			// The lookup initializers and the filter predicate are attached once, in the
-			// constructor. The handlers are never detached here.
+			// The filter predicate is set once, in the constructor; the lookup and change handlers
+			// are attached once for the type, in the static constructor.
 			ShowData = true;
 
-			LookupWorkSheetBatchModule.LookupEvents[ FilterWorkSheetBreedingCoveringView.BatchIdsProperty ].Initialize += new EventHandler< InitializeLookupModuleEventArgs< WorkSheetBatchParams > >( LookupWorkSheetBatch_Initialize );
-			LookupWorkSheetWeekModule.LookupEvents[ FilterWorkSheetBreedingCoveringView.WeekIdsProperty ].Initialize += new EventHandler< InitializeLookupModuleEventArgs< WorkSheetWeekParams > >( LookupWorkSheetWeek_Initialize );
 			// Rows shown on the sheet are filtered client side with the same rule used for the
 			// report counts.
 			this.FilterPredicate = ( item, filter ) => WorkSheetBreedingCoveringRule.Filtered( item, filter );
-			( ( UpdatablePropertyDescriptor<ListOfEntities<WorkSheetBreedingCovering>, POWorkSheetModule<WorkSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.WorkSheets.Coverings.ResultWorkSheetBreedingCovering.WorkSheetBreedingCoveringView, FilterWorkSheetBreedingCovering, FilterWorkSheetBreedingCoveringView, NavigationManager, FilterWorkSheetBreedingCoveringModule>, bool> )BreedingPreferenceContextChangedProperty ).Changed += new EventHandler<UpdatablePropertyChangedEventArgs<ListOfEntities<WorkSheetBreedingCovering>, POWorkSheetModule<WorkSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.WorkSheets.Coverings.ResultWorkSheetBreedingCovering.WorkSheetBreedingCoveringView, FilterWorkSheetBreedingCovering, FilterWorkSheetBreedingCoveringView, NavigationManager, FilterWorkSheetBreedingCoveringModule>, bool>>(BreedingPreferenceContextChangedProperty_Changed);
+			// Preference changes are handled from here on, not the one made by the base constructor.
+			this._handlesBreedingPreferenceContextChanged = true;
+		}
+
+		/// <summary>
+		/// Vrai une fois le constructeur terminé : le changement fait par le constructeur de base n'est pas traité.
+		/// </summary>
+		private bool _handlesBreedingPreferenceContextChanged;
+
+		/// <summary>
+		/// Vrai une fois OnInitialized terminé : un changement d'unité pendant l'initialisation de base n'est pas traité.
+		/// </summary>
+		private bool _handlesProductionUnitChanged;
+
+		/// <summary>
+		/// Attache une seule fois pour le type les gestionnaires des lookups, du contexte de préférences
+		/// et du changement d'unité de production ; ils s'exécutent sur le module de résultat concerné.
+		/// </summary>
+		static ResultWorkSheetBreedingCoveringModule()
+		{
+			LookupWorkSheetBatchModule.LookupEvents[ FilterWorkSheetBreedingCoveringView.BatchIdsProperty ].Initialize += new EventHandler< InitializeLookupModuleEventArgs< WorkSheetBatchParams > >( OnLookupWorkSheetBatch_Initialize );
+			LookupWorkSheetWeekModule.LookupEvents[ FilterWorkSheetBreedingCoveringView.WeekIdsProperty ].Initialize += new EventHandler< InitializeLookupModuleEventArgs< WorkSheetWeekParams > >( OnLookupWorkSheetWeek_Initialize );
+			( ( UpdatablePropertyDescriptor<ListOfEntities<WorkSheetBreedingCovering>, POWorkSheetModule<WorkSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.WorkSheets.Coverings.ResultWorkSheetBreedingCovering.WorkSheetBreedingCoveringView, FilterWorkSheetBreedingCovering, FilterWorkSheetBreedingCoveringView, NavigationManager, FilterWorkSheetBreedingCoveringModule>, bool> )BreedingPreferenceContextChangedProperty ).Changed += new EventHandler<UpdatablePropertyChangedEventArgs<ListOfEntities<WorkSheetBreedingCovering>, POWorkSheetModule<WorkSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.WorkSheets.Coverings.ResultWorkSheetBreedingCovering.WorkSheetBreedingCoveringView, FilterWorkSheetBreedingCovering, FilterWorkSheetBreedingCoveringView, NavigationManager, FilterWorkSheetBreedingCoveringModule>, bool>>(OnBreedingPreferenceContextChangedProperty_Changed);
+			( ( UpdatablePropertyDescriptor< ItemOfEntity< FilterWorkSheetBreedingCovering >, POFilterBreedingNavigationModule< FilterWorkSheetBreedingCovering, FilterWorkSheetBreedingCoveringView, NavigationManager >, bool > )POFilterBreedingNavigationModule< FilterWorkSheetBreedingCovering, FilterWorkSheetBreedingCoveringView, NavigationManager >.ProductionUnitChangedProperty ).Changed += OnProductionUnitChangedProperty_Changed;
 		}
 
 		#region Preferences des entrees
+		/// <summary>
+		/// Transmet le changement au module de résultat auquel appartient le module de filtre qui le lève.
+		/// </summary>
+		/// <param name="sender">object expediteur</param>
+		/// <param name="e">evenement</param>
+		private static void OnProductionUnitChangedProperty_Changed( object sender, UpdatablePropertyChangedEventArgs< ItemOfEntity< FilterWorkSheetBreedingCovering >, POFilterBreedingNavigationModule< FilterWorkSheetBreedingCovering, FilterWorkSheetBreedingCoveringView, NavigationManager >, bool > e )
+		{
+			// The event is raised on the filter module; its owner is the result module that initialized it.
+			var module = e.EntityView.ModuleOwner as ResultWorkSheetBreedingCoveringModule;
+			if( module != null && module._handlesProductionUnitChanged )
+			{
+				module.ProductionUnitChangedProperty_Changed( sender, e );
+			}
+		}
+
 		/// <summary>
 		/// Evenement du changement de la valeur de la propriete "ProductionUnitChangedProperty"
 		/// </summary>
@@ -748,6 +784,20 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Coverings
 
 
         /// <summary>
+        /// Transmet le changement au module de résultat qui le lève (il est la vue de l'évènement).
+        /// </summary>
+        /// <param name="sender">object expediteur</param>
+        /// <param name="e">evenement</param>
+        private static void OnBreedingPreferenceContextChangedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs< ListOfEntities< WorkSheetBreedingCovering >, POWorkSheetModule< WorkSheetBreedingCovering, Lanlavik.Porc.Core.Breeding.WorkSheets.Coverings.ResultWorkSheetBreedingCovering.WorkSheetBreedingCoveringView, FilterWorkSheetBreedingCovering, FilterWorkSheetBreedingCoveringView, NavigationManager, FilterWorkSheetBreedingCoveringModule >, bool> e)
+        {
+            var module = e.EntityView as ResultWorkSheetBreedingCoveringModule;
+            if (module != null && module._handlesBreedingPreferenceContextChanged)
+            {
+                module.BreedingPreferenceContextChangedProperty_Changed(sender, e);
+            }
+        }
+
+        /// <summary>
         /// Evenement du changement de la valeur de la propriete "BreedingPreferenceContextChangedProperty"
         /// </summary>
         /// <param name="sender">object expediteur</param>
@@ -765,6 +815,24 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Coverings
 		#endregion Preferences des entrees
 		
 		#region lookup
+		/// <summary>
+		/// Transmet l'ouverture du lookup des bandes au module de résultat du filtre d'où il est ouvert.
+		/// </summary>
+		/// <param name="sender">L'objet qui à envoyé l'event</param>
+		/// <param name="e">Évènement</param>
+		private static void OnLookupWorkSheetBatch_Initialize( object sender, InitializeLookupModuleEventArgs< WorkSheetBatchParams > e )
+		{
+			// The lookup is raised with the filter view it is bound to as sender; the view's module
+			// is the filter module, whose owner is the result module.
+			var view = sender as FilterWorkSheetBreedingCoveringView;
+			var filterModule = view == null ? null : view.Module as FilterWorkSheetBreedingCoveringModule;
+			var module = filterModule == null ? null : filterModule.ModuleOwner as ResultWorkSheetBreedingCoveringModule;
+			if( module != null )
+			{
+				module.LookupWorkSheetBatch_Initialize( sender, e );
+			}
+		}
+
 		/// <summary>
 		/// Methode associee a l'evenement d'initialisation du 'lookup'.
 		/// </summary>
@@ -809,6 +877,23 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Coverings
 				workSheetbatches.AddRange( WorkSheetBreedingCoveringRule.WorkSheetBreedingCoveringFiltered( this.CurrentEntities, this.FilterModule.CurrentItem.UpdatingEntity ) );
 				e.Params.WorkSheetBatches = WorkSheetRule.InitLookupWorkSheetBatch( workSheetbatches ).ToList();
 				e.Params.ProductionUnitId = productionUnitId;
+			}
+		}
+
+		/// <summary>
+		/// Transmet l'ouverture du lookup des semaines au module de résultat du filtre d'où il est ouvert.
+		/// </summary>
+		/// <param name="sender">L'objet qui à envoyé l'event</param>
+		/// <param name="e">Évènement</param>
+		private static void OnLookupWorkSheetWeek_Initialize( object sender, InitializeLookupModuleEventArgs< WorkSheetWeekParams > e )
+		{
+			// Same path as for the batch lookup: filter view, filter module, then its owner.
+			var view = sender as FilterWorkSheetBreedingCoveringView;
+			var filterModule = view == null ? null : view.Module as FilterWorkSheetBreedingCoveringModule;
+			var module = filterModule == null ? null : filterModule.ModuleOwner as ResultWorkSheetBreedingCoveringModule;
+			if( module != null )
+			{
+				module.LookupWorkSheetWeek_Initialize( sender, e );
 			}
 		}
 
