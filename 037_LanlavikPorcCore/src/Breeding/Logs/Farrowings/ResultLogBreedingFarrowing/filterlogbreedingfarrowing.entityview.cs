@@ -99,10 +99,6 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Farrowings.ResultLogBreedingFarrowing
 
             UILookupModuleBase<LookupProductionUnitModule, ProductionUnit, EntityViewBase<ProductionUnit>, Guid, ProductionUnitParams, EntityViewBase<ProductionUnitParams>>
                 .LookupEvents[ProductionUnitIdsProperty].Initialize += ProductionUnitIdsLookup_Initialize;
-        }
-
-        public FilterLogBreedingFarrowingView()
-        {
             UILookupModuleBase<LookupBatchModule, Batch, EntityViewBase<Batch>, Guid, BatchParams, EntityViewBase<BatchParams>>
                 .LookupEvents[BatchIdsProperty].Initialize += BatchIdsLookup_Initialize;
             UILookupModuleBase<LookupSowsGroupModule, SowsGroup, EntityViewBase<SowsGroup>, Guid, SowsGroupParams, EntityViewBase<SowsGroupParams>>
@@ -116,21 +112,28 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Farrowings.ResultLogBreedingFarrowing
             FilterLogBreedingFarrowingViewInstance.Validating += FilterLogBreedingCoveringViewInstance_Validating;
         }
 
+        public FilterLogBreedingFarrowingView()
+        {
+        }
+
         /// <summary>
         /// Vide les lots, bandes et localisations sélectionnés lorsque les unités de production changent.
         /// </summary>
-        /// <param name="sender">La propriété des unités de production.</param> 
+        /// <param name="sender">La vue du filtre dont les unités de production ont changé.</param> 
         /// <param name="e">Les éléments modifiés.</param> 
-        private void ProductionUnitIdsProperty_ItemsChanged(object sender, PrimitiveItemsChangedEventArgs<Guid> e)
+        private static void ProductionUnitIdsProperty_ItemsChanged(object sender, PrimitiveItemsChangedEventArgs<Guid> e)
         {
-            BatchIds.Clear();
-            SowsGroupIds.Clear();
-            LocalizationIds.Clear();
+            var view = sender as FilterLogBreedingFarrowingView;
+            if (view == null)
+                return;
+            view.BatchIds.Clear();
+            view.SowsGroupIds.Clear();
+            view.LocalizationIds.Clear();
         }
 
-        private void FilterLogBreedingCoveringViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<FilterLogBreedingFarrowing, FilterLogBreedingFarrowingView> e)
+        private static void FilterLogBreedingCoveringViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<FilterLogBreedingFarrowing, FilterLogBreedingFarrowingView> e)
         {
-            this.CheckBusinessResult(LogBreedingFarrowingRule.CheckLogBreedingFarrowingFilter(e.EntityView.UpdatingEntity));
+            e.EntityView.CheckBusinessResult(LogBreedingFarrowingRule.CheckLogBreedingFarrowingFilter(e.EntityView.UpdatingEntity));
         }
 
 
@@ -143,42 +146,48 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Farrowings.ResultLogBreedingFarrowing
             e.Params.OnlySiteNumber = true;
         }
 
-        private void OperatorIdsLookup_Initialize(object sender, InitializeLookupModuleEventArgs<ThirdParam> e)
+        private static void OperatorIdsLookup_Initialize(object sender, InitializeLookupModuleEventArgs<ThirdParam> e)
         {
-            e.Params.FarmId = this.Module.InstanceFor<NavigationDataProvider>(NavigationDataProvider.Description).CurrentNavigationContext.FarmId.Value;
+            // Le lookup est levé avec pour sender la vue du filtre à laquelle il est lié.
+            var view = sender as FilterLogBreedingFarrowingView;
+            if (view == null)
+                return;
+            e.Params.FarmId = view.Module.InstanceFor<NavigationDataProvider>(NavigationDataProvider.Description).CurrentNavigationContext.FarmId.Value;
             e.Params.ThirdTypes = new System.Collections.Generic.List<ThirdType> { ThirdType.Operator, ThirdType.Employee };
             e.Params.OnlyVisible = true;
             e.Params.ShowSiteNumber = false;
             e.Params.ShowFirstName = true;
         }
 
-        private void SowsGroupIdsLookup_Initialize(object sender, InitializeLookupModuleEventArgs<SowsGroupParams> e)
+        private static void SowsGroupIdsLookup_Initialize(object sender, InitializeLookupModuleEventArgs<SowsGroupParams> e)
         {
+            var view = sender as FilterLogBreedingFarrowingView;
             e.Params.IsActive = true;
-            if (this.ProductionUnitIds.Count == 1)
-                e.Params.ProductionUnitId = this.ProductionUnitIds[0];
+            if (view != null && view.ProductionUnitIds.Count == 1)
+                e.Params.ProductionUnitId = view.ProductionUnitIds[0];
             else
                 e.Params.ProductionUnitId = null;
         }
-        private void BatchIdsLookup_Initialize(object sender, InitializeLookupModuleEventArgs<BatchParams> e)
+        private static void BatchIdsLookup_Initialize(object sender, InitializeLookupModuleEventArgs<BatchParams> e)
         {           
-            if (this.ProductionUnitIds.Count == 1)
+            var view = sender as FilterLogBreedingFarrowingView;
+            if (view != null && view.ProductionUnitIds.Count == 1)
             {
-                e.Params.ProductionUnitId = this.ProductionUnitIds[0];
+                e.Params.ProductionUnitId = view.ProductionUnitIds[0];
                 if (e.CurrentTrigger == InitializeTrigger.Load)
                 {
                     e.Params.Batches = new List<Batch>();
-                    if (this.ProposedBatchIds.IsNullOrEmpty())
+                    if (view.ProposedBatchIds.IsNullOrEmpty())
                     {                        
-                        BusinessResult<List<Batch>> result = this.Module.InstanceFor<BatchDataProvider>(BatchDataProvider.Description).LoadBatchLog(UserContext.Current.Specification.Id, e.Params.ProductionUnitId, this.DateFrom.GetValueOrDefault(), this.DateTo.GetValueOrDefault());
-                        if (this.CheckBusinessResult(result) && result.Value != null)
+                        BusinessResult<List<Batch>> result = view.Module.InstanceFor<BatchDataProvider>(BatchDataProvider.Description).LoadBatchLog(UserContext.Current.Specification.Id, e.Params.ProductionUnitId, view.DateFrom.GetValueOrDefault(), view.DateTo.GetValueOrDefault());
+                        if (view.CheckBusinessResult(result) && result.Value != null)
                             e.Params.Batches = result.Value;                        
                     }
                     else
                     {
-                        BusinessResult<List<Batch>> result = this.Module.InstanceFor<BatchDataProvider>(BatchDataProvider.Description).LoadBatches(UserContext.Current.Specification.Id, e.Params.ProductionUnitId);
-                        if (this.CheckBusinessResult(result) && result.Value != null)
-                            e.Params.Batches = result.Value.Where(b => this.ProposedBatchIds.Contains(b.Id)).ToList();
+                        BusinessResult<List<Batch>> result = view.Module.InstanceFor<BatchDataProvider>(BatchDataProvider.Description).LoadBatches(UserContext.Current.Specification.Id, e.Params.ProductionUnitId);
+                        if (view.CheckBusinessResult(result) && result.Value != null)
+                            e.Params.Batches = result.Value.Where(b => view.ProposedBatchIds.Contains(b.Id)).ToList();
                     }
                 }
             }
@@ -190,14 +199,17 @@ namespace Lanlavik.Porc.Core.Breeding.Logs.Farrowings.ResultLogBreedingFarrowing
 
         }
 
-        private void LocalizationLookup_Initialize(object sender, InitializeLookupModuleEventArgs<HierarchicalLocalizationParams> e)
+        private static void LocalizationLookup_Initialize(object sender, InitializeLookupModuleEventArgs<HierarchicalLocalizationParams> e)
         {
             e.Params.SubStageTypes = new System.Collections.Generic.List<SubStageType> { SubStageType.Farrowing };
-            e.Params.SelectedIds = this.UpdatingEntity.LocalizationIds;
+            var view = sender as FilterLogBreedingFarrowingView;
+            if (view == null)
+                return;
+            e.Params.SelectedIds = view.UpdatingEntity.LocalizationIds;
             
-            if (this.ProductionUnitIds.Count == 1)
+            if (view.ProductionUnitIds.Count == 1)
             {
-                e.Params.ProductionUnitId = this.ProductionUnitIds[0];
+                e.Params.ProductionUnitId = view.ProductionUnitIds[0];
             }
         }
 
