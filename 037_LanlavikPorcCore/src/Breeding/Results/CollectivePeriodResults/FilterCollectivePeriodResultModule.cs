@@ -540,14 +540,38 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults
         }
 
         /// <summary>
+        /// Attaches once for the type the period change and validation handlers to the shared static
+        /// property and instance descriptors; each runs on the module of the view that raises it.
+        /// </summary>
+        static FilterCollectivePeriodResultModule()
+        {
+            ResultCollectivePeriodResult.UIFilterCollectivePeriodResultView.SelectPeriodIdProperty.Changed += OnSelectPeriodIdProperty_Changed;
+            ResultCollectivePeriodResult.UIFilterCollectivePeriodResultView.UIFilterCollectivePeriodResultViewInstance.Validating += OnFilterCollectivePeriodResultViewInstance_Validating;
+        }
+
+        /// <summary>
         /// Create a new instance of <see cref="Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.FilterCollectivePeriodResultModule" /> class.
         /// </summary>
         public FilterCollectivePeriodResultModule()
         {
-            // These handlers are attached to shared static property and instance descriptors, so
-            // every new module adds another subscription.
-            ResultCollectivePeriodResult.UIFilterCollectivePeriodResultView.SelectPeriodIdProperty.Changed += SelectPeriodIdProperty_Changed;
-            ResultCollectivePeriodResult.UIFilterCollectivePeriodResultView.UIFilterCollectivePeriodResultViewInstance.Validating += FilterCollectivePeriodResultViewInstance_Validating;
+        }
+
+        private static void OnSelectPeriodIdProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<UIFilterCollectivePeriodResult, ResultCollectivePeriodResult.UIFilterCollectivePeriodResultView, string> e)
+        {
+            var module = e.EntityView.Module as FilterCollectivePeriodResultModule;
+            if (module != null)
+            {
+                module.SelectPeriodIdProperty_Changed(sender, e);
+            }
+        }
+
+        private static void OnFilterCollectivePeriodResultViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<UIFilterCollectivePeriodResult, ResultCollectivePeriodResult.UIFilterCollectivePeriodResultView> e)
+        {
+            var module = e.EntityView.Module as FilterCollectivePeriodResultModule;
+            if (module != null)
+            {
+                module.FilterCollectivePeriodResultViewInstance_Validating(sender, e);
+            }
         }
 
         /// <summary>
