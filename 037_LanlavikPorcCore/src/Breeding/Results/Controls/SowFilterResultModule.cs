@@ -14,6 +14,14 @@ namespace Lanlavik.Porc.Core.Breeding.Results.Controls
         #endregion
 
         #region - BreedingPreferenceContextChanged -
+        /// <summary>
+        /// The flag handler is attached once for the type; it runs on the module whose flag flipped.
+        /// </summary>
+        static SowFilterResultModule()
+        {
+            BreedingPreferenceContextChangedProperty.Changed += new EventHandler<Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<Lanlavik.Windows.Data.ItemOfEntity<SowFilterResult>, POFilterBreedingModule<SowFilterResult, SowFilterResultView>, bool>>(BreedingPreferenceContextChangedProperty_Changed);
+        }
+
         private static void BreedingPreferenceContextChangedProperty_Changed(object sender,
                 Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<Lanlavik.Windows.Data.ItemOfEntity<SowFilterResult>, POFilterBreedingModule<SowFilterResult, SowFilterResultView>, bool> e)
         {
@@ -31,10 +39,6 @@ namespace Lanlavik.Porc.Core.Breeding.Results.Controls
             base.OnInitialized();
 
             // Initialisation du module
-            #region - BreedingPreferenceContextChanged -
-            BreedingPreferenceContextChangedProperty.Changed += new EventHandler<Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<Lanlavik.Windows.Data.ItemOfEntity<SowFilterResult>, POFilterBreedingModule<SowFilterResult, SowFilterResultView>, bool>>(BreedingPreferenceContextChangedProperty_Changed);
-            #endregion
-
             this.LookupRemarkListValue.Initialize += new EventHandler<Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<RemarkListValueParams>>(LookupRemarkListValueModule_Initialize);
             this.LookupRemarkBooleanListValue.Initialize += new EventHandler<InitializeLookupModuleEventArgs<RemarkBooleanListValueParams>>(LookupRemarkBooleanListValueModule_Initialize);
         }
