@@ -1,4 +1,5 @@
 using System;
+using Lanlavik.Data;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Data.Internal;
@@ -12,117 +13,301 @@ namespace Lanlavik.Porc.Core.Breeding.SowSheets.InputSowSheet
 
     public partial class UISowSheetView : EntityViewBase<UISowSheet>
     {
-        /// <summary>
-        /// The casts are needed because the properties are exposed through a general descriptor
-        /// type, and only the concrete descriptor classes carry the Changing, Changed,
-        /// PreviewFilter and DeleteItems events. Every descriptor and view instance wired here is a
-        /// static member of its view type. Each subscription therefore applies to all rows of that
-        /// event type, not to one sheet's rows. With a generic view such as
-        /// SowSheetBreedingEventView&lt;T&gt;, each closed type has its own static
-        /// EventDateProperty and LocalizationIdProperty. So every event type needs its own lines
-        /// below, and an event type that is not listed gets no date or location checks. Changing
-        /// handlers run before a new value is accepted, and Changed handlers run after it. The
-        /// order of the two += lines does not decide which one fires first.
-        /// </summary>
-        public UISowSheetView()
+        // The descriptor and instance events refuse a sheet as handler target, so each is attached
+        // once in the static constructor to a forwarder that calls the handler on the sheet that
+        // holds the row or list the event concerns, and does nothing for a row of no sheet.
+        private static void OnBreedingEventsFilterProperty_PreviewFilter(object sender, PreviewFilterEventArgs<IViewBase<SowSheetBreedingEvent>> e)
         {
-            ((ListPropertyDescriptor<UISowSheet, UISowSheetView, SowSheetBreedingEvent, IViewBase<SowSheetBreedingEvent>, IListView>)BreedingEventsProperty).PreviewFilter += BreedingEventsFilterProperty_PreviewFilter;
-            ((UpdatablePropertyDescriptor<UISowSheet, UISowSheetView, BreedingEventNature>)OutputNatureProperty).Changed += OutputNatureProperty_Changed;
-            ((UpdatablePropertyDescriptor<SowSheetFarmIdentity, SowSheetFarmIdentityView, DateTime?>)SowSheetFarmIdentityView.BirthDateProperty).Changing += BirthDateProperty_Changing;
+            SheetOf(e.ListView)?.BreedingEventsFilterProperty_PreviewFilter(sender, e);
+        }
 
-            ((UpdatablePropertyDescriptor<SowSheetBreedingEntry, SowSheetBreedingEventView<SowSheetBreedingEntry>, DateTime?>)SowSheetBreedingEventView<SowSheetBreedingEntry>.EventDateProperty).Changing += EntryEventDateProperty_Changing;
-            ((UpdatablePropertyDescriptor<SowSheetBreedingEntry, SowSheetBreedingEventView<SowSheetBreedingEntry>, DateTime?>)SowSheetBreedingEventView<SowSheetBreedingEntry>.EventDateProperty).Changed += EntryEventDateProperty_Changed;
-            ((UpdatablePropertyDescriptor<SowSheetProductionUnitIdentity, SowSheetProductionUnitIdentityView, string>)SowSheetProductionUnitIdentityView.EarTagNoProperty).Changing += EntryEarTagNoProperty_Changing;
-            ((UpdatablePropertyDescriptor<SowSheetProductionUnitIdentity, SowSheetProductionUnitIdentityView, string>)SowSheetProductionUnitIdentityView.RegisterNoProperty).Changing += EntryRegisterNoProperty_Changing;
-            ((UpdatablePropertyDescriptor<SowSheetProductionUnitIdentity, SowSheetProductionUnitIdentityView, Guid?>)SowSheetProductionUnitIdentityView.LocalizationIdProperty).Changing += CurrentLocalizationIdProperty_Changing;
+        private static void OnOutputNatureProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<UISowSheet, UISowSheetView, BreedingEventNature> e)
+        {
+            SheetOf(e.EntityView)?.OutputNatureProperty_Changed(sender, e);
+        }
 
-            ((UpdatablePropertyDescriptor<SowSheetBreedingOutput, SowSheetBreedingEventView<SowSheetBreedingOutput>, DateTime?>)SowSheetBreedingEventView<SowSheetBreedingOutput>.EventDateProperty).Changed += OutputEventDateProperty_Changed;
-            ((UpdatablePropertyDescriptor<SowSheetBreedingOutput, SowSheetBreedingEventView<SowSheetBreedingOutput>, DateTime?>)SowSheetBreedingEventView<SowSheetBreedingOutput>.EventDateProperty).Changing += OutputEventDateProperty_Changing;
+        private static void OnBirthDateProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<SowSheetFarmIdentity, SowSheetFarmIdentityView, DateTime?> e)
+        {
+            SheetOf(e.EntityView)?.BirthDateProperty_Changing(sender, e);
+        }
 
-            ((UpdatablePropertyDescriptor<SowSheetBreedingTransferOutput, SowSheetBreedingEventView<SowSheetBreedingTransferOutput>, DateTime?>)SowSheetBreedingEventView<SowSheetBreedingTransferOutput>.EventDateProperty).Changed += TransferOutputEventDateProperty_Changed;
-            ((UpdatablePropertyDescriptor<SowSheetBreedingTransferOutput, SowSheetBreedingEventView<SowSheetBreedingTransferOutput>, DateTime?>)SowSheetBreedingEventView<SowSheetBreedingTransferOutput>.EventDateProperty).Changing += TransferOutputEventDateProperty_Changing;
-            ((UpdatablePropertyDescriptor<SowSheetBreedingTransferOutput, SowSheetBreedingTransferOutputView, string>)SowSheetBreedingTransferOutputView.RegisterNoProperty).Changing += TransferOutputRegisterNoProperty_Changing;
-            ((UpdatablePropertyDescriptor<SowSheetBreedingTransferOutput, SowSheetBreedingTransferOutputView, string>)SowSheetBreedingTransferOutputView.EarTagNoProperty).Changing += TransferOutputEarTagNoProperty_Changing;
-            ((UpdatablePropertyDescriptor<SowSheetBreedingTransferOutput, SowSheetBreedingTransferOutputView, Guid>)SowSheetBreedingTransferOutputView.DestinationProductionUnitIdProperty).Changing += DestinationProductionUnitIdProperty_Changing;
+        private static void OnEntryEventDateProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<SowSheetBreedingEntry, SowSheetBreedingEventView<SowSheetBreedingEntry>, DateTime?> e)
+        {
+            SheetOf(e.EntityView)?.EntryEventDateProperty_Changing(sender, e);
+        }
 
-            ((UpdatablePropertyDescriptor<SowSheetBreedingTransferEntry, SowSheetBreedingEventView<SowSheetBreedingTransferEntry>, DateTime?>)SowSheetBreedingEventView<SowSheetBreedingTransferEntry>.EventDateProperty).Changed += TransferEntryEventDateProperty_Changed;
-            ((UpdatablePropertyDescriptor<SowSheetBreedingTransferEntry, SowSheetBreedingEventView<SowSheetBreedingTransferEntry>, DateTime?>)SowSheetBreedingEventView<SowSheetBreedingTransferEntry>.EventDateProperty).Changing += TransferEntryEventDateProperty_Changing;
+        private static void OnEntryEventDateProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<SowSheetBreedingEntry, SowSheetBreedingEventView<SowSheetBreedingEntry>, DateTime?> e)
+        {
+            SheetOf(e.EntityView)?.EntryEventDateProperty_Changed(sender, e);
+        }
 
-            ((UpdatablePropertyDescriptor<SowSheetBreedingHeat, SowSheetBreedingEventView<SowSheetBreedingHeat>, DateTime?>)SowSheetBreedingEventView<SowSheetBreedingHeat>.EventDateProperty).Changing += HeatEventDateProperty_Changing;
-            ((UpdatablePropertyDescriptor<SowSheetBreedingHeat, SowSheetBreedingEventView<SowSheetBreedingHeat>, DateTime?>)SowSheetBreedingEventView<SowSheetBreedingHeat>.EventDateProperty).Changed += HeatEventDateProperty_Changed;
-            ((UpdatablePropertyDescriptor<SowSheetBreedingHeat, SowSheetBreedingEventView<SowSheetBreedingHeat>, Guid?>)SowSheetBreedingEventView<SowSheetBreedingHeat>.LocalizationIdProperty).Changing += BreedingHeatLocalizationIdProperty_Changing;
+        private static void OnEntryEarTagNoProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<SowSheetProductionUnitIdentity, SowSheetProductionUnitIdentityView, string> e)
+        {
+            SheetOf(e.EntityView)?.EntryEarTagNoProperty_Changing(sender, e);
+        }
 
-            ((UpdatablePropertyDescriptor<SowSheetBreedingCovering, SowSheetBreedingEventView<SowSheetBreedingCovering>, DateTime?>)SowSheetBreedingEventView<SowSheetBreedingCovering>.EventDateProperty).Changing += CoveringEventDateProperty_Changing;
-            ((UpdatablePropertyDescriptor<SowSheetBreedingCovering, SowSheetBreedingEventView<SowSheetBreedingCovering>, DateTime?>)SowSheetBreedingEventView<SowSheetBreedingCovering>.EventDateProperty).Changed += CoveringEventDateProperty_Changed;
-            // Covering has a whole-row Validating hook as well as the per-field date and location
-            // hooks. Checks that involve several fields of one covering belong in the handler
-            // wired here.
-            SowSheetBreedingCoveringView.SowSheetBreedingCoveringViewInstance.Validating += SowSheetBreedingCoveringViewInstance_Validating;
-            ((UpdatablePropertyDescriptor<SowSheetBreedingCovering, SowSheetBreedingEventView<SowSheetBreedingCovering>, Guid?>)SowSheetBreedingEventView<SowSheetBreedingCovering>.LocalizationIdProperty).Changing += BreedingCoveringLocalizationIdProperty_Changing;
+        private static void OnEntryRegisterNoProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<SowSheetProductionUnitIdentity, SowSheetProductionUnitIdentityView, string> e)
+        {
+            SheetOf(e.EntityView)?.EntryRegisterNoProperty_Changing(sender, e);
+        }
 
-            ((UpdatablePropertyDescriptor<SowSheetBreedingUltrasonography, SowSheetBreedingEventView<SowSheetBreedingUltrasonography>, DateTime?>)SowSheetBreedingEventView<SowSheetBreedingUltrasonography>.EventDateProperty).Changing += UltrasonographyEventDateProperty_Changing;
-            ((UpdatablePropertyDescriptor<SowSheetBreedingUltrasonography, SowSheetBreedingEventView<SowSheetBreedingUltrasonography>, DateTime?>)SowSheetBreedingEventView<SowSheetBreedingUltrasonography>.EventDateProperty).Changed += UltrasonographyEventDateProperty_Changed;
-            // Scan rows get the same row-level validation hook as coverings, beside their date and
-            // location handlers.
-            SowSheetBreedingUltrasonographyView.SowSheetBreedingUltrasonographyViewInstance.Validating += SowSheetBreedingUltrasonographyViewInstance_Validating;
-            ((UpdatablePropertyDescriptor<SowSheetBreedingUltrasonography, SowSheetBreedingEventView<SowSheetBreedingUltrasonography>, Guid?>)SowSheetBreedingEventView<SowSheetBreedingUltrasonography>.LocalizationIdProperty).Changing += BreedingUltrasonographyLocalizationIdProperty_Changing;
+        private static void OnCurrentLocalizationIdProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<SowSheetProductionUnitIdentity, SowSheetProductionUnitIdentityView, Guid?> e)
+        {
+            SheetOf(e.EntityView)?.CurrentLocalizationIdProperty_Changing(sender, e);
+        }
 
-            ((UpdatablePropertyDescriptor<SowSheetBreedingAbortion, SowSheetBreedingEventView<SowSheetBreedingAbortion>, DateTime?>)SowSheetBreedingEventView<SowSheetBreedingAbortion>.EventDateProperty).Changing += AbortionEventDateProperty_Changing;
-            ((UpdatablePropertyDescriptor<SowSheetBreedingAbortion, SowSheetBreedingEventView<SowSheetBreedingAbortion>, DateTime?>)SowSheetBreedingEventView<SowSheetBreedingAbortion>.EventDateProperty).Changed += AbortionEventDateProperty_Changed;
-            // Abortion rows are validated as a whole here, separately from the per-field date and
-            // location checks.
-            SowSheetBreedingAbortionView.SowSheetBreedingAbortionViewInstance.Validating += SowSheetBreedingAbortionViewInstance_Validating;
-            ((UpdatablePropertyDescriptor<SowSheetBreedingAbortion, SowSheetBreedingEventView<SowSheetBreedingAbortion>, Guid?>)SowSheetBreedingEventView<SowSheetBreedingAbortion>.LocalizationIdProperty).Changing += BreedingAbortionLocalizationIdProperty_Changing;
+        private static void OnOutputEventDateProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<SowSheetBreedingOutput, SowSheetBreedingEventView<SowSheetBreedingOutput>, DateTime?> e)
+        {
+            SheetOf(e.EntityView)?.OutputEventDateProperty_Changed(sender, e);
+        }
 
-            ((UpdatablePropertyDescriptor<SowSheetBreedingFarrowing, SowSheetBreedingEventView<SowSheetBreedingFarrowing>, DateTime?>)SowSheetBreedingEventView<SowSheetBreedingFarrowing>.EventDateProperty).Changing += FarrowingEventDateProperty_Changing;
-            ((UpdatablePropertyDescriptor<SowSheetBreedingFarrowing, SowSheetBreedingEventView<SowSheetBreedingFarrowing>, DateTime?>)SowSheetBreedingEventView<SowSheetBreedingFarrowing>.EventDateProperty).Changed += FarrowingEventDateProperty_Changed;
-            // Farrowing rows get row-level validation in addition to their date and location
-            // hooks.
-            SowSheetBreedingFarrowingView.SowSheetBreedingFarrowingViewInstance.Validating += SowSheetBreedingFarrowingViewInstance_Validating;
-            ((UpdatablePropertyDescriptor<SowSheetBreedingFarrowing, SowSheetBreedingEventView<SowSheetBreedingFarrowing>, Guid?>)SowSheetBreedingEventView<SowSheetBreedingFarrowing>.LocalizationIdProperty).Changing += BreedingFarrowingLocalizationIdProperty_Changing;
+        private static void OnOutputEventDateProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<SowSheetBreedingOutput, SowSheetBreedingEventView<SowSheetBreedingOutput>, DateTime?> e)
+        {
+            SheetOf(e.EntityView)?.OutputEventDateProperty_Changing(sender, e);
+        }
 
-            ((UpdatablePropertyDescriptor<UISowSheetBreedingWeaning, SowSheetBreedingEventView<UISowSheetBreedingWeaning>, DateTime?>)SowSheetBreedingEventView<UISowSheetBreedingWeaning>.EventDateProperty).Changing += WeaningEventDateProperty_Changing;
-            ((UpdatablePropertyDescriptor<UISowSheetBreedingWeaning, SowSheetBreedingEventView<UISowSheetBreedingWeaning>, DateTime?>)SowSheetBreedingEventView<UISowSheetBreedingWeaning>.EventDateProperty).Changed += WeaningEventDateProperty_Changed;
-            // The weaning hooks are bound to the closed type built on UISowSheetBreedingWeaning.
-            // They fire only for views of that exact type argument.
-            SowSheetBreedingWeaningView<UISowSheetBreedingWeaning>.SowSheetBreedingWeaningViewInstance.Validating += SowSheetBreedingWeaningViewInstance_Validating;
-            // Weaning is the only event type wired here with a SetDefaultValues handler. Any
-            // prefilled values for a new weaning row come from this handler, not from the date or
-            // location hooks.
-            SowSheetBreedingWeaningView<UISowSheetBreedingWeaning>.SowSheetBreedingWeaningViewInstance.SetDefaultValues += SowSheetBreedingWeaningViewInstance_SetDefaultValues;
-            ((UpdatablePropertyDescriptor<UISowSheetBreedingWeaning, SowSheetBreedingEventView<UISowSheetBreedingWeaning>, Guid?>)SowSheetBreedingEventView<UISowSheetBreedingWeaning>.LocalizationIdProperty).Changing += BreedingWeaningLocalizationIdProperty_Changing;
+        private static void OnTransferOutputEventDateProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<SowSheetBreedingTransferOutput, SowSheetBreedingEventView<SowSheetBreedingTransferOutput>, DateTime?> e)
+        {
+            SheetOf(e.EntityView)?.TransferOutputEventDateProperty_Changed(sender, e);
+        }
 
-            ((UpdatablePropertyDescriptor<SowSheetBreedingAdoptiveWeaning, SowSheetBreedingEventView<SowSheetBreedingAdoptiveWeaning>, DateTime?>)SowSheetBreedingEventView<SowSheetBreedingAdoptiveWeaning>.EventDateProperty).Changing += AdoptiveWeaningEventDateProperty_Changing;
-            ((UpdatablePropertyDescriptor<SowSheetBreedingAdoptiveWeaning, SowSheetBreedingEventView<SowSheetBreedingAdoptiveWeaning>, DateTime?>)SowSheetBreedingEventView<SowSheetBreedingAdoptiveWeaning>.EventDateProperty).Changed += AdoptiveWeaningEventDateProperty_Changed;
-            // Adoptive weaning uses its own view instance, so it needs separate validation, date
-            // and location wiring. It shares none of the weaning hooks above.
-            SowSheetBreedingAdoptiveWeaningView.SowSheetBreedingAdoptiveWeaningViewInstance.Validating += SowSheetBreedingAdoptiveWeaningViewInstance_Validating;
-            ((UpdatablePropertyDescriptor<SowSheetBreedingAdoptiveWeaning, SowSheetBreedingEventView<SowSheetBreedingAdoptiveWeaning>, Guid?>)SowSheetBreedingEventView<SowSheetBreedingAdoptiveWeaning>.LocalizationIdProperty).Changing += BreedingAdoptiveWeaningLocalizationIdProperty_Changing;
+        private static void OnTransferOutputEventDateProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<SowSheetBreedingTransferOutput, SowSheetBreedingEventView<SowSheetBreedingTransferOutput>, DateTime?> e)
+        {
+            SheetOf(e.EntityView)?.TransferOutputEventDateProperty_Changing(sender, e);
+        }
 
-            ((ListPropertyDescriptor<UISowSheet, UISowSheetView, SowSheetBreedingEvent, IViewBase<SowSheetBreedingEvent>, IListView>)BreedingEventsProperty).DeleteItems += BreedingEventsProperty_DeleteItems;
-            // Piglet mortality entries are checked at row level only. No per-field Changing or
-            // Changed handler is attached to them here.
-            PigletMortalityValueView.PigletMortalityValueViewInstance.Validating += PigletMortalityValueViewInstance_Validating;
+        private static void OnTransferOutputRegisterNoProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<SowSheetBreedingTransferOutput, SowSheetBreedingTransferOutputView, string> e)
+        {
+            SheetOf(e.EntityView)?.TransferOutputRegisterNoProperty_Changing(sender, e);
+        }
 
-            // Breeder health treatments hook Initialized as well as Validating. Setup that must
-            // happen when a treatment view is created belongs in the handler wired here.
-            SowSheetBreederHealthTreatmentView.SowSheetBreederHealthTreatmentViewInstance.Initialized += SowSheetBreederHealthTreatmentViewInstance_Initialized;
-            // Row-level checks for breeder treatments, alongside the treatment-date handlers that
-            // follow.
-            SowSheetBreederHealthTreatmentView.SowSheetBreederHealthTreatmentViewInstance.Validating += SowSheetBreederHealthTreatmentViewInstance_Validating;
-            ((UpdatablePropertyDescriptor<SowSheetBreederHealthTreatment, SowSheetHealthTreatmentView<SowSheetBreederHealthTreatment>, DateTime?>)SowSheetHealthTreatmentView<SowSheetBreederHealthTreatment>.TreatmentDateProperty).Changing += BreederHealthTreatmentDateProperty_Changing;
-            ((UpdatablePropertyDescriptor<SowSheetBreederHealthTreatment, SowSheetHealthTreatmentView<SowSheetBreederHealthTreatment>, DateTime?>)SowSheetHealthTreatmentView<SowSheetBreederHealthTreatment>.TreatmentDateProperty).Changed += BreederHealthTreatmentDateProperty_Changed;
+        private static void OnTransferOutputEarTagNoProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<SowSheetBreedingTransferOutput, SowSheetBreedingTransferOutputView, string> e)
+        {
+            SheetOf(e.EntityView)?.TransferOutputEarTagNoProperty_Changing(sender, e);
+        }
 
-            ((UpdatablePropertyDescriptor<SowSheetPigletHealthTreatment, SowSheetPigletHealthTreatmentView, Guid?>)SowSheetPigletHealthTreatmentView.BreedingEventIdProperty).Changed += PigletHealthTreatmentBreedingEventIdProperty_Changed;
-            // Piglet treatments also react to changes of BreedingEventIdProperty (wired above),
-            // which links a treatment to a breeding event. Initialized covers setup when the view
-            // is created, before any such change.
-            SowSheetPigletHealthTreatmentView.SowSheetPigletHealthTreatmentViewInstance.Initialized += SowSheetPigletHealthTreatmentViewInstance_Initialized;
-            // Row-level checks for piglet treatments, beside their Initialized hook and the
-            // treatment-date handlers that follow.
-            SowSheetPigletHealthTreatmentView.SowSheetPigletHealthTreatmentViewInstance.Validating += SowSheetPigletHealthTreatmentViewInstance_Validating;
-            ((UpdatablePropertyDescriptor<SowSheetPigletHealthTreatment, SowSheetHealthTreatmentView<SowSheetPigletHealthTreatment>, DateTime?>)SowSheetHealthTreatmentView<SowSheetPigletHealthTreatment>.TreatmentDateProperty).Changing += PigletHealthTreatmentDateProperty_Changing;
-            ((UpdatablePropertyDescriptor<SowSheetPigletHealthTreatment, SowSheetHealthTreatmentView<SowSheetPigletHealthTreatment>, DateTime?>)SowSheetHealthTreatmentView<SowSheetPigletHealthTreatment>.TreatmentDateProperty).Changed += PigletHealthTreatmentDateProperty_Changed;
+        private static void OnDestinationProductionUnitIdProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<SowSheetBreedingTransferOutput, SowSheetBreedingTransferOutputView, Guid> e)
+        {
+            SheetOf(e.EntityView)?.DestinationProductionUnitIdProperty_Changing(sender, e);
+        }
+
+        private static void OnTransferEntryEventDateProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<SowSheetBreedingTransferEntry, SowSheetBreedingEventView<SowSheetBreedingTransferEntry>, DateTime?> e)
+        {
+            SheetOf(e.EntityView)?.TransferEntryEventDateProperty_Changed(sender, e);
+        }
+
+        private static void OnTransferEntryEventDateProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<SowSheetBreedingTransferEntry, SowSheetBreedingEventView<SowSheetBreedingTransferEntry>, DateTime?> e)
+        {
+            SheetOf(e.EntityView)?.TransferEntryEventDateProperty_Changing(sender, e);
+        }
+
+        private static void OnHeatEventDateProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<SowSheetBreedingHeat, SowSheetBreedingEventView<SowSheetBreedingHeat>, DateTime?> e)
+        {
+            SheetOf(e.EntityView)?.HeatEventDateProperty_Changing(sender, e);
+        }
+
+        private static void OnHeatEventDateProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<SowSheetBreedingHeat, SowSheetBreedingEventView<SowSheetBreedingHeat>, DateTime?> e)
+        {
+            SheetOf(e.EntityView)?.HeatEventDateProperty_Changed(sender, e);
+        }
+
+        private static void OnBreedingHeatLocalizationIdProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<SowSheetBreedingHeat, SowSheetBreedingEventView<SowSheetBreedingHeat>, Guid?> e)
+        {
+            SheetOf(e.EntityView)?.BreedingHeatLocalizationIdProperty_Changing(sender, e);
+        }
+
+        private static void OnCoveringEventDateProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<SowSheetBreedingCovering, SowSheetBreedingEventView<SowSheetBreedingCovering>, DateTime?> e)
+        {
+            SheetOf(e.EntityView)?.CoveringEventDateProperty_Changing(sender, e);
+        }
+
+        private static void OnCoveringEventDateProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<SowSheetBreedingCovering, SowSheetBreedingEventView<SowSheetBreedingCovering>, DateTime?> e)
+        {
+            SheetOf(e.EntityView)?.CoveringEventDateProperty_Changed(sender, e);
+        }
+
+        private static void OnSowSheetBreedingCoveringViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<SowSheetBreedingCovering, SowSheetBreedingCoveringView> e)
+        {
+            SheetOf(e.EntityView)?.SowSheetBreedingCoveringViewInstance_Validating(sender, e);
+        }
+
+        private static void OnBreedingCoveringLocalizationIdProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<SowSheetBreedingCovering, SowSheetBreedingEventView<SowSheetBreedingCovering>, Guid?> e)
+        {
+            SheetOf(e.EntityView)?.BreedingCoveringLocalizationIdProperty_Changing(sender, e);
+        }
+
+        private static void OnUltrasonographyEventDateProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<SowSheetBreedingUltrasonography, SowSheetBreedingEventView<SowSheetBreedingUltrasonography>, DateTime?> e)
+        {
+            SheetOf(e.EntityView)?.UltrasonographyEventDateProperty_Changing(sender, e);
+        }
+
+        private static void OnUltrasonographyEventDateProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<SowSheetBreedingUltrasonography, SowSheetBreedingEventView<SowSheetBreedingUltrasonography>, DateTime?> e)
+        {
+            SheetOf(e.EntityView)?.UltrasonographyEventDateProperty_Changed(sender, e);
+        }
+
+        private static void OnSowSheetBreedingUltrasonographyViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<SowSheetBreedingUltrasonography, SowSheetBreedingUltrasonographyView> e)
+        {
+            SheetOf(e.EntityView)?.SowSheetBreedingUltrasonographyViewInstance_Validating(sender, e);
+        }
+
+        private static void OnBreedingUltrasonographyLocalizationIdProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<SowSheetBreedingUltrasonography, SowSheetBreedingEventView<SowSheetBreedingUltrasonography>, Guid?> e)
+        {
+            SheetOf(e.EntityView)?.BreedingUltrasonographyLocalizationIdProperty_Changing(sender, e);
+        }
+
+        private static void OnAbortionEventDateProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<SowSheetBreedingAbortion, SowSheetBreedingEventView<SowSheetBreedingAbortion>, DateTime?> e)
+        {
+            SheetOf(e.EntityView)?.AbortionEventDateProperty_Changing(sender, e);
+        }
+
+        private static void OnAbortionEventDateProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<SowSheetBreedingAbortion, SowSheetBreedingEventView<SowSheetBreedingAbortion>, DateTime?> e)
+        {
+            SheetOf(e.EntityView)?.AbortionEventDateProperty_Changed(sender, e);
+        }
+
+        private static void OnSowSheetBreedingAbortionViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<SowSheetBreedingAbortion, SowSheetBreedingAbortionView> e)
+        {
+            SheetOf(e.EntityView)?.SowSheetBreedingAbortionViewInstance_Validating(sender, e);
+        }
+
+        private static void OnBreedingAbortionLocalizationIdProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<SowSheetBreedingAbortion, SowSheetBreedingEventView<SowSheetBreedingAbortion>, Guid?> e)
+        {
+            SheetOf(e.EntityView)?.BreedingAbortionLocalizationIdProperty_Changing(sender, e);
+        }
+
+        private static void OnFarrowingEventDateProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<SowSheetBreedingFarrowing, SowSheetBreedingEventView<SowSheetBreedingFarrowing>, DateTime?> e)
+        {
+            SheetOf(e.EntityView)?.FarrowingEventDateProperty_Changing(sender, e);
+        }
+
+        private static void OnFarrowingEventDateProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<SowSheetBreedingFarrowing, SowSheetBreedingEventView<SowSheetBreedingFarrowing>, DateTime?> e)
+        {
+            SheetOf(e.EntityView)?.FarrowingEventDateProperty_Changed(sender, e);
+        }
+
+        private static void OnSowSheetBreedingFarrowingViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<SowSheetBreedingFarrowing, SowSheetBreedingFarrowingView> e)
+        {
+            SheetOf(e.EntityView)?.SowSheetBreedingFarrowingViewInstance_Validating(sender, e);
+        }
+
+        private static void OnBreedingFarrowingLocalizationIdProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<SowSheetBreedingFarrowing, SowSheetBreedingEventView<SowSheetBreedingFarrowing>, Guid?> e)
+        {
+            SheetOf(e.EntityView)?.BreedingFarrowingLocalizationIdProperty_Changing(sender, e);
+        }
+
+        private static void OnWeaningEventDateProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<UISowSheetBreedingWeaning, SowSheetBreedingEventView<UISowSheetBreedingWeaning>, DateTime?> e)
+        {
+            SheetOf(e.EntityView)?.WeaningEventDateProperty_Changing(sender, e);
+        }
+
+        private static void OnWeaningEventDateProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<UISowSheetBreedingWeaning, SowSheetBreedingEventView<UISowSheetBreedingWeaning>, DateTime?> e)
+        {
+            SheetOf(e.EntityView)?.WeaningEventDateProperty_Changed(sender, e);
+        }
+
+        private static void OnSowSheetBreedingWeaningViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<UISowSheetBreedingWeaning, SowSheetBreedingWeaningView<UISowSheetBreedingWeaning>> e)
+        {
+            SheetOf(e.EntityView)?.SowSheetBreedingWeaningViewInstance_Validating(sender, e);
+        }
+
+        private static void OnSowSheetBreedingWeaningViewInstance_SetDefaultValues(object sender, EntityInstancePropertySetDefaultValuesEventArgs<UISowSheetBreedingWeaning, SowSheetBreedingWeaningView<UISowSheetBreedingWeaning>> e)
+        {
+            SheetOf(e.EntityView)?.SowSheetBreedingWeaningViewInstance_SetDefaultValues(sender, e);
+        }
+
+        private static void OnBreedingWeaningLocalizationIdProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<UISowSheetBreedingWeaning, SowSheetBreedingEventView<UISowSheetBreedingWeaning>, Guid?> e)
+        {
+            SheetOf(e.EntityView)?.BreedingWeaningLocalizationIdProperty_Changing(sender, e);
+        }
+
+        private static void OnAdoptiveWeaningEventDateProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<SowSheetBreedingAdoptiveWeaning, SowSheetBreedingEventView<SowSheetBreedingAdoptiveWeaning>, DateTime?> e)
+        {
+            SheetOf(e.EntityView)?.AdoptiveWeaningEventDateProperty_Changing(sender, e);
+        }
+
+        private static void OnAdoptiveWeaningEventDateProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<SowSheetBreedingAdoptiveWeaning, SowSheetBreedingEventView<SowSheetBreedingAdoptiveWeaning>, DateTime?> e)
+        {
+            SheetOf(e.EntityView)?.AdoptiveWeaningEventDateProperty_Changed(sender, e);
+        }
+
+        private static void OnSowSheetBreedingAdoptiveWeaningViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<SowSheetBreedingAdoptiveWeaning, SowSheetBreedingAdoptiveWeaningView> e)
+        {
+            SheetOf(e.EntityView)?.SowSheetBreedingAdoptiveWeaningViewInstance_Validating(sender, e);
+        }
+
+        private static void OnBreedingAdoptiveWeaningLocalizationIdProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<SowSheetBreedingAdoptiveWeaning, SowSheetBreedingEventView<SowSheetBreedingAdoptiveWeaning>, Guid?> e)
+        {
+            SheetOf(e.EntityView)?.BreedingAdoptiveWeaningLocalizationIdProperty_Changing(sender, e);
+        }
+
+        private static void OnBreedingEventsProperty_DeleteItems(object sender, DeleteItemsEventArgs<IViewBase<SowSheetBreedingEvent>> e)
+        {
+            SheetOf(e.ListView)?.BreedingEventsProperty_DeleteItems(sender, e);
+        }
+
+        private static void OnPigletMortalityValueViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<PigletMortalityValue, PigletMortalityValueView> e)
+        {
+            SheetOf(e.EntityView)?.PigletMortalityValueViewInstance_Validating(sender, e);
+        }
+
+        private static void OnSowSheetBreederHealthTreatmentViewInstance_Initialized(object sender, EntityInstancePropertyInitializedEventArgs<SowSheetBreederHealthTreatment, SowSheetBreederHealthTreatmentView> e)
+        {
+            SheetOf(e.EntityView)?.SowSheetBreederHealthTreatmentViewInstance_Initialized(sender, e);
+        }
+
+        private static void OnSowSheetBreederHealthTreatmentViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<SowSheetBreederHealthTreatment, SowSheetBreederHealthTreatmentView> e)
+        {
+            SheetOf(e.EntityView)?.SowSheetBreederHealthTreatmentViewInstance_Validating(sender, e);
+        }
+
+        private static void OnBreederHealthTreatmentDateProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<SowSheetBreederHealthTreatment, SowSheetHealthTreatmentView<SowSheetBreederHealthTreatment>, DateTime?> e)
+        {
+            SheetOf(e.EntityView)?.BreederHealthTreatmentDateProperty_Changing(sender, e);
+        }
+
+        private static void OnBreederHealthTreatmentDateProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<SowSheetBreederHealthTreatment, SowSheetHealthTreatmentView<SowSheetBreederHealthTreatment>, DateTime?> e)
+        {
+            SheetOf(e.EntityView)?.BreederHealthTreatmentDateProperty_Changed(sender, e);
+        }
+
+        private static void OnPigletHealthTreatmentBreedingEventIdProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<SowSheetPigletHealthTreatment, SowSheetPigletHealthTreatmentView, Guid?> e)
+        {
+            SheetOf(e.EntityView)?.PigletHealthTreatmentBreedingEventIdProperty_Changed(sender, e);
+        }
+
+        private static void OnSowSheetPigletHealthTreatmentViewInstance_Initialized(object sender, EntityInstancePropertyInitializedEventArgs<SowSheetPigletHealthTreatment, SowSheetPigletHealthTreatmentView> e)
+        {
+            SheetOf(e.EntityView)?.SowSheetPigletHealthTreatmentViewInstance_Initialized(sender, e);
+        }
+
+        private static void OnSowSheetPigletHealthTreatmentViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<SowSheetPigletHealthTreatment, SowSheetPigletHealthTreatmentView> e)
+        {
+            SheetOf(e.EntityView)?.SowSheetPigletHealthTreatmentViewInstance_Validating(sender, e);
+        }
+
+        private static void OnPigletHealthTreatmentDateProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<SowSheetPigletHealthTreatment, SowSheetHealthTreatmentView<SowSheetPigletHealthTreatment>, DateTime?> e)
+        {
+            SheetOf(e.EntityView)?.PigletHealthTreatmentDateProperty_Changing(sender, e);
+        }
+
+        private static void OnPigletHealthTreatmentDateProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<SowSheetPigletHealthTreatment, SowSheetHealthTreatmentView<SowSheetPigletHealthTreatment>, DateTime?> e)
+        {
+            SheetOf(e.EntityView)?.PigletHealthTreatmentDateProperty_Changed(sender, e);
+        }
+
+        /// <summary>
+        /// The sheet that is or holds <paramref name="view"/>, through the rows and lists between
+        /// them, or null.
+        /// </summary>
+        private static UISowSheetView SheetOf(object view)
+        {
+            EditableAdapterBase current = view as EditableAdapterBase;
+            while (current != null && !(current is UISowSheetView))
+            {
+                current = current.ParentView as EditableAdapterBase;
+            }
+            return current as UISowSheetView;
         }
     }
     #endregion
