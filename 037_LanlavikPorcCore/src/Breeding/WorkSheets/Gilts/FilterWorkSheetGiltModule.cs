@@ -81,6 +81,18 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Gilts
         }
 
         /// <summary>
+        /// Les handlers de lookup sont attachés une fois pour le type ; ils travaillent sur la vue
+        /// filtre depuis laquelle le lookup est ouvert.
+        /// </summary>
+        static FilterWorkSheetGiltModule()
+        {
+            // Lookup parameters are filled when each lookup initializes, so they pick up the
+            // current filter's unit at open time rather than a value captured here.
+            LookupSowsGroupModule.LookupEvents[FilterWorkSheetGiltView.SowsGroupIdsProperty].Initialize += LookupSowsGroupModuleInitialize;
+            LookupHierarchicalLocalizationModule.LookupEvents[FilterWorkSheetGiltView.LocalizationIdsProperty].Initialize += OnLookupHierarchicalLocalizationModuleInitialize;
+        }
+
+        /// <summary>
         /// Initialise le module
         /// </summary>
         /// <param name="module">module parent</param>
@@ -88,12 +100,19 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Gilts
         {
             base.Initialize(module);
 
-            // Lookup parameters are filled when each lookup initializes, so they pick up the
-            // current filter's unit at open time rather than a value captured here.
-            LookupSowsGroupModule.LookupEvents[FilterWorkSheetGiltView.SowsGroupIdsProperty].Initialize += LookupSowsGroupModuleInitialize;
-            LookupHierarchicalLocalizationModule.LookupEvents[FilterWorkSheetGiltView.LocalizationIdsProperty].Initialize += LookupHierarchicalLocalizationModuleInitialize;
             // Subscribing after base initialization lets unit changes reset the filter selections.
             NavigationManager.ChangeExecute += NavigationManager_ChangeExecute;
+        }
+
+        private static void OnLookupHierarchicalLocalizationModuleInitialize(object sender, Windows.Lookups.InitializeLookupModuleEventArgs<HierarchicalLocalizationParams> e)
+        {
+            // The lookup is raised with the filter view it is bound to as sender.
+            var view = sender as FilterWorkSheetGiltView;
+            var module = view == null ? null : view.Module as FilterWorkSheetGiltModule;
+            if (module != null)
+            {
+                module.LookupHierarchicalLocalizationModuleInitialize(sender, e);
+            }
         }
 
         private void LookupHierarchicalLocalizationModuleInitialize(object sender, Windows.Lookups.InitializeLookupModuleEventArgs<HierarchicalLocalizationParams> e)
@@ -103,7 +122,7 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Gilts
             e.Params.SubStageTypes    = new List<SubStageType> { SubStageType.Lactation };
         }
 
-        private void LookupSowsGroupModuleInitialize(object sender, Windows.Lookups.InitializeLookupModuleEventArgs<SowsGroupParams> e)
+        private static void LookupSowsGroupModuleInitialize(object sender, Windows.Lookups.InitializeLookupModuleEventArgs<SowsGroupParams> e)
         {
             // Only active sow groups are offered.
             e.Params.IsActive = true;
