@@ -114,21 +114,40 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Weanings
 
         #region Methods
 
-        public override void Initialize(Lanlavik.Windows.Data.Internal.IUIModule module)
+        /// <summary>
+        /// The lookup handlers are attached once for the type; they work on the filter view the
+        /// lookup is opened from.
+        /// </summary>
+        static FilterWorkSheetBreedingWeaningModule()
         {
-            // The base setup has to run first, since the navigation manager is used below.
-            base.Initialize(module);
-
             // Sow group lookups on this filter are restricted to active groups.
             LookupSowsGroupModule.LookupEvents[FilterWorkSheetBreedingWeaningView.SowsGroupIdsProperty].Initialize +=
                 FilterWorkSheetBreedingWeaningModule_Initialize;
 
             // Location lookups are restricted to the current unit's nursery sub-stages.
             LookupHierarchicalLocalizationModule.LookupEvents[FilterWorkSheetBreedingWeaningView.LocalizationIdsProperty]
-                .Initialize += LookupHierarchicalLocalizationModuleInitialize;
+                .Initialize += OnLookupHierarchicalLocalizationModuleInitialize;
+        }
+
+        public override void Initialize(Lanlavik.Windows.Data.Internal.IUIModule module)
+        {
+            // The base setup has to run first, since the navigation manager is used below.
+            base.Initialize(module);
 
             NavigationManager.ChangeExecute +=
                 NavigationManager_ChangeExecute;
+        }
+
+        private static void OnLookupHierarchicalLocalizationModuleInitialize(object sender,
+            InitializeLookupModuleEventArgs<HierarchicalLocalizationParams> e)
+        {
+            // The lookup is raised with the filter view it is bound to as sender.
+            var view = sender as FilterWorkSheetBreedingWeaningView;
+            var module = view == null ? null : view.Module as FilterWorkSheetBreedingWeaningModule;
+            if (module != null)
+            {
+                module.LookupHierarchicalLocalizationModuleInitialize(sender, e);
+            }
         }
 
         private void LookupHierarchicalLocalizationModuleInitialize(object sender,
@@ -138,7 +157,7 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Weanings
             e.Params.SubStageTypes = new List<SubStageType> {SubStageType.Nursery};
         }
 
-        private void FilterWorkSheetBreedingWeaningModule_Initialize(object sender,
+        private static void FilterWorkSheetBreedingWeaningModule_Initialize(object sender,
                                InitializeLookupModuleEventArgs<SowsGroupParams> e)
         {
             e.Params.IsActive = true;
