@@ -78,20 +78,35 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Ultrasonographies
         #endregion
 
         /// <summary>
-        /// Lookup handlers are attached per view property, so each lookup gets its own parameters
-        /// when it opens.
+        /// Lookup handlers are attached once for the type per view property, so each lookup gets
+        /// its own parameters from the filter view it is opened from.
         /// </summary>
-        public override void Initialize(Lanlavik.Windows.Data.Internal.IUIModule module)
+        static FilterWorkSheetBreedingUltrasonographyModule()
         {
-            base.Initialize(module);
             UILookupModuleBase<LookupSowsGroupModule, SowsGroup, EntityViewBase<SowsGroup>, Guid, SowsGroupParams, EntityViewBase<SowsGroupParams>>
                 .LookupEvents[FilterWorkSheetBreedingUltrasonographyView.SowsGroupIdsProperty].Initialize +=
-                this.FilterWorkSheetBreedingUltrasonographyModule_Initialize;
+                FilterWorkSheetBreedingUltrasonographyModule_Initialize;
 
             UILookupModuleBase<LookupHierarchicalLocalizationModule, Localization, LocalizationView, Guid, HierarchicalLocalizationParams, EntityViewBase<HierarchicalLocalizationParams>>
                 .LookupEvents[FilterWorkSheetBreedingUltrasonographyView.LocalizationIdsProperty].Initialize +=
-                this.LookupHierarchicalLocalizationModuleInitialize;
+                OnLookupHierarchicalLocalizationModuleInitialize;
+        }
+
+        public override void Initialize(Lanlavik.Windows.Data.Internal.IUIModule module)
+        {
+            base.Initialize(module);
             this.NavigationManager.ChangeExecute += (this.NavigationManager_ChangeExecute);
+        }
+
+        private static void OnLookupHierarchicalLocalizationModuleInitialize(object sender, InitializeLookupModuleEventArgs<HierarchicalLocalizationParams> e)
+        {
+            // The lookup is raised with the filter view it is bound to as sender.
+            var view = sender as FilterWorkSheetBreedingUltrasonographyView;
+            var module = view == null ? null : view.Module as FilterWorkSheetBreedingUltrasonographyModule;
+            if (module != null)
+            {
+                module.LookupHierarchicalLocalizationModuleInitialize(sender, e);
+            }
         }
 
         private void LookupHierarchicalLocalizationModuleInitialize(object sender, InitializeLookupModuleEventArgs<HierarchicalLocalizationParams> e)
@@ -101,7 +116,7 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Ultrasonographies
             e.Params.SubStageTypes = new List<SubStageType> { SubStageType.Covering };
         }
 
-        private void FilterWorkSheetBreedingUltrasonographyModule_Initialize(object sender, InitializeLookupModuleEventArgs<SowsGroupParams> e)
+        private static void FilterWorkSheetBreedingUltrasonographyModule_Initialize(object sender, InitializeLookupModuleEventArgs<SowsGroupParams> e)
         {
             // Only active sow groups are offered.
             e.Params.IsActive = true;
