@@ -453,9 +453,27 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.BatchSows
       /// </summary>
       public ResultWorkSheetBreedingBatchSowModule()
       {
-         // The handler is attached to a static property of the filter view, so every instance of
-         // this module subscribes and stays referenced by that property.
-         FilterWorkSheetBreedingBatchSowView.ProductionUnitIdProperty.Changed += ProductionUnitIdProperty_Changed;
+      }
+
+      /// <summary>
+      /// The handler is attached once for the type to the static property of the filter view, and
+      /// runs on the module the filter module was initialized for.
+      /// </summary>
+      static ResultWorkSheetBreedingBatchSowModule()
+      {
+         FilterWorkSheetBreedingBatchSowView.ProductionUnitIdProperty.Changed += OnProductionUnitIdProperty_Changed;
+      }
+
+      private static void OnProductionUnitIdProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterWorkSheetBreedingBatchSow, FilterWorkSheetBreedingBatchSowView, Guid> e)
+      {
+         // The event is raised on the filter view; the module its filter module was initialized
+         // for reacts.
+         var filterModule = e.EntityView.Module as FilterWorkSheetBreedingBatchSowModule;
+         var module = filterModule == null ? null : filterModule.ModuleOwner as ResultWorkSheetBreedingBatchSowModule;
+         if (module != null)
+         {
+            module.ProductionUnitIdProperty_Changed(sender, e);
+         }
       }
 
       #endregion
