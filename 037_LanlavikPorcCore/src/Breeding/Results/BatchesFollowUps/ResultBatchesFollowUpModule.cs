@@ -293,11 +293,59 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
         /// <summary>
         /// Registered once per type. Whenever the UI context reports a change, each module reloads
         /// the default breeding preference context through the property setter, which also raises
-        /// the toggle notification.
+        /// the toggle notification. The view and filter handlers are registered once per type too,
+        /// and run on the module that holds the view or that the filter module was initialized for.
         /// </summary>
         static ResultBatchesFollowUpModule()
         {
             _breedingPreferenceContextProperty.Changed += BreedingPreferenceContextProperty_Changed;
+
+            BatchesFollowUpView.BatchesFollowUpViewInstance.Initialized += OnBatchesFollowUpViewInstance_Initialized;
+
+            FilterBatchesFollowUpView.ProductionUnitIdProperty.Changing += OnProductionUnitIdProperty_Changing;
+            FilterBatchesFollowUpModule.ProductionUnitChangedProperty.Changed += OnProductionUnitChangedProperty_Changed;
+            FilterBatchesFollowUpView.IsLastBatchSelectedProperty.Changed += OnIsLastBatchSelectedProperty_Changed;
+        }
+
+        private static void OnBatchesFollowUpViewInstance_Initialized(object sender, EntityInstancePropertyInitializedEventArgs<BatchesFollowUp, BatchesFollowUpView> e)
+        {
+            var module = e.EntityView.Module as ResultBatchesFollowUpModule;
+            if (module != null)
+            {
+                module.BatchesFollowUpViewInstance_Initialized(sender, e);
+            }
+        }
+
+        private static void OnProductionUnitIdProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<FilterBatchesFollowUp, FilterBatchesFollowUpView, Guid> e)
+        {
+            // The event is raised on the filter view; the module its filter module was initialized
+            // for reacts.
+            var filterModule = e.EntityView.Module as FilterBatchesFollowUpModule;
+            var module = filterModule == null ? null : filterModule.ModuleOwner as ResultBatchesFollowUpModule;
+            if (module != null)
+            {
+                module.ProductionUnitIdProperty_Changing(sender, e);
+            }
+        }
+
+        private static void OnProductionUnitChangedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<ItemOfEntity<FilterBatchesFollowUp>, POFilterBreedingNavigationModule<FilterBatchesFollowUp, FilterBatchesFollowUpView, NavigationManager>, bool> e)
+        {
+            // The event is raised on the filter module; the module it was initialized for reacts.
+            var module = e.EntityView.ModuleOwner as ResultBatchesFollowUpModule;
+            if (module != null)
+            {
+                module.ProductionUnitChangedProperty_Changed(sender, e);
+            }
+        }
+
+        private static void OnIsLastBatchSelectedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FilterBatchesFollowUp, FilterBatchesFollowUpView, bool?> e)
+        {
+            var filterModule = e.EntityView.Module as FilterBatchesFollowUpModule;
+            var module = filterModule == null ? null : filterModule.ModuleOwner as ResultBatchesFollowUpModule;
+            if (module != null)
+            {
+                module.IsLastBatchSelectedProperty_Changed(sender, e);
+            }
         }
 
         private static void BreedingPreferenceContextProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<ItemOfEntity<UIBatchesFollowUp>, ResultBatchesFollowUpModule, BreedingPreferenceContext> e)
@@ -313,16 +361,8 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps
         public ResultBatchesFollowUpModule()
             : base(UIModuleBaseOptions.NotNotifyEditing)
         {
-            // These handlers attach to static properties and events, so every module instance adds
-            // its own handlers.
             Manager.RefreshExecuted += Manager_RefreshExecuted;
             BreedingPreferenceContext = UIContextBase<BreedingPreferenceContext>.DefaultContext;
-
-            BatchesFollowUpView.BatchesFollowUpViewInstance.Initialized += BatchesFollowUpViewInstance_Initialized;
-
-            FilterBatchesFollowUpView.ProductionUnitIdProperty.Changing += ProductionUnitIdProperty_Changing;
-            FilterBatchesFollowUpModule.ProductionUnitChangedProperty.Changed += ProductionUnitChangedProperty_Changed;
-            FilterBatchesFollowUpView.IsLastBatchSelectedProperty.Changed += IsLastBatchSelectedProperty_Changed;
         }
 
         /// <summary>
