@@ -80,13 +80,26 @@ namespace Lanlavik.Porc.Core.Breeding.Results.BatchesFollowUps {
 			}
 		}
 		
-		/// <summary>
-		/// Subscribes to a static descriptor's event, so the handler fires for every
-		/// FilterBatchesFollowUpView validation, including those from other module instances.
-		/// </summary>
 		public FilterBatchesFollowUpModule()
 		{
-			FilterBatchesFollowUpView.FilterBatchesFollowUpViewInstance.Validating += new EventHandler<EntityInstancePropertyValidatingEventArgs<FilterBatchesFollowUp, FilterBatchesFollowUpView>>(this.FilterBatchesFollowUpViewInstance_Validating);
+		}
+		
+		/// <summary>
+		/// Subscribes once for the type to a static descriptor's event; the handler runs on the
+		/// module that holds the FilterBatchesFollowUpView being validated.
+		/// </summary>
+		static FilterBatchesFollowUpModule()
+		{
+			FilterBatchesFollowUpView.FilterBatchesFollowUpViewInstance.Validating += new EventHandler<EntityInstancePropertyValidatingEventArgs<FilterBatchesFollowUp, FilterBatchesFollowUpView>>(OnFilterBatchesFollowUpViewInstance_Validating);
+		}
+		
+		private static void OnFilterBatchesFollowUpViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<FilterBatchesFollowUp, FilterBatchesFollowUpView> e)
+		{
+			var module = e.EntityView.Module as FilterBatchesFollowUpModule;
+			if (module != null)
+			{
+				module.FilterBatchesFollowUpViewInstance_Validating(sender, e);
+			}
 		}
 		
 		private void FilterBatchesFollowUpViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<FilterBatchesFollowUp, FilterBatchesFollowUpView> e)
