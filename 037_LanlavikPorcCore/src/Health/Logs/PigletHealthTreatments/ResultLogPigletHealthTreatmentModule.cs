@@ -76,6 +76,10 @@ namespace Lanlavik.Porc.Core.Health.Logs.PigletHealthTreatments
         {
             // Register to the PreferenceHealthContext changed event
             _preferenceHealthContextProperty.Changed += PreferenceHealthContextProperty_Changed;
+
+            // Register to the ProductionUnit changed event, once for the type; the module the
+            // filter module was initialized for handles it
+            FilterLogPigletHealthTreatmentModule.ProductionUnitChangedProperty.Changed += OnProductionUnitChangedProperty_Changed;
         }
 
         /// <summary>
@@ -335,9 +339,16 @@ namespace Lanlavik.Porc.Core.Health.Logs.PigletHealthTreatments
             this.ReportManager.PrintWithSettingsCommandCanExecute = this.OnReportCommandCanExecute;
             this.ReportManager.QuickPrintCommandCanExecute = this.OnReportCommandCanExecute;
             this.ReportManager.ExportToPdfCommandCanExecute = this.OnReportCommandCanExecute;
+        }
 
-            // Register to the ProductionUnit changed event
-            FilterLogPigletHealthTreatmentModule.ProductionUnitChangedProperty.Changed += this.ProductionUnitChangedProperty_Changed;
+        private static void OnProductionUnitChangedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<ItemOfEntity<FilterLogPigletHealthTreatment>, POFilterBreedingNavigationModule<FilterLogPigletHealthTreatment, FilterLogPigletHealthTreatmentView, NavigationManager>, bool> e)
+        {
+            // The event is raised on the filter module; the module it was initialized for reacts.
+            var module = e.EntityView.ModuleOwner as ResultLogPigletHealthTreatmentModule;
+            if (module != null)
+            {
+                module.ProductionUnitChangedProperty_Changed(sender, e);
+            }
         }
 
         /// <summary>
