@@ -324,6 +324,7 @@ namespace Lanlavik.Porc.Core.Health.Logs.BreederHealthTreatments
         {
             _preferenceHealthContextProperty = new UIContextValueProperty<ItemOfEntity<UILogBreederHealthTreatment>, ResultLogBreederHealthTreatmentModule, PreferenceHealthContext>("PreferenceHealthContext");
             _preferenceHealthContextProperty.Changed += _preferenceHealthContextProperty_Changed;
+            POFilterBreedingNavigationModule<FilterLogBreederHealthTreatment, FilterLogBreederHealthTreatmentView, NavigationManager>.ProductionUnitChangedProperty.Changed += OnProductionUnitChangedProperty_Changed;
         }
 
         /// <summary>
@@ -354,8 +355,16 @@ namespace Lanlavik.Porc.Core.Health.Logs.BreederHealthTreatments
             ReportManager.PrintWithSettingsCommandCanExecute = OnReportCommandCanExecute;
             ReportManager.QuickPrintCommandCanExecute = OnReportCommandCanExecute;
             ReportManager.ExportToPdfCommandCanExecute = OnReportCommandCanExecute;
+        }
 
-            POFilterBreedingNavigationModule<FilterLogBreederHealthTreatment, FilterLogBreederHealthTreatmentView, NavigationManager>.ProductionUnitChangedProperty.Changed += ProductionUnitChangedProperty_Changed;
+        private static void OnProductionUnitChangedProperty_Changed(Object sender, UpdatablePropertyChangedEventArgs<ItemOfEntity<FilterLogBreederHealthTreatment>, POFilterBreedingNavigationModule<FilterLogBreederHealthTreatment, FilterLogBreederHealthTreatmentView, NavigationManager>, Boolean> e)
+        {
+            // The event is raised on the filter module; the module it was initialized for reacts.
+            var module = e.EntityView.ModuleOwner as ResultLogBreederHealthTreatmentModule;
+            if (module != null)
+            {
+                module.ProductionUnitChangedProperty_Changed(sender, e);
+            }
         }
 
         /// <summary>
