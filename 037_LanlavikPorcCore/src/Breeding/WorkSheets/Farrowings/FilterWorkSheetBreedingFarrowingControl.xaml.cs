@@ -145,18 +145,38 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Farrowings
 
         #region Initialize
 
+        /// <summary>
+        /// The lookup handlers are attached once for the type to the static LookupEvents entries
+        /// keyed by the view's property descriptors; they work on the filter view the lookup is
+        /// opened from.
+        /// </summary>
+        static FilterWorkSheetBreedingFarrowingModule()
+        {
+            SowsGroups.LookupSowsGroupModule.LookupEvents[FilterWorkSheetBreedingFarrowingView.SowsGroupIdsProperty].Initialize
+                            += new EventHandler<InitializeLookupModuleEventArgs<SowsGroups.SowsGroupParams>>(FilterWorkSheetBreedingFarrowingModule_Initialize);
+            
+            LookupHierarchicalLocalizationModule.LookupEvents[FilterWorkSheetBreedingFarrowingView.LocalizationIdsProperty].Initialize
+                += new EventHandler<InitializeLookupModuleEventArgs<HierarchicalLocalizationParams>>(OnLookupHierarchicalLocalizationModuleInitialize);
+        }
+
         public override void Initialize(IUIModule module)
         {
             base.Initialize(module);
 
-            // Lookup handlers are attached after base initialization, which sets up the navigation
-            // manager used below.
-            SowsGroups.LookupSowsGroupModule.LookupEvents[FilterWorkSheetBreedingFarrowingView.SowsGroupIdsProperty].Initialize
-                            += new EventHandler<InitializeLookupModuleEventArgs<SowsGroups.SowsGroupParams>>(this.FilterWorkSheetBreedingFarrowingModule_Initialize);
-            
-            LookupHierarchicalLocalizationModule.LookupEvents[FilterWorkSheetBreedingFarrowingView.LocalizationIdsProperty].Initialize
-                += new EventHandler<InitializeLookupModuleEventArgs<HierarchicalLocalizationParams>>(this.LookupHierarchicalLocalizationModuleInitialize);
+            // The navigation manager is set up by base initialization, so its subscription follows
+            // it.
             this.NavigationManager.ChangeExecute += new EventHandler<NavigationExecuteEventArgs>(this.NavigationManager_ChangeExecute);
+        }
+
+        private static void OnLookupHierarchicalLocalizationModuleInitialize(object sender, InitializeLookupModuleEventArgs<HierarchicalLocalizationParams> e)
+        {
+            // The lookup is raised with the filter view it is bound to as sender.
+            var view = sender as FilterWorkSheetBreedingFarrowingView;
+            var module = view == null ? null : view.Module as FilterWorkSheetBreedingFarrowingModule;
+            if (module != null)
+            {
+                module.LookupHierarchicalLocalizationModuleInitialize(sender, e);
+            }
         }
 
         private void LookupHierarchicalLocalizationModuleInitialize(object sender, InitializeLookupModuleEventArgs<HierarchicalLocalizationParams> e)
@@ -167,7 +187,7 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Farrowings
             e.Params.SubStageTypes = new List<Porc.Core.Common.Localizations.SubStageType> { Porc.Core.Common.Localizations.SubStageType.Farrowing };
         }
 
-        private void FilterWorkSheetBreedingFarrowingModule_Initialize(object sender, InitializeLookupModuleEventArgs<SowsGroups.SowsGroupParams> e)
+        private static void FilterWorkSheetBreedingFarrowingModule_Initialize(object sender, InitializeLookupModuleEventArgs<SowsGroups.SowsGroupParams> e)
         {
             // Only active sow groups are offered in the lookup.
             e.Params.IsActive = true;
