@@ -148,18 +148,39 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Coverings
         #region Construction / Initialisation / Destruction
 
         /// <summary>
+        /// The lookup handlers are attached once for the type to the static LookupEvents entries
+        /// keyed by the view's property descriptors, so each one only affects the lookup bound to
+        /// the sow-group or location field of the filter view it is opened from.
+        /// </summary>
+        static FilterWorkSheetBreedingCoveringModule()
+        {
+            LookupSowsGroupModule.LookupEvents[(InputPropertyDescriptor)FilterWorkSheetBreedingCoveringView.SowsGroupIdsProperty].Initialize += new EventHandler<InitializeLookupModuleEventArgs<SowsGroupParams>>(FilterWorkSheetBreedingCoveringModule_Initialize);
+            LookupHierarchicalLocalizationModule.LookupEvents[(InputPropertyDescriptor)FilterWorkSheetBreedingCoveringView.LocalizationIdsProperty].Initialize += new EventHandler<InitializeLookupModuleEventArgs<HierarchicalLocalizationParams>>(OnLookupHierarchicalLocalizationModuleInitialize);
+        }
+
+        /// <summary>
         /// Initialize
         /// </summary>
         public override void Initialize(IUIModule module)
         {
             base.Initialize(module);
-            // The lookup handlers are attached per input property, so each one only affects the
-            // lookup bound to the sow-group or location field of this view.
-            LookupSowsGroupModule.LookupEvents[(InputPropertyDescriptor)FilterWorkSheetBreedingCoveringView.SowsGroupIdsProperty].Initialize += new EventHandler<InitializeLookupModuleEventArgs<SowsGroupParams>>(FilterWorkSheetBreedingCoveringModule_Initialize);
-            LookupHierarchicalLocalizationModule.LookupEvents[(InputPropertyDescriptor)FilterWorkSheetBreedingCoveringView.LocalizationIdsProperty].Initialize += new EventHandler<InitializeLookupModuleEventArgs<HierarchicalLocalizationParams>>(LookupHierarchicalLocalizationModuleInitialize);
             // Switching production unit through the navigation manager resets this filter; see
             // NavigationManager_ChangeExecute.
             this.NavigationManager.ChangeExecute += new EventHandler<NavigationExecuteEventArgs>(NavigationManager_ChangeExecute);
+        }
+
+        /// <summary>
+        /// OnLookupHierarchicalLocalizationModuleInitialize
+        /// </summary>
+        private static void OnLookupHierarchicalLocalizationModuleInitialize(object sender, InitializeLookupModuleEventArgs<HierarchicalLocalizationParams> e)
+        {
+            // The lookup is raised with the filter view it is bound to as sender.
+            var view = sender as FilterWorkSheetBreedingCoveringView;
+            var module = view == null ? null : view.Module as FilterWorkSheetBreedingCoveringModule;
+            if (module != null)
+            {
+                module.LookupHierarchicalLocalizationModuleInitialize(sender, e);
+            }
         }
 
         /// <summary>
@@ -176,7 +197,7 @@ namespace Lanlavik.Porc.Core.Breeding.WorkSheets.Coverings
         /// <summary>
         /// FilterWorkSheetBreedingCoveringModule_Initialize
         /// </summary>
-        void FilterWorkSheetBreedingCoveringModule_Initialize(object sender, InitializeLookupModuleEventArgs<SowsGroupParams> e)
+        static void FilterWorkSheetBreedingCoveringModule_Initialize(object sender, InitializeLookupModuleEventArgs<SowsGroupParams> e)
         {
             // Sow-group lookups only offer active groups.
             e.Params.IsActive = true;
