@@ -61,6 +61,17 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults
             }
         }
 
+        /// <summary>
+        /// The module given to Initialize (null before the call).
+        /// </summary>
+        internal IUIModule ModuleOwner
+        {
+            get
+            {
+                return _moduleOwner;
+            }
+        }
+
         #endregion Public_properties
 
         #region Public_Methods

@@ -69,9 +69,36 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults
 
         /// <summary>Gestionnaire des vues.</summary>
         private IViewManager _viewManager;
+
+        /// <summary>Indique si les gestionnaires des critères des graphiques et des résultats agissent (après l'initialisation du filtre).</summary>
+        private bool _handlesResultEvents;
         #endregion
 
         #region Constructors
+
+        /// <summary>Attache une seule fois pour le type les gestionnaires des événements statiques ; chacun s'exécute sur le module de la vue concernée.</summary>
+        static ResultCollectivePeriodResultModule()
+        {
+            // Init Period/Date
+            ResultCollectivePeriodResult.UIFilterCollectivePeriodResultView.KindProperty.Changed += OnKindProperty_Changed;
+
+            // Init Select Period
+            ResultCollectivePeriodResult.UIFilterCollectivePeriodResultView.IsSelectPeriodProperty.Changed += OnIsSelectPeriodProperty_Changed;
+            ResultCollectivePeriodResult.UIFilterCollectivePeriodResultView.IsSelectDateProperty.Changed += OnIsSelectDateProperty_Changed;
+
+            // Initialisation des listes de choix.
+            LookupCollectivePeriodResultSelectModule.LookupEvents[ResultCollectivePeriodResult.UIFilterCollectivePeriodResultView.SelectPeriodIdProperty].Initialize += OnLookupCollectivePeriodResultSelectModule_Initialize;
+
+            LookupCollectivePeriodResultCriterionModule.LookupEvents[ResultCollectivePeriodResult.UICollectivePeriodResultView.ChangeGraph1CriterionIdProperty].Initialize += LookupCollectivePeriodResultCriterionModule_Initialize;
+            LookupCollectivePeriodResultCriterionModule.LookupEvents[ResultCollectivePeriodResult.UICollectivePeriodResultView.DistributionGraph1CriterionIdProperty].Initialize += LookupCollectivePeriodResultCriterionModule_Initialize;
+            LookupCollectivePeriodResultCriterionModule.LookupEvents[ResultCollectivePeriodResult.UICollectivePeriodResultView.DistributionGraph2CriterionIdProperty].Initialize += LookupCollectivePeriodResultCriterionModule_Initialize;
+
+            // Critères des graphiques et résultats : actifs seulement après OnInitialized.
+            ResultCollectivePeriodResult.UICollectivePeriodResultView.DistributionGraph1CriterionIdProperty.Changed += OnDistributionGraph1CriterionIdProperty_Changed;
+            ResultCollectivePeriodResult.UICollectivePeriodResultView.DistributionGraph2CriterionIdProperty.Changed += OnDistributionGraph2CriterionIdProperty_Changed;
+            ResultCollectivePeriodResult.UICollectivePeriodResultView.ChangeGraph1CriterionIdProperty.Changed += OnChangeGraph1CriterionIdProperty_Changed;
+            ResultCollectivePeriodResult.PeriodResultCriterionView.PeriodResultCriterionViewInstance.Initialized += OnPeriodResultCriterionViewInstance_Initialized;
+        }
 
         /// <summary>Crée un module pour le formulaire ResultCollectivePeriodResult.</summary>
         public ResultCollectivePeriodResultModule()
@@ -86,20 +113,87 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults
                 // Appliquer les filtres.
                 FilterModule.ApplyFiltersCommand.Execute(null);
             };
+        }
 
-            // Init Period/Date
-            ResultCollectivePeriodResult.UIFilterCollectivePeriodResultView.KindProperty.Changed += this.KindProperty_Changed;
+        private static void OnKindProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<UIFilterCollectivePeriodResult, ResultCollectivePeriodResult.UIFilterCollectivePeriodResultView, CollectivePeriodResultKind?> e)
+        {
+            // La vue du filtre appartient au module du filtre ; son propriétaire (donné à FilterModule.Initialize) est ce module.
+            var filterModule = e.EntityView.Module as FilterCollectivePeriodResultModule;
+            var module = filterModule == null ? null : filterModule.ModuleOwner as ResultCollectivePeriodResultModule;
+            if (module != null)
+            {
+                module.KindProperty_Changed(sender, e);
+            }
+        }
 
-            // Init Select Period
-            ResultCollectivePeriodResult.UIFilterCollectivePeriodResultView.IsSelectPeriodProperty.Changed += this.IsSelectPeriodProperty_Changed;
-            ResultCollectivePeriodResult.UIFilterCollectivePeriodResultView.IsSelectDateProperty.Changed += this.IsSelectDateProperty_Changed;
+        private static void OnIsSelectPeriodProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<UIFilterCollectivePeriodResult, ResultCollectivePeriodResult.UIFilterCollectivePeriodResultView, bool?> e)
+        {
+            // La vue du filtre appartient au module du filtre ; son propriétaire (donné à FilterModule.Initialize) est ce module.
+            var filterModule = e.EntityView.Module as FilterCollectivePeriodResultModule;
+            var module = filterModule == null ? null : filterModule.ModuleOwner as ResultCollectivePeriodResultModule;
+            if (module != null)
+            {
+                module.IsSelectPeriodProperty_Changed(sender, e);
+            }
+        }
 
-            // Initialisation des listes de choix.
-            LookupCollectivePeriodResultSelectModule.LookupEvents[ResultCollectivePeriodResult.UIFilterCollectivePeriodResultView.SelectPeriodIdProperty].Initialize += this.LookupCollectivePeriodResultSelectModule_Initialize;
+        private static void OnIsSelectDateProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<UIFilterCollectivePeriodResult, ResultCollectivePeriodResult.UIFilterCollectivePeriodResultView, bool?> e)
+        {
+            // La vue du filtre appartient au module du filtre ; son propriétaire (donné à FilterModule.Initialize) est ce module.
+            var filterModule = e.EntityView.Module as FilterCollectivePeriodResultModule;
+            var module = filterModule == null ? null : filterModule.ModuleOwner as ResultCollectivePeriodResultModule;
+            if (module != null)
+            {
+                module.IsSelectDateProperty_Changed(sender, e);
+            }
+        }
 
-            LookupCollectivePeriodResultCriterionModule.LookupEvents[ResultCollectivePeriodResult.UICollectivePeriodResultView.ChangeGraph1CriterionIdProperty].Initialize += this.LookupCollectivePeriodResultCriterionModule_Initialize;
-            LookupCollectivePeriodResultCriterionModule.LookupEvents[ResultCollectivePeriodResult.UICollectivePeriodResultView.DistributionGraph1CriterionIdProperty].Initialize += this.LookupCollectivePeriodResultCriterionModule_Initialize;
-            LookupCollectivePeriodResultCriterionModule.LookupEvents[ResultCollectivePeriodResult.UICollectivePeriodResultView.DistributionGraph2CriterionIdProperty].Initialize += this.LookupCollectivePeriodResultCriterionModule_Initialize;
+        private static void OnLookupCollectivePeriodResultSelectModule_Initialize(object sender, InitializeLookupModuleEventArgs<CollectivePeriodResultSelectParams> e)
+        {
+            // La liste de choix est levée avec pour émetteur la vue du filtre à laquelle elle est liée.
+            var view = sender as ResultCollectivePeriodResult.UIFilterCollectivePeriodResultView;
+            var filterModule = view == null ? null : view.Module as FilterCollectivePeriodResultModule;
+            var module = filterModule == null ? null : filterModule.ModuleOwner as ResultCollectivePeriodResultModule;
+            if (module != null)
+            {
+                module.LookupCollectivePeriodResultSelectModule_Initialize(sender, e);
+            }
+        }
+
+        private static void OnDistributionGraph1CriterionIdProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<UICollectivePeriodResult, ResultCollectivePeriodResult.UICollectivePeriodResultView, Lanlavik.Porc.Core.Common.Results.Result> e)
+        {
+            var module = e.EntityView.Module as ResultCollectivePeriodResultModule;
+            if (module != null && module._handlesResultEvents)
+            {
+                module.DistributionGraph1CriterionIdProperty_Changed(sender, e);
+            }
+        }
+
+        private static void OnDistributionGraph2CriterionIdProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<UICollectivePeriodResult, ResultCollectivePeriodResult.UICollectivePeriodResultView, Lanlavik.Porc.Core.Common.Results.Result> e)
+        {
+            var module = e.EntityView.Module as ResultCollectivePeriodResultModule;
+            if (module != null && module._handlesResultEvents)
+            {
+                module.DistributionGraph2CriterionIdProperty_Changed(sender, e);
+            }
+        }
+
+        private static void OnChangeGraph1CriterionIdProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<UICollectivePeriodResult, ResultCollectivePeriodResult.UICollectivePeriodResultView, Lanlavik.Porc.Core.Common.Results.Result> e)
+        {
+            var module = e.EntityView.Module as ResultCollectivePeriodResultModule;
+            if (module != null && module._handlesResultEvents)
+            {
+                module.ChangeGraph1CriterionIdProperty_Changed(sender, e);
+            }
+        }
+
+        private static void OnPeriodResultCriterionViewInstance_Initialized(object sender, EntityInstancePropertyInitializedEventArgs<PeriodResultCriterion, ResultCollectivePeriodResult.PeriodResultCriterionView> e)
+        {
+            var module = e.EntityView.Module as ResultCollectivePeriodResultModule;
+            if (module != null && module._handlesResultEvents)
+            {
+                module.PeriodResultCriterionViewInstance_Initialized(sender, e);
+            }
         }
         #endregion
 
@@ -116,7 +210,7 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults
         /// <summary>Initialisation 'ObjetLookup' des colonnes du grid.</summary>
         /// <param name="sender">L'objet qui appelle la méthode.</param>
         /// <param name="e">Représente les arguments d'Evénement du module pour le multi-formulaire.</param>
-        private void LookupCollectivePeriodResultCriterionModule_Initialize(object sender, InitializeLookupModuleEventArgs<CollectivePeriodResultResultCriterionParams> e)
+        private static void LookupCollectivePeriodResultCriterionModule_Initialize(object sender, InitializeLookupModuleEventArgs<CollectivePeriodResultResultCriterionParams> e)
         {
             // Only the IFIP specification restricts the criterion lists. Every other specification
             // passes null.
@@ -470,15 +564,12 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults
             // Initialise le filtre.
             FilterModule.Initialize(this, ObservationDateMin, this.ObservationDateMax);
 
-            // Handlers are attached after FilterModule.Initialize, so events raised during
-            // initialisation do not reach them.
+            // Handlers are attached (or let act) after FilterModule.Initialize, so events raised
+            // during initialisation do not reach them.
             FilterModule.ApplyFilters += this.FilterModule_ApplyFilters;
             FilterModule.ClearFilters += this.FilterModule_ClearFilters;
             FilterModule.ModifyingFilters += new EventHandler<EventArgs>(this.FilterModule_ModifyingFilters);
-            ResultCollectivePeriodResult.UICollectivePeriodResultView.DistributionGraph1CriterionIdProperty.Changed += DistributionGraph1CriterionIdProperty_Changed;
-            ResultCollectivePeriodResult.UICollectivePeriodResultView.DistributionGraph2CriterionIdProperty.Changed += DistributionGraph2CriterionIdProperty_Changed;
-            ResultCollectivePeriodResult.UICollectivePeriodResultView.ChangeGraph1CriterionIdProperty.Changed += ChangeGraph1CriterionIdProperty_Changed;
-            ResultCollectivePeriodResult.PeriodResultCriterionView.PeriodResultCriterionViewInstance.Initialized += PeriodResultCriterionViewInstance_Initialized;
+            this._handlesResultEvents = true;
         }
 
         /// <summary>Renseigne la période d'un résultat à son initialisation.</summary>
