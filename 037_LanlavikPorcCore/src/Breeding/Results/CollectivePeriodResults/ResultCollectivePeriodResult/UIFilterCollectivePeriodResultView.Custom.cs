@@ -66,17 +66,16 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultColl
 
         #region Construct
 
-        public UIFilterCollectivePeriodResultView()
-            : base()
+        static UIFilterCollectivePeriodResultView()
         {
-            IsSelectPeriodProperty.Changed += this.IsSelectPeriodProperty_Changed;
-            IsSelectDateProperty.Changed += this.IsSelectDateProperty_Changed;
+            IsSelectPeriodProperty.Changed += IsSelectPeriodProperty_Changed;
+            IsSelectDateProperty.Changed += IsSelectDateProperty_Changed;
         }
 
         /// <summary>
         /// Gestion du changement de valeur de la propriété IsSelectPeriod
         /// </summary>
-        private void IsSelectPeriodProperty_Changed(object sender, Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<UIFilterCollectivePeriodResult, UIFilterCollectivePeriodResultView, bool?> e)
+        private static void IsSelectPeriodProperty_Changed(object sender, Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<UIFilterCollectivePeriodResult, UIFilterCollectivePeriodResultView, bool?> e)
         {
             // Only a change to true clears anything; false or null leave the other fields
             // untouched.
@@ -85,25 +84,25 @@ namespace Lanlavik.Porc.Core.Breeding.Results.CollectivePeriodResults.ResultColl
                 // Selecting a stored period clears the free date range so the two choices stay
                 // mutually exclusive; setting false here does not re-enter this handler's clearing
                 // branch.
-                this.IsSelectDate = false;
-                this.DateFrom = null;
-                this.DateTo = null;
+                e.EntityView.IsSelectDate = false;
+                e.EntityView.DateFrom = null;
+                e.EntityView.DateTo = null;
             }
         }
 
         /// <summary>
         /// Gestion du changement de valeur de la propriété IsSelectDate
         /// </summary>
-        private void IsSelectDateProperty_Changed(object sender, Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<UIFilterCollectivePeriodResult, UIFilterCollectivePeriodResultView, bool?> e)
+        private static void IsSelectDateProperty_Changed(object sender, Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<UIFilterCollectivePeriodResult, UIFilterCollectivePeriodResultView, bool?> e)
         {
             if (e.CurrentValue ?? false)
             {
                 // Selecting a date range drops the stored period, its bounds and its id, so only
                 // one kind of range is ever set at a time.
-                this.IsSelectPeriod = false;
-                this.PeriodDateFrom = null;
-                this.PeriodDateTo = null;
-                this.SelectPeriodId = null;
+                e.EntityView.IsSelectPeriod = false;
+                e.EntityView.PeriodDateFrom = null;
+                e.EntityView.PeriodDateTo = null;
+                e.EntityView.SelectPeriodId = null;
             }
         }
 
